@@ -1,0 +1,27 @@
+using SpreadsheetGear;
+using System;
+namespace JalveVel.Reports {
+    class ExcelPctChangeTask : ExcelChangeTask {
+        public ExcelPctChangeTask(IWorkbook templateWorkbook) : base(templateWorkbook) { }
+        protected override String DisplayName {
+            get { return "Excel % Change Report"; }
+        }
+        public override string GetChangeFormula(IRange dateCell) {
+            // R1C1 formula comparing this row's Close with the date column; Column is 0-based, so
+            // +1 gives the R1C1 number, e.g. column index 3 yields RC4.
+            string formula = string.Format("=(Close!RC-Close!RC{0})/Close!RC{0}", dateCell.Column + 1);
+            return formula;
+
+        }
+
+        public override string GetChangeTitle(IRange dateCell) {
+            // The cast requires the date cell to hold a numeric serial date; an empty or text cell
+            // throws.
+            double dbl = (double)dateCell.Value;
+            DateTime asOfDate = dateCell.Worksheet.Workbook.NumberToDateTime(dbl);
+            return string.Format("% Change from {0}", asOfDate.ToShortDateString());
+        }
+
+
+    }
+}

@@ -1,0 +1,411 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Chart indicator that draws deviation bands, volatility stop zones and a short trend ribbon,
+	/// and colours each bar by the mode chosen in DALDARA.
+	/// </summary>
+	[UserCategory("HK")]
+	public class DALDARA_HK_OB20_RWI_3_Thru_60_ICDevStop_BB60_PL_Dots: FormulaBase
+{
+  public double BBN;
+	public double PZ1;
+	public double PZ2;
+	public double TENKANPERIOD;
+	public double KIJUNPERIOD;
+	public double CHIKOU_PLT;
+	public double DALDARA;
+	
+	/// <summary>
+	/// Each AddParam gives the name, default, minimum and maximum. The defaults give a 60-bar band
+	/// with inner and outer multipliers of 1 and 2, trend periods of 9 and 26, no Chikou line, and
+	/// colour mode 2.
+	/// </summary>
+	public DALDARA_HK_OB20_RWI_3_Thru_60_ICDevStop_BB60_PL_Dots()
+	{
+		AddParam("BBN","60","10","100","");
+		AddParam("Pz1","1",".8","3","");
+		AddParam("Pz2","2","1.8","4","");
+		AddParam("TenkanPeriod","9","0","100","");
+		AddParam("KijunPeriod","26","0","100","");
+		AddParam("Chikou_Plt","0","0","1","");
+		// DALDARA picks the bar colouring. 1 compares the whole RWI score with the previous bar, 2 to
+		// 21 read one lookback each (A1 to A20), 22 uses the ribbon and 23 uses Tenkan/Kijun. Any
+		// other value, such as the minimum 0, leaves every AA series NaN, so no bars are coloured.
+		AddParam("DALDARA","2","0","23","");
+  }
+  public override FormulaPackage Run(IDataProvider DP)
+  {
+    this.DataProvider = DP;
+    
+    // The mid line is the typical-price average shifted back one bar, so the current bar's price
+    // never moves its own band. With BBN=60, the first 60 bars have no value.
+    FormulaData MID= (REF(MA((H+L+C)/3,BBN),1)); MID.Name="MID";MID.SetAttrs("Width3,ColorBlue");
+		// Band width uses the population deviation of CLOSE over the current window, which is not
+		// shifted like MID. Example: MID=100, STDP=2, PZ1=1 gives HL=102 and LL=98, and PZ2=2
+		// gives 104 and 96.
+		FormulaData HL= MID+PZ1*STDP(CLOSE,BBN);HL.Name="HL";HL.SetAttrs("Width2,ColorBlack");
+		FormulaData LL= MID-PZ1*STDP(CLOSE,BBN);LL.Name="LL";LL.SetAttrs("Width2,ColorBlack");
+		FormulaData HL2= MID+PZ2*STDP(CLOSE,BBN);HL2.Name="HL2";HL2.SetAttrs("Width2,ColorBlack");
+		FormulaData LL2= MID-PZ2*STDP(CLOSE,BBN);LL2.Name="LL2";LL2.SetAttrs("Width2,ColorBlack");
+		SETTEXTVISIBLE(MID,false);SETTEXTVISIBLE(HL,false);SETTEXTVISIBLE(LL,false);SETTEXTVISIBLE(HL2,false);SETTEXTVISIBLE(LL2,false);
+
+    // Tenkan and Kijun are midpoints of the highest high and lowest low over their periods.
+    // Example: HHV=110 and LLV=100 give 105.
+    FormulaData TENKAN= (HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/2;TENKAN.Name="Tenkan";TENKAN.SetAttrs("ColorCyan");
+		FormulaData KIJUN= (HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/2;KIJUN.Name="Kijun";KIJUN.SetAttrs("ColorMagenta");
+		FormulaData CHIKOU= IF(CHIKOU_PLT==0,double.NaN,REF(C,-KIJUNPERIOD));CHIKOU.Name="Chikou";CHIKOU.SetAttrs("ColorBlack");
+		// Both Senkou lines are shifted back KijunPeriod bars, so each bar compares against values
+		// from KijunPeriod bars earlier.
+		FormulaData SENKOUA= REF((TENKAN+KIJUN)/2,KIJUNPERIOD);SENKOUA.Name="SenkouA";SENKOUA.SetAttrs("colorBlue");
+		FormulaData SENKOUB= REF((HHV(H,KIJUNPERIOD*2)+LLV(L,KIJUNPERIOD*2))/2,KIJUNPERIOD);SENKOUB.Name="SenkouB";SENKOUB.SetAttrs("Colorred");
+		FormulaData MNTK=MIN(TENKAN,KIJUN); MNTK.Name="MnTK";
+		FormulaData MxTK=MAX(TENKAN,KIJUN);MxTK.Name="MxTK";
+		FormulaData BLTK = TENKAN>= KIJUN;BLTK.Name = "BLTK";
+		FormulaData BRTK = TENKAN<KIJUN;BRTK.Name = "BRTK";
+		
+		// SMA1 to SMA5 are the five lines whose vertical order is scored below: close, Tenkan,
+		// Kijun, SenkouA and SenkouB.
+		FormulaData SMA1=CLOSE;SMA1.Name="SMA1";
+		FormulaData SMA2=(FormulaData)TENKAN.Clone();SMA2.Name="SMA2";
+		FormulaData SMA3=(FormulaData)KIJUN.Clone();SMA3.Name="SMA3";
+		FormulaData SMA4=(FormulaData)SENKOUA.Clone();SMA4.Name="SMA4";
+		FormulaData SMA5=(FormulaData)SENKOUB.Clone();SMA5.Name="SMA5";
+		// Each condition tests one full strict ordering of the five lines and scores it from +10
+		// (close on top, falling to SenkouB) down to -10 (fully reversed). The comparisons are
+		// strict, so a tie between any two lines fails every condition and scores 0.
+		FormulaData P10=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA5,10,0);P10.Name="P10";
+		FormulaData Con9A=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4,9,0);Con9A.Name="Con9A";
+		FormulaData Con9B=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5,9,0);Con9B.Name="Con9B";
+		FormulaData Con9C=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5,9,0);Con9C.Name="Con9C";
+		FormulaData Con9D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5,9,0);Con9D.Name="Con9D";
+		FormulaData P9=Con9A+Con9B+Con9C+Con9D;P9.Name="P9";
+		FormulaData Con8A=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4,8,0);Con8A.Name="Con8A";
+		FormulaData Con8B=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4,8,0);Con8B.Name="Con8B";
+		FormulaData Con8C=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5,8,0);Con8C.Name="Con8C";
+		FormulaData P8=Con8A+Con8B+Con8C;P8.Name="P8";
+		FormulaData Con7A=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4,7,0);Con7A.Name="Con7A";
+		FormulaData Con7B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5,7,0);Con7B.Name="Con7B";
+		FormulaData Con7C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5,7,0);Con7C.Name="Con7C";
+		FormulaData Con7D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3,7,0);Con7D.Name="Con7D";
+		FormulaData Con7E=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5,7,0);Con7E.Name="Con7E";
+		FormulaData Con7F=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5,7,0);Con7F.Name="Con7F";
+		FormulaData P7=Con7A+Con7B+Con7C+Con7D+Con7E+Con7F;P7.Name="P7";
+		FormulaData Con6A=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4,6,0);Con6A.Name="Con6A";
+		FormulaData Con6B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4,6,0);Con6B.Name="Con6B";
+		FormulaData Con6C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4,6,0);Con6C.Name="Con6C";
+		FormulaData Con6D=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5,6,0);Con6D.Name="Con6D";
+		FormulaData Con6E=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3,6,0);Con6E.Name="Con6E";
+		FormulaData Con6F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5,6,0);Con6F.Name="Con6F";
+		FormulaData Con6G=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3,6,0);Con6G.Name="Con6G";
+		FormulaData P6=Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G;P6.Name="P6";
+		FormulaData Con5A=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4,5,0);Con5A.Name="Con5A";
+		FormulaData Con5B=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4,5,0);Con5B.Name="Con5B";
+		FormulaData Con5C=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA3,5,0);Con5C.Name="Con5C";
+		FormulaData Con5D=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5,5,0);Con5D.Name="Con5D";
+		FormulaData Con5E=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3,5,0);Con5E.Name="Con5E";
+		FormulaData Con5F=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA5,5,0);Con5F.Name="Con5F";
+		FormulaData P5=Con5A+Con5B+Con5C+Con5D+Con5E+Con5F;P5.Name="P5";
+		FormulaData Con4A=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4,4,0);Con4A.Name="Con4A";
+		FormulaData Con4B=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2,4,0);Con4B.Name="Con4B";
+		FormulaData Con4C=IF(SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5,4,0);Con4C.Name="Con4C";
+		FormulaData Con4D=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5,4,0);Con4D.Name="Con4D";
+		FormulaData P4=Con4A+Con4B+Con4C+Con4D;P4.Name="P4";
+		FormulaData Con3A=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4,3,0);Con3A.Name="Con3A";
+		FormulaData Con3B=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4,3,0);Con3B.Name="Con3B";
+		FormulaData Con3C=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3,3,0);Con3C.Name="Con3C";
+		FormulaData Con3D=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2,3,0);Con3D.Name="Con3D";
+		FormulaData Con3E=IF (SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5,3,0);Con3E.Name="Con3E";
+		FormulaData Con3F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2,3,0);Con3F.Name="Con3F";
+		FormulaData Con3G=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3,3,0);Con3G.Name="Con3G";
+		FormulaData Con3H=IF (SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5,3,0);Con3H.Name="Con3H";
+		FormulaData Con3I=IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5,3,0);Con3I.Name="Con3I";
+		FormulaData Con3J=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5,3,0);Con3J.Name="Con3J";
+		FormulaData P3=Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J;P3.Name="P3";
+		FormulaData Con2A=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4,2,0);Con2A.Name="Con2A";
+		FormulaData Con2B=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4,2,0);Con2B.Name="Con2B";
+		FormulaData Con2C=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2,2,0);Con2C.Name="Con2C";
+		FormulaData Con2D=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3,2,0);Con2D.Name="Con2D";
+		FormulaData Con2E=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5,2,0);Con2E.Name="Con2E";
+		FormulaData Con2F=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3,2,0);Con2F.Name="Con2F";
+		FormulaData P2=Con2A+Con2B+Con2C+Con2D+Con2E+Con2F;P2.Name="P2";
+		FormulaData Con1A=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4,1,0);Con1A.Name="Con1A";
+		FormulaData Con1B=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2,1,0);Con1B.Name="Con1B";
+		FormulaData Con1C=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3,1,0);Con1C.Name="Con1C";
+		FormulaData Con1D=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2,1,0);Con1D.Name="Con1D";
+		FormulaData Con1E=IF(SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3,1,0);Con1E.Name="Con1E";
+		FormulaData Con1F=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2,1,0);Con1F.Name="Con1F";
+		FormulaData Con1G=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5,1,0);Con1G.Name="Con1G";
+		FormulaData Con1H=IF(SMA4>SMA2 & SMA2>SMA4 & SMA1>SMA5 & SMA5>SMA3,1,0);Con1H.Name="Con1H";
+		FormulaData Con1I=IF(SMA4>SMA2 & SMA2>SMA4 & SMA3>SMA1 & SMA1>SMA5,1,0);Con1I.Name="Con1I";
+		FormulaData Con1J=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5,1,0);Con1J.Name="Con1J";
+		FormulaData P1=Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J;P1.Name="P1";
+		FormulaData ConM1A=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4,-1,0);ConM1A.Name="ConM1A";
+		FormulaData ConM1B=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4,-1,0);ConM1B.Name="ConM1B";
+		FormulaData ConM1C=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4,-1,0);ConM1C.Name="ConM1C";
+		FormulaData ConM1D=IF(SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3,-1,0);ConM1D.Name="ConM1D";
+		FormulaData ConM1E=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1,-1,0);ConM1E.Name="ConM1E";
+		FormulaData ConM1F=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1,-1,0);ConM1F.Name="ConM1F";
+		FormulaData ConM1G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3,-1,0);ConM1G.Name="ConM1G";
+		FormulaData ConM1H=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1,-1,0);ConM1H.Name="ConM1H";
+		FormulaData ConM1I=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2,-1,0);ConM1I.Name="ConM1I";
+		FormulaData ConM1J=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3,-1,0);ConM1J.Name="ConM1J";
+		FormulaData M1=ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J;M1.Name="M1";
+		FormulaData ConM2A=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3,-2,0);ConM2A.Name="ConM2A";
+		FormulaData ConM2B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4,-2,0);ConM2B.Name="ConM2B";
+		FormulaData ConM2C=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1,-2,0);ConM2C.Name="ConM2C";
+		FormulaData ConM2D=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3,-2,0);ConM2D.Name="ConM2D";
+		FormulaData ConM2E=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2,-2,0);ConM2E.Name="ConM2E";
+		FormulaData ConM2F=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2,-2,0);ConM2F.Name="ConM2F";
+		FormulaData M2=ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F;M2.Name="M2";
+		FormulaData ConM3A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4,-3,0);ConM3A.Name="ConM3A";
+		FormulaData ConM3B=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4,-3,0);ConM3B.Name="ConM3B";
+		FormulaData ConM3C=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2,-3,0);ConM3C.Name="ConM3C";
+		FormulaData ConM3D=IF(SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1,-3,0);ConM3D.Name="ConM3D";
+		FormulaData ConM3E=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2,-3,0);ConM3E.Name="ConM3E";
+		FormulaData ConM3F=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3,-3,0);ConM3F.Name="ConM3F";
+		FormulaData ConM3G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1,-3,0);ConM3G.Name="ConM3G";
+		FormulaData ConM3H=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1,-3,0);ConM3H.Name="ConM3H";
+		FormulaData ConM3I=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3,-3,0);ConM3I.Name="ConM3I";
+		FormulaData ConM3J=IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1,-3,0);ConM3J.Name="ConM3J";
+		FormulaData M3=ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J;M3.Name="M3";
+		FormulaData ConM4A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4,-4,0);ConM4A.Name="ConM4A";
+		FormulaData ConM4B=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2,-4,0);ConM4B.Name="ConM4B";
+		FormulaData ConM4C=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1,-4,0);ConM4C.Name="ConM4C";
+		FormulaData ConM4D=IF(SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1,-4,0);ConM4D.Name="ConM4D";
+		FormulaData M4=ConM4A+ConM4B+ConM4C+ConM4D;M4.Name="M4";
+		FormulaData ConM5A=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2,-5,0);ConM5A.Name="ConM5A";
+		FormulaData ConM5B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1,-5,0);ConM5B.Name="ConM5B";
+		FormulaData ConM5C=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3,-5,0);ConM5C.Name="ConM5C";
+		FormulaData ConM5D=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2,-5,0);ConM5D.Name="ConM5D";
+		FormulaData ConM5E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA3,-5,0);ConM5E.Name="ConM5E";
+		FormulaData ConM5F=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA1,-5,0);ConM5F.Name="ConM5F";
+		FormulaData M5=ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F;M5.Name="M5";
+		FormulaData ConM6A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1,-6,0);ConM6A.Name="ConM6A";
+		FormulaData ConM6B=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2,-6,0);ConM6B.Name="ConM6B";
+		FormulaData ConM6C=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1,-6,0);ConM6C.Name="ConM6C";
+		FormulaData ConM6D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3,-6,0);ConM6D.Name="ConM6D";
+		FormulaData ConM6E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2,-6,0);ConM6E.Name="ConM6E";
+		FormulaData ConM6F=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2,-6,0);ConM6F.Name="ConM6F";
+		FormulaData M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F;M6.Name="M6";
+		FormulaData ConM7A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1,-7,0);ConM7A.Name="ConM7A";
+		FormulaData ConM7B=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1,-7,0);ConM7B.Name="ConM7B";
+		FormulaData ConM7C=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1,-7,0);ConM7C.Name="ConM7C";
+		FormulaData ConM7D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2,-7,0);ConM7D.Name="ConM7D";
+		FormulaData ConM7E=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3,-7,0);ConM7E.Name="ConM7E";
+		FormulaData ConM7F=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1,-7,0);ConM7F.Name="ConM7F";
+		FormulaData M7=ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F;M7.Name="M7";
+		FormulaData ConM8A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2,-8,0);ConM8A.Name="ConM8A";
+		FormulaData ConM8B=IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1,-8,0);ConM8B.Name="ConM8B";
+		FormulaData ConM8C=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2,-8,0);ConM8C.Name="ConM8C";
+		FormulaData M8=ConM8A+ConM8B+ConM8C;M8.Name="M8";
+		FormulaData ConM9A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1,-9,0);ConM9A.Name="ConM9A";
+		FormulaData ConM9B=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1,-9,0);ConM9B.Name="ConM9B";
+		FormulaData ConM9C=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2,-9,0);ConM9C.Name="ConM9C";
+		FormulaData ConM9D=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1,-9,0);ConM9D.Name="ConM9D";
+		FormulaData M9=ConM9A+ConM9B+ConM9C+ConM9D;M9.Name="M9";
+		FormulaData M10=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA1,-10,0);M10.Name="M10";
+		
+		// This ranking Total must be read before Total is reassigned to the RWI count further
+		// down. The Val zones below depend on it, so moving them after that reassignment changes
+		// their meaning. The range is -10 to +10.
+		FormulaData Total=P10+P9+P8+P7+P6+P5+P4+P3+P2+P1+M10+M9+M8+M7+M6+M5+M4+M3+M2+M1;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
+		FormulaData RT = REF(Total,1);RT.Name="RT";RT.SetAttrs("width2,ColorBlue");
+
+    // AVTR and SD are the 20-bar mean and standard deviation of the two-bar range (the highest of
+    // two highs minus the lowest of two lows).
+    FormulaData AVTR= MA(HHV(H,2)-LLV(L,2),20);AVTR.Name="AVTR";
+    FormulaData SD= STD(HHV(H,2)-LLV(L,2),20);SD.Name="SD";
+	  // Long stops take the highest value of H-AVTR±k·SD over 20 bars, and short stops take the
+	  // lowest value of L+AVTR±k·SD. Example: H=50, AVTR=2, SD=0.5 gives a BLV7 candidate of 46.5,
+	  // a BLV4 of 48 and a BLV1 of 49.5.
+	  FormulaData BLV7= HHV(H-AVTR-3*SD,20);BLV7.Name="BLV7";
+	  FormulaData BrV7= LLV(L+AVTR+3*SD,20);BrV7.Name="BrV7";
+	  FormulaData BLV6= HHV(H-AVTR-2*SD,20);BLV6.Name="BLV6";
+	  FormulaData BrV6= LLV(L+AVTR+2*SD,20);BrV6.Name="BrV6";
+	  FormulaData BLV5= HHV(H-AVTR-1*SD,20);BLV5.Name="BLV5";
+	  FormulaData BrV5= LLV(L+AVTR+1*SD,20);BrV5.Name="BrV5";
+	  FormulaData BLV4= HHV(H-AVTR,20);BLV4.Name="BLV4";
+	  FormulaData BrV4= LLV(L+AVTR,20);BrV4.Name="BrV4";
+	  FormulaData BLV3= HHV(H-AVTR+1*SD,20);BLV3.Name="BLV3";
+	  FormulaData BrV3= LLV(L+AVTR-1*SD,20);BrV3.Name="BrV3";
+	  FormulaData BLV2= HHV(H-AVTR+2*SD,20);BLV2.Name="BLV2";
+	  FormulaData BrV2= LLV(L+AVTR-2*SD,20);BrV2.Name="BrV2";
+	  FormulaData BLV1= HHV(H-AVTR+3*SD,20);BLV1.Name="BLV1";
+	  FormulaData BrV1= LLV(L+AVTR-3*SD,20);BrV1.Name="BrV1";
+	  // A score of zero counts as long, so a tied or flat ordering shows the long-side stops. The
+	  // band switches sides on the same bar the ranking score changes sign.
+	  FormulaData Val7= IF(Total>=0,BLV7,BrV7);Val7.Name="Val7";Val7.SetAttrs("ColorBlack");
+	  FormulaData Val6= IF(Total>=0,BLV6,BrV6);Val6.Name="Val6";Val6.SetAttrs("ColorBlue");
+	  FormulaData Val5= IF(Total>=0,BLV5,BrV5);Val5.Name="Val5";Val5.SetAttrs("ColorCyan");
+	  FormulaData Val4= IF(Total>=0,BLV4,BrV4);Val4.Name="Val4";Val4.SetAttrs("ColorRed");
+	  FormulaData Val3= IF(Total>=0,BLV3,BrV3);Val3.Name="Val3";Val3.SetAttrs("ColorGreen");
+	  FormulaData Val2= IF(Total>=0,BLV2,BrV2);Val2.Name="Val2";Val2.SetAttrs("ColorLime");
+	  FormulaData Val1= IF(Total>=0,BLV1,BrV1);Val1.Name="Val1";Val1.SetAttrs("ColorGold");
+	  // The six fills stack between adjacent Val lines, running from the outermost ±3·SD zone
+	  // through the AVTR line.
+	  FormulaData Reg1 = FILLRGN(1,Val1,Val2);Reg1.SetAttrs("Brush#45FFD700");
+	  FormulaData Reg2 = FILLRGN(1,Val2,Val3);Reg2.SetAttrs("Brush#55ADFF2F");
+	  FormulaData Reg3 = FILLRGN(1,Val3,Val4);Reg3.SetAttrs("Brush#35008000");
+	  FormulaData Reg4 = FILLRGN(1,Val4,Val5);Reg4.SetAttrs("Brush#30FF0000");
+	  FormulaData Reg5 = FILLRGN(1,Val5,Val6);Reg5.SetAttrs("Brush#2000FFFF");
+	  FormulaData Reg6 = FILLRGN(1,Val6,Val7);Reg6.SetAttrs("Brush#30D3D3D3");
+	  SETTEXTVISIBLE(Val7,false);SETTEXTVISIBLE(Val6,false);SETTEXTVISIBLE(Val5,false);SETTEXTVISIBLE(Val4,false);SETTEXTVISIBLE(Val3,false);SETTEXTVISIBLE(Val2,false);SETTEXTVISIBLE(Val1,false);
+
+    // DD is the 3-bar typical-price average shifted one bar back, and DD1 is DD one bar further
+    // back. The fill colour shows whether the ribbon rose or fell on the last step.
+    FormulaData DD= (REF(MA((H+L+C)/3,3),1)); DD.Name="DD";DD.SetAttrs("Width2,ColorDarkGreen");
+	  FormulaData DD1= (REF(DD,1)); DD1.Name="DD1";DD1.SetAttrs("Width2,ColorDarkGreen");
+	  FormulaData WD= (REF(MA((H+L+C)/3,15),1)); WD.Name="WD";WD.SetAttrs("Width3,ColorRed");
+	  // PLmx and PLmn are the ribbon's upper and lower edges, which colour mode 22 uses.
+	  FormulaData PLmx=MAX(DD,DD1);PLmx.Name="PLmx";
+	  FormulaData PLmn=MIN(DD,DD1);PLmn.Name="PLmn";
+	  SETTEXTVISIBLE(DD,false);SETTEXTVISIBLE(DD1,false);SETTEXTVISIBLE(WD,false);
+	  FormulaData Reg7 = FILLRGN(DD>DD1,DD,DD1);Reg7.SetAttrs("Brush#5000FF00");
+	  FormulaData Reg8 = FILLRGN(DD<DD1,DD,DD1);Reg8.SetAttrs("Brush#80008000");
+
+  	// Twenty pairs of RWI readings with windows stepping by 3, from (2,3) up to (57,60). Pair k
+  	// feeds Ak, and Ak is read by DALDARA=k+1.
+  	FormulaData RWIH1= RWI_H(2,3);RWIH1.Name="RWIH1";RWIH1.SetAttrs("colorblue");
+	  FormulaData RWIL1= RWI_L(2,3);RWIL1.Name="RWIL1";RWIL1.SetAttrs("colorred");
+	  FormulaData RWIH2= RWI_H(3,6);RWIH2.Name="RWIH2";RWIH2.SetAttrs("colorblue");
+	  FormulaData RWIL2= RWI_L(3,6);RWIL2.Name="RWIL2";RWIL2.SetAttrs("colorred");
+	  FormulaData RWIH3= RWI_H(6,9);RWIH3.Name="RWIH3";RWIH3.SetAttrs("colorblue");
+	  FormulaData RWIL3= RWI_L(6,9);RWIL3.Name="RWIL3";RWIL3.SetAttrs("colorred");
+	  FormulaData RWIH4= RWI_H(9,12);RWIH4.Name="RWIH4";RWIH4.SetAttrs("colorblue");
+	  FormulaData RWIL4= RWI_L(9,12);RWIL4.Name="RWIL4";RWIL4.SetAttrs("colorred");
+	  FormulaData RWIH5= RWI_H(12,15);RWIH5.Name="RWIH5";RWIH5.SetAttrs("colorblue");
+	  FormulaData RWIL5= RWI_L(12,15);RWIL5.Name="RWIL5";RWIL5.SetAttrs("colorred");
+	  FormulaData RWIH6= RWI_H(15,18);RWIH6.Name="RWIH6";RWIH6.SetAttrs("colorblue");
+	  FormulaData RWIL6= RWI_L(15,18);RWIL6.Name="RWIL6";RWIL6.SetAttrs("colorred");
+	  FormulaData RWIH7= RWI_H(18,21);RWIH7.Name="RWIH7";RWIH7.SetAttrs("colorblue");
+	  FormulaData RWIL7= RWI_L(18,21);RWIL7.Name="RWIL7";RWIL7.SetAttrs("colorred");
+	  FormulaData RWIH8= RWI_H(21,24);RWIH8.Name="RWIH8";RWIH8.SetAttrs("colorblue");
+	  FormulaData RWIL8= RWI_L(21,24);RWIL8.Name="RWIL8";RWIL8.SetAttrs("colorred");
+	  FormulaData RWIH9= RWI_H(24,27);RWIH9.Name="RWIH9";RWIH9.SetAttrs("colorblue");
+	  FormulaData RWIL9= RWI_L(24,27);RWIL9.Name="RWIL9";RWIL9.SetAttrs("colorred");
+	  FormulaData RWIH10= RWI_H(27,30);RWIH10.Name="RWIH10";RWIH10.SetAttrs("colorblue");
+	  FormulaData RWIL10= RWI_L(27,30);RWIL10.Name="RWIL10";RWIL10.SetAttrs("colorred");
+	  FormulaData RWIH11= RWI_H(30,33);RWIH11.Name="RWIH11";RWIH11.SetAttrs("colorblue");
+	  FormulaData RWIL11= RWI_L(30,33);RWIL11.Name="RWIL11";RWIL11.SetAttrs("colorred");
+	  FormulaData RWIH12= RWI_H(33,36);RWIH12.Name="RWIH12";RWIH12.SetAttrs("colorblue");
+	  FormulaData RWIL12= RWI_L(33,36);RWIL12.Name="RWIL12";RWIL12.SetAttrs("colorred");
+	  FormulaData RWIH13= RWI_H(36,39);RWIH13.Name="RWIH13";RWIH13.SetAttrs("colorblue");
+	  FormulaData RWIL13= RWI_L(36,39);RWIL13.Name="RWIL13";RWIL13.SetAttrs("colorred");
+	  FormulaData RWIH14= RWI_H(39,42);RWIH14.Name="RWIH14";RWIH14.SetAttrs("colorblue");
+	  FormulaData RWIL14= RWI_L(39,42);RWIL14.Name="RWIL14";RWIL14.SetAttrs("colorred");
+	  FormulaData RWIH15= RWI_H(42,45);RWIH15.Name="RWIH15";RWIH15.SetAttrs("colorblue");
+	  FormulaData RWIL15= RWI_L(42,45);RWIL15.Name="RWIL15";RWIL15.SetAttrs("colorred");
+	  FormulaData RWIH16= RWI_H(45,48);RWIH16.Name="RWIH16";RWIH16.SetAttrs("colorblue");
+	  FormulaData RWIL16= RWI_L(45,48);RWIL16.Name="RWIL16";RWIL16.SetAttrs("colorred");
+	  FormulaData RWIH17= RWI_H(48,51);RWIH17.Name="RWIH17";RWIH17.SetAttrs("colorblue");
+	  FormulaData RWIL17= RWI_L(48,51);RWIL17.Name="RWIL17";RWIL17.SetAttrs("colorred");
+	  FormulaData RWIH18= RWI_H(51,54);RWIH18.Name="RWIH18";RWIH18.SetAttrs("colorblue");
+	  FormulaData RWIL18= RWI_L(51,54);RWIL18.Name="RWIL18";RWIL18.SetAttrs("colorred");
+	  FormulaData RWIH19= RWI_H(54,57);RWIH19.Name="RWIH19";RWIH19.SetAttrs("colorblue");
+	  FormulaData RWIL19= RWI_L(54,57);RWIL19.Name="RWIL19";RWIL19.SetAttrs("colorred");
+	  FormulaData RWIH20= RWI_H(57,60);RWIH20.Name="RWIH20";RWIH20.SetAttrs("colorblue");
+	  FormulaData RWIL20= RWI_L(57,60);RWIL20.Name="RWIL20";RWIL20.SetAttrs("colorred");
+
+    // Ak is 1 when the high reading is at least the low reading, so a tie counts as 1.
+    FormulaData A1 =  IF(RWIH1>=RWIL1,1,0);A1.Name="A1";
+    FormulaData A2 =  IF(RWIH2>=RWIL2,1,0);A2.Name="A2";
+    FormulaData A3 =  IF(RWIH3>=RWIL3,1,0);A3.Name="A3";
+    FormulaData A4 =  IF(RWIH4>=RWIL4,1,0);A4.Name="A4";
+    FormulaData A5 =  IF(RWIH5>=RWIL5,1,0);A5.Name="A5";
+    FormulaData A6 =  IF(RWIH6>=RWIL6,1,0);A6.Name="A6";
+    FormulaData A7 =  IF(RWIH7>=RWIL7,1,0);A7.Name="A7";
+    FormulaData A8 =  IF(RWIH8>=RWIL8,1,0);A8.Name="A8";
+    FormulaData A9 =  IF(RWIH9>=RWIL9,1,0);A9.Name="A9";
+    FormulaData A10 = IF(RWIH10>=RWIL10,1,0);A10.Name="A10";
+    FormulaData A11 = IF(RWIH11>=RWIL11,1,0);A11.Name="A11";
+    FormulaData A12 = IF(RWIH12>=RWIL12,1,0);A12.Name="A12";
+    FormulaData A13 = IF(RWIH13>=RWIL13,1,0);A13.Name="A13";
+    FormulaData A14 = IF(RWIH14>=RWIL14,1,0);A14.Name="A14";
+    FormulaData A15 = IF(RWIH15>=RWIL15,1,0);A15.Name="A15";
+    FormulaData A16 = IF(RWIH16>=RWIL16,1,0);A16.Name="A16";
+    FormulaData A17 = IF(RWIH17>=RWIL17,1,0);A17.Name="A17";
+    FormulaData A18 = IF(RWIH18>=RWIL18,1,0);A18.Name="A18";
+    FormulaData A19 = IF(RWIH19>=RWIL19,1,0);A19.Name="A19";
+    FormulaData A20 = IF(RWIH20>=RWIL20,1,0);A20.Name="A20";
+
+    // Total now becomes the count of lookbacks where the high reading leads, ranging from 0 to 20.
+    // This reuse replaces the ranking score for everything after this line.
+    Total=A1+A2+A3+A4+A5+A6+A7+A8+A9+A10+A11+A12+A13+A14+A15+A16+A17+A18+A19+A20;Total.Name="Total";Total.SetAttrs("Width3,ColorBlack");
+	  // TotalA is a 5-bar average of the RWI count.
+	  FormulaData TotalA=MA(Total,5);TotalA.Name="TotalA";TotalA.SetAttrs("Width3,ColorRed");
+		
+    // Closeup and CloseDn split each bar by direction, and an unchanged close counts as up. A
+    // white brush draws the up bars hollow, and the filled brush marks down bars.
+    FormulaData Closeup= CLOSE>=REF(CLOSE,1);Closeup.Name="Closeup";
+    FormulaData CloseDn= CLOSE<REF(CLOSE,1);CloseDn.Name="CloseDn";
+
+	  // This is a nested choice on DALDARA. Only the branch matching DALDARA can return STOCK, and every
+	  // other bar gets NaN so it isn't drawn. AA1 is a weak reading on an up bar: for DALDARA=1 the
+	  // RWI count fell from the previous bar, and for DALDARA 2 to 21 the chosen Ak is 0.
+	  FormulaData AA1 = IF(DALDARA==1 &  Total<REF(Total,1) & Closeup,STOCK ,IF(DALDARA==2 & A1==0 & Closeup,STOCK,IF(DALDARA==3 & A2==0 & Closeup,STOCK,IF(DALDARA==4 & A3==0 & Closeup,STOCK,IF(DALDARA==5 & A4==0 & Closeup,STOCK,IF(DALDARA==6 & A5==0 & Closeup,STOCK,
+	                   IF(DALDARA==7 & A6==0 & Closeup,STOCK,IF(DALDARA==8 & A7==0 & Closeup,STOCK,IF(DALDARA==9 & A8==0 & Closeup,STOCK,IF(DALDARA==10 & A9==0 & Closeup,STOCK,IF(DALDARA==11 & A10==0 & Closeup,STOCK,IF(DALDARA==12 & A11==0 & Closeup,STOCK,IF(DALDARA==13 & A12==0 & Closeup,STOCK,
+	                   IF(DALDARA==14 & A13==0 & Closeup,STOCK,IF(DALDARA==15 & A14==0 & Closeup,STOCK,IF(DALDARA==16 & A15==0 & Closeup,STOCK,IF(DALDARA==17 & A16==0 & Closeup,STOCK,IF(DALDARA==18 & A17==0 & Closeup,STOCK,IF(DALDARA==19 & A18==0 & Closeup,STOCK,IF(DALDARA==20 & A19==0 & Closeup,STOCK,
+	                   IF(DALDARA==21 & A20==0 & Closeup,STOCK,double.NaN)))))))))))))))))))));  AA1.Name="AA1";   AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+	  // This is the same selection as AA1, but for down bars.
+	  FormulaData AA2 = IF(DALDARA==1 &  Total<REF(Total,1) & CloseDn,STOCK ,IF(DALDARA==2 & A1==0 & CloseDn,STOCK,IF(DALDARA==3 & A2==0 & CloseDn,STOCK,IF(DALDARA==4 & A3==0 & CloseDn,STOCK,IF(DALDARA==5 & A4==0 & CloseDn,STOCK,IF(DALDARA==6 & A5==0 & CloseDn,STOCK,
+                     IF(DALDARA==7 & A6==0 & CloseDn,STOCK,IF(DALDARA==8 & A7==0 & CloseDn,STOCK,IF(DALDARA==9 & A8==0 & CloseDn,STOCK,IF(DALDARA==10 & A9==0 & CloseDn,STOCK,IF(DALDARA==11 & A10==0 & CloseDn,STOCK,IF(DALDARA==12 & A11==0 & CloseDn,STOCK,IF(DALDARA==13 & A12==0 & CloseDn,STOCK,
+                     IF(DALDARA==14 & A13==0 & CloseDn,STOCK,IF(DALDARA==15 & A14==0 & CloseDn,STOCK,IF(DALDARA==16 & A15==0 & CloseDn,STOCK,IF(DALDARA==17 & A16==0 & CloseDn,STOCK,IF(DALDARA==18 & A17==0 & CloseDn,STOCK,IF(DALDARA==19 & A18==0 & CloseDn,STOCK,IF(DALDARA==20 & A19==0 & CloseDn,STOCK,
+                     IF(DALDARA==21 & A20==0 & CloseDn,STOCK,double.NaN))))))))))))))))))))); AA2.Name="AA2";    AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+	  // This is a strong reading on an up bar: for DALDARA=1 the count held or rose, and for DALDARA 2 to
+	  // 21 the chosen Ak is 1. Together with AA1, each up bar in these modes gets exactly one of
+	  // the two colours.
+	  FormulaData AA3 = IF(DALDARA==1 &  Total>=REF(Total,1) & Closeup,STOCK ,IF(DALDARA==2 & A1==1 & Closeup,STOCK,IF(DALDARA==3 & A2==1 & Closeup,STOCK,IF(DALDARA==4 & A3==1 & Closeup,STOCK,IF(DALDARA==5 & A4==1 & Closeup,STOCK,IF(DALDARA==6 & A5==1 & Closeup,STOCK,
+	                   IF(DALDARA==7 & A6==1 & Closeup,STOCK,IF(DALDARA==8 & A7==1 & Closeup,STOCK,IF(DALDARA==9 & A8==1 & Closeup,STOCK,IF(DALDARA==10 & A9==1 & Closeup,STOCK,IF(DALDARA==11 & A10==1 & Closeup,STOCK,IF(DALDARA==12 & A11==1 & Closeup,STOCK,IF(DALDARA==13 & A12==1 & Closeup,STOCK,
+	                   IF(DALDARA==14 & A13==1 & Closeup,STOCK,IF(DALDARA==15 & A14==1 & Closeup,STOCK,IF(DALDARA==16 & A15==1 & Closeup,STOCK,IF(DALDARA==17 & A16==1 & Closeup,STOCK,IF(DALDARA==18 & A17==1 & Closeup,STOCK,IF(DALDARA==19 & A18==1 & Closeup,STOCK,IF(DALDARA==20 & A19==1 & Closeup,STOCK,
+	                   IF(DALDARA==21 & A20==1 & Closeup,STOCK,double.NaN)))))))))))))))))))));  AA3.Name="AA3";   AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+	  // This is the strong reading for down bars.
+	  FormulaData AA4 = IF(DALDARA==1 &  Total>=REF(Total,1) & CloseDn,STOCK ,IF(DALDARA==2 & A1==1 & CloseDn,STOCK,IF(DALDARA==3 & A2==1 & CloseDn,STOCK,IF(DALDARA==4 & A3==1 & CloseDn,STOCK,IF(DALDARA==5 & A4==1 & CloseDn,STOCK,IF(DALDARA==6 & A5==1 & CloseDn,STOCK,
+                     IF(DALDARA==7 & A6==1 & CloseDn,STOCK,IF(DALDARA==8 & A7==1 & CloseDn,STOCK,IF(DALDARA==9 & A8==1 & CloseDn,STOCK,IF(DALDARA==10 & A9==1 & CloseDn,STOCK,IF(DALDARA==11 & A10==1 & CloseDn,STOCK,IF(DALDARA==12 & A11==1 & CloseDn,STOCK,IF(DALDARA==13 & A12==1 & CloseDn,STOCK,
+                     IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,
+                     IF(DALDARA==21 & A20==1 & CloseDn,STOCK,double.NaN)))))))))))))))))))));  AA4.Name="AA4";    AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+    // In mode 22 the bar is coloured red below the ribbon, blue at or above its upper edge, and
+    // gold strictly inside it.
+    FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK ,double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+    FormulaData AA6 = IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK ,double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+    FormulaData AA7 = IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK ,double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+    FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK ,double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+    FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK ,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+    FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK ,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+    // Mode 23 applies the same three-way split against the lower and upper of Tenkan and Kijun.
+    FormulaData AA11 = IF(DALDARA==23 & CLOSE<MNTK & Closeup,STOCK ,double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+    FormulaData AA12 = IF(DALDARA==23 & CLOSE<MNTK & CloseDn,STOCK ,double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+    FormulaData AA13 = IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK ,double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+    FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK ,double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+    FormulaData AA15 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MxTK & Closeup,STOCK ,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+    FormulaData AA16 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MxTK & CloseDn,STOCK ,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);SETTEXTVISIBLE(AA11,false);SETTEXTVISIBLE(AA12,false);SETTEXTVISIBLE(AA13,false);SETTEXTVISIBLE(AA14,false);SETTEXTVISIBLE(AA15,false);SETTEXTVISIBLE(AA16,false);
+	  // Only the listed series are returned and drawn. The ranking, RWI and intermediate series
+	  // are used only in the calculations above.
+	  return new FormulaPackage(new FormulaData[]{
+	    MID,HL,LL,HL2,LL2,
+	    Val7,Val6,Val5,Val4,Val3,Val2,Val1,Reg1,Reg2,Reg3,Reg4,Reg5,Reg6,
+	    DD,DD1,WD,Reg7,Reg8,
+	    AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16
+      },"");
+	}
+	public override string LongName
+	{
+		get
+		{
+			return "Clouds";
+		}
+	}
+	public override string Description
+	{
+		get
+		{
+			return "";
+		}
+	}
+}
+}

@@ -1,0 +1,69 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Objects;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK{
+    [UserCategory("HK")]
+	public class HK_Oracle_Bands_CCI_11_Thru_110_LANDANIX : FormulaBase
+	{
+		public HK_Oracle_Bands_CCI_11_Thru_110_LANDANIX()
+		{
+		}
+
+		override public FormulaPackage Run(IDataProvider DP)
+		{
+
+			DataProvider = DP;
+
+FormulaData width = 11; width.Name = "width";
+FormulaData lowest = 0; lowest.Name = "lowest";
+FormulaData highest = 110; highest.Name = "highest";
+// 110 / 11 = 10, so the bands run from 100 down to 0 and line up with every possible Total value.
+var BandWidth = (highest - lowest)/width; BandWidth.Name = "BandWidth";
+var band1 = (highest-BandWidth); band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+var band2 = (band1-BandWidth); band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+var band3 = (band2-BandWidth); band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+var band4 = (band3-BandWidth); band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+var band5 = (band4-BandWidth); band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+var band6 = (band5-BandWidth); band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+var band7 = (band6-BandWidth); band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+var band8 = (band7-BandWidth); band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+var band9 = (band8-BandWidth); band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+var band10 = (band9-BandWidth); band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+var band11 = (band10-BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+var TYP = (HIGH+LOW+CLOSE)/3; TYP.Name = "TYP";
+// Each term is 1 when TYP is at or above its moving average; the lengths run from 11 to 110 in
+// steps of 11.
+var A5 = IF((TYP-MA(TYP,11))/(0.015*AVEDEV(TYP,11))>=0,1,0); A5.Name = "A5";
+var A10 = IF((TYP-MA(TYP,22))/(.015*AVEDEV(TYP,22))>=0,1,0); A10.Name = "A10";
+var A15 = IF((TYP-MA(TYP,33))/(.015*AVEDEV(TYP,33))>=0,1,0); A15.Name = "A15";
+var A20 = IF((TYP-MA(TYP,44))/(.015*AVEDEV(TYP,44))>=0,1,0); A20.Name = "A20";
+var A25 = IF((TYP-MA(TYP,55))/(.015*AVEDEV(TYP,55))>=0,1,0); A25.Name = "A25";
+var A30 = IF((TYP-MA(TYP,66))/(.015*AVEDEV(TYP,66))>=0,1,0); A30.Name = "A30";
+var A35 = IF((TYP-MA(TYP,77))/(.015*AVEDEV(TYP,77))>=0,1,0); A35.Name = "A35";
+var A40 = IF((TYP-MA(TYP,88))/(.015*AVEDEV(TYP,88))>=0,1,0); A40.Name = "A40";
+var A45 = IF((TYP-MA(TYP,99))/(.015*AVEDEV(TYP,99))>=0,1,0); A45.Name = "A45";
+var A50 = IF((TYP-MA(TYP,110))/(.015*AVEDEV(TYP,110))>=0,1,0); A50.Name = "A50";
+// The result is always a multiple of 10 between 0 and 100, since it counts the ten 0/1 terms.
+var Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50)*10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+// TotalA lags Total, so a rising score passes above it; for example, scores 30, 30, 60 average to
+// 40, below 60.
+var TotalA = MA(Total,3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+// Fires when Total moves above TotalA instead of above a fixed level, so it can trigger at any
+// score.
+var Event = CROSSABOVE(Total,TotalA); Event.Name = "Event"; Event.SetAttrs("width2,colorGreen");return new FormulaPackage
+				(
+					new[]
+					{
+						Event
+					},""
+				);
+		}
+
+		override public string LongName { get { return "Event"; } }
+
+        override public string Description { get { return ""; } }
+
+    }
+}

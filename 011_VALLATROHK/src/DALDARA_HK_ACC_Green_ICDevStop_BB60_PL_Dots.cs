@@ -1,0 +1,878 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// A chart formula that draws lagged typical-price bands and seven volatility stops. The stops
+    /// flip between long and short according to the cloud-order score, and price bars are coloured
+    /// by the mode chosen in DALDARA.
+    /// </summary>
+    [UserCategory("HK")]
+    public class DALDARA_HK_ACC_Green_ICDevStop_BB60_PL_Dots : FormulaBase
+    {
+        public double BBN;
+        public double PZ1;
+        public double PZ2;
+        public double TENKANPERIOD;
+        public double KIJUNPERIOD;
+        public double CHIKOU_PLT;
+        public double DALDARA;
+
+        public DALDARA_HK_ACC_Green_ICDevStop_BB60_PL_Dots()
+            : base()
+        {
+            // Each parameter is given as name, default, minimum and maximum, and each is declared
+            // as an integer.
+            AddParam("BBN", "60", "10", "100", "", FormulaParamType.Integer);
+            AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.Integer);
+            AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.Integer);
+            AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Integer);
+            AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Integer);
+            AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Integer);
+            // DALDARA selects the bar colouring: 1 uses the OST momentum state, 2 uses position
+            // against the DD/DD1 pair, and 3 uses position against Tenkan/Kijun. Any other value
+            // paints no bars.
+            AddParam("DALDARA", "1", "0", "3", "", FormulaParamType.Integer);
+        }
+
+        /// <summary>
+        /// Every series is rebuilt from the data provider on each run. The provider must be
+        /// assigned first because H, L, C and CLOSE read from it.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+
+
+            // The 60-bar mean of the typical price (H+L+C)/3 is lagged one bar, so the midline
+            // uses only completed bars.
+            FormulaData upper_bb = REF(MA(((H + L + C) / 3), BBN), 1);
+            upper_bb.Name = "MID";
+            upper_bb.SetAttrs("Width3,ColorBlue");
+
+            // The bands use the population standard deviation of close over BBN bars. Example: mid
+            // 100 and deviation 2 give 98/102 with Pz1=1 and 96/104 with Pz2=2.
+            FormulaData up_line = upper_bb + PZ1 * STDP(CLOSE, BBN);
+            up_line.Name = "HL";
+            up_line.SetAttrs("Width2,ColorBlack");
+
+            FormulaData down_line = upper_bb - PZ1 * STDP(CLOSE, BBN);
+            down_line.Name = "LL";
+            down_line.SetAttrs("Width2,ColorBlack");
+
+            FormulaData up_2_line = upper_bb + PZ2 * STDP(CLOSE, BBN);
+            up_2_line.Name = "HL2";
+            up_2_line.SetAttrs("Width2,ColorBlack");
+
+            FormulaData down_2_line = upper_bb - PZ2 * STDP(CLOSE, BBN);
+            down_2_line.Name = "LL2";
+            down_2_line.SetAttrs("Width2,ColorBlack");
+
+            // The midline and band labels are hidden, and the same is done for the stops, pivot
+            // lines and bar series below.
+            SETTEXTVISIBLE(upper_bb, false);
+            SETTEXTVISIBLE(up_line, false);
+            SETTEXTVISIBLE(down_line, false);
+            SETTEXTVISIBLE(up_2_line, false);
+            SETTEXTVISIBLE(down_2_line, false);
+
+            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2;
+            Tenkan.Name = "Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+
+            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2;
+            Kijun.Name = "Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+
+            // A negative REF offset reads KIJUNPERIOD bars ahead of the current bar; setting
+            // Chikou_Plt to 0 yields NaN on every bar instead.
+            FormulaData Chikou = IF(CHIKOU_PLT == 0, NaN, REF(C, -KIJUNPERIOD));
+            Chikou.Name = "Chikou";
+            Chikou.SetAttrs("ColorBlack");
+
+            // A positive REF offset reads KIJUNPERIOD bars back, so this line is the past midpoint
+            // lagged onto the current bar, not shifted forward. The first KIJUNPERIOD bars have no
+            // value and therefore match no ordering term.
+            FormulaData SenkouA = REF(((Tenkan + Kijun) / 2), KIJUNPERIOD);
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+
+            // The 2 * KIJUNPERIOD window is then lagged by KIJUNPERIOD, so about 3 * KIJUNPERIOD
+            // bars (78 with the default 26) pass before this line is defined.
+            FormulaData SenkouB = REF(((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2), KIJUNPERIOD);
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
+
+            // Mn and Mx are the lower and upper of Tenkan and Kijun on each bar, used as the
+            // bounds for DALDARA 3 colouring.
+            FormulaData Mn = MIN(Tenkan,Kijun);
+            Mn.Name = "MnTK";
+
+            FormulaData Mx = MAX(Tenkan,Kijun);
+            Mx.Name = "MxTK";
+
+            FormulaData BLTK = Tenkan >= Kijun;
+            BLTK.Name = "BLTK";
+
+            FormulaData BRTK = Tenkan < Kijun;
+            BRTK.Name = "BRTK";
+
+            // SMA1 to SMA5 only give the five series positional names for the ordering table; the
+            // cloud lines are cloned so that setting Name here leaves Tenkan, Kijun, SenkouA and
+            // SenkouB with their own names.
+            FormulaData SMA1 = CLOSE;
+            SMA1.Name = "SMA1";
+
+            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2.Name = "SMA2";
+
+            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            SMA3.Name = "SMA3";
+
+            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4.Name = "SMA4";
+
+            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5.Name = "SMA5";
+
+            // The score ranks the strict order of close, Tenkan, Kijun, SenkouA and SenkouB. Full
+            // descending order (close on top, SenkouB at the bottom) scores 10 and the exact
+            // reverse scores -10 in M10.
+            FormulaData Con10A = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5), 10, 0);
+            Con10A.Name = "P10";
+
+            FormulaData Con9A = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4), 9, 0);
+            Con9A.Name = "Con9A";
+
+            FormulaData Con9B = IF((SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5), 9, 0);
+            Con9B.Name = "Con9B";
+
+            FormulaData Con9C = IF((SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5), 9, 0);
+            Con9C.Name = "Con9C";
+
+            FormulaData Con9D = IF((SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5), 9, 0);
+            Con9D.Name = "Con9D";
+
+            FormulaData P9 = Con9A + Con9B + Con9C + Con9D;
+            P9.Name = "P9";
+
+            FormulaData Con8A = IF((SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4), 8, 0);
+            Con8A.Name = "Con8A";
+
+            FormulaData Con8B = IF((SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4), 8, 0);
+            Con8B.Name = "Con8B";
+
+            FormulaData Con8C = IF((SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5), 8, 0);
+            Con8C.Name = "Con8C";
+
+            FormulaData P8 = Con8A + Con8B + Con8C;
+            P8.Name = "P8";
+
+            FormulaData Con7A = IF((SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4), 7, 0);
+            Con7A.Name = "Con7A";
+
+            FormulaData Con7B = IF((SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5), 7, 0);
+            Con7B.Name = "Con7B";
+
+            FormulaData Con7C = IF((SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5), 7, 0);
+            Con7C.Name = "Con7C";
+
+            FormulaData Con7D = IF((SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3), 7, 0);
+            Con7D.Name = "Con7D";
+
+            FormulaData Con7E = IF((SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5), 7, 0);
+            Con7E.Name = "Con7E";
+
+            FormulaData Con7F = IF((SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5), 7, 0);
+            Con7F.Name = "Con7F";
+
+            FormulaData P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            P7.Name = "P7";
+
+            FormulaData Con6A = IF((SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4), 6, 0);
+            Con6A.Name = "Con6A";
+
+            FormulaData Con6B = IF((SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4), 6, 0);
+            Con6B.Name = "Con6B";
+
+            FormulaData Con6C = IF((SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4), 6, 0);
+            Con6C.Name = "Con6C";
+
+            FormulaData Con6D = IF((SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5), 6, 0);
+            Con6D.Name = "Con6D";
+
+            FormulaData Con6E = IF((SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3), 6, 0);
+            Con6E.Name = "Con6E";
+
+            FormulaData Con6F = IF((SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5), 6, 0);
+            Con6F.Name = "Con6F";
+
+            FormulaData Con6G = IF((SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3), 6, 0);
+            Con6G.Name = "Con6G";
+
+            FormulaData P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            P6.Name = "P6";
+
+            FormulaData Con5A = IF((SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4), 5, 0);
+            Con5A.Name = "Con5A";
+
+            FormulaData Con5B = IF((SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4), 5, 0);
+            Con5B.Name = "Con5B";
+
+            FormulaData Con5C = IF((SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3), 5, 0);
+            Con5C.Name = "Con5C";
+
+            FormulaData Con5D = IF((SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5), 5, 0);
+            Con5D.Name = "Con5D";
+
+            FormulaData Con5E = IF((SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3), 5, 0);
+            Con5E.Name = "Con5E";
+
+            FormulaData Con5F = IF((SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5), 5, 0);
+            Con5F.Name = "Con5F";
+
+            FormulaData P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            P5.Name = "P5";
+
+            FormulaData Con4A = IF((SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4), 4, 0);
+            Con4A.Name = "Con4A";
+
+            FormulaData Con4B = IF((SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2), 4, 0);
+            Con4B.Name = "Con4B";
+
+            FormulaData Con4C = IF((SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5), 4, 0);
+            Con4C.Name = "Con4C";
+
+            FormulaData Con4D = IF((SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5), 4, 0);
+            Con4D.Name = "Con4D";
+
+            FormulaData P4 = Con4A + Con4B + Con4C + Con4D;
+            P4.Name = "P4";
+
+            FormulaData Con3A = IF((SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4), 3, 0);
+            Con3A.Name = "Con3A";
+
+            FormulaData Con3B = IF((SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4), 3, 0);
+            Con3B.Name = "Con3B";
+
+            FormulaData Con3C = IF((SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3), 3, 0);
+            Con3C.Name = "Con3C";
+
+            FormulaData Con3D = IF((SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2), 3, 0);
+            Con3D.Name = "Con3D";
+
+            FormulaData Con3E = IF((SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5), 3, 0);
+            Con3E.Name = "Con3E";
+
+            FormulaData Con3F = IF((SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2), 3, 0);
+            Con3F.Name = "Con3F";
+
+            FormulaData Con3G = IF((SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3), 3, 0);
+            Con3G.Name = "Con3G";
+
+            FormulaData Con3H = IF((SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5), 3, 0);
+            Con3H.Name = "Con3H";
+
+            FormulaData Con3I = IF((SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5), 3, 0);
+            Con3I.Name = "Con3I";
+
+            FormulaData Con3J = IF((SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5), 3, 0);
+            Con3J.Name = "Con3J";
+
+            FormulaData P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            P3.Name = "P3";
+
+
+            FormulaData Con2A = IF((SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4), 2, 0);
+            Con2A.Name = "Con2A";
+
+            FormulaData Con2B = IF((SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4), 2, 0);
+            Con2B.Name = "Con2B";
+
+            FormulaData Con2C = IF((SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2), 2, 0);
+            Con2C.Name = "Con2C";
+
+            FormulaData Con2D = IF((SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3), 2, 0);
+            Con2D.Name = "Con2D";
+
+            FormulaData Con2E = IF((SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5), 2, 0);
+            Con2E.Name = "Con2E";
+
+            FormulaData Con2F = IF((SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3), 2, 0);
+            Con2F.Name = "Con2F";
+
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            P2.Name = "P2";
+
+            FormulaData Con1A = IF((SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4), 1, 0);
+            Con1A.Name = "Con1A";
+
+            FormulaData Con1B = IF((SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2), 1, 0);
+            Con1B.Name = "Con1B";
+
+            FormulaData Con1C = IF((SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3), 1, 0);
+            Con1C.Name = "Con1C";
+
+            FormulaData Con1D = IF((SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2), 1, 0);
+            Con1D.Name = "Con1D";
+
+            FormulaData Con1E = IF((SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3), 1, 0);
+            Con1E.Name = "Con1E";
+
+            FormulaData Con1F = IF((SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2), 1, 0);
+            Con1F.Name = "Con1F";
+
+            FormulaData Con1G = IF((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5), 1, 0);
+            Con1G.Name = "Con1G";
+
+            FormulaData Con1H = IF((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA1 > SMA5) & (SMA5 > SMA3), 1, 0);
+            Con1H.Name = "Con1H";
+
+            FormulaData Con1I = IF((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA3 > SMA1) & (SMA1 > SMA5), 1, 0);
+            Con1I.Name = "Con1I";
+
+            FormulaData Con1J = IF((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5), 1, 0);
+            Con1J.Name = "Con1J";
+
+            FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            P1.Name = "P1";
+
+
+
+            FormulaData ConM1A = IF((SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4), -1, 0);
+            ConM1A.Name = "ConM1A";
+
+            FormulaData ConM1B = IF((SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4), -1, 0);
+            ConM1B.Name = "ConM1B";
+
+            FormulaData ConM1C = IF((SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4), -1, 0);
+            ConM1C.Name = "ConM1C";
+
+            FormulaData ConM1D = IF((SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3), -1, 0);
+            ConM1D.Name = "ConM1D";
+
+            FormulaData ConM1E = IF((SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1), -1, 0);
+            ConM1E.Name = "ConM1E";
+
+            FormulaData ConM1F = IF((SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1), -1, 0);
+            ConM1F.Name = "ConM1F";
+
+            FormulaData ConM1G = IF((SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3), -1, 0);
+            ConM1G.Name = "ConM1G";
+
+            FormulaData ConM1H = IF((SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1), -1, 0);
+            ConM1H.Name = "ConM1H";
+
+            FormulaData ConM1I = IF((SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2), -1, 0);
+            ConM1I.Name = "ConM1I";
+
+            FormulaData ConM1J = IF((SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3), -1, 0);
+            ConM1J.Name = "ConM1J";
+
+            FormulaData M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            M1.Name = "M1";
+
+
+            FormulaData ConM2A = IF((SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3), -2, 0);
+            ConM2A.Name = "ConM2A";
+
+            FormulaData ConM2B = IF((SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4), -2, 0);
+            ConM2B.Name = "ConM2B";
+
+            FormulaData ConM2C = IF((SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1), -2, 0);
+            ConM2C.Name = "ConM2C";
+
+            FormulaData ConM2D = IF((SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3), -2, 0);
+            ConM2D.Name = "ConM2D";
+
+            FormulaData ConM2E = IF((SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2), -2, 0);
+            ConM2E.Name = "ConM2E";
+
+            FormulaData ConM2F = IF((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2), -2, 0);
+            ConM2F.Name = "ConM2F";
+
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            M2.Name = "M2";
+
+
+            FormulaData ConM3A = IF((SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4), -3, 0);
+            ConM3A.Name = "ConM3A";
+
+            FormulaData ConM3B = IF((SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4), -3, 0);
+            ConM3B.Name = "ConM3B";
+
+            FormulaData ConM3C = IF((SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2), -3, 0);
+            ConM3C.Name = "ConM3C";
+
+            FormulaData ConM3D = IF((SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1), -3, 0);
+            ConM3D.Name = "ConM3D";
+
+            FormulaData ConM3E = IF((SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2), -3, 0);
+            ConM3E.Name = "ConM3E";
+
+            FormulaData ConM3F = IF((SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3), -3, 0);
+            ConM3F.Name = "ConM3F";
+
+            FormulaData ConM3G = IF((SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1), -3, 0);
+            ConM3G.Name = "ConM3G";
+
+            FormulaData ConM3H = IF((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1), -3, 0);
+            ConM3H.Name = "ConM3H";
+
+            FormulaData ConM3I = IF((SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3), -3, 0);
+            ConM3I.Name = "ConM3I";
+
+            FormulaData ConM3J = IF((SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1), -3, 0);
+            ConM3J.Name = "ConM3J";
+
+            FormulaData M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            M3.Name = "M3";
+
+
+            FormulaData ConM4A = IF((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4), -4, 0);
+            ConM4A.Name = "ConM4A";
+
+            FormulaData ConM4B = IF((SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2), -4, 0);
+            ConM4B.Name = "ConM4B";
+
+            FormulaData ConM4C = IF((SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1), -4, 0);
+            ConM4C.Name = "ConM4C";
+
+            FormulaData ConM4D = IF((SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1), -4, 0);
+            ConM4D.Name = "ConM4D";
+
+            FormulaData M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            M4.Name = "M4";
+
+            FormulaData ConM5A = IF((SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2), -5, 0);
+            ConM5A.Name = "ConM5A";
+
+            FormulaData ConM5B = IF((SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -5, 0);
+            ConM5B.Name = "ConM5B";
+
+            FormulaData ConM5C = IF((SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3), -5, 0);
+            ConM5C.Name = "ConM5C";
+
+            FormulaData ConM5D = IF((SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -5, 0);
+            ConM5D.Name = "ConM5D";
+
+            FormulaData ConM5E = IF((SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3), -5, 0);
+            ConM5E.Name = "ConM5E";
+
+            FormulaData ConM5F = IF((SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1), -5, 0);
+            ConM5F.Name = "ConM5F";
+
+            FormulaData M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            M5.Name = "M5";
+
+            FormulaData ConM6A = IF((SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1), -6, 0);
+            ConM6A.Name = "ConM6A";
+
+            FormulaData ConM6B = IF((SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2), -6, 0);
+            ConM6B.Name = "ConM6B";
+
+            FormulaData ConM6C = IF((SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1), -6, 0);
+            ConM6C.Name = "ConM6C";
+
+            FormulaData ConM6D = IF((SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3), -6, 0);
+            ConM6D.Name = "ConM6D";
+
+            FormulaData ConM6E = IF((SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -6, 0);
+            ConM6E.Name = "ConM6E";
+
+            FormulaData ConM6F = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -6, 0);
+            ConM6F.Name = "ConM6F";
+
+
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            M6.Name = "M6";
+
+
+            FormulaData ConM7A = IF((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -7, 0);
+            ConM7A.Name = "ConM7A";
+
+            FormulaData ConM7B = IF((SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1), -7, 0);
+            ConM7B.Name = "ConM7B";
+
+            FormulaData ConM7C = IF((SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1), -7, 0);
+            ConM7C.Name = "ConM7C";
+
+            FormulaData ConM7D = IF((SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -7, 0);
+            ConM7D.Name = "ConM7D";
+
+            FormulaData ConM7E = IF((SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3), -7, 0);
+            ConM7E.Name = "ConM7E";
+
+            FormulaData ConM7F = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1), -7, 0);
+            ConM7F.Name = "ConM7F";
+
+
+            FormulaData M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            M7.Name = "M7";
+
+
+            FormulaData ConM8A = IF((SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2), -8, 0);
+            ConM8A.Name = "ConM8A";
+
+            FormulaData ConM8B = IF((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -8, 0);
+            ConM8B.Name = "ConM8B";
+
+            FormulaData ConM8C = IF((SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2), -8, 0);
+            ConM8C.Name = "ConM8C";
+
+
+            FormulaData M8 = ConM8A + ConM8B + ConM8C;
+            M8.Name = "M8";
+
+
+
+            FormulaData ConM9A = IF((SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1), -9, 0);
+            ConM9A.Name = "ConM9A";
+
+            FormulaData ConM9B = IF((SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -9, 0);
+            ConM9B.Name = "ConM9B";
+
+            FormulaData ConM9C = IF((SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2), -9, 0);
+            ConM9C.Name = "ConM9C";
+
+            FormulaData ConM9D = IF((SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1), -9, 0);
+            ConM9D.Name = "ConM9D";
+
+
+            FormulaData M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            M9.Name = "M9";
+
+            FormulaData M10 = IF((SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1), -10, 0);
+            M10.Name = "M10";
+
+            // At most one ordering term can be nonzero on a bar, because every condition demands a
+            // strict order of all five series, so Total is that ordering's score in the range -10
+            // to 10. It is 0 when any two series are equal or the ordering has no term.
+            FormulaData Total = Con10A + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            FormulaData RT = REF(Total, 1);
+            RT.Name = "RT";
+            RT.SetAttrs("width2,ColorBlue");
+
+            // AVTR is the 20-bar mean of the two-bar range (highest high minus lowest low over the
+            // current and previous bar), and SD is the standard deviation of that same range.
+            FormulaData AVTR = MA(HHV(H, 2) - LLV(L, 2), 20);
+            AVTR.Name = "AVTR";
+
+            FormulaData SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+
+            // Long stops step from H - AVTR + 3*SD (BLV1) down to H - AVTR - 3*SD (BLV7), each the
+            // highest such value over 20 bars. Example: H=50, AVTR=2, SD=0.5 gives BLV1=49.5,
+            // BLV4=48 and BLV7=46.5 for that bar.
+            FormulaData BLV7 = HHV(H - AVTR - 3 * SD, 20);
+            BLV7.Name = "BLV7";
+
+            // Short stops mirror the long ones: L + AVTR, shifted by SD multiples, taken as the
+            // lowest value over 20 bars, so BrV1 is nearest to price and BrV7 is farthest.
+            FormulaData BrV7 = LLV(L + AVTR + 3 * SD, 20);
+            BrV7.Name = "BrV7";
+
+            FormulaData BLV6 = HHV(H - AVTR - 2 * SD, 20);
+            BLV6.Name = "BLV6";
+
+            FormulaData BrV6 = LLV(L + AVTR + 2 * SD, 20);
+            BrV6.Name = "BrV6";
+
+            FormulaData BLV5 = HHV(H - AVTR - SD, 20);
+            BLV5.Name = "BLV5";
+
+            FormulaData BrV5 = LLV(L + AVTR + SD, 20);
+            BrV5.Name = "BrV5";
+
+            FormulaData BLV4 = HHV(H - AVTR, 20);
+            BLV4.Name = "BLV4";
+
+            FormulaData BrV4 = LLV(L + AVTR, 20);
+            BrV4.Name = "BrV4";
+
+            FormulaData BLV3 = HHV(H - AVTR + SD, 20);
+            BLV3.Name = "BLV3";
+
+            FormulaData BrV3 = LLV(L + AVTR - SD, 20);
+            BrV3.Name = "BrV3";
+
+            FormulaData BLV2 = HHV(H - AVTR + 2 * SD, 20);
+            BLV2.Name = "BLV2";
+
+            FormulaData BrV2 = LLV(L + AVTR - 2 * SD, 20);
+            BrV2.Name = "BrV2";
+
+            FormulaData BLV1 = HHV(H - AVTR + 3 * SD, 20);
+            BLV1.Name = "BLV1";
+
+            FormulaData BrV1 = LLV(L + AVTR - 3 * SD, 20);
+            BrV1.Name = "BrV1";
+
+            // A zero Total, including bars with ties or no matching ordering, selects the
+            // long-side stop, so the stops sit under price unless the score is strictly negative.
+            FormulaData Val7 = IF(Total >= 0, BLV7, BrV7);
+            Val7.Name = "Val7";
+            Val7.SetAttrs("ColorBlack");
+
+            FormulaData Val6 = IF(Total >= 0, BLV6, BrV6);
+            Val6.Name = "Val6";
+            Val6.SetAttrs("ColorBlue");
+
+            FormulaData Val5 = IF(Total >= 0, BLV5, BrV5);
+            Val5.Name = "Val5";
+            Val5.SetAttrs("ColorCyan");
+
+            FormulaData Val4 = IF(Total >= 0, BLV4, BrV4);
+            Val4.Name = "Val4";
+            Val4.SetAttrs("ColorRed");
+
+            FormulaData Val3 = IF(Total >= 0, BLV3, BrV3);
+            Val3.Name = "Val3";
+            Val3.SetAttrs("ColorGreen");
+
+            FormulaData Val2 = IF(Total >= 0, BLV2, BrV2);
+            Val2.Name = "Val2";
+            Val2.SetAttrs("ColorLime");
+
+            FormulaData Val1 = IF(Total >= 0, BLV1, BrV1);
+            Val1.Name = "Val1";
+            Val1.SetAttrs("ColorGold");
+
+            // A constant condition of 1 fills every bar; each region shades the gap between two
+            // neighbouring stop lines, from the nearest pair (Val1/Val2) to the farthest
+            // (Val6/Val7).
+            FormulaData BRegion = FILLRGN(1, Val1, Val2);
+            BRegion.SetAttrs("Brush#45FFD700");
+
+            FormulaData BBRegion = FILLRGN(1, Val2, Val3);
+            BBRegion.SetAttrs("Brush#55ADFF2F");
+
+            FormulaData GBRegion = FILLRGN(1, Val3, Val4);
+            GBRegion.SetAttrs("Brush#35008000");
+
+            FormulaData GRRegion = FILLRGN(1, Val4, Val5);
+            GRRegion.SetAttrs("Brush#30FF0000");
+
+            FormulaData RRRegion = FILLRGN(1, Val5, Val6);
+            RRRegion.SetAttrs("Brush#2000FFFF");
+
+            FormulaData Region = FILLRGN(1, Val6, Val7);
+            Region.SetAttrs("Brush#30D3D3D3");
+
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+
+
+
+
+            // DD is the 3-bar typical-price mean lagged one bar, and DD1 lags it one more bar; the
+            // fill turns green when DD is above DD1 and dark green when it is below. An equal pair
+            // fills neither region.
+            FormulaData DD = REF(MA(((H + L + C) / 3), 3), 1);
+            DD.Name = "DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+
+            FormulaData DD1 = REF(DD, 1);
+            DD1.Name = "DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+
+            // WD is the 15-bar typical-price mean, lagged one bar like DD.
+            FormulaData WD = REF(MA(((H + L + C) / 3), 15), 1);
+            WD.Name = "WD";
+            WD.SetAttrs("Width3,ColorRed");
+
+            // PLmx and PLmn are the upper and lower of DD and DD1, used as the bounds for DALDARA 2
+            // colouring.
+            FormulaData PLmx = MAX(DD, DD1);
+            PLmx.Name = "PLmx";
+
+            FormulaData PLmn = MIN(DD, DD1);
+            PLmn.Name = "PLmn";
+
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+
+            FormulaData PLRegiong = FILLRGN(DD > DD1, DD, DD1);
+            PLRegiong.SetAttrs("Brush#5000FF00");
+
+            FormulaData PLRegionr = FILLRGN(DD < DD1, DD, DD1);
+            PLRegionr.SetAttrs("Brush#80008000");
+
+            // OST is the 5-bar minus 17-bar mean of the median price (H+L)/2, less its own 5-bar
+            // mean. Its sign and its change from the previous bar define the four momentum states.
+            FormulaData OST = (MA((H + L) / 2, 5) - MA((H + L) / 2, 17)) - MA((MA((H + L) / 2, 5) - MA((H + L) / 2, 17)), 5);
+            OST.Name = "OST";
+
+            FormulaData Con1 = OST >= 0;
+            Con1.Name = "Con1";
+
+            FormulaData Con2 = OST < 0;
+            Con2.Name = "Con2";
+
+            // Con3 and Con4 are both false when OST equals its previous value, so such a bar gets
+            // no momentum state and no DALDARA 1 colour.
+            FormulaData Con3 = OST > REF(OST, 1);
+            Con3.Name = "Con3";
+
+            FormulaData Con4 = OST < REF(OST, 1);
+            Con4.Name = "Con4";
+
+            FormulaData BullRise = IF(Con1 & Con3, 1, NaN);
+            BullRise.Name = "BullRise";
+            BullRise.SetAttrs("partline,Width2,ColorLime");
+
+            FormulaData BullFall = IF(Con1 & Con4, 1, NaN);
+            BullFall.Name = "BullFall";
+            BullFall.SetAttrs("partline,Width2,ColorGreen");
+
+            FormulaData BearFall = IF(Con2 & Con4, 1, NaN);
+            BearFall.Name = "BearFall";
+            BearFall.SetAttrs("partline,Width2,ColorDarkRed");
+
+            FormulaData BearRise = IF(Con2 & Con3, 1, NaN);
+            BearRise.Name = "BearRise";
+            BearRise.SetAttrs("partline,Width2,ColorRed");
+
+            // An unchanged close counts as up, so that bar is drawn hollow with a white brush.
+            FormulaData Closeup = CLOSE >= REF(CLOSE, 1);
+            Closeup.Name = "Closeup";
+
+            FormulaData CloseDn = CLOSE < REF(CLOSE, 1);
+            CloseDn.Name = "CloseDn";
+
+            // With DALDARA 1 exactly one of the eight states can hold on a bar, since OST's sign and
+            // its direction are mutually exclusive; each is split into a hollow up bar and a
+            // filled down bar.
+            FormulaData AA1 = IF((DALDARA == 1) & (BullFall == 1) & Closeup, this.STOCK, NaN);
+            AA1.Name = "AA1";
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkGreen");
+
+            FormulaData AA2 = IF((DALDARA == 1) & (BullFall == 1) & CloseDn, this.STOCK, NaN);
+            AA2.Name = "AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
+
+            FormulaData AA3 = IF((DALDARA == 1) & (BullRise == 1) & Closeup, this.STOCK, NaN);
+            AA3.Name = "AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORLime");
+
+            FormulaData AA4 = IF((DALDARA == 1) & (BullRise == 1) & CloseDn, this.STOCK, NaN);
+            AA4.Name = "AA4";
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHLime,COLORLime");
+
+            FormulaData AA5 = IF((DALDARA == 1) & (BearFall == 1) & Closeup, this.STOCK, NaN);
+            AA5.Name = "AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+
+            FormulaData AA6 = IF((DALDARA == 1) & (BearFall == 1) & CloseDn, this.STOCK, NaN);
+            AA6.Name = "AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+
+            FormulaData AA7 = IF((DALDARA == 1) & (BearRise == 1) & Closeup, this.STOCK, NaN);
+            AA7.Name = "AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            FormulaData AA8 = IF((DALDARA == 1) & (BearRise == 1) & CloseDn, this.STOCK, NaN);
+            AA8.Name = "AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            // With DALDARA 2 a close exactly equal to PLmn matches none of the three cases and is left
+            // unpainted; a close equal to PLmx falls into the upper (blue) case.
+            FormulaData AA9 = IF((DALDARA == 2) & CLOSE < PLmn & Closeup, this.STOCK, NaN);
+            AA9.Name = "AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            FormulaData AA10 = IF((DALDARA == 2) & CLOSE < PLmn & CloseDn, this.STOCK, NaN);
+            AA10.Name = "AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA11 = IF((DALDARA == 2) & CLOSE >= PLmx & Closeup, this.STOCK, NaN);
+            AA11.Name = "AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            FormulaData AA12 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDn, this.STOCK, NaN);
+            AA12.Name = "AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA13 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, this.STOCK, NaN);
+            AA13.Name = "AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            FormulaData AA14 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, this.STOCK, NaN);
+            AA14.Name = "AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // DALDARA 3 follows the same rule against the lower and upper of Tenkan and Kijun: a close
+            // equal to Mn is unpainted, and a close equal to Mx is painted blue.
+            FormulaData AA15 = IF((DALDARA == 3) & CLOSE < Mn & Closeup, this.STOCK, NaN);
+            AA15.Name = "AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            FormulaData AA16 = IF((DALDARA == 3) & CLOSE < Mn & CloseDn, this.STOCK, NaN);
+            AA16.Name = "AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA17 = IF((DALDARA == 3) & CLOSE >= Mx & Closeup, this.STOCK, NaN);
+            AA17.Name = "AA17";
+            AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            FormulaData AA18 = IF((DALDARA == 3) & CLOSE >= Mx & CloseDn, this.STOCK, NaN);
+            AA18.Name = "AA18";
+            AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA19 = IF((DALDARA == 3) & CLOSE > Mn & CLOSE < Mx & Closeup, this.STOCK, NaN);
+            AA19.Name = "AA19";
+            AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            FormulaData AA20 = IF((DALDARA == 3) & CLOSE > Mn & CLOSE < Mx & CloseDn, this.STOCK, NaN);
+            AA20.Name = "AA20";
+            AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+            SETTEXTVISIBLE(AA17, false);
+            SETTEXTVISIBLE(AA18, false);
+            SETTEXTVISIBLE(AA19, false);
+            SETTEXTVISIBLE(AA20, false);
+
+            return new FormulaPackage(new FormulaData[] { upper_bb, up_line, down_line, up_2_line, down_2_line,
+                Val7, Val6, Val5, Val4, Val3, Val2, Val1, BRegion, BBRegion, GBRegion, GRRegion, RRRegion, Region, DD, DD1, WD, PLRegiong, PLRegionr,
+                AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13,
+                AA14, AA15, AA16, AA17, AA18, AA19, AA20}, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Clouds"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

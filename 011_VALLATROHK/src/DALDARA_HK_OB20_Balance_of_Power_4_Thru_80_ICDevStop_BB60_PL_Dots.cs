@@ -1,0 +1,639 @@
+using System;
+
+namespace VALLATRO.HK {
+    [JalveVel.Edge.UserCategoryAttribute("HK")]
+    public class DALDARA_HK_OB20_Balance_of_Power_4_Thru_80_ICDevStop_BB60_PL_Dots:JalveVel.Edge.Scripting.FormulaBase {
+        public double BBN;
+        public double PZ1;
+        public double PZ2;
+        public double TENKANPERIOD;
+        public double KIJUNPERIOD;
+        public double CHIKOU_PLT;
+        public double DALDARA;
+        public DALDARA_HK_OB20_Balance_of_Power_4_Thru_80_ICDevStop_BB60_PL_Dots() {
+            // Each parameter is added as name, default, minimum, maximum. All of them are Float,
+            // so the equality tests on DALDARA and Chikou_Plt only match whole values.
+            AddParam("BBN","60","10","100","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("Pz1","1",".8","3","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("Pz2","2","1.8","4","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("TenkanPeriod","9","0","100","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("KijunPeriod","26","0","100","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("Chikou_Plt","0","0","1","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+            AddParam("DALDARA","2","0","23","", JalveVel.Edge.Scripting.FormulaParamType.Float);
+        }
+        /// <summary>
+        /// Builds every plotted series for the data set. The order of the array passed to
+        /// FormulaPackage is the order of the outputs.
+        /// </summary>
+        public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP) {
+            DataProvider = DP;
+            // The band centre is the moving average of the typical price, shifted back one bar so
+            // that the current bar does not move its own centre. Example: MID=50 with STDP=2 gives
+            // HL=52 for PZ1=1 and HL2=54 for PZ2=2.
+            var MID=REF(MA((H+L+C)/3,BBN),1);
+            MID.Name="MID";
+            MID.SetAttrs("Width3,ColorBlue");
+            var HL=MID+PZ1*STDP(CLOSE,BBN);
+            HL.Name="HL";
+            HL.SetAttrs("Width2,ColorBlack");
+            var LL=MID-PZ1*STDP(CLOSE,BBN);
+            LL.Name="LL";
+            LL.SetAttrs("Width2,ColorBlack");
+            var HL2=MID+PZ2*STDP(CLOSE,BBN);
+            HL2.Name="HL2";
+            HL2.SetAttrs("Width2,ColorBlack");
+            var LL2=MID-PZ2*STDP(CLOSE,BBN);
+            LL2.Name="LL2";
+            LL2.SetAttrs("Width2,ColorBlack");
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+            var Tenkan=(HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/2;
+            Tenkan.Name="Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+            var Kijun=(HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/2;
+            Kijun.Name="Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+            // A negative shift in REF reads later bars, so when enabled this line plots the close
+            // KIJUNPERIOD bars after the current one. Chikou_Plt 0 blanks it with NaN.
+            var HL3=IF(CHIKOU_PLT==0,Double.NaN,REF(C,-KIJUNPERIOD));
+            HL3.Name="Chikou";
+            HL3.SetAttrs("ColorBlack");
+            // Both cloud spans are the midpoints read KIJUNPERIOD bars back. At the default of 26,
+            // SenkouB uses a 52-bar high-low midpoint.
+            var SenkouA=REF((Tenkan+Kijun)/2,KIJUNPERIOD);
+            SenkouA.Name="SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+            var SenkouB=REF((HHV(H,2*KIJUNPERIOD)+LLV(L,2*KIJUNPERIOD))/2,KIJUNPERIOD);
+            SenkouB.Name="SenkouB";
+            SenkouB.SetAttrs("Colorred");
+            var MnTK=MIN(Tenkan,Kijun);
+            MnTK.Name="MnTK";
+            var MxTK=MAX(Tenkan,Kijun);
+            MxTK.Name="MxTK";
+            var BLTK=Tenkan>=Kijun;
+            BLTK.Name="BLTK";
+            var BRTK=Tenkan<Kijun;
+            BRTK.Name="BRTK";
+            var SMA1=CLOSE;
+            SMA1.Name="SMA1";
+            // Copies are taken so that renaming them to SMA2 to SMA5 does not rename the Tenkan,
+            // Kijun or Senkou series.
+            var SMA2=(JalveVel.Edge.Scripting.FormulaData)(object)Tenkan.Clone();
+            SMA2.Name="SMA2";
+            var SMA3=(JalveVel.Edge.Scripting.FormulaData)(object)Kijun.Clone();
+            SMA3.Name="SMA3";
+            var SMA4=(JalveVel.Edge.Scripting.FormulaData)(object)SenkouA.Clone();
+            SMA4.Name="SMA4";
+            var SMA5=(JalveVel.Edge.Scripting.FormulaData)(object)SenkouB.Clone();
+            SMA5.Name="SMA5";
+            // Ordering score. Each IF tests one strict ranking of close, Tenkan, Kijun, SenkouA
+            // and SenkouB, from highest to lowest. All four comparisons must hold, so at most one
+            // IF on a bar is non-zero and Total stays between -10 and 10. P10 is the order close >
+            // Tenkan > Kijun > SenkouA > SenkouB, and M10 is the exact reverse. An ordering with
+            // no IF of its own adds nothing. So does any bar where two lines are equal or one is
+            // NaN, because every strict test fails. Either case gives Total 0.
+            var P10=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA5,10,0);
+            P10.Name="P10";
+            var Con9A=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4,9,0);
+            Con9A.Name="Con9A";
+            var Con9B=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5,9,0);
+            Con9B.Name="Con9B";
+            var Con9C=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5,9,0);
+            Con9C.Name="Con9C";
+            var Con9D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5,9,0);
+            Con9D.Name="Con9D";
+            var P9=Con9A+Con9B+Con9C+Con9D;
+            P9.Name="P9";
+            var Con8A=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4,8,0);
+            Con8A.Name="Con8A";
+            var Con8B=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4,8,0);
+            Con8B.Name="Con8B";
+            var Con8C=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5,8,0);
+            Con8C.Name="Con8C";
+            var P8=Con8A+Con8B+Con8C;
+            P8.Name="P8";
+            var Con7A=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4,7,0);
+            Con7A.Name="Con7A";
+            var Con7B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5,7,0);
+            Con7B.Name="Con7B";
+            var Con7C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5,7,0);
+            Con7C.Name="Con7C";
+            var Con7D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3,7,0);
+            Con7D.Name="Con7D";
+            var Con7E=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5,7,0);
+            Con7E.Name="Con7E";
+            var Con7F=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5,7,0);
+            Con7F.Name="Con7F";
+            var P7=Con7A+Con7B+Con7C+Con7D+Con7E+Con7F;
+            P7.Name="P7";
+            var Con6A=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4,6,0);
+            Con6A.Name="Con6A";
+            var Con6B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4,6,0);
+            Con6B.Name="Con6B";
+            var Con6C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4,6,0);
+            Con6C.Name="Con6C";
+            var Con6D=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5,6,0);
+            Con6D.Name="Con6D";
+            var Con6E=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3,6,0);
+            Con6E.Name="Con6E";
+            var Con6F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5,6,0);
+            Con6F.Name="Con6F";
+            var Con6G=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3,6,0);
+            Con6G.Name="Con6G";
+            var P6=Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G;
+            P6.Name="P6";
+            var Con5A=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4,5,0);
+            Con5A.Name="Con5A";
+            var Con5B=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4,5,0);
+            Con5B.Name="Con5B";
+            var Con5C=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA3,5,0);
+            Con5C.Name="Con5C";
+            var Con5D=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5,5,0);
+            Con5D.Name="Con5D";
+            var Con5E=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3,5,0);
+            Con5E.Name="Con5E";
+            var Con5F=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA5,5,0);
+            Con5F.Name="Con5F";
+            var P5=Con5A+Con5B+Con5C+Con5D+Con5E+Con5F;
+            P5.Name="P5";
+            var Con4A=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4,4,0);
+            Con4A.Name="Con4A";
+            var Con4B=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2,4,0);
+            Con4B.Name="Con4B";
+            var Con4C=IF(SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5,4,0);
+            Con4C.Name="Con4C";
+            var Con4D=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5,4,0);
+            Con4D.Name="Con4D";
+            var P4=Con4A+Con4B+Con4C+Con4D;
+            P4.Name="P4";
+            var Con3A=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4,3,0);
+            Con3A.Name="Con3A";
+            var Con3B=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4,3,0);
+            Con3B.Name="Con3B";
+            var Con3C=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3,3,0);
+            Con3C.Name="Con3C";
+            var Con3D=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2,3,0);
+            Con3D.Name="Con3D";
+            var Con3E=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5,3,0);
+            Con3E.Name="Con3E";
+            var Con3F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2,3,0);
+            Con3F.Name="Con3F";
+            var Con3G=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3,3,0);
+            Con3G.Name="Con3G";
+            var Con3H=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5,3,0);
+            Con3H.Name="Con3H";
+            var Con3I=IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5,3,0);
+            Con3I.Name="Con3I";
+            var Con3J=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5,3,0);
+            Con3J.Name="Con3J";
+            var P3=Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J;
+            P3.Name="P3";
+            var Con2A=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4,2,0);
+            Con2A.Name="Con2A";
+            var Con2B=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4,2,0);
+            Con2B.Name="Con2B";
+            var Con2C=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2,2,0);
+            Con2C.Name="Con2C";
+            var Con2D=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3,2,0);
+            Con2D.Name="Con2D";
+            var Con2E=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5,2,0);
+            Con2E.Name="Con2E";
+            var Con2F=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3,2,0);
+            Con2F.Name="Con2F";
+            var P2=Con2A+Con2B+Con2C+Con2D+Con2E+Con2F;
+            P2.Name="P2";
+            var Con1A=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4,1,0);
+            Con1A.Name="Con1A";
+            var Con1B=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2,1,0);
+            Con1B.Name="Con1B";
+            var Con1C=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3,1,0);
+            Con1C.Name="Con1C";
+            var Con1D=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2,1,0);
+            Con1D.Name="Con1D";
+            var Con1E=IF(SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3,1,0);
+            Con1E.Name="Con1E";
+            var Con1F=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2,1,0);
+            Con1F.Name="Con1F";
+            var Con1G=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5,1,0);
+            Con1G.Name="Con1G";
+            var Con1H=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3,1,0);
+            Con1H.Name="Con1H";
+            var Con1I=IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5,1,0);
+            Con1I.Name="Con1I";
+            var Con1J=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5,1,0);
+            Con1J.Name="Con1J";
+            var P1=Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J;
+            P1.Name="P1";
+            var ConM1A=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4,-1,0);
+            ConM1A.Name="ConM1A";
+            var ConM1B=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4,-1,0);
+            ConM1B.Name="ConM1B";
+            var ConM1C=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4,-1,0);
+            ConM1C.Name="ConM1C";
+            var ConM1D=IF(SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3,-1,0);
+            ConM1D.Name="ConM1D";
+            var ConM1E=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1,-1,0);
+            ConM1E.Name="ConM1E";
+            var ConM1F=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1,-1,0);
+            ConM1F.Name="ConM1F";
+            var ConM1G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3,-1,0);
+            ConM1G.Name="ConM1G";
+            var ConM1H=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1,-1,0);
+            ConM1H.Name="ConM1H";
+            var ConM1I=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2,-1,0);
+            ConM1I.Name="ConM1I";
+            var ConM1J=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3,-1,0);
+            ConM1J.Name="ConM1J";
+            var M1=ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J;
+            M1.Name="M1";
+            var ConM2A=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3,-2,0);
+            ConM2A.Name="ConM2A";
+            var ConM2B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4,-2,0);
+            ConM2B.Name="ConM2B";
+            var ConM2C=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1,-2,0);
+            ConM2C.Name="ConM2C";
+            var ConM2D=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3,-2,0);
+            ConM2D.Name="ConM2D";
+            var ConM2E=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2,-2,0);
+            ConM2E.Name="ConM2E";
+            var ConM2F=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2,-2,0);
+            ConM2F.Name="ConM2F";
+            var M2=ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F;
+            M2.Name="M2";
+            var ConM3A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4,-3,0);
+            ConM3A.Name="ConM3A";
+            var ConM3B=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4,-3,0);
+            ConM3B.Name="ConM3B";
+            var ConM3C=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2,-3,0);
+            ConM3C.Name="ConM3C";
+            var ConM3D=IF(SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1,-3,0);
+            ConM3D.Name="ConM3D";
+            var ConM3E=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2,-3,0);
+            ConM3E.Name="ConM3E";
+            var ConM3F=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3,-3,0);
+            ConM3F.Name="ConM3F";
+            var ConM3G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1,-3,0);
+            ConM3G.Name="ConM3G";
+            var ConM3H=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1,-3,0);
+            ConM3H.Name="ConM3H";
+            var ConM3I=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3,-3,0);
+            ConM3I.Name="ConM3I";
+            var ConM3J=IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1,-3,0);
+            ConM3J.Name="ConM3J";
+            var M3=ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J;
+            M3.Name="M3";
+            var ConM4A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4,-4,0);
+            ConM4A.Name="ConM4A";
+            var ConM4B=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2,-4,0);
+            ConM4B.Name="ConM4B";
+            var ConM4C=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1,-4,0);
+            ConM4C.Name="ConM4C";
+            var ConM4D=IF(SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1,-4,0);
+            ConM4D.Name="ConM4D";
+            var M4=ConM4A+ConM4B+ConM4C+ConM4D;
+            M4.Name="M4";
+            var ConM5A=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2,-5,0);
+            ConM5A.Name="ConM5A";
+            var ConM5B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1,-5,0);
+            ConM5B.Name="ConM5B";
+            var ConM5C=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3,-5,0);
+            ConM5C.Name="ConM5C";
+            var ConM5D=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2,-5,0);
+            ConM5D.Name="ConM5D";
+            var ConM5E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA3,-5,0);
+            ConM5E.Name="ConM5E";
+            var ConM5F=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA1,-5,0);
+            ConM5F.Name="ConM5F";
+            var M5=ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F;
+            M5.Name="M5";
+            var ConM6A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1,-6,0);
+            ConM6A.Name="ConM6A";
+            var ConM6B=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2,-6,0);
+            ConM6B.Name="ConM6B";
+            var ConM6C=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1,-6,0);
+            ConM6C.Name="ConM6C";
+            var ConM6D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3,-6,0);
+            ConM6D.Name="ConM6D";
+            var ConM6E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2,-6,0);
+            ConM6E.Name="ConM6E";
+            var ConM6F=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2,-6,0);
+            ConM6F.Name="ConM6F";
+            var M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F;
+            M6.Name="M6";
+            var ConM7A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1,-7,0);
+            ConM7A.Name="ConM7A";
+            var ConM7B=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1,-7,0);
+            ConM7B.Name="ConM7B";
+            var ConM7C=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1,-7,0);
+            ConM7C.Name="ConM7C";
+            var ConM7D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2,-7,0);
+            ConM7D.Name="ConM7D";
+            var ConM7E=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3,-7,0);
+            ConM7E.Name="ConM7E";
+            var ConM7F=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1,-7,0);
+            ConM7F.Name="ConM7F";
+            var M7=ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F;
+            M7.Name="M7";
+            var ConM8A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2,-8,0);
+            ConM8A.Name="ConM8A";
+            var ConM8B=IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1,-8,0);
+            ConM8B.Name="ConM8B";
+            var ConM8C=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2,-8,0);
+            ConM8C.Name="ConM8C";
+            var M8=ConM8A+ConM8B+ConM8C;
+            M8.Name="M8";
+            var ConM9A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1,-9,0);
+            ConM9A.Name="ConM9A";
+            var ConM9B=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1,-9,0);
+            ConM9B.Name="ConM9B";
+            var ConM9C=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2,-9,0);
+            ConM9C.Name="ConM9C";
+            var ConM9D=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1,-9,0);
+            ConM9D.Name="ConM9D";
+            var M9=ConM9A+ConM9B+ConM9C+ConM9D;
+            M9.Name="M9";
+            var M10=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA1,-10,0);
+            M10.Name="M10";
+            var Total=P10+P9+P8+P7+P6+P5+P4+P3+P2+P1+M10+M9+M8+M7+M6+M5+M4+M3+M2+M1;
+            Total.Name="Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            var RT=REF(Total,1);
+            RT.Name="RT";
+            RT.SetAttrs("width2,ColorBlue");
+            // AVTR and SD are the 20-bar mean and deviation of the two-bar range, which is the
+            // highest high minus the lowest low of the current and previous bar.
+            var AVTR=MA(HHV(H,2)-LLV(L,2),20);
+            AVTR.Name="AVTR";
+            var SD=STD(HHV(H,2)-LLV(L,2),20);
+            SD.Name="SD";
+            // Layered volatility stops. The long stop is the highest value over 20 bars of H -
+            // AVTR + k*SD, and the short stop is the lowest of L + AVTR - k*SD. Level 7 uses k =
+            // -3 and level 1 uses k = +3, so level 7 is farthest from price. Example: H=100,
+            // AVTR=2, SD=0.5 gives a long level 4 at 98, level 7 at 96.5 and level 1 at 99.5.
+            var BLV7=HHV(H-AVTR-3*SD,20);
+            BLV7.Name="BLV7";
+            var BrV7=LLV(L+AVTR+3*SD,20);
+            BrV7.Name="BrV7";
+            var BLV6=HHV(H-AVTR-2*SD,20);
+            BLV6.Name="BLV6";
+            var BrV6=LLV(L+AVTR+2*SD,20);
+            BrV6.Name="BrV6";
+            var BLV5=HHV(H-AVTR-SD,20);
+            BLV5.Name="BLV5";
+            var BrV5=LLV(L+AVTR+SD,20);
+            BrV5.Name="BrV5";
+            var BLV4=HHV(H-AVTR,20);
+            BLV4.Name="BLV4";
+            var BrV4=LLV(L+AVTR,20);
+            BrV4.Name="BrV4";
+            var BLV3=HHV(H-AVTR+SD,20);
+            BLV3.Name="BLV3";
+            var BrV3=LLV(L+AVTR-SD,20);
+            BrV3.Name="BrV3";
+            var BLV2=HHV(H-AVTR+2*SD,20);
+            BLV2.Name="BLV2";
+            var BrV2=LLV(L+AVTR-2*SD,20);
+            BrV2.Name="BrV2";
+            var BLV1=HHV(H-AVTR+3*SD,20);
+            BLV1.Name="BLV1";
+            var BrV1=LLV(L+AVTR-3*SD,20);
+            BrV1.Name="BrV1";
+            // Total>=0 selects the long stops below price; a negative score selects the short
+            // stops above it. A bar scored 0 by the rule above therefore falls on the long side.
+            var Val7=IF(Total>=0,BLV7,BrV7);
+            Val7.Name="Val7";
+            Val7.SetAttrs("ColorBlack");
+            var Val6=IF(Total>=0,BLV6,BrV6);
+            Val6.Name="Val6";
+            Val6.SetAttrs("ColorBlue");
+            var Val5=IF(Total>=0,BLV5,BrV5);
+            Val5.Name="Val5";
+            Val5.SetAttrs("ColorCyan");
+            var Val4=IF(Total>=0,BLV4,BrV4);
+            Val4.Name="Val4";
+            Val4.SetAttrs("ColorRed");
+            var Val3=IF(Total>=0,BLV3,BrV3);
+            Val3.Name="Val3";
+            Val3.SetAttrs("ColorGreen");
+            var Val2=IF(Total>=0,BLV2,BrV2);
+            Val2.Name="Val2";
+            Val2.SetAttrs("ColorLime");
+            var Val1=IF(Total>=0,BLV1,BrV1);
+            Val1.Name="Val1";
+            Val1.SetAttrs("ColorGold");
+            // The six fills shade between the seven adjacent stop levels, from Val1 to Val7.
+            var FR1=FILLRGN(1,Val1,Val2);
+            FR1.SetAttrs("Brush#45FFD700");
+            var FR2=FILLRGN(1,Val2,Val3);
+            FR2.SetAttrs("Brush#55ADFF2F");
+            var FR3=FILLRGN(1,Val3,Val4);
+            FR3.SetAttrs("Brush#35008000");
+            var FR4=FILLRGN(1,Val4,Val5);
+            FR4.SetAttrs("Brush#30FF0000");
+            var FR5=FILLRGN(1,Val5,Val6);
+            FR5.SetAttrs("Brush#2000FFFF");
+            var FR6=FILLRGN(1,Val6,Val7);
+            FR6.SetAttrs("Brush#30D3D3D3");
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+            // DD is the three-bar typical-price average, shifted back one bar, and DD1 is the same
+            // average one bar earlier. PLmx and PLmn are the top and bottom of the band between
+            // the two, and the band's fill colour shows whether DD is rising.
+            var DD=REF(MA((H+L+C)/3,3),1);
+            DD.Name="DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+            var DD1=REF(DD,1);
+            DD1.Name="DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+            var WD=REF(MA((H+L+C)/3,15),1);
+            WD.Name="WD";
+            WD.SetAttrs("Width3,ColorRed");
+            var PLmx=MAX(DD,DD1);
+            PLmx.Name="PLmx";
+            var PLmn=MIN(DD,DD1);
+            PLmn.Name="PLmn";
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+            var FPRG2=FILLRGN(DD>DD1,DD,DD1);
+            FPRG2.SetAttrs("Brush#5000FF00");
+            var FPRG3=FILLRGN(DD<DD1,DD,DD1);
+            FPRG3.SetAttrs("Brush#80008000");
+            // A bar with no range gets a tiny divisor so the divisions below cannot divide by
+            // zero. On such a bar H, L, O and C are equal, so every numerator is 0 and BOP is 0.
+            var THL=IF(H-L==0,0.00001,H-L);
+            THL.Name="THL";
+            var BuRBoO=(H-O)/THL;
+            BuRBoO.Name="BuRBoO";
+            var BeRBoO=(O-L)/THL;
+            BeRBoO.Name="BeRBoO";
+            var BuRBoC=(C-L)/THL;
+            BuRBoC.Name="BuRBoC";
+            var BeRBoC=(H-C)/THL;
+            BeRBoC.Name="BeRBoC";
+            // Only one of these two terms is non-zero. An unchanged bar (C==O) counts as a bear
+            // bar, with a bear term of 0.
+            var BuRBoOC=IF(C>O,(C-O)/THL,0);
+            BuRBoOC.Name="BuRBoOC";
+            var BeRBoOC=IF(C>O,0,(O-C)/THL);
+            BeRBoOC.Name="BeRBoOC";
+            // BOP runs from -1 to 1. Example: O=10, H=12, L=9, C=11 gives THL=3. The bull terms
+            // are 2/3, 2/3 and 1/3, which sum to 5/3; the bear terms are 1/3, 1/3 and 0, which sum
+            // to 2/3. BOP = 5/9 - 2/9 ≈ 0.333.
+            var BOP=(BuRBoO+BuRBoC+BuRBoOC)/3-(BeRBoO+BeRBoC+BeRBoOC)/3;
+            BOP.Name="BOP";
+            // A1 to A20 are 1 when the EMA of BOP is zero or above. The lengths run from 4 to 80
+            // in steps of 4, and these flags feed the DALDARA 2 to 21 colouring.
+            var A1=IF(EMA(BOP,4)>=0,1,0);
+            A1.Name="A1";
+            var A2=IF(EMA(BOP,8)>=0,1,0);
+            A2.Name="A2";
+            var A3=IF(EMA(BOP,12)>=0,1,0);
+            A3.Name="A3";
+            var A4=IF(EMA(BOP,16)>=0,1,0);
+            A4.Name="A4";
+            var A5=IF(EMA(BOP,20)>=0,1,0);
+            A5.Name="A5";
+            var A6=IF(EMA(BOP,24)>=0,1,0);
+            A6.Name="A6";
+            var A7=IF(EMA(BOP,28)>=0,1,0);
+            A7.Name="A7";
+            var A8=IF(EMA(BOP,32)>=0,1,0);
+            A8.Name="A8";
+            var A9=IF(EMA(BOP,36)>=0,1,0);
+            A9.Name="A9";
+            var A10=IF(EMA(BOP,40)>=0,1,0);
+            A10.Name="A10";
+            var A11=IF(EMA(BOP,44)>=0,1,0);
+            A11.Name="A11";
+            var A12=IF(EMA(BOP,48)>=0,1,0);
+            A12.Name="A12";
+            var A13=IF(EMA(BOP,52)>=0,1,0);
+            A13.Name="A13";
+            var A14=IF(EMA(BOP,56)>=0,1,0);
+            A14.Name="A14";
+            var A15=IF(EMA(BOP,60)>=0,1,0);
+            A15.Name="A15";
+            var A16=IF(EMA(BOP,64)>=0,1,0);
+            A16.Name="A16";
+            var A17=IF(EMA(BOP,68)>=0,1,0);
+            A17.Name="A17";
+            var A18=IF(EMA(BOP,72)>=0,1,0);
+            A18.Name="A18";
+            var A19=IF(EMA(BOP,76)>=0,1,0);
+            A19.Name="A19";
+            var A20=IF(EMA(BOP,80)>=0,1,0);
+            A20.Name="A20";
+            // Total is reused here for the count of BOP averages at or above zero, from 0 to 20.
+            // Val1 to Val7 have already read the earlier ordering score. If the stop-zone code is
+            // moved below this line, it will switch on the BOP count instead, and because that
+            // count is never negative, Total>=0 would always choose the bullish side.
+            Total=A1+A2+A3+A4+A5+A6+A7+A8+A9+A10+A11+A12+A13+A14+A15+A16+A17+A18+A19+A20;
+            Total.Name="Total";
+            Total.SetAttrs("Width3,ColorBlack");
+            var TotalA=MA(Total,5);
+            TotalA.Name="TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            var BSL=IF(Total>REF(Total,1),1,IF(Total<REF(Total,1),-1,0));
+            BSL.Name="BSL";
+            // Closeup uses >=, so a bar with an unchanged close is treated as up. Closeup and
+            // CloseDn are therefore exact opposites, and each bar takes the hollow or the filled
+            // variant, never both.
+            var Closeup=CLOSE>=REF(CLOSE,1);
+            Closeup.Name="Closeup";
+            var CloseDn=CLOSE<REF(CLOSE,1);
+            CloseDn.Name="CloseDn";
+            // Bar colouring for signal modes 1 to 21. Mode 1 compares the Balance of Power count
+            // with the previous bar. Mode n from 2 to 21 reads the flag A(n-1); for example, DALDARA 5
+            // uses A4, which is the 16-bar EMA of BOP. A bar gets AA1 when the selected test is
+            // bearish and the close did not fall. DALDARA 0, 22 and 23 match no branch, and neither
+            // does a fractional value such as 2.5 from the Float parameter. In those cases every
+            // element is NaN and AA1 to AA4 draw nothing.
+            var AA1=IF(DALDARA==1 & Total<REF(Total,1) & Closeup,STOCK,IF(DALDARA==2 & A1==0 & Closeup,STOCK,IF(DALDARA==3 & A2==0 & Closeup,STOCK,IF(DALDARA==4 & A3==0 & Closeup,STOCK,IF(DALDARA==5 & A4==0 & Closeup,STOCK,IF(DALDARA==6 & A5==0 & Closeup,STOCK,IF(DALDARA==7 & A6==0 & Closeup,STOCK,IF(DALDARA==8 & A7==0 & Closeup,STOCK,IF(DALDARA==9 & A8==0 & Closeup,STOCK,IF(DALDARA==10 & A9==0 & Closeup,STOCK,IF(DALDARA==11 & A10==0 & Closeup,STOCK,IF(DALDARA==12 & A11==0 & Closeup,STOCK,IF(DALDARA==13 & A12==0 & Closeup,STOCK,IF(DALDARA==14 & A13==0 & Closeup,STOCK,IF(DALDARA==15 & A14==0 & Closeup,STOCK,IF(DALDARA==16 & A15==0 & Closeup,STOCK,IF(DALDARA==17 & A16==0 & Closeup,STOCK,IF(DALDARA==18 & A17==0 & Closeup,STOCK,IF(DALDARA==19 & A18==0 & Closeup,STOCK,IF(DALDARA==20 & A19==0 & Closeup,STOCK,IF(DALDARA==21 & A20==0 & Closeup,STOCK,Double.NaN)))))))))))))))))))));
+            AA1.Name="AA1";
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+            var AA2=IF(DALDARA==1 & Total<REF(Total,1) & CloseDn,STOCK,IF(DALDARA==2 & A1==0 & CloseDn,STOCK,IF(DALDARA==3 & A2==0 & CloseDn,STOCK,IF(DALDARA==4 & A3==0 & CloseDn,STOCK,IF(DALDARA==5 & A4==0 & CloseDn,STOCK,IF(DALDARA==6 & A5==0 & CloseDn,STOCK,IF(DALDARA==7 & A6==0 & CloseDn,STOCK,IF(DALDARA==8 & A7==0 & CloseDn,STOCK,IF(DALDARA==9 & A8==0 & CloseDn,STOCK,IF(DALDARA==10 & A9==0 & CloseDn,STOCK,IF(DALDARA==11 & A10==0 & CloseDn,STOCK,IF(DALDARA==12 & A11==0 & CloseDn,STOCK,IF(DALDARA==13 & A12==0 & CloseDn,STOCK,IF(DALDARA==14 & A13==0 & CloseDn,STOCK,IF(DALDARA==15 & A14==0 & CloseDn,STOCK,IF(DALDARA==16 & A15==0 & CloseDn,STOCK,IF(DALDARA==17 & A16==0 & CloseDn,STOCK,IF(DALDARA==18 & A17==0 & CloseDn,STOCK,IF(DALDARA==19 & A18==0 & CloseDn,STOCK,IF(DALDARA==20 & A19==0 & CloseDn,STOCK,IF(DALDARA==21 & A20==0 & CloseDn,STOCK,Double.NaN)))))))))))))))))))));
+            AA2.Name="AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+            var AA3=IF(DALDARA==1 & Total>=REF(Total,1) & Closeup,STOCK,IF(DALDARA==2 & A1==1 & Closeup,STOCK,IF(DALDARA==3 & A2==1 & Closeup,STOCK,IF(DALDARA==4 & A3==1 & Closeup,STOCK,IF(DALDARA==5 & A4==1 & Closeup,STOCK,IF(DALDARA==6 & A5==1 & Closeup,STOCK,IF(DALDARA==7 & A6==1 & Closeup,STOCK,IF(DALDARA==8 & A7==1 & Closeup,STOCK,IF(DALDARA==9 & A8==1 & Closeup,STOCK,IF(DALDARA==10 & A9==1 & Closeup,STOCK,IF(DALDARA==11 & A10==1 & Closeup,STOCK,IF(DALDARA==12 & A11==1 & Closeup,STOCK,IF(DALDARA==13 & A12==1 & Closeup,STOCK,IF(DALDARA==14 & A13==1 & Closeup,STOCK,IF(DALDARA==15 & A14==1 & Closeup,STOCK,IF(DALDARA==16 & A15==1 & Closeup,STOCK,IF(DALDARA==17 & A16==1 & Closeup,STOCK,IF(DALDARA==18 & A17==1 & Closeup,STOCK,IF(DALDARA==19 & A18==1 & Closeup,STOCK,IF(DALDARA==20 & A19==1 & Closeup,STOCK,IF(DALDARA==21 & A20==1 & Closeup,STOCK,Double.NaN)))))))))))))))))))));
+            AA3.Name="AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            var AA4=IF(DALDARA==1 & Total>=REF(Total,1) & CloseDn,STOCK,IF(DALDARA==2 & A1==1 & CloseDn,STOCK,IF(DALDARA==3 & A2==1 & CloseDn,STOCK,IF(DALDARA==4 & A3==1 & CloseDn,STOCK,IF(DALDARA==5 & A4==1 & CloseDn,STOCK,IF(DALDARA==6 & A5==1 & CloseDn,STOCK,IF(DALDARA==7 & A6==1 & CloseDn,STOCK,IF(DALDARA==8 & A7==1 & CloseDn,STOCK,IF(DALDARA==9 & A8==1 & CloseDn,STOCK,IF(DALDARA==10 & A9==1 & CloseDn,STOCK,IF(DALDARA==11 & A10==1 & CloseDn,STOCK,IF(DALDARA==12 & A11==1 & CloseDn,STOCK,IF(DALDARA==13 & A12==1 & CloseDn,STOCK,IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,IF(DALDARA==21 & A20==1 & CloseDn,STOCK,Double.NaN)))))))))))))))))))));
+            AA4.Name="AA4";
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            // DALDARA 22 colours bars against the band between DD and DD1. A close exactly equal to
+            // PLmn, and lower than PLmx, fails all three tests on this mode and is left
+            // uncoloured.
+            var AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,Double.NaN);
+            AA5.Name="AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            var AA6=IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK,Double.NaN);
+            AA6.Name="AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+            var AA7=IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK,Double.NaN);
+            AA7.Name="AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            var AA8=IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,Double.NaN);
+            AA8.Name="AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            var AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
+            AA9.Name="AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
+            AA10.Name="AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // DALDARA 23 uses the same three-way split as mode 22, but against Tenkan and Kijun. A
+            // close equal to MnTK, and lower than MxTK, is likewise left uncoloured.
+            var AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,Double.NaN);
+            AA11.Name="AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            var AA12=IF(DALDARA==23 & CLOSE<MnTK & CloseDn,STOCK,Double.NaN);
+            AA12.Name="AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+            var AA13=IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK,Double.NaN);
+            AA13.Name="AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            var AA14=IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,Double.NaN);
+            AA14.Name="AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            var AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
+            AA15.Name="AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
+            AA16.Name="AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+            return new JalveVel.Edge.Scripting.FormulaPackage(new[]{MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,FR1,FR2,FR3,FR4,FR5,FR6,DD,DD1,WD,FPRG2,FPRG3,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
+        }
+ public override string LongName 
+                                { 
+                                        get { return "Clouds";}
+                                }
+public override string Description 
+                                { 
+                                        get { return "";}
+                                }}
+}

@@ -1,0 +1,908 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK {
+    [UserCategory("HK")]
+    public class DALDARA_HK_OB20_Buttered_OvsC_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase {
+
+        public double BBN, PZ1, PZ2, TENKANPERIOD, KIJUNPERIOD, CHIKOU_PLT, DALDARA;
+        public DALDARA_HK_OB20_Buttered_OvsC_3_Thru_60_ICDevStop_BB60_PL_Dots() {
+            // Each parameter is given as a name, a default, a minimum and a maximum. BBN must be
+            // at least 1 for MA and STDP to give values. DALDARA runs from 0 to 23, and 0 disables all
+            // bar colouring.
+            AddParam("BBN", "60", "10", "100");
+            AddParam("Pz1", "1", ".8", "3");
+            AddParam("Pz2", "2", "1.8", "4");
+            // A period of 0 is allowed by the range. HHV and LLV with 0 depend on the engine's
+            // handling of that value, so the Tenkan and Kijun lines are not defined by this file
+            // in that case.
+            AddParam("TenkanPeriod", "9", "0", "100");
+            AddParam("KijunPeriod", "26", "0", "100");
+            AddParam("Chikou_Plt", "0", "0", "1");
+            // DALDARA selects the bar colouring: 1 uses the filter count, 2..21 use single filter
+            // pairs A1..A20, 22 uses the pivot ribbon and 23 uses Tenkan/Kijun. Any other value
+            // leaves every AA series NaN.
+            AddParam("DALDARA", "2", "0", "23");
+        }
+
+        public override FormulaPackage Run(IDataProvider DP) {
+            DataProvider = DP;
+
+            // The typical price (H+L+C)/3 is averaged over BBN bars and shifted one bar back, so
+            // MID on a bar uses data only up to the previous bar. STDP below is not shifted, so
+            // the bands mix the lagged centre with the current deviation.
+            var MID = REF(MA((H + L + C) / 3, BBN), 1);
+            MID.Name = "MID";
+            MID.SetAttrs("Width3,ColorBlue");
+
+            // PZ1 and PZ2 are multipliers of the population standard deviation of close. With MID
+            // 100, STDP 2, PZ1 1 and PZ2 2, the bands are at 98/102 and 96/104.
+            var HL = MID + PZ1 * STDP(CLOSE, BBN);
+            HL.Name = "HL";
+            HL.SetAttrs("Width2,ColorBlack");
+
+            var LL = MID - PZ1 * STDP(CLOSE, BBN);
+            LL.Name = "LL";
+            LL.SetAttrs("Width2,ColorBlack");
+
+            var HL2 = MID + PZ2 * STDP(CLOSE, BBN);
+            HL2.Name = "HL2";
+            HL2.SetAttrs("Width2,ColorBlack");
+
+            var LL2 = MID - PZ2 * STDP(CLOSE, BBN);
+            LL2.Name = "LL2";
+            LL2.SetAttrs("Width2,ColorBlack");
+
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+
+            var Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2;
+            Tenkan.Name = "Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+
+            var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2;
+            Kijun.Name = "Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+
+            // When CHIKOU_PLT is 0, every bar is NaN and the line is not drawn. Otherwise, REF
+            // with a negative shift reads the close KIJUNPERIOD bars ahead, so the newest bars
+            // have no value.
+            var Chikou = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD));
+            Chikou.Name = "Chikou";
+            Chikou.SetAttrs("ColorBlack");
+
+            // Both cloud lines are shifted back by KIJUNPERIOD, so the cloud is the value computed
+            // KIJUNPERIOD bars earlier. The first KIJUNPERIOD bars, plus the look-back, have no
+            // cloud, and the ordering patterns cannot match there.
+            var SenkouA = REF((Tenkan + Kijun) / 2, KIJUNPERIOD);
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+
+            // SenkouB uses a window of twice KIJUNPERIOD, 52 bars at the default, before the
+            // shift. With the default KijunPeriod of 26, it needs 52 + 26 bars of history before
+            // the score can reach any non-zero value.
+            var SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
+
+            var MnTK = MIN(Tenkan, Kijun);
+            MnTK.Name = "MnTK";
+
+            var MxTK = MAX(Tenkan, Kijun);
+            MxTK.Name = "MxTK";
+
+            var BLTK = Tenkan >= Kijun;
+            BLTK.Name = "BLTK";
+
+            var BRTK = Tenkan < Kijun;
+            BRTK.Name = "BRTK";
+
+            // SMA1..SMA5 are names for the five ordered lines. The clones leave Tenkan, Kijun and
+            // the Senkou lines untouched when the SMA series are renamed.
+            var SMA1 = CLOSE;
+            SMA1.Name = "SMA1";
+            var SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2.Name = "SMA2";
+            var SMA3 = (FormulaData)Kijun.Clone();
+            SMA3.Name = "SMA3";
+            var SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4.Name = "SMA4";
+            var SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5.Name = "SMA5";
+
+            // The trend score assigns a value from -10 to 10 according to the strict order of
+            // close, Tenkan, Kijun, SenkouA and SenkouB. Each IF yields its score or 0, so Total
+            // only makes sense if at most one pattern matches per bar. Because the comparisons are
+            // strict, any tie between two lines makes every pattern fail and leaves Total at 0.
+            var P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);
+            P10.Name = "P10";
+
+            var Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0);
+            Con9A.Name = "Con9A";
+
+            var Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9B.Name = "Con9B";
+
+            var Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9C.Name = "Con9C";
+
+            var Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0);
+            Con9D.Name = "Con9D";
+
+            var P9 = Con9A + Con9B + Con9C + Con9D;
+            P9.Name = "P9";
+
+            var Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8A.Name = "Con8A";
+
+            var Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8B.Name = "Con8B";
+
+            var Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0);
+            Con8C.Name = "Con8C";
+
+            var P8 = Con8A + Con8B + Con8C;
+            P8.Name = "P8";
+
+            var Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0);
+            Con7A.Name = "Con7A";
+
+            var Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7B.Name = "Con7B";
+
+            var Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7C.Name = "Con7C";
+
+            var Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0);
+            Con7D.Name = "Con7D";
+
+            var Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0);
+            Con7E.Name = "Con7E";
+
+            var Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0);
+            Con7F.Name = "Con7F";
+
+            var P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            P7.Name = "P7";
+
+            var Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0);
+            Con6A.Name = "Con6A";
+
+            var Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6B.Name = "Con6B";
+
+            var Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6C.Name = "Con6C";
+
+            var Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0);
+            Con6D.Name = "Con6D";
+
+            var Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0);
+            Con6E.Name = "Con6E";
+
+            var Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0);
+            Con6F.Name = "Con6F";
+
+            var Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0);
+            Con6G.Name = "Con6G";
+
+            var P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            P6.Name = "P6";
+
+            var Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0);
+            Con5A.Name = "Con5A";
+
+            var Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0);
+            Con5B.Name = "Con5B";
+
+            var Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0);
+            Con5C.Name = "Con5C";
+
+            var Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0);
+            Con5D.Name = "Con5D";
+
+            var Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0);
+            Con5E.Name = "Con5E";
+
+            var Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0);
+            Con5F.Name = "Con5F";
+
+            var P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            P5.Name = "P5";
+
+            var Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4A.Name = "Con4A";
+
+            var Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0);
+            Con4B.Name = "Con4B";
+
+            var Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0);
+            Con4C.Name = "Con4C";
+
+            var Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0);
+            Con4D.Name = "Con4D";
+
+            var P4 = Con4A + Con4B + Con4C + Con4D;
+            P4.Name = "P4";
+
+            var Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3A.Name = "Con3A";
+
+            var Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3B.Name = "Con3B";
+
+            var Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0);
+            Con3C.Name = "Con3C";
+
+            var Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0);
+            Con3D.Name = "Con3D";
+
+            var Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3E.Name = "Con3E";
+
+            var Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0);
+            Con3F.Name = "Con3F";
+
+            var Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0);
+            Con3G.Name = "Con3G";
+
+            var Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3H.Name = "Con3H";
+
+            var Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0);
+            Con3I.Name = "Con3I";
+
+            var Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
+            Con3J.Name = "Con3J";
+
+            var P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            P3.Name = "P3";
+
+            var Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0);
+            Con2A.Name = "Con2A";
+
+            var Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2B.Name = "Con2B";
+
+            var Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0);
+            Con2C.Name = "Con2C";
+
+            var Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2D.Name = "Con2D";
+
+            var Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0);
+            Con2E.Name = "Con2E";
+
+            var Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0);
+            Con2F.Name = "Con2F";
+
+            var P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            P2.Name = "P2";
+
+            var Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1A.Name = "Con1A";
+
+            var Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1B.Name = "Con1B";
+
+            var Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0);
+            Con1C.Name = "Con1C";
+
+            var Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1D.Name = "Con1D";
+
+            var Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0);
+            Con1E.Name = "Con1E";
+
+            var Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1F.Name = "Con1F";
+
+            var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1G.Name = "Con1G";
+
+            // This condition contains SMA4 > SMA2 & SMA2 > SMA4, which cannot both hold, so it
+            // contributes 0 on every bar. The same applies to Con1I.
+            var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            Con1H.Name = "Con1H";
+
+            var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1I.Name = "Con1I";
+
+            var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
+            Con1J.Name = "Con1J";
+
+            var P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            P1.Name = "P1";
+
+            var ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1A.Name = "ConM1A";
+
+            var ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0);
+            ConM1B.Name = "ConM1B";
+
+            var ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1C.Name = "ConM1C";
+
+            var ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0);
+            ConM1D.Name = "ConM1D";
+
+            var ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1E.Name = "ConM1E";
+
+            var ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1F.Name = "ConM1F";
+
+            var ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0);
+            ConM1G.Name = "ConM1G";
+
+            var ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1H.Name = "ConM1H";
+
+            var ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0);
+            ConM1I.Name = "ConM1I";
+
+            var ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1J.Name = "ConM1J";
+
+            var M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            M1.Name = "M1";
+
+            var ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0);
+            ConM2A.Name = "ConM2A";
+
+            var ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0);
+            ConM2B.Name = "ConM2B";
+
+            var ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2C.Name = "ConM2C";
+
+            var ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+            var ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2E.Name = "ConM2E";
+            var ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0);
+            ConM2F.Name = "ConM2F";
+
+            var M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            M2.Name = "M2";
+
+
+
+            var ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0);
+            ConM3A.Name = "ConM3A";
+
+            var ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0);
+            ConM3B.Name = "ConM3B";
+
+            var ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3C.Name = "ConM3C";
+
+            var ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0);
+            ConM3D.Name = "ConM3D";
+
+            var ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3E.Name = "ConM3E";
+
+            var ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0);
+            ConM3F.Name = "ConM3F";
+
+            var ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0);
+            ConM3G.Name = "ConM3G";
+
+            var ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3H.Name = "ConM3H";
+
+            var ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0);
+            ConM3I.Name = "ConM3I";
+
+            var ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3J.Name = "ConM3J";
+
+            var M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            M3.Name = "M3";
+
+            var ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0);
+            ConM4A.Name = "ConM4A";
+
+            var ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0);
+            ConM4B.Name = "ConM4B";
+
+            var ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4C.Name = "ConM4C";
+
+            var ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0);
+            ConM4D.Name = "ConM4D";
+
+            var M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            M4.Name = "M4";
+
+            var ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0);
+            ConM5A.Name = "ConM5A";
+
+            var ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0);
+            ConM5B.Name = "ConM5B";
+
+            var ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0);
+            ConM5C.Name = "ConM5C";
+
+            var ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0);
+            ConM5D.Name = "ConM5D";
+
+            var ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0);
+            ConM5E.Name = "ConM5E";
+
+            var ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0);
+            ConM5F.Name = "ConM5F";
+
+            var M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            M5.Name = "M5";
+            var ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0);
+            ConM6A.Name = "ConM6A";
+            var ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6B.Name = "ConM6B";
+            var ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0);
+            ConM6C.Name = "ConM6C";
+            var ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0);
+            ConM6D.Name = "ConM6D";
+            var ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
+            ConM6E.Name = "ConM6E";
+            var ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6F.Name = "ConM6F";
+
+            var M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            M6.Name = "M6";
+            var ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
+            ConM7A.Name = "ConM7A";
+            var ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0);
+            ConM7B.Name = "ConM7B";
+            var ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7C.Name = "ConM7C";
+            var ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0);
+            ConM7D.Name = "ConM7D";
+            var ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0);
+            ConM7E.Name = "ConM7E";
+            var ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7F.Name = "ConM7F";
+
+            var M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            M7.Name = "M7";
+            var ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8A.Name = "ConM8A";
+            var ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0);
+            ConM8B.Name = "ConM8B";
+            var ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8C.Name = "ConM8C";
+
+            var M8 = ConM8A + ConM8B + ConM8C;
+            M8.Name = "M8";
+            var ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9A.Name = "ConM9A";
+            var ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0);
+            ConM9B.Name = "ConM9B";
+            var ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0);
+            ConM9C.Name = "ConM9C";
+            var ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9D.Name = "ConM9D";
+
+            var M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            M9.Name = "M9";
+            var M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0);
+            M10.Name = "M10";
+
+            // If no listed ordering matches, Total is 0, and the Val lines below then take the
+            // bullish side because they test Total >= 0. Adding a pattern whose order also appears
+            // elsewhere would double-count a bar, for example 9 + 9 = 18.
+            var Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            var RT = REF(Total, 1);
+            RT.Name = "RT";
+            RT.SetAttrs("width2,ColorBlue");
+
+            // Range is measured over two bars, the high of H minus the low of L over the current
+            // and previous bar, so a gap between bars counts toward the range. Both AVTR and SD
+            // use 20 bars of this value.
+            var AVTR = MA(HHV(H, 2) - LLV(L, 2), 20);
+            AVTR.Name = "AVTR";
+
+            var SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+
+            // The offset is AVTR plus or minus k*SD, with k running from 3 down to -3 for
+            // BLV7..BLV1. For example, with AVTR 2.0 and SD 0.5, BLV7 is the 20-bar high of H -
+            // 3.5 and BLV1 the 20-bar high of H - 0.5, so BLV7 lies furthest from price.
+            var BLV7 = HHV(H - AVTR - 3 * SD, 20);
+            BLV7.Name = "BLV7";
+
+            var BrV7 = LLV(L + AVTR + 3 * SD, 20);
+            BrV7.Name = "BrV7";
+
+            var BLV6 = HHV(H - AVTR - 2 * SD, 20);
+            BLV6.Name = "BLV6";
+
+            var BrV6 = LLV(L + AVTR + 2 * SD, 20);
+            BrV6.Name = "BrV6";
+
+            var BLV5 = HHV(H - AVTR - SD, 20);
+            BLV5.Name = "BLV5";
+
+            var BrV5 = LLV(L + AVTR + SD, 20);
+            BrV5.Name = "BrV5";
+
+            var BLV4 = HHV(H - AVTR, 20);
+            BLV4.Name = "BLV4";
+
+            var BrV4 = LLV(L + AVTR, 20);
+            BrV4.Name = "BrV4";
+
+            var BLV3 = HHV(H - AVTR + SD, 20);
+            BLV3.Name = "BLV3";
+
+            var BrV3 = LLV(L + AVTR - SD, 20);
+            BrV3.Name = "BrV3";
+
+            var BLV2 = HHV(H - AVTR + 2 * SD, 20);
+            BLV2.Name = "BLV2";
+
+            var BrV2 = LLV(L + AVTR - 2 * SD, 20);
+            BrV2.Name = "BrV2";
+
+            var BLV1 = HHV(H - AVTR + 3 * SD, 20);
+            BLV1.Name = "BLV1";
+
+            var BrV1 = LLV(L + AVTR - 3 * SD, 20);
+            BrV1.Name = "BrV1";
+
+            // The side is chosen per bar. When Total is 0 or above, Val uses the HHV of high minus
+            // offset, a support line below price. When Total is negative, it uses the LLV of low
+            // plus offset, a resistance line above. Bands can jump across price on the bar where
+            // the sign flips.
+            var Val7 = IF(Total >= 0, BLV7, BrV7);
+            Val7.Name = "Val7";
+            Val7.SetAttrs("ColorBlack");
+
+            var Val6 = IF(Total >= 0, BLV6, BrV6);
+            Val6.Name = "Val6";
+            Val6.SetAttrs("ColorBlue");
+
+            var Val5 = IF(Total >= 0, BLV5, BrV5);
+            Val5.Name = "Val5";
+            Val5.SetAttrs("ColorCyan");
+
+            var Val4 = IF(Total >= 0, BLV4, BrV4);
+            Val4.Name = "Val4";
+            Val4.SetAttrs("ColorRed");
+
+            var Val3 = IF(Total >= 0, BLV3, BrV3);
+            Val3.Name = "Val3";
+            Val3.SetAttrs("ColorGreen");
+
+            var Val2 = IF(Total >= 0, BLV2, BrV2);
+            Val2.Name = "Val2";
+            Val2.SetAttrs("ColorLime");
+
+            var Val1 = IF(Total >= 0, BLV1, BrV1);
+            Val1.Name = "Val1";
+            Val1.SetAttrs("ColorGold");
+
+            // The fills pair adjacent Val lines, Val1..Val7 from nearest to price to furthest. The
+            // condition 1 means always fill. Reordering the Val arguments changes only which pair
+            // is shaded, not the region's colour.
+            var R8 = FILLRGN(1, Val1, Val2);
+            R8.SetAttrs("Brush#45FFD700");
+
+            var R7 = FILLRGN(1, Val2, Val3);
+            R7.SetAttrs("Brush#55ADFF2F");
+
+            var R6 = FILLRGN(1, Val3, Val4);
+            R6.SetAttrs("Brush#35008000");
+
+            var R5 = FILLRGN(1, Val4, Val5);
+            R5.SetAttrs("Brush#30FF0000");
+
+            var R4 = FILLRGN(1, Val5, Val6);
+            R4.SetAttrs("Brush#2000FFFF");
+
+            var R3 = FILLRGN(1, Val6, Val7);
+            R3.SetAttrs("Brush#30D3D3D3");
+
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+
+
+            // DD is a 3-bar typical-price average lagged one bar, and DD1 is DD one bar further
+            // back. PLmx and PLmn are their larger and smaller values, giving the ribbon used by
+            // DALDARA 22.
+            var DD = REF(MA((H + L + C) / 3, 3), 1);
+            DD.Name = "DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+
+            var DD1 = REF(DD, 1);
+            DD1.Name = "DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+
+            var WD = REF(MA((H + L + C) / 3, 15), 1);
+            WD.Name = "WD";
+            WD.SetAttrs("Width3,ColorRed");
+
+            var PLmx = MAX(DD, DD1);
+            PLmx.Name = "PLmx";
+
+            var PLmn = MIN(DD, DD1);
+            PLmn.Name = "PLmn";
+
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+
+            // Two fills cover the DD/DD1 ribbon: one bright when DD is rising and one darker when
+            // it is falling. Where DD equals DD1, neither fill draws.
+            var PLC1 = FILLRGN(DD > DD1, DD, DD1);
+            PLC1.SetAttrs("Brush#5000FF00");
+
+            var PLC2 = FILLRGN(DD < DD1, DD, DD1);
+            PLC2.SetAttrs("Brush#80008000");
+
+            // Twenty two-pole filters are applied to the open and twenty to the close, with
+            // periods 3, 6, ... 60 in steps of 3. Each An is 1 when the close filter of period 3n
+            // is at or above the open filter of the same period.
+            var B1 = BUTTERWORTHFILTER_2POLE(OPEN, 3);
+            B1.Name = "B1";
+            var B2 = BUTTERWORTHFILTER_2POLE(OPEN, 6);
+            B2.Name = "B2";
+            var B3 = BUTTERWORTHFILTER_2POLE(OPEN, 9);
+            B3.Name = "B3";
+            var B4 = BUTTERWORTHFILTER_2POLE(OPEN, 12);
+            B4.Name = "B4";
+            var B5 = BUTTERWORTHFILTER_2POLE(OPEN, 15);
+            B5.Name = "B5";
+            var B6 = BUTTERWORTHFILTER_2POLE(OPEN, 18);
+            B6.Name = "B6";
+            var B7 = BUTTERWORTHFILTER_2POLE(OPEN, 21);
+            B7.Name = "B7";
+            var B8 = BUTTERWORTHFILTER_2POLE(OPEN, 24);
+            B8.Name = "B8";
+            var B9 = BUTTERWORTHFILTER_2POLE(OPEN, 27);
+            B9.Name = "B9";
+            var B10 = BUTTERWORTHFILTER_2POLE(OPEN, 30);
+            B10.Name = "B10";
+            var B11 = BUTTERWORTHFILTER_2POLE(OPEN, 33);
+            B11.Name = "B11";
+            var B12 = BUTTERWORTHFILTER_2POLE(OPEN, 36);
+            B12.Name = "B12";
+            var B13 = BUTTERWORTHFILTER_2POLE(OPEN, 39);
+            B13.Name = "B13";
+            var B14 = BUTTERWORTHFILTER_2POLE(OPEN, 42);
+            B14.Name = "B14";
+            var B15 = BUTTERWORTHFILTER_2POLE(OPEN, 45);
+            B15.Name = "B15";
+            var B16 = BUTTERWORTHFILTER_2POLE(OPEN, 48);
+            B16.Name = "B16";
+            var B17 = BUTTERWORTHFILTER_2POLE(OPEN, 51);
+            B17.Name = "B17";
+            var B18 = BUTTERWORTHFILTER_2POLE(OPEN, 54);
+            B18.Name = "B18";
+            var B19 = BUTTERWORTHFILTER_2POLE(OPEN, 57);
+            B19.Name = "B19";
+            var B20 = BUTTERWORTHFILTER_2POLE(OPEN, 60);
+            B20.Name = "B20";
+
+            var BC1 = BUTTERWORTHFILTER_2POLE(CLOSE, 3);
+            BC1.Name = "BC1";
+            var BC2 = BUTTERWORTHFILTER_2POLE(CLOSE, 6);
+            BC2.Name = "BC2";
+            var BC3 = BUTTERWORTHFILTER_2POLE(CLOSE, 9);
+            BC3.Name = "BC3";
+            var BC4 = BUTTERWORTHFILTER_2POLE(CLOSE, 12);
+            BC4.Name = "BC4";
+            var BC5 = BUTTERWORTHFILTER_2POLE(CLOSE, 15);
+            BC5.Name = "BC5";
+            var BC6 = BUTTERWORTHFILTER_2POLE(CLOSE, 18);
+            BC6.Name = "BC6";
+            var BC7 = BUTTERWORTHFILTER_2POLE(CLOSE, 21);
+            BC7.Name = "BC7";
+            var BC8 = BUTTERWORTHFILTER_2POLE(CLOSE, 24);
+            BC8.Name = "BC8";
+            var BC9 = BUTTERWORTHFILTER_2POLE(CLOSE, 27);
+            BC9.Name = "BC9";
+            var BC10 = BUTTERWORTHFILTER_2POLE(CLOSE, 30);
+            BC10.Name = "BC10";
+            var BC11 = BUTTERWORTHFILTER_2POLE(CLOSE, 33);
+            BC11.Name = "BC11";
+            var BC12 = BUTTERWORTHFILTER_2POLE(CLOSE, 36);
+            BC12.Name = "BC12";
+            var BC13 = BUTTERWORTHFILTER_2POLE(CLOSE, 39);
+            BC13.Name = "BC13";
+            var BC14 = BUTTERWORTHFILTER_2POLE(CLOSE, 42);
+            BC14.Name = "BC14";
+            var BC15 = BUTTERWORTHFILTER_2POLE(CLOSE, 45);
+            BC15.Name = "BC15";
+            var BC16 = BUTTERWORTHFILTER_2POLE(CLOSE, 48);
+            BC16.Name = "BC16";
+            var BC17 = BUTTERWORTHFILTER_2POLE(CLOSE, 51);
+            BC17.Name = "BC17";
+            var BC18 = BUTTERWORTHFILTER_2POLE(CLOSE, 54);
+            BC18.Name = "BC18";
+            var BC19 = BUTTERWORTHFILTER_2POLE(CLOSE, 57);
+            BC19.Name = "BC19";
+            var BC20 = BUTTERWORTHFILTER_2POLE(CLOSE, 60);
+            BC20.Name = "BC20";
+
+            var A1 = IF(BC1 >= B1, 1, 0);
+            A1.Name = "A1";
+            var A2 = IF(BC2 >= B2, 1, 0);
+            A2.Name = "A2";
+            var A3 = IF(BC3 >= B3, 1, 0);
+            A3.Name = "A3";
+            var A4 = IF(BC4 >= B4, 1, 0);
+            A4.Name = "A4";
+            var A5 = IF(BC5 >= B5, 1, 0);
+            A5.Name = "A5";
+            var A6 = IF(BC6 >= B6, 1, 0);
+            A6.Name = "A6";
+            var A7 = IF(BC7 >= B7, 1, 0);
+            A7.Name = "A7";
+            var A8 = IF(BC8 >= B8, 1, 0);
+            A8.Name = "A8";
+            var A9 = IF(BC9 >= B9, 1, 0);
+            A9.Name = "A9";
+            var A10 = IF(BC10 >= B10, 1, 0);
+            A10.Name = "A10";
+            var A11 = IF(BC11 >= B11, 1, 0);
+            A11.Name = "A11";
+            var A12 = IF(BC12 >= B12, 1, 0);
+            A12.Name = "A12";
+            var A13 = IF(BC13 >= B13, 1, 0);
+            A13.Name = "A13";
+            var A14 = IF(BC14 >= B14, 1, 0);
+            A14.Name = "A14";
+            var A15 = IF(BC15 >= B15, 1, 0);
+            A15.Name = "A15";
+            var A16 = IF(BC16 >= B16, 1, 0);
+            A16.Name = "A16";
+            var A17 = IF(BC17 >= B17, 1, 0);
+            A17.Name = "A17";
+            var A18 = IF(BC18 >= B18, 1, 0);
+            A18.Name = "A18";
+            var A19 = IF(BC19 >= B19, 1, 0);
+            A19.Name = "A19";
+            var A20 = IF(BC20 >= B20, 1, 0);
+            A20.Name = "A20";
+
+            // Total is reused here, so the Val7..Val1 side choice above was made from the ordering
+            // score, while the DALDARA == 1 bar colouring below compares this 0..20 filter count with
+            // its previous bar. Moving this reassignment above the Val lines would change which
+            // side the volatility bands take.
+            Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20;
+            Total.Name = "Total";
+            Total.SetAttrs("Width3,ColorBlack");
+
+            var TotalA = MA(Total, 5);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width3,ColorRed");
+
+            // Closeup includes the equal-close case. Closeup and CloseDn therefore split every bar
+            // with a prior close into exactly one group, and the bar colour series depend on that.
+            var Closeup = CLOSE >= REF(CLOSE, 1);
+            Closeup.Name = "Closeup";
+
+            var CloseDn = CLOSE < REF(CLOSE, 1);
+            CloseDn.Name = "CloseDn";
+
+            // Only one DALDARA branch can match per chart, so the nested IF yields the bar (STOCK) or
+            // NaN. DALDARA 1 tests a falling filter count, and DALDARA 2..21 test filter pair A(DALDARA-1), so
+            // DALDARA 5 reads A4. A bar that fails its test is NaN and is not drawn by this series.
+            var AA1 = IF(DALDARA == 1 & Total < REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & A1 == 0 & Closeup, STOCK, IF(DALDARA == 3 & A2 == 0 & Closeup, STOCK, IF(DALDARA == 4 & A3 == 0 & Closeup, STOCK, IF(DALDARA == 5 & A4 == 0 & Closeup, STOCK, IF(DALDARA == 6 & A5 == 0 & Closeup, STOCK, IF(DALDARA == 7 & A6 == 0 & Closeup, STOCK, IF(DALDARA == 8 & A7 == 0 & Closeup, STOCK, IF(DALDARA == 9 & A8 == 0 & Closeup, STOCK, IF(DALDARA == 10 & A9 == 0 & Closeup, STOCK, IF(DALDARA == 11 & A10 == 0 & Closeup, STOCK, IF(DALDARA == 12 & A11 == 0 & Closeup, STOCK, IF(DALDARA == 13 & A12 == 0 & Closeup, STOCK, IF(DALDARA == 14 & A13 == 0 & Closeup, STOCK, IF(DALDARA == 15 & A14 == 0 & Closeup, STOCK, IF(DALDARA == 16 & A15 == 0 & Closeup, STOCK, IF(DALDARA == 17 & A16 == 0 & Closeup, STOCK, IF(DALDARA == 18 & A17 == 0 & Closeup, STOCK, IF(DALDARA == 19 & A18 == 0 & Closeup, STOCK, IF(DALDARA == 20 & A19 == 0 & Closeup, STOCK, IF(DALDARA == 21 & A20 == 0 & Closeup, STOCK, double.NaN)))))))))))))))))))));
+            AA1.Name = "AA1";
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+
+            // Same chain as AA1 but with CloseDn. Closeup and CloseDn are complementary, so for a
+            // given DALDARA a bar with a comparable previous close lands in at most one of AA1 and
+            // AA2.
+            var AA2 = IF(DALDARA == 1 & Total < REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 0 & CloseDn, STOCK, IF(DALDARA == 3 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & A10 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 0 & CloseDn, STOCK, IF(DALDARA == 13 & A12 == 0 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 0 & CloseDn, STOCK, IF(DALDARA == 15 & A14 == 0 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 0 & CloseDn, STOCK, IF(DALDARA == 17 & A16 == 0 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 0 & CloseDn, STOCK, IF(DALDARA == 19 & A18 == 0 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 0 & CloseDn, STOCK, IF(DALDARA == 21 & A20 == 0 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
+            AA2.Name = "AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+
+            // The bullish half of the chain uses A == 1 or a count at or above the previous bar.
+            // Together with AA1/AA2 it covers every bar for DALDARA 1..21 apart from warm-up bars
+            // where the comparisons are undefined.
+            var AA3 = IF(DALDARA == 1 & Total >= REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & A1 == 1 & Closeup, STOCK, IF(DALDARA == 3 & A2 == 1 & Closeup, STOCK, IF(DALDARA == 4 & A3 == 1 & Closeup, STOCK, IF(DALDARA == 5 & A4 == 1 & Closeup, STOCK, IF(DALDARA == 6 & A5 == 1 & Closeup, STOCK, IF(DALDARA == 7 & A6 == 1 & Closeup, STOCK, IF(DALDARA == 8 & A7 == 1 & Closeup, STOCK, IF(DALDARA == 9 & A8 == 1 & Closeup, STOCK, IF(DALDARA == 10 & A9 == 1 & Closeup, STOCK, IF(DALDARA == 11 & A10 == 1 & Closeup, STOCK, IF(DALDARA == 12 & A11 == 1 & Closeup, STOCK, IF(DALDARA == 13 & A12 == 1 & Closeup, STOCK, IF(DALDARA == 14 & A13 == 1 & Closeup, STOCK, IF(DALDARA == 15 & A14 == 1 & Closeup, STOCK, IF(DALDARA == 16 & A15 == 1 & Closeup, STOCK, IF(DALDARA == 17 & A16 == 1 & Closeup, STOCK, IF(DALDARA == 18 & A17 == 1 & Closeup, STOCK, IF(DALDARA == 19 & A18 == 1 & Closeup, STOCK, IF(DALDARA == 20 & A19 == 1 & Closeup, STOCK, IF(DALDARA == 21 & A20 == 1 & Closeup, STOCK, double.NaN)))))))))))))))))))));
+            AA3.Name = "AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & A12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & A14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & A16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & A18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
+            AA4.Name = "AA4";
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            // DALDARA 22 colours by the pivot ribbon. A close exactly equal to PLmn with PLmn < PLmx
+            // satisfies none of AA5..AA10, because the middle test is strict on both sides.
+            var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
+            AA5.Name = "AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
+            AA6.Name = "AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN);
+            AA7.Name = "AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
+            AA8.Name = "AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            AA9.Name = "AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            AA10.Name = "AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // DALDARA 23 uses the Tenkan/Kijun pair the same way. A close exactly on MnTK falls in no
+            // group unless MnTK equals MxTK, in which case the >= MxTK test takes it.
+            var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
+            AA11.Name = "AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, double.NaN);
+            AA12.Name = "AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA13 = IF(DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK, double.NaN);
+            AA13.Name = "AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
+            AA14.Name = "AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            AA15.Name = "AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            AA16.Name = "AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+
+            // Only these series are returned. The score, the filter counts, the Ichimoku lines and
+            // TotalA are computed for the conditions but are not plotted.
+            return new FormulaPackage(new FormulaData[] {
+                  MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1, R8, R7, R6, R5, R4, R3,
+                   DD, DD1, WD, PLC1, PLC2, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8,
+                   AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16
+                   }, "");
+        }
+
+        public override string LongName { get { return "Clouds"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,541 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using System;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// This indicator draws moving-average bands, volatility zones whose side follows a
+    /// Tenkan/Kijun/cloud ordering score, and short-average pivot fills. It also colours price bars
+    /// by the DALDARA mode.
+    /// </summary>
+    [UserCategory("HK")]
+    public class DALDARA_HK_OB20_DI_Osc_4_Thru_80_ICDevStop_BB60_PL_Dots : FormulaBase
+    {
+        public double BBN               ;           
+        public double PZ1               ;          
+        public double PZ2               ;
+        public double TENKANPERIOD      ;
+        public double KIJUNPERIOD       ;
+        public double CHIKOU_PLT        ;
+        public double DALDARA               ;
+
+        public DALDARA_HK_OB20_DI_Osc_4_Thru_80_ICDevStop_BB60_PL_Dots()
+        {
+            // Each parameter gives a name, a default, a minimum and a maximum. DALDARA runs from 0 to
+            // 23. 0 draws no coloured bars, 1 to 21 use the DI oscillators, 22 uses the
+            // short-average pivots and 23 uses Tenkan/Kijun.
+            AddParam("BBN"           , "60"    , "10", "100"     , "", JalveVel.Edge.Scripting.FormulaParamType.Double);          
+            AddParam("Pz1"           , "1"     , ".8", "3"       , "", JalveVel.Edge.Scripting.FormulaParamType.Double);          
+            AddParam("Pz2"           , "2"     , "1.8", "4"      , "", JalveVel.Edge.Scripting.FormulaParamType.Double);           
+            AddParam("TenkanPeriod"  , "9"     , "0" , "100"     , "", JalveVel.Edge.Scripting.FormulaParamType.Double);          
+            AddParam("KijunPeriod"   , "26"    , "0" , "100"     , "", JalveVel.Edge.Scripting.FormulaParamType.Double);          
+            AddParam("Chikou_Plt"    , "0"     , "0" , "1"       , "", JalveVel.Edge.Scripting.FormulaParamType.Double);          
+            AddParam("DALDARA"           , "2"     , "0" , "23"      , "", JalveVel.Edge.Scripting.FormulaParamType.Double);                      
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // DataProvider is assigned first because the series helpers used below, such as H, MA
+            // and STDP, take their bars from it.
+            DataProvider = DP;
+
+            // MID is the BBN-bar average of the typical price (H + L + C) / 3, taken from the
+            // previous bar. Because of that, the current bar never moves its own band centre.
+            var MID = REF(MA((H + L + C) / 3, BBN), 1); MID.Name = "MID"; MID.SetAttrs("Width3,ColorBlue");
+            // The band offsets use the population standard deviation of the close over the same
+            // BBN bars. For example, with MID = 100, a deviation of 2, PZ1 = 1 and PZ2 = 2, the
+            // bands are HL = 102, LL = 98, HL2 = 104 and LL2 = 96.
+            var HL = MID + PZ1 * STDP(CLOSE, BBN); HL.Name = "HL"; HL.SetAttrs("Width2,ColorBlack");
+            var LL = MID - PZ1 * STDP(CLOSE, BBN); LL.Name = "LL"; LL.SetAttrs("Width2,ColorBlack");
+            var HL2 = MID + PZ2 * STDP(CLOSE, BBN); HL2.Name = "HL2"; HL2.SetAttrs("Width2,ColorBlack");
+            var LL2 = MID - PZ2 * STDP(CLOSE, BBN); LL2.Name = "LL2"; LL2.SetAttrs("Width2,ColorBlack");
+            // Value labels are hidden for these lines so the chart shows only the drawn series.
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+
+            // Tenkan and Kijun are midpoints of the high-low range over their periods. For
+            // example, if the highest high over 9 bars is 110 and the lowest low is 100, Tenkan is
+            // 105.
+            var Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; Tenkan.Name= "Tenkan"; Tenkan.SetAttrs("ColorCyan");
+            var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; Kijun.Name="Kijun"; Kijun.SetAttrs("ColorMagenta");
+            // When Chikou_Plt is 0 this series is NaN on every bar. Otherwise it takes the close
+            // KIJUNPERIOD bars ahead, because the shift is negative.
+            var Chikou = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD)); Chikou.Name= "Chikou"; Chikou.SetAttrs("ColorBlack");
+            // A positive REF shift reads back in time. The cloud value shown on a bar was computed
+            // KIJUNPERIOD bars earlier, 26 by default.
+            var SenkouA = REF((Tenkan + Kijun)/2, KIJUNPERIOD); SenkouA.Name="SenkouA" ; SenkouA.SetAttrs("colorBlue");
+            // SenkouB is the midpoint of the high and low over twice the Kijun period. For
+            // example, with the default of 26 that is 52 bars, and the result is then shifted back
+            // by 26.
+            var SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD); SenkouB.Name="SenkouB" ; SenkouB.SetAttrs("Colorred");
+            // MnTK and MxTK bound the gap between Tenkan and Kijun. DALDARA 23 colours bars by where
+            // the close sits relative to this gap.
+            var MnTK = MIN(Tenkan, Kijun); MnTK.Name="MnTK" ;
+            var MxTK = MAX(Tenkan, Kijun); MxTK.Name="MxTK" ;
+            (Tenkan >= Kijun).Name = "BLTK";
+            (Tenkan < Kijun).Name = "BRTK";
+
+            var SMA1 = CLOSE; SMA1.Name="SMA1" ;
+            // Clones are used here so that setting Name on SMA2 to SMA5 leaves the names of
+            // Tenkan, Kijun, SenkouA and SenkouB unchanged.
+            var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name="SMA2" ;
+            var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name="SMA3" ;
+            var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name="SMA4" ;
+            var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name="SMA5" ;
+
+            // This block scores how the close, Tenkan, Kijun, SenkouA and SenkouB are stacked on
+            // each bar. Each condition tests one strict order of the five lines. The fully rising
+            // stack, SMA1 > SMA2 > SMA3 > SMA4 > SMA5, scores 10, and the exact reverse on line
+            // 214 scores -10. The groups in between step down by one. Every comparison is strict,
+            // so a tie between any two lines fails every condition and the bar scores 0. Not every
+            // order of the five lines is listed, and an unlisted order also scores 0.
+            var P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0); P10.Name="P10" ;
+
+            var Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0); Con9A.Name="Con9A" ;
+            var Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0); Con9B.Name="Con9B" ;
+            var Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0); Con9C.Name="Con9C" ;
+            var Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0); Con9D.Name = "Con9D" ;
+            var P9 = Con9A + Con9B + Con9C + Con9D; P9.Name="P9"; 
+
+            var Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0); Con8A.Name="Con8A" ;
+            var Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0); Con8B.Name="Con8B" ;
+            var Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0); Con8C.Name="Con8C" ;
+            var P8 = Con8A + Con8B + Con8C; P8.Name="P8" ;
+
+            var Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0); Con7A.Name="Con7A" ;
+            var Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0); Con7B.Name="Con7B" ;
+            var Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0); Con7C.Name="Con7C" ;
+            var Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0); Con7D.Name="Con7D" ;
+            var Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0); Con7E.Name="Con7E" ;
+            var Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0); Con7F.Name="Con7F" ;
+            var P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F; P7.Name="P7" ;
+
+            var Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0); Con6A.Name="Con6A" ;
+            var Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0); Con6B.Name="Con6B" ;
+            var Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0); Con6C.Name="Con6C" ;
+            var Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0); Con6D.Name="Con6D" ;
+            var Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0); Con6E.Name="Con6E" ;
+            var Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0); Con6F.Name="Con6F" ;
+            var Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0); Con6G.Name="Con6G" ;
+            var P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G; P6.Name="P6" ;
+
+            var Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0); Con5A.Name="Con5A" ;
+            var Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0); Con5B.Name="Con5B" ;
+            var Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0); Con5C.Name="Con5C" ;
+            var Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0); Con5D.Name="Con5D" ;
+            var Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0); Con5E.Name="Con5E" ;
+            var Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0); Con5F.Name="Con5F" ;
+            var P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F; P5.Name="P5" ;
+
+            var Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0); Con4A.Name="Con4A" ;
+            var Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0); Con4B.Name="Con4B" ;
+            var Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0); Con4C.Name="Con4C" ;
+            var Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0); Con4D.Name="Con4D" ;
+            var P4 = Con4A + Con4B + Con4C + Con4D; P4.Name="P4";
+
+            var Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0); Con3A.Name="Con3A" ;
+            var Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0); Con3B.Name="Con3B" ;
+            var Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0); Con3C.Name="Con3C" ;
+            var Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0); Con3D.Name="Con3D" ;
+            var Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0); Con3E.Name="Con3E" ;
+            var Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0); Con3F.Name="Con3F" ;
+            var Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0); Con3G.Name="Con3G" ;
+            var Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0); Con3H.Name="Con3H" ;
+            var Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0); Con3I.Name="Con3I" ;
+            var Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0); Con3J.Name="Con3J" ;
+            var P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J; P3.Name="P3" ;
+
+            var Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0); Con2A.Name="Con2A" ;
+            var Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0); Con2B.Name="Con2B" ;
+            var Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0); Con2C.Name="Con2C" ;
+            var Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0); Con2D.Name="Con2D" ;
+            var Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0); Con2E.Name="Con2E" ;
+            var Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0); Con2F.Name="Con2F" ;
+            var P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F; P2.Name="P2" ;
+
+            var Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0); Con1A.Name="Con1A" ;
+            var Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0); Con1B.Name="Con1B" ;
+            var Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0); Con1C.Name="Con1C" ;
+            var Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0); Con1D.Name="Con1D" ;
+            var Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0); Con1E.Name="Con1E" ;
+            var Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0); Con1F.Name="Con1F" ;
+            var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0); Con1G.Name="Con1G" ;
+            var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0); Con1H.Name="Con1H" ;
+            var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0); Con1I.Name="Con1I" ;
+            var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0); Con1J.Name="Con1J" ;
+            var P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name="P1" ;
+
+            var ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0); ConM1A.Name="ConM1A" ;
+            var ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0); ConM1B.Name="ConM1B" ;
+            var ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0); ConM1C.Name="ConM1C" ;
+            var ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0); ConM1D.Name="ConM1D" ;
+            var ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0); ConM1E.Name="ConM1E" ;
+            var ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0); ConM1F.Name="ConM1F" ;
+            var ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0); ConM1G.Name="ConM1G" ;
+            var ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0); ConM1H.Name="ConM1H" ;
+            var ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0); ConM1I.Name="ConM1I" ;
+            var ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0); ConM1J.Name="ConM1J" ;
+            var M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J; M1.Name="M1" ;
+
+            var ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0); ConM2A.Name="ConM2A" ;
+            var ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0); ConM2B.Name="ConM2B" ;
+            var ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0); ConM2C.Name="ConM2C" ;
+            var ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0); ConM2D.Name="ConM2D" ;
+            var ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0); ConM2E.Name="ConM2E" ;
+            var ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0); ConM2F.Name="ConM2F" ;
+            var M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F; M2.Name="M2" ;
+
+            var ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0); ConM3A.Name="ConM3A" ;
+            var ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0); ConM3B.Name="ConM3B" ;
+            var ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0); ConM3C.Name="ConM3C" ;
+            var ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0); ConM3D.Name="ConM3D" ;
+            var ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0); ConM3E.Name="ConM3E" ;
+            var ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0); ConM3F.Name="ConM3F" ;
+            var ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0); ConM3G.Name="ConM3G" ;
+            var ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0); ConM3H.Name="ConM3H" ;
+            var ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0); ConM3I.Name="ConM3I" ;
+            var ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0); ConM3J.Name="ConM3J" ;
+            var M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J; M3.Name="M3" ; 
+
+            var ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0); ConM4A.Name="ConM4A" ;
+            var ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0); ConM4B.Name="ConM4B" ;
+            var ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0); ConM4C.Name="ConM4C" ;
+            var ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0); ConM4D.Name="ConM4D" ;
+            var M4 = ConM4A + ConM4B + ConM4C + ConM4D; M4.Name="M4" ;
+
+            var ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0); ConM5A.Name="ConM5A" ;
+            var ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0); ConM5B.Name="ConM5B" ;
+            var ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0); ConM5C.Name="ConM5C" ;
+            var ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0); ConM5D.Name="ConM5D" ;
+            var ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0); ConM5E.Name="ConM5E" ;
+            var ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0); ConM5F.Name="ConM5F" ;
+            var M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F; M5.Name="M5" ;
+
+            var ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0); ConM6A.Name="ConM6A" ;
+            var ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0); ConM6B.Name="ConM6B" ;
+            var ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0); ConM6C.Name="ConM6C" ;
+            var ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0); ConM6D.Name="ConM6D" ;
+            var ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0); ConM6E.Name="ConM6E" ;
+            var ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0); ConM6F.Name="ConM6F" ;
+            var M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F; M6.Name="M6" ;
+
+            var ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0); ConM7A.Name="ConM7A" ;
+            var ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0); ConM7B.Name="ConM7B" ;
+            var ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0); ConM7C.Name="ConM7C" ;
+            var ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0); ConM7D.Name="ConM7D" ;
+            var ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0); ConM7E.Name="ConM7E" ;
+            var ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0); ConM7F.Name="ConM7F" ;
+            var M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F; M7.Name="M7" ;
+
+            var ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0); ConM8A.Name="ConM8A" ;
+            var ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0); ConM8B.Name="ConM8B" ;
+            var ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0); ConM8C.Name="ConM8C" ;
+            var M8 = ConM8A + ConM8B + ConM8C; M8.Name="M8" ;
+
+            var ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0); ConM9A.Name="ConM9A" ;
+            var ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0); ConM9B.Name="ConM9B" ;
+            var ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0); ConM9C.Name="ConM9C" ;
+            var ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0); ConM9D.Name="ConM9D" ;
+            var M9 = ConM9A + ConM9B + ConM9C + ConM9D; M9.Name="M9" ;
+
+            var M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0); M10.Name="M10" ;
+
+            var Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 +
+                M1 + M2 + M3 + M4 + M5 + M6 + M7 + M8 + M9 + M10; Total.Name="Total"; Total.SetAttrs("Width2,ColorBlack");
+            var RT = REF(Total, 1); RT.Name="RT"; RT.SetAttrs("width2,ColorBlue");
+
+            // Both measures use the range from the highest high to the lowest low over two bars.
+            // This range covers gaps between adjacent bars as well as each bar's own range.
+            var AVTR = MA(HHV(H, 2)-LLV(L, 2) , 20); AVTR.Name ="AVTR";
+            var SD = STD(HHV(H, 2) - LLV(L, 2), 20); SD.Name ="SD";
+
+            // AVTR and SD are the mean and standard deviation of the two-bar range over 20 bars.
+            // Each bullish level subtracts AVTR plus or minus a multiple of SD from the high, then
+            // keeps the highest result over 20 bars. For example, with H = 50, AVTR = 2 and SD =
+            // 0.5, one bar gives BLV7 = 46.5, BLV4 = 48 and BLV1 = 49.5. So on the bullish side
+            // BLV7 is the lowest and BLV1 the highest. The bearish levels mirror this around the
+            // low.
+            var BLV7 = HHV(H - AVTR - 3 * SD, 20); BLV7.Name = "BLV7";
+            var BrV7 = LLV(L + AVTR + 3 * SD, 20); BrV7.Name = "BrV7";
+            var BLV6 = HHV(H - AVTR - 2 * SD, 20); BLV6.Name = "BLV6";
+            var BrV6 = LLV(L + AVTR + 2 * SD, 20); BrV6.Name = "BrV6";
+            var BLV5 = HHV(H - AVTR - 1 * SD, 20); BLV5.Name = "BLV5";
+            var BrV5 = LLV(L + AVTR + 1 * SD, 20); BrV5.Name = "BrV5";
+            var BLV4 = HHV(H - AVTR, 20); BLV4.Name = "BLV4";
+            var BrV4 = LLV(L + AVTR, 20); BrV4.Name = "BrV4";
+            var BLV3 = HHV(H - AVTR + 1 * SD, 20); BLV3.Name = "BLV3";
+            var BrV3 = LLV(L + AVTR - 1 * SD, 20); BrV3.Name = "BrV3";
+            var BLV2 = HHV(H - AVTR + 2 * SD, 20); BLV2.Name = "BLV2";
+            var BrV2 = LLV(L + AVTR - 2 * SD, 20); BrV2.Name = "BrV2";
+            var BLV1 = HHV(H - AVTR + 3 * SD, 20); BLV1.Name = "BLV1";
+            var BrV1 = LLV(L + AVTR - 3 * SD, 20); BrV1.Name = "BrV1";
+
+            // Each zone line switches sides on the sign of the ordering score. A score of zero
+            // counts as bullish. On the bullish side the line uses the HHV of high minus an
+            // offset. On the bearish side it uses the LLV of low plus an offset.
+            var Val7 = IF(Total >= 0, BLV7, BrV7); Val7.Name = "Val7"; Val7.SetAttrs("ColorBlack");
+            var Val6 = IF(Total >= 0, BLV6, BrV6); Val6.Name = "Val6"; Val6.SetAttrs("ColorBlue");
+            var Val5 = IF(Total >= 0, BLV5, BrV5); Val5.Name = "Val5"; Val5.SetAttrs("ColorCyan");
+            var Val4 = IF(Total >= 0, BLV4, BrV4); Val4.Name = "Val4"; Val4.SetAttrs("ColorRed");
+            var Val3 = IF(Total >= 0, BLV3, BrV3); Val3.Name = "Val3"; Val3.SetAttrs("ColorGreen");
+            var Val2 = IF(Total >= 0, BLV2, BrV2); Val2.Name = "Val2"; Val2.SetAttrs("ColorLime");
+            var Val1 = IF(Total >= 0, BLV1, BrV1); Val1.Name = "Val1"; Val1.SetAttrs("ColorGold");
+
+            // The six fills shade the gaps between neighbouring zone lines, from Val1/Val2 out to
+            // Val6/Val7. The brush strings put the alpha byte first, then red, green and blue.
+            var R1 = FILLRGN(1, Val1, Val2); R1.SetAttrs("Brush#45FFD700");
+            var R2 = FILLRGN(1, Val2, Val3); R2.SetAttrs("Brush#55ADFF2F");
+            var R3 = FILLRGN(1, Val3, Val4); R3.SetAttrs("Brush#35008000");
+            var R4 = FILLRGN(1, Val4, Val5); R4.SetAttrs("Brush#30FF0000");
+            var R5 = FILLRGN(1, Val5, Val6); R5.SetAttrs("Brush#2000FFFF");
+            var R6 = FILLRGN(1, Val6, Val7); R6.SetAttrs("Brush#30D3D3D3");
+
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+
+            // DD is the 3-bar typical-price average, lagged one bar. DD1 is the same series lagged
+            // one more bar, so PLmx and PLmn bracket the last two values of the short average.
+            var DD = REF(MA((H + L + C) / 3, 3), 1); DD.Name = "DD"; DD.SetAttrs("Width2,ColorDarkGreen");
+            var DD1 = REF(DD, 1); DD1.Name = "DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");
+            var WD = REF(MA((H + L + C) / 3, 15), 1); WD.Name = "WD"; WD.SetAttrs("Width3,ColorRed");
+
+            var PLmx = MAX(DD, DD1); PLmx.Name = "PLmx";
+            var PLmn = MIN(DD, DD1); PLmn.Name = "PLmn";
+
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+
+            // The two fills use the same pair of lines but opposite conditions, so only one is
+            // drawn on any bar. When DD equals DD1, neither fill draws.
+            var R7 = FILLRGN(DD > DD1, DD, DD1); R7.SetAttrs("Brush#5000FF00");
+            var R8 = FILLRGN(DD < DD1, DD, DD1); R8.SetAttrs("Brush#80008000");
+
+            // 4
+            var DIOsc1 = PDI(HIGH, LOW, CLOSE, 4) - MDI(HIGH, LOW, CLOSE, 4); DIOsc1.Name = "DIOsc1";
+            // 8
+            var DIOsc2 = PDI(HIGH, LOW, CLOSE, 8) - MDI(HIGH, LOW, CLOSE, 8); DIOsc2.Name = "DIOsc2";
+            // 12
+            var DIOsc3 = PDI(HIGH, LOW, CLOSE, 12) - MDI(HIGH, LOW, CLOSE, 12); DIOsc3.Name = "DIOsc3";
+            // 16
+            var DIOsc4 = PDI(HIGH, LOW, CLOSE, 16) - MDI(HIGH, LOW, CLOSE, 16); DIOsc4.Name = "DIOsc4";
+            // 20
+            var DIOsc5 = PDI(HIGH, LOW, CLOSE, 20) - MDI(HIGH, LOW, CLOSE, 20); DIOsc5.Name = "DIOsc5";
+            // 24
+            var DIOsc6 = PDI(HIGH, LOW, CLOSE, 24) - MDI(HIGH, LOW, CLOSE, 24); DIOsc6.Name = "DIOsc6";
+            // 28
+            var DIOsc7 = PDI(HIGH, LOW, CLOSE, 28) - MDI(HIGH, LOW, CLOSE, 28); DIOsc7.Name = "DIOsc7";
+            // 32
+            var DIOsc8 = PDI(HIGH, LOW, CLOSE, 32) - MDI(HIGH, LOW, CLOSE, 32); DIOsc8.Name = "DIOsc8";
+            // 36
+            var DIOsc9 = PDI(HIGH, LOW, CLOSE, 36) - MDI(HIGH, LOW, CLOSE, 36); DIOsc9.Name = "DIOsc9";
+            // 40
+            var DIOsc10 = PDI(HIGH, LOW, CLOSE, 40) - MDI(HIGH, LOW, CLOSE, 40); DIOsc10.Name = "DIOsc10";
+            // 44
+            var DIOsc11 = PDI(HIGH, LOW, CLOSE, 44) - MDI(HIGH, LOW, CLOSE, 44); DIOsc11.Name = "DIOsc11";
+            // 48
+            var DIOsc12 = PDI(HIGH, LOW, CLOSE, 48) - MDI(HIGH, LOW, CLOSE, 48); DIOsc12.Name = "DIOsc12";
+            // 52
+            var DIOsc13 = PDI(HIGH, LOW, CLOSE, 52) - MDI(HIGH, LOW, CLOSE, 52); DIOsc13.Name = "DIOsc13";
+            // 56
+            var DIOsc14 = PDI(HIGH, LOW, CLOSE, 56) - MDI(HIGH, LOW, CLOSE, 56); DIOsc14.Name = "DIOsc14";
+            // 60
+            var DIOsc15 = PDI(HIGH, LOW, CLOSE, 60) - MDI(HIGH, LOW, CLOSE, 60); DIOsc15.Name = "DIOsc15";
+            // 64
+            var DIOsc16 = PDI(HIGH, LOW, CLOSE, 64) - MDI(HIGH, LOW, CLOSE, 64); DIOsc16.Name = "DIOsc16";
+            // 68
+            var DIOsc17 = PDI(HIGH, LOW, CLOSE, 68) - MDI(HIGH, LOW, CLOSE, 68); DIOsc17.Name = "DIOsc17";
+            // 72
+            var DIOsc18 = PDI(HIGH, LOW, CLOSE, 72) - MDI(HIGH, LOW, CLOSE, 72); DIOsc18.Name = "DIOsc18";
+            // 76
+            var DIOsc19 = PDI(HIGH, LOW, CLOSE, 76) - MDI(HIGH, LOW, CLOSE, 76); DIOsc19.Name = "DIOsc19";
+            // 80
+            var DIOsc20 = PDI(HIGH, LOW, CLOSE, 80) - MDI(HIGH, LOW, CLOSE, 80); DIOsc20.Name = "DIOsc20";
+
+            // A zero oscillator counts as bullish here, so plus DI equal to minus DI adds 1 to the
+            // count.
+            var A1 = IF((DIOsc1 >= 0), (1), (0)); A1.Name = "A1";
+            var A2 = IF((DIOsc2 >= 0), (1), (0)); A2.Name = "A2";
+            var A3 = IF((DIOsc3 >= 0), (1), (0)); A3.Name = "A3";
+            var A4 = IF((DIOsc4 >= 0), (1), (0)); A4.Name = "A4";
+            var A5 = IF((DIOsc5 >= 0), (1), (0)); A5.Name = "A5";
+            var A6 = IF((DIOsc6 >= 0), (1), (0)); A6.Name = "A6";
+            var A7 = IF((DIOsc7 >= 0), (1), (0)); A7.Name = "A7";
+            var A8 = IF((DIOsc8 >= 0), (1), (0)); A8.Name = "A8";
+            var A9 = IF((DIOsc9 >= 0), (1), (0)); A9.Name = "A9";
+            var A10 = IF((DIOsc10 >= 0), (1), (0)); A10.Name = "A10";
+            var A11 = IF((DIOsc11 >= 0), (1), (0)); A11.Name = "A11";
+            var A12 = IF((DIOsc12 >= 0), (1), (0)); A12.Name = "A12";
+            var A13 = IF((DIOsc13 >= 0), (1), (0)); A13.Name = "A13";
+            var A14 = IF((DIOsc14 >= 0), (1), (0)); A14.Name = "A14";
+            var A15 = IF((DIOsc15 >= 0), (1), (0)); A15.Name = "A15";
+            var A16 = IF((DIOsc16 >= 0), (1), (0)); A16.Name = "A16";
+            var A17 = IF((DIOsc17 >= 0), (1), (0)); A17.Name = "A17";
+            var A18 = IF((DIOsc18 >= 0), (1), (0)); A18.Name = "A18";
+            var A19 = IF((DIOsc19 >= 0), (1), (0)); A19.Name = "A19";
+            var A20 = IF((DIOsc20 >= 0), (1), (0)); A20.Name = "A20";
+
+            // Total is reassigned here from the five-line ordering score to a count of
+            // non-negative DI oscillators, from 0 to 20. Every use above this line, Val1 to Val7
+            // and RT, has already taken the ordering score. Every use below it, including the DALDARA
+            // 1 test in AA1 to AA4, sees the count. Moving this line up or down changes which of
+            // the two each consumer gets.
+            Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20; 
+            Total.Name = "Total"; Total.SetAttrs("Width3,ColorBlack");
+
+            var TotalA = MA(Total, 5); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width3,ColorRed");
+
+            // An unchanged close counts as an up close. This makes Closeup and CloseDn
+            // complementary, so every bar with a previous close falls in exactly one of them.
+            var Closeup = CLOSE >= REF(CLOSE, 1); Closeup.Name = "Closeup";
+            var CloseDn = CLOSE < REF(CLOSE, 1); CloseDn.Name = "CloseDn";
+
+            // The colouring modes are selected by the DALDARA parameter. DALDARA 1 compares the DI count
+            // with its value on the previous bar. DALDARA 2 to 21 test one oscillator each, A(DALDARA-1),
+            // whose period is 4 * (DALDARA - 1). For example, DALDARA 2 uses the 4-bar oscillator and DALDARA
+            // 21 uses the 80-bar one. DALDARA is a double compared with ==, so 0, 22, 23 or a
+            // fractional value leaves this series empty. The nested IF yields at most one STOCK
+            // per bar because only one DALDARA branch can match. AA1 and AA2 take the bearish side
+            // (count falling, or the oscillator negative). AA3 and AA4 take the bullish side. The
+            // Closeup and CloseDn split then picks a hollow or a filled bar.
+            var AA1 = IF(DALDARA == 1 & Total < REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & A1 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 3 & A2 == 0 & Closeup, STOCK, IF(DALDARA == 4 & A3 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 5 & A4 == 0 & Closeup, STOCK, IF(DALDARA == 6 & A5 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 7 & A6 == 0 & Closeup, STOCK, IF(DALDARA == 8 & A7 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 9 & A8 == 0 & Closeup, STOCK, IF(DALDARA == 10 & A9 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 11 & A10 == 0 & Closeup, STOCK, IF(DALDARA == 12 & A11 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 13 & A12 == 0 & Closeup, STOCK, IF(DALDARA == 14 & A13 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 15 & A14 == 0 & Closeup, STOCK, IF(DALDARA == 16 & A15 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 17 & A16 == 0 & Closeup, STOCK, IF(DALDARA == 18 & A17 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 19 & A18 == 0 & Closeup, STOCK, IF(DALDARA == 20 & A19 == 0 & Closeup, STOCK,
+                        IF(DALDARA == 21 & A20 == 0 & Closeup, STOCK, double.NaN))))))))))))))))))))); AA1.Name = "AA1";
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+
+            var AA2 = IF(DALDARA == 1 & Total < REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 3 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 5 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 7 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 9 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 11 & A10 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 13 & A12 == 0 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 15 & A14 == 0 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 17 & A16 == 0 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 19 & A18 == 0 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 0 & CloseDn, STOCK,
+                        IF(DALDARA == 21 & A20 == 0 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA2.Name = "AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+
+            var AA3 = IF(DALDARA == 1 & Total >= REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & A1 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 3 & A2 == 1 & Closeup, STOCK, IF(DALDARA == 4 & A3 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 5 & A4 == 1 & Closeup, STOCK, IF(DALDARA == 6 & A5 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 7 & A6 == 1 & Closeup, STOCK, IF(DALDARA == 8 & A7 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 9 & A8 == 1 & Closeup, STOCK, IF(DALDARA == 10 & A9 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 11 & A10 == 1 & Closeup, STOCK, IF(DALDARA == 12 & A11 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 13 & A12 == 1 & Closeup, STOCK, IF(DALDARA == 14 & A13 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 15 & A14 == 1 & Closeup, STOCK, IF(DALDARA == 16 & A15 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 17 & A16 == 1 & Closeup, STOCK, IF(DALDARA == 18 & A17 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 19 & A18 == 1 & Closeup, STOCK, IF(DALDARA == 20 & A19 == 1 & Closeup, STOCK,
+                        IF(DALDARA == 21 & A20 == 1 & Closeup, STOCK, double.NaN))))))))))))))))))))); AA3.Name = "AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 3 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 5 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 7 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 9 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 11 & A10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 13 & A12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 15 & A14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 17 & A16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 19 & A18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 1 & CloseDn, STOCK,
+                        IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA4.Name = "AA4";            
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            // DALDARA 22 colours bars red below PLmn, blue at or above PLmx and gold strictly between
+            // the two. The up or down close then picks a hollow or a filled bar.
+            var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA6.Name = "AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA7.Name = "AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // DALDARA 23 uses the same colour scheme as DALDARA 22, but against the Tenkan/Kijun gap
+            // instead of the short-average pivots.
+            var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA13 = IF(DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA13.Name = "AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+            
+            // Only the series listed here reach the chart. The ordering score, the DI count and
+            // the intermediate lines are used only as inputs. The order sets the drawing sequence,
+            // so fills and coloured bars come after the lines they overlay.
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1,
+                    R1, R2, R3, R4, R5, R6, DD, DD1, WD, R7, R8, 
+                    AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, 
+                    AA12, AA13, AA14, AA15, AA16 }, "");            
+        }
+        
+        public override string LongName
+        {
+            // This is the name the charting engine shows for the indicator.
+            get { return "Clouds"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+
+    }
+}

@@ -1,0 +1,780 @@
+using System;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+using VALLATRO;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class DALDARA_HK_OB20_DPO_4_Thru_80_ICDevStop_BB60_PL_Dots : FormulaBase   
+    {
+
+public double BBN;
+public double PZ1;
+public double PZ2;
+public double TENKANPERIOD;
+public double KIJUNPERIOD;
+public double CHIKOU_PLT;
+public double DALDARA;
+
+/// <summary>
+/// Registers the seven inputs. Each name has a field of the same spelling above, which Run reads.
+/// </summary>
+public DALDARA_HK_OB20_DPO_4_Thru_80_ICDevStop_BB60_PL_Dots() 
+{
+AddParam("BBN", "60", "10", "100", "", FormulaParamType.Normal);
+AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.Normal);
+AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.Normal);
+AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Normal);
+AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Normal);
+AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Normal);
+AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.Normal);
+}
+
+/// <summary>
+/// Builds every series from the current data provider and returns the ones to draw. DataProvider
+/// must be set first, because the price series and functions below read from it.
+/// </summary>
+public override FormulaPackage Run(IDataProvider DP)
+{
+	DataProvider = DP;
+// The average is shifted one bar, so the mid line and its bands on a bar are built from the
+// typical price up to the previous bar. The deviation terms below are not shifted and use the
+// close up to the current bar.
+FormulaData MID = REF(MA((H + L + C ) / 3 ,BBN),1);
+MID.Name = "MID";
+MID.SetAttrs( "Width3,ColorBlue");
+// The inner bands sit PZ1 deviations from MID and the outer bands PZ2 deviations. Example: MID=50,
+// deviation=2, PZ1=1 and PZ2=2 give 52/48 and 54/46.
+FormulaData HL = MID + PZ1	*STDP(CLOSE, BBN);
+HL.Name = "HL";
+HL.SetAttrs("Width2,ColorBlack");
+FormulaData LL = MID - PZ1	*STDP(CLOSE, BBN);
+LL.Name = "LL";
+LL.SetAttrs("Width2,ColorBlack");
+FormulaData HL2 = MID + PZ2	*STDP(CLOSE, BBN);
+HL2.Name = "HL2";
+HL2.SetAttrs("Width2,ColorBlack");
+FormulaData LL2 = MID - PZ2	*STDP(CLOSE, BBN);
+LL2.Name = "LL2";
+LL2.SetAttrs("Width2,ColorBlack");
+SETTEXTVISIBLE(MID, false);
+SETTEXTVISIBLE(HL, false);
+SETTEXTVISIBLE(LL, false);
+SETTEXTVISIBLE(HL2, false);
+SETTEXTVISIBLE(LL2, false); 	
+//Ichimku 
+   FormulaData Tenkan = (HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/ 2.0;
+Tenkan.Name = "Tenkan";
+Tenkan.SetAttrs( "ColorCyan");
+FormulaData Kijun =    (HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/ 2.0;
+Kijun.Name = "Kijun";
+Kijun.SetAttrs( "ColorMagenta");
+// A negative REF shift reads the close KIJUNPERIOD bars ahead. With CHIKOU_PLT at 0 the whole
+// series is NaN.
+FormulaData Chikou = IF((CHIKOU_PLT == 0.0), Double.NaN, REF (C,-KIJUNPERIOD));
+Chikou.Name = "Chikou";
+Chikou.SetAttrs( "ColorBlack");
+// The two Senkou lines are shifted KIJUNPERIOD bars back onto the current bar. SenkouB spans twice
+// the Kijun period, for example 52 bars for the default 26.
+FormulaData SenkouA =  REF((Tenkan + Kijun ) / 2.0 , KIJUNPERIOD); 
+SenkouA.Name = "SenkouA";
+SenkouA.SetAttrs( "colorBlue");
+FormulaData SenkouB =  REF((HHV(H,(2.0 * KIJUNPERIOD)) + LLV(L,(2.0 * KIJUNPERIOD))) / 2.0, KIJUNPERIOD);
+SenkouB.Name = "SenkouB";
+SenkouB.SetAttrs( "Colorred");
+FormulaData MnTK = MIN(Tenkan, Kijun);
+MnTK.Name = "MnTK";
+FormulaData MxTK = MAX(Tenkan, Kijun);
+MxTK.Name = "MxTK";
+FormulaData BLTK = (Tenkan >= Kijun );
+BLTK.Name = "BLTK";
+FormulaData BRTK = (Tenkan < Kijun);
+BRTK.Name = "BRTK";
+FormulaData SMA1 = CLOSE;
+SMA1.Name = "SMA1";
+// Clones keep the Name assignments below from renaming the Tenkan, Kijun and Senkou series.
+// Without them, SMA2.Name would overwrite Tenkan.Name on the same object.
+FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+SMA2.Name = "SMA2";
+FormulaData SMA3 = (FormulaData)Kijun.Clone();
+SMA3.Name = "SMA3";
+FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+SMA4.Name = "SMA4";
+FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+SMA5.Name = "SMA5";
+// The comparisons are strict, so equal values never score. Each Con term is 0 unless its exact
+// ordering holds. The P and M sums therefore add only the matching term.
+FormulaData P10 = IF((SMA1 > SMA2 )& (SMA2 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA5 ),10,0);
+P10.Name = "P10";
+
+FormulaData Con9A = IF((SMA1 > SMA2 )& (SMA2 > SMA3 )&(SMA3 > SMA5 )&(SMA5 > SMA4 ),9,0);
+Con9A.Name = "Con9A";
+
+FormulaData Con9B = IF((SMA1 > SMA3 )& (SMA3 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA5 ),9,0);
+Con9B.Name = "Con9B";
+
+FormulaData Con9C = IF((SMA2 > SMA1)& (SMA1 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA5 ),9,0);
+Con9C.Name = "Con9C";
+
+FormulaData Con9D = IF((SMA1 > SMA2 )& (SMA2 > SMA4 )&(SMA4 > SMA3 )&(SMA3 > SMA5 ),9,0);
+Con9D.Name = "Con9D";
+
+FormulaData P9 = Con9A+Con9B+Con9C+Con9D;
+P9.Name = "P9";
+
+FormulaData Con8A = IF((SMA1 > SMA3 )& (SMA3 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA4 ),8,0);
+Con8A.Name = "Con8A";
+
+FormulaData Con8B = IF((SMA2 > SMA1)& (SMA1 > SMA3 )&(SMA3 > SMA5 )&(SMA5 > SMA4 ),8,0);
+Con8B.Name = "Con8B";
+
+FormulaData Con8C = IF((SMA2 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA3 )&(SMA3 > SMA5 ),8,0);
+Con8C.Name = "Con8C";
+
+FormulaData P8 = Con8A+Con8B+Con8C;
+P8.Name = "P8";
+
+FormulaData Con7A = IF((SMA1 > SMA2 )& (SMA2 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA4 ),7,0);
+Con7A.Name = "Con7A";
+
+FormulaData Con7B = IF((SMA2 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA5 ),7,0);
+Con7B.Name = "Con7B";
+
+FormulaData Con7C = IF((SMA3 > SMA1)& (SMA1 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA5 ),7,0);
+Con7C.Name = "Con7C";
+
+FormulaData Con7D = IF((SMA1 > SMA2)& (SMA2 > SMA4 )&(SMA4 > SMA5 )&(SMA5 > SMA3 ),7,0);
+Con7D.Name = "Con7D";
+
+FormulaData Con7E = IF((SMA1 > SMA3)& (SMA3 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA5 ),7,0);
+Con7E.Name = "Con7E";
+
+FormulaData Con7F = IF((SMA1 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA3 )&(SMA3 > SMA5 ),7,0);
+Con7F.Name = "Con7F";
+
+
+FormulaData P7 = Con7A+Con7B+Con7C+Con7D+Con7E+Con7F;
+P7.Name = "P7";
+FormulaData Con6A = IF((SMA2 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA4 ),6,0);
+Con6A.Name = "Con6A";
+
+FormulaData Con6B = IF((SMA2 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA5 )&(SMA5 > SMA4 ),6,0);
+Con6B.Name = "Con6B";
+
+FormulaData Con6C = IF((SMA3 > SMA1)& (SMA1 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA4 ),6,0);
+Con6C.Name = "Con6C";
+
+FormulaData Con6D = IF((SMA3 > SMA2)& (SMA2 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA5 ),6,0);
+Con6D.Name = "Con6D";
+
+FormulaData Con6E = IF((SMA1 > SMA2)& (SMA2 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA3 ),6,0);
+Con6E.Name = "Con6E";
+
+FormulaData Con6F = IF((SMA1 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA5 ),6,0);
+Con6F.Name = "Con6F";
+
+FormulaData Con6G = IF((SMA2 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA5 )&(SMA5 > SMA3 ),6,0);
+Con6G.Name = "Con6G";
+
+FormulaData P6 = Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G;
+P6.Name = "P6";
+
+FormulaData Con5A = IF((SMA1 > SMA3 )& (SMA3 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA4 ),5,0);
+Con5A.Name = "Con5A";
+FormulaData Con5B = IF((SMA3 > SMA2)& (SMA2 > SMA1 )&(SMA1 > SMA5 )&(SMA5 > SMA4 ),5,0);
+Con5B.Name = "Con5B";
+FormulaData Con5C = IF((SMA2 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA3 ),5,0);
+Con5C.Name = "Con5C";
+FormulaData Con5D = IF((SMA3 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA5 ),5,0);
+Con5D.Name = "Con5D";
+FormulaData Con5E = IF((SMA1 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA3 ),5,0);
+Con5E.Name = "Con5E";
+FormulaData Con5F = IF((SMA2 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA5 ),5,0);
+Con5F.Name = "Con5F";
+
+FormulaData P5 = Con5A+Con5B+Con5C+Con5D+Con5E+Con5F;
+P5.Name = "P5";
+
+FormulaData Con4A = IF((SMA1 > SMA5 )& (SMA5 > SMA2 )&(SMA2 > SMA3 )&(SMA3 > SMA4 ),4,0);
+Con4A.Name = "Con4A";
+FormulaData Con4B = IF((SMA1 > SMA3)& (SMA3 > SMA4 )&(SMA4 > SMA5 )&(SMA5 > SMA2 ),4,0);
+Con4B.Name = "Con4B";
+FormulaData Con4C = IF((SMA2 > SMA3)& (SMA3 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA5 ),4,0);
+Con4C.Name = "Con4C";
+FormulaData Con4D = IF((SMA4 > SMA1)& (SMA1 > SMA2 )&(SMA2 > SMA3 )&(SMA3 > SMA5 ),4,0);
+Con4D.Name = "Con4D";
+
+FormulaData P4 = Con4A+Con4B+Con4C+Con4D;
+P4.Name = "P4";
+
+FormulaData Con3A = IF((SMA1 > SMA5 )& (SMA5 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA4 ),3,0);
+Con3A.Name = "Con3A";
+FormulaData Con3B = IF((SMA3 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA4 ),3,0);
+Con3B.Name = "Con3B";
+FormulaData Con3C = IF((SMA1 > SMA5 )& (SMA5 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA3 ),3,0);
+Con3C.Name = "Con3C";
+FormulaData Con3D = IF((SMA1 > SMA3)& (SMA3 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA2 ),3,0);
+Con3D.Name = "Con3D";
+FormulaData Con3E = IF((SMA3 > SMA2)& (SMA2 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA5 ),3,0);
+Con3E.Name = "Con3E";
+FormulaData Con3F = IF((SMA1 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA5 )&(SMA5 > SMA2 ),3,0);
+Con3F.Name = "Con3F";
+FormulaData Con3G = IF((SMA2 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA5 )&(SMA5 > SMA3 ),3,0);
+Con3G.Name = "Con3G";
+FormulaData Con3H = IF((SMA2 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA1 )&(SMA1 > SMA5 ),3,0);
+Con3H.Name = "Con3H";
+FormulaData Con3I = IF((SMA4 > SMA1)& (SMA1 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA5 ),3,0);
+Con3I.Name = "Con3I";
+FormulaData Con3J = IF((SMA4 > SMA2)& (SMA2 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA5 ),3,0);
+Con3J.Name = "Con3J";
+
+FormulaData P3 = Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J;
+P3.Name = "P3";
+
+FormulaData Con2A = IF((SMA2 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA4 ),2,0);
+Con2A.Name = "Con2A";
+FormulaData Con2B = IF((SMA2 > SMA3)& (SMA3 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA4 ),2,0);
+Con2B.Name = "Con2B";
+FormulaData Con2C = IF((SMA3 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA5 )&(SMA5 > SMA2 ),2,0);
+Con2C.Name = "Con2C";
+FormulaData Con2D = IF((SMA1 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA3 ),2,0);
+Con2D.Name = "Con2D";
+FormulaData Con2E = IF((SMA3 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA5 ),2,0);
+Con2E.Name = "Con2E";
+FormulaData Con2F = IF((SMA4 > SMA1)& (SMA1 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA3 ),2,0);
+Con2F.Name = "Con2F";
+
+FormulaData P2 = Con2A+Con2B+Con2C+Con2D+Con2E+Con2F;
+P2.Name = "P2";
+
+FormulaData Con1A = IF((SMA3 > SMA2)& (SMA2 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA4 ),1,0);
+Con1A.Name = "Con1A";
+FormulaData Con1B = IF((SMA1 > SMA5)& (SMA5 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA2 ),1,0);
+Con1B.Name = "Con1B";
+FormulaData Con1C = IF((SMA2 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA3 ),1,0);
+Con1C.Name = "Con1C";
+FormulaData Con1D = IF((SMA3 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA2 ),1,0);
+Con1D.Name = "Con1D";
+FormulaData Con1E = IF((SMA1 > SMA5)& (SMA5 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA3 ),1,0);
+Con1E.Name = "Con1E";
+FormulaData Con1F = IF((SMA1 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA2 ),1,0);
+Con1F.Name = "Con1F";
+FormulaData Con1G = IF((SMA3 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA1 )&(SMA1 > SMA5 ),1,0);
+Con1G.Name = "Con1G";
+FormulaData Con1H = IF((SMA4 > SMA2)& (SMA2 > SMA4 )&(SMA1 > SMA5 )&(SMA5 > SMA3 ),1,0);
+Con1H.Name = "Con1H";
+FormulaData Con1I = IF((SMA4 > SMA2)& (SMA2 > SMA4 )&(SMA3 > SMA1 )&(SMA1 > SMA5 ),1,0);
+Con1I.Name = "Con1I";
+FormulaData Con1J = IF((SMA4 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA5 ),1,0);
+Con1J.Name = "Con1J";
+
+FormulaData P1 = Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J;
+P1.Name = "P1";
+
+FormulaData ConM1A = IF((SMA5 > SMA1)& (SMA1 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA4 ),-1,0);
+ConM1A.Name = "ConM1A";
+
+FormulaData ConM1B = IF((SMA5 > SMA2)& (SMA2 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA4 ),-1,0);
+ConM1B.Name = "ConM1B";
+FormulaData ConM1C = IF((SMA3 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA4 ),-1,0);
+ConM1C.Name = "ConM1C";
+
+FormulaData ConM1D = IF((SMA5 > SMA1)& (SMA1 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA3 ),-1,0);
+ConM1D.Name = "ConM1D";
+
+FormulaData ConM1E = IF((SMA2 > SMA3)& (SMA3 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA1 ),-1,0);
+ConM1E.Name = "ConM1E";
+
+FormulaData ConM1F = IF((SMA3 > SMA2)& (SMA2 > SMA4 )&(SMA4 > SMA5 )&(SMA5 > SMA1 ),-1,0);
+ConM1F.Name = "ConM1F";
+
+FormulaData ConM1G = IF((SMA2 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA3 ),-1,0);
+ConM1G.Name = "ConM1G";
+
+FormulaData ConM1H = IF((SMA2 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA5 )&(SMA5 > SMA1 ),-1,0);
+ConM1H.Name = "ConM1H";
+
+FormulaData ConM1I = IF((SMA3 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA5 )&(SMA5 > SMA2 ),-1,0);
+ConM1I.Name = "ConM1I";
+
+FormulaData ConM1J = IF((SMA4 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA3 ),-1,0);
+ConM1J.Name = "ConM1J";
+
+FormulaData M1 = ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J;
+M1.Name = "M1";
+
+FormulaData ConM2A = IF((SMA5 > SMA2)& (SMA2 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA3 ),-2,0);
+ConM2A.Name = "ConM2A";
+
+FormulaData ConM2B = IF((SMA3 > SMA5)& (SMA5 > SMA2 )&(SMA2 > SMA1 )&(SMA1 > SMA4 ),-2,0);
+ConM2B.Name = "ConM2B";
+FormulaData ConM2C = IF((SMA3 > SMA2)& (SMA2 > SMA5 )&(SMA5 > SMA4 )&(SMA4 > SMA1 ),-2,0);
+ConM2C.Name = "ConM2C";
+
+FormulaData ConM2D = IF((SMA2 > SMA5)& (SMA5 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA3 ),-2,0);
+ConM2D.Name = "ConM2D";
+
+FormulaData ConM2E = IF((SMA4 > SMA1)& (SMA1 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA2 ),-2,0);
+ConM2E.Name = "ConM2E";
+
+FormulaData ConM2F = IF((SMA4 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA5 )&(SMA5 > SMA2 ),-2,0);
+ConM2F.Name = "ConM2F";
+
+FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F;
+M2.Name = "M2";
+
+
+FormulaData ConM3A = IF((SMA5 > SMA2)& (SMA2 > SMA3 )&(SMA3 > SMA1 )&(SMA1 > SMA4 ),-3,0);
+ConM3A.Name = "ConM3A";
+
+FormulaData ConM3B = IF((SMA5 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA4 ),-3,0);
+ConM3B.Name = "ConM3B";
+FormulaData ConM3C = IF((SMA5 > SMA1)& (SMA1 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA2 ),-3,0);
+ConM3C.Name = "ConM3C";
+
+FormulaData ConM3D = IF((SMA2 > SMA5)& (SMA5 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA1 ),-3,0);
+ConM3D.Name = "ConM3D";
+
+FormulaData ConM3E = IF((SMA3 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA2 ),-3,0);
+ConM3E.Name = "ConM3E";
+
+FormulaData ConM3F = IF((SMA5 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA3 ),-3,0);
+ConM3F.Name = "ConM3F";
+
+FormulaData ConM3G = IF((SMA2 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA1 ),-3,0);
+ConM3G.Name = "ConM3G";
+
+FormulaData ConM3H = IF((SMA3 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA1 ),-3,0);
+ConM3H.Name = "ConM3H";
+
+FormulaData ConM3I = IF((SMA4 > SMA2)& (SMA2 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA3 ),-3,0);
+ConM3I.Name = "ConM3I";
+
+FormulaData ConM3J = IF((SMA4 > SMA2)& (SMA2 > SMA3 )&(SMA3 > SMA5 )&(SMA5 > SMA1 ),-3,0);
+ConM3J.Name = "ConM3J";
+
+FormulaData M3 = ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J;
+M3.Name = "M3";
+
+FormulaData ConM4A = IF((SMA5 > SMA3)& (SMA3 > SMA2 )&(SMA2 > SMA1 )&(SMA1 > SMA4 ),-4,0);
+ConM4A.Name = "ConM4A";
+
+FormulaData ConM4B = IF((SMA5 > SMA1)& (SMA1 > SMA4 )&(SMA4 > SMA3 )&(SMA3 > SMA2 ),-4,0);
+ConM4B.Name = "ConM4B";
+FormulaData ConM4C = IF((SMA2 > SMA5)& (SMA5 > SMA4 )&(SMA4 > SMA3 )&(SMA3 > SMA1 ),-4,0);
+ConM4C.Name = "ConM4C";
+
+FormulaData ConM4D = IF((SMA4 > SMA3)& (SMA3 > SMA2 )&(SMA2 > SMA5 )&(SMA5 > SMA1 ),-4,0);
+ConM4D.Name = "ConM4D";
+
+FormulaData M4 = ConM4A+ConM4B+ConM4C+ConM4D;
+M4.Name = "M4";
+
+FormulaData ConM5A = IF((SMA5 > SMA3)& (SMA3 > SMA1 )&(SMA1 > SMA4 )&(SMA4 > SMA2 ),-5,0);
+ConM5A.Name = "ConM5A";
+
+FormulaData ConM5B = IF((SMA3 > SMA5)& (SMA5 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA1 ),-5,0);
+ConM5B.Name = "ConM5B";
+FormulaData ConM5C = IF((SMA5 > SMA2)& (SMA2 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA3 ),-5,0);
+ConM5C.Name = "ConM5C";
+
+FormulaData ConM5D = IF((SMA3 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA2 ),-5,0);
+ConM5D.Name = "ConM5D";
+
+FormulaData ConM5E = IF((SMA4 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA3 ),-5,0);
+ConM5E.Name = "ConM5E";
+
+FormulaData ConM5F = IF((SMA4 > SMA2)& (SMA2 > SMA5 )&(SMA5 > SMA3 )&(SMA3 > SMA1 ),-5,0);
+ConM5F.Name = "ConM5F";
+
+
+FormulaData M5 = ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F;
+M5.Name = "M5";
+
+
+FormulaData ConM6A = IF((SMA5 > SMA2)& (SMA2 > SMA3 )&(SMA3 > SMA4 )&(SMA4 > SMA1 ),-6,0);
+ConM6A.Name = "ConM6A";
+
+FormulaData ConM6B = IF((SMA3 > SMA5)& (SMA5 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA2 ),-6,0);
+ConM6B.Name = "ConM6B";
+FormulaData ConM6C = IF((SMA3 > SMA4)& (SMA4 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA1 ),-6,0);
+ConM6C.Name = "ConM6C";
+
+FormulaData ConM6D = IF((SMA5 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA2 )&(SMA2 > SMA3 ),-6,0);
+ConM6D.Name = "ConM6D";
+
+FormulaData ConM6E = IF((SMA4 > SMA5)& (SMA5 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA2 ),-6,0);
+ConM6E.Name = "ConM6E";
+
+FormulaData ConM6F = IF((SMA4 > SMA3)& (SMA3 > SMA5 )&(SMA5 > SMA1 )&(SMA1 > SMA2 ),-6,0);
+ConM6F.Name = "ConM6F";
+
+
+
+FormulaData M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F;
+M6.Name = "M6";
+
+FormulaData ConM7A = IF((SMA5 > SMA3)& (SMA3 > SMA2 )&(SMA2 > SMA4 )&(SMA4 > SMA1 ),-7,0);
+ConM7A.Name = "ConM7A";
+
+FormulaData ConM7B = IF((SMA5 > SMA2)& (SMA2 > SMA4 )&(SMA4 > SMA3 )&(SMA3 > SMA1 ),-7,0);
+ConM7B.Name = "ConM7B";
+FormulaData ConM7C = IF((SMA3 > SMA5)& (SMA5 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA1 ),-7,0);
+ConM7C.Name = "ConM7C";
+
+FormulaData ConM7D = IF((SMA5 > SMA4)& (SMA4 > SMA1 )&(SMA1 > SMA3 )&(SMA3 > SMA2 ),-7,0);
+ConM7D.Name = "ConM7D";
+
+FormulaData ConM7E = IF((SMA5 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA1 )&(SMA1 > SMA3 ),-7,0);
+ConM7E.Name = "ConM7E";
+
+FormulaData ConM7F = IF((SMA4 > SMA3)& (SMA3 > SMA5 )&(SMA5 > SMA2 )&(SMA2 > SMA1 ),-7,0);
+ConM7F.Name = "ConM7F";
+
+
+FormulaData M7 = ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F;
+M7.Name = "M7";
+
+FormulaData ConM8A = IF((SMA5 > SMA3)& (SMA3 > SMA4 )&(SMA4 > SMA1 )&(SMA1 > SMA2 ),-8,0);
+ConM8A.Name = "ConM8A";
+
+FormulaData ConM8B = IF((SMA4 > SMA5)& (SMA5 > SMA2 )&(SMA2 > SMA3 )&(SMA3 > SMA1 ),-8,0);
+ConM8B.Name = "ConM8B";
+FormulaData ConM8C = IF((SMA4 > SMA5)& (SMA5 > SMA3 )&(SMA3 > SMA1 )&(SMA1 > SMA2 ),-8,0);
+ConM8C.Name = "ConM8C";
+
+FormulaData M8 = ConM8A+ConM8B+ConM8C;
+M8.Name = "M8";
+
+
+FormulaData ConM9A = IF((SMA5 > SMA3)& (SMA3 > SMA4 )&(SMA4 > SMA2 )&(SMA2 > SMA1 ),-9,0);
+ConM9A.Name = "ConM9A";
+
+FormulaData ConM9B = IF((SMA5 > SMA4)& (SMA4 > SMA2 )&(SMA2 > SMA3 )&(SMA3 > SMA1 ),-9,0);
+ConM9B.Name = "ConM9B";
+FormulaData ConM9C = IF((SMA5 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA1 )&(SMA1 > SMA2 ),-9,0);
+ConM9C.Name = "ConM9C";
+
+FormulaData ConM9D = IF((SMA4 > SMA5)& (SMA5 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA1 ),-9,0);
+ConM9D.Name = "ConM9D";
+
+FormulaData M9 = ConM9A+ConM9B+ConM9C+ConM9D;
+M9.Name = "M9";
+
+FormulaData M10 = IF((SMA5 > SMA4)& (SMA4 > SMA3 )&(SMA3 > SMA2 )&(SMA2 > SMA1 ),-10,0);
+
+M10.Name = "M10";
+// Each bar's strict order of the five lines matches at most one Con term, so Total is that term's
+// score, from 10 (close, Tenkan, Kijun, SenkouA, SenkouB strictly descending) to -10 (strictly
+// ascending). Any tie between two lines fails every strict comparison, and the score is then 0.
+FormulaData Total =  P10+P9+P8+P7+P6+P5+P4+P3+P2+P1+M10+M9+M8+M7+M6+M5+M4+M3+M2+M1; 
+Total.Name = "Total";
+Total.SetAttrs("Width2,ColorBlack");
+FormulaData RT = REF(Total, 1);
+RT.Name = "RT";
+RT.SetAttrs("width2,ColorBlue");
+//Val Lines
+FormulaData AVTR = MA(HHV(H, 2)-LLV(L, 2), 20);
+AVTR.Name = "AVTR";
+FormulaData SD = STD(HHV(H, 2)-LLV(L, 2), 20);
+SD.Name = "SD";
+FormulaData BLV7 = HHV((H - AVTR ) - 3*SD, 20);
+BLV7.Name = "BLV7";
+FormulaData BrV7 = LLV((L + AVTR) + 3*SD, 20);
+BrV7.Name = "BrV7";
+FormulaData BLV6 = HHV((H - AVTR) - 2*SD, 20);
+BLV6.Name = "BLV6";
+FormulaData BrV6 = LLV((L + AVTR) + 2*SD, 20);
+BrV6.Name = "BrV6";
+FormulaData BLV5 = HHV((H - AVTR) - SD, 20);
+BLV5.Name = "BLV5";
+FormulaData BrV5 = LLV((L + AVTR) + SD, 20);
+BrV5.Name = "BrV5";
+FormulaData BLV4 = HHV((H - AVTR), 20);
+BLV4.Name = "BLV4";
+FormulaData BrV4 = LLV((L + AVTR), 20);
+BrV4.Name = "BrV4";
+FormulaData BLV3 = HHV((H - AVTR) + SD, 20);
+BLV3.Name = "BLV3";
+FormulaData BrV3 = LLV((L + AVTR) - SD, 20);
+BrV3.Name = "BrV3";
+FormulaData BLV2 = HHV((H - AVTR) + 2*SD, 20);
+BLV2.Name = "BLV2";
+FormulaData BrV2 = LLV((L + AVTR) - 2*SD, 20);
+BrV2.Name = "BrV2";
+FormulaData BLV1 = HHV((H - AVTR) + 3*SD, 20);
+BLV1.Name = "BLV1";
+FormulaData BrV1 = LLV((L + AVTR) - 3*SD, 20);
+BrV1.Name = "BrV1";
+// A cloud-line score of zero, including every tie case, takes the rising side. For a score of zero
+// or more the levels are the 20-bar highest of (high minus average range) with SD offsets, and for
+// a negative score the 20-bar lowest of (low plus average range). Example: H=100, AVTR=4, SD=1
+// gives a BLV7 candidate of 100-4-3=93 and a BLV1 candidate of 100-4+3=99.
+FormulaData Val7 = IF((Total >= 0),BLV7,BrV7);
+Val7.Name = "Val7";
+Val7.SetAttrs("ColorBlack");
+FormulaData Val6 = IF((Total >= 0),BLV6,BrV6);
+Val6.Name = "Val6";
+Val6.SetAttrs("ColorBlue");
+FormulaData Val5 = IF((Total >= 0),BLV5,BrV5);
+Val5.Name = "Val5";
+Val5.SetAttrs("ColorCyan");
+FormulaData Val4 = IF((Total >= 0),BLV4,BrV4);		
+Val4.Name = "Val4";
+Val4.SetAttrs("ColorRed");
+FormulaData Val3 = IF((Total >= 0),BLV3,BrV3);
+Val3.Name = "Val3";
+Val3.SetAttrs("ColorGreen");
+FormulaData Val2 = IF((Total >= 0),BLV2,BrV2);
+Val2.Name = "Val2";
+Val2.SetAttrs("ColorLime");
+FormulaData Val1 = IF((Total >= 0),BLV1,BrV1);
+Val1.Name = "Val1";
+Val1.SetAttrs("ColorGold");
+
+// The first argument of 1 fills every bar between the two neighbouring levels, on both the rising
+// and the falling side.
+FormulaData Rgn_Std = FILLRGN(1,Val1,Val2);
+Rgn_Std.SetAttrs("Brush#45FFD700");
+FormulaData Rgn_Val2_2 = FILLRGN(1,Val2,Val3);
+Rgn_Val2_2.SetAttrs("Brush#55ADFF2F");
+FormulaData Rgn_Val3_4 = FILLRGN(1,Val3,Val4);
+Rgn_Val3_4.SetAttrs("Brush#35008000"); 
+FormulaData Rgn_Val4_5 =    FILLRGN(1,Val4,Val5);
+Rgn_Val4_5.SetAttrs("Brush#30FF0000");
+FormulaData Rgn_Val5_6 = FILLRGN(1,Val5,Val6);
+Rgn_Val5_6.SetAttrs("Brush#2000FFFF"); 
+FormulaData Rgn_Val6_7 = FILLRGN(1,Val6,Val7);
+Rgn_Val6_7.SetAttrs("Brush#30D3D3D3"); 
+
+
+SETTEXTVISIBLE(Val7, false);
+SETTEXTVISIBLE(Val6, false);
+SETTEXTVISIBLE(Val5, false);
+SETTEXTVISIBLE(Val4, false);
+SETTEXTVISIBLE(Val3, false);
+SETTEXTVISIBLE(Val2, false);
+SETTEXTVISIBLE(Val1, false);
+
+
+// DD is the three-bar typical-price average lagged one bar, and DD1 lags it one more. PLmx and
+// PLmn bound the band between them.
+FormulaData DD = REF( MA((H + L + C )/3,3),1);
+DD.Name = "DD";
+DD.SetAttrs( "Width2,ColorDarkGreen");
+FormulaData DD1 = REF(DD,1);
+DD1.Name = "DD1";
+DD1.SetAttrs( "Width2,ColorDarkGreen");
+FormulaData WD = REF(MA((H + L + C )/3,15), 1);
+WD.Name = "WD";
+WD.SetAttrs( "Width3,ColorRed");
+FormulaData PLmx = MAX(DD, DD1);
+PLmx.Name = "PLmx";
+FormulaData PLmn = MIN(DD, DD1);
+PLmn.Name = "PLmn";
+SETTEXTVISIBLE(DD, false);
+SETTEXTVISIBLE(DD1, false);
+SETTEXTVISIBLE(WD, false);
+// Shading uses the green brush while DD rises above DD1 and the darker one while it falls. Bars
+// where they are equal are filled by neither.
+FormulaData Rgn_PL_up = FILLRGN((DD > DD1),DD, DD1);
+Rgn_PL_up.SetAttrs("Brush#5000FF00");
+FormulaData Rgn_PL_dn = FILLRGN((DD < DD1),DD, DD1);
+Rgn_PL_dn.SetAttrs("Brush#80008000");
+
+//Parameter Code
+FormulaData DPO1 = C - (REF((MA(CLOSE, 4)), 3));
+DPO1.Name = "DPO1";
+FormulaData DPO2 = C - (REF((MA(CLOSE, 8)), 5));
+DPO2.Name = "DPO2";
+FormulaData DPO3 = C - (REF((MA(CLOSE, 12)), 7));
+DPO3.Name = "DPO3";
+FormulaData DPO4 = C - (REF((MA(CLOSE, 16)), 9));
+DPO4.Name = "DPO4";
+FormulaData DPO5 = C - (REF((MA(CLOSE, 20)), 11));
+DPO5.Name = "DPO5";
+FormulaData DPO6 = C - (REF((MA(CLOSE, 24)), 13));
+DPO6.Name = "DPO6";
+FormulaData DPO7 = C - (REF((MA(CLOSE, 28)), 15));
+DPO7.Name = "DPO7";
+FormulaData DPO8 = C - (REF((MA(CLOSE, 32)), 17));
+DPO8.Name = "DPO8";
+FormulaData DPO9 = C - (REF((MA(CLOSE, 36)), 19));
+DPO9.Name = "DPO9";
+FormulaData DPO10 = C - (REF((MA(CLOSE, 40)), 21));
+DPO10.Name = "DPO10";
+FormulaData DPO11 = C - (REF((MA(CLOSE, 44)), 23));
+DPO11.Name = "DPO11";
+FormulaData DPO12 = C - (REF((MA(CLOSE, 48)), 25));
+DPO12.Name = "DPO12";
+FormulaData DPO13 = C - (REF((MA(CLOSE, 52)), 27));
+DPO13.Name = "DPO13";
+FormulaData DPO14 = C - (REF((MA(CLOSE, 56)), 29));
+DPO14.Name = "DPO14";
+FormulaData DPO15 = C - (REF((MA(CLOSE, 60)), 31));
+DPO15.Name = "DPO15";
+FormulaData DPO16 = C - (REF((MA(CLOSE, 64)), 33));
+DPO16.Name = "DPO16";
+FormulaData DPO17 = C - (REF((MA(CLOSE, 68)), 35));
+DPO17.Name = "DPO17";
+FormulaData DPO18 = C - (REF((MA(CLOSE, 72)), 37));
+DPO18.Name = "DPO18";
+FormulaData DPO19 = C - (REF((MA(CLOSE, 76)), 39));
+DPO19.Name = "DPO19";
+FormulaData DPO20 = C - (REF((MA(CLOSE, 80)), 41));
+DPO20.Name = "DPO20";
+// A zero oscillator counts as 1, so a close exactly equal to the shifted average reads as
+// non-negative.
+FormulaData A1 = IF((DPO1 >= 0), 1, 0);
+A1.Name = "A1";
+FormulaData A2 = IF((DPO2 >= 0), 1, 0);
+A2.Name = "A2";
+FormulaData A3 = IF((DPO3 >= 0), 1, 0);
+A3.Name = "A3";
+FormulaData A4 = IF((DPO4 >= 0), 1, 0);
+A4.Name = "A4";
+FormulaData A5 = IF((DPO5 >= 0), 1, 0);
+A5.Name = "A5";
+FormulaData A6 = IF((DPO6 >= 0), 1, 0);
+A6.Name = "A6";
+FormulaData A7 = IF((DPO7 >= 0), 1, 0);
+A7.Name = "A7";
+FormulaData A8 = IF((DPO8 >= 0), 1, 0);
+A8.Name = "A8";
+FormulaData A9 = IF((DPO9 >= 0), 1, 0);
+A9.Name = "A9";
+FormulaData A10 = IF((DPO10 >= 0), 1, 0);
+A10.Name = "A10";
+FormulaData A11 = IF((DPO11 >= 0), 1, 0);
+A11.Name = "A11";
+FormulaData A12 = IF((DPO12 >= 0), 1, 0);
+A12.Name = "A12";
+FormulaData A13 = IF((DPO13 >= 0), 1, 0);
+A13.Name = "A13";
+FormulaData A14 = IF((DPO14 >= 0), 1, 0);
+A14.Name = "A14";
+FormulaData A15 = IF((DPO15 >= 0), 1, 0);
+A15.Name = "A15";
+FormulaData A16 = IF((DPO16 >= 0), 1, 0);
+A16.Name = "A16";
+FormulaData A17 = IF((DPO17 >= 0), 1, 0);
+A17.Name = "A17";
+FormulaData A18 = IF((DPO18 >= 0), 1, 0);
+A18.Name = "A18";
+FormulaData A19 = IF((DPO19 >= 0), 1, 0);
+A19.Name = "A19";
+FormulaData A20 = IF((DPO20 >= 0), 1, 0);
+A20.Name = "A20";
+// From here on Total holds the count of non-negative price oscillators, from 0 to 20, not the
+// cloud-line score. Val1 to Val7 were built above from the cloud-line score. Moving this
+// reassignment above them would switch their side on the count, which is never negative.
+Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20;
+Total.Name = "Total";
+Total.SetAttrs("Width3,ColorBlack");
+// This is a five-bar average of the oscillator count, so it ranges from 0 to 20.
+FormulaData TotalA = MA(Total, 5);
+TotalA.Name = "TotalA";
+TotalA.SetAttrs("Width3,ColorRed");
+
+////UpColors Definition 
+   FormulaData Closeup = CLOSE >= REF(CLOSE,1);
+Closeup.Name = "Closeup";
+FormulaData CloseDn = CLOSE < REF(CLOSE,1);
+CloseDn.Name = "CloseDn";
+// DALDARA picks one rule. 1 compares the count with the previous bar, and 2 to 21 use A1 to A20 in
+// turn (DALDARA n reads A(n-1)). AA1/AA2 take the bearish case and AA3/AA4 the bullish case. Only the
+// branch equal to DALDARA can match, so with DALDARA 0, 22 or 23 these four are NaN and draw nothing.
+FormulaData AA1 = IF ((DALDARA == 1) & (Total < REF(Total,1))& Closeup ,STOCK, IF ((DALDARA == 2) & (A1 == 0) & Closeup ,STOCK, IF ((DALDARA == 3) & (A2 == 0) & Closeup ,STOCK, IF ((DALDARA == 4) & (A3 == 0) & Closeup ,STOCK, IF ((DALDARA == 5) & (A4 == 0) & Closeup ,STOCK, IF ((DALDARA == 6) & (A5 == 0) & Closeup ,STOCK, IF ((DALDARA == 7) & (A6 == 0) & Closeup ,STOCK,  IF ((DALDARA == 8) & (A7 == 0) & Closeup ,STOCK, IF ((DALDARA == 9) & (A8 == 0) & Closeup ,STOCK, IF ((DALDARA == 10) & (A9 == 0) & Closeup ,STOCK, IF ((DALDARA == 11) & (A10 == 0) & Closeup ,STOCK, IF ((DALDARA == 12) & (A11 == 0) & Closeup ,STOCK, IF ((DALDARA == 13) & (A12 == 0) & Closeup ,STOCK, IF ((DALDARA == 14) & (A13 == 0) & Closeup ,STOCK, IF ((DALDARA == 15) & (A14 == 0) & Closeup ,STOCK, IF ((DALDARA == 16) & (A15 == 0) & Closeup ,STOCK, IF ((DALDARA == 17) & (A16 == 0) & Closeup ,STOCK, IF ((DALDARA == 18) & (A17 == 0) & Closeup ,STOCK, IF ((DALDARA == 19) & (A18 == 0) & Closeup ,STOCK, IF ((DALDARA == 20) & (A19 == 0) & Closeup ,STOCK, IF ((DALDARA == 21) & (A20 == 0) & Closeup ,STOCK, Double.NaN )))))))))))))))))))));
+AA1.Name = "AA1";
+AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+FormulaData AA2 = IF ((DALDARA == 1) & (Total < REF(Total,1))& CloseDn ,STOCK, IF ((DALDARA == 2) & (A1 == 0) & CloseDn ,STOCK,         IF ((DALDARA == 3) & (A2 == 0) & CloseDn ,STOCK, IF ((DALDARA == 4) & (A3 == 0) & CloseDn ,STOCK, IF ((DALDARA == 5) & (A4 == 0) & CloseDn ,STOCK, IF ((DALDARA == 6) & (A5 == 0) & CloseDn ,STOCK, IF ((DALDARA == 7) & (A6 == 0) & CloseDn ,STOCK,  IF ((DALDARA == 8) & (A7 == 0) & CloseDn ,STOCK, IF ((DALDARA == 9) & (A8 == 0) & CloseDn ,STOCK, IF ((DALDARA == 10) & (A9 == 0) & CloseDn ,STOCK, IF ((DALDARA == 11) & (A10 == 0) & CloseDn ,STOCK, IF ((DALDARA == 12) & (A11 == 0) & CloseDn ,STOCK, IF ((DALDARA == 13) & (A12 == 0) & CloseDn ,STOCK, IF ((DALDARA == 14) & (A13 == 0) & CloseDn ,STOCK, IF ((DALDARA == 15) & (A14 == 0) & CloseDn ,STOCK, IF ((DALDARA == 16) & (A15 == 0) & CloseDn ,STOCK, IF ((DALDARA == 17) & (A16 == 0) & CloseDn ,STOCK, IF ((DALDARA == 18) & (A17 == 0) & CloseDn ,STOCK, IF ((DALDARA == 19) & (A18 == 0) & CloseDn ,STOCK, IF ((DALDARA == 20) & (A19 == 0) & CloseDn ,STOCK, IF ((DALDARA == 21) & (A20 == 0) & CloseDn ,STOCK, Double.NaN )))))))))))))))))))));
+AA2.Name = "AA2";
+AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+
+FormulaData AA3 = IF ((DALDARA == 1) & (Total >= REF(Total,1)) & Closeup ,STOCK, IF ((DALDARA == 2) & (A1 == 1) & Closeup ,STOCK,         IF ((DALDARA == 3) & (A2 == 1) & Closeup ,STOCK, IF ((DALDARA == 4) & (A3 == 1) & Closeup ,STOCK, IF ((DALDARA == 5) & (A4 == 1) & Closeup ,STOCK, IF ((DALDARA == 6) & (A5 == 1) & Closeup ,STOCK, IF ((DALDARA == 7) & (A6 == 1) & Closeup ,STOCK,  IF ((DALDARA == 8) & (A7 == 1) & Closeup ,STOCK, IF ((DALDARA == 9) & (A8 == 1) & Closeup ,STOCK, IF ((DALDARA == 10) & (A9 == 1) & Closeup ,STOCK, IF ((DALDARA == 11) & (A10 == 1) & Closeup ,STOCK, IF ((DALDARA == 12) & (A11 == 1) & Closeup ,STOCK, IF ((DALDARA == 13) & (A12 == 1) & Closeup ,STOCK, IF ((DALDARA == 14) & (A13 == 1) & Closeup ,STOCK, IF ((DALDARA == 15) & (A14 == 1) & Closeup ,STOCK, IF ((DALDARA == 16) & (A15 == 1) & Closeup ,STOCK, IF ((DALDARA == 17) & (A16 == 1) & Closeup ,STOCK, IF ((DALDARA == 18) & (A17 == 1) & Closeup ,STOCK, IF ((DALDARA == 19) & (A18 == 1) & Closeup ,STOCK, IF ((DALDARA == 20) & (A19 == 1) & Closeup ,STOCK, IF ((DALDARA == 21) & (A20 == 1) & Closeup ,STOCK, Double.NaN )))))))))))))))))))));
+AA3.Name = "AA3";
+AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+FormulaData AA4 = IF ((DALDARA == 1) & (Total >= REF(Total,1))& CloseDn ,STOCK, IF ((DALDARA == 2) & (A1 == 1) & CloseDn ,STOCK,         IF ((DALDARA == 3) & (A2 == 1) & CloseDn ,STOCK, IF ((DALDARA == 4) & (A3 == 1) & CloseDn ,STOCK, IF ((DALDARA == 5) & (A4 == 1) & CloseDn ,STOCK, IF ((DALDARA == 6) & (A5 == 1) & CloseDn ,STOCK, IF ((DALDARA == 7) & (A6 == 1) & CloseDn ,STOCK,  IF ((DALDARA == 8) & (A7 == 1) & CloseDn ,STOCK, IF ((DALDARA == 9) & (A8 == 1) & CloseDn ,STOCK, IF ((DALDARA == 10) & (A9 == 1) & CloseDn ,STOCK, IF ((DALDARA == 11) & (A10 == 1) & CloseDn ,STOCK, IF ((DALDARA == 12) & (A11 == 1) & CloseDn ,STOCK, IF ((DALDARA == 13) & (A12 == 1) & CloseDn ,STOCK, IF ((DALDARA == 14) & (A13 == 1) & CloseDn ,STOCK, IF ((DALDARA == 15) & (A14 == 1) & CloseDn ,STOCK, IF ((DALDARA == 16) & (A15 == 1) & CloseDn ,STOCK, IF ((DALDARA == 17) & (A16 == 1) & CloseDn ,STOCK, IF ((DALDARA == 18) & (A17 == 1) & CloseDn ,STOCK, IF ((DALDARA == 19) & (A18 == 1) & CloseDn ,STOCK, IF ((DALDARA == 20) & (A19 == 1) & CloseDn ,STOCK, IF ((DALDARA == 21) & (A20 == 1) & CloseDn ,STOCK, Double.NaN )))))))))))))))))))));
+AA4.Name = "AA4";
+AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+// DALDARA 22 colours by the close against the two lagged three-bar typical-price averages. A close
+// exactly equal to PLmn, when PLmn is below PLmx, meets none of the three conditions and gets no
+// coloured bar.
+FormulaData AA5 = IF ((DALDARA == 22) & (CLOSE < PLmn) & Closeup ,STOCK, Double.NaN);
+AA5.Name = "AA5";
+AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+FormulaData AA6 = IF ((DALDARA == 22) & (CLOSE < PLmn) & CloseDn ,STOCK, Double.NaN);
+AA6.Name = "AA6";
+AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+FormulaData AA7 = IF ((DALDARA == 22) & (CLOSE >= PLmx) & Closeup ,STOCK, Double.NaN);
+AA7.Name = "AA7";
+AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+FormulaData AA8 = IF ((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn ,STOCK, Double.NaN);
+AA8.Name = "AA8";
+AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+FormulaData AA9 = IF ((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup,STOCK, Double.NaN);
+AA9.Name = "AA9";
+AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData AA10 = IF ((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn,STOCK, Double.NaN);
+AA10.Name = "AA10";
+AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+// DALDARA 23 uses the lower and higher of Tenkan and Kijun. A close exactly equal to MnTK, when MnTK
+// is below MxTK, fits no branch and is left uncoloured.
+FormulaData AA11 = IF ((DALDARA == 23) & (CLOSE < MnTK ) & Closeup,STOCK, Double.NaN);
+AA11.Name = "AA11";
+AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+FormulaData AA12 = IF ((DALDARA == 23) & (CLOSE < MnTK ) & CloseDn,STOCK, Double.NaN);
+AA12.Name = "AA12";
+AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+FormulaData AA13 = IF ((DALDARA == 23) & (CLOSE >= MxTK ) & Closeup,STOCK, Double.NaN);
+AA13.Name = "AA13";
+AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+FormulaData AA14 = IF ((DALDARA == 23) & (CLOSE >= MxTK ) & CloseDn,STOCK, Double.NaN);
+AA14.Name = "AA14";
+AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+FormulaData AA15 = IF ((DALDARA == 23) & (CLOSE > MnTK ) & (CLOSE < MxTK ) & Closeup,STOCK, Double.NaN);
+AA15.Name = "AA15";
+AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData AA16 = IF ((DALDARA == 23) & (CLOSE > MnTK ) & (CLOSE < MxTK ) & CloseDn,STOCK, Double.NaN);
+AA16.Name = "AA16";
+AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+SETTEXTVISIBLE(AA1, false);
+SETTEXTVISIBLE(AA2, false);
+SETTEXTVISIBLE(AA3, false);
+SETTEXTVISIBLE(AA4, false);
+SETTEXTVISIBLE(AA5, false);
+SETTEXTVISIBLE(AA6, false);
+SETTEXTVISIBLE(AA7, false);
+SETTEXTVISIBLE(AA8, false);
+SETTEXTVISIBLE(AA9, false);
+SETTEXTVISIBLE(AA10, false);
+SETTEXTVISIBLE(AA11, false);
+SETTEXTVISIBLE(AA12, false);
+SETTEXTVISIBLE(AA13, false);
+SETTEXTVISIBLE(AA14, false);
+SETTEXTVISIBLE(AA15, false);
+SETTEXTVISIBLE(AA16, false);
+// Only the series in this array are returned. Tenkan, Kijun, the Senkou lines and the scores are
+// computed but not part of the package.
+return new FormulaPackage(new FormulaData[] {
+MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,Rgn_Std,Rgn_Val2_2,Rgn_Val3_4,Rgn_Val4_5,Rgn_Val5_6,Rgn_Val6_7,DD,DD1,WD,Rgn_PL_up,Rgn_PL_dn,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
+}   
+
+public override string LongName
+{
+get { return "Clouds"; }
+}
+public override string Description
+{
+get { return ""; }
+}
+  
+
+}
+}

@@ -1,0 +1,729 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+	[JalveVel.Edge.UserCategory("HK")]
+	public class DALDARA_HK_OB20_Money_Flow_Index_5_Thru_100_ICDevStop_BB60_PL_Dots : FormulaBase
+	{
+		public double BBN, PZ1, PZ2, TENKANPERIOD, KIJUNPERIOD, CHIKOU_PLT, DALDARA;
+		public DALDARA_HK_OB20_Money_Flow_Index_5_Thru_100_ICDevStop_BB60_PL_Dots()
+		{
+			// Each parameter is given as name, default, minimum and maximum in that order. DALDARA
+			// runs 0..23, covering every branch of the colour rules below.
+			AddParam("BBN", "60", "10", "100", "");
+			AddParam("Pz1", "1", ".8", "3", "");
+			AddParam("Pz2", "2", "1.8", "4", "");
+			AddParam("TenkanPeriod", "9", "0", "100", "");
+			AddParam("KijunPeriod", "26", "0", "100", "");
+			// Chikou_Plt at 0 makes Chikou NaN on every bar.
+			AddParam("Chikou_Plt", "0", "0", "1", "");
+			AddParam("DALDARA", "2", "0", "23", "");
+		}
+		
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			#region Formula Code
+
+			// The average is lagged one bar, so the current bar's price does not move the bands. A
+			// bar needs BBN+1 earlier bars before MID has a value.
+			FormulaData MID = REF( MA(( H + L + C ) / 3, BBN) , 1);
+			MID.Name = "MID";
+			MID.SetAttrs("Width3,ColorBlue");
+			// The band offsets use STDP of close over BBN bars around the lagged typical-price
+			// mean. PZ1 sets the inner pair and PZ2 the outer pair. Example: MID=100, STDP=2 and
+			// the default 1 and 2 give 102/98 and 104/96.
+			FormulaData HL = MID + ( PZ1 * STDP(CLOSE,BBN)  );
+			HL.Name = "HL";
+			HL.SetAttrs("Width2,ColorBlack");
+			FormulaData LL = MID - ( PZ1 * STDP(CLOSE,BBN)  );
+			LL.Name = "LL";
+			LL.SetAttrs("Width2,ColorBlack");
+			FormulaData HL2 = MID + ( PZ2 * STDP(CLOSE,BBN)  );
+			HL2.Name = "HL2";
+			HL2.SetAttrs("Width2,ColorBlack");
+			FormulaData LL2 = MID - ( PZ2 * STDP(CLOSE,BBN)  );
+			LL2.Name = "LL2";
+			LL2.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(MID , false);
+			SETTEXTVISIBLE(HL , false);
+			SETTEXTVISIBLE(LL , false);
+			SETTEXTVISIBLE(HL2 , false);
+			SETTEXTVISIBLE(LL2 , false);
+			FormulaData Tenkan = ( HHV(H , TENKANPERIOD) + LLV(L , TENKANPERIOD) ) / 2;
+			Tenkan.Name = "Tenkan";
+			Tenkan.SetAttrs("ColorCyan");
+			FormulaData Kijun = ( HHV(H , KIJUNPERIOD) + LLV(L , KIJUNPERIOD) ) / 2;
+			Kijun.Name = "Kijun";
+			Kijun.SetAttrs("ColorMagenta");
+			FormulaData Chikou = IF( CHIKOU_PLT == 0 , double.NaN , REF(C , 0 - KIJUNPERIOD)  );
+			Chikou.Name = "Chikou";
+			Chikou.SetAttrs("ColorBlack");
+			// Both Senkou lines are shifted by KijunPeriod bars. SenkouB uses twice that window
+			// for its high-low midpoint.
+			FormulaData SenkouA = REF(( Tenkan + Kijun ) / 2 ,KIJUNPERIOD);
+			SenkouA.Name = "SenkouA";
+			SenkouA.SetAttrs("colorBlue");
+			FormulaData SenkouB = REF(( HHV ( H , 2 * KIJUNPERIOD ) + LLV ( L , 2 * KIJUNPERIOD ) ) / 2 ,KIJUNPERIOD);
+			SenkouB.Name = "SenkouB";
+			SenkouB.SetAttrs("Colorred");
+			FormulaData MnTK = MIN(Tenkan,Kijun);
+			MnTK.Name = "MnTK";
+			FormulaData MxTK = MAX(Tenkan,Kijun);
+			MxTK.Name = "MxTK";
+			// Tenkan equal to Kijun counts as BLTK, because the test uses >=.
+			FormulaData BLTK = Tenkan >= Kijun;
+			BLTK.Name = "BLTK";
+			FormulaData BRTK = Tenkan < Kijun;
+			BRTK.Name = "BRTK";
+			FormulaData SMA1 = CLOSE;
+			SMA1.Name = "SMA1";
+			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			SMA2.Name = "SMA2";
+			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			SMA3.Name = "SMA3";
+			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			SMA4.Name = "SMA4";
+			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			SMA5.Name = "SMA5";
+			// SMA1 to SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each ConX term fires
+			// only for one strict ordering of the five lines, and no two terms share an ordering.
+			// So on any bar at most one term is non-zero, and the summed score lies in -10..10. If
+			// any two lines are equal, no strict comparison holds and the score is 0. Example:
+			// close > Tenkan > Kijun > SenkouA > SenkouB scores 10, and the full reverse scores
+			// -10.
+			FormulaData P10 = IF(( SMA1 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5),10,0);
+			P10.Name = "P10";
+			FormulaData Con9A = IF(( SMA1 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4),9,0);
+			Con9A.Name = "Con9A";
+			FormulaData Con9B = IF(( SMA1 > SMA3) & ( SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5),9,0);
+			Con9B.Name = "Con9B";
+			FormulaData Con9C = IF(( SMA2 > SMA1) & ( SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5),9,0);
+			Con9C.Name = "Con9C";
+			FormulaData Con9D = IF(( SMA1 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5),9,0);
+			Con9D.Name = "Con9D";
+			FormulaData P9 = Con9A + Con9B + Con9C + Con9D;
+			P9.Name = "P9";
+			FormulaData Con8A = IF(( SMA1 > SMA3) & ( SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4),8,0);
+			Con8A.Name = "Con8A";
+			FormulaData Con8B = IF(( SMA2 > SMA1) & ( SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4),8,0);
+			Con8B.Name = "Con8B";
+			FormulaData Con8C = IF(( SMA2 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5),8,0);
+			Con8C.Name = "Con8C";
+			FormulaData P8 = Con8A + Con8B + Con8C;
+			P8.Name = "P8";
+			FormulaData Con7A = IF(( SMA1 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4),7,0);
+			Con7A.Name = "Con7A";
+			FormulaData Con7B = IF( (SMA2 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5),7,0);
+			Con7B.Name = "Con7B";
+			FormulaData Con7C = IF( (SMA3 > SMA1) & ( SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5),7,0);
+			Con7C.Name = "Con7C";
+			FormulaData Con7D = IF(( SMA1 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3),7,0);
+			Con7D.Name = "Con7D";
+			FormulaData Con7E = IF(( SMA1 > SMA3) & ( SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5),7,0);
+			Con7E.Name = "Con7E";
+			FormulaData Con7F = IF(( SMA1 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5),7,0);
+			Con7F.Name = "Con7F";
+			FormulaData P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+			P7.Name = "P7";
+			FormulaData Con6A = IF(( SMA2 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4),6,0);
+			Con6A.Name = "Con6A";
+			FormulaData Con6B = IF(( SMA2 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4),6,0);
+			Con6B.Name = "Con6B";
+			FormulaData Con6C = IF( (SMA3 > SMA1) & ( SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4),6,0);
+			Con6C.Name = "Con6C";
+			FormulaData Con6D = IF(( SMA3 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5),6,0);
+			Con6D.Name = "Con6D";
+			FormulaData Con6E = IF(( SMA1 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3),6,0);
+			Con6E.Name = "Con6E";
+			FormulaData Con6F = IF( (SMA1 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5),6,0);
+			Con6F.Name = "Con6F";
+			FormulaData Con6G = IF( (SMA2 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3),6,0);
+			Con6G.Name = "Con6G";
+			FormulaData P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+			P6.Name = "P6";
+			FormulaData Con5A = IF(( SMA1 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4),5,0);
+			Con5A.Name = "Con5A";
+			FormulaData Con5B = IF(( SMA3 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4),5,0);
+			Con5B.Name = "Con5B";
+			FormulaData Con5C = IF(( SMA2 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3),5,0);
+			Con5C.Name = "Con5C";
+			FormulaData Con5D = IF(( SMA3 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5),5,0);
+			Con5D.Name = "Con5D";
+			FormulaData Con5E = IF(( SMA1 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3),5,0);
+			Con5E.Name = "Con5E";
+			FormulaData Con5F = IF(( SMA2 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5),5,0);
+			Con5F.Name = "Con5F";
+			FormulaData P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+			P5.Name = "P5";
+			FormulaData Con4A = IF(( SMA1 > SMA5) & ( SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4),4,0);
+			Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(( SMA1 > SMA3) & ( SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2),4,0);
+			Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(( SMA2 > SMA3) & ( SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5),4,0);
+			Con4C.Name = "Con4C";
+			FormulaData Con4D = IF(( SMA4 > SMA1) & ( SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5),4,0);
+			Con4D.Name = "Con4D";
+			FormulaData P4 = Con4A + Con4B + Con4C + Con4D;
+			P4.Name = "P4";
+			FormulaData Con3A = IF(( SMA1 > SMA5) & ( SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4),3,0);
+			Con3A.Name = "Con3A";
+			FormulaData Con3B = IF(( SMA3 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4),3,0);
+			Con3B.Name = "Con3B";
+			FormulaData Con3C = IF(( SMA1 > SMA5) & ( SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3),3,0);
+			Con3C.Name = "Con3C";
+			FormulaData Con3D = IF(( SMA1 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2),3,0);
+			Con3D.Name = "Con3D";
+			FormulaData Con3E = IF(( SMA3 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5),3,0);
+			Con3E.Name = "Con3E";
+			FormulaData Con3F = IF(( SMA1 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2),3,0);
+			Con3F.Name = "Con3F";
+			FormulaData Con3G = IF(( SMA2 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3),3,0);
+			Con3G.Name = "Con3G";
+			FormulaData Con3H = IF(( SMA2 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5),3,0);
+			Con3H.Name = "Con3H";
+			FormulaData Con3I = IF(( SMA4 > SMA1) & ( SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5),3,0);
+			Con3I.Name = "Con3I";
+			FormulaData Con3J = IF(( SMA4 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5),3,0);
+			Con3J.Name = "Con3J";
+			FormulaData P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+			P3.Name = "P3";
+			FormulaData Con2A = IF(( SMA2 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4),2,0);
+			Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(( SMA2 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4),2,0);
+			Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(( SMA3 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2),2,0);
+			Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(( SMA1 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3),2,0);
+			Con2D.Name = "Con2D";
+			FormulaData Con2E = IF(( SMA3 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5),2,0);
+			Con2E.Name = "Con2E";
+			FormulaData Con2F = IF(( SMA4 > SMA1) & ( SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3),2,0);
+			Con2F.Name = "Con2F";
+			FormulaData P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+			P2.Name = "P2";
+			FormulaData Con1A = IF(( SMA3 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4),1,0);
+			Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(( SMA1 > SMA5) & ( SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2),1,0);
+			Con1B.Name = "Con1B";
+			FormulaData Con1C = IF(( SMA2 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3),1,0);
+			Con1C.Name = "Con1C";
+			FormulaData Con1D = IF(( SMA3 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2),1,0);
+			Con1D.Name = "Con1D";
+			FormulaData Con1E = IF(( SMA1 > SMA5) & ( SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3),1,0);
+			Con1E.Name = "Con1E";
+			FormulaData Con1F = IF(( SMA1 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2),1,0);
+			Con1F.Name = "Con1F";
+			FormulaData Con1G = IF(( SMA3 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5),1,0);
+			Con1G.Name = "Con1G";
+			FormulaData Con1H = IF(( SMA4 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3),1,0);
+			Con1H.Name = "Con1H";
+			FormulaData Con1I = IF(( SMA4 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5),1,0);
+			Con1I.Name = "Con1I";
+			FormulaData Con1J = IF(( SMA4 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5),1,0);
+			Con1J.Name = "Con1J";
+			FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+			P1.Name = "P1";
+			FormulaData ConM1A = IF(( SMA5 > SMA1) & ( SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4),-1,0);
+			ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(( SMA5 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4),-1,0);
+			ConM1B.Name = "ConM1B";
+			FormulaData ConM1C = IF(( SMA3 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4),-1,0);
+			ConM1C.Name = "ConM1C";
+			FormulaData ConM1D = IF(( SMA5 > SMA1) & ( SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3),-1,0);
+			ConM1D.Name = "ConM1D";
+			FormulaData ConM1E = IF(( SMA2 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1),-1,0);
+			ConM1E.Name = "ConM1E";
+			FormulaData ConM1F = IF(( SMA3 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1),-1,0);
+			ConM1F.Name = "ConM1F";
+			FormulaData ConM1G = IF(( SMA2 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3),-1,0);
+			ConM1G.Name = "ConM1G";
+			FormulaData ConM1H = IF(( SMA2 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1),-1,0);
+			ConM1H.Name = "ConM1H";
+			FormulaData ConM1I = IF(( SMA3 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2),-1,0);
+			ConM1I.Name = "ConM1I";
+			FormulaData ConM1J = IF(( SMA4 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3),-1,0);
+			ConM1J.Name = "ConM1J";
+			FormulaData M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+			M1.Name = "M1";
+			FormulaData ConM2A = IF(( SMA5 > SMA2) & ( SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3),-2,0);
+			ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(( SMA3 > SMA5) & ( SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4),-2,0);
+			ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(( SMA3 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1),-2,0);
+			ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(( SMA2 > SMA5) & ( SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3),-2,0);
+			ConM2D.Name = "ConM2D";
+			FormulaData ConM2E = IF(( SMA4 > SMA1) & ( SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2),-2,0);
+			ConM2E.Name = "ConM2E";
+			FormulaData ConM2F = IF(( SMA4 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2),-2,0);
+			ConM2F.Name = "ConM2F";
+			FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+			M2.Name = "M2";
+			FormulaData ConM3A = IF(( SMA5 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4),-3,0);
+			ConM3A.Name = "ConM3A";
+			FormulaData ConM3B = IF(( SMA5 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4),-3,0);
+			ConM3B.Name = "ConM3B";
+			FormulaData ConM3C = IF(( SMA5 > SMA1) & ( SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2),-3,0);
+			ConM3C.Name = "ConM3C";
+			FormulaData ConM3D = IF(( SMA2 > SMA5) & ( SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1),-3,0);
+			ConM3D.Name = "ConM3D";
+			FormulaData ConM3E = IF(( SMA3 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2),-3,0);
+			ConM3E.Name = "ConM3E";
+			FormulaData ConM3F = IF(( SMA5 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3),-3,0);
+			ConM3F.Name = "ConM3F";
+			FormulaData ConM3G = IF(( SMA2 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1),-3,0);
+			ConM3G.Name = "ConM3G";
+			FormulaData ConM3H = IF(( SMA3 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1),-3,0);
+			ConM3H.Name = "ConM3H";
+			FormulaData ConM3I = IF(( SMA4 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3),-3,0);
+			ConM3I.Name = "ConM3I";
+			FormulaData ConM3J = IF(( SMA4 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1),-3,0);
+			ConM3J.Name = "ConM3J";
+			FormulaData M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+			M3.Name = "M3";
+			FormulaData ConM4A = IF(( SMA5 > SMA3) & ( SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4),-4,0);
+			ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(( SMA5 > SMA1) & ( SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2),-4,0);
+			ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(( SMA2 > SMA5) & ( SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1),-4,0);
+			ConM4C.Name = "ConM4C";
+			FormulaData ConM4D = IF(( SMA4 > SMA3) & ( SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1),-4,0);
+			ConM4D.Name = "ConM4D";
+			FormulaData M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+			M4.Name = "M4";
+			FormulaData ConM5A = IF(( SMA5 > SMA3) & ( SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2),-5,0);
+			ConM5A.Name = "ConM5A";
+			FormulaData ConM5B = IF(( SMA3 > SMA5) & ( SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1),-5,0);
+			ConM5B.Name = "ConM5B";
+			FormulaData ConM5C = IF(( SMA5 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3),-5,0);
+			ConM5C.Name = "ConM5C";
+			FormulaData ConM5D = IF(( SMA3 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2),-5,0);
+			ConM5D.Name = "ConM5D";
+			FormulaData ConM5E = IF(( SMA4 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3),-5,0);
+			ConM5E.Name = "ConM5E";
+			FormulaData ConM5F = IF(( SMA4 > SMA2) & ( SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1),-5,0);
+			ConM5F.Name = "ConM5F";
+			FormulaData M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+			M5.Name = "M5";
+			FormulaData ConM6A = IF(( SMA5 > SMA2) & ( SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1),-6,0);
+			ConM6A.Name = "ConM6A";
+			FormulaData ConM6B = IF(( SMA3 > SMA5) & ( SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2),-6,0);
+			ConM6B.Name = "ConM6B";
+			FormulaData ConM6C = IF(( SMA3 > SMA4) & ( SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1),-6,0);
+			ConM6C.Name = "ConM6C";
+			FormulaData ConM6D = IF(( SMA5 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3),-6,0);
+			ConM6D.Name = "ConM6D";
+			FormulaData ConM6E = IF(( SMA4 > SMA5) & ( SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2),-6,0);
+			ConM6E.Name = "ConM6E";
+			FormulaData ConM6F = IF(( SMA4 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2),-6,0);
+			ConM6F.Name = "ConM6F";
+			FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+			M6.Name = "M6";
+			FormulaData ConM7A = IF(( SMA5 > SMA3) & ( SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1),-7,0);
+			ConM7A.Name = "ConM7A";
+			FormulaData ConM7B = IF(( SMA5 > SMA2) & ( SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1),-7,0);
+			ConM7B.Name = "ConM7B";
+			FormulaData ConM7C = IF(( SMA3 > SMA5) & ( SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1),-7,0);
+			ConM7C.Name = "ConM7C";
+			FormulaData ConM7D = IF(( SMA5 > SMA4) & ( SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2),-7,0);
+			ConM7D.Name = "ConM7D";
+			FormulaData ConM7E = IF(( SMA5 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3),-7,0);
+			ConM7E.Name = "ConM7E";
+			FormulaData ConM7F = IF(( SMA4 > SMA3) & ( SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1),-7,0);
+			ConM7F.Name = "ConM7F";
+			FormulaData M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+			M7.Name = "M7";
+			FormulaData ConM8A = IF(( SMA5 > SMA3) & ( SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2),-8,0);
+			ConM8A.Name = "ConM8A";
+			FormulaData ConM8B = IF(( SMA4 > SMA5) & ( SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1),-8,0);
+			ConM8B.Name = "ConM8B";
+			FormulaData ConM8C = IF(( SMA4 > SMA5) & ( SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2),-8,0);
+			ConM8C.Name = "ConM8C";
+			FormulaData M8 = ConM8A + ConM8B + ConM8C;
+			M8.Name = "M8";
+			FormulaData ConM9A = IF(( SMA5 > SMA3) & ( SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1),-9,0);
+			ConM9A.Name = "ConM9A";
+			FormulaData ConM9B = IF(( SMA5 > SMA4) & ( SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1),-9,0);
+			ConM9B.Name = "ConM9B";
+			FormulaData ConM9C = IF(( SMA5 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2),-9,0);
+			ConM9C.Name = "ConM9C";
+			FormulaData ConM9D = IF(( SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1),-9,0);
+			ConM9D.Name = "ConM9D";
+			FormulaData M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+			M9.Name = "M9";
+			FormulaData M10 = IF(( SMA5 > SMA4) & ( SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1),-10,0);
+			M10.Name = "M10";
+			// Adding all the groups gives the single matching ordering's weight, or 0 when the
+			// ordering is not listed or two lines tie.
+			FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			FormulaData RT = REF(Total,1);
+			RT.Name = "RT";
+			RT.SetAttrs("width2,ColorBlue");
+			// The 2-bar range HHV(H,2)-LLV(L,2) spans the current and previous bar. Its 20-bar
+			// mean and standard deviation set the width of every stop zone below.
+			FormulaData AVTR = MA((HHV(H,2) - LLV(L,2)),20);
+			AVTR.Name = "AVTR";
+			FormulaData SD = STD((HHV(H,2) - LLV(L,2)),20);
+			SD.Name = "SD";
+			// The long-side levels are the 20-bar highest of High minus the average 2-bar range,
+			// shifted by -3..+3 standard deviations of that range. BLV7 sits lowest and BLV1
+			// highest. Example: H=105, AVTR=2, SD=0.5 gives 105-2-1.5=101.5 for BLV7 before the
+			// HHV.
+			FormulaData BLV7 = HHV(( H - AVTR ) - ( 3 * SD ),20);
+			BLV7.Name = "BLV7";
+			// The short side mirrors the long side. Low plus the average range, shifted by +3..-3
+			// SD, takes a 20-bar lowest, so BrV7 sits highest and BrV1 lowest.
+			FormulaData BrV7 = LLV(( L + AVTR ) + ( 3 * SD ),20);
+			BrV7.Name = "BrV7";
+			FormulaData BLV6 = HHV(( H - AVTR ) - (2 * SD ),20);
+			BLV6.Name = "BLV6";
+			FormulaData BrV6 = LLV(( L + AVTR ) + ( 2 * SD ),20);
+			BrV6.Name = "BrV6";
+			FormulaData BLV5 = HHV(( H - AVTR ) - SD ,20);
+			BLV5.Name = "BLV5";
+			FormulaData BrV5 = LLV(( L + AVTR ) + SD , 20);
+			BrV5.Name = "BrV5";
+			FormulaData BLV4 = HHV(( H - AVTR ) + 0 ,20);
+			BLV4.Name = "BLV4";
+			FormulaData BrV4 = LLV(( L + AVTR ) + 0 , 20);
+			BrV4.Name = "BrV4";
+			FormulaData BLV3 = HHV(( H - AVTR ) + SD ,20);
+			BLV3.Name = "BLV3";
+			FormulaData BrV3 = LLV(( L + AVTR ) - SD , 20);
+			BrV3.Name = "BrV3";
+			FormulaData BLV2 = HHV(( H - AVTR ) + (2 * SD ),20);
+			BLV2.Name = "BLV2";
+			FormulaData BrV2 = LLV(( L + AVTR ) - (2 * SD ),20);
+			BrV2.Name = "BrV2";
+			FormulaData BLV1 = HHV(( H - AVTR ) + (3 * SD ),20);
+			BLV1.Name = "BLV1";
+			FormulaData BrV1 = LLV(( L + AVTR ) - (3 * SD ),20);
+			BrV1.Name = "BrV1";
+			// A score of exactly 0, including the tie case, counts as bullish. The bands then come
+			// from the high-side HHV series rather than the low-side LLV series.
+			FormulaData Val7 = IF(Total >= 0,BLV7,BrV7);
+			Val7.Name = "Val7";
+			Val7.SetAttrs("ColorBlack");
+			FormulaData Val6 = IF(Total >= 0,BLV6,BrV6);
+			Val6.Name = "Val6";
+			Val6.SetAttrs("ColorBlue");
+			FormulaData Val5 = IF(Total >= 0,BLV5,BrV5);
+			Val5.Name = "Val5";
+			Val5.SetAttrs("ColorCyan");
+			FormulaData Val4 = IF(Total >= 0,BLV4,BrV4);
+			Val4.Name = "Val4";
+			Val4.SetAttrs("ColorRed");
+			FormulaData Val3 = IF(Total >= 0,BLV3,BrV3);
+			Val3.Name = "Val3";
+			Val3.SetAttrs("ColorGreen");
+			FormulaData Val2 = IF(Total >= 0,BLV2,BrV2);
+			Val2.Name = "Val2";
+			Val2.SetAttrs("ColorLime");
+			FormulaData Val1 = IF(Total >= 0,BLV1,BrV1);
+			Val1.Name = "Val1";
+			Val1.SetAttrs("ColorGold");
+			// The fills run between consecutive Val levels, so the six regions need the Val lines
+			// in 1..7 order. Changing a Val's source side changes which region a fill covers.
+			FormulaData FILL1 = FILLRGN(1,Val1,Val2);
+			FILL1.SetAttrs("Brush#45FFD700");
+			FormulaData FILL2 = FILLRGN(1,Val2,Val3);
+			FILL2.SetAttrs("Brush#55ADFF2F");
+			FormulaData FILL3 = FILLRGN(1,Val3,Val4);
+			FILL3.SetAttrs("Brush#35008000");
+			FormulaData FILL4 = FILLRGN(1,Val4,Val5);
+			FILL4.SetAttrs("Brush#30FF0000");
+			FormulaData FILL5 = FILLRGN(1,Val5,Val6);
+			FILL5.SetAttrs("Brush#2000FFFF");
+			FormulaData FILL6 = FILLRGN(1,Val6,Val7);
+			FILL6.SetAttrs("Brush#30D3D3D3");
+			SETTEXTVISIBLE(Val7 , false);
+			SETTEXTVISIBLE(Val6 , false);
+			SETTEXTVISIBLE(Val5 , false);
+			SETTEXTVISIBLE(Val4 , false);
+			SETTEXTVISIBLE(Val3 , false);
+			SETTEXTVISIBLE(Val2 , false);
+			SETTEXTVISIBLE(Val1 , false);
+			// DD is a 3-bar typical-price mean lagged one bar. DD1 lags it one more bar, so PLmx
+			// and PLmn span the last two pivot values.
+			FormulaData DD = REF(MA(( H + L + C ) / 3, 3) , 1);
+			DD.Name = "DD";
+			DD.SetAttrs("Width2,ColorDarkGreen");
+			FormulaData DD1 = REF(DD , 1);
+			DD1.Name = "DD1";
+			DD1.SetAttrs("Width2,ColorDarkGreen");
+			FormulaData WD = REF(MA(( H + L + C ) / 3, 15) , 1);
+			WD.Name = "WD";
+			WD.SetAttrs("Width3,ColorRed");
+			FormulaData PLmx = MAX(DD , DD1);
+			PLmx.Name = "PLmx";
+			FormulaData PLmn = MIN(DD , DD1);
+			PLmn.Name = "PLmn";
+			SETTEXTVISIBLE(DD , false);
+			SETTEXTVISIBLE(DD1 , false);
+			SETTEXTVISIBLE(WD , false);
+			// Green is filled when DD rises over DD1 and dark green when it falls. When they are
+			// equal, neither fill draws.
+			FormulaData FILL7 = FILLRGN(DD > DD1 ,DD , DD1);
+			FILL7.SetAttrs("Brush#5000FF00");
+			FormulaData FILL8 = FILLRGN(DD < DD1, DD , DD1);
+			FILL8.SetAttrs("Brush#80008000");
+			FormulaData TP = ( HIGH + LOW + CLOSE ) / 3;
+			TP.Name = "TP";
+			FormulaData LTP = REF(TP , 1);
+			LTP.Name = "LTP";
+			FormulaData MF = TP * V;
+			MF.Name = "MF";
+			// A bar with an unchanged typical price counts as negative flow, because the test uses
+			// <=. Every bar therefore feeds exactly one of PMF and NMF.
+			FormulaData PMF = IF( TP > LTP , MF , 0 );
+			PMF.Name = "PMF";
+			FormulaData NMF = IF( TP <= LTP , MF , 0 );
+			NMF.Name = "NMF";
+			// Each ratio divides a short mean of positive flow by a longer mean of negative flow.
+			// MR1 uses 3 bars over 5. MR2 to MR10 step both windows by 3 and 5. MR11 to MR20
+			// restart the positive window at 3 while the negative window keeps rising to 100.
+			FormulaData MR1 = MA( PMF , 3 ) / MA( NMF , 5 );
+			MR1.Name = "MR1";
+			// Maps the ratio onto 0..100. Example: positive mean 2,000,000 over negative mean
+			// 1,000,000 gives MR=2 and MFI=100-100/3=66.7. A ratio of 1 gives exactly 50.
+			FormulaData MFI1 = 100 - 100 / ( 1 + MR1 );
+			MFI1.Name = "MFI1";
+			FormulaData MR2 = MA( PMF , 6 ) / MA( NMF , 10 );
+			MR2.Name = "MR2";
+			FormulaData MFI2 = 100 - 100 / ( 1 + MR2 );
+			MFI2.Name = "MFI2";
+			FormulaData MR3 = MA( PMF , 9 ) / MA( NMF , 15 );
+			MR3.Name = "MR3";
+			FormulaData MFI3 = 100 - 100 / ( 1 + MR3 );
+			MFI3.Name = "MFI3";
+			FormulaData MR4 = MA( PMF , 12 ) / MA( NMF , 20 );
+			MR4.Name = "MR4";
+			FormulaData MFI4 = 100 - 100 / ( 1 + MR4 );
+			MFI4.Name = "MFI4";
+			FormulaData MR5 = MA( PMF , 15 ) / MA( NMF , 25 );
+			MR5.Name = "MR5";
+			FormulaData MFI5 = 100 - 100 / ( 1 + MR5 );
+			MFI5.Name = "MFI5";
+			FormulaData MR6 = MA( PMF , 18 ) / MA( NMF , 30 );
+			MR6.Name = "MR6";
+			FormulaData MFI6 = 100 - 100 / ( 1 + MR6 );
+			MFI6.Name = "MFI6";
+			FormulaData MR7 = MA( PMF , 21 ) / MA( NMF , 35 );
+			MR7.Name = "MR7";
+			FormulaData MFI7 = 100 - 100 / ( 1 + MR7 );
+			MFI7.Name = "MFI7";
+			FormulaData MR8 = MA( PMF , 24 ) / MA( NMF , 40 );
+			MR8.Name = "MR8";
+			FormulaData MFI8 = 100 - 100 / ( 1 + MR8 );
+			MFI8.Name = "MFI8";
+			FormulaData MR9 = MA( PMF , 27 ) / MA( NMF , 45 );
+			MR9.Name = "MR9";
+			FormulaData MFI9 = 100 - 100 / ( 1 + MR9 );
+			MFI9.Name = "MFI9";
+			FormulaData MR10 = MA( PMF , 30 ) / MA( NMF , 50 );
+			MR10.Name = "MR10";
+			FormulaData MFI10 = 100 - 100 / ( 1 + MR10 );
+			MFI10.Name = "MFI10";
+			FormulaData MR11 = MA( PMF , 3 ) / MA( NMF , 55 );
+			MR11.Name = "MR11";
+			FormulaData MFI11 = 100 - 100 / ( 1 + MR11 );
+			MFI11.Name = "MFI11";
+			FormulaData MR12 = MA( PMF , 6 ) / MA( NMF , 60 );
+			MR12.Name = "MR12";
+			FormulaData MFI12 = 100 - 100 / ( 1 + MR12 );
+			MFI12.Name = "MFI12";
+			FormulaData MR13 = MA( PMF , 9 ) / MA( NMF , 65 );
+			MR13.Name = "MR13";
+			FormulaData MFI13 = 100 - 100 / ( 1 + MR13 );
+			MFI13.Name = "MFI13";
+			FormulaData MR14 = MA( PMF , 12 ) / MA( NMF , 70 );
+			MR14.Name = "MR14";
+			FormulaData MFI14 = 100 - 100 / ( 1 + MR14 );
+			MFI14.Name = "MFI14";
+			FormulaData MR15 = MA( PMF , 15 ) / MA( NMF , 75 );
+			MR15.Name = "MR15";
+			FormulaData MFI15 = 100 - 100 / ( 1 + MR15 );
+			MFI15.Name = "MFI15";
+			FormulaData MR16 = MA( PMF , 18 ) / MA( NMF , 80 );
+			MR16.Name = "MR16";
+			FormulaData MFI16 = 100 - 100 / ( 1 + MR16 );
+			MFI16.Name = "MFI16";
+			FormulaData MR17 = MA( PMF , 21 ) / MA( NMF , 85 );
+			MR17.Name = "MR17";
+			FormulaData MFI17 = 100 - 100 / ( 1 + MR17 );
+			MFI17.Name = "MFI17";
+			FormulaData MR18 = MA( PMF , 24 ) / MA( NMF , 90 );
+			MR18.Name = "MR18";
+			FormulaData MFI18 = 100 - 100 / ( 1 + MR18 );
+			MFI18.Name = "MFI18";
+			FormulaData MR19 = MA( PMF , 27 ) / MA( NMF , 95 );
+			MR19.Name = "MR19";
+			FormulaData MFI19 = 100 - 100 / ( 1 + MR19 );
+			MFI19.Name = "MFI19";
+			FormulaData MR20 = MA( PMF , 30 ) / MA( NMF , 100 );
+			MR20.Name = "MR20";
+			FormulaData MFI20 = 100 - 100 / ( 1 + MR20 );
+			MFI20.Name = "MFI20";
+			// MFIn >= 50 holds exactly when MRn >= 1, that is when the positive-flow mean is at
+			// least the negative-flow mean.
+			FormulaData A1 = IF( ( MFI1 >= 50 ), 1 , 0 );
+			A1.Name = "A1";
+			FormulaData A2 = IF( ( MFI2 >= 50 ), 1 , 0 );
+			A2.Name = "A2";
+			FormulaData A3 = IF( ( MFI3 >= 50 ), 1 , 0 );
+			A3.Name = "A3";
+			FormulaData A4 = IF( ( MFI4 >= 50 ), 1 , 0 );
+			A4.Name = "A4";
+			FormulaData A5 = IF( ( MFI5 >= 50 ), 1 , 0 );
+			A5.Name = "A5";
+			FormulaData A6 = IF( ( MFI6 >= 50 ), 1 , 0 );
+			A6.Name = "A6";
+			FormulaData A7 = IF( ( MFI7 >= 50 ), 1 , 0 );
+			A7.Name = "A7";
+			FormulaData A8 = IF( ( MFI8 >= 50 ), 1 , 0 );
+			A8.Name = "A8";
+			FormulaData A9 = IF( ( MFI9 >= 50 ), 1 , 0 );
+			A9.Name = "A9";
+			FormulaData A10 = IF( ( MFI10 >= 50 ), 1 , 0 );
+			A10.Name = "A10";
+			FormulaData A11 = IF( ( MFI11 >= 50 ), 1 , 0 );
+			A11.Name = "A11";
+			FormulaData A12 = IF( ( MFI12 >= 50 ), 1 , 0 );
+			A12.Name = "A12";
+			FormulaData A13 = IF( ( MFI13 >= 50 ), 1 , 0 );
+			A13.Name = "A13";
+			FormulaData A14 = IF( ( MFI14 >= 50 ), 1 , 0 );
+			A14.Name = "A14";
+			FormulaData A15 = IF( ( MFI15 >= 50 ), 1 , 0 );
+			A15.Name = "A15";
+			FormulaData A16 = IF( ( MFI16 >= 50 ), 1 , 0 );
+			A16.Name = "A16";
+			FormulaData A17 = IF( ( MFI17 >= 50 ), 1 , 0 );
+			A17.Name = "A17";
+			FormulaData A18 = IF( ( MFI18 >= 50 ), 1 , 0 );
+			A18.Name = "A18";
+			FormulaData A19 = IF( ( MFI19 >= 50 ), 1 , 0 );
+			A19.Name = "A19";
+			FormulaData A20 = IF( ( MFI20 >= 50 ), 1 , 0 );
+			A20.Name = "A20";
+			// Total is reassigned here from the ordering score to the money-flow count. Val1 to
+			// Val7 were already built from the ordering score above, so they keep it. BSL and the
+			// DALDARA 1 tests in AA1 to AA4 read the money-flow count. Moving this line above the Val
+			// block would change the stop zones.
+			Total = ( A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + 
+			A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20 ) * 10;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			FormulaData TotalA = MA(Total , 5);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			// Gives +1 when the count rose from the previous bar, -1 when it fell and 0 when it
+			// was flat.
+			FormulaData BSL = IF( Total > REF(Total , 1) , 1 , IF( Total < REF(Total , 1 ) , -1 , 0));
+			BSL.Name = "BSL";
+			FormulaData Closeup = CLOSE >= REF(CLOSE , 1);
+			Closeup.Name = "Closeup";
+			FormulaData CloseDn = CLOSE < REF(CLOSE , 1);
+			CloseDn.Name = "CloseDn";
+			// DALDARA picks the bar-colour rule. 1 uses a falling money-flow count. 2 to 21 use A1 to
+			// A20, so DALDARA n reads A(n-1). 22 uses the DD pivot lines and 23 uses the Tenkan/Kijun
+			// range. For 0 every AA series is NaN, so no bars are painted. Only one DALDARA branch of
+			// the nested IF can match, so its order does not matter.
+			FormulaData AA1 = IF( DALDARA == 1 & Total < REF(Total , 1) & Closeup , STOCK , IF ( DALDARA == 2 & A1 == 0 & Closeup , STOCK , IF ( DALDARA == 3 & A2 == 0 & Closeup , STOCK , IF ( DALDARA == 4 & A3 == 0 & Closeup , STOCK , IF ( DALDARA == 5 & A4 == 0 & Closeup , STOCK , IF ( DALDARA == 6 & A5 == 0 & Closeup , STOCK , IF ( DALDARA == 7 & A6 == 0 & Closeup , STOCK , IF ( DALDARA == 8 & A7 == 0 & Closeup , STOCK , IF ( DALDARA == 9 & A8 == 0 & Closeup , STOCK , IF ( DALDARA == 10 & A9 == 0 & Closeup , STOCK , IF ( DALDARA == 11 & A10 == 0 & Closeup , STOCK , IF ( DALDARA == 12 & A11 == 0 & Closeup , STOCK , IF ( DALDARA == 13 & A12 == 0 & Closeup , STOCK , IF ( DALDARA == 14 & A13 == 0 & Closeup , STOCK , IF ( DALDARA == 15 & A14 == 0 & Closeup , STOCK , IF ( DALDARA == 16 & A15 == 0 & Closeup , STOCK , IF ( DALDARA == 17 & A16 == 0 & Closeup , STOCK , IF ( DALDARA == 18 & A17 == 0 & Closeup , STOCK , IF ( DALDARA == 19 & A18 == 0 & Closeup , STOCK , IF ( DALDARA == 20 & A19 == 0 & Closeup , STOCK , IF ( DALDARA == 21 & A20 == 0 & Closeup , STOCK , NaN)))))))))))))))))))));
+			AA1.Name = "AA1";
+			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+			FormulaData AA2 = IF( DALDARA == 1 & Total < REF(Total , 1) & CloseDn , STOCK , IF ( DALDARA == 2 & A1 == 0 & CloseDn , STOCK , IF ( DALDARA == 3 & A2 == 0 & CloseDn , STOCK , IF ( DALDARA == 4 & A3 == 0 & CloseDn , STOCK , IF ( DALDARA == 5 & A4 == 0 & CloseDn , STOCK , IF ( DALDARA == 6 & A5 == 0 & CloseDn , STOCK , IF ( DALDARA == 7 & A6 == 0 & CloseDn , STOCK , IF ( DALDARA == 8 & A7 == 0 & CloseDn , STOCK , IF ( DALDARA == 9 & A8 == 0 & CloseDn , STOCK , IF ( DALDARA == 10 & A9 == 0 & CloseDn , STOCK , IF ( DALDARA == 11 & A10 == 0 & CloseDn , STOCK , IF ( DALDARA == 12 & A11 == 0 & CloseDn , STOCK , IF ( DALDARA == 13 & A12 == 0 & CloseDn , STOCK , IF ( DALDARA == 14 & A13 == 0 & CloseDn , STOCK , IF ( DALDARA == 15 & A14 == 0 & CloseDn , STOCK , IF ( DALDARA == 16 & A15 == 0 & CloseDn , STOCK , IF ( DALDARA == 17 & A16 == 0 & CloseDn , STOCK , IF ( DALDARA == 18 & A17 == 0 & CloseDn , STOCK , IF ( DALDARA == 19 & A18 == 0 & CloseDn , STOCK , IF ( DALDARA == 20 & A19 == 0 & CloseDn , STOCK , IF ( DALDARA == 21 & A20 == 0 & CloseDn , STOCK , NaN)))))))))))))))))))));
+			AA2.Name = "AA2";
+			AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+			// For DALDARA 1 the strong side includes a flat count (>=). Every bar with a prior value
+			// therefore lands in exactly one of AA1 to AA4.
+			FormulaData AA3 = IF( DALDARA == 1 & Total >= REF(Total , 1) & Closeup , STOCK , IF ( DALDARA == 2 & A1 == 1 & Closeup , STOCK , IF ( DALDARA == 3 & A2 == 1 & Closeup , STOCK , IF ( DALDARA == 4 & A3 == 1 & Closeup , STOCK , IF ( DALDARA == 5 & A4 == 1 & Closeup , STOCK , IF ( DALDARA == 6 & A5 == 1 & Closeup , STOCK , IF ( DALDARA == 7 & A6 == 1 & Closeup , STOCK , IF ( DALDARA == 8 & A7 == 1 & Closeup , STOCK , IF ( DALDARA == 9 & A8 == 1 & Closeup , STOCK , IF ( DALDARA == 10 & A9 == 1 & Closeup , STOCK , IF ( DALDARA == 11 & A10 == 1 & Closeup , STOCK , IF ( DALDARA == 12 & A11 == 1 & Closeup , STOCK , IF ( DALDARA == 13 & A12 == 1 & Closeup , STOCK , IF ( DALDARA == 14 & A13 == 1 & Closeup , STOCK , IF ( DALDARA == 15 & A14 == 1 & Closeup , STOCK , IF ( DALDARA == 16 & A15 == 1 & Closeup , STOCK , IF ( DALDARA == 17 & A16 == 1 & Closeup , STOCK , IF ( DALDARA == 18 & A17 == 1 & Closeup , STOCK , IF ( DALDARA == 19 & A18 == 1 & Closeup , STOCK , IF ( DALDARA == 20 & A19 == 1 & Closeup , STOCK , IF ( DALDARA == 21 & A20 == 1 & Closeup , STOCK , NaN)))))))))))))))))))));
+			AA3.Name = "AA3";
+			AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA4 = IF( DALDARA == 1 & Total >= REF(Total , 1) & CloseDn , STOCK , IF ( DALDARA == 2 & A1 == 1 & CloseDn , STOCK , IF ( DALDARA == 3 & A2 == 1 & CloseDn , STOCK , IF ( DALDARA == 4 & A3 == 1 & CloseDn , STOCK , IF ( DALDARA == 5 & A4 == 1 & CloseDn , STOCK , IF ( DALDARA == 6 & A5 == 1 & CloseDn , STOCK , IF ( DALDARA == 7 & A6 == 1 & CloseDn , STOCK , IF ( DALDARA == 8 & A7 == 1 & CloseDn , STOCK , IF ( DALDARA == 9 & A8 == 1 & CloseDn , STOCK , IF ( DALDARA == 10 & A9 == 1 & CloseDn , STOCK , IF ( DALDARA == 11 & A10 == 1 & CloseDn , STOCK , IF ( DALDARA == 12 & A11 == 1 & CloseDn , STOCK , IF ( DALDARA == 13 & A12 == 1 & CloseDn , STOCK , IF ( DALDARA == 14 & A13 == 1 & CloseDn , STOCK , IF ( DALDARA == 15 & A14 == 1 & CloseDn , STOCK , IF ( DALDARA == 16 & A15 == 1 & CloseDn , STOCK , IF ( DALDARA == 17 & A16 == 1 & CloseDn , STOCK , IF ( DALDARA == 18 & A17 == 1 & CloseDn , STOCK , IF ( DALDARA == 19 & A18 == 1 & CloseDn , STOCK , IF ( DALDARA == 20 & A19 == 1 & CloseDn , STOCK , IF ( DALDARA == 21 & A20 == 1 & CloseDn , STOCK , NaN)))))))))))))))))))));
+			AA4.Name = "AA4";
+			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			// For DALDARA 22 the close is compared with the higher and lower of DD and its one-bar
+			// lag. Below both is red, at or above both is blue, and strictly between is gold.
+			FormulaData AA5 = IF( DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK , NaN);
+			AA5.Name = "AA5";
+			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA6 = IF( DALDARA == 22 & CLOSE < PLmn & CloseDn , STOCK , NaN);
+			AA6.Name = "AA6";
+			AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA7 = IF( DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK , NaN);
+			AA7.Name = "AA7";
+			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA8 = IF( DALDARA == 22 & CLOSE >= PLmx & CloseDn , STOCK , NaN);
+			AA8.Name = "AA8";
+			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA9 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , NaN);
+			AA9.Name = "AA9";
+			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA10 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , NaN);
+			AA10.Name = "AA10";
+			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// DALDARA 23 applies the same three-way split to the lower and higher of Tenkan and Kijun.
+			FormulaData AA11 = IF( DALDARA == 23 & CLOSE < MnTK & Closeup , STOCK , NaN);
+			AA11.Name = "AA11";
+			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA12 = IF( DALDARA == 23 & CLOSE < MnTK & CloseDn , STOCK , NaN);
+			AA12.Name = "AA12";
+			AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA13 = IF( DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK , NaN);
+			AA13.Name = "AA13";
+			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA14 = IF( DALDARA == 23 & CLOSE >= MxTK & CloseDn , STOCK , NaN);
+			AA14.Name = "AA14";
+			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA15 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK , NaN);
+			AA15.Name = "AA15";
+			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA16 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK , NaN);
+			AA16.Name = "AA16";
+			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			SETTEXTVISIBLE(AA1 , false);
+			SETTEXTVISIBLE(AA2 , false);
+			SETTEXTVISIBLE(AA3 , false);
+			SETTEXTVISIBLE(AA4 , false);
+			SETTEXTVISIBLE(AA5 , false);
+			SETTEXTVISIBLE(AA6 , false);
+			SETTEXTVISIBLE(AA7 , false);
+			SETTEXTVISIBLE(AA8 , false);
+			SETTEXTVISIBLE(AA9 , false);
+			SETTEXTVISIBLE(AA10 , false);
+			SETTEXTVISIBLE(AA11 , false);
+			SETTEXTVISIBLE(AA12 , false);
+			SETTEXTVISIBLE(AA13 , false);
+			SETTEXTVISIBLE(AA14 , false);
+			SETTEXTVISIBLE(AA15 , false);
+			SETTEXTVISIBLE(AA16 , false);
+			#endregion
+			// The output order sets the order in which the series are drawn. The Val lines come
+			// before their fills, and the AA bar colours come last.
+			return new FormulaPackage(new FormulaData[]{MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1, FILL1, FILL2, FILL3, FILL4, FILL5, FILL6, DD, DD1, WD, FILL7, FILL8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16}, "");
+		}
+        /// <summary>
+        /// This is the display name shown for the indicator.
+        /// </summary>
+        public override string LongName
+        {
+            get
+            {
+				return "Clouds";
+            }
+        }
+		public override string Description
+		{
+			get
+			{
+				return 
+			""
+			;
+			}
+		}
+	}
+}

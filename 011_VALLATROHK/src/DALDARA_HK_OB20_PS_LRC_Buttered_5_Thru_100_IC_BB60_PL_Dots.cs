@@ -1,0 +1,225 @@
+using System.Drawing;
+using System.Xml.Serialization;
+using JalveVel.Edge.Scripting;
+using GlobalLib;
+
+namespace VALLATRO.HK {
+    [JalveVel.Edge.UserCategoryAttribute("HK")]
+
+    public class DALDARA_HK_OB20_PS_LRC_Buttered_5_Thru_100_IC_BB60_PL_Dots : FormulaBase {
+        public double BBN;
+        public double P1;
+        public double P2;
+        public double TENKANPERIOD;
+        public double KIJUNPERIOD;
+        public double CHIKOU_PLT;
+        public double DALDARA;
+        public DALDARA_HK_OB20_PS_LRC_Buttered_5_Thru_100_IC_BB60_PL_Dots() {
+            AddParam("BBN", "60", "10", "100", "");
+            AddParam("P1", "1", ".8", "3", "");
+            AddParam("P2", "2", "1.8", "4", "");
+            AddParam("TenkanPeriod", "9", "0", "100", "");
+            AddParam("KijunPeriod", "26", "0", "100", "");
+            AddParam("Chikou_Plt", "0", "0", "1", "");
+            AddParam("DALDARA", "2", "0", "23", "");
+        }
+        /// <summary>
+        /// All series are built from the provider's price arrays on each run. Only the series
+        /// listed in the returned package are drawn.
+        /// </summary>
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP) {
+            DataProvider = DP;
+            // The midline is a BBN-bar average of the typical price, shifted back one bar so the
+            // current bar does not feed its own band. The width still uses the population standard
+            // deviation of the close, including the current bar.
+            FormulaData MID = REF(MA((H + L + C) / 3, BBN), 1); MID.Name = "MID"; MID.SetAttrs("Width3,ColorBlue");
+            // Inner band width is P1 standard deviations. With MID 100, STDP 2 and P1 1, HL is 102
+            // and LL is 98. With P2 2 the outer lines are 104 and 96.
+            FormulaData HL = MID + P1 * STDP(CLOSE, BBN); HL.Name = "HL"; HL.SetAttrs("Width2,ColorBlack");
+            FormulaData LL = MID - P1 * STDP(CLOSE, BBN); LL.Name = "LL"; LL.SetAttrs("Width2,ColorBlack");
+            FormulaData HL2 = MID + P2 * STDP(CLOSE, BBN); HL2.Name = "HL2"; HL2.SetAttrs("Width2,ColorBlack");
+            FormulaData LL2 = MID - P2 * STDP(CLOSE, BBN); LL2.Name = "LL2"; LL2.SetAttrs("Width2,ColorBlack");
+            SETTEXTVISIBLE(MID, false); SETTEXTVISIBLE(HL, false); SETTEXTVISIBLE(LL, false); SETTEXTVISIBLE(HL2, false); SETTEXTVISIBLE(LL2, false);
+            // Tenkan and Kijun are the mid-range of the high and low over their periods. With a
+            // 9-bar high of 110 and low of 100, Tenkan is 105.
+            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; Tenkan.Name = "Tenkan"; Tenkan.SetAttrs("ColorCyan");
+            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; Kijun.Name = "Kijun"; Kijun.SetAttrs("ColorMagenta");
+            // A negative REF reads the close KIJUNPERIOD bars ahead, so the last KIJUNPERIOD bars
+            // have no Chikou value. CHIKOU_PLT 0 blanks the whole line with NaN. Any nonzero value
+            // shows it.
+            FormulaData Chikou = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD)); Chikou.Name = "Chikou"; Chikou.SetAttrs("ColorBlack");
+            FormulaData MnTK = MIN(Tenkan, Kijun); MnTK.Name = "MnTK";
+            FormulaData MxTK = MAX(Tenkan, Kijun); MxTK.Name = "MxTK";
+            // BLTK and BRTK are always opposites, and equal lines count as bullish. BLSAB and
+            // BRSAB follow the same rule for the span lines.
+            FormulaData BLTK = Tenkan >= Kijun; BLTK.Name = "BLTK";
+            FormulaData BRTK = Tenkan < Kijun; BRTK.Name = "BRTK";
+            // SenkouA and SenkouB are shifted by KIJUNPERIOD bars, so each bar shows the midpoint
+            // computed that many bars earlier. With Tenkan 10 and Kijun 12, SenkouA is 11
+            // KIJUNPERIOD bars later.
+            FormulaData SenkouA = REF((Tenkan + Kijun) / 2, KIJUNPERIOD); SenkouA.Name = "SenkouA"; SenkouA.SetAttrs("colorBlue");
+            // SenkouB uses a window twice the Kijun period, for example 52 bars when KIJUNPERIOD
+            // is 26.
+            FormulaData SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD); SenkouB.Name = "SenkouB"; SenkouB.SetAttrs("Colorred");
+            FormulaData MnSAB = MIN(SenkouA, SenkouB); MnSAB.Name = "MnSAB";
+            FormulaData MxSAB = MAX(SenkouA, SenkouB); MxSAB.Name = "MxSAB";
+            FormulaData BLSAB = SenkouA >= SenkouB; BLSAB.Name = "BLSAB";
+            FormulaData BRSAB = SenkouA < SenkouB; BRSAB.Name = "BRSAB";
+            // Cloud1 shades only when both conversion lines sit above both span lines. Cloud2
+            // shades only when both sit below, so bars where the two sets overlap get neither
+            // fill.
+            FormulaData Cloud1 = FILLRGN(MnTK > MxSAB, MnTK, MxSAB); Cloud1.SetAttrs("Brush#307FFF00");
+            FormulaData Cloud2 = FILLRGN(MxTK < MnSAB, MxTK, MnSAB); Cloud2.SetAttrs("Brush#30F4A460");
+            // Cloud3 and Cloud4 use strict comparisons, so bars where SenkouA equals SenkouB are
+            // not filled. Cloud5 and Cloud6 behave the same way for Tenkan and Kijun.
+            FormulaData Cloud3 = FILLRGN(SenkouA > SenkouB, SenkouA, SenkouB); Cloud3.SetAttrs("Brush#300000FF");
+            FormulaData Cloud4 = FILLRGN(SenkouB > SenkouA, SenkouA, SenkouB); Cloud4.SetAttrs("Brush#30FF0000");
+            FormulaData Cloud5 = FILLRGN(Tenkan > Kijun, Tenkan, Kijun); Cloud5.SetAttrs("Brush#3500FFFF");
+            FormulaData Cloud6 = FILLRGN(Kijun > Tenkan, Tenkan, Kijun); Cloud6.SetAttrs("Brush#30FF00FF");
+            SETTEXTVISIBLE(Tenkan, false); SETTEXTVISIBLE(Kijun, false); SETTEXTVISIBLE(Chikou, false); SETTEXTVISIBLE(SenkouA, false); SETTEXTVISIBLE(SenkouB, false);
+            // DD is a 3-bar typical-price average lagged one bar, and DD1 is the same series
+            // lagged two bars. PLmx and PLmn are the upper and lower of that pair, giving the band
+            // that mode 22 tests the close against.
+            FormulaData DD = REF(MA((H + L + C) / 3, 3), 1); DD.Name = "DD"; DD.SetAttrs("Width2,ColorDarkGreen");
+            FormulaData DD1 = REF(DD, 1); DD1.Name = "DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");
+            // WD is a 15-bar typical-price average lagged one bar. It is drawn only and feeds no
+            // colouring rule.
+            FormulaData WD = REF(MA((H + L + C) / 3, 15), 1); WD.Name = "WD"; WD.SetAttrs("Width3,ColorRed");
+            FormulaData PLmx = MAX(DD, DD1); PLmx.Name = "PLmx";
+            FormulaData PLmn = MIN(DD, DD1); PLmn.Name = "PLmn";
+            SETTEXTVISIBLE(DD, false); SETTEXTVISIBLE(DD1, false); SETTEXTVISIBLE(WD, false);
+            // Green fill marks a rising DD against its previous value and dark green a falling
+            // one. Equal values leave the bar unfilled.
+            FormulaData DDUP = FILLRGN(DD > DD1, DD, DD1); DDUP.SetAttrs("Brush#5000FF00");
+            FormulaData DDDN = FILLRGN(DD < DD1, DD, DD1); DDDN.SetAttrs("Brush#80008000");
+            // The filters run on the open-close midpoint, with lengths from 5 to 100 in steps of
+            // 5. Each B number times 5 gives its length, for example B12 uses 60.
+            FormulaData B1 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 5); B1.Name = "B1";
+            FormulaData B2 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 10); B2.Name = "B2";
+            FormulaData B3 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 15); B3.Name = "B3";
+            FormulaData B4 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 20); B4.Name = "B4";
+            FormulaData B5 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 25); B5.Name = "B5";
+            FormulaData B6 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 30); B6.Name = "B6";
+            FormulaData B7 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 35); B7.Name = "B7";
+            FormulaData B8 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 40); B8.Name = "B8";
+            FormulaData B9 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 45); B9.Name = "B9";
+            FormulaData B10 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 50); B10.Name = "B10";
+            FormulaData B11 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 55); B11.Name = "B11";
+            FormulaData B12 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 60); B12.Name = "B12";
+            FormulaData B13 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 65); B13.Name = "B13";
+            FormulaData B14 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 70); B14.Name = "B14";
+            FormulaData B15 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 75); B15.Name = "B15";
+            FormulaData B16 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 80); B16.Name = "B16";
+            FormulaData B17 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 85); B17.Name = "B17";
+            FormulaData B18 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 90); B18.Name = "B18";
+            FormulaData B19 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 95); B19.Name = "B19";
+            FormulaData B20 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 100); B20.Name = "B20";
+            // Each D/E pair compares a linear regression of the close with the Butterworth filter
+            // of the same length. D1 to D20 and E1 to E20 must stay paired with B1 to B20 by
+            // index, otherwise the votes mix lengths.
+            FormulaData D1 = LRC(C, 5) > B1; D1.Name = "D1";
+            FormulaData E1 = LRC(C, 5) < B1; E1.Name = "E1";
+            FormulaData D2 = LRC(C, 10) > B2; D2.Name = "D2";
+            FormulaData E2 = LRC(C, 10) < B2; E2.Name = "E2";
+            FormulaData D3 = LRC(C, 15) > B3; D3.Name = "D3";
+            FormulaData E3 = LRC(C, 15) < B3; E3.Name = "E3";
+            FormulaData D4 = LRC(C, 20) > B4; D4.Name = "D4";
+            FormulaData E4 = LRC(C, 20) < B4; E4.Name = "E4";
+            FormulaData D5 = LRC(C, 25) > B5; D5.Name = "D5";
+            FormulaData E5 = LRC(C, 25) < B5; E5.Name = "E5";
+            FormulaData D6 = LRC(C, 30) > B6; D6.Name = "D6";
+            FormulaData E6 = LRC(C, 30) < B6; E6.Name = "E6";
+            FormulaData D7 = LRC(C, 35) > B7; D7.Name = "D7";
+            FormulaData E7 = LRC(C, 35) < B7; E7.Name = "E7";
+            FormulaData D8 = LRC(C, 40) > B8; D8.Name = "D8";
+            FormulaData E8 = LRC(C, 40) < B8; E8.Name = "E8";
+            FormulaData D9 = LRC(C, 45) > B9; D9.Name = "D9";
+            FormulaData E9 = LRC(C, 45) < B9; E9.Name = "E9";
+            FormulaData D10 = LRC(C, 50) > B10; D10.Name = "D10";
+            FormulaData E10 = LRC(C, 50) < B10; E10.Name = "E10";
+            FormulaData D11 = LRC(C, 55) > B11; D11.Name = "D11";
+            FormulaData E11 = LRC(C, 55) < B11; E11.Name = "E11";
+            FormulaData D12 = LRC(C, 60) > B12; D12.Name = "D12";
+            FormulaData E12 = LRC(C, 60) < B12; E12.Name = "E12";
+            FormulaData D13 = LRC(C, 65) > B13; D13.Name = "D13";
+            FormulaData E13 = LRC(C, 65) < B13; E13.Name = "E13";
+            FormulaData D14 = LRC(C, 70) > B14; D14.Name = "D14";
+            FormulaData E14 = LRC(C, 70) < B14; E14.Name = "E14";
+            FormulaData D15 = LRC(C, 75) > B15; D15.Name = "D15";
+            FormulaData E15 = LRC(C, 75) < B15; E15.Name = "E15";
+            FormulaData D16 = LRC(C, 80) > B16; D16.Name = "D16";
+            FormulaData E16 = LRC(C, 80) < B16; E16.Name = "E16";
+            FormulaData D17 = LRC(C, 85) > B17; D17.Name = "D17";
+            FormulaData E17 = LRC(C, 85) < B17; E17.Name = "E17";
+            FormulaData D18 = LRC(C, 90) > B18; D18.Name = "D18";
+            FormulaData E18 = LRC(C, 90) < B18; E18.Name = "E18";
+            FormulaData D19 = LRC(C, 95) > B19; D19.Name = "D19";
+            FormulaData E19 = LRC(C, 95) < B19; E19.Name = "E19";
+            FormulaData D20 = LRC(C, 100) > B20; D20.Name = "D20";
+            FormulaData E20 = LRC(C, 100) < B20; E20.Name = "E20";
+            // A1 is 1 when the regression value was last above its filter more recently than it
+            // was last below it. A bar where the two are exactly equal sets neither D1 nor E1, so
+            // it leaves the earlier state in force. Equal BARSSINCE counts give 0.
+            FormulaData A1 = IF(BARSSINCE(D1) < BARSSINCE(E1), 1, 0); A1.Name = "A1";
+            FormulaData A2 = IF(BARSSINCE(D2) < BARSSINCE(E2), 1, 0); A2.Name = "A2";
+            FormulaData A3 = IF(BARSSINCE(D3) < BARSSINCE(E3), 1, 0); A3.Name = "A3";
+            FormulaData A4 = IF(BARSSINCE(D4) < BARSSINCE(E4), 1, 0); A4.Name = "A4";
+            FormulaData A5 = IF(BARSSINCE(D5) < BARSSINCE(E5), 1, 0); A5.Name = "A5";
+            FormulaData A6 = IF(BARSSINCE(D6) < BARSSINCE(E6), 1, 0); A6.Name = "A6";
+            FormulaData A7 = IF(BARSSINCE(D7) < BARSSINCE(E7), 1, 0); A7.Name = "A7";
+            FormulaData A8 = IF(BARSSINCE(D8) < BARSSINCE(E8), 1, 0); A8.Name = "A8";
+            FormulaData A9 = IF(BARSSINCE(D9) < BARSSINCE(E9), 1, 0); A9.Name = "A9";
+            FormulaData A10 = IF(BARSSINCE(D10) < BARSSINCE(E10), 1, 0); A10.Name = "A10";
+            FormulaData A11 = IF(BARSSINCE(D11) < BARSSINCE(E11), 1, 0); A11.Name = "A11";
+            FormulaData A12 = IF(BARSSINCE(D12) < BARSSINCE(E12), 1, 0); A12.Name = "A12";
+            FormulaData A13 = IF(BARSSINCE(D13) < BARSSINCE(E13), 1, 0); A13.Name = "A13";
+            FormulaData A14 = IF(BARSSINCE(D14) < BARSSINCE(E14), 1, 0); A14.Name = "A14";
+            FormulaData A15 = IF(BARSSINCE(D15) < BARSSINCE(E15), 1, 0); A15.Name = "A15";
+            FormulaData A16 = IF(BARSSINCE(D16) < BARSSINCE(E16), 1, 0); A16.Name = "A16";
+            FormulaData A17 = IF(BARSSINCE(D17) < BARSSINCE(E17), 1, 0); A17.Name = "A17";
+            FormulaData A18 = IF(BARSSINCE(D18) < BARSSINCE(E18), 1, 0); A18.Name = "A18";
+            FormulaData A19 = IF(BARSSINCE(D19) < BARSSINCE(E19), 1, 0); A19.Name = "A19";
+            FormulaData A20 = IF(BARSSINCE(D20) < BARSSINCE(E20), 1, 0); A20.Name = "A20";
+            // Total counts how many of the twenty length pairs currently vote up, so it always
+            // lies between 0 and 20. For example, 13 up votes give 13.
+            FormulaData Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20; Total.Name = "Total"; Total.SetAttrs("Width3,ColorBlack");
+            FormulaData TotalA = MA(Total, 5); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width3,ColorRed");
+            // Closeup uses >=, so an unchanged close counts as up. Closeup and CloseDn are
+            // therefore exclusive, and together cover every bar that has a previous close.
+            FormulaData Closeup = CLOSE >= REF(CLOSE, 1); Closeup.Name = "Closeup";
+            FormulaData CloseDn = CLOSE < REF(CLOSE, 1); CloseDn.Name = "CloseDn";
+            // DALDARA chooses the bar-colouring mode. 1 compares Total with the previous bar. 2 to 21
+            // use a single vote, offset by one: DALDARA n reads A(n-1), so DALDARA 2 uses A1 and DALDARA 21
+            // uses A20. Any other value, including 0, 22 and 23, leaves AA1 to AA4 as NaN. For a
+            // given DALDARA at most one branch of each chain can match.
+            FormulaData AA1 = IF((DALDARA == 1) & Total < REF(Total, 1) & Closeup, STOCK, IF((DALDARA == 2) & A1 == 0 & Closeup, STOCK, IF((DALDARA == 3) & A2 == 0 & Closeup, STOCK, IF((DALDARA == 4) & A3 == 0 & Closeup, STOCK, IF((DALDARA == 5) & A4 == 0 & Closeup, STOCK, IF((DALDARA == 6) & A5 == 0 & Closeup, STOCK, IF((DALDARA == 7) & A6 == 0 & Closeup, STOCK, IF((DALDARA == 8) & A7 == 0 & Closeup, STOCK, IF((DALDARA == 9) & A8 == 0 & Closeup, STOCK, IF((DALDARA == 10) & A9 == 0 & Closeup, STOCK, IF((DALDARA == 11) & A10 == 0 & Closeup, STOCK, IF((DALDARA == 12) & A11 == 0 & Closeup, STOCK, IF((DALDARA == 13) & A12 == 0 & Closeup, STOCK, IF((DALDARA == 14) & A13 == 0 & Closeup, STOCK, IF((DALDARA == 15) & A14 == 0 & Closeup, STOCK, IF((DALDARA == 16) & A15 == 0 & Closeup, STOCK, IF((DALDARA == 17) & A16 == 0 & Closeup, STOCK, IF((DALDARA == 18) & A17 == 0 & Closeup, STOCK, IF((DALDARA == 19) & A18 == 0 & Closeup, STOCK, IF((DALDARA == 20) & A19 == 0 & Closeup, STOCK, IF((DALDARA == 21) & A20 == 0 & Closeup, STOCK, double.NaN))))))))))))))))))))); AA1.Name = "AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+            FormulaData AA2 = IF((DALDARA == 1) & Total < REF(Total, 1) & CloseDn, STOCK, IF((DALDARA == 2) & A1 == 0 & CloseDn, STOCK, IF((DALDARA == 3) & A2 == 0 & CloseDn, STOCK, IF((DALDARA == 4) & A3 == 0 & CloseDn, STOCK, IF((DALDARA == 5) & A4 == 0 & CloseDn, STOCK, IF((DALDARA == 6) & A5 == 0 & CloseDn, STOCK, IF((DALDARA == 7) & A6 == 0 & CloseDn, STOCK, IF((DALDARA == 8) & A7 == 0 & CloseDn, STOCK, IF((DALDARA == 9) & A8 == 0 & CloseDn, STOCK, IF((DALDARA == 10) & A9 == 0 & CloseDn, STOCK, IF((DALDARA == 11) & A10 == 0 & CloseDn, STOCK, IF((DALDARA == 12) & A11 == 0 & CloseDn, STOCK, IF((DALDARA == 13) & A12 == 0 & CloseDn, STOCK, IF((DALDARA == 14) & A13 == 0 & CloseDn, STOCK, IF((DALDARA == 15) & A14 == 0 & CloseDn, STOCK, IF((DALDARA == 16) & A15 == 0 & CloseDn, STOCK, IF((DALDARA == 17) & A16 == 0 & CloseDn, STOCK, IF((DALDARA == 18) & A17 == 0 & CloseDn, STOCK, IF((DALDARA == 19) & A18 == 0 & CloseDn, STOCK, IF((DALDARA == 20) & A19 == 0 & CloseDn, STOCK, IF((DALDARA == 21) & A20 == 0 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA2.Name = "AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+            FormulaData AA3 = IF((DALDARA == 1) & Total >= REF(Total, 1) & Closeup, STOCK, IF((DALDARA == 2) & A1 == 1 & Closeup, STOCK, IF((DALDARA == 3) & A2 == 1 & Closeup, STOCK, IF((DALDARA == 4) & A3 == 1 & Closeup, STOCK, IF((DALDARA == 5) & A4 == 1 & Closeup, STOCK, IF((DALDARA == 6) & A5 == 1 & Closeup, STOCK, IF((DALDARA == 7) & A6 == 1 & Closeup, STOCK, IF((DALDARA == 8) & A7 == 1 & Closeup, STOCK, IF((DALDARA == 9) & A8 == 1 & Closeup, STOCK, IF((DALDARA == 10) & A9 == 1 & Closeup, STOCK, IF((DALDARA == 11) & A10 == 1 & Closeup, STOCK, IF((DALDARA == 12) & A11 == 1 & Closeup, STOCK, IF((DALDARA == 13) & A12 == 1 & Closeup, STOCK, IF((DALDARA == 14) & A13 == 1 & Closeup, STOCK, IF((DALDARA == 15) & A14 == 1 & Closeup, STOCK, IF((DALDARA == 16) & A15 == 1 & Closeup, STOCK, IF((DALDARA == 17) & A16 == 1 & Closeup, STOCK, IF((DALDARA == 18) & A17 == 1 & Closeup, STOCK, IF((DALDARA == 19) & A18 == 1 & Closeup, STOCK, IF((DALDARA == 20) & A19 == 1 & Closeup, STOCK, IF((DALDARA == 21) & A20 == 1 & Closeup, STOCK, double.NaN))))))))))))))))))))); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA4 = IF((DALDARA == 1) & Total >= REF(Total, 1) & CloseDn, STOCK, IF((DALDARA == 2) & A1 == 1 & CloseDn, STOCK, IF((DALDARA == 3) & A2 == 1 & CloseDn, STOCK, IF((DALDARA == 4) & A3 == 1 & CloseDn, STOCK, IF((DALDARA == 5) & A4 == 1 & CloseDn, STOCK, IF((DALDARA == 6) & A5 == 1 & CloseDn, STOCK, IF((DALDARA == 7) & A6 == 1 & CloseDn, STOCK, IF((DALDARA == 8) & A7 == 1 & CloseDn, STOCK, IF((DALDARA == 9) & A8 == 1 & CloseDn, STOCK, IF((DALDARA == 10) & A9 == 1 & CloseDn, STOCK, IF((DALDARA == 11) & A10 == 1 & CloseDn, STOCK, IF((DALDARA == 12) & A11 == 1 & CloseDn, STOCK, IF((DALDARA == 13) & A12 == 1 & CloseDn, STOCK, IF((DALDARA == 14) & A13 == 1 & CloseDn, STOCK, IF((DALDARA == 15) & A14 == 1 & CloseDn, STOCK, IF((DALDARA == 16) & A15 == 1 & CloseDn, STOCK, IF((DALDARA == 17) & A16 == 1 & CloseDn, STOCK, IF((DALDARA == 18) & A17 == 1 & CloseDn, STOCK, IF((DALDARA == 19) & A18 == 1 & CloseDn, STOCK, IF((DALDARA == 20) & A19 == 1 & CloseDn, STOCK, IF((DALDARA == 21) & A20 == 1 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            // Mode 22 places the close against the band between DD and DD1. A close exactly equal
+            // to PLmn while PLmn is below PLmx matches none of AA5 to AA10, so that bar gets no
+            // colour. When PLmn equals PLmx, a close at that value falls in the >= PLmx case.
+            FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            FormulaData AA6 = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+            FormulaData AA7 = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            // Gold marks a close strictly inside the band. Red is strictly below the lower edge
+            // and blue is at or above the upper edge.
+            FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // Mode 23 uses the same split against the Tenkan/Kijun band, with the same gap at a
+            // close equal to MnTK.
+            FormulaData AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            FormulaData AA12 = IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+            FormulaData AA13 = IF((DALDARA == 23) & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+            FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            SETTEXTVISIBLE(AA1, false); SETTEXTVISIBLE(AA2, false); SETTEXTVISIBLE(AA3, false); SETTEXTVISIBLE(AA4, false); SETTEXTVISIBLE(AA5, false); SETTEXTVISIBLE(AA6, false); SETTEXTVISIBLE(AA7, false); SETTEXTVISIBLE(AA8, false); SETTEXTVISIBLE(AA9, false); SETTEXTVISIBLE(AA10, false); SETTEXTVISIBLE(AA11, false); SETTEXTVISIBLE(AA12, false); SETTEXTVISIBLE(AA13, false); SETTEXTVISIBLE(AA14, false); SETTEXTVISIBLE(AA15, false); SETTEXTVISIBLE(AA16, false);
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, Cloud1, Cloud2, Cloud3, Cloud4, Cloud5, Cloud6, DD, DD1, WD, DDUP, DDDN, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+
+        }
+        public override string LongName { get { return "Clouds"; } }
+        public override string Description { get { return ""; } }
+    }
+}

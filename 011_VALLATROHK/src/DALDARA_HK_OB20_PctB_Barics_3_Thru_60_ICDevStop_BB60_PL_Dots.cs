@@ -1,0 +1,786 @@
+using System.Drawing;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.FasterGraphics;
+using JalveVel.Edge.Charting;
+using JalveVel.Edge.Enumerations;
+using JalveVel.Edge.Scripting.Serialization;
+namespace VALLATRO.HK
+{
+    [global::JalveVel.Edge.UserCategory("HK")]
+
+    public class DALDARA_HK_OB20_PctB_Barics_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
+    {
+        public double BBN;
+        public double PZ1;
+        public double PZ2;
+        public double TENKANPERIOD;
+        public double KIJUNPERIOD;
+        public double CHIKOU_PLT;
+        public double DALDARA;
+        public DALDARA_HK_OB20_PctB_Barics_3_Thru_60_ICDevStop_BB60_PL_Dots()
+        {
+            // Each AddParam gives a name, a default, a minimum, a maximum and a description. The
+            // fields in upper case receive the values by name, for example DALDARA defaults to 2,
+            // which selects DL1.
+            AddParam("BBN", "60", "10", "100", "", FormulaParamType.Number);
+            AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.Number);
+            AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.Number);
+            AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Number);
+            AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Number);
+            AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Number);
+            // DALDARA's range of 0..23 matches the modes that Run handles. A value of 0 leaves every
+            // AA series empty, so no bar is coloured.
+            AddParam("DALDARA","2","0","23","", FormulaParamType.Number);
+
+
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // MID is the 60-bar typical-price average (by default), lagged one bar so that the
+            // current bar does not move it. HL/LL and HL2/LL2 add or subtract PZ1 and PZ2 times
+            // the population standard deviation of the close.
+            FormulaData MID = REF(MA((H + L + C) / 3, BBN), 1);
+            MID.Name = "MID";
+            MID.SetAttrs("Width3,ColorBlue");
+            FormulaData HL = (MID + (((FormulaData)PZ1) * (STDP(CLOSE, BBN))));
+            HL.Name = "HL";
+            HL.SetAttrs("Width2,ColorBlack");
+            FormulaData LL = (MID - (((FormulaData)PZ1) * (STDP(CLOSE, BBN))));
+            LL.Name = "LL";
+            LL.SetAttrs("Width2,ColorBlack");
+            FormulaData HL2 = (MID + (((FormulaData)PZ2) * (STDP(CLOSE, BBN))));
+            HL2.Name = "HL2";
+            HL2.SetAttrs("Width2,ColorBlack");
+            FormulaData LL2 = (MID - (((FormulaData)PZ2) * (STDP(CLOSE, BBN))));
+            LL2.Name = "LL2";
+            LL2.SetAttrs("Width2,ColorBlack");
+
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+
+
+            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2;
+            Tenkan.Name = "Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+
+            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2;
+            Kijun.Name = "Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+
+            // Chikou shows the close KIJUNPERIOD bars ahead, which is a negative REF. When
+            // CHIKOU_PLT is 0 it is NaN on every bar. It is not part of the returned package.
+            FormulaData Chikou = IF((FormulaData)(CHIKOU_PLT == 0), (FormulaData)double.NaN, REF(C, -(KIJUNPERIOD)));
+            Chikou.Name = "Chikou";
+            Chikou.SetAttrs("ColorBlack");
+
+            // SenkouA and SenkouB are shifted forward by KIJUNPERIOD bars, so the first
+            // KIJUNPERIOD bars have no value. On those bars every ranking comparison that involves
+            // them is false.
+            FormulaData SenkouA = REF((Tenkan + Kijun) / 2, (KIJUNPERIOD));
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+
+            FormulaData SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, (KIJUNPERIOD));
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
+
+
+            FormulaData MnTK = FormulaBase.MIN(Tenkan, Kijun);
+            MnTK.Name = "MnTK";
+            FormulaData MxTK = FormulaBase.MAX(Tenkan, Kijun);
+            MxTK.Name = "MxTK";
+
+
+            FormulaData BLTK = Tenkan >= Kijun;
+            BLTK.Name = "BLTK";
+            FormulaData BRTK = Tenkan < Kijun;
+            BRTK.Name = "BRTK";
+
+
+            FormulaData SMA1 = CLOSE;
+            SMA1.Name = "SMA1";
+            // The clones give the ranking lines their own names without renaming Tenkan and Kijun.
+            // SMA1 is CLOSE itself, so setting its Name relabels CLOSE.
+            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2.Name = "SMA2";
+            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            SMA3.Name = "SMA3";
+            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4.Name = "SMA4";
+            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5.Name = "SMA5";
+
+            // This starts the ranking of five lines: SMA1=close, SMA2=Tenkan, SMA3=Kijun,
+            // SMA4=SenkouA, SMA5=SenkouB. Each ConXY adds its weight only when the five values
+            // fall in one exact strict order. Fully bullish order scores +10 (P10), and the
+            // reverse order scores -10 (M10).
+            FormulaData P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, (FormulaData)10, (FormulaData)0);
+            P10.Name = "P10";
+
+            FormulaData Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, (FormulaData)9, (FormulaData)0);
+            Con9A.Name = "Con9A";
+            FormulaData Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, (FormulaData)9, (FormulaData)0);
+            Con9B.Name = "Con9B";
+            FormulaData Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, (FormulaData)9, (FormulaData)0);
+            Con9C.Name = "Con9C";
+            FormulaData Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, (FormulaData)9, (FormulaData)0);
+            Con9D.Name = "Con9D";
+
+            FormulaData P9 = Con9A + Con9B + Con9C + Con9D;
+            P9.Name = "P9";
+
+            FormulaData Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, (FormulaData)8, (FormulaData)0);
+            Con8A.Name = "Con8A";
+            FormulaData Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, (FormulaData)8, (FormulaData)0);
+            Con8B.Name = "Con8B";
+            FormulaData Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, (FormulaData)8, (FormulaData)0);
+            Con8C.Name = "Con8C";
+            FormulaData P8 = Con8A + Con8B + Con8C;
+            P8.Name = "P8";
+
+            FormulaData Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, (FormulaData)7, (FormulaData)0);
+            Con7A.Name = "Con7A";
+            FormulaData Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, (FormulaData)7, (FormulaData)0);
+            Con7B.Name = "Con7B";
+            FormulaData Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, (FormulaData)7, (FormulaData)0);
+            Con7C.Name = "Con7C";
+            FormulaData Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, (FormulaData)7, (FormulaData)0);
+            Con7D.Name = "Con7D";
+            FormulaData Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, (FormulaData)7, (FormulaData)0);
+            Con7E.Name = "Con7E";
+            FormulaData Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, (FormulaData)7, (FormulaData)0);
+            Con7F.Name = "Con7F";
+            FormulaData P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            P7.Name = "P7";
+
+            FormulaData Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, (FormulaData)6, (FormulaData)0);
+            Con6A.Name = "Con6A";
+            FormulaData Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, (FormulaData)6, (FormulaData)0);
+            Con6B.Name = "Con6B";
+            FormulaData Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, (FormulaData)6, (FormulaData)0);
+            Con6C.Name = "Con6C";
+            FormulaData Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, (FormulaData)6, (FormulaData)0);
+            Con6D.Name = "Con6D";
+            FormulaData Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, (FormulaData)6, (FormulaData)0);
+            Con6E.Name = "Con6E";
+            FormulaData Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, (FormulaData)6, (FormulaData)0);
+            Con6F.Name = "Con6F";
+            FormulaData Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, (FormulaData)6, (FormulaData)0);
+            Con6G.Name = "Con6G";
+
+            FormulaData P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            P6.Name = "P6";
+
+            FormulaData Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, (FormulaData)5, (FormulaData)0);
+            Con5A.Name = "Con5A";
+            FormulaData Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, (FormulaData)5, (FormulaData)0);
+            Con5B.Name = "Con5B";
+            FormulaData Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, (FormulaData)5, (FormulaData)0);
+            Con5C.Name = "Con5C";
+            FormulaData Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, (FormulaData)5, (FormulaData)0);
+            Con5D.Name = "Con5D";
+            FormulaData Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, (FormulaData)5, (FormulaData)0);
+            Con5E.Name = "Con5E";
+            FormulaData Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, (FormulaData)5, (FormulaData)0);
+            Con5F.Name = "Con5F";
+            FormulaData P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            P5.Name = "P5";
+
+            FormulaData Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, (FormulaData)4, (FormulaData)0);
+            Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, (FormulaData)4, (FormulaData)0);
+            Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, (FormulaData)4, (FormulaData)0);
+            Con4C.Name = "Con4C";
+            FormulaData Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, (FormulaData)4, (FormulaData)0);
+            Con4D.Name = "Con4D";
+            FormulaData P4 = Con4A + Con4B + Con4C + Con4D;
+            P4.Name = "P4";
+
+            FormulaData Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, (FormulaData)3, (FormulaData)0);
+            Con3A.Name = "Con3A";
+            FormulaData Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, (FormulaData)3, (FormulaData)0);
+            Con3B.Name = "Con3B";
+            FormulaData Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, (FormulaData)3, (FormulaData)0);
+            Con3C.Name = "Con3C";
+            FormulaData Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, (FormulaData)3, (FormulaData)0);
+            Con3D.Name = "Con3D";
+            FormulaData Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, (FormulaData)3, (FormulaData)0);
+            Con3E.Name = "Con3E";
+            FormulaData Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, (FormulaData)3, (FormulaData)0);
+            Con3F.Name = "Con3F";
+            FormulaData Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, (FormulaData)3, (FormulaData)0);
+            Con3G.Name = "Con3G";
+            FormulaData Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, (FormulaData)3, (FormulaData)0);
+            Con3H.Name = "Con3H";
+            FormulaData Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, (FormulaData)3, (FormulaData)0);
+            Con3I.Name = "Con3I";
+            FormulaData Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, (FormulaData)3, (FormulaData)0);
+            Con3J.Name = "Con3J";
+
+            FormulaData P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            P3.Name = "P3";
+
+            FormulaData Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, (FormulaData)2, (FormulaData)0);
+            Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, (FormulaData)2, (FormulaData)0);
+            Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, (FormulaData)2, (FormulaData)0);
+            Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, (FormulaData)2, (FormulaData)0);
+            Con2D.Name = "Con2D";
+            FormulaData Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, (FormulaData)2, (FormulaData)0);
+            Con2E.Name = "Con2E";
+            FormulaData Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, (FormulaData)2, (FormulaData)0);
+            Con2F.Name = "Con2F";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            P2.Name = "P2";
+
+            FormulaData Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, (FormulaData)1, (FormulaData)0);
+            Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, (FormulaData)1, (FormulaData)0);
+            Con1B.Name = "Con1B";
+            FormulaData Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, (FormulaData)1, (FormulaData)0);
+            Con1C.Name = "Con1C";
+            FormulaData Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, (FormulaData)1, (FormulaData)0);
+            Con1D.Name = "Con1D";
+            FormulaData Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, (FormulaData)1, (FormulaData)0);
+            Con1E.Name = "Con1E";
+            FormulaData Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, (FormulaData)1, (FormulaData)0);
+            Con1F.Name = "Con1F";
+            FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, (FormulaData)1, (FormulaData)0);
+            Con1G.Name = "Con1G";
+            FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, (FormulaData)1, (FormulaData)0);
+            Con1H.Name = "Con1H";
+            FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, (FormulaData)1, (FormulaData)0);
+            Con1I.Name = "Con1I";
+            FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, (FormulaData)1, (FormulaData)0);
+            Con1J.Name = "Con1J";
+
+            FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            P1.Name = "P1";
+
+            FormulaData ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, (FormulaData)(-1), (FormulaData)0);
+            ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, (FormulaData)(-1), (FormulaData)0);
+            ConM1B.Name = "ConM1B";
+            FormulaData ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, (FormulaData)(-1), (FormulaData)0);
+            ConM1C.Name = "ConM1C";
+            FormulaData ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, (FormulaData)(-1), (FormulaData)0);
+            ConM1D.Name = "ConM1D";
+            FormulaData ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, (FormulaData)(-1), (FormulaData)0);
+            ConM1E.Name = "ConM1E";
+            FormulaData ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, (FormulaData)(-1), (FormulaData)0);
+            ConM1F.Name = "ConM1F";
+            FormulaData ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, (FormulaData)(-1), (FormulaData)0);
+            ConM1G.Name = "ConM1G";
+            FormulaData ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, (FormulaData)(-1), (FormulaData)0);
+            ConM1H.Name = "ConM1H";
+            FormulaData ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, (FormulaData)(-1), (FormulaData)0);
+            ConM1I.Name = "ConM1I";
+            FormulaData ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, (FormulaData)(-1), (FormulaData)0);
+            ConM1J.Name = "ConM1J";
+
+            FormulaData M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            M1.Name = "M1";
+            FormulaData ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, (FormulaData)(-2), (FormulaData)0);
+            ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, (FormulaData)(-2), (FormulaData)0);
+            ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, (FormulaData)(-2), (FormulaData)0);
+            ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, (FormulaData)(-2), (FormulaData)0);
+            ConM2D.Name = "ConM2D";
+            FormulaData ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, (FormulaData)(-2), (FormulaData)0);
+            ConM2E.Name = "ConM2E";
+            FormulaData ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, (FormulaData)(-2), (FormulaData)0);
+            ConM2F.Name = "ConM2F";
+
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            M2.Name = "M2";
+            FormulaData ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, (FormulaData)(-3), (FormulaData)0);
+            ConM3A.Name = "ConM3A";
+            FormulaData ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, (FormulaData)(-3), (FormulaData)0);
+            ConM3B.Name = "ConM3B";
+            FormulaData ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, (FormulaData)(-3), (FormulaData)0);
+            ConM3C.Name = "ConM3C";
+            FormulaData ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, (FormulaData)(-3), (FormulaData)0);
+            ConM3D.Name = "ConM3D";
+            FormulaData ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, (FormulaData)(-3), (FormulaData)0);
+            ConM3E.Name = "ConM3E";
+            FormulaData ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, (FormulaData)(-3), (FormulaData)0);
+            ConM3F.Name = "ConM3F";
+            FormulaData ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, (FormulaData)(-3), (FormulaData)0);
+            ConM3G.Name = "ConM3G";
+            FormulaData ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, (FormulaData)(-3), (FormulaData)0);
+            ConM3H.Name = "ConM3H";
+            FormulaData ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, (FormulaData)(-3), (FormulaData)0);
+            ConM3I.Name = "ConM3I";
+            FormulaData ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, (FormulaData)(-3), (FormulaData)0);
+            ConM3J.Name = "ConM3J";
+
+            FormulaData M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            M3.Name = "M3";
+
+            FormulaData ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, (FormulaData)(-4), (FormulaData)0);
+            ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, (FormulaData)(-4), (FormulaData)0);
+            ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, (FormulaData)(-4), (FormulaData)0);
+            ConM4C.Name = "ConM4C";
+            FormulaData ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, (FormulaData)(-4), (FormulaData)0);
+            ConM4D.Name = "ConM4D";
+
+            FormulaData M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            M4.Name = "M4";
+
+
+            FormulaData ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, (FormulaData)(-5), (FormulaData)0);
+            ConM5A.Name = "ConM5A";
+            FormulaData ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, (FormulaData)(-5), (FormulaData)0);
+            ConM5B.Name = "ConM5B";
+            FormulaData ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, (FormulaData)(-5), (FormulaData)0);
+            ConM5C.Name = "ConM5C";
+            FormulaData ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, (FormulaData)(-5), (FormulaData)0);
+            ConM5D.Name = "ConM5D";
+            FormulaData ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, (FormulaData)(-5), (FormulaData)0);
+            ConM5E.Name = "ConM5E";
+            FormulaData ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, (FormulaData)(-5), (FormulaData)0);
+            ConM5F.Name = "ConM5F";
+
+            FormulaData M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            M5.Name = "M5";
+
+            FormulaData ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, (FormulaData)(-6), (FormulaData)0);
+            ConM6A.Name = "ConM6A";
+            FormulaData ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, (FormulaData)(-6), (FormulaData)0);
+            ConM6B.Name = "ConM6B";
+            FormulaData ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, (FormulaData)(-6), (FormulaData)0);
+            ConM6C.Name = "ConM6C";
+            FormulaData ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, (FormulaData)(-6), (FormulaData)0);
+            ConM6D.Name = "ConM6D";
+            FormulaData ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, (FormulaData)(-6), (FormulaData)0);
+            ConM6E.Name = "ConM6E";
+            FormulaData ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, (FormulaData)(-6), (FormulaData)0);
+            ConM6F.Name = "ConM6F";
+
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            M6.Name = "M6";
+
+            FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, (FormulaData)(-7), (FormulaData)0);
+            ConM7A.Name = "ConM7A";
+            FormulaData ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, (FormulaData)(-7), (FormulaData)0);
+            ConM7B.Name = "ConM7B";
+            FormulaData ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, (FormulaData)(-7), (FormulaData)0);
+            ConM7C.Name = "ConM7C";
+            FormulaData ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, (FormulaData)(-7), (FormulaData)0);
+            ConM7D.Name = "ConM7D";
+            FormulaData ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, (FormulaData)(-7), (FormulaData)0);
+            ConM7E.Name = "ConM7E";
+            FormulaData ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, (FormulaData)(-7), (FormulaData)0);
+            ConM7F.Name = "ConM7F";
+
+            FormulaData M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            M7.Name = "M7";
+
+            FormulaData ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, (FormulaData)(-8), (FormulaData)0);
+            ConM8A.Name = "ConM8A";
+            FormulaData ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, (FormulaData)(-8), (FormulaData)0);
+            ConM8B.Name = "ConM8B";
+            FormulaData ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, (FormulaData)(-8), (FormulaData)0);
+            ConM8C.Name = "ConM8C";
+
+
+            FormulaData M8 = ConM8A + ConM8B + ConM8C;
+            M8.Name = "M8";
+            FormulaData ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, (FormulaData)(-9), (FormulaData)0);
+            ConM9A.Name = "ConM9A";
+            FormulaData ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, (FormulaData)(-9), (FormulaData)0);
+            ConM9B.Name = "ConM9B";
+            FormulaData ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, (FormulaData)(-9), (FormulaData)0);
+            ConM9C.Name = "ConM9C";
+            FormulaData ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, (FormulaData)(-9), (FormulaData)0);
+            ConM9D.Name = "ConM9D";
+
+            FormulaData M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            M9.Name = "M9";
+
+            FormulaData M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, (FormulaData)(-10), (FormulaData)0);
+            M10.Name = "M10";
+
+
+
+            // Because each condition needs one strict ordering, at most one condition is true on a
+            // bar. Total therefore equals a single weight from -10..10, or 0 when no listed
+            // ordering holds, including any tie between two lines. Only some of the 120 possible
+            // orderings are listed, so many orderings also give 0.
+            FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            FormulaData RT = REF(Total, 1);
+            RT.Name = "RT";
+            RT.SetAttrs("width2,ColorBlue");
+
+
+
+            // AVTR and SD are the 20-bar mean and standard deviation of the two-bar range.
+            // Example: AVTR=2 and SD=0.5 give BLV4 = HHV(H-2, 20) and BLV7 = HHV(H-3.5, 20).
+            FormulaData AVTR = MA((HHV(H, 2) - LLV(L, 2)), 20);
+            AVTR.Name = "AVTR";
+
+
+            FormulaData SD = STD((HHV(H, 2) - LLV(L, 2)), 20);
+            SD.Name = "SD";
+            // BLV7..BLV1 sit at offsets -3SD..+3SD around H-AVTR. When SD > 0, BLV7 is the lowest
+            // and BLV1 the highest. The BrV set mirrors this from the lows, so Val1..Val7 stay
+            // ordered and the FILLRGN bands do not cross.
+            FormulaData BLV7 = HHV(H - AVTR - 3 * SD, 20);
+            BLV7.Name = "BLV7";
+            FormulaData BrV7 = LLV(L + AVTR + 3 * SD, 20);
+            BrV7.Name = "BrV7";
+            FormulaData BLV6 = HHV(H - AVTR - 2 * SD, 20);
+            BLV6.Name = "BLV6";
+            FormulaData BrV6 = LLV(L + AVTR + 2 * SD, 20);
+            BrV6.Name = "BrV6";
+            FormulaData BLV5 = HHV(H - AVTR - SD, 20);
+            BLV5.Name = "BLV5";
+            FormulaData BrV5 = LLV(L + AVTR + SD, 20);
+            BrV5.Name = "BrV5";
+            FormulaData BLV4 = HHV(H - AVTR, 20);
+            BLV4.Name = "BLV4";
+            FormulaData BrV4 = LLV(L + AVTR, 20);
+            BrV4.Name = "BrV4";
+            FormulaData BLV3 = HHV(H - AVTR + SD, 20);
+            BLV3.Name = "BLV3";
+            FormulaData BrV3 = LLV(L + AVTR - SD, 20);
+            BrV3.Name = "BrV3";
+            FormulaData BLV2 = HHV(H - AVTR + 2 * SD, 20);
+            BLV2.Name = "BLV2";
+            FormulaData BrV2 = LLV(L + AVTR - 2 * SD, 20);
+            BrV2.Name = "BrV2";
+            FormulaData BLV1 = HHV(H - AVTR + 3 * SD, 20);
+            BLV1.Name = "BLV1";
+            FormulaData BrV1 = LLV(L + AVTR - 3 * SD, 20);
+            BrV1.Name = "BrV1";
+
+
+
+            // The zone band flips with the sign of the ranking score. A score of 0 counts as
+            // bullish and uses the BLV trailing levels taken from highs. A negative score uses the
+            // BrV levels taken from lows.
+            FormulaData Val7 = IF(Total >= 0, BLV7, BrV7);
+            Val7.Name = "Val7";
+            Val7.SetAttrs("ColorBlack");
+            FormulaData Val6 = IF(Total >= 0, BLV6, BrV6);
+            Val6.Name = "Val6";
+            Val6.SetAttrs("ColorBlue");
+            FormulaData Val5 = IF(Total >= 0, BLV5, BrV5);
+            Val5.Name = "Val5";
+            Val5.SetAttrs("ColorCyan");
+            FormulaData Val4 = IF(Total >= 0, BLV4, BrV4);
+            Val4.Name = "Val4";
+            Val4.SetAttrs("ColorRed");
+            FormulaData Val3 = IF(Total >= 0, BLV3, BrV3);
+            Val3.Name = "Val3";
+            Val3.SetAttrs("ColorGreen");
+            FormulaData Val2 = IF(Total >= 0, BLV2, BrV2);
+            Val2.Name = "Val2";
+            Val2.SetAttrs("ColorLime");
+            FormulaData Val1 = IF(Total >= 0, BLV1, BrV1);
+            Val1.Name = "Val1";
+            Val1.SetAttrs("ColorGold");
+
+
+            // Each fill lies between two adjacent Val levels. The variable names do not match the
+            // brush colours used.
+            FormulaData Red7 = FILLRGN(1, Val1, Val2);
+            Red7.SetAttrs("Brush#45FFD700");
+            FormulaData Orange6 = FILLRGN(1, Val2, Val3);
+            Orange6.SetAttrs("Brush#55ADFF2F");
+            FormulaData Yellow5 = FILLRGN(1, Val3, Val4);
+            Yellow5.SetAttrs("Brush#35008000");
+            FormulaData Green4 = FILLRGN(1, Val4, Val5);
+            Green4.SetAttrs("Brush#30FF0000");
+            FormulaData Blue3 = FILLRGN(1, Val5, Val6);
+            Blue3.SetAttrs("Brush#2000FFFF");
+            FormulaData Purple2 = FILLRGN(1, Val6, Val7);
+            Purple2.SetAttrs("Brush#30D3D3D3");
+
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+
+
+
+            // DD is a 3-bar typical-price average lagged one bar, and DD1 lags it one more bar.
+            // PLmx and PLmn form the pivot band used by mode 22.
+            FormulaData DD = REF(MA((H + L + C) / 3, 3), 1);
+            DD.Name = "DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+            FormulaData DD1 = REF(DD, 1);
+            DD1.Name = "DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+            FormulaData WD = REF(MA((H + L + C) / 3, 15), 1);
+            WD.Name = "WD";
+            WD.SetAttrs("Width3,ColorRed");
+
+
+
+            FormulaData PLmx = MAX(DD, DD1);
+            PLmx.Name = "PLmx";
+            FormulaData PLmn = MIN(DD, DD1);
+            PLmn.Name = "PLmn";
+
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+
+            // The fills are green when DD is rising and dark green when it is falling. When DD
+            // equals DD1 neither fill is drawn.
+            FormulaData PLup = FILLRGN(DD > DD1, DD, DD1);
+            PLup.SetAttrs("Brush#5000FF00");
+            FormulaData PLdn = FILLRGN(DD < DD1, DD, DD1);
+            PLdn.SetAttrs("Brush#80008000");
+
+            // PB is the share of the bar's range counted as buying, from 0 to 100. Buying is
+            // H-O+C-L when H > O, else C-L. Selling is O-L+H-C when O > L, else H-C. Example:
+            // O=10, H=12, L=9, C=11 gives buying 3 and selling 2, so PB = 60. When a bar has
+            // H=L=O=C, both parts are 0 and the division has no finite result.
+            FormulaData PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+            PB.Name = "PB";
+
+            // The averaging periods step by 3, from 3 to 60, so PB1..PB20 line up with DL1..DL20
+            // and with DALDARA 2..21.
+            FormulaData PB1 = MA(PB, 3);
+            PB1.Name = "PB1";
+            FormulaData PB2 = MA(PB, 6);
+            PB2.Name = "PB2";
+            FormulaData PB3 = MA(PB, 9);
+            PB3.Name = "PB3";
+            FormulaData PB4 = MA(PB, 12);
+            PB4.Name = "PB4";
+            FormulaData PB5 = MA(PB, 15);
+            PB5.Name = "PB5";
+            FormulaData PB6 = MA(PB, 18);
+            PB6.Name = "PB6";
+            FormulaData PB7 = MA(PB, 21);
+            PB7.Name = "PB7";
+            FormulaData PB8 = MA(PB, 24);
+            PB8.Name = "PB8";
+            FormulaData PB9 = MA(PB, 27);
+            PB9.Name = "PB9";
+            FormulaData PB10 = MA(PB, 30);
+            PB10.Name = "PB10";
+            FormulaData PB11 = MA(PB, 33);
+            PB11.Name = "PB11";
+            FormulaData PB12 = MA(PB, 36);
+            PB12.Name = "PB12";
+            FormulaData PB13 = MA(PB, 39);
+            PB13.Name = "PB13";
+            FormulaData PB14 = MA(PB, 42);
+            PB14.Name = "PB14";
+            FormulaData PB15 = MA(PB, 45);
+            PB15.Name = "PB15";
+            FormulaData PB16 = MA(PB, 48);
+            PB16.Name = "PB16";
+            FormulaData PB17 = MA(PB, 51);
+            PB17.Name = "PB17";
+            FormulaData PB18 = MA(PB, 54);
+            PB18.Name = "PB18";
+            FormulaData PB19 = MA(PB, 57);
+            PB19.Name = "PB19";
+            FormulaData PB20 = MA(PB, 60);
+            PB20.Name = "PB20";
+
+            // A DL flag is 1 when its PB average is at or above 50. DL.Name carries "A" labels,
+            // while the variables are named DL.
+            FormulaData DL1 = IF(PB1 >= 50, (FormulaData)1, (FormulaData)0);
+            DL1.Name = "A1";
+            FormulaData DL2 = IF(PB2 >= 50, (FormulaData)1, (FormulaData)0);
+            DL2.Name = "A2";
+            FormulaData DL3 = IF(PB3 >= 50, (FormulaData)1, (FormulaData)0);
+            DL3.Name = "A3";
+            FormulaData DL4 = IF(PB4 >= 50, (FormulaData)1, (FormulaData)0);
+            DL4.Name = "A4";
+            FormulaData DL5 = IF(PB5 >= 50, (FormulaData)1, (FormulaData)0);
+            DL5.Name = "A5";
+            FormulaData DL6 = IF(PB6 >= 50, (FormulaData)1, (FormulaData)0);
+            DL6.Name = "A6";
+            FormulaData DL7 = IF(PB7 >= 50, (FormulaData)1, (FormulaData)0);
+            DL7.Name = "A7";
+            FormulaData DL8 = IF(PB8 >= 50, (FormulaData)1, (FormulaData)0);
+            DL8.Name = "A8";
+            FormulaData DL9 = IF(PB9 >= 50, (FormulaData)1, (FormulaData)0);
+            DL9.Name = "A9";
+            FormulaData DL10 = IF(PB10 >= 50, (FormulaData)1, (FormulaData)0);
+            DL10.Name = "A10";
+            FormulaData DL11 = IF(PB11 >= 50, (FormulaData)1, (FormulaData)0);
+            DL11.Name = "A11";
+            FormulaData DL12 = IF(PB12 >= 50, (FormulaData)1, (FormulaData)0);
+            DL12.Name = "A12";
+            FormulaData DL13 = IF(PB13 >= 50, (FormulaData)1, (FormulaData)0);
+            DL13.Name = "A13";
+            FormulaData DL14 = IF(PB14 >= 50, (FormulaData)1, (FormulaData)0);
+            DL14.Name = "A14";
+            FormulaData DL15 = IF(PB15 >= 50, (FormulaData)1, (FormulaData)0);
+            DL15.Name = "A15";
+            FormulaData DL16 = IF(PB16 >= 50, (FormulaData)1, (FormulaData)0);
+            DL16.Name = "A16";
+            FormulaData DL17 = IF(PB17 >= 50, (FormulaData)1, (FormulaData)0);
+            DL17.Name = "A17";
+            FormulaData DL18 = IF(PB18 >= 50, (FormulaData)1, (FormulaData)0);
+            DL18.Name = "A18";
+            FormulaData DL19 = IF(PB19 >= 50, (FormulaData)1, (FormulaData)0);
+            DL19.Name = "A19";
+            FormulaData DL20 = IF(PB20 >= 50, (FormulaData)1, (FormulaData)0);
+            DL20.Name = "A20";
+
+
+            // Total is reassigned here. Everything before this line (Val1..Val7 choosing BLV or
+            // BrV on Total >= 0) used the trend-line ranking score. Everything after it (DALDARA mode
+            // 1 and TotalA) uses this count of PB averages at or above 50, which ranges from 0 to
+            // 20. Moving code across this line changes which series it reads.
+            Total = DL1 + DL2 + DL3 + DL4 + DL5 + DL6 + DL7 + DL8 + DL9 + DL10 + DL11 + DL12 + DL13 + DL14 + DL15 + DL16 + DL17 + DL18 + DL19 + DL20;
+
+            Total.Name = "Total";
+            Total.SetAttrs("Width3,ColorBlack");
+
+            FormulaData TotalA = MA(Total, 5);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width3,ColorRed");
+
+
+            // The up and down tests cover every bar, because an unchanged close counts as up (>=).
+            FormulaData Closeup = CLOSE >= REF(CLOSE, 1);
+            Closeup.Name = "Closeup";
+
+            FormulaData CloseDn = CLOSE < REF(CLOSE, 1);
+            CloseDn.Name = "CloseDn";
+
+            // DALDARA selects the colouring mode. Mode 1 compares Total with the previous bar. Modes
+            // 2..21 read DL(DALDARA-1), so DALDARA 2 uses DL1 (a 3-bar PB average) and DALDARA 21 uses DL20 (a
+            // 60-bar PB average). Modes 22 and 23 are handled by AA5..AA16. Any other DALDARA value
+            // makes AA1..AA4 NULL on every bar.
+            FormulaData AA1 = IF(DALDARA == 1 & Total < REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & DL1 == 0 & Closeup, STOCK, IF(DALDARA == 3 & DL2 == 0 & Closeup, STOCK, IF(DALDARA == 4 & DL3 == 0 & Closeup, STOCK, IF(DALDARA == 5 & DL4 == 0 & Closeup, STOCK, IF(DALDARA == 6 & DL5 == 0 & Closeup, STOCK, IF(DALDARA == 7 & DL6 == 0 & Closeup, STOCK, IF(DALDARA == 8 & DL7 == 0 & Closeup, STOCK, IF(DALDARA == 9 & DL8 == 0 & Closeup, STOCK, IF(DALDARA == 10 & DL9 == 0 & Closeup, STOCK, IF(DALDARA == 11 & DL10 == 0 & Closeup, STOCK, IF(DALDARA == 12 & DL11 == 0 & Closeup, STOCK, IF(DALDARA == 13 & DL12 == 0 & Closeup, STOCK, IF(DALDARA == 14 & DL13 == 0 & Closeup, STOCK, IF(DALDARA == 15 & DL14 == 0 & Closeup, STOCK, IF(DALDARA == 16 & DL15 == 0 & Closeup, STOCK, IF(DALDARA == 17 & DL16 == 0 & Closeup, STOCK, IF(DALDARA == 18 & DL17 == 0 & Closeup, STOCK, IF(DALDARA == 19 & DL18 == 0 & Closeup, STOCK, IF(DALDARA == 20 & DL19 == 0 & Closeup, STOCK, IF(DALDARA == 21 & DL20 == 0 & Closeup, STOCK, NULL)))))))))))))))))))));
+            AA1.Name = "AA1";
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+
+            FormulaData AA2 = IF(DALDARA == 1 & Total < REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & DL1 == 0 & CloseDn, STOCK, IF(DALDARA == 3 & DL2 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & DL3 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & DL4 == 0 & CloseDn, STOCK, IF(DALDARA == 6 & DL5 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & DL6 == 0 & CloseDn, STOCK, IF(DALDARA == 8 & DL7 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & DL8 == 0 & CloseDn, STOCK, IF(DALDARA == 10 & DL9 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & DL10 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & DL11 == 0 & CloseDn, STOCK, IF(DALDARA == 13 & DL12 == 0 & CloseDn, STOCK, IF(DALDARA == 14 & DL13 == 0 & CloseDn, STOCK, IF(DALDARA == 15 & DL14 == 0 & CloseDn, STOCK, IF(DALDARA == 16 & DL15 == 0 & CloseDn, STOCK, IF(DALDARA == 17 & DL16 == 0 & CloseDn, STOCK, IF(DALDARA == 18 & DL17 == 0 & CloseDn, STOCK, IF(DALDARA == 19 & DL18 == 0 & CloseDn, STOCK, IF(DALDARA == 20 & DL19 == 0 & CloseDn, STOCK, IF(DALDARA == 21 & DL20 == 0 & CloseDn, STOCK, NULL)))))))))))))))))))));
+            AA2.Name = "AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+            FormulaData AA3 = IF(DALDARA == 1 & Total >= REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & DL1 == 1 & Closeup, STOCK, IF(DALDARA == 3 & DL2 == 1 & Closeup, STOCK, IF(DALDARA == 4 & DL3 == 1 & Closeup, STOCK, IF(DALDARA == 5 & DL4 == 1 & Closeup, STOCK, IF(DALDARA == 6 & DL5 == 1 & Closeup, STOCK, IF(DALDARA == 7 & DL6 == 1 & Closeup, STOCK, IF(DALDARA == 8 & DL7 == 1 & Closeup, STOCK, IF(DALDARA == 9 & DL8 == 1 & Closeup, STOCK, IF(DALDARA == 10 & DL9 == 1 & Closeup, STOCK, IF(DALDARA == 11 & DL10 == 1 & Closeup, STOCK, IF(DALDARA == 12 & DL11 == 1 & Closeup, STOCK, IF(DALDARA == 13 & DL12 == 1 & Closeup, STOCK, IF(DALDARA == 14 & DL13 == 1 & Closeup, STOCK, IF(DALDARA == 15 & DL14 == 1 & Closeup, STOCK, IF(DALDARA == 16 & DL15 == 1 & Closeup, STOCK, IF(DALDARA == 17 & DL16 == 1 & Closeup, STOCK, IF(DALDARA == 18 & DL17 == 1 & Closeup, STOCK, IF(DALDARA == 19 & DL18 == 1 & Closeup, STOCK, IF(DALDARA == 20 & DL19 == 1 & Closeup, STOCK, IF(DALDARA == 21 & DL20 == 1 & Closeup, STOCK, NULL)))))))))))))))))))));
+            AA3.Name = "AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            FormulaData AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & DL1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & DL2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & DL3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & DL4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & DL5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & DL6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & DL7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & DL8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & DL9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & DL10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & DL11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & DL12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & DL13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & DL14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & DL15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & DL16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & DL17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & DL18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & DL19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & DL20 == 1 & CloseDn, STOCK, NULL)))))))))))))))))))));
+            AA4.Name = "AA4";
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            // Mode 22 colours each bar by where the close sits against the pivot band PLmn..PLmx.
+            // A close exactly equal to PLmn with PLmn < PLmx matches none of AA5..AA10, because
+            // the tests use < PLmn, > PLmn and >= PLmx. When DD equals DD1 the band has zero
+            // width, so the middle case can never match.
+            FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, NULL);
+            AA5.Name = "AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            FormulaData AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, NULL);
+            AA6.Name = "AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, NULL);
+            AA7.Name = "AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, NULL);
+            AA8.Name = "AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NULL);
+            AA9.Name = "AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NULL);
+            AA10.Name = "AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // Mode 23 applies the same three-way split to the Tenkan/Kijun band MnTK..MxTK, with
+            // the same boundary rules as mode 22.
+            FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, NULL);
+            AA11.Name = "AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            FormulaData AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, NULL);
+            AA12.Name = "AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA13 = IF(DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK, NULL);
+            AA13.Name = "AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, NULL);
+            AA14.Name = "AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NULL);
+            AA15.Name = "AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NULL);
+            AA16.Name = "AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+
+
+
+
+
+
+
+            // Only the series listed here are drawn. Tenkan, Kijun, the Senkou lines, the ranking
+            // scores, RT and TotalA are computed but not output.
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1, Red7, Orange6, Yellow5, Green4, Blue3, Purple2, DD, DD1, WD, PLup, PLdn, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+        }
+        public override string LongName
+        {
+            get
+            {
+                return "Clouds";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

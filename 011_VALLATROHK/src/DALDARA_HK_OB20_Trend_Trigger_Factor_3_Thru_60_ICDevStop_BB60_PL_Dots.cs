@@ -1,0 +1,440 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+/// <summary>
+/// Clouds
+/// </summary>
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class DALDARA_HK_OB20_Trend_Trigger_Factor_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
+	{
+		public double BBN;
+		public double PZ1;
+		public double PZ2;
+		public double TENKANPERIOD;
+		public double KIJUNPERIOD;
+		public double CHIKOU_PLT;
+		public double DALDARA;
+
+		public DALDARA_HK_OB20_Trend_Trigger_Factor_3_Thru_60_ICDevStop_BB60_PL_Dots()
+		{
+			// Each parameter gives a name, default, minimum and maximum. DALDARA runs from 0 to 23 to
+			// cover every signal choice above.
+			AddParam("BBN", "60", "10", "100", "", FormulaParamType.SimpleNumber);
+			AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.SimpleNumber);
+			AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.SimpleNumber);
+			AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.SimpleNumber);
+			AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.SimpleNumber);
+			AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.SimpleNumber);
+			AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.SimpleNumber);
+		}
+	
+		/// <summary>
+		/// Builds every series from the bound data provider. DataProvider must be set first because
+		/// H, L, C and STOCK read from it.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider=DP;
+			#region BBN
+		// MID is the BBN-bar average of the typical price (H+L+C)/3, shifted one bar so the
+		// current bar does not move its own bands.
+		FormulaData MID = REF(MA((H + L + C) / 3, BBN),1); MID.Name="MID" ; MID.SetAttrs("Width3,ColorBlue");
+		// Example: MID 100, population std of close 2 and PZ1 1 give HL 102 and LL 98. With PZ2 2,
+		// HL2 and LL2 are 104 and 96.
+		FormulaData HL = MID + PZ1 * STDP(CLOSE, BBN); HL.Name="HL" ; HL.SetAttrs("Width2,ColorBlack");
+		FormulaData  LL = MID - PZ1 * STDP(CLOSE, BBN); LL.Name="LL" ; LL.SetAttrs("Width2,ColorBlack");
+		FormulaData HL2 =MID+PZ2*STDP(CLOSE,BBN);  HL2.Name="HL2"; HL2.SetAttrs("Width2,ColorBlack");
+		FormulaData LL2 =MID-PZ2*STDP(CLOSE,BBN);  LL2.Name="LL2"; LL2.SetAttrs("Width2,ColorBlack");
+		// Hiding the text keeps these line values out of the chart legend while the lines are
+		// still drawn.
+		SETTEXTVISIBLE(MID, false);
+		SETTEXTVISIBLE(HL, false);
+		SETTEXTVISIBLE(LL, false);
+		SETTEXTVISIBLE(HL2, false);
+		SETTEXTVISIBLE(LL2, false);
+			#endregion
+			#region ICHOKU
+		FormulaData Tenkan =(HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/2;    Tenkan.Name="Tenkan"; Tenkan.SetAttrs("ColorCyan");
+		FormulaData Kijun =(HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/2;      Kijun.Name="Kijun"; Kijun.SetAttrs("ColorMagenta");
+		// Chikou is NaN unless CHIKOU_PLT is nonzero. Otherwise it reads close KIJUNPERIOD bars
+		// ahead, which can have no value on the latest bars.
+		FormulaData  Chikou = IF(CHIKOU_PLT==0, double.NaN,REF(C,-KIJUNPERIOD));   Chikou.Name="Chikou"; Chikou.SetAttrs("ColorBlack");
+		// SenkouA and SenkouB are shifted by KIJUNPERIOD bars, so the score compares today's close
+		// with cloud values built KIJUNPERIOD bars earlier.
+		FormulaData  SenkouA =REF((Tenkan+Kijun)/2,KIJUNPERIOD);  SenkouA.Name="SenkouA"; SenkouA.SetAttrs("colorBlue");
+		// SenkouB uses a window twice KIJUNPERIOD long; with the default 26 this is 52 bars.
+		FormulaData SenkouB =REF((HHV(H,2*KIJUNPERIOD)+LLV(L,2*KIJUNPERIOD))/2,KIJUNPERIOD); SenkouB.Name="SenkouB" ; SenkouB.SetAttrs("Colorred");
+		// MnTK and MxTK bound the Tenkan/Kijun span used by the DALDARA 23 colours.
+		FormulaData  MnTK = MIN(Tenkan,Kijun); MnTK.Name="MnTK";
+		FormulaData MxTK = MAX(Tenkan,Kijun); MxTK.Name="MxTK";
+		FormulaData BLTK =Tenkan>=Kijun; BLTK.Name="BLTK";
+		FormulaData BRTK= Tenkan<Kijun; BRTK.Name="BRTK";
+		FormulaData SMA1 = CLOSE;  SMA1.Name ="SMA1";
+		// Clones let each copy take its own Name without renaming the Tenkan, Kijun and Senkou
+		// series they come from.
+		FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name ="SMA2";
+	  	FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name ="SMA3";
+		FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name ="SMA4";
+	  	FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name ="SMA5";
+		// Each IF needs one strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB, so any
+		// tie makes every term zero. Orderings with no entry in these tables also score zero, so
+		// Total ranges from -10 to 10 and 0 is not only a tie.
+		FormulaData P10 =IF(SMA1>SMA2&SMA2>SMA3&SMA3>SMA4&SMA4>SMA5, 10,0); P10.Name ="P10";
+		FormulaData Con9A =IF(SMA1>SMA2&SMA2>SMA3&SMA3>SMA5&SMA5>SMA4, 9,0); Con9A.Name ="Con9A";
+		FormulaData Con9B =IF(SMA1>SMA3&SMA3>SMA2&SMA2>SMA4&SMA4>SMA5, 9,0); Con9B.Name ="Con9B";
+		FormulaData Con9C =IF(SMA2>SMA1&SMA1>SMA3&SMA3>SMA4&SMA4>SMA5, 9,0); Con9C.Name ="Con9C";
+		FormulaData Con9D =IF(SMA1>SMA2&SMA2>SMA4&SMA4>SMA3&SMA3>SMA5, 9,0); Con9D.Name ="Con9D";
+		FormulaData P9 =Con9A+Con9B+Con9C+Con9D; P9.Name ="P9";
+		FormulaData Con8A =IF(SMA1>SMA3&SMA3>SMA2&SMA2>SMA5&SMA5>SMA4, 8,0); Con8A.Name ="Con8A";
+		FormulaData Con8B =IF(SMA2>SMA1&SMA1>SMA3&SMA3>SMA5&SMA5>SMA4, 8,0); Con8B.Name ="Con8B";
+		FormulaData Con8C =IF(SMA2>SMA1&SMA1>SMA4&SMA4>SMA3&SMA3>SMA5, 8,0); Con8C.Name ="Con8C";
+		FormulaData P8 =Con8A+Con8B+Con8C; P8.Name ="P8";
+		FormulaData Con7A =IF(SMA1>SMA2&SMA2>SMA5&SMA5>SMA3&SMA3>SMA4, 7,0); Con7A.Name ="Con7A";
+		FormulaData Con7B =IF(SMA2>SMA3&SMA3>SMA1&SMA1>SMA4&SMA4>SMA5, 7,0); Con7B.Name ="Con7B";
+		FormulaData Con7C =IF(SMA3>SMA1&SMA1>SMA2&SMA2>SMA4&SMA4>SMA5, 7,0); Con7C.Name ="Con7C";
+		FormulaData Con7D =IF(SMA1>SMA2&SMA2>SMA4&SMA4>SMA5&SMA5>SMA3, 7,0); Con7D.Name ="Con7D";
+		FormulaData Con7E =IF(SMA1>SMA3&SMA3>SMA4&SMA4>SMA2&SMA2>SMA5, 7,0); Con7E.Name ="Con7E";
+		FormulaData Con7F =IF(SMA1>SMA4&SMA4>SMA2&SMA2>SMA3&SMA3>SMA5, 7,0); Con7F.Name ="Con7F";
+		FormulaData P7 =Con7A+Con7B+Con7C+Con7D+Con7E+Con7F; P7.Name ="P7";
+		FormulaData Con6A =IF(SMA2>SMA1&SMA1>SMA5&SMA5>SMA3&SMA3>SMA4, 6,0); Con6A.Name ="Con6A";
+		FormulaData Con6B =IF(SMA2>SMA3&SMA3>SMA1&SMA1>SMA5&SMA5>SMA4, 6,0); Con6B.Name ="Con6B";
+		FormulaData Con6C =IF(SMA3>SMA1&SMA1>SMA2&SMA2>SMA5&SMA5>SMA4, 6,0); Con6C.Name ="Con6C";
+		FormulaData Con6D =IF(SMA3>SMA2&SMA2>SMA1&SMA1>SMA4&SMA4>SMA5, 6,0); Con6D.Name ="Con6D";
+		FormulaData Con6E =IF(SMA1>SMA2&SMA2>SMA5&SMA5>SMA4&SMA4>SMA3, 6,0); Con6E.Name ="Con6E";
+		FormulaData Con6F =IF(SMA1>SMA4&SMA4>SMA3&SMA3>SMA2&SMA2>SMA5, 6,0); Con6F.Name ="Con6F";
+		FormulaData  Con6G =IF(SMA2>SMA1&SMA1>SMA4&SMA4>SMA5&SMA5>SMA3, 6,0); Con6G.Name ="Con6G";
+		FormulaData  P6 =Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G; P6.Name ="P6";
+		FormulaData Con5A =IF(SMA1>SMA3&SMA3>SMA5&SMA5>SMA2&SMA2>SMA4, 5,0); Con5A.Name ="Con5A";
+		FormulaData Con5B =IF(SMA3>SMA2&SMA2>SMA1&SMA1>SMA5&SMA5>SMA4, 5,0); Con5B.Name ="Con5B";
+		FormulaData Con5C =IF(SMA2>SMA1&SMA1>SMA5&SMA5>SMA4&SMA4>SMA3, 5,0); Con5C.Name ="Con5C";
+		FormulaData Con5D =IF(SMA3>SMA1&SMA1>SMA4&SMA4>SMA2&SMA2>SMA5, 5,0); Con5D.Name ="Con5D";
+		FormulaData Con5E =IF(SMA1>SMA4&SMA4>SMA2&SMA2>SMA5&SMA5>SMA3, 5,0); Con5E.Name ="Con5E";
+		FormulaData Con5F =IF(SMA2>SMA4&SMA4>SMA1&SMA1>SMA3&SMA3>SMA5, 5,0); Con5F.Name ="Con5F";
+		FormulaData P5 =Con5A+Con5B+Con5C+Con5D+Con5E+Con5F; P5.Name ="P5";
+		FormulaData Con4A =IF(SMA1>SMA5&SMA5>SMA2&SMA2>SMA3&SMA3>SMA4, 4,0); Con4A.Name ="Con4A";
+		FormulaData Con4B =IF(SMA1>SMA3&SMA3>SMA4&SMA4>SMA5&SMA5>SMA2, 4,0); Con4B.Name ="Con4B";
+		FormulaData Con4C =IF(SMA2>SMA3&SMA3>SMA4&SMA4>SMA1&SMA1>SMA5, 4,0); Con4C.Name ="Con4C";
+		FormulaData Con4D =IF(SMA4>SMA1&SMA1>SMA2&SMA2>SMA3&SMA3>SMA5, 4,0); Con4D.Name ="Con4D";
+		FormulaData P4 =Con4A+Con4B+Con4C+Con4D; P4.Name ="P4";
+		FormulaData Con3A =IF(SMA1>SMA5&SMA5>SMA3&SMA3>SMA2&SMA2>SMA4, 3,0); Con3A.Name ="Con3A";
+		FormulaData Con3B =IF(SMA3>SMA1&SMA1>SMA5&SMA5>SMA2&SMA2>SMA4, 3,0); Con3B.Name ="Con3B";
+		FormulaData Con3C =IF(SMA1>SMA5&SMA5>SMA2&SMA2>SMA4&SMA4>SMA3, 3,0); Con3C.Name ="Con3C";
+		FormulaData Con3D =IF(SMA1>SMA3&SMA3>SMA5&SMA5>SMA4&SMA4>SMA2, 3,0); Con3D.Name ="Con3D";
+		FormulaData Con3E =IF(SMA3>SMA2&SMA2>SMA4&SMA4>SMA1&SMA1>SMA5, 3,0); Con3E.Name ="Con3E";
+		FormulaData Con3F =IF(SMA1>SMA4&SMA4>SMA3&SMA3>SMA5&SMA5>SMA2, 3,0); Con3F.Name ="Con3F";
+		FormulaData Con3G =IF(SMA2>SMA4&SMA4>SMA1&SMA1>SMA5&SMA5>SMA3, 3,0); Con3G.Name ="Con3G";
+		FormulaData Con3H =IF(SMA2>SMA4&SMA4>SMA3&SMA3>SMA1&SMA1>SMA5, 3,0); Con3H.Name ="Con3H";
+		FormulaData Con3I =IF(SMA4>SMA1&SMA1>SMA3&SMA3>SMA2&SMA2>SMA5, 3,0); Con3I.Name ="Con3I";
+		FormulaData Con3J =IF(SMA4>SMA2&SMA2>SMA1&SMA1>SMA3&SMA3>SMA5, 3,0); Con3J.Name ="Con3J";
+		FormulaData P3 =Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J; P3.Name ="P3";
+		FormulaData Con2A =IF(SMA2>SMA5&SMA5>SMA1&SMA1>SMA3&SMA3>SMA4, 2,0); Con2A.Name ="Con2A";
+		FormulaData Con2B =IF(SMA2>SMA3&SMA3>SMA5&SMA5>SMA1&SMA1>SMA4, 2,0); Con2B.Name ="Con2B";
+		FormulaData Con2C =IF(SMA3>SMA1&SMA1>SMA4&SMA4>SMA5&SMA5>SMA2, 2,0); Con2C.Name ="Con2C";
+		FormulaData Con2D =IF(SMA1>SMA4&SMA4>SMA5&SMA5>SMA2&SMA2>SMA3, 2,0); Con2D.Name ="Con2D";
+		FormulaData Con2E =IF(SMA3>SMA4&SMA4>SMA1&SMA1>SMA2&SMA2>SMA5, 2,0); Con2E.Name ="Con2E";
+		FormulaData Con2F =IF(SMA4>SMA1&SMA1>SMA2&SMA2>SMA5&SMA5>SMA3, 2,0); Con2F.Name ="Con2F";
+		FormulaData P2 =Con2A+Con2B+Con2C+Con2D+Con2E+Con2F; P2.Name ="P2";
+		FormulaData Con1A =IF(SMA3>SMA2&SMA2>SMA5&SMA5>SMA1&SMA1>SMA4, 1,0); Con1A.Name ="Con1A";
+		FormulaData Con1B =IF(SMA1>SMA5&SMA5>SMA3&SMA3>SMA4&SMA4>SMA2, 1,0); Con1B.Name ="Con1B";
+		FormulaData Con1C =IF(SMA2>SMA5&SMA5>SMA1&SMA1>SMA4&SMA4>SMA3, 1,0); Con1C.Name ="Con1C";
+		FormulaData Con1D =IF(SMA3>SMA1&SMA1>SMA5&SMA5>SMA4&SMA4>SMA2, 1,0); Con1D.Name ="Con1D";
+		FormulaData Con1E =IF(SMA1>SMA5&SMA5>SMA4&SMA4>SMA2&SMA2>SMA3, 1,0); Con1E.Name ="Con1E";
+		FormulaData Con1F =IF(SMA1>SMA4&SMA4>SMA5&SMA5>SMA3&SMA3>SMA2, 1,0); Con1F.Name ="Con1F";
+		FormulaData Con1G =IF(SMA3>SMA4&SMA4>SMA2&SMA2>SMA1&SMA1>SMA5, 1,0); Con1G.Name ="Con1G";
+		FormulaData Con1H =IF(SMA4>SMA2&SMA2>SMA4&SMA1>SMA5&SMA5>SMA3, 1,0); Con1H.Name ="Con1H";
+		FormulaData Con1I =IF(SMA4>SMA2&SMA2>SMA4&SMA3>SMA1&SMA1>SMA5, 1,0); Con1I.Name ="Con1I";
+		FormulaData Con1J =IF(SMA4>SMA3&SMA3>SMA1&SMA1>SMA2&SMA2>SMA5, 1,0); Con1J.Name ="Con1J";
+		FormulaData P1 =Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J; P1.Name ="P1";
+		FormulaData ConM1A =IF(SMA5>SMA1&SMA1>SMA3&SMA3>SMA2&SMA2>SMA4, -1,0); ConM1A.Name ="ConM1A";
+		FormulaData ConM1B =IF(SMA5>SMA2&SMA2>SMA1&SMA1>SMA3&SMA3>SMA4, -1,0); ConM1B.Name ="ConM1B";
+		FormulaData ConM1C =IF(SMA3>SMA5&SMA5>SMA1&SMA1>SMA2&SMA2>SMA4, -1,0); ConM1C.Name ="ConM1C";
+		FormulaData ConM1D =IF(SMA5>SMA1&SMA1>SMA2&SMA2>SMA4&SMA4>SMA3, -1,0); ConM1D.Name ="ConM1D";
+		FormulaData ConM1E =IF(SMA2>SMA3&SMA3>SMA5&SMA5>SMA4&SMA4>SMA1, -1,0); ConM1E.Name ="ConM1E";
+		FormulaData ConM1F =IF(SMA3>SMA2&SMA2>SMA4&SMA4>SMA5&SMA5>SMA1, -1,0); ConM1F.Name ="ConM1F";
+		FormulaData ConM1G =IF(SMA2>SMA4&SMA4>SMA5&SMA5>SMA1&SMA1>SMA3, -1,0); ConM1G.Name ="ConM1G";
+		FormulaData ConM1H =IF(SMA2>SMA4&SMA4>SMA3&SMA3>SMA5&SMA5>SMA1, -1,0); ConM1H.Name ="ConM1H";
+		FormulaData ConM1I =IF(SMA3>SMA4&SMA4>SMA1&SMA1>SMA5&SMA5>SMA2, -1,0); ConM1I.Name ="ConM1I";
+		FormulaData ConM1J =IF(SMA4>SMA1&SMA1>SMA5&SMA5>SMA2&SMA2>SMA3, -1,0); ConM1J.Name ="ConM1J";
+		FormulaData M1 =ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J; M1.Name ="M1";
+		FormulaData ConM2A =IF(SMA5>SMA2&SMA2>SMA1&SMA1>SMA4&SMA4>SMA3, -2,0); ConM2A.Name ="ConM2A";
+		FormulaData ConM2B =IF(SMA3>SMA5&SMA5>SMA2&SMA2>SMA1&SMA1>SMA4, -2,0); ConM2B.Name ="ConM2B";
+		FormulaData ConM2C =IF(SMA3>SMA2&SMA2>SMA5&SMA5>SMA4&SMA4>SMA1, -2,0); ConM2C.Name ="ConM2C";
+		FormulaData ConM2D =IF(SMA2>SMA5&SMA5>SMA4&SMA4>SMA1&SMA1>SMA3, -2,0); ConM2D.Name ="ConM2D";
+		FormulaData ConM2E =IF(SMA4>SMA1&SMA1>SMA5&SMA5>SMA3&SMA3>SMA2, -2,0); ConM2E.Name ="ConM2E";
+		FormulaData ConM2F =IF(SMA4>SMA3&SMA3>SMA1&SMA1>SMA5&SMA5>SMA2, -2,0); ConM2F.Name ="ConM2F";
+		FormulaData M2 =ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F; M2.Name ="M2";
+		FormulaData ConM3A =IF(SMA5>SMA2&SMA2>SMA3&SMA3>SMA1&SMA1>SMA4, -3,0); ConM3A.Name ="ConM3A";
+		FormulaData ConM3B =IF(SMA5>SMA3&SMA3>SMA1&SMA1>SMA2&SMA2>SMA4, -3,0); ConM3B.Name ="ConM3B";
+		FormulaData ConM3C =IF(SMA5>SMA1&SMA1>SMA3&SMA3>SMA4&SMA4>SMA2, -3,0); ConM3C.Name ="ConM3C";
+		FormulaData ConM3D =IF(SMA2>SMA5&SMA5>SMA3&SMA3>SMA4&SMA4>SMA1, -3,0); ConM3D.Name ="ConM3D";
+		FormulaData ConM3E =IF(SMA3>SMA5&SMA5>SMA1&SMA1>SMA4&SMA4>SMA2, -3,0); ConM3E.Name ="ConM3E";
+		FormulaData ConM3F =IF(SMA5>SMA1&SMA1>SMA4&SMA4>SMA2&SMA2>SMA3, -3,0); ConM3F.Name ="ConM3F";
+		FormulaData ConM3G =IF(SMA2>SMA4&SMA4>SMA5&SMA5>SMA3&SMA3>SMA1, -3,0); ConM3G.Name ="ConM3G";
+		FormulaData ConM3H =IF(SMA3>SMA4&SMA4>SMA2&SMA2>SMA5&SMA5>SMA1, -3,0); ConM3H.Name ="ConM3H";
+		FormulaData ConM3I =IF(SMA4>SMA2&SMA2>SMA5&SMA5>SMA1&SMA1>SMA3, -3,0); ConM3I.Name ="ConM3I";
+		FormulaData ConM3J =IF(SMA4>SMA2&SMA2>SMA3&SMA3>SMA5&SMA5>SMA1, -3,0); ConM3J.Name ="ConM3J";
+		FormulaData M3 =ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J; M3.Name ="M3";
+		FormulaData ConM4A =IF(SMA5>SMA3&SMA3>SMA2&SMA2>SMA1&SMA1>SMA4, -4,0); ConM4A.Name ="ConM4A";
+		FormulaData ConM4B =IF(SMA5>SMA1&SMA1>SMA4&SMA4>SMA3&SMA3>SMA2, -4,0); ConM4B.Name ="ConM4B";
+		FormulaData ConM4C =IF(SMA2>SMA5&SMA5>SMA4&SMA4>SMA3&SMA3>SMA1, -4,0); ConM4C.Name ="ConM4C";
+		FormulaData ConM4D =IF(SMA4>SMA3&SMA3>SMA2&SMA2>SMA5&SMA5>SMA1, -4,0); ConM4D.Name ="ConM4D";
+		FormulaData M4 =ConM4A+ConM4B+ConM4C+ConM4D; M4.Name ="M4";
+		FormulaData ConM5A =IF(SMA5>SMA3&SMA3>SMA1&SMA1>SMA4&SMA4>SMA2, -5,0); ConM5A.Name ="ConM5A";
+		FormulaData ConM5B =IF(SMA3>SMA5&SMA5>SMA2&SMA2>SMA4&SMA4>SMA1, -5,0); ConM5B.Name ="ConM5B";
+		FormulaData ConM5C =IF(SMA5>SMA2&SMA2>SMA4&SMA4>SMA1&SMA1>SMA3, -5,0); ConM5C.Name ="ConM5C";
+		FormulaData ConM5D =IF(SMA3>SMA4&SMA4>SMA5&SMA5>SMA1&SMA1>SMA2, -5,0); ConM5D.Name ="ConM5D";
+		FormulaData ConM5E =IF(SMA4>SMA5&SMA5>SMA1&SMA1>SMA2&SMA2>SMA3, -5,0); ConM5E.Name ="ConM5E";
+		FormulaData ConM5F =IF(SMA4>SMA2&SMA2>SMA5&SMA5>SMA3&SMA3>SMA1, -5,0); ConM5F.Name ="ConM5F";
+		FormulaData M5 =ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F; M5.Name ="M5";
+		FormulaData ConM6A =IF(SMA5>SMA2&SMA2>SMA3&SMA3>SMA4&SMA4>SMA1, -6,0); ConM6A.Name ="ConM6A";
+		FormulaData ConM6B =IF(SMA3>SMA5&SMA5>SMA4&SMA4>SMA1&SMA1>SMA2, -6,0); ConM6B.Name ="ConM6B";
+		FormulaData ConM6C =IF(SMA3>SMA4&SMA4>SMA5&SMA5>SMA2&SMA2>SMA1, -6,0); ConM6C.Name ="ConM6C";
+		FormulaData ConM6D =IF(SMA5>SMA4&SMA4>SMA1&SMA1>SMA2&SMA2>SMA3, -6,0); ConM6D.Name ="ConM6D";
+		FormulaData ConM6E =IF(SMA4>SMA5&SMA5>SMA1&SMA1>SMA3&SMA3>SMA2, -6,0); ConM6E.Name ="ConM6E";
+		FormulaData ConM6F =IF(SMA4>SMA3&SMA3>SMA5&SMA5>SMA1&SMA1>SMA2, -6,0); ConM6F.Name ="ConM6F";
+		FormulaData M6 =ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F; M6.Name ="M6";
+		FormulaData ConM7A =IF(SMA5>SMA3&SMA3>SMA2&SMA2>SMA4&SMA4>SMA1, -7,0); ConM7A.Name ="ConM7A";
+		FormulaData ConM7B =IF(SMA5>SMA2&SMA2>SMA4&SMA4>SMA3&SMA3>SMA1, -7,0); ConM7B.Name ="ConM7B";
+		FormulaData ConM7C =IF(SMA3>SMA5&SMA5>SMA4&SMA4>SMA2&SMA2>SMA1, -7,0); ConM7C.Name ="ConM7C";
+		FormulaData ConM7D =IF(SMA5>SMA4&SMA4>SMA1&SMA1>SMA3&SMA3>SMA2, -7,0); ConM7D.Name ="ConM7D";
+		FormulaData ConM7E =IF(SMA5>SMA4&SMA4>SMA2&SMA2>SMA1&SMA1>SMA3, -7,0); ConM7E.Name ="ConM7E";
+		FormulaData ConM7F =IF(SMA4>SMA3&SMA3>SMA5&SMA5>SMA2&SMA2>SMA1, -7,0); ConM7F.Name ="ConM7F";
+		FormulaData M7 =ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F; M7.Name ="M7";
+		FormulaData ConM8A =IF(SMA5>SMA3&SMA3>SMA4&SMA4>SMA1&SMA1>SMA2, -8,0); ConM8A.Name ="ConM8A";
+		FormulaData ConM8B =IF(SMA4>SMA5&SMA5>SMA2&SMA2>SMA3&SMA3>SMA1, -8,0); ConM8B.Name ="ConM8B";
+		FormulaData ConM8C =IF(SMA4>SMA5&SMA5>SMA3&SMA3>SMA1&SMA1>SMA2, -8,0); ConM8C.Name ="ConM8C";
+		FormulaData M8 =ConM8A+ConM8B+ConM8C; M8.Name ="M8";
+		FormulaData ConM9A =IF(SMA5>SMA3&SMA3>SMA4&SMA4>SMA2&SMA2>SMA1, -9,0); ConM9A.Name ="ConM9A";
+		FormulaData ConM9B =IF(SMA5>SMA4&SMA4>SMA2&SMA2>SMA3&SMA3>SMA1, -9,0); ConM9B.Name ="ConM9B";
+		FormulaData ConM9C =IF(SMA5>SMA4&SMA4>SMA3&SMA3>SMA1&SMA1>SMA2, -9,0); ConM9C.Name ="ConM9C";
+		FormulaData ConM9D =IF(SMA4>SMA5&SMA5>SMA3&SMA3>SMA2&SMA2>SMA1, -9,0); ConM9D.Name ="ConM9D";
+		FormulaData M9 =ConM9A+ConM9B+ConM9C+ConM9D; M9.Name ="M9";
+		FormulaData M10 =IF(SMA5>SMA4&SMA4>SMA3&SMA3>SMA2&SMA2>SMA1, -10,0); M10.Name ="M10";
+		// Total carries the single matching ordering weight. Positive values mean close sits
+		// toward the top of the five lines, and 10 is close > Tenkan > Kijun > SenkouA > SenkouB.
+		FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1; Total.Name="Total" ; Total.SetAttrs("Width2,ColorBlack");
+		// RT is the ordering score one bar back.
+		FormulaData RT =REF(Total,1); RT.Name="RT"; RT.SetAttrs("width2,ColorBlue");
+		#endregion
+		#region CLOUDTR
+		// AVTR and SD are the mean and standard deviation of the two-bar high-low range over 20
+		// bars. They set the spacing of the seven cloud lines.
+		FormulaData AVTR= MA(HHV(H, 2) - LLV(L, 2), 20); AVTR.Name="AVTR";
+		FormulaData  SD= STD(HHV(H, 2) - LLV(L, 2), 20); SD.Name="SD";
+		// Example: with H 50, AVTR 2 and SD 0.5, the term is 50 - 2 - 1.5 = 46.5, and BLV7 is the
+		// highest such value over 20 bars. The multiplier steps from -3 to +3 SD across BLV7 to
+		// BLV1, and BrV mirrors this above the lows.
+		FormulaData BLV7= HHV(H - AVTR - 3 * SD, 20);  BLV7.Name="BLV7";
+		FormulaData BrV7= LLV(L + AVTR + 3 * SD, 20); BrV7.Name="BrV7";
+		FormulaData BLV6= HHV(H - AVTR - 2 * SD, 20);  BLV6.Name="BLV6";
+		FormulaData BrV6= LLV(L + AVTR + 2 * SD, 20); BrV6.Name="BrV6";
+		FormulaData BLV5= HHV(H - AVTR - SD, 20);  BLV5.Name="BLV5";
+		FormulaData BrV5= LLV(L + AVTR + SD, 20); BrV5.Name="BrV5";
+		FormulaData BLV4= HHV(H - AVTR, 20);  BLV4.Name="BLV4";
+		FormulaData BrV4= LLV(L + AVTR, 20); BrV4.Name="BrV4";
+		FormulaData BLV3= HHV(H - AVTR + SD, 20);  BLV3.Name="BLV3";
+		FormulaData BrV3= LLV(L + AVTR - SD, 20); BrV3.Name="BrV3";
+		FormulaData BLV2= HHV(H - AVTR + 2 * SD, 20);  BLV2.Name="BLV2";
+		FormulaData BrV2= LLV(L + AVTR - 2 * SD, 20); BrV2.Name="BrV2";
+		FormulaData BLV1= HHV(H - AVTR + 3 * SD, 20);  BLV1.Name="BLV1";
+		FormulaData BrV1= LLV(L + AVTR - 3 * SD, 20); BrV1.Name="BrV1";
+		// Total >= 0 puts zero on the bullish side. Ties and unlisted orderings therefore draw the
+		// clouds from the BLV lines below price instead of the BrV lines above it.
+		FormulaData Val7 = IF(Total >= 0, BLV7, BrV7); Val7.Name="Val7";Val7.SetAttrs("ColorBlack");
+		FormulaData Val6 = IF(Total >= 0, BLV6, BrV6); Val6.Name="Val6";Val6.SetAttrs("ColorBlue");
+		FormulaData Val5 = IF(Total >= 0, BLV5, BrV5); Val5.Name="Val5";Val5.SetAttrs("ColorCyan");
+		FormulaData Val4 = IF(Total >= 0, BLV4, BrV4); Val4.Name="Val4"; Val4.SetAttrs("ColorRed");
+		FormulaData Val3 = IF(Total >= 0, BLV3, BrV3); Val3.Name="Val3"; Val3.SetAttrs("ColorGreen");
+		FormulaData Val2 = IF(Total >= 0, BLV2, BrV2); Val2.Name="Val2"; Val2.SetAttrs("ColorLime");
+		FormulaData Val1 = IF(Total >= 0, BLV1, BrV1); Val1.Name="Val1"; Val1.SetAttrs("ColorGold");
+		// Each fill spans two adjacent Val lines. Both ends follow the same Total test, so a band
+		// flips side as a whole.
+		FormulaData FR1= FILLRGN(1, Val1, Val2) ; FR1.SetAttrs("Brush#45FFD700");
+		FormulaData FR2= FILLRGN(1, Val2, Val3) ; FR2.SetAttrs("Brush#55ADFF2F");
+		FormulaData FR3= FILLRGN(1, Val3, Val4) ; FR3.SetAttrs("Brush#35008000");
+		FormulaData FR4= FILLRGN(1, Val4, Val5) ; FR4.SetAttrs("Brush#30FF0000");
+		FormulaData FR5= FILLRGN(1, Val5, Val6) ; FR5.SetAttrs("Brush#2000FFFF");
+		FormulaData FR6= FILLRGN(1, Val6, Val7) ; FR6.SetAttrs("Brush#30D3D3D3");
+		SETTEXTVISIBLE(Val7, false);
+		SETTEXTVISIBLE(Val6, false);
+		SETTEXTVISIBLE(Val5, false);
+		SETTEXTVISIBLE(Val4, false);
+		SETTEXTVISIBLE(Val3, false);
+		SETTEXTVISIBLE(Val2, false);
+		SETTEXTVISIBLE(Val1, false);
+		#endregion
+		#region Trend
+		// DD is the 3-bar typical-price average, shifted one bar, and DD1 is DD one bar later
+		// still. The pair forms the pivot ribbon.
+		FormulaData  DD= REF(MA((H + L + C) / 3,3), 1); DD.Name="DD"; DD.SetAttrs("Width2,ColorDarkGreen");
+		FormulaData  DD1= REF(DD,1); DD1.Name="DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");
+		FormulaData WD= REF(MA((H + L + C) / 3,15), 1); WD.Name="WD"; WD.SetAttrs("Width3,ColorRed");
+		FormulaData PLmx=MAX(DD,DD1); PLmx.Name="PLmx";
+		FormulaData PLmn=MIN(DD,DD1); PLmn.Name="PLmn";
+		SETTEXTVISIBLE(DD, false);
+		SETTEXTVISIBLE(DD1, false);
+		SETTEXTVISIBLE(WD, false);
+		// The ribbon is filled one way while DD rises above DD1 and the other way while it falls
+		// below. On bars where DD equals DD1 neither fill applies.
+		FormulaData FCLD=FILLRGN((DD>DD1),DD,DD1); FCLD.SetAttrs("Brush#5000FF00");
+		FormulaData FRED=FILLRGN((DD<DD1),DD,DD1); FRED.SetAttrs("Brush#80008000");
+		// Bp compares the recent n-bar high with the low of the n bars before that window; Sp is
+		// the mirror. Each of Ttf1 to Ttf20 repeats this with n stepping by 3, from 3 to 60.
+		FormulaData  Bp1= HHV(H, 3)-REF(LLV(L, 3), 3);  Bp1.Name="Bp1";
+		FormulaData  Sp1= REF(HHV(H, 3), 3)-LLV(L, 3);  Sp1.Name="Sp1";
+		// Example: Bp 6 and Sp 2 give (6-2)/(0.5*8)*100 = 100. Equal Bp and Sp give 0, which A1 to
+		// A20 count as non-negative.
+		FormulaData  Ttf1=(Bp1-Sp1)/(0.5*(Bp1+Sp1))*100; Ttf1.Name="Ttf1";
+		FormulaData  Bp2= HHV(H, 6)-REF(LLV(L, 6), 6);  Bp2.Name="Bp2";
+		FormulaData  Sp2= REF(HHV(H, 6), 6)-LLV(L, 6);  Sp2.Name="Sp2";
+		FormulaData  Ttf2=(Bp2-Sp2)/(0.5*(Bp2+Sp2))*100; Ttf2.Name="Ttf2";
+		FormulaData  Bp3= HHV(H, 9)-REF(LLV(L, 9), 9);  Bp3.Name="Bp3";
+		FormulaData  Sp3= REF(HHV(H, 9), 9)-LLV(L, 9);  Sp3.Name="Sp3";
+		FormulaData  Ttf3=(Bp3-Sp3)/(0.5*(Bp3+Sp3))*100; Ttf3.Name="Ttf3";
+		FormulaData Bp4= HHV(H, 12)-REF(LLV(L, 12), 12);  Bp4.Name="Bp4";
+		FormulaData  Sp4= REF(HHV(H, 12), 12)-LLV(L, 12);  Sp4.Name="Sp4";
+		FormulaData  Ttf4=(Bp4-Sp4)/(0.5*(Bp4+Sp4))*100; Ttf4.Name="Ttf4";
+		FormulaData bp5= HHV(H, 15)-REF(LLV(L, 15), 15); bp5.Name="bp5";
+		FormulaData  sp5= REF(HHV(H, 15), 15)-LLV(L, 15); sp5.Name="sp5";
+		FormulaData  ttf5=(bp5-sp5)/(0.5*(bp5+sp5))*100; ttf5.Name="ttf5";
+		FormulaData bp6= HHV(H, 18)-REF(LLV(L, 18), 18); bp6.Name="bp6";
+		FormulaData  sp6= REF(HHV(H, 18), 18)-LLV(L, 18); sp6.Name="sp6";
+		FormulaData  ttf6=(bp6-sp6)/(0.5*(bp6+sp6))*100; ttf6.Name="ttf6";
+		FormulaData bp7= HHV(H, 21)-REF(LLV(L, 21), 21); bp7.Name="bp7";
+		FormulaData  sp7= REF(HHV(H, 21), 21)-LLV(L, 21); sp7.Name="sp7";
+		FormulaData  ttf7=(bp7-sp7)/(0.5*(bp7+sp7))*100; ttf7.Name="ttf7";
+		FormulaData bp8= HHV(H, 24)-REF(LLV(L, 24), 24); bp8.Name="bp8";
+		FormulaData  sp8= REF(HHV(H, 24), 24)-LLV(L, 24); sp8.Name="sp8";
+		FormulaData  ttf8=(bp8-sp8)/(0.5*(bp8+sp8))*100; ttf8.Name="ttf8";
+		FormulaData  bp9= HHV(H, 27)-REF(LLV(L, 27), 27); bp9.Name="bp9";
+		FormulaData  sp9= REF(HHV(H, 27), 27)-LLV(L, 27); sp9.Name="sp9";
+		FormulaData  ttf9=(bp9-sp9)/(0.5*(bp9+sp9))*100; ttf9.Name="ttf9";
+		FormulaData bp10= HHV(H, 30)-REF(LLV(L, 30), 30); bp10.Name="bp10";
+		FormulaData  sp10= REF(HHV(H, 30), 30)-LLV(L, 30); sp10.Name="sp10";
+		FormulaData  ttf10=(bp10-sp10)/(0.5*(bp10+sp10))*100; ttf10.Name="ttf10";
+		FormulaData Bp11= HHV(H, 33)-REF(LLV(L, 33), 33); Bp11.Name="Bp11";
+		FormulaData  Sp11= REF(HHV(H, 33), 33)-LLV(L, 33); Sp11.Name="Sp11";
+		FormulaData  Ttf11=(Bp11-Sp11)/(0.5*(Bp11+Sp11))*100; Ttf11.Name="Ttf11";
+		FormulaData Bp12= HHV(H, 36)-REF(LLV(L, 36), 36); Bp12.Name="Bp12";
+		FormulaData  Sp12= REF(HHV(H, 36), 36)-LLV(L, 36); Sp12.Name="Sp12";
+		FormulaData  Ttf12=(Bp12-Sp12)/(0.5*(Bp12+Sp12))*100; Ttf12.Name="Ttf12";
+		FormulaData Bp13= HHV(H, 39)-REF(LLV(L, 39), 39); Bp13.Name="Bp13";
+		FormulaData  Sp13= REF(HHV(H, 39), 39)-LLV(L, 39); Sp13.Name="Sp13";
+		FormulaData  Ttf13=(Bp13-Sp13)/(0.5*(Bp13+Sp13))*100; Ttf13.Name="Ttf13";
+		FormulaData Bp14= HHV(H, 42)-REF(LLV(L, 42), 42); Bp14.Name="Bp14";
+		FormulaData  Sp14= REF(HHV(H, 42), 42)-LLV(L, 42); Sp14.Name="Sp14";
+		FormulaData  Ttf14=(Bp14-Sp14)/(0.5*(Bp14+Sp14))*100; Ttf14.Name="Ttf14";
+		FormulaData  Bp15= HHV(H, 45)-REF(LLV(L, 45), 45); Bp15.Name="Bp15";
+		FormulaData  Sp15= REF(HHV(H, 45), 45)-LLV(L, 45); Sp15.Name="Sp15";
+		FormulaData  Ttf15=(Bp15-Sp15)/(0.5*(Bp15+Sp15))*100; Ttf15.Name="Ttf15";
+		FormulaData Bp16= HHV(H, 48)-REF(LLV(L, 48), 48); Bp16.Name="Bp16";
+		FormulaData  Sp16= REF(HHV(H, 48), 48)-LLV(L, 48); Sp16.Name="Sp16";
+		FormulaData  Ttf16=(Bp16-Sp16)/(0.5*(Bp16+Sp16))*100; Ttf16.Name="Ttf16";
+		FormulaData Bp17= HHV(H, 51)-REF(LLV(L, 51), 51); Bp17.Name="Bp17";
+		FormulaData  Sp17= REF(HHV(H, 51), 51)-LLV(L, 51); Sp17.Name="Sp17";
+		FormulaData  Ttf17=(Bp17-Sp17)/(0.5*(Bp17+Sp17))*100; Ttf17.Name="Ttf17";
+		FormulaData Bp18= HHV(H, 54)-REF(LLV(L, 54), 54); Bp18.Name="Bp18";
+		FormulaData  Sp18= REF(HHV(H, 54), 54)-LLV(L, 54); Sp18.Name="Sp18";
+		FormulaData Ttf18=(Bp18-Sp18)/(0.5*(Bp18+Sp18))*100; Ttf18.Name="Ttf18";
+		FormulaData Bp19= HHV(H, 57)-REF(LLV(L, 57), 57); Bp19.Name="Bp19";
+		FormulaData  Sp19= REF(HHV(H, 57), 57)-LLV(L, 57); Sp19.Name="Sp19";
+		FormulaData  Ttf19=(Bp19-Sp19)/(0.5*(Bp19+Sp19))*100; Ttf19.Name="Ttf19";
+		FormulaData  Bp20= HHV(H, 60)-REF(LLV(L, 60), 60); Bp20.Name="Bp20";
+		FormulaData  Sp20= REF(HHV(H, 60), 60)-LLV(L, 60); Sp20.Name="Sp20";
+		FormulaData  Ttf20=(Bp20-Sp20)/(0.5*(Bp20+Sp20))*100; Ttf20.Name="Ttf20";
+		FormulaData A1=IF(Ttf1>=0,1,0); A1.Name="A1";
+		FormulaData A2=IF(Ttf2>=0,1,0); A2.Name="A2";
+		FormulaData A3=IF(Ttf3>=0,1,0); A3.Name="A3";
+		FormulaData A4=IF(Ttf4>=0,1,0); A4.Name="A4";
+		FormulaData A5=IF(ttf5>=0,1,0); A5.Name="A5";
+		FormulaData A6=IF(ttf6>=0,1,0); A6.Name="A6";
+		FormulaData A7=IF(ttf7>=0,1,0); A7.Name="A7";
+		FormulaData A8=IF(ttf8>=0,1,0); A8.Name="A8";
+		FormulaData A9=IF(ttf9>=0,1,0); A9.Name="A9";
+		FormulaData A10=IF(ttf10>=0,1,0); A10.Name="A10";
+		FormulaData A11=IF(Ttf11>=0,1,0); A11.Name="A11";
+		FormulaData A12=IF(Ttf12>=0,1,0); A12.Name="A12";
+		FormulaData A13=IF(Ttf13>=0,1,0); A13.Name="A13";
+		FormulaData A14=IF(Ttf14>=0,1,0); A14.Name="A14";
+		FormulaData A15=IF(Ttf15>=0,1,0); A15.Name="A15";
+		FormulaData A16=IF(Ttf16>=0,1,0); A16.Name="A16";
+		FormulaData A17=IF(Ttf17>=0,1,0); A17.Name="A17";
+		FormulaData A18=IF(Ttf18>=0,1,0); A18.Name="A18";
+		FormulaData A19=IF(Ttf19>=0,1,0); A19.Name="A19";
+		FormulaData A20=IF(Ttf20>=0,1,0); A20.Name="A20";
+		// This reassignment replaces the ordering score. Val1 to Val7 were already built from the
+		// ordering score above, so only the AA series see this count of non-negative Ttf values (0
+		// to 20).
+		Total =  A1  +  A2  +  A3  +  A4  +  A5  +  A6  +  A7  +  A8  +  A9  +  A10  +  A11  +  A12  +  A13  +  A14  +  A15  +  A16  +  A17  +  A18  +  A19  +  A20;    Total.Name="Total" ; Total.SetAttrs("Width3,ColorBlack"); 
+		// TotalA is the 5-bar average of the trend-trigger count.
+		FormulaData TotalA= MA(Total,5);  TotalA.Name="TotalA"; TotalA.SetAttrs("Width3,ColorRed");  
+		// A close equal to the previous close counts as up. Up closes use a white or hollow brush
+		// and down closes use a filled brush of the same colour.
+		FormulaData  Closeup= CLOSE>=REF(CLOSE,1); Closeup.Name="Closeup"; 
+		FormulaData CloseDn= CLOSE<REF(CLOSE,1); CloseDn.Name="CloseDn";
+		// DALDARA picks the bar-colour signal. 1 compares the trend-trigger count with the previous
+		// bar, 2 to 21 read A1 to A20 (DALDARA minus one), 22 uses the pivot ribbon and 23 uses
+		// Tenkan/Kijun. For 0 every AA series is NaN and no bar is recoloured. AA1 to AA4 test
+		// Total as reassigned in the Trend region (0 to 20), not the ordering score used by the
+		// clouds.
+		FormulaData AA1=IF(DALDARA==1 & Total<REF(Total,1) & Closeup,STOCK,IF(DALDARA==2 & A1==0 & Closeup,STOCK,IF(DALDARA==3 & A2==0 & Closeup,STOCK,IF(DALDARA==4 & A3==0 & Closeup,STOCK,IF(DALDARA==5 & A4==0 & Closeup,STOCK,IF(DALDARA==6 & A5==0 & Closeup,STOCK,IF(DALDARA==7 & A6==0 & Closeup,STOCK,IF(DALDARA==8 & A7==0 & Closeup,STOCK,IF(DALDARA==9 & A8==0 & Closeup,STOCK,IF(DALDARA==10 & A9==0 & Closeup,STOCK,IF(DALDARA==11 & A10==0 & Closeup,STOCK,IF(DALDARA==12 & A11==0 & Closeup,STOCK,IF(DALDARA==13 & A12==0 & Closeup,STOCK,IF(DALDARA==14 & A13==0 & Closeup,STOCK,IF(DALDARA==15 & A14==0 & Closeup,STOCK,IF(DALDARA==16 & A15==0 & Closeup,STOCK,IF(DALDARA==17 & A16==0 & Closeup,STOCK,IF(DALDARA==18 & A17==0 & Closeup,STOCK,IF(DALDARA==19 & A18==0 & Closeup,STOCK,IF(DALDARA==20 & A19==0 & Closeup,STOCK,IF(DALDARA==21 & A20==0 & Closeup,STOCK,double.NaN)))))))))))))))))))));   AA1.Name="AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");  
+		FormulaData AA2=IF(DALDARA==1 & Total<REF(Total,1) & CloseDn,STOCK,IF(DALDARA==2 & A1==0 & CloseDn,STOCK,IF(DALDARA==3 & A2==0 & CloseDn,STOCK,IF(DALDARA==4 & A3==0 & CloseDn,STOCK,IF(DALDARA==5 & A4==0 & CloseDn,STOCK,IF(DALDARA==6 & A5==0 & CloseDn,STOCK,IF(DALDARA==7 & A6==0 & CloseDn,STOCK,IF(DALDARA==8 & A7==0 & CloseDn,STOCK,IF(DALDARA==9 & A8==0 & CloseDn,STOCK,IF(DALDARA==10 & A9==0 & CloseDn,STOCK,IF(DALDARA==11 & A10==0 & CloseDn,STOCK,IF(DALDARA==12 & A11==0 & CloseDn,STOCK,IF(DALDARA==13 & A12==0 & CloseDn,STOCK,IF(DALDARA==14 & A13==0 & CloseDn,STOCK,IF(DALDARA==15 & A14==0 & CloseDn,STOCK,IF(DALDARA==16 & A15==0 & CloseDn,STOCK,IF(DALDARA==17 & A16==0 & CloseDn,STOCK,IF(DALDARA==18 & A17==0 & CloseDn,STOCK,IF(DALDARA==19 & A18==0 & CloseDn,STOCK,IF(DALDARA==20 & A19==0 & CloseDn,STOCK,IF(DALDARA==21 & A20==0 & CloseDn,STOCK,double.NaN)))))))))))))))))))));  AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");  
+		FormulaData AA3=IF(DALDARA==1 & Total>=REF(Total,1) & Closeup,STOCK,IF(DALDARA==2 & A1==1 & Closeup,STOCK,IF(DALDARA==3 & A2==1 & Closeup,STOCK,IF(DALDARA==4 & A3==1 & Closeup,STOCK,IF(DALDARA==5 & A4==1 & Closeup,STOCK,IF(DALDARA==6 & A5==1 & Closeup,STOCK,IF(DALDARA==7 & A6==1 & Closeup,STOCK,IF(DALDARA==8 & A7==1 & Closeup,STOCK,IF(DALDARA==9 & A8==1 & Closeup,STOCK,IF(DALDARA==10 & A9==1 & Closeup,STOCK,IF(DALDARA==11 & A10==1 & Closeup,STOCK,IF(DALDARA==12 & A11==1 & Closeup,STOCK,IF(DALDARA==13 & A12==1 & Closeup,STOCK,IF(DALDARA==14 & A13==1 & Closeup,STOCK,IF(DALDARA==15 & A14==1 & Closeup,STOCK,IF(DALDARA==16 & A15==1 & Closeup,STOCK,IF(DALDARA==17 & A16==1 & Closeup,STOCK,IF(DALDARA==18 & A17==1 & Closeup,STOCK,IF(DALDARA==19 & A18==1 & Closeup,STOCK,IF(DALDARA==20 & A19==1 & Closeup,STOCK,IF(DALDARA==21 & A20==1 & Closeup,STOCK,double.NaN)))))))))))))))))))));  AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");  
+		FormulaData AA4=IF(DALDARA==1 & Total>=REF(Total,1) & CloseDn,STOCK,IF(DALDARA==2 & A1==1 & CloseDn,STOCK,IF(DALDARA==3 & A2==1 & CloseDn,STOCK,IF(DALDARA==4 & A3==1 & CloseDn,STOCK,IF(DALDARA==5 & A4==1 & CloseDn,STOCK,IF(DALDARA==6 & A5==1 & CloseDn,STOCK,IF(DALDARA==7 & A6==1 & CloseDn,STOCK,IF(DALDARA==8 & A7==1 & CloseDn,STOCK,IF(DALDARA==9 & A8==1 & CloseDn,STOCK,IF(DALDARA==10 & A9==1 & CloseDn,STOCK,IF(DALDARA==11 & A10==1 & CloseDn,STOCK,IF(DALDARA==12 & A11==1 & CloseDn,STOCK,IF(DALDARA==13 & A12==1 & CloseDn,STOCK,IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,IF(DALDARA==21 & A20==1 & CloseDn,STOCK,double.NaN))))))))))))))))))))); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");  
+		// With DALDARA 22, a close exactly on PLmn matches none of AA5 to AA10 while PLmn < PLmx, so
+		// that bar keeps its default colour.
+		FormulaData AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");  
+		FormulaData AA6=IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");  
+		FormulaData AA7=IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK, double.NaN); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");  
+		FormulaData AA8=IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK, double.NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");  
+		// AA9 and AA10 need close strictly between PLmn and PLmx, which is gold. At or above PLmx
+		// it is blue, and below PLmn it is red.
+		FormulaData AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK, double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");  
+		FormulaData AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK, double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");  
+		// With DALDARA 23, a close exactly on MnTK is likewise uncoloured while Tenkan and Kijun
+		// differ. When they are equal, a close at or above them falls to AA13 or AA14.
+		FormulaData AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK, double.NaN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");  
+		FormulaData AA12=IF(DALDARA==23 & CLOSE<MnTK & CloseDn,STOCK, double.NaN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");  
+		FormulaData AA13=IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK, double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");  
+		FormulaData AA14=IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK, double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");  
+		FormulaData AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK, double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");  
+		FormulaData AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK, double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
+		SETTEXTVISIBLE(AA1, false);
+		SETTEXTVISIBLE(AA2, false);
+		SETTEXTVISIBLE(AA3, false);
+		SETTEXTVISIBLE(AA4, false);
+		SETTEXTVISIBLE(AA5, false);
+		SETTEXTVISIBLE(AA6, false);
+		SETTEXTVISIBLE(AA7, false);
+		SETTEXTVISIBLE(AA8, false);
+		SETTEXTVISIBLE(AA9, false);
+		SETTEXTVISIBLE(AA10, false);
+		SETTEXTVISIBLE(AA11, false);
+		SETTEXTVISIBLE(AA12, false);
+		SETTEXTVISIBLE(AA13, false);
+		SETTEXTVISIBLE(AA14, false);
+		SETTEXTVISIBLE(AA15, false);
+		SETTEXTVISIBLE(AA16, false);
+		#endregion
+		// Only the series listed here are drawn. Tenkan, Kijun, the Senkou lines and both Total
+		// series are computed but not returned. Each fill follows the lines it spans.
+		return new FormulaPackage(new FormulaData[] { MID,HL,LL,HL2,LL2,
+			Val7,Val6,Val5,Val4,Val3,Val2,Val1,FR1,FR2,FR3,FR4,FR5,FR6,
+			DD,DD1,WD,FCLD,FRED,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");      
+	}
+
+		public override string LongName
+		{
+			get { return "Clouds";}
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

@@ -1,0 +1,577 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// This chart formula draws BBN-period bands, seven trend-scored stop levels with shaded zones,
+    /// short pivot averages, and bar colouring selected by DALDARA.
+    /// </summary>
+    [UserCategory("HK")]
+    public
+        class DALDARA_HK_PS_10_Day_Range_Switch_w_ICDevStop_BB60_PL_Dots : FormulaBase
+    {
+        public double BBN;
+        public double TENKANPERIOD;
+        public double KIJUNPERIOD;
+        public double CHIKOU_PLT;
+        public double PZ1;
+        public double PZ2;
+        public double DALDARA;
+
+        public DALDARA_HK_PS_10_Day_Range_Switch_w_ICDevStop_BB60_PL_Dots()
+        {
+            // Every parameter is declared IntType and given a name, default, minimum and maximum
+            // in that order. The public fields above carry the same names in upper case.
+            AddParam("BBN", "60", "10", "100", "", FormulaParamType.IntType);
+            AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.IntType);
+            AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.IntType);
+            AddParam("Chikou_Plt", "0", "0", "100", "", FormulaParamType.IntType);
+            AddParam("Pz1", "1", ".8", "3", "",
+                     FormulaParamType.IntType);
+            AddParam("Pz2", "2", "1.8", "4", "",
+                     FormulaParamType.IntType);
+            AddParam("DALDARA", "1", "0", "3", "", FormulaParamType.IntType);
+
+
+        }
+
+
+        public
+            override string LongName
+        {
+            get { return "Bands"; }
+        }
+
+        public
+            override string Description
+        {
+            get { return ""; }
+        }
+
+
+        /// <summary>
+        /// Run builds every series from DP. Only the series listed in the returned package are
+        /// drawn, in the listed order.
+        /// </summary>
+        public
+            override FormulaPackage Run(IDataProvider DP)
+        {
+            // DataProvider must be set before any H, L, C or STOCK series is read below.
+            DataProvider = DP;
+
+            #region 上下轨计算
+
+            // The typical price (H+L+C)/3 is averaged over BBN bars and shifted back one bar, so
+            // the band on a bar uses only completed earlier bars.
+            FormulaData MID = REF(MA((H + L + C) / 3.0, BBN), 1.0);
+            MID.Name = "MID";
+            MID.SetAttrs("Width3,ColorBlue");
+
+            // The band half-width is PZ1 times the population standard deviation of the close over
+            // BBN bars. With MID at 100, deviation at 2, PZ1 at 1 and PZ2 at 2, the result is HL
+            // 102, LL 98, HL2 104 and LL2 96. The deviation is not shifted, so it includes the
+            // current bar, unlike MID.
+            FormulaData HL = MID + PZ1 * STDP(CLOSE, BBN);
+            HL.Name = "HL";
+            HL.SetAttrs("Width2,ColorBlack");
+
+            FormulaData LL = MID - PZ1 * STDP(CLOSE, BBN);
+            LL.Name = "LL";
+            LL.SetAttrs("Width2,ColorBlack");
+
+            FormulaData HL2 = MID + PZ2 * STDP(CLOSE, BBN);
+            HL2.Name = "HL2";
+            HL2.SetAttrs("Width2,ColorBlack");
+
+            FormulaData LL2 = MID - PZ2 * STDP(CLOSE, BBN);
+            LL2.Name = "LL2";
+            LL2.SetAttrs("Width2,ColorBlack");
+
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+
+            #endregion
+
+
+            #region 指标计算
+
+            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2.0;
+            Tenkan.Name = "Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+
+            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2.0;
+            Kijun.Name = "Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+
+
+            // Chikou is NaN unless CHIKOU_PLT is nonzero. Otherwise it is the close offset by
+            // minus KIJUNPERIOD bars.
+            FormulaData Chikou = IF((CHIKOU_PLT == 0), NaN, REF(C, -KIJUNPERIOD));
+            Chikou.Name = "Chikou";
+            Chikou.SetAttrs("ColorBlack");
+
+            // Both Senkou lines are shifted forward-in-time by KIJUNPERIOD. SenkouB uses a window
+            // of twice KIJUNPERIOD, so 52 bars at the default setting.
+            FormulaData SenkouA = REF((Tenkan + Kijun) / 2.0, KIJUNPERIOD);
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+
+            FormulaData SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2.0, KIJUNPERIOD);
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
+
+            // MnTK and MxTK bound the Tenkan-Kijun zone that DALDARA mode 3 uses to colour bars.
+            FormulaData
+                MnTK = MIN(Tenkan, Kijun);
+            MnTK.Name = "MnTK";
+
+            FormulaData
+                MxTK = MAX(Tenkan, Kijun);
+            MxTK.Name = "MxTK";
+
+            FormulaData
+                BLTK = (Tenkan >= Kijun);
+            BLTK.Name = "BLTK";
+
+            FormulaData
+                BRTK = (Tenkan < Kijun);
+            BRTK.Name = "BRTK";
+
+            // SMA1 to SMA5 are the close, Tenkan, Kijun, SenkouA and SenkouB in that order. The
+            // scoring table depends on this mapping. Clones keep the new names from renaming the
+            // plotted originals.
+            FormulaData
+                SMA1 = CLOSE;
+            SMA1.Name = "SMA1";
+            FormulaData
+                SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2.Name = "SMA2";
+            FormulaData
+                SMA3 = (FormulaData)Kijun.Clone();
+            SMA3.Name = "SMA3";
+            FormulaData
+                SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4.Name = "SMA4";
+            FormulaData
+                SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5.Name = "SMA5";
+
+
+            #region 10 PointStopping
+            // Each term scores one strict ordering of the five lines, from the highest value to
+            // the lowest. Close > Tenkan > Kijun > SenkouA > SenkouB scores 10, and the full
+            // reverse scores -10 further down. Comparisons are strict, so any two equal lines make
+            // every term false and Total comes out 0.
+            FormulaData P10 = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5),10,0); P10.Name = "P10";
+
+            FormulaData Con9A = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4), 9, 0); Con9A.Name = "Con9A";
+            FormulaData Con9B = IF((SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5), 9, 0); Con9B.Name = "Con9B";
+            FormulaData Con9C = IF((SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5), 9, 0); Con9C.Name = "Con9C";
+            FormulaData Con9D = IF((SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5), 9, 0); Con9D.Name = "Con9D";
+            FormulaData P9 = Con9A + Con9B + Con9C + Con9D; P9.Name = "P9";
+
+            FormulaData Con8A = IF((SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4), 8, 0); Con8A.Name = "Con8A";
+            FormulaData Con8B = IF((SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4), 8, 0); Con8B.Name = "Con8B";
+            FormulaData Con8C = IF((SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5), 8, 0); Con8C.Name = "Con8C";
+            FormulaData P8 = Con8A + Con8B + Con8C; P8.Name = "P8";
+
+            FormulaData Con7A = IF((SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4), 7, 0); Con7A.Name = "Con7A";
+            FormulaData Con7B = IF((SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5), 7, 0); Con7B.Name = "Con7B";
+            FormulaData Con7C = IF((SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5), 7, 0); Con7C.Name = "Con7C";
+            FormulaData Con7D = IF((SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3), 7, 0); Con7D.Name = "Con7D";
+            FormulaData Con7E = IF((SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5), 7, 0); Con7E.Name = "Con7E";
+            FormulaData Con7F = IF((SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5), 7, 0); Con7F.Name = "Con7F";
+            FormulaData P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F; P7.Name = "P7";
+
+            FormulaData Con6A = IF((SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4), 6, 0); Con6A.Name = "Con6A";
+            FormulaData Con6B = IF((SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4), 6, 0); Con6B.Name = "Con6B";
+            FormulaData Con6C = IF((SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4), 6, 0); Con6C.Name = "Con6C";
+            FormulaData Con6D = IF((SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5), 6, 0); Con6D.Name = "Con6D";
+            FormulaData Con6E = IF((SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3), 6, 0); Con6E.Name = "Con6E";
+            FormulaData Con6F = IF((SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5), 6, 0); Con6F.Name = "Con6F";
+            FormulaData Con6G = IF((SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3), 6, 0); Con6G.Name = "Con6G";
+            FormulaData P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G; P6.Name = "P6";
+
+            FormulaData Con5A = IF((SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4), 5, 0); Con5A.Name = "Con5A";
+            FormulaData Con5B = IF((SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4), 5, 0); Con5B.Name = "Con5B";
+            FormulaData Con5C = IF((SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3), 5, 0); Con5C.Name = "Con5C";
+            FormulaData Con5D = IF((SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5), 5, 0); Con5D.Name = "Con5D";
+            FormulaData Con5E = IF((SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3), 5, 0); Con5E.Name = "Con5E";
+            FormulaData Con5F = IF((SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5), 5, 0); Con5F.Name = "Con5F";
+            FormulaData P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F; P5.Name = "P5";
+
+            FormulaData Con4A = IF((SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4), 4, 0); Con4A.Name = "Con4A";
+            FormulaData Con4B = IF((SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2), 4, 0); Con4B.Name = "Con4B";
+            FormulaData Con4C = IF((SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5), 4, 0); Con4C.Name = "Con4C";
+            FormulaData Con4D = IF((SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5), 4, 0); Con4D.Name = "Con4D";
+            FormulaData P4 = Con4A + Con4B + Con4C + Con4D; P4.Name = "P4";
+
+            FormulaData Con3A = IF((SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4), 3, 0); Con3A.Name = "Con3A";
+            FormulaData Con3B = IF((SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4), 3, 0); Con3B.Name = "Con3B";
+            FormulaData Con3C = IF((SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3), 3, 0); Con3C.Name = "Con3C";
+            FormulaData Con3D = IF((SMA1 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2), 3, 0); Con3D.Name = "Con3D";
+            FormulaData Con3E = IF((SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5), 3, 0); Con3E.Name = "Con3E";
+            FormulaData Con3F = IF((SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2), 3, 0); Con3F.Name = "Con3F";
+            FormulaData Con3G = IF((SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3), 3, 0); Con3G.Name = "Con3G";
+            FormulaData Con3H = IF((SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5), 3, 0); Con3H.Name = "Con3H";
+            FormulaData Con3I = IF((SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5), 3, 0); Con3I.Name = "Con3I";
+            FormulaData Con3J = IF((SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA5), 3, 0); Con3J.Name = "Con3J";
+            FormulaData P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J; P3.Name = "P3";
+
+            FormulaData Con2A = IF((SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4), 2, 0); Con2A.Name = "Con2A";
+            FormulaData Con2B = IF((SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4), 2, 0); Con2B.Name = "Con2B";
+            FormulaData Con2C = IF((SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2), 2, 0); Con2C.Name = "Con2C";
+            FormulaData Con2D = IF((SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3), 2, 0); Con2D.Name = "Con2D";
+            FormulaData Con2E = IF((SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5), 2, 0); Con2E.Name = "Con2E";
+            FormulaData Con2F = IF((SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3), 2, 0); Con2F.Name = "Con2F";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F; P2.Name = "P2";
+
+            FormulaData Con1A = IF((SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4), 1, 0); Con1A.Name = "Con1A";
+            FormulaData Con1B = IF((SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2), 1, 0); Con1B.Name = "Con1B";
+            FormulaData Con1C = IF((SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3), 1, 0); Con1C.Name = "Con1C";
+            FormulaData Con1D = IF((SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2), 1, 0); Con1D.Name = "Con1D";
+            FormulaData Con1E = IF((SMA1 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3), 1, 0); Con1E.Name = "Con1E";
+            FormulaData Con1F = IF((SMA1 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2), 1, 0); Con1F.Name = "Con1F";
+            FormulaData Con1G = IF((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5), 1, 0); Con1G.Name = "Con1G";
+            FormulaData Con1H = IF((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA1 > SMA5) & (SMA5 > SMA3), 1, 0); Con1H.Name = "Con1H";
+            FormulaData Con1I = IF((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA3 > SMA1) & (SMA1 > SMA5), 1, 0); Con1I.Name = "Con1I";
+            FormulaData Con1J = IF((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5), 1, 0); Con1J.Name = "Con1J";
+            FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name = "P1";
+
+            FormulaData ConM1A = IF((SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4), -1, 0); ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF((SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4), -1, 0); ConM1B.Name = "ConM1B";
+            FormulaData ConM1C = IF((SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4), -1, 0); ConM1C.Name = "ConM1C";
+            FormulaData ConM1D = IF((SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3), -1, 0); ConM1D.Name = "ConM1D";
+            FormulaData ConM1E = IF((SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1), -1, 0); ConM1E.Name = "ConM1E";
+            FormulaData ConM1F = IF((SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1), -1, 0); ConM1F.Name = "ConM1F";
+            FormulaData ConM1G = IF((SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3), -1, 0); ConM1G.Name = "ConM1G";
+            FormulaData ConM1H = IF((SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1), -1, 0); ConM1H.Name = "ConM1H";
+            FormulaData ConM1I = IF((SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2), -1, 0); ConM1I.Name = "ConM1I";
+            FormulaData ConM1J = IF((SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3), -1, 0); ConM1J.Name = "ConM1J";
+            FormulaData M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J; M1.Name = "M1";
+
+            FormulaData ConM2A = IF((SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3), -2, 0); ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF((SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4), -2, 0); ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF((SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1), -2, 0); ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF((SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3), -2, 0); ConM2D.Name = "ConM2D";
+            FormulaData ConM2E = IF((SMA4 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2), -2, 0); ConM2E.Name = "ConM2E";
+            FormulaData ConM2F = IF((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA2), -2, 0); ConM2F.Name = "ConM2F";
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F; M2.Name = "M2";
+
+            FormulaData ConM3A = IF((SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4), -3, 0); ConM3A.Name = "ConM3A";
+            FormulaData ConM3B = IF((SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4), -3, 0); ConM3B.Name = "ConM3B";
+            FormulaData ConM3C = IF((SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2), -3, 0); ConM3C.Name = "ConM3C";
+            FormulaData ConM3D = IF((SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1), -3, 0); ConM3D.Name = "ConM3D";
+            FormulaData ConM3E = IF((SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2), -3, 0); ConM3E.Name = "ConM3E";
+            FormulaData ConM3F = IF((SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3), -3, 0); ConM3F.Name = "ConM3F";
+            FormulaData ConM3G = IF((SMA2 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1), -3, 0); ConM3G.Name = "ConM3G";
+            FormulaData ConM3H = IF((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1), -3, 0); ConM3H.Name = "ConM3H";
+            FormulaData ConM3I = IF((SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3), -3, 0); ConM3I.Name = "ConM3I";
+            FormulaData ConM3J = IF((SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1), -3, 0); ConM3J.Name = "ConM3J";
+            FormulaData M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J; M3.Name = "M3";
+
+            FormulaData ConM4A = IF((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4), -4, 0); ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF((SMA5 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2), -4, 0); ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF((SMA2 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1), -4, 0); ConM4C.Name = "ConM4C";
+            FormulaData ConM4D = IF((SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA1), -4, 0); ConM4D.Name = "ConM4D";
+            FormulaData M4 = ConM4A + ConM4B + ConM4C + ConM4D; M4.Name = "M4";
+
+            FormulaData ConM5A = IF((SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA2), -5, 0); ConM5A.Name = "ConM5A";
+            FormulaData ConM5B = IF((SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -5, 0); ConM5B.Name = "ConM5B";
+            FormulaData ConM5C = IF((SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3), -5, 0); ConM5C.Name = "ConM5C";
+            FormulaData ConM5D = IF((SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -5, 0); ConM5D.Name = "ConM5D";
+            FormulaData ConM5E = IF((SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3), -5, 0); ConM5E.Name = "ConM5E";
+            FormulaData ConM5F = IF((SMA4 > SMA2) & (SMA2 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1), -5, 0); ConM5F.Name = "ConM5F";
+            FormulaData M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F; M5.Name = "M5";
+
+            FormulaData ConM6A = IF((SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1), -6, 0); ConM6A.Name = "ConM6A";
+            FormulaData ConM6B = IF((SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2), -6, 0); ConM6B.Name = "ConM6B";
+            FormulaData ConM6C = IF((SMA3 > SMA4) & (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1), -6, 0); ConM6C.Name = "ConM6C";
+            FormulaData ConM6D = IF((SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3), -6, 0); ConM6D.Name = "ConM6D";
+            FormulaData ConM6E = IF((SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -6, 0); ConM6E.Name = "ConM6E";
+            FormulaData ConM6F = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -6, 0); ConM6F.Name = "ConM6F";
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F; M6.Name = "M6";
+
+            FormulaData ConM7A = IF((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -7, 0); ConM7A.Name = "ConM7A";
+            FormulaData ConM7B = IF((SMA5 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1), -7, 0); ConM7B.Name = "ConM7B";
+            FormulaData ConM7C = IF((SMA3 > SMA5) & (SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1), -7, 0); ConM7C.Name = "ConM7C";
+            FormulaData ConM7D = IF((SMA5 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -7, 0); ConM7D.Name = "ConM7D";
+            FormulaData ConM7E = IF((SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3), -7, 0); ConM7E.Name = "ConM7E";
+            FormulaData ConM7F = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1), -7, 0); ConM7F.Name = "ConM7F";
+            FormulaData M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F; M7.Name = "M7";
+
+            FormulaData ConM8A = IF((SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2), -8, 0); ConM8A.Name = "ConM8A";
+            FormulaData ConM8B = IF((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -8, 0); ConM8B.Name = "ConM8B";
+            FormulaData ConM8C = IF((SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2), -8, 0); ConM8C.Name = "ConM8C";
+            FormulaData M8 = ConM8A + ConM8B + ConM8C; M8.Name = "M8";
+
+            FormulaData ConM9A = IF((SMA5 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1), -9, 0); ConM9A.Name = "ConM9A";
+            FormulaData ConM9B = IF((SMA5 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -9, 0); ConM9B.Name = "ConM9B";
+            FormulaData ConM9C = IF((SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2), -9, 0); ConM9C.Name = "ConM9C";
+            FormulaData ConM9D = IF((SMA4 > SMA5) & (SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1), -9, 0); ConM9D.Name = "ConM9D";
+            FormulaData M9 = ConM9A + ConM9B + ConM9C + ConM9D; M9.Name = "M9";
+
+            FormulaData M10 = IF((SMA5 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1), -10, 0); M10.Name = "M10";
+
+
+
+
+            #endregion
+
+
+            // The sum carries the score of whichever listed ordering the bar matches, and 0 if
+            // none match. Bars where the shifted Senkou lines are still undefined leave every
+            // comparison false, so Total is also 0 there.
+            FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            FormulaData RT = REF(Total, 1);
+            RT.Name = "RT";
+            RT.SetAttrs("width2,ColorBlue");
+
+            // AVTR averages the two-bar range, from the highest high to the lowest low over the
+            // current and previous bar, across 20 bars. SD is the standard deviation of that same
+            // range. Both need 20 bars of two-bar ranges before they settle.
+            FormulaData AVTR = MA((HHV(H, 2) - LLV(L, 2)), 20);
+            AVTR.Name = "AVTR";
+
+            FormulaData SD = STD((HHV(H, 2) - LLV(L, 2)), 20);
+            SD.Name = "SD";
+
+
+            // BLV levels are 20-bar highs of the high minus AVTR minus k SD, with k running from 3
+            // for level 7 down to -3 for level 1. For example, with H at 50, AVTR at 2 and SD at
+            // 0.5, the levels are 46.5 for BLV7, 48 for BLV4 and 49.5 for BLV1. The steps are
+            // spaced exactly one SD apart, so the bands collapse onto one line whenever SD is 0.
+            FormulaData BLV7 = HHV(H - AVTR - 3 * SD, 20);
+            BLV7.Name = "BLV7";
+
+            // BrV levels mirror BLV: 20-bar lows of the low plus AVTR plus k SD. With L at 40,
+            // AVTR at 2 and SD at 0.5, the levels are 43.5 for BrV7, 42 for BrV4 and 40.5 for
+            // BrV1.
+            FormulaData BrV7 = LLV(L + AVTR + 3 * SD, 20);
+            BrV7.Name = "BrV7";
+
+            FormulaData BLV6 = HHV(H - AVTR - 2 * SD, 20);
+            BLV6.Name = "BLV6";
+
+            FormulaData BrV6 = LLV(L + AVTR + 2 * SD, 20);
+            BrV6.Name = "BrV6";
+
+            FormulaData BLV5 = HHV(H - AVTR - 1 * SD, 20);
+            BLV5.Name = "BLV5";
+
+            FormulaData BrV5 = LLV(L + AVTR + 1 * SD, 20);
+            BrV5.Name = "BrV5";
+
+
+            FormulaData BLV4 = HHV(H - AVTR, 20);
+            BLV4.Name = "BLV4";
+
+            FormulaData BrV4 = LLV(L + AVTR, 20);
+            BrV4.Name = "BrV4";
+
+            FormulaData BLV3 = HHV(H - AVTR + 1 * SD, 20);
+            BLV3.Name = "BLV3";
+
+            FormulaData BrV3 = LLV(L + AVTR - 1 * SD, 20);
+            BrV3.Name = "BrV3";
+
+            FormulaData BLV2 = HHV(H - AVTR + 2 * SD, 20);
+            BLV2.Name = "BLV2";
+
+            FormulaData BrV2 = LLV(L + AVTR - 2 * SD, 20);
+            BrV2.Name = "BrV2";
+
+            FormulaData BLV1 = HHV(H - AVTR + 3 * SD, 20);
+            BLV1.Name = "BLV1";
+
+            FormulaData BrV1 = LLV(L + AVTR - 3 * SD, 20);
+            BrV1.Name = "BrV1";
+
+
+            // Total of zero or more selects the BLV levels and a negative Total selects the BrV
+            // levels. Because of that, a score of 0 from ties or undefined early bars is drawn on
+            // the BLV side.
+            FormulaData Val7 = IF((Total >= 0), BLV7, BrV7);
+            Val7.Name = "Val7";
+            Val7.SetAttrs("ColorBlack");
+
+            FormulaData Val6 = IF((Total >= 0), BLV6, BrV6);
+            Val6.Name = "Val6";
+            Val6.SetAttrs("ColorBlue");
+
+            FormulaData Val5 = IF((Total >= 0), BLV5, BrV5);
+            Val5.Name = "Val5";
+            Val5.SetAttrs("ColorCyan");
+
+            FormulaData Val4 = IF((Total >= 0), BLV4, BrV4);
+            Val4.Name = "Val4";
+            Val4.SetAttrs("ColorRed");
+
+            FormulaData Val3 = IF((Total >= 0), BLV3, BrV3);
+            Val3.Name = "Val3";
+            Val3.SetAttrs("ColorGreen");
+
+            FormulaData Val2 = IF((Total >= 0), BLV2, BrV2);
+            Val2.Name = "Val2";
+            Val2.SetAttrs("ColorLime");
+
+            FormulaData Val1 = IF((Total >= 0), BLV1, BrV1);
+            Val1.Name = "Val1";
+            Val1.SetAttrs("ColorGold");
+
+            // The fill condition is the constant 1, so every adjacent pair of Val lines is always
+            // shaded. The Val lines must stay in this order for the colours to line up as zones 7
+            // through 2.
+            FormulaData Lvl7 = FILLRGN((FormulaData)1, Val1, Val2);
+            Lvl7.SetAttrs("Brush#45FFD700");
+
+            FormulaData Lvl6 = FILLRGN((FormulaData)1, Val2, Val3);
+            Lvl6.SetAttrs("Brush#55ADFF2F");
+
+            FormulaData Lvl5 = FILLRGN((FormulaData)1, Val3, Val4);
+            Lvl5.SetAttrs("Brush#35008000");
+
+            FormulaData Lvl4 = FILLRGN((FormulaData)1, Val4, Val5);
+            Lvl4.SetAttrs("Brush#30FF0000");
+
+            FormulaData Lvl3 = FILLRGN((FormulaData)1, Val5, Val6);
+            Lvl3.SetAttrs("Brush#2000FFFF");
+
+            FormulaData Lvl2 = FILLRGN((FormulaData)1, Val6, Val7);
+            Lvl2.SetAttrs("Brush#30D3D3D3");
+
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+
+            // DD is the 3-bar typical price average shifted back one bar, and DD1 is the value one
+            // bar before that. PLmx and PLmn are the larger and smaller of the two. WD is the same
+            // average over 15 bars.
+            FormulaData DD = REF(MA((H + L + C) / 3.0, 3), 1.0);
+            DD.Name = "DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+
+            FormulaData DD1 = REF(DD, 1);
+            DD1.Name = "DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+
+            FormulaData WD = REF(MA((H + L + C) / 3.0, 15), 1.0);
+            WD.Name = "WD";
+            WD.SetAttrs("Width3,ColorRed");
+
+            FormulaData PLmx = MAX(DD, DD1);
+            PLmx.Name = "PLmx";
+
+            FormulaData PLmn = MIN(DD, DD1);
+            PLmn.Name = "PLmn";
+
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+
+            // Green shading appears only where DD and DD1 differ. The lighter brush is used when
+            // DD is rising and the darker brush when it is falling. Equal values get no fill.
+            FormulaData brushhhz = FILLRGN((DD > DD1), DD, DD1);
+            brushhhz.SetAttrs("Brush#5000FF00");
+
+            FormulaData brushllz = FILLRGN((DD < DD1), DD, DD1);
+            brushllz.SetAttrs("Brush#80008000");
+
+
+
+            // D17 is a trailing level. Both nested MAX and MIN chains span the current bar and the
+            // nine before it, so they give 10-bar extremes. If the close is above the previous
+            // bar's 10-bar high, D17 becomes the 10-bar low; otherwise it stays at the 10-bar
+            // high. D18 below mirrors this for the downside.
+            FormulaData D17 = IF((C > REF(MAX(H, MAX(REF(H, 1), MAX(REF(H, 2), MAX(REF(H, 3), MAX(REF(H, 4), MAX(REF(H, 5), MAX(REF(H, 6), MAX(REF(H, 7), MAX(REF(H, 8), REF(H, 9)))))))))), 1)), MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), MIN(REF(L, 3), MIN(REF(L, 4), MIN(REF(L, 5), MIN(REF(L, 6), MIN(REF(L, 7), MIN(REF(L, 8), REF(L, 9)))))))))), MAX(H, MAX(REF(H, 1), MAX(REF(H, 2), MAX(REF(H, 3), MAX(REF(H, 4), MAX(REF(H, 5), MAX(REF(H, 6), MAX(REF(H, 7), MAX(REF(H, 8), REF(H, 9))))))))))); D17.Name = "D17";
+            // When the close breaks below the previous bar's 10-bar low, D18 becomes the 10-bar
+            // high; otherwise it is the 10-bar low.
+            FormulaData D18 = IF((C < REF(MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), MIN(REF(L, 3), MIN(REF(L, 4), MIN(REF(L, 5), MIN(REF(L, 6), MIN(REF(L, 7), MIN(REF(L, 8), REF(L, 9)))))))))), 1)), MAX(H, MAX(REF(H, 1), MAX(REF(H, 2), MAX(REF(H, 3), MAX(REF(H, 4), MAX(REF(H, 5), MAX(REF(H, 6), MAX(REF(H, 7), MAX(REF(H, 8), REF(H, 9)))))))))), MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), MIN(REF(L, 3), MIN(REF(L, 4), MIN(REF(L, 5), MIN(REF(L, 6), MIN(REF(L, 7), MIN(REF(L, 8), REF(L, 9))))))))))); D18.Name = "D18";
+            FormulaData A10 = CROSS(C, D17); A10.Name = "A10";
+            FormulaData B10 = CROSS(D18, C); B10.Name = "B10";
+            // Long10 holds while the last upward cross of D17 is more recent than the last
+            // downward cross of D18. Short10 is the reverse. When both counts are equal, for
+            // example before either cross has happened, both are false and DALDARA mode 1 colours no
+            // bar.
+            FormulaData Long10 = BARSSINCE(A10) < BARSSINCE(B10); Long10.Name = "Long10"; Long10.SetAttrs("ColorGreen");
+            FormulaData Short10 = BARSSINCE(A10) > BARSSINCE(B10); Short10.Name = "Short10"; Short10.SetAttrs("ColorRed");
+            // An unchanged close counts as up. Up bars get a white body and down bars a filled
+            // body in the rule colour.
+            FormulaData Closeup = CLOSE >= REF(CLOSE, 1); Closeup.Name = "Closeup";
+            FormulaData CloseDn = CLOSE < REF(CLOSE, 1); CloseDn.Name = "CloseDn";
+
+            #endregion
+
+            #region MONOSTOCK
+
+            // DALDARA selects the colouring rule: 1 uses the 10-bar switch, 2 uses the PLmn/PLmx zone,
+            // and 3 uses the Tenkan/Kijun zone. Any other value, including 0, leaves every AA
+            // series NaN, so no bars are recoloured.
+            FormulaData AA1 = IF((DALDARA == 1) & (Short10 == 1) & Closeup, STOCK, NaN); AA1.Name = "AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            FormulaData AA2 = IF((DALDARA == 1) & (Short10 == 1) & CloseDn, STOCK, NaN); AA2.Name = "AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+            FormulaData AA3 = IF((DALDARA == 1) & (Long10 == 1) & Closeup, STOCK, NaN); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA4 = IF((DALDARA == 1) & (Long10 == 1) & CloseDn, STOCK, NaN); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+
+            // Mode 2 splits bars into three groups: below PLmn, at or above PLmx, and strictly
+            // between the two. A close exactly equal to PLmn while still below PLmx matches none
+            // of the three groups.
+            FormulaData AA5 = IF((DALDARA == 2) & (CLOSE < PLmn) & Closeup, STOCK, NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            FormulaData AA6 = IF((DALDARA == 2) & (CLOSE < PLmn) & CloseDn, STOCK, NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA7 = IF((DALDARA == 2) & (CLOSE >= PLmx) & Closeup, STOCK, NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA8 = IF((DALDARA == 2) & (CLOSE >= PLmx) & CloseDn, STOCK, NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA9 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // Mode 3 uses the same three-way split against MnTK and MxTK. A close exactly equal to
+            // MnTK while still below MxTK is left uncoloured.
+            FormulaData AA11 = IF((DALDARA == 3) & (CLOSE < MnTK) & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+            FormulaData AA12 = IF((DALDARA == 3) & (CLOSE < MnTK) & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            FormulaData AA13 = IF((DALDARA == 3) & (CLOSE >= MxTK) & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+            FormulaData AA14 = IF((DALDARA == 3) & (CLOSE >= MxTK) & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            FormulaData AA15 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+            #endregion
+
+
+            // Fill series follow their Val lines, and the AA bar series come last so they draw
+            // over the price bars.
+            return new FormulaPackage(new FormulaData[] {
+                MID, HL, LL, HL2, LL2,
+                Val7, Val6, Val5, Val4, Val3, Val2, Val1, Lvl7, Lvl6, Lvl5, Lvl4, Lvl3, Lvl2,
+                DD, DD1, WD, brushhhz, brushllz, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+        }
+    }
+}

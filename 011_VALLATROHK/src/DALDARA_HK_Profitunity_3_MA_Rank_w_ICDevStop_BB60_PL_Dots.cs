@@ -1,0 +1,677 @@
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Listed in the host's LANDERA category. Run builds every plotted series from the current
+    /// data provider.
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+    public class DALDARA_HK_Profitunity_3_MA_Rank_w_ICDevStop_BB60_PL_Dots : JalveVel.Edge.Scripting.FormulaBase
+    {
+        public double BBN = 0;
+        public double TENKANPERIOD = 0;
+        public double KIJUNPERIOD = 0;
+        public double CHIKOU_PLT = 0;
+        public double PZ1 = 0;
+        public double PZ2 = 0;
+        public double DALDARA = 0;
+        /// <summary>
+        /// Each parameter is registered as name, default, minimum, maximum. The fields above are
+        /// filled from these by name.
+        /// </summary>
+        public DALDARA_HK_Profitunity_3_MA_Rank_w_ICDevStop_BB60_PL_Dots() : base()
+        {
+            AddParam("BBN", "60", "10", "100", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            AddParam("TenkanPeriod", "9", "0", "100", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            AddParam("KijunPeriod", "26", "0", "100", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            AddParam("Chikou_Plt", "0", "0", "100", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            // Pz1 and Pz2 are standard-deviation multipliers for the inner and outer bands.
+            // Example: MID=100 and a stdev of 2 give HL=102 and HL2=104 with the defaults.
+            AddParam("Pz1", "1", ".8", "3", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            AddParam("Pz2", "2", "1.8", "4", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+            // DALDARA chooses the bar-colouring rule, 1 to 4. Any other value in the 0..4 range leaves
+            // every AA series NaN.
+            AddParam("DALDARA", "1", "0", "4", "", JalveVel.Edge.Scripting.FormulaParamType.AES_NUMBER);
+        }
+        public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            DataProvider = DP;
+            // Typical price (H+L+C)/3 averaged over BBN bars, then shifted back one bar, so the
+            // centre line never includes the bar being drawn.
+            var MID = REF(MA((H + L + C) / 3, BBN), 1);
+            MID.Name = "MID";
+            MID.SetAttrs("Width3,ColorBlue");
+            // STDP is the population standard deviation of the close over BBN bars. The bands are
+            // symmetric about MID.
+            var HL = MID + (PZ1 * STDP(CLOSE, BBN));
+            HL.Name = "HL";
+            HL.SetAttrs("Width2,ColorBlack");
+            var LL = MID - (PZ1 * STDP(CLOSE, BBN));
+            LL.Name = "LL";
+            LL.SetAttrs("Width2,ColorBlack");
+            var HL2 = MID + (PZ2 * STDP(CLOSE, BBN));
+            HL2.Name = "HL2";
+            HL2.SetAttrs("Width2,ColorBlack");
+            var LL2 = MID - (PZ2 * STDP(CLOSE, BBN));
+            LL2.Name = "LL2";
+            LL2.SetAttrs("Width2,ColorBlack");
+            // The band lines stay drawn. Only their value text is suppressed.
+            SETTEXTVISIBLE(MID, false);
+            SETTEXTVISIBLE(HL, false);
+            SETTEXTVISIBLE(LL, false);
+            SETTEXTVISIBLE(HL2, false);
+            SETTEXTVISIBLE(LL2, false);
+            // Tenkan and Kijun are midpoints of the high/low range over their periods. Example:
+            // with a high of 12 and a low of 8 over 9 bars, Tenkan is 10.
+            var Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2;
+            Tenkan.Name = "Tenkan";
+            Tenkan.SetAttrs("ColorCyan");
+            var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2;
+            Kijun.Name = "Kijun";
+            Kijun.SetAttrs("ColorMagenta");
+            // A zero Chikou_Plt leaves the whole series NaN, so nothing is drawn. Any other value
+            // plots the close with a negative offset of KijunPeriod bars.
+            var Chikou = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD));
+            Chikou.Name = "Chikou";
+            Chikou.SetAttrs("ColorBlack");
+            // Both Senkou lines are offset by KijunPeriod bars. With the defaults, a SenkouA value
+            // comes from Tenkan and Kijun of 26 bars earlier.
+            var SenkouA = REF((Tenkan + Kijun) / 2, KIJUNPERIOD);
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
+            // SenkouB takes the midpoint of the high and low over 2*KijunPeriod bars. That is 52
+            // bars with the defaults, before the shift.
+            var SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
+            // MnTK and MxTK bound the Tenkan/Kijun band used by colouring mode 4, whichever of the
+            // two is higher.
+            var MnTK = MIN(Tenkan, Kijun);
+            MnTK.Name = "MnTK";
+            var MxTK = MAX(Tenkan, Kijun);
+            MxTK.Name = "MxTK";
+            // BLTK and BRTK are computed here but not read anywhere below.
+            var BLTK = Tenkan >= Kijun;
+            BLTK.Name = "BLTK";
+            var BRTK = Tenkan < Kijun;
+            BRTK.Name = "BRTK";
+            var SMA1 = CLOSE;
+            SMA1.Name = "SMA1";
+            // The copies carry their own Name. Renaming them as SMA2..SMA5 therefore leaves the
+            // Tenkan, Kijun and Senkou series under their own names.
+            var SMA2 = (JalveVel.Edge.Scripting.FormulaData)Tenkan.Clone();
+            SMA2.Name = "SMA2";
+            var SMA3 = (JalveVel.Edge.Scripting.FormulaData)Kijun.Clone();
+            SMA3.Name = "SMA3";
+            var SMA4 = (JalveVel.Edge.Scripting.FormulaData)SenkouA.Clone();
+            SMA4.Name = "SMA4";
+            var SMA5 = (JalveVel.Edge.Scripting.FormulaData)SenkouB.Clone();
+            SMA5.Name = "SMA5";
+            // The rank compares the close (SMA1) against four lines. Each Con term tests one
+            // strict ordering of SMA1..SMA5 and yields its fixed score or 0. Every comparison uses
+            // >, so equal values match no ordering and score 0.
+            var P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);
+            P10.Name = "P10";
+            var Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0);
+            Con9A.Name = "Con9A";
+            var Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9B.Name = "Con9B";
+            var Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9C.Name = "Con9C";
+            var Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0);
+            Con9D.Name = "Con9D";
+            var P9 = Con9A + Con9B + Con9C + Con9D;
+            P9.Name = "P9";
+            var Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8A.Name = "Con8A";
+            var Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8B.Name = "Con8B";
+            var Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0);
+            Con8C.Name = "Con8C";
+            var P8 = Con8A + Con8B + Con8C;
+            P8.Name = "P8";
+            var Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0);
+            Con7A.Name = "Con7A";
+            var Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7B.Name = "Con7B";
+            var Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7C.Name = "Con7C";
+            var Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0);
+            Con7D.Name = "Con7D";
+            var Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0);
+            Con7E.Name = "Con7E";
+            var Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0);
+            Con7F.Name = "Con7F";
+            var P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            P7.Name = "P7";
+            var Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0);
+            Con6A.Name = "Con6A";
+            var Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6B.Name = "Con6B";
+            var Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6C.Name = "Con6C";
+            var Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0);
+            Con6D.Name = "Con6D";
+            var Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0);
+            Con6E.Name = "Con6E";
+            var Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0);
+            Con6F.Name = "Con6F";
+            var Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0);
+            Con6G.Name = "Con6G";
+            var P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            P6.Name = "P6";
+            var Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0);
+            Con5A.Name = "Con5A";
+            var Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0);
+            Con5B.Name = "Con5B";
+            var Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0);
+            Con5C.Name = "Con5C";
+            var Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0);
+            Con5D.Name = "Con5D";
+            var Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0);
+            Con5E.Name = "Con5E";
+            var Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0);
+            Con5F.Name = "Con5F";
+            var P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            P5.Name = "P5";
+            var Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4A.Name = "Con4A";
+            var Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0);
+            Con4B.Name = "Con4B";
+            var Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0);
+            Con4C.Name = "Con4C";
+            var Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0);
+            Con4D.Name = "Con4D";
+            var P4 = Con4A + Con4B + Con4C + Con4D;
+            P4.Name = "P4";
+            var Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3A.Name = "Con3A";
+            var Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3B.Name = "Con3B";
+            var Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0);
+            Con3C.Name = "Con3C";
+            var Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0);
+            Con3D.Name = "Con3D";
+            var Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3E.Name = "Con3E";
+            var Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0);
+            Con3F.Name = "Con3F";
+            var Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0);
+            Con3G.Name = "Con3G";
+            var Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3H.Name = "Con3H";
+            var Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0);
+            Con3I.Name = "Con3I";
+            var Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
+            Con3J.Name = "Con3J";
+            var P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            P3.Name = "P3";
+            var Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0);
+            Con2A.Name = "Con2A";
+            var Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2B.Name = "Con2B";
+            var Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0);
+            Con2C.Name = "Con2C";
+            var Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2D.Name = "Con2D";
+            var Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0);
+            Con2E.Name = "Con2E";
+            var Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0);
+            Con2F.Name = "Con2F";
+            var P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            P2.Name = "P2";
+            var Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1A.Name = "Con1A";
+            var Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1B.Name = "Con1B";
+            var Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0);
+            Con1C.Name = "Con1C";
+            var Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1D.Name = "Con1D";
+            var Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0);
+            Con1E.Name = "Con1E";
+            var Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1F.Name = "Con1F";
+            var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1G.Name = "Con1G";
+            var Con1H = IF(SMA2 > SMA4 & SMA4 > SMA2 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            Con1H.Name = "Con1H";
+            var Con1I = IF(SMA2 > SMA4 & SMA4 > SMA2 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1I.Name = "Con1I";
+            var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
+            Con1J.Name = "Con1J";
+            var P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            P1.Name = "P1";
+            var ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1A.Name = "ConM1A";
+            var ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0);
+            ConM1B.Name = "ConM1B";
+            var ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1C.Name = "ConM1C";
+            var ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0);
+            ConM1D.Name = "ConM1D";
+            var ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1E.Name = "ConM1E";
+            var ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1F.Name = "ConM1F";
+            var ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0);
+            ConM1G.Name = "ConM1G";
+            var ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1H.Name = "ConM1H";
+            var ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0);
+            ConM1I.Name = "ConM1I";
+            var ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1J.Name = "ConM1J";
+            var M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            M1.Name = "M1";
+            var ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0);
+            ConM2A.Name = "ConM2A";
+            var ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0);
+            ConM2B.Name = "ConM2B";
+            var ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2C.Name = "ConM2C";
+            var ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+            var ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2E.Name = "ConM2E";
+            var ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0);
+            ConM2F.Name = "ConM2F";
+            var M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            M2.Name = "M2";
+            var ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0);
+            ConM3A.Name = "ConM3A";
+            var ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0);
+            ConM3B.Name = "ConM3B";
+            var ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3C.Name = "ConM3C";
+            var ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0);
+            ConM3D.Name = "ConM3D";
+            var ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3E.Name = "ConM3E";
+            var ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0);
+            ConM3F.Name = "ConM3F";
+            var ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0);
+            ConM3G.Name = "ConM3G";
+            var ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3H.Name = "ConM3H";
+            var ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0);
+            ConM3I.Name = "ConM3I";
+            var ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3J.Name = "ConM3J";
+            var M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            M3.Name = "M3";
+            var ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0);
+            ConM4A.Name = "ConM4A";
+            var ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0);
+            ConM4B.Name = "ConM4B";
+            var ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4C.Name = "ConM4C";
+            var ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0);
+            ConM4D.Name = "ConM4D";
+            var M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            M4.Name = "M4";
+            var ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0);
+            ConM5A.Name = "ConM5A";
+            var ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0);
+            ConM5B.Name = "ConM5B";
+            var ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0);
+            ConM5C.Name = "ConM5C";
+            var ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0);
+            ConM5D.Name = "ConM5D";
+            var ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0);
+            ConM5E.Name = "ConM5E";
+            var ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0);
+            ConM5F.Name = "ConM5F";
+            var M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            M5.Name = "M5";
+            var ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0);
+            ConM6A.Name = "ConM6A";
+            var ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6B.Name = "ConM6B";
+            var ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0);
+            ConM6C.Name = "ConM6C";
+            var ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0);
+            ConM6D.Name = "ConM6D";
+            var ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
+            ConM6E.Name = "ConM6E";
+            var ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6F.Name = "ConM6F";
+            var M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            M6.Name = "M6";
+            var ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
+            ConM7A.Name = "ConM7A";
+            var ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0);
+            ConM7B.Name = "ConM7B";
+            var ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7C.Name = "ConM7C";
+            var ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0);
+            ConM7D.Name = "ConM7D";
+            var ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0);
+            ConM7E.Name = "ConM7E";
+            var ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7F.Name = "ConM7F";
+            var M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            M7.Name = "M7";
+            var ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8A.Name = "ConM8A";
+            var ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0);
+            ConM8B.Name = "ConM8B";
+            var ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8C.Name = "ConM8C";
+            var M8 = ConM8A + ConM8B + ConM8C;
+            M8.Name = "M8";
+            var ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9A.Name = "ConM9A";
+            var ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0);
+            ConM9B.Name = "ConM9B";
+            var ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0);
+            ConM9C.Name = "ConM9C";
+            var ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9D.Name = "ConM9D";
+            var M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            M9.Name = "M9";
+            var M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0);
+            M10.Name = "M10";
+            // Sum of all groups, ranging from +10 (SMA1>SMA2>SMA3>SMA4>SMA5) to -10 (the exact
+            // reverse). A bar matching no listed ordering, for example because of a tie, totals 0.
+            var Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+
+            Total.SetAttrs("Width2,ColorBlack");
+            // The previous bar's rank. It is built and styled here but is not among the returned
+            // series.
+            var RT = REF(Total, 1);
+            RT.Name = "RT";
+            RT.SetAttrs("width2,ColorBlue");
+            // AVTR is the 20-bar mean of the two-bar range, and SD is its 20-bar standard
+            // deviation. Every stop level below is AVTR offset by a multiple of SD.
+            var AVTR = MA(HHV(H, 2) - LLV(L, 2), 20);
+            AVTR.Name = "AVTR";
+            var SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+            // The bull levels take the highest value over 20 bars of the high minus a distance.
+            // The distance shrinks from AVTR+3SD (BLV7) to AVTR-3SD (BLV1). Example: H=110,
+            // AVTR=4, SD=1 gives BLV7=103, BLV4=106 and BLV1=109 on that bar.
+            var BLV7 = HHV(H - AVTR - 3 * SD, 20);
+            BLV7.Name = "BLV7";
+            // The bear levels mirror the bull levels: the lowest value over 20 bars of the low
+            // plus the distance. BrV7 sits farthest above price and BrV1 nearest.
+            var BrV7 = LLV(L + AVTR + 3 * SD, 20);
+            BrV7.Name = "BrV7";
+            var BLV6 = HHV(H - AVTR - 2 * SD, 20);
+            BLV6.Name = "BLV6";
+            var BrV6 = LLV(L + AVTR + 2 * SD, 20);
+            BrV6.Name = "BrV6";
+            var BLV5 = HHV(H - AVTR - SD, 20);
+            BLV5.Name = "BLV5";
+            var BrV5 = LLV(L + AVTR + SD, 20);
+            BrV5.Name = "BrV5";
+            var BLV4 = HHV(H - AVTR, 20);
+            BLV4.Name = "BLV4";
+            var BrV4 = LLV(L + AVTR, 20);
+            BrV4.Name = "BrV4";
+            var BLV3 = HHV(H - AVTR + SD, 20);
+            BLV3.Name = "BLV3";
+            var BrV3 = LLV(L + AVTR - SD, 20);
+            BrV3.Name = "BrV3";
+            var BLV2 = HHV(H - AVTR + 2 * SD, 20);
+            BLV2.Name = "BLV2";
+            var BrV2 = LLV(L + AVTR - 2 * SD, 20);
+            BrV2.Name = "BrV2";
+            var BLV1 = HHV(H - AVTR + 3 * SD, 20);
+            BLV1.Name = "BLV1";
+            var BrV1 = LLV(L + AVTR - 3 * SD, 20);
+            BrV1.Name = "BrV1";
+            // This Total is still the rank above, because it is reassigned only later. A rank of
+            // exactly 0 counts as bullish and selects the BLV levels.
+            var Val7 = IF(Total >= 0, BLV7, BrV7);
+            Val7.Name = "Val7";
+            Val7.SetAttrs("ColorBlack");
+            var Val6 = IF(Total >= 0, BLV6, BrV6);
+            Val6.Name = "Val6";
+            Val6.SetAttrs("ColorBlue");
+            var Val5 = IF(Total >= 0, BLV5, BrV5);
+            Val5.Name = "Val5";
+            Val5.SetAttrs("ColorCyan");
+            var Val4 = IF(Total >= 0, BLV4, BrV4);
+            Val4.Name = "Val4";
+            Val4.SetAttrs("ColorRed");
+            var Val3 = IF(Total >= 0, BLV3, BrV3);
+            Val3.Name = "Val3";
+            Val3.SetAttrs("ColorGreen");
+            var Val2 = IF(Total >= 0, BLV2, BrV2);
+            Val2.Name = "Val2";
+            Val2.SetAttrs("ColorLime");
+            var Val1 = IF(Total >= 0, BLV1, BrV1);
+            Val1.Name = "Val1";
+            Val1.SetAttrs("ColorGold");
+            // Each fill shades the gap between two adjacent Val lines. The six bands stack from
+            // the line nearest price (Val1) out to the farthest (Val7).
+            var AGold = FILLRGN(1, Val1, Val2);
+            // Brush values are ARGB hex. The leading byte sets transparency so the layered bands
+            // stay see-through.
+            AGold.SetAttrs("Brush#45FFD700");
+            var ALime = FILLRGN(1, Val2, Val3);
+            ALime.SetAttrs("Brush#55ADFF2F");
+            var ADark = FILLRGN(1, Val3, Val4);
+            ADark.SetAttrs("Brush#35008000");
+            var ARed = FILLRGN(1, Val4, Val5);
+            ARed.SetAttrs("Brush#30FF0000");
+            var ACyan = FILLRGN(1, Val5, Val6);
+            ACyan.SetAttrs("Brush#2000FFFF");
+            var AGray = FILLRGN(1, Val6, Val7);
+            AGray.SetAttrs("Brush#30D3D3D3");
+            SETTEXTVISIBLE(Val7, false);
+            SETTEXTVISIBLE(Val6, false);
+            SETTEXTVISIBLE(Val5, false);
+            SETTEXTVISIBLE(Val4, false);
+            SETTEXTVISIBLE(Val3, false);
+            SETTEXTVISIBLE(Val2, false);
+            SETTEXTVISIBLE(Val1, false);
+            // DD is the 3-bar typical-price average shifted one bar, and DD1 is DD shifted one bar
+            // further. WD uses 15 bars with the same one-bar shift.
+            var DD = REF(MA((H + L + C) / 3, 3), 1);
+            DD.Name = "DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
+            var DD1 = REF(DD, 1);
+            DD1.Name = "DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+            var WD = REF(MA((H + L + C) / 3, 15), 1);
+            WD.Name = "WD";
+            WD.SetAttrs("Width3,ColorRed");
+            // PLmx and PLmn bound the band between DD and DD1. Bar colouring mode 3 tests the
+            // close against them.
+            var PLmx = MAX(DD, DD1);
+            PLmx.Name = "PLmx";
+            var PLmn = MIN(DD, DD1);
+            PLmn.Name = "PLmn";
+            SETTEXTVISIBLE(DD, false);
+            SETTEXTVISIBLE(DD1, false);
+            SETTEXTVISIBLE(WD, false);
+            // Green shades where DD is rising over DD1 and dark green where it is falling. Where
+            // they are equal, neither fill applies.
+            var Green = FILLRGN(DD > DD1, DD, DD1);
+            Green.SetAttrs("Brush#5000FF00");
+            var Drk_Grn = FILLRGN(DD < DD1, DD, DD1);
+            Drk_Grn.SetAttrs("Brush#80008000");
+            // Three weighted averages of the median price over 5, 13 and 34 bars form a second,
+            // smaller ranking.
+            var A1 = WMA((H + L) / 2, 5);
+            A1.Name = "A1";
+            A1.SetAttrs("ColorGreen");
+            var A2 = WMA((H + L) / 2, 13);
+            A2.Name = "A2";
+            A2.SetAttrs("ColorRed");
+            var A3 = WMA((H + L) / 2, 34);
+            A3.Name = "A3";
+            A3.SetAttrs("ColorBlue");
+            // These assignments replace the earlier rank groups P2, P1, M1 and M2 and the Total.
+            // From here on those names hold the weighted-average scores in the range -2..+2.
+            P2 = IF(A1 > A2 & A2 > A3, 2, 0);
+            P2.Name = "P2";
+            // The & binds tighter than |, so each side of the | is a full two-comparison ordering.
+            P1 = IF(A1 > A3 & A3 > A2 | A2 > A1 & A1 > A3, 1, 0);
+            P1.Name = "P1";
+            M1 = IF(A2 > A3 & A3 > A1 | A3 > A1 & A1 > A2, -1, 0);
+            M1.Name = "M1";
+            M2 = IF(A3 > A2 & A2 > A1, -2, 0);
+            M2.Name = "M2";
+            // Only one of the four terms can be nonzero for strict orderings. A tie between any of
+            // A1..A3 leaves Total at 0.
+            Total = P2 + P1 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("ColorBlack");
+
+            // An unchanged close counts as up, so it gets the hollow (white brush) body.
+            var Closeup = CLOSE >= REF(CLOSE, 1);
+            Closeup.Name = "Closeup";
+            var CloseDn = CLOSE < REF(CLOSE, 1);
+            CloseDn.Name = "CloseDn";
+
+            // Each AA series shows the bar only when its mode and conditions hold and is NaN
+            // otherwise. DALDARA selects one mode: 1 uses the sign of the weighted-average Total, 2
+            // its individual scores, 3 the DD band, and 4 the Tenkan/Kijun band. DALDARA=0 recolours
+            // nothing.
+            var AA1 = IF(DALDARA == 1 & Total < 0 & Closeup, STOCK, double.NaN);
+            AA1.Name = "AA1";
+            // The brush fills the body and COLOR sets the outline. A white brush with a coloured
+            // outline marks an up close, and a solid brush marks a down close.
+            AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA2 = IF(DALDARA == 1 & Total < 0 & CloseDn, STOCK, double.NaN);
+            AA2.Name = "AA2";
+            AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA3 = IF(DALDARA == 1 & Total > 0 & Closeup, STOCK, double.NaN);
+            AA3.Name = "AA3";
+            AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA4 = IF(DALDARA == 1 & Total > 0 & CloseDn, STOCK, double.NaN);
+            AA4.Name = "AA4";
+            AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+
+            // In mode 2 the four scores are mutually exclusive for strict orderings. A bar with
+            // tied averages matches none of them.
+            var AA5 = IF(DALDARA == 2 & M2 == -2 & Closeup, STOCK, double.NaN);
+            AA5.Name = "AA5";
+            AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,ColorDarkRed");
+
+            var AA6 = IF(DALDARA == 2 & M2 == -2 & CloseDn, STOCK, double.NaN);
+            AA6.Name = "AA6";
+            AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,ColorDarkRed");
+
+            var AA7 = IF(DALDARA == 2 & P2 == 2 & Closeup, STOCK, double.NaN);
+            AA7.Name = "AA7";
+            AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,ColorDarkGreen");
+
+            var AA8 = IF(DALDARA == 2 & P2 == 2 & CloseDn, STOCK, double.NaN);
+            AA8.Name = "AA8";
+            AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,ColorDarkGreen");
+
+            var AA9 = IF(DALDARA == 2 & M1 == -1 & Closeup, STOCK, double.NaN);
+            AA9.Name = "AA9";
+            AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,ColorRed");
+
+            var AA10 = IF(DALDARA == 2 & M1 == -1 & CloseDn, STOCK, double.NaN);
+            AA10.Name = "AA10";
+            AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,ColorRed");
+
+            var AA11 = IF(DALDARA == 2 & P1 == 1 & Closeup, STOCK, double.NaN);
+            AA11.Name = "AA11";
+            AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,Colorlime");
+
+            var AA12 = IF(DALDARA == 2 & P1 == 1 & CloseDn, STOCK, double.NaN);
+            AA12.Name = "AA12";
+            AA12.SetAttrs("width2,MONOSTOCK,BRUSHlime,Colorlime");
+
+            // In mode 3, red means the close is below the band, blue means at or above its top,
+            // and gold means strictly inside. A close exactly equal to PLmn, or inside a band
+            // where DD equals DD1, matches none of these.
+            var AA13 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
+            AA13.Name = "AA13";
+            AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA14 = IF(DALDARA == 3 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
+            AA14.Name = "AA14";
+            AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA15 = IF(DALDARA == 3 & CLOSE >= PLmx & Closeup, STOCK, double.NaN);
+            AA15.Name = "AA15";
+            AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA16 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
+            AA16.Name = "AA16";
+            AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA17 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            AA17.Name = "AA17";
+            AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA18 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            AA18.Name = "AA18";
+            AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // Mode 4 follows the same red/blue/gold rule against the lower and upper of Tenkan and
+            // Kijun. A close equal to MnTK is not recoloured.
+            var AA19 = IF(DALDARA == 4 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
+            AA19.Name = "AA19";
+            AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+            var AA20 = IF(DALDARA == 4 & CLOSE < MnTK & CloseDn, STOCK, double.NaN);
+            AA20.Name = "AA20";
+            AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+
+            var AA21 = IF(DALDARA == 4 & CLOSE >= MxTK & Closeup, STOCK, double.NaN);
+            AA21.Name = "AA21";
+            AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+            var AA22 = IF(DALDARA == 4 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
+            AA22.Name = "AA22";
+            AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+
+            var AA23 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            AA23.Name = "AA23";
+            AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+            var AA24 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            AA24.Name = "AA24";
+            AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+            // Hiding the text keeps the many overlay series out of the value labels without
+            // affecting what is drawn.
+            SETTEXTVISIBLE(AA1, false);
+            SETTEXTVISIBLE(AA2, false);
+            SETTEXTVISIBLE(AA3, false);
+            SETTEXTVISIBLE(AA4, false);
+            SETTEXTVISIBLE(AA5, false);
+            SETTEXTVISIBLE(AA6, false);
+            SETTEXTVISIBLE(AA7, false);
+            SETTEXTVISIBLE(AA8, false);
+            SETTEXTVISIBLE(AA9, false);
+            SETTEXTVISIBLE(AA10, false);
+            SETTEXTVISIBLE(AA11, false);
+            SETTEXTVISIBLE(AA12, false);
+            SETTEXTVISIBLE(AA13, false);
+            SETTEXTVISIBLE(AA14, false);
+            SETTEXTVISIBLE(AA15, false);
+            SETTEXTVISIBLE(AA16, false);
+            SETTEXTVISIBLE(AA17, false);
+            SETTEXTVISIBLE(AA18, false);
+            SETTEXTVISIBLE(AA19, false);
+            SETTEXTVISIBLE(AA20, false);
+            SETTEXTVISIBLE(AA21, false);
+            SETTEXTVISIBLE(AA22, false);
+            SETTEXTVISIBLE(AA23, false);
+            SETTEXTVISIBLE(AA24, false);
+
+
+
+            // The order in this array is the order the series are handed back for drawing. The
+            // band fills come after their Val lines, and the bar overlays come last.
+            return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1, AGold, ALime, ADark, ARed, ACyan, AGray, DD, DD1, WD, Green, Drk_Grn, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24 }, "");
+        }
+
+
+        public override string LongName { get { return "Bands"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,693 @@
+using System;
+using JalveVel;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+	[UserCategoryAttribute("HK")]
+	public class DALDARA_HK_Savage_2_w_ICDevStop_BB60_PL_Dots : FormulaBase
+	{
+		public DALDARA_HK_Savage_2_w_ICDevStop_BB60_PL_Dots()
+		{
+			// Each AddParam call takes a default, a minimum and a maximum. Values reach the
+			// upper-case fields of the same name.
+			AddParam("BBN", "60","10","100","",FormulaParamType.Double);
+			AddParam("TenkanPeriod", "9","0","100","",FormulaParamType.Double);
+			AddParam("KijunPeriod", "26","0","100","",FormulaParamType.Double);
+			AddParam("Chikou_Plt", "0","0","100","",FormulaParamType.Double);
+			AddParam("Pz1", "1",".8","3","",FormulaParamType.Double);
+			AddParam("Pz2", "2","1.8","4","",FormulaParamType.Double);
+			// DALDARA selects the bar-colouring mode from 1 to 3. A value of 0, or any non-integer
+			// value, draws no coloured bars.
+			AddParam("DALDARA", "1","0","3","",FormulaParamType.Double);
+		}
+
+		// User Defined Params
+		public double BBN;
+		public double TENKANPERIOD;
+		public double KIJUNPERIOD;
+		public double CHIKOU_PLT;
+		public double PZ1;
+		public double PZ2;
+		public double DALDARA;
+
+		public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+		{
+			DataProvider = DP;
+
+			// The centre is shifted one bar, so the band on a bar never includes that bar's own
+			// typical price. For example, with BBN=60 the band uses bars t-60..t-1.
+			FormulaData MID = REF(MA((H + L + C) / 3, BBN), 1);
+			MID.Name = "MID";
+			MID.SetAttrs("Width3,ColorBlue");
+			
+			// The width uses the population standard deviation of the close over the same BBN
+			// bars, without the one-bar shift. With PZ1=1 and STDP=2.5, the band is MID±2.5.
+			FormulaData HL = MID + PZ1 * STDP(CLOSE, BBN);
+			HL.Name = "HL";
+			HL.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData LL = MID - PZ1 * STDP(CLOSE, BBN);
+			LL.Name = "LL";
+			LL.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData HL2 = MID + PZ2 * STDP(CLOSE, BBN);
+			HL2.Name = "HL2";
+			HL2.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData LL2 = MID - PZ2 * STDP(CLOSE, BBN);
+			LL2.Name = "LL2";
+			LL2.SetAttrs("Width2,ColorBlack");
+
+			SETTEXTVISIBLE(MID, false);
+			SETTEXTVISIBLE(HL, false);
+			SETTEXTVISIBLE(LL, false);
+			SETTEXTVISIBLE(HL2, false);
+			SETTEXTVISIBLE(LL2, false);
+
+			FormulaData Tenkan = (HHV(this.H, TENKANPERIOD) + LLV(this.L, TENKANPERIOD)) / 2.0;
+			Tenkan.Name = "Tenkan";
+			Tenkan.SetAttrs("ColorCyan");
+			
+			FormulaData Kijun = (HHV(this.H, KIJUNPERIOD) + LLV(this.L, KIJUNPERIOD)) / 2.0;
+			Kijun.Name = "Kijun";
+			Kijun.SetAttrs("ColorMagenta");
+			
+			// With CHIKOU_PLT at 0 this is NaN on every bar. Otherwise it is the close KIJUNPERIOD
+			// bars ahead, because the negative offset shifts the series back in time.
+			FormulaData Chikou = IF((FormulaData)(this.CHIKOU_PLT == 0), double.NaN, REF(this.C, (this.KIJUNPERIOD * -1)));
+			Chikou.Name = "Chikou";
+			Chikou.SetAttrs("ColorBlack");
+			
+			// Senkou lines are shifted forward by KIJUNPERIOD bars, so the first KIJUNPERIOD bars
+			// have no value. The score then matches none of the orderings there.
+			FormulaData SenkouA = REF((Tenkan + Kijun) / 2.0, KIJUNPERIOD);
+			SenkouA.Name = "SenkouA";
+			SenkouA.SetAttrs("colorBlue");
+			
+			// Uses twice the Kijun window. For example, 26 gives a 52-bar high/low.
+			FormulaData HH_SenkouB = HHV(H, (2 * KIJUNPERIOD));
+			FormulaData LL_SenkouB = LLV(L, (2 * KIJUNPERIOD));
+			FormulaData SenkouB = REF((HH_SenkouB + LL_SenkouB) / 2, KIJUNPERIOD);
+			SenkouB.Name = "SenkouB";
+			SenkouB.SetAttrs("Colorred");
+			
+			FormulaData MnTK = MIN(Tenkan, Kijun);
+			MnTK.Name = "MnTK";
+			FormulaData MxTK = MAX(Tenkan, Kijun);
+			MxTK.Name = "MxTK";
+			FormulaData BLTK = Tenkan >= Kijun;
+			BLTK.Name = "BLTK";
+			FormulaData BRTK = Tenkan < Kijun;
+			BRTK.Name = "BRTK";
+			// SMA1 is the close itself, not an average. SMA2..SMA5 are clones so that renaming
+			// them leaves Tenkan, Kijun and the Senkou lines' names unchanged.
+			FormulaData SMA1 = this.CLOSE;
+			SMA1.Name = "SMA1";
+			FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+			SMA2.Name = "SMA2";
+			FormulaData SMA3 = (FormulaData)Kijun.Clone();
+			SMA3.Name = "SMA3";
+			FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+			SMA4.Name = "SMA4";
+			FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+			SMA5.Name = "SMA5";
+			// Each Con line tests one strict ordering of the five lines SMA1..SMA5 and yields its
+			// weight, otherwise 0. Orderings with no Con line score 0. If an ordering is
+			// duplicated across weights, a bar in that ordering would count twice.
+			FormulaData P10 = IF(((((SMA1 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA5)), 10, 0);
+			P10.Name = "P10";
+			FormulaData Con9A = IF(((((SMA1 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA5)) & (SMA5 > SMA4)), 9, 0);
+			Con9A.Name = "Con9A";
+			FormulaData Con9B = IF(((((SMA1 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA5)), 9, 0);
+			Con9B.Name = "Con9B";
+			FormulaData Con9C = IF(((((SMA2 > SMA1) & (SMA1 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA5)), 9, 0);
+			Con9C.Name = "Con9C";
+			FormulaData Con9D = IF(((((SMA1 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA3)) & (SMA3 > SMA5)), 9, 0);
+			Con9D.Name = "Con9D";
+			FormulaData P9 = (((Con9A + Con9B) + Con9C) + Con9D);
+			P9.Name = "P9";
+			FormulaData Con8A = IF(((((SMA1 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA4)), 8, 0);
+			Con8A.Name = "Con8A";
+			FormulaData Con8B = IF(((((SMA2 > SMA1) & (SMA1 > SMA3)) & (SMA3 > SMA5)) & (SMA5 > SMA4)), 8, 0);
+			Con8B.Name = "Con8B";
+			FormulaData Con8C = IF(((((SMA2 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA3)) & (SMA3 > SMA5)), 8, 0);
+			Con8C.Name = "Con8C";
+			FormulaData P8 = ((Con8A + Con8B) + Con8C);
+			P8.Name = "P8";
+			FormulaData Con7A = IF(((((SMA1 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA4)), 7, 0);
+			Con7A.Name = "Con7A";
+			FormulaData Con7B = IF(((((SMA2 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA5)), 7, 0);
+			Con7B.Name = "Con7B";
+			FormulaData Con7C = IF(((((SMA3 > SMA1) & (SMA1 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA5)), 7, 0);
+			Con7C.Name = "Con7C";
+			FormulaData Con7D = IF(((((SMA1 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA5)) & (SMA5 > SMA3)), 7, 0);
+			Con7D.Name = "Con7D";
+			FormulaData Con7E = IF(((((SMA1 > SMA3) & (SMA3 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA5)), 7, 0);
+			Con7E.Name = "Con7E";
+			FormulaData Con7F = IF(((((SMA1 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA3)) & (SMA3 > SMA5)), 7, 0);
+			Con7F.Name = "Con7F";
+			FormulaData P7 = (((((Con7A + Con7B) + Con7C) + Con7D) + Con7E) + Con7F);
+			P7.Name = "P7";
+			FormulaData Con6A = IF(((((SMA2 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA4)), 6, 0);
+			Con6A.Name = "Con6A";
+			FormulaData Con6B = IF(((((SMA2 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA4)), 6, 0);
+			Con6B.Name = "Con6B";
+			FormulaData Con6C = IF(((((SMA3 > SMA1) & (SMA1 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA4)), 6, 0);
+			Con6C.Name = "Con6C";
+			FormulaData Con6D = IF(((((SMA3 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA5)), 6, 0);
+			Con6D.Name = "Con6D";
+			FormulaData Con6E = IF(((((SMA1 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA3)), 6, 0);
+			Con6E.Name = "Con6E";
+			FormulaData Con6F = IF(((((SMA1 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA5)), 6, 0);
+			Con6F.Name = "Con6F";
+			FormulaData Con6G = IF(((((SMA2 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA5)) & (SMA5 > SMA3)), 6, 0);
+			Con6G.Name = "Con6G";
+			FormulaData P6 = (((((((Con6A + Con6B) + Con6C) + Con6D) + Con6E) + Con6F) + Con6G));
+			P6.Name = "P6";
+			FormulaData Con5A = IF(((((SMA1 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA4)), 5, 0);
+			Con5A.Name = "Con5A";
+			FormulaData Con5B = IF(((((SMA3 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA4)), 5, 0);
+			Con5B.Name = "Con5B";
+			FormulaData Con5C = IF(((((SMA2 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA3)), 5, 0);
+			Con5C.Name = "Con5C";
+			FormulaData Con5D = IF(((((SMA3 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA5)), 5, 0);
+			Con5D.Name = "Con5D";
+			FormulaData Con5E = IF(((((SMA1 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA3)), 5, 0);
+			Con5E.Name = "Con5E";
+			FormulaData Con5F = IF(((((SMA2 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA5)), 5, 0);
+			Con5F.Name = "Con5F";
+			FormulaData P5 = (((((((Con5A + Con5B) + Con5C) + Con5D) + Con5E) + Con5F) + 0));
+			P5.Name = "P5";
+			FormulaData Con4A = IF(((((SMA1 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA3)) & (SMA3 > SMA4)), 4, 0);
+			Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(((((SMA1 > SMA3) & (SMA3 > SMA4)) & (SMA4 > SMA5)) & (SMA5 > SMA2)), 4, 0);
+			Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(((((SMA2 > SMA3) & (SMA3 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA5)), 4, 0);
+			Con4C.Name = "Con4C";
+			FormulaData Con4D = IF(((((SMA4 > SMA1) & (SMA1 > SMA2)) & (SMA2 > SMA3)) & (SMA3 > SMA5)), 4, 0);
+			Con4D.Name = "Con4D";
+			FormulaData P4 = ((((Con4A + Con4B) + Con4C) + Con4D));
+			P4.Name = "P4";
+			FormulaData Con3A = IF(((((SMA1 > SMA5) & (SMA5 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA4)), 3, 0);
+			Con3A.Name = "Con3A";
+			FormulaData Con3B = IF(((((SMA3 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA4)), 3, 0);
+			Con3B.Name = "Con3B";
+			FormulaData Con3C = IF(((((SMA1 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA3)), 3, 0);
+			Con3C.Name = "Con3C";
+			FormulaData Con3D = IF(((((SMA1 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA2)), 3, 0);
+			Con3D.Name = "Con3D";
+			FormulaData Con3E = IF(((((SMA3 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA5)), 3, 0);
+			Con3E.Name = "Con3E";
+			FormulaData Con3F = IF(((((SMA1 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA5)) & (SMA5 > SMA2)), 3, 0);
+			Con3F.Name = "Con3F";
+			FormulaData Con3G = IF(((((SMA2 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA3)), 3, 0);
+			Con3G.Name = "Con3G";
+			FormulaData Con3H = IF(((((SMA2 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA5)), 3, 0);
+			Con3H.Name = "Con3H";
+			FormulaData Con3I = IF(((((SMA4 > SMA1) & (SMA1 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA5)), 3, 0);
+			Con3I.Name = "Con3I";
+			FormulaData Con3J = IF(((((SMA4 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA5)), 3, 0);
+			Con3J.Name = "Con3J";
+			FormulaData P3 = (((((((((Con3A + Con3B) + Con3C) + Con3D) + Con3E) + Con3F) + Con3G) + Con3H) + Con3I) + Con3J);
+			P3.Name = "P3";
+			FormulaData Con2A = IF(((((SMA2 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA4)), 2, 0);
+			Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(((((SMA2 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA4)), 2, 0);
+			Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(((((SMA3 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA5)) & (SMA5 > SMA2)), 2, 0);
+			Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(((((SMA1 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA3)), 2, 0);
+			Con2D.Name = "Con2D";
+			FormulaData Con2E = IF(((((SMA3 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA5)), 2, 0);
+			Con2E.Name = "Con2E";
+			FormulaData Con2F = IF(((((SMA4 > SMA1) & (SMA1 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA3)), 2, 0);
+			Con2F.Name = "Con2F";
+			FormulaData P2 = (((((Con2A + Con2B) + Con2C) + Con2D) + Con2E) + Con2F);
+			P2.Name = "P2";
+			FormulaData Con1A = IF(((((SMA3 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA4)), 1, 0);
+			Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(((((SMA1 > SMA5) & (SMA5 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA2)), 1, 0);
+			Con1B.Name = "Con1B";
+			FormulaData Con1C = IF(((((SMA2 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA3)), 1, 0);
+			Con1C.Name = "Con1C";
+			FormulaData Con1D = IF(((((SMA3 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA2)), 1, 0);
+			Con1D.Name = "Con1D";
+			FormulaData Con1E = IF(((((SMA1 > SMA5) & (SMA5 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA3)), 1, 0);
+			Con1E.Name = "Con1E";
+			FormulaData Con1F = IF(((((SMA1 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA2)), 1, 0);
+			Con1F.Name = "Con1F";
+			FormulaData Con1G = IF(((((SMA3 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA5)), 1, 0);
+			Con1G.Name = "Con1G";
+			FormulaData Con1H = IF(((((SMA4 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA3)), 1, 0);
+			Con1H.Name = "Con1H";
+			FormulaData Con1I = IF(((((SMA4 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA5)), 1, 0);
+			Con1I.Name = "Con1I";
+			FormulaData Con1J = IF(((((SMA4 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA5)), 1, 0);
+			Con1J.Name = "Con1J";
+			FormulaData P1 = (((((((((Con1A + Con1B) + Con1C) + Con1D) + Con1E) + Con1F) + Con1G) + Con1H) + Con1I) + Con1J);
+			P1.Name = "P1";
+			FormulaData ConM1A = IF(((((SMA5 > SMA1) & (SMA1 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA4)), -1, 0);
+			ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(((((SMA5 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA4)), -1, 0);
+			ConM1B.Name = "ConM1B";
+			FormulaData ConM1C = IF(((((SMA3 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA4)), -1, 0);
+			ConM1C.Name = "ConM1C";
+			FormulaData ConM1D = IF(((((SMA5 > SMA1) & (SMA1 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA3)), -1, 0);
+			ConM1D.Name = "ConM1D";
+			FormulaData ConM1E = IF(((((SMA2 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA1)), -1, 0);
+			ConM1E.Name = "ConM1E";
+			FormulaData ConM1F = IF(((((SMA3 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA5)) & (SMA5 > SMA1)), -1, 0);
+			ConM1F.Name = "ConM1F";
+			FormulaData ConM1G = IF(((((SMA2 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA3)), -1, 0);
+			ConM1G.Name = "ConM1G";
+			FormulaData ConM1H = IF(((((SMA2 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA5)) & (SMA5 > SMA1)), -1, 0);
+			ConM1H.Name = "ConM1H";
+			FormulaData ConM1I = IF(((((SMA3 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA2)), -1, 0);
+			ConM1I.Name = "ConM1I";
+			FormulaData ConM1J = IF(((((SMA4 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA3)), -1, 0);
+			ConM1J.Name = "ConM1J";
+			FormulaData M1 = (((((((((ConM1A + ConM1B) + ConM1C) + ConM1D) + ConM1E) + ConM1F) + ConM1G) + ConM1H) + ConM1I) + ConM1J);
+			M1.Name = "M1";
+			FormulaData ConM2A = IF(((((SMA5 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA3)), -2, 0);
+			ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(((((SMA3 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA4)), -2, 0);
+			ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(((((SMA3 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA4)) & (SMA4 > SMA1)), -2, 0);
+			ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(((((SMA2 > SMA5) & (SMA5 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA3)), -2, 0);
+			ConM2D.Name = "ConM2D";
+			FormulaData ConM2E = IF(((((SMA4 > SMA1) & (SMA1 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA2)), -2, 0);
+			ConM2E.Name = "ConM2E";
+			FormulaData ConM2F = IF(((((SMA4 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA2)), -2, 0);
+			ConM2F.Name = "ConM2F";
+			FormulaData M2 = (((((ConM2A + ConM2B) + ConM2C) + ConM2D) + ConM2E) + ConM2F);
+			M2.Name = "M2";
+			FormulaData ConM3A = IF(((((SMA5 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA4)), -3, 0);
+			ConM3A.Name = "ConM3A";
+			FormulaData ConM3B = IF(((((SMA5 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA4)), -3, 0);
+			ConM3B.Name = "ConM3B";
+			FormulaData ConM3C = IF(((((SMA5 > SMA1) & (SMA1 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA2)), -3, 0);
+			ConM3C.Name = "ConM3C";
+			FormulaData ConM3D = IF(((((SMA2 > SMA5) & (SMA5 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA1)), -3, 0);
+			ConM3D.Name = "ConM3D";
+			FormulaData ConM3E = IF(((((SMA3 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA2)), -3, 0);
+			ConM3E.Name = "ConM3E";
+			FormulaData ConM3F = IF(((((SMA5 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA3)), -3, 0);
+			ConM3F.Name = "ConM3F";
+			FormulaData ConM3G = IF(((((SMA2 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA1)), -3, 0);
+			ConM3G.Name = "ConM3G";
+			FormulaData ConM3H = IF(((((SMA3 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA1)), -3, 0);
+			ConM3H.Name = "ConM3H";
+			FormulaData ConM3I = IF(((((SMA4 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA3)), -3, 0);
+			ConM3I.Name = "ConM3I";
+			FormulaData ConM3J = IF(((((SMA4 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA5)) & (SMA5 > SMA1)), -3, 0);
+			ConM3J.Name = "ConM3J";
+			FormulaData M3 = (((((((((ConM3A + ConM3B) + ConM3C) + ConM3D) + ConM3E) + ConM3F) + ConM3G) + ConM3H) + ConM3I) + ConM3J);
+			M3.Name = "M3";
+			FormulaData ConM4A = IF(((((SMA5 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA4)), -4, 0);
+			ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(((((SMA5 > SMA1) & (SMA1 > SMA4)) & (SMA4 > SMA3)) & (SMA3 > SMA2)), -4, 0);
+			ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(((((SMA2 > SMA5) & (SMA5 > SMA4)) & (SMA4 > SMA3)) & (SMA3 > SMA1)), -4, 0);
+			ConM4C.Name = "ConM4C";
+			FormulaData ConM4D = IF(((((SMA4 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA5)) & (SMA5 > SMA1)), -4, 0);
+			ConM4D.Name = "ConM4D";
+			FormulaData M4 = ((((ConM4A + ConM4B) + ConM4C) + ConM4D));
+			M4.Name = "M4";
+			FormulaData ConM5A = IF(((((SMA5 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA4)) & (SMA4 > SMA2)), -5, 0);
+			ConM5A.Name = "ConM5A";
+			FormulaData ConM5B = IF(((((SMA3 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA1)), -5, 0);
+			ConM5B.Name = "ConM5B";
+			FormulaData ConM5C = IF(((((SMA5 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA3)), -5, 0);
+			ConM5C.Name = "ConM5C";
+			FormulaData ConM5D = IF(((((SMA3 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA2)), -5, 0);
+			ConM5D.Name = "ConM5D";
+			FormulaData ConM5E = IF(((((SMA4 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA3)), -5, 0);
+			ConM5E.Name = "ConM5E";
+			FormulaData ConM5F = IF(((((SMA4 > SMA2) & (SMA2 > SMA5)) & (SMA5 > SMA3)) & (SMA3 > SMA1)), -5, 0);
+			ConM5F.Name = "ConM5F";
+			FormulaData M5 = (((((((ConM5A + ConM5B) + ConM5C) + ConM5D) + ConM5E) + ConM5F) + 0));
+			M5.Name = "M5";
+			FormulaData ConM6A = IF(((((SMA5 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA1)), -6, 0);
+			ConM6A.Name = "ConM6A";
+			FormulaData ConM6B = IF(((((SMA3 > SMA5) & (SMA5 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA2)), -6, 0);
+			ConM6B.Name = "ConM6B";
+			FormulaData ConM6C = IF(((((SMA3 > SMA4) & (SMA4 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA1)), -6, 0);
+			ConM6C.Name = "ConM6C";
+			FormulaData ConM6D = IF(((((SMA5 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA3)), -6, 0);
+			ConM6D.Name = "ConM6D";
+			FormulaData ConM6E = IF(((((SMA4 > SMA5) & (SMA5 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA2)), -6, 0);
+			ConM6E.Name = "ConM6E";
+			FormulaData ConM6F = IF(((((SMA4 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA2)), -6, 0);
+			ConM6F.Name = "ConM6F";
+			FormulaData M6 = (((((ConM6A + ConM6B) + ConM6C) + ConM6D) + ConM6E) + ConM6F);
+			M6.Name = "M6";
+			FormulaData ConM7A = IF(((((SMA5 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA1)), -7, 0);
+			ConM7A.Name = "ConM7A";
+			FormulaData ConM7B = IF(((((SMA5 > SMA2) & (SMA2 > SMA4)) & (SMA4 > SMA3)) & (SMA3 > SMA1)), -7, 0);
+			ConM7B.Name = "ConM7B";
+			FormulaData ConM7C = IF(((((SMA3 > SMA5) & (SMA5 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA1)), -7, 0);
+			ConM7C.Name = "ConM7C";
+			FormulaData ConM7D = IF(((((SMA5 > SMA4) & (SMA4 > SMA1)) & (SMA1 > SMA3)) & (SMA3 > SMA2)), -7, 0);
+			ConM7D.Name = "ConM7D";
+			FormulaData ConM7E = IF(((((SMA5 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA3)), -7, 0);
+			ConM7E.Name = "ConM7E";
+			FormulaData ConM7F = IF(((((SMA4 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA2)) & (SMA2 > SMA1)), -7, 0);
+			ConM7F.Name = "ConM7F";
+			FormulaData M7 = (((((((ConM7A + ConM7B) + ConM7C) + ConM7D) + ConM7E) + ConM7F) + 0));
+			M7.Name = "M7";
+			FormulaData ConM8A = IF(((((SMA5 > SMA3) & (SMA3 > SMA4)) & (SMA4 > SMA1)) & (SMA1 > SMA2)), -8, 0);
+			ConM8A.Name = "ConM8A";
+			FormulaData ConM8B = IF(((((SMA4 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA3)) & (SMA3 > SMA1)), -8, 0);
+			ConM8B.Name = "ConM8B";
+			FormulaData ConM8C = IF(((((SMA4 > SMA5) & (SMA5 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA2)), -8, 0);
+			ConM8C.Name = "ConM8C";
+			FormulaData M8 = (((ConM8A + ConM8B) + ConM8C));
+			M8.Name = "M8";
+			FormulaData ConM9A = IF(((((SMA5 > SMA3) & (SMA3 > SMA4)) & (SMA4 > SMA2)) & (SMA2 > SMA1)), -9, 0);
+			ConM9A.Name = "ConM9A";
+			FormulaData ConM9B = IF(((((SMA5 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA3)) & (SMA3 > SMA1)), -9, 0);
+			ConM9B.Name = "ConM9B";
+			FormulaData ConM9C = IF(((((SMA5 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA2)), -9, 0);
+			ConM9C.Name = "ConM9C";
+			FormulaData ConM9D = IF(((((SMA4 > SMA5) & (SMA5 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA1)), -9, 0);
+			ConM9D.Name = "ConM9D";
+			FormulaData M9 = ((((ConM9A + ConM9B) + ConM9C) + ConM9D));
+			M9.Name = "M9";
+			FormulaData M10 = IF(((((SMA5 > SMA4) & (SMA4 > SMA3)) & (SMA3 > SMA2)) & (SMA2 > SMA1)), -10, 0);
+			M10.Name = "M10";
+			// Score ranges from -10 to 10. At most one Con term is non-zero per bar, because the
+			// 5-way order allows at most one strict ordering. Ties or NaN match no ordering, and
+			// then every term is 0 and Total is 0.
+			FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData RT = REF(Total, 1);
+			RT.Name = "RT";
+			RT.SetAttrs("width2,ColorBlue");
+			
+			// The two-bar range is the high of this and the prior bar minus their low. Its 20-bar
+			// mean and sample std set the offsets of the stop levels.
+			FormulaData AVTR = MA(HHV(this.H, 2) - LLV(this.L, 2), 20);
+			AVTR.Name = "AVTR";
+			
+			FormulaData SD = STD(HHV(this.H, 2) - LLV(this.L, 2), 20);
+			SD.Name = "SD";
+			
+			// Bull levels subtract from the high, and a larger subtraction sits lower. So BLV7 <
+			// BLV6 < … < BLV1 while SD > 0. Bear levels mirror this, with BrV7 highest.
+			FormulaData BLV7 = HHV(this.H - AVTR - 3 * SD, 20);
+			BLV7.Name = "BLV7";
+			
+			FormulaData BrV7 = LLV(this.L + AVTR + 3 * SD, 20);
+			BrV7.Name = "BrV7";
+			
+			FormulaData BLV6 = HHV(this.H - AVTR - 2 * SD, 20);
+			BLV6.Name = "BLV6";
+			
+			FormulaData BrV6 = LLV(this.L + AVTR + 2 * SD, 20);
+			BrV6.Name = "BrV6";
+			
+			FormulaData BLV5 = HHV(this.H - AVTR - SD, 20);
+			BLV5.Name = "BLV5";
+			
+			FormulaData BrV5 = LLV(this.L + AVTR + SD, 20);
+			BrV5.Name = "BrV5";
+			
+			FormulaData BLV4 = HHV(this.H - AVTR, 20);
+			BLV4.Name = "BLV4";
+			
+			FormulaData BrV4 = LLV(this.L + AVTR, 20);
+			BrV4.Name = "BrV4";
+			
+			FormulaData BLV3 = HHV(this.H - AVTR + SD, 20);
+			BLV3.Name = "BLV3";
+			
+			FormulaData BrV3 = LLV(this.L + AVTR - SD, 20);
+			BrV3.Name = "BrV3";
+			
+			FormulaData BLV2 = HHV(this.H - AVTR + 2 * SD, 20);
+			BLV2.Name = "BLV2";
+			
+			FormulaData BrV2 = LLV(this.L + AVTR - 2 * SD, 20);
+			BrV2.Name = "BrV2";
+			
+			FormulaData BLV1 = HHV(this.H - AVTR + 3 * SD, 20);
+			BLV1.Name = "BLV1";
+			
+			FormulaData BrV1 = LLV(this.L + AVTR - 3 * SD, 20);
+			BrV1.Name = "BrV1";
+			
+			// A zero score counts as bullish and uses the levels under price.
+			FormulaData Val7 = IF((Total >= 0), BLV7, BrV7);
+			Val7.Name = "Val7";
+			Val7.SetAttrs("ColorBlack");
+			
+			FormulaData Val6 = IF((Total >= 0), BLV6, BrV6);
+			Val6.Name = "Val6";
+			Val6.SetAttrs("ColorBlue");
+			
+			FormulaData Val5 = IF((Total >= 0), BLV5, BrV5);
+			Val5.Name = "Val5";
+			Val5.SetAttrs("ColorCyan");
+			
+			FormulaData Val4 = IF((Total >= 0), BLV4, BrV4);
+			Val4.Name = "Val4";
+			Val4.SetAttrs("ColorRed");
+			
+			FormulaData Val3 = IF((Total >= 0), BLV3, BrV3);
+			Val3.Name = "Val3";
+			Val3.SetAttrs("ColorGreen");
+			
+			FormulaData Val2 = IF((Total >= 0), BLV2, BrV2);
+			Val2.Name = "Val2";
+			Val2.SetAttrs("ColorLime");
+			
+			FormulaData Val1 = IF((Total >= 0), BLV1, BrV1);
+			Val1.Name = "Val1";
+			Val1.SetAttrs("ColorGold");
+			
+			// The six fills stack between adjacent levels. The pairing Val1/Val2 … Val6/Val7
+			// relies on the ordering above. If the levels are reordered, the shaded bands swap.
+			FormulaData FILL1 = FILLRGN(1, Val1, Val2);
+			FILL1.SetAttrs("Brush#45FFD700");
+			
+			FormulaData FILL2 = FILLRGN(1, Val2, Val3);
+			FILL2.SetAttrs("Brush#55ADFF2F");
+			
+			FormulaData FILL3 = FILLRGN(1, Val3, Val4);
+			FILL3.SetAttrs("Brush#35008000");
+			
+			FormulaData FILL4 = FILLRGN(1, Val4, Val5);
+			FILL4.SetAttrs("Brush#30FF0000");
+			
+			FormulaData FILL5 = FILLRGN(1, Val5, Val6);
+			FILL5.SetAttrs("Brush#2000FFFF");
+			
+			FormulaData FILL6 = FILLRGN(1, Val6, Val7);
+			FILL6.SetAttrs("Brush#30D3D3D3");
+
+			SETTEXTVISIBLE(Val7, false);
+			SETTEXTVISIBLE(Val6, false);
+			SETTEXTVISIBLE(Val5, false);
+			SETTEXTVISIBLE(Val4, false);
+			SETTEXTVISIBLE(Val3, false);
+			SETTEXTVISIBLE(Val2, false);
+			SETTEXTVISIBLE(Val1, false);
+
+			// This is a three-bar typical-price average shifted one bar. DD1 shifts it one more
+			// bar, so PLmx and PLmn bracket the last two values of the pivot line.
+			FormulaData DD = REF(MA((H + L + C) / 3, 3), 1);
+			DD.Name = "DD";
+			DD.SetAttrs("Width2,ColorDarkGreen");
+			
+			FormulaData DD1 = REF(DD, 1);
+			DD1.Name = "DD1";
+			DD1.SetAttrs("Width2,ColorDarkGreen");
+			
+			FormulaData WD = REF(MA((H + L + C) / 3, 15), 1);
+			WD.Name = "WD";
+			WD.SetAttrs("Width3,ColorRed");
+			
+			FormulaData PLmx = MAX(DD, DD1);
+			PLmx.Name = "PLmx";
+			
+			FormulaData PLmn = MIN(DD, DD1);
+			PLmn.Name = "PLmn";
+
+			SETTEXTVISIBLE(DD, false);
+			SETTEXTVISIBLE(DD1, false);
+			SETTEXTVISIBLE(WD, false);
+			
+			// The fill colour follows the slope of the pivot line. When DD equals DD1, neither
+			// fill is drawn.
+			FormulaData FILL7 = FILLRGN((DD > DD1), DD, DD1);
+			FILL7.SetAttrs("Brush#5000FF00");
+			
+			FormulaData FILL8 = FILLRGN((DD < DD1), DD, DD1);
+			FILL8.SetAttrs("Brush#80008000");
+			
+			// Stochastic %K over 17 bars. A bar whose 17-bar high equals its low divides by zero.
+			FormulaData K1 = (((this.C - LLV(this.L, 17)) / (HHV(this.H, 17) - LLV(this.L, 17))) * 100);
+			K1.Name = "K1";
+			
+			FormulaData D1 = MA(K1, 5);
+			D1.Name = "D1";
+			D1.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData K2 = (((this.C - LLV(this.L, 34)) / (HHV(this.H, 34) - LLV(this.L, 34))) * 100);
+			K2.Name = "K2";
+			
+			FormulaData D2 = MA(K2, 5);
+			D2.Name = "D2";
+			D2.SetAttrs("Width2,ColorBlack");
+			
+			FormulaData R1 = FML(DP, "RSI(2)[RSI]");
+			R1.Name = "R1";
+			
+			// Inputs are clamped to [-100,100] and then centred. The divisor 50.01 keeps a value
+			// of 100 just under 1. For example, D1=100 gives 0.9998 and D1=0 gives -0.9998.
+			FormulaData S1 = ((MAX(-100, MIN(100, D1)) - 50) / 50.01);
+			S1.Name = "S1";
+			
+			FormulaData S2 = ((MAX(-100, MIN(100, D2)) - 50) / 50.01);
+			S2.Name = "S2";
+			
+			FormulaData S3 = ((MAX(-100, MIN(100, R1)) - 50) / 50.01);
+			S3.Name = "S3";
+			
+			// An EMA with period 1 returns its input unchanged, so Bull is ten times the mean of
+			// S1..S3 and lies within about [-10,10].
+			FormulaData Bull = EMA(((S1 + S2) + S3) / 3, 1) * 10;
+			Bull.Name = "Bull";
+			Bull.SetAttrs("Width2,ColorGreen");
+			
+			// Below 1.5 Bull uses a slower 20-bar weighted average, and otherwise a 10-bar one. In
+			// both cases the average is lowered by 1.5.
+			FormulaData SpdChng = IF((Bull < 1.5), WMA(Bull, 20) - 1.5, WMA(Bull, 10) - 1.5);
+			SpdChng.Name = "SpdChng";
+			
+			// Bear is measured against the smoothed Bull. Bull < Bear means Bull is below half of
+			// SpdChng.
+			FormulaData Bear = SpdChng - Bull;
+			Bear.Name = "Bear";
+			Bear.SetAttrs("Width2,ColorRed");
+			
+			// An equal close counts as up. The first bar has no prior close, so it is neither up
+			// nor down.
+			FormulaData Closeup = CLOSE >= REF(CLOSE, 1);
+			Closeup.Name = "Closeup";
+			
+			FormulaData CloseDn = CLOSE < REF(CLOSE, 1);
+			CloseDn.Name = "CloseDn";
+			
+			// In mode 1 (DALDARA=1) the bar colour follows the momentum comparison. Up and down closes
+			// differ only in brush fill.
+			FormulaData AA1 = IF(((FormulaData)(DALDARA == 1) & (Bull < Bear) & Closeup), STOCK, double.NaN);
+			AA1.Name = "AA1";
+			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+
+			FormulaData AA2 = IF(((FormulaData)(DALDARA == 1) & (Bull < Bear) & CloseDn), STOCK, double.NaN);
+			AA2.Name = "AA2";
+			AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			
+			FormulaData AA3 = IF(((FormulaData)(DALDARA == 1) & (Bull >= Bear) & Closeup), STOCK, double.NaN);
+			AA3.Name = "AA3";
+			AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			
+			FormulaData AA4 = IF(((FormulaData)(DALDARA == 1) & (Bull >= Bear) & CloseDn), STOCK, double.NaN);
+			AA4.Name = "AA4";
+			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+			
+			// Mode 2 colours bars against the pivot pair. A close exactly equal to PLmn matches
+			// none of AA5..AA10, so that bar is not drawn in this mode.
+			FormulaData AA5 = IF(((FormulaData)(DALDARA == 2) & (CLOSE < PLmn) & Closeup), STOCK, double.NaN);
+			AA5.Name = "AA5";
+			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			
+			FormulaData AA6 = IF(((FormulaData)(DALDARA == 2) & (CLOSE < PLmn) & CloseDn), STOCK, double.NaN);
+			AA6.Name = "AA6";
+			AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			
+			FormulaData AA7 = IF(((FormulaData)(DALDARA == 2) & (CLOSE >= PLmx) & Closeup), STOCK, double.NaN);
+			AA7.Name = "AA7";
+			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+			FormulaData AA8 = IF(((FormulaData)(DALDARA == 2) & (CLOSE >= PLmx) & CloseDn), STOCK, double.NaN);
+			AA8.Name = "AA8";
+			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			
+			// The strict bounds leave a close equal to PLmn uncoloured. When DD equals DD1, the
+			// middle range is empty.
+			FormulaData AA9 = IF(((FormulaData)(DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
+			AA9.Name = "AA9";
+			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			
+			FormulaData AA10 = IF(((FormulaData)(DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
+			AA10.Name = "AA10";
+			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			
+			// Mode 3 uses the Tenkan/Kijun range. A close equal to MnTK is left uncoloured, as in
+			// mode 2.
+			FormulaData AA11 = IF(((FormulaData)(DALDARA == 3) & (CLOSE < MnTK) & Closeup), STOCK, double.NaN);
+			AA11.Name = "AA11";
+			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			
+			FormulaData AA12 = IF(((FormulaData)(DALDARA == 3) & (CLOSE < MnTK) & CloseDn), STOCK, double.NaN);
+			AA12.Name = "AA12";
+			AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			
+			FormulaData AA13 = IF(((FormulaData)(DALDARA == 3) & (CLOSE >= MxTK) & Closeup), STOCK, double.NaN);
+			AA13.Name = "AA13";
+			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+
+			FormulaData AA14 = IF(((FormulaData)(DALDARA == 3) & (CLOSE >= MxTK) & CloseDn), STOCK, double.NaN);
+			AA14.Name = "AA14";
+			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			
+			FormulaData AA15 = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
+			AA15.Name = "AA15";
+			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+
+			FormulaData AA16 = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
+			AA16.Name = "AA16";
+			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+
+			SETTEXTVISIBLE(AA1, false);
+			SETTEXTVISIBLE(AA2, false);
+			SETTEXTVISIBLE(AA3, false);
+			SETTEXTVISIBLE(AA4, false);
+			SETTEXTVISIBLE(AA5, false);
+			SETTEXTVISIBLE(AA6, false);
+			SETTEXTVISIBLE(AA7, false);
+			SETTEXTVISIBLE(AA8, false);
+			SETTEXTVISIBLE(AA9, false);
+			SETTEXTVISIBLE(AA10, false);
+			SETTEXTVISIBLE(AA11, false);
+			SETTEXTVISIBLE(AA12, false);
+			SETTEXTVISIBLE(AA13, false);
+			SETTEXTVISIBLE(AA14, false);
+			SETTEXTVISIBLE(AA15, false);
+			SETTEXTVISIBLE(AA16, false);
+
+			// The order of this array sets the draw order. Tenkan, Kijun, Senkou, Total and the
+			// momentum series are only inputs to other series and are not plotted.
+			return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Val7, Val6, Val5, Val4, Val3, Val2, Val1, FILL1, FILL2, FILL3, FILL4, FILL5, FILL6, DD, DD1, WD, FILL7, FILL8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+		}
+
+		public override string LongName
+		{
+			get { return "Bands"; }
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

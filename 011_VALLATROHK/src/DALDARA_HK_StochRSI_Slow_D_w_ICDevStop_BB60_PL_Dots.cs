@@ -1,0 +1,405 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using System.Drawing;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class DALDARA_HK_StochRSI_Slow_D_w_ICDevStop_BB60_PL_Dots : FormulaBase
+	{ 
+		public double BBN;
+		public double TENKANPERIOD;	
+		public double KIJUNPERIOD;	
+		public double CHIKOU_PLT;
+		public double PZ1;
+		public double PZ2;
+		public double RSN;
+		public double PER1;
+		public double PER2;
+		public double PER3;
+		public double SIG;
+		public double DALDARA;
+		
+		public DALDARA_HK_StochRSI_Slow_D_w_ICDevStop_BB60_PL_Dots() { 
+			// Parameters bind by name to the public fields above, with default, minimum and
+			// maximum given as strings.
+			AddParam("BBN", "60", "10", "100", "", FormulaParamType.LIST); 
+			AddParam("TenkanPeriod", "9","0","100","",FormulaParamType.LIST); 
+			AddParam("KijunPeriod", "26","0","100","",FormulaParamType.LIST); 
+			// Any nonzero value turns the Chikou line on; 0 leaves it all NaN.
+			AddParam("Chikou_Plt", "0", "0", "100", "", FormulaParamType.LIST); 
+			AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.LIST); 
+			AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.LIST); 
+			AddParam("RSN", "14","0","100","",FormulaParamType.LIST); 
+			AddParam("Per1", "14","0","100","",FormulaParamType.LIST); 
+			AddParam("Per2", "3","0","100","",FormulaParamType.LIST); 
+			AddParam("Per3", "3","0","100","",FormulaParamType.LIST); 
+			AddParam("Sig", "3","0","100","",FormulaParamType.LIST); 
+			// DALDARA takes 0 to 4; values other than 1 to 4 leave price bars uncoloured.
+			AddParam("DALDARA", "1","0","4","",FormulaParamType.LIST); 
+		}
+
+		public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP) {
+			this.DataProvider = DP;
+
+			// Begin Bollinger Bands Overlay
+			FormulaData MID =REF(MA((H+L+C)/3,BBN),1); MID.Name="MID"; MID.SetAttrs("Width3,ColorBlue");
+			// The inner band sits PZ1 population deviations of close from the midline; with MID
+			// 100, deviation 2 and PZ1 1 this gives 102 and 98.
+			FormulaData HL =MID +PZ1*STDP(CLOSE,BBN); HL.Name="HL"; HL.SetAttrs("Width2,ColorBlack");
+			FormulaData LL =MID -PZ1*STDP(CLOSE,BBN); LL.Name="LL"; LL.SetAttrs("Width2,ColorBlack");
+			
+			// The outer band uses PZ2; keeping PZ2 above PZ1 keeps these lines outside HL and LL,
+			// which the default ranges of 0.8 to 3 and 1.8 to 4 do not guarantee.
+			FormulaData HL2=MID +PZ2*STDP(CLOSE,BBN); HL2.Name="HL2"; HL2.SetAttrs("Width2,ColorBlack");
+			FormulaData LL2=MID -PZ2*STDP(CLOSE,BBN); LL2.Name="LL2"; LL2.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(MID,false);
+			SETTEXTVISIBLE(HL,false);
+			SETTEXTVISIBLE(LL,false);
+			SETTEXTVISIBLE(HL2,false);
+			SETTEXTVISIBLE(LL2,false);
+			// End Bollinger Bands Overlay
+				
+			// HighLow Ichimoku			
+			FormulaData TENKAN=(HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/2; TENKAN.Name="Tenkan"; TENKAN.SetAttrs("ColorCyan");
+			FormulaData KIJUN=(HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/2; KIJUN.Name="Kijun"; KIJUN.SetAttrs("ColorMagenta");	
+			// With CHIKOU_PLT at 0 every value is NaN, so nothing plots; otherwise it is the close
+			// KIJUNPERIOD bars ahead, so the last KIJUNPERIOD bars have no value.
+			FormulaData CHIKOU=IF(CHIKOU_PLT==0,double.NaN,REF(C,-KIJUNPERIOD)); CHIKOU.Name="Chikou"; CHIKOU.SetAttrs("ColorBlack");
+			// Shifted back by KIJUNPERIOD so each bar sees the value from that many bars earlier;
+			// the first KIJUNPERIOD bars have no SenkouA, and the ordering score is zero there.
+			FormulaData SENKOUA=REF((TENKAN+KIJUN)/2,(KIJUNPERIOD)); SENKOUA.Name="SenkouA"; SENKOUA.SetAttrs("colorBlue");
+			// Uses twice the Kijun window before the same shift, so it needs 3 * KIJUNPERIOD bars
+			// of history, 78 with the default of 26.
+			FormulaData SENKOUB=REF((HHV(H,2*KIJUNPERIOD)+LLV(L,2*KIJUNPERIOD))/2,KIJUNPERIOD); SENKOUB.Name="SenkouB"; SENKOUB.SetAttrs("Colorred");
+			FormulaData MNTK=MIN(new FormulaData[]{TENKAN,KIJUN}); MNTK.Name="MnTK";
+			FormulaData MXTK=MAX(new FormulaData[]{TENKAN,KIJUN}); MXTK.Name="MxTK";	
+			FormulaData BLTK=TENKAN>=KIJUN; BLTK.Name="BLTK";
+			FormulaData BRTK=TENKAN<KIJUN; BRTK.Name="BRTK";	
+			// Aliases under the SMA names so the long ordering table reads in one scheme; the
+			// clones keep later renames of SMA2 to SMA5 off the plotted Ichimoku series.
+			FormulaData SMA1=CLOSE; SMA1.Name="SMA1";
+			// Clone is needed because setting Name on a shared series would rename TENKAN as well.
+			FormulaData SMA2=(FormulaData)TENKAN.Clone(); SMA2.Name="SMA2";
+			FormulaData SMA3=(FormulaData)KIJUN.Clone(); SMA3.Name="SMA3";
+			FormulaData SMA4=(FormulaData)SENKOUA.Clone(); SMA4.Name="SMA4";
+			FormulaData SMA5=(FormulaData)SENKOUB.Clone(); SMA5.Name="SMA5";
+			
+			// Scores an ordering of close, Tenkan, Kijun, SenkouA and SenkouB; 10 is the fully
+			// rising order and M10 below is its exact reverse, with the score falling as the order
+			// moves away from the rising one.
+			FormulaData P10=IF((SMA1>SMA2)&(SMA2>SMA3)&(SMA3>SMA4)&(SMA4>SMA5),(FormulaData)10,(FormulaData)0); P10.Name="P10";
+			FormulaData Con9A=IF((SMA1>SMA2)&(SMA2>SMA3)&(SMA3>SMA5)&(SMA5>SMA4),(FormulaData)9,(FormulaData)0); Con9A.Name="Con9A";
+			FormulaData Con9B=IF((SMA1>SMA3)&(SMA3>SMA2)&(SMA2>SMA4)&(SMA4>SMA5),(FormulaData)9,(FormulaData)0); Con9B.Name="Con9B";
+			FormulaData Con9C=IF((SMA2>SMA1)&(SMA1>SMA3)&(SMA3>SMA4)&(SMA4>SMA5),(FormulaData)9,(FormulaData)0); Con9C.Name="Con9C";
+			FormulaData Con9D=IF((SMA1>SMA2)&(SMA2>SMA4)&(SMA4>SMA3)&(SMA3>SMA5),(FormulaData)9,(FormulaData)0); Con9D.Name="Con9D";
+			
+			FormulaData P9=Con9A+Con9B+Con9C+Con9D; P9.Name="P9";
+			FormulaData Con8A=IF((SMA1>SMA3)&(SMA3>SMA2)&(SMA2>SMA5)&(SMA5>SMA4),(FormulaData)8,(FormulaData)0); Con8A.Name="Con8A";
+			FormulaData Con8B=IF((SMA2>SMA1)&(SMA1>SMA3)&(SMA3>SMA5)&(SMA5>SMA4),(FormulaData)8,(FormulaData)0); Con8B.Name="Con8B";
+			FormulaData Con8C=IF((SMA2>SMA1)&(SMA1>SMA4)&(SMA4>SMA3)&(SMA3>SMA5),(FormulaData)8,(FormulaData)0); Con8C.Name="Con8C";
+			FormulaData P8=Con8A+Con8B+Con8C; P8.Name="P8";
+			
+			FormulaData Con7A=IF((SMA1>SMA2)&(SMA2>SMA5)&(SMA5>SMA3)&(SMA3>SMA4),(FormulaData)7,(FormulaData)0); Con7A.Name="Con7A";
+			FormulaData Con7B=IF((SMA2>SMA3)&(SMA3>SMA1)&(SMA1>SMA4)&(SMA4>SMA5),(FormulaData)7,(FormulaData)0); Con7B.Name="Con7B";
+			FormulaData Con7C=IF((SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA4)&(SMA4>SMA5),(FormulaData)7,(FormulaData)0); Con7C.Name="Con7C";
+			FormulaData Con7D=IF((SMA1>SMA2)&(SMA2>SMA4)&(SMA4>SMA5)&(SMA5>SMA3),(FormulaData)7,(FormulaData)0); Con7D.Name="Con7D";
+			FormulaData Con7E=IF((SMA1>SMA3)&(SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA5),(FormulaData)7,(FormulaData)0); Con7E.Name="Con7E";
+			FormulaData Con7F=IF((SMA1>SMA4)&(SMA4>SMA2)&(SMA2>SMA3)&(SMA3>SMA5),(FormulaData)7,(FormulaData)0); Con7F.Name="Con7F";
+			
+			FormulaData P7=Con7A+Con7B+Con7C+Con7D+Con7E+Con7F; P7.Name="P7";
+			FormulaData Con6A=IF((SMA2>SMA1)&(SMA1>SMA5)&(SMA5>SMA3)&(SMA3>SMA4),(FormulaData)6,(FormulaData)0); Con6A.Name="Con6A";
+			FormulaData Con6B=IF((SMA2>SMA3)&(SMA3>SMA1)&(SMA1>SMA5)&(SMA5>SMA4),(FormulaData)6,(FormulaData)0); Con6B.Name="Con6B";
+			FormulaData Con6C=IF((SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA5)&(SMA5>SMA4),(FormulaData)6,(FormulaData)0); Con6C.Name="Con6C";
+			FormulaData Con6D=IF((SMA3>SMA2)&(SMA2>SMA1)&(SMA1>SMA4)&(SMA4>SMA5),(FormulaData)6,(FormulaData)0); Con6D.Name="Con6D";
+			FormulaData Con6E=IF((SMA1>SMA2)&(SMA2>SMA5)&(SMA5>SMA4)&(SMA4>SMA3),(FormulaData)6,(FormulaData)0); Con6E.Name="Con6E";
+			FormulaData Con6F=IF((SMA1>SMA4)&(SMA4>SMA3)&(SMA3>SMA2)&(SMA2>SMA5),(FormulaData)6,(FormulaData)0); Con6F.Name="Con6F";
+			FormulaData Con6G=IF((SMA2>SMA1)&(SMA1>SMA4)&(SMA4>SMA5)&(SMA5>SMA3),(FormulaData)6,(FormulaData)0); Con6G.Name="Con6G";
+			FormulaData P6=Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G; P6.Name="P6";
+			
+			FormulaData Con5A=IF((SMA1>SMA3)&(SMA3>SMA5)&(SMA5>SMA2)&(SMA2>SMA4),(FormulaData)5,(FormulaData)0); Con5A.Name="Con5A";
+			FormulaData Con5B=IF((SMA3>SMA2)&(SMA2>SMA1)&(SMA1>SMA5)&(SMA5>SMA4),(FormulaData)5,(FormulaData)0); Con5B.Name="Con5B";
+			FormulaData Con5C=IF((SMA2>SMA1)&(SMA1>SMA5)&(SMA5>SMA4)&(SMA4>SMA3),(FormulaData)5,(FormulaData)0); Con5C.Name="Con5C";
+			FormulaData Con5D=IF((SMA3>SMA1)&(SMA1>SMA4)&(SMA4>SMA2)&(SMA2>SMA5),(FormulaData)5,(FormulaData)0); Con5D.Name="Con5D";
+			FormulaData Con5E=IF((SMA1>SMA4)&(SMA4>SMA2)&(SMA2>SMA5)&(SMA5>SMA3),(FormulaData)5,(FormulaData)0); Con5E.Name="Con5E";
+			FormulaData Con5F=IF((SMA2>SMA4)&(SMA4>SMA1)&(SMA1>SMA3)&(SMA3>SMA5),(FormulaData)5,(FormulaData)0); Con5F.Name="Con5F";
+			
+			FormulaData P5=Con5A+Con5B+Con5C+Con5D+Con5E+Con5F; P5.Name="P5";
+			FormulaData Con4A=IF((SMA1>SMA5)&(SMA5>SMA2)&(SMA2>SMA3)&(SMA3>SMA4),(FormulaData)4,(FormulaData)0); Con4A.Name="Con4A";
+			FormulaData Con4B=IF((SMA1>SMA3)&(SMA3>SMA4)&(SMA4>SMA5)&(SMA5>SMA2),(FormulaData)4,(FormulaData)0); Con4B.Name="Con4B";
+			FormulaData Con4C=IF((SMA2>SMA3)&(SMA3>SMA4)&(SMA4>SMA1)&(SMA1>SMA5),(FormulaData)4,(FormulaData)0); Con4C.Name="Con4C";
+			FormulaData Con4D=IF((SMA4>SMA1)&(SMA1>SMA2)&(SMA2>SMA3)&(SMA3>SMA5),(FormulaData)4,(FormulaData)0); Con4D.Name="Con4D";
+			
+			FormulaData P4=Con4A+Con4B+Con4C+Con4D; P4.Name="P4";
+			FormulaData Con3A=IF((SMA1>SMA5)&(SMA5>SMA3)&(SMA3>SMA2)&(SMA2>SMA4),(FormulaData)3,(FormulaData)0); Con3A.Name="Con3A";
+			FormulaData Con3B=IF((SMA3>SMA1)&(SMA1>SMA5)&(SMA5>SMA2)&(SMA2>SMA4),(FormulaData)3,(FormulaData)0); Con3B.Name="Con3B";
+			FormulaData Con3C=IF((SMA1>SMA5)&(SMA5>SMA2)&(SMA2>SMA4)&(SMA4>SMA3),(FormulaData)3,(FormulaData)0); Con3C.Name="Con3C";
+			FormulaData Con3D=IF((SMA1>SMA3)&(SMA3>SMA5)&(SMA5>SMA4)&(SMA4>SMA2),(FormulaData)3,(FormulaData)0); Con3D.Name="Con3D";
+			FormulaData Con3E=IF((SMA3>SMA2)&(SMA2>SMA4)&(SMA4>SMA1)&(SMA1>SMA5),(FormulaData)3,(FormulaData)0); Con3E.Name="Con3E";
+			FormulaData Con3F=IF((SMA1>SMA4)&(SMA4>SMA3)&(SMA3>SMA5)&(SMA5>SMA2),(FormulaData)3,(FormulaData)0); Con3F.Name="Con3F";
+			FormulaData Con3G=IF((SMA2>SMA4)&(SMA4>SMA1)&(SMA1>SMA5)&(SMA5>SMA3),(FormulaData)3,(FormulaData)0); Con3G.Name="Con3G";
+			FormulaData Con3H=IF((SMA2>SMA4)&(SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA5),(FormulaData)3,(FormulaData)0); Con3H.Name="Con3H";
+			FormulaData Con3I=IF((SMA4>SMA1)&(SMA1>SMA3)&(SMA3>SMA2)&(SMA2>SMA5),(FormulaData)3,(FormulaData)0); Con3I.Name="Con3I";
+			FormulaData Con3J=IF((SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA3)&(SMA3>SMA5),(FormulaData)3,(FormulaData)0); Con3J.Name="Con3J";
+			
+			FormulaData P3=Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J; P3.Name="P3";
+			FormulaData Con2A=IF((SMA2>SMA5)&(SMA5>SMA1)&(SMA1>SMA3)&(SMA3>SMA4),(FormulaData)2,(FormulaData)0); Con2A.Name="Con2A";
+			FormulaData Con2B=IF((SMA2>SMA3)&(SMA3>SMA5)&(SMA5>SMA1)&(SMA1>SMA4),(FormulaData)2,(FormulaData)0); Con2B.Name="Con2B";
+			FormulaData Con2C=IF((SMA3>SMA1)&(SMA1>SMA4)&(SMA4>SMA5)&(SMA5>SMA2),(FormulaData)2,(FormulaData)0); Con2C.Name="Con2C";
+			FormulaData Con2D=IF((SMA1>SMA4)&(SMA4>SMA5)&(SMA5>SMA2)&(SMA2>SMA3),(FormulaData)2,(FormulaData)0); Con2D.Name="Con2D";
+			FormulaData Con2E=IF((SMA3>SMA4)&(SMA4>SMA1)&(SMA1>SMA2)&(SMA2>SMA5),(FormulaData)2,(FormulaData)0); Con2E.Name="Con2E";
+			FormulaData Con2F=IF((SMA4>SMA1)&(SMA1>SMA2)&(SMA2>SMA5)&(SMA5>SMA3),(FormulaData)2,(FormulaData)0); Con2F.Name="Con2F";
+			
+			FormulaData P2=Con2A+Con2B+Con2C+Con2D+Con2E+Con2F; P2.Name="P2";
+			FormulaData Con1A=IF((SMA3>SMA2)&(SMA2>SMA5)&(SMA5>SMA1)&(SMA1>SMA4),(FormulaData)1,(FormulaData)0); Con1A.Name="Con1A";
+			FormulaData Con1B=IF((SMA1>SMA5)&(SMA5>SMA3)&(SMA3>SMA4)&(SMA4>SMA2),(FormulaData)1,(FormulaData)0); Con1B.Name="Con1B";
+			FormulaData Con1C=IF((SMA2>SMA5)&(SMA5>SMA1)&(SMA1>SMA4)&(SMA4>SMA3),(FormulaData)1,(FormulaData)0); Con1C.Name="Con1C";
+			FormulaData Con1D=IF((SMA3>SMA1)&(SMA1>SMA5)&(SMA5>SMA4)&(SMA4>SMA2),(FormulaData)1,(FormulaData)0); Con1D.Name="Con1D";
+			FormulaData Con1E=IF((SMA1>SMA5)&(SMA5>SMA4)&(SMA4>SMA2)&(SMA2>SMA3),(FormulaData)1,(FormulaData)0); Con1E.Name="Con1E";
+			FormulaData Con1F=IF((SMA1>SMA4)&(SMA4>SMA5)&(SMA5>SMA3)&(SMA3>SMA2),(FormulaData)1,(FormulaData)0); Con1F.Name="Con1F";
+			FormulaData Con1G=IF((SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA5),(FormulaData)1,(FormulaData)0); Con1G.Name="Con1G";
+			FormulaData Con1H=IF((SMA4>SMA2)&(SMA2>SMA4)&(SMA1>SMA5)&(SMA5>SMA3),(FormulaData)1,(FormulaData)0); Con1H.Name="Con1H";
+			FormulaData Con1I=IF((SMA4>SMA2)&(SMA2>SMA4)&(SMA3>SMA1)&(SMA1>SMA5),(FormulaData)1,(FormulaData)0); Con1I.Name="Con1I";
+			FormulaData Con1J=IF((SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA5),(FormulaData)1,(FormulaData)0); Con1J.Name="Con1J";
+			
+			FormulaData P1=Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J; P1.Name="P1";
+			FormulaData ConM1A=IF((SMA5>SMA1)&(SMA1>SMA3)&(SMA3>SMA2)&(SMA2>SMA4),(FormulaData)(-1),(FormulaData)0); ConM1A.Name="ConM1A";
+			FormulaData ConM1B=IF((SMA5>SMA2)&(SMA2>SMA1)&(SMA1>SMA3)&(SMA3>SMA4),(FormulaData)(-1),(FormulaData)0); ConM1B.Name="ConM1B";
+			FormulaData ConM1C=IF((SMA3>SMA5)&(SMA5>SMA1)&(SMA1>SMA2)&(SMA2>SMA4),(FormulaData)(-1),(FormulaData)0); ConM1C.Name="ConM1C";
+			FormulaData ConM1D=IF((SMA5>SMA1)&(SMA1>SMA2)&(SMA2>SMA4)&(SMA4>SMA3),(FormulaData)(-1),(FormulaData)0); ConM1D.Name="ConM1D";
+			FormulaData ConM1E=IF((SMA2>SMA3)&(SMA3>SMA5)&(SMA5>SMA4)&(SMA4>SMA1),(FormulaData)(-1),(FormulaData)0); ConM1E.Name="ConM1E";
+			FormulaData ConM1F=IF((SMA3>SMA2)&(SMA2>SMA4)&(SMA4>SMA5)&(SMA5>SMA1),(FormulaData)(-1),(FormulaData)0); ConM1F.Name="ConM1F";
+			FormulaData ConM1G=IF((SMA2>SMA4)&(SMA4>SMA5)&(SMA5>SMA1)&(SMA1>SMA3),(FormulaData)(-1),(FormulaData)0); ConM1G.Name="ConM1G";
+			FormulaData ConM1H=IF((SMA2>SMA4)&(SMA4>SMA3)&(SMA3>SMA5)&(SMA5>SMA1),(FormulaData)(-1),(FormulaData)0); ConM1H.Name="ConM1H";
+			FormulaData ConM1I=IF((SMA3>SMA4)&(SMA4>SMA1)&(SMA1>SMA5)&(SMA5>SMA2),(FormulaData)(-1),(FormulaData)0); ConM1I.Name="ConM1I";
+			FormulaData ConM1J=IF((SMA4>SMA1)&(SMA1>SMA5)&(SMA5>SMA2)&(SMA2>SMA3),(FormulaData)(-1),(FormulaData)0); ConM1J.Name="ConM1J";
+			
+			FormulaData M1=ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J; M1.Name="M1";
+			FormulaData ConM2A=IF((SMA5>SMA2)&(SMA2>SMA1)&(SMA1>SMA4)&(SMA4>SMA3),(FormulaData)(-2),(FormulaData)0); ConM2A.Name="ConM2A";
+			FormulaData ConM2B=IF((SMA3>SMA5)&(SMA5>SMA2)&(SMA2>SMA1)&(SMA1>SMA4),(FormulaData)(-2),(FormulaData)0); ConM2B.Name="ConM2B";
+			FormulaData ConM2C=IF((SMA3>SMA2)&(SMA2>SMA5)&(SMA5>SMA4)&(SMA4>SMA1),(FormulaData)(-2),(FormulaData)0); ConM2C.Name="ConM2C";
+			FormulaData ConM2D=IF((SMA2>SMA5)&(SMA5>SMA4)&(SMA4>SMA1)&(SMA1>SMA3),(FormulaData)(-2),(FormulaData)0); ConM2D.Name="ConM2D";
+			FormulaData ConM2E=IF((SMA4>SMA1)&(SMA1>SMA5)&(SMA5>SMA3)&(SMA3>SMA2),(FormulaData)(-2),(FormulaData)0); ConM2E.Name="ConM2E";
+			FormulaData ConM2F=IF((SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA5)&(SMA5>SMA2),(FormulaData)(-2),(FormulaData)0); ConM2F.Name="ConM2F";
+			FormulaData M2=ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F; M2.Name="M2";
+			
+			FormulaData ConM3A=IF((SMA5>SMA2)&(SMA2>SMA3)&(SMA3>SMA1)&(SMA1>SMA4),(FormulaData)(-3),(FormulaData)0); ConM3A.Name="ConM3A";
+			FormulaData ConM3B=IF((SMA5>SMA3)&(SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA4),(FormulaData)(-3),(FormulaData)0); ConM3B.Name="ConM3B";
+			FormulaData ConM3C=IF((SMA5>SMA1)&(SMA1>SMA3)&(SMA3>SMA4)&(SMA4>SMA2),(FormulaData)(-3),(FormulaData)0); ConM3C.Name="ConM3C";
+			FormulaData ConM3D=IF((SMA2>SMA5)&(SMA5>SMA3)&(SMA3>SMA4)&(SMA4>SMA1),(FormulaData)(-3),(FormulaData)0); ConM3D.Name="ConM3D";
+			FormulaData ConM3E=IF((SMA3>SMA5)&(SMA5>SMA1)&(SMA1>SMA4)&(SMA4>SMA2),(FormulaData)(-3),(FormulaData)0); ConM3E.Name="ConM3E";
+			FormulaData ConM3F=IF((SMA5>SMA1)&(SMA1>SMA4)&(SMA4>SMA2)&(SMA2>SMA3),(FormulaData)(-3),(FormulaData)0); ConM3F.Name="ConM3F";
+			FormulaData ConM3G=IF((SMA2>SMA4)&(SMA4>SMA5)&(SMA5>SMA3)&(SMA3>SMA1),(FormulaData)(-3),(FormulaData)0); ConM3G.Name="ConM3G";
+			FormulaData ConM3H=IF((SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA5)&(SMA5>SMA1),(FormulaData)(-3),(FormulaData)0); ConM3H.Name="ConM3H";
+			FormulaData ConM3I=IF((SMA4>SMA2)&(SMA2>SMA5)&(SMA5>SMA1)&(SMA1>SMA3),(FormulaData)(-3),(FormulaData)0); ConM3I.Name="ConM3I";
+			FormulaData ConM3J=IF((SMA4>SMA2)&(SMA2>SMA3)&(SMA3>SMA5)&(SMA5>SMA1),(FormulaData)(-3),(FormulaData)0); ConM3J.Name="ConM3J";
+			FormulaData M3=ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J; M3.Name="M3";
+			
+			FormulaData ConM4A=IF((SMA5>SMA3)&(SMA3>SMA2)&(SMA2>SMA1)&(SMA1>SMA4),(FormulaData)(-4),(FormulaData)0); ConM4A.Name="ConM4A";
+			FormulaData ConM4B=IF((SMA5>SMA1)&(SMA1>SMA4)&(SMA4>SMA3)&(SMA3>SMA2),(FormulaData)(-4),(FormulaData)0); ConM4B.Name="ConM4B";
+			FormulaData ConM4C=IF((SMA2>SMA5)&(SMA5>SMA4)&(SMA4>SMA3)&(SMA3>SMA1),(FormulaData)(-4),(FormulaData)0); ConM4C.Name="ConM4C";
+			FormulaData ConM4D=IF((SMA4>SMA3)&(SMA3>SMA2)&(SMA2>SMA5)&(SMA5>SMA1),(FormulaData)(-4),(FormulaData)0); ConM4D.Name="ConM4D";
+			FormulaData M4=ConM4A+ConM4B+ConM4C+ConM4D; M4.Name="M4";
+			
+			FormulaData ConM5A=IF((SMA5>SMA3)&(SMA3>SMA1)&(SMA1>SMA4)&(SMA4>SMA2),(FormulaData)(-5),(FormulaData)0); ConM5A.Name="ConM5A";
+			FormulaData ConM5B=IF((SMA3>SMA5)&(SMA5>SMA2)&(SMA2>SMA4)&(SMA4>SMA1),(FormulaData)(-5),(FormulaData)0); ConM5B.Name="ConM5B";
+			FormulaData ConM5C=IF((SMA5>SMA2)&(SMA2>SMA4)&(SMA4>SMA1)&(SMA1>SMA3),(FormulaData)(-5),(FormulaData)0); ConM5C.Name="ConM5C";
+			FormulaData ConM5D=IF((SMA3>SMA4)&(SMA4>SMA5)&(SMA5>SMA1)&(SMA1>SMA2),(FormulaData)(-5),(FormulaData)0); ConM5D.Name="ConM5D";
+			FormulaData ConM5E=IF((SMA4>SMA5)&(SMA5>SMA1)&(SMA1>SMA2)&(SMA2>SMA3),(FormulaData)(-5),(FormulaData)0); ConM5E.Name="ConM5E";
+			FormulaData ConM5F=IF((SMA4>SMA2)&(SMA2>SMA5)&(SMA5>SMA3)&(SMA3>SMA1),(FormulaData)(-5),(FormulaData)0); ConM5F.Name="ConM5F";
+			FormulaData M5=ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F; M5.Name="M5";
+			
+			FormulaData ConM6A=IF((SMA5>SMA2)&(SMA2>SMA3)&(SMA3>SMA4)&(SMA4>SMA1),(FormulaData)(-6),(FormulaData)0); ConM6A.Name="ConM6A";
+			FormulaData ConM6B=IF((SMA3>SMA5)&(SMA5>SMA4)&(SMA4>SMA1)&(SMA1>SMA2),(FormulaData)(-6),(FormulaData)0); ConM6B.Name="ConM6B";
+			FormulaData ConM6C=IF((SMA3>SMA4)&(SMA4>SMA5)&(SMA5>SMA2)&(SMA2>SMA1),(FormulaData)(-6),(FormulaData)0); ConM6C.Name="ConM6C";
+			FormulaData ConM6D=IF((SMA5>SMA4)&(SMA4>SMA1)&(SMA1>SMA2)&(SMA2>SMA3),(FormulaData)(-6),(FormulaData)0); ConM6D.Name="ConM6D";
+			FormulaData ConM6E=IF((SMA4>SMA5)&(SMA5>SMA1)&(SMA1>SMA3)&(SMA3>SMA2),(FormulaData)(-6),(FormulaData)0); ConM6E.Name="ConM6E";
+			FormulaData ConM6F=IF((SMA4>SMA3)&(SMA3>SMA5)&(SMA5>SMA1)&(SMA1>SMA2),(FormulaData)(-6),(FormulaData)0); ConM6F.Name="ConM6F";
+			FormulaData M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F; M6.Name="M6";
+			
+			FormulaData ConM7A=IF((SMA5>SMA3)&(SMA3>SMA2)&(SMA2>SMA4)&(SMA4>SMA1),(FormulaData)(-7),(FormulaData)0); ConM7A.Name="ConM7A";
+			FormulaData ConM7B=IF((SMA5>SMA2)&(SMA2>SMA4)&(SMA4>SMA3)&(SMA3>SMA1),(FormulaData)(-7),(FormulaData)0); ConM7B.Name="ConM7B";
+			FormulaData ConM7C=IF((SMA3>SMA5)&(SMA5>SMA4)&(SMA4>SMA2)&(SMA2>SMA1),(FormulaData)(-7),(FormulaData)0); ConM7C.Name="ConM7C";
+			FormulaData ConM7D=IF((SMA5>SMA4)&(SMA4>SMA1)&(SMA1>SMA3)&(SMA3>SMA2),(FormulaData)(-7),(FormulaData)0); ConM7D.Name="ConM7D";
+			FormulaData ConM7E=IF((SMA5>SMA4)&(SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA3),(FormulaData)(-7),(FormulaData)0); ConM7E.Name="ConM7E";
+			FormulaData ConM7F=IF((SMA4>SMA3)&(SMA3>SMA5)&(SMA5>SMA2)&(SMA2>SMA1),(FormulaData)(-7),(FormulaData)0); ConM7F.Name="ConM7F";
+			FormulaData M7=ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F; M7.Name="M7";
+			
+			FormulaData ConM8A=IF((SMA5>SMA3)&(SMA3>SMA4)&(SMA4>SMA1)&(SMA1>SMA2),(FormulaData)(-8),(FormulaData)0); ConM8A.Name="ConM8A";
+			FormulaData ConM8B=IF((SMA4>SMA5)&(SMA5>SMA2)&(SMA2>SMA3)&(SMA3>SMA1),(FormulaData)(-8),(FormulaData)0); ConM8B.Name="ConM8B";
+			FormulaData ConM8C=IF((SMA4>SMA5)&(SMA5>SMA3)&(SMA3>SMA1)&(SMA1>SMA2),(FormulaData)(-8),(FormulaData)0); ConM8C.Name="ConM8C";
+			FormulaData M8=ConM8A+ConM8B+ConM8C; M8.Name="M8";
+			
+			FormulaData ConM9A=IF((SMA5>SMA3)&(SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA1),(FormulaData)(-9),(FormulaData)0); ConM9A.Name="ConM9A";
+			FormulaData ConM9B=IF((SMA5>SMA4)&(SMA4>SMA2)&(SMA2>SMA3)&(SMA3>SMA1),(FormulaData)(-9),(FormulaData)0); ConM9B.Name="ConM9B";
+			FormulaData ConM9C=IF((SMA5>SMA4)&(SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA2),(FormulaData)(-9),(FormulaData)0); ConM9C.Name="ConM9C";
+			FormulaData ConM9D=IF((SMA4>SMA5)&(SMA5>SMA3)&(SMA3>SMA2)&(SMA2>SMA1),(FormulaData)(-9),(FormulaData)0); ConM9D.Name="ConM9D";
+			FormulaData M9=ConM9A+ConM9B+ConM9C+ConM9D; M9.Name="M9";
+			
+			FormulaData M10=IF((SMA5>SMA4)&(SMA4>SMA3)&(SMA3>SMA2)&(SMA2>SMA1),(FormulaData)(-10),(FormulaData)0); M10.Name="M10";
+
+			// Each term is nonzero only when its full five-way ordering holds, and its sign gives
+			// the direction; for example close above Tenkan above Kijun above SenkouA above
+			// SenkouB makes P10 contribute 10.
+			FormulaData Total=P10+P9+P8+P7+P6+P5+P4+P3+P2+P1+M10+M9+M8+M7+M6+M5+M4+M3+M2+M1; Total.Name="Total"; Total.SetAttrs("Width2,ColorBlack");
+			FormulaData RT=REF(Total,1); RT.Name="RT"; RT.SetAttrs("width2,ColorBlue");
+			
+			// short term band
+			FormulaData AVTR=MA(HHV(H,2)-LLV(L,2),20); AVTR.Name="AVTR";
+			FormulaData SD=STD(HHV(H,2)-LLV(L,2),20); SD.Name="SD";
+			// Each level is the highest of high minus AVTR minus k*SD over 20 bars, for k from 3
+			// down to -3; for example H 110, AVTR 4, SD 1 gives 103 for BLV7 and 109 for BLV1 on
+			// that bar.
+			FormulaData BLV7=HHV(H-AVTR-3*SD,20); BLV7.Name="BLV7";
+			// The mirror for a falling score: lowest of low plus AVTR plus k*SD, so BrV7 lies
+			// furthest above price and BrV1 closest.
+			FormulaData BrV7=LLV(L+AVTR+3*SD,20); BrV7.Name="BrV7";
+			FormulaData BLV6=HHV(H-AVTR-2*SD,20); BLV6.Name="BLV6";
+			FormulaData BrV6=LLV(L+AVTR+2*SD,20); BrV6.Name="BrV6";
+			FormulaData BLV5=HHV(H-AVTR-SD,20); BLV5.Name="BLV5";
+			FormulaData BrV5=LLV(L+AVTR+SD,20); BrV5.Name="BrV5";
+			FormulaData BLV4=HHV(H-AVTR,20); BLV4.Name="BLV4";
+			FormulaData BrV4=LLV(L+AVTR,20); BrV4.Name="BrV4";
+			FormulaData BLV3=HHV(H-AVTR+SD,20); BLV3.Name="BLV3";
+			FormulaData BrV3=LLV(L+AVTR-SD,20); BrV3.Name="BrV3";
+			FormulaData BLV2=HHV(H-AVTR+2*SD,20); BLV2.Name="BLV2";
+			FormulaData BrV2=LLV(L+AVTR-2*SD,20); BrV2.Name="BrV2";
+			FormulaData BLV1=HHV(H-AVTR+3*SD,20); BLV1.Name="BLV1";
+			FormulaData BrV1=LLV(L+AVTR-3*SD,20); BrV1.Name="BrV1";
+			
+			// Every ordering test uses strict greater-than, so any tie among the five lines leaves
+			// all terms zero and Total is 0, which still selects the BLV side here, the same as a
+			// positive score.
+			FormulaData Val7=IF(Total>=0,BLV7,BrV7); Val7.Name="Val7"; Val7.SetAttrs("ColorBlack");
+			FormulaData Val6=IF(Total>=0,BLV6,BrV6); Val6.Name="Val6"; Val6.SetAttrs("ColorBlue");
+			FormulaData Val5=IF(Total>=0,BLV5,BrV5); Val5.Name="Val5"; Val5.SetAttrs("ColorCyan");
+			FormulaData Val4=IF(Total>=0,BLV4,BrV4); Val4.Name="Val4"; Val4.SetAttrs("ColorRed");
+			FormulaData Val3=IF(Total>=0,BLV3,BrV3); Val3.Name="Val3"; Val3.SetAttrs("ColorGreen");
+			FormulaData Val2=IF(Total>=0,BLV2,BrV2); Val2.Name="Val2"; Val2.SetAttrs("ColorLime");
+			// When Total changes sign all seven levels jump between the BLV and BrV sets on the
+			// same bar.
+			FormulaData Val1=IF(Total>=0,BLV1,BrV1); Val1.Name="Val1"; Val1.SetAttrs("ColorGold");
+			
+			// Fills pair neighbouring levels Val1 to Val7 in order, so the six shaded bands stay
+			// adjacent; the first argument 1 fills on every bar.
+			FormulaData Fill7=FILLRGN(1,Val1,Val2); Fill7.SetAttrs("Brush#45FFD700");
+			FormulaData Fill6=FILLRGN(1,Val2,Val3); Fill6.SetAttrs("Brush#55ADFF2F");
+			FormulaData Fill5=FILLRGN(1,Val3,Val4); Fill5.SetAttrs("Brush#35008000");
+			FormulaData Fill4=FILLRGN(1,Val4,Val5); Fill4.SetAttrs("Brush#30FF0000");
+			FormulaData Fill3=FILLRGN(1,Val5,Val6); Fill3.SetAttrs("Brush#2000FFFF");
+			FormulaData Fill2=FILLRGN(1,Val6,Val7); Fill2.SetAttrs("Brush#30D3D3D3");
+			
+			SETTEXTVISIBLE(Val7,false);
+			SETTEXTVISIBLE(Val6,false);
+			SETTEXTVISIBLE(Val5,false);
+			SETTEXTVISIBLE(Val4,false);
+			SETTEXTVISIBLE(Val3,false);
+			SETTEXTVISIBLE(Val2,false);
+			SETTEXTVISIBLE(Val1,false);
+			
+			// Price Channel
+			FormulaData DD=REF(MA((H+L+C)/3,3),1); DD.Name="DD"; DD.SetAttrs("Width2,ColorDarkGreen");
+			FormulaData DD1=REF(DD,1); DD1.Name="DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");			
+			FormulaData WD=REF(MA((H+L+C)/3,15),1); WD.Name="WD"; WD.SetAttrs("Width3,ColorRed");
+
+			// PLmx and PLmn bound the channel between the last two DD values and drive colouring
+			// mode 3.
+			FormulaData PLmx=MAX(new FormulaData[]{DD,DD1}); PLmx.Name="PLmx";
+			FormulaData PLmn=MIN(new FormulaData[]{DD,DD1}); PLmn.Name="PLmn";
+			
+			SETTEXTVISIBLE(DD,false);
+			SETTEXTVISIBLE(DD1,false);
+			SETTEXTVISIBLE(WD,false);
+			
+			// The two fills use opposite conditions, so on bars where DD equals DD1 neither is
+			// drawn.
+			FormulaData FillDD1=FILLRGN(DD>DD1,DD,DD1); FillDD1.SetAttrs("Brush#5000FF00");		
+			FormulaData FillDD2=FILLRGN(DD<DD1,DD,DD1); FillDD2.SetAttrs("Brush#80008000");		
+			
+			// final band
+			FormulaData A=RSI((O+C)/2,RSN); A.Name="A";
+			// K and D divide by the spread of A over PER1 bars, so a flat RSI window gives a zero
+			// divisor; the result on such bars depends on how the engine handles division by zero.
+			FormulaData K=(A-LLV(A,PER1))/(HHV(A,PER1)-LLV(A,PER1))*100; K.Name="K"; 
+			FormulaData D=MA((A-LLV(A,PER1))/(HHV(A,PER1)-LLV(A,PER1))*100,PER2); D.Name="D";
+			// SD is reassigned here from the range-deviation series to a slow stochastic of A,
+			// smoothed twice by PER2 then PER3; the colouring modes below read this later value,
+			// not the deviation used for the bands above.
+			SD=MA(MA((A-LLV(A,PER1))/(HHV(A,PER1)-LLV(A,PER1))*100,PER2),PER3); SD.Name="SD"; SD.SetAttrs("Width2,ColorBlack");
+			FormulaData Signal=MA(SD,SIG); Signal.Name="Signal"; Signal.SetAttrs("Width2,ColorBlue");
+			// Closeup and CloseDn are exact complements, so each mode picks hollow or solid bars
+			// without overlap; on the first bar the prior close is missing.
+			FormulaData Closeup=CLOSE>=REF(CLOSE,1); Closeup.Name="Closeup";
+			FormulaData CloseDn=CLOSE<REF(CLOSE,1); CloseDn.Name="CloseDn";
+	
+			// DALDARA selects one of four colouring modes; at most one mode is active, and DALDARA 0
+			// matches none so no bars are recoloured.
+			FormulaData AA1=IF((DALDARA==1)&(SD<Signal)&Closeup,STOCK,double.NaN); AA1.Name="AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA2=IF((DALDARA==1)&(SD<Signal)&CloseDn,STOCK,double.NaN); AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA3=IF((DALDARA==1)&(SD>Signal)&Closeup,STOCK,double.NaN); AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA4=IF((DALDARA==1)&(SD>Signal)&CloseDn,STOCK,double.NaN); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+			
+			// Mode 2 splits at the stochastic midpoint 50, with 50 itself going to blue.
+			FormulaData AA5=IF((DALDARA==2)&(SD<50)&Closeup,STOCK,double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA6=IF((DALDARA==2)&(SD<50)&CloseDn,STOCK,double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA7=IF((DALDARA==2)&(SD>=50)&Closeup,STOCK,double.NaN); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA8=IF((DALDARA==2)&(SD>=50)&CloseDn,STOCK,double.NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+			
+			// Mode 3 compares close with the two-bar channel: under PLmn red, at or over PLmx
+			// blue, strictly between gold; a close exactly at PLmn while PLmn is below PLmx
+			// matches none.
+			FormulaData AA9=IF((DALDARA==3)&(CLOSE<PLmn)&Closeup,STOCK,double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA10=IF((DALDARA==3)&(CLOSE<PLmn)&CloseDn,STOCK,double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA11=IF((DALDARA==3)&(CLOSE>=PLmx)&Closeup,STOCK,double.NaN);AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA12=IF((DALDARA==3)&(CLOSE>=PLmx)&CloseDn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA13=IF((DALDARA==3)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup,STOCK,double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA14=IF((DALDARA==3)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			
+			// Mode 4 uses the lower and higher of Tenkan and Kijun the same way; when they are
+			// equal a close at that value goes to blue only.
+			FormulaData AA15=IF((DALDARA==4)&(CLOSE<MNTK)&Closeup,STOCK,double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA16=IF((DALDARA==4)&(CLOSE<MNTK)&CloseDn,STOCK,double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA17=IF((DALDARA==4)&(CLOSE>=MXTK)&Closeup,STOCK,double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA18=IF((DALDARA==4)&(CLOSE>=MXTK)&CloseDn,STOCK,double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA19=IF((DALDARA==4)&(CLOSE>MNTK)&(CLOSE<MXTK)&Closeup,STOCK,double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA20=IF((DALDARA==4)&(CLOSE>MNTK)&(CLOSE<MXTK)&CloseDn,STOCK,double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			
+			SETTEXTVISIBLE(AA1,false);
+			SETTEXTVISIBLE(AA2,false);
+			SETTEXTVISIBLE(AA3,false);
+			SETTEXTVISIBLE(AA4,false);
+			SETTEXTVISIBLE(AA5,false);
+			SETTEXTVISIBLE(AA6,false);
+			SETTEXTVISIBLE(AA7,false);
+			SETTEXTVISIBLE(AA8,false);
+			SETTEXTVISIBLE(AA9,false);
+			SETTEXTVISIBLE(AA10,false);
+			SETTEXTVISIBLE(AA11,false);
+			SETTEXTVISIBLE(AA12,false);
+			SETTEXTVISIBLE(AA13,false);
+			SETTEXTVISIBLE(AA14,false);
+			SETTEXTVISIBLE(AA15,false);
+			SETTEXTVISIBLE(AA16,false);
+			SETTEXTVISIBLE(AA17,false);
+			SETTEXTVISIBLE(AA18,false);
+			SETTEXTVISIBLE(AA19,false);
+			SETTEXTVISIBLE(AA20,false);
+			
+			// Only these series are drawn; the Ichimoku lines, Total, RT and the stochastic lines
+			// are computed but not returned.
+			return new FormulaPackage(new FormulaData[] {MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,Fill7,Fill6,Fill5,Fill4,Fill3,Fill2,DD,DD1,WD,FillDD1,FillDD2,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16,AA17,AA18,AA19,AA20},"");
+		}
+
+		public override string LongName {
+			get {
+				return "Bands";
+			}
+		}
+
+		public override string Description {
+			get {
+				return "";
+			}
+		}
+	}
+}

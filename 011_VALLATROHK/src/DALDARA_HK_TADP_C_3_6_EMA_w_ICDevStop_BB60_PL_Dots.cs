@@ -1,0 +1,666 @@
+using System;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class DALDARA_HK_TADP_C_3_6_EMA_w_ICDevStop_BB60_PL_Dots : FormulaBase
+	{
+
+		public double BBN;
+
+		public double PZ1;
+
+		public double PZ2;
+
+		public double TENKANPERIOD;
+
+		public double KIJUNPERIOD;
+
+		public double CHIKOU_PLT;
+
+		public double DALDARA;
+
+		public DALDARA_HK_TADP_C_3_6_EMA_w_ICDevStop_BB60_PL_Dots() 
+		{
+			// AddParam gives the default, minimum and maximum. The values are bound by name to the
+			// public fields above.
+			AddParam("BBN", "60", "10", "100", "", FormulaParamType.Double);
+			AddParam("Pz1", "1", ".8", "3", "", FormulaParamType.Double);
+			AddParam("Pz2", "2", "1.8", "4", "", FormulaParamType.Double);
+			AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Double);
+			AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Double);
+			AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Double);
+			// DALDARA picks the bar colouring mode, from 1 to 4. Any other value colours no bars.
+			AddParam("DALDARA", "1", "0", "4", "", FormulaParamType.Double);
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			base.DataProvider = DP;
+			// The mid line is the BBN-bar average of the typical price (H+L+C)/3, shifted back one
+			// bar so the current bar never feeds its own band centre.
+			FormulaData mID = REF(MA((H + L + C) / (FormulaData)3d, BBN), 1d);
+			mID.Name = "MID";
+			mID.SetAttrs("Width3,ColorBlue");
+			// Bands are MID plus or minus a multiple of the population deviation of the close.
+			// With MID 100, STDP 2, PZ1 1 and PZ2 2, HL is 102, LL 98, HL2 104 and LL2 96.
+			FormulaData hL = mID + (FormulaData)PZ1 * STDP(CLOSE, BBN);
+			hL.Name = "HL";
+			hL.SetAttrs("Width2,ColorBlack");
+			FormulaData lL = mID - (FormulaData)PZ1 * STDP(CLOSE, BBN);
+			lL.Name = "LL";
+			lL.SetAttrs("Width2,ColorBlack");
+			FormulaData hL2 = mID + (FormulaData)PZ2 * STDP(CLOSE, BBN);
+			hL2.Name = "HL2";
+			hL2.SetAttrs("Width2,ColorBlack");
+			FormulaData lL2 = mID - (FormulaData)PZ2 * STDP(CLOSE, BBN);
+			lL2.Name = "LL2";
+			lL2.SetAttrs("Width2,ColorBlack");
+			// Values are drawn but kept out of the chart's value text.
+			SETTEXTVISIBLE(mID, false);
+			SETTEXTVISIBLE(hL, false);
+			SETTEXTVISIBLE(lL, false);
+			SETTEXTVISIBLE(hL2, false);
+			SETTEXTVISIBLE(lL2, false);
+			// Tenkan and Kijun are midpoints of the high-low range over their periods. With a
+			// 9-bar high of 110 and low of 100, Tenkan is 105.
+			FormulaData tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / (FormulaData)2.0;
+			tenkan.Name = "Tenkan";
+			tenkan.SetAttrs("ColorCyan");
+			FormulaData kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / (FormulaData)2.0;
+			kijun.Name = "Kijun";
+			kijun.SetAttrs("ColorMagenta");
+			// A negative REF shifts the close forward by KijunPeriod bars. When CHIKOU_PLT is 0
+			// the series is all NaN. Chikou is not in the returned package, so it is never drawn.
+			FormulaData chikou = IF(CHIKOU_PLT == 0.0, double.NaN, REF(C, 0.0 - KIJUNPERIOD));
+			chikou.Name = "Chikou";
+			chikou.SetAttrs("ColorBlack");
+			// Both Senkou spans are lagged KijunPeriod bars. Senkou B uses a window of twice
+			// KijunPeriod, so with the default 26 it needs 52 bars of history plus the 26-bar lag
+			// before it has values.
+			FormulaData senkouA = REF((tenkan + kijun) / (FormulaData)2.0, KIJUNPERIOD);
+			senkouA.Name = "SenkouA";
+			senkouA.SetAttrs("colorBlue");
+			FormulaData senkouB = REF((HHV(H, 2.0 * KIJUNPERIOD) + LLV(L, 2.0 * KIJUNPERIOD)) / (FormulaData)2.0, KIJUNPERIOD);
+			senkouB.Name = "SenkouB";
+			senkouB.SetAttrs("Colorred");
+			// MnTK and MxTK bound the Tenkan/Kijun pair. DALDARA mode 4 colours bars against them.
+			FormulaData mnTK = MIN(tenkan, kijun);
+			mnTK.Name = "MnTK";
+			FormulaData mxTK = MAX(tenkan, kijun);
+			mxTK.Name = "MxTK";
+			(tenkan >= kijun).Name = "BLTK";
+			(tenkan < kijun).Name = "BRTK";
+			// The five series close, Tenkan, Kijun, Senkou A and Senkou B are ranked against each
+			// other. Each IF below matches one strict ordering and scores it from +10, for close
+			// over Tenkan over Kijun over A over B, down to -10 for the full reverse. All
+			// comparisons are strict, so any tie between two of the series matches no ordering and
+			// leaves the score at 0.
+			FormulaData sMA = CLOSE;
+			sMA.Name = "SMA1";
+			// Clones are compared in place of the originals under the SMA names used by the
+			// ordering tests.
+			FormulaData sMA2 = (FormulaData)tenkan.Clone();
+			sMA2.Name = "SMA2";
+			FormulaData sMA3 = (FormulaData)kijun.Clone();
+			sMA3.Name = "SMA3";
+			FormulaData sMA4 = (FormulaData)senkouA.Clone();
+			sMA4.Name = "SMA4";
+			FormulaData sMA5 = (FormulaData)senkouB.Clone();
+			sMA5.Name = "SMA5";
+			// Only one strict ordering of five distinct values can hold on a bar, so at most one
+			// term in each group is non-zero. The group sum is therefore the group's score or 0.
+			FormulaData p = IF(sMA > sMA2 & sMA2 > sMA3 & sMA3 > sMA4 & sMA4 > sMA5, 10.0, 0.0);
+			p.Name = "P10";
+			FormulaData p2 = IF(sMA > sMA2 & sMA2 > sMA3 & sMA3 > sMA5 & sMA5 > sMA4, 9.0, 0.0);
+			p2.Name = "Con9A";
+			FormulaData p3 = IF(sMA > sMA3 & sMA3 > sMA2 & sMA2 > sMA4 & sMA4 > sMA5, 9.0, 0.0);
+			p3.Name = "Con9B";
+			FormulaData p4 = IF(sMA2 > sMA & sMA > sMA3 & sMA3 > sMA4 & sMA4 > sMA5, 9.0, 0.0);
+			p4.Name = "Con9C";
+			FormulaData p5 = IF(sMA > sMA2 & sMA2 > sMA4 & sMA4 > sMA3 & sMA3 > sMA5, 9.0, 0.0);
+			p5.Name = "Con9D";
+			FormulaData p6 = p2 + p3 + p4 + p5;
+			p6.Name = "P9";
+			FormulaData p7 = IF(sMA > sMA3 & sMA3 > sMA2 & sMA2 > sMA5 & sMA5 > sMA4, 8.0, 0.0);
+			p7.Name = "Con8A";
+			FormulaData p8 = IF(sMA2 > sMA & sMA > sMA3 & sMA3 > sMA5 & sMA5 > sMA4, 8.0, 0.0);
+			p8.Name = "Con8B";
+			FormulaData p9 = IF(sMA2 > sMA & sMA > sMA4 & sMA4 > sMA3 & sMA3 > sMA5, 8.0, 0.0);
+			p9.Name = "Con8C";
+			FormulaData p10 = p7 + p8 + p9;
+			p10.Name = "P8";
+			FormulaData p11 = IF(sMA > sMA2 & sMA2 > sMA5 & sMA5 > sMA3 & sMA3 > sMA4, 7.0, 0.0);
+			p11.Name = "Con7A";
+			FormulaData p12 = IF(sMA2 > sMA3 & sMA3 > sMA & sMA > sMA4 & sMA4 > sMA5, 7.0, 0.0);
+			p12.Name = "Con7B";
+			FormulaData p13 = IF(sMA3 > sMA & sMA > sMA2 & sMA2 > sMA4 & sMA4 > sMA5, 7.0, 0.0);
+			p13.Name = "Con7C";
+			FormulaData p14 = IF(sMA > sMA2 & sMA2 > sMA4 & sMA4 > sMA5 & sMA5 > sMA3, 7.0, 0.0);
+			p14.Name = "Con7D";
+			FormulaData p15 = IF(sMA > sMA3 & sMA3 > sMA4 & sMA4 > sMA2 & sMA2 > sMA5, 7.0, 0.0);
+			p15.Name = "Con7E";
+			FormulaData p16 = IF(sMA > sMA4 & sMA4 > sMA2 & sMA2 > sMA3 & sMA3 > sMA5, 7.0, 0.0);
+			p16.Name = "Con7F";
+			FormulaData p17 = p11 + p12 + p13 + p14 + p15 + p16;
+			p17.Name = "P7";
+			FormulaData p18 = IF(sMA2 > sMA & sMA > sMA5 & sMA5 > sMA3 & sMA3 > sMA4, 6.0, 0.0);
+			p18.Name = "Con6A";
+			FormulaData p19 = IF(sMA2 > sMA3 & sMA3 > sMA & sMA > sMA5 & sMA5 > sMA4, 6.0, 0.0);
+			p19.Name = "Con6B";
+			FormulaData p20 = IF(sMA3 > sMA & sMA > sMA2 & sMA2 > sMA5 & sMA5 > sMA4, 6.0, 0.0);
+			p20.Name = "Con6C";
+			FormulaData p21 = IF(sMA3 > sMA2 & sMA2 > sMA & sMA > sMA4 & sMA4 > sMA5, 6.0, 0.0);
+			p21.Name = "Con6D";
+			FormulaData p22 = IF(sMA > sMA2 & sMA2 > sMA5 & sMA5 > sMA4 & sMA4 > sMA3, 6.0, 0.0);
+			p22.Name = "Con6E";
+			FormulaData p23 = IF(sMA > sMA4 & sMA4 > sMA3 & sMA3 > sMA2 & sMA2 > sMA5, 6.0, 0.0);
+			p23.Name = "Con6F";
+			FormulaData p24 = IF(sMA2 > sMA & sMA > sMA4 & sMA4 > sMA5 & sMA5 > sMA3, 6.0, 0.0);
+			p24.Name = "Con6G";
+			FormulaData p25 = p18 + p19 + p20 + p21 + p22 + p23 + p24;
+			p25.Name = "P6";
+			FormulaData p26 = IF(sMA > sMA3 & sMA3 > sMA5 & sMA5 > sMA2 & sMA2 > sMA4, 5.0, 0.0);
+			p26.Name = "Con5A";
+			FormulaData p27 = IF(sMA3 > sMA2 & sMA2 > sMA & sMA > sMA5 & sMA5 > sMA4, 5.0, 0.0);
+			p27.Name = "Con5B";
+			FormulaData p28 = IF(sMA2 > sMA & sMA > sMA5 & sMA5 > sMA4 & sMA4 > sMA3, 5.0, 0.0);
+			p28.Name = "Con5C";
+			FormulaData p29 = IF(sMA3 > sMA & sMA > sMA4 & sMA4 > sMA2 & sMA2 > sMA5, 5.0, 0.0);
+			p29.Name = "Con5D";
+			FormulaData p30 = IF(sMA > sMA4 & sMA4 > sMA2 & sMA2 > sMA5 & sMA5 > sMA3, 5.0, 0.0);
+			p30.Name = "Con5E";
+			FormulaData p31 = IF(sMA2 > sMA4 & sMA4 > sMA & sMA > sMA3 & sMA3 > sMA5, 5.0, 0.0);
+			p31.Name = "Con5F";
+			FormulaData p32 = p26 + p27 + p28 + p29 + p30 + p31;
+			p32.Name = "P5";
+			FormulaData p33 = IF(sMA > sMA5 & sMA5 > sMA2 & sMA2 > sMA3 & sMA3 > sMA4, 4.0, 0.0);
+			p33.Name = "Con4A";
+			FormulaData p34 = IF(sMA > sMA3 & sMA3 > sMA4 & sMA4 > sMA5 & sMA5 > sMA2, 4.0, 0.0);
+			p34.Name = "Con4B";
+			FormulaData p35 = IF(sMA2 > sMA3 & sMA3 > sMA4 & sMA4 > sMA & sMA > sMA5, 4.0, 0.0);
+			p35.Name = "Con4C";
+			FormulaData p36 = IF(sMA4 > sMA & sMA > sMA2 & sMA2 > sMA3 & sMA3 > sMA5, 4.0, 0.0);
+			p36.Name = "Con4D";
+			FormulaData p37 = p33 + p34 + p35 + p36;
+			p37.Name = "P4";
+			FormulaData p38 = IF(sMA > sMA5 & sMA5 > sMA3 & sMA3 > sMA2 & sMA2 > sMA4, 3.0, 0.0);
+			p38.Name = "Con3A";
+			FormulaData p39 = IF(sMA3 > sMA & sMA > sMA5 & sMA5 > sMA2 & sMA2 > sMA4, 3.0, 0.0);
+			p39.Name = "Con3B";
+			FormulaData p40 = IF(sMA > sMA5 & sMA5 > sMA2 & sMA2 > sMA4 & sMA4 > sMA3, 3.0, 0.0);
+			p40.Name = "Con3C";
+			FormulaData p41 = IF(sMA > sMA3 & sMA3 > sMA5 & sMA5 > sMA4 & sMA4 > sMA2, 3.0, 0.0);
+			p41.Name = "Con3D";
+			FormulaData p42 = IF(sMA3 > sMA2 & sMA2 > sMA4 & sMA4 > sMA & sMA > sMA5, 3.0, 0.0);
+			p42.Name = "Con3E";
+			FormulaData p43 = IF(sMA > sMA4 & sMA4 > sMA3 & sMA3 > sMA5 & sMA5 > sMA2, 3.0, 0.0);
+			p43.Name = "Con3F";
+			FormulaData p44 = IF(sMA2 > sMA4 & sMA4 > sMA & sMA > sMA5 & sMA5 > sMA3, 3.0, 0.0);
+			p44.Name = "Con3G";
+			FormulaData p45 = IF(sMA2 > sMA4 & sMA4 > sMA3 & sMA3 > sMA & sMA > sMA5, 3.0, 0.0);
+			p45.Name = "Con3H";
+			FormulaData p46 = IF(sMA4 > sMA & sMA > sMA3 & sMA3 > sMA2 & sMA2 > sMA5, 3.0, 0.0);
+			p46.Name = "Con3I";
+			FormulaData p47 = IF(sMA4 > sMA2 & sMA2 > sMA & sMA > sMA3 & sMA3 > sMA5, 3.0, 0.0);
+			p47.Name = "Con3J";
+			FormulaData p48 = p38 + p39 + p40 + p41 + p42 + p43 + p44 + p45 + p46 + p47;
+			p48.Name = "P3";
+			FormulaData p49 = IF(sMA2 > sMA5 & sMA5 > sMA & sMA > sMA3 & sMA3 > sMA4, 2.0, 0.0);
+			p49.Name = "Con2A";
+			FormulaData p50 = IF(sMA2 > sMA3 & sMA3 > sMA5 & sMA5 > sMA & sMA > sMA4, 2.0, 0.0);
+			p50.Name = "Con2B";
+			FormulaData p51 = IF(sMA3 > sMA & sMA > sMA4 & sMA4 > sMA5 & sMA5 > sMA2, 2.0, 0.0);
+			p51.Name = "Con2C";
+			FormulaData p52 = IF(sMA > sMA4 & sMA4 > sMA5 & sMA5 > sMA2 & sMA2 > sMA3, 2.0, 0.0);
+			p52.Name = "Con2D";
+			FormulaData p53 = IF(sMA3 > sMA4 & sMA4 > sMA & sMA > sMA2 & sMA2 > sMA5, 2.0, 0.0);
+			p53.Name = "Con2E";
+			FormulaData p54 = IF(sMA4 > sMA & sMA > sMA2 & sMA2 > sMA5 & sMA5 > sMA3, 2.0, 0.0);
+			p54.Name = "Con2F";
+			FormulaData p55 = p49 + p50 + p51 + p52 + p53 + p54;
+			p55.Name = "P2";
+			FormulaData p56 = IF(sMA3 > sMA2 & sMA2 > sMA5 & sMA5 > sMA & sMA > sMA4, 1.0, 0.0);
+			p56.Name = "Con1A";
+			FormulaData p57 = IF(sMA > sMA5 & sMA5 > sMA3 & sMA3 > sMA4 & sMA4 > sMA2, 1.0, 0.0);
+			p57.Name = "Con1B";
+			FormulaData p58 = IF(sMA2 > sMA5 & sMA5 > sMA & sMA > sMA4 & sMA4 > sMA3, 1.0, 0.0);
+			p58.Name = "Con1C";
+			FormulaData p59 = IF(sMA3 > sMA & sMA > sMA5 & sMA5 > sMA4 & sMA4 > sMA2, 1.0, 0.0);
+			p59.Name = "Con1D";
+			FormulaData p60 = IF(sMA > sMA5 & sMA5 > sMA4 & sMA4 > sMA2 & sMA2 > sMA3, 1.0, 0.0);
+			p60.Name = "Con1E";
+			FormulaData p61 = IF(sMA > sMA4 & sMA4 > sMA5 & sMA5 > sMA3 & sMA3 > sMA2, 1.0, 0.0);
+			p61.Name = "Con1F";
+			FormulaData p62 = IF(sMA3 > sMA4 & sMA4 > sMA2 & sMA2 > sMA & sMA > sMA5, 1.0, 0.0);
+			p62.Name = "Con1G";
+			FormulaData p63 = IF(sMA4 > sMA2 & sMA2 > sMA4 & sMA > sMA5 & sMA5 > sMA3, 1.0, 0.0);
+			p63.Name = "Con1H";
+			FormulaData p64 = IF(sMA4 > sMA2 & sMA2 > sMA4 & sMA3 > sMA & sMA > sMA5, 1.0, 0.0);
+			p64.Name = "Con1I";
+			FormulaData p65 = IF(sMA4 > sMA3 & sMA3 > sMA & sMA > sMA2 & sMA2 > sMA5, 1.0, 0.0);
+			p65.Name = "Con1J";
+			FormulaData p66 = p56 + p57 + p58 + p59 + p60 + p61 + p62 + p63 + p64 + p65;
+			p66.Name = "P1";
+			FormulaData p67 = IF(sMA5 > sMA & sMA > sMA3 & sMA3 > sMA2 & sMA2 > sMA4, -1.0, 0.0);
+			p67.Name = "ConM1A";
+			FormulaData p68 = IF(sMA5 > sMA2 & sMA2 > sMA & sMA > sMA3 & sMA3 > sMA4, -1.0, 0.0);
+			p68.Name = "ConM1B";
+			FormulaData p69 = IF(sMA3 > sMA5 & sMA5 > sMA & sMA > sMA2 & sMA2 > sMA4, -1.0, 0.0);
+			p69.Name = "ConM1C";
+			FormulaData p70 = IF(sMA5 > sMA & sMA > sMA2 & sMA2 > sMA4 & sMA4 > sMA3, -1.0, 0.0);
+			p70.Name = "ConM1D";
+			FormulaData p71 = IF(sMA2 > sMA3 & sMA3 > sMA5 & sMA5 > sMA4 & sMA4 > sMA, -1.0, 0.0);
+			p71.Name = "ConM1E";
+			FormulaData p72 = IF(sMA3 > sMA2 & sMA2 > sMA4 & sMA4 > sMA5 & sMA5 > sMA, -1.0, 0.0);
+			p72.Name = "ConM1F";
+			FormulaData p73 = IF(sMA2 > sMA4 & sMA4 > sMA5 & sMA5 > sMA & sMA > sMA3, -1.0, 0.0);
+			p73.Name = "ConM1G";
+			FormulaData p74 = IF(sMA2 > sMA4 & sMA4 > sMA3 & sMA3 > sMA5 & sMA5 > sMA, -1.0, 0.0);
+			p74.Name = "ConM1H";
+			FormulaData p75 = IF(sMA3 > sMA4 & sMA4 > sMA & sMA > sMA5 & sMA5 > sMA2, -1.0, 0.0);
+			p75.Name = "ConM1I";
+			FormulaData p76 = IF(sMA4 > sMA & sMA > sMA5 & sMA5 > sMA2 & sMA2 > sMA3, -1.0, 0.0);
+			p76.Name = "ConM1J";
+			FormulaData p77 = p67 + p68 + p69 + p70 + p71 + p72 + p73 + p74 + p75 + p76;
+			p77.Name = "M1";
+			FormulaData p78 = IF(sMA5 > sMA2 & sMA2 > sMA & sMA > sMA4 & sMA4 > sMA3, -2.0, 0.0);
+			p78.Name = "ConM2A";
+			FormulaData p79 = IF(sMA3 > sMA5 & sMA5 > sMA2 & sMA2 > sMA & sMA > sMA4, -2.0, 0.0);
+			p79.Name = "ConM2B";
+			FormulaData p80 = IF(sMA3 > sMA2 & sMA2 > sMA5 & sMA5 > sMA4 & sMA4 > sMA, -2.0, 0.0);
+			p80.Name = "ConM2C";
+			FormulaData p81 = IF(sMA2 > sMA5 & sMA5 > sMA4 & sMA4 > sMA & sMA > sMA3, -2.0, 0.0);
+			p81.Name = "ConM2D";
+			FormulaData p82 = IF(sMA4 > sMA & sMA > sMA5 & sMA5 > sMA3 & sMA3 > sMA2, -2.0, 0.0);
+			p82.Name = "ConM2E";
+			FormulaData p83 = IF(sMA4 > sMA3 & sMA3 > sMA & sMA > sMA5 & sMA5 > sMA2, -2.0, 0.0);
+			p83.Name = "ConM2F";
+			FormulaData p84 = p78 + p79 + p80 + p81 + p82 + p83;
+			p84.Name = "M2";
+			FormulaData p85 = IF(sMA5 > sMA2 & sMA2 > sMA3 & sMA3 > sMA & sMA > sMA4, -3.0, 0.0);
+			p85.Name = "ConM3A";
+			FormulaData p86 = IF(sMA5 > sMA3 & sMA3 > sMA & sMA > sMA2 & sMA2 > sMA4, -3.0, 0.0);
+			p86.Name = "ConM3B";
+			FormulaData p87 = IF(sMA5 > sMA & sMA > sMA3 & sMA3 > sMA4 & sMA4 > sMA2, -3.0, 0.0);
+			p87.Name = "ConM3C";
+			FormulaData p88 = IF(sMA2 > sMA5 & sMA5 > sMA3 & sMA3 > sMA4 & sMA4 > sMA, -3.0, 0.0);
+			p88.Name = "ConM3D";
+			FormulaData p89 = IF(sMA3 > sMA5 & sMA5 > sMA & sMA > sMA4 & sMA4 > sMA2, -3.0, 0.0);
+			p89.Name = "ConM3E";
+			FormulaData p90 = IF(sMA5 > sMA & sMA > sMA4 & sMA4 > sMA2 & sMA2 > sMA3, -3.0, 0.0);
+			p90.Name = "ConM3F";
+			FormulaData p91 = IF(sMA2 > sMA4 & sMA4 > sMA5 & sMA5 > sMA3 & sMA3 > sMA, -3.0, 0.0);
+			p91.Name = "ConM3G";
+			FormulaData p92 = IF(sMA3 > sMA4 & sMA4 > sMA2 & sMA2 > sMA5 & sMA5 > sMA, -3.0, 0.0);
+			p92.Name = "ConM3H";
+			FormulaData p93 = IF(sMA4 > sMA2 & sMA2 > sMA5 & sMA5 > sMA & sMA > sMA3, -3.0, 0.0);
+			p93.Name = "ConM3I";
+			FormulaData p94 = IF(sMA4 > sMA2 & sMA2 > sMA3 & sMA3 > sMA5 & sMA5 > sMA, -3.0, 0.0);
+			p94.Name = "ConM3J";
+			FormulaData p95 = p85 + p86 + p87 + p88 + p89 + p90 + p91 + p92 + p93 + p94;
+			p95.Name = "M3";
+			FormulaData p96 = IF(sMA5 > sMA3 & sMA3 > sMA2 & sMA2 > sMA & sMA > sMA4, -4.0, 0.0);
+			p96.Name = "ConM4A";
+			FormulaData p97 = IF(sMA5 > sMA & sMA > sMA4 & sMA4 > sMA3 & sMA3 > sMA2, -4.0, 0.0);
+			p97.Name = "ConM4B";
+			FormulaData p98 = IF(sMA2 > sMA5 & sMA5 > sMA4 & sMA4 > sMA3 & sMA3 > sMA, -4.0, 0.0);
+			p98.Name = "ConM4C";
+			FormulaData p99 = IF(sMA4 > sMA3 & sMA3 > sMA2 & sMA2 > sMA5 & sMA5 > sMA, -4.0, 0.0);
+			p99.Name = "ConM4D";
+			FormulaData p100 = p96 + p97 + p98 + p99;
+			p100.Name = "M4";
+			FormulaData p101 = IF(sMA5 > sMA3 & sMA3 > sMA & sMA > sMA4 & sMA4 > sMA2, -5.0, 0.0);
+			p101.Name = "ConM5A";
+			FormulaData p102 = IF(sMA3 > sMA5 & sMA5 > sMA2 & sMA2 > sMA4 & sMA4 > sMA, -5.0, 0.0);
+			p102.Name = "ConM5B";
+			FormulaData p103 = IF(sMA5 > sMA2 & sMA2 > sMA4 & sMA4 > sMA & sMA > sMA3, -5.0, 0.0);
+			p103.Name = "ConM5C";
+			FormulaData p104 = IF(sMA3 > sMA4 & sMA4 > sMA5 & sMA5 > sMA & sMA > sMA2, -5.0, 0.0);
+			p104.Name = "ConM5D";
+			FormulaData p105 = IF(sMA4 > sMA5 & sMA5 > sMA & sMA > sMA2 & sMA2 > sMA3, -5.0, 0.0);
+			p105.Name = "ConM5E";
+			FormulaData p106 = IF(sMA4 > sMA2 & sMA2 > sMA5 & sMA5 > sMA3 & sMA3 > sMA, -5.0, 0.0);
+			p106.Name = "ConM5F";
+			FormulaData p107 = p101 + p102 + p103 + p104 + p105 + p106;
+			p107.Name = "M5";
+			FormulaData p108 = IF(sMA5 > sMA2 & sMA2 > sMA3 & sMA3 > sMA4 & sMA4 > sMA, -6.0, 0.0);
+			p108.Name = "ConM6A";
+			FormulaData p109 = IF(sMA3 > sMA5 & sMA5 > sMA4 & sMA4 > sMA & sMA > sMA2, -6.0, 0.0);
+			p109.Name = "ConM6B";
+			FormulaData p110 = IF(sMA3 > sMA4 & sMA4 > sMA5 & sMA5 > sMA2 & sMA2 > sMA, -6.0, 0.0);
+			p110.Name = "ConM6C";
+			FormulaData p111 = IF(sMA5 > sMA4 & sMA4 > sMA & sMA > sMA2 & sMA2 > sMA3, -6.0, 0.0);
+			p111.Name = "ConM6D";
+			FormulaData p112 = IF(sMA4 > sMA5 & sMA5 > sMA & sMA > sMA3 & sMA3 > sMA2, -6.0, 0.0);
+			p112.Name = "ConM6E";
+			FormulaData p113 = IF(sMA4 > sMA3 & sMA3 > sMA5 & sMA5 > sMA & sMA > sMA2, -6.0, 0.0);
+			p113.Name = "ConM6F";
+			FormulaData p114 = p108 + p109 + p110 + p111 + p112 + p113;
+			p114.Name = "M6";
+			FormulaData p115 = IF(sMA5 > sMA3 & sMA3 > sMA2 & sMA2 > sMA4 & sMA4 > sMA, -7.0, 0.0);
+			p115.Name = "ConM7A";
+			FormulaData p116 = IF(sMA5 > sMA2 & sMA2 > sMA4 & sMA4 > sMA3 & sMA3 > sMA, -7.0, 0.0);
+			p116.Name = "ConM7B";
+			FormulaData p117 = IF(sMA3 > sMA5 & sMA5 > sMA4 & sMA4 > sMA2 & sMA2 > sMA, -7.0, 0.0);
+			p117.Name = "ConM7C";
+			FormulaData p118 = IF(sMA5 > sMA4 & sMA4 > sMA & sMA > sMA3 & sMA3 > sMA2, -7.0, 0.0);
+			p118.Name = "ConM7D";
+			FormulaData p119 = IF(sMA5 > sMA4 & sMA4 > sMA2 & sMA2 > sMA & sMA > sMA3, -7.0, 0.0);
+			p119.Name = "ConM7E";
+			FormulaData p120 = IF(sMA4 > sMA3 & sMA3 > sMA5 & sMA5 > sMA2 & sMA2 > sMA, -7.0, 0.0);
+			p120.Name = "ConM7F";
+			FormulaData p121 = p115 + p116 + p117 + p118 + p119 + p120;
+			p121.Name = "M7";
+			FormulaData p122 = IF(sMA5 > sMA3 & sMA3 > sMA4 & sMA4 > sMA & sMA > sMA2, -8.0, 0.0);
+			p122.Name = "ConM8A";
+			FormulaData p123 = IF(sMA4 > sMA5 & sMA5 > sMA2 & sMA2 > sMA3 & sMA3 > sMA, -8.0, 0.0);
+			p123.Name = "ConM8B";
+			FormulaData p124 = IF(sMA4 > sMA5 & sMA5 > sMA3 & sMA3 > sMA & sMA > sMA2, -8.0, 0.0);
+			p124.Name = "ConM8C";
+			FormulaData p125 = p122 + p123 + p124;
+			p125.Name = "M8";
+			FormulaData p126 = IF(sMA5 > sMA3 & sMA3 > sMA4 & sMA4 > sMA2 & sMA2 > sMA, -9.0, 0.0);
+			p126.Name = "ConM9A";
+			FormulaData p127 = IF(sMA5 > sMA4 & sMA4 > sMA2 & sMA2 > sMA3 & sMA3 > sMA, -9.0, 0.0);
+			p127.Name = "ConM9B";
+			FormulaData p128 = IF(sMA5 > sMA4 & sMA4 > sMA3 & sMA3 > sMA & sMA > sMA2, -9.0, 0.0);
+			p128.Name = "ConM9C";
+			FormulaData p129 = IF(sMA4 > sMA5 & sMA5 > sMA3 & sMA3 > sMA2 & sMA2 > sMA, -9.0, 0.0);
+			p129.Name = "ConM9D";
+			FormulaData p130 = p126 + p127 + p128 + p129;
+			p130.Name = "M9";
+			FormulaData p131 = IF(sMA5 > sMA4 & sMA4 > sMA3 & sMA3 > sMA2 & sMA2 > sMA, -10.0, 0.0);
+			p131.Name = "M10";
+			// The total is the sum of every group, so on each bar it is the score of the single
+			// ordering matched, or 0. Val1 to Val7 below read this ranked total. The variable is
+			// reassigned further down, and the bar colouring reads the later value.
+			FormulaData mrk = p + p6 + p10 + p17 + p25 + p32 + p37 + p48 + p55 + p66 + p131 + p130 + p125 + p121 + p114 + p107 + p100 + p95 + p84 + p77;
+			mrk.Name = "Total";
+			mrk.SetAttrs("Width2,ColorBlack");
+			// Total lagged one bar. It is named but not returned.
+			FormulaData mrkRT = REF(mrk, 1.0);
+			mrkRT.Name = "RT";
+			mrkRT.SetAttrs("width2,ColorBlue");
+			// AVTR is the 20-bar mean of the two-bar range, HHV(H,2)-LLV(L,2), and SD is its
+			// 20-bar deviation.
+			FormulaData aVTR = MA(HHV(H, 2.0) - LLV(L, 2.0), 20.0);
+			aVTR.Name = "AVTR";
+			FormulaData sD = STD(HHV(H, 2.0) - LLV(L, 2.0), 20.0);
+			sD.Name = "SD";
+			// The bull levels are the 20-bar highest of H - AVTR + k*SD, for k from -3 to +3. The
+			// bear levels are the 20-bar lowest of L + AVTR - k*SD. With H 50, AVTR 2 and SD 0.5,
+			// the bull level BLV7 (k = -3) is 46.5 and BLV1 (k = +3) is 49.5.
+			FormulaData bLV = HHV(H - aVTR - (FormulaData)3.0 * sD, 20.0);
+			bLV.Name = "BLV7";
+			FormulaData bLV2 = LLV(L + aVTR + (FormulaData)3.0 * sD, 20.0);
+			bLV2.Name = "BrV7";
+			FormulaData bLV3 = HHV(H - aVTR - (FormulaData)2.0 * sD, 20.0);
+			bLV3.Name = "BLV6";
+			FormulaData bLV4 = LLV(L + aVTR + (FormulaData)2.0 * sD, 20.0);
+			bLV4.Name = "BrV6";
+			FormulaData bLV5 = HHV(H - aVTR - sD, 20.0);
+			bLV5.Name = "BLV5";
+			FormulaData bLV6 = LLV(L + aVTR + sD, 20.0);
+			bLV6.Name = "BrV5";
+			FormulaData bLV7 = HHV(H - aVTR, 20.0);
+			bLV7.Name = "BLV4";
+			FormulaData bLV8 = LLV(L + aVTR, 20.0);
+			bLV8.Name = "BrV4";
+			FormulaData bLV9 = HHV(H - aVTR + sD, 20.0);
+			bLV9.Name = "BLV3";
+			FormulaData bLV10 = LLV(L + aVTR - sD, 20.0);
+			bLV10.Name = "BrV3";
+			FormulaData bLV11 = HHV(H - aVTR + (FormulaData)2.0 * sD, 20.0);
+			bLV11.Name = "BLV2";
+			FormulaData bLV12 = LLV(L + aVTR - (FormulaData)2.0 * sD, 20.0);
+			bLV12.Name = "BrV2";
+			FormulaData bLV13 = HHV(H - aVTR + (FormulaData)3.0 * sD, 20.0);
+			bLV13.Name = "BLV1";
+			FormulaData bLV14 = LLV(L + aVTR - (FormulaData)3.0 * sD, 20.0);
+			bLV14.Name = "BrV1";
+			// A ranked score of 0, including a tie, counts as bullish and picks the bull stop
+			// level. Negative scores pick the bear level.
+			FormulaData val = IF(mrk >= 0.0, bLV, bLV2);
+			val.Name = "Val7";
+			val.SetAttrs("ColorBlack");
+			FormulaData val2 = IF(mrk >= 0.0, bLV3, bLV4);
+			val2.Name = "Val6";
+			val2.SetAttrs("ColorBlue");
+			FormulaData val3 = IF(mrk >= 0.0, bLV5, bLV6);
+			val3.Name = "Val5";
+			val3.SetAttrs("ColorCyan");
+			FormulaData val4 = IF(mrk >= 0.0, bLV7, bLV8);
+			val4.Name = "Val4";
+			val4.SetAttrs("ColorRed");
+			FormulaData val5 = IF(mrk >= 0.0, bLV9, bLV10);
+			val5.Name = "Val3";
+			val5.SetAttrs("ColorGreen");
+			FormulaData val6 = IF(mrk >= 0.0, bLV11, bLV12);
+			val6.Name = "Val2";
+			val6.SetAttrs("ColorLime");
+			FormulaData val7 = IF(mrk >= 0.0, bLV13, bLV14);
+			val7.Name = "Val1";
+			val7.SetAttrs("ColorGold");
+			// Each fill shades between two adjacent Val lines. The brush strings carry an alpha
+			// byte ahead of the RGB colour.
+			FormulaData fillmarker = FILLRGN(1.0, val7, val6);
+			fillmarker.SetAttrs("Brush#45FFD700");
+			FormulaData fillmarker2 = FILLRGN(1.0, val6, val5);
+			fillmarker2.SetAttrs("Brush#55ADFF2F");
+			FormulaData fillmarker3 = FILLRGN(1.0, val5, val4);
+			fillmarker3.SetAttrs("Brush#35008000");
+			FormulaData fillmarker4 = FILLRGN(1.0, val4, val3);
+			fillmarker4.SetAttrs("Brush#30FF0000");
+			FormulaData fillmarker5 = FILLRGN(1.0, val3, val2);
+			fillmarker5.SetAttrs("Brush#2000FFFF");
+			FormulaData fillmarker6 = FILLRGN(1.0, val2, val);
+			fillmarker6.SetAttrs("Brush#30D3D3D3");
+			SETTEXTVISIBLE(val, false);
+			SETTEXTVISIBLE(val2, false);
+			SETTEXTVISIBLE(val3, false);
+			SETTEXTVISIBLE(val4, false);
+			SETTEXTVISIBLE(val5, false);
+			SETTEXTVISIBLE(val6, false);
+			SETTEXTVISIBLE(val7, false);
+			// DD is a 3-bar typical-price average lagged one bar. DD1 lags it one more bar, so DD1
+			// is the 3-bar average ending two bars back.
+			FormulaData uPDN = REF(MA((H + L + C) / (FormulaData)3.0, 3.0), 1.0);
+			uPDN.Name = "DD";
+			uPDN.SetAttrs("Width2,ColorDarkGreen");
+			FormulaData dD1 = REF(uPDN, 1.0);
+			dD1.Name = "DD1";
+			dD1.SetAttrs("Width2,ColorDarkGreen");
+			// WD is the 15-bar typical-price average lagged one bar, built the same way as the mid
+			// line.
+			FormulaData price = REF(MA((H + L + C) / (FormulaData)3.0, 15.0), 1.0);
+			price.Name = "WD";
+			price.SetAttrs("Width3,ColorRed");
+			FormulaData plmx = MAX(uPDN, dD1);
+			plmx.Name = "PLmx";
+			FormulaData plmn = MIN(uPDN, dD1);
+			plmn.Name = "PLmn";
+			SETTEXTVISIBLE(uPDN, false);
+			SETTEXTVISIBLE(dD1, false);
+			SETTEXTVISIBLE(price, false);
+			// Green fill where DD is above DD1, darker green where it is below. Where they are
+			// equal, neither fill is drawn.
+			FormulaData fillmarker7 = FILLRGN(uPDN > dD1, uPDN, dD1);
+			fillmarker7.SetAttrs("Brush#5000FF00");
+			FormulaData fillmarker8 = FILLRGN(uPDN < dD1, uPDN, dD1);
+			fillmarker8.SetAttrs("Brush#80008000");
+			// Short and longer close EMAs, 3 and 6 bars, feed the six-state rule used by DALDARA mode
+			// 2.
+			FormulaData mL1 = EMA(CLOSE, 3.0);
+			mL1.Name = "ML1";
+			FormulaData mL2 = EMA(CLOSE, 6.0);
+			mL2.Name = "ML2";
+			// Each state needs strict inequalities, so a close equal to either EMA, or equal EMAs,
+			// matches no state. The six states cover the remaining bars with no overlap.
+			FormulaData recP = IF(mL1 < mL2 & CLOSE < mL2 & CLOSE > mL1, 1.0, 0.0);
+			recP.Name = "RecP";
+			recP.SetAttrs("ColorLightGreen");
+			FormulaData warnP = IF(mL1 > mL2 & CLOSE > mL2 & CLOSE < mL1, -1.0, 0.0);
+			warnP.Name = "WarnP";
+			warnP.SetAttrs("ColorOrange");
+			FormulaData acumP = IF(mL1 < mL2 & CLOSE > mL2 & CLOSE > mL1, 2.0, 0.0);
+			acumP.Name = "AcumP";
+			acumP.SetAttrs("ColorGreen");
+			FormulaData dispP = IF(mL1 > mL2 & CLOSE < mL2 & CLOSE < mL1, -2.0, 0.0);
+			dispP.Name = "DispP";
+			dispP.SetAttrs("ColorRed");
+			FormulaData bullP = IF(mL1 > mL2 & CLOSE > mL2 & CLOSE > mL1, 3.0, 0.0);
+			bullP.Name = "BullP";
+			bullP.SetAttrs("ColorDarkGreen");
+			FormulaData bearP = IF(mL1 < mL2 & CLOSE < mL2 & CLOSE < mL1, -3.0, 0.0);
+			bearP.Name = "BearP";
+			bearP.SetAttrs("ColorDarkRed");
+			// Total is replaced here with the EMA state score, from -3 to +3. DALDARA mode 1 bar
+			// colouring below reads this value, not the ranked score used by the Val lines.
+			mrk = recP + warnP + acumP + dispP + bullP + bearP;
+			mrk.Name = "Total";
+			mrk.SetAttrs("Width2,ColorBlack");
+			// Closeup and CloseDn split bars by direction against the prior close. A flat close
+			// counts as up. White-bodied bars mark up closes and filled bars mark down closes.
+			FormulaData closeup = CLOSE >= REF(CLOSE, 1.0);
+			closeup.Name = "Closeup";
+			FormulaData closeDn = CLOSE < REF(CLOSE, 1.0);
+			closeDn.Name = "CloseDn";
+			// Each AA series shows price bars only where its DALDARA mode and condition hold, and NaN
+			// elsewhere. The series of a mode are mutually exclusive on a bar. DALDARA 0 matches no
+			// mode, so no bars are coloured.
+			FormulaData aA = IF((FormulaData)(DALDARA == 1.0) & mrk >= 0.0 & closeup, STOCK, double.NaN);
+			aA.Name = "AA1";
+			aA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData aA2 = IF((FormulaData)(DALDARA == 1.0) & mrk >= 0.0 & closeDn, STOCK, double.NaN);
+			aA2.Name = "AA2";
+			aA2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData aA3 = IF((FormulaData)(DALDARA == 1.0) & mrk < 0.0 & closeup, STOCK, double.NaN);
+			aA3.Name = "AA3";
+			aA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData aA4 = IF((FormulaData)(DALDARA == 1.0) & mrk < 0.0 & closeDn, STOCK, double.NaN);
+			aA4.Name = "AA4";
+			aA4.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			// Mode 2 gives each EMA state its own colour. A bar matching no state is left
+			// uncoloured.
+			FormulaData aA5 = IF((FormulaData)(DALDARA == 2.0) & recP == 1.0 & closeup, STOCK, double.NaN);
+			aA5.Name = "AA5";
+			aA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORLightGreen");
+			FormulaData aA6 = IF((FormulaData)(DALDARA == 2.0) & recP == 1.0 & closeDn, STOCK, double.NaN);
+			aA6.Name = "AA6";
+			aA6.SetAttrs("width2,MONOSTOCK,BRUSHLightGreen,COLORLightGreen");
+			FormulaData aA7 = IF((FormulaData)(DALDARA == 2.0) & warnP == -1.0 & closeup, STOCK, double.NaN);
+			aA7.Name = "AA7";
+			aA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLOROrange");
+			FormulaData aA8 = IF((FormulaData)(DALDARA == 2.0) & warnP == -1.0 & closeDn, STOCK, double.NaN);
+			aA8.Name = "AA8";
+			aA8.SetAttrs("width2,MONOSTOCK,BRUSHOrange,COLOROrange");
+			FormulaData aA9 = IF((FormulaData)(DALDARA == 2.0) & acumP == 2.0 & closeup, STOCK, double.NaN);
+			aA9.Name = "AA9";
+			aA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
+			FormulaData aA10 = IF((FormulaData)(DALDARA == 2.0) & acumP == 2.0 & closeDn, STOCK, double.NaN);
+			aA10.Name = "AA10";
+			aA10.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
+			FormulaData aA11 = IF((FormulaData)(DALDARA == 2.0) & dispP == -2.0 & closeup, STOCK, double.NaN);
+			aA11.Name = "AA11";
+			aA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData aA12 = IF((FormulaData)(DALDARA == 2.0) & dispP == -2.0 & closeDn, STOCK, double.NaN);
+			aA12.Name = "AA12";
+			aA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData aA13 = IF((FormulaData)(DALDARA == 2.0) & bullP == 3.0 & closeup, STOCK, double.NaN);
+			aA13.Name = "AA13";
+			aA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkGreen");
+			FormulaData aA14 = IF((FormulaData)(DALDARA == 2.0) & bullP == 3.0 & closeDn, STOCK, double.NaN);
+			aA14.Name = "AA14";
+			aA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
+			FormulaData aA15 = IF((FormulaData)(DALDARA == 2.0) & bearP == -3.0 & closeup, STOCK, double.NaN);
+			aA15.Name = "AA15";
+			aA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+			FormulaData aA16 = IF((FormulaData)(DALDARA == 2.0) & bearP == -3.0 & closeDn, STOCK, double.NaN);
+			aA16.Name = "AA16";
+			aA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+			// Mode 3 compares the close with the DD/DD1 pair. A close exactly equal to PLmn fails
+			// both the below test and the between test, so it gets no colour.
+			FormulaData aA17 = IF((FormulaData)(DALDARA == 3.0) & CLOSE < plmn & closeup, STOCK, double.NaN);
+			aA17.Name = "AA17";
+			aA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData aA18 = IF((FormulaData)(DALDARA == 3.0) & CLOSE < plmn & closeDn, STOCK, double.NaN);
+			aA18.Name = "AA18";
+			aA18.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData aA19 = IF((FormulaData)(DALDARA == 3.0) & CLOSE >= plmx & closeup, STOCK, double.NaN);
+			aA19.Name = "AA19";
+			aA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData aA20 = IF((FormulaData)(DALDARA == 3.0) & CLOSE >= plmx & closeDn, STOCK, double.NaN);
+			aA20.Name = "AA20";
+			aA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData aA21 = IF((FormulaData)(DALDARA == 3.0) & CLOSE > plmn & CLOSE < plmx & closeup, STOCK, double.NaN);
+			aA21.Name = "AA21";
+			aA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData aA22 = IF((FormulaData)(DALDARA == 3.0) & CLOSE > plmn & CLOSE < plmx & closeDn, STOCK, double.NaN);
+			aA22.Name = "AA22";
+			aA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// Mode 4 applies the same three-way split against the Tenkan/Kijun pair. A close equal
+			// to MnTK is likewise left uncoloured.
+			FormulaData aA23 = IF((FormulaData)(DALDARA == 4.0) & CLOSE < mnTK & closeup, STOCK, double.NaN);
+			aA23.Name = "AA23";
+			aA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData aA24 = IF((FormulaData)(DALDARA == 4.0) & CLOSE < mnTK & closeDn, STOCK, double.NaN);
+			aA24.Name = "AA24";
+			aA24.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData aA25 = IF((FormulaData)(DALDARA == 4.0) & CLOSE >= mxTK & closeup, STOCK, double.NaN);
+			aA25.Name = "AA25";
+			aA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData aA26 = IF((FormulaData)(DALDARA == 4.0) & CLOSE >= mxTK & closeDn, STOCK, double.NaN);
+			aA26.Name = "AA26";
+			aA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData aA27 = IF((FormulaData)(DALDARA == 4.0) & CLOSE > mnTK & CLOSE < mxTK & closeup, STOCK, double.NaN);
+			aA27.Name = "AA27";
+			aA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData aA28 = IF((FormulaData)(DALDARA == 4.0) & CLOSE > mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
+			aA28.Name = "AA28";
+			aA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			SETTEXTVISIBLE(aA, false);
+			SETTEXTVISIBLE(aA2, false);
+			SETTEXTVISIBLE(aA3, false);
+			SETTEXTVISIBLE(aA4, false);
+			SETTEXTVISIBLE(aA5, false);
+			SETTEXTVISIBLE(aA6, false);
+			SETTEXTVISIBLE(aA7, false);
+			SETTEXTVISIBLE(aA8, false);
+			SETTEXTVISIBLE(aA9, false);
+			SETTEXTVISIBLE(aA10, false);
+			SETTEXTVISIBLE(aA11, false);
+			SETTEXTVISIBLE(aA12, false);
+			SETTEXTVISIBLE(aA13, false);
+			SETTEXTVISIBLE(aA14, false);
+			SETTEXTVISIBLE(aA15, false);
+			SETTEXTVISIBLE(aA16, false);
+			SETTEXTVISIBLE(aA17, false);
+			SETTEXTVISIBLE(aA18, false);
+			SETTEXTVISIBLE(aA19, false);
+			SETTEXTVISIBLE(aA20, false);
+			SETTEXTVISIBLE(aA21, false);
+			SETTEXTVISIBLE(aA22, false);
+			SETTEXTVISIBLE(aA23, false);
+			SETTEXTVISIBLE(aA24, false);
+			SETTEXTVISIBLE(aA25, false);
+			SETTEXTVISIBLE(aA26, false);
+			SETTEXTVISIBLE(aA27, false);
+			SETTEXTVISIBLE(aA28, false);
+			// Draw order follows the array, so the bands come first and the coloured bars last, on
+			// top. Series not listed here are computed but not drawn.
+			return new FormulaPackage(new FormulaData[] { mID, hL, lL, hL2, lL2, val, val2, val3, val4, val5, val6, val7, fillmarker, fillmarker2, fillmarker3, fillmarker4, fillmarker5, fillmarker6, uPDN, dD1, price, fillmarker7, fillmarker8, aA, aA2, aA3, aA4, aA5, aA6, aA7, aA8, aA9, aA10, aA11, aA12, aA13, aA14, aA15, aA16, aA17, aA18, aA19, aA20, aA21, aA22, aA23, aA24, aA25, aA26, aA27, aA28 }, "");
+		}
+
+		public override string LongName => "Bands";
+
+		/// <summary>
+		/// The description text is static and not evaluated by this class.
+		/// </summary>
+		public override string Description => "Price:=If(Type1==1,Open,If(Type1==2,High,If(Type1==3,Low,If(Type1==4,Close,If(Type1==5,(Open+Close)/2,If(Type1==6,(High+Low)/2,If(Type1==7,(High+Low+Close)/3,(Open+High+Low+Close)/4)))))));\nPossible combos:\n5/17/5_\n5/35/5\n_10/70/10_\n4/34/4_\n25/85/25\n_25/175/25";
+	}
+}

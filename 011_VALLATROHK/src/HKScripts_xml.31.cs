@@ -1,0 +1,399 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+using System;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_PS_Bull_Power_Bear_Power_1_w_Tilson_Short : FormulaBase
+    {
+        public double N;
+
+        public HK_PS_Bull_Power_Bear_Power_1_w_Tilson_Short()
+        {
+            AddParam("N", "14", "3", "100", "", FormulaParamType.Double);
+        }
+
+        public override string LongName
+        {
+          get { return "Event";}
+        }
+        public override string Description
+        {
+            get { return "";}
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            FormulaData A1 = (O + H + L + C) / 4;
+            A1.Name = "A1";
+            // Each period builds a chain of six EMAs. Only the 3rd to 6th of each chain enter the
+            // T lines, but the 1st and 2nd must stay because each EMA feeds the next.
+            FormulaData e1 = EMA(A1, 3);
+            e1.Name = "e1";
+            FormulaData e2 = EMA(e1, 3);
+            e2.Name = "e2";
+            FormulaData e3 = EMA(e2, 3);
+            e3.Name = "e3";
+            FormulaData e4 = EMA(e3, 3);
+            e4.Name = "e4";
+            FormulaData e5 = EMA(e4, 3);
+            e5.Name = "e5";
+            FormulaData e6 = EMA(e5, 3);
+            e6.Name = "e6";
+            FormulaData e1a = EMA(A1, 5);
+            e1a.Name = "e1a";
+            FormulaData e2a = EMA(e1a, 5);
+            e2a.Name = "e2a";
+            FormulaData e3a = EMA(e2a, 5);
+            e3a.Name = "e3a";
+            FormulaData e4a = EMA(e3a, 5);
+            e4a.Name = "e4a";
+            FormulaData e5a = EMA(e4a, 5);
+            e5a.Name = "e5a";
+            FormulaData e6a = EMA(e5a, 5);
+            e6a.Name = "e6a";
+            FormulaData e1b = EMA(A1, 8);
+            e1b.Name = "e1b";
+            FormulaData e2b = EMA(e1b, 8);
+            e2b.Name = "e2b";
+            FormulaData e3b = EMA(e2b, 8);
+            e3b.Name = "e3b";
+            FormulaData e4b = EMA(e3b, 8);
+            e4b.Name = "e4b";
+            FormulaData e5b = EMA(e4b, 8);
+            e5b.Name = "e5b";
+            FormulaData e6b = EMA(e5b, 8);
+            e6b.Name = "e6b";
+            FormulaData e1c = EMA(A1, 13);
+            e1c.Name = "e1c";
+            FormulaData e2c = EMA(e1c, 13);
+            e2c.Name = "e2c";
+            FormulaData e3c = EMA(e2c, 13);
+            e3c.Name = "e3c";
+            FormulaData e4c = EMA(e3c, 13);
+            e4c.Name = "e4c";
+            FormulaData e5c = EMA(e4c, 13);
+            e5c.Name = "e5c";
+            FormulaData e6c = EMA(e5c, 13);
+            e6c.Name = "e6c";
+            // The four weights sum to exactly 1 (-0.236029032 + 1.853859096 - 4.853631096 +
+            // 4.235801032 = 1.0), so a flat price series passes through each T line unchanged.
+            // Change them only as a set, or the lines drift away from price.
+            FormulaData c1 = -.236029032;
+            c1.Name = "c1";
+            FormulaData c2 = 1.853859096;
+            c2.Name = "c2";
+            FormulaData c3 = -4.853631096;
+            c3.Name = "c3";
+            FormulaData c4 = 4.235801032;
+            c4.Name = "c4";
+            FormulaData T13 = c1 * e6c + c2 * e5c + c3 * e4c + c4 * e3c;
+            T13.Name = "T13";
+            T13.SetAttrs("Width2,ColorBlue");
+            FormulaData T8 = c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b;
+            T8.Name = "T8";
+            T8.SetAttrs("Width2,ColorCyan");
+            FormulaData T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a;
+            T5.Name = "T5";
+            T5.SetAttrs("Width2,ColorRed");
+            FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3;
+            T3.Name = "T3";
+            T3.SetAttrs("Width2,ColorGreen");
+            FormulaData SMA1 = (FormulaData)T3.Clone();
+            SMA1.Name = "SMA1";
+            FormulaData SMA2 = (FormulaData)T5.Clone();
+            SMA2.Name = "SMA2";
+            FormulaData SMA3 = (FormulaData)T8.Clone();
+            SMA3.Name = "SMA3";
+            FormulaData SMA4 = (FormulaData)T13.Clone();
+            SMA4.Name = "SMA4";
+            #region Too long code
+            // The comparisons are strict, so any tie between two lines fails every condition below
+            // and scores 0. The conditions are mutually exclusive orderings, so at most one is
+            // nonzero on a bar.
+            FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);
+            P5.Name = "P5";
+            P5.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 4, 0);
+            Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 4, 0);
+            Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4C.Name = "Con4C";
+            FormulaData P4 = Con4A + Con4B + Con4C;
+            P4.Name = "P4";
+            P4.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 3, 0);
+            P3.Name = "P3";
+            P3.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 2, 0);
+            Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, 2, 0);
+            Con2D.Name = "Con2D";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D;
+            P2.Name = "P2";
+            P2.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1B.Name = "Con1B";
+            FormulaData P1 = Con1A + Con1B;
+            P1.Name = "P1";
+            P1.SetAttrs("Width2,PointDot,ColorGreen");
+            // The M conditions mirror the P side with signs reversed. Keep both sides in step when
+            // an ordering is re-scored.
+            FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -5, 0);
+            M5.Name = "M5";
+            M5.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -4, 0);
+            ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -4, 0);
+            ConM4C.Name = "ConM4C";
+            FormulaData M4 = ConM4A + ConM4B + ConM4C;
+            M4.Name = "M4";
+            M4.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -3, 0);
+            M3.Name = "M3";
+            M3.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0);
+            ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+            M2.Name = "M2";
+            M2.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1B.Name = "ConM1B";
+            FormulaData M1 = ConM1A + ConM1B;
+            M1.Name = "M1";
+            M1.SetAttrs("Width2,PointDot,ColorRed");
+            #endregion
+            // With at most one condition true per bar, TD stays in the range -5..5. Orderings not
+            // listed score 0. Example: SMA1 > SMA2 > SMA3 > SMA4 gives 5, and the full reverse
+            // gives -5.
+            FormulaData TD = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1;
+            TD.Name = "TD";
+            TD.SetAttrs("ColorBlack");
+
+            #region Too long code
+            // H - EMA is bull power and L - EMA is bear power. The test is bull + bear > 0, that
+            // is H + L > 2*EMA. Example: H=12, L=9, EMA=10 gives 2 > 1, so a is true.
+            FormulaData a = H - EMA(C, 13) > 0 - (L - EMA(C, 13));
+            a.Name = "a";
+            // b is the same sum below 0, so a and b are never true on the same bar. On a bar where
+            // H + L equals 2*EMA, both are false.
+            FormulaData b = L - EMA(C, 13) < 0 - (H - EMA(C, 13));
+            b.Name = "b";
+            #endregion
+
+            // Long needs the latest a to be more recent than the latest b, and the trend score to
+            // agree in sign. Short is the mirror, so TD == 0 gives neither.
+            FormulaData Long = BARSSINCE(a) < BARSSINCE(b) & TD > 0;
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(a) > BARSSINCE(b) & TD < 0;
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+
+            // Shades between 0 and the flag on bars where the flag is 1.
+            FormulaData ACT1 = FILLRGN(Long > 0, 0, Long);
+            ACT1.SetAttrs("Brush#50008000");
+            FormulaData ACT2 = FILLRGN(Short > 0, 0, Short);
+            ACT2.SetAttrs("Brush#50800000");
+
+            // The flag is 0 or 1, so crossing 0.5 fires only on the bar where a short phase
+            // begins, not on every short bar.
+            FormulaData Event = CROSS(Short, 0.5);
+            Event.Name = "Event";
+            return new FormulaPackage(new FormulaData[] { ACT1, ACT2, Event }, "");
+        }
+    }
+    [UserCategory("HK")]
+    public class HK_PS_Bull_Power_Bear_Power_2 : FormulaBase
+    {
+        public double N;
+
+        public HK_PS_Bull_Power_Bear_Power_2()
+        {
+            AddParam("N", "5", "2", "100", "", FormulaParamType.Double);
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "System";
+            }
+        }
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            #region Too long code
+            // True when the N-bar regression slope of bear power (L - EMA) is higher than on the
+            // previous bar. Var2 is the same test for bull power (H - EMA), but falling.
+            FormulaData Var1 = SLOPELR(L - EMA(C, 13), N) > REF(SLOPELR(L - EMA(C, 13), N), 1);
+            Var1.Name = "Var1";
+            FormulaData Var2 = SLOPELR(H - EMA(C, 13), N) < REF(SLOPELR(H - EMA(C, 13), N), 1);
+            Var2.Name = "Var2";
+
+            // a and b are complements of one comparison, so on every bar exactly one of them is
+            // true. Long and Short therefore flip on the bar the comparison changes.
+            FormulaData a = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 1);
+            a.Name = "a";
+            FormulaData b = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 0);
+            b.Name = "b";
+
+            #endregion
+            // Long and Short use strict comparisons, so they never hold on the same bar.
+            FormulaData Long = BARSSINCE(a) < BARSSINCE(b);
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(a) > BARSSINCE(b);
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+
+            // Long and Short are also returned so the raw 0/1 flags can be read beside the
+            // shading.
+            FormulaData ACT1 = FILLRGN(Long > 0, 0, Long);
+            ACT1.SetAttrs("Brush#50008000");
+            FormulaData ACT2 = FILLRGN(Short > 0, 0, Short);
+            ACT2.SetAttrs("Brush#50800000");
+            return new FormulaPackage(new FormulaData[] { Long, Short, ACT1, ACT2 }, "");
+        }
+    }
+
+    [UserCategory("HK")]
+    public class HK_PS_Bull_Power_Bear_Power_2_Long : FormulaBase
+    {
+        public double N;
+
+        public HK_PS_Bull_Power_Bear_Power_2_Long()
+        {
+            AddParam("N", "5", "2", "100", "", FormulaParamType.Double);
+        }
+
+        public override string LongName
+        {
+          get { return "Event";}
+        }
+        public override string Description
+        {
+            get { return "";}
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            #region Too long code
+            // Same signal logic as the System indicator above. Keep the copies identical, or the
+            // Long/Short events stop matching the shaded zones.
+            FormulaData Var1 = SLOPELR(L - EMA(C, 13), N) > REF(SLOPELR(L - EMA(C, 13), N), 1);
+            Var1.Name = "Var1";
+            FormulaData Var2 = SLOPELR(H - EMA(C, 13), N) < REF(SLOPELR(H - EMA(C, 13), N), 1);
+            Var2.Name = "Var2";
+
+            FormulaData a = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 1);
+            a.Name = "a";
+            FormulaData b = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 0);
+            b.Name = "b";
+
+            #endregion
+            FormulaData Long = BARSSINCE(a) < BARSSINCE(b);
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(a) > BARSSINCE(b);
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+
+            FormulaData ACT1 = FILLRGN(Long > 0, 0, Long);
+            ACT1.SetAttrs("Brush#50008000");
+            FormulaData ACT2 = FILLRGN(Short > 0, 0, Short);
+            ACT2.SetAttrs("Brush#50800000");
+
+            // Fires only on the first bar of each long phase, as the flag rises from 0 to 1 across
+            // 0.5.
+            FormulaData Event = CROSS(Long, 0.5);
+            Event.Name = "Event";
+            return new FormulaPackage(new FormulaData[] { ACT1, ACT2, Event }, "");
+        }
+    }
+    [UserCategory("HK")]
+    public class HK_PS_Bull_Power_Bear_Power_2_Short : FormulaBase
+    {
+        public double N;
+
+        public HK_PS_Bull_Power_Bear_Power_2_Short()
+        {
+            AddParam("N", "5", "2", "100", "", FormulaParamType.Double);
+        }
+
+        public override string LongName
+        {
+          get { return "Event";}
+        }
+        public override string Description
+        {
+            get { return "";}
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            #region Too long code
+            FormulaData Var1 = SLOPELR(L - EMA(C, 13), N) > REF(SLOPELR(L - EMA(C, 13), N), 1);
+            Var1.Name = "Var1";
+            FormulaData Var2 = SLOPELR(H - EMA(C, 13), N) < REF(SLOPELR(H - EMA(C, 13), N), 1);
+            Var2.Name = "Var2";
+
+            FormulaData a = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 1);
+            a.Name = "a";
+            FormulaData b = (IF(BARSSINCE(Var1) < BARSSINCE(Var2), 1, 0) == 0);
+            b.Name = "b";
+
+            #endregion
+            FormulaData Long = BARSSINCE(a) < BARSSINCE(b);
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(a) > BARSSINCE(b);
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+
+            FormulaData ACT1 = FILLRGN(Long > 0, 0, Long);
+            ACT1.SetAttrs("Brush#50008000");
+            FormulaData ACT2 = FILLRGN(Short > 0, 0, Short);
+            ACT2.SetAttrs("Brush#50800000");
+
+            // Fires only on the first bar of each short phase, as the flag rises from 0 to 1
+            // across 0.5.
+            FormulaData Event = CROSS(Short, 0.5);
+            Event.Name = "Event";
+            return new FormulaPackage(new FormulaData[] { ACT1, ACT2, Event }, "");
+        }
+    }
+}

@@ -1,0 +1,676 @@
+using JalveVel;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.BuiltInFunctions;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+/// <summary>
+/// Scores how each set of five weighted averages is ordered, on every bar. The fast set uses N1..N5
+/// and the slow set N6..N10. The study returns one series, Event.
+/// </summary>
+[UserCategory("HK")]
+public  class HK_10_Weighted_MA_Rank_Long : FormulaBase
+{
+    /// <summary>
+    /// Each N field is a period for WEIGHTEDMA. The field named in an AddParam call fills the field
+    /// of the same name, so renaming one side alone would leave that period at its default.
+    /// </summary>
+    public double N1;
+    public double N10;
+    public double N2;
+    public double N3;
+    public double N4;
+    public double N5;
+    public double N6;
+    public double N7;
+    public double N8;
+    public double N9;
+    public HK_10_Weighted_MA_Rank_Long() 
+    {
+        // The arguments read as name, default, minimum and maximum. The defaults run 3, 5, 8, 13,
+        // 21 for the fast set and 34, 55, 89, 144, 233 for the slow set. The minimums rise by one
+        // per parameter, from 2 up to 11, but nothing stops a user from setting N2 below N1. The
+        // scoring compares averages by position, not by period, so reordering the periods changes
+        // what each score means.
+        AddParam("N1", "3", "2", "100", "", FormulaParamType.General);
+        // N10 is registered second although it is used last. The period goes with the name, not
+        // with the call order.
+        AddParam("N10", "233", "11", "750", "", FormulaParamType.General);
+        AddParam("N2", "5", "3", "200", "", FormulaParamType.General);
+        AddParam("N3", "8", "4", "300", "", FormulaParamType.General);
+        AddParam("N4", "13", "5", "400", "", FormulaParamType.General);
+        AddParam("N5", "21", "6", "500", "", FormulaParamType.General);
+        AddParam("N6", "34", "7", "550", "", FormulaParamType.General);
+        AddParam("N7", "55", "8", "600", "", FormulaParamType.General);
+        AddParam("N8", "89", "9", "650", "", FormulaParamType.General);
+        AddParam("N9", "144", "10", "700", "", FormulaParamType.General);
+    }
+    public override FormulaPackage Run( IDataProvider DP)
+    {
+        DataProvider = DP;
+        // The typical bar price is the mean of open, high, low and close. For example, O=10, H=12,
+        // L=9, C=11 gives 42/4 = 10.5. All ten averages are taken over this series, not over the
+        // close.
+        FormulaData Price = (O + H + L + C) / 4;
+        Price.Name = "Price";
+        // SMA1..SMA5 are weighted averages despite their names. With the default periods, SMA1 is
+        // the fastest and SMA5 the slowest, so SMA1 > SMA2 > ... > SMA5 means shorter averages sit
+        // above longer ones.
+        FormulaData SMA1 = WEIGHTEDMA(Price, N1);
+        SMA1.Name = "SMA1";
+        FormulaData SMA2 = WEIGHTEDMA(Price, N2);
+        SMA2.Name = "SMA2";
+        FormulaData SMA3 = WEIGHTEDMA(Price, N3);
+        SMA3.Name = "SMA3";
+        FormulaData SMA4 = WEIGHTEDMA(Price, N4);
+        SMA4.Name = "SMA4";
+        FormulaData SMA5 = WEIGHTEDMA(Price, N5);
+        SMA5.Name = "SMA5";
+        // SMA1z..SMA5z use N6..N10 and are scored with the same ordering table as SMA1..SMA5, but
+        // at ten times the weight.
+        FormulaData SMA1z = WEIGHTEDMA(Price, N6);
+        SMA1z.Name = "SMA1z";
+        FormulaData SMA2z = WEIGHTEDMA(Price, N7);
+        SMA2z.Name = "SMA2z";
+        FormulaData SMA3z = WEIGHTEDMA(Price, N8);
+        SMA3z.Name = "SMA3z";
+        FormulaData SMA4z = WEIGHTEDMA(Price, N9);
+        SMA4z.Name = "SMA4z";
+        FormulaData SMA5z = WEIGHTEDMA(Price, N10);
+        SMA5z.Name = "SMA5z";
+        // Each condition tests one complete strict ordering of the five averages, which is four
+        // chained comparisons. Because every comparison is a strict >, a tie between any two
+        // averages matches no ordering, and every score on that bar is 0. At most one condition
+        // can be true on a bar, because two different strict orderings cannot hold at once. So
+        // each group sum below is either 0 or its single value, never a multiple. The full
+        // ordering SMA1 > ... > SMA5 scores +10.
+        FormulaData P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);
+        P10.Name = "P10";
+        // The 9-point orderings differ from the full ordering by one swap of neighbouring
+        // averages. Con9A swaps 4 and 5, Con9B swaps 2 and 3, Con9C swaps 1 and 2, and Con9D swaps
+        // 3 and 4.
+        FormulaData Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0);
+        Con9A.Name = "Con9A";
+        FormulaData Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0);
+        Con9B.Name = "Con9B";
+        FormulaData Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0);
+        Con9C.Name = "Con9C";
+        FormulaData Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0);
+        Con9D.Name = "Con9D";
+        // P9 is 9 or 0. The conditions cannot both be true, so adding them cannot give 18.
+        FormulaData P9 = Con9A + Con9B + Con9C + Con9D;
+        P9.Name = "P9";
+        // Lower positive scores are for orderings that stand further from the full ordering, by
+        // the table's own grading. The value of each ordering is set only by the literal in its
+        // IF. Moving an ordering to another group means changing that literal as well as the
+        // variable it is summed into.
+        FormulaData Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0);
+        Con8A.Name = "Con8A";
+        FormulaData Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0);
+        Con8B.Name = "Con8B";
+        FormulaData Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0);
+        Con8C.Name = "Con8C";
+        FormulaData P8 = Con8A + Con8B + Con8C;
+        P8.Name = "P8";
+        FormulaData Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0);
+        Con7A.Name = "Con7A";
+        FormulaData Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0);
+        Con7B.Name = "Con7B";
+        FormulaData Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0);
+        Con7C.Name = "Con7C";
+        FormulaData Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0);
+        Con7D.Name = "Con7D";
+        FormulaData Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0);
+        Con7E.Name = "Con7E";
+        FormulaData Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0);
+        Con7F.Name = "Con7F";
+        FormulaData P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+        P7.Name = "P7";
+        FormulaData Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0);
+        Con6A.Name = "Con6A";
+        FormulaData Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0);
+        Con6B.Name = "Con6B";
+        FormulaData Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0);
+        Con6C.Name = "Con6C";
+        FormulaData Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0);
+        Con6D.Name = "Con6D";
+        FormulaData Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0);
+        Con6E.Name = "Con6E";
+        FormulaData Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0);
+        Con6F.Name = "Con6F";
+        FormulaData Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0);
+        Con6G.Name = "Con6G";
+        FormulaData P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+        P6.Name = "P6";
+        FormulaData Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0);
+        Con5A.Name = "Con5A";
+        FormulaData Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0);
+        Con5B.Name = "Con5B";
+        FormulaData Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0);
+        Con5C.Name = "Con5C";
+        FormulaData Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0);
+        Con5D.Name = "Con5D";
+        FormulaData Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0);
+        Con5E.Name = "Con5E";
+        FormulaData Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0);
+        Con5F.Name = "Con5F";
+        FormulaData P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+        P5.Name = "P5";
+        // From here on the scores are positive but small. Several of these orderings still keep
+        // SMA1 on top, so the score is not simply the position of SMA1.
+        FormulaData Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0);
+        Con4A.Name = "Con4A";
+        FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0);
+        Con4B.Name = "Con4B";
+        FormulaData Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0);
+        Con4C.Name = "Con4C";
+        FormulaData Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0);
+        Con4D.Name = "Con4D";
+        FormulaData P4 = Con4A + Con4B + Con4C + Con4D;
+        P4.Name = "P4";
+        FormulaData Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0);
+        Con3A.Name = "Con3A";
+        FormulaData Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0);
+        Con3B.Name = "Con3B";
+        FormulaData Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0);
+        Con3C.Name = "Con3C";
+        FormulaData Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0);
+        Con3D.Name = "Con3D";
+        FormulaData Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0);
+        Con3E.Name = "Con3E";
+        FormulaData Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0);
+        Con3F.Name = "Con3F";
+        FormulaData Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0);
+        Con3G.Name = "Con3G";
+        FormulaData Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0);
+        Con3H.Name = "Con3H";
+        FormulaData Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0);
+        Con3I.Name = "Con3I";
+        FormulaData Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
+        Con3J.Name = "Con3J";
+        FormulaData P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+        P3.Name = "P3";
+        FormulaData Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0);
+        Con2A.Name = "Con2A";
+        FormulaData Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0);
+        Con2B.Name = "Con2B";
+        FormulaData Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0);
+        Con2C.Name = "Con2C";
+        FormulaData Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0);
+        Con2D.Name = "Con2D";
+        FormulaData Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0);
+        Con2E.Name = "Con2E";
+        FormulaData Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0);
+        Con2F.Name = "Con2F";
+        FormulaData P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+        P2.Name = "P2";
+        FormulaData Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0);
+        Con1A.Name = "Con1A";
+        FormulaData Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0);
+        Con1B.Name = "Con1B";
+        FormulaData Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0);
+        Con1C.Name = "Con1C";
+        FormulaData Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0);
+        Con1D.Name = "Con1D";
+        FormulaData Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0);
+        Con1E.Name = "Con1E";
+        FormulaData Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0);
+        Con1F.Name = "Con1F";
+        FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
+        Con1G.Name = "Con1G";
+        FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+        Con1H.Name = "Con1H";
+        FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+        Con1I.Name = "Con1I";
+        FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
+        Con1J.Name = "Con1J";
+        FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+        P1.Name = "P1";
+        // Negative scores mirror the positive table from the other side. For example, M10 is the
+        // exact reverse of P10, and ConM9D (4 > 5 > 3 > 2 > 1) is the reverse of Con9A (1 > 2 > 3
+        // > 5 > 4). A mirrored pair should keep equal and opposite values, so edit both sides
+        // together.
+        FormulaData ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0);
+        ConM1A.Name = "ConM1A";
+        FormulaData ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0);
+        ConM1B.Name = "ConM1B";
+        FormulaData ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0);
+        ConM1C.Name = "ConM1C";
+        FormulaData ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0);
+        ConM1D.Name = "ConM1D";
+        FormulaData ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0);
+        ConM1E.Name = "ConM1E";
+        FormulaData ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0);
+        ConM1F.Name = "ConM1F";
+        FormulaData ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0);
+        ConM1G.Name = "ConM1G";
+        FormulaData ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0);
+        ConM1H.Name = "ConM1H";
+        FormulaData ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0);
+        ConM1I.Name = "ConM1I";
+        FormulaData ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0);
+        ConM1J.Name = "ConM1J";
+        FormulaData M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+        M1.Name = "M1";
+        FormulaData ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0);
+        ConM2A.Name = "ConM2A";
+        FormulaData ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0);
+        ConM2B.Name = "ConM2B";
+        FormulaData ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0);
+        ConM2C.Name = "ConM2C";
+        FormulaData ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0);
+        ConM2D.Name = "ConM2D";
+        FormulaData ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0);
+        ConM2E.Name = "ConM2E";
+        FormulaData ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0);
+        ConM2F.Name = "ConM2F";
+        FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+        M2.Name = "M2";
+        FormulaData ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0);
+        ConM3A.Name = "ConM3A";
+        FormulaData ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0);
+        ConM3B.Name = "ConM3B";
+        FormulaData ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0);
+        ConM3C.Name = "ConM3C";
+        FormulaData ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0);
+        ConM3D.Name = "ConM3D";
+        FormulaData ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0);
+        ConM3E.Name = "ConM3E";
+        FormulaData ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0);
+        ConM3F.Name = "ConM3F";
+        FormulaData ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0);
+        ConM3G.Name = "ConM3G";
+        FormulaData ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0);
+        ConM3H.Name = "ConM3H";
+        FormulaData ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0);
+        ConM3I.Name = "ConM3I";
+        FormulaData ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0);
+        ConM3J.Name = "ConM3J";
+        FormulaData M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+        M3.Name = "M3";
+        FormulaData ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0);
+        ConM4A.Name = "ConM4A";
+        FormulaData ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0);
+        ConM4B.Name = "ConM4B";
+        FormulaData ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0);
+        ConM4C.Name = "ConM4C";
+        FormulaData ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0);
+        ConM4D.Name = "ConM4D";
+        FormulaData M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+        M4.Name = "M4";
+        FormulaData ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0);
+        ConM5A.Name = "ConM5A";
+        FormulaData ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0);
+        ConM5B.Name = "ConM5B";
+        FormulaData ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0);
+        ConM5C.Name = "ConM5C";
+        FormulaData ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0);
+        ConM5D.Name = "ConM5D";
+        FormulaData ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0);
+        ConM5E.Name = "ConM5E";
+        FormulaData ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0);
+        ConM5F.Name = "ConM5F";
+        FormulaData M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+        M5.Name = "M5";
+        FormulaData ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0);
+        ConM6A.Name = "ConM6A";
+        FormulaData ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0);
+        ConM6B.Name = "ConM6B";
+        FormulaData ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0);
+        ConM6C.Name = "ConM6C";
+        FormulaData ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0);
+        ConM6D.Name = "ConM6D";
+        FormulaData ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
+        ConM6E.Name = "ConM6E";
+        FormulaData ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+        ConM6F.Name = "ConM6F";
+        FormulaData ConM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
+        ConM6G.Name = "ConM6G";
+        FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
+        M6.Name = "M6";
+        FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
+        ConM7A.Name = "ConM7A";
+        FormulaData ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0);
+        ConM7B.Name = "ConM7B";
+        FormulaData ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0);
+        ConM7C.Name = "ConM7C";
+        FormulaData ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0);
+        ConM7D.Name = "ConM7D";
+        FormulaData ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0);
+        ConM7E.Name = "ConM7E";
+        FormulaData ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0);
+        ConM7F.Name = "ConM7F";
+        FormulaData M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+        M7.Name = "M7";
+        FormulaData ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0);
+        ConM8A.Name = "ConM8A";
+        FormulaData ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0);
+        ConM8B.Name = "ConM8B";
+        FormulaData ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0);
+        ConM8C.Name = "ConM8C";
+        FormulaData M8 = ConM8A + ConM8B + ConM8C;
+        M8.Name = "M8";
+        FormulaData ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0);
+        ConM9A.Name = "ConM9A";
+        FormulaData ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0);
+        ConM9B.Name = "ConM9B";
+        FormulaData ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0);
+        ConM9C.Name = "ConM9C";
+        FormulaData ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0);
+        ConM9D.Name = "ConM9D";
+        FormulaData M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+        M9.Name = "M9";
+        // The full reverse ordering, slowest average on top, scores -10 and is the lowest value in
+        // the fast table.
+        FormulaData M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0);
+        M10.Name = "M10";
+        // At most one term in this sum is nonzero, so Total lies between -10 and +10 on every bar.
+        // An ordering that none of the listed conditions matches adds nothing, and Total stays 0
+        // for it. The same holds on bars with a tie.
+        FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+        Total.Name = "Total";
+        // The width and colour set here only matter if Total is drawn. The returned package holds
+        // Event alone.
+        Total.SetAttrs("Width2,  ColorBlack");
+        // The slow table repeats the fast table ordering for ordering, with each value multiplied
+        // by 10. Keep the two tables in step when one is edited, or the slow score will no longer
+        // be a scaled copy of the fast one.
+        FormulaData P10z = IF(SMA1z > SMA2z & SMA2z > SMA3z & SMA3z > SMA4z & SMA4z > SMA5z, 100, 0);
+        P10z.Name = "P10z";
+        FormulaData Con9Az = IF(SMA1z > SMA2z & SMA2z > SMA3z & SMA3z > SMA5z & SMA5z > SMA4z, 90, 0);
+        Con9Az.Name = "Con9Az";
+        FormulaData Con9Bz = IF(SMA1z > SMA3z & SMA3z > SMA2z & SMA2z > SMA4z & SMA4z > SMA5z, 90, 0);
+        Con9Bz.Name = "Con9Bz";
+        FormulaData Con9Cz = IF(SMA2z > SMA1z & SMA1z > SMA3z & SMA3z > SMA4z & SMA4z > SMA5z, 90, 0);
+        Con9Cz.Name = "Con9Cz";
+        FormulaData Con9Dz = IF(SMA1z > SMA2z & SMA2z > SMA4z & SMA4z > SMA3z & SMA3z > SMA5z, 90, 0);
+        Con9Dz.Name = "Con9Dz";
+        FormulaData P9z = Con9Az + Con9Bz + Con9Cz + Con9Dz;
+        P9z.Name = "P9z";
+        FormulaData Con8Az = IF(SMA1z > SMA3z & SMA3z > SMA2z & SMA2z > SMA5z & SMA5z > SMA4z, 80, 0);
+        Con8Az.Name = "Con8Az";
+        FormulaData Con8Bz = IF(SMA2z > SMA1z & SMA1z > SMA3z & SMA3z > SMA5z & SMA5z > SMA4z, 80, 0);
+        Con8Bz.Name = "Con8Bz";
+        FormulaData Con8Cz = IF(SMA2z > SMA1z & SMA1z > SMA4z & SMA4z > SMA3z & SMA3z > SMA5z, 80, 0);
+        Con8Cz.Name = "Con8Cz";
+        FormulaData P8z = Con8Az + Con8Bz + Con8Cz;
+        P8z.Name = "P8z";
+        FormulaData Con7Az = IF(SMA1z > SMA2z & SMA2z > SMA5z & SMA5z > SMA3z & SMA3z > SMA4z, 70, 0);
+        Con7Az.Name = "Con7Az";
+        FormulaData Con7Bz = IF(SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA4z & SMA4z > SMA5z, 70, 0);
+        Con7Bz.Name = "Con7Bz";
+        FormulaData Con7Cz = IF(SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA4z & SMA4z > SMA5z, 70, 0);
+        Con7Cz.Name = "Con7Cz";
+        FormulaData Con7Dz = IF(SMA1z > SMA2z & SMA2z > SMA4z & SMA4z > SMA5z & SMA5z > SMA3z, 70, 0);
+        Con7Dz.Name = "Con7Dz";
+        FormulaData Con7Ez = IF(SMA1z > SMA3z & SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA5z, 70, 0);
+        Con7Ez.Name = "Con7Ez";
+        FormulaData Con7Fz = IF(SMA1z > SMA4z & SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA5z, 70, 0);
+        Con7Fz.Name = "Con7Fz";
+        FormulaData P7z = Con7Az + Con7Bz + Con7Cz + Con7Dz + Con7Ez + Con7Fz;
+        P7z.Name = "P7z";
+        FormulaData Con6Az = IF(SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z & SMA3z > SMA4z, 60, 0);
+        Con6Az.Name = "Con6Az";
+        FormulaData Con6Bz = IF(SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z & SMA5z > SMA4z, 60, 0);
+        Con6Bz.Name = "Con6Bz";
+        FormulaData Con6Cz = IF(SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z & SMA5z > SMA4z, 60, 0);
+        Con6Cz.Name = "Con6Cz";
+        FormulaData Con6Dz = IF(SMA3z > SMA2z & SMA2z > SMA1z & SMA1z > SMA4z & SMA4z > SMA5z, 60, 0);
+        Con6Dz.Name = "Con6Dz";
+        FormulaData Con6Ez = IF(SMA1z > SMA2z & SMA2z > SMA5z & SMA5z > SMA4z & SMA4z > SMA3z, 60, 0);
+        Con6Ez.Name = "Con6Ez";
+        FormulaData Con6Fz = IF(SMA1z > SMA4z & SMA4z > SMA3z & SMA3z > SMA2z & SMA2z > SMA5z, 60, 0);
+        Con6Fz.Name = "Con6Fz";
+        FormulaData Con6Gz = IF(SMA2z > SMA1z & SMA1z > SMA4z & SMA4z > SMA5z & SMA5z > SMA3z, 60, 0);
+        Con6Gz.Name = "Con6Gz";
+        FormulaData P6z = Con6Az + Con6Bz + Con6Cz + Con6Dz + Con6Ez + Con6Fz + Con6Gz;
+        P6z.Name = "P6z";
+        FormulaData Con5Az = IF(SMA1z > SMA3z & SMA3z > SMA5z & SMA5z > SMA2z & SMA2z > SMA4z, 50, 0);
+        Con5Az.Name = "Con5Az";
+        FormulaData Con5Bz = IF(SMA3z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA4z, 50, 0);
+        Con5Bz.Name = "Con5Bz";
+        FormulaData Con5Cz = IF(SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA4z & SMA4z > SMA3z, 50, 0);
+        Con5Cz.Name = "Con5Cz";
+        FormulaData Con5Dz = IF(SMA3z > SMA1z & SMA1z > SMA4z & SMA4z > SMA2z & SMA2z > SMA5z, 50, 0);
+        Con5Dz.Name = "Con5Dz";
+        FormulaData Con5Ez = IF(SMA1z > SMA4z & SMA4z > SMA2z & SMA2z > SMA5z & SMA5z > SMA3z, 50, 0);
+        Con5Ez.Name = "Con5Ez";
+        FormulaData Con5Fz = IF(SMA2z > SMA4z & SMA4z > SMA1z & SMA1z > SMA3z & SMA3z > SMA5z, 50, 0);
+        Con5Fz.Name = "Con5Fz";
+        FormulaData P5z = Con5Az + Con5Bz + Con5Cz + Con5Dz + Con5Ez + Con5Fz;
+        P5z.Name = "P5z";
+        FormulaData Con4Az = IF(SMA1z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA4z, 40, 0);
+        Con4Az.Name = "Con4Az";
+        FormulaData Con4Bz = IF(SMA1z > SMA3z & SMA3z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z, 40, 0);
+        Con4Bz.Name = "Con4Bz";
+        FormulaData Con4Cz = IF(SMA2z > SMA3z & SMA3z > SMA4z & SMA4z > SMA1z & SMA1z > SMA5z, 40, 0);
+        Con4Cz.Name = "Con4Cz";
+        FormulaData Con4Dz = IF(SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA3z & SMA3z > SMA5z, 40, 0);
+        Con4Dz.Name = "Con4Dz";
+        FormulaData P4z = Con4Az + Con4Bz + Con4Cz + Con4Dz;
+        P4z.Name = "P4z";
+        FormulaData Con3Az = IF(SMA1z > SMA5z & SMA5z > SMA3z & SMA3z > SMA2z & SMA2z > SMA4z, 30, 0);
+        Con3Az.Name = "Con3Az";
+        FormulaData Con3Bz = IF(SMA3z > SMA1z & SMA1z > SMA5z & SMA5z > SMA2z & SMA2z > SMA4z, 30, 0);
+        Con3Bz.Name = "Con3Bz";
+        FormulaData Con3Cz = IF(SMA1z > SMA5z & SMA5z > SMA2z & SMA2z > SMA4z & SMA4z > SMA3z, 30, 0);
+        Con3Cz.Name = "Con3Cz";
+        FormulaData Con3Dz = IF(SMA1z > SMA3z & SMA3z > SMA5z & SMA5z > SMA4z & SMA4z > SMA2z, 30, 0);
+        Con3Dz.Name = "Con3Dz";
+        FormulaData Con3Ez = IF(SMA3z > SMA2z & SMA2z > SMA4z & SMA4z > SMA1z & SMA1z > SMA5z, 30, 0);
+        Con3Ez.Name = "Con3Ez";
+        FormulaData Con3Fz = IF(SMA1z > SMA4z & SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA2z, 30, 0);
+        Con3Fz.Name = "Con3Fz";
+        FormulaData Con3Gz = IF(SMA2z > SMA4z & SMA4z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, 30, 0);
+        Con3Gz.Name = "Con3Gz";
+        FormulaData Con3Hz = IF(SMA2z > SMA4z & SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, 30, 0);
+        Con3Hz.Name = "Con3Hz";
+        FormulaData Con3Iz = IF(SMA4z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z & SMA2z > SMA5z, 30, 0);
+        Con3Iz.Name = "Con3Iz";
+        FormulaData Con3Jz = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z & SMA3z > SMA5z, 30, 0);
+        Con3Jz.Name = "Con3Jz";
+        FormulaData P3z = Con3Az + Con3Bz + Con3Cz + Con3Dz + Con3Ez + Con3Fz + Con3Gz + Con3Hz + Con3Iz + Con3Jz;
+        P3z.Name = "P3z";
+        FormulaData Con2Az = IF(SMA2z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA4z, 20, 0);
+        Con2Az.Name = "Con2Az";
+        FormulaData Con2Bz = IF(SMA2z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA4z, 20, 0);
+        Con2Bz.Name = "Con2Bz";
+        FormulaData Con2Cz = IF(SMA3z > SMA1z & SMA1z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z, 20, 0);
+        Con2Cz.Name = "Con2Cz";
+        FormulaData Con2Dz = IF(SMA1z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z, 20, 0);
+        Con2Dz.Name = "Con2Dz";
+        FormulaData Con2Ez = IF(SMA3z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, 20, 0);
+        Con2Ez.Name = "Con2Ez";
+        FormulaData Con2Fz = IF(SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z & SMA5z > SMA3z, 20, 0);
+        Con2Fz.Name = "Con2Fz";
+        FormulaData P2z = Con2Az + Con2Bz + Con2Cz + Con2Dz + Con2Ez + Con2Fz;
+        P2z.Name = "P2z";
+        FormulaData Con1Az = IF(SMA3z > SMA2z & SMA2z > SMA5z & SMA5z > SMA1z & SMA1z > SMA4z, 10, 0);
+        Con1Az.Name = "Con1Az";
+        FormulaData Con1Bz = IF(SMA1z > SMA5z & SMA5z > SMA3z & SMA3z > SMA4z & SMA4z > SMA2z, 10, 0);
+        Con1Bz.Name = "Con1Bz";
+        FormulaData Con1Cz = IF(SMA2z > SMA5z & SMA5z > SMA1z & SMA1z > SMA4z & SMA4z > SMA3z, 10, 0);
+        Con1Cz.Name = "Con1Cz";
+        FormulaData Con1Dz = IF(SMA3z > SMA1z & SMA1z > SMA5z & SMA5z > SMA4z & SMA4z > SMA2z, 10, 0);
+        Con1Dz.Name = "Con1Dz";
+        FormulaData Con1Ez = IF(SMA1z > SMA5z & SMA5z > SMA4z & SMA4z > SMA2z & SMA2z > SMA3z, 10, 0);
+        Con1Ez.Name = "Con1Ez";
+        FormulaData Con1Fz = IF(SMA1z > SMA4z & SMA4z > SMA5z & SMA5z > SMA3z & SMA3z > SMA2z, 10, 0);
+        Con1Fz.Name = "Con1Fz";
+        FormulaData Con1Gz = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z, 10, 0);
+        Con1Gz.Name = "Con1Gz";
+        FormulaData Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
+        Con1Hz.Name = "Con1Hz";
+        FormulaData Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
+        Con1Iz.Name = "Con1Iz";
+        FormulaData Con1Jz = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, 10, 0);
+        Con1Jz.Name = "Con1Jz";
+        FormulaData P1z = Con1Az + Con1Bz + Con1Cz + Con1Dz + Con1Ez + Con1Fz + Con1Gz + Con1Hz + Con1Iz + Con1Jz;
+        P1z.Name = "P1z";
+        FormulaData ConM1Az = IF(SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z & SMA2z > SMA4z, -10, 0);
+        ConM1Az.Name = "ConM1Az";
+        FormulaData ConM1Bz = IF(SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z & SMA3z > SMA4z, -10, 0);
+        ConM1Bz.Name = "ConM1Bz";
+        FormulaData ConM1Cz = IF(SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z & SMA2z > SMA4z, -10, 0);
+        ConM1Cz.Name = "ConM1Cz";
+        FormulaData ConM1Dz = IF(SMA5z > SMA1z & SMA1z > SMA2z & SMA2z > SMA4z & SMA4z > SMA3z, -10, 0);
+        ConM1Dz.Name = "ConM1Dz";
+        FormulaData ConM1Ez = IF(SMA2z > SMA3z & SMA3z > SMA5z & SMA5z > SMA4z & SMA4z > SMA1z, -10, 0);
+        ConM1Ez.Name = "ConM1Ez";
+        FormulaData ConM1Fz = IF(SMA3z > SMA2z & SMA2z > SMA4z & SMA4z > SMA5z & SMA5z > SMA1z, -10, 0);
+        ConM1Fz.Name = "ConM1Fz";
+        FormulaData ConM1Gz = IF(SMA2z > SMA4z & SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z, -10, 0);
+        ConM1Gz.Name = "ConM1Gz";
+        FormulaData ConM1Hz = IF(SMA2z > SMA4z & SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z, -10, 0);
+        ConM1Hz.Name = "ConM1Hz";
+        FormulaData ConM1Iz = IF(SMA3z > SMA4z & SMA4z > SMA1z & SMA1z > SMA5z & SMA5z > SMA2z, -10, 0);
+        ConM1Iz.Name = "ConM1Iz";
+        FormulaData ConM1Jz = IF(SMA4z > SMA1z & SMA1z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z, -10, 0);
+        ConM1Jz.Name = "ConM1Jz";
+        FormulaData M1z = ConM1Az + ConM1Bz + ConM1Cz + ConM1Dz + ConM1Ez + ConM1Fz + ConM1Gz + ConM1Hz + ConM1Iz + ConM1Jz;
+        M1z.Name = "M1z";
+        FormulaData ConM2Az = IF(SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA4z & SMA4z > SMA3z, -20, 0);
+        ConM2Az.Name = "ConM2Az";
+        FormulaData ConM2Bz = IF(SMA3z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA4z, -20, 0);
+        ConM2Bz.Name = "ConM2Bz";
+        FormulaData ConM2Cz = IF(SMA3z > SMA2z & SMA2z > SMA5z & SMA5z > SMA4z & SMA4z > SMA1z, -20, 0);
+        ConM2Cz.Name = "ConM2Cz";
+        FormulaData ConM2Dz = IF(SMA2z > SMA5z & SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA3z, -20, 0);
+        ConM2Dz.Name = "ConM2Dz";
+        FormulaData ConM2Ez = IF(SMA4z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z & SMA3z > SMA2z, -20, 0);
+        ConM2Ez.Name = "ConM2Ez";
+        FormulaData ConM2Fz = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z & SMA5z > SMA2z, -20, 0);
+        ConM2Fz.Name = "ConM2Fz";
+        FormulaData M2z = ConM2Az + ConM2Bz + ConM2Cz + ConM2Dz + ConM2Ez + ConM2Fz;
+        M2z.Name = "M2z";
+        FormulaData ConM3Az = IF(SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA4z, -30, 0);
+        ConM3Az.Name = "ConM3Az";
+        FormulaData ConM3Bz = IF(SMA5z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA4z, -30, 0);
+        ConM3Bz.Name = "ConM3Bz";
+        FormulaData ConM3Cz = IF(SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA4z & SMA4z > SMA2z, -30, 0);
+        ConM3Cz.Name = "ConM3Cz";
+        FormulaData ConM3Dz = IF(SMA2z > SMA5z & SMA5z > SMA3z & SMA3z > SMA4z & SMA4z > SMA1z, -30, 0);
+        ConM3Dz.Name = "ConM3Dz";
+        FormulaData ConM3Ez = IF(SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA4z & SMA4z > SMA2z, -30, 0);
+        ConM3Ez.Name = "ConM3Ez";
+        FormulaData ConM3Fz = IF(SMA5z > SMA1z & SMA1z > SMA4z & SMA4z > SMA2z & SMA2z > SMA3z, -30, 0);
+        ConM3Fz.Name = "ConM3Fz";
+        FormulaData ConM3Gz = IF(SMA2z > SMA4z & SMA4z > SMA5z & SMA5z > SMA3z & SMA3z > SMA1z, -30, 0);
+        ConM3Gz.Name = "ConM3Gz";
+        FormulaData ConM3Hz = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA5z & SMA5z > SMA1z, -30, 0);
+        ConM3Hz.Name = "ConM3Hz";
+        FormulaData ConM3Iz = IF(SMA4z > SMA2z & SMA2z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z, -30, 0);
+        ConM3Iz.Name = "ConM3Iz";
+        FormulaData ConM3Jz = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z, -30, 0);
+        ConM3Jz.Name = "ConM3Jz";
+        FormulaData M3z = ConM3Az + ConM3Bz + ConM3Cz + ConM3Dz + ConM3Ez + ConM3Fz + ConM3Gz + ConM3Hz + ConM3Iz + ConM3Jz;
+        M3z.Name = "M3z";
+        FormulaData ConM4Az = IF(SMA5z > SMA3z & SMA3z > SMA2z & SMA2z > SMA1z & SMA1z > SMA4z, -40, 0);
+        ConM4Az.Name = "ConM4Az";
+        FormulaData ConM4Bz = IF(SMA5z > SMA1z & SMA1z > SMA4z & SMA4z > SMA3z & SMA3z > SMA2z, -40, 0);
+        ConM4Bz.Name = "ConM4Bz";
+        FormulaData ConM4Cz = IF(SMA2z > SMA5z & SMA5z > SMA4z & SMA4z > SMA3z & SMA3z > SMA1z, -40, 0);
+        ConM4Cz.Name = "ConM4Cz";
+        FormulaData ConM4Dz = IF(SMA4z > SMA3z & SMA3z > SMA2z & SMA2z > SMA5z & SMA5z > SMA1z, -40, 0);
+        ConM4Dz.Name = "ConM4Dz";
+        FormulaData M4z = ConM4Az + ConM4Bz + ConM4Cz + ConM4Dz;
+        M4z.Name = "M4z";
+        FormulaData ConM5Az = IF(SMA5z > SMA3z & SMA3z > SMA1z & SMA1z > SMA4z & SMA4z > SMA2z, -50, 0);
+        ConM5Az.Name = "ConM5Az";
+        FormulaData ConM5Bz = IF(SMA3z > SMA5z & SMA5z > SMA2z & SMA2z > SMA4z & SMA4z > SMA1z, -50, 0);
+        ConM5Bz.Name = "ConM5Bz";
+        FormulaData ConM5Cz = IF(SMA5z > SMA2z & SMA2z > SMA4z & SMA4z > SMA1z & SMA1z > SMA3z, -50, 0);
+        ConM5Cz.Name = "ConM5Cz";
+        FormulaData ConM5Dz = IF(SMA3z > SMA4z & SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, -50, 0);
+        ConM5Dz.Name = "ConM5Dz";
+        FormulaData ConM5Ez = IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z & SMA2z > SMA3z, -50, 0);
+        ConM5Ez.Name = "ConM5Ez";
+        FormulaData ConM5Fz = IF(SMA4z > SMA2z & SMA2z > SMA5z & SMA5z > SMA3z & SMA3z > SMA1z, -50, 0);
+        ConM5Fz.Name = "ConM5Fz";
+        FormulaData M5z = ConM5Az + ConM5Bz + ConM5Cz + ConM5Dz + ConM5Ez + ConM5Fz;
+        M5z.Name = "M5z";
+        FormulaData ConM6Az = IF(SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA4z & SMA4z > SMA1z, -60, 0);
+        ConM6Az.Name = "ConM6Az";
+        FormulaData ConM6Bz = IF(SMA3z > SMA5z & SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z, -60, 0);
+        ConM6Bz.Name = "ConM6Bz";
+        FormulaData ConM6Cz = IF(SMA3z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z, -60, 0);
+        ConM6Cz.Name = "ConM6Cz";
+        FormulaData ConM6Dz = IF(SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA3z, -60, 0);
+        ConM6Dz.Name = "ConM6Dz";
+        FormulaData ConM6Ez = IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, -60, 0);
+        ConM6Ez.Name = "ConM6Ez";
+        FormulaData ConM6Fz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, -60, 0);
+        ConM6Fz.Name = "ConM6Fz";
+        FormulaData ConM6Gz = IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, -60, 0);
+        ConM6Gz.Name = "ConM6Gz";
+        FormulaData M6z = ConM6Az + ConM6Bz + ConM6Cz + ConM6Dz + ConM6Ez + ConM6Fz + ConM6Gz;
+        M6z.Name = "M6z";
+        FormulaData ConM7Az = IF(SMA5z > SMA3z & SMA3z > SMA2z & SMA2z > SMA4z & SMA4z > SMA1z, -70, 0);
+        ConM7Az.Name = "ConM7Az";
+        FormulaData ConM7Bz = IF(SMA5z > SMA2z & SMA2z > SMA4z & SMA4z > SMA3z & SMA3z > SMA1z, -70, 0);
+        ConM7Bz.Name = "ConM7Bz";
+        FormulaData ConM7Cz = IF(SMA3z > SMA5z & SMA5z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z, -70, 0);
+        ConM7Cz.Name = "ConM7Cz";
+        FormulaData ConM7Dz = IF(SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, -70, 0);
+        ConM7Dz.Name = "ConM7Dz";
+        FormulaData ConM7Ez = IF(SMA5z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z, -70, 0);
+        ConM7Ez.Name = "ConM7Ez";
+        FormulaData ConM7Fz = IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z, -70, 0);
+        ConM7Fz.Name = "ConM7Fz";
+        FormulaData M7z = ConM7Az + ConM7Bz + ConM7Cz + ConM7Dz + ConM7Ez + ConM7Fz;
+        M7z.Name = "M7z";
+        FormulaData ConM8Az = IF(SMA5z > SMA3z & SMA3z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z, -80, 0);
+        ConM8Az.Name = "ConM8Az";
+        FormulaData ConM8Bz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, -80, 0);
+        ConM8Bz.Name = "ConM8Bz";
+        FormulaData ConM8Cz = IF(SMA4z > SMA5z & SMA5z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z, -80, 0);
+        ConM8Cz.Name = "ConM8Cz";
+        FormulaData M8z = ConM8Az + ConM8Bz + ConM8Cz;
+        M8z.Name = "M8z";
+        FormulaData ConM9Az = IF(SMA5z > SMA3z & SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z, -90, 0);
+        ConM9Az.Name = "ConM9Az";
+        FormulaData ConM9Bz = IF(SMA5z > SMA4z & SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, -90, 0);
+        ConM9Bz.Name = "ConM9Bz";
+        FormulaData ConM9Cz = IF(SMA5z > SMA4z & SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z, -90, 0);
+        ConM9Cz.Name = "ConM9Cz";
+        FormulaData ConM9Dz = IF(SMA4z > SMA5z & SMA5z > SMA3z & SMA3z > SMA2z & SMA2z > SMA1z, -90, 0);
+        ConM9Dz.Name = "ConM9Dz";
+        FormulaData M9z = ConM9Az + ConM9Bz + ConM9Cz + ConM9Dz;
+        M9z.Name = "M9z";
+        FormulaData M10z = IF(SMA5z > SMA4z & SMA4z > SMA3z & SMA3z > SMA2z & SMA2z > SMA1z, -100, 0);
+        M10z.Name = "M10z";
+        // As with Total, at most one term is nonzero, so Totalz lies between -100 and +100. It
+        // moves only in steps of 10.
+        FormulaData Totalz = P10z + P9z + P8z + P7z + P6z + P5z + P4z + P3z + P2z + P1z + M10z + M9z + M8z + M7z + M6z + M5z + M4z + M3z + M2z + M1z;
+        Totalz.Name = "Totalz";
+        Totalz.SetAttrs("Width2,  ColorBlack");
+        // TotalC lies between -110 and +110. The slow set's factor of 10 means TotalC is dominated
+        // by Totalz. For example, Total = 7 and Totalz = -40 give TotalC = -33.
+        FormulaData TotalC = Total + Totalz;
+        TotalC.Name = "TotalC";
+        TotalC.SetAttrs("Width2,ColorBlue");
+        // TotalC minus Totalz is exactly Total. So whether TotalC is above Totalz depends only on
+        // the sign of Total, and the slow set's score cancels out of this comparison. With
+        // CROSSABOVE's usual meaning, Event marks bars where Total turns positive after not being
+        // positive on the bar before. Changing the multiplier on the slow table would not move
+        // this event.
+        FormulaData Event = CROSSABOVE(TotalC, Totalz);
+        Event.Name = "Event";
+        // Only Event is handed back, so the intermediate series and their Name and attribute
+        // settings are not part of the output package.
+        return new FormulaPackage(new FormulaData[] { Event }, "");
+    }
+    /// <summary>
+    /// The study is listed under the same name as its single output series.
+    /// </summary>
+    public override string LongName
+    {
+        get { return "Event"; }
+    }
+    public override string Description
+    {
+        get { return ""; }
+    }
+}
+}

@@ -1,0 +1,103 @@
+namespace VALLATRO.HK
+{
+	using System.ComponentModel;
+	using JalveVel.Edge;
+	using JalveVel.Edge.Scripting;
+	using JalveVel.Edge.Function;
+	using JalveVel.Edge.Scripting.DataProvider;
+		
+	/// <summary>
+	/// Scores the ordering of four EMAs of the bar's average price and flags the bar where the
+	/// score first reaches -3.
+	/// </summary>
+	[UserCategoryAttribute("HK")]
+	public class HK_4_EMA_Rank_Falling_M3 : FormulaBase
+	{
+		public double N1;
+		public double N2;
+		public double N3;
+		public double N4;
+		
+		public HK_4_EMA_Rank_Falling_M3() : base()
+		{
+			// Each entry gives name, default, minimum and maximum; the defaults keep N1 < N2 < N3
+			// < N4, which the score treats a as fastest and d as slowest.
+			AddParam("N1", "5", "2",      "200", "", FormulaParamType.Integer);			
+			AddParam("N2", "20", "4",     "250", "", FormulaParamType.Integer);			
+			AddParam("N3", "60", "8",     "300", "", FormulaParamType.Integer);			
+			AddParam("N4", "120", "10",   "350", "", FormulaParamType.Integer);			
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+			
+			// Average of open, high, low and close, e.g. (10+12+9+11)/4 = 10.5.
+			FormulaData p = (O+H+L+C)/4; p.Name = "Price";
+
+			// Named SMA but computed with EMA; the names only label output series.
+			FormulaData a = EMA(p, N1); a.Name = "SMA1"; 
+			FormulaData b = EMA(p, N2); b.Name = "SMA2"; 
+			FormulaData c = EMA(p, N3); c.Name = "SMA3"; 
+			FormulaData d = EMA(p, N4); d.Name = "SMA4"; 
+			
+			// Only 24 orderings exist, and each score line names a distinct one, so at most one
+			// term is nonzero and Total stays within -5..+5.
+			FormulaData P5 = IF(a>b&b>c&c>d,5,0);									P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con4A = IF(a>b&b>d&d>c,4,0); 								Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(a>c&c>b&b>d,4,0); 								Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(b>a&a>c&c>d,4,0); 								Con4C.Name = "Con4C";
+			// Three orderings share score 4, so their terms are added; they are mutually
+			// exclusive, so the sum is 4 or 0.
+			FormulaData P4 = Con4A+Con4B+Con4C;										P4.Name = "P4"; P4.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData P3 = IF(b>a&a>d&d>c,3,0);									P3.Name = "P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con2A = IF(a>c&c>d&d>b,2,0); 								Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(a>d&d>b&b>c,2,0); 								Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(b>c&c>a&a>d,2,0); 								Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(c>a&a>b&b>d,2,0); 								Con2D.Name = "Con2D";
+			FormulaData P2 = Con2A+Con2B+Con2C+Con2D;								P2.Name = "P2"; P2.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con1A = IF(a>d&d>c&c>b,1,0); 								Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(c>b&b>a&a>d,1,0); 								Con1B.Name = "Con1B";
+			FormulaData P1 = Con1A+Con1B;											P1.Name = "P1"; P1.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			// Exact reverse of P5: slowest above fastest scores -5.
+			FormulaData M5 = IF(d>c&c>b&b>a,-5,0);									M5.Name = "M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData ConM4A = IF(c>d&d>b&b>a,-4,0);								ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(d>b&b>c&c>a,-4,0);								ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(d>c&c>a&a>b,-4,0);								ConM4C.Name = "ConM4C";
+			FormulaData M4 = ConM4A+ConM4B+ConM4C;									M4.Name = "M4"; M4.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData M3 = IF(c>d&d>a&a>b,-3,0);									M3.Name = "M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
+
+			FormulaData ConM2A = IF(b>d&d>c&c>a,-2,0);								ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(c>b&b>d&d>a,-2,0);								ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(d>a&a>c&c>b,-2,0);								ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(d>b&b>a&a>c,-2,0);								ConM2D.Name = "ConM2D";
+			FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D;							M2.Name = "M2"; M2.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData ConM1A = IF(b>c&c>d&d>a,-1,0);								ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(d>a&a>b&b>c,-1,0);								ConM1B.Name = "ConM1B";
+			FormulaData M1 = ConM1A+ConM1B;											M1.Name = "M1"; M1.SetAttrs("Width2,PointDot,ColorRed");
+			
+			// Ties fail every strict comparison, so equal EMAs, and orderings given no score line,
+			// give a Total of 0.
+			FormulaData Total = P5+P4+P3+P2+P1+M5+M4+M3+M2+M1;						Total.Name = "Total"; Total.SetAttrs("ColorBlack");
+
+			// Fires only on the first bar at -3; REF(Total, 1) > -3 means the previous bar was
+			// higher, so moving from -4 or -5 up to -3 does not fire.
+			FormulaData Event = Total == -3 & REF(Total, 1) > -3;					Event.Name = "Event"; 
+
+			// Only Event is returned; the score series are intermediate.
+			return new FormulaPackage(new FormulaData[]{Event}, "");
+		}
+		
+		public override string LongName{get{ return "Event"; }}
+		public override string Description{get{ return ""; }}
+		
+	}
+}

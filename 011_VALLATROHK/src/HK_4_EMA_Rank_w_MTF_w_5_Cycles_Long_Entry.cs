@@ -1,0 +1,279 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// HK_4_EMA_Rank_w_MTF_w_5_Cycles_Long_Entry
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+	public class HK_4_EMA_Rank_w_MTF_w_5_Cycles_Long_Entry : FormulaBase
+	{
+        public double CY1;
+        public double CY2;
+        public double CY3;
+        public double CY4;
+        public double CY5;
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+        public double N5;
+        public double N6;
+        public double N7;
+        public double N8;
+        public double TYPE1;
+		public HK_4_EMA_Rank_w_MTF_w_5_Cycles_Long_Entry()
+		{
+			AddParam("CY1", "34", "2", "1000", "", FormulaParamType.Integer);
+			AddParam("CY2", "55", "3", "1000", "", FormulaParamType.Integer);
+			AddParam("CY3", "89", "4", "1000", "", FormulaParamType.Integer);
+			AddParam("CY4", "144", "5", "1000", "", FormulaParamType.Integer);
+			AddParam("CY5", "233", "6", "1000", "", FormulaParamType.Integer);
+			AddParam("N1", "3", "2", "1000", "", FormulaParamType.Integer);
+			AddParam("N2", "6", "4", "1000", "", FormulaParamType.Integer);
+			AddParam("N3", "9", "6", "1000", "", FormulaParamType.Integer);
+			AddParam("N4", "12", "8", "1000", "", FormulaParamType.Integer);
+			AddParam("N5", "15", "10", "1000", "", FormulaParamType.Integer);
+			AddParam("N6", "30", "12", "1000", "", FormulaParamType.Integer);
+			AddParam("N7", "45", "14", "1000", "", FormulaParamType.Integer);
+			AddParam("N8", "60", "16", "1000", "", FormulaParamType.Integer);
+			AddParam("Type1", "5", "1", "8", "", FormulaParamType.Integer);
+		}
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider =DP;
+			// TYPE1 picks the price source: 1 open, 2 high, 3 low, 4 close, 5 (O+C)/2, 6 (H+L)/2,
+			// 7 (H+L+C)/3. Any other value falls through to (O+H+L+C)/4. The default of 5 uses the
+			// open/close midpoint.
+			FormulaData Price = IF(TYPE1 == 1, OPEN, IF(TYPE1 == 2, HIGH, IF(TYPE1 == 3, LOW, IF(TYPE1 == 4, CLOSE, IF(TYPE1==5, (OPEN + CLOSE) / 2, IF(TYPE1 == 6, (HIGH + LOW) / 2, IF(TYPE1==7, (HIGH + LOW + CLOSE) / 3, (OPEN + HIGH + LOW + CLOSE) / 4)))))));
+			Price.Name = "Price";
+			FormulaData D1 = EMA(Price, N1);
+			D1.Name = "D1";
+			FormulaData D2 = EMA(Price, N2);
+			D2.Name = "D2";
+			FormulaData D3 = EMA(Price, N3);
+			D3.Name = "D3";
+			FormulaData D4 = EMA(Price, N4);
+			D4.Name = "D4";
+			FormulaData W1 = EMA(Price, N5);
+			W1.Name = "W1";
+			FormulaData W2 = EMA(Price, N6);
+			W2.Name = "W2";
+			FormulaData W3 = EMA(Price, N7);
+			W3.Name = "W3";
+			FormulaData W4 = EMA(Price, N8);
+			W4.Name = "W4";
+			
+			// Each term tests one strict ordering of D1..D4. Conditions in the same block exclude
+			// each other, so at most one term is nonzero per bar. Orderings not listed here, and
+			// any tie between averages, add 0.
+			FormulaData DP5 = IF(D1 > D2 & D2 > D3 & D3 > D4, 5, 0);
+			DP5.Name = "DP5";
+			FormulaData DP4C1 = IF(D1 > D2 & D2 > D4 & D4 > D3, 4, 0);
+			DP4C1.Name = "DP4C1";
+			FormulaData DP4C2 = IF(D1 > D3 & D3 > D2 & D2 > D4, 4, 0);
+			DP4C2.Name = "DP4C2";
+			FormulaData DP4C3 = IF(D2 > D1 & D1 > D3 & D3 > D4, 4, 0);
+			DP4C3.Name = "DP4C3";
+			FormulaData DP4 = DP4C1 + DP4C2 + DP4C3;
+			DP4.Name = "DP4";
+			FormulaData DP3 = IF(D2 > D1 & D1 > D4 & D4 > D3, 3, 0);
+			DP3.Name = "DP3";
+			FormulaData DP2C1 = IF(D1 > D3 & D3 > D4 & D4 > D2, 2, 0);
+			DP2C1.Name = "DP2C1";
+			FormulaData DP2C2 = IF(D1 > D4 & D4 > D2 & D2 > D3, 2, 0);
+			DP2C2.Name = "DP2C2";
+			FormulaData DP2C3 = IF(D2 > D3 & D3 > D1 & D1 > D4, 2, 0);
+			DP2C3.Name = "DP2C3";
+			FormulaData DP2C4 = IF(D3 > D1 & D1 > D2 & D2 > D4, 2, 0);
+			DP2C4.Name = "DP2C4";
+			FormulaData DP2 = DP2C1 + DP2C2 + DP2C3 + DP2C4;
+			DP2.Name = "DP2";
+			FormulaData DP1C1 = IF(D1 > D4 & D4 > D3 & D3 > D2, 1, 0);
+			DP1C1.Name = "DP1C1";
+			FormulaData DP1C2 = IF(D3 > D2 & D2 > D1 & D1 > D4, 1, 0);
+			DP1C2.Name = "DP1C2";
+			FormulaData DP1 = DP1C1 + DP1C2;
+			DP1.Name = "DP1";
+			FormulaData DM5 = IF(D4 > D3 & D3 > D2 & D2 > D1, -5, 0);
+			DM5.Name = "DM5";
+			FormulaData DM4C1 = IF(D3 > D4 & D4 > D2 & D2 > D1, -4, 0);
+			DM4C1.Name = "DM4C1";
+			FormulaData DM4C2 = IF(D4 > D2 & D2 > D3 & D3 > D1, -4, 0);
+			DM4C2.Name = "DM4C2";
+			FormulaData DM4C3 = IF(D4 > D3 & D3 > D1 & D1 > D2, -4, 0);
+			DM4C3.Name = "DM4C3";
+			FormulaData DM4 = DM4C1 + DM4C2 + DM4C3;
+			DM4.Name = "DM4";
+			FormulaData DM3 = IF(D3 > D4 & D4 > D1 & D1 > D2, -3, 0);
+			DM3.Name = "DM3";
+			FormulaData DM2C1 = IF(D2 > D4 & D4 > D3 & D3 > D1, -2, 0);
+			DM2C1.Name = "DM2C1";
+			FormulaData DM2C2 = IF(D3 > D2 & D2 > D4 & D4 > D1, -2, 0);
+			DM2C2.Name = "DM2C2";
+			FormulaData DM2C3 = IF(D4 > D1 & D1 > D3 & D3 > D2, -2, 0);
+			DM2C3.Name = "DM2C3";
+			FormulaData DM2C4 = IF(D4 > D2 & D2 > D1 & D1 > D3, -2, 0);
+			DM2C4.Name = "DM2C4";
+			FormulaData DM2 = DM2C1 + DM2C2 + DM2C3 + DM2C4;
+			DM2.Name = "DM2";
+			FormulaData DM1C1 = IF(D2 > D3 & D3 > D4 & D4 > D1, -1, 0);
+			DM1C1.Name = "DM1C1";
+			FormulaData DM1C2 = IF(D4 > D1 & D1 > D2 & D2 > D3, -1, 0);
+			DM1C2.Name = "DM1C2";
+			FormulaData DM1 = DM1C1 + DM1C2;
+			DM1.Name = "DM1";
+			
+			// DRank always lies in -5..5. It is positive when the shorter averages mostly sit
+			// above the longer ones.
+			FormulaData DRank = DP5 + DP4 + DP3 + DP2 + DP1 + DM5 + DM4 + DM3 + DM2 + DM1;
+			DRank.Name = "DRank";
+			
+			// Same scheme as DRank on W1..W4, scaled by 10. This keeps WRank in multiples of 10
+			// within -50..50, so the two ranks never collide in their digits.
+			FormulaData WP5 = IF(W1 > W2 & W2 > W3 & W3 > W4, 50, 0);
+			WP5.Name = "WP5";
+			FormulaData WP4C1 = IF(W1 > W2 & W2 > W4 & W4 > W3, 40, 0);
+			WP4C1.Name = "WP4C1";
+			FormulaData WP4C2 = IF(W1 > W3 & W3 > W2 & W2 > W4, 40, 0);
+			WP4C2.Name = "WP4C2";
+			FormulaData WP4C3 = IF(W2 > W1 & W1 > W3 & W3 > W4, 40, 0);
+			WP4C3.Name = "WP4C3";
+			FormulaData WP4 = WP4C1 + WP4C2 + WP4C3;
+			WP4.Name = "WP4";
+			FormulaData WP3 = IF(W2 > W1 & W1 > W4 & W4 > W3, 30, 0);
+			WP3.Name = "WP3";
+			FormulaData WP2C1 = IF(W1 > W3 & W3 > W4 & W4 > W2, 20, 0);
+			WP2C1.Name = "WP2C1";
+			FormulaData WP2C2 = IF(W1 > W4 & W4 > W2 & W2 > W3, 20, 0);
+			WP2C2.Name = "WP2C2";
+			FormulaData WP2C3 = IF(W2 > W3 & W3 > W1 & W1 > W4, 20, 0);
+			WP2C3.Name = "WP2C3";
+			FormulaData WP2C4 = IF(W3 > W1 & W1 > W2 & W2 > W4, 20, 0);
+			WP2C4.Name = "WP2C4";
+			FormulaData WP2 = WP2C1 + WP2C2 + WP2C3 + WP2C4;
+			WP2.Name = "WP2";
+			FormulaData WP1C1 = IF(W1 > W4 & W4 > W3 & W3 > W2, 10, 0);
+			WP1C1.Name = "WP1C1";
+			FormulaData WP1C2 = IF(W3 > W2 & W2 > W1 & W1 > W4, 10, 0);
+			WP1C2.Name = "WP1C2";
+			FormulaData WP1 = WP1C1 + WP1C2;
+			WP1.Name = "WP1";
+			FormulaData WM5 = IF(W4 > W3 & W3 > W2 & W2 > W1, -50, 0);
+			WM5.Name = "WM5";
+			FormulaData WM4C1 = IF(W3 > W4 & W4 > W2 & W2 > W1, -40, 0);
+			WM4C1.Name = "WM4C1";
+			FormulaData WM4C2 = IF(W4 > W2 & W2 > W3 & W3 > W1, -40, 0);
+			WM4C2.Name = "WM4C2";
+			FormulaData WM4C3 = IF(W4 > W3 & W3 > W1 & W1 > W2, -40, 0);
+			WM4C3.Name = "WM4C3";
+			FormulaData WM4 = WM4C1 + WM4C2 + WM4C3;
+			WM4.Name = "WM4";
+			FormulaData WM3 = IF(W3 > W4 & W4 > W1 & W1 > W2, -30, 0);
+			WM3.Name = "WM3";
+			FormulaData WM2C1 = IF(W2 > W4 & W4 > W3 & W3 > W1, -20, 0);
+			WM2C1.Name = "WM2C1";
+			FormulaData WM2C2 = IF(W3 > W2 & W2 > W4 & W4 > W1, -20, 0);
+			WM2C2.Name = "WM2C2";
+			FormulaData WM2C3 = IF(W4 > W1 & W1 > W3 & W3 > W2, -20, 0);
+			WM2C3.Name = "WM2C3";
+			FormulaData WM2C4 = IF(W4 > W2 & W2 > W1 & W1 > W3, -20, 0);
+			WM2C4.Name = "WM2C4";
+			FormulaData WM2 = WM2C1 + WM2C2 + WM2C3 + WM2C4;
+			WM2.Name = "WM2";
+			FormulaData WM1C1 = IF(W2 > W3 & W3 > W4 & W4 > W1, -10, 0);
+			WM1C1.Name = "WM1C1";
+			FormulaData WM1C2 = IF(W4 > W1 & W1 > W2 & W2 > W3, -10, 0);
+			WM1C2.Name = "WM1C2";
+			FormulaData WM1 = WM1C1 + WM1C2;
+			WM1.Name = "WM1";
+			FormulaData WRank = WP5 + WP4 + WP3 + WP2 + WP1 + WM5 + WM4 + WM3 + WM2 + WM1;
+			WRank.Name = "WRank";
+			// The sum encodes both ranks in one value. For example, DRank 4 with WRank -30 gives
+			// -26, and DRank -2 with WRank 40 gives 38.
+			FormulaData TRank = DRank + WRank;
+			TRank.Name = "TRank";
+			TRank.SetAttrs("width2,ColorBlack");
+			
+			// Each Z is the close's position inside the CY-bar high/low range, 0 at the low and 1
+			// at the high, smoothed over 3 bars. A flat window makes the denominator zero.
+			FormulaData Z0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1)), 3);
+			Z0.Name = "Z0";
+			FormulaData Z1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2)), 3);
+			Z1.Name = "Z1";
+			FormulaData Z2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3)), 3);
+			Z2.Name = "Z2";
+			FormulaData Z3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4)), 3);
+			Z3.Name = "Z3";
+			FormulaData Z4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5)), 3);
+			Z4.Name = "Z4";
+			// Each A is a second stochastic pass of Z over the same window length, so it also
+			// stays within 0..1.
+			FormulaData A0 = EMA((Z0 - LLV(Z0, CY1)) / (HHV(Z0, CY1) - LLV(Z0, CY1)), 3);
+			A0.Name = "A0";
+			FormulaData A1 = EMA((Z1 - LLV(Z1, CY2)) / (HHV(Z1, CY2) - LLV(Z1, CY2)), 3);
+			A1.Name = "A1";
+			FormulaData A2 = EMA((Z2 - LLV(Z2, CY3)) / (HHV(Z2, CY3) - LLV(Z2, CY3)), 3);
+			A2.Name = "A2";
+			FormulaData A3 = EMA((Z3 - LLV(Z3, CY4)) / (HHV(Z3, CY4) - LLV(Z3, CY4)), 3);
+			A3.Name = "A3";
+			FormulaData A4 = EMA((Z4 - LLV(Z4, CY5)) / (HHV(Z4, CY5) - LLV(Z4, CY5)), 3);
+			A4.Name = "A4";
+			// The weights 1..5 sum to 15, so the weighted average stays within 0..1, and the
+			// scaling puts OST in 0..100. If every A is 0.6, OST settles at 60. The double 2-bar
+			// MA adds a little further lag.
+			FormulaData OST = MA(MA((A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5) / 15, 2), 2) * 100;
+			OST.Name = "OST";
+			// 50 is the midline of the 0..100 range. Con1 and Con2 split every bar with a defined
+			// OST into above-or-equal and below.
+			FormulaData Con1 = OST >= 50;
+			Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50;
+			Con2.Name = "Con2";
+			// On the first bar there is no previous OST, so the direction tests have nothing to
+			// compare against.
+			FormulaData Con3 = OST > REF(OST, 1);
+			Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST, 1);
+			Con4.Name = "Con4";
+			FormulaData BullRise = IF(Con1 & Con3, 1, 0);
+			BullRise.Name = "BullRise";
+			BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall = IF(Con1 & Con4, 1, 0);
+			BullFall.Name = "BullFall";
+			BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall = IF(Con2 & Con4, 1, 0);
+			BearFall.Name = "BearFall";
+			BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise = IF(Con2 & Con3, 1, 0);
+			BearRise.Name = "BearRise";
+			BearRise.SetAttrs("ColorDarkRed");
+			// TRank > WRank reduces to DRank > 0. Because BullRise and BearRise together cover
+			// every rising bar on either side of 50, Long is true exactly when DRank is positive
+			// and OST is rising. The 50 level does not change the result.
+			FormulaData Long = (TRank > WRank & BullRise == 1) | (TRank > WRank & BearRise == 1);
+			Long.Name = "Long";
+			Long.SetAttrs("ColorBlue");
+			FormulaData Short = (TRank < WRank & BullFall == 1) | (TRank < WRank & BearFall == 1);
+			Short.Name = "Short";
+			Short.SetAttrs("ColorRed");
+			// Long is 0 or 1, so crossing above 0.5 fires only on the bar where Long switches from
+			// false to true, not on every bar it stays true.
+			FormulaData Event = CROSSABOVE(Long, 0.5);
+			Event.Name = "Event";
+			Event.SetAttrs("width2,ColorBlue");
+			// Only Event is returned. The other series exist as intermediate steps and are not
+			// plotted by this formula.
+			return new FormulaPackage(new FormulaData[]{Event}, "");
+		}
+		public override string LongName
+		{
+			get{return "Event";}
+		}
+		public override string Description
+		{
+		get{return "";}
+		}
+	}
+}

@@ -1,0 +1,228 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_4_EMA_Rank_w_MTF_w_Magic_Trend : FormulaBase
+    {
+        public HK_4_EMA_Rank_w_MTF_w_Magic_Trend()
+        {
+            // AN is the ATR period for the trend line. N1 to N4 are the short EMA periods and N5
+            // to N8 the longer ones. The defaults run in ascending order, and the scoring tables
+            // rely on that order. The fields at the end of the class carry the same names as these
+            // parameters.
+            AddParam("AN", "5", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N1", "3", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N2", "6", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N3", "9", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N4", "12", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N5", "15", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N6", "30", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N7", "45", "0", "100", "", FormulaParamType.DEFAULT);
+            AddParam("N8", "60", "0", "100", "", FormulaParamType.DEFAULT);
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Rank";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+
+            // Every average in this formula is built on the open/close midpoint, not the close.
+            FormulaData Price = (O + C) / 2;
+            Price.Name = "Price";
+
+            FormulaData D1 = EMA(Price, N1);
+            D1.Name = "D1";
+            FormulaData D2 = EMA(Price, N2);
+            D2.Name = "D2";
+            FormulaData D3 = EMA(Price, N3);
+            D3.Name = "D3";
+            FormulaData D4 = EMA(Price, N4);
+            D4.Name = "D4";
+
+            FormulaData W1 = EMA(Price, N5);
+            W1.Name = "W1";
+            FormulaData W2 = EMA(Price, N6);
+            W2.Name = "W2";
+            FormulaData W3 = EMA(Price, N7);
+            W3.Name = "W3";
+            FormulaData W4 = EMA(Price, N8);
+            W4.Name = "W4";
+
+            // Each condition is a strict ordering of the four short averages. The score falls as
+            // the order moves away from D1>D2>D3>D4 (5) and toward the full reverse D4>D3>D2>D1
+            // (-5).
+            FormulaData DP5 = IF((D1 > D2) & (D2 > D3) & (D3 > D4), 5, 0);
+            DP5.Name = "DP5";
+            FormulaData DP4C1 = IF((D1 > D2) & (D2 > D4) & (D4 > D3), 4, 0);
+            DP4C1.Name = "DP4C1";
+            FormulaData DP4C2 = IF((D1 > D3) & (D3 > D2) & (D2 > D4), 4, 0);
+            DP4C2.Name = "DP4C2";
+            FormulaData DP4C3 = IF((D2 > D1) & (D1 > D3) & (D3 > D4), 4, 0);
+            DP4C3.Name = "DP4C3";
+            FormulaData DP4 = DP4C1 + DP4C2 + DP4C3;
+            DP4.Name = "DP4";
+            FormulaData DP3 = IF((D2 > D1) & (D1 > D4) & (D4 > D3), 3, 0);
+            DP3.Name = "DP3";
+            FormulaData DP2C1 = IF((D1 > D3) & (D3 > D4) & (D4 > D2), 2, 0);
+            DP2C1.Name = "DP2C1";
+            FormulaData DP2C2 = IF((D1 > D4) & (D4 > D2) & (D2 > D3), 2, 0);
+            DP2C2.Name = "DP2C2";
+            FormulaData DP2C3 = IF((D2 > D3) & (D3 > D1) & (D1 > D4), 2, 0);
+            DP2C3.Name = "DP2C3";
+            FormulaData DP2C4 = IF((D3 > D1) & (D1 > D2) & (D2 > D4), 2, 0);
+            DP2C4.Name = "DP2C4";
+            FormulaData DP2 = DP2C1 + DP2C2 + DP2C3 + DP2C4;
+            DP2.Name = "DP2";
+            FormulaData DP1C1 = IF((D1 > D4) & (D4 > D3) & (D3 > D2), 1, 0);
+            DP1C1.Name = "DP1C1";
+            FormulaData DP1C2 = IF((D3 > D2) & (D2 > D1) & (D1 > D4), 1, 0);
+            DP1C2.Name = "DP1C2";
+            FormulaData DP1 = DP1C1 + DP1C2;
+            DP1.Name = "DP1";
+            FormulaData DM5 = IF((D4 > D3) & (D3 > D2) & (D2 > D1), -5, 0);
+            DM5.Name = "DM5";
+            FormulaData DM4C1 = IF((D3 > D4) & (D4 > D2) & (D2 > D1), -4, 0);
+            DM4C1.Name = "DM4C1";
+            FormulaData DM4C2 = IF((D4 > D2) & (D2 > D3) & (D3 > D1), -4, 0);
+            DM4C2.Name = "DM4C2";
+            FormulaData DM4C3 = IF((D4 > D3) & (D3 > D1) & (D1 > D2), -4, 0);
+            DM4C3.Name = "DM4C3";
+            FormulaData DM4 = DM4C1 + DM4C2 + DM4C3;
+            DM4.Name = "DM4";
+            FormulaData DM3 = IF((D3 > D4) & (D4 > D1) & (D1 > D2), -3, 0);
+            DM3.Name = "DM3";
+            FormulaData DM2C1 = IF((D2 > D4) & (D4 > D3) & (D3 > D1), -2, 0);
+            DM2C1.Name = "DM2C1";
+            FormulaData DM2C2 = IF((D3 > D2) & (D2 > D4) & (D4 > D1), -2, 0);
+            DM2C2.Name = "DM2C2";
+            FormulaData DM2C3 = IF((D4 > D1) & (D1 > D3) & (D3 > D2), -2, 0);
+            DM2C3.Name = "DM2C3";
+            FormulaData DM2C4 = IF((D4 > D2) & (D2 > D1) & (D1 > D3), -2, 0);
+            DM2C4.Name = "DM2C4";
+            FormulaData DM2 = DM2C1 + DM2C2 + DM2C3 + DM2C4;
+            DM2.Name = "DM2";
+            FormulaData DM1C1 = IF((D2 > D3) & (D3 > D4) & (D4 > D1), -1, 0);
+            DM1C1.Name = "DM1C1";
+            FormulaData DM1C2 = IF((D4 > D1) & (D1 > D2) & (D2 > D3), -1, 0);
+            DM1C2.Name = "DM1C2";
+            FormulaData DM1 = DM1C1 + DM1C2;
+            DM1.Name = "DM1";
+
+            // Every D test uses strict ">" and names one full ordering, so at most one term is
+            // non-zero. DRank is therefore a single value from -5 to 5. Orderings not listed and
+            // any tie between averages score 0.
+            FormulaData DRank = DP5 + DP4 + DP3 + DP2 + DP1 + DM5 + DM4 + DM3 + DM2 + DM1;
+            DRank.Name = "DRank";
+
+            FormulaData WP5 = IF((W1 > W2) & (W2 > W3) & (W3 > W4),50,0);
+            WP5.Name = "WP5";
+            FormulaData WP4C1 = IF((W1 > W2) & (W2 > W4) & (W4 > W3), 40, 0);
+            WP4C1.Name = "WP4C1";
+            FormulaData WP4C2 = IF((W1 > W3) & (W3 > W2) & (W2 > W4), 40, 0);
+            WP4C2.Name = "WP4C2";
+            FormulaData WP4C3 = IF((W2 > W1) & (W1 > W3) & (W3 > W4), 40, 0);
+            WP4C3.Name = "WP4C3";
+            FormulaData WP4 = WP4C1 + WP4C2 + WP4C3;
+            WP4.Name = "WP4";
+            FormulaData WP3 = IF((W2 > W1) & (W1 > W4) & (W4 > W3), 30, 0);
+            WP3.Name = "WP3";
+            FormulaData WP2C1 = IF((W1 > W3) & (W3 > W4) & (W4 > W2), 20, 0);
+            WP2C1.Name = "WP2C1";
+            FormulaData WP2C2 = IF((W1 > W4) & (W4 > W2) & (W2 > W3), 20, 0);
+            WP2C2.Name = "WP2C2";
+            FormulaData WP2C3 = IF((W2 > W3) & (W3 > W1) & (W1 > W4), 20, 0);
+            WP2C3.Name = "WP2C3";
+            FormulaData WP2C4 = IF((W3 > W1) & (W1 > W2) & (W2 > W4), 20, 0);
+            WP2C4.Name = "WP2C4";
+            FormulaData WP2 = WP2C1 + WP2C2 + WP2C3 + WP2C4;
+            WP2.Name = "WP2";
+            FormulaData WP1C1 = IF((W1 > W4) & (W4 > W3) & (W3 > W2), 10, 0);
+            WP1C1.Name = "WP1C1";
+            FormulaData WP1C2 = IF((W3 > W2) & (W2 > W1) & (W1 > W4), 10, 0);
+            WP1C2.Name = "WP1C2";
+            FormulaData WP1 = WP1C1 + WP1C2;
+            WP1.Name = "WP1";
+            FormulaData WM5 = IF((W4 > W3) & (W3 > W2) & (W2 > W1), -50, 0);
+            WM5.Name = "WM5";
+            FormulaData WM4C1 = IF((W3 > W4) & (W4 > W2) & (W2 > W1), -40, 0);
+            WM4C1.Name = "WM4C1";
+            FormulaData WM4C2 = IF((W4 > W2) & (W2 > W3) & (W3 > W1), -40, 0);
+            WM4C2.Name = "WM4C2";
+            FormulaData WM4C3 = IF((W4 > W3) & (W3 > W1) & (W1 > W2), -40, 0);
+            WM4C3.Name = "WM4C3";
+            FormulaData WM4 = WM4C1 + WM4C2 + WM4C3;
+            WM4.Name = "WM4";
+            FormulaData WM3 = IF((W3 > W4) & (W4 > W1) & (W1 > W2), -30, 0);
+            WM3.Name = "WM3";
+            FormulaData WM2C1 = IF((W2 > W4) & (W4 > W3) & (W3 > W1), -20, 0);
+            WM2C1.Name = "WM2C1";
+            FormulaData WM2C2 = IF((W3 > W2) & (W2 > W4) & (W4 > W1), -20, 0);
+            WM2C2.Name = "WM2C2";
+            FormulaData WM2C3 = IF((W4 > W1) & (W1 > W3) & (W3 > W2), -20, 0);
+            WM2C3.Name = "WM2C3";
+            FormulaData WM2C4 = IF((W4 > W2) & (W2 > W1) & (W1 > W3), -20, 0);
+            WM2C4.Name = "WM2C4";
+            FormulaData WM2 = WM2C1 + WM2C2 + WM2C3 + WM2C4;
+            WM2.Name = "WM2";
+            FormulaData WM1C1 = IF((W2 > W3) & (W3 > W4) & (W4 > W1), -10, 0);
+            WM1C1.Name = "WM1C1";
+            FormulaData WM1C2 = IF((W4 > W1) & (W1 > W2) & (W2 > W3), -10, 0);
+            WM1C2.Name = "WM1C2";
+            FormulaData WM1 = WM1C1 + WM1C2;
+            WM1.Name = "WM1";
+
+            // WRank reuses the DRank ordering table with every weight times ten, giving -50 to 50.
+            // Example: W1>W2>W3>W4 gives 50.
+            FormulaData WRank = WP5 + WP4 + WP3 + WP2 + WP1 + WM5 + WM4 + WM3 + WM2 + WM1;
+            WRank.Name = "WRank";
+
+            // Because the W weights are multiples of ten and DRank stays within -5 to 5, the ones
+            // digit and sign carry the short rank. Example: DRank 4 and WRank -30 give TRank -26.
+            // Changing either weight scale breaks this separation and the MT test below.
+            FormulaData TRank = DRank + WRank;
+            TRank.Name = "TRank";
+            TRank.SetAttrs("width2,ColorBlack");
+
+            // This is the highest low of the last four bars, lowered by the AN-bar ATR. It is the
+            // support level used while the trend is up.
+            FormulaData mh = MAX(L, HHV(L, 4)) - ATR(AN);
+            mh.Name = "mh";
+            // This is the lowest high of the last four bars, raised by the AN-bar ATR. It is the
+            // resistance level used while the trend is down.
+            FormulaData ml = MIN(H, LLV(H, 4)) + ATR(AN);
+            ml.Name = "ml";
+
+            // TRank minus WRank equals DRank, so this test follows the sign of the short-average
+            // rank only. When DRank is positive, the line takes the larger of mh now and mh one
+            // bar back. When DRank is negative, it takes the smaller of ml now and ml one bar
+            // back. When DRank is zero, it falls back to the bar's open/close midpoint.
+            FormulaData MT = IF(TRank > WRank, MAX(mh, REF(mh, 1)), IF(TRank < WRank, MIN(ml, REF(ml, 1)), Price));
+            MT.Name = "MT";
+            MT.SetAttrs("Width2,ColorBlack");
+
+            // Only MT is plotted. The rank series feed it but are not part of the returned
+            // package.
+            return new FormulaPackage(new FormulaData[] { MT }, "");
+        }
+
+        public double AN; public double N1; public double N2; public double N3; public double N4; public double N5; public double N6; public double N7; public double N8;
+    }
+}

@@ -1,0 +1,660 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Parser;
+using JalveVel.Edge.Fundamentals;
+using JalveVel.Edge.Scripting.Error;
+using JalveVel.Edge.DefinitionSearch;
+using JalveVel.Edge.Yahoo;
+using JalveVel.Edge.Scripting.Ranking;
+using JalveVel.Edge.Indicators;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Indicator with eleven stacked bands. Each band's fill shows whether the short-period
+	/// ordering score of one smoothing group is at least zero, and the bottom band does the same
+	/// for the average over all ten groups.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_4_MA_Rank_Buttered_Binary_3X4 : FormulaBase
+	{
+		public HK_4_MA_Rank_Buttered_Binary_3X4() { }
+
+		/// <summary>
+		/// Every series is built bar by bar from the data provider set on the next line. The
+		/// provider must be assigned before any price series such as OPEN or CLOSE is read.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+			// All 23 filters smooth the same input, the mid-point of each bar's open and close.
+			// Butt1 to Butt13 use periods 3 to 39 in steps of 3. Butt14 to Butt23 use periods 48
+			// to 156 in steps of 12.
+			FormulaData Butt1 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 3); Butt1.Name = "Butt1";
+			FormulaData Butt2 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 6); Butt2.Name = "Butt2";
+			FormulaData Butt3 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 9); Butt3.Name = "Butt3";
+			FormulaData Butt4 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 12); Butt4.Name = "Butt4";
+			FormulaData Butt5 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 15); Butt5.Name = "Butt5";
+			FormulaData Butt6 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 18); Butt6.Name = "Butt6";
+			FormulaData Butt7 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 21); Butt7.Name = "Butt7";
+			FormulaData Butt8 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 24); Butt8.Name = "Butt8";
+			FormulaData Butt9 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 27); Butt9.Name = "Butt9";
+			FormulaData Butt10 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 30); Butt10.Name = "Butt10";
+			FormulaData Butt11 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 33); Butt11.Name = "Butt11";
+			FormulaData Butt12 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 36); Butt12.Name = "Butt12";
+			FormulaData Butt13 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 39); Butt13.Name = "Butt13";
+			FormulaData Butt14 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 48); Butt14.Name = "Butt14";
+			FormulaData Butt15 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 60); Butt15.Name = "Butt15";
+			FormulaData Butt16 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 72); Butt16.Name = "Butt16";
+			FormulaData Butt17 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 84); Butt17.Name = "Butt17";
+			FormulaData Butt18 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 96); Butt18.Name = "Butt18";
+			FormulaData Butt19 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 108); Butt19.Name = "Butt19";
+			FormulaData Butt20 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 120); Butt20.Name = "Butt20";
+			FormulaData Butt21 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 132); Butt21.Name = "Butt21";
+			FormulaData Butt22 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 144); Butt22.Name = "Butt22";
+			FormulaData Butt23 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, 156); Butt23.Name = "Butt23";
+			// Ten groups follow, named by prefix: none, then B to J. Each group takes four short
+			// filters (xD1..xD4) and four long filters (xW1..xW4). For the first group, D uses
+			// periods 3, 6, 9 and 12, and W uses 12, 24, 36 and 48. Each later group moves both
+			// windows one filter along. For example, group J uses D periods 30, 33, 36 and 39 and
+			// W periods 120, 132, 144 and 156.
+			FormulaData D1 = Butt1.Clone() as FormulaData; D1.Name = "D1";
+			// W1 and D4 clone the same filter (period 12). In this first group, the longest short
+			// series and the shortest long series therefore always have equal values.
+			FormulaData W1 = Butt4.Clone() as FormulaData; W1.Name = "W1";
+			FormulaData D2 = Butt2.Clone() as FormulaData; D2.Name = "D2";
+			FormulaData W2 = Butt8.Clone() as FormulaData; W2.Name = "W2";
+			FormulaData D3 = Butt3.Clone() as FormulaData; D3.Name = "D3";
+			FormulaData W3 = Butt12.Clone() as FormulaData; W3.Name = "W3";
+			FormulaData D4 = Butt4.Clone() as FormulaData; D4.Name = "D4";
+			// The long window jumps from Butt12 (period 36) to Butt14 (period 48), skipping
+			// Butt13. This makes the W spacing in the first group 12, 24, 36, 48 rather than four
+			// equal steps of the same filter list.
+			FormulaData W4 = Butt14.Clone() as FormulaData; W4.Name = "W4";
+			FormulaData BD1 = Butt2.Clone() as FormulaData; BD1.Name = "BD1";
+			FormulaData BW1 = Butt8.Clone() as FormulaData; BW1.Name = "BW1";
+			FormulaData BD2 = Butt3.Clone() as FormulaData; BD2.Name = "BD2";
+			FormulaData BW2 = Butt12.Clone() as FormulaData; BW2.Name = "BW2";
+			FormulaData BD3 = Butt4.Clone() as FormulaData; BD3.Name = "BD3";
+			FormulaData BW3 = Butt14.Clone() as FormulaData; BW3.Name = "BW3";
+			FormulaData BD4 = Butt5.Clone() as FormulaData; BD4.Name = "BD4";
+			FormulaData BW4 = Butt15.Clone() as FormulaData; BW4.Name = "BW4";
+			FormulaData CD1 = Butt3.Clone() as FormulaData; CD1.Name = "CD1";
+			FormulaData CW1 = Butt12.Clone() as FormulaData; CW1.Name = "CW1";
+			FormulaData CD2 = Butt4.Clone() as FormulaData; CD2.Name = "CD2";
+			FormulaData CW2 = Butt14.Clone() as FormulaData; CW2.Name = "CW2";
+			FormulaData CD3 = Butt5.Clone() as FormulaData; CD3.Name = "CD3";
+			FormulaData CW3 = Butt15.Clone() as FormulaData; CW3.Name = "CW3";
+			FormulaData CD4 = Butt6.Clone() as FormulaData; CD4.Name = "CD4";
+			FormulaData CW4 = Butt16.Clone() as FormulaData; CW4.Name = "CW4";
+			FormulaData DD1 = Butt4.Clone() as FormulaData; DD1.Name = "DD1";
+			FormulaData DW1 = Butt14.Clone() as FormulaData; DW1.Name = "DW1";
+			FormulaData DD2 = Butt5.Clone() as FormulaData; DD2.Name = "DD2";
+			FormulaData DW2 = Butt15.Clone() as FormulaData; DW2.Name = "DW2";
+			FormulaData DD3 = Butt6.Clone() as FormulaData; DD3.Name = "DD3";
+			FormulaData DW3 = Butt16.Clone() as FormulaData; DW3.Name = "DW3";
+			FormulaData DD4 = Butt7.Clone() as FormulaData; DD4.Name = "DD4";
+			FormulaData DW4 = Butt17.Clone() as FormulaData; DW4.Name = "DW4";
+			FormulaData ED1 = Butt5.Clone() as FormulaData; ED1.Name = "ED1";
+			FormulaData EW1 = Butt15.Clone() as FormulaData; EW1.Name = "EW1";
+			FormulaData ED2 = Butt6.Clone() as FormulaData; ED2.Name = "ED2";
+			FormulaData EW2 = Butt16.Clone() as FormulaData; EW2.Name = "EW2";
+			FormulaData ED3 = Butt7.Clone() as FormulaData; ED3.Name = "ED3";
+			FormulaData EW3 = Butt17.Clone() as FormulaData; EW3.Name = "EW3";
+			FormulaData ED4 = Butt8.Clone() as FormulaData; ED4.Name = "ED4";
+			FormulaData EW4 = Butt18.Clone() as FormulaData; EW4.Name = "EW4";
+			FormulaData FD1 = Butt6.Clone() as FormulaData; FD1.Name = "FD1";
+			FormulaData FW1 = Butt16.Clone() as FormulaData; FW1.Name = "FW1";
+			FormulaData FD2 = Butt7.Clone() as FormulaData; FD2.Name = "FD2";
+			FormulaData FW2 = Butt17.Clone() as FormulaData; FW2.Name = "FW2";
+			FormulaData FD3 = Butt8.Clone() as FormulaData; FD3.Name = "FD3";
+			FormulaData FW3 = Butt18.Clone() as FormulaData; FW3.Name = "FW3";
+			FormulaData FD4 = Butt9.Clone() as FormulaData; FD4.Name = "FD4";
+			FormulaData FW4 = Butt19.Clone() as FormulaData; FW4.Name = "FW4";
+			FormulaData GD1 = Butt7.Clone() as FormulaData; GD1.Name = "GD1";
+			FormulaData GW1 = Butt17.Clone() as FormulaData; GW1.Name = "GW1";
+			FormulaData GD2 = Butt8.Clone() as FormulaData; GD2.Name = "GD2";
+			FormulaData GW2 = Butt18.Clone() as FormulaData; GW2.Name = "GW2";
+			FormulaData GD3 = Butt9.Clone() as FormulaData; GD3.Name = "GD3";
+			FormulaData GW3 = Butt19.Clone() as FormulaData; GW3.Name = "GW3";
+			FormulaData GD4 = Butt10.Clone() as FormulaData; GD4.Name = "GD4";
+			FormulaData GW4 = Butt20.Clone() as FormulaData; GW4.Name = "GW4";
+			FormulaData HD1 = Butt8.Clone() as FormulaData; HD1.Name = "HD1";
+			FormulaData HW1 = Butt18.Clone() as FormulaData; HW1.Name = "HW1";
+			FormulaData HD2 = Butt9.Clone() as FormulaData; HD2.Name = "HD2";
+			FormulaData HW2 = Butt19.Clone() as FormulaData; HW2.Name = "HW2";
+			FormulaData HD3 = Butt10.Clone() as FormulaData; HD3.Name = "HD3";
+			FormulaData HW3 = Butt20.Clone() as FormulaData; HW3.Name = "HW3";
+			FormulaData HD4 = Butt11.Clone() as FormulaData; HD4.Name = "HD4";
+			FormulaData HW4 = Butt21.Clone() as FormulaData; HW4.Name = "HW4";
+			FormulaData ID1 = Butt9.Clone() as FormulaData; ID1.Name = "ID1";
+			FormulaData IW1 = Butt19.Clone() as FormulaData; IW1.Name = "IW1";
+			FormulaData ID2 = Butt10.Clone() as FormulaData; ID2.Name = "ID2";
+			FormulaData IW2 = Butt20.Clone() as FormulaData; IW2.Name = "IW2";
+			FormulaData ID3 = Butt11.Clone() as FormulaData; ID3.Name = "ID3";
+			FormulaData IW3 = Butt21.Clone() as FormulaData; IW3.Name = "IW3";
+			FormulaData ID4 = Butt12.Clone() as FormulaData; ID4.Name = "ID4";
+			FormulaData IW4 = Butt22.Clone() as FormulaData; IW4.Name = "IW4";
+			FormulaData JD1 = Butt10.Clone() as FormulaData; JD1.Name = "JD1";
+			FormulaData JW1 = Butt20.Clone() as FormulaData; JW1.Name = "JW1";
+			FormulaData JD2 = Butt11.Clone() as FormulaData; JD2.Name = "JD2";
+			FormulaData JW2 = Butt21.Clone() as FormulaData; JW2.Name = "JW2";
+			FormulaData JD3 = Butt12.Clone() as FormulaData; JD3.Name = "JD3";
+			FormulaData JW3 = Butt22.Clone() as FormulaData; JW3.Name = "JW3";
+			FormulaData JD4 = Butt13.Clone() as FormulaData; JD4.Name = "JD4";
+			FormulaData JW4 = Butt23.Clone() as FormulaData; JW4.Name = "JW4";
+			// Scores the ordering of the four short series, where D1 has the shortest period. A
+			// strict fall from D1 to D4 scores 5. Orderings closer to that score 4, 3, 2 or 1, and
+			// any other ordering or any tie scores 0. All comparisons are strict, so two equal
+			// values on a bar fail every branch.
+			FormulaData DCondition1 = IF(((D1 > D2) & (D2 > D3) & (D3 > D4)), 5, IF(((D1 > D2) & (D2 > D4) & (D4 > D3)) 
+				| ((D1 > D3) & (D3 > D2) & (D2 > D4)) 
+				| ((D2 > D1) & (D1 > D3) & (D3 > D4)), 4, IF((D2 > D1) & (D1 > D4) & (D4 > D3), 3, IF(((D1 > D3) & (D3 > D4) & (D4 > D2)) 
+				| ((D1 > D4) & (D4 > D2) & (D2 > D3)) 
+				| ((D2 > D3) & (D3 > D1) & (D1 > D4)) 
+				| ((D3 > D1) & (D1 > D2) & (D2 > D4)), 2, IF(((D1 > D4) & (D4 > D3) & (D3 > D2)) 
+				| ((D3 > D2) & (D2 > D1) & (D1 > D4)), 1, 0)))));
+			DCondition1.Name = "DCondition1";
+			// Mirror of the score above, using negative values. A strict rise from D1 to D4 scores
+			// -5, down to -1 for orderings nearer the middle. Between them, the two scores cover
+			// 22 of the 24 possible orderings, and no ordering appears in both. On any bar, at
+			// most one of the pair is non-zero. D3>D1>D4>D2 and D2>D4>D1>D3 score 0 in both.
+			FormulaData DCondition2 = IF(((D4 > D3) & (D3 > D2) & (D2 > D1)), -5, IF(((D3 > D4) & (D4 > D2) & (D2 > D1)) 
+				| ((D4 > D2) & (D2 > D3) & (D3 > D1)) 
+				| ((D4 > D3) & (D3 > D1) & (D1 > D2)), -4, IF((D3 > D4) & (D4 > D1) & (D1 > D2), -3, IF(((D2 > D4) & (D4 > D3) & (D3 > D1)) 
+				| ((D3 > D2) & (D2 > D4) & (D4 > D1)) 
+				| ((D4 > D1) & (D1 > D3) & (D3 > D2)) 
+				| ((D4 > D2) & (D2 > D1) & (D1 > D3)), -2, IF(((D2 > D3) & (D3 > D4) & (D4 > D1)) 
+				| ((D4 > D1) & (D1 > D2) & (D2 > D3)), -1, 0)))));
+			DCondition2.Name = "DCondition2";
+			// Same ranking rule as the short score, applied to the long series and scaled by ten.
+			// Long scores are therefore multiples of 10 in the range -50 to 50, and short scores
+			// stay within -5 to 5. A sum of one long and one short score can be split back into
+			// its two parts: for example, 40 + (-2) = 38.
+			FormulaData WCondition1 = IF(((W1 > W2) & (W2 > W3) & (W3 > W4)), 50, IF(((W1 > W2) & (W2 > W4) & (W4 > W3)) 
+				| ((W1 > W3) & (W3 > W2) & (W2 > W4)) 
+				| ((W2 > W1) & (W1 > W3) & (W3 > W4)), 40, IF((W2 > W1) & (W1 > W4) & (W4 > W3), 30, IF(((W1 > W3) & (W3 > W4) & (W4 > W2)) 
+				| ((W1 > W4) & (W4 > W2) & (W2 > W3)) 
+				| ((W2 > W3) & (W3 > W1) & (W1 > W4)) 
+				| ((W3 > W1) & (W1 > W2) & (W2 > W4)), 20, IF(((W1 > W4) & (W4 > W3) & (W3 > W2)) 
+				| ((W3 > W2) & (W2 > W1) & (W1 > W4)), 10, 0)))));
+			WCondition1.Name = "WCondition1";
+			// Negative mirror for the long series, from -50 for a strict rise W1<W2<W3<W4 to -10.
+			// Ties and the two uncovered orderings give 0, as in the short scores.
+			FormulaData WCondition2 = IF(((W4 > W3) & (W3 > W2) & (W2 > W1)), -50, IF(((W3 > W4) & (W4 > W2) & (W2 > W1)) 
+				| ((W4 > W2) & (W2 > W3) & (W3 > W1)) 
+				| ((W4 > W3) & (W3 > W1) & (W1 > W2)), -40, IF((W3 > W4) & (W4 > W1) & (W1 > W2), -30, IF(((W2 > W4) & (W4 > W3) & (W3 > W1)) 
+				| ((W3 > W2) & (W2 > W4) & (W4 > W1)) 
+				| ((W4 > W1) & (W1 > W3) & (W3 > W2)) 
+				| ((W4 > W2) & (W2 > W1) & (W1 > W3)), -20, IF(((W2 > W3) & (W3 > W4) & (W4 > W1)) 
+				| ((W4 > W1) & (W1 > W2) & (W2 > W3)), -10, 0)))));
+			WCondition2.Name = "WCondition2";
+			// Groups B to J repeat the four scoring expressions exactly, with only the series
+			// prefix changed. An edit to the ranking rule must be copied into all ten groups, or
+			// the bands will stop being comparable.
+			FormulaData BDCondition1 = IF(((BD1 > BD2) & (BD2 > BD3) & (BD3 > BD4)), 5, IF(((BD1 > BD2) & (BD2 > BD4) & (BD4 > BD3)) 
+				| ((BD1 > BD3) & (BD3 > BD2) & (BD2 > BD4)) 
+				| ((BD2 > BD1) & (BD1 > BD3) & (BD3 > BD4)), 4, IF((BD2 > BD1) & (BD1 > BD4) & (BD4 > BD3), 3, IF(((BD1 > BD3) & (BD3 > BD4) & (BD4 > BD2)) 
+				| ((BD1 > BD4) & (BD4 > BD2) & (BD2 > BD3)) 
+				| ((BD2 > BD3) & (BD3 > BD1) & (BD1 > BD4)) 
+				| ((BD3 > BD1) & (BD1 > BD2) & (BD2 > BD4)), 2, IF(((BD1 > BD4) & (BD4 > BD3) & (BD3 > BD2)) 
+				| ((BD3 > BD2) & (BD2 > BD1) & (BD1 > BD4)), 1, 0)))));
+			BDCondition1.Name = "BDCondition1";
+			FormulaData BDCondition2 = IF(((BD4 > BD3) & (BD3 > BD2) & (BD2 > BD1)), -5, IF(((BD3 > BD4) & (BD4 > BD2) & (BD2 > BD1)) 
+				| ((BD4 > BD2) & (BD2 > BD3) & (BD3 > BD1)) 
+				| ((BD4 > BD3) & (BD3 > BD1) & (BD1 > BD2)), -4, IF((BD3 > BD4) & (BD4 > BD1) & (BD1 > BD2), -3, IF(((BD2 > BD4) & (BD4 > BD3) & (BD3 > BD1)) 
+				| ((BD3 > BD2) & (BD2 > BD4) & (BD4 > BD1)) 
+				| ((BD4 > BD1) & (BD1 > BD3) & (BD3 > BD2)) 
+				| ((BD4 > BD2) & (BD2 > BD1) & (BD1 > BD3)), -2, IF(((BD2 > BD3) & (BD3 > BD4) & (BD4 > BD1)) 
+				| ((BD4 > BD1) & (BD1 > BD2) & (BD2 > BD3)), -1, 0)))));
+			BDCondition2.Name = "BDCondition2";
+			FormulaData BWCondition1 = IF(((BW1 > BW2) & (BW2 > BW3) & (BW3 > BW4)), 50, IF(((BW1 > BW2) & (BW2 > BW4) & (BW4 > BW3)) 
+				| ((BW1 > BW3) & (BW3 > BW2) & (BW2 > BW4)) 
+				| ((BW2 > BW1) & (BW1 > BW3) & (BW3 > BW4)), 40, IF((BW2 > BW1) & (BW1 > BW4) & (BW4 > BW3), 30, IF(((BW1 > BW3) & (BW3 > BW4) & (BW4 > BW2)) 
+				| ((BW1 > BW4) & (BW4 > BW2) & (BW2 > BW3)) 
+				| ((BW2 > BW3) & (BW3 > BW1) & (BW1 > BW4)) 
+				| ((BW3 > BW1) & (BW1 > BW2) & (BW2 > BW4)), 20, IF(((BW1 > BW4) & (BW4 > BW3) & (BW3 > BW2)) 
+				| ((BW3 > BW2) & (BW2 > BW1) & (BW1 > BW4)), 10, 0)))));
+			BWCondition1.Name = "BWCondition1";
+			FormulaData BWCondition2 = IF(((BW4 > BW3) & (BW3 > BW2) & (BW2 > BW1)), -50, IF(((BW3 > BW4) & (BW4 > BW2) & (BW2 > BW1)) 
+				| ((BW4 > BW2) & (BW2 > BW3) & (BW3 > BW1)) 
+				| ((BW4 > BW3) & (BW3 > BW1) & (BW1 > BW2)), -40, IF((BW3 > BW4) & (BW4 > BW1) & (BW1 > BW2), -30, IF(((BW2 > BW4) & (BW4 > BW3) & (BW3 > BW1)) 
+				| ((BW3 > BW2) & (BW2 > BW4) & (BW4 > BW1)) 
+				| ((BW4 > BW1) & (BW1 > BW3) & (BW3 > BW2)) 
+				| ((BW4 > BW2) & (BW2 > BW1) & (BW1 > BW3)), -20, IF(((BW2 > BW3) & (BW3 > BW4) & (BW4 > BW1)) 
+				| ((BW4 > BW1) & (BW1 > BW2) & (BW2 > BW3)), -10, 0)))));
+			BWCondition2.Name = "BWCondition2";
+			FormulaData CDCondition1 = IF(((CD1 > CD2) & (CD2 > CD3) & (CD3 > CD4)), 5, IF(((CD1 > CD2) & (CD2 > CD4) & (CD4 > CD3)) 
+				| ((CD1 > CD3) & (CD3 > CD2) & (CD2 > CD4)) 
+				| ((CD2 > CD1) & (CD1 > CD3) & (CD3 > CD4)), 4, IF((CD2 > CD1) & (CD1 > CD4) & (CD4 > CD3), 3, IF(((CD1 > CD3) & (CD3 > CD4) & (CD4 > CD2)) 
+				| ((CD1 > CD4) & (CD4 > CD2) & (CD2 > CD3)) 
+				| ((CD2 > CD3) & (CD3 > CD1) & (CD1 > CD4)) 
+				| ((CD3 > CD1) & (CD1 > CD2) & (CD2 > CD4)), 2, IF(((CD1 > CD4) & (CD4 > CD3) & (CD3 > CD2)) 
+				| ((CD3 > CD2) & (CD2 > CD1) & (CD1 > CD4)), 1, 0)))));
+			CDCondition1.Name = "CDCondition1";
+			FormulaData CDCondition2 = IF(((CD4 > CD3) & (CD3 > CD2) & (CD2 > CD1)), -5, IF(((CD3 > CD4) & (CD4 > CD2) & (CD2 > CD1)) 
+				| ((CD4 > CD2) & (CD2 > CD3) & (CD3 > CD1)) 
+				| ((CD4 > CD3) & (CD3 > CD1) & (CD1 > CD2)), -4, IF((CD3 > CD4) & (CD4 > CD1) & (CD1 > CD2), -3, IF(((CD2 > CD4) & (CD4 > CD3) & (CD3 > CD1)) 
+				| ((CD3 > CD2) & (CD2 > CD4) & (CD4 > CD1)) 
+				| ((CD4 > CD1) & (CD1 > CD3) & (CD3 > CD2)) 
+				| ((CD4 > CD2) & (CD2 > CD1) & (CD1 > CD3)), -2, IF(((CD2 > CD3) & (CD3 > CD4) & (CD4 > CD1)) 
+				| ((CD4 > CD1) & (CD1 > CD2) & (CD2 > CD3)), -1, 0)))));
+			CDCondition2.Name = "CDCondition2";
+			FormulaData CWCondition1 = IF(((CW1 > CW2) & (CW2 > CW3) & (CW3 > CW4)), 50, IF(((CW1 > CW2) & (CW2 > CW4) & (CW4 > CW3)) 
+				| ((CW1 > CW3) & (CW3 > CW2) & (CW2 > CW4)) 
+				| ((CW2 > CW1) & (CW1 > CW3) & (CW3 > CW4)), 40, IF((CW2 > CW1) & (CW1 > CW4) & (CW4 > CW3), 30, IF(((CW1 > CW3) & (CW3 > CW4) & (CW4 > CW2)) 
+				| ((CW1 > CW4) & (CW4 > CW2) & (CW2 > CW3)) 
+				| ((CW2 > CW3) & (CW3 > CW1) & (CW1 > CW4)) 
+				| ((CW3 > CW1) & (CW1 > CW2) & (CW2 > CW4)), 20, IF(((CW1 > CW4) & (CW4 > CW3) & (CW3 > CW2)) 
+				| ((CW3 > CW2) & (CW2 > CW1) & (CW1 > CW4)), 10, 0)))));
+			CWCondition1.Name = "CWCondition1";
+			FormulaData CWCondition2 = IF(((CW4 > CW3) & (CW3 > CW2) & (CW2 > CW1)), -50, IF(((CW3 > CW4) & (CW4 > CW2) & (CW2 > CW1)) 
+				| ((CW4 > CW2) & (CW2 > CW3) & (CW3 > CW1)) 
+				| ((CW4 > CW3) & (CW3 > CW1) & (CW1 > CW2)), -40, IF((CW3 > CW4) & (CW4 > CW1) & (CW1 > CW2), -30, IF(((CW2 > CW4) & (CW4 > CW3) & (CW3 > CW1)) 
+				| ((CW3 > CW2) & (CW2 > CW4) & (CW4 > CW1)) 
+				| ((CW4 > CW1) & (CW1 > CW3) & (CW3 > CW2)) 
+				| ((CW4 > CW2) & (CW2 > CW1) & (CW1 > CW3)), -20, IF(((CW2 > CW3) & (CW3 > CW4) & (CW4 > CW1)) 
+				| ((CW4 > CW1) & (CW1 > CW2) & (CW2 > CW3)), -10, 0)))));
+			CWCondition2.Name = "CWCondition2";
+			FormulaData DDCondition1 = IF(((DD1 > DD2) & (DD2 > DD3) & (DD3 > DD4)), 5, IF(((DD1 > DD2) & (DD2 > DD4) & (DD4 > DD3)) 
+				| ((DD1 > DD3) & (DD3 > DD2) & (DD2 > DD4)) 
+				| ((DD2 > DD1) & (DD1 > DD3) & (DD3 > DD4)), 4, IF((DD2 > DD1) & (DD1 > DD4) & (DD4 > DD3), 3, IF(((DD1 > DD3) & (DD3 > DD4) & (DD4 > DD2)) 
+				| ((DD1 > DD4) & (DD4 > DD2) & (DD2 > DD3)) 
+				| ((DD2 > DD3) & (DD3 > DD1) & (DD1 > DD4)) 
+				| ((DD3 > DD1) & (DD1 > DD2) & (DD2 > DD4)), 2, IF(((DD1 > DD4) & (DD4 > DD3) & (DD3 > DD2)) 
+				| ((DD3 > DD2) & (DD2 > DD1) & (DD1 > DD4)), 1, 0)))));
+			DDCondition1.Name = "DDCondition1";
+			FormulaData DDCondition2 = IF(((DD4 > DD3) & (DD3 > DD2) & (DD2 > DD1)), -5, IF(((DD3 > DD4) & (DD4 > DD2) & (DD2 > DD1)) 
+				| ((DD4 > DD2) & (DD2 > DD3) & (DD3 > DD1)) 
+				| ((DD4 > DD3) & (DD3 > DD1) & (DD1 > DD2)), -4, IF((DD3 > DD4) & (DD4 > DD1) & (DD1 > DD2), -3, IF(((DD2 > DD4) & (DD4 > DD3) & (DD3 > DD1)) 
+				| ((DD3 > DD2) & (DD2 > DD4) & (DD4 > DD1)) 
+				| ((DD4 > DD1) & (DD1 > DD3) & (DD3 > DD2)) 
+				| ((DD4 > DD2) & (DD2 > DD1) & (DD1 > DD3)), -2, IF(((DD2 > DD3) & (DD3 > DD4) & (DD4 > DD1)) 
+				| ((DD4 > DD1) & (DD1 > DD2) & (DD2 > DD3)), -1, 0)))));
+			DDCondition2.Name = "DDCondition2";
+			FormulaData DWCondition1 = IF(((DW1 > DW2) & (DW2 > DW3) & (DW3 > DW4)), 50, IF(((DW1 > DW2) & (DW2 > DW4) & (DW4 > DW3)) 
+				| ((DW1 > DW3) & (DW3 > DW2) & (DW2 > DW4)) 
+				| ((DW2 > DW1) & (DW1 > DW3) & (DW3 > DW4)), 40, IF((DW2 > DW1) & (DW1 > DW4) & (DW4 > DW3), 30, IF(((DW1 > DW3) & (DW3 > DW4) & (DW4 > DW2)) 
+				| ((DW1 > DW4) & (DW4 > DW2) & (DW2 > DW3)) 
+				| ((DW2 > DW3) & (DW3 > DW1) & (DW1 > DW4)) 
+				| ((DW3 > DW1) & (DW1 > DW2) & (DW2 > DW4)), 20, IF(((DW1 > DW4) & (DW4 > DW3) & (DW3 > DW2)) 
+				| ((DW3 > DW2) & (DW2 > DW1) & (DW1 > DW4)), 10, 0)))));
+			DWCondition1.Name = "DWCondition1";
+			FormulaData DWCondition2 = IF(((DW4 > DW3) & (DW3 > DW2) & (DW2 > DW1)), -50, IF(((DW3 > DW4) & (DW4 > DW2) & (DW2 > DW1)) 
+				| ((DW4 > DW2) & (DW2 > DW3) & (DW3 > DW1)) 
+				| ((DW4 > DW3) & (DW3 > DW1) & (DW1 > DW2)), -40, IF((DW3 > DW4) & (DW4 > DW1) & (DW1 > DW2), -30, IF(((DW2 > DW4) & (DW4 > DW3) & (DW3 > DW1)) 
+				| ((DW3 > DW2) & (DW2 > DW4) & (DW4 > DW1)) 
+				| ((DW4 > DW1) & (DW1 > DW3) & (DW3 > DW2)) 
+				| ((DW4 > DW2) & (DW2 > DW1) & (DW1 > DW3)), -20, IF(((DW2 > DW3) & (DW3 > DW4) & (DW4 > DW1)) 
+				| ((DW4 > DW1) & (DW1 > DW2) & (DW2 > DW3)), -10, 0)))));
+			DWCondition2.Name = "DWCondition2";
+			FormulaData EDCondition1 = IF(((ED1 > ED2) & (ED2 > ED3) & (ED3 > ED4)), 5, IF(((ED1 > ED2) & (ED2 > ED4) & (ED4 > ED3)) 
+				| ((ED1 > ED3) & (ED3 > ED2) & (ED2 > ED4)) 
+				| ((ED2 > ED1) & (ED1 > ED3) & (ED3 > ED4)), 4, IF((ED2 > ED1) & (ED1 > ED4) & (ED4 > ED3), 3, IF(((ED1 > ED3) & (ED3 > ED4) & (ED4 > ED2)) 
+				| ((ED1 > ED4) & (ED4 > ED2) & (ED2 > ED3)) 
+				| ((ED2 > ED3) & (ED3 > ED1) & (ED1 > ED4)) 
+				| ((ED3 > ED1) & (ED1 > ED2) & (ED2 > ED4)), 2, IF(((ED1 > ED4) & (ED4 > ED3) & (ED3 > ED2)) 
+				| ((ED3 > ED2) & (ED2 > ED1) & (ED1 > ED4)), 1, 0)))));
+			EDCondition1.Name = "EDCondition1";
+			FormulaData EDCondition2 = IF(((ED4 > ED3) & (ED3 > ED2) & (ED2 > ED1)), -5, IF(((ED3 > ED4) & (ED4 > ED2) & (ED2 > ED1)) 
+				| ((ED4 > ED2) & (ED2 > ED3) & (ED3 > ED1)) 
+				| ((ED4 > ED3) & (ED3 > ED1) & (ED1 > ED2)), -4, IF((ED3 > ED4) & (ED4 > ED1) & (ED1 > ED2), -3, IF(((ED2 > ED4) & (ED4 > ED3) & (ED3 > ED1)) 
+				| ((ED3 > ED2) & (ED2 > ED4) & (ED4 > ED1)) 
+				| ((ED4 > ED1) & (ED1 > ED3) & (ED3 > ED2)) 
+				| ((ED4 > ED2) & (ED2 > ED1) & (ED1 > ED3)), -2, IF(((ED2 > ED3) & (ED3 > ED4) & (ED4 > ED1)) 
+				| ((ED4 > ED1) & (ED1 > ED2) & (ED2 > ED3)), -1, 0)))));
+			EDCondition2.Name = "EDCondition2";
+			FormulaData EWCondition1 = IF(((EW1 > EW2) & (EW2 > EW3) & (EW3 > EW4)), 50, IF(((EW1 > EW2) & (EW2 > EW4) & (EW4 > EW3)) 
+				| ((EW1 > EW3) & (EW3 > EW2) & (EW2 > EW4)) 
+				| ((EW2 > EW1) & (EW1 > EW3) & (EW3 > EW4)), 40, IF((EW2 > EW1) & (EW1 > EW4) & (EW4 > EW3), 30, IF(((EW1 > EW3) & (EW3 > EW4) & (EW4 > EW2)) 
+				| ((EW1 > EW4) & (EW4 > EW2) & (EW2 > EW3)) 
+				| ((EW2 > EW3) & (EW3 > EW1) & (EW1 > EW4)) 
+				| ((EW3 > EW1) & (EW1 > EW2) & (EW2 > EW4)), 20, IF(((EW1 > EW4) & (EW4 > EW3) & (EW3 > EW2)) 
+				| ((EW3 > EW2) & (EW2 > EW1) & (EW1 > EW4)), 10, 0)))));
+			EWCondition1.Name = "EWCondition1";
+			FormulaData EWCondition2 = IF(((EW4 > EW3) & (EW3 > EW2) & (EW2 > EW1)), -50, IF(((EW3 > EW4) & (EW4 > EW2) & (EW2 > EW1)) 
+				| ((EW4 > EW2) & (EW2 > EW3) & (EW3 > EW1)) 
+				| ((EW4 > EW3) & (EW3 > EW1) & (EW1 > EW2)), -40, IF((EW3 > EW4) & (EW4 > EW1) & (EW1 > EW2), -30, IF(((EW2 > EW4) & (EW4 > EW3) & (EW3 > EW1)) 
+				| ((EW3 > EW2) & (EW2 > EW4) & (EW4 > EW1)) 
+				| ((EW4 > EW1) & (EW1 > EW3) & (EW3 > EW2)) 
+				| ((EW4 > EW2) & (EW2 > EW1) & (EW1 > EW3)), -20, IF(((EW2 > EW3) & (EW3 > EW4) & (EW4 > EW1)) 
+				| ((EW4 > EW1) & (EW1 > EW2) & (EW2 > EW3)), -10, 0)))));
+			EWCondition2.Name = "EWCondition2";
+			FormulaData FDCondition1 = IF(((FD1 > FD2) & (FD2 > FD3) & (FD3 > FD4)), 5, IF(((FD1 > FD2) & (FD2 > FD4) & (FD4 > FD3)) 
+				| ((FD1 > FD3) & (FD3 > FD2) & (FD2 > FD4)) 
+				| ((FD2 > FD1) & (FD1 > FD3) & (FD3 > FD4)), 4, IF((FD2 > FD1) & (FD1 > FD4) & (FD4 > FD3), 3, IF(((FD1 > FD3) & (FD3 > FD4) & (FD4 > FD2)) 
+				| ((FD1 > FD4) & (FD4 > FD2) & (FD2 > FD3)) 
+				| ((FD2 > FD3) & (FD3 > FD1) & (FD1 > FD4)) 
+				| ((FD3 > FD1) & (FD1 > FD2) & (FD2 > FD4)), 2, IF(((FD1 > FD4) & (FD4 > FD3) & (FD3 > FD2)) 
+				| ((FD3 > FD2) & (FD2 > FD1) & (FD1 > FD4)), 1, 0)))));
+			FDCondition1.Name = "FDCondition1";
+			FormulaData FDCondition2 = IF(((FD4 > FD3) & (FD3 > FD2) & (FD2 > FD1)), -5, IF(((FD3 > FD4) & (FD4 > FD2) & (FD2 > FD1)) 
+				| ((FD4 > FD2) & (FD2 > FD3) & (FD3 > FD1)) 
+				| ((FD4 > FD3) & (FD3 > FD1) & (FD1 > FD2)), -4, IF((FD3 > FD4) & (FD4 > FD1) & (FD1 > FD2), -3, IF(((FD2 > FD4) & (FD4 > FD3) & (FD3 > FD1)) 
+				| ((FD3 > FD2) & (FD2 > FD4) & (FD4 > FD1)) 
+				| ((FD4 > FD1) & (FD1 > FD3) & (FD3 > FD2)) 
+				| ((FD4 > FD2) & (FD2 > FD1) & (FD1 > FD3)), -2, IF(((FD2 > FD3) & (FD3 > FD4) & (FD4 > FD1)) 
+				| ((FD4 > FD1) & (FD1 > FD2) & (FD2 > FD3)), -1, 0)))));
+			FDCondition2.Name = "FDCondition2";
+			FormulaData FWCondition1 = IF(((FW1 > FW2) & (FW2 > FW3) & (FW3 > FW4)), 50, IF(((FW1 > FW2) & (FW2 > FW4) & (FW4 > FW3)) 
+				| ((FW1 > FW3) & (FW3 > FW2) & (FW2 > FW4)) 
+				| ((FW2 > FW1) & (FW1 > FW3) & (FW3 > FW4)), 40, IF((FW2 > FW1) & (FW1 > FW4) & (FW4 > FW3), 30, IF(((FW1 > FW3) & (FW3 > FW4) & (FW4 > FW2)) 
+				| ((FW1 > FW4) & (FW4 > FW2) & (FW2 > FW3)) 
+				| ((FW2 > FW3) & (FW3 > FW1) & (FW1 > FW4)) 
+				| ((FW3 > FW1) & (FW1 > FW2) & (FW2 > FW4)), 20, IF(((FW1 > FW4) & (FW4 > FW3) & (FW3 > FW2)) 
+				| ((FW3 > FW2) & (FW2 > FW1) & (FW1 > FW4)), 10, 0)))));
+			FWCondition1.Name = "FWCondition1";
+			FormulaData FWCondition2 = IF(((FW4 > FW3) & (FW3 > FW2) & (FW2 > FW1)), -50, IF(((FW3 > FW4) & (FW4 > FW2) & (FW2 > FW1)) 
+				| ((FW4 > FW2) & (FW2 > FW3) & (FW3 > FW1)) 
+				| ((FW4 > FW3) & (FW3 > FW1) & (FW1 > FW2)), -40, IF((FW3 > FW4) & (FW4 > FW1) & (FW1 > FW2), -30, IF(((FW2 > FW4) & (FW4 > FW3) & (FW3 > FW1)) 
+				| ((FW3 > FW2) & (FW2 > FW4) & (FW4 > FW1)) 
+				| ((FW4 > FW1) & (FW1 > FW3) & (FW3 > FW2)) 
+				| ((FW4 > FW2) & (FW2 > FW1) & (FW1 > FW3)), -20, IF(((FW2 > FW3) & (FW3 > FW4) & (FW4 > FW1)) 
+				| ((FW4 > FW1) & (FW1 > FW2) & (FW2 > FW3)), -10, 0)))));
+			FWCondition2.Name = "FWCondition2";
+			FormulaData GDCondition1 = IF(((GD1 > GD2) & (GD2 > GD3) & (GD3 > GD4)), 5, IF(((GD1 > GD2) & (GD2 > GD4) & (GD4 > GD3)) 
+				| ((GD1 > GD3) & (GD3 > GD2) & (GD2 > GD4)) 
+				| ((GD2 > GD1) & (GD1 > GD3) & (GD3 > GD4)), 4, IF((GD2 > GD1) & (GD1 > GD4) & (GD4 > GD3), 3, IF(((GD1 > GD3) & (GD3 > GD4) & (GD4 > GD2)) 
+				| ((GD1 > GD4) & (GD4 > GD2) & (GD2 > GD3)) 
+				| ((GD2 > GD3) & (GD3 > GD1) & (GD1 > GD4)) 
+				| ((GD3 > GD1) & (GD1 > GD2) & (GD2 > GD4)), 2, IF(((GD1 > GD4) & (GD4 > GD3) & (GD3 > GD2)) 
+				| ((GD3 > GD2) & (GD2 > GD1) & (GD1 > GD4)), 1, 0)))));
+			GDCondition1.Name = "GDCondition1";
+			FormulaData GDCondition2 = IF(((GD4 > GD3) & (GD3 > GD2) & (GD2 > GD1)), -5, IF(((GD3 > GD4) & (GD4 > GD2) & (GD2 > GD1)) 
+				| ((GD4 > GD2) & (GD2 > GD3) & (GD3 > GD1)) 
+				| ((GD4 > GD3) & (GD3 > GD1) & (GD1 > GD2)), -4, IF((GD3 > GD4) & (GD4 > GD1) & (GD1 > GD2), -3, IF(((GD2 > GD4) & (GD4 > GD3) & (GD3 > GD1)) 
+				| ((GD3 > GD2) & (GD2 > GD4) & (GD4 > GD1)) 
+				| ((GD4 > GD1) & (GD1 > GD3) & (GD3 > GD2)) 
+				| ((GD4 > GD2) & (GD2 > GD1) & (GD1 > GD3)), -2, IF(((GD2 > GD3) & (GD3 > GD4) & (GD4 > GD1)) 
+				| ((GD4 > GD1) & (GD1 > GD2) & (GD2 > GD3)), -1, 0)))));
+			GDCondition2.Name = "GDCondition2";
+			FormulaData GWCondition1 = IF(((GW1 > GW2) & (GW2 > GW3) & (GW3 > GW4)), 50, IF(((GW1 > GW2) & (GW2 > GW4) & (GW4 > GW3)) 
+				| ((GW1 > GW3) & (GW3 > GW2) & (GW2 > GW4)) 
+				| ((GW2 > GW1) & (GW1 > GW3) & (GW3 > GW4)), 40, IF((GW2 > GW1) & (GW1 > GW4) & (GW4 > GW3), 30, IF(((GW1 > GW3) & (GW3 > GW4) & (GW4 > GW2)) 
+				| ((GW1 > GW4) & (GW4 > GW2) & (GW2 > GW3)) 
+				| ((GW2 > GW3) & (GW3 > GW1) & (GW1 > GW4)) 
+				| ((GW3 > GW1) & (GW1 > GW2) & (GW2 > GW4)), 20, IF(((GW1 > GW4) & (GW4 > GW3) & (GW3 > GW2)) 
+				| ((GW3 > GW2) & (GW2 > GW1) & (GW1 > GW4)), 10, 0)))));
+			GWCondition1.Name = "GWCondition1";
+			FormulaData GWCondition2 = IF(((GW4 > GW3) & (GW3 > GW2) & (GW2 > GW1)), -50, IF(((GW3 > GW4) & (GW4 > GW2) & (GW2 > GW1)) 
+				| ((GW4 > GW2) & (GW2 > GW3) & (GW3 > GW1)) 
+				| ((GW4 > GW3) & (GW3 > GW1) & (GW1 > GW2)), -40, IF((GW3 > GW4) & (GW4 > GW1) & (GW1 > GW2), -30, IF(((GW2 > GW4) & (GW4 > GW3) & (GW3 > GW1)) 
+				| ((GW3 > GW2) & (GW2 > GW4) & (GW4 > GW1)) 
+				| ((GW4 > GW1) & (GW1 > GW3) & (GW3 > GW2)) 
+				| ((GW4 > GW2) & (GW2 > GW1) & (GW1 > GW3)), -20, IF(((GW2 > GW3) & (GW3 > GW4) & (GW4 > GW1)) 
+				| ((GW4 > GW1) & (GW1 > GW2) & (GW2 > GW3)), -10, 0)))));
+			GWCondition2.Name = "GWCondition2";
+			FormulaData HDCondition1 = IF(((HD1 > HD2) & (HD2 > HD3) & (HD3 > HD4)), 5, IF(((HD1 > HD2) & (HD2 > HD4) & (HD4 > HD3)) 
+				| ((HD1 > HD3) & (HD3 > HD2) & (HD2 > HD4)) 
+				| ((HD2 > HD1) & (HD1 > HD3) & (HD3 > HD4)), 4, IF((HD2 > HD1) & (HD1 > HD4) & (HD4 > HD3), 3, IF(((HD1 > HD3) & (HD3 > HD4) & (HD4 > HD2)) 
+				| ((HD1 > HD4) & (HD4 > HD2) & (HD2 > HD3)) 
+				| ((HD2 > HD3) & (HD3 > HD1) & (HD1 > HD4)) 
+				| ((HD3 > HD1) & (HD1 > HD2) & (HD2 > HD4)), 2, IF(((HD1 > HD4) & (HD4 > HD3) & (HD3 > HD2)) 
+				| ((HD3 > HD2) & (HD2 > HD1) & (HD1 > HD4)), 1, 0)))));
+			HDCondition1.Name = "HDCondition1";
+			FormulaData HDCondition2 = IF(((HD4 > HD3) & (HD3 > HD2) & (HD2 > HD1)), -5, IF(((HD3 > HD4) & (HD4 > HD2) & (HD2 > HD1)) 
+				| ((HD4 > HD2) & (HD2 > HD3) & (HD3 > HD1)) 
+				| ((HD4 > HD3) & (HD3 > HD1) & (HD1 > HD2)), -4, IF((HD3 > HD4) & (HD4 > HD1) & (HD1 > HD2), -3, IF(((HD2 > HD4) & (HD4 > HD3) & (HD3 > HD1)) 
+				| ((HD3 > HD2) & (HD2 > HD4) & (HD4 > HD1)) 
+				| ((HD4 > HD1) & (HD1 > HD3) & (HD3 > HD2)) 
+				| ((HD4 > HD2) & (HD2 > HD1) & (HD1 > HD3)), -2, IF(((HD2 > HD3) & (HD3 > HD4) & (HD4 > HD1)) 
+				| ((HD4 > HD1) & (HD1 > HD2) & (HD2 > HD3)), -1, 0)))));
+			HDCondition2.Name = "HDCondition2";
+			FormulaData HWCondition1 = IF(((HW1 > HW2) & (HW2 > HW3) & (HW3 > HW4)), 50, IF(((HW1 > HW2) & (HW2 > HW4) & (HW4 > HW3)) 
+				| ((HW1 > HW3) & (HW3 > HW2) & (HW2 > HW4)) 
+				| ((HW2 > HW1) & (HW1 > HW3) & (HW3 > HW4)), 40, IF((HW2 > HW1) & (HW1 > HW4) & (HW4 > HW3), 30, IF(((HW1 > HW3) & (HW3 > HW4) & (HW4 > HW2)) 
+				| ((HW1 > HW4) & (HW4 > HW2) & (HW2 > HW3)) 
+				| ((HW2 > HW3) & (HW3 > HW1) & (HW1 > HW4)) 
+				| ((HW3 > HW1) & (HW1 > HW2) & (HW2 > HW4)), 20, IF(((HW1 > HW4) & (HW4 > HW3) & (HW3 > HW2)) 
+				| ((HW3 > HW2) & (HW2 > HW1) & (HW1 > HW4)), 10, 0)))));
+			HWCondition1.Name = "HWCondition1";
+			FormulaData HWCondition2 = IF(((HW4 > HW3) & (HW3 > HW2) & (HW2 > HW1)), -50, IF(((HW3 > HW4) & (HW4 > HW2) & (HW2 > HW1)) 
+				| ((HW4 > HW2) & (HW2 > HW3) & (HW3 > HW1)) 
+				| ((HW4 > HW3) & (HW3 > HW1) & (HW1 > HW2)), -40, IF((HW3 > HW4) & (HW4 > HW1) & (HW1 > HW2), -30, IF(((HW2 > HW4) & (HW4 > HW3) & (HW3 > HW1)) 
+				| ((HW3 > HW2) & (HW2 > HW4) & (HW4 > HW1)) 
+				| ((HW4 > HW1) & (HW1 > HW3) & (HW3 > HW2)) 
+				| ((HW4 > HW2) & (HW2 > HW1) & (HW1 > HW3)), -20, IF(((HW2 > HW3) & (HW3 > HW4) & (HW4 > HW1)) 
+				| ((HW4 > HW1) & (HW1 > HW2) & (HW2 > HW3)), -10, 0)))));
+			HWCondition2.Name = "HWCondition2";
+			FormulaData IDCondition1 = IF(((ID1 > ID2) & (ID2 > ID3) & (ID3 > ID4)), 5, IF(((ID1 > ID2) & (ID2 > ID4) & (ID4 > ID3)) 
+				| ((ID1 > ID3) & (ID3 > ID2) & (ID2 > ID4)) 
+				| ((ID2 > ID1) & (ID1 > ID3) & (ID3 > ID4)), 4, IF((ID2 > ID1) & (ID1 > ID4) & (ID4 > ID3), 3, IF(((ID1 > ID3) & (ID3 > ID4) & (ID4 > ID2)) 
+				| ((ID1 > ID4) & (ID4 > ID2) & (ID2 > ID3)) 
+				| ((ID2 > ID3) & (ID3 > ID1) & (ID1 > ID4)) 
+				| ((ID3 > ID1) & (ID1 > ID2) & (ID2 > ID4)), 2, IF(((ID1 > ID4) & (ID4 > ID3) & (ID3 > ID2)) 
+				| ((ID3 > ID2) & (ID2 > ID1) & (ID1 > ID4)), 1, 0)))));
+			IDCondition1.Name = "IDCondition1";
+			FormulaData IDCondition2 = IF(((ID4 > ID3) & (ID3 > ID2) & (ID2 > ID1)), -5, IF(((ID3 > ID4) & (ID4 > ID2) & (ID2 > ID1)) 
+				| ((ID4 > ID2) & (ID2 > ID3) & (ID3 > ID1)) 
+				| ((ID4 > ID3) & (ID3 > ID1) & (ID1 > ID2)), -4, IF((ID3 > ID4) & (ID4 > ID1) & (ID1 > ID2), -3, IF(((ID2 > ID4) & (ID4 > ID3) & (ID3 > ID1)) 
+				| ((ID3 > ID2) & (ID2 > ID4) & (ID4 > ID1)) 
+				| ((ID4 > ID1) & (ID1 > ID3) & (ID3 > ID2)) 
+				| ((ID4 > ID2) & (ID2 > ID1) & (ID1 > ID3)), -2, IF(((ID2 > ID3) & (ID3 > ID4) & (ID4 > ID1)) 
+				| ((ID4 > ID1) & (ID1 > ID2) & (ID2 > ID3)), -1, 0)))));
+			IDCondition2.Name = "IDCondition2";
+			FormulaData IWCondition1 = IF(((IW1 > IW2) & (IW2 > IW3) & (IW3 > IW4)), 50, IF(((IW1 > IW2) & (IW2 > IW4) & (IW4 > IW3)) 
+				| ((IW1 > IW3) & (IW3 > IW2) & (IW2 > IW4)) 
+				| ((IW2 > IW1) & (IW1 > IW3) & (IW3 > IW4)), 40, IF((IW2 > IW1) & (IW1 > IW4) & (IW4 > IW3), 30, IF(((IW1 > IW3) & (IW3 > IW4) & (IW4 > IW2)) 
+				| ((IW1 > IW4) & (IW4 > IW2) & (IW2 > IW3)) 
+				| ((IW2 > IW3) & (IW3 > IW1) & (IW1 > IW4)) 
+				| ((IW3 > IW1) & (IW1 > IW2) & (IW2 > IW4)), 20, IF(((IW1 > IW4) & (IW4 > IW3) & (IW3 > IW2)) 
+				| ((IW3 > IW2) & (IW2 > IW1) & (IW1 > IW4)), 10, 0)))));
+			IWCondition1.Name = "IWCondition1";
+			FormulaData IWCondition2 = IF(((IW4 > IW3) & (IW3 > IW2) & (IW2 > IW1)), -50, IF(((IW3 > IW4) & (IW4 > IW2) & (IW2 > IW1)) 
+				| ((IW4 > IW2) & (IW2 > IW3) & (IW3 > IW1)) 
+				| ((IW4 > IW3) & (IW3 > IW1) & (IW1 > IW2)), -40, IF((IW3 > IW4) & (IW4 > IW1) & (IW1 > IW2), -30, IF(((IW2 > IW4) & (IW4 > IW3) & (IW3 > IW1)) 
+				| ((IW3 > IW2) & (IW2 > IW4) & (IW4 > IW1)) 
+				| ((IW4 > IW1) & (IW1 > IW3) & (IW3 > IW2)) 
+				| ((IW4 > IW2) & (IW2 > IW1) & (IW1 > IW3)), -20, IF(((IW2 > IW3) & (IW3 > IW4) & (IW4 > IW1)) 
+				| ((IW4 > IW1) & (IW1 > IW2) & (IW2 > IW3)), -10, 0)))));
+			IWCondition2.Name = "IWCondition2";
+			FormulaData JDCondition1 = IF(((JD1 > JD2) & (JD2 > JD3) & (JD3 > JD4)), 5, IF(((JD1 > JD2) & (JD2 > JD4) & (JD4 > JD3)) 
+				| ((JD1 > JD3) & (JD3 > JD2) & (JD2 > JD4)) 
+				| ((JD2 > JD1) & (JD1 > JD3) & (JD3 > JD4)), 4, IF((JD2 > JD1) & (JD1 > JD4) & (JD4 > JD3), 3, IF(((JD1 > JD3) & (JD3 > JD4) & (JD4 > JD2)) 
+				| ((JD1 > JD4) & (JD4 > JD2) & (JD2 > JD3)) 
+				| ((JD2 > JD3) & (JD3 > JD1) & (JD1 > JD4)) 
+				| ((JD3 > JD1) & (JD1 > JD2) & (JD2 > JD4)), 2, IF(((JD1 > JD4) & (JD4 > JD3) & (JD3 > JD2)) 
+				| ((JD3 > JD2) & (JD2 > JD1) & (JD1 > JD4)), 1, 0)))));
+			JDCondition1.Name = "JDCondition1";
+			FormulaData JDCondition2 = IF(((JD4 > JD3) & (JD3 > JD2) & (JD2 > JD1)), -5, IF(((JD3 > JD4) & (JD4 > JD2) & (JD2 > JD1)) 
+				| ((JD4 > JD2) & (JD2 > JD3) & (JD3 > JD1)) 
+				| ((JD4 > JD3) & (JD3 > JD1) & (JD1 > JD2)), -4, IF((JD3 > JD4) & (JD4 > JD1) & (JD1 > JD2), -3, IF(((JD2 > JD4) & (JD4 > JD3) & (JD3 > JD1)) 
+				| ((JD3 > JD2) & (JD2 > JD4) & (JD4 > JD1)) 
+				| ((JD4 > JD1) & (JD1 > JD3) & (JD3 > JD2)) 
+				| ((JD4 > JD2) & (JD2 > JD1) & (JD1 > JD3)), -2, IF(((JD2 > JD3) & (JD3 > JD4) & (JD4 > JD1)) 
+				| ((JD4 > JD1) & (JD1 > JD2) & (JD2 > JD3)), -1, 0)))));
+			JDCondition2.Name = "JDCondition2";
+			FormulaData JWCondition1 = IF(((JW1 > JW2) & (JW2 > JW3) & (JW3 > JW4)), 50, IF(((JW1 > JW2) & (JW2 > JW4) & (JW4 > JW3)) 
+				| ((JW1 > JW3) & (JW3 > JW2) & (JW2 > JW4)) 
+				| ((JW2 > JW1) & (JW1 > JW3) & (JW3 > JW4)), 40, IF((JW2 > JW1) & (JW1 > JW4) & (JW4 > JW3), 30, IF(((JW1 > JW3) & (JW3 > JW4) & (JW4 > JW2)) 
+				| ((JW1 > JW4) & (JW4 > JW2) & (JW2 > JW3)) 
+				| ((JW2 > JW3) & (JW3 > JW1) & (JW1 > JW4)) 
+				| ((JW3 > JW1) & (JW1 > JW2) & (JW2 > JW4)), 20, IF(((JW1 > JW4) & (JW4 > JW3) & (JW3 > JW2)) 
+				| ((JW3 > JW2) & (JW2 > JW1) & (JW1 > JW4)), 10, 0)))));
+			JWCondition1.Name = "JWCondition1";
+			FormulaData JWCondition2 = IF(((JW4 > JW3) & (JW3 > JW2) & (JW2 > JW1)), -50, IF(((JW3 > JW4) & (JW4 > JW2) & (JW2 > JW1)) 
+				| ((JW4 > JW2) & (JW2 > JW3) & (JW3 > JW1)) 
+				| ((JW4 > JW3) & (JW3 > JW1) & (JW1 > JW2)), -40, IF((JW3 > JW4) & (JW4 > JW1) & (JW1 > JW2), -30, IF(((JW2 > JW4) & (JW4 > JW3) & (JW3 > JW1)) 
+				| ((JW3 > JW2) & (JW2 > JW4) & (JW4 > JW1)) 
+				| ((JW4 > JW1) & (JW1 > JW3) & (JW3 > JW2)) 
+				| ((JW4 > JW2) & (JW2 > JW1) & (JW1 > JW3)), -20, IF(((JW2 > JW3) & (JW3 > JW4) & (JW4 > JW1)) 
+				| ((JW4 > JW1) & (JW1 > JW2) & (JW2 > JW3)), -10, 0)))));
+			JWCondition2.Name = "JWCondition2";
+			// WT is the long score alone, in -50..50. TT adds the short score, giving -55..55. TT
+			// - WT therefore always equals the group's short score. For example, WT = 30 and a
+			// short score of -4 give TT = 26, so TT < WT.
+			FormulaData WT = (WCondition1 + WCondition2); WT.Name = "WT";
+			FormulaData TT = (WCondition1 + WCondition2 + DCondition1 + DCondition2); TT.Name = "TT";
+			// The same pattern holds for groups B to J. Each xTT differs from its xWT by exactly
+			// that group's short-period score.
+			FormulaData BWT = (BWCondition1 + BWCondition2); BWT.Name = "BWT";
+			FormulaData BTT = (BWCondition1 + BWCondition2 + BDCondition1 + BDCondition2); BTT.Name = "BTT";
+			FormulaData CWT = (CWCondition1 + CWCondition2); CWT.Name = "CWT";
+			FormulaData CTT = (CWCondition1 + CWCondition2 + CDCondition1 + CDCondition2); CTT.Name = "CTT";
+			FormulaData DWT = (DWCondition1 + DWCondition2); DWT.Name = "DWT";
+			FormulaData DTT = (DWCondition1 + DWCondition2 + DDCondition1 + DDCondition2); DTT.Name = "DTT";
+			FormulaData EWT = (EWCondition1 + EWCondition2); EWT.Name = "EWT";
+			FormulaData ETT = (EWCondition1 + EWCondition2 + EDCondition1 + EDCondition2); ETT.Name = "ETT";
+			FormulaData FWT = (FWCondition1 + FWCondition2); FWT.Name = "FWT";
+			FormulaData FTT = (FWCondition1 + FWCondition2 + FDCondition1 + FDCondition2); FTT.Name = "FTT";
+			FormulaData GWT = (GWCondition1 + GWCondition2); GWT.Name = "GWT";
+			FormulaData GTT = (GWCondition1 + GWCondition2 + GDCondition1 + GDCondition2); GTT.Name = "GTT";
+			FormulaData HWT = (HWCondition1 + HWCondition2); HWT.Name = "HWT";
+			FormulaData HTT = (HWCondition1 + HWCondition2 + HDCondition1 + HDCondition2); HTT.Name = "HTT";
+			FormulaData IWT = (IWCondition1 + IWCondition2); IWT.Name = "IWT";
+			FormulaData ITT = (IWCondition1 + IWCondition2 + IDCondition1 + IDCondition2); ITT.Name = "ITT";
+			FormulaData JWT = (JWCondition1 + JWCondition2); JWT.Name = "JWT";
+			FormulaData JTT = (JWCondition1 + JWCondition2 + JDCondition1 + JDCondition2); JTT.Name = "JTT";
+			// Averages over all ten groups. Both sums are divided by the same 10, so the
+			// comparison TTTotal >= WTTotal holds exactly when the ten short scores add up to zero
+			// or more. For example, short scores summing to -3 make TTTotal 0.3 below WTTotal.
+			FormulaData TTTotal = ((((((((((TT + BTT + CTT + DTT + ETT + FTT + GTT + HTT + ITT + JTT) / 10))))))))); TTTotal.Name = "TTTotal";
+			FormulaData WTTotal = ((((((((((WT + BWT + CWT + DWT + EWT + FWT + GWT + HWT + IWT + JWT) / 10))))))))); WTTotal.Name = "WTTotal";
+			FormulaData A1 = IF(TT >= WT, 1, 0); A1.Name = "A1";
+			FormulaData A2 = IF(BTT >= BWT, 1, 0); A2.Name = "A2";
+			FormulaData A3 = IF(CTT >= CWT, 1, 0); A3.Name = "A3";
+			FormulaData A4 = IF(DTT >= DWT, 1, 0); A4.Name = "A4";
+			FormulaData A5 = IF(ETT >= EWT, 1, 0); A5.Name = "A5";
+			FormulaData A6 = IF(FTT >= FWT, 1, 0); A6.Name = "A6";
+			FormulaData A7 = IF(GTT >= GWT, 1, 0); A7.Name = "A7";
+			FormulaData A8 = IF(HTT >= HWT, 1, 0); A8.Name = "A8";
+			FormulaData A9 = IF(ITT >= IWT, 1, 0); A9.Name = "A9";
+			FormulaData A10 = IF(JTT >= JWT, 1, 0); A10.Name = "A10";
+			FormulaData A11 = IF(TTTotal >= WTTotal, 1, 0); A11.Name = "A11";
+			// The bands span 0 to 22 split into 11 rows, so BandWidth = (22 - 0) / 11 = 2.
+			// Changing highest, lowest or width moves every band line below.
+			FormulaData width = 11; width.Name = "width";
+			FormulaData lowest = 0; lowest.Name = "lowest";
+			FormulaData highest = 22; highest.Name = "highest";
+			FormulaData BandWidth = ((highest - lowest) / width); BandWidth.Name = "BandWidth";
+			// Each band line steps down by BandWidth from the top: band1 = 20, band2 = 18, ...,
+			// band10 = 2, band11 = 0, band12 = -2 and band13 = -4. Band rows sit between
+			// consecutive lines, so the bottom row (BR11) lies between 0 and -2, just below the
+			// stated lowest.
+			FormulaData band1 = (highest - BandWidth); band1.Name = "band1";
+			FormulaData band2 = (band1 - BandWidth); band2.Name = "band2";
+			FormulaData band3 = (band2 - BandWidth); band3.Name = "band3";
+			FormulaData band4 = (band3 - BandWidth); band4.Name = "band4";
+			FormulaData band5 = (band4 - BandWidth); band5.Name = "band5";
+			FormulaData band6 = (band5 - BandWidth); band6.Name = "band6";
+			FormulaData band7 = (band6 - BandWidth); band7.Name = "band7";
+			FormulaData band8 = (band7 - BandWidth); band8.Name = "band8";
+			FormulaData band9 = (band8 - BandWidth); band9.Name = "band9";
+			FormulaData band10 = (band9 - BandWidth); band10.Name = "band10";
+			FormulaData band11 = (band10 - BandWidth); band11.Name = "band11";
+			FormulaData band12 = (band11 - BandWidth); band12.Name = "band12";
+			FormulaData band13 = (band12 - BandWidth); band13.Name = "band13";
+			// BR1 is the top row (20 to 18) and shows group J, the longest periods. Rows then run
+			// down through the groups to BR10 (2 to 0), which shows the first group. BR11 shows
+			// the ten-group average.
+			FormulaData track1_BR1 = IF(JTT >= JWT, band1, band2); track1_BR1.Name = "track1_BR1"; track1_BR1.SetAttrs("Width2,ColorBlack");
+			// The two tracks always span the same pair of band lines. The condition only swaps
+			// which line each track follows, so the row keeps its height and position on every
+			// bar.
+			FormulaData track2_BR1 = IF(JTT >= JWT, band2, band1); track2_BR1.Name = "track2_BR1"; track2_BR1.SetAttrs("Width2,ColorBlack");
+			// The track lines are still drawn to bound the fill, but their value labels are
+			// hidden. Without this, 22 labels would stack on the chart's value axis.
+			SETTEXTVISIBLE(track1_BR1, false);
+			SETTEXTVISIBLE(track2_BR1, false);
+			// Two fills share one region, with complementary conditions (>= and <). On every bar,
+			// exactly one of the two brushes fills the row.
+			FormulaData BR1_Up = FILLRGN((JTT >= JWT), track1_BR1, track2_BR1); BR1_Up.SetAttrs("Brush#FF0000FF");
+			FormulaData BR1_Dn = FILLRGN((JTT < JWT), track1_BR1, track2_BR1); BR1_Dn.SetAttrs("Brush#FFFF0000");
+			FormulaData track1_BR2 = IF(ITT >= IWT, band2, band3); track1_BR2.Name = "track1_BR2"; track1_BR2.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR2 = IF(ITT >= IWT, band3, band2); track2_BR2.Name = "track2_BR2"; track2_BR2.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR2, false);
+			SETTEXTVISIBLE(track2_BR2, false);
+			FormulaData BR2_Up = FILLRGN((ITT >= IWT), track1_BR2, track2_BR2); BR2_Up.SetAttrs("Brush#FF0000FF");
+			FormulaData BR2_Dn = FILLRGN((ITT < IWT), track1_BR2, track2_BR2); BR2_Dn.SetAttrs("Brush#FFFF0000");
+			FormulaData track1_BR3 = IF(HTT >= HWT, band3, band4); track1_BR3.Name = "track1_BR3"; track1_BR3.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR3 = IF(HTT >= HWT, band4, band3); track2_BR3.Name = "track2_BR3"; track2_BR3.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR3, false);
+			SETTEXTVISIBLE(track2_BR3, false);
+			FormulaData BR3_Up = FILLRGN((HTT >= HWT), track1_BR3, track2_BR3); BR3_Up.SetAttrs("Brush#FF0000FF");
+			FormulaData BR3_Dn = FILLRGN((HTT < HWT), track1_BR3, track2_BR3); BR3_Dn.SetAttrs("Brush#FFFF0000");
+			FormulaData track1_BR4 = IF(GTT >= GWT, band4, band5); track1_BR4.Name = "track1_BR4"; track1_BR4.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR4 = IF(GTT >= GWT, band5, band4); track2_BR4.Name = "track2_BR4"; track2_BR4.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR4, false);
+			SETTEXTVISIBLE(track2_BR4, false);
+			FormulaData BR4_Up = FILLRGN((GTT >= GWT), track1_BR4, track2_BR4); BR4_Up.SetAttrs("Brush#FF0000FF");
+			FormulaData BR4_Dn = FILLRGN((GTT < GWT), track1_BR4, track2_BR4); BR4_Dn.SetAttrs("Brush#FFFF0000");
+			FormulaData track1_BR5 = IF(FTT >= FWT, band5, band6); track1_BR5.Name = "track1_BR5"; track1_BR5.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR5 = IF(FTT >= FWT, band6, band5); track2_BR5.Name = "track2_BR5"; track2_BR5.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR5, false);
+			SETTEXTVISIBLE(track2_BR5, false);
+			FormulaData BR5_Up = FILLRGN((FTT >= FWT), track1_BR5, track2_BR5); BR5_Up.SetAttrs("Brush#FF0000FF");
+			FormulaData BR5_Dn = FILLRGN((FTT < FWT), track1_BR5, track2_BR5); BR5_Dn.SetAttrs("Brush#FFFF0000");
+			FormulaData track1_BR6 = IF(ETT >= EWT, band6, band7); track1_BR6.Name = "track1_BR6"; track1_BR6.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR6 = IF(ETT >= EWT, band7, band6); track2_BR6.Name = "track2_BR6"; track2_BR6.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR6, false);
+			SETTEXTVISIBLE(track2_BR6, false);
+			// Rows BR6 to BR10 use a different brush pair from rows BR1 to BR5. The split falls
+			// between groups E and F.
+			FormulaData BR6_Up = FILLRGN((ETT >= EWT), track1_BR6, track2_BR6); BR6_Up.SetAttrs("Brush#FF00FFFF");
+			FormulaData BR6_Dn = FILLRGN((ETT < EWT), track1_BR6, track2_BR6); BR6_Dn.SetAttrs("Brush#FFFF00FF");
+			FormulaData track1_BR7 = IF(DTT >= DWT, band7, band8); track1_BR7.Name = "track1_BR7"; track1_BR7.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR7 = IF(DTT >= DWT, band8, band7); track2_BR7.Name = "track2_BR7"; track2_BR7.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR7, false);
+			SETTEXTVISIBLE(track2_BR7, false);
+			FormulaData BR7_Up = FILLRGN((DTT >= DWT), track1_BR7, track2_BR7); BR7_Up.SetAttrs("Brush#FF00FFFF");
+			FormulaData BR7_Dn = FILLRGN((DTT < DWT), track1_BR7, track2_BR7); BR7_Dn.SetAttrs("Brush#FFFF00FF");
+			FormulaData track1_BR8 = IF(CTT >= CWT, band8, band9); track1_BR8.Name = "track1_BR8"; track1_BR8.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR8 = IF(CTT >= CWT, band9, band8); track2_BR8.Name = "track2_BR8"; track2_BR8.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR8, false);
+			SETTEXTVISIBLE(track2_BR8, false);
+			FormulaData BR8_Up = FILLRGN((CTT >= CWT), track1_BR8, track2_BR8); BR8_Up.SetAttrs("Brush#FF00FFFF");
+			FormulaData BR8_Dn = FILLRGN((CTT < CWT), track1_BR8, track2_BR8); BR8_Dn.SetAttrs("Brush#FFFF00FF");
+			FormulaData track1_BR9 = IF(BTT >= BWT, band9, band10); track1_BR9.Name = "track1_BR9"; track1_BR9.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR9 = IF(BTT >= BWT, band10, band9); track2_BR9.Name = "track2_BR9"; track2_BR9.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR9, false);
+			SETTEXTVISIBLE(track2_BR9, false);
+			FormulaData BR9_Up = FILLRGN((BTT >= BWT), track1_BR9, track2_BR9); BR9_Up.SetAttrs("Brush#FF00FFFF");
+			FormulaData BR9_Dn = FILLRGN((BTT < BWT), track1_BR9, track2_BR9); BR9_Dn.SetAttrs("Brush#FFFF00FF");
+			FormulaData track1_BR10 = IF(TT >= WT, band10, band11); track1_BR10.Name = "track1_BR10"; track1_BR10.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR10 = IF(TT >= WT, band11, band10); track2_BR10.Name = "track2_BR10"; track2_BR10.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR10, false);
+			SETTEXTVISIBLE(track2_BR10, false);
+			FormulaData BR10_Up = FILLRGN((TT >= WT), track1_BR10, track2_BR10); BR10_Up.SetAttrs("Brush#FF00FFFF");
+			FormulaData BR10_Dn = FILLRGN((TT < WT), track1_BR10, track2_BR10); BR10_Dn.SetAttrs("Brush#FFFF00FF");
+			// The bottom row tests the ten-group average, so its colour can differ from every
+			// individual row above it when the groups' short scores disagree.
+			FormulaData track1_BR11 = IF(TTTotal >= WTTotal, band11, band12); track1_BR11.Name = "track1_BR11"; track1_BR11.SetAttrs("Width2,ColorBlack");
+			FormulaData track2_BR11 = IF(TTTotal >= WTTotal, band12, band11); track2_BR11.Name = "track2_BR11"; track2_BR11.SetAttrs("Width2,ColorBlack");
+			SETTEXTVISIBLE(track1_BR11, false);
+			SETTEXTVISIBLE(track2_BR11, false);
+			// The bottom row has its own up brush. Its down brush is the same as the down brush of
+			// rows BR1 to BR5.
+			FormulaData BR11_Up = FILLRGN((TTTotal >= WTTotal), track1_BR11, track2_BR11); BR11_Up.SetAttrs("Brush#FF00FF00");
+			FormulaData BR11_Dn = FILLRGN((TTTotal < WTTotal), track1_BR11, track2_BR11); BR11_Dn.SetAttrs("Brush#FFFF0000");
+			// Each row contributes four outputs in the same order: the two tracks, then the up
+			// fill and the down fill. The fills take their bounds from the tracks of their own
+			// row.
+			return new FormulaPackage(new FormulaData[]{track1_BR1, track2_BR1,
+				BR1_Up, BR1_Dn,
+				track1_BR2, track2_BR2,
+				BR2_Up, BR2_Dn,
+				track1_BR3, track2_BR3,
+				BR3_Up, BR3_Dn,
+				track1_BR4, track2_BR4,
+				BR4_Up, BR4_Dn,
+				track1_BR5, track2_BR5,
+				BR5_Up, BR5_Dn,
+				track1_BR6, track2_BR6,
+				BR6_Up, BR6_Dn,
+				track1_BR7, track2_BR7,
+				BR7_Up, BR7_Dn,
+				track1_BR8, track2_BR8,
+				BR8_Up, BR8_Dn,
+				track1_BR9, track2_BR9,
+				BR9_Up, BR9_Dn,
+				track1_BR10, track2_BR10,
+				BR10_Up, BR10_Dn,
+				track1_BR11, track2_BR11,
+				BR11_Up, BR11_Dn}, "");
+		}
+
+		public override string LongName { get { return "Rank"; } }
+		public override string Description { get { return ""; } }
+	}
+}

@@ -1,0 +1,662 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+/// <summary>
+/// Indicator that ranks the ordering of 22 adaptive averages of the bar midpoint in ten overlapping
+/// groups and draws one two-colour band per group, plus an overall band, stacked from 22 down to -2
+/// on a fixed scale.
+/// </summary>
+[UserCategory("HK")]
+    public class HK_4_MA_Rank_KAMA_Guppy_2_4_10X_Binary : FormulaBase
+    {
+        /// <summary>
+        /// Lookback lengths for the 22 averages, filled by the parameters registered in the
+        /// constructor. Defaults rise from N1 (3) to N22 (250), and the groupings in Run assume a
+        /// higher number means a longer average.
+        /// </summary>
+        public double N1;
+        public double N10;
+        public double N11;
+        public double N12;
+        public double N13;
+        public double N14;
+        public double N15;
+        public double N16;
+        public double N17;
+        public double N18;
+        public double N19;
+        public double N2;
+        public double N20;
+        public double N21;
+        public double N22;
+        public double N3;
+        public double N4;
+        public double N5;
+        public double N6;
+        public double N7;
+        public double N8;
+        public double N9;
+
+public override string LongName { get { return "Rank";} }
+
+public override string Description { get { return @"";} }
+
+        /// <summary>
+        /// Registers the parameters with default, minimum and maximum given as strings. They are
+        /// listed in string order of the name, not numeric order.
+        /// </summary>
+        public HK_4_MA_Rank_KAMA_Guppy_2_4_10X_Binary()
+        {
+            
+            // The minimum of 0 applies to every length, so a zero lookback can reach KAMA. The
+            // shorter lengths are capped at 700 and N16 to N22 at 1000.
+            AddParam("N1", "3", "0", "700", "", FormulaParamType.INT);
+            AddParam("N10", "35", "0", "700", "", FormulaParamType.INT);
+            AddParam("N11", "40", "0", "700", "", FormulaParamType.INT);
+            AddParam("N12", "45", "0", "700", "", FormulaParamType.INT);
+            AddParam("N13", "50", "0", "700", "", FormulaParamType.INT);
+            AddParam("N14", "60", "0", "700", "", FormulaParamType.INT);
+            AddParam("N15", "75", "0", "700", "", FormulaParamType.INT);
+            AddParam("N16", "100", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N17", "125", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N18", "150", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N19", "175", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N2", "5", "0", "700", "", FormulaParamType.INT);
+            AddParam("N20", "200", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N21", "225", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N22", "250", "0", "1000", "", FormulaParamType.INT);
+            AddParam("N3", "8", "0", "700", "", FormulaParamType.INT);
+            AddParam("N4", "10", "0", "700", "", FormulaParamType.INT);
+            AddParam("N5", "12", "0", "700", "", FormulaParamType.INT);
+            AddParam("N6", "15", "0", "700", "", FormulaParamType.INT);
+            AddParam("N7", "20", "0", "700", "", FormulaParamType.INT);
+            AddParam("N8", "25", "0", "700", "", FormulaParamType.INT);
+            AddParam("N9", "30", "0", "700", "", FormulaParamType.INT);
+            
+        }
+
+        /// <summary>
+        /// Builds every series in one pass and returns only the drawable tracks and fills. All
+        /// other series are intermediate.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+
+
+// Must be assigned before any price series such as OPEN or CLOSE is read, because the base formula
+// helpers draw their data from DataProvider.
+DataProvider  = DP;
+// Every average smooths (OPEN+CLOSE)/2, the body midpoint, not the high/low midpoint. Only the
+// length changes between Butt1 and Butt22. The last two arguments are the same for all 22.
+FormulaData Butt1 = KAMA((OPEN+CLOSE)/2,N1,2,4);
+                Butt1.Name = "Butt1";
+FormulaData Butt2 = KAMA((OPEN+CLOSE)/2,N2,2,4);
+                Butt2.Name = "Butt2";
+FormulaData Butt3 = KAMA((OPEN+CLOSE)/2,N3,2,4);
+                Butt3.Name = "Butt3";
+FormulaData Butt4 = KAMA((OPEN+CLOSE)/2,N4,2,4);
+                Butt4.Name = "Butt4";
+FormulaData Butt5 = KAMA((OPEN+CLOSE)/2,N5,2,4);
+                Butt5.Name = "Butt5";
+FormulaData Butt6 = KAMA((OPEN+CLOSE)/2,N6,2,4);
+                Butt6.Name = "Butt6";
+FormulaData Butt7 = KAMA((OPEN+CLOSE)/2,N7,2,4);
+                Butt7.Name = "Butt7";
+FormulaData Butt8 = KAMA((OPEN+CLOSE)/2,N8,2,4);
+                Butt8.Name = "Butt8";
+FormulaData Butt9 = KAMA((OPEN+CLOSE)/2,N9,2,4);
+                Butt9.Name = "Butt9";
+FormulaData Butt10 = KAMA((OPEN+CLOSE)/2,N10,2,4);
+                Butt10.Name = "Butt10";
+FormulaData Butt11 = KAMA((OPEN+CLOSE)/2,N11,2,4);
+                Butt11.Name = "Butt11";
+FormulaData Butt12 = KAMA((OPEN+CLOSE)/2,N12,2,4);
+                Butt12.Name = "Butt12";
+FormulaData Butt13 = KAMA((OPEN+CLOSE)/2,N13,2,4);
+                Butt13.Name = "Butt13";
+FormulaData Butt14 = KAMA((OPEN+CLOSE)/2,N14,2,4);
+                Butt14.Name = "Butt14";
+FormulaData Butt15 = KAMA((OPEN+CLOSE)/2,N15,2,4);
+                Butt15.Name = "Butt15";
+FormulaData Butt16 = KAMA((OPEN+CLOSE)/2,N16,2,4);
+                Butt16.Name = "Butt16";
+FormulaData Butt17 = KAMA((OPEN+CLOSE)/2,N17,2,4);
+                Butt17.Name = "Butt17";
+FormulaData Butt18 = KAMA((OPEN+CLOSE)/2,N18,2,4);
+                Butt18.Name = "Butt18";
+FormulaData Butt19 = KAMA((OPEN+CLOSE)/2,N19,2,4);
+                Butt19.Name = "Butt19";
+FormulaData Butt20 = KAMA((OPEN+CLOSE)/2,N20,2,4);
+                Butt20.Name = "Butt20";
+FormulaData Butt21 = KAMA((OPEN+CLOSE)/2,N21,2,4);
+                Butt21.Name = "Butt21";
+FormulaData Butt22 = KAMA((OPEN+CLOSE)/2,N22,2,4);
+                Butt22.Name = "Butt22";
+// Each group takes four shorter averages (xD1..xD4) and four longer ones (xW1..xW4). Both sets
+// slide up the length list by one step per group. This group takes D from Butt1-4 and W from
+// Butt6, 8, 11, 13. The J group ends at Butt10-13 and Butt19-22. Cloning lets each copy take its
+// own Name without renaming the shared Butt series.
+FormulaData D1 = (FormulaData) Butt1.Clone();
+                D1.Name = "D1";
+FormulaData W1 = (FormulaData) Butt6.Clone();
+                W1.Name = "W1";
+FormulaData D2 = (FormulaData) Butt2.Clone();
+                D2.Name = "D2";
+FormulaData W2 = (FormulaData) Butt8.Clone();
+                W2.Name = "W2";
+FormulaData D3 = (FormulaData) Butt3.Clone();
+                D3.Name = "D3";
+FormulaData W3 = (FormulaData) Butt11.Clone();
+                W3.Name = "W3";
+FormulaData D4 = (FormulaData) Butt4.Clone();
+                D4.Name = "D4";
+FormulaData W4 = (FormulaData) Butt13.Clone();
+                W4.Name = "W4";
+// The B group is the first group shifted by one: D uses Butt2-5 and W uses Butt8, 11, 13, 14. The
+// W steps are not evenly spaced, so W groups are not a plain shift of the Butt indexes.
+FormulaData BD1 = (FormulaData) Butt2.Clone();
+                BD1.Name = "BD1";
+FormulaData BW1 = (FormulaData) Butt8.Clone();
+                BW1.Name = "BW1";
+FormulaData BD2 = (FormulaData) Butt3.Clone();
+                BD2.Name = "BD2";
+FormulaData BW2 = (FormulaData) Butt11.Clone();
+                BW2.Name = "BW2";
+FormulaData BD3 = (FormulaData) Butt4.Clone();
+                BD3.Name = "BD3";
+FormulaData BW3 = (FormulaData) Butt13.Clone();
+                BW3.Name = "BW3";
+FormulaData BD4 = (FormulaData) Butt5.Clone();
+                BD4.Name = "BD4";
+FormulaData BW4 = (FormulaData) Butt14.Clone();
+                BW4.Name = "BW4";
+FormulaData CD1 = (FormulaData) Butt3.Clone();
+                CD1.Name = "CD1";
+FormulaData CW1 = (FormulaData) Butt11.Clone();
+                CW1.Name = "CW1";
+FormulaData CD2 = (FormulaData) Butt4.Clone();
+                CD2.Name = "CD2";
+FormulaData CW2 = (FormulaData) Butt13.Clone();
+                CW2.Name = "CW2";
+FormulaData CD3 = (FormulaData) Butt5.Clone();
+                CD3.Name = "CD3";
+FormulaData CW3 = (FormulaData) Butt14.Clone();
+                CW3.Name = "CW3";
+FormulaData CD4 = (FormulaData) Butt6.Clone();
+                CD4.Name = "CD4";
+FormulaData CW4 = (FormulaData) Butt15.Clone();
+                CW4.Name = "CW4";
+FormulaData DD1 = (FormulaData) Butt4.Clone();
+                DD1.Name = "DD1";
+FormulaData DW1 = (FormulaData) Butt13.Clone();
+                DW1.Name = "DW1";
+FormulaData DD2 = (FormulaData) Butt5.Clone();
+                DD2.Name = "DD2";
+FormulaData DW2 = (FormulaData) Butt14.Clone();
+                DW2.Name = "DW2";
+FormulaData DD3 = (FormulaData) Butt6.Clone();
+                DD3.Name = "DD3";
+FormulaData DW3 = (FormulaData) Butt15.Clone();
+                DW3.Name = "DW3";
+FormulaData DD4 = (FormulaData) Butt7.Clone();
+                DD4.Name = "DD4";
+FormulaData DW4 = (FormulaData) Butt16.Clone();
+                DW4.Name = "DW4";
+FormulaData ED1 = (FormulaData) Butt5.Clone();
+                ED1.Name = "ED1";
+FormulaData EW1 = (FormulaData) Butt14.Clone();
+                EW1.Name = "EW1";
+FormulaData ED2 = (FormulaData) Butt6.Clone();
+                ED2.Name = "ED2";
+FormulaData EW2 = (FormulaData) Butt15.Clone();
+                EW2.Name = "EW2";
+FormulaData ED3 = (FormulaData) Butt7.Clone();
+                ED3.Name = "ED3";
+FormulaData EW3 = (FormulaData) Butt16.Clone();
+                EW3.Name = "EW3";
+FormulaData ED4 = (FormulaData) Butt8.Clone();
+                ED4.Name = "ED4";
+FormulaData EW4 = (FormulaData) Butt17.Clone();
+                EW4.Name = "EW4";
+FormulaData FD1 = (FormulaData) Butt6.Clone();
+                FD1.Name = "FD1";
+FormulaData FW1 = (FormulaData) Butt15.Clone();
+                FW1.Name = "FW1";
+FormulaData FD2 = (FormulaData) Butt7.Clone();
+                FD2.Name = "FD2";
+FormulaData FW2 = (FormulaData) Butt16.Clone();
+                FW2.Name = "FW2";
+FormulaData FD3 = (FormulaData) Butt8.Clone();
+                FD3.Name = "FD3";
+FormulaData FW3 = (FormulaData) Butt17.Clone();
+                FW3.Name = "FW3";
+FormulaData FD4 = (FormulaData) Butt9.Clone();
+                FD4.Name = "FD4";
+FormulaData FW4 = (FormulaData) Butt18.Clone();
+                FW4.Name = "FW4";
+FormulaData GD1 = (FormulaData) Butt7.Clone();
+                GD1.Name = "GD1";
+FormulaData GW1 = (FormulaData) Butt16.Clone();
+                GW1.Name = "GW1";
+FormulaData GD2 = (FormulaData) Butt8.Clone();
+                GD2.Name = "GD2";
+FormulaData GW2 = (FormulaData) Butt17.Clone();
+                GW2.Name = "GW2";
+FormulaData GD3 = (FormulaData) Butt9.Clone();
+                GD3.Name = "GD3";
+FormulaData GW3 = (FormulaData) Butt18.Clone();
+                GW3.Name = "GW3";
+FormulaData GD4 = (FormulaData) Butt10.Clone();
+                GD4.Name = "GD4";
+FormulaData GW4 = (FormulaData) Butt19.Clone();
+                GW4.Name = "GW4";
+FormulaData HD1 = (FormulaData) Butt8.Clone();
+                HD1.Name = "HD1";
+FormulaData HW1 = (FormulaData) Butt17.Clone();
+                HW1.Name = "HW1";
+FormulaData HD2 = (FormulaData) Butt9.Clone();
+                HD2.Name = "HD2";
+FormulaData HW2 = (FormulaData) Butt18.Clone();
+                HW2.Name = "HW2";
+FormulaData HD3 = (FormulaData) Butt10.Clone();
+                HD3.Name = "HD3";
+FormulaData HW3 = (FormulaData) Butt19.Clone();
+                HW3.Name = "HW3";
+FormulaData HD4 = (FormulaData) Butt11.Clone();
+                HD4.Name = "HD4";
+FormulaData HW4 = (FormulaData) Butt20.Clone();
+                HW4.Name = "HW4";
+FormulaData ID1 = (FormulaData) Butt9.Clone();
+                ID1.Name = "ID1";
+FormulaData IW1 = (FormulaData) Butt18.Clone();
+                IW1.Name = "IW1";
+FormulaData ID2 = (FormulaData) Butt10.Clone();
+                ID2.Name = "ID2";
+FormulaData IW2 = (FormulaData) Butt19.Clone();
+                IW2.Name = "IW2";
+FormulaData ID3 = (FormulaData) Butt11.Clone();
+                ID3.Name = "ID3";
+FormulaData IW3 = (FormulaData) Butt20.Clone();
+                IW3.Name = "IW3";
+FormulaData ID4 = (FormulaData) Butt12.Clone();
+                ID4.Name = "ID4";
+FormulaData IW4 = (FormulaData) Butt21.Clone();
+                IW4.Name = "IW4";
+FormulaData JD1 = (FormulaData) Butt10.Clone();
+                JD1.Name = "JD1";
+FormulaData JW1 = (FormulaData) Butt19.Clone();
+                JW1.Name = "JW1";
+FormulaData JD2 = (FormulaData) Butt11.Clone();
+                JD2.Name = "JD2";
+FormulaData JW2 = (FormulaData) Butt20.Clone();
+                JW2.Name = "JW2";
+FormulaData JD3 = (FormulaData) Butt12.Clone();
+                JD3.Name = "JD3";
+FormulaData JW3 = (FormulaData) Butt21.Clone();
+                JW3.Name = "JW3";
+FormulaData JD4 = (FormulaData) Butt13.Clone();
+                JD4.Name = "JD4";
+FormulaData JW4 = (FormulaData) Butt22.Clone();
+                JW4.Name = "JW4";
+// Positive score for a D group. 5 is given only when D1>D2>D3>D4, shortest on top. Orderings that
+// keep more of that ranking score higher, down to 1. Any other ordering, including any tie, scores
+// 0 because every comparison is strict.
+FormulaData DCondition1 = IF(D1 > D2 & D2 > D3 & D3 > D4,5,IF(D1 > D2 & D2 > D4 & D4 > D3 | D1 > D3 & D3 > D2 & D2 > D4 | D2 > D1 & D1 > D3 & D3 > D4,4,IF(D2 > D1 & D1 > D4 & D4 > D3,3,IF(D1 > D3 & D3 > D4 & D4 > D2 | D1 > D4 & D4 > D2 & D2 > D3 | D2 > D3 & D3 > D1 & D1 > D4 | D3 > D1 & D1 > D2 & D2 > D4,2,IF(D1 > D4 & D4 > D3 & D3 > D2 | D3 > D2 & D2 > D1 & D1 > D4,1,0)))));
+                DCondition1.Name = "DCondition1";
+// Mirror of DCondition1, giving -5 for D4>D3>D2>D1 down to -1. No ordering appears in both this
+// and DCondition1, so at most one of the pair is nonzero. Their sum runs from -5 to 5. The two
+// orderings that neither covers also give 0.
+FormulaData DCondition2 = IF(D4 > D3 & D3 > D2 & D2 > D1,-5,IF(D3 > D4 & D4 > D2 & D2 > D1 | D4 > D2 & D2 > D3 & D3 > D1 | D4 > D3 & D3 > D1 & D1 > D2,-4,IF(D3 > D4 & D4 > D1 & D1 > D2,-3,IF(D2 > D4 & D4 > D3 & D3 > D1 | D3 > D2 & D2 > D4 & D4 > D1 | D4 > D1 & D1 > D3 & D3 > D2 | D4 > D2 & D2 > D1 & D1 > D3,-2,IF(D2 > D3 & D3 > D4 & D4 > D1 | D4 > D1 & D1 > D2 & D2 > D3,-1,0)))));
+                DCondition2.Name = "DCondition2";
+// Same ranking table as DCondition1 applied to the W averages, scaled by 10 (50 down to 10). The W
+// score therefore dominates any sum with a D score.
+FormulaData WCondition1 = IF(W1 > W2 & W2 > W3 & W3 > W4,50,IF(W1 > W2 & W2 > W4 & W4 > W3 | W1 > W3 & W3 > W2 & W2 > W4 | W2 > W1 & W1 > W3 & W3 > W4,40,IF(W2 > W1 & W1 > W4 & W4 > W3,30,IF(W1 > W3 & W3 > W4 & W4 > W2 | W1 > W4 & W4 > W2 & W2 > W3 | W2 > W3 & W3 > W1 & W1 > W4 | W3 > W1 & W1 > W2 & W2 > W4,20,IF(W1 > W4 & W4 > W3 & W3 > W2 | W3 > W2 & W2 > W1 & W1 > W4,10,0)))));
+                WCondition1.Name = "WCondition1";
+// Negative mirror of WCondition1 (-50 to -10). The sum of the W pair lies in -50..50 in steps of
+// 10.
+FormulaData WCondition2 = IF(W4 > W3 & W3 > W2 & W2 > W1,-50,IF(W3 > W4 & W4 > W2 & W2 > W1 | W4 > W2 & W2 > W3 & W3 > W1 | W4 > W3 & W3 > W1 & W1 > W2,-40,IF(W3 > W4 & W4 > W1 & W1 > W2,-30,IF(W2 > W4 & W4 > W3 & W3 > W1 | W3 > W2 & W2 > W4 & W4 > W1 | W4 > W1 & W1 > W3 & W3 > W2 | W4 > W2 & W2 > W1 & W1 > W3,-20,IF(W2 > W3 & W3 > W4 & W4 > W1 | W4 > W1 & W1 > W2 & W2 > W3,-10,0)))));
+                WCondition2.Name = "WCondition2";
+// From here to JWCondition2, each group repeats the same four formulas on its own eight series. A
+// change to the ranking table must be made in all 40 formulas to keep the groups comparable.
+FormulaData BDCondition1 = IF(BD1 > BD2 & BD2 > BD3 & BD3 > BD4,5,IF(BD1 > BD2 & BD2 > BD4 & BD4 > BD3 | BD1 > BD3 & BD3 > BD2 & BD2 > BD4 | BD2 > BD1 & BD1 > BD3 & BD3 > BD4,4,IF(BD2 > BD1 & BD1 > BD4 & BD4 > BD3,3,IF(BD1 > BD3 & BD3 > BD4 & BD4 > BD2 | BD1 > BD4 & BD4 > BD2 & BD2 > BD3 | BD2 > BD3 & BD3 > BD1 & BD1 > BD4 | BD3 > BD1 & BD1 > BD2 & BD2 > BD4,2,IF(BD1 > BD4 & BD4 > BD3 & BD3 > BD2 | BD3 > BD2 & BD2 > BD1 & BD1 > BD4,1,0)))));
+                BDCondition1.Name = "BDCondition1";
+FormulaData BDCondition2 = IF(BD4 > BD3 & BD3 > BD2 & BD2 > BD1,-5,IF(BD3 > BD4 & BD4 > BD2 & BD2 > BD1 | BD4 > BD2 & BD2 > BD3 & BD3 > BD1 | BD4 > BD3 & BD3 > BD1 & BD1 > BD2,-4,IF(BD3 > BD4 & BD4 > BD1 & BD1 > BD2,-3,IF(BD2 > BD4 & BD4 > BD3 & BD3 > BD1 | BD3 > BD2 & BD2 > BD4 & BD4 > BD1 | BD4 > BD1 & BD1 > BD3 & BD3 > BD2 | BD4 > BD2 & BD2 > BD1 & BD1 > BD3,-2,IF(BD2 > BD3 & BD3 > BD4 & BD4 > BD1 | BD4 > BD1 & BD1 > BD2 & BD2 > BD3,-1,0)))));
+                BDCondition2.Name = "BDCondition2";
+FormulaData BWCondition1 = IF(BW1 > BW2 & BW2 > BW3 & BW3 > BW4,50,IF(BW1 > BW2 & BW2 > BW4 & BW4 > BW3 | BW1 > BW3 & BW3 > BW2 & BW2 > BW4 | BW2 > BW1 & BW1 > BW3 & BW3 > BW4,40,IF(BW2 > BW1 & BW1 > BW4 & BW4 > BW3,30,IF(BW1 > BW3 & BW3 > BW4 & BW4 > BW2 | BW1 > BW4 & BW4 > BW2 & BW2 > BW3 | BW2 > BW3 & BW3 > BW1 & BW1 > BW4 | BW3 > BW1 & BW1 > BW2 & BW2 > BW4,20,IF(BW1 > BW4 & BW4 > BW3 & BW3 > BW2 | BW3 > BW2 & BW2 > BW1 & BW1 > BW4,10,0)))));
+                BWCondition1.Name = "BWCondition1";
+FormulaData BWCondition2 = IF(BW4 > BW3 & BW3 > BW2 & BW2 > BW1,-50,IF(BW3 > BW4 & BW4 > BW2 & BW2 > BW1 | BW4 > BW2 & BW2 > BW3 & BW3 > BW1 | BW4 > BW3 & BW3 > BW1 & BW1 > BW2,-40,IF(BW3 > BW4 & BW4 > BW1 & BW1 > BW2,-30,IF(BW2 > BW4 & BW4 > BW3 & BW3 > BW1 | BW3 > BW2 & BW2 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW3 & BW3 > BW2 | BW4 > BW2 & BW2 > BW1 & BW1 > BW3,-20,IF(BW2 > BW3 & BW3 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW2 & BW2 > BW3,-10,0)))));
+                BWCondition2.Name = "BWCondition2";
+FormulaData CDCondition1 = IF(CD1 > CD2 & CD2 > CD3 & CD3 > CD4,5,IF(CD1 > CD2 & CD2 > CD4 & CD4 > CD3 | CD1 > CD3 & CD3 > CD2 & CD2 > CD4 | CD2 > CD1 & CD1 > CD3 & CD3 > CD4,4,IF(CD2 > CD1 & CD1 > CD4 & CD4 > CD3,3,IF(CD1 > CD3 & CD3 > CD4 & CD4 > CD2 | CD1 > CD4 & CD4 > CD2 & CD2 > CD3 | CD2 > CD3 & CD3 > CD1 & CD1 > CD4 | CD3 > CD1 & CD1 > CD2 & CD2 > CD4,2,IF(CD1 > CD4 & CD4 > CD3 & CD3 > CD2 | CD3 > CD2 & CD2 > CD1 & CD1 > CD4,1,0)))));
+                CDCondition1.Name = "CDCondition1";
+FormulaData CDCondition2 = IF(CD4 > CD3 & CD3 > CD2 & CD2 > CD1,-5,IF(CD3 > CD4 & CD4 > CD2 & CD2 > CD1 | CD4 > CD2 & CD2 > CD3 & CD3 > CD1 | CD4 > CD3 & CD3 > CD1 & CD1 > CD2,-4,IF(CD3 > CD4 & CD4 > CD1 & CD1 > CD2,-3,IF(CD2 > CD4 & CD4 > CD3 & CD3 > CD1 | CD3 > CD2 & CD2 > CD4 & CD4 > CD1 | CD4 > CD1 & CD1 > CD3 & CD3 > CD2 | CD4 > CD2 & CD2 > CD1 & CD1 > CD3,-2,IF(CD2 > CD3 & CD3 > CD4 & CD4 > CD1 | CD4 > CD1 & CD1 > CD2 & CD2 > CD3,-1,0)))));
+                CDCondition2.Name = "CDCondition2";
+FormulaData CWCondition1 = IF(CW1 > CW2 & CW2 > CW3 & CW3 > CW4,50,IF(CW1 > CW2 & CW2 > CW4 & CW4 > CW3 | CW1 > CW3 & CW3 > CW2 & CW2 > CW4 | CW2 > CW1 & CW1 > CW3 & CW3 > CW4,40,IF(CW2 > CW1 & CW1 > CW4 & CW4 > CW3,30,IF(CW1 > CW3 & CW3 > CW4 & CW4 > CW2 | CW1 > CW4 & CW4 > CW2 & CW2 > CW3 | CW2 > CW3 & CW3 > CW1 & CW1 > CW4 | CW3 > CW1 & CW1 > CW2 & CW2 > CW4,20,IF(CW1 > CW4 & CW4 > CW3 & CW3 > CW2 | CW3 > CW2 & CW2 > CW1 & CW1 > CW4,10,0)))));
+                CWCondition1.Name = "CWCondition1";
+FormulaData CWCondition2 = IF(CW4 > CW3 & CW3 > CW2 & CW2 > CW1,-50,IF(CW3 > CW4 & CW4 > CW2 & CW2 > CW1 | CW4 > CW2 & CW2 > CW3 & CW3 > CW1 | CW4 > CW3 & CW3 > CW1 & CW1 > CW2,-40,IF(CW3 > CW4 & CW4 > CW1 & CW1 > CW2,-30,IF(CW2 > CW4 & CW4 > CW3 & CW3 > CW1 | CW3 > CW2 & CW2 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW3 & CW3 > CW2 | CW4 > CW2 & CW2 > CW1 & CW1 > CW3,-20,IF(CW2 > CW3 & CW3 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW2 & CW2 > CW3,-10,0)))));
+                CWCondition2.Name = "CWCondition2";
+FormulaData DDCondition1 = IF(DD1 > DD2 & DD2 > DD3 & DD3 > DD4,5,IF(DD1 > DD2 & DD2 > DD4 & DD4 > DD3 | DD1 > DD3 & DD3 > DD2 & DD2 > DD4 | DD2 > DD1 & DD1 > DD3 & DD3 > DD4,4,IF(DD2 > DD1 & DD1 > DD4 & DD4 > DD3,3,IF(DD1 > DD3 & DD3 > DD4 & DD4 > DD2 | DD1 > DD4 & DD4 > DD2 & DD2 > DD3 | DD2 > DD3 & DD3 > DD1 & DD1 > DD4 | DD3 > DD1 & DD1 > DD2 & DD2 > DD4,2,IF(DD1 > DD4 & DD4 > DD3 & DD3 > DD2 | DD3 > DD2 & DD2 > DD1 & DD1 > DD4,1,0)))));
+                DDCondition1.Name = "DDCondition1";
+FormulaData DDCondition2 = IF(DD4 > DD3 & DD3 > DD2 & DD2 > DD1,-5,IF(DD3 > DD4 & DD4 > DD2 & DD2 > DD1 | DD4 > DD2 & DD2 > DD3 & DD3 > DD1 | DD4 > DD3 & DD3 > DD1 & DD1 > DD2,-4,IF(DD3 > DD4 & DD4 > DD1 & DD1 > DD2,-3,IF(DD2 > DD4 & DD4 > DD3 & DD3 > DD1 | DD3 > DD2 & DD2 > DD4 & DD4 > DD1 | DD4 > DD1 & DD1 > DD3 & DD3 > DD2 | DD4 > DD2 & DD2 > DD1 & DD1 > DD3,-2,IF(DD2 > DD3 & DD3 > DD4 & DD4 > DD1 | DD4 > DD1 & DD1 > DD2 & DD2 > DD3,-1,0)))));
+                DDCondition2.Name = "DDCondition2";
+FormulaData DWCondition1 = IF(DW1 > DW2 & DW2 > DW3 & DW3 > DW4,50,IF(DW1 > DW2 & DW2 > DW4 & DW4 > DW3 | DW1 > DW3 & DW3 > DW2 & DW2 > DW4 | DW2 > DW1 & DW1 > DW3 & DW3 > DW4,40,IF(DW2 > DW1 & DW1 > DW4 & DW4 > DW3,30,IF(DW1 > DW3 & DW3 > DW4 & DW4 > DW2 | DW1 > DW4 & DW4 > DW2 & DW2 > DW3 | DW2 > DW3 & DW3 > DW1 & DW1 > DW4 | DW3 > DW1 & DW1 > DW2 & DW2 > DW4,20,IF(DW1 > DW4 & DW4 > DW3 & DW3 > DW2 | DW3 > DW2 & DW2 > DW1 & DW1 > DW4,10,0)))));
+                DWCondition1.Name = "DWCondition1";
+FormulaData DWCondition2 = IF(DW4 > DW3 & DW3 > DW2 & DW2 > DW1,-50,IF(DW3 > DW4 & DW4 > DW2 & DW2 > DW1 | DW4 > DW2 & DW2 > DW3 & DW3 > DW1 | DW4 > DW3 & DW3 > DW1 & DW1 > DW2,-40,IF(DW3 > DW4 & DW4 > DW1 & DW1 > DW2,-30,IF(DW2 > DW4 & DW4 > DW3 & DW3 > DW1 | DW3 > DW2 & DW2 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW3 & DW3 > DW2 | DW4 > DW2 & DW2 > DW1 & DW1 > DW3,-20,IF(DW2 > DW3 & DW3 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW2 & DW2 > DW3,-10,0)))));
+                DWCondition2.Name = "DWCondition2";
+FormulaData EDCondition1 = IF(ED1 > ED2 & ED2 > ED3 & ED3 > ED4,5,IF(ED1 > ED2 & ED2 > ED4 & ED4 > ED3 | ED1 > ED3 & ED3 > ED2 & ED2 > ED4 | ED2 > ED1 & ED1 > ED3 & ED3 > ED4,4,IF(ED2 > ED1 & ED1 > ED4 & ED4 > ED3,3,IF(ED1 > ED3 & ED3 > ED4 & ED4 > ED2 | ED1 > ED4 & ED4 > ED2 & ED2 > ED3 | ED2 > ED3 & ED3 > ED1 & ED1 > ED4 | ED3 > ED1 & ED1 > ED2 & ED2 > ED4,2,IF(ED1 > ED4 & ED4 > ED3 & ED3 > ED2 | ED3 > ED2 & ED2 > ED1 & ED1 > ED4,1,0)))));
+                EDCondition1.Name = "EDCondition1";
+FormulaData EDCondition2 = IF(ED4 > ED3 & ED3 > ED2 & ED2 > ED1,-5,IF(ED3 > ED4 & ED4 > ED2 & ED2 > ED1 | ED4 > ED2 & ED2 > ED3 & ED3 > ED1 | ED4 > ED3 & ED3 > ED1 & ED1 > ED2,-4,IF(ED3 > ED4 & ED4 > ED1 & ED1 > ED2,-3,IF(ED2 > ED4 & ED4 > ED3 & ED3 > ED1 | ED3 > ED2 & ED2 > ED4 & ED4 > ED1 | ED4 > ED1 & ED1 > ED3 & ED3 > ED2 | ED4 > ED2 & ED2 > ED1 & ED1 > ED3,-2,IF(ED2 > ED3 & ED3 > ED4 & ED4 > ED1 | ED4 > ED1 & ED1 > ED2 & ED2 > ED3,-1,0)))));
+                EDCondition2.Name = "EDCondition2";
+FormulaData EWCondition1 = IF(EW1 > EW2 & EW2 > EW3 & EW3 > EW4,50,IF(EW1 > EW2 & EW2 > EW4 & EW4 > EW3 | EW1 > EW3 & EW3 > EW2 & EW2 > EW4 | EW2 > EW1 & EW1 > EW3 & EW3 > EW4,40,IF(EW2 > EW1 & EW1 > EW4 & EW4 > EW3,30,IF(EW1 > EW3 & EW3 > EW4 & EW4 > EW2 | EW1 > EW4 & EW4 > EW2 & EW2 > EW3 | EW2 > EW3 & EW3 > EW1 & EW1 > EW4 | EW3 > EW1 & EW1 > EW2 & EW2 > EW4,20,IF(EW1 > EW4 & EW4 > EW3 & EW3 > EW2 | EW3 > EW2 & EW2 > EW1 & EW1 > EW4,10,0)))));
+                EWCondition1.Name = "EWCondition1";
+FormulaData EWCondition2 = IF(EW4 > EW3 & EW3 > EW2 & EW2 > EW1,-50,IF(EW3 > EW4 & EW4 > EW2 & EW2 > EW1 | EW4 > EW2 & EW2 > EW3 & EW3 > EW1 | EW4 > EW3 & EW3 > EW1 & EW1 > EW2,-40,IF(EW3 > EW4 & EW4 > EW1 & EW1 > EW2,-30,IF(EW2 > EW4 & EW4 > EW3 & EW3 > EW1 | EW3 > EW2 & EW2 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW3 & EW3 > EW2 | EW4 > EW2 & EW2 > EW1 & EW1 > EW3,-20,IF(EW2 > EW3 & EW3 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW2 & EW2 > EW3,-10,0)))));
+                EWCondition2.Name = "EWCondition2";
+FormulaData FDCondition1 = IF(FD1 > FD2 & FD2 > FD3 & FD3 > FD4,5,IF(FD1 > FD2 & FD2 > FD4 & FD4 > FD3 | FD1 > FD3 & FD3 > FD2 & FD2 > FD4 | FD2 > FD1 & FD1 > FD3 & FD3 > FD4,4,IF(FD2 > FD1 & FD1 > FD4 & FD4 > FD3,3,IF(FD1 > FD3 & FD3 > FD4 & FD4 > FD2 | FD1 > FD4 & FD4 > FD2 & FD2 > FD3 | FD2 > FD3 & FD3 > FD1 & FD1 > FD4 | FD3 > FD1 & FD1 > FD2 & FD2 > FD4,2,IF(FD1 > FD4 & FD4 > FD3 & FD3 > FD2 | FD3 > FD2 & FD2 > FD1 & FD1 > FD4,1,0)))));
+                FDCondition1.Name = "FDCondition1";
+FormulaData FDCondition2 = IF(FD4 > FD3 & FD3 > FD2 & FD2 > FD1,-5,IF(FD3 > FD4 & FD4 > FD2 & FD2 > FD1 | FD4 > FD2 & FD2 > FD3 & FD3 > FD1 | FD4 > FD3 & FD3 > FD1 & FD1 > FD2,-4,IF(FD3 > FD4 & FD4 > FD1 & FD1 > FD2,-3,IF(FD2 > FD4 & FD4 > FD3 & FD3 > FD1 | FD3 > FD2 & FD2 > FD4 & FD4 > FD1 | FD4 > FD1 & FD1 > FD3 & FD3 > FD2 | FD4 > FD2 & FD2 > FD1 & FD1 > FD3,-2,IF(FD2 > FD3 & FD3 > FD4 & FD4 > FD1 | FD4 > FD1 & FD1 > FD2 & FD2 > FD3,-1,0)))));
+                FDCondition2.Name = "FDCondition2";
+FormulaData FWCondition1 = IF(FW1 > FW2 & FW2 > FW3 & FW3 > FW4,50,IF(FW1 > FW2 & FW2 > FW4 & FW4 > FW3 | FW1 > FW3 & FW3 > FW2 & FW2 > FW4 | FW2 > FW1 & FW1 > FW3 & FW3 > FW4,40,IF(FW2 > FW1 & FW1 > FW4 & FW4 > FW3,30,IF(FW1 > FW3 & FW3 > FW4 & FW4 > FW2 | FW1 > FW4 & FW4 > FW2 & FW2 > FW3 | FW2 > FW3 & FW3 > FW1 & FW1 > FW4 | FW3 > FW1 & FW1 > FW2 & FW2 > FW4,20,IF(FW1 > FW4 & FW4 > FW3 & FW3 > FW2 | FW3 > FW2 & FW2 > FW1 & FW1 > FW4,10,0)))));
+                FWCondition1.Name = "FWCondition1";
+FormulaData FWCondition2 = IF(FW4 > FW3 & FW3 > FW2 & FW2 > FW1,-50,IF(FW3 > FW4 & FW4 > FW2 & FW2 > FW1 | FW4 > FW2 & FW2 > FW3 & FW3 > FW1 | FW4 > FW3 & FW3 > FW1 & FW1 > FW2,-40,IF(FW3 > FW4 & FW4 > FW1 & FW1 > FW2,-30,IF(FW2 > FW4 & FW4 > FW3 & FW3 > FW1 | FW3 > FW2 & FW2 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW3 & FW3 > FW2 | FW4 > FW2 & FW2 > FW1 & FW1 > FW3,-20,IF(FW2 > FW3 & FW3 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW2 & FW2 > FW3,-10,0)))));
+                FWCondition2.Name = "FWCondition2";
+FormulaData GDCondition1 = IF(GD1 > GD2 & GD2 > GD3 & GD3 > GD4,5,IF(GD1 > GD2 & GD2 > GD4 & GD4 > GD3 | GD1 > GD3 & GD3 > GD2 & GD2 > GD4 | GD2 > GD1 & GD1 > GD3 & GD3 > GD4,4,IF(GD2 > GD1 & GD1 > GD4 & GD4 > GD3,3,IF(GD1 > GD3 & GD3 > GD4 & GD4 > GD2 | GD1 > GD4 & GD4 > GD2 & GD2 > GD3 | GD2 > GD3 & GD3 > GD1 & GD1 > GD4 | GD3 > GD1 & GD1 > GD2 & GD2 > GD4,2,IF(GD1 > GD4 & GD4 > GD3 & GD3 > GD2 | GD3 > GD2 & GD2 > GD1 & GD1 > GD4,1,0)))));
+                GDCondition1.Name = "GDCondition1";
+FormulaData GDCondition2 = IF(GD4 > GD3 & GD3 > GD2 & GD2 > GD1,-5,IF(GD3 > GD4 & GD4 > GD2 & GD2 > GD1 | GD4 > GD2 & GD2 > GD3 & GD3 > GD1 | GD4 > GD3 & GD3 > GD1 & GD1 > GD2,-4,IF(GD3 > GD4 & GD4 > GD1 & GD1 > GD2,-3,IF(GD2 > GD4 & GD4 > GD3 & GD3 > GD1 | GD3 > GD2 & GD2 > GD4 & GD4 > GD1 | GD4 > GD1 & GD1 > GD3 & GD3 > GD2 | GD4 > GD2 & GD2 > GD1 & GD1 > GD3,-2,IF(GD2 > GD3 & GD3 > GD4 & GD4 > GD1 | GD4 > GD1 & GD1 > GD2 & GD2 > GD3,-1,0)))));
+                GDCondition2.Name = "GDCondition2";
+FormulaData GWCondition1 = IF(GW1 > GW2 & GW2 > GW3 & GW3 > GW4,50,IF(GW1 > GW2 & GW2 > GW4 & GW4 > GW3 | GW1 > GW3 & GW3 > GW2 & GW2 > GW4 | GW2 > GW1 & GW1 > GW3 & GW3 > GW4,40,IF(GW2 > GW1 & GW1 > GW4 & GW4 > GW3,30,IF(GW1 > GW3 & GW3 > GW4 & GW4 > GW2 | GW1 > GW4 & GW4 > GW2 & GW2 > GW3 | GW2 > GW3 & GW3 > GW1 & GW1 > GW4 | GW3 > GW1 & GW1 > GW2 & GW2 > GW4,20,IF(GW1 > GW4 & GW4 > GW3 & GW3 > GW2 | GW3 > GW2 & GW2 > GW1 & GW1 > GW4,10,0)))));
+                GWCondition1.Name = "GWCondition1";
+FormulaData GWCondition2 = IF(GW4 > GW3 & GW3 > GW2 & GW2 > GW1,-50,IF(GW3 > GW4 & GW4 > GW2 & GW2 > GW1 | GW4 > GW2 & GW2 > GW3 & GW3 > GW1 | GW4 > GW3 & GW3 > GW1 & GW1 > GW2,-40,IF(GW3 > GW4 & GW4 > GW1 & GW1 > GW2,-30,IF(GW2 > GW4 & GW4 > GW3 & GW3 > GW1 | GW3 > GW2 & GW2 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW3 & GW3 > GW2 | GW4 > GW2 & GW2 > GW1 & GW1 > GW3,-20,IF(GW2 > GW3 & GW3 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW2 & GW2 > GW3,-10,0)))));
+                GWCondition2.Name = "GWCondition2";
+FormulaData HDCondition1 = IF(HD1 > HD2 & HD2 > HD3 & HD3 > HD4,5,IF(HD1 > HD2 & HD2 > HD4 & HD4 > HD3 | HD1 > HD3 & HD3 > HD2 & HD2 > HD4 | HD2 > HD1 & HD1 > HD3 & HD3 > HD4,4,IF(HD2 > HD1 & HD1 > HD4 & HD4 > HD3,3,IF(HD1 > HD3 & HD3 > HD4 & HD4 > HD2 | HD1 > HD4 & HD4 > HD2 & HD2 > HD3 | HD2 > HD3 & HD3 > HD1 & HD1 > HD4 | HD3 > HD1 & HD1 > HD2 & HD2 > HD4,2,IF(HD1 > HD4 & HD4 > HD3 & HD3 > HD2 | HD3 > HD2 & HD2 > HD1 & HD1 > HD4,1,0)))));
+                HDCondition1.Name = "HDCondition1";
+FormulaData HDCondition2 = IF(HD4 > HD3 & HD3 > HD2 & HD2 > HD1,-5,IF(HD3 > HD4 & HD4 > HD2 & HD2 > HD1 | HD4 > HD2 & HD2 > HD3 & HD3 > HD1 | HD4 > HD3 & HD3 > HD1 & HD1 > HD2,-4,IF(HD3 > HD4 & HD4 > HD1 & HD1 > HD2,-3,IF(HD2 > HD4 & HD4 > HD3 & HD3 > HD1 | HD3 > HD2 & HD2 > HD4 & HD4 > HD1 | HD4 > HD1 & HD1 > HD3 & HD3 > HD2 | HD4 > HD2 & HD2 > HD1 & HD1 > HD3,-2,IF(HD2 > HD3 & HD3 > HD4 & HD4 > HD1 | HD4 > HD1 & HD1 > HD2 & HD2 > HD3,-1,0)))));
+                HDCondition2.Name = "HDCondition2";
+FormulaData HWCondition1 = IF(HW1 > HW2 & HW2 > HW3 & HW3 > HW4,50,IF(HW1 > HW2 & HW2 > HW4 & HW4 > HW3 | HW1 > HW3 & HW3 > HW2 & HW2 > HW4 | HW2 > HW1 & HW1 > HW3 & HW3 > HW4,40,IF(HW2 > HW1 & HW1 > HW4 & HW4 > HW3,30,IF(HW1 > HW3 & HW3 > HW4 & HW4 > HW2 | HW1 > HW4 & HW4 > HW2 & HW2 > HW3 | HW2 > HW3 & HW3 > HW1 & HW1 > HW4 | HW3 > HW1 & HW1 > HW2 & HW2 > HW4,20,IF(HW1 > HW4 & HW4 > HW3 & HW3 > HW2 | HW3 > HW2 & HW2 > HW1 & HW1 > HW4,10,0)))));
+                HWCondition1.Name = "HWCondition1";
+FormulaData HWCondition2 = IF(HW4 > HW3 & HW3 > HW2 & HW2 > HW1,-50,IF(HW3 > HW4 & HW4 > HW2 & HW2 > HW1 | HW4 > HW2 & HW2 > HW3 & HW3 > HW1 | HW4 > HW3 & HW3 > HW1 & HW1 > HW2,-40,IF(HW3 > HW4 & HW4 > HW1 & HW1 > HW2,-30,IF(HW2 > HW4 & HW4 > HW3 & HW3 > HW1 | HW3 > HW2 & HW2 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW3 & HW3 > HW2 | HW4 > HW2 & HW2 > HW1 & HW1 > HW3,-20,IF(HW2 > HW3 & HW3 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW2 & HW2 > HW3,-10,0)))));
+                HWCondition2.Name = "HWCondition2";
+FormulaData IDCondition1 = IF(ID1 > ID2 & ID2 > ID3 & ID3 > ID4,5,IF(ID1 > ID2 & ID2 > ID4 & ID4 > ID3 | ID1 > ID3 & ID3 > ID2 & ID2 > ID4 | ID2 > ID1 & ID1 > ID3 & ID3 > ID4,4,IF(ID2 > ID1 & ID1 > ID4 & ID4 > ID3,3,IF(ID1 > ID3 & ID3 > ID4 & ID4 > ID2 | ID1 > ID4 & ID4 > ID2 & ID2 > ID3 | ID2 > ID3 & ID3 > ID1 & ID1 > ID4 | ID3 > ID1 & ID1 > ID2 & ID2 > ID4,2,IF(ID1 > ID4 & ID4 > ID3 & ID3 > ID2 | ID3 > ID2 & ID2 > ID1 & ID1 > ID4,1,0)))));
+                IDCondition1.Name = "IDCondition1";
+FormulaData IDCondition2 = IF(ID4 > ID3 & ID3 > ID2 & ID2 > ID1,-5,IF(ID3 > ID4 & ID4 > ID2 & ID2 > ID1 | ID4 > ID2 & ID2 > ID3 & ID3 > ID1 | ID4 > ID3 & ID3 > ID1 & ID1 > ID2,-4,IF(ID3 > ID4 & ID4 > ID1 & ID1 > ID2,-3,IF(ID2 > ID4 & ID4 > ID3 & ID3 > ID1 | ID3 > ID2 & ID2 > ID4 & ID4 > ID1 | ID4 > ID1 & ID1 > ID3 & ID3 > ID2 | ID4 > ID2 & ID2 > ID1 & ID1 > ID3,-2,IF(ID2 > ID3 & ID3 > ID4 & ID4 > ID1 | ID4 > ID1 & ID1 > ID2 & ID2 > ID3,-1,0)))));
+                IDCondition2.Name = "IDCondition2";
+FormulaData IWCondition1 = IF(IW1 > IW2 & IW2 > IW3 & IW3 > IW4,50,IF(IW1 > IW2 & IW2 > IW4 & IW4 > IW3 | IW1 > IW3 & IW3 > IW2 & IW2 > IW4 | IW2 > IW1 & IW1 > IW3 & IW3 > IW4,40,IF(IW2 > IW1 & IW1 > IW4 & IW4 > IW3,30,IF(IW1 > IW3 & IW3 > IW4 & IW4 > IW2 | IW1 > IW4 & IW4 > IW2 & IW2 > IW3 | IW2 > IW3 & IW3 > IW1 & IW1 > IW4 | IW3 > IW1 & IW1 > IW2 & IW2 > IW4,20,IF(IW1 > IW4 & IW4 > IW3 & IW3 > IW2 | IW3 > IW2 & IW2 > IW1 & IW1 > IW4,10,0)))));
+                IWCondition1.Name = "IWCondition1";
+FormulaData IWCondition2 = IF(IW4 > IW3 & IW3 > IW2 & IW2 > IW1,-50,IF(IW3 > IW4 & IW4 > IW2 & IW2 > IW1 | IW4 > IW2 & IW2 > IW3 & IW3 > IW1 | IW4 > IW3 & IW3 > IW1 & IW1 > IW2,-40,IF(IW3 > IW4 & IW4 > IW1 & IW1 > IW2,-30,IF(IW2 > IW4 & IW4 > IW3 & IW3 > IW1 | IW3 > IW2 & IW2 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW3 & IW3 > IW2 | IW4 > IW2 & IW2 > IW1 & IW1 > IW3,-20,IF(IW2 > IW3 & IW3 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW2 & IW2 > IW3,-10,0)))));
+                IWCondition2.Name = "IWCondition2";
+FormulaData JDCondition1 = IF(JD1 > JD2 & JD2 > JD3 & JD3 > JD4,5,IF(JD1 > JD2 & JD2 > JD4 & JD4 > JD3 | JD1 > JD3 & JD3 > JD2 & JD2 > JD4 | JD2 > JD1 & JD1 > JD3 & JD3 > JD4,4,IF(JD2 > JD1 & JD1 > JD4 & JD4 > JD3,3,IF(JD1 > JD3 & JD3 > JD4 & JD4 > JD2 | JD1 > JD4 & JD4 > JD2 & JD2 > JD3 | JD2 > JD3 & JD3 > JD1 & JD1 > JD4 | JD3 > JD1 & JD1 > JD2 & JD2 > JD4,2,IF(JD1 > JD4 & JD4 > JD3 & JD3 > JD2 | JD3 > JD2 & JD2 > JD1 & JD1 > JD4,1,0)))));
+                JDCondition1.Name = "JDCondition1";
+FormulaData JDCondition2 = IF(JD4 > JD3 & JD3 > JD2 & JD2 > JD1,-5,IF(JD3 > JD4 & JD4 > JD2 & JD2 > JD1 | JD4 > JD2 & JD2 > JD3 & JD3 > JD1 | JD4 > JD3 & JD3 > JD1 & JD1 > JD2,-4,IF(JD3 > JD4 & JD4 > JD1 & JD1 > JD2,-3,IF(JD2 > JD4 & JD4 > JD3 & JD3 > JD1 | JD3 > JD2 & JD2 > JD4 & JD4 > JD1 | JD4 > JD1 & JD1 > JD3 & JD3 > JD2 | JD4 > JD2 & JD2 > JD1 & JD1 > JD3,-2,IF(JD2 > JD3 & JD3 > JD4 & JD4 > JD1 | JD4 > JD1 & JD1 > JD2 & JD2 > JD3,-1,0)))));
+                JDCondition2.Name = "JDCondition2";
+FormulaData JWCondition1 = IF(JW1 > JW2 & JW2 > JW3 & JW3 > JW4,50,IF(JW1 > JW2 & JW2 > JW4 & JW4 > JW3 | JW1 > JW3 & JW3 > JW2 & JW2 > JW4 | JW2 > JW1 & JW1 > JW3 & JW3 > JW4,40,IF(JW2 > JW1 & JW1 > JW4 & JW4 > JW3,30,IF(JW1 > JW3 & JW3 > JW4 & JW4 > JW2 | JW1 > JW4 & JW4 > JW2 & JW2 > JW3 | JW2 > JW3 & JW3 > JW1 & JW1 > JW4 | JW3 > JW1 & JW1 > JW2 & JW2 > JW4,20,IF(JW1 > JW4 & JW4 > JW3 & JW3 > JW2 | JW3 > JW2 & JW2 > JW1 & JW1 > JW4,10,0)))));
+                JWCondition1.Name = "JWCondition1";
+FormulaData JWCondition2 = IF(JW4 > JW3 & JW3 > JW2 & JW2 > JW1,-50,IF(JW3 > JW4 & JW4 > JW2 & JW2 > JW1 | JW4 > JW2 & JW2 > JW3 & JW3 > JW1 | JW4 > JW3 & JW3 > JW1 & JW1 > JW2,-40,IF(JW3 > JW4 & JW4 > JW1 & JW1 > JW2,-30,IF(JW2 > JW4 & JW4 > JW3 & JW3 > JW1 | JW3 > JW2 & JW2 > JW4 & JW4 > JW1 | JW4 > JW1 & JW1 > JW3 & JW3 > JW2 | JW4 > JW2 & JW2 > JW1 & JW1 > JW3,-20,IF(JW2 > JW3 & JW3 > JW4 & JW4 > JW1 | JW4 > JW1 & JW1 > JW2 & JW2 > JW3,-10,0)))));
+                JWCondition2.Name = "JWCondition2";
+// Long-average score of the base group alone, from -50 to 50.
+FormulaData WT = WCondition1 + WCondition2;
+                WT.Name = "WT";
+// Combined score, from -55 to 55. For example, W perfectly ordered (50) with D fully inverted (-5)
+// gives 45.
+FormulaData TT = WCondition1 + WCondition2 + DCondition1 + DCondition2;
+                TT.Name = "TT";
+FormulaData BWT = BWCondition1 + BWCondition2;
+                BWT.Name = "BWT";
+FormulaData BTT = BWCondition1 + BWCondition2 + BDCondition1 + BDCondition2;
+                BTT.Name = "BTT";
+FormulaData CWT = CWCondition1 + CWCondition2;
+                CWT.Name = "CWT";
+FormulaData CTT = CWCondition1 + CWCondition2 + CDCondition1 + CDCondition2;
+                CTT.Name = "CTT";
+FormulaData DWT = DWCondition1 + DWCondition2;
+                DWT.Name = "DWT";
+FormulaData DTT = DWCondition1 + DWCondition2 + DDCondition1 + DDCondition2;
+                DTT.Name = "DTT";
+FormulaData EWT = EWCondition1 + EWCondition2;
+                EWT.Name = "EWT";
+FormulaData ETT = EWCondition1 + EWCondition2 + EDCondition1 + EDCondition2;
+                ETT.Name = "ETT";
+FormulaData FWT = FWCondition1 + FWCondition2;
+                FWT.Name = "FWT";
+FormulaData FTT = FWCondition1 + FWCondition2 + FDCondition1 + FDCondition2;
+                FTT.Name = "FTT";
+FormulaData GWT = GWCondition1 + GWCondition2;
+                GWT.Name = "GWT";
+FormulaData GTT = GWCondition1 + GWCondition2 + GDCondition1 + GDCondition2;
+                GTT.Name = "GTT";
+FormulaData HWT = HWCondition1 + HWCondition2;
+                HWT.Name = "HWT";
+FormulaData HTT = HWCondition1 + HWCondition2 + HDCondition1 + HDCondition2;
+                HTT.Name = "HTT";
+FormulaData IWT = IWCondition1 + IWCondition2;
+                IWT.Name = "IWT";
+FormulaData ITT = IWCondition1 + IWCondition2 + IDCondition1 + IDCondition2;
+                ITT.Name = "ITT";
+FormulaData JWT = JWCondition1 + JWCondition2;
+                JWT.Name = "JWT";
+FormulaData JTT = JWCondition1 + JWCondition2 + JDCondition1 + JDCondition2;
+                JTT.Name = "JTT";
+// Averages the ten combined scores, so the result can be fractional. TTTotal minus WTTotal equals
+// the average of the ten D-pair sums.
+FormulaData TTTotal = (TT + BTT + CTT + DTT + ETT + FTT + GTT + HTT + ITT + JTT) / 10;
+                TTTotal.Name = "TTTotal";
+// Average of the ten long-average scores, on the same -50..50 scale as each WT, so it compares
+// directly with TTTotal.
+FormulaData WTTotal = (WT + BWT + CWT + DWT + EWT + FWT + GWT + HWT + IWT + JWT) / 10;
+                WTTotal.Name = "WTTotal";
+// TT minus WT is only the D-pair sum, so this test is really whether the short averages score zero
+// or higher. For example, W=50 and D=0 gives 50>=50, which counts as 1. The same holds for every
+// per-group comparison and band below.
+FormulaData A1 = IF(TT >= WT,1,0);
+                A1.Name = "A1";
+FormulaData A2 = IF(BTT >= BWT,1,0);
+                A2.Name = "A2";
+FormulaData A3 = IF(CTT >= CWT,1,0);
+                A3.Name = "A3";
+FormulaData A4 = IF(DTT >= DWT,1,0);
+                A4.Name = "A4";
+FormulaData A5 = IF(ETT >= EWT,1,0);
+                A5.Name = "A5";
+FormulaData A6 = IF(FTT >= FWT,1,0);
+                A6.Name = "A6";
+FormulaData A7 = IF(GTT >= GWT,1,0);
+                A7.Name = "A7";
+FormulaData A8 = IF(HTT >= HWT,1,0);
+                A8.Name = "A8";
+FormulaData A9 = IF(ITT >= IWT,1,0);
+                A9.Name = "A9";
+FormulaData A10 = IF(JTT >= JWT,1,0);
+                A10.Name = "A10";
+FormulaData A11 = IF(TTTotal >= WTTotal,1,0);
+                A11.Name = "A11";
+// Fixed scale for the bands, not tied to price. Eleven bands share the range 0..22.
+FormulaData width = 11;
+                width.Name = "width";
+FormulaData lowest = 0;
+                lowest.Name = "lowest";
+FormulaData highest = 22;
+                highest.Name = "highest";
+// 22 / 11 gives 2 per band. band1 is 20 and each following band is 2 lower: band10 is 2, band11 is
+// 0, band12 is -2. The eleventh band therefore sits below 0, between 0 and -2.
+FormulaData BandWidth = (highest - lowest)/width;
+                BandWidth.Name = "BandWidth";
+FormulaData band1 = highest - BandWidth;
+                band1.Name = "band1";
+FormulaData band2 = band1 - BandWidth;
+                band2.Name = "band2";
+FormulaData band3 = band2 - BandWidth;
+                band3.Name = "band3";
+FormulaData band4 = band3 - BandWidth;
+                band4.Name = "band4";
+FormulaData band5 = band4 - BandWidth;
+                band5.Name = "band5";
+FormulaData band6 = band5 - BandWidth;
+                band6.Name = "band6";
+FormulaData band7 = band6 - BandWidth;
+                band7.Name = "band7";
+FormulaData band8 = band7 - BandWidth;
+                band8.Name = "band8";
+FormulaData band9 = band8 - BandWidth;
+                band9.Name = "band9";
+FormulaData band10 = band9 - BandWidth;
+                band10.Name = "band10";
+FormulaData band11 = band10 - BandWidth;
+                band11.Name = "band11";
+FormulaData band12 = band11 - BandWidth;
+                band12.Name = "band12";
+FormulaData band13 = band12 - BandWidth;
+                band13.Name = "band13";
+// Top band (20..18), driven by the J group. The two edge lines swap places depending on the test.
+// track1 is the upper edge when the combined score is at least the long score, and the lower edge
+// otherwise. The pair always spans the same strip, so only the fill colour signals the state.
+FormulaData track1_BR1 = IF(JTT >= JWT,band1,band2);
+                track1_BR1.Name = "track1_BR1";
+// Edges are drawn as black lines of width 2 so adjacent bands stay visually separated where they
+// share a value.
+track1_BR1.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR1 = IF(JTT >= JWT,band2,band1);
+                track2_BR1.Name = "track2_BR1";
+track2_BR1.SetAttrs("Width2,ColorBlack");
+                // Hides the value labels of the edge lines. Their values are only the fixed band
+                // levels, so labels would carry no information.
+                SETTEXTVISIBLE(track1_BR1,false);
+                SETTEXTVISIBLE(track2_BR1,false);
+// The two fills use complementary conditions (>= and <), so exactly one covers the strip on any
+// bar where both scores are defined.
+FormulaData track1_BD1 = FILLRGN(JTT >= JWT,track1_BR1,track2_BR1) ;
+                track1_BD1.SetAttrs("Brush#FF0000FF");
+FormulaData track2_BD1 = FILLRGN(JTT < JWT,track1_BR1,track2_BR1) ;
+                track2_BD1.SetAttrs("Brush#FFFF0000");
+// Bands step down one slot per group in reverse letter order: I, H, G, F, E, D, C, B, and the base
+// group in band 10 (2..0).
+FormulaData track1_BR2 = IF(ITT >= IWT,band2,band3);
+                track1_BR2.Name = "track1_BR2";
+track1_BR2.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR2 = IF(ITT >= IWT,band3,band2);
+                track2_BR2.Name = "track2_BR2";
+track2_BR2.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR2,false);
+                SETTEXTVISIBLE(track2_BR2,false);
+FormulaData track1_BD2 = FILLRGN(ITT >= IWT,track1_BR2,track2_BR2) ;
+                track1_BD2.SetAttrs("Brush#FF0000FF");
+FormulaData track2_BD2 = FILLRGN(ITT < IWT,track1_BR2,track2_BR2) ;
+                track2_BD2.SetAttrs("Brush#FFFF0000");
+FormulaData track1_BR3 = IF(HTT >= HWT,band3,band4);
+                track1_BR3.Name = "track1_BR3";
+track1_BR3.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR3 = IF(HTT >= HWT,band4,band3);
+                track2_BR3.Name = "track2_BR3";
+track2_BR3.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR3,false);
+                SETTEXTVISIBLE(track2_BR3,false);
+FormulaData track1_BD3 = FILLRGN(HTT >= HWT,track1_BR3,track2_BR3) ;
+                track1_BD3.SetAttrs("Brush#FF0000FF");
+FormulaData track2_BD3 = FILLRGN(HTT < HWT,track1_BR3,track2_BR3) ;
+                track2_BD3.SetAttrs("Brush#FFFF0000");
+FormulaData track1_BR4 = IF(GTT >= GWT,band4,band5);
+                track1_BR4.Name = "track1_BR4";
+track1_BR4.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR4 = IF(GTT >= GWT,band5,band4);
+                track2_BR4.Name = "track2_BR4";
+track2_BR4.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR4,false);
+                SETTEXTVISIBLE(track2_BR4,false);
+FormulaData track1_BD4 = FILLRGN(GTT >= GWT,track1_BR4,track2_BR4) ;
+                track1_BD4.SetAttrs("Brush#FF0000FF");
+FormulaData track2_BD4 = FILLRGN(GTT < GWT,track1_BR4,track2_BR4) ;
+                track2_BD4.SetAttrs("Brush#FFFF0000");
+FormulaData track1_BR5 = IF(FTT >= FWT,band5,band6);
+                track1_BR5.Name = "track1_BR5";
+track1_BR5.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR5 = IF(FTT >= FWT,band6,band5);
+                track2_BR5.Name = "track2_BR5";
+track2_BR5.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR5,false);
+                SETTEXTVISIBLE(track2_BR5,false);
+FormulaData track1_BD5 = FILLRGN(FTT >= FWT,track1_BR5,track2_BR5) ;
+                track1_BD5.SetAttrs("Brush#FF0000FF");
+FormulaData track2_BD5 = FILLRGN(FTT < FWT,track1_BR5,track2_BR5) ;
+                track2_BD5.SetAttrs("Brush#FFFF0000");
+FormulaData track1_BR6 = IF(ETT >= EWT,band6,band7);
+                track1_BR6.Name = "track1_BR6";
+track1_BR6.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR6 = IF(ETT >= EWT,band7,band6);
+                track2_BR6.Name = "track2_BR6";
+track2_BR6.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR6,false);
+                SETTEXTVISIBLE(track2_BR6,false);
+// Groups E down to the base group use a second pair of brushes, so the lower five group bands are
+// coloured differently from the upper five.
+FormulaData track1_BD6 = FILLRGN(ETT >= EWT,track1_BR6,track2_BR6) ;
+                track1_BD6.SetAttrs("Brush#FF00FFFF");
+FormulaData track2_BD6 = FILLRGN(ETT < EWT,track1_BR6,track2_BR6) ;
+                track2_BD6.SetAttrs("Brush#FFFF00FF");
+FormulaData track1_BR7 = IF(DTT >= DWT,band7,band8);
+                track1_BR7.Name = "track1_BR7";
+track1_BR7.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR7 = IF(DTT >= DWT,band8,band7);
+                track2_BR7.Name = "track2_BR7";
+track2_BR7.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR7,false);
+                SETTEXTVISIBLE(track2_BR7,false);
+FormulaData track1_BD7 = FILLRGN(DTT >= DWT,track1_BR7,track2_BR7) ;
+                track1_BD7.SetAttrs("Brush#FF00FFFF");
+FormulaData track2_BD7 = FILLRGN(DTT < DWT,track1_BR7,track2_BR7) ;
+                track2_BD7.SetAttrs("Brush#FFFF00FF");
+FormulaData track1_BR8 = IF(CTT >= CWT,band8,band9);
+                track1_BR8.Name = "track1_BR8";
+track1_BR8.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR8 = IF(CTT >= CWT,band9,band8);
+                track2_BR8.Name = "track2_BR8";
+track2_BR8.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR8,false);
+                SETTEXTVISIBLE(track2_BR8,false);
+FormulaData track1_BD8 = FILLRGN(CTT >= CWT,track1_BR8,track2_BR8) ;
+                track1_BD8.SetAttrs("Brush#FF00FFFF");
+FormulaData track2_BD8 = FILLRGN(CTT < CWT,track1_BR8,track2_BR8) ;
+                track2_BD8.SetAttrs("Brush#FFFF00FF");
+FormulaData track1_BR9 = IF(BTT >= BWT,band9,band10);
+                track1_BR9.Name = "track1_BR9";
+track1_BR9.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR9 = IF(BTT >= BWT,band10,band9);
+                track2_BR9.Name = "track2_BR9";
+track2_BR9.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR9,false);
+                SETTEXTVISIBLE(track2_BR9,false);
+FormulaData track1_BD9 = FILLRGN(BTT >= BWT,track1_BR9,track2_BR9) ;
+                track1_BD9.SetAttrs("Brush#FF00FFFF");
+FormulaData track2_BD9 = FILLRGN(BTT < BWT,track1_BR9,track2_BR9) ;
+                track2_BD9.SetAttrs("Brush#FFFF00FF");
+FormulaData track1_BR10 = IF(TT >= WT,band10,band11);
+                track1_BR10.Name = "track1_BR10";
+track1_BR10.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR10 = IF(TT >= WT,band11,band10);
+                track2_BR10.Name = "track2_BR10";
+track2_BR10.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR10,false);
+                SETTEXTVISIBLE(track2_BR10,false);
+FormulaData track1_BD10 = FILLRGN(TT >= WT,track1_BR10,track2_BR10) ;
+                track1_BD10.SetAttrs("Brush#FF00FFFF");
+FormulaData track2_BD10 = FILLRGN(TT < WT,track1_BR10,track2_BR10) ;
+                track2_BD10.SetAttrs("Brush#FFFF00FF");
+// Overall band (0..-2), comparing the ten-group averages. It uses its own brush pair, set apart
+// from the per-group bands.
+FormulaData track1_BR11 = IF(TTTotal >= WTTotal,band11,band12);
+                track1_BR11.Name = "track1_BR11";
+track1_BR11.SetAttrs("Width2,ColorBlack");
+FormulaData track2_BR11 = IF(TTTotal >= WTTotal,band12,band11);
+                track2_BR11.Name = "track2_BR11";
+track2_BR11.SetAttrs("Width2,ColorBlack");
+                SETTEXTVISIBLE(track1_BR11,false);
+                SETTEXTVISIBLE(track2_BR11,false);
+FormulaData track1_BD11 = FILLRGN(TTTotal >= WTTotal,track1_BR11,track2_BR11) ;
+                track1_BD11.SetAttrs("Brush#FF00FF00");
+FormulaData track2_BD11 = FILLRGN(TTTotal < WTTotal,track1_BR11,track2_BR11) ;
+                track2_BD11.SetAttrs("Brush#FFFF0000");
+// Array order is the order handed to the chart. Each band contributes its two edge lines, then its
+// two fills, from top to bottom.
+return new FormulaPackage(new FormulaData[]{track1_BR1,track2_BR1,track1_BD1,track2_BD1,track1_BR2,track2_BR2,track1_BD2,track2_BD2,track1_BR3,track2_BR3,track1_BD3,track2_BD3,track1_BR4,track2_BR4,track1_BD4,track2_BD4,track1_BR5,track2_BR5,track1_BD5,track2_BD5,track1_BR6,track2_BR6,track1_BD6,track2_BD6,track1_BR7,track2_BR7,track1_BD7,track2_BD7,track1_BR8,track2_BR8,track1_BD8,track2_BD8,track1_BR9,track2_BR9,track1_BD9,track2_BD9,track1_BR10,track2_BR10,track1_BD10,track2_BD10,track1_BR11,track2_BR11,track1_BD11,track2_BD11}, "");
+}
+
+    }
+}

@@ -1,0 +1,437 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Registers the indicator under the "LANDERA" category. The numeric parameter fields below
+    /// are filled from the AddParam entries by matching names, so each field name and its AddParam
+    /// name must stay identical.
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_5_Hull_MA_Rank : FormulaBase
+    {
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+        public double N5;
+        /// <summary>
+        /// Each AddParam gives a name, a default, a minimum and a maximum. The defaults 3, 5, 8, 13
+        /// and 21 put the averages in ascending length order, and the scores only read as rising or
+        /// falling trend if N1 through N5 keep that order.
+        /// </summary>
+        public HK_5_Hull_MA_Rank()
+        {
+            AddParam("N1", "3", "0", "100", "");
+            AddParam("N2", "5", "0", "200", "");
+            AddParam("N3", "8", "0", "300", "");
+            AddParam("N4", "13", "0", "400", "");
+            AddParam("N5", "21", "0", "300", "");
+        }
+        /// <summary>
+        /// Builds five Hull averages of one price series. It scores their ordering on each bar,
+        /// from +10 for SMA1&gt;SMA2&gt;SMA3&gt;SMA4&gt;SMA5 to -10 for the reverse. It returns the
+        /// score line followed by twenty shaded bands.
+        /// </summary>
+        public override JalveVel.Edge.Scripting.FormulaPackage Run(IDataProvider DP)
+        {
+            // This must be assigned before any series such as O, H, L or C is read, because they
+            // are drawn from the current provider.
+            DataProvider = DP;
+
+            // Averages open, high, low and close. The cast makes the division a per-bar series
+            // operation. For example, O=10, H=12, L=9 and C=11 give Price=10.5.
+            var Price=(O+H+L+C)/(FormulaData)4;
+            Price.Name="Price";
+            // All five averages share the same Price input, so they differ only in length. Despite
+            // the SMA names, they are Hull averages.
+            var SMA1 = HULLMA(Price, N1);
+            SMA1.Name="SMA1";
+            var SMA2=HULLMA(Price, N2);
+            SMA2.Name="SMA2";
+            var SMA3=HULLMA(Price, N3);
+            SMA3.Name="SMA3";
+            var SMA4=HULLMA(Price, N4);
+            SMA4.Name="SMA4";
+            var SMA5=HULLMA(Price, N5);
+            SMA5.Name="SMA5";            
+
+            // Every comparison in the score blocks is strict. On any bar where two averages are
+            // equal, no strict ordering holds, so every condition is 0 there. Bars where an
+            // average has no value yet also score 0.
+            var P10=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA5,10,0);
+            P10.Name="P10";
+
+            // Each condition tests one full ordering of the five averages, and two different
+            // orderings cannot both hold on the same bar. So within a level, at most one Con term
+            // is non-zero, and P9 is either 9 or 0.
+            var Con9A=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4,9,0);
+            Con9A.Name="Con9A";
+            var Con9B=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5,9,0);
+            Con9B.Name="Con9B";
+            var Con9C=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5,9,0);
+            Con9C.Name="Con9C";
+            var Con9D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5,9,0);
+            Con9D.Name="Con9D";
+            // A per-level sum like this stays equal to exactly the level or 0 only while the
+            // orderings in its group stay distinct. If the same ordering were listed twice, the
+            // sum would double to 18, and the band test P9==9 would stop firing.
+            var P9=Con9A+Con9B+Con9C+Con9D;
+            P9.Name="P9";
+
+            // Ordering rule for the levels below: the score drops as longer averages move above
+            // shorter ones. For example, swapping SMA4 and SMA5 from the +10 order gives +9 in
+            // Con9A.
+            var Con8A=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4,8,0);
+            Con8A.Name="Con8A";
+            var Con8B=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4,8,0);
+            Con8B.Name="Con8B";
+            var Con8C=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5,8,0);
+            Con8C.Name="Con8C";
+            var P8=Con8A+Con8B+Con8C;
+            P8.Name="P8";
+
+            var Con7A=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4,7,0);
+            Con7A.Name="Con7A";
+            var Con7B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5,7,0);
+            Con7B.Name="Con7B";
+            var Con7C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5,7,0);
+            Con7C.Name="Con7C";
+            var Con7D=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3,7,0);
+            Con7D.Name="Con7D";
+            var Con7E=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5,7,0);
+            Con7E.Name="Con7E";
+            var Con7F=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5,7,0);
+            Con7F.Name="Con7F";
+            var P7=Con7A+Con7B+Con7C+Con7D+Con7E+Con7F;
+            P7.Name="P7";
+
+            var Con6A=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4,6,0);
+            Con6A.Name="Con6A";
+            var Con6B=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4,6,0);
+            Con6B.Name="Con6B";
+            var Con6C=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4,6,0);
+            Con6C.Name="Con6C";
+            var Con6D=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5,6,0);
+            Con6D.Name="Con6D";
+            var Con6E=IF(SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3,6,0);
+            Con6E.Name="Con6E";
+            var Con6F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5,6,0);
+            Con6F.Name="Con6F";
+            var Con6G=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3,6,0);
+            Con6G.Name="Con6G";
+            var P6=Con6A+Con6B+Con6C+Con6D+Con6E+Con6F+Con6G;
+            P6.Name="P6";
+
+            var Con5A=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4,5,0);
+            Con5A.Name="Con5A";
+            var Con5B=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4,5,0);
+            Con5B.Name="Con5B";
+            var Con5C=IF(SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA3,5,0);
+            Con5C.Name="Con5C";
+            var Con5D=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5,5,0);
+            Con5D.Name="Con5D";
+            var Con5E=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3,5,0);
+            Con5E.Name="Con5E";
+            var Con5F=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA5,5,0);
+            Con5F.Name="Con5F";
+            var P5=Con5A+Con5B+Con5C+Con5D+Con5E+Con5F;
+            P5.Name="P5";
+
+            var Con4A=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4,4,0);
+            Con4A.Name="Con4A";
+            var Con4B=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2,4,0);
+            Con4B.Name="Con4B";
+            var Con4C=IF(SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5,4,0);
+            Con4C.Name="Con4C";
+            var Con4D=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5,4,0);
+            Con4D.Name="Con4D";
+            var P4=Con4A+Con4B+Con4C+Con4D;
+            P4.Name="P4";
+
+            var Con3A=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4,3,0);
+            Con3A.Name="Con3A";
+            var Con3B=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4,3,0);
+            Con3B.Name="Con3B";
+            var Con3C=IF(SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3,3,0);
+            Con3C.Name="Con3C";
+            var Con3D=IF(SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2,3,0);
+            Con3D.Name="Con3D";
+            var Con3E=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5,3,0);
+            Con3E.Name="Con3E";
+            var Con3F=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2,3,0);
+            Con3F.Name="Con3F";
+            var Con3G=IF(SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3,3,0);
+            Con3G.Name="Con3G";
+            var Con3H=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5,3,0);
+            Con3H.Name="Con3H";
+            var Con3I=IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5,3,0);
+            Con3I.Name="Con3I";
+            var Con3J=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5,3,0);
+            Con3J.Name="Con3J";
+            var P3=Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J;
+            P3.Name="P3";
+
+            var Con2A=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4,2,0);
+            Con2A.Name="Con2A";
+            var Con2B=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4,2,0);
+            Con2B.Name="Con2B";
+            var Con2C=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2,2,0);
+            Con2C.Name="Con2C";
+            var Con2D=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3,2,0);
+            Con2D.Name="Con2D";
+            var Con2E=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5,2,0);
+            Con2E.Name="Con2E";
+            var Con2F=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA5 & SMA5>SMA3,2,0);
+            Con2F.Name="Con2F";
+            var P2=Con2A+Con2B+Con2C+Con2D+Con2E+Con2F;
+            P2.Name="P2";
+
+            var Con1A=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4,1,0);
+            Con1A.Name="Con1A";
+            var Con1B=IF(SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2,1,0);
+            Con1B.Name="Con1B";
+            var Con1C=IF(SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3,1,0);
+            Con1C.Name="Con1C";
+            var Con1D=IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2,1,0);
+            Con1D.Name="Con1D";
+            var Con1E=IF(SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3,1,0);
+            Con1E.Name="Con1E";
+            var Con1F=IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2,1,0);
+            Con1F.Name="Con1F";
+            var Con1G=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5,1,0);
+            Con1G.Name="Con1G";
+            var Con1H=IF(SMA4>SMA2 & SMA2>SMA4 & SMA1>SMA5 & SMA5>SMA3,1,0);
+            Con1H.Name="Con1H";
+            var Con1I=IF(SMA4>SMA2 & SMA2>SMA4 & SMA3>SMA1 & SMA1>SMA5,1,0);
+            Con1I.Name="Con1I";
+            var Con1J=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5,1,0);
+            Con1J.Name="Con1J";
+            var P1=Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J;
+            P1.Name="P1";
+
+            // The negative levels mirror the positive ones with the sign flipped. They are built
+            // up from the fully falling order SMA5>SMA4>SMA3>SMA2>SMA1 at -10.
+            var ConM1A=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4,-1,0);
+            ConM1A.Name="ConM1A";
+            var ConM1B=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4,-1,0);
+            ConM1B.Name="ConM1B";
+            var ConM1C=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4,-1,0);
+            ConM1C.Name="ConM1C";
+            var ConM1D=IF(SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3,-1,0);
+            ConM1D.Name="ConM1D";
+            var ConM1E=IF(SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1,-1,0);
+            ConM1E.Name="ConM1E";
+            var ConM1F=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1,-1,0);
+            ConM1F.Name="ConM1F";
+            var ConM1G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3,-1,0);
+            ConM1G.Name="ConM1G";
+            var ConM1H=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1,-1,0);
+            ConM1H.Name="ConM1H";
+            var ConM1I=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2,-1,0);
+            ConM1I.Name="ConM1I";
+            var ConM1J=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA2 & SMA2>SMA3,-1,0);
+            ConM1J.Name="ConM1J";
+            var M1=ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J;
+            M1.Name="M1";
+
+            var ConM2A=IF(SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3,-2,0);
+            ConM2A.Name="ConM2A";
+            var ConM2B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA4,-2,0);
+            ConM2B.Name="ConM2B";
+            var ConM2C=IF(SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1,-2,0);
+            ConM2C.Name="ConM2C";
+            var ConM2D=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3,-2,0);
+            ConM2D.Name="ConM2D";
+            var ConM2E=IF(SMA4>SMA1 & SMA1>SMA5 & SMA5>SMA3 & SMA3>SMA2,-2,0);
+            ConM2E.Name="ConM2E";
+            var ConM2F=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA2,-2,0);
+            ConM2F.Name="ConM2F";
+            var M2=ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F;
+            M2.Name="M2";
+
+            var ConM3A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4,-3,0);
+            ConM3A.Name="ConM3A";
+            var ConM3B=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4,-3,0);
+            ConM3B.Name="ConM3B";
+            var ConM3C=IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2,-3,0);
+            ConM3C.Name="ConM3C";
+            var ConM3D=IF(SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1,-3,0);
+            ConM3D.Name="ConM3D";
+            var ConM3E=IF(SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2,-3,0);
+            ConM3E.Name="ConM3E";
+            var ConM3F=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3,-3,0);
+            ConM3F.Name="ConM3F";
+            var ConM3G=IF(SMA2>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1,-3,0);
+            ConM3G.Name="ConM3G";
+            var ConM3H=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1,-3,0);
+            ConM3H.Name="ConM3H";
+            var ConM3I=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA1 & SMA1>SMA3,-3,0);
+            ConM3I.Name="ConM3I";
+            var ConM3J=IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA1,-3,0);
+            ConM3J.Name="ConM3J";
+            var M3=ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J;
+            M3.Name="M3";
+
+            var ConM4A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4,-4,0);
+            ConM4A.Name="ConM4A";
+            var ConM4B=IF(SMA5>SMA1 & SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2,-4,0);
+            ConM4B.Name="ConM4B";
+            var ConM4C=IF(SMA2>SMA5 & SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1,-4,0);
+            ConM4C.Name="ConM4C";
+            var ConM4D=IF(SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA5 & SMA5>SMA1,-4,0);
+            ConM4D.Name="ConM4D";
+            var M4=ConM4A+ConM4B+ConM4C+ConM4D;
+            M4.Name="M4";
+
+            var ConM5A=IF(SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2,-5,0);
+            ConM5A.Name="ConM5A";
+            var ConM5B=IF(SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1,-5,0);
+            ConM5B.Name="ConM5B";
+            var ConM5C=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA1 & SMA1>SMA3,-5,0);
+            ConM5C.Name="ConM5C";
+            var ConM5D=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2,-5,0);
+            ConM5D.Name="ConM5D";
+            var ConM5E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA2 & SMA2>SMA3,-5,0);
+            ConM5E.Name="ConM5E";
+            var ConM5F=IF(SMA4>SMA2 & SMA2>SMA5 & SMA5>SMA3 & SMA3>SMA1,-5,0);
+            ConM5F.Name="ConM5F";
+            var M5=ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F;
+            M5.Name="M5";
+
+            var ConM6A=IF(SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1,-6,0);
+            ConM6A.Name="ConM6A";
+            var ConM6B=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2,-6,0);
+            ConM6B.Name="ConM6B";
+            var ConM6C=IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1,-6,0);
+            ConM6C.Name="ConM6C";
+            var ConM6D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3,-6,0);
+            ConM6D.Name="ConM6D";
+            var ConM6E=IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2,-6,0);
+            ConM6E.Name="ConM6E";
+            var ConM6F=IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1,-6,0);
+            ConM6F.Name="ConM6F";
+            var ConM6G=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2,-6,0);
+            ConM6G.Name="ConM6G";
+            var M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G;
+            M6.Name="M6";
+
+            var ConM7A=IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1,-7,0);
+            ConM7A.Name="ConM7A";
+            var ConM7B=IF(SMA5>SMA2 & SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1,-7,0);
+            ConM7B.Name="ConM7B";
+            var ConM7C=IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1,-7,0);
+            ConM7C.Name="ConM7C";
+            var ConM7D=IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2,-7,0);
+            ConM7D.Name="ConM7D";
+            var ConM7E=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3,-7,0);
+            ConM7E.Name="ConM7E";
+            var ConM7F=IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA2 & SMA2>SMA1,-7,0);
+            ConM7F.Name="ConM7F";
+            var M7=ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F;
+            M7.Name="M7";
+
+            var ConM8A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2,-8,0);
+            ConM8A.Name="ConM8A";
+            var ConM8B=IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1,-8,0);
+            ConM8B.Name="ConM8B";
+            var ConM8C=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA1 & SMA1>SMA2,-8,0);
+            ConM8C.Name="ConM8C";
+            var M8=ConM8A+ConM8B+ConM8C;
+            M8.Name="M8";
+
+            var ConM9A=IF(SMA5>SMA3 & SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1,-9,0);
+            ConM9A.Name="ConM9A";
+            var ConM9B=IF(SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1,-9,0);
+            ConM9B.Name="ConM9B";
+            var ConM9C=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2,-9,0);
+            ConM9C.Name="ConM9C";
+            var ConM9D=IF(SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA1,-9,0);
+            ConM9D.Name="ConM9D";
+            var M9=ConM9A+ConM9B+ConM9C+ConM9D;
+            M9.Name="M9";
+
+            // This is the only -10 ordering, the exact reverse of P10, so M10 needs no separate
+            // sum.
+            var M10=IF(SMA5>SMA4 & SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA1,-10,0);
+            M10.Name="M10";
+            // Since at most one condition holds on any bar, Total equals that condition's score,
+            // or 0 when none matches. Adding the levels cannot accumulate more than one score. For
+            // example, a bar matching Con7B gives Total=7.
+            var Total=P10+P9+P8+P7+P6+P5+P4+P3+P2+P1+M10+M9+M8+M7+M6+M5+M4+M3+M2+M1;
+            Total.Name="Total";
+            // Only Total is styled as a line. The Fill series that follow are drawn as shaded
+            // regions.
+            Total.SetAttrs("Width2,  ColorBlack");
+            // Shades the region between 0 and 1 on bars where the +1 group matched. Each positive
+            // band runs from 0 up to its level, so a higher score covers a taller region.
+            var Fill1=FILLRGN(P1==1, 0, 1);
+            // ExtendLR and the brush are passed as an attribute string. The brush value differs
+            // per band, so each level gets its own shade.
+            Fill1.SetAttrs("ExtendLR,Brush#10006400");
+            var Fill2=FILLRGN(P2==2, 0, 2);
+            Fill2.SetAttrs("ExtendLR,Brush#20006400");
+            var Fill3=FILLRGN(P3==3, 0, 3);
+            Fill3.SetAttrs("ExtendLR,Brush#30006400");
+            var Fill4=FILLRGN(P4==4, 0, 4);
+            Fill4.SetAttrs("ExtendLR,Brush#40006400");
+            var Fill5=FILLRGN(P5==5, 0, 5);
+            Fill5.SetAttrs("ExtendLR,Brush#50006400");
+            var Fill6=FILLRGN(P6==6, 0, 6);
+            Fill6.SetAttrs("ExtendLR,Brush#60006400");
+            var Fill7=FILLRGN(P7==7, 0, 7);
+            Fill7.SetAttrs("ExtendLR,Brush#70006400");
+            var Fill8=FILLRGN(P8==8, 0, 8);
+            Fill8.SetAttrs("ExtendLR,Brush#80006400");
+            var Fill9=FILLRGN(P9==9, 0, 9);
+            Fill9.SetAttrs("ExtendLR,Brush#90006400");
+            var Fill10=FILLRGN(P10==10, 0, 10);
+            Fill10.SetAttrs("ExtendLR,Brush#99006400");
+            // Negative bands run from the level up to 0, the mirror of the positive ones. For
+            // example, a -3 bar fills the region from -3 to 0.
+            var Fill11=FILLRGN(M1==-1, -1, 0);
+            Fill11.SetAttrs("ExtendLR,Brush#10800080");
+            var Fill12=FILLRGN(M2==-2, -2, 0);
+            Fill12.SetAttrs("ExtendLR,Brush#20800080");
+            var Fill13=FILLRGN(M3==-3, -3, 0);
+            Fill13.SetAttrs("ExtendLR,Brush#30800080");
+            var Fill14=FILLRGN(M4==-4, -4, 0);
+            Fill14.SetAttrs("ExtendLR,Brush#40800080");
+            var Fill15=FILLRGN(M5==-5, -5, 0);
+            Fill15.SetAttrs("ExtendLR,Brush#50800080");
+            var Fill16=FILLRGN(M6==-6, -6, 0);
+            Fill16.SetAttrs("ExtendLR,Brush#60800080");
+            var Fill17=FILLRGN(M7==-7, -7, 0);
+            Fill17.SetAttrs("ExtendLR,Brush#70800080");
+            var Fill18=FILLRGN(M8==-8, -8, 0);
+            Fill18.SetAttrs("ExtendLR,Brush#80800080");
+            var Fill19=FILLRGN(M9==-9, -9, 0);
+            Fill19.SetAttrs("ExtendLR,Brush#90800080");
+            var Fill20=FILLRGN(M10==-10, -10, 0);
+            Fill20.SetAttrs("ExtendLR,Brush#99800080");
+
+            // Total is first, followed by Fill1 to Fill10 for +1 to +10 and Fill11 to Fill20 for
+            // -1 to -10. A band is plotted only if it appears in this array.
+            return new FormulaPackage(new FormulaData[] { Total, Fill1, Fill2, Fill3, Fill4, Fill5, Fill6, Fill7, Fill8, Fill9, Fill10, 
+                                                        Fill11, Fill12, Fill13, Fill14, Fill15, Fill16, Fill17, Fill18, Fill19, Fill20}, "");
+        }
+        /// <summary>
+        /// The display name shown for this indicator.
+        /// </summary>
+        public override string LongName
+        {
+             get 
+            {
+                 return "Rank";
+            }
+        }
+        public override string Description
+        {
+             get 
+             {
+                 return "";
+             }
+        }
+    }
+
+}

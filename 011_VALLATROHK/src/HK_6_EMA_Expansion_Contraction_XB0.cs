@@ -1,0 +1,182 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+
+
+namespace VALLATRO.HK
+
+{
+
+   /// <summary>
+   /// Same calculation as the other LANDERA variants; only the Event line differs.
+   /// </summary>
+   [UserCategoryAttribute("HK")]
+
+   public class HK_6_EMA_Expansion_Contraction_XB0 : FormulaBase
+
+   {
+
+
+
+      public double N1;
+
+      public double N2;
+
+      public double N3;
+
+      public double N4;
+
+      public double N5;
+
+      public double N6;
+
+
+
+      public HK_6_EMA_Expansion_Contraction_XB0()
+
+      {
+
+         // Name, default, minimum, maximum. Fields N1..N6 are bound by these names.
+         AddParam("N1", "3", "0", "100", "");
+
+         AddParam("N2", "6", "0", "200", "");
+
+         AddParam("N3", "9", "0", "300", "");
+
+         AddParam("N4", "12", "0", "400", "");
+
+         AddParam("N5", "15", "0", "500", "");
+
+         AddParam("N6", "18", "0", "600", "");
+
+      }
+
+
+
+      public override FormulaPackage Run(DataProvider.IDataProvider DP)
+
+      {
+
+         DataProvider = DP;
+
+
+
+         FormulaData D0 = (O + C) / 2;
+
+         D0.Name = "D0";
+
+         FormulaData D1 = EMA(D0, N1) - EMA(D0, N2);
+
+         D1.Name = "D1";
+
+         FormulaData D2 = EMA(D0, N2) - EMA(D0, N3);
+
+         D2.Name = "D2";
+
+         FormulaData D3 = EMA(D0, N3) - EMA(D0, N4);
+
+         D3.Name = "D3";
+
+         FormulaData D4 = EMA(D0, N4) - EMA(D0, N5);
+
+         D4.Name = "D4";
+
+         FormulaData D5 = EMA(D0, N5) - EMA(D0, N6);
+
+         D5.Name = "D5";
+
+         // Telescoping sum: XP equals EMA(D0, N1) - EMA(D0, N6), 3 and 18 by default.
+         FormulaData XP = D1 + D2 + D3 + D4 + D5;
+
+         XP.Name = "XP";
+
+         XP.SetAttrs("ColorStick");
+
+         // UZ and LZ are computed but unused by this variant's output.
+         FormulaData UZ = MA(XP, N6) + 1.3185 * STD(XP, N6);
+
+         UZ.Name = "UZ";
+
+         UZ.SetAttrs("Width2,ColorBlack");
+
+         FormulaData LZ = MA(XP, N6) - 1.3185 * STD(XP, N6);
+
+         LZ.Name = "LZ";
+
+         LZ.SetAttrs("Width2,ColorBlack");
+
+
+
+         // Zero falls on the bull side, so a bar with XP of exactly 0 is bullish.
+         FormulaData Con1 = XP >= 0;
+
+         Con1.Name = "Con1";
+
+         FormulaData Con2 = XP < 0;
+
+         Con2.Name = "Con2";
+
+         FormulaData Con3 = XP > REF(XP, 1);
+
+         Con3.Name = "Con3";
+
+         FormulaData Con4 = XP < REF(XP, 1);
+
+         Con4.Name = "Con4";
+
+         FormulaData BullRise = IF(Con1 & Con3, 1, 0);
+
+         BullRise.Name = "BullRise";
+
+         BullRise.SetAttrs("ColorLime");
+
+         FormulaData BullFall = IF(Con1 & Con4, 1, 0);
+
+         BullFall.Name = "BullFall";
+
+         BullFall.SetAttrs("ColorGreen");
+
+         FormulaData BearFall = IF(Con2 & Con4, 1, 0);
+
+         BearFall.Name = "BearFall";
+
+         BearFall.SetAttrs("ColorRed");
+
+         FormulaData BearRise = IF(Con2 & Con3, 1, 0);
+
+         BearRise.Name = "BearRise";
+
+         BearRise.SetAttrs("ColorDarkRed");
+
+         FormulaData Signal = MA(XP, 2);
+
+         Signal.Name = "Signal";
+
+         Signal.SetAttrs("width2,ColorBlue");
+
+
+
+         // Fires when XP drops from zero or above to below zero, i.e. the N1 EMA falls under the
+         // N6 EMA.
+         FormulaData Event = CROSSBELOW(XP, 0);
+
+         Event.Name = "Event";
+
+         Event.SetAttrs("Width2,ColorOrange");
+
+
+
+         // The package holds Event alone, so only that crossing is plotted or scanned.
+         return new FormulaPackage(new FormulaData[] { Event }, "");
+
+      }
+
+
+
+      public override string LongName { get { return "Event"; } }
+
+      public override string Description { get { return ""; } }
+
+   }
+
+}

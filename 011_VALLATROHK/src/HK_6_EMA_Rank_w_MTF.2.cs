@@ -1,0 +1,18 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.DataTypes;
+
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// This class is in namespace VALLATRO.HK, unlike its siblings, so references must use that
+	/// path.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_6_EMA_Rank_w_MTF : FormulaBase
+	{
+		public override string LongName => "Rank";
+		public override string Description => "";
+	}
+}

@@ -1,0 +1,90 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.Functions;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Fires when OST crosses up through its N-bar average.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_ACC_Green_LANDANIX : FormulaBase
+    {
+        //参数列表中加菜单
+        public double N;
+
+        public HK_ACC_Green_LANDANIX()
+        {
+            // Default 5, range 2 to 100. This is the OSTAvg length that Event crosses, so changing
+            // N moves the signal.
+            AddParam("N", "5", "2", "100");
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            base.DataProvider = DP;
+
+            // OST is the 5-bar minus 17-bar midpoint average gap, less that gap's 5-bar average.
+            // For example, 0.4 - 0.3 = 0.1.
+            FormulaData OST = MA((H + L)/2, 5) - MA((H + L)/2,17) - MA(MA((H + L)/2, 5) - MA((H + L)/2,17), 5);
+                OST.Name = "OST";
+            FormulaData Con1 = OST >= 0;
+                Con1.Name = "Con1";
+            FormulaData Con2 = OST < 0;
+                Con2.Name = "Con2";
+            FormulaData Con3 = OST > (REF(OST,1));
+                Con3.Name = "Con3";
+            FormulaData Con4 = OST < (REF(OST,1));
+                Con4.Name = "Con4";
+            // The phase series hold OST values for plotting and do not feed Event.
+            FormulaData BullRise = IF(Con1 & Con3, OST, 0);
+                BullRise.Name = "BullRise";
+                BullRise.SetAttrs("Width2,ColorLime");
+            FormulaData BullFall = IF(Con1 & Con4, OST, 0);
+                BullFall.Name = "BullFall";
+                BullFall.SetAttrs("Width2,ColorGreen");
+            FormulaData BearFall = IF(Con2 & Con4, OST, 0);
+                BearFall.Name = "BearFall";
+                BearFall.SetAttrs("Width2,ColorRed");
+            FormulaData BearRise = IF(Con2 & Con3, OST, 0);
+                BearRise.Name = "BearRise";
+                BearRise.SetAttrs("Width2,ColorDarkRed");
+            FormulaData OSTAvg = MA(OST, N);
+                OSTAvg.Name = "OSTAvg";
+                OSTAvg.SetAttrs("width2,ColorBlue");
+            // The bands are the 34-bar mean plus or minus 1.3185 standard deviations. They are not
+            // part of this event.
+            FormulaData UZ = MA(OST,34) + 1.3185 * STD(OST,34);
+                UZ.Name = "UZ";
+                UZ.SetAttrs("width2,colorViolet");
+            FormulaData LZ = MA(OST,34) - 1.3185 * STD(OST,34);
+                LZ.Name = "LZ";
+                LZ.SetAttrs("width2,colorViolet");
+            // This fires only on the bar where OST moves from at or below OSTAvg to above it.
+            FormulaData Event = CROSS(OST, OSTAvg);
+                Event.Name = "Event";
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        //报表列名
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        //公式描述
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+    }
+}

@@ -1,0 +1,77 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Same formula as the Nasdaq thrust study, but the default symbols are the AMEX breadth
+	/// series.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_AMEX_Market_Thrust: FormulaBase
+    {
+		public double N1;
+        public double N2;
+        public double N3;
+        public string SYM1 = "";
+        public string SYM2 = "";
+        public string SYM3 = "";
+        public string SYM4 = "";
+		public HK_AMEX_Market_Thrust()
+        {
+			this.AddParam("N1", "21", "0", "200", "", FormulaParamType.Integer);
+            this.AddParam("N2", "4", "0", "100", "", FormulaParamType.Integer);
+            this.AddParam("N3", "34", "0", "200", "", FormulaParamType.Integer);
+            this.AddParam("Sym1", "$ADVA", "", "", "", FormulaParamType.TextBox);
+            this.AddParam("Sym2", "$DECA", "", "", "", FormulaParamType.TextBox);
+            this.AddParam("Sym3", "$AVVA", "", "", "", FormulaParamType.TextBox);
+            this.AddParam("Sym4", "$DVCA", "", "", "", FormulaParamType.TextBox);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+			this.DataProvider = DP;
+            FormulaData AA=this.FML(this.SYM1, "C");AA.Name="AA";
+FormulaData AD=this.FML(this.SYM2, "C");AD.Name="AD";
+FormulaData AV=this.FML(this.SYM3, "C");AV.Name="AV";
+FormulaData AX=this.FML(this.SYM4, "C");AX.Name="AX";
+// Scaling by a million sets the plotted units only. Example: 1000*500 - 800*400 = 180,000, which
+// becomes 0.18 before the N1 average.
+FormulaData MT =HK_AMEX_Market_Thrust.MA((AA*AV-AD*AX)/1000000.0,N1);MT.Name = "MT";
+MT.SetAttrs("width2,ColorBlack");
+FormulaData AMT =HK_AMEX_Market_Thrust.MA(MT,N2);AMT.Name = "AMT";
+AMT.SetAttrs("width2,ColorBlue");
+FormulaData AMT2 =HK_AMEX_Market_Thrust.MA(MT,N3);AMT2.Name = "AMT2";
+AMT2.SetAttrs("Width2,ColorRed");
+// Because the tests are strict, equal MT and AMT leave a bar unshaded.
+FormulaData xcolor1 =FILLRGN(MT>AMT,MT,AMT);xcolor1.SetAttrs("Brush#5000FFFF");
+FormulaData xcolor2 =FILLRGN(MT<AMT,AMT,MT);xcolor2.SetAttrs("Brush#504169E1");
+// MaxX and MinX bound both lines, so the AMT2 bands fill only when MT and AMT are both above it,
+// or both below it.
+FormulaData MaxX=HK_AMEX_Market_Thrust.MAX(MT,AMT);MaxX.Name = "MaxX";
+FormulaData MinX=HK_AMEX_Market_Thrust.MIN(MT,AMT);MinX.Name = "MinX";
+FormulaData xcolor3 =FILLRGN(MinX>AMT2,MinX,AMT2);xcolor3.SetAttrs("Brush#4098FB98");
+FormulaData xcolor4 =FILLRGN(MaxX<AMT2,MaxX,AMT2);xcolor4.SetAttrs("Brush#20FF0000");
+SETTEXTVISIBLE(MT,false);
+SETTEXTVISIBLE(AMT,false);
+SETTEXTVISIBLE(AMT2,false);
+
+// The drawing order is the lines first, then the fills.
+return new FormulaPackage(new FormulaData[]{MT,AMT,AMT2,xcolor1,xcolor2,xcolor3,xcolor4},"");
+		}
+		public override string LongName
+        {
+            get
+            {
+                return "Osc";
+            }
+        }
+		public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+	}
+}

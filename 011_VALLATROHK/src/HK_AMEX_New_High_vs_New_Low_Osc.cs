@@ -1,0 +1,56 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.TA;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_AMEX_New_High_vs_New_Low_Osc : FormulaBase
+    {
+        // 画线参数
+        public double N1;
+        public double N2;
+        public double R1;
+        public string SYM1 = "";
+        public string SYM2 = "";
+        public HK_AMEX_New_High_vs_New_Low_Osc()
+        {
+            AddParam("N1", "10", "2", "200", "", FormulaParamType.Int);
+            AddParam("N2", "34", "4", "300", "", FormulaParamType.Int);
+            AddParam("R1", "10", "0", "100", "", FormulaParamType.Int);
+            AddParam("Sym1", "$HIGA", "", "", "", FormulaParamType.SYM);
+            AddParam("Sym2", "$LOWA", "", "", "", FormulaParamType.SYM);
+
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData AA = FML(SYM1, "C"); AA.Name = "AA";
+            FormulaData AD = FML(SYM2, "C"); AD.Name = "AD";
+            FormulaData ADL = SUM(AA - AD) - REF(SUM(AA - AD), R1); ADL.Name = "ADL"; ADL.SetAttrs("Width2,ColorBlack");
+            FormulaData ADLA = MA(ADL, N1); ADLA.Name = "ADLA"; ADLA.SetAttrs("width2,ColorBlue");
+            FormulaData ADLA2 = MA(ADL, N2); ADLA2.Name = "ADLA2"; ADLA2.SetAttrs("Width2,ColorRed");
+            FormulaData ADL_ADLA_Cross_UP = FILLRGN(ADL > ADLA, ADL, ADLA); ADL_ADLA_Cross_UP.SetAttrs("Brush#5000FFFF");
+            FormulaData ADL_ADLA_Cross_DOWN = FILLRGN(ADL < ADLA, ADLA, ADL); ADL_ADLA_Cross_DOWN.SetAttrs("Brush#504169E1");
+            FormulaData MaxX = MAX(ADL, ADLA); MaxX.Name = "MaxX";
+            FormulaData MinX = MIN(ADL, ADLA); MinX.Name = "MinX";
+            FormulaData Shadow_ADLA_ADLA2_UP = FILLRGN(MinX > ADLA2, MinX, ADLA2); Shadow_ADLA_ADLA2_UP.SetAttrs("Brush#4098FB98");
+            FormulaData Shadow_ADLA_ADLA2_DOWN = FILLRGN(MaxX < ADLA2, MaxX, ADLA2); Shadow_ADLA_ADLA2_DOWN.SetAttrs("Brush#20FF0000");
+
+            SETTEXTVISIBLE(ADL, false);
+            SETTEXTVISIBLE(ADLA, false);
+            SETTEXTVISIBLE(ADLA2, false);
+
+            return new FormulaPackage(new FormulaData[] {
+                ADL, ADLA, ADLA2,
+                ADL_ADLA_Cross_UP, ADL_ADLA_Cross_DOWN,
+                Shadow_ADLA_ADLA2_UP, Shadow_ADLA_ADLA2_DOWN }, "");
+        }
+
+        public override string LongName => "Osc";
+
+        public override string Description => "";
+    }
+}

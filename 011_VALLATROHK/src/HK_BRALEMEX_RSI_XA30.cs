@@ -1,0 +1,55 @@
+using System.Runtime.CompilerServices;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Flags bars where the momentum index rises through 30; returns both zones plus the event.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_BRALEMEX_RSI_XA30 : FormulaBase
+    {
+        public double N;
+        public double SIG;
+
+        public HK_BRALEMEX_RSI_XA30()
+        {
+            AddParam("N", "14", "0", "100", "");
+            AddParam("Sig", "3", "0", "100", "");
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData change = C - REF(C, N);
+            change.Name = "A";
+            // The mean absolute one-bar move times N is the total path length over N bars, so the
+            // net change divided by it stays in -1..1.
+            FormulaData range = MA(ABS(C - REF(C, 1.0)) * N, N);
+            range.Name = "A1";
+            // Maps -1..1 to 0..100: net +6 over a path of 20 gives (0.3+1)*50 = 65. A flat window
+            // makes the path zero and divides by zero.
+            FormulaData index = (change / range + 1.0) * 50.0;
+            index.Name = "B";
+            index.SetAttrs("Width2,ColorBlack");
+            FormulaData signal = MA(index, SIG);
+            signal.Name = "Signal";
+            signal.SetAttrs("Width2,ColorBlue");
+            FormulaData upperZone = MA(index, 34.0) + 1.3185 * STD(index, 34.0);
+            upperZone.Name = "UZ";
+            upperZone.SetAttrs("Width2,ColorViolet");
+            FormulaData lowerZone = MA(index, 34.0) - 1.3185 * STD(index, 34.0);
+            lowerZone.Name = "LZ";
+            lowerZone.SetAttrs("Width2,ColorViolet");
+            FormulaData crossEvent = CROSSABOVE(index, 30.0);
+            crossEvent.Name = "Event";
+            crossEvent.SetAttrs("ColorGreen");
+            return new FormulaPackage(new FormulaData[] { upperZone, lowerZone, crossEvent }, "");
+        }
+
+        public override string LongName => "Event";
+        public override string Description => "";
+    }
+}

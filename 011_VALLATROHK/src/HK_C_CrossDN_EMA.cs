@@ -1,0 +1,38 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_C_CrossDN_EMA : FormulaBase
+    {
+        public double N1;
+        public HK_C_CrossDN_EMA()
+        {
+            AddParam("N1", "7", "0", "100", "", FormulaParamType.Int);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // The EMA is named only for identification; the event series alone is returned.
+            FormulaData A = EMA(C, N1);
+            A.Name = "A";
+            // Fires only on the crossing bar, not on every bar that stays below the average.
+            FormulaData Event = CROSSBELOW(C, A);
+            Event.Name = "Event";
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.DataSource;
+using JalveVel.Edge.SubChart;
+using JalveVel.Util;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Chaos_Balance_Lines_Ref_3_MA_Rank : FormulaBase
+    {
+        public HK_Chaos_Balance_Lines_Ref_3_MA_Rank()
+        {
+                    }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            FormulaData bcl1 = REF(WMA((H + L) / 2, 5), 3); bcl1.Name = "A1"; bcl1.SetAttrs("ColorGreen");
+            FormulaData bcl2 = REF(WMA((H + L) / 2, 8), 5); bcl2.Name = "A2"; bcl2.SetAttrs("ColorRed");
+            FormulaData bcl3 = REF(WMA((H + L) / 2, 13), 8); bcl3.Name = "A3"; bcl3.SetAttrs("ColorBlue");
+            // P1 and M1 each merge two orderings, so the total takes -2 to 2 and is 0 on any tie.
+            FormulaData a1 = IF(bcl1 > bcl2 & bcl2 > bcl3, 2, 0); a1.Name = "P2";
+            FormulaData a2 = IF(bcl1 > bcl3 & bcl3 > bcl2 | bcl2 > bcl1 & bcl1 > bcl3, 1, 0); a2.Name = "P1";
+            FormulaData a4 = IF(bcl2 > bcl3 & bcl3 > bcl1 | bcl3 > bcl1 & bcl1 > bcl2, -1, 0); a4.Name = "M1";
+            FormulaData a6 = IF(bcl3 > bcl2 & bcl2 > bcl1, -2, 0); a6.Name = "M2";
+            // Example: red>green>blue sets P1, so the total is 1.
+            FormulaData sum = a1 + a2 + a6 + a4; sum.Name = "Total"; sum.SetAttrs("ColorBlack");
+            // Each fill shades a fixed band of the score axis while its term is active, 0 to 1 for
+            // P1 and 0 to 2 for P2.
+            FormulaData a8 = FILLRGN(a2 > 0, 0, 1); a8.Name = "PlotUp1"; a8.SetAttrs("ExtendLR,Brush#803CB371");
+            FormulaData a9 = FILLRGN(a1 > 0, 0, 2); a9.Name = "PlotUp2"; a9.SetAttrs("ExtendLR,Brush#80006400");
+            // Negative bands run from -1 or -2 up to 0 so the shading sits below the zero line.
+            FormulaData a10 = FILLRGN(a4 < 0, -1, 0); a10.Name = "PlotDn1"; a10.SetAttrs("ExtendLR,Brush#80FF0000");
+            FormulaData a11 = FILLRGN(a6 < 0, -2, 0); a11.Name = "PlotDn2"; a11.SetAttrs("ExtendLR,Brush#908B008B");
+
+            // Only the total and the four band fills are drawn; the averages are not returned.
+            return new FormulaPackage(new FormulaData[] { sum, a8, a9, a10, a11 }, "");
+
+        }
+
+        public override string LongName
+        {
+            get
+            {  return "3MA Rank";}
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+    }
+}

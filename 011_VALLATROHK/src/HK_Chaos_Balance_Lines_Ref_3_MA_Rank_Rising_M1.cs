@@ -1,0 +1,50 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Parameter;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.DataProvider.Request;
+using JalveVel.Utils;
+
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+    //edge_change: formulaAttributesStart
+    [UserCategory("HK")]
+    //edge_change: formulaAttributesEnd
+    public class HK_Chaos_Balance_Lines_Ref_3_MA_Rank_Rising_M1 : FormulaBase
+    {
+        public HK_Chaos_Balance_Lines_Ref_3_MA_Rank_Rising_M1 () {
+        }
+
+        public override FormulaPackage Run (IDataProvider DP) {
+            base.DataProvider = DP; // To have access to data function, i.e.:O(),H(),L(),C(),V(),CAP(),TOR(),ADVANCE()...
+            // Lines are the midpoint WMAs 5/8/13 shifted by 3/5/8, identical to the other rank
+            // scripts.
+            FormulaData A1 = REF((WMA((((base.H + base.L) / 2)), 5d)), 3d); A1.Name = "A1"; A1.SetAttrs("ColorGreen");FormulaData A2 = REF((WMA((((base.H + base.L) / 2)), 8d)), 5d); A2.Name = "A2"; A2.SetAttrs("ColorRed");FormulaData A3 = REF((WMA((((base.H + base.L) / 2)), 13d)), 8d); A3.Name = "A3"; A3.SetAttrs("ColorBlue");
+            //p's and m's positive: Positive points---------------
+            FormulaData P2 = IF((((A1 > A2) & (A2 > A3))), 2d, 0d); P2.Name = "P2";
+            // Mixed orderings share 1 or -1, so Total alone cannot tell which mixed order holds.
+            FormulaData P1 = IF((((((A1 > A3) & (A3 > A2)) | ((A2 > A1) & (A1 > A3))))), 1d, 0d); P1.Name = "P1";
+            //---------
+            FormulaData M1 = IF((((((A2 > A3) & (A3 > A1)) | ((A3 > A1) & (A1 > A2))))), (-1d), 0d); M1.Name = "M1";
+            // -2 only when A3 > A2 > A1 strictly.
+            FormulaData M2 = IF(((((A3 > A2) & (A2 > A1)))), (-2d), 0d); M2.Name = "M2";
+            //tot points---------------
+            FormulaData Total = P2 + P1 + M2 + M1; Total.Name = "Total"; Total.SetAttrs("ColorBlack");FormulaData Event = ((Total == (-1d)) & (REF(Total, 1d) == (-2d))); Event.Name = "Event";
+            // Event requires the previous bar to be exactly -2, so it flags only the step up from
+            // -2 to -1, not from 0 or higher.
+            FormulaData[] results = new FormulaData[]
+            {
+                Event
+            };
+
+            return new FormulaPackage(results, "");
+        }
+        public override string LongName => "Event";
+        public override string Description => "";
+        // User variable begins
+        // No user variable declared.
+        // User variable ends
+    }
+}

@@ -1,0 +1,77 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Objects.Common.Collections;
+using JalveVel.Edge.Objects.Enums;
+using JalveVel.Edge.Drawing;
+using JalveVel.Edge.Objects;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Event script that fires when OST crosses above the lower band LZ.
+	/// </summary>
+	[UserCategoryAttribute("HK")]
+	public class HK_Coppock_Curve_XALZ : FormulaBase
+	{
+		public double ALENGTH;
+		public double LB1;
+		public double LB2;
+		public double LENGTH;
+		
+		public HK_Coppock_Curve_XALZ()
+		{
+			AddParam("ALength", "5", "2", "100", "", FormulaParamType.Integer);
+			AddParam("LB1", "5", "2", "100", "", FormulaParamType.Integer);
+			AddParam("LB2", "34", "3", "100", "", FormulaParamType.Integer);
+			AddParam("Length", "13", "4", "100", "", FormulaParamType.Integer);
+		}
+
+		public override string LongName
+		{
+			get
+			{
+				return "Event";
+			}
+		}
+
+		public override string Description
+		{
+			get
+			{
+				return "";
+			}
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			FormulaData PRC = (H + L) / 2;
+			PRC.Name = "Price";
+			FormulaData A = (PRC - REF(PRC, LB1)) / REF(PRC, LB1);
+			A.Name = "A";
+			FormulaData B = (PRC - REF(PRC, LB2)) / REF(PRC, LB2);
+			B.Name = "B";
+			FormulaData OST = WMA(A + B, LENGTH);
+			OST.Name = "OST";
+			OST.SetAttrs("ColorStick");
+			FormulaData OSTAvg = MA(OST, ALENGTH);
+			OSTAvg.Name = "OSTAvg";
+			OSTAvg.SetAttrs("ColorBlue");
+			// UZ is computed but not returned; only the crossing series is output.
+			FormulaData UZ = MA(OST, 34) + 1.3185 * STD(OST, 34);
+			UZ.Name = "UZ";
+			UZ.SetAttrs("ColorViolet");
+			FormulaData LZ = MA(OST, 34) - 1.3185 * STD(OST, 34);
+			LZ.Name = "LZ";
+			LZ.SetAttrs("ColorViolet");
+			// CROSS takes the rising series first, so swapping the arguments gives the opposite
+			// crossing direction.
+			FormulaData Event = CROSS(OST, LZ);
+			Event.Name = "Event";
+			return new FormulaPackage(new FormulaData[] {
+			Event}, "");
+		}
+	}
+}

@@ -1,0 +1,79 @@
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Factor;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Const;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Cycles_3_5_8_13_21_34_55_89_144_233_BearFall_XB0 : FormulaBase
+	{
+		//construction method.
+		public HK_Cycles_3_5_8_13_21_34_55_89_144_233_BearFall_XB0()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			// Raw stochastic: close's place in the 3-bar high-low range, 0..1, smoothed by a 3-bar
+			// EMA. Longer windows follow the same pattern.
+			FormulaData P0 =EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)),3); P0.Name="P0";
+			FormulaData P1 =EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3); P1.Name="P1";
+			FormulaData P2 =EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3); P2.Name="P2";
+			FormulaData P3 =EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3); P3.Name="P3";
+			FormulaData P4 =EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3); P4.Name="P4";
+			FormulaData P5 =EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3); P5.Name="P5";
+			FormulaData P6 =EMA((C-LLV(L,55))/(HHV(H,55)-LLV(L,55)),3); P6.Name="P6";
+			FormulaData P7 =EMA((C-LLV(L,89))/(HHV(H,89)-LLV(L,89)),3); P7.Name="P7";
+			FormulaData P8 =EMA((C-LLV(L,144))/(HHV(H,144)-LLV(L,144)),3); P8.Name="P8";
+			FormulaData P9 =EMA((C-LLV(L,233))/(HHV(H,233)-LLV(L,233)),3); P9.Name="P9";
+			// A second stochastic pass over each P keeps A in 0..1. The 233-bar pair needs about
+			// 466 bars of history to fill.
+			FormulaData A0 =EMA((P0-LLV(P0,3))/(HHV(P0,3)-LLV(P0,3)),3); A0.Name="A0";
+			FormulaData A1 =EMA((P1-LLV(P1,5))/(HHV(P1,5)-LLV(P1,5)),3); A1.Name="A1";
+			FormulaData A2 =EMA((P2-LLV(P2,8))/(HHV(P2,8)-LLV(P2,8)),3); A2.Name="A2";
+			FormulaData A3 =EMA((P3-LLV(P3,13))/(HHV(P3,13)-LLV(P3,13)),3); A3.Name="A3";
+			FormulaData A4 =EMA((P4-LLV(P4,21))/(HHV(P4,21)-LLV(P4,21)),3); A4.Name="A4";
+			FormulaData A5 =EMA((P5-LLV(P5,34))/(HHV(P5,34)-LLV(P5,34)),3); A5.Name="A5";
+			FormulaData A6 =EMA((P6-LLV(P6,55))/(HHV(P6,55)-LLV(P6,55)),3); A6.Name="A6";
+			FormulaData A7 =EMA((P7-LLV(P7,89))/(HHV(P7,89)-LLV(P7,89)),3); A7.Name="A7";
+			FormulaData A8 =EMA((P8-LLV(P8,144))/(HHV(P8,144)-LLV(P8,144)),3); A8.Name="A8";
+			FormulaData A9 =EMA((P9-LLV(P9,233))/(HHV(P9,233)-LLV(P9,233)),3); A9.Name="A9";
+			// Weights 1..10 total 55, so the blend stays 0..1 before the *100 scaling. For
+			// example, all A at 0.7 gives 70.
+			FormulaData OST =MA(MA((A0+A1*2+A2*3+A3*4+A4*5+A5*6+A6*7+A7*8+A8*9+A9*10)/55,2),2)*100; OST.Name="OST";
+			// Strict comparisons in Con3 and Con4 mean an unchanged OST sets none of the four
+			// state flags.
+			FormulaData Con1 =OST>=50; Con1.Name="Con1";
+			FormulaData Con2 =OST<50; Con2.Name="Con2";
+			FormulaData Con3 =OST>REF(OST,1); Con3.Name="Con3";
+			FormulaData Con4 =OST<REF(OST,1); Con4.Name="Con4";
+			FormulaData BullRise =IF((Con1)&(Con3),1,0); BullRise.Name="BullRise"; BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall =IF((Con1)&(Con4),1,0); BullFall.Name="BullFall"; BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall =IF((Con2)&(Con4),1,0); BearFall.Name="BearFall"; BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise =IF((Con2)&(Con3),1,0); BearRise.Name="BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			FormulaData Signal =MA(OST,2); Signal.Name="Signal"; Signal.SetAttrs("width2,ColorBlue");
+			FormulaData UZ =MA(OST,34)+1.3185*STD(OST,34); UZ.Name="UZ"; UZ.SetAttrs("width2,ColorViolet");
+			FormulaData LZ =MA(OST,34)-1.3185*STD(OST,34); LZ.Name="LZ"; LZ.SetAttrs("width2,ColorViolet");
+			// Fires on the first BearFall bar only when the previous bar was BullFall or BullRise,
+			// that is OST >= 50 and moving. A previous bar at or above 50 with unchanged OST does
+			// not qualify.
+			FormulaData Event =CROSS(BearFall,0.5)&(REF(BullFall,1)>0|REF(BullRise,1)>0); Event.Name="Event";
+			return new FormulaPackage(new FormulaData[]{
+				Event
+			}, "");
+		}
+
+		public override string LongName
+        {
+            get { return "Event" ; } 
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+	[UserCategoryAttribute("HK")]	
+	public class HK_Cycles_3_5_8_13_21_34_55_89_144_LANDANIX : FormulaBase
+	{
+		public HK_Cycles_3_5_8_13_21_34_55_89_144_LANDANIX()
+		{}
+		
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			
+			// Each P is a 3-bar EMA of a stochastic: where the close sits in the high-low range of
+			// its Fibonacci window, from 0 at the low to 1 at the high.
+			FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
+			FormulaData P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P1.Name = "P1";
+			FormulaData P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P2.Name = "P2";
+			FormulaData P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P3.Name = "P3";
+			FormulaData P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P4.Name = "P4";
+			FormulaData P5 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P5.Name = "P5";
+			FormulaData P6 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P6.Name = "P6";
+			FormulaData P7 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3); P7.Name = "P7";
+			FormulaData P8 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3); P8.Name = "P8";
+			
+			// Each A applies a stochastic to its own P over the same window, so each A also runs
+			// from 0 to 1.
+			FormulaData A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
+			FormulaData A1 = EMA((P1 - LLV(P1, 5)) / (HHV(P1, 5) - LLV(P1, 5)), 3); A1.Name = "A1";
+			FormulaData A2 = EMA((P2 - LLV(P2, 8)) / (HHV(P2, 8) - LLV(P2, 8)), 3); A2.Name = "A2";
+			FormulaData A3 = EMA((P3 - LLV(P3, 13)) / (HHV(P3, 13) - LLV(P3, 13)), 3); A3.Name = "A3";
+			FormulaData A4 = EMA((P4 - LLV(P4, 21)) / (HHV(P4, 21) - LLV(P4, 21)), 3); A4.Name = "A4";
+			FormulaData A5 = EMA((P5 - LLV(P5, 34)) / (HHV(P5, 34) - LLV(P5, 34)), 3); A5.Name = "A5";
+			FormulaData A6 = EMA((P6 - LLV(P6, 55)) / (HHV(P6, 55) - LLV(P6, 55)), 3); A6.Name = "A6";
+			FormulaData A7 = EMA((P7 - LLV(P7, 89)) / (HHV(P7, 89) - LLV(P7, 89)), 3); A7.Name = "A7";
+			FormulaData A8 = EMA((P8 - LLV(P8, 144)) / (HHV(P8, 144) - LLV(P8, 144)), 3); A8.Name = "A8";
+			
+			// The weights 1 to 9 sum to 45, so dividing by 45 keeps the blend between 0 and 1. The
+			// longer windows count more. If every A is 1, the blend is 45/45 = 1 and OST is 100.
+			FormulaData OST = MA(MA((A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5 + A5 * 6 + A6 * 7 + A7 * 8 + A8 * 9) / 45, 2), 2) * 100; OST.Name = "OST";
+			
+			// Con1 and Con2 split at the midline 50. Exactly one of them is true on any bar.
+			FormulaData Con1 = OST >= 50; Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50; Con2.Name = "Con2";
+			// A bar where OST equals the previous bar meets neither Con3 nor Con4, so all four
+			// shaded series rest at 50 there.
+			FormulaData Con3 = OST > REF(OST, 1); Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST, 1); Con4.Name = "Con4";
+			
+			// Off-phase bars are pinned to 50, so each shade fills only between the midline and
+			// OST.
+			FormulaData BullRise = IF(Con1 & Con3, OST, 50); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall = IF(Con1 & Con4, OST, 50); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall = IF(Con2 & Con4, OST, 50); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise = IF(Con2 & Con3, OST, 50); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			
+			FormulaData Signal = MA(OST, 2); Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+			
+			// The bands sit 1.3185 standard deviations from the 34-bar mean of OST. With mean 50
+			// and deviation 10, UZ is about 63.2 and LZ about 36.8.
+			FormulaData UZ = MA(OST, 34) + 1.3185 * STD(OST, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+			FormulaData LZ = MA(OST, 34) - 1.3185 * STD(OST, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+			
+			// This is true only on the bar where OST moves from below Signal to above it.
+			FormulaData Event = CROSS(OST, Signal); Event.Name = "Event";
+			
+			return new FormulaPackage(new FormulaData[] { Event }, "");
+		}
+		
+		public override string LongName
+		{ get { return "Event"; } }
+		public override string Description
+		{ get { return ""; } }
+	}	
+}

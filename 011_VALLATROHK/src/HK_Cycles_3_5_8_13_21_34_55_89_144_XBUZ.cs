@@ -1,0 +1,118 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// 资金流动原理
+	///主增短减副
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Cycles_3_5_8_13_21_34_55_89_144_XBUZ : FormulaBase
+	{
+		public HK_Cycles_3_5_8_13_21_34_55_89_144_XBUZ()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			base.DataProvider = DP;
+
+			// Each P is a 0..1 stochastic of the close within the high/low range of the last N
+			// bars, smoothed by a 3-bar EMA. A flat range (high equals low over N bars) divides by
+			// zero.
+			var P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			P0.Name = "P0";
+
+			var P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+			P1.Name = "P1";
+
+			var P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+			P2.Name = "P2";
+
+			var P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+			P3.Name = "P3";
+
+			var P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+			P4.Name = "P4";
+
+			var P5 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3);
+			P5.Name = "P5";
+
+			var P6 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+			P6.Name = "P6";
+
+			var P7 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3);
+			P7.Name = "P7";
+
+			var P8 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3);
+			P8.Name = "P8";
+
+
+			// Each A re-applies the same stochastic to its P over the same length, so A also stays
+			// in 0..1. A flat P over the window gives a zero divisor.
+			var A0 = EMA((P0 - LLV(P0, 3))     / (HHV(P0, 3)     - LLV(P0, 3)), 3);
+			A0.Name = "A0";
+
+			var A1 = EMA((P1 - LLV(P1, 5))     / (HHV(P1, 5)     - LLV(P1, 5)), 3);
+			A1.Name = "A1";
+
+			var A2 = EMA((P2 - LLV(P2, 8))     / (HHV(P2, 8)     - LLV(P2, 8)), 3);
+			A2.Name = "A2";
+
+			var A3 = EMA((P3 - LLV(P3, 13))    / (HHV(P3, 13)    - LLV(P3, 13)), 3);
+			A3.Name = "A3";
+
+			var A4 = EMA((P4 - LLV(P4, 21))    / (HHV(P4, 21)    - LLV(P4, 21)), 3);
+			A4.Name = "A4";
+
+			var A5 = EMA((P5 - LLV(P5, 34))    / (HHV(P5, 34)    - LLV(P5, 34)), 3);
+			A5.Name = "A5";
+
+			var A6 = EMA((P6 - LLV(P6, 55))    / (HHV(P6, 55)    - LLV(P6, 55)), 3);
+			A6.Name = "A6";
+
+			var A7 = EMA((P7 - LLV(P7, 89))    / (HHV(P7, 89)    - LLV(P7, 89)), 3);
+			A7.Name = "A7";
+
+			var A8 = EMA((P8 - LLV(P8, 144))   / (HHV(P8, 144)   - LLV(P8, 144)), 3);
+			A8.Name = "A8";
+
+			// The weights 1 through 9 sum to 45, so dividing by 45 keeps the blend in 0..1. Longer
+			// cycles weigh more, and A8 counts nine times as much as A0. Scaling by 100 puts OST
+			// on 0..100 with 50 as the midline.
+			var OST = MA(MA((A0 + 2 * A1 + 3 * A2 + 4 * A3 + 5 * A4 + 6 * A5 + 7 * A6 + 8 * A7 + 9 * A8) / 45, 2), 2) * 100;
+			OST.Name = "OST";
+
+			// Con1 and Con2 split OST at 50 with no gap. A bar equal to its previous value meets
+			// neither Con3 nor Con4, so no phase series marks it.
+			FormulaData Con1 = OST >= 50; Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50; Con2.Name = "Con2";
+			FormulaData Con3 = OST > REF(OST, 1); Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST, 1); Con4.Name = "Con4";
+
+			// The phase series show OST during their phase and sit at 50 otherwise. The midline
+			// then plots as a flat baseline.
+			var BullRise = IF(Con1 & Con3, OST, 50); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+			var BullFall = IF(Con1 & Con4, OST, 50); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+			var BearFall = IF(Con2 & Con4, OST, 50); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+			var BearRise = IF(Con2 & Con3, OST, 50); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			var Signal = MA(OST, 2); Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+			// The bands are a 34-bar mean plus or minus 1.3185 standard deviations of OST. For
+			// example, a mean of 40 with a deviation of 10 gives UZ 53.185 and LZ 26.815.
+			var UZ = MA(OST, 34) + 1.3185 * STD(OST, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+			var LZ = MA(OST, 34) - 1.3185 * STD(OST, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+
+			// The event fires on the bar where UZ moves above OST. This is the only output, and
+			// the other series are never returned.
+			var Event = CROSS(UZ, OST);           Event.Name = "Event";
+
+			return new FormulaPackage( new[] {Event }, "");
+		}
+
+		public override string LongName => "Event";
+
+		public override string Description => "";
+	}
+}

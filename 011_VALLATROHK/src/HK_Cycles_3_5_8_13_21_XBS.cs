@@ -1,0 +1,66 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.AssortedFunctions;
+using System.Runtime.CompilerServices;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// 多空线
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Cycles_3_5_8_13_21_XBS : FormulaBase
+	{
+		/// <summary>
+		/// Weights 1 to 5 sum to 15, so with each A in 0..1 the blend stays in 0..1 and OST in
+		/// 0..100; e.g. all A at 0.6 gives 60.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			//--------------------------
+			FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
+			FormulaData P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P1.Name = "P1";
+			FormulaData P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P2.Name = "P2";
+			FormulaData P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P3.Name = "P3";
+			FormulaData P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P4.Name = "P4";
+			// Each A rescales its P against the P range over the same lookback, then smooths with
+			// a 3-bar EMA.
+			FormulaData A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
+			FormulaData A1 = EMA((P1 - LLV(P1, 5)) / (HHV(P1, 5) - LLV(P1, 5)), 3); A1.Name = "A1";
+			FormulaData A2 = EMA((P2 - LLV(P2, 8)) / (HHV(P2, 8) - LLV(P2, 8)), 3); A2.Name = "A2";
+			FormulaData A3 = EMA((P3 - LLV(P3, 13)) / (HHV(P3, 13) - LLV(P3, 13)), 3); A3.Name = "A3";
+			FormulaData A4 = EMA((P4 - LLV(P4, 21)) / (HHV(P4, 21) - LLV(P4, 21)), 3); A4.Name = "A4";
+			FormulaData OST = MA(MA((A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5) / 15, 2), 2) * 100; OST.Name = "OST";
+			FormulaData Con1 = OST >= 50; Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50; Con2.Name = "Con2";
+			FormulaData Con3 = OST > REF(OST, 1); Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST, 1); Con4.Name = "Con4";
+			// A bar where OST equals its previous value meets neither Con3 nor Con4, so all four
+			// phase lines sit at 50 there.
+			FormulaData BullRise = IF(Con1 & Con3, OST, 50); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall = IF(Con1 & Con4, OST, 50); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall = IF(Con2 & Con4, OST, 50); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise = IF(Con2 & Con3, OST, 50); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			FormulaData Signal = MA(OST, 2); Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+			// Both bands use the same 34-bar window, so they stay symmetric about the 34-bar mean
+			// of OST.
+			FormulaData UZ = MA(OST, 34) + 1.3185 * STD(OST, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+			FormulaData LZ = MA(OST, 34) - 1.3185 * STD(OST, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+			// Signal is a 2-bar average of OST, so it lags; the event marks the bar where it
+			// crosses above OST.
+			FormulaData Event = CROSS(Signal, OST); Event.Name = "Event";
+			//--------------------------
+			return new FormulaPackage(new FormulaData[] { Event }, "");
+		}
+		/// <summary>
+		/// 公式名
+		/// </summary>
+		public override string LongName { get { return "Event"; } }
+		/// <summary>
+		/// 公式描述
+		/// </summary>
+		public override string Description { get { return ""; } }
+	}
+}

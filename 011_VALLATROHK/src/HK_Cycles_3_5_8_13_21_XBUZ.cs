@@ -1,0 +1,65 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.AssortedFunctions;
+using System.Runtime.CompilerServices;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// 多空线
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Cycles_3_5_8_13_21_XBUZ : FormulaBase
+	{
+		/// <summary>
+		/// Same OST, phase lines and bands as the 3/5/8/13/21 cycle set; only the Event condition
+		/// differs.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			//--------------------------
+			FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
+			FormulaData P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P1.Name = "P1";
+			FormulaData P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P2.Name = "P2";
+			FormulaData P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P3.Name = "P3";
+			FormulaData P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P4.Name = "P4";
+			FormulaData A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
+			FormulaData A1 = EMA((P1 - LLV(P1, 5)) / (HHV(P1, 5) - LLV(P1, 5)), 3); A1.Name = "A1";
+			FormulaData A2 = EMA((P2 - LLV(P2, 8)) / (HHV(P2, 8) - LLV(P2, 8)), 3); A2.Name = "A2";
+			FormulaData A3 = EMA((P3 - LLV(P3, 13)) / (HHV(P3, 13) - LLV(P3, 13)), 3); A3.Name = "A3";
+			FormulaData A4 = EMA((P4 - LLV(P4, 21)) / (HHV(P4, 21) - LLV(P4, 21)), 3); A4.Name = "A4";
+			// Double 2-bar smoothing, then scaling by 100, puts OST on a 0 to 100 scale with 50 as
+			// the bull/bear divider used by Con1 and Con2.
+			FormulaData OST = MA(MA((A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5) / 15, 2), 2) * 100; OST.Name = "OST";
+			// Con1 and Con2 split every bar exactly once; the 50 boundary goes to the bull side.
+			FormulaData Con1 = OST >= 50; Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50; Con2.Name = "Con2";
+			FormulaData Con3 = OST > REF(OST, 1); Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST, 1); Con4.Name = "Con4";
+			FormulaData BullRise = IF(Con1 & Con3, OST, 50); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall = IF(Con1 & Con4, OST, 50); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall = IF(Con2 & Con4, OST, 50); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise = IF(Con2 & Con3, OST, 50); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			FormulaData Signal = MA(OST, 2); Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+			// The band sits 1.3185 standard deviations above the 34-bar mean of OST; e.g. mean 50
+			// and deviation 10 give about 63.2.
+			FormulaData UZ = MA(OST, 34) + 1.3185 * STD(OST, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+			FormulaData LZ = MA(OST, 34) - 1.3185 * STD(OST, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+			// The event marks the bar where the upper band crosses above OST, and only that bar,
+			// not each bar it stays above.
+			FormulaData Event = CROSS(UZ, OST); Event.Name = "Event";
+			//--------------------------
+			return new FormulaPackage(new FormulaData[] { Event }, "");
+		}
+		/// <summary>
+		/// 公式名
+		/// </summary>
+		public override string LongName { get { return "Event"; } }
+		/// <summary>
+		/// 公式描述
+		/// </summary>
+		public override string Description { get { return ""; } }
+	}
+}

@@ -1,0 +1,64 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.DataProvider.OHLCV;
+using System.Windows.Forms;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Like the BearFall screen, but it fires only when the previous bar was at or above 50 and
+    /// moving.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Cycles_3_6_18_36_72_BearFall_XB0 : FormulaBase
+    {
+        public HK_Cycles_3_6_18_36_72_BearFall_XB0() { }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3); P4.Name = "P4";
+
+            // A-lines rescale each P by its own high-low window, 3 to 72 bars. The longest cycle
+            // needs about 144 bars before it is defined.
+            FormulaData A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
+            FormulaData A1 = EMA((P1 - LLV(P1, 6)) / (HHV(P1, 6) - LLV(P1, 6)), 3); A1.Name = "A1";
+            FormulaData A2 = EMA((P2 - LLV(P2, 18)) / (HHV(P2, 18) - LLV(P2, 18)), 3); A2.Name = "A2";
+            FormulaData A3 = EMA((P3 - LLV(P3, 36)) / (HHV(P3, 36) - LLV(P3, 36)), 3); A3.Name = "A3";
+            FormulaData A4 = EMA((P4 - LLV(P4, 72)) / (HHV(P4, 72) - LLV(P4, 72)), 3); A4.Name = "A4";
+            // With all A values at 1 the result is 100, and with all at 0 it is 0, so 50 is the
+            // midline.
+            FormulaData OST = MA(MA((A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5) / 15, 2), 2) * 100; OST.Name = "OST";
+
+            FormulaData Con1 = OST >= 50; Con1.Name = "Con1";
+            FormulaData Con2 = OST < 50; Con2.Name = "Con2";
+            FormulaData Con3 = OST > REF(OST, 1); Con3.Name = "Con3";
+            FormulaData Con4 = OST < REF(OST, 1); Con4.Name = "Con4";
+
+            FormulaData BullRise = IF(Con1 & Con3, 1, 0); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+            FormulaData BullFall = IF(Con1 & Con4, 1, 0); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+            FormulaData BearFall = IF(Con2 & Con4, 1, 0); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+            FormulaData BearRise = IF(Con2 & Con3, 1, 0); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+
+            // Signal, UZ and LZ are computed but not returned. The 1.3185 multiplier sets the band
+            // width at 34 bars.
+            FormulaData Signal = MA(OST, 2); Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+            FormulaData UZ = MA(OST, 34) + 1.3185 * STD(OST, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+            FormulaData LZ = MA(OST, 34) - 1.3185 * STD(OST, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+
+            // Requires BullFall or BullRise on the prior bar, so OST dropped from at least 50 to
+            // below 50 in one step while falling.
+            FormulaData Event = CROSS(BearFall, 0.5) & (REF(BullFall, 1) > 0 | REF(BullRise, 1) > 0); Event.Name = "Event";
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return @""; } }
+    }
+}

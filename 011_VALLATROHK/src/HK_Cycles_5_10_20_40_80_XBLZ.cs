@@ -1,0 +1,99 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    [UserCategoryAttribute("HK")]
+    public class HK_Cycles_5_10_20_40_80_XBLZ : FormulaBase
+    {
+        public HK_Cycles_5_10_20_40_80_XBLZ()
+        {
+        }
+
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            this.DataProvider = DP;
+            // Stochastic position of the close in the last 5 bars, in 0..1, smoothed by a 3-bar
+            // EMA; a flat range gives a zero divisor.
+            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            P0.Name = "P0";
+
+            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+            P1.Name = "P1";
+
+            FormulaData P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+            P2.Name = "P2";
+
+            FormulaData P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3);
+            P3.Name = "P3";
+
+            FormulaData P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3);
+            P4.Name = "P4";
+
+            // Stochastic of the smoothed stochastic itself over the same length, so A0..A4 also
+            // stay in 0..1.
+            FormulaData A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3);
+            A0.Name = "A0";
+
+            FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3);
+            A1.Name = "A1";
+
+            FormulaData A2 = EMA((P2 - LLV(P2, 20)) / (HHV(P2, 20) - LLV(P2, 20)), 3);
+            A2.Name = "A2";
+
+            FormulaData A3 = EMA((P3 - LLV(P3, 40)) / (HHV(P3, 40) - LLV(P3, 40)), 3);
+            A3.Name = "A3";
+
+            FormulaData A4 = EMA((P4 - LLV(P4, 80)) / (HHV(P4, 80) - LLV(P4, 80)), 3);
+            A4.Name = "A4";
+
+            // Weights 1..5 sum to 15, so the blend stays in 0..1 before scaling to 0..100; longer
+            // cycles count more. All ones give 15/15*100 = 100.
+            FormulaData osT = MA(MA((A0 + A1 * (FormulaData)2 + A2 * (FormulaData)3 + A3 * (FormulaData)4 + A4 * (FormulaData)5) / (FormulaData)15, 2), 2) * (FormulaData)100;
+            osT.Name = "OST";
+
+            FormulaData Con1 = osT >= (FormulaData)50;
+            Con1.Name = "Con1";
+
+            FormulaData Con2 = osT < (FormulaData)50;
+            Con2.Name = "Con2";
+
+            FormulaData Con3 = osT > REF(osT, 1);
+            Con3.Name = "Con3";
+
+            FormulaData Con4 = osT < REF(osT, 1);
+            Con4.Name = "Con4";
+
+            // These four colour series are named but not returned, so they do not affect the
+            // event.
+            FormulaData BullRise = IF(Con1 & Con3, osT, 50); BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+            FormulaData BullFall = IF(Con1 & Con4, osT, 50); BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+            FormulaData BearFall = IF(Con2 & Con4, osT, 50); BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+            FormulaData BearRise = IF(Con2 & Con3, osT, 50); BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+
+            FormulaData signal = MA(osT, 2); signal.Name = "Signal"; signal.SetAttrs("width2,ColorBlue");
+            FormulaData UZ = MA(osT, 34) + (FormulaData)1.3185 * STD(osT, 34); UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+            // Band is the 34-bar mean minus 1.3185 standard deviations; with mean 50 and deviation
+            // 10 it sits near 36.8.
+            FormulaData LZ = MA(osT, 34) - (FormulaData)1.3185 * STD(osT, 34); LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+
+            // CROSS(LZ, osT) is true when LZ moves above osT, that is when osT falls through the
+            // lower band.
+            FormulaData ev = CROSS(LZ, osT);
+            ev.Name = "Event";
+
+            return new FormulaPackage(new FormulaData[] { ev }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return @""; }
+        }
+    }
+
+}

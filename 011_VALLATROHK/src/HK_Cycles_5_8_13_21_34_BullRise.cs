@@ -1,0 +1,106 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+	/// <summary>
+	/// Scan formula that fires only on the bar where OST, at or above 50, starts rising after not
+	/// doing so on the prior bar.
+	/// </summary>
+	[UserCategoryAttribute(@"HK")]
+	public class HK_Cycles_5_8_13_21_34_BullRise : FormulaBase {
+		public HK_Cycles_5_8_13_21_34_BullRise() {}
+
+		public override FormulaPackage Run(IDataProvider DP) {
+			DataProvider = DP;
+			// Each P line places the close within its cycle's high-low range; the cycles 5, 8, 13,
+			// 21 and 34 match the class name.
+			FormulaData P0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3);
+                        P0.Name="P0";
+
+			FormulaData P1 = EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3);
+                        P1.Name="P1";
+
+			FormulaData P2 = EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3);
+                        P2.Name="P2";
+
+			FormulaData P3 = EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);
+                        P3.Name="P3";
+
+			FormulaData P4 = EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3);
+                        P4.Name="P4";
+
+			// Each A line restochastics its P series over the same cycle length, so P and A
+			// windows must change together.
+			FormulaData A0 = EMA((P0-LLV(P0,5))/(HHV(P0,5)-LLV(P0,5)),3);
+                        A0.Name="A0";
+
+			FormulaData A1 = EMA((P1-LLV(P1,8))/(HHV(P1,8)-LLV(P1,8)),3);
+                        A1.Name="A1";
+
+			FormulaData A2 = EMA((P2-LLV(P2,13))/(HHV(P2,13)-LLV(P2,13)),3);
+                        A2.Name="A2";
+
+			FormulaData A3 = EMA((P3-LLV(P3,21))/(HHV(P3,21)-LLV(P3,21)),3);
+                        A3.Name="A3";
+
+			FormulaData A4 = EMA((P4-LLV(P4,34))/(HHV(P4,34)-LLV(P4,34)),3);
+                        A4.Name="A4";
+
+			// Two 2-bar averages in a row smooth the blend; for example, A values all 0.6 give OST
+			// of 60.
+			FormulaData OST = MA(MA((A0+A1*2.0+A2*3.0+A3*4.0+A4*5.0)/15.0,2),2)*100;
+                        OST.Name="OST";
+
+			FormulaData Con1 = OST>=50;
+                        Con1.Name = "Con1";
+
+			FormulaData Con2 = OST<50;
+                        Con2.Name = "Con2";
+
+			// Strict comparison against the prior bar, so equal values count as neither rising nor
+			// falling.
+			FormulaData Con3 = OST>REF(OST,1);
+                        Con3.Name = "Con3";
+
+			FormulaData Con4 = OST<REF(OST,1);
+                        Con4.Name = "Con4";
+
+			FormulaData BullRise = IF(Con1&Con3,1,0);
+                        BullRise.Name = "BullRise"; BullRise.SetAttrs("ColorLime");
+
+			FormulaData BullFall = IF(Con1&Con4,1,0);
+                        BullFall.Name = "BullFall"; BullFall.SetAttrs("ColorGreen");
+
+			FormulaData BearFall = IF(Con2&Con4,1,0);
+                        BearFall.Name = "BearFall"; BearFall.SetAttrs("ColorRed");
+
+			FormulaData BearRise = IF(Con2&Con3,1,0);
+                        BearRise.Name = "BearRise"; BearRise.SetAttrs("ColorDarkRed");
+
+			FormulaData Signal = MA(OST,2);
+                        Signal.Name = "Signal"; Signal.SetAttrs("width2,ColorBlue");
+
+			FormulaData UZ = MA(OST,34)+1.3185*STD(OST,34);
+                        UZ.Name = "UZ"; UZ.SetAttrs("width2,ColorViolet");
+
+			FormulaData LZ = MA(OST,34)-1.3185*STD(OST,34);
+                        LZ.Name = "LZ"; LZ.SetAttrs("width2,ColorViolet");
+
+			// BullRise is 0 or 1, so crossing 0.5 marks exactly the bar it turns on; the event
+			// stays off while the phase continues.
+			FormulaData FML_Result = CROSS(BullRise,0.5);
+                        FML_Result.Name = "Event";
+			
+			return new FormulaPackage(new FormulaData[]{FML_Result},string.Empty);
+		}
+
+		public override string LongName {
+			get { return "Event"; }
+		}
+
+		public override string Description {
+			get { return string.Empty; }
+		}
+	}
+}

@@ -1,0 +1,141 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Oscillator that blends stochastic cycles of lengths 6, 12, 24, 48 and 96 bars.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Cycles_6_12_24_48_96 : FormulaBase
+    {
+        public HK_Cycles_6_12_24_48_96()
+        {
+        }
+
+        public override FormulaPackage Run(DataProvider.IDataProvider DP)
+        {
+            DataProvider = DP;
+            // Each P is a raw stochastic of close within its window, from 0 at the low to 1 at the
+            // high, smoothed by a 3-bar EMA.
+            FormulaData P0=EMA((C-LLV(L, 6))/(HHV(H, 6)-LLV(L, 6)), 3);
+            P0.Name="P0"; 
+            FormulaData P1=EMA((C-LLV(L, 12))/(HHV(H, 12)-LLV(L, 12)), 3);
+            P1.Name="P1"; 
+            FormulaData P2=EMA((C-LLV(L, 24))/(HHV(H, 24)-LLV(L, 24)), 3);
+            P2.Name="P2"; 
+            FormulaData P3=EMA((C-LLV(L, 48))/(HHV(H, 48)-LLV(L, 48)), 3);
+            P3.Name="P3"; 
+            FormulaData P4=EMA((C-LLV(L, 96))/(HHV(H, 96)-LLV(L, 96)), 3);
+            P4.Name="P4"; 
+            // Each A re-stochastics its P over the same window, so every A stays between 0 and 1.
+            FormulaData A0=EMA((P0-LLV(P0, 6))/(HHV(P0, 6)-LLV(P0, 6)), 3);
+            A0.Name="A0"; 
+            FormulaData A1=EMA((P1-LLV(P1, 12))/(HHV(P1, 12)-LLV(P1, 12)), 3);
+            A1.Name="A1"; 
+            FormulaData A2=EMA((P2-LLV(P2, 24))/(HHV(P2, 24)-LLV(P2, 24)), 3);
+            A2.Name="A2"; 
+            FormulaData A3=EMA((P3-LLV(P3, 48))/(HHV(P3, 48)-LLV(P3, 48)), 3);
+            A3.Name="A3"; 
+            FormulaData A4=EMA((P4-LLV(P4, 96))/(HHV(P4, 96)-LLV(P4, 96)), 3);
+            A4.Name="A4"; 
+            // The weights 1 to 5 sum to 15, so the blend stays between 0 and 1 and OST between 0
+            // and 100. Longer cycles weigh more: A4 counts five times as much as A0.
+            FormulaData OST=MA(MA((A0+A1*2+A2*3+A3*4+A4*5)/15, 2), 2)*100;
+            OST.Name="OST"; 
+            FormulaData Signal=MA(OST, 2);
+            Signal.Name="Signal";
+            Signal.SetAttrs("width2,ColorBlue"); 
+            FormulaData MaxX=MAX(new FormulaData[]{(OST), (Signal)});
+            MaxX.Name="MaxX"; 
+            FormulaData MinX=MIN(new FormulaData[]{(OST), (Signal)});
+            MinX.Name="MinX"; 
+            // Con1 and Con2 split every bar at 50, so each bar is bullish or bearish.
+            FormulaData Con1=(OST>=(50));
+            Con1.Name="Con1"; 
+            FormulaData Con2=(OST<(50));
+            Con2.Name="Con2"; 
+            // On a bar where OST equals its previous value, neither Con3 nor Con4 holds, so none
+            // of the four phase lines is drawn.
+            FormulaData Con3=(OST>REF(OST, 1));
+            Con3.Name="Con3"; 
+            FormulaData Con4=(OST<REF(OST, 1));
+            Con4.Name="Con4"; 
+            // In bull phases the line follows the lower of OST and Signal, so the fill down to 50
+            // stays below both curves.
+            FormulaData BullRise=IF((Con1 & Con3), (MinX), (double.NaN));
+            BullRise.Name="BullRise";
+            BullRise.SetAttrs("Partline,ColorLime"); 
+            FormulaData BullFall=IF((Con1 & Con4), (MinX), (double.NaN));
+            BullFall.Name="BullFall";
+            BullFall.SetAttrs("Partline,ColorGreen"); 
+            FormulaData BearFall=IF((Con2 & Con4), (MaxX), (double.NaN));
+            BearFall.Name="BearFall";
+            BearFall.SetAttrs("Partline,ColorDarkRed"); 
+            FormulaData BearRise=IF((Con2 & Con3), (MaxX), (double.NaN));
+            BearRise.Name="BearRise";
+            BearRise.SetAttrs("Partline,ColorRed"); 
+            FormulaData UZ=MA(OST, 34)+1.3185*STD(OST, 34);
+            UZ.Name="UZ";
+            UZ.SetAttrs("width2,ColorViolet"); 
+            FormulaData LZ=MA(OST, 34)-1.3185*STD(OST, 34);
+            LZ.Name="LZ";
+            LZ.SetAttrs("width2,ColorViolet"); 
+            // A condition of 1 fills on every bar; bars where BullRise is NaN leave gaps.
+            FormulaData Aa=FILLRGN((1), (BullRise), (50));
+            Aa.SetAttrs("ExtendLR,Brush#6000FF00"); 
+            FormulaData Bb=FILLRGN((1), (BullFall), (50));
+            Bb.SetAttrs("ExtendLR,Brush#60006400"); 
+            FormulaData ccc=FILLRGN((1), (BearFall), (50));
+            ccc.SetAttrs("ExtendLR,Brush#608B0000"); 
+            FormulaData dddd=FILLRGN((1), (BearRise), (50));
+            dddd.SetAttrs("ExtendLR,Brush#60FF0000"); 
+            FormulaData eeeee=FILLRGN((OST>Signal), (OST), (Signal));
+            eeeee.SetAttrs("Brush#FF0000FF"); 
+            FormulaData ffffF=FILLRGN((OST<Signal), (OST), (Signal));
+            ffffF.SetAttrs("Brush#FFFF0000"); 
+            FormulaData NF=(95);
+            NF.Name="NF";
+            NF.SetAttrs("width2,ColorBlack"); 
+            FormulaData F=(5);
+            F.Name="F";
+            F.SetAttrs("width2,ColorBlack"); 
+            // The previous bar is used, so the current OST can break above hl or below ll.
+            FormulaData hl=HHV(REF(OST, 1), 144);
+            hl.Name="hl";
+            hl.SetAttrs("Width2,ColorBlue"); 
+            FormulaData ll=LLV(REF(OST, 1), 144);
+            ll.Name="ll";
+            ll.SetAttrs("Width2,ColorBlue"); 
+            FormulaData dist=(hl-ll);
+            dist.Name="dist";
+            // With hl 80 and ll 20, dist is 60. That puts hf at 65.84, cfh at 57.08, Mid at 50,
+            // cfl at 42.92 and lf at 34.16.
+            FormulaData hf=(hl-dist*0.236);
+            hf.Name="hf";
+            FormulaData cfh=(hl-dist*0.382);
+            cfh.Name="cfh";
+            FormulaData Mid=(hl-dist*0.5);
+            Mid.Name="Mid";
+            Mid.SetAttrs("Crossdot,ColorBlack"); 
+            FormulaData cfl=(hl-dist*0.618);
+            cfl.Name="cfl";
+            FormulaData lf=(hl-dist*0.764);
+            lf.Name="lf";
+            FormulaData Aw=FILLRGN((1), (hl), (hf));
+            Aw.SetAttrs("ExtendLR,Brush#30FFA500"); 
+            FormulaData Ax=FILLRGN((1), (cfh), (cfl));
+            Ax.SetAttrs("ExtendLR,Brush#60B0C4DE"); 
+            FormulaData Ay=FILLRGN((1), (ll), (lf));
+            Ay.SetAttrs("ExtendLR,Brush#30FFA500"); 
+            
+            // OST, MaxX, MinX, the Con flags and the other levels are not in the package. They
+            // appear only through the plots and fills listed here.
+            return new FormulaPackage(new FormulaData[]{Signal, BullRise, BullFall, BearFall, BearRise, UZ, LZ, Aa, Bb, ccc, dddd, eeeee, ffffF, NF, F, hl, ll, Mid, Aw, Ax, Ay}, "");
+        }
+        #region Function Properties
+        public override string LongName=> "Cycles";
+        public override string Description=>"";
+#endregion Function Properties
+    }
+}

@@ -1,0 +1,116 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Elements;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	[UserCategory( "HK" )]
+	public class HK_Cycles_6_12_24_48_96_XBLZ : FormulaBase
+	{
+		public HK_Cycles_6_12_24_48_96_XBLZ()
+		{
+		}
+
+		#region implemented abstract members of FormulaBase
+
+		public override FormulaPackage Run( IDataProvider DP )
+		{
+			base.DataProvider = DP;
+			
+			// Each P is the close's position inside its own high-low range, smoothed over 3 bars.
+			// For example, a close of 105 with a low of 100 and a high of 110 gives 0.5. The five
+			// lookbacks double from 6 to 96.
+			FormulaData P0 = EMA( ( C - LLV( L, 6 ) ) / ( HHV( H, 6 ) - LLV( L, 6 ) ), 3 );
+			P0.Name = "P0";
+			FormulaData P1 = EMA( ( C - LLV( L, 12 ) ) / ( HHV( H, 12 ) - LLV( L, 12 ) ), 3 );
+			P1.Name = "P1";
+			FormulaData P2 = EMA( ( C - LLV( L, 24 ) ) / ( HHV( H, 24 ) - LLV( L, 24 ) ), 3 );
+			P2.Name = "P2";
+			FormulaData P3 = EMA( ( C - LLV( L, 48 ) ) / ( HHV( H, 48 ) - LLV( L, 48 ) ), 3 );
+			P3.Name = "P3";
+			FormulaData P4 = EMA( ( C - LLV( L, 96 ) ) / ( HHV( H, 96 ) - LLV( L, 96 ) ), 3 );
+			P4.Name = "P4";
+			
+			// Each A applies the same range position a second time, to its P over the same
+			// lookback, so every A lies between 0 and 1.
+			FormulaData A0 = EMA( ( P0 - LLV( P0, 6 ) ) / ( HHV( P0, 6 ) - LLV( P0, 6 ) ), 3 );
+			A0.Name = "A0";
+			FormulaData A1 = EMA( ( P1 - LLV( P1, 12 ) ) / ( HHV( P1, 12 ) - LLV( P1, 12 ) ), 3 );
+			A1.Name = "A1";
+			FormulaData A2 = EMA( ( P2 - LLV( P2, 24 ) ) / ( HHV( P2, 24 ) - LLV( P2, 24 ) ), 3 );
+			A2.Name = "A2";
+			FormulaData A3 = EMA( ( P3 - LLV( P3, 48 ) ) / ( HHV( P3, 48 ) - LLV( P3, 48 ) ), 3 );
+			A3.Name = "A3";
+			FormulaData A4 = EMA( ( P4 - LLV( P4, 96 ) ) / ( HHV( P4, 96 ) - LLV( P4, 96 ) ), 3 );
+			A4.Name = "A4";
+			
+			// The weights 1 to 5 add up to 15, so the blend stays between 0 and 1 and OST between
+			// 0 and 100. Longer cycles count more.
+			FormulaData OST = MA( MA( ( A0 + A1 * 2 + A2 * 3 + A3 * 4 + A4 * 5 ) / 15, 2 ), 2 ) * 100;
+			OST.Name = "OST";
+			
+			FormulaData Con1 = OST >= 50;
+			Con1.Name = "Con1";
+			FormulaData Con2 = OST < 50;
+			Con2.Name = "Con2";
+			FormulaData Con3 = OST > REF( OST, 1 );
+			Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF( OST, 1 );
+			Con4.Name = "Con4";
+			
+			FormulaData BullRise = IF( Con1 & Con3, OST, 50 );
+			BullRise.Name = "BullRise";
+			BullRise.SetAttrs( "ColorLime" );
+
+			FormulaData BullFall = IF( Con1 & Con4, OST, 50 );
+			BullFall.Name = "BullFall";
+			BullFall.SetAttrs( "ColorGreen" );
+
+			FormulaData BearFall = IF( Con2 & Con4, OST, 50 );
+			BearFall.Name = "BearFall";
+			BearFall.SetAttrs( "ColorRed" );
+
+			FormulaData BearRise = IF( Con2 & Con3, OST, 50 );
+			BearRise.Name = "BearRise";
+			BearRise.SetAttrs( "ColorDarkRed" );
+
+			FormulaData SINGAL = MA( OST, 2 );
+			SINGAL.Name = "Signal";
+			SINGAL.SetAttrs( "width2,ColorBlue" );
+
+			// This band is the 34-bar mean plus 1.3185 standard deviations. With a mean of 50 and
+			// a deviation of 10 it is 63.185.
+			FormulaData UZ = MA( OST, 34 ) + 1.3185 * STD( OST, 34 );
+			UZ.Name = "UZ";
+			UZ.SetAttrs( "width2,ColorViolet" );
+
+			// This band mirrors UZ below the mean. With the same numbers it is 36.815.
+			FormulaData LZ = MA( OST, 34 ) - 1.3185 * STD( OST, 34 );
+			LZ.Name = "LZ";
+			LZ.SetAttrs( "width2,ColorViolet" );
+			
+			// Only this crossing is returned. The other series feed it or are named here but are
+			// not put in the package.
+			FormulaData LZS        = CROSS( LZ, OST ); LZS.Name        = "Event";
+			
+			return new FormulaPackage( new FormulaData[] { LZS }, string.Empty );
+		}
+
+		public override string LongName {
+			get {
+				return "Event";
+			}
+		}
+
+		public override string Description {
+			get {
+				return "";
+			}
+		}
+
+		#endregion
+
+
+	}
+}

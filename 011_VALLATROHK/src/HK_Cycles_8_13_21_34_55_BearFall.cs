@@ -1,0 +1,64 @@
+using System;
+
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Emits one series, Event, which is 1 on the bar where a bear-falling phase begins: the
+    /// oscillator is under 50 and lower than on the bar before.
+    /// </summary>
+    [JalveVel.Edge.UserCategoryAttribute("HK")]
+	public class HK_Cycles_8_13_21_34_55_BearFall : FormulaBase
+	{
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+			// Each P is a stochastic of the close within its own 8 to 55 bar high-low range,
+			// smoothed by a 3-bar EMA, so it lies between 0 and 1. If the high equals the low
+			// across the whole window, the divisor is zero.
+			FormulaData P0 = EMA((C - LLV(L,8))/(HHV(H,8) - LLV(L,8)),3); P0.Name="P0";                                                                                                                       
+			FormulaData P1 = EMA((C - LLV(L,13))/(HHV(H,13) - LLV(L,13)),3); P1.Name="P1";                                                                                                                    
+			FormulaData P2 = EMA((C - LLV(L,21))/(HHV(H,21) - LLV(L,21)),3); P2.Name="P2";                                                                                                                    
+			FormulaData P3 = EMA((C - LLV(L,34))/(HHV(H,34) - LLV(L,34)),3); P3.Name="P3";                                                                                                                    
+			FormulaData P4 = EMA((C - LLV(L,55))/(HHV(H,55) - LLV(L,55)),3); P4.Name="P4";                                                                                                                    
+			// Each A applies the stochastic a second time, to P over the same window length, so
+			// every cycle is rescaled to 0 to 1 within its own recent range.
+			FormulaData A0 = EMA((P0 - LLV(P0,8))/(HHV(P0,8) - LLV(P0,8)),3); A0.Name="A0";                                                                                                                       
+			FormulaData A1 = EMA((P1 - LLV(P1,13))/(HHV(P1,13) - LLV(P1,13)),3); A1.Name="A1";                                                                                                                    
+			FormulaData A2 = EMA((P2 - LLV(P2,21))/(HHV(P2,21) - LLV(P2,21)),3); A2.Name="A2";                                                                                                                    
+			FormulaData A3 = EMA((P3 - LLV(P3,34))/(HHV(P3,34) - LLV(P3,34)),3); A3.Name="A3";                                                                                                                    
+			FormulaData A4 = EMA((P4 - LLV(P4,55))/(HHV(P4,55) - LLV(P4,55)),3); A4.Name="A4";                                                                                                                    
+			// The weights 1 to 5 add up to 15, so the mix stays between 0 and 1, and times 100 it
+			// lies between 0 and 100. For example, if every A is 0.6, OST is 60. The two 2-bar MAs
+			// add smoothing and lag.
+			FormulaData OST = MA(MA((A0 + A1*2 + A2*3 + A3*4 + A4*5)/15,2),2)*100; OST.Name="OST";                                                                                                                  
+			// At exactly 50 a bar counts as bull. A bar with no change from the bar before is
+			// neither rising nor falling, so all four phases read 0 on it.
+			FormulaData Con1 = OST>=50; Con1.Name="Con1";                                                                                                                                                     
+			FormulaData Con2 = OST<50; Con2.Name="Con2";                                                                                                                                                      
+			FormulaData Con3 = OST>REF(OST,1); Con3.Name="Con3";                                                                                                                                              
+			FormulaData Con4 = OST<REF(OST,1); Con4.Name="Con4";                                                                                                                                              
+			FormulaData BullRise = IF(Con1&Con3,1,0); BullRise.Name="BullRise"; BullRise.SetAttrs("ColorLime");                                                                                               
+			FormulaData BullFall = IF(Con1&Con4,1,0); BullFall.Name="BullFall"; BullFall.SetAttrs("ColorGreen");																											
+			FormulaData BearFall = IF(Con2&Con4,1,0); BearFall.Name="BearFall"; BearFall.SetAttrs("ColorRed");
+			FormulaData BearRise = IF(Con2&Con3,1,0); BearRise.Name="BearRise"; BearRise.SetAttrs("ColorDarkRed");
+			// Signal, UZ and LZ are computed but never packaged, so they have no effect on Event.
+			FormulaData Signal = MA(OST,2); Signal.Name="Signal"; Signal.SetAttrs("width2,ColorBlue");                                                                                                        
+			// The bands sit 1.3185 standard deviations around the 34-bar mean of OST.
+			FormulaData UZ = MA(OST,34) + 1.3185*STD(OST,34); UZ.Name="UZ"; UZ.SetAttrs("width2,ColorViolet");                                                                                                
+			FormulaData LZ = MA(OST,34) - 1.3185*STD(OST,34); LZ.Name="LZ"; LZ.SetAttrs("width2,ColorViolet");                                                                                                
+
+			// Crossing 0.5 turns the 0 or 1 phase flag into a one-bar pulse on its first bar, so a
+			// run of bear-falling bars fires only once.
+			FormulaData Event=CROSS(BearFall,0.5); Event.Name="Event";
+			
+			return new FormulaPackage(new FormulaData[] { Event}, "");
+		}
+		public override String LongName { get { return "Event"; } }
+		public override String Description { get { return ""; } }
+	}
+}

@@ -1,0 +1,425 @@
+using System;
+using JalveVel.Edge.Scripting;
+namespace VALLATRO.HK
+{
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Dev_Stop_w_5_MA_Rank_w_PointScore_XAPSL : JalveVel.Edge.Scripting.FormulaBase
+    {
+        /// <summary>
+        /// Periods for the five averages of Price; the rank conditions compare SMA1..SMA5 by
+        /// position, so N1 is treated as the fastest and N5 as the slowest.
+        /// </summary>
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+        public double N5;
+        /// <summary>
+        /// Threshold for the event; with the range -20.5 to 20.5 it sits just inside the widest
+        /// PointScore of -21 to 21, so any reachable score can be crossed.
+        /// </summary>
+        public double PSL;
+
+        public HK_Dev_Stop_w_5_MA_Rank_w_PointScore_XAPSL()
+        {
+            // Arguments are name, default, minimum and maximum; values are read back into the
+            // public fields of the same name, so field and parameter names must match.
+            AddParam("N1", "3", "0", "100", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+            AddParam("N2", "5", "0", "200", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+            AddParam("N3", "8", "0", "300", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+            AddParam("N4", "13", "0", "400", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+            AddParam("N5", "21", "0", "500", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+            // A default of 0 fires whenever the point score turns positive from zero or below.
+            AddParam("PSL", "0", "-20.5", "20.5", "", JalveVel.Edge.Scripting.FormulaParamType.Double);
+
+        }
+        public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            this.DataProvider = DP;
+
+            //*###   V A R S   ###*
+            FormulaData Price = (O + H + L + C) / 4;
+            Price.Name = "Price";
+            FormulaData SMA1 = MA(Price, N1);
+            SMA1.Name = "SMA1";
+            FormulaData SMA2 = MA(Price, N2);
+            SMA2.Name = "SMA2";
+            FormulaData SMA3 = MA(Price, N3);
+            SMA3.Name = "SMA3";
+            FormulaData SMA4 = MA(Price, N4);
+            SMA4.Name = "SMA4";
+            FormulaData SMA5 = MA(Price, N5);
+            SMA5.Name = "SMA5";
+
+            //*###   P L U S  (1 to 10)   C O N D I T I O N S   ###*
+            FormulaData Con10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);
+            Con10.Name = "P10";
+
+            FormulaData Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0);
+            Con9A.Name = "Con9A";
+            FormulaData Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9B.Name = "Con9B";
+            FormulaData Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9C.Name = "Con9C";
+            FormulaData Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0);
+            Con9D.Name = "Con9D";
+            // Alternatives within a level are summed rather than OR-ed; that is only correct while
+            // the orderings are mutually exclusive, so listing the same ordering twice would
+            // double its score.
+            FormulaData Con9 = Con9A + Con9B + Con9C + Con9D;
+            Con9.Name = "P9";
+
+            FormulaData Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8A.Name = "Con8A";
+            FormulaData Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8B.Name = "Con8B";
+            FormulaData Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0);
+            Con8C.Name = "Con8C";
+            FormulaData Con8 = Con8A + Con8B + Con8C;
+            Con8.Name = "P8";
+
+            FormulaData Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0);
+            Con7A.Name = "Con7A";
+            FormulaData Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7B.Name = "Con7B";
+            FormulaData Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7C.Name = "Con7C";
+            FormulaData Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0);
+            Con7D.Name = "Con7D";
+            FormulaData Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0);
+            Con7E.Name = "Con7E";
+            FormulaData Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0);
+            Con7F.Name = "Con7F";
+            FormulaData Con7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            Con7.Name = "P7";
+
+            FormulaData Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0);
+            Con6A.Name = "Con6A";
+            FormulaData Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6B.Name = "Con6B";
+            FormulaData Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6C.Name = "Con6C";
+            FormulaData Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0);
+            Con6D.Name = "Con6D";
+            FormulaData Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0);
+            Con6E.Name = "Con6E";
+            FormulaData Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0);
+            Con6F.Name = "Con6F";
+            FormulaData Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0);
+            Con6G.Name = "Con6G";
+            FormulaData Con6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            Con6.Name = "P6";
+
+            FormulaData Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0);
+            Con5A.Name = "Con5A";
+            FormulaData Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0);
+            Con5B.Name = "Con5B";
+            FormulaData Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0);
+            Con5C.Name = "Con5C";
+            FormulaData Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0);
+            Con5D.Name = "Con5D";
+            FormulaData Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0);
+            Con5E.Name = "Con5E";
+            FormulaData Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0);
+            Con5F.Name = "Con5F";
+            FormulaData Con5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            Con5.Name = "P5";
+
+            FormulaData Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0);
+            Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0);
+            Con4C.Name = "Con4C";
+            FormulaData Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0);
+            Con4D.Name = "Con4D";
+            FormulaData Con4 = Con4A + Con4B + Con4C + Con4D;
+            Con4.Name = "P4";
+
+            FormulaData Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3A.Name = "Con3A";
+            FormulaData Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3B.Name = "Con3B";
+            FormulaData Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0);
+            Con3C.Name = "Con3C";
+            FormulaData Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0);
+            Con3D.Name = "Con3D";
+            FormulaData Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3E.Name = "Con3E";
+            FormulaData Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0);
+            Con3F.Name = "Con3F";
+            FormulaData Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0);
+            Con3G.Name = "Con3G";
+            FormulaData Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3H.Name = "Con3H";
+            FormulaData Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0);
+            Con3I.Name = "Con3I";
+            FormulaData Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
+            Con3J.Name = "Con3J";
+            FormulaData Con3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            Con3.Name = "P3";
+
+            FormulaData Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0);
+            Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0);
+            Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2D.Name = "Con2D";
+            FormulaData Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0);
+            Con2E.Name = "Con2E";
+            FormulaData Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0);
+            Con2F.Name = "Con2F";
+            FormulaData Con2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            Con2.Name = "P2";
+
+            FormulaData Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1B.Name = "Con1B";
+            FormulaData Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0);
+            Con1C.Name = "Con1C";
+            FormulaData Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1D.Name = "Con1D";
+            FormulaData Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0);
+            Con1E.Name = "Con1E";
+            FormulaData Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1F.Name = "Con1F";
+            FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1G.Name = "Con1G";
+            FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            Con1H.Name = "Con1H";
+            FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1I.Name = "Con1I";
+            FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
+            Con1J.Name = "Con1J";
+            FormulaData Con1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            Con1.Name = "P1";
+
+            //*###   M I N U S  (-1 to -10)   C O N D I T I O N S   ###*
+            FormulaData ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0);
+            ConM1B.Name = "ConM1B";
+            FormulaData ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1C.Name = "ConM1C";
+            FormulaData ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0);
+            ConM1D.Name = "ConM1D";
+            FormulaData ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1E.Name = "ConM1E";
+            FormulaData ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1F.Name = "ConM1F";
+            FormulaData ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0);
+            ConM1G.Name = "ConM1G";
+            FormulaData ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1H.Name = "ConM1H";
+            FormulaData ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0);
+            ConM1I.Name = "ConM1I";
+            FormulaData ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1J.Name = "ConM1J";
+            FormulaData ConM1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            ConM1.Name = "M1";
+
+            FormulaData ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0);
+            ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0);
+            ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+            FormulaData ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2E.Name = "ConM2E";
+            FormulaData ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0);
+            ConM2F.Name = "ConM2F";
+            FormulaData ConM2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            ConM2.Name = "M2";
+
+            FormulaData ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0);
+            ConM3A.Name = "ConM3A";
+            FormulaData ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0);
+            ConM3B.Name = "ConM3B";
+            FormulaData ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3C.Name = "ConM3C";
+            FormulaData ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0);
+            ConM3D.Name = "ConM3D";
+            FormulaData ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3E.Name = "ConM3E";
+            FormulaData ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0);
+            ConM3F.Name = "ConM3F";
+            FormulaData ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0);
+            ConM3G.Name = "ConM3G";
+            FormulaData ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3H.Name = "ConM3H";
+            FormulaData ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0);
+            ConM3I.Name = "ConM3I";
+            FormulaData ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3J.Name = "ConM3J";
+            FormulaData ConM3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            ConM3.Name = "M3";
+
+            FormulaData ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0);
+            ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0);
+            ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4C.Name = "ConM4C";
+            FormulaData ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0);
+            ConM4D.Name = "ConM4D";
+            FormulaData ConM4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            ConM4.Name = "M4";
+
+            FormulaData ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0);
+            ConM5A.Name = "ConM5A";
+            FormulaData ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0);
+            ConM5B.Name = "ConM5B";
+            FormulaData ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0);
+            ConM5C.Name = "ConM5C";
+            FormulaData ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0);
+            ConM5D.Name = "ConM5D";
+            FormulaData ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0);
+            ConM5E.Name = "ConM5E";
+            FormulaData ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0);
+            ConM5F.Name = "ConM5F";
+            FormulaData ConM5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            ConM5.Name = "M5";
+
+            FormulaData ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0);
+            ConM6A.Name = "ConM6A";
+            FormulaData ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6B.Name = "ConM6B";
+            FormulaData ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0);
+            ConM6C.Name = "ConM6C";
+            FormulaData ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0);
+            ConM6D.Name = "ConM6D";
+            FormulaData ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
+            ConM6E.Name = "ConM6E";
+            FormulaData ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            ConM6F.Name = "ConM6F";
+            FormulaData ConM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData ConM6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
+            ConM6.Name = "M6";
+
+            FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
+            ConM7A.Name = "ConM7A";
+            FormulaData ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0);
+            ConM7B.Name = "ConM7B";
+            FormulaData ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7C.Name = "ConM7C";
+            FormulaData ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0);
+            ConM7D.Name = "ConM7D";
+            FormulaData ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0);
+            ConM7E.Name = "ConM7E";
+            FormulaData ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7F.Name = "ConM7F";
+            FormulaData ConM7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            ConM7.Name = "M7";
+
+            FormulaData ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8A.Name = "ConM8A";
+            FormulaData ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0);
+            ConM8B.Name = "ConM8B";
+            FormulaData ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8C.Name = "ConM8C";
+            FormulaData ConM8 = ConM8A + ConM8B + ConM8C;
+            ConM8.Name = "M8";
+
+            FormulaData ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9A.Name = "ConM9A";
+            FormulaData ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0);
+            ConM9B.Name = "ConM9B";
+            FormulaData ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0);
+            ConM9C.Name = "ConM9C";
+            FormulaData ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9D.Name = "ConM9D";
+            FormulaData ConM9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            ConM9.Name = "M9";
+
+            FormulaData ConM10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0);
+            ConM10.Name = "M10";
+
+            // Only the sign of Total is used further down; its magnitude is plotted but does not
+            // move the stop levels.
+            FormulaData Total = Con10 + Con9 + Con8 + Con7 + Con6 + Con5 + Con4 + Con3 + Con2 + Con1
+                + ConM10 + ConM9 + ConM8 + ConM7 + ConM6 + ConM5 + ConM4 + ConM3 + ConM2 + ConM1;
+            Total.Name = "Total";
+            // The style string is passed straight to the platform, so its exact spelling matters.
+            Total.SetAttrs("Width2,  ColorBlack");
+
+            //PS
+            FormulaData AVTR = MA(HHV(H, 2) - LLV(L, 2), 20);
+            AVTR.Name = "AVTR";
+            // Spread of the same two-bar range over 20 bars; it is at least zero, which keeps the
+            // six levels below in a fixed order.
+            FormulaData SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+            // With a positive Total each level trails below price as the 20-bar highest of high
+            // minus AVTR minus a multiple of SD; otherwise it trails above price as the 20-bar
+            // lowest of low plus AVTR plus that multiple. Val6 uses 4 SD and is the loosest level.
+            FormulaData Val6 = IF(Total > 0, HHV(H - AVTR - 4 * SD, 20), LLV(L + AVTR + 4 * SD, 20));
+            Val6.Name = "Val6";
+            Val6.SetAttrs("crossdot");
+            FormulaData Val5 = IF(Total > 0, HHV(H - AVTR - 3 * SD, 20), LLV(L + AVTR + 3 * SD, 20));
+            Val5.Name = "Val5";
+            Val5.SetAttrs("crossdot");
+            FormulaData Val4 = IF(Total > 0, HHV(H - AVTR - 2 * SD, 20), LLV(L + AVTR + 2 * SD, 20));
+            Val4.Name = "Val4";
+            Val4.SetAttrs("crossdot");
+            // Example for a long bar: a high of 100, AVTR of 2 and SD of 0.5 puts this term at
+            // 97.5, Val2 at 98 and Val1 at 98.5, before each takes the 20-bar highest.
+            FormulaData Val3 = IF(Total > 0, HHV(H - AVTR - SD, 20), LLV(L + AVTR + SD, 20));
+            Val3.Name = "Val3";
+            Val3.SetAttrs("crossdot");
+            FormulaData Val2 = IF(Total > 0, HHV(H - AVTR, 20), LLV(L + AVTR, 20));
+            Val2.Name = "Val2";
+            Val2.SetAttrs("crossdot");
+            // Val1 adds SD instead of subtracting it, so it is the tightest level: the highest
+            // stop when long and the lowest when short.
+            FormulaData Val1 = IF(Total > 0, HHV(H - AVTR + SD, 20), LLV(L + AVTR - SD, 20));
+            Val1.Name = "Val1";
+            Val1.SetAttrs("crossdot");
+            // A long bar counts a level only when the whole bar, its low, stays above it; a short
+            // bar needs its high to stay below. When Total is 0 every level scores 0, even though
+            // the Val series then take their short branch.
+            FormulaData PS1 = IF(Total > 0 & L > Val1, 6, IF(Total < 0 & H < Val1, -6, 0));
+            PS1.Name = "PS1";
+            // Tighter levels score more, from 6 for Val1 down to 1 for Val6.
+            FormulaData PS2 = IF(Total > 0 & L > Val2, 5, IF(Total < 0 & H < Val2, -5, 0));
+            PS2.Name = "PS2";
+            FormulaData PS3 = IF(Total > 0 & L > Val3, 4, IF(Total < 0 & H < Val3, -4, 0));
+            PS3.Name = "PS3";
+            FormulaData PS4 = IF(Total > 0 & L > Val4, 3, IF(Total < 0 & H < Val4, -3, 0));
+            PS4.Name = "PS4";
+            FormulaData PS5 = IF(Total > 0 & L > Val5, 2, IF(Total < 0 & H < Val5, -2, 0));
+            PS5.Name = "PS5";
+            FormulaData PS6 = IF(Total > 0 & L > Val6, 1, IF(Total < 0 & H < Val6, -1, 0));
+            PS6.Name = "PS6";
+            // Because the levels are nested, clearing one level also clears every looser one, so
+            // the score is cumulative: a low above Val3 but not Val2 gives 4+3+2+1 = 10, and
+            // clearing all six gives 21. Short bars mirror this down to -21.
+            FormulaData PointScore = PS1 + PS2 + PS3 + PS4 + PS5 + PS6;
+            PointScore.Name = "PointScore";
+
+            // True only on the bar where PointScore moves from at or below PSL to above it, not on
+            // every bar that stays above.
+            FormulaData Event = CROSSABOVE(PointScore, PSL);
+            Event.Name = "Event";
+
+            // Only the event series is returned; the averages, Total and stop levels are
+            // intermediate and are not part of the output package.
+            return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { Event }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "EventDev Stop w PointScore"; }
+        }
+
+        public override string Description
+        {
+            get { return @""; }
+        }
+    }
+}

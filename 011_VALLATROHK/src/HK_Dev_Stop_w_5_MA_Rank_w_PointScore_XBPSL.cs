@@ -1,0 +1,859 @@
+using System;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// This indicator turns the order of five averages of Price into a trend score, builds six
+    /// volatility stops on the side that score points to, and signals when the stop-based
+    /// PointScore falls below PSL.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Dev_Stop_w_5_MA_Rank_w_PointScore_XBPSL : FormulaBase
+    {
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+        public double N5;
+        public double PSL;
+        public HK_Dev_Stop_w_5_MA_Rank_w_PointScore_XBPSL()
+        {
+            // The defaults 3, 5, 8, 13 and 21 run from shortest to longest. The ranking only reads
+            // as a trend score while N1 < N2 < N3 < N4 < N5, because SMA1 above SMA5 then means
+            // short-term price is above long-term price.
+            AddParam("N1", "3", "0", "100", "", FormulaParamType.Double);
+            AddParam("N2", "5", "0", "200", "", FormulaParamType.Double);
+            AddParam("N3", "8", "0", "300", "", FormulaParamType.Double);
+            AddParam("N4", "13", "0", "400", "", FormulaParamType.Double);
+            AddParam("N5", "21", "0", "500", "", FormulaParamType.Double);
+            // PSL is the PointScore threshold for CROSSBELOW in Event. Its range of ±20.5 covers
+            // the full ±21 span that PointScore can take.
+            AddParam("PSL", "0", "-20.5", "20.5", "", FormulaParamType.Double);
+
+
+        }
+
+        #region IFormula Members
+
+        /// <summary>
+        /// All series are whole-bar vectors, and each step depends on the ones before it.
+        /// DataProvider must be set before O, H, L, C or any FormulaBase function is used.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // IMPORTANT: 
+            // Set DataProvider here.
+            // For Customized formula, you should call this line to pass your data provider object.
+            // And then you can use all of FormulaBase utility functions in your formula.
+            // Such as "MAX" "IF" function and operators +-*/ general arithmatic operations.
+            DataProvider = DP;
+
+            #region Code here
+            // Price is the mean of open, high, low and close. For example, O 10, H 12, L 9 and C
+            // 11 give 10.5. All five averages are taken of this series, not of the close.
+            FormulaData Price;
+            Price = (O + H + L + C) / 4;
+            Price.Name = "Price";
+
+            FormulaData SMA1;
+            SMA1 = MA(Price, N1);
+            SMA1.Name = "SMA1";
+
+            FormulaData SMA2;
+            SMA2 = MA(Price, N2);
+            SMA2.Name = "SMA2";
+
+            FormulaData SMA3;
+            SMA3 = MA(Price, N3);
+            SMA3.Name = "SMA3";
+
+            FormulaData SMA4;
+            SMA4 = MA(Price, N4);
+            SMA4.Name = "SMA4";
+
+            FormulaData SMA5;
+            SMA5 = MA(Price, N5);
+            SMA5.Name = "SMA5";
+            FormulaData P10;
+            // Full bullish stack: each shorter average lies above the next longer one, scoring
+            // +10. M10 is the exact reverse and scores -10.
+            P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);
+            P10.Name = "P10";
+
+
+            FormulaData Con9A;
+            Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0);
+            Con9A.Name = "Con9A";
+
+
+            FormulaData Con9B;
+            Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9B.Name = "Con9B";
+
+
+            FormulaData Con9C;
+            Con9C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 9, 0);
+            Con9C.Name = "Con9C";
+
+
+            FormulaData Con9D;
+            Con9D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 9, 0);
+            Con9D.Name = "Con9D";
+
+            // Each P and M group adds its chains. Since at most one chain holds per bar, each
+            // group is either its score or 0.
+            FormulaData P9;
+            P9 = Con9A + Con9B + Con9C + Con9D;
+            P9.Name = "P9";
+
+
+            FormulaData Con8A;
+            Con8A = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8A.Name = "Con8A";
+
+
+            FormulaData Con8B;
+            Con8B = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 8, 0);
+            Con8B.Name = "Con8B";
+
+
+            FormulaData Con8C;
+            Con8C = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5, 8, 0);
+            Con8C.Name = "Con8C";
+
+            FormulaData P8;
+            P8 = Con8A + Con8B + Con8C;
+            P8.Name = "P8";
+
+
+            FormulaData Con7A;
+            Con7A = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 7, 0);
+            Con7A.Name = "Con7A";
+
+
+            FormulaData Con7B;
+            Con7B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7B.Name = "Con7B";
+
+
+            FormulaData Con7C;
+            Con7C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 7, 0);
+            Con7C.Name = "Con7C";
+
+
+            FormulaData Con7D;
+            Con7D = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 7, 0);
+            Con7D.Name = "Con7D";
+
+
+            FormulaData Con7E;
+            Con7E = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 7, 0);
+            Con7E.Name = "Con7E";
+
+
+            FormulaData Con7F;
+            Con7F = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 7, 0);
+            Con7F.Name = "Con7F";
+            FormulaData P7;
+            P7 = Con7A + Con7B + Con7C + Con7D + Con7E + Con7F;
+            P7.Name = "P7";
+
+            FormulaData Con6A;
+            Con6A = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4, 6, 0);
+            Con6A.Name = "Con6A";
+
+
+            FormulaData Con6B;
+            Con6B = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6B.Name = "Con6B";
+
+
+            FormulaData Con6C;
+            Con6C = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4, 6, 0);
+            Con6C.Name = "Con6C";
+
+
+            FormulaData Con6D;
+            Con6D = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5, 6, 0);
+            Con6D.Name = "Con6D";
+
+
+            FormulaData Con6E;
+            Con6E = IF(SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 6, 0);
+            Con6E.Name = "Con6E";
+
+
+            FormulaData Con6F;
+            Con6F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 6, 0);
+            Con6F.Name = "Con6F";
+
+
+            FormulaData Con6G;
+            Con6G = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3, 6, 0);
+            Con6G.Name = "Con6G";
+
+            FormulaData P6;
+            P6 = Con6A + Con6B + Con6C + Con6D + Con6E + Con6F + Con6G;
+            P6.Name = "P6";
+
+
+            FormulaData Con5A;
+            Con5A = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 5, 0);
+            Con5A.Name = "Con5A";
+
+
+            FormulaData Con5B;
+            Con5B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4, 5, 0);
+            Con5B.Name = "Con5B";
+
+
+            FormulaData Con5C;
+            Con5C = IF(SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3, 5, 0);
+            Con5C.Name = "Con5C";
+
+
+            FormulaData Con5D;
+            Con5D = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5, 5, 0);
+            Con5D.Name = "Con5D";
+
+
+            FormulaData Con5E;
+            Con5E = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 5, 0);
+            Con5E.Name = "Con5E";
+
+
+            FormulaData Con5F;
+            Con5F = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 5, 0);
+            Con5F.Name = "Con5F";
+            FormulaData P5;
+            P5 = Con5A + Con5B + Con5C + Con5D + Con5E + Con5F;
+            P5.Name = "P5";
+
+
+            FormulaData Con4A;
+            Con4A = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4A.Name = "Con4A";
+
+
+            FormulaData Con4B;
+            Con4B = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 4, 0);
+            Con4B.Name = "Con4B";
+
+
+            FormulaData Con4C;
+            Con4C = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 4, 0);
+            Con4C.Name = "Con4C";
+
+
+            FormulaData Con4D;
+            Con4D = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5, 4, 0);
+            Con4D.Name = "Con4D";
+            FormulaData P4;
+            P4 = Con4A + Con4B + Con4C + Con4D;
+            P4.Name = "P4";
+
+
+            FormulaData Con3A;
+            Con3A = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3A.Name = "Con3A";
+
+
+            FormulaData Con3B;
+            Con3B = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4, 3, 0);
+            Con3B.Name = "Con3B";
+
+
+            FormulaData Con3C;
+            Con3C = IF(SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 3, 0);
+            Con3C.Name = "Con3C";
+
+
+            FormulaData Con3D;
+            Con3D = IF(SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 3, 0);
+            Con3D.Name = "Con3D";
+
+
+            FormulaData Con3E;
+            Con3E = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3E.Name = "Con3E";
+
+
+            FormulaData Con3F;
+            Con3F = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0);
+            Con3F.Name = "Con3F";
+
+
+            FormulaData Con3G;
+            Con3G = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0);
+            Con3G.Name = "Con3G";
+
+
+            FormulaData Con3H;
+            Con3H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0);
+            Con3H.Name = "Con3H";
+
+
+            FormulaData Con3I;
+            Con3I = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0);
+            Con3I.Name = "Con3I";
+
+
+            FormulaData Con3J;
+            Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
+            Con3J.Name = "Con3J";
+            FormulaData P3;
+            P3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            P3.Name = "P3";
+
+
+            FormulaData Con2A;
+            Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0);
+            Con2A.Name = "Con2A";
+
+
+            FormulaData Con2B;
+            Con2B = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2B.Name = "Con2B";
+
+
+            FormulaData Con2C;
+            Con2C = IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2, 2, 0);
+            Con2C.Name = "Con2C";
+
+
+            FormulaData Con2D;
+            Con2D = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2D.Name = "Con2D";
+
+
+            FormulaData Con2E;
+            Con2E = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 2, 0);
+            Con2E.Name = "Con2E";
+
+
+            FormulaData Con2F;
+            Con2F = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3, 2, 0);
+            Con2F.Name = "Con2F";
+            FormulaData P2;
+            P2 = Con2A + Con2B + Con2C + Con2D + Con2E + Con2F;
+            P2.Name = "P2";
+
+
+            FormulaData Con1A;
+            Con1A = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1A.Name = "Con1A";
+
+
+            FormulaData Con1B;
+            Con1B = IF(SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1B.Name = "Con1B";
+
+
+            FormulaData Con1C;
+            Con1C = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 1, 0);
+            Con1C.Name = "Con1C";
+
+
+            FormulaData Con1D;
+            Con1D = IF(SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2, 1, 0);
+            Con1D.Name = "Con1D";
+
+
+            FormulaData Con1E;
+            Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0);
+            Con1E.Name = "Con1E";
+
+
+            FormulaData Con1F;
+            Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1F.Name = "Con1F";
+
+
+            FormulaData Con1G;
+            Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1G.Name = "Con1G";
+
+
+            FormulaData Con1H;
+            Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            Con1H.Name = "Con1H";
+
+
+            FormulaData Con1I;
+            Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            Con1I.Name = "Con1I";
+
+
+            FormulaData Con1J;
+            Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
+            Con1J.Name = "Con1J";
+            FormulaData P1;
+            P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J;
+            P1.Name = "P1";
+
+
+            FormulaData ConM1A;
+            ConM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1A.Name = "ConM1A";
+
+
+            FormulaData ConM1B;
+            ConM1B = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, -1, 0);
+            ConM1B.Name = "ConM1B";
+
+
+            FormulaData ConM1C;
+            ConM1C = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -1, 0);
+            ConM1C.Name = "ConM1C";
+
+
+            FormulaData ConM1D;
+            ConM1D = IF(SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, -1, 0);
+            ConM1D.Name = "ConM1D";
+
+
+            FormulaData ConM1E;
+            ConM1E = IF(SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1E.Name = "ConM1E";
+
+
+            FormulaData ConM1F;
+            ConM1F = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1F.Name = "ConM1F";
+
+
+            FormulaData ConM1G;
+            ConM1G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -1, 0);
+            ConM1G.Name = "ConM1G";
+
+
+            FormulaData ConM1H;
+            ConM1H = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -1, 0);
+            ConM1H.Name = "ConM1H";
+
+
+            FormulaData ConM1I;
+            ConM1I = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -1, 0);
+            ConM1I.Name = "ConM1I";
+
+
+            FormulaData ConM1J;
+            ConM1J = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1J.Name = "ConM1J";
+            FormulaData M1;
+            M1 = ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F + ConM1G + ConM1H + ConM1I + ConM1J;
+            M1.Name = "M1";
+
+
+            FormulaData ConM2A;
+            ConM2A = IF(SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, -2, 0);
+            ConM2A.Name = "ConM2A";
+
+
+            FormulaData ConM2B;
+            ConM2B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -2, 0);
+            ConM2B.Name = "ConM2B";
+
+
+            FormulaData ConM2C;
+            ConM2C = IF(SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2C.Name = "ConM2C";
+
+
+            FormulaData ConM2D;
+            ConM2D = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+
+
+            FormulaData ConM2E;
+            ConM2E = IF(SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2E.Name = "ConM2E";
+
+
+            FormulaData ConM2F;
+            ConM2F = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5 & SMA5 > SMA2, -2, 0);
+            ConM2F.Name = "ConM2F";
+            FormulaData M2;
+            M2 = ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F;
+            M2.Name = "M2";
+
+
+            FormulaData ConM3A;
+            ConM3A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, -3, 0);
+            ConM3A.Name = "ConM3A";
+
+
+            FormulaData ConM3B;
+            ConM3B = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, -3, 0);
+            ConM3B.Name = "ConM3B";
+
+
+            FormulaData ConM3C;
+            ConM3C = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3C.Name = "ConM3C";
+
+
+            FormulaData ConM3D;
+            ConM3D = IF(SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -3, 0);
+            ConM3D.Name = "ConM3D";
+
+
+            FormulaData ConM3E;
+            ConM3E = IF(SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -3, 0);
+            ConM3E.Name = "ConM3E";
+
+
+            FormulaData ConM3F;
+            ConM3F = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, -3, 0);
+            ConM3F.Name = "ConM3F";
+
+
+            FormulaData ConM3G;
+            ConM3G = IF(SMA2 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -3, 0);
+            ConM3G.Name = "ConM3G";
+
+
+            FormulaData ConM3H;
+            ConM3H = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3H.Name = "ConM3H";
+
+
+            FormulaData ConM3I;
+            ConM3I = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3, -3, 0);
+            ConM3I.Name = "ConM3I";
+
+
+            FormulaData ConM3J;
+            ConM3J = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1, -3, 0);
+            ConM3J.Name = "ConM3J";
+            FormulaData M3;
+            M3 = ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F + ConM3G + ConM3H + ConM3I + ConM3J;
+            M3.Name = "M3";
+
+
+            FormulaData ConM4A;
+            ConM4A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, -4, 0);
+            ConM4A.Name = "ConM4A";
+
+
+            FormulaData ConM4B;
+            ConM4B = IF(SMA5 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, -4, 0);
+            ConM4B.Name = "ConM4B";
+
+
+            FormulaData ConM4C;
+            ConM4C = IF(SMA2 > SMA5 & SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4C.Name = "ConM4C";
+
+
+            FormulaData ConM4D;
+            ConM4D = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5 & SMA5 > SMA1, -4, 0);
+            ConM4D.Name = "ConM4D";
+            FormulaData M4;
+            M4 = ConM4A + ConM4B + ConM4C + ConM4D;
+            M4.Name = "M4";
+
+
+            FormulaData ConM5A;
+            ConM5A = IF(SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -5, 0);
+            ConM5A.Name = "ConM5A";
+
+
+            FormulaData ConM5B;
+            ConM5B = IF(SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -5, 0);
+            ConM5B.Name = "ConM5B";
+
+
+            FormulaData ConM5C;
+            ConM5C = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -5, 0);
+            ConM5C.Name = "ConM5C";
+
+
+            FormulaData ConM5D;
+            ConM5D = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -5, 0);
+            ConM5D.Name = "ConM5D";
+
+
+            FormulaData ConM5E;
+            ConM5E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -5, 0);
+            ConM5E.Name = "ConM5E";
+
+
+            FormulaData ConM5F;
+            ConM5F = IF(SMA4 > SMA2 & SMA2 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1, -5, 0);
+            ConM5F.Name = "ConM5F";
+            FormulaData M5;
+            M5 = ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F;
+            M5.Name = "M5";
+
+
+            FormulaData ConM6A;
+            ConM6A = IF(SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -6, 0);
+            ConM6A.Name = "ConM6A";
+
+
+            FormulaData ConM6B;
+            ConM6B = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6B.Name = "ConM6B";
+
+
+            FormulaData ConM6C;
+            ConM6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0);
+            ConM6C.Name = "ConM6C";
+
+
+            FormulaData ConM6D;
+            ConM6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0);
+            ConM6D.Name = "ConM6D";
+
+
+            FormulaData ConM6E;
+            ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
+            ConM6E.Name = "ConM6E";
+
+
+            FormulaData ConM6F;
+            ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            ConM6F.Name = "ConM6F";
+
+
+            FormulaData ConM6G;
+            ConM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData M6;
+            M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
+            M6.Name = "M6";
+
+
+            FormulaData ConM7A;
+            ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
+            ConM7A.Name = "ConM7A";
+
+
+            FormulaData ConM7B;
+            ConM7B = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0);
+            ConM7B.Name = "ConM7B";
+
+
+            FormulaData ConM7C;
+            ConM7C = IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7C.Name = "ConM7C";
+
+
+            FormulaData ConM7D;
+            ConM7D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -7, 0);
+            ConM7D.Name = "ConM7D";
+
+
+            FormulaData ConM7E;
+            ConM7E = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -7, 0);
+            ConM7E.Name = "ConM7E";
+
+
+            FormulaData ConM7F;
+            ConM7F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -7, 0);
+            ConM7F.Name = "ConM7F";
+            FormulaData M7;
+            M7 = ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F;
+            M7.Name = "M7";
+
+
+            FormulaData ConM8A;
+            ConM8A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8A.Name = "ConM8A";
+
+
+            FormulaData ConM8B;
+            ConM8B = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -8, 0);
+            ConM8B.Name = "ConM8B";
+
+
+            FormulaData ConM8C;
+            ConM8C = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -8, 0);
+            ConM8C.Name = "ConM8C";
+            FormulaData M8;
+            M8 = ConM8A + ConM8B + ConM8C;
+            M8.Name = "M8";
+
+
+            FormulaData ConM9A;
+            ConM9A = IF(SMA5 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9A.Name = "ConM9A";
+
+
+            FormulaData ConM9B;
+            ConM9B = IF(SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -9, 0);
+            ConM9B.Name = "ConM9B";
+
+
+            FormulaData ConM9C;
+            ConM9C = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -9, 0);
+            ConM9C.Name = "ConM9C";
+
+
+            FormulaData ConM9D;
+            ConM9D = IF(SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -9, 0);
+            ConM9D.Name = "ConM9D";
+            FormulaData M9;
+            M9 = ConM9A + ConM9B + ConM9C + ConM9D;
+            M9.Name = "M9";
+
+            // This is the mirror of P10. Reversing a chain's order is meant to negate its score,
+            // so the positive and negative groups pair up as 9 and -9, 8 and -8, and so on.
+            FormulaData M10;
+            M10 = IF(SMA5 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -10, 0);
+            M10.Name = "M10";
+
+
+            // The score rests on every one of the Con, P and M terms being 0 unless its own strict
+            // order of the five averages holds. An ordering of distinct values matches one chain
+            // at most, so on any bar Total is the score of that one ordering, from +10 to -10, not
+            // a sum of several. Where two averages are equal, no strict chain holds and Total is
+            // 0. Orders that appear in no chain also give 0.
+            FormulaData Total;
+            Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            // Total is styled for display, but it is not among the returned series.
+            Total.SetAttrs("Width2,  ColorBlack");
+
+
+            // AVTR and SD are the mean and the standard deviation of the two-bar range, the
+            // highest high minus the lowest low over the current and previous bar, each taken over
+            // 20 bars. They set the width of every Val level, so changing the 20 here shifts all
+            // six stops.
+            FormulaData AVTR;
+            // HHV and LLV over 2 bars need a prior bar. The 20-bar MA and STD also need history,
+            // so the early bars of AVTR, SD and every level built from them lack full windows.
+            AVTR = MA((HHV(H, 2) - LLV(L, 2)), 20);
+            AVTR.Name = "AVTR";
+
+
+            FormulaData SD;
+            SD = STD((HHV(H, 2) - LLV(L, 2)), 20);
+            SD.Name = "SD";
+
+
+            // The six levels differ only in how many SD are added to AVTR: Val6 uses 4 SD and Val1
+            // uses -1 SD, so Val1 sits closest to price. For example, with H = 100, AVTR = 2 and
+            // SD = 0.5 on the long side, the pre-HHV values are Val1 98.5, Val2 98, Val3 97.5,
+            // Val4 97, Val5 96.5 and Val6 96.
+            FormulaData Val6;
+            // Val6 to Val1 flip side with the sign of Total. When Total is above 0, each is the
+            // 20-bar highest of a level below the high, a long stop. Otherwise it is the 20-bar
+            // lowest of a level above the low, a short stop. Total equal to 0 falls into the short
+            // branch, but the PS terms then score 0 anyway.
+            Val6 = IF(Total > 0, HHV(H - AVTR - 4 * SD, 20), LLV(L + AVTR + 4 * SD, 20));
+            Val6.Name = "Val6";
+            Val6.SetAttrs("crossdot");
+
+
+            FormulaData Val5;
+            Val5 = IF(Total > 0, HHV(H - AVTR - 3 * SD, 20), LLV(L + AVTR + 3 * SD, 20));
+            Val5.Name = "Val5";
+            Val5.SetAttrs("crossdot");
+
+
+            FormulaData Val4;
+            Val4 = IF(Total > 0, HHV(H - AVTR - 2 * SD, 20), LLV(L + AVTR + 2 * SD, 20));
+            Val4.Name = "Val4";
+            Val4.SetAttrs("crossdot");
+
+
+            FormulaData Val3;
+            Val3 = IF(Total > 0, HHV(H - AVTR - SD, 20), LLV(L + AVTR + SD, 20));
+            Val3.Name = "Val3";
+            Val3.SetAttrs("crossdot");
+            FormulaData Val2;
+            Val2 = IF(Total > 0, HHV(H - AVTR, 20), LLV(L + AVTR, 20));
+            Val2.Name = "Val2";
+            Val2.SetAttrs("crossdot");
+
+
+            FormulaData Val1;
+            Val1 = IF(Total > 0, HHV(H - AVTR + SD, 20), LLV(L + AVTR - SD, 20));
+            Val1.Name = "Val1";
+            Val1.SetAttrs("crossdot");
+
+
+            // Each PS term scores only when its side agrees with Total: the low stays above the
+            // level in an up score, or the high stays below it in a down score. The tightest level
+            // carries the largest weight (6), so clearing Val1 usually means the wider levels are
+            // cleared as well.
+            FormulaData PS1;
+            // The nested IF checks the up side first. A bar with Total of 0 scores 0 in every PS
+            // term.
+            PS1 = IF(Total > 0 & L > Val1, 6, IF(Total < 0 & H < Val1, -6, 0));
+            PS1.Name = "PS1";
+
+
+            FormulaData PS2;
+            PS2 = IF(Total > 0 & L > Val2, 5, IF(Total < 0 & H < Val2, -5, 0));
+            PS2.Name = "PS2";
+
+
+            FormulaData PS3;
+            PS3 = IF(Total > 0 & L > Val3, 4, IF(Total < 0 & H < Val3, -4, 0));
+            PS3.Name = "PS3";
+
+
+            FormulaData PS4;
+            PS4 = IF(Total > 0 & L > Val4, 3, IF(Total < 0 & H < Val4, -3, 0));
+            PS4.Name = "PS4";
+
+
+            FormulaData PS5;
+            PS5 = IF(Total > 0 & L > Val5, 2, IF(Total < 0 & H < Val5, -2, 0));
+            PS5.Name = "PS5";
+
+
+            FormulaData PS6;
+            PS6 = IF(Total > 0 & L > Val6, 1, IF(Total < 0 & H < Val6, -1, 0));
+            PS6.Name = "PS6";
+
+            // The weights sum to 21, so PointScore runs from -21 to +21. For example, an up bar
+            // whose low clears Val3 to Val6 but not Val1 or Val2 scores 4 + 3 + 2 + 1 = 10.
+            FormulaData PointScore;
+            PointScore = PS1 + PS2 + PS3 + PS4 + PS5 + PS6;
+            PointScore.Name = "PointScore";
+
+            // Event marks the bars where PointScore moves from at or above PSL to below it. PSL is
+            // limited to -20.5 to 20.5, so a threshold always lies inside the PointScore range.
+            // The default of 0 fires when the score drops into negative territory.
+            FormulaData Event;
+            Event = CROSSBELOW(PointScore, PSL);
+            Event.Name = "Event";
+
+
+            #endregion
+
+            // Only Event is returned to the chart. Price, the averages, Total, the Val levels and
+            // PointScore are intermediate series, so their names and attributes do not reach this
+            // output.
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        /// <summary>
+        /// This is the display name of the indicator. The class name also carries the XBPSL event
+        /// suffix.
+        /// </summary>
+        public override string LongName
+        {
+            get { return "EventDev Stop w PointScore"; }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return
+                    "";
+            }
+        }
+
+        #endregion
+    }
+
+}

@@ -1,0 +1,205 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Statistics;
+using JalveVel.Edge.Scripting.Trading;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+using JalveVel.Edge.Sources;
+using JalveVel.Core.Main.DAL;
+using JalveVel.Core.Main.Entities.Scripting;
+using JalveVel.Core.Main.Entities.TableWise;
+using JalveVel.Core.Main.Scripting.Base;
+using static JalveVel.Edge.Scripting.FormulaExtension;
+using Microsoft.EntityFrameworkCore;
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Dev_Stop_w_EMA_Rank_1_2 : FormulaBase
+    {
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+
+        public HK_Dev_Stop_w_EMA_Rank_1_2()
+        {
+            // The lower bounds here are 2, 4, 6 and 8, and they still keep the defaults in
+            // increasing order.
+            AddParam("N1", "18", "2", "100", "", FormulaParamType.Integer);
+            AddParam("N2", "50", "4", "150", "", FormulaParamType.Integer);
+            AddParam("N3", "100", "6", "200", "", FormulaParamType.Integer);
+            AddParam("N4", "200", "8", "350", "", FormulaParamType.Integer);
+        }
+
+        /// <summary>
+        /// The sign of Total picks which side every band is drawn on, so the sign convention used
+        /// by the ranking conditions has to be kept.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            FormulaData Price = (O + H + L + C) / 4;
+            Price.Name = "Price";
+
+            FormulaData SMA1 = EMA(Price, N1);
+            SMA1.Name = "SMA1";
+            FormulaData SMA2 = EMA(Price, N2);
+            SMA2.Name = "SMA2";
+            FormulaData SMA3 = EMA(Price, N3);
+            SMA3.Name = "SMA3";
+            FormulaData SMA4 = EMA(Price, N4);
+            SMA4.Name = "SMA4";
+
+            FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);
+            P5.Name = "P5";
+            P5.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 4, 0);
+            Con4A.Name = "Con4A";
+
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 4, 0);
+            Con4B.Name = "Con4B";
+
+            FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4C.Name = "Con4C";
+
+            FormulaData P4 = Con4A + Con4B + Con4C;
+            P4.Name = "P4";
+            P4.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 3, 0);
+            P3.Name = "P3";
+            P3.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 2, 0);
+            Con2A.Name = "Con2A";
+
+            FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2B.Name = "Con2B";
+
+            FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2C.Name = "Con2C";
+
+            FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, 2, 0);
+            Con2D.Name = "Con2D";
+
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D;
+            P2.Name = "P2";
+            P2.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1A.Name = "Con1A";
+
+            FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1B.Name = "Con1B";
+
+            FormulaData P1 = Con1A + Con1B;
+            P1.Name = "P1";
+            P1.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -5, 0);
+            M5.Name = "M5";
+            M5.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -4, 0);
+            ConM4A.Name = "ConM4A";
+
+            FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4B.Name = "ConM4B";
+
+            FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -4, 0);
+            ConM4C.Name = "ConM4C";
+
+            FormulaData M4 = ConM4A + ConM4B + ConM4C;
+            M4.Name = "M4";
+            M4.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -3, 0);
+            M3.Name = "M3";
+            M3.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0);
+            ConM2A.Name = "ConM2A";
+
+            FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2B.Name = "ConM2B";
+
+            FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2C.Name = "ConM2C";
+
+            FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+            M2.Name = "M2";
+            M2.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1A.Name = "ConM1A";
+
+            FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1B.Name = "ConM1B";
+
+            FormulaData M1 = ConM1A + ConM1B;
+            M1.Name = "M1";
+            M1.SetAttrs("Width2,PointDot,ColorRed");
+
+            // Total is 0 when the EMAs are tied or the ordering is unscored, and no region is
+            // drawn on those bars.
+            FormulaData Total = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 +
+                M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("ColorStick,ColorBlack");
+
+            // AVTR and SD use a fixed 20-bar window, independent of N1 to N4. This keeps the band
+            // width separate from the trend periods.
+            FormulaData AVTR = MA(HHV(H, 2) - LLV(L, 2), 20);
+            AVTR.Name = "AVTR";
+            FormulaData SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+            // Val3 to Val6 are computed but never drawn here. Only Val1 and Val2 feed the returned
+            // regions.
+            FormulaData Val6 = IF(Total > 0, HHV(H - AVTR - 4 * SD, 20), LLV(L + AVTR + 4 * SD, 20));
+            Val6.Name = "Val6";
+            Val6.SetAttrs("crossdot");
+            FormulaData Val5 = IF(Total > 0, HHV(H - AVTR - 3 * SD, 20), LLV(L + AVTR + 3 * SD, 20));
+            Val5.Name = "Val5";
+            Val5.SetAttrs("crossdot");
+            FormulaData Val4 = IF(Total > 0, HHV(H - AVTR - 2 * SD, 20), LLV(L + AVTR + 2 * SD, 20));
+            Val4.Name = "Val4";
+            Val4.SetAttrs("crossdot");
+            FormulaData Val3 = IF(Total > 0, HHV(H - AVTR - SD, 20), LLV(L + AVTR + SD, 20));
+            Val3.Name = "Val3";
+            Val3.SetAttrs("crossdot");
+            FormulaData Val2 = IF(Total > 0, HHV(H - AVTR, 20), LLV(L + AVTR, 20));
+            Val2.Name = "Val2";
+            Val2.SetAttrs("crossdot");
+            // Val1 lies one SD nearer to price than Val2. With H=100, AVTR=3 and SD=0.5, Val1 is
+            // 97.5 and Val2 is 97.
+            FormulaData Val1 = IF(Total > 0, HHV(H - AVTR + SD, 20), LLV(L + AVTR - SD, 20));
+            Val1.Name = "Val1";
+            Val1.SetAttrs("crossdot");
+
+            // Only the Val1 to Val2 strip is shaded. The uptrend brush is more transparent than
+            // the downtrend one.
+            FormulaData Region2 = FILLRGN(Total > 0, Val1, Val2);
+            Region2.SetAttrs("ExtendLR,Brush#2500FFFF");
+            FormulaData Region10 = FILLRGN(Total < 0, Val1, Val2);
+            Region10.SetAttrs("ExtendLR,Brush#4500FFFF");           
+
+            // The only output is the two regions, one for uptrend and one for downtrend, and a bar
+            // with a zero Total shows neither.
+            return new FormulaPackage(new FormulaData[] {Region2, Region10 }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "DevStop"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Bear-trend variant: flags a close crossing below Val1 only while the trend score is
+    /// negative.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Dev_Stop_w_EMA_Rank_XBV1_Bear_Trend : FormulaBase
+    {
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+
+        public HK_Dev_Stop_w_EMA_Rank_XBV1_Bear_Trend()
+        {
+            AddParam("N1", "5", "2", "200");
+            AddParam("N2", "20", "4", "250");
+            AddParam("N3", "60", "8", "300");
+            AddParam("N4", "120", "16", "350");
+        }
+
+        /// <summary>
+        /// Builds every series over the whole data set at once; only Event is returned, and the
+        /// other named series are intermediates.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // Define the average price calculation
+            FormulaData Price = (O + H + L + C) / 4;
+            Price.Name = "Price";
+
+            // Moving averages
+            FormulaData SMA1 = EMA(Price, N1);
+            SMA1.Name = "SMA1";
+            FormulaData SMA2 = EMA(Price, N2);
+            SMA2.Name = "SMA2";
+            FormulaData SMA3 = EMA(Price, N3);
+            SMA3.Name = "SMA3";
+            FormulaData SMA4 = EMA(Price, N4);
+            SMA4.Name = "SMA4";
+
+            // Plus score calculations
+            FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);
+            P5.Name = "P5";
+            P5.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 4, 0);
+            Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 4, 0);
+            Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 4, 0);
+            Con4C.Name = "Con4C";
+            // The three patterns are different orderings and cannot hold on the same bar, so this
+            // sum is either 4 or 0, never 8 or 12.
+            FormulaData P4 = Con4A + Con4B + Con4C;
+            P4.Name = "P4";
+            P4.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 3, 0);
+            P3.Name = "P3";
+            P3.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 2, 0);
+            Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 2, 0);
+            Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, 2, 0);
+            Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, 2, 0);
+            Con2D.Name = "Con2D";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D;
+            P2.Name = "P2";
+            P2.SetAttrs("Width2,PointDot,ColorGreen");
+
+            FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, 1, 0);
+            Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, 1, 0);
+            Con1B.Name = "Con1B";
+            FormulaData P1 = Con1A + Con1B;
+            P1.Name = "P1";
+            P1.SetAttrs("Width2,PointDot,ColorGreen");
+
+            // The negative patterns mirror the positive ones with the fastest and slowest averages
+            // swapped. For example, full inverse order SMA4 > SMA3 > SMA2 > SMA1 gives -5.
+            FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -5, 0);
+            M5.Name = "M5";
+            M5.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -4, 0);
+            ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -4, 0);
+            ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -4, 0);
+            ConM4C.Name = "ConM4C";
+            FormulaData M4 = ConM4A + ConM4B + ConM4C;
+            M4.Name = "M4";
+            M4.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -3, 0);
+            M3.Name = "M3";
+            M3.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0);
+            ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0);
+            ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0);
+            ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -2, 0);
+            ConM2D.Name = "ConM2D";
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+            M2.Name = "M2";
+            M2.SetAttrs("Width2,PointDot,ColorRed");
+
+            FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -1, 0);
+            ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -1, 0);
+            ConM1B.Name = "ConM1B";
+            FormulaData M1 = ConM1A + ConM1B;
+            M1.Name = "M1";
+            M1.SetAttrs("Width2,PointDot,ColorRed");
+
+            // Sum of all parts
+            FormulaData Total = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("ColorStick,ColorBlack");
+
+
+            // Dev STOP indicator and signals
+
+            FormulaData AVTR = MA( HHV(H, 2) - LLV(L, 2), 20 );
+            AVTR.Name = "AVTR";
+            FormulaData SD = STD(HHV(H, 2) - LLV(L, 2), 20);
+            SD.Name = "SD";
+
+            // The stops follow the sign of Total. Above 0 they trail below the highs as a 20-bar
+            // highest value; at 0 or below they sit above the lows as a 20-bar lowest value.
+            FormulaData Val6 = IF( Total > 0, HHV(H - AVTR - 4 * SD, 20), LLV(L + AVTR + 4 * SD, 20));
+            Val6.Name = "Val6";
+            Val6.SetAttrs("crossdot");
+            FormulaData Val5 = IF( Total > 0, HHV(H - AVTR - 3 * SD, 20), LLV(L + AVTR + 3 * SD, 20));
+            Val5.Name = "Val5";
+            Val5.SetAttrs("crossdot");
+            FormulaData Val4 = IF( Total > 0, HHV(H - AVTR - 2 * SD, 20), LLV(L + AVTR + 2 * SD, 20));
+            Val4.Name = "Val4";
+            Val4.SetAttrs("crossdot");
+            FormulaData Val3 = IF( Total > 0, HHV(H - AVTR - SD, 20), LLV(L + AVTR + SD, 20));
+            Val3.Name = "Val3";
+            Val3.SetAttrs("crossdot");
+            FormulaData Val2 = IF( Total > 0, HHV(H - AVTR, 20), LLV(L + AVTR, 20));
+            Val2.Name = "Val2";
+            Val2.SetAttrs("crossdot");
+            // Val1 is the tightest stop. With H=50, AVTR=2 and SD=0.5, Val1 is 50-2+0.5=48.5 and
+            // Val6 is 50-2-2=46.
+            FormulaData Val1 = IF( Total > 0, HHV(H - AVTR + SD, 20), LLV(L + AVTR - SD, 20));
+            Val1.Name = "Val1";
+            Val1.SetAttrs("crossdot");
+
+            // Here Total < 0, so Val1 takes the LLV branch above the lows. Changing the sign test
+            // also changes which stop branch the cross is measured against.
+            FormulaData Event = Total < 0 & CROSSBELOW(C, Val1);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorRed");
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

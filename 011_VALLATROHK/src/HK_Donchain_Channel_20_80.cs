@@ -1,0 +1,60 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+
+    public class HK_Donchain_Channel_20_80 : FormulaBase
+    {
+        public double PER;
+
+        public HK_Donchain_Channel_20_80()
+        {
+            AddParam("Per", "60", "10", "100");
+        }
+        
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // All four lines look back PER bars ending at the previous bar, so the current bar
+            // never moves them.
+            FormulaData aa1 = HHV(REF(HIGH,1), PER); aa1.Name = "hh"; aa1.SetAttrs("Width2,ColorBlack");
+            FormulaData hl = HHV(REF(LOW,1), PER); hl.Name = "hl"; hl.SetAttrs("Width2,ColorBlack");
+            FormulaData lh = LLV(REF(HIGH,1), PER); lh.Name = "lh"; lh.SetAttrs("Width2,ColorBlack");
+            FormulaData ll = LLV(REF(LOW,1), PER); ll.Name = "ll"; ll.SetAttrs("Width2,ColorBlack"); 
+
+            FormulaData aa2 = aa1-ll; aa2.Name = "Height";
+            // The levels sit at 20, 50 and 80 percent of the height above ll. For example, hh 110
+            // and ll 100 give 102, 105 and 108.
+            FormulaData aa4 = ll+aa2*0.2; aa4.Name = "DCA1"; aa4.SetAttrs("Width2,ColorRed");
+            FormulaData aa5 = ll+aa2*0.5; aa5.Name = "DCA2"; aa5.SetAttrs("Width2,ColorBlue");
+            FormulaData aa6 = ll+aa2*0.8; aa6.Name = "DCA3"; aa6.SetAttrs("Width2,ColorGreen");
+            // Bands run from hl to the 80% line, from the 80% line to the 20% line, and from the
+            // 20% line to lh. The edge zones run from hh to hl and from lh to ll.
+            FormulaData aa7 = FILLRGN(1,hl,aa6); aa7.SetAttrs("ExtendLR,Brush#20008000");
+            FormulaData aa8 = FILLRGN(1,aa6,aa4); aa8.SetAttrs("ExtendLR,Brush#30FFFF00");
+            FormulaData aa9 = FILLRGN(1,aa4,lh); aa9.SetAttrs("ExtendLR,Brush#20FF0000");
+            FormulaData aa10 = FILLRGN(1,aa1,hl); aa10.SetAttrs("ExtendLR,Brush#40FF0000");
+            FormulaData aa11 = FILLRGN(1,lh,ll); aa11.SetAttrs("ExtendLR,Brush#4098FB98");
+
+
+            SETTEXTVISIBLE(aa1,false);
+            SETTEXTVISIBLE(ll,false);
+            SETTEXTVISIBLE(hl,false);
+            SETTEXTVISIBLE(lh,false);
+            SETTEXTVISIBLE(aa4,false);
+            SETTEXTVISIBLE(aa5,false);
+            SETTEXTVISIBLE(aa6,false);
+
+            // Height and the 20% and 80% lines are not returned, so they serve only as fill
+            // boundaries.
+            return new FormulaPackage(new FormulaData[] { aa1,hl,lh,ll,aa5,aa7,aa8,aa9,aa10,aa11});
+        }
+
+        public override string LongName { get { return "Channel"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,61 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Optimization;
+using JalveVel.Edge.Contracts;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Flags bars where the 60-period average of the bar's mean price crosses the 20-period one;
+	/// only the crossing series is returned, so the four averages are computed but not drawn.
+	/// </summary>
+	[UserCategoryAttribute("HK")]
+	public class HK_Dots_3XA2 : FormulaBase
+	{
+		public double N1;
+		public double N2;
+		public double N3;
+		public double N4;
+
+		public HK_Dots_3XA2()
+		{
+			AddParam("N1","5","2","200","",FormulaParamType.Integer); 
+			AddParam("N2","20","4","250","",FormulaParamType.Integer); 
+			AddParam("N3","60","8","300","",FormulaParamType.Integer); 
+			AddParam("N4","120","16","350","",FormulaParamType.Integer); 
+		}
+		
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+
+			// Statements
+			FormulaData Price = (O +H +L +C) / 4;
+			Price.Name = "Price";
+			// Price is (O+H+L+C)/4, e.g. 10, 12, 9, 11 gives 10.5.
+			FormulaData SMA1  = MA(Price,N1);
+			SMA1.Name = "SMA1";
+			SMA1.SetAttrs("Width2,ColorGreen");
+			FormulaData SMA2  = MA(Price,N2);
+			SMA2.Name = "SMA2";
+			SMA2.SetAttrs("Width2,ColorRed");
+			FormulaData SMA3 =  MA(Price,N3);
+			SMA3.Name = "SMA3";
+			SMA3.SetAttrs("Width2,ColorBlue");
+			FormulaData SMA4 =  MA(Price,N4); 
+			SMA4.Name = "SMA4";
+			SMA4.SetAttrs("Width2,ColorBlack");
+			// Argument order sets which line crosses which; swapping SMA3 and SMA2 flags the
+			// opposite crossing.
+			FormulaData Con1 = CROSS(SMA3,SMA2); 
+			Con1.Name = "Event";
+		    return new FormulaPackage(new FormulaData[] { Con1 }, "");
+   	
+		}
+		public override string LongName => "Event";
+
+		public override string Description => "";
+	}
+}

@@ -1,0 +1,67 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Short-entry event from the same envelope: it fires when the fast EMA crosses below the lower
+    /// band.
+    /// </summary>
+    [UserCategory("HK")]
+
+    public class HK_EMA_w_Bands_Short : FormulaBase
+    {
+        public double LENGTH1;
+        public double LENGTH2;
+        public double PCT1;
+        public double PCT2;
+
+        public HK_EMA_w_Bands_Short()
+        {
+
+
+            AddParam("Length1", "10", "0", "200", "", FormulaParamType.UNDEFINED);
+            AddParam("Length2", "40", "0", "500", "", FormulaParamType.UNDEFINED);
+            // Pct1 and the UZ line never affect the returned event here; only Pct2 through LZ
+            // does.
+            AddParam("Pct1", ".01", "0", ".99", "", FormulaParamType.UNDEFINED);
+            AddParam("Pct2", ".01", "0", ".99", "", FormulaParamType.UNDEFINED);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            base.DataProvider = DP;
+
+             FormulaData EMA1 = EMA(CLOSE, LENGTH1);
+                EMA1.Name = "EMA1";
+                EMA1.SetAttrs("Width2,ColorBlack");
+
+             FormulaData UZ = EMA(CLOSE, LENGTH2) * (1 + PCT1);
+                UZ.Name = "UZ";
+                UZ.SetAttrs("Width2,ColorGreen");
+
+             FormulaData LZ = EMA(CLOSE, LENGTH2) *(1 - PCT2);
+                LZ.Name = "LZ";
+                LZ.SetAttrs("Width2,ColorRed");
+                        
+             // Only the crossing bar fires, not every bar spent below LZ. Only ZTB1 is returned,
+             // so the lines themselves are never drawn.
+             FormulaData ZTB1 = CROSSBELOW(EMA1, LZ);
+                ZTB1.Name = "Event";
+                ZTB1.SetAttrs("ColorRed");
+
+         return new FormulaPackage(new FormulaData[] {  ZTB1 }, "");
+
+         }
+         public override string LongName
+         {
+             get { return "Event "; }
+         }
+
+         public override string Description
+         {
+             get { return ""; }
+         }
+    }
+}

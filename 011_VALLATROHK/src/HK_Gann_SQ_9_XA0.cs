@@ -1,0 +1,48 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Helpers;
+using JalveVel.Notifications;
+using JalveVel.Edge.Trading;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Gann_SQ_9_XA0 : FormulaBase
+	{
+		public double N1;
+		public double PRD;
+
+		public HK_Gann_SQ_9_XA0() : base()
+		{
+			AddParam("N1", "1", "1", "10", "", FormulaParamType.Integer);
+			AddParam("Prd", "9", "1", "9", "", FormulaParamType.Integer);
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+
+			// Same oscillator as the other HK_Gann_SQ_9 formulas; N1 scales both the close and its
+			// Prd-bar average before the square roots.
+			FormulaData Step1 = MA(C, this.PRD); Step1.Name = "Step1";
+			FormulaData Step2 = (FormulaData)this.N1 * C; Step2.Name = "Step2";
+			FormulaData Step3 = Step1 * (FormulaData)this.N1; Step3.Name = "Step3";
+			FormulaData Step4 = SQRT(Step2); Step4.Name = "Step4";
+			FormulaData Step5 = SQRT(Step3); Step5.Name = "Step5";
+			FormulaData Step6 = Step4 - Step5; Step6.Name = "Step6";
+			// Scaling by 360 / 2 = 180 turns a root difference of 1 into 180, so a difference of
+			// 0.5 reaches the 90 level.
+			FormulaData Step7 = Step6 * (FormulaData)360 / (FormulaData)2; Step7.Name = "Step7";
+			FormulaData Step8 = MA(Step7, 2); Step8.Name = "Step8";
+			Step8.SetAttrs("ColorStick");
+			// Flags the bar where the smoothed oscillator goes from at or below zero to above it.
+			FormulaData Event = CROSSABOVE(Step8, (FormulaData)0.0); Event.Name = "Event";
+
+			return new FormulaPackage(new[] { Event }, "");
+		}
+
+		public override string LongName => "Event";
+		public override string Description => "";
+	}
+}

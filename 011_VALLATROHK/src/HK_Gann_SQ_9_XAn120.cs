@@ -1,0 +1,49 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Helpers;
+using JalveVel.Notifications;
+using JalveVel.Edge.Trading;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Gann_SQ_9_XAn120 : FormulaBase
+	{
+		public double N1;
+		public double PRD;
+
+		public HK_Gann_SQ_9_XAn120() : base()
+		{
+			AddParam("N1", "1", "1", "10", "", FormulaParamType.Integer);
+			AddParam("Prd", "9", "1", "9", "", FormulaParamType.Integer);
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+
+			// Step1 to Step8 build the square-root oscillator; it is negative when the close is
+			// below its Prd-bar average.
+			FormulaData Step1 = MA(C, this.PRD); Step1.Name = "Step1";
+			FormulaData Step2 = (FormulaData)this.N1 * C; Step2.Name = "Step2";
+			FormulaData Step3 = Step1 * (FormulaData)this.N1; Step3.Name = "Step3";
+			FormulaData Step4 = SQRT(Step2); Step4.Name = "Step4";
+			FormulaData Step5 = SQRT(Step3); Step5.Name = "Step5";
+			FormulaData Step6 = Step4 - Step5; Step6.Name = "Step6";
+			// Net factor 180: reaching -120 needs a root difference of -2/3, for example sqrt(81)
+			// against sqrt(9 + 2/3 squared).
+			FormulaData Step7 = Step6 * (FormulaData)360 / (FormulaData)2; Step7.Name = "Step7";
+			FormulaData Step8 = MA(Step7, 2); Step8.Name = "Step8";
+			Step8.SetAttrs("ColorStick");
+			// Level first-argument order is series then level, so this marks an upward move
+			// through -120, out of the low zone.
+			FormulaData Event = CROSS(Step8, (FormulaData)(-120.0)); Event.Name = "Event";
+
+			return new FormulaPackage(new[] { Event }, "");
+		}
+
+		public override string LongName => "Event";
+		public override string Description => "";
+	}
+}

@@ -1,0 +1,74 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.KLineCalcHelper;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Guppy_MMA_BearRise : FormulaBase
+	{
+		//定义参数：
+		public double N;
+		
+		//构造函数必须要留着
+		public HK_Guppy_MMA_BearRise()
+		{
+			AddParam("N", "5", "2", "100", "");
+		}
+
+		//必须实现的函数
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			//不能丢掉这一句：
+			this.DataProvider = DP;
+
+			//输入公式
+			FormulaData OS1=  EMA(CLOSE,3) - EMA(CLOSE,30); OS1.Name = "OS1";
+			FormulaData OS2=  EMA(CLOSE,5) - EMA(CLOSE,35); OS2.Name = "OS2";
+			FormulaData OS3=  EMA(CLOSE,8) - EMA(CLOSE,40); OS3.Name = "OS3";
+			FormulaData OS4=  EMA(CLOSE,10) - EMA(CLOSE,45); OS4.Name = "OS4";
+			FormulaData OS5=  EMA(CLOSE,12) - EMA(CLOSE,50); OS5.Name = "OS5";
+			FormulaData OS6=  EMA(CLOSE,15) - EMA(CLOSE,60); OS6.Name = "OS6";
+
+			// Same oscillator as the charted indicator. Keep the weights and smoothing identical
+			// so events match the coloured phases.
+			FormulaData OST = MA( MA( (OS1+ OS2*2 +OS3 *3 +OS4 *4 +OS5 *5 +OS6 *6) /21 ,2),2);OST.Name = "OST";
+			FormulaData Con1 = OST >=0 ;Con1.Name = "Con1";
+			FormulaData Con2 = OST <0;Con2.Name = "Con2";
+			FormulaData Con3 = OST > REF(OST , 1);Con3.Name = "Con3";
+			FormulaData Con4 = OST < REF(OST , 1);Con4.Name = "Con4";
+
+			// These are flags, not OST values. CROSS at 0.5 depends on them being exactly 0 or 1.
+			FormulaData BullRise =  IF(Con1 & Con3, 1, 0);BullRise.Name = "BullRise";BullRise.SetAttrs("ColorLime");
+			FormulaData BullFall =  IF(Con1 & Con4, 1 , 0);BullFall.Name = "BullFall";BullFall.SetAttrs("ColorGreen");
+			FormulaData BearFall =  IF(Con2 & Con4, 1, 0);BearFall.Name = "BearFall";BearFall.SetAttrs("ColorRed");
+			// A flat bar sets this to 0. A rise after a flat bar therefore counts as a new entry
+			// and fires again.
+			FormulaData BearRise =  IF(Con2 & Con3, 1, 0);BearRise.Name = "BearRise";BearRise.SetAttrs("ColorDarkRed");
+
+			FormulaData OSTAvg = MA( OST, N); OSTAvg.Name = "OSTAvg";OSTAvg.SetAttrs("ColorBlue");
+			FormulaData ZeroLine = 0; ZeroLine.Name = "ZeroLine";ZeroLine.SetAttrs("ColorBlack");
+			FormulaData UpperZone = MA( OST, 34)+ 1.3185* STD(OST,34);UpperZone.Name = "UpperZone"; UpperZone.SetAttrs("colorViolet");
+			FormulaData LowerZone = MA( OST, 34)- 1.3185* STD(OST,34);LowerZone.Name = "LowerZone"; LowerZone.SetAttrs("colorViolet");
+
+// The event fires on the first bar where OST is below zero and rising, since the 0/1 flag crosses
+// 0.5 only on its 0 to 1 step.
+FormulaData Target = CROSS(BearRise,0.5);Target.Name = "Event";
+
+			//输出数据
+			FormulaPackage R = new FormulaPackage(new FormulaData[] {Target} , "");
+			return R;
+		}
+
+		//以下写的东西不需要改
+		public override string LongName
+		{
+			get { return "Event"; }
+		}
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

@@ -1,0 +1,103 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Fires when the oscillator turns bullish-rising, at or above zero and higher than on the
+    /// prior bar.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_HA_AG_5_17_5_Osc_BullRise : JalveVel.Edge.Scripting.FormulaBase
+    {
+        public HK_HA_AG_5_17_5_Osc_BullRise()
+        {
+        }
+
+        /// <summary>
+        /// Only the event series is returned. The zones and other flags are computed but not part
+        /// of the output.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+            FormulaData length1 = 5;
+            length1.Name = "Length1";
+            FormulaData length2 = 17;
+            length2.Name = "length2";
+            FormulaData length3 = 5;
+            length3.Name = "length3";
+            FormulaData heikinAshi = STOCKHEIKINASHI;
+            heikinAshi.Name = "HC";
+            FormulaData haOpen = heikinAshi["O"];
+            haOpen.Name = "HO";
+            FormulaData haHigh = heikinAshi["H"];
+            haHigh.Name = "HH";
+            FormulaData haLow = heikinAshi["L"];
+            haLow.Name = "HL";
+            // Midpoint of the Heikin-Ashi open and the series itself, e.g. HO 10 and HC 12 give
+            // 11.
+            FormulaData price = (haOpen + heikinAshi) / 2;
+            price.Name = "Price";
+            // Fast minus slow average, e.g. 11.0 - 10.4 = 0.6. It stays undefined before 17 bars.
+            FormulaData data1 = MA(price, length1) - MA(price, length2);
+            data1.Name = "data1";
+            FormulaData data2 = EMA(MA(price, length1) - MA(price, length2), length3);
+            data2.Name = "data2";
+            data2.SetAttrs("colorBlue");
+            // Zero counts as bullish, so each defined bar is either Con1 or Con2.
+            FormulaData con1 = data1 >= 0;
+            con1.Name = "Con1";
+            FormulaData con2 = data1 < 0;
+            con2.Name = "Con2";
+            // When the value equals the prior value, neither Con3 nor Con4 holds and no flag is
+            // raised.
+            FormulaData con3 = data1 > REF(data1, 1);
+            con3.Name = "Con3";
+            FormulaData con4 = data1 < REF(data1, 1);
+            con4.Name = "Con4";
+            FormulaData bullRise = IF(con1 & con3, 1, 0);
+            bullRise.Name = "BullRise";
+            bullRise.SetAttrs("ColorLime");
+            FormulaData bullFall = IF(con1 & con4, 1, 0);
+            bullFall.Name = "BullFall";
+            bullFall.SetAttrs("ColorGreen");
+            FormulaData bearFall = IF(con2 & con4, 1, 0);
+            bearFall.Name = "BearFall";
+            bearFall.SetAttrs("ColorRed");
+            FormulaData bearRise = IF(con2 & con3, 1, 0);
+            bearRise.Name = "BearRise";
+            bearRise.SetAttrs("ColorDarkRed");
+            // Mean ± 1.3185 standard deviations over 34 bars, e.g. mean 0.2 and std 0.5 give 0.859
+            // and -0.459.
+            FormulaData upperZone = MA(MA(price, length1) - MA(price, length2), 34) + ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            upperZone.Name = "UZ";
+            upperZone.SetAttrs("Width2,colorViolet");
+            FormulaData lowerZone = MA(MA(price, length1) - MA(price, length2), 34) - ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            lowerZone.Name = "LZ";
+            lowerZone.SetAttrs("Width2,ColorViolet");
+            // Crossing 0.5 picks out only the 0→1 step of the flag, so consecutive BullRise bars
+            // fire once.
+            FormulaData eventSignal = CROSS(bullRise, 0.5);
+            eventSignal.Name = "Event";
+            return new FormulaPackage(new FormulaData[] { eventSignal }, "");
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

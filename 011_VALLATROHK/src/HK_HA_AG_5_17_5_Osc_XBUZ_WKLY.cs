@@ -1,0 +1,30 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Weekly variant that reuses the daily XBUZ event instead of repeating its formula.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_HA_AG_5_17_5_Osc_XBUZ_WKLY : FormulaBase
+    {
+        public HK_HA_AG_5_17_5_Osc_XBUZ_WKLY()
+        {
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // The string must match the namespace and class name exactly. "#WEEK1" makes the daily
+            // formula run on weekly bars.
+            FormulaData Event = FML("HK.HK_HA_AG_5_17_5_Osc_XBUZ#WEEK1"); Event.Name = "Event";
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    };
+}

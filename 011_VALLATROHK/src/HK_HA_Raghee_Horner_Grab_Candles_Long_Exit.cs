@@ -1,0 +1,81 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Raghee Horner grab candle entries
+    /// Long_Exit strategy
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_HA_Raghee_Horner_Grab_Candles_Long_Exit : FormulaBase
+    {
+        public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP) {
+            // DP must be set before the Heikin-Ashi series is requested.
+            DataProvider = DP;
+
+            // Heikin-Ashi
+            var INPUT = STOCKHEIKINASHI;
+            INPUT.Name = "HC";
+            (INPUT["O"] as FormulaData).Name = "HO";
+            FormulaData HH = INPUT["H"] as FormulaData;
+            HH.Name = "HH";
+            FormulaData HL = INPUT["L"] as FormulaData;
+            HL.Name = "HL";
+
+
+            // Raghee's grab candle technique
+            // Create High 34-EMA, Close 34-EMA and Low 34-EMA
+            // Bullish candles are above the H 34-EMA and bearish are below the L 34-EMA.
+            // Grab candles are in between the 34-EMAs H, CL and L.  
+            var highEMA = EMA(HH, 34);
+            highEMA.Name = "HB";
+            highEMA.SetAttrs("width2,ColorGreen");
+
+            var closeEMA = EMA(INPUT, 34);
+            closeEMA.Name = "CB";
+            closeEMA.SetAttrs("width2,ColorBlue");
+
+            var lowEMA = EMA(HL, 34);
+            lowEMA.Name = "LB";
+            lowEMA.SetAttrs("width2,ColorRed");
+
+            // A close that is on the high EMA, or drops below it, gives 0, and that is the case
+            // the exit below watches.
+            var Bullish = IF(INPUT > highEMA, 1, 0);
+            Bullish.Name = "Bullish";
+            Bullish.SetAttrs("width2,ColorGreen");
+
+            var Bearish = IF(INPUT < lowEMA, 1, 0);
+            Bearish.Name = "Bearish";
+            Bearish.SetAttrs("width2,ColorRed");
+
+            var Neutral = IF((INPUT < highEMA) & (INPUT > lowEMA), 1, 0);
+            Neutral.Name = "Neutral";
+            Neutral.SetAttrs("width2,ColorBlue");
+
+            // Fires on a 1-to-0 step, the first bar after a bullish run. On 1,1,0,0,1,0 it fires
+            // on the 3rd and 6th bars. A drop into the neutral zone counts as an exit, just like a
+            // drop below the low EMA.
+            FormulaData Event = Bullish == 0 & REF(Bullish, 1) == 1;
+            Event.Name = "Event";
+
+            // Only the exit event is returned. The other series are intermediate.
+            FormulaData[] outputs = { Event };
+            return new FormulaPackage(outputs, "");
+
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+using System.Drawing.Drawing2D;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Fires an event when the combined trend and RSI signal drops below -0.5, meaning it has just
+    /// become -1.
+    /// </summary>
+    [UserCategory("HK")]
+	public class HK_MA50_RSI50_Short : FormulaBase
+	{
+		public HK_MA50_RSI50_Short()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+
+			// 内部参数
+
+			// 公共参数
+
+			// 变量设置
+			//96#: Con1:C > MA(C,50);
+			FormulaData f96 = (C > MA(C , ((double)(50))));
+			f96.Name = "Con1";
+
+			//97#: Con2:C > MA(C,200);
+			FormulaData f97 = (C > MA(C , ((double)(200))));
+			f97.Name = "Con2";
+
+			//98#: Con3:RSI(C,20) > 50;
+			FormulaData f98 = (RSI(C , ((double)(20))) > ((double)(50)));
+			f98.Name = "Con3";
+
+			//99#: Long:Con1 = 1 AND Con2 = 1 AND Con3 = 1;
+			FormulaData f99 = ((f96 == ((double)(1))) & (f97 == ((double)(1))) & (f98 == ((double)(1))));
+			f99.Name = "Long";
+
+			//100#: Short:Con1 = 0 AND Con2 = 0 AND Con3 = 0;
+			FormulaData f100 = ((f96 == ((double)(0))) & (f97 == ((double)(0))) & (f98 == ((double)(0))));
+			f100.Name = "Short";
+
+			//123#: Signal:Long - Short,ColorStick;
+			FormulaData f123 = ((f99) - (f100));
+			f123.Name = "Signal";
+			f123.SetAttrs("colorstick");
+
+			//127#: Event:CROSS(-0.5,Signal);
+			FormulaData f127 = CROSS(((double)(-0.5)) , f123);
+			f127.Name = "Event";
+
+			// Only the event series is returned; the conditions and Signal are built just to feed
+			// it.
+			return new FormulaPackage(new FormulaData[]{f127});
+		}
+
+		public override string LongName { get { return "Event"; } }
+		public override string Description { get { return ""; } }
+	}
+}

@@ -1,0 +1,67 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+    [UserCategory("HK")]
+    public class HK_NYSE_Breadth_Thrust : FormulaBase {
+        public double N1;
+        public double N2;
+        public double N3;
+        public string SYM1 = "";
+        public string SYM2 = "";
+
+        public HK_NYSE_Breadth_Thrust() {
+            AddParam("N1", "10", "2", "200", "");
+            AddParam("N2", "4", "2", "300", "");
+            // The default of 34 lies below the stated lower bound of 40.
+            AddParam("N3", "34", "40", "300", "");
+            AddParam("Sym1", "$ADVN", "", "", "", FormulaParamType.Symbol);
+            AddParam("Sym2", "$DECN", "", "", "", FormulaParamType.Symbol);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP) {
+            DataProvider = DP;
+            var AA = FML(SYM1, "C");
+            AA.Name = "AA";
+            var AD = FML(SYM2, "C");
+            AD.Name = "AD";
+            // The result always falls in 0 to 100 when both inputs are non-negative. Example:
+            // AA=1500 and AD=1000 give 60. A bar where both are zero divides zero by zero.
+            FormulaData ADL = MA(AA/(AA + AD), N1)*100;
+            ADL.Name = "ADL";
+            ADL.SetAttrs("Width2,ColorBlack");
+            FormulaData ADLA = MA(ADL, N2);
+            ADLA.Name = "ADLA";
+            ADLA.SetAttrs("width2,ColorBlue");
+            FormulaData ADLA2 = MA(ADL, N3);
+            ADLA2.Name = "ADLA2";
+            ADLA2.SetAttrs("Width2,ColorRed");
+            FormulaData FillRegion9 = FILLRGN((ADL > ADLA), ADL, ADLA);
+            FillRegion9.SetAttrs("Brush#5000FFFF");
+            FormulaData FillRegion10 = FILLRGN((ADL < ADLA), ADLA, ADL);
+            FillRegion10.SetAttrs("Brush#504169E1");
+            // MAXX and MINX bound the fast pair for the N3 bands below.
+            FormulaData MAXX = MAX(ADL, ADLA);
+            MAXX.Name = "MaxX";
+            FormulaData MINX = MIN(ADL, ADLA);
+            MINX.Name = "MinX";
+            FormulaData FillRegion11 = FILLRGN((MINX > ADLA2), MINX, ADLA2);
+            FillRegion11.SetAttrs("Brush#4098FB98");
+            FormulaData FillRegion12 = FILLRGN((MAXX < ADLA2), MAXX, ADLA2);
+            FillRegion12.SetAttrs("Brush#20FF0000");
+            SETTEXTVISIBLE(ADL, false);
+            SETTEXTVISIBLE(ADLA, false);
+            SETTEXTVISIBLE(ADLA2, false);
+            return new FormulaPackage(new[] {ADL, ADLA, ADLA2, FillRegion9, FillRegion10, FillRegion11, FillRegion12}, "");
+        }
+
+        public override string LongName {
+            get { return "Osc"; }
+        }
+
+        public override string Description {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,288 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+
+namespace VALLATRO.HK
+{
+		[global::JalveVel.Edge.UserCategoryAttribute("HK")]
+	public class HK_Oracle_Bands_20_BRALEMEX_HiLo_Index_3_Thru_60_Template : FormulaBase
+	{
+		
+		public HK_Oracle_Bands_20_BRALEMEX_HiLo_Index_3_Thru_60_Template() : base()  
+		{  
+
+						
+		}
+		
+		
+		/// <summary>
+		/// Each band BN uses a lookback n = 3N, so B1..B20 cover 3, 6, ..., 60 bars. All twenty
+		/// lines share one shape, and only the two n arguments change between them.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{  
+			DataProvider = DP;
+			// The midpoint is the mean of the highest high and lowest low over n bars, and REF
+			// shifts it back n bars. For n = 3 it uses the range of bars 3, 4 and 5 before the
+			// current one, so each band compares today's close with an older range that ends where
+			// the lookback begins. If the two 3s are changed, both must stay equal or the window
+			// and the shift stop lining up.
+			FormulaData B1 = ((LOG((C / REF(((HHV(H, (FormulaData)3) + LLV(L, (FormulaData)3)) / 2), (FormulaData)3))) + 1) * 50);
+			B1.Name = "B1";
+			FormulaData B2 = ((LOG((C / REF(((HHV(H, (FormulaData)6) + LLV(L, (FormulaData)6)) / 2), (FormulaData)6))) + 1) * 50);
+			B2.Name = "B2";
+			FormulaData B3 = ((LOG((C / REF(((HHV(H, (FormulaData)9) + LLV(L, (FormulaData)9)) / 2), (FormulaData)9))) + 1) * 50);
+			B3.Name = "B3";
+			FormulaData B4 = ((LOG((C / REF(((HHV(H, (FormulaData)12) + LLV(L, (FormulaData)12)) / 2), (FormulaData)12))) + 1) * 50);
+			B4.Name = "B4";
+			FormulaData B5 = ((LOG((C / REF(((HHV(H, (FormulaData)15) + LLV(L, (FormulaData)15)) / 2), (FormulaData)15))) + 1) * 50);
+			B5.Name = "B5";
+			FormulaData B6 = ((LOG((C / REF(((HHV(H, (FormulaData)18) + LLV(L, (FormulaData)18)) / 2), (FormulaData)18))) + 1) * 50);
+			B6.Name = "B6";
+			FormulaData B7 = ((LOG((C / REF(((HHV(H, (FormulaData)21) + LLV(L, (FormulaData)21)) / 2), (FormulaData)21))) + 1) * 50);
+			B7.Name = "B7";
+			FormulaData B8 = ((LOG((C / REF(((HHV(H, (FormulaData)24) + LLV(L, (FormulaData)24)) / 2), (FormulaData)24))) + 1) * 50);
+			B8.Name = "B8";
+			FormulaData B9 = ((LOG((C / REF(((HHV(H, (FormulaData)27) + LLV(L, (FormulaData)27)) / 2), (FormulaData)27))) + 1) * 50);
+			B9.Name = "B9";
+			FormulaData B10 = ((LOG((C / REF(((HHV(H, (FormulaData)30) + LLV(L, (FormulaData)30)) / 2), (FormulaData)30))) + 1) * 50);
+			B10.Name = "B10";
+			FormulaData B11 = ((LOG((C / REF(((HHV(H, (FormulaData)33) + LLV(L, (FormulaData)33)) / 2), (FormulaData)33))) + 1) * 50);
+			B11.Name = "B11";
+			FormulaData B12 = ((LOG((C / REF(((HHV(H, (FormulaData)36) + LLV(L, (FormulaData)36)) / 2), (FormulaData)36))) + 1) * 50);
+			B12.Name = "B12";
+			FormulaData B13 = ((LOG((C / REF(((HHV(H, (FormulaData)39) + LLV(L, (FormulaData)39)) / 2), (FormulaData)39))) + 1) * 50);
+			B13.Name = "B13";
+			FormulaData B14 = ((LOG((C / REF(((HHV(H, (FormulaData)42) + LLV(L, (FormulaData)42)) / 2), (FormulaData)42))) + 1) * 50);
+			B14.Name = "B14";
+			FormulaData B15 = ((LOG((C / REF(((HHV(H, (FormulaData)45) + LLV(L, (FormulaData)45)) / 2), (FormulaData)45))) + 1) * 50);
+			B15.Name = "B15";
+			FormulaData B16 = ((LOG((C / REF(((HHV(H, (FormulaData)48) + LLV(L, (FormulaData)48)) / 2), (FormulaData)48))) + 1) * 50);
+			B16.Name = "B16";
+			FormulaData B17 = ((LOG((C / REF(((HHV(H, (FormulaData)51) + LLV(L, (FormulaData)51)) / 2), (FormulaData)51))) + 1) * 50);
+			B17.Name = "B17";
+			FormulaData B18 = ((LOG((C / REF(((HHV(H, (FormulaData)54) + LLV(L, (FormulaData)54)) / 2), (FormulaData)54))) + 1) * 50);
+			B18.Name = "B18";
+			FormulaData B19 = ((LOG((C / REF(((HHV(H, (FormulaData)57) + LLV(L, (FormulaData)57)) / 2), (FormulaData)57))) + 1) * 50);
+			B19.Name = "B19";
+			FormulaData B20 = ((LOG((C / REF(((HHV(H, (FormulaData)60) + LLV(L, (FormulaData)60)) / 2), (FormulaData)60))) + 1) * 50);
+			B20.Name = "B20";
+			// The threshold of 50 matches the offset built into B1, so A1 is 1 exactly when the
+			// close is at or above the earlier midpoint. A close equal to the midpoint counts as
+			// bullish because the test is >=. If the scaling in the B lines changes, this constant
+			// has to move with it.
+			FormulaData A1 = IF((B1 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A1.Name = "A1";
+			FormulaData A2 = IF((B2 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A2.Name = "A2";
+			FormulaData A3 = IF((B3 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A3.Name = "A3";
+			FormulaData A4 = IF((B4 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A4.Name = "A4";
+			FormulaData A5 = IF((B5 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A5.Name = "A5";
+			FormulaData A6 = IF((B6 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A6.Name = "A6";
+			FormulaData A7 = IF((B7 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A7.Name = "A7";
+			FormulaData A8 = IF((B8 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A8.Name = "A8";
+			FormulaData A9 = IF((B9 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A9.Name = "A9";
+			FormulaData A10 = IF((B10 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A10.Name = "A10";
+			FormulaData A11 = IF((B11 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A11.Name = "A11";
+			FormulaData A12 = IF((B12 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A12.Name = "A12";
+			FormulaData A13 = IF((B13 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A13.Name = "A13";
+			FormulaData A14 = IF((B14 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A14.Name = "A14";
+			FormulaData A15 = IF((B15 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A15.Name = "A15";
+			FormulaData A16 = IF((B16 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A16.Name = "A16";
+			FormulaData A17 = IF((B17 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A17.Name = "A17";
+			FormulaData A18 = IF((B18 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A18.Name = "A18";
+			FormulaData A19 = IF((B19 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A19.Name = "A19";
+			FormulaData A20 = IF((B20 >= (FormulaData)50), (FormulaData)1, (FormulaData)0);
+			A20.Name = "A20";
+			// Each A term is 0 or 1, so Total always lies from 0 to 20 and counts how many of the
+			// twenty lookbacks are bullish on that bar. For example, 12 means twelve lengths have
+			// the close at or above their midpoint.
+			FormulaData Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20;
+			Total.Name = "Total";
+			// Total and TotalA are the only series given drawing attributes. The A, B, Sig and R
+			// series carry no attributes and are set up only by their names.
+			Total.SetAttrs("Width3,ColorBlack");
+			// TotalA is a 5-bar moving average of Total and stays within 0 to 20. Totals of 10,
+			// 12, 14, 16 and 18 average to 14.
+			FormulaData TotalA = MA(Total, 5);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width3,ColorRed");
+			// A1Sig is +1 on the bar where A1 turns from 0 to 1, and -1 on the bar where it turns
+			// from 1 to 0. It is 0 when A1 is unchanged, so a band that stays bullish gives a
+			// single +1 and then zeros. The check compares each bar with the one before it, which
+			// means a signal reports a change and not a level.
+			FormulaData A1Sig = IF(((A1 == (FormulaData)1) & (REF(A1, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A1 == (FormulaData)0) & (REF(A1, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A1Sig.Name = "A1Sig";
+			FormulaData A2Sig = IF(((A2 == (FormulaData)1) & (REF(A2, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A2 == (FormulaData)0) & (REF(A2, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A2Sig.Name = "A2Sig";
+			FormulaData A3Sig = IF(((A3 == (FormulaData)1) & (REF(A3, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A3 == (FormulaData)0) & (REF(A3, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A3Sig.Name = "A3Sig";
+			FormulaData A4Sig = IF(((A4 == (FormulaData)1) & (REF(A4, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A4 == (FormulaData)0) & (REF(A4, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A4Sig.Name = "A4Sig";
+			FormulaData A5Sig = IF(((A5 == (FormulaData)1) & (REF(A5, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A5 == (FormulaData)0) & (REF(A5, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A5Sig.Name = "A5Sig";
+			FormulaData A6Sig = IF(((A6 == (FormulaData)1) & (REF(A6, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A6 == (FormulaData)0) & (REF(A6, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A6Sig.Name = "A6Sig";
+			FormulaData A7Sig = IF(((A7 == (FormulaData)1) & (REF(A7, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A7 == (FormulaData)0) & (REF(A7, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A7Sig.Name = "A7Sig";
+			FormulaData A8Sig = IF(((A8 == (FormulaData)1) & (REF(A8, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A8 == (FormulaData)0) & (REF(A8, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A8Sig.Name = "A8Sig";
+			FormulaData A9Sig = IF(((A9 == (FormulaData)1) & (REF(A9, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A9 == (FormulaData)0) & (REF(A9, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A9Sig.Name = "A9Sig";
+			FormulaData A10Sig = IF(((A10 == (FormulaData)1) & (REF(A10, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A10 == (FormulaData)0) & (REF(A10, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A10Sig.Name = "A10Sig";
+			FormulaData A11Sig = IF(((A11 == (FormulaData)1) & (REF(A11, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A11 == (FormulaData)0) & (REF(A11, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A11Sig.Name = "A11Sig";
+			FormulaData A12Sig = IF(((A12 == (FormulaData)1) & (REF(A12, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A12 == (FormulaData)0) & (REF(A12, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A12Sig.Name = "A12Sig";
+			FormulaData A13Sig = IF(((A13 == (FormulaData)1) & (REF(A13, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A13 == (FormulaData)0) & (REF(A13, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A13Sig.Name = "A13Sig";
+			FormulaData A14Sig = IF(((A14 == (FormulaData)1) & (REF(A14, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A14 == (FormulaData)0) & (REF(A14, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A14Sig.Name = "A14Sig";
+			FormulaData A15Sig = IF(((A15 == (FormulaData)1) & (REF(A15, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A15 == (FormulaData)0) & (REF(A15, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A15Sig.Name = "A15Sig";
+			FormulaData A16Sig = IF(((A16 == (FormulaData)1) & (REF(A16, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A16 == (FormulaData)0) & (REF(A16, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A16Sig.Name = "A16Sig";
+			FormulaData A17Sig = IF(((A17 == (FormulaData)1) & (REF(A17, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A17 == (FormulaData)0) & (REF(A17, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A17Sig.Name = "A17Sig";
+			FormulaData A18Sig = IF(((A18 == (FormulaData)1) & (REF(A18, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A18 == (FormulaData)0) & (REF(A18, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A18Sig.Name = "A18Sig";
+			FormulaData A19Sig = IF(((A19 == (FormulaData)1) & (REF(A19, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A19 == (FormulaData)0) & (REF(A19, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A19Sig.Name = "A19Sig";
+			FormulaData A20Sig = IF(((A20 == (FormulaData)1) & (REF(A20, (FormulaData)1) == (FormulaData)0)), (FormulaData)1, IF(((A20 == (FormulaData)0) & (REF(A20, (FormulaData)1) == (FormulaData)1)), (FormulaData)( -1), (FormulaData)0));
+			A20Sig.Name = "A20Sig";
+			// R1A1 and R2A1 expose A1 as it was one and two bars back. Together with A1 itself
+			// they give the last three readings of each band. This lets a consumer tell a fresh
+			// flip from one that has held for two bars without doing its own offsets.
+			FormulaData R1A1 = REF(A1, (FormulaData)1);
+			R1A1.Name = "R1A1";
+			FormulaData R2A1 = REF(A1, (FormulaData)2);
+			R2A1.Name = "R2A1";
+			FormulaData R1A2 = REF(A2, (FormulaData)1);
+			R1A2.Name = "R1A2";
+			FormulaData R2A2 = REF(A2, (FormulaData)2);
+			R2A2.Name = "R2A2";
+			FormulaData R1A3 = REF(A3, (FormulaData)1);
+			R1A3.Name = "R1A3";
+			FormulaData R2A3 = REF(A3, (FormulaData)2);
+			R2A3.Name = "R2A3";
+			FormulaData R1A4 = REF(A4, (FormulaData)1);
+			R1A4.Name = "R1A4";
+			FormulaData R2A4 = REF(A4, (FormulaData)2);
+			R2A4.Name = "R2A4";
+			FormulaData R1A5 = REF(A5, (FormulaData)1);
+			R1A5.Name = "R1A5";
+			FormulaData R2A5 = REF(A5, (FormulaData)2);
+			R2A5.Name = "R2A5";
+			FormulaData R1A6 = REF(A6, (FormulaData)1);
+			R1A6.Name = "R1A6";
+			FormulaData R2A6 = REF(A6, (FormulaData)2);
+			R2A6.Name = "R2A6";
+			FormulaData R1A7 = REF(A7, (FormulaData)1);
+			R1A7.Name = "R1A7";
+			FormulaData R2A7 = REF(A7, (FormulaData)2);
+			R2A7.Name = "R2A7";
+			FormulaData R1A8 = REF(A8, (FormulaData)1);
+			R1A8.Name = "R1A8";
+			FormulaData R2A8 = REF(A8, (FormulaData)2);
+			R2A8.Name = "R2A8";
+			FormulaData R1A9 = REF(A9, (FormulaData)1);
+			R1A9.Name = "R1A9";
+			FormulaData R2A9 = REF(A9, (FormulaData)2);
+			R2A9.Name = "R2A9";
+			FormulaData R1A10 = REF(A10, (FormulaData)1);
+			R1A10.Name = "R1A10";
+			FormulaData R2A10 = REF(A10, (FormulaData)2);
+			R2A10.Name = "R2A10";
+			FormulaData R1A11 = REF(A11, (FormulaData)1);
+			R1A11.Name = "R1A11";
+			FormulaData R2A11 = REF(A11, (FormulaData)2);
+			R2A11.Name = "R2A11";
+			FormulaData R1A12 = REF(A12, (FormulaData)1);
+			R1A12.Name = "R1A12";
+			FormulaData R2A12 = REF(A12, (FormulaData)2);
+			R2A12.Name = "R2A12";
+			FormulaData R1A13 = REF(A13, (FormulaData)1);
+			R1A13.Name = "R1A13";
+			FormulaData R2A13 = REF(A13, (FormulaData)2);
+			R2A13.Name = "R2A13";
+			FormulaData R1A14 = REF(A14, (FormulaData)1);
+			R1A14.Name = "R1A14";
+			FormulaData R2A14 = REF(A14, (FormulaData)2);
+			R2A14.Name = "R2A14";
+			FormulaData R1A15 = REF(A15, (FormulaData)1);
+			R1A15.Name = "R1A15";
+			FormulaData R2A15 = REF(A15, (FormulaData)2);
+			R2A15.Name = "R2A15";
+			FormulaData R1A16 = REF(A16, (FormulaData)1);
+			R1A16.Name = "R1A16";
+			FormulaData R2A16 = REF(A16, (FormulaData)2);
+			R2A16.Name = "R2A16";
+			FormulaData R1A17 = REF(A17, (FormulaData)1);
+			R1A17.Name = "R1A17";
+			FormulaData R2A17 = REF(A17, (FormulaData)2);
+			R2A17.Name = "R2A17";
+			FormulaData R1A18 = REF(A18, (FormulaData)1);
+			R1A18.Name = "R1A18";
+			FormulaData R2A18 = REF(A18, (FormulaData)2);
+			R2A18.Name = "R2A18";
+			FormulaData R1A19 = REF(A19, (FormulaData)1);
+			R1A19.Name = "R1A19";
+			FormulaData R2A19 = REF(A19, (FormulaData)2);
+			R2A19.Name = "R2A19";
+			FormulaData R1A20 = REF(A20, (FormulaData)1);
+			R1A20.Name = "R1A20";
+			FormulaData R2A20 = REF(A20, (FormulaData)2);
+			R2A20.Name = "R2A20";
+			// The output list is grouped as the 20 B bands, then the 20 A flags, then Total and
+			// TotalA, then the 20 Sig series, then R1/R2 pairs per band. The count is 20 + 20 + 2
+			// + 20 + 40 = 102 series. Each series has its Name set above so it can be picked out
+			// by name.
+			return new FormulaPackage(new FormulaData[]{B1, B2, B3, B4, B5, B6, B7, B8, B9, B10, B11, B12, B13, B14, B15, B16, B17, B18, B19, B20, A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig, R1A1, R2A1, R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6, R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11, R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16, R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20, }, "");
+		}  
+		
+		
+#region Properties 
+		
+		/// <summary>
+		/// The display name is the fixed string "Template", which does not match the class name.
+		/// Several formulas built from this file could therefore show the same LongName.
+		/// </summary>
+		public override string LongName
+		{
+			get
+			{
+				return "Template";
+			}
+		}   
+		
+		public override string Description
+		{
+			get
+			{
+				return "";
+			}
+		}   
+		
+#endregion Properties
+
+	}
+}

@@ -1,0 +1,378 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_20_Buttered_MA_3_Thru_60_Template : FormulaBase
+    {
+        public HK_Oracle_Bands_20_Buttered_MA_3_Thru_60_Template()
+            : base()
+        { }
+
+        /// <summary>
+        /// Builds every series once per call and returns them in one package. The order in the
+        /// returned array matters only for how the package lists the series; each series carries
+        /// its own name.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // Must be assigned before any price series or helper is used, since OPEN, CLOSE and
+            // the filter functions below read from this provider.
+            DataProvider = DP;
+
+            // The input is the midpoint of open and close, not of high and low. The twenty filters
+            // use periods 3, 6, 9 and so on up to 60, a step of 3, so filter n has period 3 × n.
+            FormulaData B1 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 3);
+            B1.Name = "B1";
+
+            FormulaData B2 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 6);
+            B2.Name = "B2";
+
+
+            FormulaData B3 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 9);
+            B3.Name = "B3";
+
+            FormulaData B4 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 12);
+            B4.Name = "B4";
+
+            FormulaData B5 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 15);
+            B5.Name = "B5";
+
+            FormulaData B6 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 18);
+            B6.Name = "B6";
+
+            FormulaData B7 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 21);
+            B7.Name = "B7";
+
+            FormulaData B8 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 24);
+            B8.Name = "B8";
+
+            FormulaData B9 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 27);
+            B9.Name = "B9";
+
+
+            FormulaData B10 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 30);
+            B10.Name = "B10";
+
+            FormulaData B11 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 33);
+            B11.Name = "B11";
+
+            FormulaData B12 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 36);
+            B12.Name = "B12";
+
+
+            FormulaData B13 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 39);
+            B13.Name = "B13";
+
+            FormulaData B14 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 42);
+            B14.Name = "B14";
+
+            FormulaData B15 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 45);
+            B15.Name = "B15";
+
+
+            FormulaData B16 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 48);
+            B16.Name = "B16";
+
+            FormulaData B17 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 51);
+            B17.Name = "B17";
+
+            FormulaData B18 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 54);
+            B18.Name = "B18";
+
+            FormulaData B19 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 57);
+            B19.Name = "B19";
+
+            FormulaData B20 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2, MA_Period: 60);
+            B20.Name = "B20";
+
+            // A flat bar counts as rising, because the test is >= and not >. On the first bar
+            // there is no prior value to compare against, so the state there depends on what REF
+            // yields before the series begins.
+            FormulaData A1 = IF(B1 >= REF(B1, 1), 1, 0);
+            A1.Name = "A1";
+
+            FormulaData A2 = IF(B2 >= REF(B2, 1), 1, 0);
+            A2.Name = "A2";
+
+            FormulaData A3 = IF(B3 >= REF(B3, 1), 1, 0);
+            A3.Name = "A3";
+
+            FormulaData A4 = IF(B4 >= REF(B4, 1), 1, 0);
+            A4.Name = "A4";
+
+            FormulaData A5 = IF(B5 >= REF(B5, 1), 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A6 = IF(B6 >= REF(B6, 1), 1, 0);
+            A6.Name = "A6";
+
+            FormulaData A7 = IF(B7 >= REF(B7, 1), 1, 0);
+            A7.Name = "A7";
+
+            FormulaData A8 = IF(B8 >= REF(B8, 1), 1, 0);
+            A8.Name = "A8";
+
+            FormulaData A9 = IF(B9 >= REF(B9, 1), 1, 0);
+            A9.Name = "A9";
+
+
+            FormulaData A10 = IF(B10 >= REF(B10, 1), 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A11 = IF(B11 >= REF(B11, 1), 1, 0);
+            A11.Name = "A11";
+
+            FormulaData A12 = IF(B12 >= REF(B12, 1), 1, 0);
+            A12.Name = "A12";
+
+
+            FormulaData A13 = IF(B13 >= REF(B13, 1), 1, 0);
+            A13.Name = "A13";
+
+            FormulaData A14 = IF(B14 >= REF(B14, 1), 1, 0);
+            A14.Name = "A14";
+
+            FormulaData A15 = IF(B15 >= REF(B15, 1), 1, 0);
+            A15.Name = "A15";
+
+
+            FormulaData A16 = IF(B16 >= REF(B16, 1), 1, 0);
+            A16.Name = "A16";
+
+            FormulaData A17 = IF(B17 >= REF(B17, 1), 1, 0);
+            A17.Name = "A17";
+
+            FormulaData A18 = IF(B18 >= REF(B18, 1), 1, 0);
+            A18.Name = "A18";
+
+            FormulaData A19 = IF(B19 >= REF(B19, 1), 1, 0);
+            A19.Name = "A19";
+
+            FormulaData A20 = IF(B20 >= REF(B20, 1), 1, 0);
+            A20.Name = "A20";
+
+
+            // These are the states one bar back and two bars back, kept as separate outputs so a
+            // reader can see a two-bar history next to the current state. The shift rule is the
+            // same for every line: R1 is one bar earlier and R2 is two bars earlier.
+            FormulaData R1A1 = REF(A1, 1);
+            R1A1.Name = "R1A1";
+            FormulaData R2A1 = REF(A1, 2);
+            R2A1.Name = "R2A1";
+
+            FormulaData R1A2 = REF(A2, 1);
+            R1A2.Name = "R1A2";
+            FormulaData R2A2 = REF(A2, 2);
+            R2A2.Name = "R2A2";
+
+            FormulaData R1A3 = REF(A3, 1);
+            R1A3.Name = "R1A3";
+            FormulaData R2A3 = REF(A3, 2);
+            R2A3.Name = "R2A3";
+
+            FormulaData R1A4 = REF(A4, 1);
+            R1A4.Name = "R1A4";
+            FormulaData R2A4 = REF(A4, 2);
+            R2A4.Name = "R2A4";
+
+            FormulaData R1A5 = REF(A5, 1);
+            R1A5.Name = "R1A5";
+            FormulaData R2A5 = REF(A5, 2);
+            R2A5.Name = "R2A5";
+
+            FormulaData R1A6 = REF(A6, 1);
+            R1A6.Name = "R1A6";
+            FormulaData R2A6 = REF(A6, 2);
+            R2A6.Name = "R2A6";
+
+            FormulaData R1A7 = REF(A7, 1);
+            R1A7.Name = "R1A7";
+            FormulaData R2A7 = REF(A7, 2);
+            R2A7.Name = "R2A7";
+
+            FormulaData R1A8 = REF(A8, 1);
+            R1A8.Name = "R1A8";
+            FormulaData R2A8 = REF(A8, 2);
+            R2A8.Name = "R2A8";
+
+            FormulaData R1A9 = REF(A9, 1);
+            R1A9.Name = "R1A9";
+            FormulaData R2A9 = REF(A9, 2);
+            R2A9.Name = "R2A9";
+
+
+            FormulaData R1A10 = REF(A10, 1);
+            R1A10.Name = "R1A10";
+            FormulaData R2A10 = REF(A10, 2);
+            R2A10.Name = "R2A10";
+
+            FormulaData R1A11 = REF(A11, 1);
+            R1A11.Name = "R1A11";
+            FormulaData R2A11 = REF(A11, 2);
+            R2A11.Name = "R2A11";
+
+            FormulaData R1A12 = REF(A12, 1);
+            R1A12.Name = "R1A12";
+            FormulaData R2A12 = REF(A12, 2);
+            R2A12.Name = "R2A12";
+
+
+            FormulaData R1A13 = REF(A13, 1);
+            R1A13.Name = "R1A13";
+            FormulaData R2A13 = REF(A13, 2);
+            R2A13.Name = "R2A13";
+
+            FormulaData R1A14 = REF(A14, 1);
+            R1A14.Name = "R1A14";
+            FormulaData R2A14 = REF(A14, 2);
+            R2A14.Name = "R2A14";
+
+            FormulaData R1A15 = REF(A15, 1);
+            R1A15.Name = "R1A15";
+            FormulaData R2A15 = REF(A15, 2);
+            R2A15.Name = "R2A15";
+
+
+            FormulaData R1A16 = REF(A16, 1);
+            R1A16.Name = "R1A16";
+            FormulaData R2A16 = REF(A16, 2);
+            R2A16.Name = "R2A16";
+
+            FormulaData R1A17 = REF(A17, 1);
+            R1A17.Name = "R1A17";
+            FormulaData R2A17 = REF(A17, 2);
+            R2A17.Name = "R2A17";
+
+            FormulaData R1A18 = REF(A18, 1);
+            R1A18.Name = "R1A18";
+            FormulaData R2A18 = REF(A18, 2);
+            R2A18.Name = "R2A18";
+
+            FormulaData R1A19 = REF(A19, 1);
+            R1A19.Name = "R1A19";
+            FormulaData R2A19 = REF(A19, 2);
+            R2A19.Name = "R2A19";
+
+            FormulaData R1A20 = REF(A20, 1);
+            R1A20.Name = "R1A20";
+            FormulaData R2A20 = REF(A20, 2);
+            R2A20.Name = "R2A20";
+
+
+
+
+            // The value is +1 on the bar where a line turns from falling to rising, -1 where it
+            // turns from rising to falling, and 0 otherwise. Because the states are always 0 or 1,
+            // the two branches can never both be true.
+            FormulaData A1Sig = IF(A1 == 1 & REF(A1, 1) == 0, 1, IF(A1 == 0 & REF(A1, 1) == 1, -1, 0));
+            A1Sig.Name = "A1Sig";
+
+            FormulaData A2Sig = IF(A2 == 1 & REF(A2, 1) == 0, 1, IF(A2 == 0 & REF(A2, 1) == 1, -1, 0));
+            A2Sig.Name = "A2Sig";
+
+            FormulaData A3Sig = IF(A3 == 1 & REF(A3, 1) == 0, 1, IF(A3 == 0 & REF(A3, 1) == 1, -1, 0));
+            A3Sig.Name = "A3Sig";
+
+            FormulaData A4Sig = IF(A4 == 1 & REF(A4, 1) == 0, 1, IF(A4 == 0 & REF(A4, 1) == 1, -1, 0));
+            A4Sig.Name = "A4Sig";
+
+            FormulaData A5Sig = IF(A5 == 1 & REF(A5, 1) == 0, 1, IF(A5 == 0 & REF(A5, 1) == 1, -1, 0));
+            A5Sig.Name = "A5Sig";
+
+            FormulaData A6Sig = IF(A6 == 1 & REF(A6, 1) == 0, 1, IF(A6 == 0 & REF(A6, 1) == 1, -1, 0));
+            A6Sig.Name = "A6Sig";
+
+            FormulaData A7Sig = IF(A7 == 1 & REF(A7, 1) == 0, 1, IF(A7 == 0 & REF(A7, 1) == 1, -1, 0));
+            A7Sig.Name = "A7Sig";
+
+            FormulaData A8Sig = IF(A8 == 1 & REF(A8, 1) == 0, 1, IF(A8 == 0 & REF(A8, 1) == 1, -1, 0));
+            A8Sig.Name = "A8Sig";
+
+            FormulaData A9Sig = IF(A9 == 1 & REF(A9, 1) == 0, 1, IF(A9 == 0 & REF(A9, 1) == 1, -1, 0));
+            A9Sig.Name = "A9Sig";
+
+
+            FormulaData A10Sig = IF(A10 == 1 & REF(A10, 1) == 0, 1, IF(A10 == 0 & REF(A10, 1) == 1, -1, 0));
+            A10Sig.Name = "A10Sig";
+
+            FormulaData A11Sig = IF(A11 == 1 & REF(A11, 1) == 0, 1, IF(A11 == 0 & REF(A11, 1) == 1, -1, 0));
+            A11Sig.Name = "A11Sig";
+
+            FormulaData A12Sig = IF(A12 == 1 & REF(A12, 1) == 0, 1, IF(A12 == 0 & REF(A12, 1) == 1, -1, 0));
+            A12Sig.Name = "A12Sig";
+
+
+            FormulaData A13Sig = IF(A13 == 1 & REF(A13, 1) == 0, 1, IF(A13 == 0 & REF(A13, 1) == 1, -1, 0));
+            A13Sig.Name = "A13Sig";
+
+            FormulaData A14Sig = IF(A14 == 1 & REF(A14, 1) == 0, 1, IF(A14 == 0 & REF(A14, 1) == 1, -1, 0));
+            A14Sig.Name = "A14Sig";
+
+            FormulaData A15Sig = IF(A15 == 1 & REF(A15, 1) == 0, 1, IF(A15 == 0 & REF(A15, 1) == 1, -1, 0));
+            A15Sig.Name = "A15Sig";
+
+
+            FormulaData A16Sig = IF(A16 == 1 & REF(A16, 1) == 0, 1, IF(A16 == 0 & REF(A16, 1) == 1, -1, 0));
+            A16Sig.Name = "A16Sig";
+
+            FormulaData A17Sig = IF(A17 == 1 & REF(A17, 1) == 0, 1, IF(A17 == 0 & REF(A17, 1) == 1, -1, 0));
+            A17Sig.Name = "A17Sig";
+
+            FormulaData A18Sig = IF(A18 == 1 & REF(A18, 1) == 0, 1, IF(A18 == 0 & REF(A18, 1) == 1, -1, 0));
+            A18Sig.Name = "A18Sig";
+
+            FormulaData A19Sig = IF(A19 == 1 & REF(A19, 1) == 0, 1, IF(A19 == 0 & REF(A19, 1) == 1, -1, 0));
+            A19Sig.Name = "A19Sig";
+
+            FormulaData A20Sig = IF(A20 == 1 & REF(A20, 1) == 0, 1, IF(A20 == 0 & REF(A20, 1) == 1, -1, 0));
+            A20Sig.Name = "A20Sig";
+
+
+
+            // The sum counts how many of the twenty lines are rising, from 0 to 20. Multiplying by
+            // 20 puts the total on a 0 to 400 scale. For example, 13 rising lines gives 13 × 20 =
+            // 260.
+            FormulaData Total = (A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20) * 20;
+            Total.Name = "Total";
+            // Draws the total as a wide black line. The attribute string is passed through as
+            // given.
+            Total.SetAttrs("width2,ColorBlack");
+
+
+            // This is a simple 3-bar average of the scaled total. For example, totals of 240, 260
+            // and 300 give 800 / 3, about 266.7. The B series are not in the returned package, so
+            // only states, signals and breadth are output.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+
+
+            // Every series placed here becomes an output of the formula. Removing one from this
+            // array drops that series, even though it is still computed above.
+            return new FormulaPackage(new FormulaData[] {
+            A1,A2,A3,A4,A5,A6,A7,A8,A9,A10,A11,A12,A13,A14,A15,
+            A16,A17,A18,A19,A20,R1A1,R2A1,R1A2,R2A2,R1A3,R2A3,R1A4,R2A4,R1A5,R2A5,R1A6,R2A6,
+            R1A7,R2A7,R1A8,R2A8,R1A9,R2A9,R1A10,R2A10,R1A11,R2A11,R1A12,R2A12,
+            R1A13,R2A13,R1A14,R2A14,R1A15,R2A15,R1A16,R2A16,R1A17,R2A17,R1A18,R2A18,R1A19,R2A19,R1A20,R2A20,
+            A1Sig,A2Sig,A3Sig,A4Sig,A5Sig,A6Sig,A7Sig,A8Sig,A9Sig,
+            A10Sig,A11Sig,A12Sig,A13Sig,A14Sig,A15Sig,A16Sig,A17Sig,A18Sig,A19Sig,A20Sig,Total,TotalA
+
+        }, "");
+        }
+        /// <summary>
+        /// The name shown for this formula.
+        /// </summary>
+        public override string LongName
+        {
+            get { return "Template"; }
+        }
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,216 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Filed under the LANDERA category. The class name, LongName and Description are what the
+    /// platform shows for this formula.
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Oracle_Bands_20_CCI_3_Thru_60_Template : FormulaBase
+    {
+    public HK_Oracle_Bands_20_CCI_3_Thru_60_Template() : base() { }
+    /// <summary>
+    /// Builds every series from the provider's bars and returns them as one package of 82 series.
+    /// </summary>
+    public override FormulaPackage Run(IDataProvider DP)
+        {
+            // The provider is set first because HIGH, LOW and CLOSE in the next line come from the
+            // base class and read it.
+            base.DataProvider = DP;
+            // Typical price is the mean of high, low and close. A bar with high 12, low 8 and
+            // close 10 gives 10.
+            FormulaData TYP = (HIGH + LOW + CLOSE) / 3;
+            TYP.Name = "TYP";
+            // A 3-bar CCI reduced to a flag: 1 when the ratio is at or above zero, else 0. With a
+            // positive mean deviation, the sign follows TYP minus its 3-bar average, so the 0.015
+            // scale does not change the flag. A2 to A20 repeat this with lengths that step by 3,
+            // so An uses 3 times n bars, up to 60 for A20.
+            FormulaData A1 = IF((TYP - MA(TYP, 3)) / (0.015 * AVEDEV(TYP, 3)) >= 0, 1, 0);
+            A1.Name = "A1";
+            FormulaData A2 = IF((TYP - MA(TYP, 6)) / (0.015 * AVEDEV(TYP, 6)) >= 0, 1, 0);
+            A2.Name = "A2";
+            FormulaData A3 = IF((TYP - MA(TYP, 9)) / (0.015 * AVEDEV(TYP, 9)) >= 0, 1, 0);
+            A3.Name = "A3";
+            FormulaData A4 = IF((TYP - MA(TYP, 12)) / (0.015 * AVEDEV(TYP, 12)) >= 0, 1, 0);
+            A4.Name = "A4";
+            FormulaData A5 = IF((TYP - MA(TYP, 15)) / (0.015 * AVEDEV(TYP, 15)) >= 0, 1, 0);
+            A5.Name = "A5";
+            FormulaData A6 = IF((TYP - MA(TYP, 18)) / (0.015 * AVEDEV(TYP, 18)) >= 0, 1, 0);
+            A6.Name = "A6";
+            FormulaData A7 = IF((TYP - MA(TYP, 21)) / (0.015 * AVEDEV(TYP, 21)) >= 0, 1, 0);
+            A7.Name = "A7";
+            FormulaData A8 = IF((TYP - MA(TYP, 24)) / (0.015 * AVEDEV(TYP, 24)) >= 0, 1, 0);
+            A8.Name = "A8";
+            FormulaData A9 = IF((TYP - MA(TYP, 27)) / (0.015 * AVEDEV(TYP, 27)) >= 0, 1, 0);
+            A9.Name = "A9";
+            FormulaData A10 = IF((TYP - MA(TYP, 30)) / (0.015 * AVEDEV(TYP, 30)) >= 0, 1, 0);
+            A10.Name = "A10";
+            FormulaData A11 = IF((TYP - MA(TYP, 33)) / (0.015 * AVEDEV(TYP, 33)) >= 0, 1, 0);
+            A11.Name = "A11";
+            FormulaData A12 = IF((TYP - MA(TYP, 36)) / (0.015 * AVEDEV(TYP, 36)) >= 0, 1, 0);
+            A12.Name = "A12";
+            FormulaData A13 = IF((TYP - MA(TYP, 39)) / (0.015 * AVEDEV(TYP, 39)) >= 0, 1, 0);
+            A13.Name = "A13";
+            FormulaData A14 = IF((TYP - MA(TYP, 42)) / (0.015 * AVEDEV(TYP, 42)) >= 0, 1, 0);
+            A14.Name = "A14";
+            FormulaData A15 = IF((TYP - MA(TYP, 45)) / (0.015 * AVEDEV(TYP, 45)) >= 0, 1, 0);
+            A15.Name = "A15";
+            FormulaData A16 = IF((TYP - MA(TYP, 48)) / (0.015 * AVEDEV(TYP, 48)) >= 0, 1, 0);
+            A16.Name = "A16";
+            FormulaData A17 = IF((TYP - MA(TYP, 51)) / (0.015 * AVEDEV(TYP, 51)) >= 0, 1, 0);
+            A17.Name = "A17";
+            FormulaData A18 = IF((TYP - MA(TYP, 54)) / (0.015 * AVEDEV(TYP, 54)) >= 0, 1, 0);
+            A18.Name = "A18";
+            FormulaData A19 = IF((TYP - MA(TYP, 57)) / (0.015 * AVEDEV(TYP, 57)) >= 0, 1, 0);
+            A19.Name = "A19";
+            FormulaData A20 = IF((TYP - MA(TYP, 60)) / (0.015 * AVEDEV(TYP, 60)) >= 0, 1, 0);
+            A20.Name = "A20";
+            // Each flag is 0 or 1, so Total counts how many of the twenty lengths are at or above
+            // zero and stays within 0 to 20. Adding or removing a length changes that upper bound.
+            FormulaData Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20;
+            Total.Name = "Total";
+            // These attribute strings set how the line is drawn: Total is wide and black, and
+            // TotalA, set below, is wide and red.
+            Total.SetAttrs("Width3,ColorBlack");
+            // Averages Total over 5 bars. Totals of 10, 12, 14, 16 and 18 give 14.
+            FormulaData TotalA = MA(Total, 5);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width3,ColorRed");
+            // Gives 1 only when A1 goes from 0 to 1, -1 only when it goes from 1 to 0, and 0 when
+            // it stays the same. For A1 values 0, 1, 1, 0 on four bars, the last three bars give
+            // 1, 0, -1. The same pattern repeats for A2Sig to A20Sig.
+            FormulaData A1Sig = IF(((A1 == 1) & (REF(A1, 1) == 0)), 1, IF(((A1 == 0) & (REF(A1, 1) == 1)), -1, 0));
+            A1Sig.Name = "A1Sig";
+            FormulaData A2Sig = IF(((A2 == 1) & (REF(A2, 1) == 0)), 1, IF(((A2 == 0) & (REF(A2, 1) == 1)), -1, 0));
+            A2Sig.Name = "A2Sig";
+            FormulaData A3Sig = IF(((A3 == 1) & (REF(A3, 1) == 0)), 1, IF(((A3 == 0) & (REF(A3, 1) == 1)), -1, 0));
+            A3Sig.Name = "A3Sig";
+            FormulaData A4Sig = IF(((A4 == 1) & (REF(A4, 1) == 0)), 1, IF(((A4 == 0) & (REF(A4, 1) == 1)), -1, 0));
+            A4Sig.Name = "A4Sig";
+            FormulaData A5Sig = IF(((A5 == 1) & (REF(A5, 1) == 0)), 1, IF(((A5 == 0) & (REF(A5, 1) == 1)), -1, 0));
+            A5Sig.Name = "A5Sig";
+            FormulaData A6Sig = IF(((A6 == 1) & (REF(A6, 1) == 0)), 1, IF(((A6 == 0) & (REF(A6, 1) == 1)), -1, 0));
+            A6Sig.Name = "A6Sig";
+            FormulaData A7Sig = IF(((A7 == 1) & (REF(A7, 1) == 0)), 1, IF(((A7 == 0) & (REF(A7, 1) == 1)), -1, 0));
+            A7Sig.Name = "A7Sig";
+            FormulaData A8Sig = IF(((A8 == 1) & (REF(A8, 1) == 0)), 1, IF(((A8 == 0) & (REF(A8, 1) == 1)), -1, 0));
+            A8Sig.Name = "A8Sig";
+            FormulaData A9Sig = IF(((A9 == 1) & (REF(A9, 1) == 0)), 1, IF(((A9 == 0) & (REF(A9, 1) == 1)), -1, 0));
+            A9Sig.Name = "A9Sig";
+            FormulaData A10Sig = IF(((A10 == 1) & (REF(A10, 1) == 0)), 1, IF(((A10 == 0) & (REF(A10, 1) == 1)), -1, 0));
+            A10Sig.Name = "A10Sig";
+            FormulaData A11Sig = IF(((A11 == 1) & (REF(A11, 1) == 0)), 1, IF(((A11 == 0) & (REF(A11, 1) == 1)), -1, 0));
+            A11Sig.Name = "A11Sig";
+            FormulaData A12Sig = IF(((A12 == 1) & (REF(A12, 1) == 0)), 1, IF(((A12 == 0) & (REF(A12, 1) == 1)), -1, 0));
+            A12Sig.Name = "A12Sig";
+            FormulaData A13Sig = IF(((A13 == 1) & (REF(A13, 1) == 0)), 1, IF(((A13 == 0) & (REF(A13, 1) == 1)), -1, 0));
+            A13Sig.Name = "A13Sig";
+            FormulaData A14Sig = IF(((A14 == 1) & (REF(A14, 1) == 0)), 1, IF(((A14 == 0) & (REF(A14, 1) == 1)), -1, 0));
+            A14Sig.Name = "A14Sig";
+            FormulaData A15Sig = IF(((A15 == 1) & (REF(A15, 1) == 0)), 1, IF(((A15 == 0) & (REF(A15, 1) == 1)), -1, 0));
+            A15Sig.Name = "A15Sig";
+            FormulaData A16Sig = IF(((A16 == 1) & (REF(A16, 1) == 0)), 1, IF(((A16 == 0) & (REF(A16, 1) == 1)), -1, 0));
+            A16Sig.Name = "A16Sig";
+            FormulaData A17Sig = IF(((A17 == 1) & (REF(A17, 1) == 0)), 1, IF(((A17 == 0) & (REF(A17, 1) == 1)), -1, 0));
+            A17Sig.Name = "A17Sig";
+            FormulaData A18Sig = IF(((A18 == 1) & (REF(A18, 1) == 0)), 1, IF(((A18 == 0) & (REF(A18, 1) == 1)), -1, 0));
+            A18Sig.Name = "A18Sig";
+            FormulaData A19Sig = IF(((A19 == 1) & (REF(A19, 1) == 0)), 1, IF(((A19 == 0) & (REF(A19, 1) == 1)), -1, 0));
+            A19Sig.Name = "A19Sig";
+            FormulaData A20Sig = IF(((A20 == 1) & (REF(A20, 1) == 0)), 1, IF(((A20 == 0) & (REF(A20, 1) == 1)), -1, 0));
+            A20Sig.Name = "A20Sig";
+            // R1 and R2 hold each flag's value one and two bars back, so a reader of the package
+            // gets recent history without recomputing it. They are built the same way for every
+            // length, so any new length needs both.
+            FormulaData R1A1 = REF(A1, 1);
+            R1A1.Name = "R1A1";
+            FormulaData R2A1 = REF(A1, 2);
+            R2A1.Name = "R2A1";
+            FormulaData R1A2 = REF(A2, 1);
+            R1A2.Name = "R1A2";
+            FormulaData R2A2 = REF(A2, 2);
+            R2A2.Name = "R2A2";
+            FormulaData R1A3 = REF(A3, 1);
+            R1A3.Name = "R1A3";
+            FormulaData R2A3 = REF(A3, 2);
+            R2A3.Name = "R2A3";
+            FormulaData R1A4 = REF(A4, 1);
+            R1A4.Name = "R1A4";
+            FormulaData R2A4 = REF(A4, 2);
+            R2A4.Name = "R2A4";
+            FormulaData R1A5 = REF(A5, 1);
+            R1A5.Name = "R1A5";
+            FormulaData R2A5 = REF(A5, 2);
+            R2A5.Name = "R2A5";
+            FormulaData R1A6 = REF(A6, 1);
+            R1A6.Name = "R1A6";
+            FormulaData R2A6 = REF(A6, 2);
+            R2A6.Name = "R2A6";
+            FormulaData R1A7 = REF(A7, 1);
+            R1A7.Name = "R1A7";
+            FormulaData R2A7 = REF(A7, 2);
+            R2A7.Name = "R2A7";
+            FormulaData R1A8 = REF(A8, 1);
+            R1A8.Name = "R1A8";
+            FormulaData R2A8 = REF(A8, 2);
+            R2A8.Name = "R2A8";
+            FormulaData R1A9 = REF(A9, 1);
+            R1A9.Name = "R1A9";
+            FormulaData R2A9 = REF(A9, 2);
+            R2A9.Name = "R2A9";
+            FormulaData R1A10 = REF(A10, 1);
+            R1A10.Name = "R1A10";
+            FormulaData R2A10 = REF(A10, 2);
+            R2A10.Name = "R2A10";
+            FormulaData R1A11 = REF(A11, 1);
+            R1A11.Name = "R1A11";
+            FormulaData R2A11 = REF(A11, 2);
+            R2A11.Name = "R2A11";
+            FormulaData R1A12 = REF(A12, 1);
+            R1A12.Name = "R1A12";
+            FormulaData R2A12 = REF(A12, 2);
+            R2A12.Name = "R2A12";
+            FormulaData R1A13 = REF(A13, 1);
+            R1A13.Name = "R1A13";
+            FormulaData R2A13 = REF(A13, 2);
+            R2A13.Name = "R2A13";
+            FormulaData R1A14 = REF(A14, 1);
+            R1A14.Name = "R1A14";
+            FormulaData R2A14 = REF(A14, 2);
+            R2A14.Name = "R2A14";
+            FormulaData R1A15 = REF(A15, 1);
+            R1A15.Name = "R1A15";
+            FormulaData R2A15 = REF(A15, 2);
+            R2A15.Name = "R2A15";
+            FormulaData R1A16 = REF(A16, 1);
+            R1A16.Name = "R1A16";
+            FormulaData R2A16 = REF(A16, 2);
+            R2A16.Name = "R2A16";
+            FormulaData R1A17 = REF(A17, 1);
+            R1A17.Name = "R1A17";
+            FormulaData R2A17 = REF(A17, 2);
+            R2A17.Name = "R2A17";
+            FormulaData R1A18 = REF(A18, 1);
+            R1A18.Name = "R1A18";
+            FormulaData R2A18 = REF(A18, 2);
+            R2A18.Name = "R2A18";
+            FormulaData R1A19 = REF(A19, 1);
+            R1A19.Name = "R1A19";
+            FormulaData R2A19 = REF(A19, 2);
+            R2A19.Name = "R2A19";
+            FormulaData R1A20 = REF(A20, 1);
+            R1A20.Name = "R1A20";
+            FormulaData R2A20 = REF(A20, 2);
+            R2A20.Name = "R2A20";
+            // The output order is fixed: indexes 0 to 19 hold A1 to A20, 20 holds Total, 21 holds
+            // TotalA, 22 to 41 hold A1Sig to A20Sig, and 42 to 81 hold R1 and R2 of each length in
+            // turn (R1A1, R2A1, R1A2, ...). Inserting or moving a series shifts the position of
+            // every series after it.
+            return new FormulaPackage(new[] {A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig ,R1A1 ,R2A1 ,R1A2 ,R2A2 ,R1A3 ,R2A3 ,R1A4 ,R2A4 ,R1A5 ,R2A5 ,R1A6 ,R2A6 ,R1A7 ,R2A7 ,R1A8 ,R2A8 ,R1A9 ,R2A9 ,R1A10 ,R2A10 ,R1A11 ,R2A11 ,R1A12 ,R2A12 ,R1A13 ,R2A13 ,R1A14 ,R2A14 ,R1A15 ,R2A15 ,R1A16 ,R2A16 ,R1A17 ,R2A17 ,R1A18 ,R2A18 ,R1A19 ,R2A19 ,R1A20 ,R2A20 }, "");
+        }
+        public override string LongName { get { return "Template"; } }
+        public override string Description { get { return @""; } }
+    }
+}

@@ -1,0 +1,308 @@
+using System;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Indicator listed under the LANDERA category. It scores where the close sits in a short
+	/// range and counts how many smoothed versions of that score are positive.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_20_Coffee_3_Thru_60_Template : FormulaBase
+	{
+		public HK_Oracle_Bands_20_Coffee_3_Thru_60_Template()
+		{
+		}
+		
+		/// <summary>
+		/// Builds every series from the bars in DP; DataProvider is set first so CLOSE, HIGH, LOW
+		/// and the helper functions read from it.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			// The upper bound is the greater of the close ten bars back and the current high, not
+			// a rolling highest high. MinLow uses the same pairing with the current low.
+			FormulaData MaxHigh = MAX(REF(CLOSE, 10), HIGH);
+				MaxHigh.Name = "MaxHigh";
+			FormulaData MinLow = MIN(REF(CLOSE, 10), LOW);
+				MinLow.Name = "MinLow";
+			FormulaData Range = MaxHigh - MinLow;
+				Range.Name = "Range";
+			// A zero range would divide by zero. Here the numerator is also zero, because MinLow
+			// <= LOW <= CLOSE <= HIGH <= MaxHigh forces CLOSE to equal both bounds, so Coffee
+			// comes out 0.
+			FormulaData Divisor = IF(Range == 0, 0.0001, Range);
+				Divisor.Name = "Divisor";
+// *************** Core Calculation ***************
+			FormulaData Coffee = (CLOSE - MinLow - (MaxHigh - CLOSE)) / Divisor;
+				Coffee.Name = "Coffee";
+// *************** A1-A20 ***************
+			FormulaData A1 = IF(WMA(Coffee, 3) > 0, 1, 0);
+				A1.Name = "A1";
+			FormulaData A2 = IF(WMA(Coffee, 6) > 0, 1, 0);
+				A2.Name = "A2";
+			FormulaData A3 = IF(WMA(Coffee, 9) > 0, 1, 0);
+				A3.Name = "A3";
+			FormulaData A4 = IF(WMA(Coffee, 12) > 0, 1, 0);
+				A4.Name = "A4";
+			FormulaData A5 = IF(WMA(Coffee, 15) > 0, 1, 0);
+				A5.Name = "A5";
+			FormulaData A6 = IF(WMA(Coffee, 18) > 0, 1, 0);
+				A6.Name = "A6";
+			FormulaData A7 = IF(WMA(Coffee, 21) > 0, 1, 0);
+				A7.Name = "A7";
+			FormulaData A8 = IF(WMA(Coffee, 24) > 0, 1, 0);
+				A8.Name = "A8";
+			FormulaData A9 = IF(WMA(Coffee, 27) > 0, 1, 0);
+				A9.Name = "A9";
+			FormulaData A10 = IF(WMA(Coffee, 30) > 0, 1, 0);
+				A10.Name = "A10";
+			FormulaData A11 = IF(WMA(Coffee, 33) > 0, 1, 0);
+				A11.Name = "A11";
+			FormulaData A12 = IF(WMA(Coffee, 36) > 0, 1, 0);
+				A12.Name = "A12";
+			FormulaData A13 = IF(WMA(Coffee, 39) > 0, 1, 0);
+				A13.Name = "A13";
+			FormulaData A14 = IF(WMA(Coffee, 42) > 0, 1, 0);
+				A14.Name = "A14";
+			FormulaData A15 = IF(WMA(Coffee, 45) > 0, 1, 0);
+				A15.Name = "A15";
+			FormulaData A16 = IF(WMA(Coffee, 48) > 0, 1, 0);
+				A16.Name = "A16";
+			FormulaData A17 = IF(WMA(Coffee, 51) > 0, 1, 0);
+				A17.Name = "A17";
+			FormulaData A18 = IF(WMA(Coffee, 54) > 0, 1, 0);
+				A18.Name = "A18";
+			FormulaData A19 = IF(WMA(Coffee, 57) > 0, 1, 0);
+				A19.Name = "A19";
+			FormulaData A20 = IF(WMA(Coffee, 60) > 0, 1, 0);
+				A20.Name = "A20";
+// *************** Total ***************
+			FormulaData Total = (A1+A2+A3+A4+A5+A6+A7+A8+A9+A10+A11+A12+A13+A14+A15+A16+A17+A18+A19+A20)*2.5;
+				Total.Name = "Total";
+				Total.SetAttrs("Width2,ColorBlack");
+			// Three-bar simple average of Total, drawn in red against the black Total line.
+			FormulaData TotalA = MA(Total, 3);
+				TotalA.Name = "TotalA";
+				TotalA.SetAttrs("Width2,ColorRed");
+// *************** Signals ***************
+// A1 Signal
+			FormulaData A1Sig = IF(A1 == 1 & REF(A1,1) == 0, 1,
+				IF(A1 == 0 & REF(A1,1) == 1, -1, 0));
+				A1Sig.Name = "A1Sig";
+// A2 Signal
+			FormulaData A2Sig = IF(A2 == 1 & REF(A2,1) == 0, 1,
+				IF(A2 == 0 & REF(A2,1) == 1, -1, 0));
+				A2Sig.Name = "A2Sig";
+// A3 Signal
+			FormulaData A3Sig = IF(A3 == 1 & REF(A3,1) == 0, 1,
+				IF(A3 == 0 & REF(A3,1) == 1, -1, 0));
+				A3Sig.Name = "A3Sig";
+// A4 Signal
+			FormulaData A4Sig = IF(A4 == 1 & REF(A4,1) == 0, 1,
+				IF(A4 == 0 & REF(A4,1) == 1, -1, 0));
+				A4Sig.Name = "A4Sig";
+// A5 Signal
+			FormulaData A5Sig = IF(A5 == 1 & REF(A5,1) == 0, 1,
+				IF(A5 == 0 & REF(A5,1) == 1, -1, 0));
+				A5Sig.Name = "A5Sig";
+// A6 Signal
+			FormulaData A6Sig = IF(A6 == 1 & REF(A6,1) == 0, 1,
+				IF(A6 == 0 & REF(A6,1) == 1, -1, 0));
+				A6Sig.Name = "A6Sig";
+// A7 Signal
+			FormulaData A7Sig = IF(A7 == 1 & REF(A7,1) == 0, 1,
+				IF(A7 == 0 & REF(A7,1) == 1, -1, 0));
+				A7Sig.Name = "A7Sig";
+// A8 Signal
+			FormulaData A8Sig = IF(A8 == 1 & REF(A8,1) == 0, 1,
+				IF(A8 == 0 & REF(A8,1) == 1, -1, 0));
+				A8Sig.Name = "A8Sig";
+// A9 Signal
+			FormulaData A9Sig = IF(A9 == 1 & REF(A9,1) == 0, 1,
+				IF(A9 == 0 & REF(A9,1) == 1, -1, 0));
+				A9Sig.Name = "A9Sig";
+// A10 Signal
+			FormulaData A10Sig = IF(A10 == 1 & REF(A10,1) == 0, 1,
+				IF(A10 == 0 & REF(A10,1) == 1, -1, 0));
+				A10Sig.Name = "A10Sig";
+// A11 Signal
+			FormulaData A11Sig = IF(A11 == 1 & REF(A11,1) == 0, 1,
+				IF(A11 == 0 & REF(A11,1) == 1, -1, 0));
+				A11Sig.Name = "A11Sig";
+// A12 Signal
+			FormulaData A12Sig = IF(A12 == 1 & REF(A12,1) == 0, 1,
+				IF(A12 == 0 & REF(A12,1) == 1, -1, 0));
+				A12Sig.Name = "A12Sig";
+// A13 Signal
+			FormulaData A13Sig = IF(A13 == 1 & REF(A13,1) == 0, 1,
+				IF(A13 == 0 & REF(A13,1) == 1, -1, 0));
+				A13Sig.Name = "A13Sig";
+// A14 Signal
+			FormulaData A14Sig = IF(A14 == 1 & REF(A14,1) == 0, 1,
+				IF(A14 == 0 & REF(A14,1) == 1, -1, 0));
+				A14Sig.Name = "A14Sig";
+// A15 Signal
+			FormulaData A15Sig = IF(A15 == 1 & REF(A15,1) == 0, 1,
+				IF(A15 == 0 & REF(A15,1) == 1, -1, 0));
+				A15Sig.Name = "A15Sig";
+// A16 Signal
+			FormulaData A16Sig = IF(A16 == 1 & REF(A16,1) == 0, 1,
+				IF(A16 == 0 & REF(A16,1) == 1, -1, 0));
+				A16Sig.Name = "A16Sig";
+// A17 Signal
+			FormulaData A17Sig = IF(A17 == 1 & REF(A17,1) == 0, 1,
+				IF(A17 == 0 & REF(A17,1) == 1, -1, 0));
+				A17Sig.Name = "A17Sig";
+// A18 Signal
+			FormulaData A18Sig = IF(A18 == 1 & REF(A18,1) == 0, 1,
+				IF(A18 == 0 & REF(A18,1) == 1, -1, 0));
+				A18Sig.Name = "A18Sig";
+// A19 Signal
+			FormulaData A19Sig = IF(A19 == 1 & REF(A19,1) == 0, 1,
+				IF(A19 == 0 & REF(A19,1) == 1, -1, 0));
+				A19Sig.Name = "A19Sig";
+// A20 Signal
+			FormulaData A20Sig = IF(A20 == 1 & REF(A20,1) == 0, 1,
+				IF(A20 == 0 & REF(A20,1) == 1, -1, 0));
+				A20Sig.Name = "A20Sig";
+// ********** R1 and R2 versions **********
+// R1A1
+			FormulaData R1A1 = REF(A1,1);
+				R1A1.Name = "R1A1";
+// R2A1
+			FormulaData R2A1 = REF(A1,2);
+				R2A1.Name = "R2A1";
+// R1A2
+			FormulaData R1A2 = REF(A2,1);
+				R1A2.Name = "R1A2";
+// R2A2
+			FormulaData R2A2 = REF(A2,2);
+				R2A2.Name = "R2A2";
+// R1A3
+			FormulaData R1A3 = REF(A3,1);
+				R1A3.Name = "R1A3";
+// R2A3
+			FormulaData R2A3 = REF(A3,2);
+				R2A3.Name = "R2A3";
+// R1A4
+			FormulaData R1A4 = REF(A4,1);
+				R1A4.Name = "R1A4";
+// R2A4
+			FormulaData R2A4 = REF(A4,2);
+				R2A4.Name = "R2A4";
+// R1A5
+			FormulaData R1A5 = REF(A5,1);
+				R1A5.Name = "R1A5";
+// R2A5
+			FormulaData R2A5 = REF(A5,2);
+				R2A5.Name = "R2A5";
+// R1A6
+			FormulaData R1A6 = REF(A6,1);
+				R1A6.Name = "R1A6";
+// R2A6
+			FormulaData R2A6 = REF(A6,2);
+				R2A6.Name = "R2A6";
+// R1A7
+			FormulaData R1A7 = REF(A7,1);
+				R1A7.Name = "R1A7";
+// R2A7
+			FormulaData R2A7 = REF(A7,2);
+				R2A7.Name = "R2A7";
+// R1A8
+			FormulaData R1A8 = REF(A8,1);
+				R1A8.Name = "R1A8";
+// R2A8
+			FormulaData R2A8 = REF(A8,2);
+				R2A8.Name = "R2A8";
+// R1A9
+			FormulaData R1A9 = REF(A9,1);
+				R1A9.Name = "R1A9";
+// R2A9
+			FormulaData R2A9 = REF(A9,2);
+				R2A9.Name = "R2A9";
+// R1A10
+			FormulaData R1A10 = REF(A10,1);
+				R1A10.Name = "R1A10";
+// R2A10
+			FormulaData R2A10 = REF(A10,2);
+				R2A10.Name = "R2A10";
+// R1A11
+			FormulaData R1A11 = REF(A11,1);
+				R1A11.Name = "R1A11";
+// R2A11
+			FormulaData R2A11 = REF(A11,2);
+				R2A11.Name = "R2A11";
+// R1A12
+			FormulaData R1A12 = REF(A12,1);
+				R1A12.Name = "R1A12";
+// R2A12
+			FormulaData R2A12 = REF(A12,2);
+				R2A12.Name = "R2A12";
+// R1A13
+			FormulaData R1A13 = REF(A13,1);
+				R1A13.Name = "R1A13";
+// R2A13
+			FormulaData R2A13 = REF(A13,2);
+				R2A13.Name = "R2A13";
+// R1A14
+			FormulaData R1A14 = REF(A14,1);
+				R1A14.Name = "R1A14";
+// R2A14
+			FormulaData R2A14 = REF(A14,2);
+				R2A14.Name = "R2A14";
+// R1A15
+			FormulaData R1A15 = REF(A15,1);
+				R1A15.Name = "R1A15";
+// R2A15
+			FormulaData R2A15 = REF(A15,2);
+				R2A15.Name = "R2A15";
+// R1A16
+			FormulaData R1A16 = REF(A16,1);
+				R1A16.Name = "R1A16";
+// R2A16
+			FormulaData R2A16 = REF(A16,2);
+				R2A16.Name = "R2A16";
+// R1A17
+			FormulaData R1A17 = REF(A17,1);
+				R1A17.Name = "R1A17";
+// R2A17
+			FormulaData R2A17 = REF(A17,2);
+				R2A17.Name = "R2A17";
+// R1A18
+			FormulaData R1A18 = REF(A18,1);
+				R1A18.Name = "R1A18";
+// R2A18
+			FormulaData R2A18 = REF(A18,2);
+				R2A18.Name = "R2A18";
+// R1A19
+			FormulaData R1A19 = REF(A19,1);
+				R1A19.Name = "R1A19";
+// R2A19
+			FormulaData R2A19 = REF(A19,2);
+				R2A19.Name = "R2A19";
+// R1A20
+			FormulaData R1A20 = REF(A20,1);
+				R1A20.Name = "R1A20";
+// R2A20
+			FormulaData R2A20 = REF(A20,2);
+				R2A20.Name = "R2A20";
+			// The package holds 82 series in this order: twenty flags, Total, TotalA, twenty
+			// signals, then the R1/R2 pair for each flag. Any series left out of this array is
+			// computed but never output.
+			return new FormulaPackage(new FormulaData[] {A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig, R1A1, R2A1, R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6, R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11, R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16, R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20}, "");
+		}
+		
+		public override string LongName
+		{
+			get { return "Template"; }
+		}
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

@@ -1,0 +1,393 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Utilities;
+using JalveVel.Edge.DataStructures;
+using JalveVel.Edge;
+using Utilities = JalveVel.Edge.Scripting.Utilities;
+
+
+
+namespace VALLATRO.HK
+{
+	[UserCategoryAttribute("HK")]
+	public class HK_Oracle_Bands_20_DI_Osc_3_Thru_60_Template : FormulaBase
+	{
+		public HK_Oracle_Bands_20_DI_Osc_3_Thru_60_Template()
+			: base()
+		{
+		}
+
+		public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+		{
+			// This runs before any series is built, because HIGH, LOW, CLOSE and the indicator
+			// calls below work on data from this provider.
+			base.DataProvider = DP;
+
+			// Positive when PDI is above MDI for the period. The twenty oscillators use periods
+			// from 3 to 60 in steps of 3.
+			FormulaData DIOsc1 = PDI(HIGH, LOW, CLOSE, 3) - MDI(HIGH, LOW, CLOSE, 3);
+			// The Name is set on each series so that results can be told apart by name.
+			DIOsc1.Name = "DIOsc1";
+
+			FormulaData DIOsc2 = PDI(HIGH, LOW, CLOSE, 6) - MDI(HIGH, LOW, CLOSE, 6);
+			DIOsc2.Name = "DIOsc2";
+
+			FormulaData DIOsc3 = PDI(HIGH, LOW, CLOSE, 9) - MDI(HIGH, LOW, CLOSE, 9);
+			DIOsc3.Name = "DIOsc3";
+
+			FormulaData DIOsc4 = PDI(HIGH, LOW, CLOSE, 12) - MDI(HIGH, LOW, CLOSE, 12);
+			DIOsc4.Name = "DIOsc4";
+
+			FormulaData DIOsc5 = PDI(HIGH, LOW, CLOSE, 15) - MDI(HIGH, LOW, CLOSE, 15);
+			DIOsc5.Name = "DIOsc5";
+
+			FormulaData DIOsc6 = PDI(HIGH, LOW, CLOSE, 18) - MDI(HIGH, LOW, CLOSE, 18);
+			DIOsc6.Name = "DIOsc6";
+
+			FormulaData DIOsc7 = PDI(HIGH, LOW, CLOSE, 21) - MDI(HIGH, LOW, CLOSE, 21);
+			DIOsc7.Name = "DIOsc7";
+
+			FormulaData DIOsc8 = PDI(HIGH, LOW, CLOSE, 24) - MDI(HIGH, LOW, CLOSE, 24);
+			DIOsc8.Name = "DIOsc8";
+
+			FormulaData DIOsc9 = PDI(HIGH, LOW, CLOSE, 27) - MDI(HIGH, LOW, CLOSE, 27);
+			DIOsc9.Name = "DIOsc9";
+
+			FormulaData DIOsc10 = PDI(HIGH, LOW, CLOSE, 30) - MDI(HIGH, LOW, CLOSE, 30);
+			DIOsc10.Name = "DIOsc10";
+
+			FormulaData DIOsc11 = PDI(HIGH, LOW, CLOSE, 33) - MDI(HIGH, LOW, CLOSE, 33);
+			DIOsc11.Name = "DIOsc11";
+
+			FormulaData DIOsc12 = PDI(HIGH, LOW, CLOSE, 36) - MDI(HIGH, LOW, CLOSE, 36);
+			DIOsc12.Name = "DIOsc12";
+
+			FormulaData DIOsc13 = PDI(HIGH, LOW, CLOSE, 39) - MDI(HIGH, LOW, CLOSE, 39);
+			DIOsc13.Name = "DIOsc13";
+
+			FormulaData DIOsc14 = PDI(HIGH, LOW, CLOSE, 42) - MDI(HIGH, LOW, CLOSE, 42);
+			DIOsc14.Name = "DIOsc14";
+
+			FormulaData DIOsc15 = PDI(HIGH, LOW, CLOSE, 45) - MDI(HIGH, LOW, CLOSE, 45);
+			DIOsc15.Name = "DIOsc15";
+
+			FormulaData DIOsc16 = PDI(HIGH, LOW, CLOSE, 48) - MDI(HIGH, LOW, CLOSE, 48);
+			DIOsc16.Name = "DIOsc16";
+
+			FormulaData DIOsc17 = PDI(HIGH, LOW, CLOSE, 51) - MDI(HIGH, LOW, CLOSE, 51);
+			DIOsc17.Name = "DIOsc17";
+
+			FormulaData DIOsc18 = PDI(HIGH, LOW, CLOSE, 54) - MDI(HIGH, LOW, CLOSE, 54);
+			DIOsc18.Name = "DIOsc18";
+
+			FormulaData DIOsc19 = PDI(HIGH, LOW, CLOSE, 57) - MDI(HIGH, LOW, CLOSE, 57);
+			DIOsc19.Name = "DIOsc19";
+
+			FormulaData DIOsc20 = PDI(HIGH, LOW, CLOSE, 60) - MDI(HIGH, LOW, CLOSE, 60);
+			DIOsc20.Name = "DIOsc20";
+
+			// The test uses >= 0, so a bar where PDI equals MDI counts as bullish. Each flag is
+			// therefore a 0/1 series that can be summed and compared directly.
+			FormulaData A1 = IF(DIOsc1 >= 0, 1, 0);
+			A1.Name = "A1";
+
+			FormulaData A2 = IF(DIOsc2 >= 0, 1, 0);
+			A2.Name = "A2";
+
+			FormulaData A3 = IF(DIOsc3 >= 0, 1, 0);
+			A3.Name = "A3";
+
+			FormulaData A4 = IF(DIOsc4 >= 0, 1, 0);
+			A4.Name = "A4";
+
+			FormulaData A5 = IF(DIOsc5 >= 0, 1, 0);
+			A5.Name = "A5";
+
+			FormulaData A6 = IF(DIOsc6 >= 0, 1, 0);
+			A6.Name = "A6";
+
+			FormulaData A7 = IF(DIOsc7 >= 0, 1, 0);
+			A7.Name = "A7";
+
+			FormulaData A8 = IF(DIOsc8 >= 0, 1, 0);
+			A8.Name = "A8";
+
+			FormulaData A9 = IF(DIOsc9 >= 0, 1, 0);
+			A9.Name = "A9";
+
+			FormulaData A10 = IF(DIOsc10 >= 0, 1, 0);
+			A10.Name = "A10";
+
+			FormulaData A11 = IF(DIOsc11 >= 0, 1, 0);
+			A11.Name = "A11";
+
+			FormulaData A12 = IF(DIOsc12 >= 0, 1, 0);
+			A12.Name = "A12";
+
+			FormulaData A13 = IF(DIOsc13 >= 0, 1, 0);
+			A13.Name = "A13";
+
+			FormulaData A14 = IF(DIOsc14 >= 0, 1, 0);
+			A14.Name = "A14";
+
+			FormulaData A15 = IF(DIOsc15 >= 0, 1, 0);
+			A15.Name = "A15";
+
+			FormulaData A16 = IF(DIOsc16 >= 0, 1, 0);
+			A16.Name = "A16";
+
+			FormulaData A17 = IF(DIOsc17 >= 0, 1, 0);
+			A17.Name = "A17";
+
+			FormulaData A18 = IF(DIOsc18 >= 0, 1, 0);
+			A18.Name = "A18";
+
+			FormulaData A19 = IF(DIOsc19 >= 0, 1, 0);
+			A19.Name = "A19";
+
+			FormulaData A20 = IF(DIOsc20 >= 0, 1, 0);
+			A20.Name = "A20";
+
+			// Each of the twenty flags is 0 or 1, so the sum runs from 0 to 20. Multiplying by 2.5
+			// maps that onto 0 to 50. For example, 14 bullish oscillators give 14 * 2.5 = 35.
+			// Adding or removing an oscillator without changing the 2.5 factor shifts this range.
+			FormulaData Total = (A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20) * 2.5;
+			Total.Name = "Total";
+			// Styles the Total line with width 2 in black, so it stays distinct from the red
+			// average.
+			Total.SetAttrs("Width2,ColorBlack");
+
+			// This is a 3-bar moving average of Total, so it stays within 0 to 50. For example,
+			// totals of 30, 35 and 40 average to 35.
+			FormulaData TotalA = MA(Total, 3);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+
+			// Gives +1 on the bar where the flag turns from 0 to 1 and -1 where it turns from 1 to
+			// 0. Otherwise it gives 0, including when the flag stays the same. The two tests
+			// cannot both hold on one bar, so the nested IF never hides a signal. The & combines
+			// two series bar by bar.
+			FormulaData A1Sig = IF(A1 == 1 & REF(A1,1) == 0, 1, IF(A1 == 0 & REF(A1,1) == 1, -1, 0));
+			A1Sig.Name = "A1Sig";
+
+			FormulaData A2Sig = IF(A2 == 1 & REF(A2,1) == 0, 1, IF(A2 == 0 & REF(A2,1) == 1, -1, 0));
+			A2Sig.Name = "A2Sig";
+
+			FormulaData A3Sig = IF(A3 == 1 & REF(A3,1) == 0, 1, IF(A3 == 0 & REF(A3,1) == 1, -1, 0));
+			A3Sig.Name = "A3Sig";
+
+			FormulaData A4Sig = IF(A4 == 1 & REF(A4,1) == 0, 1, IF(A4 == 0 & REF(A4,1) == 1, -1, 0));
+			A4Sig.Name = "A4Sig";
+
+			FormulaData A5Sig = IF(A5 == 1 & REF(A5,1) == 0, 1, IF(A5 == 0 & REF(A5,1) == 1, -1, 0));
+			A5Sig.Name = "A5Sig";
+
+			FormulaData A6Sig = IF(A6 == 1 & REF(A6,1) == 0, 1, IF(A6 == 0 & REF(A6,1) == 1, -1, 0));
+			A6Sig.Name = "A6Sig";
+
+			FormulaData A7Sig = IF(A7 == 1 & REF(A7,1) == 0, 1, IF(A7 == 0 & REF(A7,1) == 1, -1, 0));
+			A7Sig.Name = "A7Sig";
+
+			FormulaData A8Sig = IF(A8 == 1 & REF(A8,1) == 0, 1, IF(A8 == 0 & REF(A8,1) == 1, -1, 0));
+			A8Sig.Name = "A8Sig";
+
+			FormulaData A9Sig = IF(A9 == 1 & REF(A9,1) == 0, 1, IF(A9 == 0 & REF(A9,1) == 1, -1, 0));
+			A9Sig.Name = "A9Sig";
+
+			FormulaData A10Sig = IF(A10 == 1 & REF(A10,1) == 0, 1, IF(A10 == 0 & REF(A10,1) == 1, -1, 0));
+			A10Sig.Name = "A10Sig";
+
+			FormulaData A11Sig = IF(A11 == 1 & REF(A11,1) == 0, 1, IF(A11 == 0 & REF(A11,1) == 1, -1, 0));
+			A11Sig.Name = "A11Sig";
+
+			FormulaData A12Sig = IF(A12 == 1 & REF(A12,1) == 0, 1, IF(A12 == 0 & REF(A12,1) == 1, -1, 0));
+			A12Sig.Name = "A12Sig";
+
+			FormulaData A13Sig = IF(A13 == 1 & REF(A13,1) == 0, 1, IF(A13 == 0 & REF(A13,1) == 1, -1, 0));
+			A13Sig.Name = "A13Sig";
+
+			FormulaData A14Sig = IF(A14 == 1 & REF(A14,1) == 0, 1, IF(A14 == 0 & REF(A14,1) == 1, -1, 0));
+			A14Sig.Name = "A14Sig";
+
+			FormulaData A15Sig = IF(A15 == 1 & REF(A15,1) == 0, 1, IF(A15 == 0 & REF(A15,1) == 1, -1, 0));
+			A15Sig.Name = "A15Sig";
+
+			FormulaData A16Sig = IF(A16 == 1 & REF(A16,1) == 0, 1, IF(A16 == 0 & REF(A16,1) == 1, -1, 0));
+			A16Sig.Name = "A16Sig";
+
+			FormulaData A17Sig = IF(A17 == 1 & REF(A17,1) == 0, 1, IF(A17 == 0 & REF(A17,1) == 1, -1, 0));
+			A17Sig.Name = "A17Sig";
+
+			FormulaData A18Sig = IF(A18 == 1 & REF(A18,1) == 0, 1, IF(A18 == 0 & REF(A18,1) == 1, -1, 0));
+			A18Sig.Name = "A18Sig";
+
+			FormulaData A19Sig = IF(A19 == 1 & REF(A19,1) == 0, 1, IF(A19 == 0 & REF(A19,1) == 1, -1, 0));
+			A19Sig.Name = "A19Sig";
+
+			FormulaData A20Sig = IF(A20 == 1 & REF(A20,1) == 0, 1, IF(A20 == 0 & REF(A20,1) == 1, -1, 0));
+			A20Sig.Name = "A20Sig";
+
+			// The flag's state one bar back. It is the same series the A1Sig test compares
+			// against.
+			FormulaData R1A1 = REF(A1, 1);
+			R1A1.Name = "R1A1";
+
+			// The flag's state two bars back.
+			FormulaData R2A1 = REF(A1, 2);
+			R2A1.Name = "R2A1";
+
+
+			FormulaData R1A2 = REF(A2, 1);
+			R1A2.Name = "R1A2";
+
+			FormulaData R2A2 = REF(A2, 2);
+			R2A2.Name = "R2A2";
+
+
+			FormulaData R1A3 = REF(A3, 1);
+			R1A3.Name = "R1A3";
+
+			FormulaData R2A3 = REF(A3, 2);
+			R2A3.Name = "R2A3";
+
+
+			FormulaData R1A4 = REF(A4, 1);
+			R1A4.Name = "R1A4";
+
+			FormulaData R2A4 = REF(A4, 2);
+			R2A4.Name = "R2A4";
+
+
+			FormulaData R1A5 = REF(A5, 1);
+			R1A5.Name = "R1A5";
+
+			FormulaData R2A5 = REF(A5, 2);
+			R2A5.Name = "R2A5";
+
+
+			FormulaData R1A6 = REF(A6, 1);
+			R1A6.Name = "R1A6";
+
+			FormulaData R2A6 = REF(A6, 2);
+			R2A6.Name = "R2A6";
+
+
+			FormulaData R1A7 = REF(A7, 1);
+			R1A7.Name = "R1A7";
+
+			FormulaData R2A7 = REF(A7, 2);
+			R2A7.Name = "R2A7";
+
+
+			FormulaData R1A8 = REF(A8, 1);
+			R1A8.Name = "R1A8";
+
+			FormulaData R2A8 = REF(A8, 2);
+			R2A8.Name = "R2A8";
+
+
+			FormulaData R1A9 = REF(A9, 1);
+			R1A9.Name = "R1A9";
+
+			FormulaData R2A9 = REF(A9, 2);
+			R2A9.Name = "R2A9";
+
+
+			FormulaData R1A10 = REF(A10, 1);
+			R1A10.Name = "R1A10";
+
+			FormulaData R2A10 = REF(A10, 2);
+			R2A10.Name = "R2A10";
+
+
+			FormulaData R1A11 = REF(A11, 1);
+			R1A11.Name = "R1A11";
+
+			FormulaData R2A11 = REF(A11, 2);
+			R2A11.Name = "R2A11";
+
+
+			FormulaData R1A12 = REF(A12, 1);
+			R1A12.Name = "R1A12";
+
+			FormulaData R2A12 = REF(A12, 2);
+			R2A12.Name = "R2A12";
+
+
+			FormulaData R1A13 = REF(A13, 1);
+			R1A13.Name = "R1A13";
+
+			FormulaData R2A13 = REF(A13, 2);
+			R2A13.Name = "R2A13";
+
+
+			FormulaData R1A14 = REF(A14, 1);
+			R1A14.Name = "R1A14";
+
+			FormulaData R2A14 = REF(A14, 2);
+			R2A14.Name = "R2A14";
+
+
+			FormulaData R1A15 = REF(A15, 1);
+			R1A15.Name = "R1A15";
+
+			FormulaData R2A15 = REF(A15, 2);
+			R2A15.Name = "R2A15";
+
+
+			FormulaData R1A16 = REF(A16, 1);
+			R1A16.Name = "R1A16";
+
+			FormulaData R2A16 = REF(A16, 2);
+			R2A16.Name = "R2A16";
+
+
+			FormulaData R1A17 = REF(A17, 1);
+			R1A17.Name = "R1A17";
+
+			FormulaData R2A17 = REF(A17, 2);
+			R2A17.Name = "R2A17";
+
+
+			FormulaData R1A18 = REF(A18, 1);
+			R1A18.Name = "R1A18";
+
+			FormulaData R2A18 = REF(A18, 2);
+			R2A18.Name = "R2A18";
+
+
+			FormulaData R1A19 = REF(A19, 1);
+			R1A19.Name = "R1A19";
+
+			FormulaData R2A19 = REF(A19, 2);
+			R2A19.Name = "R2A19";
+
+
+			FormulaData R1A20 = REF(A20, 1);
+			R1A20.Name = "R1A20";
+
+			FormulaData R2A20 = REF(A20, 2);
+			R2A20.Name = "R2A20";
+
+
+			// The order of this array sets the order of the returned outputs. The DIOsc series are
+			// not returned; they only feed the A flags. Reordering or inserting entries changes
+			// the position of every output after them.
+			return new FormulaPackage(new []{A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig, R1A1, R2A1, R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6, R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11, R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16, R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20}, "");
+		}
+	
+
+
+
+		#region Properties
+		public override string LongName 
+		{
+			 get { return "Template"; }
+		}
+		public override string Description
+		{ 
+			get { return ""; }
+		}  
+		#endregion
+
+	}
+}

@@ -1,0 +1,288 @@
+using JalveVel;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Functions;
+using JalveVel.Edge.Scripting.Functions.Connectors;
+using JalveVel.Edge.Scripting.Functions.Lists;
+using JalveVel.Edge.Scripting.Functions.Lists.Base;
+using JalveVel.Edge.Scripting.Functions.Indicators;
+using JalveVel.Edge.Scripting.Functions.Indicators.Base;
+using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages;
+using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Exponential;
+using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Dynamic;
+using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Other;
+using JalveVel.Edge.Scripting.Functions.Indicators.Oscillators;
+using JalveVel.Edge.Scripting.Functions.Indicators.Envelope;
+using JalveVel.Edge.Scripting.Functions.Indicators.Directional;
+using JalveVel.Edge.Scripting.Functions.Indicators.Deviation;
+using JalveVel.Edge.Scripting.Functions.ListFunctions;
+using JalveVel.Edge.Scripting.Functions.Operators;
+using JalveVel.Edge.Scripting.Functions.TimeFrames;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_20_DI_Osc_4_Thru_80_Template : FormulaBase
+    {
+        public HK_Oracle_Bands_20_DI_Osc_4_Thru_80_Template()
+            : base()
+        {
+        }
+
+
+    
+
+        /// <summary>
+        /// This builds every series from the provider's HIGH, LOW and CLOSE. DataProvider is
+        /// assigned first so that PDI, MDI and the price series read from DP.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+    // Each oscillator is the plus-DI minus the minus-DI over one lookback. The lookbacks run 4, 8,
+    // …, 80 in steps of 4, so DIOsc1 uses 4 bars and DIOsc20 uses 80. A positive value means
+    // upward movement outweighed downward over that span.
+    FormulaData DIOsc1 = PDI(HIGH,LOW,CLOSE,4) - MDI(HIGH,LOW,CLOSE,4);
+DIOsc1.Name = "DIOsc1";
+FormulaData DIOsc2 = PDI(HIGH,LOW,CLOSE,8) - MDI(HIGH,LOW,CLOSE,8);
+DIOsc2.Name = "DIOsc2";
+FormulaData DIOsc3 = PDI(HIGH,LOW,CLOSE,12) - MDI(HIGH,LOW,CLOSE,12);
+DIOsc3.Name = "DIOsc3";
+FormulaData DIOsc4 = PDI(HIGH,LOW,CLOSE,16) - MDI(HIGH,LOW,CLOSE,16);
+DIOsc4.Name = "DIOsc4";
+FormulaData DIOsc5 = PDI(HIGH,LOW,CLOSE,20) - MDI(HIGH,LOW,CLOSE,20);
+DIOsc5.Name = "DIOsc5";
+FormulaData DIOsc6 = PDI(HIGH,LOW,CLOSE,24) - MDI(HIGH,LOW,CLOSE,24);
+DIOsc6.Name = "DIOsc6";
+FormulaData DIOsc7 = PDI(HIGH,LOW,CLOSE,28) - MDI(HIGH,LOW,CLOSE,28);
+DIOsc7.Name = "DIOsc7";
+FormulaData DIOsc8 = PDI(HIGH,LOW,CLOSE,32) - MDI(HIGH,LOW,CLOSE,32);
+DIOsc8.Name = "DIOsc8";
+FormulaData DIOsc9 = PDI(HIGH,LOW,CLOSE,36) - MDI(HIGH,LOW,CLOSE,36);
+DIOsc9.Name = "DIOsc9";
+FormulaData DIOsc10 = PDI(HIGH,LOW,CLOSE,40) - MDI(HIGH,LOW,CLOSE,40);
+DIOsc10.Name = "DIOsc10";
+FormulaData DIOsc11 = PDI(HIGH,LOW,CLOSE,44) - MDI(HIGH,LOW,CLOSE,44);
+DIOsc11.Name = "DIOsc11";
+FormulaData DIOsc12 = PDI(HIGH,LOW,CLOSE,48) - MDI(HIGH,LOW,CLOSE,48);
+DIOsc12.Name = "DIOsc12";
+FormulaData DIOsc13 = PDI(HIGH,LOW,CLOSE,52) - MDI(HIGH,LOW,CLOSE,52);
+DIOsc13.Name = "DIOsc13";
+FormulaData DIOsc14 = PDI(HIGH,LOW,CLOSE,56) - MDI(HIGH,LOW,CLOSE,56);
+DIOsc14.Name = "DIOsc14";
+FormulaData DIOsc15 = PDI(HIGH,LOW,CLOSE,60) - MDI(HIGH,LOW,CLOSE,60);
+DIOsc15.Name = "DIOsc15";
+FormulaData DIOsc16 = PDI(HIGH,LOW,CLOSE,64) - MDI(HIGH,LOW,CLOSE,64);
+DIOsc16.Name = "DIOsc16";
+FormulaData DIOsc17 = PDI(HIGH,LOW,CLOSE,68) - MDI(HIGH,LOW,CLOSE,68);
+DIOsc17.Name = "DIOsc17";
+FormulaData DIOsc18 = PDI(HIGH,LOW,CLOSE,72) - MDI(HIGH,LOW,CLOSE,72);
+DIOsc18.Name = "DIOsc18";
+FormulaData DIOsc19 = PDI(HIGH,LOW,CLOSE,76) - MDI(HIGH,LOW,CLOSE,76);
+DIOsc19.Name = "DIOsc19";
+FormulaData DIOsc20 = PDI(HIGH,LOW,CLOSE,80) - MDI(HIGH,LOW,CLOSE,80);
+DIOsc20.Name = "DIOsc20";
+// A zero oscillator counts as upward because the test is >= 0. That makes each A series strictly 0
+// or 1, and the Sig and Total formulas below rely on that.
+FormulaData A1 = IF(DIOsc1 >= 0, 1, 0);
+A1.Name = "A1";
+FormulaData A2 = IF(DIOsc2 >= 0, 1, 0);
+A2.Name = "A2";
+FormulaData A3 = IF(DIOsc3 >= 0, 1, 0);
+A3.Name = "A3";
+FormulaData A4 = IF(DIOsc4 >= 0, 1, 0);
+A4.Name = "A4";
+FormulaData A5 = IF(DIOsc5 >= 0, 1, 0);
+A5.Name = "A5";
+FormulaData A6 = IF(DIOsc6 >= 0, 1, 0);
+A6.Name = "A6";
+FormulaData A7 = IF(DIOsc7 >= 0, 1, 0);
+A7.Name = "A7";
+FormulaData A8 = IF(DIOsc8 >= 0, 1, 0);
+A8.Name = "A8";
+FormulaData A9 = IF(DIOsc9 >= 0, 1, 0);
+A9.Name = "A9";
+FormulaData A10 = IF(DIOsc10 >= 0, 1, 0);
+A10.Name = "A10";
+FormulaData A11 = IF(DIOsc11 >= 0, 1, 0);
+A11.Name = "A11";
+FormulaData A12 = IF(DIOsc12 >= 0, 1, 0);
+A12.Name = "A12";
+FormulaData A13 = IF(DIOsc13 >= 0, 1, 0);
+A13.Name = "A13";
+FormulaData A14 = IF(DIOsc14 >= 0, 1, 0);
+A14.Name = "A14";
+FormulaData A15 = IF(DIOsc15 >= 0, 1, 0);
+A15.Name = "A15";
+FormulaData A16 = IF(DIOsc16 >= 0, 1, 0);
+A16.Name = "A16";
+FormulaData A17 = IF(DIOsc17 >= 0, 1, 0);
+A17.Name = "A17";
+FormulaData A18 = IF(DIOsc18 >= 0, 1, 0);
+A18.Name = "A18";
+FormulaData A19 = IF(DIOsc19 >= 0, 1, 0);
+A19.Name = "A19";
+FormulaData A20 = IF(DIOsc20 >= 0, 1, 0);
+A20.Name = "A20";
+// Twenty flags times 2.5 gives a score from 0 to 50. For example, 13 upward lookbacks give 13 ×
+// 2.5 = 32.5. Adding or removing a lookback changes this ceiling unless the factor is rescaled.
+FormulaData Total = (A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20)*2.5;
+Total.Name = "Total";
+// The attribute string sets how the score is drawn, with a wide black line. It does not affect the
+// values.
+Total.SetAttrs("Width2,ColorBlack");
+// This is a 3-bar simple average of the score. If Total runs 30, 35, 40, then TotalA is 35 on the
+// third bar.
+FormulaData TotalA = MA(Total, 3);
+TotalA.Name = "TotalA";
+TotalA.SetAttrs("Width2,ColorRed");
+// The signal is +1 on the bar a flag turns from 0 to 1, -1 on the bar it turns from 1 to 0, and 0
+// otherwise. Since the flag is always 0 or 1, those are the only changes possible. On the first
+// bar REF has no prior value, so what the signal shows there depends on how REF fills that gap.
+FormulaData A1Sig = IF(A1== 1 & REF(A1, 1) == 0, 1, IF(A1 == 0 & REF(A1, 1) == 1, -1, 0));
+A1Sig.Name = "A1Sig";
+FormulaData A2Sig = IF(A2== 1 & REF(A2, 1) == 0, 1, IF(A2 == 0 & REF(A2, 1) == 1, -1, 0));
+A2Sig.Name = "A2Sig";
+FormulaData A3Sig = IF(A3== 1 & REF(A3, 1) == 0, 1, IF(A3 == 0 & REF(A3, 1) == 1, -1, 0));
+A3Sig.Name = "A3Sig";
+FormulaData A4Sig = IF(A4== 1 & REF(A4, 1) == 0, 1, IF(A4 == 0 & REF(A4, 1) == 1, -1, 0));
+A4Sig.Name = "A4Sig";
+FormulaData A5Sig = IF(A5== 1 & REF(A5, 1) == 0, 1, IF(A5 == 0 & REF(A5, 1) == 1, -1, 0));
+A5Sig.Name = "A5Sig";
+FormulaData A6Sig = IF(A6== 1 & REF(A6, 1) == 0, 1, IF(A6 == 0 & REF(A6, 1) == 1, -1, 0));
+A6Sig.Name = "A6Sig";
+FormulaData A7Sig = IF(A7== 1 & REF(A7, 1) == 0, 1, IF(A7 == 0 & REF(A7, 1) == 1, -1, 0));
+A7Sig.Name = "A7Sig";
+FormulaData A8Sig = IF(A8== 1 & REF(A8, 1) == 0, 1, IF(A8 == 0 & REF(A8, 1) == 1, -1, 0));
+A8Sig.Name = "A8Sig";
+FormulaData A9Sig = IF(A9== 1 & REF(A9, 1) == 0, 1, IF(A9 == 0 & REF(A9, 1) == 1, -1, 0));
+A9Sig.Name = "A9Sig";
+FormulaData A10Sig = IF(A10== 1 & REF(A10, 1) == 0, 1, IF(A10 == 0 & REF(A10, 1) == 1, -1, 0));
+A10Sig.Name = "A10Sig";
+FormulaData A11Sig = IF(A11== 1 & REF(A11, 1) == 0, 1, IF(A11 == 0 & REF(A11, 1) == 1, -1, 0));
+A11Sig.Name = "A11Sig";
+FormulaData A12Sig = IF(A12== 1 & REF(A12, 1) == 0, 1, IF(A12 == 0 & REF(A12, 1) == 1, -1, 0));
+A12Sig.Name = "A12Sig";
+FormulaData A13Sig = IF(A13== 1 & REF(A13, 1) == 0, 1, IF(A13 == 0 & REF(A13, 1) == 1, -1, 0));
+A13Sig.Name = "A13Sig";
+FormulaData A14Sig = IF(A14== 1 & REF(A14, 1) == 0, 1, IF(A14 == 0 & REF(A14, 1) == 1, -1, 0));
+A14Sig.Name = "A14Sig";
+FormulaData A15Sig = IF(A15== 1 & REF(A15, 1) == 0, 1, IF(A15 == 0 & REF(A15, 1) == 1, -1, 0));
+A15Sig.Name = "A15Sig";
+FormulaData A16Sig = IF(A16== 1 & REF(A16, 1) == 0, 1, IF(A16 == 0 & REF(A16, 1) == 1, -1, 0));
+A16Sig.Name = "A16Sig";
+FormulaData A17Sig = IF(A17== 1 & REF(A17, 1) == 0, 1, IF(A17 == 0 & REF(A17, 1) == 1, -1, 0));
+A17Sig.Name = "A17Sig";
+FormulaData A18Sig = IF(A18== 1 & REF(A18, 1) == 0, 1, IF(A18 == 0 & REF(A18, 1) == 1, -1, 0));
+A18Sig.Name = "A18Sig";
+FormulaData A19Sig = IF(A19== 1 & REF(A19, 1) == 0, 1, IF(A19 == 0 & REF(A19, 1) == 1, -1, 0));
+A19Sig.Name = "A19Sig";
+FormulaData A20Sig = IF(A20== 1 & REF(A20, 1) == 0, 1, IF(A20 == 0 & REF(A20, 1) == 1, -1, 0));
+A20Sig.Name = "A20Sig";
+// These are the flag's values one bar back (R1) and two bars back (R2). Together with the current
+// flag, they let a consumer test a three-bar pattern without recomputing the flags.
+FormulaData R1A1 = REF(A1, 1);
+R1A1.Name = "R1A1";
+FormulaData R2A1 = REF(A1,2);
+R2A1.Name = "R2A1";
+FormulaData R1A2 = REF(A2,1);
+R1A2.Name = "R1A2";
+FormulaData R2A2 = REF(A2,2);
+R2A2.Name = "R2A2";
+FormulaData R1A3 = REF(A3,1);
+R1A3.Name = "R1A3";
+FormulaData R2A3 = REF(A3,2);
+R2A3.Name = "R2A3";
+FormulaData R1A4 = REF(A4,1);
+R1A4.Name = "R1A4";
+FormulaData R2A4 = REF(A4,2);
+R2A4.Name = "R2A4";
+FormulaData R1A5 = REF(A5,1);
+R1A5.Name = "R1A5";
+FormulaData R2A5 = REF(A5,2);
+R2A5.Name = "R2A5";
+FormulaData R1A6 = REF(A6,1);
+R1A6.Name = "R1A6";
+FormulaData R2A6 = REF(A6,2);
+R2A6.Name = "R2A6";
+FormulaData R1A7 = REF(A7,1);
+R1A7.Name = "R1A7";
+FormulaData R2A7 = REF(A7,2);
+R2A7.Name = "R2A7";
+FormulaData R1A8 = REF(A8,1);
+R1A8.Name = "R1A8";
+FormulaData R2A8 = REF(A8,2);
+R2A8.Name = "R2A8";
+FormulaData R1A9 = REF(A9,1);
+R1A9.Name = "R1A9";
+FormulaData R2A9 = REF(A9,2);
+R2A9.Name = "R2A9";
+FormulaData R1A10 = REF(A10,1);
+R1A10.Name = "R1A10";
+FormulaData R2A10 = REF(A10,2);
+R2A10.Name = "R2A10";
+FormulaData R1A11 = REF(A11,1);
+R1A11.Name = "R1A11";
+FormulaData R2A11 = REF(A11,2);
+R2A11.Name = "R2A11";
+FormulaData R1A12 = REF(A12,1);
+R1A12.Name = "R1A12";
+FormulaData R2A12 = REF(A12,2);
+R2A12.Name = "R2A12";
+FormulaData R1A13 = REF(A13,1);
+R1A13.Name = "R1A13";
+FormulaData R2A13 = REF(A13,2);
+R2A13.Name = "R2A13";
+FormulaData R1A14 = REF(A14,1);
+R1A14.Name = "R1A14";
+FormulaData R2A14 = REF(A14,2);
+R2A14.Name = "R2A14";
+FormulaData R1A15 = REF(A15,1);
+R1A15.Name = "R1A15";
+FormulaData R2A15 = REF(A15,2);
+R2A15.Name = "R2A15";
+FormulaData R1A16 = REF(A16,1);
+R1A16.Name = "R1A16";
+FormulaData R2A16 = REF(A16,2);
+R2A16.Name = "R2A16";
+FormulaData R1A17 = REF(A17,1);
+R1A17.Name = "R1A17";
+FormulaData R2A17 = REF(A17,2);
+R2A17.Name = "R2A17";
+FormulaData R1A18 = REF(A18,1);
+R1A18.Name = "R1A18";
+FormulaData R2A18 = REF(A18,2);
+R2A18.Name = "R2A18";
+FormulaData R1A19 = REF(A19,1);
+R1A19.Name = "R1A19";
+FormulaData R2A19 = REF(A19,2);
+R2A19.Name = "R2A19";
+FormulaData R1A20 = REF(A20,1);
+R1A20.Name = "R1A20";
+FormulaData R2A20 = REF(A20,2);
+R2A20.Name = "R2A20";
+// The package order is the 20 flags, then Total and TotalA, then the 20 signals, then the R1/R2
+// pairs for each flag in turn. Anything that reads these outputs by position depends on this
+// order, so new series should be appended at the end. The DIOsc series are named but not returned.
+return new FormulaPackage(new FormulaData[]{A1,A2,A3,A4,A5,A6,A7,A8,A9,A10,A11,A12,A13,A14,A15,A16,A17,A18,A19,A20,Total,TotalA,A1Sig,A2Sig,A3Sig,A4Sig,A5Sig,A6Sig,A7Sig,A8Sig,A9Sig,A10Sig,A11Sig,A12Sig,A13Sig,A14Sig,A15Sig,A16Sig,A17Sig,A18Sig,A19Sig,A20Sig,R1A1,R2A1,R1A2,R2A2,R1A3,R2A3,R1A4,R2A4,R1A5,R2A5,R1A6,R2A6,R1A7,R2A7,R1A8,R2A8,R1A9,R2A9,R1A10,R2A10,R1A11,R2A11,R1A12,R2A12,R1A13,R2A13,R1A14,R2A14,R1A15,R2A15,R1A16,R2A16,R1A17,R2A17,R1A18,R2A18,R1A19,R2A19,R1A20,R2A20},"");
+		}
+
+        public override string LongName
+        {
+            get
+            {
+                // This is the name the platform displays for the study.
+                return "Template";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,283 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_20_DeMarker_1_5_Thru_100_Template : FormulaBase
+	{
+		public  HK_Oracle_Bands_20_DeMarker_1_5_Thru_100_Template() { }
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			//Internal Library func uses this to pull in data
+			DataProvider = DP;
+			// A is how far the high rose above the prior bar's high, and zero when it did not
+			// rise. It is never negative.
+			FormulaData A = IF(H > REF(H, 1), H - REF(H, 1), 0);
+			A.Name = "A";
+			// B is how far the low fell below the prior bar's low, and zero when it did not fall.
+			// Like A, it is never negative.
+			FormulaData B = IF(L > REF(L, 1), 0, REF(L, 1) - L);
+			B.Name = "B";
+			// Each D is the average up-move divided by the sum of the average up-move and the
+			// average down-move, scaled to 0..100. Above 50 means up-moves outweighed down-moves
+			// over the window. With MA(A,5)=3 and MA(B,5)=1, D1 = 100 * 3/4 = 75.
+			FormulaData D1 = 100 * (MA(A, 5) / (MA(A, 5) + MA(B, 5)));
+			D1.Name = "D1";
+			D1.SetAttrs("ColorGreen");
+			// The twenty lengths step by 5, from 5 up to 100. Longer windows need that many
+			// earlier bars before they have a value.
+			FormulaData D2 = 100 * (MA(A, 10) / (MA(A, 10) + MA(B, 10)));
+			D2.Name = "D2";
+			D2.SetAttrs("ColorGreen");
+			FormulaData D3 = 100 * (MA(A, 15) / (MA(A, 15) + MA(B, 15)));
+			D3.Name = "D3";
+			D3.SetAttrs("ColorGreen");
+			FormulaData D4 = 100 * (MA(A, 20) / (MA(A, 20) + MA(B, 20)));
+			D4.Name = "D4";
+			D4.SetAttrs("ColorGreen");
+			FormulaData D5 = 100 * (MA(A, 25) / (MA(A, 25) + MA(B, 25)));
+			D5.Name = "D5";
+			D5.SetAttrs("ColorGreen");
+			FormulaData D6 = 100 * (MA(A, 30) / (MA(A, 30) + MA(B, 30)));
+			D6.Name = "D6";
+			D6.SetAttrs("ColorGreen");
+			FormulaData D7 = 100 * (MA(A, 35) / (MA(A, 35) + MA(B, 35)));
+			D7.Name = "D7";
+			D7.SetAttrs("ColorGreen");
+			FormulaData D8 = 100 * (MA(A, 40) / (MA(A, 40) + MA(B, 40)));
+			D8.Name = "D8";
+			D8.SetAttrs("ColorGreen");
+			FormulaData D9 = 100 * (MA(A, 45) / (MA(A, 45) + MA(B, 45)));
+			D9.Name = "D9";
+			D9.SetAttrs("ColorGreen");
+			FormulaData D10 = 100 * (MA(A, 50) / (MA(A, 50) + MA(B, 50)));
+			D10.Name = "D10";
+			D10.SetAttrs("ColorGreen");
+			FormulaData D11 = 100 * (MA(A, 55) / (MA(A, 55) + MA(B, 55)));
+			D11.Name = "D11";
+			D11.SetAttrs("ColorGreen");
+			FormulaData D12 = 100 * (MA(A, 60) / (MA(A, 60) + MA(B, 60)));
+			D12.Name = "D12";
+			D12.SetAttrs("ColorGreen");
+			FormulaData D13 = 100 * (MA(A, 65) / (MA(A, 65) + MA(B, 65)));
+			D13.Name = "D13";
+			D13.SetAttrs("ColorGreen");
+			FormulaData D14 = 100 * (MA(A, 70) / (MA(A, 70) + MA(B, 70)));
+			D14.Name = "D14";
+			D14.SetAttrs("ColorGreen");
+			FormulaData D15 = 100 * (MA(A, 75) / (MA(A, 75) + MA(B, 75)));
+			D15.Name = "D15";
+			D15.SetAttrs("ColorGreen");
+			FormulaData D16 = 100 * (MA(A, 80) / (MA(A, 80) + MA(B, 80)));
+			D16.Name = "D16";
+			D16.SetAttrs("ColorGreen");
+			FormulaData D17 = 100 * (MA(A, 85) / (MA(A, 85) + MA(B, 85)));
+			D17.Name = "D17";
+			D17.SetAttrs("ColorGreen");
+			FormulaData D18 = 100 * (MA(A, 90) / (MA(A, 90) + MA(B, 90)));
+			D18.Name = "D18";
+			D18.SetAttrs("ColorGreen");
+			FormulaData D19 = 100 * (MA(A, 95) / (MA(A, 95) + MA(B, 95)));
+			D19.Name = "D19";
+			D19.SetAttrs("ColorGreen");
+			FormulaData D20 = 100 * (MA(A, 100) / (MA(A, 100) + MA(B, 100)));
+			D20.Name = "D20";
+			D20.SetAttrs("ColorGreen");
+			// A reading of exactly 50 counts as bullish (1), because the test is >=. Each A flag
+			// is therefore only ever 0 or 1.
+			FormulaData A1 = IF(D1 >= 50, 1, 0);
+			A1.Name = "A1";
+			FormulaData A2 = IF(D2 >= 50, 1, 0);
+			A2.Name = "A2";
+			FormulaData A3 = IF(D3 >= 50, 1, 0);
+			A3.Name = "A3";
+			FormulaData A4 = IF(D4 >= 50, 1, 0);
+			A4.Name = "A4";
+			FormulaData A5 = IF(D5 >= 50, 1, 0);
+			A5.Name = "A5";
+			FormulaData A6 = IF(D6 >= 50, 1, 0);
+			A6.Name = "A6";
+			FormulaData A7 = IF(D7 >= 50, 1, 0);
+			A7.Name = "A7";
+			FormulaData A8 = IF(D8 >= 50, 1, 0);
+			A8.Name = "A8";
+			FormulaData A9 = IF(D9 >= 50, 1, 0);
+			A9.Name = "A9";
+			FormulaData A10 = IF(D10 >= 50, 1, 0);
+			A10.Name = "A10";
+			FormulaData A11 = IF(D11 >= 50, 1, 0);
+			A11.Name = "A11";
+			FormulaData A12 = IF(D12 >= 50, 1, 0);
+			A12.Name = "A12";
+			FormulaData A13 = IF(D13 >= 50, 1, 0);
+			A13.Name = "A13";
+			FormulaData A14 = IF(D14 >= 50, 1, 0);
+			A14.Name = "A14";
+			FormulaData A15 = IF(D15 >= 50, 1, 0);
+			A15.Name = "A15";
+			FormulaData A16 = IF(D16 >= 50, 1, 0);
+			A16.Name = "A16";
+			FormulaData A17 = IF(D17 >= 50, 1, 0);
+			A17.Name = "A17";
+			FormulaData A18 = IF(D18 >= 50, 1, 0);
+			A18.Name = "A18";
+			FormulaData A19 = IF(D19 >= 50, 1, 0);
+			A19.Name = "A19";
+			FormulaData A20 = IF(D20 >= 50, 1, 0);
+			A20.Name = "A20";
+			// Each flag adds 2.5, so Total runs from 0 (no length bullish) to 50 (all twenty
+			// bullish). For example, 12 bullish lengths give 12 * 2.5 = 30.
+			FormulaData Total = (A1 + A2 + A3 + A4 + A5 + A6 + A7 +
+								 A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 +
+								 A16 + A17 + A18 + A19 + A20) * 2.5;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			// This is a 3-bar simple average of Total, so it trails Total and stays inside the
+			// same 0..50 range.
+			FormulaData TotalA = MA(Total, 3);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			// The signal is +1 on the bar where the flag turns from 0 to 1, and -1 where it turns
+			// from 1 to 0. It is 0 when the flag is unchanged. The comparisons to 1 and 0 rely on
+			// the flag holding only those two values.
+			FormulaData A1Sig = IF(A1 == 1 & REF(A1, 1) == 0, 1, IF(A1 == 0 & REF(A1, 1) == 1, -1, 0));
+			A1Sig.Name = "A1Sig";
+			FormulaData A2Sig = IF(A2 == 1 & REF(A2, 1) == 0, 1, IF(A2 == 0 & REF(A2, 1) == 1, -1, 0));
+			A2Sig.Name = "A2Sig";
+			FormulaData A3Sig = IF(A3 == 1 & REF(A3, 1) == 0, 1, IF(A3 == 0 & REF(A3, 1) == 1, -1, 0));
+			A3Sig.Name = "A3Sig";
+			FormulaData A4Sig = IF(A4 == 1 & REF(A4, 1) == 0, 1, IF(A4 == 0 & REF(A4, 1) == 1, -1, 0));
+			A4Sig.Name = "A4Sig";
+			FormulaData A5Sig = IF(A5 == 1 & REF(A5, 1) == 0, 1, IF(A5 == 0 & REF(A5, 1) == 1, -1, 0));
+			A5Sig.Name = "A5Sig";
+			FormulaData A6Sig = IF(A6 == 1 & REF(A6, 1) == 0, 1, IF(A6 == 0 & REF(A6, 1) == 1, -1, 0));
+			A6Sig.Name = "A6Sig";
+			FormulaData A7Sig = IF(A7 == 1 & REF(A7, 1) == 0, 1, IF(A7 == 0 & REF(A7, 1) == 1, -1, 0));
+			A7Sig.Name = "A7Sig";
+			FormulaData A8Sig = IF(A8 == 1 & REF(A8, 1) == 0, 1, IF(A8 == 0 & REF(A8, 1) == 1, -1, 0));
+			A8Sig.Name = "A8Sig";
+			FormulaData A9Sig = IF(A9 == 1 & REF(A9, 1) == 0, 1, IF(A9 == 0 & REF(A9, 1) == 1, -1, 0));
+			A9Sig.Name = "A9Sig";
+			FormulaData A10Sig = IF(A10 == 1 & REF(A10, 1) == 0, 1, IF(A10 == 0 & REF(A10, 1) == 1, -1, 0));
+			A10Sig.Name = "A10Sig";
+			FormulaData A11Sig = IF(A11 == 1 & REF(A11, 1) == 0, 1, IF(A11 == 0 & REF(A11, 1) == 1, -1, 0));
+			A11Sig.Name = "A11Sig";
+			FormulaData A12Sig = IF(A12 == 1 & REF(A12, 1) == 0, 1, IF(A12 == 0 & REF(A12, 1) == 1, -1, 0));
+			A12Sig.Name = "A12Sig";
+			FormulaData A13Sig = IF(A13 == 1 & REF(A13, 1) == 0, 1, IF(A13 == 0 & REF(A13, 1) == 1, -1, 0));
+			A13Sig.Name = "A13Sig";
+			FormulaData A14Sig = IF(A14 == 1 & REF(A14, 1) == 0, 1, IF(A14 == 0 & REF(A14, 1) == 1, -1, 0));
+			A14Sig.Name = "A14Sig";
+			FormulaData A15Sig = IF(A15 == 1 & REF(A15, 1) == 0, 1, IF(A15 == 0 & REF(A15, 1) == 1, -1, 0));
+			A15Sig.Name = "A15Sig";
+			FormulaData A16Sig = IF(A16 == 1 & REF(A16, 1) == 0, 1, IF(A16 == 0 & REF(A16, 1) == 1, -1, 0));
+			A16Sig.Name = "A16Sig";
+			FormulaData A17Sig = IF(A17 == 1 & REF(A17, 1) == 0, 1, IF(A17 == 0 & REF(A17, 1) == 1, -1, 0));
+			A17Sig.Name = "A17Sig";
+			FormulaData A18Sig = IF(A18 == 1 & REF(A18, 1) == 0, 1, IF(A18 == 0 & REF(A18, 1) == 1, -1, 0));
+			A18Sig.Name = "A18Sig";
+			FormulaData A19Sig = IF(A19 == 1 & REF(A19, 1) == 0, 1, IF(A19 == 0 & REF(A19, 1) == 1, -1, 0));
+			A19Sig.Name = "A19Sig";
+			FormulaData A20Sig = IF(A20 == 1 & REF(A20, 1) == 0, 1, IF(A20 == 0 & REF(A20, 1) == 1, -1, 0));
+			A20Sig.Name = "A20Sig";
+			// These are the flag's value one bar back (R1) and two bars back (R2). Together with
+			// the current flag, they show the last three states of each length.
+			FormulaData R1A1 = REF(A1, 1);
+			R1A1.Name = "R1A1";
+			FormulaData R2A1 = REF(A1, 2);
+			R2A1.Name = "R2A1";
+			FormulaData R1A2 = REF(A2, 1);
+			R1A2.Name = "R1A2";
+			FormulaData R2A2 = REF(A2, 2);
+			R2A2.Name = "R2A2";
+			FormulaData R1A3 = REF(A3, 1);
+			R1A3.Name = "R1A3";
+			FormulaData R2A3 = REF(A3, 2);
+			R2A3.Name = "R2A3";
+			FormulaData R1A4 = REF(A4, 1);
+			R1A4.Name = "R1A4";
+			FormulaData R2A4 = REF(A4, 2);
+			R2A4.Name = "R2A4";
+			FormulaData R1A5 = REF(A5, 1);
+			R1A5.Name = "R1A5";
+			FormulaData R2A5 = REF(A5, 2);
+			R2A5.Name = "R2A5";
+			FormulaData R1A6 = REF(A6, 1);
+			R1A6.Name = "R1A6";
+			FormulaData R2A6 = REF(A6, 2);
+			R2A6.Name = "R2A6";
+			FormulaData R1A7 = REF(A7, 1);
+			R1A7.Name = "R1A7";
+			FormulaData R2A7 = REF(A7, 2);
+			R2A7.Name = "R2A7";
+			FormulaData R1A8 = REF(A8, 1);
+			R1A8.Name = "R1A8";
+			FormulaData R2A8 = REF(A8, 2);
+			R2A8.Name = "R2A8";
+			FormulaData R1A9 = REF(A9, 1);
+			R1A9.Name = "R1A9";
+			FormulaData R2A9 = REF(A9, 2);
+			R2A9.Name = "R2A9";
+			FormulaData R1A10 = REF(A10, 1);
+			R1A10.Name = "R1A10";
+			FormulaData R2A10 = REF(A10, 2);
+			R2A10.Name = "R2A10";
+			FormulaData R1A11 = REF(A11, 1);
+			R1A11.Name = "R1A11";
+			FormulaData R2A11 = REF(A11, 2);
+			R2A11.Name = "R2A11";
+			FormulaData R1A12 = REF(A12, 1);
+			R1A12.Name = "R1A12";
+			FormulaData R2A12 = REF(A12, 2);
+			R2A12.Name = "R2A12";
+			FormulaData R1A13 = REF(A13, 1);
+			R1A13.Name = "R1A13";
+			FormulaData R2A13 = REF(A13, 2);
+			R2A13.Name = "R2A13";
+			FormulaData R1A14 = REF(A14, 1);
+			R1A14.Name = "R1A14";
+			FormulaData R2A14 = REF(A14, 2);
+			R2A14.Name = "R2A14";
+			FormulaData R1A15 = REF(A15, 1);
+			R1A15.Name = "R1A15";
+			FormulaData R2A15 = REF(A15, 2);
+			R2A15.Name = "R2A15";
+			FormulaData R1A16 = REF(A16, 1);
+			R1A16.Name = "R1A16";
+			FormulaData R2A16 = REF(A16, 2);
+			R2A16.Name = "R2A16";
+			FormulaData R1A17 = REF(A17, 1);
+			R1A17.Name = "R1A17";
+			FormulaData R2A17 = REF(A17, 2);
+			R2A17.Name = "R2A17";
+			FormulaData R1A18 = REF(A18, 1);
+			R1A18.Name = "R1A18";
+			FormulaData R2A18 = REF(A18, 2);
+			R2A18.Name = "R2A18";
+			FormulaData R1A19 = REF(A19, 1);
+			R1A19.Name = "R1A19";
+			FormulaData R2A19 = REF(A19, 2);
+			R2A19.Name = "R2A19";
+			FormulaData R1A20 = REF(A20, 1);
+			R1A20.Name = "R1A20";
+			FormulaData R2A20 = REF(A20, 2);
+			R2A20.Name = "R2A20";
+			// The outputs are packed in this order: twenty flags, Total, TotalA, twenty signals,
+			// then the R1/R2 pairs for each length. Anything reading the package by position
+			// depends on this order.
+			return new FormulaPackage(new FormulaData[] { A1, A2,
+				 A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16,
+				 A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig,
+				 A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig,
+				 A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig, R1A1, R2A1,
+				 R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6,
+				 R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11,
+				 R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16,
+				 R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20 }, "");
+									}
+		public override string LongName { get { return "Template"; } }
+		public override string Description { get { return ""; } }
+	}
+}

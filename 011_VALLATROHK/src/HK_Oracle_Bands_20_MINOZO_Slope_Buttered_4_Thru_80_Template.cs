@@ -1,0 +1,428 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+namespace VALLATRO.HK {
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_20_MINOZO_Slope_Buttered_4_Thru_80_Template : FormulaBase {
+
+		public HK_Oracle_Bands_20_MINOZO_Slope_Buttered_4_Thru_80_Template() { }
+
+		/// <summary>
+		/// Builds twenty filtered midpoint lines and marks each as rising or falling. It then
+		/// returns the state of each line, the share that is rising with a short average, each
+		/// line's turn signal, and each line's state one and two bars back.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			// DataProvider must be set before any price series or function below is used, because
+			// OPEN, CLOSE and the filters read from it.
+			DataProvider = DP;
+			// The B, SLOPE and A series are built in order because each stage reads the stage
+			// before it. A line's period, its slope and its state must stay aligned by number, so
+			// B7 feeds SLOPE7, which feeds A7.
+			FormulaData B1;
+			// Every filter takes the same bar midpoint, the average of open and close, as input.
+			// The high and low are never used. The periods step by 4 from 4 to 80, one per line B1
+			// to B20.
+			B1 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 4);
+			B1.Name = "B1";
+			FormulaData B2;
+			B2 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 8);
+			B2.Name = "B2";
+			FormulaData B3;
+			B3 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 12);
+			B3.Name = "B3";
+			FormulaData B4;
+			B4 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 16);
+			B4.Name = "B4";
+			FormulaData B5;
+			B5 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 20);
+			B5.Name = "B5";
+			FormulaData B6;
+			B6 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 24);
+			B6.Name = "B6";
+			FormulaData B7;
+			B7 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 28);
+			B7.Name = "B7";
+			FormulaData B8;
+			B8 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 32);
+			B8.Name = "B8";
+			FormulaData B9;
+			B9 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 36);
+			B9.Name = "B9";
+			FormulaData B10;
+			B10 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 40);
+			B10.Name = "B10";
+			FormulaData B11;
+			B11 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 44);
+			B11.Name = "B11";
+			FormulaData B12;
+			B12 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 48);
+			B12.Name = "B12";
+			FormulaData B13;
+			B13 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 52);
+			B13.Name = "B13";
+			FormulaData B14;
+			B14 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 56);
+			B14.Name = "B14";
+			FormulaData B15;
+			B15 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 60);
+			B15.Name = "B15";
+			FormulaData B16;
+			B16 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 64);
+			B16.Name = "B16";
+			FormulaData B17;
+			B17 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 68);
+			B17.Name = "B17";
+			FormulaData B18;
+			B18 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 72);
+			B18.Name = "B18";
+			FormulaData B19;
+			B19 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 76);
+			B19.Name = "B19";
+			FormulaData B20;
+			B20 = BUTTERWORTHFILTER_2POLE((OPEN + CLOSE) / 2d, 80);
+			B20.Name = "B20";
+			FormulaData SLOPE1;
+			// SLOPE1 is ROR applied to B1 with an argument of 2. Only its sign is used afterward,
+			// through the >= 0 test that builds A1. The same holds for every SLOPE line.
+			SLOPE1 = ROR(B1, 2);
+			SLOPE1.Name = "SLOPE1";
+			FormulaData SLOPE2;
+			SLOPE2 = ROR(B2, 2);
+			SLOPE2.Name = "SLOPE2";
+			FormulaData SLOPE3;
+			SLOPE3 = ROR(B3, 2);
+			SLOPE3.Name = "SLOPE3";
+			FormulaData SLOPE4;
+			SLOPE4 = ROR(B4, 2);
+			SLOPE4.Name = "SLOPE4";
+			FormulaData SLOPE5;
+			SLOPE5 = ROR(B5, 2);
+			SLOPE5.Name = "SLOPE5";
+			FormulaData SLOPE6;
+			SLOPE6 = ROR(B6, 2);
+			SLOPE6.Name = "SLOPE6";
+			FormulaData SLOPE7;
+			SLOPE7 = ROR(B7, 2);
+			SLOPE7.Name = "SLOPE7";
+			FormulaData SLOPE8;
+			SLOPE8 = ROR(B8, 2);
+			SLOPE8.Name = "SLOPE8";
+			FormulaData SLOPE9;
+			SLOPE9 = ROR(B9, 2);
+			SLOPE9.Name = "SLOPE9";
+			FormulaData SLOPE10;
+			SLOPE10 = ROR(B10, 2);
+			SLOPE10.Name = "SLOPE10";
+			FormulaData SLOPE11;
+			SLOPE11 = ROR(B11, 2);
+			SLOPE11.Name = "SLOPE11";
+			FormulaData SLOPE12;
+			SLOPE12 = ROR(B12, 2);
+			SLOPE12.Name = "SLOPE12";
+			FormulaData SLOPE13;
+			SLOPE13 = ROR(B13, 2);
+			SLOPE13.Name = "SLOPE13";
+			FormulaData SLOPE14;
+			SLOPE14 = ROR(B14, 2);
+			SLOPE14.Name = "SLOPE14";
+			FormulaData SLOPE15;
+			SLOPE15 = ROR(B15, 2);
+			SLOPE15.Name = "SLOPE15";
+			FormulaData SLOPE16;
+			SLOPE16 = ROR(B16, 2);
+			SLOPE16.Name = "SLOPE16";
+			FormulaData SLOPE17;
+			SLOPE17 = ROR(B17, 2);
+			SLOPE17.Name = "SLOPE17";
+			FormulaData SLOPE18;
+			SLOPE18 = ROR(B18, 2);
+			SLOPE18.Name = "SLOPE18";
+			FormulaData SLOPE19;
+			SLOPE19 = ROR(B19, 2);
+			SLOPE19.Name = "SLOPE19";
+			FormulaData SLOPE20;
+			SLOPE20 = ROR(B20, 2);
+			SLOPE20.Name = "SLOPE20";
+			FormulaData A1;
+			// A zero slope counts as rising because the test is >= 0. A flat line therefore adds
+			// to Total instead of counting as falling.
+			A1 = IF(SLOPE1 >= 0, 1, 0);
+			A1.Name = "A1";
+			FormulaData A2;
+			A2 = IF(SLOPE2 >= 0, 1, 0);
+			A2.Name = "A2";
+			FormulaData A3;
+			A3 = IF(SLOPE3 >= 0, 1, 0);
+			A3.Name = "A3";
+			FormulaData A4;
+			A4 = IF(SLOPE4 >= 0, 1, 0);
+			A4.Name = "A4";
+			FormulaData A5;
+			A5 = IF(SLOPE5 >= 0, 1, 0);
+			A5.Name = "A5";
+			FormulaData A6;
+			A6 = IF(SLOPE6 >= 0, 1, 0);
+			A6.Name = "A6";
+			FormulaData A7;
+			A7 = IF(SLOPE7 >= 0, 1, 0);
+			A7.Name = "A7";
+			FormulaData A8;
+			A8 = IF(SLOPE8 >= 0, 1, 0);
+			A8.Name = "A8";
+			FormulaData A9;
+			A9 = IF(SLOPE9 >= 0, 1, 0);
+			A9.Name = "A9";
+			FormulaData A10;
+			A10 = IF(SLOPE10 >= 0, 1, 0);
+			A10.Name = "A10";
+			FormulaData A11;
+			A11 = IF(SLOPE11 >= 0, 1, 0);
+			A11.Name = "A11";
+			FormulaData A12;
+			A12 = IF(SLOPE12 >= 0, 1, 0);
+			A12.Name = "A12";
+			FormulaData A13;
+			A13 = IF(SLOPE13 >= 0, 1, 0);
+			A13.Name = "A13";
+			FormulaData A14;
+			A14 = IF(SLOPE14 >= 0, 1, 0);
+			A14.Name = "A14";
+			FormulaData A15;
+			A15 = IF(SLOPE15 >= 0, 1, 0);
+			A15.Name = "A15";
+			FormulaData A16;
+			A16 = IF(SLOPE16 >= 0, 1, 0);
+			A16.Name = "A16";
+			FormulaData A17;
+			A17 = IF(SLOPE17 >= 0, 1, 0);
+			A17.Name = "A17";
+			FormulaData A18;
+			A18 = IF(SLOPE18 >= 0, 1, 0);
+			A18.Name = "A18";
+			FormulaData A19;
+			A19 = IF(SLOPE19 >= 0, 1, 0);
+			A19.Name = "A19";
+			FormulaData A20;
+			A20 = IF(SLOPE20 >= 0, 1, 0);
+			A20.Name = "A20";
+			FormulaData Total;
+			// Each A line is 0 or 1, so the sum of twenty runs from 0 to 20, and multiplying by 5
+			// turns it into the percentage of rising lines on a 0 to 100 scale. For example, 13
+			// rising lines give 13 * 5 = 65. If a line is added or removed, the factor must become
+			// 100 divided by the new count, or the scale will no longer top out at 100.
+			Total = (A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20) * 5;
+			Total.Name = "Total";
+			// Total is drawn two units wide in black, and its 5-bar average below is drawn in red.
+			// Both stay on the same 0 to 100 scale.
+			Total.SetAttrs("Width2,ColorBlack");
+			FormulaData TotalA;
+			// The 5-bar average of Total smooths bar-to-bar jumps. Because Total moves in steps of
+			// 5, the average can land between those steps, for example at 63.
+			TotalA = MA(Total, 5);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			FormulaData A1Sig;
+			// Gives +1 on the bar where A1 turns from 0 to 1 and -1 where it turns from 1 to 0.
+			// Any other bar, including one with no change in either direction, gives 0. The same
+			// pattern repeats for A2Sig through A20Sig.
+			A1Sig = IF((A1 == 1) & (REF(A1, 1) == 0), 1, IF((A1 == 0) & (REF(A1, 1) == 1), -1, 0));
+			A1Sig.Name = "A1Sig";
+			FormulaData A2Sig;
+			A2Sig = IF((A2 == 1) & (REF(A2, 1) == 0), 1, IF((A2 == 0) & (REF(A2, 1) == 1), -1, 0));
+			A2Sig.Name = "A2Sig";
+			FormulaData A3Sig;
+			A3Sig = IF((A3 == 1) & (REF(A3, 1) == 0), 1, IF((A3 == 0) & (REF(A3, 1) == 1), -1, 0));
+			A3Sig.Name = "A3Sig";
+			FormulaData A4Sig;
+			A4Sig = IF((A4 == 1) & (REF(A4, 1) == 0), 1, IF((A4 == 0) & (REF(A4, 1) == 1), -1, 0));
+			A4Sig.Name = "A4Sig";
+			FormulaData A5Sig;
+			A5Sig = IF((A5 == 1) & (REF(A5, 1) == 0), 1, IF((A5 == 0) & (REF(A5, 1) == 1), -1, 0));
+			A5Sig.Name = "A5Sig";
+			FormulaData A6Sig;
+			A6Sig = IF((A6 == 1) & (REF(A6, 1) == 0), 1, IF((A6 == 0) & (REF(A6, 1) == 1), -1, 0));
+			A6Sig.Name = "A6Sig";
+			FormulaData A7Sig;
+			A7Sig = IF((A7 == 1) & (REF(A7, 1) == 0), 1, IF((A7 == 0) & (REF(A7, 1) == 1), -1, 0));
+			A7Sig.Name = "A7Sig";
+			FormulaData A8Sig;
+			A8Sig = IF((A8 == 1) & (REF(A8, 1) == 0), 1, IF((A8 == 0) & (REF(A8, 1) == 1), -1, 0));
+			A8Sig.Name = "A8Sig";
+			FormulaData A9Sig;
+			A9Sig = IF((A9 == 1) & (REF(A9, 1) == 0), 1, IF((A9 == 0) & (REF(A9, 1) == 1), -1, 0));
+			A9Sig.Name = "A9Sig";
+			FormulaData A10Sig;
+			A10Sig = IF((A10 == 1) & (REF(A10, 1) == 0), 1, IF((A10 == 0) & (REF(A10, 1) == 1), -1, 0));
+			A10Sig.Name = "A10Sig";
+			FormulaData A11Sig;
+			A11Sig = IF((A11 == 1) & (REF(A11, 1) == 0), 1, IF((A11 == 0) & (REF(A11, 1) == 1), -1, 0));
+			A11Sig.Name = "A11Sig";
+			FormulaData A12Sig;
+			A12Sig = IF((A12 == 1) & (REF(A12, 1) == 0), 1, IF((A12 == 0) & (REF(A12, 1) == 1), -1, 0));
+			A12Sig.Name = "A12Sig";
+			FormulaData A13Sig;
+			A13Sig = IF((A13 == 1) & (REF(A13, 1) == 0), 1, IF((A13 == 0) & (REF(A13, 1) == 1), -1, 0));
+			A13Sig.Name = "A13Sig";
+			FormulaData A14Sig;
+			A14Sig = IF((A14 == 1) & (REF(A14, 1) == 0), 1, IF((A14 == 0) & (REF(A14, 1) == 1), -1, 0));
+			A14Sig.Name = "A14Sig";
+			FormulaData A15Sig;
+			A15Sig = IF((A15 == 1) & (REF(A15, 1) == 0), 1, IF((A15 == 0) & (REF(A15, 1) == 1), -1, 0));
+			A15Sig.Name = "A15Sig";
+			FormulaData A16Sig;
+			A16Sig = IF((A16 == 1) & (REF(A16, 1) == 0), 1, IF((A16 == 0) & (REF(A16, 1) == 1), -1, 0));
+			A16Sig.Name = "A16Sig";
+			FormulaData A17Sig;
+			A17Sig = IF((A17 == 1) & (REF(A17, 1) == 0), 1, IF((A17 == 0) & (REF(A17, 1) == 1), -1, 0));
+			A17Sig.Name = "A17Sig";
+			FormulaData A18Sig;
+			A18Sig = IF((A18 == 1) & (REF(A18, 1) == 0), 1, IF((A18 == 0) & (REF(A18, 1) == 1), -1, 0));
+			A18Sig.Name = "A18Sig";
+			FormulaData A19Sig;
+			A19Sig = IF((A19 == 1) & (REF(A19, 1) == 0), 1, IF((A19 == 0) & (REF(A19, 1) == 1), -1, 0));
+			A19Sig.Name = "A19Sig";
+			FormulaData A20Sig;
+			A20Sig = IF((A20 == 1) & (REF(A20, 1) == 0), 1, IF((A20 == 0) & (REF(A20, 1) == 1), -1, 0));
+			A20Sig.Name = "A20Sig";
+			FormulaData R1A1;
+			// R1 and R2 carry each line's state as it was one and two bars back. Together with the
+			// current A value, they show the last three states of that line on a single bar.
+			R1A1 = REF(A1, 1);
+			R1A1.Name = "R1A1";
+			FormulaData R2A1;
+			R2A1 = REF(A1, 2);
+			R2A1.Name = "R2A1";
+			FormulaData R1A2;
+			R1A2 = REF(A2, 1);
+			R1A2.Name = "R1A2";
+			FormulaData R2A2;
+			R2A2 = REF(A2, 2);
+			R2A2.Name = "R2A2";
+			FormulaData R1A3;
+			R1A3 = REF(A3, 1);
+			R1A3.Name = "R1A3";
+			FormulaData R2A3;
+			R2A3 = REF(A3, 2);
+			R2A3.Name = "R2A3";
+			FormulaData R1A4;
+			R1A4 = REF(A4, 1);
+			R1A4.Name = "R1A4";
+			FormulaData R2A4;
+			R2A4 = REF(A4, 2);
+			R2A4.Name = "R2A4";
+			FormulaData R1A5;
+			R1A5 = REF(A5, 1);
+			R1A5.Name = "R1A5";
+			FormulaData R2A5;
+			R2A5 = REF(A5, 2);
+			R2A5.Name = "R2A5";
+			FormulaData R1A6;
+			R1A6 = REF(A6, 1);
+			R1A6.Name = "R1A6";
+			FormulaData R2A6;
+			R2A6 = REF(A6, 2);
+			R2A6.Name = "R2A6";
+			FormulaData R1A7;
+			R1A7 = REF(A7, 1);
+			R1A7.Name = "R1A7";
+			FormulaData R2A7;
+			R2A7 = REF(A7, 2);
+			R2A7.Name = "R2A7";
+			FormulaData R1A8;
+			R1A8 = REF(A8, 1);
+			R1A8.Name = "R1A8";
+			FormulaData R2A8;
+			R2A8 = REF(A8, 2);
+			R2A8.Name = "R2A8";
+			FormulaData R1A9;
+			R1A9 = REF(A9, 1);
+			R1A9.Name = "R1A9";
+			FormulaData R2A9;
+			R2A9 = REF(A9, 2);
+			R2A9.Name = "R2A9";
+			FormulaData R1A10;
+			R1A10 = REF(A10, 1);
+			R1A10.Name = "R1A10";
+			FormulaData R2A10;
+			R2A10 = REF(A10, 2);
+			R2A10.Name = "R2A10";
+			FormulaData R1A11;
+			R1A11 = REF(A11, 1);
+			R1A11.Name = "R1A11";
+			FormulaData R2A11;
+			R2A11 = REF(A11, 2);
+			R2A11.Name = "R2A11";
+			FormulaData R1A12;
+			R1A12 = REF(A12, 1);
+			R1A12.Name = "R1A12";
+			FormulaData R2A12;
+			R2A12 = REF(A12, 2);
+			R2A12.Name = "R2A12";
+			FormulaData R1A13;
+			R1A13 = REF(A13, 1);
+			R1A13.Name = "R1A13";
+			FormulaData R2A13;
+			R2A13 = REF(A13, 2);
+			R2A13.Name = "R2A13";
+			FormulaData R1A14;
+			R1A14 = REF(A14, 1);
+			R1A14.Name = "R1A14";
+			FormulaData R2A14;
+			R2A14 = REF(A14, 2);
+			R2A14.Name = "R2A14";
+			FormulaData R1A15;
+			R1A15 = REF(A15, 1);
+			R1A15.Name = "R1A15";
+			FormulaData R2A15;
+			R2A15 = REF(A15, 2);
+			R2A15.Name = "R2A15";
+			FormulaData R1A16;
+			R1A16 = REF(A16, 1);
+			R1A16.Name = "R1A16";
+			FormulaData R2A16;
+			R2A16 = REF(A16, 2);
+			R2A16.Name = "R2A16";
+			FormulaData R1A17;
+			R1A17 = REF(A17, 1);
+			R1A17.Name = "R1A17";
+			FormulaData R2A17;
+			R2A17 = REF(A17, 2);
+			R2A17.Name = "R2A17";
+			FormulaData R1A18;
+			R1A18 = REF(A18, 1);
+			R1A18.Name = "R1A18";
+			FormulaData R2A18;
+			R2A18 = REF(A18, 2);
+			R2A18.Name = "R2A18";
+			FormulaData R1A19;
+			R1A19 = REF(A19, 1);
+			R1A19.Name = "R1A19";
+			FormulaData R2A19;
+			R2A19 = REF(A19, 2);
+			R2A19.Name = "R2A19";
+			FormulaData R1A20;
+			R1A20 = REF(A20, 1);
+			R1A20.Name = "R1A20";
+			FormulaData R2A20;
+			R2A20 = REF(A20, 2);
+			R2A20.Name = "R2A20";
+			// Outputs are packaged in this order: the twenty states, Total, TotalA, the twenty
+			// turn signals, and then the one-bar and two-bar lagged states in pairs per line.
+			// Adding an output anywhere but the end, or reordering this list, moves the position
+			// of every output after it.
+			return new FormulaPackage(new FormulaData[]{A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, Total, TotalA, A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig, R1A1, R2A1, R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6, R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11, R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16, R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20}, "");
+		}
+
+		public override string LongName
+		{
+			get { return "Template"; }
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

@@ -1,0 +1,225 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+#nullable disable
+    /// <summary>
+    /// Rates buying pressure over twenty EMA lengths, from 3 to 60 bars in steps of 3. Each rating
+    /// is 1 when the smoothed pressure is at or above the midpoint, and 0 otherwise. The rating
+    /// series, their lagged copies and their turn signals are returned as one package.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_20_Morris_Daily_Pressure_3_Thru_60_Template : FormulaBase
+    {
+        public HK_Oracle_Bands_20_Morris_Daily_Pressure_3_Thru_60_Template() : base() { }
+
+        /// <summary>
+        /// Oracle_Bands_20_Morris_Daily_Pressure_3_Thru_60_Template
+        /// </summary>
+        /// <remarks>
+        /// This is the code that is executed to build the indicator based on the data provided by the Data Provider.
+        /// </remarks>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // This must be set before any price series is read. H, O, C and L below draw their
+            // bars from this provider.
+            DataProvider = DP;
+
+            // Categroize EMA Indicator Buckets by 3,6,9,12,15,18,21,24,27,30,33,36,39,42,45,48,51,54,57,60
+            FormulaData A1 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 3) * 100.0 >= 50.0, 1.0, 0.0); // 3 Day Oracle Bands Morris Daily Pressure 
+            A1.Name = "A1";
+            FormulaData A2 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 6) * 100.0 >= 50.0, 1.0, 0.0); // 6 Day Oracle Bands Morris Daily Pressure 
+            A2.Name = "A2";
+            FormulaData A3 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 9) * 100.0 >= 50.0, 1.0, 0.0); // 9 Day Oracle Bands Morris Daily Pressure 
+            A3.Name = "A3";
+            FormulaData A4 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 12) * 100.0 >= 50.0, 1.0, 0.0); // 12 Day Oracle Bands Morris Daily Pressure 
+            A4.Name = "A4";
+            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 15) * 100.0 >= 50.0, 1.0, 0.0); // 15 Day Oracle Bands Morris Daily Pressure 
+            A5.Name = "A5";
+            FormulaData A6 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 18) * 100.0 >= 50.0, 1.0, 0.0); // 18 Day Oracle Bands Morris Daily Pressure 
+            A6.Name = "A6";
+            FormulaData A7 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 21) * 100.0 >= 50.0, 1.0, 0.0); // 21 Day Oracle Bands Morris Daily Pressure 
+            A7.Name = "A7";
+            FormulaData A8 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 24) * 100.0 >= 50.0, 1.0, 0.0); // 24 Day Oracle Bands Morris Daily Pressure 
+            A8.Name = "A8";
+            FormulaData A9 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 27) * 100.0 >= 50.0, 1.0, 0.0); // 27 Day Oracle Bands Morris Daily Pressure 
+            A9.Name = "A9";
+            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100.0 >= 50.0, 1.0, 0.0); // 30 Day Oracle Bands Morris Daily Pressure 
+            A10.Name = "A10";
+            FormulaData A11 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 33) * 100.0 >= 50.0, 1.0, 0.0); // 33 Day Oracle Bands Morris Daily Pressure 
+            A11.Name = "A11";
+            FormulaData A12 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 36) * 100.0 >= 50.0, 1.0, 0.0); // 36 Day Oracle Bands Morris Daily Pressure 
+            A12.Name = "A12";
+            FormulaData A13 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 39) * 100.0 >= 50.0, 1.0, 0.0); // 39 Day Oracle Bands Morris Daily Pressure 
+            A13.Name = "A13";
+            FormulaData A14 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 42) * 100.0 >= 50.0, 1.0, 0.0); // 42 Day Oracle Bands Morris Daily Pressure 
+            A14.Name = "A14";
+            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 45) * 100.0 >= 50.0, 1.0, 0.0); // 45 Day Oracle Bands Morris Daily Pressure 
+            A15.Name = "A15";
+            FormulaData A16 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 48) * 100.0 >= 50.0, 1.0, 0.0); // 48 Day Oracle Bands Morris Daily Pressure 
+            A16.Name = "A16";
+            FormulaData A17 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 51) * 100.0 >= 50.0, 1.0, 0.0); // 51 Day Oracle Bands Morris Daily Pressure 
+            A17.Name = "A17";
+            FormulaData A18 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 54) * 100.0 >= 50.0, 1.0, 0.0); // 54 Day Oracle Bands Morris Daily Pressure 
+            A18.Name = "A18";
+            FormulaData A19 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 57) * 100.0 >= 50.0, 1.0, 0.0); // 57 Day Oracle Bands Morris Daily Pressure 
+            A19.Name = "A19";
+            // A20 is the longest length, so it reacts most slowly to a shift in pressure.
+            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100.0 >= 50.0, 1.0, 0.0); // 60 Day Oracle Bands Morris Daily Pressure 
+            A20.Name = "A20";
+
+            // 0 - Total: This assigns the sum of individual classification outputs into a "Total" variable.
+            FormulaData Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20;
+            Total.Name = "Total";
+            Total.SetAttrs("Width3,ColorBlack");
+
+            // 1 - TotalA: This applies a moving average (MA) over 5 periods to the "Total" result.
+            FormulaData TotalA = MA(Total, 5);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width3,ColorRed");
+
+            // 2 - C1 Inds: These add reference (REF) values for the previous one and two periods for various indicators.
+            FormulaData R1A1 = REF(A1, 1);
+            R1A1.Name = "R1A1";
+            FormulaData R2A1 = REF(A1, 2);
+            R2A1.Name = "R2A1";
+            FormulaData R1A2 = REF(A2, 1);
+            R1A2.Name = "R1A2";
+            FormulaData R2A2 = REF(A2, 2);
+            R2A2.Name = "R2A2";
+            FormulaData R1A3 = REF(A3, 1);
+            R1A3.Name = "R1A3";
+            FormulaData R2A3 = REF(A3, 2);
+            R2A3.Name = "R2A3";
+            FormulaData R1A4 = REF(A4, 1);
+            R1A4.Name = "R1A4";
+            FormulaData R2A4 = REF(A4, 2);
+            R2A4.Name = "R2A4";
+            FormulaData R1A5 = REF(A5, 1);
+            R1A5.Name = "R1A5";
+            FormulaData R2A5 = REF(A5, 2);
+            R2A5.Name = "R2A5";
+            FormulaData R1A6 = REF(A6, 1);
+            R1A6.Name = "R1A6";
+            FormulaData R2A6 = REF(A6, 2);
+            R2A6.Name = "R2A6";
+            FormulaData R1A7 = REF(A7, 1);
+            R1A7.Name = "R1A7";
+            FormulaData R2A7 = REF(A7, 2);
+            R2A7.Name = "R2A7";
+            FormulaData R1A8 = REF(A8, 1);
+            R1A8.Name = "R1A8";
+            FormulaData R2A8 = REF(A8, 2);
+            R2A8.Name = "R2A8";
+            FormulaData R1A9 = REF(A9, 1);
+            R1A9.Name = "R1A9";
+            FormulaData R2A9 = REF(A9, 2);
+            R2A9.Name = "R2A9";
+            FormulaData R1A10 = REF(A10, 1);
+            R1A10.Name = "R1A10";
+            FormulaData R2A10 = REF(A10, 2);
+            R2A10.Name = "R2A10";
+            FormulaData R1A11 = REF(A11, 1);
+            R1A11.Name = "R1A11";
+            FormulaData R2A11 = REF(A11, 2);
+            R2A11.Name = "R2A11";
+            FormulaData R1A12 = REF(A12, 1);
+            R1A12.Name = "R1A12";
+            FormulaData R2A12 = REF(A12, 2);
+            R2A12.Name = "R2A12";
+            FormulaData R1A13 = REF(A13, 1);
+            R1A13.Name = "R1A13";
+            FormulaData R2A13 = REF(A13, 2);
+            R2A13.Name = "R2A13";
+            FormulaData R1A14 = REF(A14, 1);
+            R1A14.Name = "R1A14";
+            FormulaData R2A14 = REF(A14, 2);
+            R2A14.Name = "R2A14";
+            FormulaData R1A15 = REF(A15, 1);
+            R1A15.Name = "R1A15";
+            FormulaData R2A15 = REF(A15, 2);
+            R2A15.Name = "R2A15";
+            FormulaData R1A16 = REF(A16, 1);
+            R1A16.Name = "R1A16";
+            FormulaData R2A16 = REF(A16, 2);
+            R2A16.Name = "R2A16";
+            FormulaData R1A17 = REF(A17, 1);
+            R1A17.Name = "R1A17";
+            FormulaData R2A17 = REF(A17, 2);
+            R2A17.Name = "R2A17";
+            FormulaData R1A18 = REF(A18, 1);
+            R1A18.Name = "R1A18";
+            FormulaData R2A18 = REF(A18, 2);
+            R2A18.Name = "R2A18";
+            FormulaData R1A19 = REF(A19, 1);
+            R1A19.Name = "R1A19";
+            FormulaData R2A19 = REF(A19, 2);
+            R2A19.Name = "R2A19";
+            FormulaData R1A20 = REF(A20, 1);
+            R1A20.Name = "R1A20";
+            FormulaData R2A20 = REF(A20, 2);
+            R2A20.Name = "R2A20";
+
+            // 3 - Sig Inds
+
+            FormulaData A1Sig = IF(A1 == 1 & REF(A1, 1) == 0, 1, (IF(A1 == 0 & REF(A1, 1) == 1, -1, 0)));
+            A1Sig.Name = "A1Sig";
+            FormulaData A2Sig = IF(A2 == 1 & REF(A2, 1) == 0, 1, (IF(A2 == 0 & REF(A2, 1) == 1, -1, 0)));
+            A2Sig.Name = "A2Sig";
+            FormulaData A3Sig = IF(A3 == 1 & REF(A3, 1) == 0, 1, (IF(A3 == 0 & REF(A3, 1) == 1, -1, 0)));
+            A3Sig.Name = "A3Sig";
+            FormulaData A4Sig = IF(A4 == 1 & REF(A4, 1) == 0, 1, (IF(A4 == 0 & REF(A4, 1) == 1, -1, 0)));
+            A4Sig.Name = "A4Sig";
+            FormulaData A5Sig = IF(A5 == 1 & REF(A5, 1) == 0, 1, (IF(A5 == 0 & REF(A5, 1) == 1, -1, 0)));
+            A5Sig.Name = "A5Sig";
+            FormulaData A6Sig = IF(A6 == 1 & REF(A6, 1) == 0, 1, (IF(A6 == 0 & REF(A6, 1) == 1, -1, 0)));
+            A6Sig.Name = "A6Sig";
+            FormulaData A7Sig = IF(A7 == 1 & REF(A7, 1) == 0, 1, (IF(A7 == 0 & REF(A7, 1) == 1, -1, 0)));
+            A7Sig.Name = "A7Sig";
+            FormulaData A8Sig = IF(A8 == 1 & REF(A8, 1) == 0, 1, (IF(A8 == 0 & REF(A8, 1) == 1, -1, 0)));
+            A8Sig.Name = "A8Sig";
+            FormulaData A9Sig = IF(A9 == 1 & REF(A9, 1) == 0, 1, (IF(A9 == 0 & REF(A9, 1) == 1, -1, 0)));
+            A9Sig.Name = "A9Sig";
+            FormulaData A10Sig = IF(A10 == 1 & REF(A10, 1) == 0, 1, (IF(A10 == 0 & REF(A10, 1) == 1, -1, 0)));
+            A10Sig.Name = "A10Sig";
+            FormulaData A11Sig = IF(A11 == 1 & REF(A11, 1) == 0, 1, (IF(A11 == 0 & REF(A11, 1) == 1, -1, 0)));
+            A11Sig.Name = "A11Sig";
+            FormulaData A12Sig = IF(A12 == 1 & REF(A12, 1) == 0, 1, (IF(A12 == 0 & REF(A12, 1) == 1, -1, 0)));
+            A12Sig.Name = "A12Sig";
+            FormulaData A13Sig = IF(A13 == 1 & REF(A13, 1) == 0, 1, (IF(A13 == 0 & REF(A13, 1) == 1, -1, 0)));
+            A13Sig.Name = "A13Sig";
+            FormulaData A14Sig = IF(A14 == 1 & REF(A14, 1) == 0, 1, (IF(A14 == 0 & REF(A14, 1) == 1, -1, 0)));
+            A14Sig.Name = "A14Sig";
+            FormulaData A15Sig = IF(A15 == 1 & REF(A15, 1) == 0, 1, (IF(A15 == 0 & REF(A15, 1) == 1, -1, 0)));
+            A15Sig.Name = "A15Sig";
+            FormulaData A16Sig = IF(A16 == 1 & REF(A16, 1) == 0, 1, (IF(A16 == 0 & REF(A16, 1) == 1, -1, 0)));
+            A16Sig.Name = "A16Sig";
+            FormulaData A17Sig = IF(A17 == 1 & REF(A17, 1) == 0, 1, (IF(A17 == 0 & REF(A17, 1) == 1, -1, 0)));
+            A17Sig.Name = "A17Sig";
+            FormulaData A18Sig = IF(A18 == 1 & REF(A18, 1) == 0, 1, (IF(A18 == 0 & REF(A18, 1) == 1, -1, 0)));
+            A18Sig.Name = "A18Sig";
+            FormulaData A19Sig = IF(A19 == 1 & REF(A19, 1) == 0, 1, (IF(A19 == 0 & REF(A19, 1) == 1, -1, 0)));
+            A19Sig.Name = "A19Sig";
+            FormulaData A20Sig = IF(A20 == 1 & REF(A20, 1) == 0, 1, (IF(A20 == 0 & REF(A20, 1) == 1, -1, 0)));
+            A20Sig.Name = "A20Sig";
+
+            // return formula package
+            return new FormulaPackage(new FormulaData[]
+            {
+                A1, A2, A3, A4, A5, A6, A7, A8, A9, A10, A11, A12, A13, A14, A15, A16, A17, A18, A19, A20, 
+                R1A1, R2A1, R1A2, R2A2, R1A3, R2A3, R1A4, R2A4, R1A5, R2A5, R1A6, R2A6, R1A7, R2A7, R1A8, R2A8, R1A9, R2A9, R1A10, R2A10, R1A11, R2A11, R1A12, R2A12, R1A13, R2A13, R1A14, R2A14, R1A15, R2A15, R1A16, R2A16, R1A17, R2A17, R1A18, R2A18, R1A19, R2A19, R1A20, R2A20, 
+                A1Sig, A2Sig, A3Sig, A4Sig, A5Sig, A6Sig, A7Sig, A8Sig, A9Sig, A10Sig, A11Sig, A12Sig, A13Sig, A14Sig, A15Sig, A16Sig, A17Sig, A18Sig, A19Sig, A20Sig
+            }, "");
+        }
+
+        /// <summary>
+        /// This is the name shown for the indicator.
+        /// </summary>
+        public override string LongName => "Template";
+
+        public override string Description => "";
+    }
+#nullable restore
+}

@@ -1,0 +1,82 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Function;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    #region Premium Content Script : HK_Oracle_Bands_Aroon_4_Thru_40_LANDANIX
+    /// <summary>
+    /// Uses the same 4-to-40 vote and Total as the XA50 formula, but fires when Total crosses above
+    /// its own 3-bar average instead of the fixed 50 line.
+    /// </summary>
+    [UserCategoryAttribute("HK")]
+    public class HK_Oracle_Bands_Aroon_4_Thru_40_LANDANIX : FormulaBase
+    {
+        #region Constructor
+        public HK_Oracle_Bands_Aroon_4_Thru_40_LANDANIX()
+        {
+        }
+        #endregion
+        #region Methods
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            // A tie between Up and Down counts as a bullish vote because the test is >= 0.
+            FormulaData A5 = IF((FML("Aroon(4)[UP]")) - (FML("Aroon(4)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF((FML("Aroon(8)[UP]")) - (FML("Aroon(8)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF((FML("Aroon(12)[UP]")) - (FML("Aroon(12)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A15.Name = "A15";
+
+            FormulaData A20 = IF((FML("Aroon(16)[UP]")) - (FML("Aroon(16)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF((FML("Aroon(20)[UP]")) - (FML("Aroon(20)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A25.Name = "A25";
+
+            FormulaData A30 = IF((FML("Aroon(24)[UP]")) - (FML("Aroon(24)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF((FML("Aroon(28)[UP]")) - (FML("Aroon(28)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A35.Name = "A35";
+
+            FormulaData A40 = IF((FML("Aroon(32)[UP]")) - (FML("Aroon(32)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF((FML("Aroon(36)[UP]")) - (FML("Aroon(36)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A45.Name = "A45";
+
+            FormulaData A50 = IF((FML("Aroon(40)[UP]")) - (FML("Aroon(40)[DOWN]")) >= (FormulaData)0, (FormulaData)1, (FormulaData)0);
+            A50.Name = "A50";
+
+            // Total is always a multiple of 10 from 0 to 100.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * (FormulaData)10;
+            Total.Name = "Total";
+            Total.SetAttrs(@"Width2,ColorBlack");
+
+            // The cross at the Event line compares against this average, so changing the period of
+            // 3 changes when signals fire.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs(@"Width2,ColorRed");
+
+            // Total 40, 40, 70 gives an average of 50; Total is now above it, and if it was below
+            // or equal on the bar before, this bar fires.
+            FormulaData Event = CROSSABOVE(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs(@"ColorGreen");
+
+            // Event is the only series returned.
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+        #endregion
+
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+    #endregion
+}

@@ -1,0 +1,110 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scope;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_Balance_of_Power_6_Thru_60_XB50 : FormulaBase
+	{
+		public HK_Oracle_Bands_Balance_of_Power_6_Thru_60_XB50()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+
+			// Zero-range bars get a tiny divisor so the ratios never divide by zero.
+			var THL = IF(H-L==0,0.00001,H-L); THL.Name="THL";
+			var BuRBoO = (H-O)/THL; BuRBoO.Name="BuRBoO";
+			var BeRBoO = (O-L)/THL; BeRBoO.Name="BeRBoO";
+			var BuRBoC = (C-L)/THL; BuRBoC.Name="BuRBoC";
+			var BeRBoC = (H-C)/THL; BeRBoC.Name="BeRBoC";
+			// Only one of the open-to-close terms is nonzero per bar; an unchanged close counts as
+			// bearish with a value of zero.
+			var BuRBoOC = IF(C>O, (C-O)/THL, 0); BuRBoOC.Name="BuRBoOC";
+			var BeRBoOC = IF(C>O, 0, (O-C)/THL); BeRBoOC.Name="BeRBoOC";
+			var BOP = (BuRBoO+BuRBoC+BuRBoOC)/3 - (BeRBoO+BeRBoC+BeRBoOC)/3; BOP.Name="BOP";
+			// Ties at zero count as bullish, so a downward cross needs a strictly negative
+			// smoothed BOP.
+			var A5 = IF(EMA(BOP,6)>=0,1,0); A5.Name="A5";
+			var A10 = IF(EMA(BOP,12)>=0,1,0); A10.Name="A10";
+			var A15 = IF(EMA(BOP,18)>=0,1,0); A15.Name="A15";
+			var A20 = IF(EMA(BOP,24)>=0,1,0); A20.Name="A20";
+			var A25 = IF(EMA(BOP,30)>=0,1,0); A25.Name="A25";
+			var A30 = IF(EMA(BOP,36)>=0,1,0); A30.Name="A30";
+			var A35 = IF(EMA(BOP,42)>=0,1,0); A35.Name="A35";
+			var A40 = IF(EMA(BOP,48)>=0,1,0); A40.Name="A40";
+			var A45 = IF(EMA(BOP,54)>=0,1,0); A45.Name="A45";
+			var A50 = IF(EMA(BOP,60)>=0,1,0); A50.Name="A50";
+			// Percentage of the ten periods currently at or above zero, in steps of 10 from 0 to
+			// 100.
+			var Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * 10; Total.Name="Total"; Total.SetAttrs("Width2,ColorBlack");
+			var TotalA = MA(Total, 3); TotalA.Name="TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+			// Fires on the bar where Total moves below 50, which in steps of 10 means dropping to
+			// 40 or less.
+			var Event = CROSSBELOW(Total, 50.0); Event.Name="Event"; Event.SetAttrs("Width2,ColorRed");
+			return new FormulaPackage(new[] {Event}, ""); 
+		}
+
+		public override string LongName
+		{
+			get { return "Event"; }
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_Balance_of_Power_6_Thru_60_XBS : FormulaBase
+	{
+		public HK_Oracle_Bands_Balance_of_Power_6_Thru_60_XBS()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+
+			var THL = IF(H-L==0,0.00001,H-L); THL.Name="THL";
+			var BuRBoO = (H-O)/THL; BuRBoO.Name="BuRBoO";
+			var BeRBoO = (O-L)/THL; BeRBoO.Name="BeRBoO";
+			var BuRBoC = (C-L)/THL; BuRBoC.Name="BuRBoC";
+			var BeRBoC = (H-C)/THL; BeRBoC.Name="BeRBoC";
+			var BuRBoOC = IF(C>O, (C-O)/THL, 0); BuRBoOC.Name="BuRBoOC";
+			var BeRBoOC = IF(C>O, 0, (O-C)/THL); BeRBoOC.Name="BeRBoOC";
+			var BOP = (BuRBoO+BuRBoC+BuRBoOC)/3 - (BeRBoO+BeRBoC+BeRBoOC)/3; BOP.Name="BOP";
+			var A5 = IF(EMA(BOP,6)>=0,1,0); A5.Name="A5";
+			var A10 = IF(EMA(BOP,12)>=0,1,0); A10.Name="A10";
+			var A15 = IF(EMA(BOP,18)>=0,1,0); A15.Name="A15";
+			var A20 = IF(EMA(BOP,24)>=0,1,0); A20.Name="A20";
+			var A25 = IF(EMA(BOP,30)>=0,1,0); A25.Name="A25";
+			var A30 = IF(EMA(BOP,36)>=0,1,0); A30.Name="A30";
+			var A35 = IF(EMA(BOP,42)>=0,1,0); A35.Name="A35";
+			var A40 = IF(EMA(BOP,48)>=0,1,0); A40.Name="A40";
+			var A45 = IF(EMA(BOP,54)>=0,1,0); A45.Name="A45";
+			var A50 = IF(EMA(BOP,60)>=0,1,0); A50.Name="A50";
+			var Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * 10; Total.Name="Total"; Total.SetAttrs("Width2,ColorBlack");
+			var TotalA = MA(Total, 3); TotalA.Name="TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+			// Mirror of LANDANIX: fires when Total drops under its 3-bar average, e.g. 60, 60, 30
+			// averages 50.
+			var Event = CROSSBELOW(Total, TotalA); Event.Name="Event"; Event.SetAttrs("Width2,ColorRed");
+			return new FormulaPackage(new[] {Event}, ""); 
+		}
+
+		public override string LongName
+		{
+			get { return "Event"; }
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+
+}

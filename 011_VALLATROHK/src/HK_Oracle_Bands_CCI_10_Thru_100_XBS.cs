@@ -1,0 +1,134 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Studies;
+using JalveVel.Edge.RatingSystem;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Fires on bars where the positive-CCI count turns down through its own 3-bar average, the
+	/// mirror of the cross-above variant.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_CCI_10_Thru_100_XBS : FormulaBase
+	{
+        #region IFormula Members
+        public override FormulaPackage Run(IDataProvider DP)
+		{
+			base.DataProvider = DP;
+            FormulaData width = 11;
+            width.Name = "width";
+
+            FormulaData lowest = 0;
+            lowest.Name = "lowest";
+
+            FormulaData highest = 110;
+            highest.Name = "highest";
+
+            // BandWidth = (110 - 0) / 11 = 10, giving bands at 100, 90, ... 0 that match Total's
+            // steps.
+            FormulaData BandWidth = (highest - lowest) / width;
+            BandWidth.Name = "BandWidth";
+
+            FormulaData band1 = highest - BandWidth;
+            band1.Name = "band1";
+            band1.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band2 = band1 - BandWidth;
+            band2.Name = "band2";
+            band2.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band3 = band2 - BandWidth;
+            band3.Name = "band3";
+            band3.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band4 = band3 - BandWidth;
+            band4.Name = "band4";
+            band4.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band5 = band4 - BandWidth;
+            band5.Name = "band5";
+            band5.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band6 = band5 - BandWidth;
+            band6.Name = "band6";
+            band6.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band7 = band6 - BandWidth;
+            band7.Name = "band7";
+            band7.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band8 = band7 - BandWidth;
+            band8.Name = "band8";
+            band8.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band9 = band8 - BandWidth;
+            band9.Name = "band9";
+            band9.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band10 = band9 - BandWidth;
+            band10.Name = "band10";
+            band10.SetAttrs("Width2,ColorBlack");
+
+            FormulaData band11 = band10 - BandWidth;
+            band11.Name = "band11";
+            band11.SetAttrs("Width2,ColorBlack");
+
+            FormulaData TYP = (HIGH + LOW + CLOSE) / 3;
+            TYP.Name = "TYP";
+
+            //CCI
+            FormulaData A5 = IF(((TYP - MA(TYP, 10)) / (.015 * AVEDEV(TYP, 10)) >= 0), 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF(((TYP - MA(TYP, 20)) / (.015 * AVEDEV(TYP, 20)) >= 0), 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF(((TYP - MA(TYP, 30)) / (.015 * AVEDEV(TYP, 30)) >= 0), 1, 0);
+            A15.Name = "A15";
+
+            FormulaData A20 = IF(((TYP - MA(TYP, 40)) / (.015 * AVEDEV(TYP, 40)) >= 0), 1, 0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF(((TYP - MA(TYP, 50)) / (.015 * AVEDEV(TYP, 50)) >= 0), 1, 0);
+            A25.Name = "A25";
+
+            FormulaData A30 = IF(((TYP - MA(TYP, 60)) / (.015 * AVEDEV(TYP, 60)) >= 0), 1, 0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF(((TYP - MA(TYP, 70)) / (.015 * AVEDEV(TYP, 70)) >= 0), 1, 0);
+            A35.Name = "A35";
+
+            FormulaData A40 = IF(((TYP - MA(TYP, 80)) / (.015 * AVEDEV(TYP, 80)) >= 0), 1, 0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF(((TYP - MA(TYP, 90)) / (.015 * AVEDEV(TYP, 90)) >= 0), 1, 0);
+            A45.Name = "A45";
+
+            FormulaData A50 = IF(((TYP - MA(TYP, 100)) / (.015 * AVEDEV(TYP, 100)) >= 0), 1, 0);
+            A50.Name = "A50";
+            // Multiplying by 10 maps 0 to 10 votes onto 0 to 100. For example, 3 votes gives 30.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // Because Total moves in steps of 10, a single vote change against this 3-bar average
+            // can be enough to cross it.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // Unlike the 50-level variant, this can fire at any level, including near 100 or 0.
+            FormulaData Event = CROSSBELOW(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs("width2,colorRed");
+
+            return new FormulaPackage(new FormulaData[1] { Event }, "");
+		}
+
+		public override string LongName { get{ return "Event"; } }
+		public override string Description { get{ return ""; } }
+        #endregion
+	}
+}

@@ -1,0 +1,49 @@
+using JalveVel.SerializedScripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using Blitzy;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Flags bars where the breadth score rises through its own 3-bar average, rather than through
+    /// the fixed level of 50. The rest of the computation is the same as in the other three
+    /// variants.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_CCI_5_Thru_50_LANDANIX : FormulaBase
+    {
+        public HK_Oracle_Bands_CCI_5_Thru_50_LANDANIX() : base()
+        {
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            base.DataProvider = DP;
+            FormulaData TYP = (HIGH + LOW + CLOSE) / (FormulaData)3.0; TYP.Name = "TYP";
+            // Windows run from 5 to 50 in steps of 5. The 50-bar flag needs 50 bars of history
+            // before it has a value, so early bars have fewer valid inputs.
+            FormulaData A5 = IF(((TYP - MA(TYP, 5)) / (0.015 * AVEDEV(TYP, 5)) >= 0), 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(((TYP - MA(TYP, 10)) / (0.015 * AVEDEV(TYP, 10)) >= 0), 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(((TYP - MA(TYP, 15)) / (0.015 * AVEDEV(TYP, 15)) >= 0), 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(((TYP - MA(TYP, 20)) / (0.015 * AVEDEV(TYP, 20)) >= 0), 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(((TYP - MA(TYP, 25)) / (0.015 * AVEDEV(TYP, 25)) >= 0), 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(((TYP - MA(TYP, 30)) / (0.015 * AVEDEV(TYP, 30)) >= 0), 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(((TYP - MA(TYP, 35)) / (0.015 * AVEDEV(TYP, 35)) >= 0), 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(((TYP - MA(TYP, 40)) / (0.015 * AVEDEV(TYP, 40)) >= 0), 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(((TYP - MA(TYP, 45)) / (0.015 * AVEDEV(TYP, 45)) >= 0), 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(((TYP - MA(TYP, 50)) / (0.015 * AVEDEV(TYP, 50)) >= 0), 1, 0); A50.Name = "A50";
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+            // Smoothing over 3 bars means the average trails Total. For example, scores of 40, 50
+            // and 70 average to about 53.3.
+            FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+            // Compares two moving series, so it can fire at any score level, not only near 50.
+            FormulaData Event = CROSSABOVE(Total, TotalA); Event.Name = "Event"; Event.SetAttrs("ColorGreen");
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+
+        public override string Description { get { return ""; } }
+    }
+}

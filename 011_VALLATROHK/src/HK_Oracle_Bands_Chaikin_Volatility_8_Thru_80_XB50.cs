@@ -1,0 +1,108 @@
+namespace VALLATRO.HK;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Utility;
+using JalveVel.Edge.Widget.ScriptColumn;
+
+/// <summary>
+/// Same score as the cross-above screen. This one fires when the score drops below the fixed level
+/// 50 rather than crossing its average.
+/// </summary>
+[UserCategory("HK")]
+public class HK_Oracle_Bands_Chaikin_Volatility_8_Thru_80_XB50 : FormulaBase
+{
+    public HK_Oracle_Bands_Chaikin_Volatility_8_Thru_80_XB50()
+    {
+    }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+        DataProvider = DP;
+        FormulaData EC5 = EMA(HIGH - LOW, 8);
+        EC5.Name = "EC5";
+        // A zero range 8 bars back makes this a division by zero. The longer periods need up to 80
+        // + 80 bars before every term has a value.
+        FormulaData CV5 = (EC5 - REF(EC5, 8)) / REF(EC5, 8) * 100;
+        CV5.Name = "CV5";
+        FormulaData EC10 = EMA(HIGH - LOW, 16);
+        EC10.Name = "EC10";
+        FormulaData CV10 = (EC10 - REF(EC10, 16)) / REF(EC10, 16) * 100;
+        CV10.Name = "CV10";
+        FormulaData EC15 = EMA(HIGH - LOW, 24);
+        EC15.Name = "EC15";
+        FormulaData CV15 = (EC15 - REF(EC15, 24)) / REF(EC15, 24) * 100;
+        CV15.Name = "CV15";
+        FormulaData EC20 = EMA(HIGH - LOW, 32);
+        EC20.Name = "EC20";
+        FormulaData CV20 = (EC20 - REF(EC20, 32)) / REF(EC20, 32) * 100;
+        CV20.Name = "CV20";
+        FormulaData EC25 = EMA(HIGH - LOW, 40);
+        EC25.Name = "EC25";
+        FormulaData CV25 = (EC25 - REF(EC25, 40)) / REF(EC25, 40) * 100;
+        CV25.Name = "CV25";
+        FormulaData EC30 = EMA(HIGH - LOW, 48);
+        EC30.Name = "EC30";
+        FormulaData CV30 = (EC30 - REF(EC30, 48)) / REF(EC30, 48) * 100;
+        CV30.Name = "CV30";
+        FormulaData EC35 = EMA(HIGH - LOW, 56);
+        EC35.Name = "EC35";
+        FormulaData CV35 = (EC35 - REF(EC35, 56)) / REF(EC35, 56) * 100;
+        CV35.Name = "CV35";
+        FormulaData EC40 = EMA(HIGH - LOW, 64);
+        EC40.Name = "EC40";
+        FormulaData CV40 = (EC40 - REF(EC40, 64)) / REF(EC40, 64) * 100;
+        CV40.Name = "CV40";
+        FormulaData EC45 = EMA(HIGH - LOW, 72);
+        EC45.Name = "EC45";
+        FormulaData CV45 = (EC45 - REF(EC45, 72)) / REF(EC45, 72) * 100;
+        CV45.Name = "CV45";
+        FormulaData EC50 = EMA(HIGH - LOW, 80);
+        EC50.Name = "EC50";
+        FormulaData CV50 = (EC50 - REF(EC50, 80)) / REF(EC50, 80) * 100;
+        CV50.Name = "CV50";
+        // The test is on >= 0, so an unchanged range still counts as rising.
+        FormulaData A5 = IF(CV5 >= 0, 1, 0);
+        A5.Name = "A5";
+        FormulaData A10 = IF(CV10 >= 0, 1, 0);
+        A10.Name = "A10";
+        FormulaData A15 = IF(CV15 >= 0, 1, 0);
+        A15.Name = "A15";
+        FormulaData A20 = IF(CV20 >= 0, 1, 0);
+        A20.Name = "A20";
+        FormulaData A25 = IF(CV25 >= 0, 1, 0);
+        A25.Name = "A25";
+        FormulaData A30 = IF(CV30 >= 0, 1, 0);
+        A30.Name = "A30";
+        FormulaData A35 = IF(CV35 >= 0, 1, 0);
+        A35.Name = "A35";
+        FormulaData A40 = IF(CV40 >= 0, 1, 0);
+        A40.Name = "A40";
+        FormulaData A45 = IF(CV45 >= 0, 1, 0);
+        A45.Name = "A45";
+        FormulaData A50 = IF(CV50 >= 0, 1, 0);
+        A50.Name = "A50";
+        // The score is ten 0/1 flags times 10, giving 0–100 in steps of 10. It reaches 50 when
+        // five periods are rising.
+        FormulaData C = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+        C.Name = "Total";
+        C.SetAttrs("Width2,ColorBlack");
+        // TotalA plays no part in this event. Only the crossing of the fixed 50 level is used.
+        FormulaData TotalA = MA(C, 3);
+        TotalA.Name = "TotalA";
+        TotalA.SetAttrs("Width2,ColorRed");
+        // Because the score moves in steps of 10, going from 50 to 40 crosses 50. Whether a bar
+        // sitting at exactly 50 counts depends on how CROSSBELOW treats equality.
+        FormulaData XMA50 = CROSSBELOW(C, 50);
+        XMA50.Name = "Event";
+        XMA50.SetAttrs("ColorRed");
+
+        FormulaPackage result = new FormulaPackage(new FormulaData[] { XMA50 }, "");
+
+        return result;
+    }
+
+    public override string LongName { get { return @"Event"; } }
+
+    public override string Description { get { return @""; } }
+}

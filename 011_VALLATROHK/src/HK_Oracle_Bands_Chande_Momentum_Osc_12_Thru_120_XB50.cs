@@ -1,0 +1,135 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Signal that fires when the breadth score of ten momentum oscillators falls below 50, meaning
+    /// fewer than five lookbacks remain non-negative.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Chande_Momentum_Osc_12_Thru_120_XB50 : FormulaBase
+    {
+        public HK_Oracle_Bands_Chande_Momentum_Osc_12_Thru_120_XB50()
+            : base()
+        {
+        }
+
+        public override string LongName => "Event";
+        public override string Description => "";
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // datapackage object for data group
+            DataProvider = DP;
+            // Per-bar loss mirrors the gain below; each bar adds to at most one of the two sums.
+            var inc = IF(C > REF(C, 1), C - REF(C, 1), 0);
+            inc.Name = "inc";
+            var dec = IF(REF(C, 1) > C, REF(C, 1) - C, 0);
+            dec.Name = "dec";
+            // Lookbacks are 12, 24 and so on up to 120 bars; the longest needs 120 bar-to-bar
+            // changes before its sum covers a full window.
+            var sumInc5 = SUM(inc, 12);
+            sumInc5.Name = "sumInc5";
+            var sumDec5 = SUM(dec, 12);
+            sumDec5.Name = "sumDec5";
+            // A window with no price change yields 0 rather than dividing by zero, and that 0
+            // counts toward the score.
+            var B5 = IF(sumInc5 + sumDec5 == 0, 0, ((sumInc5 - sumDec5) / (sumInc5 + sumDec5) * 100));
+            B5.Name = "B5";
+            var sumInc10 = SUM(inc, 24);
+            sumInc10.Name = "sumInc10";
+            var sumDec10 = SUM(dec, 24);
+            sumDec10.Name = "sumDec10";
+            var B10 = IF(sumInc10 + sumDec10 == 0, 0, ((sumInc10 - sumDec10) / (sumInc10 + sumDec10) * 100));
+            B10.Name = "B10";
+            var sumInc15 = SUM(inc, 36);
+            sumInc15.Name = "sumInc15";
+            var sumDec15 = SUM(dec, 36);
+            sumDec15.Name = "sumDec15";
+            var B15 = IF(sumInc15 + sumDec15 == 0, 0, ((sumInc15 - sumDec15) / (sumInc15 + sumDec15) * 100));
+            B15.Name = "B15";
+            var sumInc20 = SUM(inc, 48);
+            sumInc20.Name = "sumInc20";
+            var sumDec20 = SUM(dec, 48);
+            sumDec20.Name = "sumDec20";
+            var B20 = IF(sumInc20 + sumDec20 == 0, 0, ((sumInc20 - sumDec20) / (sumInc20 + sumDec20) * 100));
+            B20.Name = "B20";
+            var sumInc25 = SUM(inc, 60);
+            sumInc25.Name = "sumInc25";
+            var sumDec25 = SUM(dec, 60);
+            sumDec25.Name = "sumDec25";
+            var B25 = IF(sumInc25 + sumDec25 == 0, 0, ((sumInc25 - sumDec25) / (sumInc25 + sumDec25) * 100));
+            B25.Name = "B25";
+            var sumInc30 = SUM(inc, 72);
+            sumInc30.Name = "sumInc30";
+            var sumDec30 = SUM(dec, 72);
+            sumDec30.Name = "sumDec30";
+            var B30 = IF(sumInc30 + sumDec30 == 0, 0, ((sumInc30 - sumDec30) / (sumInc30 + sumDec30) * 100));
+            B30.Name = "B30";
+            var sumInc35 = SUM(inc, 84);
+            sumInc35.Name = "sumInc35";
+            var sumDec35 = SUM(dec, 84);
+            sumDec35.Name = "sumDec35";
+            var B35 = IF(sumInc35 + sumDec35 == 0, 0, ((sumInc35 - sumDec35) / (sumInc35 + sumDec35) * 100));
+            B35.Name = "B35";
+            var sumInc40 = SUM(inc, 96);
+            sumInc40.Name = "sumInc40";
+            var sumDec40 = SUM(dec, 96);
+            sumDec40.Name = "sumDec40";
+            var B40 = IF(sumInc40 + sumDec40 == 0, 0, ((sumInc40 - sumDec40) / (sumInc40 + sumDec40) * 100));
+            B40.Name = "B40";
+            var sumInc45 = SUM(inc, 108);
+            sumInc45.Name = "sumInc45";
+            var sumDec45 = SUM(dec, 108);
+            sumDec45.Name = "sumDec45";
+            var B45 = IF(sumInc45 + sumDec45 == 0, 0, ((sumInc45 - sumDec45) / (sumInc45 + sumDec45) * 100));
+            B45.Name = "B45";
+            var sumInc50 = SUM(inc, 120);
+            sumInc50.Name = "sumInc50";
+            var sumDec50 = SUM(dec, 120);
+            sumDec50.Name = "sumDec50";
+            var B50 = IF(sumInc50 + sumDec50 == 0, 0, ((sumInc50 - sumDec50) / (sumInc50 + sumDec50) * 100));
+            B50.Name = "B50";
+            // A zero oscillator scores 1, the same as a positive one.
+            var A5 = IF(B5 >= 0, (FormulaData)1, (FormulaData)0);
+            A5.Name = "A5";
+            var A10 = IF(B10 >= 0, (FormulaData)1, (FormulaData)0);
+            A10.Name = "A10";
+            var A15 = IF(B15 >= 0, (FormulaData)1, (FormulaData)0);
+            A15.Name = "A15";
+            var A20 = IF(B20 >= 0, (FormulaData)1, (FormulaData)0);
+            A20.Name = "A20";
+            var A25 = IF(B25 >= 0, (FormulaData)1, (FormulaData)0);
+            A25.Name = "A25";
+            var A30 = IF(B30 >= 0, (FormulaData)1, (FormulaData)0);
+            A30.Name = "A30";
+            var A35 = IF(B35 >= 0, (FormulaData)1, (FormulaData)0);
+            A35.Name = "A35";
+            var A40 = IF(B40 >= 0, (FormulaData)1, (FormulaData)0);
+            A40.Name = "A40";
+            var A45 = IF(B45 >= 0, (FormulaData)1, (FormulaData)0);
+            A45.Name = "A45";
+            var A50 = IF(B50 >= 0, (FormulaData)1, (FormulaData)0);
+            A50.Name = "A50";
+            // Score is a multiple of 10 between 0 and 100. Example: 4 non-negative lookbacks gives
+            // 40, which is under 50.
+            var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            // TotalA is not used by the event in this formula and is not returned.
+            var TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            // Because the score moves in steps of 10, a cross below 50 means a move from 50 or
+            // higher to 40 or lower.
+            var Event = CROSSBELOW(Total, 50);
+            Event.Name = "Event";
+            Event.SetAttrs("width2,colorRed");
+            return new FormulaPackage(new[]{
+                Event
+            }, "");
+        }
+    }
+}

@@ -1,0 +1,126 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Close_Breakout_6_XA50 : FormulaBase
+    {
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            // Upside breakout: close above the 6-bar lowest low plus twice the 10-bar ATR. Each
+            // later window reuses the same ATR(10) band and only lengthens the lookback, in steps
+            // of 6 bars up to 60.
+            FormulaData A5 = C > LLV(L, 6) + 2 * ATR(10);
+            A5.Name = "A5";
+            // Downside breakout mirrors A5: close below the 6-bar highest high minus twice
+            // ATR(10).
+            FormulaData B5 = C < HHV(H, 6) - 2 * ATR(10);
+            B5.Name = "B5";
+            // 1 while the latest upside breakout is more recent than the latest downside one. If
+            // both fired on the same bar, the counts are equal and the result is 0.
+            FormulaData AB5 = IF(BARSSINCE(A5) < BARSSINCE(B5), 1, 0);
+            AB5.Name = "AB5";
+            AB5.SetAttrs("Colorstick");
+
+            FormulaData A10 = C > LLV(L, 12) + 2 * ATR(10);
+            A10.Name = "A10";
+            FormulaData B10 = C < HHV(H, 12) - 2 * ATR(10);
+            B10.Name = "B10";
+            FormulaData AB10 = IF(BARSSINCE(A10) < BARSSINCE(B10), 1, 0);
+            AB10.Name = "AB10";
+            AB10.SetAttrs("Colorstick");
+
+            FormulaData A15 = C > LLV(L, 18) + 2 * ATR(10);
+            A15.Name = "A15";
+            FormulaData B15 = C < HHV(H, 18) - 2 * ATR(10);
+            B15.Name = "B15";
+            FormulaData AB15 = IF(BARSSINCE(A15) < BARSSINCE(B15), 1, 0);
+            AB15.Name = "AB15";
+            AB15.SetAttrs("Colorstick");
+
+            FormulaData A20 = C > LLV(L, 24) + 2 * ATR(10);
+            A20.Name = "A20";
+            FormulaData B20 = C < HHV(H, 24) - 2 * ATR(10);
+            B20.Name = "B20";
+            FormulaData AB20 = IF(BARSSINCE(A20) < BARSSINCE(B20), 1, 0);
+            AB20.Name = "AB20";
+            AB20.SetAttrs("Colorstick");
+
+            FormulaData A25 = C > LLV(L, 30) + 2 * ATR(10);
+            A25.Name = "A25";
+            FormulaData B25 = C < HHV(H, 30) - 2 * ATR(10);
+            B25.Name = "B25";
+            FormulaData AB25 = IF(BARSSINCE(A25) < BARSSINCE(B25), 1, 0);
+            AB25.Name = "AB25";
+            AB25.SetAttrs("Colorstick");
+
+            FormulaData A30 = C > LLV(L, 36) + 2 * ATR(10);
+            A30.Name = "A30";
+            FormulaData B30 = C < HHV(H, 36) - 2 * ATR(10);
+            B30.Name = "B30";
+            FormulaData AB30 = IF(BARSSINCE(A30) < BARSSINCE(B30), 1, 0);
+            AB30.Name = "AB30";
+            AB30.SetAttrs("Colorstick");
+
+            FormulaData A35 = C > LLV(L, 42) + 2 * ATR(10);
+            A35.Name = "A35";
+            FormulaData B35 = C < HHV(H, 42) - 2 * ATR(10);
+            B35.Name = "B35";
+            FormulaData AB35 = IF(BARSSINCE(A35) < BARSSINCE(B35), 1, 0);
+            AB35.Name = "AB35";
+            AB35.SetAttrs("Colorstick");
+
+            FormulaData A40 = C > LLV(L, 48) + 2 * ATR(10);
+            A40.Name = "A40";
+            FormulaData B40 = C < HHV(H, 48) - 2 * ATR(10);
+            B40.Name = "B40";
+            FormulaData AB40 = IF(BARSSINCE(A40) < BARSSINCE(B40), 1, 0);
+            AB40.Name = "AB40";
+            AB40.SetAttrs("Colorstick");
+
+            FormulaData A45 = C > LLV(L, 54) + 2 * ATR(10);
+            A45.Name = "A45";
+            FormulaData B45 = C < HHV(H, 54) - 2 * ATR(10);
+            B45.Name = "B45";
+            FormulaData AB45 = IF(BARSSINCE(A45) < BARSSINCE(B45), 1, 0);
+            AB45.Name = "AB45";
+            AB45.SetAttrs("Colorstick");
+
+            FormulaData A50 = C > LLV(L, 60) + 2 * ATR(10);
+            A50.Name = "A50";
+            FormulaData B50 = C < HHV(H, 60) - 2 * ATR(10);
+            B50.Name = "B50";
+            FormulaData AB50 = IF(BARSSINCE(A50) < BARSSINCE(B50), 1, 0);
+            AB50.Name = "AB50";
+            AB50.SetAttrs("Colorstick");
+
+            // Ten 0/1 flags scaled by 10 give a score from 0 to 100 in steps of 10. For example, 7
+            // bullish windows give 70.
+            FormulaData Total = (AB5 + AB10 + AB15 + AB20 + AB25 + AB30 + AB35 + AB40 + AB45 + AB50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("width2,ColorBlack");
+
+            // Three-bar simple average of the score, so it lags Total and is not limited to
+            // multiples of 10.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // Because Total moves in steps of 10, a cross above 50 shows up as a move such as 50
+            // to 60 or 40 to 70.
+            FormulaData Event = CROSSABOVE(Total, 50);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorGreen");
+
+            // Only Event is handed back in the package. Keep it in this array if other series are
+            // added.
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,57 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+[UserCategory("HK")]
+public class HK_Oracle_Bands_DI_Osc_11_Thru_110_XA50 : FormulaBase
+{
+	public HK_Oracle_Bands_DI_Osc_11_Thru_110_XA50() { }
+
+	public override FormulaPackage Run(DataProvider.IDataProvider DP)
+	{
+		this.DataProvider = DP;
+		// Each oscillator is PDI minus MDI over one period; periods step by 11 from 11 to 110, so
+		// the variable suffixes do not match the periods.
+		FormulaData DIOsc5 = PDI(HIGH,LOW,CLOSE,(double) 11) - MDI(HIGH,LOW,CLOSE,(double) 11);  DIOsc5.Name = "DIOsc5";
+		FormulaData DIOsc10 = PDI(HIGH,LOW,CLOSE,(double) 22) - MDI(HIGH,LOW,CLOSE,(double) 22);  DIOsc10.Name = "DIOsc10";
+		FormulaData DIOsc15 = PDI(HIGH,LOW,CLOSE,(double) 33) - MDI(HIGH,LOW,CLOSE,(double) 33);  DIOsc15.Name = "DIOsc15";
+		FormulaData DIOsc20 = PDI(HIGH,LOW,CLOSE,(double) 44) - MDI(HIGH,LOW,CLOSE,(double) 44);  DIOsc20.Name = "DIOsc20";
+		FormulaData DIOsc25 = PDI(HIGH,LOW,CLOSE,(double) 55) - MDI(HIGH,LOW,CLOSE,(double) 55);  DIOsc25.Name = "DIOsc25";
+		FormulaData DIOsc30 = PDI(HIGH,LOW,CLOSE,(double) 66) - MDI(HIGH,LOW,CLOSE,(double) 66);  DIOsc30.Name = "DIOsc30";
+		FormulaData DIOsc35 = PDI(HIGH,LOW,CLOSE,(double) 77) - MDI(HIGH,LOW,CLOSE,(double) 77);  DIOsc35.Name = "DIOsc35";
+		FormulaData DIOsc40 = PDI(HIGH,LOW,CLOSE,(double) 88) - MDI(HIGH,LOW,CLOSE,(double) 88);  DIOsc40.Name = "DIOsc40";
+		FormulaData DIOsc45 = PDI(HIGH,LOW,CLOSE,(double) 99) - MDI(HIGH,LOW,CLOSE,(double) 99);  DIOsc45.Name = "DIOsc45";
+		FormulaData DIOsc50 = PDI(HIGH,LOW,CLOSE,(double) 110) - MDI(HIGH,LOW,CLOSE,(double) 110);  DIOsc50.Name = "DIOsc50";
+
+		// A zero oscillator counts as bullish because the test is >= 0, so a flat market scores
+		// the full 10 points.
+		FormulaData A5 = IF(DIOsc5 >= 0, 1, 0);  A5.Name = "A5";
+		FormulaData A10 = IF(DIOsc10 >= 0, 1, 0);  A10.Name = "A10";
+		FormulaData A15 = IF(DIOsc15 >= 0, 1, 0);  A15.Name = "A15";
+		FormulaData A20 = IF(DIOsc20 >= 0, 1, 0);  A20.Name = "A20";
+		FormulaData A25 = IF(DIOsc25 >= 0, 1, 0);  A25.Name = "A25";
+		FormulaData A30 = IF(DIOsc30 >= 0, 1, 0);  A30.Name = "A30";
+		FormulaData A35 = IF(DIOsc35 >= 0, 1, 0);  A35.Name = "A35";
+		FormulaData A40 = IF(DIOsc40 >= 0, 1, 0);  A40.Name = "A40";
+		FormulaData A45 = IF(DIOsc45 >= 0, 1, 0);  A45.Name = "A45";
+		FormulaData A50 = IF(DIOsc50 >= 0, 1, 0);  A50.Name = "A50";
+		// The score is always a multiple of 10 from 0 to 100; for example, 7 non-negative
+		// oscillators give 70.
+		FormulaData Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * 10;
+		Total.Name = "Total"; Total.SetAttrs ("Width2,ColorBlack");  
+		// Computed and styled but not returned, so this signal never plots or tests against the
+		// average.
+		FormulaData TotalA = MA(Total, 3);  TotalA.Name="TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+		// A score can only step from 40 to 60 or higher, so the cross occurs on the bar that
+		// leaves 50 or below for above 50.
+		FormulaData Event = CROSSABOVE(Total,50);   Event.Name="Event";   Event.SetAttrs("width2,ColorGreen");
+		
+		// Only Event is packaged, so the scanner sees just this one series.
+		return new FormulaPackage(new FormulaData[] {Event},"");
+	}
+
+	public override string LongName { get { return "Event"; } }
+	public override string Description { get { return ""; } }
+
+}}

@@ -1,0 +1,106 @@
+using ODL = EdgeOne.Data.DataLibrary.StructLibrary;
+using EdgeOne.Core.BasicStructure;
+using JalveVel;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Compile;
+using JalveVel.Edge.Scripting.Functions;
+using JalveVel.Edge.Scripting.Functions.FEActionSystem;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Compile.AssemblyCompilerMonitor;
+
+namespace VALLATRO.HK
+{
+    //No dependencies
+    [UserCategoryAttribute( "HK" )]
+    public class HK_Oracle_Bands_DI_Osc_3_Thru_30_XA50 : FormulaBase
+    {
+        public HK_Oracle_Bands_DI_Osc_3_Thru_30_XA50() { }
+        #region Methods
+        /// <summary>
+        /// Period 3 feeds DIOsc5, 6 feeds DIOsc10, and so on up to 30 feeding DIOsc50; the names
+        /// count in fives while the periods count in threes, so read the period argument, not the
+        /// name.
+        /// </summary>
+        public override FormulaPackage Run( IDataProvider DP )
+        {
+            DataProvider = DP;
+
+            var DIOsc5 = PDI( HIGH, LOW, CLOSE, 3 ) - MDI( HIGH, LOW, CLOSE, 3 );
+            DIOsc5.Name = "DIOsc5";
+            var DIOsc10 = PDI( HIGH, LOW, CLOSE, 6 ) - MDI( HIGH, LOW, CLOSE, 6 );
+            DIOsc10.Name = "DIOsc10";
+            var DIOsc15 = PDI( HIGH, LOW, CLOSE, 9 ) - MDI( HIGH, LOW, CLOSE, 9 );
+            DIOsc15.Name = "DIOsc15";
+            var DIOsc20 = PDI( HIGH, LOW, CLOSE, 12 ) - MDI( HIGH, LOW, CLOSE, 12 );
+            DIOsc20.Name = "DIOsc20";
+            var DIOsc25 = PDI( HIGH, LOW, CLOSE, 15 ) - MDI( HIGH, LOW, CLOSE, 15 );
+            DIOsc25.Name = "DIOsc25";
+            var DIOsc30 = PDI( HIGH, LOW, CLOSE, 18 ) - MDI( HIGH, LOW, CLOSE, 18 );
+            DIOsc30.Name = "DIOsc30";
+            var DIOsc35 = PDI( HIGH, LOW, CLOSE, 21 ) - MDI( HIGH, LOW, CLOSE, 21 );
+            DIOsc35.Name = "DIOsc35";
+            var DIOsc40 = PDI( HIGH, LOW, CLOSE, 24 ) - MDI( HIGH, LOW, CLOSE, 24 );
+            DIOsc40.Name = "DIOsc40";
+            var DIOsc45 = PDI( HIGH, LOW, CLOSE, 27 ) - MDI( HIGH, LOW, CLOSE, 27 );
+            DIOsc45.Name = "DIOsc45";
+            var DIOsc50 = PDI( HIGH, LOW, CLOSE, 30 ) - MDI( HIGH, LOW, CLOSE, 30 );
+            DIOsc50.Name = "DIOsc50";
+            // A zero oscillator counts as up because the test is >= 0, so a bar where plus and
+            // minus DI are equal adds to the score rather than leaving it out.
+            var A5 = IF( DIOsc5 >= 0, 1, 0 );
+            A5.Name = "A5";
+            var A10 = IF( DIOsc10 >= 0, 1, 0 );
+            A10.Name = "A10";
+            var A15 = IF( DIOsc15 >= 0, 1, 0 );
+            A15.Name = "A15";
+            var A20 = IF( DIOsc20 >= 0, 1, 0 );
+            A20.Name = "A20";
+            var A25 = IF( DIOsc25 >= 0, 1, 0 );
+            A25.Name = "A25";
+            var A30 = IF( DIOsc30 >= 0, 1, 0 );
+            A30.Name = "A30";
+            var A35 = IF( DIOsc35 >= 0, 1, 0 );
+            A35.Name = "A35";
+            var A40 = IF( DIOsc40 >= 0, 1, 0 );
+            A40.Name = "A40";
+            var A45 = IF( DIOsc45 >= 0, 1, 0 );
+            A45.Name = "A45";
+            var A50 = IF( DIOsc50 >= 0, 1, 0 );
+            A50.Name = "A50";
+            // Ten flags of 0 or 1 times 10 keep Total in steps of ten from 0 to 100; for example
+            // seven oscillators at or above zero give 70.
+            var Total = ( A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50 ) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs( "Width2,ColorBlack" );
+            // TotalA is drawn with the chart but plays no part in the event, which depends only on
+            // Total and the fixed level 50.
+            var TotalA = MA( Total, 3 );
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs( "Width2,ColorRed" );
+
+            // Fires on the bar where Total moves above 50. Since Total only takes multiples of
+            // ten, this means going from 50 or below up to 60 or higher, for example 40 to 60.
+            var Event = CROSSABOVE( Total, 50 );
+            Event.Name = "Event";
+            Event.SetAttrs( "ColorGreen" );
+
+            // Only Event is returned, so the intermediate series named above are not part of the
+            // package this formula hands back.
+            return new FormulaPackage( new FormulaData[]{ Event }, "" );
+        }
+        #endregion
+
+        #region Properties
+        public override string LongName
+        {
+            get { return "Event" ; }
+        }
+        public override string Description
+        {
+            get { return "" ; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,164 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+
+namespace VALLATRO.HK {
+   
+    // Updated to .Net 8 for JalveVel 26.1.
+    //  use the FormulaData class in place of the float type (and all var declartions made var).
+    //  use FormulaBase class for many functions and enums (see FormulaBase, FormulaData and other FM_ files in Edge).
+    //  for more info on changed FML format and functor structure see JalveVel Help file.
+    
+    
+     [UserCategory("HK")]
+     public class HK_Oracle_Bands_DeMarker_1_8_Thru_80_XA50 : FormulaBase
+    {
+      
+      // NOTE: WHAT IS BEING RATED IS THE RESULTING SUB-FORMULA EVENT.
+      //       IT IS NOT NECESSARILY ASSIGNABLE TO A SIGNAL W/O USING Long/Close xx Even Filters
+      //       BUT ITS SUB-FORMULAS (CAN BE) ASSIGNABLE TO SIGNALS W/O RESTRICTIONS.
+      //       These can be auto-paid in signal assignments or used to control signal generation via AND/OR ops.
+
+
+        public HK_Oracle_Bands_DeMarker_1_8_Thru_80_XA50()
+        { 
+        }
+    
+
+        public override FormulaPackage Run(DataProvider.IDataProvider DP)
+        { 
+            
+            DataProvider = DP; // must do this for all DataProvider access.
+
+
+            // A is the rise in high over the previous bar, or 0 when the high did not rise. It is
+            // never negative.
+            var A = IF(H > REF(H, 1), H - REF(H, 1), 0);
+            A.Name = "A";
+
+            // B is the drop in low, or 0 when the low rose or stayed the same. It is never
+            // negative.
+            var B = IF(L > REF(L, 1), 0, REF(L, 1) - L);
+            B.Name = "B";
+
+            // This is the up share of average movement, from 0 to 100. For example, MA(A)=0.1 and
+            // MA(B)=0.3 give 25. The denominator is zero if neither series moved across all 8
+            // bars.
+            var D5 = 100 * (MA(A, 8) / (MA(A, 8) + MA(B, 8)));
+            D5.Name = "D5";
+            D5.SetAttrs("ColorGreen");
+
+            // The lookbacks here step by 8 from 8 to 80, while the D names keep the same labels as
+            // the 7-step version.
+            var D10 = 100 * (MA(A, 16) / (MA(A, 16) + MA(B, 16)));
+            D10.Name = "D10";
+            D10.SetAttrs("ColorGreen");
+
+            var D15 = 100 * (MA(A, 24) / (MA(A, 24) + MA(B, 24)));
+            D15.Name = "D15";
+            D15.SetAttrs("ColorGreen");
+
+            var D20 = 100 * (MA(A, 32) / (MA(A, 32) + MA(B, 32)));
+            D20.Name = "D20";
+            D20.SetAttrs("ColorGreen");
+
+            var D25 = 100 * (MA(A, 40) / (MA(A, 40) + MA(B, 40)));
+            D25.Name = "D25";
+            D25.SetAttrs("ColorGreen");
+
+            var D30 = 100 * (MA(A, 48) / (MA(A, 48) + MA(B, 48)));
+            D30.Name = "D30";
+            D30.SetAttrs("ColorGreen");
+
+            var D35 = 100 * (MA(A, 56) / (MA(A, 56) + MA(B, 56)));
+            D35.Name = "D35";
+            D35.SetAttrs("ColorGreen");
+
+            var D40 = 100 * (MA(A, 64) / (MA(A, 64) + MA(B, 64)));
+            D40.Name = "D40";
+            D40.SetAttrs("ColorGreen");
+
+            var D45 = 100 * (MA(A, 72) / (MA(A, 72) + MA(B, 72)));
+            D45.Name = "D45";
+            D45.SetAttrs("ColorGreen");
+
+            var D50 = 100 * (MA(A, 80) / (MA(A, 80) + MA(B, 80)));
+            D50.Name = "D50";
+            D50.SetAttrs("ColorGreen");
+
+            // A reading of exactly 50 counts as bullish because of >=. Each flag is only 0 or 1.
+            var A5 = IF(D5 >= 50, 1, 0);
+            A5.Name = "A5";
+
+            var A10 = IF(D10 >= 50, 1, 0);
+            A10.Name = "A10";
+
+            var A15 = IF(D15 >= 50, 1, 0);
+            A15.Name = "A15";
+
+            var A20 = IF(D20 >= 50, 1, 0);
+            A20.Name = "A20";
+
+            var A25 = IF(D25 >= 50, 1, 0);
+            A25.Name = "A25";
+
+            var A30 = IF(D30 >= 50, 1, 0);
+            A30.Name = "A30";
+
+            var A35 = IF(D35 >= 50, 1, 0);
+            A35.Name = "A35";
+
+            var A40 = IF(D40 >= 50, 1, 0);
+            A40.Name = "A40";
+
+            var A45 = IF(D45 >= 50, 1, 0);
+            A45.Name = "A45";
+
+            var A50 = IF(D50 >= 50, 1, 0);
+            A50.Name = "A50";
+
+            // Total is ten times the bullish count, from 0 to 100. For example, 4 of 10 gives 40.
+            var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // TotalA is plotted only. The event uses the fixed midpoint instead.
+            var TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // This is the rated event, flagging the bar where Total crosses above 50, for example
+            // from 40 to 60. It is the rising counterpart of the XB50 event, so it is coloured
+            // green.
+            var Event = CROSSABOVE(Total, 50);
+            Event.Name = "Event";            
+            Event.SetAttrs("ColorGreen");
+
+            // NOTE: this IS THE FORMULA EVENT being rated. It is NOT an assignable event for signal generation
+            //       unless combined with OP_AND / OP_OR SIGNAL filters using RATIO / TRADES Longs / Shorts Even FILTERS.
+            //       Its sub-formula has buy/sell RATIOS of 1/1 so these can be assigned (auto-paid) to Long / Short signals w/o restriction.
+            //       Only root formula name, Event in this example, is designated as "Auto-Valuated" its sub-formulas aren't.
+            //       JalveVel only evaluates these root formula events during EoR runs. Sub-formulas are ignored
+            //       unless combined in OP_AND / OP_OR SIGNALS. 
+            return new FormulaPackage(new[] { Event }, "");
+
+        }
+
+        public override string LongName
+        {
+            // This name must stay non-empty for the event to be Auto-Valuated.
+            get { return "Event"; }
+            //Add a long name for your formula. This is REQUIRED for Auto-Valuated formulae.
+        }
+    
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    
+    }
+
+   }

@@ -1,0 +1,74 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+namespace VALLATRO.HK
+{[UserCategory("HK")]public class HK_Oracle_Bands_DeTrended_Osc_Wilders_7_Thru_70_XBS : FormulaBase
+{
+    public HK_Oracle_Bands_DeTrended_Osc_Wilders_7_Thru_70_XBS()
+    {
+    }
+
+    public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+    {
+        DataProvider = DP;
+        FormulaData width=11;
+        width.Name="width";
+        FormulaData lowest=0;
+        lowest.Name="lowest";
+        FormulaData highest=110;
+        highest.Name="highest";
+        // With width 11 over 0..110, BandWidth is 10, so band1..band11 sit at 100, 90, ..., 0, one
+        // line per possible Total value.
+        FormulaData BandWidth=(highest - lowest) / width;
+        BandWidth.Name="BandWidth";FormulaData band1=highest - BandWidth;
+band1.Name="band1";band1.SetAttrs("Width2,ColorBlack");FormulaData band2=band1- BandWidth;
+band2.Name="band2";band2.SetAttrs("Width2,ColorBlack");FormulaData band3=band2- BandWidth;
+band3.Name="band3";band3.SetAttrs("Width2,ColorBlack");FormulaData band4=band3- BandWidth;
+band4.Name="band4";band4.SetAttrs("Width2,ColorBlack");FormulaData band5=band4- BandWidth;
+band5.Name="band5";band5.SetAttrs("Width2,ColorBlack");FormulaData band6=band5- BandWidth;
+band6.Name="band6";band6.SetAttrs("Width2,ColorBlack");FormulaData band7=band6- BandWidth;
+band7.Name="band7";band7.SetAttrs("Width2,ColorBlack");FormulaData band8=band7- BandWidth;
+band8.Name="band8";band8.SetAttrs("Width2,ColorBlack");FormulaData band9=band8- BandWidth;
+band9.Name="band9";band9.SetAttrs("Width2,ColorBlack");FormulaData band10=band9- BandWidth;
+band10.Name="band10";band10.SetAttrs("Width2,ColorBlack");FormulaData band11=band10- BandWidth;
+// Each A flag is 1 when the 1:2:3 weighted detrend of the close is zero or above. The division by
+// 6 never alters the sign.
+band11.Name="band11";band11.SetAttrs("Width2,ColorBlack");FormulaData A5=IF(((C - WMA(C, 7) + 2 * (C - WMA(C, 14)) + 3 * (C - WMA(C, 21))) / 6>=0 ),1,0);
+A5.Name="A5";FormulaData A10=IF(((C - WMA(C, 14) + 2 * (C - WMA(C, 21)) + 3 * (C - WMA(C, 28))) / 6>=0 ),1,0);
+A10.Name="A10";FormulaData A15=IF(((C - WMA(C, 21) + 2 * (C - WMA(C, 28)) + 3 * (C - WMA(C, 35))) / 6>=0 ),1,0);
+A15.Name="A15";FormulaData A20=IF(((C - WMA(C, 28) + 2 * (C - WMA(C, 35)) + 3 * (C - WMA(C, 42))) / 6>=0 ),1,0);
+A20.Name="A20";FormulaData A25=IF(((C - WMA(C, 35) + 2 * (C - WMA(C, 42)) + 3 * (C - WMA(C, 49))) / 6>=0 ),1,0);
+A25.Name="A25";FormulaData A30=IF(((C - WMA(C, 42) + 2 * (C - WMA(C, 49)) + 3 * (C - WMA(C, 56))) / 6>=0 ),1,0);
+A30.Name="A30";FormulaData A35=IF(((C - WMA(C, 49) + 2 * (C - WMA(C, 56)) + 3 * (C - WMA(C, 63))) / 6>=0 ),1,0);
+A35.Name="A35";FormulaData A40=IF(((C - WMA(C, 56) + 2 * (C - WMA(C, 63)) + 3 * (C - WMA(C, 70))) / 6>=0 ),1,0);
+A40.Name="A40";FormulaData A45=IF(((C - WMA(C, 63) + 2 * (C - WMA(C, 70)) + 3 * (C - WMA(C, 77))) / 6>=0 ),1,0);
+// This is the longest lookback of the ten, reaching WMA(C, 84), so it needs more bars than any
+// other flag.
+A45.Name="A45";FormulaData A50=IF(((C - WMA(C, 70) + 2 * (C - WMA(C, 77)) + 3 * (C - WMA(C, 84))) / 6>=0 ),1,0);
+// The ten flags times 10 keep Total a multiple of 10 in 0..100. For example, four non-negative
+// flags give 40.
+A50.Name="A50";FormulaData Total=(A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+Total.Name="Total";Total.SetAttrs("Width2,ColorBlack");FormulaData TotalA=MA(Total, 3);
+// Unlike the fixed-50 variant, the trigger line here is the 3-bar simple average of Total itself.
+// For example, Total 70, 70, 40 averages 60, so 40 sits below it.
+TotalA.Name="TotalA";TotalA.SetAttrs("Width2,ColorRed");FormulaData Event=CROSSBELOW(Total, TotalA);
+Event.Name="Event";Event.SetAttrs("Width2,ColorRed");
+        return new FormulaPackage(new[] { Event }, "");
+    }
+
+    public override string LongName
+    {
+        get
+        {
+            return "Event";
+        }
+    }
+
+    public override string Description
+    {
+        get
+        {
+            return "";
+        }
+    }
+}}

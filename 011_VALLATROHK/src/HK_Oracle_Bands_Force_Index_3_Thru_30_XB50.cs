@@ -1,0 +1,101 @@
+using JalveVel;
+using JalveVel.Edge.Scripting;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Uses lengths 3 to 30 in steps of 3. It emits an event when the score crosses below the fixed
+    /// midpoint of 50.
+    /// </summary>
+    [JalveVel.Edge.UserCategoryAttribute("HK")]
+    public class HK_Oracle_Bands_Force_Index_3_Thru_30_XB50 : FormulaBase
+    {
+
+        public HK_Oracle_Bands_Force_Index_3_Thru_30_XB50()
+        {
+
+        }
+
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            this.DataProvider = DP;
+            // Volume-weighted one-bar close change. The first bar has no prior close.
+            FormulaData RAW =  V*(C - REF(C, 1));
+            RAW.Name = "RAW";
+
+
+            // A flag is 1 when its average is at or above zero, so exact zero counts as positive.
+            FormulaData A5 = IF((EMA(RAW, 3) >= 0), 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF((EMA(RAW, 6) >= 0), 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF((EMA(RAW, 9) >= 0), 1, 0);
+            A15.Name = "A15";
+
+
+            FormulaData A20 = IF((EMA(RAW, 12) >= 0), 1, 0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF((EMA(RAW, 15) >= 0), 1, 0);
+            A25.Name = "A25";
+
+
+            FormulaData A30 = IF((EMA(RAW, 18) >= 0), 1, 0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF((EMA(RAW, 21) >= 0), 1, 0);
+            A35.Name = "A35";
+
+
+            FormulaData A40 = IF((EMA(RAW, 24) >= 0), 1, 0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF((EMA(RAW, 27) >= 0), 1, 0);
+            A45.Name = "A45";
+
+
+            FormulaData A50 = IF((EMA(RAW, 30) >= 0), 1, 0);
+            A50.Name = "A50";
+
+
+
+            // Score from 0 to 100 in tens. For example, 5 positive flags give exactly 50.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+
+            // Built for display only. The event compares with 50 instead.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // A drop from 50 to 40 fires the event. A score holding at 50 does not.
+            FormulaData Evt = CROSSBELOW(Total,  50);
+            Evt.Name = "Event";
+            Evt.SetAttrs("ColorRed");
+
+            return new FormulaPackage(new FormulaData[] { Evt }, "");
+
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+    }
+}

@@ -1,0 +1,85 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    //Event generator.
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Oracle_Bands_Force_Index_6_Thru_60_XA50 : JalveVel.Edge.Scripting.FormulaBase
+    {
+        public HK_Oracle_Bands_Force_Index_6_Thru_60_XA50()
+        {
+        }
+
+        /// <summary>
+        /// Uses EMA lengths 6 to 60 in steps of 6 and fires Event when Total crosses above the
+        /// fixed 50 level.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // Every series helper below reads bars through DataProvider, so this assignment must
+            // come before them.
+            DataProvider = DP; //Required
+
+            ////////////////////////////////////////////////
+            FormulaData RAW = V * (C - REF(C, 1));
+            RAW.Name = "RAW";
+
+            // The A5 to A50 names are kept from the 5-to-50 set, but here the lengths are 6, 12,
+            // and so on up to 60.
+            FormulaData A5 = IF(EMA(RAW, 6) >= 0, 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF(EMA(RAW, 12) >= 0, 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF(EMA(RAW, 18) >= 0, 1, 0);
+            A15.Name = "A15";
+
+            FormulaData A20 = IF(EMA(RAW, 24) >= 0, 1, 0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF(EMA(RAW, 30) >= 0, 1, 0);
+            A25.Name = "A25";
+
+            FormulaData A30 = IF(EMA(RAW, 36) >= 0, 1, 0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF(EMA(RAW, 42) >= 0, 1, 0);
+            A35.Name = "A35";
+
+            FormulaData A40 = IF(EMA(RAW, 48) >= 0, 1, 0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF(EMA(RAW, 54) >= 0, 1, 0);
+            A45.Name = "A45";
+
+            FormulaData A50 = IF(EMA(RAW, 60) >= 0, 1, 0);
+            A50.Name = "A50";
+
+            // Ten 0/1 flags times 10 give a total in steps of 10 from 0 to 100; six flags at 1
+            // give 60.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // TotalA is computed and styled but is not used by Event or the returned package.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // Because Total moves in steps of 10, a rise from 50 or below to 60 or higher is what
+            // can cross 50.
+            FormulaData Event = CROSSABOVE(Total, 50);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorGreen");
+
+            ////////////////////////////////////////////////
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+
+        public override string Description { get { return ""; } }
+    }
+}

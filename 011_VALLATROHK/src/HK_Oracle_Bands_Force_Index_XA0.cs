@@ -1,0 +1,43 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Util;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Force_Index_XA0 : FormulaBase
+    {
+		public double N;
+        public HK_Oracle_Bands_Force_Index_XA0()
+        {
+            // N is the EMA length, default 3, bounded 3 to 100.
+            AddParam("N", "3", "3", "100", "", FormulaParamType.INT);
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+			var _RAW = V * (C - REF(C,1));
+			_RAW.Name = "RAW";
+			// Argument order sets direction: the EMA crossing zero from below.
+			var _Event = CROSS(EMA(_RAW, N),0);
+			_Event.Name = "Event";
+			return new FormulaPackage(new FormulaData[] {_Event}, "");
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

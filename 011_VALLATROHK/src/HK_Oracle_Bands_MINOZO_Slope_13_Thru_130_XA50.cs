@@ -1,0 +1,151 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Globals;
+using JalveVel.Edge.Globals.Elements;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Exceptions;
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_MINOZO_Slope_13_Thru_130_XA50 : FormulaBase
+	{
+		public  HK_Oracle_Bands_MINOZO_Slope_13_Thru_130_XA50()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			var EMA5 = EMA(C, 13);
+			EMA5.Name = "EMA5";
+			var SLOPE5 = ROR(EMA5, 2);
+			SLOPE5.Name = "SLOPE5";
+			var EMA10 = EMA(C, 26);
+			EMA10.Name = "EMA10";
+			var SLOPE10 = ROR(EMA10, 2);
+			SLOPE10.Name = "SLOPE10";
+			var EMA15 = EMA(C, 39);
+			EMA15.Name = "EMA15";
+			var SLOPE15 = ROR(EMA15, 2);
+			SLOPE15.Name = "SLOPE15";
+			var EMA20 = EMA(C, 52);
+			EMA20.Name = "EMA20";
+			var SLOPE20 = ROR(EMA20, 2);
+			SLOPE20.Name = "SLOPE20";
+			var EMA25 = EMA(C, 65);
+			EMA25.Name = "EMA25";
+			var SLOPE25 = ROR(EMA25, 2);
+			SLOPE25.Name = "SLOPE25";
+			var EMA30 = EMA(C, 78);
+			EMA30.Name = "EMA30";
+			var SLOPE30 = ROR(EMA30, 2);
+			SLOPE30.Name = "SLOPE30";
+			var EMA35 = EMA(C, 91);
+			EMA35.Name = "EMA35";
+			var SLOPE35 = ROR(EMA35, 2);
+			SLOPE35.Name = "SLOPE35";
+			var EMA40 = EMA(C, 104);
+			EMA40.Name = "EMA40";
+			var SLOPE40 = ROR(EMA40, 2);
+			SLOPE40.Name = "SLOPE40";
+			var EMA45 = EMA(C, 117);
+			EMA45.Name = "EMA45";
+			var SLOPE45 = ROR(EMA45, 2);
+			SLOPE45.Name = "SLOPE45";
+			var EMA50 = EMA(C, 130);
+			EMA50.Name = "EMA50";
+			var SLOPE50 = ROR(EMA50, 2);
+			SLOPE50.Name = "SLOPE50";
+			// With lowest 0 and highest 110, BandWidth is 110 / 11 = 10, so band1 is 100 and
+			// band11 is 0.
+			var width = (FormulaData)11;
+			width.Name = "width";
+			var lowest = (FormulaData)0;
+			lowest.Name = "lowest";
+			var highest = (FormulaData)110;
+			highest.Name = "highest";
+			var BandWidth = (highest - lowest) / width;
+			BandWidth.Name = "BandWidth";
+			// Each band sits one BandWidth below the one before. That puts one band on each value
+			// Total can take: 0, 10, and so on up to 100.
+			var band1 = highest - BandWidth;
+			band1.Name = "band1";
+			band1.SetAttrs("Width2,ColorBlack");
+			var band2 = band1 - BandWidth;
+			band2.Name = "band2";
+			band2.SetAttrs("Width2,ColorBlack");
+			var band3 = band2 - BandWidth;
+			band3.Name = "band3";
+			band3.SetAttrs("Width2,ColorBlack");
+			var band4 = band3 - BandWidth;
+			band4.Name = "band4";
+			band4.SetAttrs("Width2,ColorBlack");
+			var band5 = band4 - BandWidth;
+			band5.Name = "band5";
+			band5.SetAttrs("Width2,ColorBlack");
+			var band6 = band5 - BandWidth;
+			band6.Name = "band6";
+			band6.SetAttrs("Width2,ColorBlack");
+			var band7 = band6 - BandWidth;
+			band7.Name = "band7";
+			band7.SetAttrs("Width2,ColorBlack");
+			var band8 = band7 - BandWidth;
+			band8.Name = "band8";
+			band8.SetAttrs("Width2,ColorBlack");
+			var band9 = band8 - BandWidth;
+			band9.Name = "band9";
+			band9.SetAttrs("Width2,ColorBlack");
+			var band10 = band9 - BandWidth;
+			band10.Name = "band10";
+			band10.SetAttrs("Width2,ColorBlack");
+			var band11 = band10 - BandWidth;
+			band11.Name = "band11";
+			band11.SetAttrs("Width2,ColorBlack");
+			// The test is >= 0, so a flat EMA counts as rising.
+			var A5 = IF(SLOPE5 >= 0, 1, 0);
+			A5.Name = "A5";
+			var A10 = IF(SLOPE10 >= 0, 1, 0);
+			A10.Name = "A10";
+			var A15 = IF(SLOPE15 >= 0, 1, 0);
+			A15.Name = "A15";
+			var A20 = IF(SLOPE20 >= 0, 1, 0);
+			A20.Name = "A20";
+			var A25 = IF(SLOPE25 >= 0, 1, 0);
+			A25.Name = "A25";
+			var A30 = IF(SLOPE30 >= 0, 1, 0);
+			A30.Name = "A30";
+			var A35 = IF(SLOPE35 >= 0, 1, 0);
+			A35.Name = "A35";
+			var A40 = IF(SLOPE40 >= 0, 1, 0);
+			A40.Name = "A40";
+			var A45 = IF(SLOPE45 >= 0, 1, 0);
+			A45.Name = "A45";
+			var A50 = IF(SLOPE50 >= 0, 1, 0);
+			A50.Name = "A50";
+			// Each flag is 0 or 1, so Total is a multiple of 10 from 0 to 100. For example, 7
+			// rising EMAs give 70.
+			var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			// A three-bar average of Total can fall between the bands. For example, 60, 70 and 70
+			// average to 66.67.
+			var TotalA = MA(Total, 3);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			// The fixed level 50 matches band6, so this fires on a move from the lower half of the
+			// bands into the upper half.
+			var Event = CROSSABOVE(Total, 50);
+			Event.Name = "Event";
+			Event.SetAttrs("width2,colorGreen");
+			// The package holds only Event. Total, TotalA and the bands are computed but not
+			// returned in it.
+			return new FormulaPackage(new[]{Event}, "");
+
+		}
+
+		public override string LongName => "Event";
+
+		public override string Description => "";
+	
+		}
+}

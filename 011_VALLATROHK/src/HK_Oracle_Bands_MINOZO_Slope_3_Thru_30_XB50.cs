@@ -1,0 +1,151 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Data;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Scan that fires when the trend score falls below 50, that is, when fewer than half of the
+    /// ten averages are rising.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_MINOZO_Slope_3_Thru_30_XB50 : FormulaBase
+    {
+        public HK_Oracle_Bands_MINOZO_Slope_3_Thru_30_XB50()
+            : base()
+        {
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+
+            // The suffix on each name does not match its period: EMA5 uses 3 bars, and each next
+            // series adds 3 bars, up to EMA50 over 30 bars.
+            FormulaData EMA5 = EMA(C, 3);
+            EMA5.Name = "EMA5";
+
+            // ROR over 2 bars gives the change of the average across that span, so only its sign
+            // is used below.
+            FormulaData SLOPE5 = ROR(EMA5, 2);
+            SLOPE5.Name = "SLOPE5";
+
+            FormulaData EMA10 = EMA(C, 6);
+            EMA10.Name = "EMA10";
+
+            FormulaData SLOPE10 = ROR(EMA10, 2);
+            SLOPE10.Name = "SLOPE10";
+
+            FormulaData EMA15 = EMA(C, 9);
+            EMA15.Name = "EMA15";
+
+            FormulaData SLOPE15 = ROR(EMA15, 2);
+            SLOPE15.Name = "SLOPE15";
+
+            FormulaData EMA20 = EMA(C, 12);
+            EMA20.Name = "EMA20";
+
+            FormulaData SLOPE20 = ROR(EMA20, 2);
+            SLOPE20.Name = "SLOPE20";
+
+            FormulaData EMA25 = EMA(C, 15);
+            EMA25.Name = "EMA25";
+
+            FormulaData SLOPE25 = ROR(EMA25, 2);
+            SLOPE25.Name = "SLOPE25";
+
+            FormulaData EMA30 = EMA(C, 18);
+            EMA30.Name = "EMA30";
+
+            FormulaData SLOPE30 = ROR(EMA30, 2);
+            SLOPE30.Name = "SLOPE30";
+
+            FormulaData EMA35 = EMA(C, 21);
+            EMA35.Name = "EMA35";
+
+            FormulaData SLOPE35 = ROR(EMA35, 2);
+            SLOPE35.Name = "SLOPE35";
+
+            FormulaData EMA40 = EMA(C, 24);
+            EMA40.Name = "EMA40";
+
+            FormulaData SLOPE40 = ROR(EMA40, 2);
+            SLOPE40.Name = "SLOPE40";
+
+            FormulaData EMA45 = EMA(C, 27);
+            EMA45.Name = "EMA45";
+
+            FormulaData SLOPE45 = ROR(EMA45, 2);
+            SLOPE45.Name = "SLOPE45";
+
+            FormulaData EMA50 = EMA(C, 30);
+            EMA50.Name = "EMA50";
+
+            FormulaData SLOPE50 = ROR(EMA50, 2);
+            SLOPE50.Name = "SLOPE50";
+
+            // A slope of exactly zero counts as rising, so a flat average still adds to the score.
+            FormulaData A5 = IF((SLOPE5 >= 0), 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF((SLOPE10 >= 0), 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF((SLOPE15 >= 0), 1, 0);
+            A15.Name = "A15";
+
+            FormulaData A20 = IF((SLOPE20 >= 0), 1, 0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF((SLOPE25 >= 0), 1, 0);
+            A25.Name = "A25";
+
+            FormulaData A30 = IF((SLOPE30 >= 0), 1, 0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF((SLOPE35 >= 0), 1, 0);
+            A35.Name = "A35";
+
+            FormulaData A40 = IF((SLOPE40 >= 0), 1, 0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF((SLOPE45 >= 0), 1, 0);
+            A45.Name = "A45";
+
+            FormulaData A50 = IF((SLOPE50 >= 0), 1, 0);
+            A50.Name = "A50";
+
+            ///----------------------------------------------------------------
+            ///计算多空总和
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            // Ten flags each worth 0 or 1, times 10, keep the score in steps of 10 from 0 to 100;
+            // five rising averages give exactly 50.
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // TotalA is built and styled here but the signal below does not use it.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // The score moves only in steps of 10, so the cross is from 50 or more down to 40 or
+            // less; staying at 50 never fires.
+            FormulaData Event = CROSSBELOW(Total, 50);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorRed");
+            return new FormulaPackage(new[] { Event }, "");
+        }
+
+        public override string LongName
+        {
+            // Every variant reports the same LongName, so the class name is what tells them apart.
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

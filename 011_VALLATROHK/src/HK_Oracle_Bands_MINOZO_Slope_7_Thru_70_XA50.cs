@@ -1,0 +1,105 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Scores how many of ten closing-price averages are rising and returns a single event series,
+    /// here a cross of the score above 50.
+    /// </summary>
+    [JalveVel.Edge.UserCategoryAttribute("HK")]
+    public class HK_Oracle_Bands_MINOZO_Slope_7_Thru_70_XA50 : FormulaBase
+    {
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // Periods step by 7, from 7 to 70. The numeric suffixes in these names follow their
+            // own sequence and do not match the periods.
+            var EMA5 = EMA(C, 7);
+            EMA5.Name = "EMA5";
+            // Every average gets the same ROR lookback of 2, so the ten flags differ only in the
+            // EMA period.
+            var SLOPE5 = ROR(EMA5, 2);
+            SLOPE5.Name = "SLOPE5";
+            var EMA10 = EMA(C, 14);
+            EMA10.Name = "EMA10";
+            var SLOPE10 = ROR(EMA10, 2);
+            SLOPE10.Name = "SLOPE10";
+            var EMA15 = EMA(C, 21);
+            EMA15.Name = "EMA15";
+            var SLOPE15 = ROR(EMA15, 2);
+            SLOPE15.Name = "SLOPE15";
+            var EMA20 = EMA(C, 28);
+            EMA20.Name = "EMA20";
+            var SLOPE20 = ROR(EMA20, 2);
+            SLOPE20.Name = "SLOPE20";
+            var EMA25 = EMA(C, 35);
+            EMA25.Name = "EMA25";
+            var SLOPE25 = ROR(EMA25, 2);
+            SLOPE25.Name = "SLOPE25";
+            var EMA30 = EMA(C, 42);
+            EMA30.Name = "EMA30";
+            var SLOPE30 = ROR(EMA30, 2);
+            SLOPE30.Name = "SLOPE30";
+            var EMA35 = EMA(C, 49);
+            EMA35.Name = "EMA35";
+            var SLOPE35 = ROR(EMA35, 2);
+            SLOPE35.Name = "SLOPE35";
+            var EMA40 = EMA(C, 56);
+            EMA40.Name = "EMA40";
+            var SLOPE40 = ROR(EMA40, 2);
+            SLOPE40.Name = "SLOPE40";
+            var EMA45 = EMA(C, 63);
+            EMA45.Name = "EMA45";
+            var SLOPE45 = ROR(EMA45, 2);
+            SLOPE45.Name = "SLOPE45";
+            var EMA50 = EMA(C, 70);
+            EMA50.Name = "EMA50";
+            var SLOPE50 = ROR(EMA50, 2);
+            SLOPE50.Name = "SLOPE50";
+            // A zero slope counts as rising because of >= 0. A flat average therefore still adds
+            // to the score.
+            var A5 = IF(SLOPE5 >= 0, 1, 0);
+            A5.Name = "A5";
+            var A10 = IF(SLOPE10 >= 0, 1, 0);
+            A10.Name = "A10";
+            var A15 = IF(SLOPE15 >= 0, 1, 0);
+            A15.Name = "A15";
+            var A20 = IF(SLOPE20 >= 0, 1, 0);
+            A20.Name = "A20";
+            var A25 = IF(SLOPE25 >= 0, 1, 0);
+            A25.Name = "A25";
+            var A30 = IF(SLOPE30 >= 0, 1, 0);
+            A30.Name = "A30";
+            var A35 = IF(SLOPE35 >= 0, 1, 0);
+            A35.Name = "A35";
+            var A40 = IF(SLOPE40 >= 0, 1, 0);
+            A40.Name = "A40";
+            var A45 = IF(SLOPE45 >= 0, 1, 0);
+            A45.Name = "A45";
+            var A50 = IF(SLOPE50 >= 0, 1, 0);
+            A50.Name = "A50";
+            // Ten 0/1 flags times 10 keeps the score between 0 and 100 in steps of 10. For
+            // example, 7 rising averages give 70.
+            var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            var TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            // Because the score only takes multiples of 10, the 50 line can sit exactly on a score
+            // value.
+            var Evnt = CROSSABOVE(Total, 50);
+            Evnt.Name = "Event";
+  
+            Evnt.SetAttrs("ColorGreen");
+
+            // Only the event series is packaged. The named intermediate series are not returned.
+            return new FormulaPackage(new[] { Evnt }, "");
+        }
+
+        public override string LongName => "Event";
+        public override string Description => "";
+    }
+}

@@ -1,0 +1,84 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using System.ComponentModel;
+
+namespace VALLATRO.HK
+{
+  /// <summary>
+  /// Same breadth score as the 4-to-40 formula, but with lookbacks 5 through 50 that match the
+  /// series names, and a fixed-level trigger.
+  /// </summary>
+  [UserCategory("HK")]
+  public class HK_Oracle_Bands_Money_Flow_Index_5_Thru_50_XA50 : FormulaBase
+  {
+    #region IScriptObject Members
+    public override string LongName
+    {
+      get { return "Event"; }
+    }
+
+    public override string Description
+    {
+      get { return ""; }
+    }
+    #endregion
+
+    public HK_Oracle_Bands_Money_Flow_Index_5_Thru_50_XA50()
+    {
+    }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+      this.DataProvider = DP;
+
+      var TP = (HIGH + LOW + CLOSE) / 3; TP.Name = "TP";
+      var LTP = REF(TP, 1); LTP.Name = "LTP";
+      var MF = TP * V; MF.Name = "MF";
+      var PMF = IF(TP > LTP, MF, 0); PMF.Name = "PMF";
+      var NMF = IF(TP <= LTP, MF, 0); NMF.Name = "NMF";
+      // Ratio of the average positive to the average negative flow; MFI is 50 exactly when it
+      // equals 1.
+      var MR5 = MA(PMF, 5) / MA(NMF, 5); MR5.Name = "MR5";
+      var MFI5 = 100 - (100 / (1 + MR5)); MFI5.Name = "MFI5";
+      var MR10 = MA(PMF, 10) / MA(NMF, 10); MR10.Name = "MR10";
+      var MFI10 = 100 - (100 / (1 + MR10)); MFI10.Name = "MFI10";
+      var MR15 = MA(PMF, 15) / MA(NMF, 15); MR15.Name = "MR15";
+      var MFI15 = 100 - (100 / (1 + MR15)); MFI15.Name = "MFI15";
+      var MR20 = MA(PMF, 20) / MA(NMF, 20); MR20.Name = "MR20";
+      var MFI20 = 100 - (100 / (1 + MR20)); MFI20.Name = "MFI20";
+      var MR25 = MA(PMF, 25) / MA(NMF, 25); MR25.Name = "MR25";
+      var MFI25 = 100 - (100 / (1 + MR25)); MFI25.Name = "MFI25";
+      var MR30 = MA(PMF, 30) / MA(NMF, 30); MR30.Name = "MR30";
+      var MFI30 = 100 - (100 / (1 + MR30)); MFI30.Name = "MFI30";
+      var MR35 = MA(PMF, 35) / MA(NMF, 35); MR35.Name = "MR35";
+      var MFI35 = 100 - (100 / (1 + MR35)); MFI35.Name = "MFI35";
+      var MR40 = MA(PMF, 40) / MA(NMF, 40); MR40.Name = "MR40";
+      var MFI40 = 100 - (100 / (1 + MR40)); MFI40.Name = "MFI40";
+      var MR45 = MA(PMF, 45) / MA(NMF, 45); MR45.Name = "MR45";
+      var MFI45 = 100 - (100 / (1 + MR45)); MFI45.Name = "MFI45";
+      var MR50 = MA(PMF, 50) / MA(NMF, 50); MR50.Name = "MR50";
+      var MFI50 = 100 - (100 / (1 + MR50)); MFI50.Name = "MFI50";
+      var A5 = IF(MFI5 >= 50, 1, 0); A5.Name = "A5";
+      var A10 = IF(MFI10 >= 50, 1, 0); A10.Name = "A10";
+      var A15 = IF(MFI15 >= 50, 1, 0); A15.Name = "A15";
+      var A20 = IF(MFI20 >= 50, 1, 0); A20.Name = "A20";
+      var A25 = IF(MFI25 >= 50, 1, 0); A25.Name = "A25";
+      var A30 = IF(MFI30 >= 50, 1, 0); A30.Name = "A30";
+      var A35 = IF(MFI35 >= 50, 1, 0); A35.Name = "A35";
+      var A40 = IF(MFI40 >= 50, 1, 0); A40.Name = "A40";
+      var A45 = IF(MFI45 >= 50, 1, 0); A45.Name = "A45";
+      var A50 = IF(MFI50 >= 50, 1, 0); A50.Name = "A50";
+      // Six of ten lookbacks at or above 50 give 60, so Total is a 0-to-100 breadth score.
+      var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total";
+      Total.SetAttrs("Width2,ColorBlack");
+      var TotalA = MA(Total, 3); TotalA.Name = "TotalA";
+      TotalA.SetAttrs("Width2,ColorRed");
+      // Fires when Total rises past 50, so going from 50 to 60 needs the sixth agreeing lookback;
+      // TotalA is computed but plays no part in this signal.
+      var Event = CROSSABOVE(Total, 50); Event.Name = "Event";
+      Event.SetAttrs("ColorGreen");
+      return new FormulaPackage(new FormulaData[] { Event }, "");
+    }
+  }
+}

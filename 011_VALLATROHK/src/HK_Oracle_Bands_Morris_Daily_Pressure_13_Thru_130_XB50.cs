@@ -1,0 +1,106 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using FormulaData = JalveVel.Edge.Scripting.FormulaData;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider.IDataProvider;
+using FormulaBase = JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Signals bars where the pressure total falls through 50, that is, from six or more votes down
+    /// to five or fewer.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Morris_Daily_Pressure_13_Thru_130_XB50 : FormulaBase
+    {
+
+        public HK_Oracle_Bands_Morris_Daily_Pressure_13_Thru_130_XB50() // constructor
+            : base() { }
+
+        /// <summary>
+        /// DataProvider must be assigned first, since every price series below reads from it.
+        /// </summary>
+        public override FormulaPackage Run(DataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData width = 11;
+            width.Name = "width";
+            FormulaData lowest = 0;
+            lowest.Name = "lowest";
+            FormulaData highest = 110;
+            highest.Name = "highest";
+            // An 0–110 range over width 11 gives steps of 10, placing band1 to band11 at 100 down
+            // to 0.
+            FormulaData BandWidth = (highest - lowest) / width;
+            BandWidth.Name = "BandWidth";
+            FormulaData band1 = highest - BandWidth;
+            band1.Name = "band1";
+            band1.SetAttrs("Width2,ColorBlack");
+            FormulaData band2 = band1 - BandWidth;
+            band2.Name = "band2";
+            band2.SetAttrs("Width2,ColorBlack");
+            FormulaData band3 = band2 - BandWidth;
+            band3.Name = "band3";
+            band3.SetAttrs("Width2,ColorBlack");
+            FormulaData band4 = band3 - BandWidth;
+            band4.Name = "band4";
+            band4.SetAttrs("Width2,ColorBlack");
+            FormulaData band5 = band4 - BandWidth;
+            band5.Name = "band5";
+            band5.SetAttrs("Width2,ColorBlack");
+            FormulaData band6 = band5 - BandWidth;
+            band6.Name = "band6";
+            band6.SetAttrs("Width2,ColorBlack");
+            FormulaData band7 = band6 - BandWidth; 
+            band7.Name = "band7";
+            band7.SetAttrs("Width2,ColorBlack");
+            FormulaData band8 = band7 - BandWidth;
+            band8.Name = "band8";
+            band8.SetAttrs("Width2,ColorBlack");
+            FormulaData band9 = band8 - BandWidth;
+            band9.Name = "band9";
+            band9.SetAttrs("Width2,ColorBlack");
+            FormulaData band10 = band9 - BandWidth; 
+            band10.Name = "band10";
+            band10.SetAttrs("Width2,ColorBlack");
+            FormulaData band11 = band10 - BandWidth;
+            band11.Name = "band11";
+            band11.SetAttrs("Width2,ColorBlack");
+            // Each line votes 1 when the smoothed pressure ratio is at least 0.5; bars with equal
+            // high and low divide by zero.
+            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 13) * 100 >= 50, 1, 0); A5.Name = "A5";
+            // Periods run from 13 to 130 in steps of 13, so the longest vote needs the most
+            // history to settle.
+            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 26) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 39) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 52) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 65) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 78) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 91) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 104) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 117) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 130) * 100 >= 50, 1, 0); A50.Name = "A50";
+
+            // Ten votes scaled by 10 put the total in 0–100 in steps of 10, so it can land exactly
+            // on 50 with five votes.
+            FormulaData TOTAL = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            TOTAL.Name = "Total";
+            TOTAL.SetAttrs("Width2,ColorBlack");
+            // TotalA is computed and styled but the returned event compares the total to 50, not
+            // to this average.
+            FormulaData TotalA = MA(TOTAL, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            // The threshold is fixed at 50 and does not follow the bands or the average.
+            FormulaData event1 = CROSSBELOW(TOTAL, 50);
+            event1.Name = "Event";
+            event1.SetAttrs("width2,colorRed");
+            return new FormulaPackage(new FormulaData[] { event1 }, "");
+        }
+
+        public override string LongName { get { return "Event"; } }
+
+        public override string Description { get { return ""; } }
+    }
+}

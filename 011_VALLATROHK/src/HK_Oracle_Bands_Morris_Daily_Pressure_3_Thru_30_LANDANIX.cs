@@ -1,0 +1,82 @@
+namespace VALLATRO.HK
+{
+    using JalveVel.Edge;
+    using JalveVel.Edge.Scripting;
+    using JalveVel.Edge.Scripting.Functions;
+    using JalveVel.Edge.Scripting.DataProvider;
+    using Core.Extensions;
+
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Morris_Daily_Pressure_3_Thru_30_LANDANIX : FormulaBase
+    {
+
+        public HK_Oracle_Bands_Morris_Daily_Pressure_3_Thru_30_LANDANIX()
+        {
+        }
+
+        #region FormulaBase Members
+
+        /// <summary>
+        /// Same score as the other event scripts; only the crossing test differs, using TotalA as
+        /// the reference line.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData width = 11; width.Name = "width";
+            FormulaData lowest = 0; lowest.Name = "lowest";
+            FormulaData highest = 110; highest.Name = "highest";
+            // 110 / 11 puts the eleven bands 10 apart, from 100 down to 0.
+            var BandWidth = (highest - lowest) / width; BandWidth.Name = "BandWidth";
+
+            var band1 = highest - BandWidth; band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+            var band2 = band1 - BandWidth; band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+            var band3 = band2 - BandWidth; band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+            var band4 = band3 - BandWidth; band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+            var band5 = band4 - BandWidth; band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+            var band6 = band5 - BandWidth; band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+            var band7 = band6 - BandWidth; band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+            var band8 = band7 - BandWidth; band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+            var band9 = band8 - BandWidth; band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+            var band10 = band9 - BandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+            var band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+            // Lengths 3 through 30 in steps of 3; the names A5..A50 do not match these lengths.
+            // Comparing the EMA times 100 with 50 is the same as comparing the raw ratio with 0.5.
+            var A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
+            var A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
+            var A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
+            var A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
+            var A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
+            var A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
+            var A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
+            var A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
+            var A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
+            var A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
+
+            // Total moves in steps of 10 between 0 and 100, so TotalA, a 3-bar mean of it, can
+            // take values off that grid, e.g. (40 + 50 + 60) / 3 = 50 but (40 + 50 + 50) / 3 is
+            // about 46.7.
+            var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+            var TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+
+            // Fires when the score crosses above its own 3-bar average rather than a fixed level,
+            // so it can signal anywhere in the 0-100 range.
+            var retVal = CROSSABOVE(Total, TotalA); retVal.Name = "Event"; retVal.SetAttrs("Width2,ColorGreen");
+
+            // Only the event series is returned; the bands and TotalA stay unreturned even though
+            // TotalA drives the crossing.
+            return new FormulaPackage(new FormulaData[] { retVal }, "");
+        }
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+        public override string Description
+        {
+            get { return ""; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,90 @@
+namespace VALLATRO.HK;
+
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+/// <summary>
+/// Emits a one-bar event when the pressure score crosses above its own 3-bar average, rather than a
+/// fixed level.
+/// </summary>
+[UserCategory("HK")]
+public class HK_Oracle_Bands_Morris_Daily_Pressure_6_Thru_60_LANDANIX : FormulaBase
+{
+    public HK_Oracle_Bands_Morris_Daily_Pressure_6_Thru_60_LANDANIX() { }
+
+    public override FormulaPackage Run(DataProvider.IDataProvider DP)
+    {
+        DataProvider = DP;
+        FormulaData width = 11;
+        width.Name = "width";
+        FormulaData lowest = 0;
+        lowest.Name = "lowest";
+        FormulaData highest = 110;
+        highest.Name = "highest";
+        FormulaData BandWidth = (highest - lowest) / width;
+        BandWidth.Name = "BandWidth";
+        FormulaData band1 = highest - BandWidth;
+        band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+        FormulaData band2 = band1 - BandWidth;
+        band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+        FormulaData band3 = band2 - BandWidth;
+        band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+        FormulaData band4 = band3 - BandWidth;
+        band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+        FormulaData band5 = band4 - BandWidth;
+        band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+        FormulaData band6 = band5 - BandWidth;
+        band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+        FormulaData band7 = band6 - BandWidth;
+        band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+        FormulaData band8 = band7 - BandWidth;
+        band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+        FormulaData band9 = band8 - BandWidth;
+        band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+        FormulaData band10 = band9 - BandWidth;
+        band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+        FormulaData band11 = band10 - BandWidth;
+        band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+        // The same raw ratio is smoothed over periods 6 to 60 in steps of 6; the longer periods
+        // need more history before their flags settle.
+        FormulaData A5 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 6) * 100 >= 50, 1, 0);
+        A5.Name = "A5";
+        FormulaData A10 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 12) * 100 >= 50, 1, 0);
+        A10.Name = "A10";
+        FormulaData A15 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 18) * 100 >= 50, 1, 0);
+        A15.Name = "A15";
+        FormulaData A20 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 24) * 100 >= 50, 1, 0);
+        A20.Name = "A20";
+        FormulaData A25 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 30) * 100 >= 50, 1, 0);
+        A25.Name = "A25";
+        FormulaData A30 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 36) * 100 >= 50, 1, 0);
+        A30.Name = "A30";
+        FormulaData A35 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 42) * 100 >= 50, 1, 0);
+        A35.Name = "A35";
+        FormulaData A40 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 48) * 100 >= 50, 1, 0);
+        A40.Name = "A40";
+        FormulaData A45 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 54) * 100 >= 50, 1, 0);
+        A45.Name = "A45";
+        FormulaData A50 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 60) * 100 >= 50, 1, 0);
+        A50.Name = "A50";
+        // For example, going from 40 to 60 to 80 gives an average of 60 on the last bar, with the
+        // score 20 above it.
+        FormulaData pressure = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+        pressure.Name = "Total"; pressure.SetAttrs("Width2,ColorBlack");
+        // The average has no value until three scores exist, so no event can fire on the first
+        // bars.
+        FormulaData pressureA = MA(pressure, 3);
+        pressureA.Name = "TotalA"; pressureA.SetAttrs("Width2,ColorRed");
+        // Because the average trails the score, any rise after a flat or falling stretch can cross
+        // it, so this fires far more often than a cross of a fixed level. A score that stays flat
+        // never crosses.
+        FormulaData pressureB = CROSSABOVE(pressure, pressureA);
+        pressureB.Name = "Event"; pressureB.SetAttrs("Width2,ColorGreen");
+
+        return new FormulaPackage(new FormulaData[] { pressureB }, "");
+    }
+
+    public override string LongName { get { return @"Event"; } }
+    public override string Description { get { return @""; } }
+}

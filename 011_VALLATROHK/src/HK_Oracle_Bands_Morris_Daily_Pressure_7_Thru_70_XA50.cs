@@ -1,0 +1,89 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+    /// <summary>
+    /// This variant uses periods 7 to 70 in steps of 7 and flags Total crossing above the fixed
+    /// level 50.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Morris_Daily_Pressure_7_Thru_70_XA50 : FormulaBase {
+
+        public HK_Oracle_Bands_Morris_Daily_Pressure_7_Thru_70_XA50() { }
+
+        /// <summary>
+        /// DataProvider is assigned before any expression, because the H, O, C and L series come
+        /// from it.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP) {
+            this.DataProvider = DP;
+
+            FormulaData width = 11; width.Name = "width";
+            FormulaData lowest = 0; lowest.Name = "lowest";
+            FormulaData highest = 110; highest.Name = "highest";
+
+            // BandWidth is 110 / 11 = 10. Changing width, lowest or highest moves every band line
+            // below.
+            var BandWidth = (highest - lowest) / width; BandWidth.Name = "BandWidth";
+
+
+            // The bands step down from 100 to 0 by 10, one line per possible Total value.
+            var band1 = (highest - BandWidth); band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+            var band2 = (band1 - BandWidth); band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+            var band3 = (band2 - BandWidth); band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+            var band4 = (band3 - BandWidth); band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+            var band5 = (band4 - BandWidth); band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+            var band6 = (band5 - BandWidth); band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+            var band7 = (band6 - BandWidth); band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+            var band8 = (band7 - BandWidth); band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+            var band9 = (band8 - BandWidth); band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+            var band10 = (band9 - BandWidth); band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+            var band11 = (band10 - BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+            // A5 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),7)*100 >= 50,1,0)
+            var A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 7) * 100 >= 50, 1, 0); A5.Name = "A5";
+            // A10 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),14)*100 >= 50,1,0)
+            var A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 14) * 100 >= 50, 1, 0); A10.Name = "A10";
+            // A15 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),21)*100 >= 50,1,0)
+            var A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A15.Name = "A15";
+            // A20 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),28)*100 >= 50,1,0)
+            var A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0); A20.Name = "A20";
+            // A25 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),35)*100 >= 50,1,0)
+            var A25 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0); A25.Name = "A25";
+            // A30 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),42)*100 >= 50,1,0)
+            var A30 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 42) * 100 >= 50, 1, 0); A30.Name = "A30";
+            // A35 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),49)*100 >= 50,1,0)
+            var A35 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 49) * 100 >= 50, 1, 0); A35.Name = "A35";
+            // A40 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),56)*100 >= 50,1,0)
+            var A40 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0); A40.Name = "A40";
+            // A45 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),63)*100 >= 50,1,0)
+            var A45 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 63) * 100 >= 50, 1, 0); A45.Name = "A45";
+            // A50 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),70)*100 >= 50,1,0)
+            var A50 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A50.Name = "A50";
+
+            // Ten 0/1 flags times 10 gives a score from 0 to 100. A score of 50 means exactly five
+            // of the smoothed pressures are at or above half the range.
+            var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+
+            // TotalA = ma(total,3)
+            var TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+
+            // Event = TotalxacrossesA(50)
+            var Event = CROSSABOVE(Total, 50); Event.Name = "Event"; Event.SetAttrs("Width2,ColorGreen");
+
+            // Event is the only output. TotalA is computed but does not affect it here.
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName {
+            get { return "Event"; }
+        }
+
+        public override string Description {
+            get { return ""; }
+        }
+
+    }
+
+}

@@ -1,0 +1,59 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Uses the same 5-through-50 score, but signals when the score falls below the fixed midpoint
+    /// of 50.
+    /// </summary>
+    [UserCategory("HK")]  
+    public class HK_Oracle_Bands_OC_v2_5_Thru_50_XB50 : FormulaBase // FML.HK.HK_Oracle_Bands_OC_v2_5_Thru_50_XB50
+    {
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+	FormulaData A5  = IF ( MA( C , 5 ) >= MA( O , 5 ) , 1 , 0 );
+	A5.Name = "A5";
+	FormulaData A10  = IF ( MA( C , 10 ) >= MA( O , 10 ) , 1 , 0 );
+	A10.Name = "A10";
+	FormulaData A15  = IF ( MA( C , 15 ) >= MA( O , 15 ) , 1 , 0 );
+	A15.Name = "A15";
+	FormulaData A20  = IF ( MA( C , 20 ) >= MA( O , 20 ) , 1 , 0 );
+	A20.Name = "A20";
+	FormulaData A25  = IF ( MA( C , 25 ) >= MA( O , 25 ) , 1 , 0 );
+	A25.Name = "A25";
+	FormulaData A30  = IF ( MA( C , 30 ) >= MA( O , 30 ) , 1 , 0 );
+	A30.Name = "A30";
+	FormulaData A35  = IF ( MA( C , 35 ) >= MA( O , 35 ) , 1 , 0 );
+	A35.Name = "A35";
+	FormulaData A40  = IF ( MA( C , 40 ) >= MA( O , 40 ) , 1 , 0 );
+	A40.Name = "A40";
+	FormulaData A45  = IF ( MA( C , 45 ) >= MA( O , 45 ) , 1 , 0 );
+	A45.Name = "A45";
+	FormulaData A50  = IF ( MA( C , 50 ) >= MA( O , 50 ) , 1 , 0 );
+	A50.Name = "A50";
+	// The score is a multiple of 10 from 0 to 100, so with exactly five flags set it sits on 50.
+	FormulaData Total  = ( A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+	Total.Name = "Total";
+	Total.SetAttrs("Width2,ColorBlack");
+	// Total_A is computed but not used by the Event line below.
+	FormulaData Total_A  = MA( Total , 3 );
+	Total_A.Name = "TotalA";
+	Total_A.SetAttrs("Width2,ColorRed");
+	// The test is against the constant 50, so the 3-bar smoothing has no effect on when this
+	// signal fires.
+	FormulaData Event  = CROSSBELOW( Total , 50 );
+	Event.Name = "Event";
+	Event.SetAttrs("ColorRed");
+            FormulaData[] data = new FormulaData[1] { Event };
+            return new FormulaPackage(data, "");
+
+        }
+
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,117 @@
+using JalveVel.Edge;
+using JalveVel.Edge.DataFeed;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Screening formula that fires when the agreement score crosses above its own 3-bar average, a
+    /// rise in agreement at any level, not just past the middle.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_PPO_v2_6_Thru_60_LANDANIX : FormulaBase
+    {
+        public HK_Oracle_Bands_PPO_v2_6_Thru_60_LANDANIX()
+        {
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            base.DataProvider = DP;
+
+            // The oscillator ladder is identical to the other screens. Changing a length here
+            // alone would make the three signals disagree on the same score.
+            FormulaData  PPO5 = ((EMA(CLOSE, 3) - EMA(CLOSE, 6)) / EMA(CLOSE, 6) * 100);
+            PPO5 .Name ="PPO5";
+            FormulaData  M5 = EMA(PPO5, 6);
+            M5 .Name ="M5";
+            FormulaData  PPO10 = ((EMA(CLOSE, 6) - EMA(CLOSE, 12)) / EMA(CLOSE, 12) * 100);
+            PPO10 .Name ="PPO10";
+            FormulaData  M10 = EMA(PPO10, 12);
+            M10 .Name ="M10";
+            FormulaData  PPO15 = ((EMA(CLOSE, 12) - EMA(CLOSE, 18)) / EMA(CLOSE, 18) * 100);
+            PPO15 .Name ="PPO15";
+            FormulaData  M15 = EMA(PPO15, 18);
+            M15 .Name ="M15";
+            FormulaData  PPO20 = ((EMA(CLOSE, 18) - EMA(CLOSE, 24)) / EMA(CLOSE, 24) * 100);
+            PPO20 .Name ="PPO20";
+            FormulaData  M20 = EMA(PPO20, 24);
+            M20 .Name ="M20";
+            FormulaData  PPO25 = ((EMA(CLOSE, 24) - EMA(CLOSE, 30)) / EMA(CLOSE, 30) * 100);
+            PPO25 .Name ="PPO25";
+            FormulaData  M25 = EMA(PPO25, 30);
+            M25 .Name ="M25";
+            FormulaData  PPO30 = ((EMA(CLOSE, 30) - EMA(CLOSE, 36)) / EMA(CLOSE, 36) * 100);
+            PPO30 .Name ="PPO30";
+            FormulaData  M30 = EMA(PPO30, 36);
+            M30 .Name ="M30";
+            FormulaData  PPO35 = ((EMA(CLOSE, 36) - EMA(CLOSE, 42)) / EMA(CLOSE, 42) * 100);
+            PPO35 .Name ="PPO35";
+            FormulaData  M35 = EMA(PPO35, 42);
+            M35 .Name ="M35";
+            FormulaData  PPO40 = ((EMA(CLOSE, 42) - EMA(CLOSE, 48)) / EMA(CLOSE, 48) * 100);
+            PPO40 .Name ="PPO40";
+            FormulaData  M40 = EMA(PPO40, 48);
+            M40 .Name ="M40";
+            FormulaData  PPO45 = ((EMA(CLOSE, 48) - EMA(CLOSE, 54)) / EMA(CLOSE, 54) * 100);
+            PPO45 .Name ="PPO45";
+            FormulaData  M45 = EMA(PPO45, 54);
+            M45 .Name ="M45";
+            FormulaData  PPO50 = ((EMA(CLOSE, 54) - EMA(CLOSE, 60)) / EMA(CLOSE, 60) * 100);
+            PPO50 .Name ="PPO50";
+            FormulaData  M50 = EMA(PPO50, 60);
+            M50 .Name ="M50";
+            // A flag is 1 when the oscillator is at or above its signal line, so ties count as
+            // agreement.
+            FormulaData  A5 = IF(PPO5 >= M5, 1, 0);
+            A5 .Name ="A5";
+            FormulaData  A10 = IF(PPO10 >= M10, 1, 0);
+            A10 .Name ="A10";
+            FormulaData  A15 = IF(PPO15 >= M15, 1, 0);
+            A15 .Name ="A15";
+            FormulaData  A20 = IF(PPO20 >= M20, 1, 0);
+            A20 .Name ="A20";
+            FormulaData  A25 = IF(PPO25 >= M25, 1, 0);
+            A25 .Name ="A25";
+            FormulaData  A30 = IF(PPO30 >= M30, 1, 0);
+            A30 .Name ="A30";
+            FormulaData  A35 = IF(PPO35 >= M35, 1, 0);
+            A35 .Name ="A35";
+            FormulaData  A40 = IF(PPO40 >= M40, 1, 0);
+            A40 .Name ="A40";
+            FormulaData  A45 = IF(PPO45 >= M45, 1, 0);
+            A45 .Name ="A45";
+            FormulaData  A50 = IF(PPO50 >= M50, 1, 0);
+            A50 .Name ="A50";
+            // The score runs 0 to 100 in steps of 10. Four agreeing oscillators give 40.
+            FormulaData  Total = ((A5 + A10 + A15 + A20 + A25 +A30 + A35 + A40 + A45 + A50) * 10);
+            Total .Name ="Total";
+            Total .SetAttrs("Width2,ColorBlack");
+            // This is a simple 3-bar mean of the score. Scores 40, 50 and 90 average to 60, so a
+            // jump to 90 from a flat 40 pulls the average only part way and the score crosses it.
+            FormulaData  TotalA = MA(Total, 3);
+            TotalA .Name ="TotalA";
+            TotalA .SetAttrs("Width2,ColorRed");
+            // Both inputs are series, so the crossing is tested bar by bar against the moving
+            // average rather than a fixed level. A steady score never crosses.
+            FormulaData  Event = CROSSABOVE(Total, TotalA);
+            Event .Name ="Event";
+            Event .SetAttrs("ColorGreen");
+            // Only Event leaves this formula. TotalA matters here solely through the crossing
+            // test.
+            return new FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { Event},"");;                           
+        }
+        
+                            
+                            public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

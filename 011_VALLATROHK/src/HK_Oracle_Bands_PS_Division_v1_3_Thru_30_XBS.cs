@@ -1,0 +1,214 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// This is the same score as the XB50 formula, but it fires when the score crosses below its
+    /// own 3-bar average instead of a fixed 50.
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Oracle_Bands_PS_Division_v1_3_Thru_30_XBS : FormulaBase
+    {
+        public HK_Oracle_Bands_PS_Division_v1_3_Thru_30_XBS()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// The blocks repeat one pattern. The name suffix is not the length: VarN uses SLOPELR over
+        /// N*3/5 bars, running from 3 up to 30.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+            // Dividing by the close turns the slope into a relative rate, so lengths and symbols
+            // compare on one scale.
+            FormulaData Var5 = (SLOPELR(C, 3) / C);
+            Var5.Name = "Var5";
+
+            // Because the comparisons are strict, a value equal to its 5-bar average sets neither
+            // A nor B on that bar.
+            FormulaData A5 = (Var5 > MA(Var5, 5));
+            A5.Name = "A5";
+            FormulaData B5 = (Var5 < MA(Var5, 5));
+            B5.Name = "B5";
+
+            // Long holds when the most recent rise above the average is newer than the most recent
+            // fall below it. Since A and B exclude each other, the two bar counts differ once both
+            // have happened.
+            FormulaData Long5 = BARSSINCE(A5) < BARSSINCE(B5);
+            Long5.Name = "Long5";
+            Long5.SetAttrs("ColorGreen");
+            // Short is the mirror of Long but is not summed, so Total counts only the Long side.
+            FormulaData Short5 = BARSSINCE(A5) > BARSSINCE(B5);
+            Short5.Name = "Short5";
+            Short5.SetAttrs("ColorRed");
+
+            FormulaData Var10 = (SLOPELR(C, 6) / C);
+            Var10.Name = "Var10";
+
+            FormulaData A10 = (Var10 > MA(Var10, 5));
+            A10.Name = "A10";
+            FormulaData B10 = (Var10 < MA(Var10, 5));
+            B10.Name = "B10";
+
+            FormulaData Long10 = BARSSINCE(A10) < BARSSINCE(B10);
+            Long10.Name = "Long10";
+            Long10.SetAttrs("ColorGreen");
+            FormulaData Short10 = BARSSINCE(A10) > BARSSINCE(B10);
+            Short10.Name = "Short10";
+            Short10.SetAttrs("ColorRed");
+
+            FormulaData Var15 = (SLOPELR(C, 9) / C);
+            Var15.Name = "Var15";
+
+            FormulaData A15 = (Var15 > MA(Var15, 5));
+            A15.Name = "A15";
+            FormulaData B15 = (Var15 < MA(Var15, 5));
+            B15.Name = "B15";
+
+            FormulaData Long15 = BARSSINCE(A15) < BARSSINCE(B15);
+            Long15.Name = "Long15";
+            Long15.SetAttrs("ColorGreen");
+            FormulaData Short15 = BARSSINCE(A15) > BARSSINCE(B15);
+            Short15.Name = "Short15";
+            Short15.SetAttrs("ColorRed");
+
+            FormulaData Var20 = (SLOPELR(C, 12) / C);
+            Var20.Name = "Var20";
+
+            FormulaData A20 = (Var20 > MA(Var20, 5));
+            A20.Name = "A20";
+            FormulaData B20 = (Var20 < MA(Var20, 5));
+            B20.Name = "B20";
+
+            FormulaData Long20 = BARSSINCE(A20) < BARSSINCE(B20);
+            Long20.Name = "Long20";
+            Long20.SetAttrs("ColorGreen");
+            FormulaData Short20 = BARSSINCE(A20) > BARSSINCE(B20);
+            Short20.Name = "Short20";
+            Short20.SetAttrs("ColorRed");
+
+            FormulaData Var25 = (SLOPELR(C, 15) / C);
+            Var25.Name = "Var25";
+
+            FormulaData A25 = (Var25 > MA(Var25, 5));
+            A25.Name = "A25";
+            FormulaData B25 = (Var25 < MA(Var25, 5));
+            B25.Name = "B25";
+
+            FormulaData Long25 = BARSSINCE(A25) < BARSSINCE(B25);
+            Long25.Name = "Long25";
+            Long25.SetAttrs("ColorGreen");
+            FormulaData Short25 = BARSSINCE(A25) > BARSSINCE(B25);
+            Short25.Name = "Short25";
+            Short25.SetAttrs("ColorRed");
+
+            FormulaData Var30 = (SLOPELR(C, 18) / C);
+            Var30.Name = "Var30";
+
+            FormulaData A30 = (Var30 > MA(Var30, 5));
+            A30.Name = "A30";
+            FormulaData B30 = (Var30 < MA(Var30, 5));
+            B30.Name = "B30";
+
+            FormulaData Long30 = BARSSINCE(A30) < BARSSINCE(B30);
+            Long30.Name = "Long30";
+            Long30.SetAttrs("ColorGreen");
+            FormulaData Short30 = BARSSINCE(A30) > BARSSINCE(B30);
+            Short30.Name = "Short30";
+            Short30.SetAttrs("ColorRed");
+
+            FormulaData Var35 = (SLOPELR(C, 21) / C);
+            Var35.Name = "Var35";
+
+            FormulaData A35 = (Var35 > MA(Var35, 5));
+            A35.Name = "A35";
+            FormulaData B35 = (Var35 < MA(Var35, 5));
+            B35.Name = "B35";
+
+            FormulaData Long35 = BARSSINCE(A35) < BARSSINCE(B35);
+            Long35.Name = "Long35";
+            Long35.SetAttrs("ColorGreen");
+            FormulaData Short35 = BARSSINCE(A35) > BARSSINCE(B35);
+            Short35.Name = "Short35";
+            Short35.SetAttrs("ColorRed");
+
+            FormulaData Var40 = (SLOPELR(C, 24) / C);
+            Var40.Name = "Var40";
+
+            FormulaData A40 = (Var40 > MA(Var40, 5));
+            A40.Name = "A40";
+            FormulaData B40 = (Var40 < MA(Var40, 5));
+            B40.Name = "B40";
+
+            FormulaData Long40 = BARSSINCE(A40) < BARSSINCE(B40);
+            Long40.Name = "Long40";
+            Long40.SetAttrs("ColorGreen");
+            FormulaData Short40 = BARSSINCE(A40) > BARSSINCE(B40);
+            Short40.Name = "Short40";
+            Short40.SetAttrs("ColorRed");
+
+            FormulaData Var45 = (SLOPELR(C, 27) / C);
+            Var45.Name = "Var45";
+
+            FormulaData A45 = (Var45 > MA(Var45, 5));
+            A45.Name = "A45";
+            FormulaData B45 = (Var45 < MA(Var45, 5));
+            B45.Name = "B45";
+
+            FormulaData Long45 = BARSSINCE(A45) < BARSSINCE(B45);
+            Long45.Name = "Long45";
+            Long45.SetAttrs("ColorGreen");
+            FormulaData Short45 = BARSSINCE(A45) > BARSSINCE(B45);
+            Short45.Name = "Short45";
+            Short45.SetAttrs("ColorRed");
+
+            FormulaData Var50 = (SLOPELR(C, 30) / C);
+            Var50.Name = "Var50";
+
+            FormulaData A50 = (Var50 > MA(Var50, 5));
+            A50.Name = "A50";
+            FormulaData B50 = (Var50 < MA(Var50, 5));
+            B50.Name = "B50";
+
+            FormulaData Long50 = BARSSINCE(A50) < BARSSINCE(B50);
+            Long50.Name = "Long50";
+            Long50.SetAttrs("ColorGreen");
+            FormulaData Short50 = BARSSINCE(A50) > BARSSINCE(B50);
+            Short50.Name = "Short50";
+            Short50.SetAttrs("ColorRed");
+
+            // Ten 0-or-1 flags times 10 gives a score from 0 to 100. For example, four lengths
+            // long give 40.
+            FormulaData Total = (Long5 + Long10 + Long15 + Long20 + Long25 + Long30 + Long35 + Long40 + Long45 + Long50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // This is a 3-bar average of Total. For example, scores of 70, 60 and 50 average to
+            // 60, so the current 50 sits below it.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // The signal compares Total to its own recent average rather than to a fixed level. A
+            // steady score, such as three bars at 60, equals its average and cannot fire.
+            FormulaData Event = CROSSBELOW(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorRed");
+
+            // Only Event is returned; Total and TotalA are computed only to derive it.
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

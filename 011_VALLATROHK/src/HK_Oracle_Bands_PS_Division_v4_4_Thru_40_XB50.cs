@@ -1,0 +1,131 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Utility;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Indicator that fires when the summed 0–100 trend score crosses below the fixed level 50. Ten
+	/// trend votes use linear-regression slopes over 4 to 40 bars.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_PS_Division_v4_4_Thru_40_XB50 : FormulaBase
+	{
+				
+        public HK_Oracle_Bands_PS_Division_v4_4_Thru_40_XB50()
+        {
+			
+        }
+		
+		/// <summary>
+		/// Every series below is computed bar by bar from the data provider, so DataProvider must
+		/// be assigned before C is read.
+		/// </summary>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+            DataProvider = DP;
+			
+            // Dividing the slope by the close turns it into a fraction of price, so one threshold
+            // behaves the same on cheap and expensive symbols. The number in the name does not
+            // match the lookback: Var5 uses 4 bars and Var50 uses 40.
+            FormulaData Var5 = FormulaBase.SLOPELR(C, 4)/C; Var5.Name = "Var5";
+			// A5 and B5 are both false when the slope equals its own 3-bar average, so a flat bar
+			// starts neither an up nor a down run.
+			FormulaData A5 = Var5>FormulaBase.MA(Var5, 3); A5.Name = "A5";
+			FormulaData B5 = Var5<FormulaBase.MA(Var5, 3); B5.Name = "B5";
+			// This is a vote of 1 when the last rise above the average is more recent than the
+			// last fall below it. When both happened on the same bar, or neither has happened yet,
+			// Long5 and Short5 are both 0.
+			FormulaData Long5 = FormulaBase.BARSSINCE(A5)<FormulaBase.BARSSINCE(B5); Long5.Name = "Long5"; Long5.SetAttrs("ColorGreen");
+			// Short series are named and coloured but never used in Total or Event.
+			FormulaData Short5 = FormulaBase.BARSSINCE(A5)>FormulaBase.BARSSINCE(B5); Short5.Name = "Short5"; Short5.SetAttrs("ColorRed");
+						
+            FormulaData Var10 = FormulaBase.SLOPELR(C, 8)/C; Var10.Name = "Var10";
+			FormulaData A10 = Var10>FormulaBase.MA(Var10, 3); A10.Name = "A10";
+			FormulaData B10 = Var10<FormulaBase.MA(Var10, 3); B10.Name = "B10";
+			FormulaData Long10 = FormulaBase.BARSSINCE(A10)<FormulaBase.BARSSINCE(B10); Long10.Name = "Long10"; Long10.SetAttrs("ColorGreen");
+			FormulaData Short10 = FormulaBase.BARSSINCE(A10)>FormulaBase.BARSSINCE(B10); Short10.Name = "Short10"; Short10.SetAttrs("ColorRed");
+						
+            FormulaData Var15 = FormulaBase.SLOPELR(C, 12)/C; Var15.Name = "Var15";
+			FormulaData A15 = Var15>FormulaBase.MA(Var15, 3); A15.Name = "A15";
+			FormulaData B15 = Var15<FormulaBase.MA(Var15, 3); B15.Name = "B15";
+			FormulaData Long15 = FormulaBase.BARSSINCE(A15)<FormulaBase.BARSSINCE(B15); Long15.Name = "Long15"; Long15.SetAttrs("ColorGreen");
+			FormulaData Short15 = FormulaBase.BARSSINCE(A15)>FormulaBase.BARSSINCE(B15); Short15.Name = "Short15"; Short15.SetAttrs("ColorRed");
+						
+            FormulaData Var20 = FormulaBase.SLOPELR(C, 16)/C; Var20.Name = "Var20";
+			FormulaData A20 = Var20>FormulaBase.MA(Var20, 3); A20.Name = "A20";
+			FormulaData B20 = Var20<FormulaBase.MA(Var20, 3); B20.Name = "B20";
+			FormulaData Long20 = FormulaBase.BARSSINCE(A20)<FormulaBase.BARSSINCE(B20); Long20.Name = "Long20"; Long20.SetAttrs("ColorGreen");
+			FormulaData Short20 = FormulaBase.BARSSINCE(A20)>FormulaBase.BARSSINCE(B20); Short20.Name = "Short20"; Short20.SetAttrs("ColorRed");
+			
+			FormulaData Var25 = FormulaBase.SLOPELR(C, 20)/C; Var25.Name = "Var25";
+			FormulaData A25 = Var25>FormulaBase.MA(Var25, 3); A25.Name = "A25";
+			FormulaData B25 = Var25<FormulaBase.MA(Var25, 3); B25.Name = "B25";
+			FormulaData Long25 = FormulaBase.BARSSINCE(A25)<FormulaBase.BARSSINCE(B25); Long25.Name = "Long25"; Long25.SetAttrs("ColorGreen");
+			FormulaData Short25 = FormulaBase.BARSSINCE(A25)>FormulaBase.BARSSINCE(B25); Short25.Name = "Short25"; Short25.SetAttrs("ColorRed");
+			
+			FormulaData Var30 = FormulaBase.SLOPELR(C, 24)/C; Var30.Name = "Var30";
+			FormulaData A30 = Var30>FormulaBase.MA(Var30, 3); A30.Name = "A30";
+			FormulaData B30 = Var30<FormulaBase.MA(Var30, 3); B30.Name = "B30";
+			FormulaData Long30 = FormulaBase.BARSSINCE(A30)<FormulaBase.BARSSINCE(B30); Long30.Name = "Long30"; Long30.SetAttrs("ColorGreen");
+			FormulaData Short30 = FormulaBase.BARSSINCE(A30)>FormulaBase.BARSSINCE(B30); Short30.Name = "Short30"; Short30.SetAttrs("ColorRed");
+			
+			FormulaData Var35 = FormulaBase.SLOPELR(C, 28)/C; Var35.Name = "Var35";
+			FormulaData A35 = Var35>FormulaBase.MA(Var35, 3); A35.Name = "A35";
+			FormulaData B35 = Var35<FormulaBase.MA(Var35, 3); B35.Name = "B35";
+			FormulaData Long35 = FormulaBase.BARSSINCE(A35)<FormulaBase.BARSSINCE(B35); Long35.Name = "Long35"; Long35.SetAttrs("ColorGreen");
+			FormulaData Short35 = FormulaBase.BARSSINCE(A35)>FormulaBase.BARSSINCE(B35); Short35.Name = "Short35"; Short35.SetAttrs("ColorRed");
+			
+			FormulaData Var40 = FormulaBase.SLOPELR(C, 32)/C; Var40.Name = "Var40";
+			FormulaData A40 = Var40>FormulaBase.MA(Var40, 3); A40.Name = "A40";
+			FormulaData B40 = Var40<FormulaBase.MA(Var40, 3); B40.Name = "B40";
+			FormulaData Long40 = FormulaBase.BARSSINCE(A40)<FormulaBase.BARSSINCE(B40); Long40.Name = "Long40"; Long40.SetAttrs("ColorGreen");
+			FormulaData Short40 = FormulaBase.BARSSINCE(A40)>FormulaBase.BARSSINCE(B40); Short40.Name = "Short40"; Short40.SetAttrs("ColorRed");
+			
+			FormulaData Var45 = FormulaBase.SLOPELR(C, 36)/C; Var45.Name = "Var45";
+			FormulaData A45 = Var45>FormulaBase.MA(Var45, 3); A45.Name = "A45";
+			FormulaData B45 = Var45<FormulaBase.MA(Var45, 3); B45.Name = "B45";
+			FormulaData Long45 = FormulaBase.BARSSINCE(A45)<FormulaBase.BARSSINCE(B45); Long45.Name = "Long45"; Long45.SetAttrs("ColorGreen");
+			FormulaData Short45 = FormulaBase.BARSSINCE(A45)>FormulaBase.BARSSINCE(B45); Short45.Name = "Short45"; Short45.SetAttrs("ColorRed");
+			
+			FormulaData Var50 = FormulaBase.SLOPELR(C, 40)/C; Var50.Name = "Var50";
+			FormulaData A50 = Var50>FormulaBase.MA(Var50, 3); A50.Name = "A50";
+			FormulaData B50 = Var50<FormulaBase.MA(Var50, 3); B50.Name = "B50";
+			FormulaData Long50 = FormulaBase.BARSSINCE(A50)<FormulaBase.BARSSINCE(B50); Long50.Name = "Long50"; Long50.SetAttrs("ColorGreen");
+			FormulaData Short50 = FormulaBase.BARSSINCE(A50)>FormulaBase.BARSSINCE(B50); Short50.Name = "Short50"; Short50.SetAttrs("ColorRed");
+			
+			
+			
+			// Ten 0/1 votes times 10 give a score from 0 to 100 in steps of 10. For example, 7
+			// long votes give 70.
+			FormulaData Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50)*10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+			// TotalA is computed but only Event is returned, so it is not plotted here.
+			FormulaData TotalA = FormulaBase.MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+			
+			// This fires only on the bar where Total moves from 50 or above to below 50, for
+			// example 60 then 40. A score that stays at 40 does not fire again.
+			FormulaData Event = FormulaBase.CROSSBELOW(Total, 50); Event.Name = "Event"; Event.SetAttrs("ColorRed");
+			
+            // Event is the only output series. Plot names and attributes set on the intermediate
+            // series do not reach the chart.
+            return new FormulaPackage(new FormulaData[]{Event}, "");
+		}
+		
+		/// <summary>
+		/// The display name matches the sibling script, so the two are told apart only by class
+		/// name.
+		/// </summary>
+		public override string LongName
+        {
+			get{return "Event";}
+		}
+	
+		public override string Description
+		{	
+			get{return "";}
+		}
+		
+	}
+
+}

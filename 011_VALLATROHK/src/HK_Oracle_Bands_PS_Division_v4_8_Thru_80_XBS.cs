@@ -1,0 +1,103 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+    /// <summary>
+    /// This is the same ten-lookback score as the variant that signals below 50. This one signals
+    /// when the score drops below its own 3-bar average.
+    /// </summary>
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Oracle_Bands_PS_Division_v4_8_Thru_80_XBS : FormulaBase {
+
+        public HK_Oracle_Bands_PS_Division_v4_8_Thru_80_XBS() {
+        }
+
+        public override FormulaPackage Run(IDataProvider DP) {
+
+            DataProvider = DP;
+
+            // Dividing by the close makes the slope a fraction of price, so values stay comparable
+            // across price levels. The lookbacks run from 8 to 80 bars; the suffixes 5 to 50 are
+            // only names.
+            var Var5 = SLOPELR(C,8) / C; Var5.Name= "Var5";
+            // Both comparisons are strict, so a bar equal to its average counts as neither A nor
+            // B.
+            var A5 = Var5 > MA(Var5,3); A5.Name= "A5";
+            var B5 = Var5 < MA(Var5,3); B5.Name= "B5";
+            // Long means the last rise above the average is more recent than the last drop below
+            // it. When the two counts are equal, both Long and Short are false.
+            var Long5 = BARSSINCE(A5) < BARSSINCE(B5); Long5.Name= "Long5"; Long5.SetAttrs("ColorGreen");
+            var Short5 = BARSSINCE(A5) > BARSSINCE(B5); Short5.Name= "Short5"; Short5.SetAttrs("ColorRed");
+
+            var Var10 = SLOPELR(C,16) / C; Var10.Name= "Var10";
+            var A10 = Var10 > MA(Var10,3); A10.Name= "A10";
+            var B10 = Var10 < MA(Var10,3); B10.Name= "B10";
+            var Long10 = BARSSINCE(A10) < BARSSINCE(B10); Long10.Name= "Long10"; Long10.SetAttrs("ColorGreen");
+            var Short10 = BARSSINCE(A10) > BARSSINCE(B10); Short10.Name= "Short10"; Short10.SetAttrs("ColorRed");
+
+            var Var15 = SLOPELR(C,24) / C; Var15.Name= "Var15";
+            var A15 = Var15 > MA(Var15,3); A15.Name= "A15";
+            var B15 = Var15 < MA(Var15,3); B15.Name= "B15";
+            var Long15 = BARSSINCE(A15) < BARSSINCE(B15); Long15.Name= "Long15"; Long15.SetAttrs("ColorGreen");
+            var Short15 = BARSSINCE(A15) > BARSSINCE(B15); Short15.Name= "Short15"; Short15.SetAttrs("ColorRed");
+
+            var Var20 = SLOPELR(C,32) / C; Var20.Name= "Var20";
+            var A20 = Var20 > MA(Var20,3); A20.Name= "A20";
+            var B20 = Var20 < MA(Var20,3); B20.Name= "B20";
+            var Long20 = BARSSINCE(A20) < BARSSINCE(B20); Long20.Name= "Long20"; Long20.SetAttrs("ColorGreen");
+            var Short20 = BARSSINCE(A20) > BARSSINCE(B20); Short20.Name= "Short20"; Short20.SetAttrs("ColorRed");
+
+            var Var25 = SLOPELR(C,40) / C; Var25.Name= "Var25";
+            var A25 = Var25 > MA(Var25,3); A25.Name= "A25";
+            var B25 = Var25 < MA(Var25,3); B25.Name= "B25";
+            var Long25 = BARSSINCE(A25) < BARSSINCE(B25); Long25.Name= "Long25"; Long25.SetAttrs("ColorGreen");
+            var Short25 = BARSSINCE(A25) > BARSSINCE(B25); Short25.Name= "Short25"; Short25.SetAttrs("ColorRed");
+
+            var Var30 = SLOPELR(C,48) / C; Var30.Name= "Var30";
+            var A30 = Var30 > MA(Var30,3); A30.Name= "A30";
+            var B30 = Var30 < MA(Var30,3); B30.Name= "B30";
+            var Long30 = BARSSINCE(A30) < BARSSINCE(B30); Long30.Name= "Long30"; Long30.SetAttrs("ColorGreen");
+            var Short30 = BARSSINCE(A30) > BARSSINCE(B30); Short30.Name= "Short30"; Short30.SetAttrs("ColorRed");
+
+            var Var35 = SLOPELR(C,56) / C; Var35.Name= "Var35";
+            var A35 = Var35 > MA(Var35,3); A35.Name= "A35";
+            var B35 = Var35 < MA(Var35,3); B35.Name= "B35";
+            var Long35 = BARSSINCE(A35) < BARSSINCE(B35); Long35.Name= "Long35"; Long35.SetAttrs("ColorGreen");
+            var Short35 = BARSSINCE(A35) > BARSSINCE(B35); Short35.Name= "Short35"; Short35.SetAttrs("ColorRed");
+
+            var Var40 = SLOPELR(C,64) / C; Var40.Name= "Var40";
+            var A40 = Var40 > MA(Var40,3); A40.Name= "A40";
+            var B40 = Var40 < MA(Var40,3); B40.Name= "B40";
+            var Long40 = BARSSINCE(A40) < BARSSINCE(B40); Long40.Name= "Long40"; Long40.SetAttrs("ColorGreen");
+            var Short40 = BARSSINCE(A40) > BARSSINCE(B40); Short40.Name= "Short40"; Short40.SetAttrs("ColorRed");
+
+            var Var45 = SLOPELR(C,72) / C; Var45.Name= "Var45";
+            var A45 = Var45 > MA(Var45,3); A45.Name= "A45";
+            var B45 = Var45 < MA(Var45,3); B45.Name= "B45";
+            var Long45 = BARSSINCE(A45) < BARSSINCE(B45); Long45.Name= "Long45"; Long45.SetAttrs("ColorGreen");
+            var Short45 = BARSSINCE(A45) > BARSSINCE(B45); Short45.Name= "Short45"; Short45.SetAttrs("ColorRed");
+
+            var Var50 = SLOPELR(C,80) / C; Var50.Name= "Var50";
+            var A50 = Var50 > MA(Var50,3); A50.Name= "A50";
+            var B50 = Var50 < MA(Var50,3); B50.Name= "B50";
+            var Long50 = BARSSINCE(A50) < BARSSINCE(B50); Long50.Name= "Long50"; Long50.SetAttrs("ColorGreen");
+            var Short50 = BARSSINCE(A50) > BARSSINCE(B50); Short50.Name= "Short50"; Short50.SetAttrs("ColorRed");
+
+            // Total counts the long lookbacks times 10, giving a range of 0 to 100. For example, 7
+            // long lookbacks give 70.
+            var Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50) * 10; Total.Name= "Total"; Total.SetAttrs("Width2,ColorBlack");
+            // This is the 3-bar average that Event compares against. Changing its length changes
+            // how quickly a drop gets flagged.
+            var TotalA = MA(Total,3); TotalA.Name= "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+            // Fires only on the bar where Total moves from at or above TotalA to below it, not on
+            // every bar it stays below.
+            var Event = CROSSBELOW(Total,TotalA); Event.Name= "Event"; Event.SetAttrs("ColorRed");
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+        }
+
+        public override string LongName => "Event";
+
+        public override string Description => "";
+    }
+}

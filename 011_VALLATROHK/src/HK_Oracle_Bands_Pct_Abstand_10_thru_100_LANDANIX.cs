@@ -1,0 +1,109 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK {
+    /// <summary>
+    /// Same score as the 50-line variants. Here the signal fires when the score crosses above its
+    /// own 3-bar average.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Pct_Abstand_10_thru_100_LANDANIX : FormulaBase {
+        public HK_Oracle_Bands_Pct_Abstand_10_thru_100_LANDANIX() {
+        }
+
+        public override FormulaPackage Run(IDataProvider DP) {
+            base.DataProvider = DP;
+            FormulaData width = 11;
+            width.Name = "width";
+            FormulaData lowest = 0;
+            lowest.Name = "lowest";
+            FormulaData highest = 110;
+            highest.Name = "highest";
+            // BandWidth = (110 - 0) / 11 = 10.
+            FormulaData BandWidth = (highest - lowest) / width;
+            BandWidth.Name = "BandWidth";
+            // The bands step down by 10 from 100 (band1) to 0 (band11), one per score level.
+            FormulaData band1 = highest - BandWidth;
+            band1.Name = "band1";
+            band1.SetAttrs("Width2,ColorBlack");
+            FormulaData band2 = band1 - BandWidth;
+            band2.Name = "band2";
+            band2.SetAttrs("Width2,ColorBlack");
+            FormulaData band3 = band2 - BandWidth;
+            band3.Name = "band3";
+            band3.SetAttrs("Width2,ColorBlack");
+            FormulaData band4 = band3 - BandWidth;
+            band4.Name = "band4";
+            band4.SetAttrs("Width2,ColorBlack");
+            FormulaData band5 = band4 - BandWidth;
+            band5.Name = "band5";
+            band5.SetAttrs("Width2,ColorBlack");
+            FormulaData band6 = band5 - BandWidth;
+            band6.Name = "band6";
+            band6.SetAttrs("Width2,ColorBlack");
+            FormulaData band7 = band6 - BandWidth;
+            band7.Name = "band7";
+            band7.SetAttrs("Width2,ColorBlack");
+            FormulaData band8 = band7 - BandWidth;
+            band8.Name = "band8";
+            band8.SetAttrs("Width2,ColorBlack");
+            FormulaData band9 = band8 - BandWidth;
+            band9.Name = "band9";
+            band9.SetAttrs("Width2,ColorBlack");
+            FormulaData band10 = band9 - BandWidth;
+            band10.Name = "band10";
+            band10.SetAttrs("Width2,ColorBlack");
+            FormulaData band11 = band10 - BandWidth;
+            band11.Name = "band11";
+            band11.SetAttrs("Width2,ColorBlack");
+            // A check is 1 when the 3-bar EMA of the close's percent distance from its EMA is zero
+            // or above. A tie counts as 1.
+            FormulaData A5 = IF(EMA((C - EMA(C, 10)) * 100 / C, 3) >= 0, 1, 0);
+            A5.Name = "A5";
+            FormulaData A10 = IF(EMA((C - EMA(C, 20)) * 100 / C, 3) >= 0, 1, 0);
+            A10.Name = "A10";
+            FormulaData A15 = IF(EMA((C - EMA(C, 30)) * 100 / C, 3) >= 0, 1, 0);
+            A15.Name = "A15";
+            FormulaData A20 = IF(EMA((C - EMA(C, 40)) * 100 / C, 3) >= 0, 1, 0);
+            A20.Name = "A20";
+            FormulaData A25 = IF(EMA((C - EMA(C, 50)) * 100 / C, 3) >= 0, 1, 0);
+            A25.Name = "A25";
+            FormulaData A30 = IF(EMA((C - EMA(C, 60)) * 100 / C, 3) >= 0, 1, 0);
+            A30.Name = "A30";
+            FormulaData A35 = IF(EMA((C - EMA(C, 70)) * 100 / C, 3) >= 0, 1, 0);
+            A35.Name = "A35";
+            FormulaData A40 = IF(EMA((C - EMA(C, 80)) * 100 / C, 3) >= 0, 1, 0);
+            A40.Name = "A40";
+            FormulaData A45 = IF(EMA((C - EMA(C, 90)) * 100 / C, 3) >= 0, 1, 0);
+            A45.Name = "A45";
+            FormulaData A50 = IF(EMA((C - EMA(C, 100)) * 100 / C, 3) >= 0, 1, 0);
+            A50.Name = "A50";
+            // The score is the count of passing checks times 10, so it is always a multiple of 10
+            // from 0 to 100.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            // This 3-bar average is the line the score must cross, so changing its length changes
+            // when signals fire.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            // The signal compares two series, so it can fire at any score level, not only near 50.
+            FormulaData Event = CROSSABOVE(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs("Width2,ColorGreen");
+
+            // Only Event is returned, so any other series has to be added here to be output.
+            return new FormulaPackage(new[] { Event }, "");
+        }
+
+        public override string LongName {
+            get{ return "Event"; }
+        }
+
+        public override string Description {
+            get{ return ""; }
+        }
+    }
+}

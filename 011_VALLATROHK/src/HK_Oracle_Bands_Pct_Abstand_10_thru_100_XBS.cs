@@ -1,0 +1,115 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+  /// <summary>
+  /// Scores ten close-versus-EMA distances, each 1 when its 3-bar EMA is zero or above, so Total
+  /// steps by 10 from 0 to 100.
+  /// </summary>
+  [UserCategory("HK")]
+  public class HK_Oracle_Bands_Pct_Abstand_10_thru_100_XBS : FormulaBase
+  {
+    public HK_Oracle_Bands_Pct_Abstand_10_thru_100_XBS() { }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+      // Set before any series is built, since C and the EMA calls read bars through this provider.
+      this.DataProvider = DP;
+      FormulaData width = (FormulaData) 11.0;
+      width.Name = "width";
+      FormulaData lowest = (FormulaData) 0.0;
+      lowest.Name = "lowest";
+      FormulaData highest = (FormulaData) 110.0;
+      highest.Name = "highest";
+      // BandWidth is (110 - 0) / 11 = 10, so band1 to band11 fall from 100 down to 0 in steps of
+      // 10.
+      FormulaData b1 = (highest - lowest) / width;
+      b1.Name = "BandWidth";
+      // These bands are never returned in the package, so their names and attributes have no
+      // effect on the Event output.
+      FormulaData fd1 = highest - b1;
+      fd1.Name = "band1";
+      fd1.SetAttrs("Width2,ColorBlack");
+      FormulaData fd2 = fd1 - b1;
+      fd2.Name = "band2";
+      fd2.SetAttrs("Width2,ColorBlack");
+      FormulaData fd3 = fd2 - b1;
+      fd3.Name = "band3";
+      fd3.SetAttrs("Width2,ColorBlack");
+      FormulaData fd4 = fd3 - b1;
+      fd4.Name = "band4";
+      fd4.SetAttrs("Width2,ColorBlack");
+      FormulaData fd5 = fd4 - b1;
+      fd5.Name = "band5";
+      fd5.SetAttrs("Width2,ColorBlack");
+      FormulaData fd6 = fd5 - b1;
+      fd6.Name = "band6";
+      fd6.SetAttrs("Width2,ColorBlack");
+      FormulaData fd7 = fd6 - b1;
+      fd7.Name = "band7";
+      fd7.SetAttrs("Width2,ColorBlack");
+      FormulaData fd8 = fd7 - b1;
+      fd8.Name = "band8";
+      fd8.SetAttrs("Width2,ColorBlack");
+      FormulaData fd9 = fd8 - b1;
+      fd9.Name = "band9";
+      fd9.SetAttrs("Width2,ColorBlack");
+      FormulaData fd10 = fd9 - b1;
+      fd10.Name = "band10";
+      fd10.SetAttrs("Width2,ColorBlack");
+      FormulaData fd11 = fd10 - b1;
+      fd11.Name = "band11";
+      fd11.SetAttrs("Width2,ColorBlack");
+      // Distance is (C - EMA) * 100 / C, a percentage of the close; smoothing it over 3 bars means
+      // a one-bar dip under the average may not flip the flag.
+      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 10.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      // The names A5 to A50 do not match the EMA periods, which run from 10 to 100.
+      fs1.Name = "A5";
+      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 20.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs2.Name = "A10";
+      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 30.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs3.Name = "A15";
+      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 40.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs4.Name = "A20";
+      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 50.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs5.Name = "A25";
+      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 60.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs6.Name = "A30";
+      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 70.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs7.Name = "A35";
+      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 80.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs8.Name = "A40";
+      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 90.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs9.Name = "A45";
+      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 100.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs10.Name = "A50";
+      // With six flags at 1 and four at 0, Total is 6 * 10 = 60.
+      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
+      fd12.Name = "Total";
+      fd12.SetAttrs("Width2,ColorBlack");
+      // Simple 3-bar average of Total; with Total at 60, 60, 30 it is 50.
+      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
+      fd13.Name = "TotalA";
+      fd13.SetAttrs("Width2,ColorRed");
+      // Fires when Total moves below TotalA; the 3, 3, 0 flags example falls from 60 toward 50 as
+      // the new 30 enters.
+      FormulaData fd14 = FormulaBase.CROSSBELOW(fd12, fd13);
+      fd14.Name = "Event";
+      fd14.SetAttrs("Width2,ColorRed");
+      // Only Event is returned, so Total, TotalA and the bands are not plotted by this script.
+      return new FormulaPackage(new FormulaData[1]
+      {
+        fd14
+      }, "");
+    }
+
+    /// <summary>
+    /// All three scripts report the same LongName, so a list shows them only by class name.
+    /// </summary>
+    public override string LongName => "Event";
+
+    public override string Description => "";
+  }
+}

@@ -1,0 +1,110 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+  /// <summary>
+  /// Same 11-to-110 EMA score as the XA50 script, but signals when Total rises above its own 3-bar
+  /// average.
+  /// </summary>
+  [UserCategory("HK")]
+  public class HK_Oracle_Bands_Pct_Abstand_11_thru_110_LANDANIX : FormulaBase
+  {
+    public HK_Oracle_Bands_Pct_Abstand_11_thru_110_LANDANIX() { }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+      // Set before building any series, since C and every EMA read bars from this provider.
+      this.DataProvider = DP;
+      FormulaData width = (FormulaData) 11.0;
+      width.Name = "width";
+      FormulaData lowest = (FormulaData) 0.0;
+      lowest.Name = "lowest";
+      FormulaData highest = (FormulaData) 110.0;
+      highest.Name = "highest";
+      // BandWidth is (110 - 0) / 11 = 10, giving bands at 100, 90, and so on down to 0.
+      FormulaData b1 = (highest - lowest) / width;
+      b1.Name = "BandWidth";
+      // The band series never enter the returned package, so editing them does not change Event.
+      FormulaData fd1 = highest - b1;
+      fd1.Name = "band1";
+      fd1.SetAttrs("Width2,ColorBlack");
+      FormulaData fd2 = fd1 - b1;
+      fd2.Name = "band2";
+      fd2.SetAttrs("Width2,ColorBlack");
+      FormulaData fd3 = fd2 - b1;
+      fd3.Name = "band3";
+      fd3.SetAttrs("Width2,ColorBlack");
+      FormulaData fd4 = fd3 - b1;
+      fd4.Name = "band4";
+      fd4.SetAttrs("Width2,ColorBlack");
+      FormulaData fd5 = fd4 - b1;
+      fd5.Name = "band5";
+      fd5.SetAttrs("Width2,ColorBlack");
+      FormulaData fd6 = fd5 - b1;
+      fd6.Name = "band6";
+      fd6.SetAttrs("Width2,ColorBlack");
+      FormulaData fd7 = fd6 - b1;
+      fd7.Name = "band7";
+      fd7.SetAttrs("Width2,ColorBlack");
+      FormulaData fd8 = fd7 - b1;
+      fd8.Name = "band8";
+      fd8.SetAttrs("Width2,ColorBlack");
+      FormulaData fd9 = fd8 - b1;
+      fd9.Name = "band9";
+      fd9.SetAttrs("Width2,ColorBlack");
+      FormulaData fd10 = fd9 - b1;
+      fd10.Name = "band10";
+      fd10.SetAttrs("Width2,ColorBlack");
+      FormulaData fd11 = fd10 - b1;
+      fd11.Name = "band11";
+      fd11.SetAttrs("Width2,ColorBlack");
+      // Each flag is 1 when the smoothed percent distance from its EMA is zero or above, else 0.
+      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      // The names A5 to A50 differ from the periods 11 to 110; the EMA argument is what sets the
+      // period.
+      fs1.Name = "A5";
+      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs2.Name = "A10";
+      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs3.Name = "A15";
+      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs4.Name = "A20";
+      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs5.Name = "A25";
+      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs6.Name = "A30";
+      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs7.Name = "A35";
+      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs8.Name = "A40";
+      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs9.Name = "A45";
+      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs10.Name = "A50";
+      // Total is the count of positive flags times 10; four flags give 40.
+      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
+      fd12.Name = "Total";
+      fd12.SetAttrs("Width2,ColorBlack");
+      // With Total at 30, 30, 60 the 3-bar average is 40, so Total rises above TotalA.
+      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
+      fd13.Name = "TotalA";
+      fd13.SetAttrs("Width2,ColorRed");
+      // Fires on the bar Total moves from at or below TotalA to above it; a flat Total equals its
+      // average and never fires.
+      FormulaData fd14 = FormulaBase.CROSSABOVE(fd12, fd13);
+      fd14.Name = "Event";
+      fd14.SetAttrs("Width2,ColorGreen");
+      // Only Event is returned, so the other series are not output by this script.
+      return new FormulaPackage(new FormulaData[1]
+      {
+        fd14
+      }, "");
+    }
+
+    public override string LongName => "Event";
+
+    public override string Description => "";
+  }
+}

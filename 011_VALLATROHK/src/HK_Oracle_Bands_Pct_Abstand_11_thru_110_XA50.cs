@@ -1,0 +1,114 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+  /// <summary>
+  /// Same score as the 10-to-100 script but with EMA periods stepped by 11, from 11 up to 110.
+  /// </summary>
+  [UserCategory("HK")]
+  public class HK_Oracle_Bands_Pct_Abstand_11_thru_110_XA50 : FormulaBase
+  {
+    public HK_Oracle_Bands_Pct_Abstand_11_thru_110_XA50() { }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+      // Assigned first because every series below reads close prices through this provider.
+      this.DataProvider = DP;
+      FormulaData width = (FormulaData) 11.0;
+      width.Name = "width";
+      FormulaData lowest = (FormulaData) 0.0;
+      lowest.Name = "lowest";
+      FormulaData highest = (FormulaData) 110.0;
+      highest.Name = "highest";
+      // BandWidth is (110 - 0) / 11 = 10; band1 to band11 run 100, 90, down to 0.
+      FormulaData b1 = (highest - lowest) / width;
+      b1.Name = "BandWidth";
+      // The bands are built but never returned in the package, so they do not reach the chart.
+      FormulaData fd1 = highest - b1;
+      fd1.Name = "band1";
+      fd1.SetAttrs("Width2,ColorBlack");
+      FormulaData fd2 = fd1 - b1;
+      fd2.Name = "band2";
+      fd2.SetAttrs("Width2,ColorBlack");
+      FormulaData fd3 = fd2 - b1;
+      fd3.Name = "band3";
+      fd3.SetAttrs("Width2,ColorBlack");
+      FormulaData fd4 = fd3 - b1;
+      fd4.Name = "band4";
+      fd4.SetAttrs("Width2,ColorBlack");
+      FormulaData fd5 = fd4 - b1;
+      fd5.Name = "band5";
+      fd5.SetAttrs("Width2,ColorBlack");
+      FormulaData fd6 = fd5 - b1;
+      fd6.Name = "band6";
+      fd6.SetAttrs("Width2,ColorBlack");
+      FormulaData fd7 = fd6 - b1;
+      fd7.Name = "band7";
+      fd7.SetAttrs("Width2,ColorBlack");
+      FormulaData fd8 = fd7 - b1;
+      fd8.Name = "band8";
+      fd8.SetAttrs("Width2,ColorBlack");
+      FormulaData fd9 = fd8 - b1;
+      fd9.Name = "band9";
+      fd9.SetAttrs("Width2,ColorBlack");
+      FormulaData fd10 = fd9 - b1;
+      fd10.Name = "band10";
+      fd10.SetAttrs("Width2,ColorBlack");
+      FormulaData fd11 = fd10 - b1;
+      fd11.Name = "band11";
+      fd11.SetAttrs("Width2,ColorBlack");
+      // Flag is 1 when the 3-bar EMA of (C - EMA 11) * 100 / C is zero or above; an exact zero
+      // counts as positive.
+      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      // The names A5 to A50 do not follow the periods 11 to 110; only the EMA argument sets the
+      // period.
+      fs1.Name = "A5";
+      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs2.Name = "A10";
+      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs3.Name = "A15";
+      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs4.Name = "A20";
+      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs5.Name = "A25";
+      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs6.Name = "A30";
+      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs7.Name = "A35";
+      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs8.Name = "A40";
+      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs9.Name = "A45";
+      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      fs10.Name = "A50";
+      // Ten flags times 10 keep Total in steps of 10 between 0 and 100; seven positive flags give
+      // 70.
+      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
+      fd12.Name = "Total";
+      fd12.SetAttrs("Width2,ColorBlack");
+      // TotalA is built but the event here does not use it.
+      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
+      fd13.Name = "TotalA";
+      fd13.SetAttrs("Width2,ColorRed");
+      // Fires only on the bar Total rises above the fixed 50, such as 50 to 60 or 40 to 70;
+      // staying at 50 does not trigger it.
+      FormulaData fd14 = FormulaBase.CROSSABOVE(fd12, (FormulaData) 50.0);
+      fd14.Name = "Event";
+      fd14.SetAttrs("Width2,ColorGreen");
+      // Only Event is returned, so Total and the bands are not drawn by this script.
+      return new FormulaPackage(new FormulaData[1]
+      {
+        fd14
+      }, "");
+    }
+
+    /// <summary>
+    /// LongName matches the other scripts, so they are told apart only by class name.
+    /// </summary>
+    public override string LongName => "Event";
+
+    public override string Description => "";
+  }
+}

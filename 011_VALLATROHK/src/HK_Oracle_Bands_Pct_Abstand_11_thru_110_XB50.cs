@@ -1,0 +1,121 @@
+namespace VALLATRO.HK
+{
+	using global::System;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using global::System.Globalization;
+	using global::System.Linq;
+	using global::System.Xml.Serialization;
+	using global::JalveVel.Edge;
+	using global::JalveVel.Edge.Scripting;
+	using global::JalveVel.Edge.Scripting.DataProvider;
+
+	/// <summary>
+	/// Breadth indicator: ten flags, one per EMA length 11 to 110 in steps of 11, each set when
+	/// close sits at or above that EMA after 3-bar smoothing.
+	/// </summary>
+	[UserCategoryAttribute("HK")]
+	public class HK_Oracle_Bands_Pct_Abstand_11_thru_110_XB50 : FormulaBase
+	{
+		public HK_Oracle_Bands_Pct_Abstand_11_thru_110_XB50() {}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			
+				FormulaData width = 11;
+				width.Name = "width";
+				FormulaData lowest = 0;
+				lowest.Name = "lowest";
+				FormulaData highest = 110;
+				highest.Name = "highest";
+				// (110 - 0) / 11 = 10, so band1..band11 step down 100, 90, ... 0, matching the
+				// possible Total values.
+				FormulaData BandWidth = (highest - lowest) / width;
+				BandWidth.Name = "BandWidth";
+				FormulaData band1 = highest - BandWidth;
+				band1.Name = "band1";
+				band1.SetAttrs("Width2,ColorBlack");
+				FormulaData band2 = band1 - BandWidth;
+				band2.Name = "band2";
+				band2.SetAttrs("Width2,ColorBlack");
+				FormulaData band3 = band2 - BandWidth;
+				band3.Name = "band3";
+				band3.SetAttrs("Width2,ColorBlack");
+				FormulaData band4 = band3 - BandWidth;
+				band4.Name = "band4";
+				band4.SetAttrs("Width2,ColorBlack");
+				FormulaData band5 = band4 - BandWidth;
+				band5.Name = "band5";
+				band5.SetAttrs("Width2,ColorBlack");
+				FormulaData band6 = band5 - BandWidth;
+				band6.Name = "band6";
+				band6.SetAttrs("Width2,ColorBlack");
+				FormulaData band7 = band6 - BandWidth;
+				band7.Name = "band7";
+				band7.SetAttrs("Width2,ColorBlack");
+				FormulaData band8 = band7 - BandWidth;
+				band8.Name = "band8";
+				band8.SetAttrs("Width2,ColorBlack");
+				FormulaData band9 = band8 - BandWidth;
+				band9.Name = "band9";
+				band9.SetAttrs("Width2,ColorBlack");
+				FormulaData band10 = band9 - BandWidth;
+				band10.Name = "band10";
+				band10.SetAttrs("Width2,ColorBlack");
+				FormulaData band11 = band10 - BandWidth;
+				band11.Name = "band11";
+				band11.SetAttrs("Width2,ColorBlack");
+				// Close-minus-EMA is taken as a percent of close and smoothed over 3 bars; only
+				// its sign matters, and zero counts as positive.
+				FormulaData A5 = IF(EMA((C - EMA(C, 11)) * 100 / C, 3) >= 0, 1, 0);
+				A5.Name = "A5";
+				FormulaData A10 = IF(EMA((C - EMA(C, 22)) * 100 / C, 3) >= 0, 1, 0);
+				A10.Name = "A10";
+				FormulaData A15 = IF(EMA((C - EMA(C, 33)) * 100 / C, 3) >= 0, 1, 0);
+				A15.Name = "A15";
+				FormulaData A20 = IF(EMA((C - EMA(C, 44)) * 100 / C, 3) >= 0, 1, 0);
+				A20.Name = "A20";
+				FormulaData A25 = IF(EMA((C - EMA(C, 55)) * 100 / C, 3) >= 0, 1, 0);
+				A25.Name = "A25";
+				FormulaData A30 = IF(EMA((C - EMA(C, 66)) * 100 / C, 3) >= 0, 1, 0);
+				A30.Name = "A30";
+				FormulaData A35 = IF(EMA((C - EMA(C, 77)) * 100 / C, 3) >= 0, 1, 0);
+				A35.Name = "A35";
+				FormulaData A40 = IF(EMA((C - EMA(C, 88)) * 100 / C, 3) >= 0, 1, 0);
+				A40.Name = "A40";
+				FormulaData A45 = IF(EMA((C - EMA(C, 99)) * 100 / C, 3) >= 0, 1, 0);
+				A45.Name = "A45";
+				FormulaData A50 = IF(EMA((C - EMA(C, 110)) * 100 / C, 3) >= 0, 1, 0);
+				A50.Name = "A50";
+				// Each flag is 0 or 1, so Total is a multiple of 10 from 0 to 100; e.g. six flags
+				// set gives 60.
+				FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+				Total.Name = "Total";
+				Total.SetAttrs("Width2,ColorBlack");
+				// TotalA is computed and styled but only Event is returned, so changing it alters
+				// nothing here.
+				FormulaData TotalA = MA(Total, 3);
+				TotalA.Name = "TotalA";
+				TotalA.SetAttrs("Width2,ColorRed");
+				// Fires on the bar Total drops under 50, e.g. 50 to 40; a bar already below 50
+				// does not fire again.
+				FormulaData Event = CROSSBELOW(Total, 50);
+				Event.Name = "Event";
+				Event.SetAttrs("Width2,ColorRed");
+			
+			// Only Event leaves the script; the bands, flags and Total exist just to build it.
+			return new FormulaPackage(new FormulaData[] {Event},"");
+		}
+
+		public override string LongName
+		{
+			get { return "Event"; }
+		}
+
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using FML.Functions.BuiltIn;
+using JalveVel.Edge.Data;
+using JalveVel.Edge.Data.PriceData;
+using JalveVel.Edge.Data.PriceData.Factory;
+using JalveVel.Edge.DataService.Price;
+using JalveVel.Edge.DataService.XFunction;
+using JalveVel.MoneyFlow;
+using JalveVel.Edge.Publics.Calculations.Oscillators;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Serialization;
+using JalveVel.Edge.UI.StockUserControls;
+using JalveVel.Edge.Utility.Splash;
+using JalveVel.Edge.Window;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{ 
+/// <summary>
+/// Scan formula: flags the bar where the trend score falls below its own 3-bar simple average.
+/// </summary>
+[UserCategory("HK")]
+public class HK_Oracle_Bands_Pct_Abstand_9_thru_90_XBS : FormulaBase {
+ public HK_Oracle_Bands_Pct_Abstand_9_thru_90_XBS() { }
+
+public override FormulaPackage Run(IDataProvider DP) { DataProvider = DP;
+FormulaData width=((FormulaData)11);width.Name = "width";
+FormulaData lowest=((FormulaData)0);lowest.Name = "lowest";
+FormulaData highest=((FormulaData)110);highest.Name = "highest";
+// The bands step down 100, 90, …, 0 and only draw levels. They do not feed Event.
+FormulaData BandWidth=(highest-lowest)/width;BandWidth.Name = "BandWidth";
+FormulaData band1=highest-BandWidth;band1.Name = "band1";band1.SetAttrs("Width2,ColorBlack");
+FormulaData band2=band1-BandWidth;band2.Name = "band2";band2.SetAttrs("Width2,ColorBlack");
+FormulaData band3=band2-BandWidth;band3.Name = "band3";band3.SetAttrs("Width2,ColorBlack");
+FormulaData band4=band3-BandWidth;band4.Name = "band4";band4.SetAttrs("Width2,ColorBlack");
+FormulaData band5=band4-BandWidth;band5.Name = "band5";band5.SetAttrs("Width2,ColorBlack");
+FormulaData band6=band5-BandWidth;band6.Name = "band6";band6.SetAttrs("Width2,ColorBlack");
+FormulaData band7=band6-BandWidth;band7.Name = "band7";band7.SetAttrs("Width2,ColorBlack");
+FormulaData band8=band7-BandWidth;band8.Name = "band8";band8.SetAttrs("Width2,ColorBlack");
+FormulaData band9=band8-BandWidth;band9.Name = "band9";band9.SetAttrs("Width2,ColorBlack");
+FormulaData band10=band9-BandWidth;band10.Name = "band10";band10.SetAttrs("Width2,ColorBlack");
+FormulaData band11=band10-BandWidth;band11.Name = "band11";band11.SetAttrs("Width2,ColorBlack");
+// Periods rise 9, 18, …, 90. A flat close gives a zero distance, which still counts as 1 because
+// of >=.
+FormulaData A5=IF(EMA((C-EMA(C,9))*100/C,3)>=0,1,0);A5.Name = "A5";
+FormulaData A10=IF(EMA((C-EMA(C,18))*100/C,3)>=0,1,0);A10.Name = "A10";
+FormulaData A15=IF(EMA((C-EMA(C,27))*100/C,3)>=0,1,0);A15.Name = "A15";
+FormulaData A20=IF(EMA((C-EMA(C,36))*100/C,3)>=0,1,0);A20.Name = "A20";
+FormulaData A25=IF(EMA((C-EMA(C,45))*100/C,3)>=0,1,0);A25.Name = "A25";
+FormulaData A30=IF(EMA((C-EMA(C,54))*100/C,3)>=0,1,0);A30.Name = "A30";
+FormulaData A35=IF(EMA((C-EMA(C,63))*100/C,3)>=0,1,0);A35.Name = "A35";
+FormulaData A40=IF(EMA((C-EMA(C,72))*100/C,3)>=0,1,0);A40.Name = "A40";
+FormulaData A45=IF(EMA((C-EMA(C,81))*100/C,3)>=0,1,0);A45.Name = "A45";
+FormulaData A50=IF(EMA((C-EMA(C,90))*100/C,3)>=0,1,0);A50.Name = "A50";
+// Score = 10 × the number of readings at or above zero, range 0–100.
+FormulaData Total=(A5+A10+A15+A20+A25+A30+A35+A40+A45+A50)*10;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
+FormulaData TotalA=MA(Total,3);TotalA.Name = "TotalA";TotalA.SetAttrs("Width2,ColorRed");
+// Crossing is against TotalA, not a fixed level. For example, scores 80, 80, 60 give an average of
+// about 73.3, so 60 lies below it. Because the average includes the current bar, a drop always
+// pulls Total under TotalA, so any score decrease after a flat or rising stretch can fire.
+FormulaData Event=CROSSBELOW(Total,TotalA);Event.Name = "Event";Event.SetAttrs("Width2,ColorRed");return new FormulaPackage(new FormulaData[]{Event}, "");  }
+
+
+public override string LongName { get { return "Event"; } }
+ public override string Description { get { return ""; } } 
+}
+}

@@ -1,0 +1,68 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Same ten lookbacks, 4 to 40, but fires when the score drops below the fixed midline of 50.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_Pct_B_4_Thru_40_XB50 : FormulaBase
+	{
+		public HK_Oracle_Bands_Pct_B_4_Thru_40_XB50()
+		{
+
+		}
+
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			FormulaPackage returnPackage;
+
+			DataProvider = DP;
+
+			FormulaData B1 = FML(DP, "HK.HK_PctB(4,2)[B]"); B1.Name = "B1";
+			FormulaData B2 = FML(DP, "HK.HK_PctB(8,2)[B]"); B2.Name = "B2";
+			FormulaData B3 = FML(DP, "HK.HK_PctB(12,2)[B]"); B3.Name = "B3";
+			FormulaData B4 = FML(DP, "HK.HK_PctB(16,2)[B]"); B4.Name = "B4";
+			FormulaData B5 = FML(DP, "HK.HK_PctB(20,2)[B]"); B5.Name = "B5";
+			FormulaData B6 = FML(DP, "HK.HK_PctB(24,2)[B]"); B6.Name = "B6";
+			FormulaData B7 = FML(DP, "HK.HK_PctB(28,2)[B]"); B7.Name = "B7";
+			FormulaData B8 = FML(DP, "HK.HK_PctB(32,2)[B]"); B8.Name = "B8";
+			FormulaData B9 = FML(DP, "HK.HK_PctB(36,2)[B]"); B9.Name = "B9";
+			FormulaData B10 = FML(DP, "HK.HK_PctB(40,2)[B]"); B10.Name = "B10";
+
+			// The >= test treats a close on the middle band as upper half, so it adds to the
+			// score.
+			FormulaData A5 = IF(B1 >= .5, 1, 0); A5.Name = "A5";
+			FormulaData A10 = IF(B2 >= .5, 1, 0); A10.Name = "A10";
+			FormulaData A15 = IF(B3 >= .5, 1, 0); A15.Name = "A15";
+			FormulaData A20 = IF(B4 >= .5, 1, 0); A20.Name = "A20";
+			FormulaData A25 = IF(B5 >= .5, 1, 0); A25.Name = "A25";
+			FormulaData A30 = IF(B6 >= .5, 1, 0); A30.Name = "A30";
+			FormulaData A35 = IF(B7 >= .5, 1, 0); A35.Name = "A35";
+			FormulaData A40 = IF(B8 >= .5, 1, 0); A40.Name = "A40";
+			FormulaData A45 = IF(B9 >= .5, 1, 0); A45.Name = "A45";
+			FormulaData A50 = IF(B10 >= .5, 1, 0); A50.Name = "A50";
+
+			// Score runs 0 to 100 in steps of 10, so a drop from 50 to 40 means one lookback left
+			// the upper half.
+			FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			// TotalA is computed but plays no part in the event here.
+			FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			// Compares against the constant 50, not TotalA, so the 3-bar average has no effect on
+			// when this fires.
+			FormulaData Event = CROSSBELOW(Total, 50); Event.Name = "Event";
+			Event.SetAttrs("Width2,ColorRed");
+
+			returnPackage = new FormulaPackage(new[] { Event }, "");
+
+			return returnPackage;
+		}
+
+		public override string LongName => "Event";
+		public override string Description => "";
+	}
+}

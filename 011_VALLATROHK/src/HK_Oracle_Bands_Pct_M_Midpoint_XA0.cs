@@ -1,0 +1,66 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// This is a single-lookback version. The series length N comes from the parameter.
+	/// </summary>
+	[UserCategory( "HK" )]
+	public class HK_Oracle_Bands_Pct_M_Midpoint_XA0 : FormulaBase
+
+	{
+		public double N;
+
+		public HK_Oracle_Bands_Pct_M_Midpoint_XA0() : base()
+		{
+			//--------- variables initialization code start
+
+			base.AddParam( "N", "5", "5", "100", "", FormulaParamType.Integer );
+		}
+
+		public override FormulaPackage Run( IDataProvider DP )
+		{
+			//--------- code start
+
+			DataProvider = DP;
+
+			//--------- Formula.Fetch code start
+
+                        FormulaData B = 100 * (((2 * C - HHV(H, N) - LLV(L, N)) / (HHV(H, N) - LLV(L, N))));
+                        B.Name = "B";
+                        B.SetAttrs("ColorGreen");
+			// AB is only ever 0 or 1.
+			FormulaData AB = IF((B > 0), 1, 0);
+                        AB.Name = "AB";
+
+			// AB takes only the values 0 and 1, so crossing 0.50 means a change from 0 to 1. That
+			// is the bar where the close moves above the range midpoint.
+			FormulaData Event = CROSS(AB, 0.50);	
+                        Event.Name="Event";
+
+						return new FormulaPackage( new FormulaData[] { Event }, "" );
+
+		}
+
+		public override string LongName
+		{
+			get
+			{
+				return "Event";
+			}
+		}
+
+		public override string Description
+		{
+			get
+			{ 
+				return "";
+			}
+		}
+
+
+	}
+
+}

@@ -1,0 +1,87 @@
+using System.ComponentModel;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Mirror of the above-50 signal: it flags bars where the 0 to 100 score crosses below 50.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_Qstick_4_Thru_40_XB50 : FormulaBase
+	{
+		public HK_Oracle_Bands_Qstick_4_Thru_40_XB50(): base()
+		{
+		}
+		public override string LongName { get{ return "Event";}}
+		public override string Description { get{ return "";}}
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			FormulaData width = 11;
+			width.Name = "width";
+			FormulaData lowest = 0;
+			lowest.Name = "lowest";
+			FormulaData highest = 110;
+			highest.Name = "highest";
+			// 110 / 11 = 10, so the bands sit at every multiple of 10 from 100 to 0.
+			FormulaData BandWidth = (highest - lowest)/width;
+			BandWidth.Name = "BandWidth";
+			FormulaData band1 = highest - BandWidth;
+			band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+			FormulaData band2 = band1 - BandWidth;
+			band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+			FormulaData band3 = band2 - BandWidth;
+			band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+			FormulaData band4 = band3 - BandWidth;
+			band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+			FormulaData band5 = band4 - BandWidth;
+			band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+			FormulaData band6 = band5 - BandWidth;
+			band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+			FormulaData band7 = band6 - BandWidth;
+			band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+			FormulaData band8 = band7 - BandWidth;
+			band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+			FormulaData band9 = band8 - BandWidth;
+			band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+			FormulaData band10 = band9 - BandWidth;
+			band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+			FormulaData band11 = band10 - BandWidth;
+			band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+			// Because the test is >= 0, flat periods count as bullish and push the score up rather
+			// than down. The periods are 4 to 40, not the name suffixes.
+			FormulaData A5 = IF(MA(C-O,4) >= 0, 1, 0);
+			A5.Name = "A5";
+			FormulaData A10 = IF(MA(C-O,8) >= 0, 1, 0);
+			A10.Name = "A10";
+			FormulaData A15 = IF(MA(C-O,12) >= 0, 1, 0);
+			A15.Name = "A15";
+			FormulaData A20 = IF(MA(C-O,16) >= 0, 1, 0);
+			A20.Name = "A20";
+			FormulaData A25 = IF(MA(C-O,20) >= 0, 1, 0);
+			A25.Name = "A25";
+			FormulaData A30 = IF(MA(C-O,24) >= 0, 1, 0);
+			A30.Name = "A30";
+			FormulaData A35 = IF(MA(C-O,28) >= 0, 1, 0);
+			A35.Name = "A35";
+			FormulaData A40 = IF(MA(C-O,32) >= 0, 1, 0);
+			A40.Name = "A40";
+			FormulaData A45 = IF(MA(C-O,36) >= 0, 1, 0);
+			A45.Name = "A45";
+			FormulaData A50 = IF(MA(C-O,40) >= 0, 1, 0);
+			A50.Name = "A50";
+			// Total is the count of bullish averages times 10. For example, 4 of 10 gives 40.
+			FormulaData Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50)*10;
+			Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+			FormulaData TotalA = MA(Total,3);
+			TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+			 
+			// Uses the same threshold of 50 as the above-50 signal but marks the event in red to
+			// tell the two directions apart.
+			FormulaData Event = CROSSBELOW(Total,50);
+			Event.Name = "Event"; Event.SetAttrs("Width2,ColorRed");
+			return new FormulaPackage(new FormulaData[]{Event},"");
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_RSI_12_Thru_120_XB50 : JalveVel.Edge.Scripting.FormulaBase
+    {
+        public HK_Oracle_Bands_RSI_12_Thru_120_XB50()
+            : base()
+        {
+
+        }
+        /// <summary>
+        /// Builds ten RSI series from the close, turns each into a 0/1 flag, sums them and returns
+        /// only the crossing event.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // Must be assigned before any RSI or CLOSE call, since those read price data through
+            // this provider.
+            DataProvider = DP;
+            // Periods step by 12 from 12 to 120, so the longest series needs 120 bars before it
+            // yields values.
+            FormulaData PlotRSI5            = RSI(CLOSE, 12); PlotRSI5.Name = "PlotRSI5";
+            FormulaData PlotRSI10 = RSI(CLOSE, 24); PlotRSI10.Name = "PlotRSI10";
+            FormulaData PlotRSI15 = RSI(CLOSE, 36); PlotRSI15.Name = "PlotRSI15";
+            FormulaData PlotRSI20 = RSI(CLOSE, 48); PlotRSI20.Name = "PlotRSI20";
+            FormulaData PlotRSI25 = RSI(CLOSE, 60); PlotRSI25.Name = "PlotRSI25";
+            FormulaData PlotRSI30 = RSI(CLOSE, 72); PlotRSI30.Name = "PlotRSI30";
+            FormulaData PlotRSI35 = RSI(CLOSE, 84); PlotRSI35.Name = "PlotRSI35";
+            FormulaData PlotRSI40 = RSI(CLOSE, 96); PlotRSI40.Name = "PlotRSI40";
+            FormulaData PlotRSI45 = RSI(CLOSE, 108); PlotRSI45.Name = "PlotRSI45";
+            FormulaData PlotRSI50 = RSI(CLOSE, 120); PlotRSI50.Name = "PlotRSI50";
+            FormulaData width   = 11; width.Name = "width";
+            FormulaData lowest  = 0; lowest.Name = "lowest";
+            FormulaData highest = 110; highest.Name = "highest";
+            // BandWidth is (110 - 0) / 11 = 10, so band1 through band11 sit at 100, 90 and so on
+            // down to 0.
+            FormulaData BandWidth   = (highest - lowest) / width; BandWidth.Name = "BandWidth";
+            // The bands and TotalA are styled but left out of the returned package, so they never
+            // reach the chart.
+            FormulaData band1   = highest - BandWidth; band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+            FormulaData band2   = band1 - BandWidth; band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+            FormulaData band3   = band2 - BandWidth; band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+            FormulaData band4   = band3 - BandWidth; band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+            FormulaData band5   = band4 - BandWidth; band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+            FormulaData band6   = band5 - BandWidth; band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+            FormulaData band7   = band6 - BandWidth; band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+            FormulaData band8   = band7 - BandWidth; band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+            FormulaData band9   = band8 - BandWidth; band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+            FormulaData band10  = band9 - BandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+            FormulaData band11  = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+            // At or above 50 counts as strong, so an RSI of exactly 50 adds to the count.
+            FormulaData A5      = IF((PlotRSI5  >= 50), 1, 0); A5.Name = "A5";
+            FormulaData A10     = IF((PlotRSI10 >= 50), 1, 0); A10.Name = "A10";
+            FormulaData A15     = IF((PlotRSI15 >= 50), 1, 0); A15.Name = "A15";
+            FormulaData A20     = IF((PlotRSI20 >= 50), 1, 0); A20.Name = "A20";
+            FormulaData A25     = IF((PlotRSI25 >= 50), 1, 0); A25.Name = "A25";
+            FormulaData A30     = IF((PlotRSI30 >= 50), 1, 0); A30.Name = "A30";
+            FormulaData A35     = IF((PlotRSI35 >= 50), 1, 0); A35.Name = "A35";
+            FormulaData A40     = IF((PlotRSI40 >= 50), 1, 0); A40.Name = "A40";
+            FormulaData A45     = IF((PlotRSI45 >= 50), 1, 0); A45.Name = "A45";
+            FormulaData A50     = IF((PlotRSI50 >= 50), 1, 0); A50.Name = "A50";
+            // Ten flags times 10 keeps Total in steps of 10 from 0 to 100; six strong periods give
+            // 60.
+            FormulaData Total   = (A5 + A10 + A15+ A20+ A25+ A30+ A35+ A40+ A45+ A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+            FormulaData TotalA  = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+            // Because Total moves only in steps of 10, it can rest on 50 exactly, where five of
+            // ten periods are strong.
+            FormulaData Event   = CROSSBELOW(Total, 50); Event.Name = "Event"; Event.SetAttrs("width2,colorRed");
+            return new FormulaPackage(new FormulaData[] { Event}, "");
+
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Same band set as the cross-below-50 script, but the event compares the total with its own
+    /// three-bar average rather than with a fixed level.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_RWI_4_Thru_40_XBS : FormulaBase
+    {
+        #region FormulaBase Members
+
+        public HK_Oracle_Bands_RWI_4_Thru_40_XBS()
+        {
+        }
+
+        /// <summary>
+        /// Only Event is returned, so the intermediate series serve only to build it.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // Must be assigned before any band is built, because the helpers draw their data from
+            // it.
+            DataProvider = DP;
+            // The second argument doubles the first in every pair, from (2, 4) up to (20, 40);
+            // keep both bands in a pair on the same periods so the comparison stays like for like.
+            FormulaData RWIH5 = RWI_H(2, 4);
+            RWIH5.Name = "RWIH5";
+            RWIH5.SetAttrs("colorblue");
+            FormulaData RWIL5 = RWI_L(2, 4);
+            RWIL5.Name = "RWIL5";
+            RWIL5.SetAttrs("colorred");
+
+            FormulaData RWIH10 = RWI_H(4, 8);
+            RWIH10.Name = "RWIH10";
+            RWIH10.SetAttrs("colorblue");
+            FormulaData RWIL10 = RWI_L(4, 8);
+            RWIL10.Name = "RWIL10";
+            RWIL10.SetAttrs("colorred");
+
+            FormulaData RWIH15 = RWI_H(6, 12);
+            RWIH15.Name = "RWIH15";
+            RWIH15.SetAttrs("colorblue");
+            FormulaData RWIL15 = RWI_L(6, 12);
+            RWIL15.Name = "RWIL15";
+            RWIL15.SetAttrs("colorred");
+
+            FormulaData RWIH20 = RWI_H(8, 16);
+            RWIH20.Name = "RWIH20";
+            RWIH20.SetAttrs("colorblue");
+            FormulaData RWIL20 = RWI_L(8, 16);
+            RWIL20.Name = "RWIL20";
+            RWIL20.SetAttrs("colorred");
+
+            FormulaData RWIH25 = RWI_H(10, 20);
+            RWIH25.Name = "RWIH25";
+            RWIH25.SetAttrs("colorblue");
+            FormulaData RWIL25 = RWI_L(10, 20);
+            RWIL25.Name = "RWIL25";
+            RWIL25.SetAttrs("colorred");
+
+            FormulaData RWIH30 = RWI_H(12, 24);
+            RWIH30.Name = "RWIH30";
+            RWIH30.SetAttrs("colorblue");
+            FormulaData RWIL30 = RWI_L(12, 24);
+            RWIL30.Name = "RWIL30";
+            RWIL30.SetAttrs("colorred");
+
+            FormulaData RWIH35 = RWI_H(14, 28);
+            RWIH35.Name = "RWIH35";
+            RWIH35.SetAttrs("colorblue");
+            FormulaData RWIL35 = RWI_L(14, 28);
+            RWIL35.Name = "RWIL35";
+            RWIL35.SetAttrs("colorred");
+
+            FormulaData RWIH40 = RWI_H(16, 32);
+            RWIH40.Name = "RWIH40";
+            RWIH40.SetAttrs("colorblue");
+            FormulaData RWIL40 = RWI_L(16, 32);
+            RWIL40.Name = "RWIL40";
+            RWIL40.SetAttrs("colorred");
+
+            FormulaData RWIH45 = RWI_H(18, 36);
+            RWIH45.Name = "RWIH45";
+            RWIH45.SetAttrs("colorblue");
+            FormulaData RWIL45 = RWI_L(18, 36);
+            RWIL45.Name = "RWIL45";
+            RWIL45.SetAttrs("colorred");
+
+            FormulaData RWIH50 = RWI_H(20, 40);
+            RWIH50.Name = "RWIH50";
+            RWIH50.SetAttrs("colorblue");
+            FormulaData RWIL50 = RWI_L(20, 40);
+            RWIL50.Name = "RWIL50";
+            RWIL50.SetAttrs("colorred");
+
+            // A tie counts as 1, so a flat market where both bands match pushes the total up.
+            FormulaData A5 = IF(RWIH5 >= RWIL5, 1, 0);
+            A5.Name = "A5";
+            FormulaData A10 = IF(RWIH10 >= RWIL10, 1, 0);
+            A10.Name = "A10";
+            FormulaData A15 = IF(RWIH15 >= RWIL15, 1, 0);
+            A15.Name = "A15";
+            FormulaData A20 = IF(RWIH20 >= RWIL20, 1, 0);
+            A20.Name = "A20";
+            FormulaData A25 = IF(RWIH25 >= RWIL25, 1, 0);
+            A25.Name = "A25";
+            FormulaData A30 = IF(RWIH30 >= RWIL30, 1, 0);
+            A30.Name = "A30";
+            FormulaData A35 = IF(RWIH35 >= RWIL35, 1, 0);
+            A35.Name = "A35";
+            FormulaData A40 = IF(RWIH40 >= RWIL40, 1, 0);
+            A40.Name = "A40";
+            FormulaData A45 = IF(RWIH45 >= RWIL45, 1, 0);
+            A45.Name = "A45";
+            FormulaData A50 = IF(RWIH50 >= RWIL50, 1, 0);
+            A50.Name = "A50";
+
+            // The total is a multiple of 10 from 0 to 100; for example, four winning pairs give
+            // 40.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            // This three-bar average is the reference line for the event, so changing its length
+            // changes when the event fires.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+            // Fires when the total drops under its own three-bar average; for example, totals of
+            // 80, 80 and then 50 give an average of 70 on the last bar, and 50 sits under it.
+            FormulaData Event = CROSSBELOW(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorRed");
+
+            return new FormulaPackage(new FormulaData[] {
+                    Event
+            }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,171 @@
+using JalveVel.Edge.Scripting;
+
+
+
+
+namespace VALLATRO.HK
+
+{
+           /// <summary>
+           /// Same construction with lengths 7 to 70 in steps of 7. The event fires when Total
+           /// rises through the fixed level 50, not through its average.
+           /// </summary>
+           [JalveVel.Edge.UserCategory("HK")]
+   public class HK_Oracle_Bands_StochRSI_7_Thru_70_XA50 : FormulaBase
+   {
+       #region Default Constructor
+      public HK_Oracle_Bands_StochRSI_7_Thru_70_XA50() : base()
+      {
+      }
+      #endregion
+
+      public override FormulaPackage Run( JalveVel.Edge.Scripting.DataProvider.IDataProvider DP ) 
+       { 
+         // DataProvider has to be set before any series is built from CLOSE.
+         DataProvider = DP;
+
+      //WRSI 
+
+         FormulaData  WRSI5 = this.RSI( CLOSE , 7 );
+         WRSI5.Name = "WRSI5";
+
+         // STOCHASTICS
+         
+       FormulaData STOCHRSI5  = ( ( WRSI5 - this.LLV( WRSI5 , 7 ) ) /
+         
+ ( this.HHV(  WRSI5 , 7 ) - this.LLV( WRSI5 , 7 ) ) );
+    // The stochastic ratio maps RSI into 0 to 1 across its own range. Example: RSI 55 with a low
+    // of 45 and a high of 65 gives 10/20 = 0.5.
+    STOCHRSI5.Name =  "STOCHRSI5";
+
+ // The length here is 14, double the base step of 7, even though the name says 10.
+ FormulaData   WRSI10 = this.RSI( CLOSE , 14 ) ;
+  WRSI10.Name = "WRSI10";
+
+  FormulaData   STOCHRSI10  = ( ( WRSI10 - this.LLV( WRSI10 , 14 ) ) /
+                 ( this.HHV( WRSI10 , 14 ) - this.LLV(  WRSI10 , 14 ) ) ) ;
+
+        STOCHRSI10.Name =  "STOCHRSI10";
+
+
+  FormulaData   WRSI15 = this.RSI( CLOSE , 21 ) ;
+  WRSI15.Name = "WRSI15";
+
+  FormulaData   STOCHRSI15 = ( ( WRSI15 - this.LLV( WRSI15 , 21 ) ) /
+                 ( this.HHV( WRSI15 , 21 ) - this.LLV(  WRSI15 , 21 ) ) ) ;
+                 STOCHRSI15.Name = "STOCHRSI15";
+
+  FormulaData   WRSI20 = this.RSI( CLOSE , 28  ) ;
+  WRSI20.Name = "WRSI20";
+
+  FormulaData   STOCHRSI20  = ( ( WRSI20 - this.LLV( WRSI20 , 28 ) ) /
+                 ( this.HHV( WRSI20 , 28 ) - this.LLV(  WRSI20 , 28 ) ) ) ;
+               STOCHRSI20.Name =    "STOCHRSI20";
+
+FormulaData   WRSI25 = this.RSI( CLOSE , 35 ) ;
+  WRSI25.Name = "WRSI25";
+
+  FormulaData   STOCHRSI25  = ( ( WRSI25 - this.LLV( WRSI25 , 35 ) ) /
+                 ( this.HHV( WRSI25 , 35 ) - this.LLV(  WRSI25 , 35 ) ) ) ;
+               STOCHRSI25.Name =    "STOCHRSI25";               
+
+ FormulaData   WRSI30 = this.RSI( CLOSE , 42 ) ;
+  WRSI30.Name = "WRSI30";
+
+  FormulaData   STOCHRSI30  = ( ( WRSI30 - this.LLV( WRSI30 , 42 ) ) /
+                 ( this.HHV( WRSI30 , 42 ) - this.LLV(  WRSI30 , 42 ) ) ) ;
+               STOCHRSI30.Name =    "STOCHRSI30";
+
+  FormulaData   WRSI35 = this.RSI( CLOSE , 49 ) ;
+  WRSI35.Name = "WRSI35";
+
+  FormulaData   STOCHRSI35  = ( ( WRSI35 - this.LLV( WRSI35 , 49 ) ) /
+                 ( this.HHV( WRSI35 , 49 ) - this.LLV(  WRSI35 , 49 ) ) ) ;
+               STOCHRSI35.Name =    "STOCHRSI35";   
+
+  FormulaData   WRSI40 = this.RSI( CLOSE , 56 ) ;
+  WRSI40.Name = "WRSI40";
+
+  FormulaData   STOCHRSI40  = ( ( WRSI40 - this.LLV( WRSI40 , 56 ) ) /
+                 ( this.HHV( WRSI40 , 56 ) - this.LLV(  WRSI40 , 56 ) ) ) ;
+               STOCHRSI40.Name =    "STOCHRSI40"; 
+
+               FormulaData   WRSI45 = this.RSI( CLOSE , 63 ) ;
+  WRSI45.Name = "WRSI45";
+
+  FormulaData   STOCHRSI45  = ( ( WRSI45 - this.LLV( WRSI45 , 63 ) ) /
+                 ( this.HHV( WRSI45 , 63 ) - this.LLV(  WRSI45 , 63 ) ) ) ;
+               STOCHRSI45.Name =    "STOCHRSI45"; 
+
+               FormulaData   WRSI50 = this.RSI( CLOSE , 70 ) ;
+  WRSI50.Name = "WRSI50";
+
+  FormulaData   STOCHRSI50  = ( ( WRSI50 - this.LLV( WRSI50 , 70 ) ) /
+                 ( this.HHV( WRSI50 , 70 ) - this.LLV(  WRSI50 , 70 ) ) ) ;
+               // When HHV equals LLV over the window, the divisor is zero, and the result on such
+               // bars decides that length's flag.
+               STOCHRSI50.Name =    "STOCHRSI50";
+
+
+                     //g1 - genesis
+   FormulaData A5 = IF(  STOCHRSI5 >= 0.5 , 1 , 0 );
+   A5.Name = "A5";
+
+   //g2 - genesis
+   FormulaData A10 = IF(  STOCHRSI10 >= 0.5 , 1 , 0 );
+   A10.Name = "A10";
+
+   //g3 - genesis
+   FormulaData A15 = IF(  STOCHRSI15 >= 0.5 , 1 , 0 );
+   A15.Name = "A15";
+
+   //g4 - genesis
+   FormulaData A20 = IF(  STOCHRSI20 >= 0.5 , 1 , 0 );
+   A20.Name = "A20";
+
+   FormulaData A25 = IF(  STOCHRSI25 >= 0.5 , 1 , 0 );
+   A25.Name = "A25";
+
+   FormulaData A30 = IF(  STOCHRSI30 >= 0.5 , 1 , 0 );
+   A30.Name = "A30";
+
+   FormulaData A35 = IF(  STOCHRSI35 >= 0.5 , 1 , 0 );
+   A35.Name = "A35";
+
+   FormulaData A40 = IF(  STOCHRSI40 >= 0.5 , 1 , 0 );
+   A40.Name = "A40";
+
+   FormulaData A45 = IF(  STOCHRSI45 >= 0.5 , 1 , 0 );
+   A45.Name = "A45";
+
+   FormulaData A50 = IF(  STOCHRSI50 >= 0.5 , 1 , 0 );
+   A50.Name = "A50";
+
+
+            // Ten flags times 10 gives Total in steps of 10 from 0 to 100. With 5 flags set, Total
+            // is exactly 50.
+            FormulaData  Total =  ( A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50 ) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+           // TotalA is computed but not used by this event. It only matters in the sibling that
+           // crosses against the average.
+           FormulaData TotalA = MA ( Total , 3 );
+           TotalA.Name = "TotalA";
+           TotalA.SetAttrs("Width2,ColorRed");
+
+
+         
+         // Since Total moves in steps of 10, crossing above 50 means going from 50 or lower to 60
+         // or higher.
+         FormulaData Event = CROSSABOVE (Total , 50 );
+         Event.Name = "Event";
+         Event.SetAttrs("ColorGreen");
+
+          return new FormulaPackage ( new FormulaData[]{ Event }, "" );
+       } 
+       
+       public override string LongName { get { return "Event";} }
+       public override string Description { get { return ""; } } 
+   }
+}

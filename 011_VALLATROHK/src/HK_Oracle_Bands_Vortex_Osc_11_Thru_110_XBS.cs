@@ -1,0 +1,151 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+
+namespace VALLATRO.HK
+{
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_Oracle_Bands_Vortex_Osc_11_Thru_110_XBS : FormulaBase
+    {
+        public HK_Oracle_Bands_Vortex_Osc_11_Thru_110_XBS()
+        {
+
+        }
+
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            // DataProvider must be set before any HIGH, LOW, CLOSE or ATR call, since those read
+            // bars from it.
+            DataProvider = DP;
+
+            // Each block sums ATR(1) over its window, here 11 bars; the suffix in the names (5,
+            // 10, ... 50) differs from the window actually used (11, 22, ... 110).
+            FormulaData trSum5 = SUM(ATR(1), 11); trSum5.Name = "trSum5";
+            /* Vortex Indicator */
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 11) / trSum5); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 11) / trSum5); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
+            // OST is the gap between the upward and downward Vortex lines; its sign alone feeds
+            // the A flags below.
+            FormulaData OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
+
+            // Window lengths step by 11, from 11 up to 110; changing one block's length must be
+            // done in all three SUM calls and the ATR sum so the ratio stays over the same bars.
+            FormulaData trSum10 = SUM(ATR(1), 22); trSum10.Name = "trSum10";
+            /* Vortex Indicator */
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 22) / trSum10); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 22) / trSum10); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
+            FormulaData OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
+
+            FormulaData trSum15 = SUM(ATR(1), 33); trSum15.Name = "trSum15";
+            /* Vortex Indicator */
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 33) / trSum15); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 33) / trSum15); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
+            FormulaData OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
+
+            FormulaData trSum20 = SUM(ATR(1), 44); trSum20.Name = "trSum20";
+            /* Vortex Indicator */
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44) / trSum20); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44) / trSum20); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
+            FormulaData OST20 = VtxP20 - VtxM20; OST20.Name = "OST20"; OST20.SetAttrs("Colorstick");
+
+            FormulaData trSum25 = SUM(ATR(1), 55); trSum25.Name = "trSum25";
+            /* Vortex Indicator */
+            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 55) / trSum25); VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
+            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 55) / trSum25); VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
+            FormulaData OST25 = VtxP25 - VtxM25; OST25.Name = "OST25"; OST25.SetAttrs("Colorstick");
+
+            FormulaData trSum30 = SUM(ATR(1), 66); trSum30.Name = "trSum30";
+            /* Vortex Indicator */
+            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 66) / trSum30); VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
+            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 66) / trSum30); VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
+            FormulaData OST30 = VtxP30 - VtxM30; OST30.Name = "OST30"; OST30.SetAttrs("Colorstick");
+
+            FormulaData trSum35 = SUM(ATR(1), 77); trSum35.Name = "trSum35";
+            /* Vortex Indicator */
+            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 77) / trSum35); VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
+            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 77) / trSum35); VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
+            FormulaData OST35 = VtxP35 - VtxM35; OST35.Name = "OST35"; OST35.SetAttrs("Colorstick");
+
+            FormulaData trSum40 = SUM(ATR(1), 88); trSum40.Name = "trSum40";
+            /* Vortex Indicator */
+            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 88) / trSum40); VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
+            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 88) / trSum40); VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
+            FormulaData OST40 = VtxP40 - VtxM40; OST40.Name = "OST40"; OST40.SetAttrs("Colorstick");
+
+            FormulaData trSum45 = SUM(ATR(1), 99); trSum45.Name = "trSum45";
+            /* Vortex Indicator */
+            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 99) / trSum45); VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
+            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 99) / trSum45); VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
+            FormulaData OST45 = VtxP45 - VtxM45; OST45.Name = "OST45"; OST45.SetAttrs("Colorstick");
+
+            FormulaData trSum50 = SUM(ATR(1), 110); trSum50.Name = "trSum50";
+            /* Vortex Indicator */
+            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 110) / trSum50); VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
+            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 110) / trSum50); VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
+            FormulaData OST50 = VtxP50 - VtxM50; OST50.Name = "OST50"; OST50.SetAttrs("Colorstick");
+
+            FormulaData width = (FormulaData)11; width.Name = "width";
+            FormulaData lowest = (FormulaData)0; lowest.Name = "lowest";
+            FormulaData highest = (FormulaData)110; highest.Name = "highest";
+
+            // With highest 110, lowest 0 and width 11, BandWidth is 10, so band1 through band11
+            // fall at 100, 90, ... 0.
+            FormulaData BandWidth = ((highest - lowest) / width); BandWidth.Name = "BandWidth";
+            FormulaData band1 = highest - BandWidth; band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+            FormulaData band2 = band1 - BandWidth; band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+            FormulaData band3 = band2 - BandWidth; band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+            FormulaData band4 = band3 - BandWidth; band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+            FormulaData band5 = band4 - BandWidth; band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+            FormulaData band6 = band5 - BandWidth; band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+            FormulaData band7 = band6 - BandWidth; band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+            FormulaData band8 = band7 - BandWidth; band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+            FormulaData band9 = band8 - BandWidth; band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+            FormulaData band10 = band9 - BandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+            // band11 lands exactly on lowest only because eleven steps of BandWidth span highest
+            // minus lowest; changing width without adding or removing bands breaks that.
+            FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+            FormulaData TYP = (HIGH + LOW + CLOSE) / 3; TYP.Name = "TYP";
+
+            // A look-back counts as bullish when OST >= 0, so a tie between VtxP and VtxM, and any
+            // bar where trSum was zero, counts as 1.
+            FormulaData A5 = IF(OST5 >= 0, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(OST10 >= 0, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(OST15 >= 0, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(OST20 >= 0, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(OST25 >= 0, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(OST30 >= 0, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(OST35 >= 0, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(OST40 >= 0, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(OST45 >= 0, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(OST50 >= 0, 1, 0); A50.Name = "A50";
+            // Ten flags of 1 or 0 times 10 give a score of 0 to 100 in steps of 10; seven bullish
+            // look-backs give 70.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+            // MA over 3 bars needs three Total values, so TotalA and Event are not defined on the
+            // first bars of the series.
+            FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+            // Only Event is returned, so Total, TotalA and the bands are computed but not plotted
+            // by this formula; Event marks bars where Total crosses under its three-bar average.
+            FormulaData Event = CROSSBELOW(Total, TotalA); Event.Name = "Event";
+            Event.SetAttrs("width2,colorRed");
+
+            return new FormulaPackage(
+                new FormulaData[] {
+                    Event
+                },
+                "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,201 @@
+using JalveVel.EdgeRT;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Utility; 
+using FormulaBase = JalveVel.Edge.Scripting.FormulaBase;
+namespace VALLATRO.HK
+{
+    [JalveVel.Edge.UserCategory("HK")]
+   public class HK_Oracle_Bands_Vortex_Osc_5_Thru_50_XA50 : FormulaBase
+   {
+       public HK_Oracle_Bands_Vortex_Osc_5_Thru_50_XA50() : base()
+       {
+       }
+
+      
+      
+       /// <summary>
+       /// Builds a vortex-style oscillator for ten look-back lengths (5 to 50 in steps of 5),
+       /// scores how many are non-negative, and returns only the crossing event as output.
+       /// </summary>
+       public override FormulaPackage Run(IDataProvider DP)
+       {
+           // Assign the provider first, because HIGH, LOW, ATR and the series functions below read
+           // from it.
+           base.DataProvider = DP;
+           // Divisor for both vortex lines at this length: the one-bar ATR summed over 5 bars.
+           FormulaData trSum5 = SUM(this.ATR(1), 5);
+           trSum5.Name = "trSum5";
+           // Upward movement is |high - previous bar's low| summed over 5 bars, taken relative to
+           // the summed range; the IF zeroes the numerator when that range sum is 0.
+           FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 5)) / trSum5;
+           VtxP5.Name = "VtxP5";
+           VtxP5.SetAttrs("ColorGreen");
+           // Downward movement mirrors line 27 using |low - previous bar's high|, with the same
+           // divisor, so the two lines are directly comparable.
+           FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 5)) / trSum5;
+           VtxM5.Name = "VtxM5";
+           VtxM5.SetAttrs("ColorRed");
+           // A positive value means upward movement outweighed downward movement over the window,
+           // and a negative value the reverse.
+           FormulaData OST5 = VtxP5 - VtxM5;
+           OST5.Name = "OST5";
+           OST5.SetAttrs("Colorstick");
+           // Lengths 10 through 50 repeat the length-5 block with only the window changed; any
+           // edit to one block must be made in all ten to keep the score consistent.
+           FormulaData trSum10 = SUM(this.ATR(1), 10);
+           trSum10.Name = "trSum10";
+           FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 10)) / trSum10;
+           VtxP10.Name = "VtxP10";
+           VtxP10.SetAttrs("ColorGreen");
+           FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 10)) / trSum10;
+           VtxM10.Name = "VtxM10";
+           VtxM10.SetAttrs("ColorRed");
+           FormulaData OST10 = VtxP10 - VtxM10;
+           OST10.Name = "OST10";
+           OST10.SetAttrs("Colorstick");
+           FormulaData trSum15 = SUM(this.ATR(1), 15);
+           trSum15.Name = "trSum15";
+           FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 15)) / trSum15;
+           VtxP15.Name = "VtxP15";
+           VtxP15.SetAttrs("ColorGreen");
+           FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 15)) / trSum15;
+           VtxM15.Name = "VtxM15";
+           VtxM15.SetAttrs("ColorRed");
+           FormulaData OST15 = VtxP15 - VtxM15;
+           OST15.Name = "OST15";
+           OST15.SetAttrs("Colorstick");
+           FormulaData trSum20 = SUM(this.ATR(1), 20);
+           trSum20.Name = "trSum20";
+           FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 20)) / trSum20;
+           VtxP20.Name = "VtxP20";
+           VtxP20.SetAttrs("ColorGreen");
+           FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 20)) / trSum20;
+           VtxM20.Name = "VtxM20";
+           VtxM20.SetAttrs("ColorRed");
+           FormulaData OST20 = VtxP20 - VtxM20;
+           OST20.Name = "OST20";
+           OST20.SetAttrs("Colorstick");
+           FormulaData trSum25 = SUM(this.ATR(1), 25);
+           trSum25.Name = "trSum25";
+           FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 25)) / trSum25;
+           VtxP25.Name = "VtxP25";
+           VtxP25.SetAttrs("ColorGreen");
+           FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 25)) / trSum25;
+           VtxM25.Name = "VtxM25";
+           VtxM25.SetAttrs("ColorRed");
+           FormulaData OST25 = VtxP25 - VtxM25;
+           OST25.Name = "OST25";
+           OST25.SetAttrs("Colorstick");
+           FormulaData trSum30 = SUM(this.ATR(1), 30);
+           trSum30.Name = "trSum30";
+           FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 30)) / trSum30;
+           VtxP30.Name = "VtxP30";
+           VtxP30.SetAttrs("ColorGreen");
+           FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 30)) / trSum30;
+           VtxM30.Name = "VtxM30";
+           VtxM30.SetAttrs("ColorRed");
+           FormulaData OST30 = VtxP30 - VtxM30;
+           OST30.Name = "OST30";
+           OST30.SetAttrs("Colorstick");
+           FormulaData trSum35 = SUM(this.ATR(1), 35);
+           trSum35.Name = "trSum35";
+           FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 35)) / trSum35;
+           VtxP35.Name = "VtxP35";
+           VtxP35.SetAttrs("ColorGreen");
+           FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 35)) / trSum35;
+           VtxM35.Name = "VtxM35";
+           VtxM35.SetAttrs("ColorRed");
+           FormulaData OST35 = VtxP35 - VtxM35;
+           OST35.Name = "OST35";
+           OST35.SetAttrs("Colorstick");
+           FormulaData trSum40 = SUM(this.ATR(1), 40);
+           trSum40.Name = "trSum40";
+           FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 40)) / trSum40;
+           VtxP40.Name = "VtxP40";
+           VtxP40.SetAttrs("ColorGreen");
+           FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 40)) / trSum40;
+           VtxM40.Name = "VtxM40";
+           VtxM40.SetAttrs("ColorRed");
+           FormulaData OST40 = VtxP40 - VtxM40;
+           OST40.Name = "OST40";
+           OST40.SetAttrs("Colorstick");
+           FormulaData trSum45 = SUM(this.ATR(1), 45);
+           trSum45.Name = "trSum45";
+           FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 45)) / trSum45;
+           VtxP45.Name = "VtxP45";
+           VtxP45.SetAttrs("ColorGreen");
+           FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 45)) / trSum45;
+           VtxM45.Name = "VtxM45";
+           VtxM45.SetAttrs("ColorRed");
+           FormulaData OST45 = VtxP45 - VtxM45;
+           OST45.Name = "OST45";
+           OST45.SetAttrs("Colorstick");
+           FormulaData trSum50 = SUM(this.ATR(1), 50);
+           trSum50.Name = "trSum50";
+           FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 50)) / trSum50;
+           VtxP50.Name = "VtxP50";
+           VtxP50.SetAttrs("ColorGreen");
+           FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 50)) / trSum50;
+           VtxM50.Name = "VtxM50";
+           VtxM50.SetAttrs("ColorRed");
+           FormulaData OST50 = VtxP50 - VtxM50;
+           OST50.Name = "OST50";
+           OST50.SetAttrs("Colorstick");
+           // ">=" counts an exact tie between the two lines as up, so a flat oscillator still adds
+           // to the score.
+           FormulaData A5 = IF(OST5 >= 0, 1, 0);
+           A5.Name = "A5";
+           FormulaData A10 = IF(OST10 >= 0, 1, 0);
+           A10.Name = "A10";
+           FormulaData A15 = IF(OST15 >= 0, 1, 0);
+           A15.Name = "A15";
+           FormulaData A20 = IF(OST20 >= 0, 1, 0);
+           A20.Name = "A20";
+           FormulaData A25 = IF(OST25 >= 0, 1, 0);
+           A25.Name = "A25";
+           FormulaData A30 = IF(OST30 >= 0, 1, 0);
+           A30.Name = "A30";
+           FormulaData A35 = IF(OST35 >= 0, 1, 0);
+           A35.Name = "A35";
+           FormulaData A40 = IF(OST40 >= 0, 1, 0);
+           A40.Name = "A40";
+           FormulaData A45 = IF(OST45 >= 0, 1, 0);
+           A45.Name = "A45";
+           FormulaData A50 = IF(OST50 >= 0, 1, 0);
+           A50.Name = "A50";
+           // Ten 0/1 flags times 10 give 0 to 100 in steps of 10; for example, 6 non-negative
+           // lengths give 60.
+           FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+           Total.Name = "Total";
+           Total.SetAttrs("Width2,ColorBlack");
+           // Three-bar moving average of the score, styled for plotting.
+           FormulaData TotalA = MA(Total, 3);
+           TotalA.Name = "TotalA";
+           TotalA.SetAttrs("Width2,ColorRed");
+           // Because Total only takes multiples of 10, crossing 50 means the score reaches at
+           // least 60, so at least six of the ten lengths are non-negative.
+           FormulaData EvnPlot = CROSSABOVE(Total, 50);
+           EvnPlot.Name = "Event";
+           EvnPlot.SetAttrs("ColorGreen");
+           // Only the event series is packaged, so it is the sole output of the formula.
+           return new FormulaPackage(new FormulaData[] { EvnPlot }, "");
+       }
+       public override string LongName
+       {
+           get
+           {
+               // Display name, matching the name given to the returned series.
+               return "Event";
+           }
+       }
+       public override string Description
+       {
+           get
+           {
+               return "";
+           }
+       }
+   }
+}

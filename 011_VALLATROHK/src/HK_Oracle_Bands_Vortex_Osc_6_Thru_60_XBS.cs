@@ -1,0 +1,294 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Plotting;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.DecisionEngine;
+using JalveVel.Edge.Scripting.Sim;
+using JalveVel.Edge.Scripting.Strategy.Indicators;
+using JalveVel.Edge.Scripting.Strategy.PriceChannels;
+using JalveVel.Edge.Scripting.Support;
+using JalveVel.Edge.TimeSeriesRep;
+using JalveVel.Edge.Utility;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Vortex_Osc_6_Thru_60_XBS : JalveVel.Edge.Scripting.FormulaBase
+    {
+        public HK_Oracle_Bands_Vortex_Osc_6_Thru_60_XBS()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// Builds every series from the provider's price data each run, then returns the crossing
+        /// signal as the formula's only output.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+
+            // DataProvider must be set before any HIGH, LOW or ATR reference below is evaluated.
+            DataProvider = DP;
+
+           
+
+            //lets get the lenght5 data
+
+            FormulaData trSum5 = SUM(ATR(1), 6);
+            trSum5.Name = "trSum5";
+
+            // SUM of ATR(1) over 6 bars is the true-range sum that scales both vortex legs; when
+            // it is zero the IF puts 0 in the numerator, but the division by trSum5 still runs
+            // outside the IF.
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6)) / trSum5;
+            VtxP5.Name = "VtxP5";
+            VtxP5.SetAttrs("ColorGreen");
+
+            // The downward leg uses today's low against yesterday's high; swapping the REF sides
+            // would mirror the oscillator.
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6)) / trSum5;
+            VtxM5.Name = "VtxM5";
+            VtxM5.SetAttrs("ColorRed");
+
+            // OST5 is positive when upward movement outweighs downward movement over the window,
+            // e.g. VtxP 1.1 and VtxM 0.9 give 0.2.
+            FormulaData OST5 = VtxP5 - VtxM5;
+            OST5.Name = "OST5";
+            OST5.SetAttrs("Colorstick");
+
+
+            //lets get the Length 10 data
+
+            FormulaData trSum10 = SUM(ATR(1), 12);
+            trSum10.Name = "trSum10";
+
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / trSum10;
+            VtxP10.Name = "VtxP10";
+            VtxP10.SetAttrs("ColorGreen");
+
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / trSum10;
+            VtxM10.Name = "VtxM10";
+            VtxM10.SetAttrs("ColorRed");
+
+            FormulaData OST10 = VtxP10 - VtxM10;
+            OST10.Name = "OST10";
+            OST10.SetAttrs("Colorstick");
+
+
+            //lets get the Length 15 data
+
+            FormulaData trSum15 = SUM(ATR(1), 18);
+            trSum15.Name = "trSum15";
+
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18)) / trSum15;
+            VtxP15.Name = "VtxP15";
+            VtxP15.SetAttrs("ColorGreen");
+
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18)) / trSum15;
+            VtxM15.Name = "VtxM15";
+            VtxM15.SetAttrs("ColorRed");
+
+            FormulaData OST15 = VtxP15 - VtxM15;
+            OST15.Name = "OST15";
+            OST15.SetAttrs("Colorstick");
+
+
+            //lets get the Length 20 data
+
+            FormulaData trSum20 = SUM(ATR(1), 24);
+            trSum20.Name = "trSum20";
+
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum20;
+            VtxP20.Name = "VtxP20";
+            VtxP20.SetAttrs("ColorGreen");
+
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum20;
+            VtxM20.Name = "VtxM20";
+            VtxM20.SetAttrs("ColorRed");
+
+            FormulaData OST20 = VtxP20 - VtxM20;
+            OST20.Name = "OST20";
+            OST20.SetAttrs("Colorstick");
+
+
+            //lets get the Length 25 data
+
+            FormulaData trSum25 = SUM(ATR(1), 30);
+            trSum25.Name = "trSum25";
+
+            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum25;
+            VtxP25.Name = "VtxP25";
+            VtxP25.SetAttrs("ColorGreen");
+
+            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum25;
+            VtxM25.Name = "VtxM25";
+            VtxM25.SetAttrs("ColorRed");
+
+            FormulaData OST25 = VtxP25 - VtxM25;
+            OST25.Name = "OST25";
+            OST25.SetAttrs("Colorstick");
+
+
+            //lets get the Length 30 data
+
+            FormulaData trSum30 = SUM(ATR(1), 36);
+            trSum30.Name = "trSum30";
+
+            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum30;
+            VtxP30.Name = "VtxP30";
+            VtxP30.SetAttrs("ColorGreen");
+
+            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum30;
+            VtxM30.Name = "VtxM30";
+            VtxM30.SetAttrs("ColorRed");
+
+            FormulaData OST30 = VtxP30 - VtxM30;
+            OST30.Name = "OST30";
+            OST30.SetAttrs("Colorstick");
+
+
+            //lets get the Length 35 data
+
+            FormulaData trSum35 = SUM(ATR(1), 42);
+            trSum35.Name = "trSum35";
+
+            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42)) / trSum35;
+            VtxP35.Name = "VtxP35";
+            VtxP35.SetAttrs("ColorGreen");
+
+            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42)) / trSum35;
+            VtxM35.Name = "VtxM35";
+            VtxM35.SetAttrs("ColorRed");
+
+            FormulaData OST35 = VtxP35 - VtxM35;
+            OST35.Name = "OST35";
+            OST35.SetAttrs("Colorstick");
+
+
+            //lets get the Length 40 data
+
+            FormulaData trSum40 = SUM(ATR(1), 48);
+            trSum40.Name = "trSum40";
+
+            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum40;
+            VtxP40.Name = "VtxP40";
+            VtxP40.SetAttrs("ColorGreen");
+
+            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum40;
+            VtxM40.Name = "VtxM40";
+            VtxM40.SetAttrs("ColorRed");
+
+            FormulaData OST40 = VtxP40 - VtxM40;
+            OST40.Name = "OST40";
+            OST40.SetAttrs("Colorstick");
+
+
+            //lets get the Length 45 data
+
+            FormulaData trSum45 = SUM(ATR(1), 54);
+            trSum45.Name = "trSum45";
+
+            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54)) / trSum45;
+            VtxP45.Name = "VtxP45";
+            VtxP45.SetAttrs("ColorGreen");
+
+            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54)) / trSum45;
+            VtxM45.Name = "VtxM45";
+            VtxM45.SetAttrs("ColorRed");
+
+            FormulaData OST45 = VtxP45 - VtxM45;
+            OST45.Name = "OST45";
+            OST45.SetAttrs("Colorstick");
+
+
+            //lets get the Length 50 data
+
+            FormulaData trSum50 = SUM(ATR(1), 60);
+            trSum50.Name = "trSum50";
+
+            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum50;
+            VtxP50.Name = "VtxP50";
+            VtxP50.SetAttrs("ColorGreen");
+
+            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum50;
+            VtxM50.Name = "VtxM50";
+            VtxM50.SetAttrs("ColorRed");
+
+            FormulaData OST50 = VtxP50 - VtxM50;
+            OST50.Name = "OST50";
+            OST50.SetAttrs("Colorstick");
+
+
+            // A bar counts as upward when OST is zero or above, so a tie, including the
+            // zero-divisor case above, scores as upward.
+            FormulaData A5 = IF(OST5 >= 0, 1, 0);
+            A5.Name = "A5";
+
+            FormulaData A10 = IF(OST10 >= 0, 1, 0);
+            A10.Name = "A10";
+
+            FormulaData A15 = IF(OST15 >= 0, 1, 0);
+            A15.Name = "A15";
+
+            FormulaData A20 = IF(OST20 >= 0, 1, 0);
+            A20.Name = "A20";
+
+            FormulaData A25 = IF(OST25 >= 0, 1, 0);
+            A25.Name = "A25";
+
+            FormulaData A30 = IF(OST30 >= 0, 1, 0);
+            A30.Name = "A30";
+
+            FormulaData A35 = IF(OST35 >= 0, 1, 0);
+            A35.Name = "A35";
+
+            FormulaData A40 = IF(OST40 >= 0, 1, 0);
+            A40.Name = "A40";
+
+            FormulaData A45 = IF(OST45 >= 0, 1, 0);
+            A45.Name = "A45";
+
+            FormulaData A50 = IF(OST50 >= 0, 1, 0);
+            A50.Name = "A50";
+
+
+            // Ten flags, each worth 10, put Total in steps of 10 from 0 to 100; for example, 7
+            // upward lengths give 70.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+            Total.Name = "Total";
+            Total.SetAttrs("Width2,ColorBlack");
+
+            // A three-bar simple average of Total, so it trails Total and smooths single-bar
+            // jumps.
+            FormulaData TotalA = MA(Total, 3);
+            TotalA.Name = "TotalA";
+            TotalA.SetAttrs("Width2,ColorRed");
+
+
+            // Event marks the bar where Total moves from at or above TotalA to below it, meaning
+            // the upward count has just fallen under its recent average.
+            FormulaData Event = CROSSBELOW(Total, TotalA);
+            Event.Name = "Event";
+            Event.SetAttrs("ColorRed");
+
+
+
+
+            // Only Event is returned, so the vortex lines, OST sticks and totals only feed the
+            // calculation and are not plotted, despite their colour attributes.
+            return new FormulaPackage(new[] { Event }, "");
+
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+namespace VALLATRO.HK
+{
+    using JalveVel.Edge;
+    using JalveVel.Edge.DataObjects;
+    using JalveVel.Edge.Scripting;
+
+
+    /// <summary>
+    /// Flags the bar where a single vortex oscillator over N bars crosses upward through zero.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Vortex_Osc_XA0 : FormulaBase
+    {
+        public double N = 0;
+        public HK_Oracle_Bands_Vortex_Osc_XA0()
+            : base()
+        {
+            // N is taken from a user parameter with default 3 and range 3 to 100.
+            AddParam("N", "3", "3", "100", "");
+        }
+
+
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData trSum = SUM(ATR(1), N);
+            trSum.Name = "trSum";
+            // The zero check only affects the numerator; the division by trSum is still applied to
+            // the result.
+            FormulaData VtxP = IF(trSum == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N)) / trSum;
+            VtxP.Name = "VtxP";
+            VtxP.SetAttrs("ColorGreen");
+            FormulaData VtxM = IF(trSum == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N)) / trSum;
+            VtxM.Name = "VtxM";
+            VtxM.SetAttrs("ColorRed");
+            FormulaData OST = VtxP - VtxM;
+            OST.Name = "OST";
+            OST.SetAttrs("Colorstick");
+
+            // Argument order sets direction: CROSS(OST, 0) is the upward crossing; the sibling
+            // formula swaps them for downward.
+            FormulaData Event = CROSS(OST, 0);
+            Event.Name = "Event";
+            FormulaPackage result = new FormulaPackage(new FormulaData[] { Event });
+            return result;
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+
+    }
+
+}

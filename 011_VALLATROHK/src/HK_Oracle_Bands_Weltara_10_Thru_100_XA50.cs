@@ -1,0 +1,100 @@
+using System.Drawing.Drawing2D;
+using JalveVel.Edge.Calculation;
+using JalveVel.Edge.Core.Utilities;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Screens on a ten-vote score from smoothed volume-weighted price change over 10 to 100 bars,
+    /// and flags bars where the score rises through 50.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_Weltara_10_Thru_100_XA50 : FormulaBase
+    {
+        // CONSTRUCTOR
+        public HK_Oracle_Bands_Weltara_10_Thru_100_XA50()
+        {
+            // Nothing to do here
+        }
+        
+        /// <summary>
+        /// Returns only the Event series; the other values are intermediate.
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+
+            // Must run before any price or volume series such as H, L, C or V is read.
+            base.DataProvider = DP; // VERY IMPORTANT, DO NOT CHANGE
+
+            // BEGIN USER DEFINED AREA
+
+            FormulaData width = 11; width.Name = "width";
+            FormulaData lowest = 0; lowest.Name = "lowest";
+            FormulaData highest = 110; highest.Name = "highest";
+
+            // (110 - 0) / 11 = 10, so the bands sit at 100 down to 0 in tens.
+            FormulaData BandWidth = (highest - lowest) / width; BandWidth.Name = "BandWidth";
+            FormulaData band1 = highest - BandWidth; band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
+            FormulaData band2 = band1 - BandWidth; band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
+            FormulaData band3 = band2 - BandWidth; band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
+            FormulaData band4 = band3 - BandWidth; band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
+            FormulaData band5 = band4 - BandWidth; band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
+            FormulaData band6 = band5 - BandWidth; band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
+            FormulaData band7 = band6 - BandWidth; band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
+            FormulaData band8 = band7 - BandWidth; band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
+            FormulaData band9 = band8 - BandWidth; band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
+            FormulaData band10 = band9 - BandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
+            FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
+
+
+            // One-bar close change divided by the two-bar high-low range, then multiplied by the
+            // average of two volumes. The sign matches the close change.
+            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            
+            // Each vote is 1 when the EMA of A is at or above zero. Periods run from 10 to 100 in
+            // steps of 10.
+            FormulaData A5 = IF(EMA(A, 10) >= 0, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(EMA(A, 20) >= 0, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(A, 30) >= 0, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(A, 40) >= 0, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(A, 50) >= 0, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(A, 60) >= 0, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(A, 70) >= 0, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(A, 80) >= 0, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(A, 90) >= 0, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(A, 100) >= 0, 1, 0); A50.Name = "A50";
+
+            // Ten 0/1 votes times 10 give 0 to 100 in steps of 10.
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
+            FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");
+
+            // True only on the bar where Total moves from at or below 50 to above it.
+            FormulaData Event = CROSSABOVE(Total, 50); Event.Name = "Event"; Event.SetAttrs("width2,colorGreen");
+
+            return new FormulaPackage(new FormulaData[] { Event }, "");
+
+            //END USER DEFINED AREA
+
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+    }
+}

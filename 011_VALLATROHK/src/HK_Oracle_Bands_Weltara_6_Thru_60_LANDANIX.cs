@@ -1,0 +1,115 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Indicators;
+using JalveVel.Edge.Scripting.Functions;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Same score as the other two formulas, but signals when the score crosses above its own
+	/// three-bar average.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Oracle_Bands_Weltara_6_Thru_60_LANDANIX : FormulaBase
+	{
+		public HK_Oracle_Bands_Weltara_6_Thru_60_LANDANIX()
+		{
+		}
+
+		public override FormulaPackage Run(IDataProvider? DP)
+		{
+			DataProvider = DP;
+			FormulaData width = (11);
+			width.Name = "width";
+			FormulaData lowest = (0);
+			lowest.Name = "lowest";
+			FormulaData highest = (110);
+			highest.Name = "highest";
+			// (110 - 0) / 11 = 10, so the bands fall at 100, 90, down to 0, matching every value
+			// Total can take.
+			FormulaData BandWidth = (highest - lowest) / width;
+			BandWidth.Name = "BandWidth";
+			FormulaData band1 = highest - BandWidth;
+			band1.Name = "band1";
+			band1.SetAttrs("Width2,ColorBlack");
+			FormulaData band2 = band1 - BandWidth;
+			band2.Name = "band2";
+			band2.SetAttrs("Width2,ColorBlack");
+			FormulaData band3 = band2 - BandWidth;
+			band3.Name = "band3";
+			band3.SetAttrs("Width2,ColorBlack");
+			FormulaData band4 = band3 - BandWidth;
+			band4.Name = "band4";
+			band4.SetAttrs("Width2,ColorBlack");
+			FormulaData band5 = band4 - BandWidth;
+			band5.Name = "band5";
+			band5.SetAttrs("Width2,ColorBlack");
+			FormulaData band6 = band5 - BandWidth;
+			band6.Name = "band6";
+			band6.SetAttrs("Width2,ColorBlack");
+			FormulaData band7 = band6 - BandWidth;
+			band7.Name = "band7";
+			band7.SetAttrs("Width2,ColorBlack");
+			FormulaData band8 = band7 - BandWidth;
+			band8.Name = "band8";
+			band8.SetAttrs("Width2,ColorBlack");
+			FormulaData band9 = band8 - BandWidth;
+			band9.Name = "band9";
+			band9.SetAttrs("Width2,ColorBlack");
+			FormulaData band10 = band9 - BandWidth;
+			band10.Name = "band10";
+			band10.SetAttrs("Width2,ColorBlack");
+			FormulaData band11 = band10 - BandWidth;
+			band11.Name = "band11";
+			band11.SetAttrs("Width2,ColorBlack");
+			// The close change divided by the two-bar high-low range, weighted by the mean volume
+			// of the two bars. Its sign follows the close change.
+			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+			A.Name = "A";
+			// A flag is 1 when its average is zero or above, so zero counts toward the score. The
+			// periods run from 6 to 60 in steps of 6.
+			FormulaData A5 = IF(EMA(A, 6) >= 0, 1, 0);
+			A5.Name = "A5";
+			FormulaData A10 = IF(EMA(A, 12) >= 0, 1, 0);
+			A10.Name = "A10";
+			FormulaData A15 = IF(EMA(A, 18) >= 0, 1, 0);
+			A15.Name = "A15";
+			FormulaData A20 = IF(EMA(A, 24) >= 0, 1, 0);
+			A20.Name = "A20";
+			FormulaData A25 = IF(EMA(A, 30) >= 0, 1, 0);
+			A25.Name = "A25";
+			FormulaData A30 = IF(EMA(A, 36) >= 0, 1, 0);
+			A30.Name = "A30";
+			FormulaData A35 = IF(EMA(A, 42) >= 0, 1, 0);
+			A35.Name = "A35";
+			FormulaData A40 = IF(EMA(A, 48) >= 0, 1, 0);
+			A40.Name = "A40";
+			FormulaData A45 = IF(EMA(A, 54) >= 0, 1, 0);
+			A45.Name = "A45";
+			FormulaData A50 = IF(EMA(A, 60) >= 0, 1, 0);
+			A50.Name = "A50";
+			// Ten 0/1 flags times 10 gives 0 to 100 in steps of 10. For example, four non-negative
+			// averages give 40.
+			FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+			Total.Name = "Total";
+			Total.SetAttrs("Width2,ColorBlack");
+			// A three-bar mean of Total. For example, scores of 30, 40 and 80 average about 50.
+			FormulaData TotalA = MA(Total, 3);
+			TotalA.Name = "TotalA";
+			TotalA.SetAttrs("Width2,ColorRed");
+			// The score is compared against its own average rather than a fixed level. A jump from
+			// 30 to 80 crosses the average.
+			FormulaData Event = CROSSABOVE(Total, TotalA);
+			Event.Name = "Event";
+			Event.SetAttrs("ColorGreen");
+			return new FormulaPackage(new FormulaData[] { Event }, "");
+		}
+
+		public override string LongName { get => "Event"; }
+
+		public override string Description { get => ""; }
+
+	}
+
+}

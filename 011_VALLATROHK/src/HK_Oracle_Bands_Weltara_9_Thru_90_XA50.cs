@@ -1,0 +1,111 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.AttrParsing;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Errors;
+
+namespace VALLATRO.HK;
+
+/// <summary>
+/// Band lines, A-terms and Total are built here, but only Event is returned at the end.
+/// </summary>
+[JalveVel.Edge.UserCategory("HK")]
+public class HK_Oracle_Bands_Weltara_9_Thru_90_XA50 : FormulaBase
+{
+	public HK_Oracle_Bands_Weltara_9_Thru_90_XA50() { }
+
+	public override FormulaPackage Run(IDataProvider DP)
+	{
+		DataProvider = DP;
+
+		FormulaData width = 11;
+        	width.Name = "width";
+        	FormulaData lowest = 0;
+        	lowest.Name = "lowest";
+        	FormulaData highest = 110;
+        	highest.Name = "highest";
+        	// With 110 split into 11 steps, BandWidth is 10, so band1 is 100 and each later band
+        	// is 10 lower, down to band11 at 0.
+        	FormulaData BandWidth = (highest - lowest) / width;
+        	BandWidth.Name = "BandWidth";
+        	FormulaData band1 = highest - BandWidth;
+        	band1.Name = "band1";
+        	band1.SetAttrs("Width2,ColorBlack");
+        	FormulaData band2 = band1 - BandWidth;
+        	band2.Name = "band2";
+        	band2.SetAttrs("Width2,ColorBlack");
+        	FormulaData band3 = band2 - BandWidth;
+        	band3.Name = "band3";
+        	band3.SetAttrs("Width2,ColorBlack");
+        	FormulaData band4 = band3 - BandWidth;
+        	band4.Name = "band4";
+        	band4.SetAttrs("Width2,ColorBlack");
+        	FormulaData band5 = band4 - BandWidth;
+        	band5.Name = "band5";
+        	band5.SetAttrs("Width2,ColorBlack");
+        	FormulaData band6 = band5 - BandWidth;
+        	band6.Name = "band6";
+        	band6.SetAttrs("Width2,ColorBlack");
+        	FormulaData band7 = band6 - BandWidth;
+        	band7.Name = "band7";
+        	band7.SetAttrs("Width2,ColorBlack");
+        	FormulaData band8 = band7 - BandWidth;
+        	band8.Name = "band8";
+        	band8.SetAttrs("Width2,ColorBlack");
+        	FormulaData band9 = band8 - BandWidth;
+        	band9.Name = "band9";
+        	band9.SetAttrs("Width2,ColorBlack");
+        	FormulaData band10 = band9 - BandWidth;
+        	band10.Name = "band10";
+        	band10.SetAttrs("Width2,ColorBlack");
+        	FormulaData band11 = band10 - BandWidth;
+        	band11.Name = "band11";
+        	band11.SetAttrs("Width2,ColorBlack");
+        	// Price change over one bar, scaled by the two-bar high-low range and the mean volume
+        	// of the last two bars. The sign follows the close-to-close change.
+        	FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+        	A.Name = "A";
+        	// Each A-term is 1 when its EMA of A is zero or above. Lengths run 9, 18, ..., 90 in
+        	// steps of 9.
+        	FormulaData A5 = IF((EMA(A, 9) >= 0), 1, 0);
+        	A5.Name = "A5";
+        	FormulaData A10 = IF((EMA(A, 18) >= 0), 1, 0);
+        	A10.Name = "A10";
+        	FormulaData A15 = IF((EMA(A, 27) >= 0), 1, 0);
+        	A15.Name = "A15";
+        	FormulaData A20 = IF((EMA(A, 36) >= 0), 1, 0);
+        	A20.Name = "A20";
+        	FormulaData A25 = IF((EMA(A, 45) >= 0), 1, 0);
+        	A25.Name = "A25";
+        	FormulaData A30 = IF((EMA(A, 54) >= 0), 1, 0);
+        	A30.Name = "A30";
+        	FormulaData A35 = IF((EMA(A, 63) >= 0), 1, 0);
+        	A35.Name = "A35";
+        	FormulaData A40 = IF((EMA(A, 72) >= 0), 1, 0);
+        	A40.Name = "A40";
+        	FormulaData A45 = IF((EMA(A, 81) >= 0), 1, 0);
+        	A45.Name = "A45";
+        	FormulaData A50 = IF((EMA(A, 90) >= 0), 1, 0);
+        	A50.Name = "A50";
+        	// Ten 0/1 terms times 10 put Total on 0, 10, ..., 100. Example: seven non-negative
+        	// EMAs give 70.
+        	FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
+        	Total.Name = "Total";
+        	Total.SetAttrs("Width2,ColorBlack");
+        	FormulaData TotalA = MA(Total, 3);
+        	TotalA.Name = "TotalA";
+        	TotalA.SetAttrs("Width2,ColorRed");
+        	// Total only moves in steps of 10, so this fires on a bar where Total moves from 50 or
+        	// less to a value above 50.
+        	FormulaData Event = CROSSABOVE(Total, 50);
+        	Event.Name = "Event";
+        	Event.SetAttrs("width2,colorGreen");
+
+		return new FormulaPackage([Event], "");
+	}
+
+	public override string LongName =>
+		"Event";
+
+	public override string Description =>
+		"";
+}

@@ -1,0 +1,154 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.BuiltIn;
+
+namespace VALLATRO.HK
+{   
+	[JalveVel.Edge.UserCategory("HK")]
+    public class HK_PLDots_Rank_Falling_M2 : FormulaBase
+    {    
+		public HK_PLDots_Rank_Falling_M2()
+		{ } 
+
+        public override FormulaPackage Run(IDataProvider DP) 
+        {
+			DataProvider = DP;
+            // Each average is shifted back one bar, so the current bar's own prices never affect
+            // its score.
+            FormulaData SMA4 =REF(MA((H+L+C)/3,60),1);
+			SMA4.Name = "SMA4";
+			SMA4.SetAttrs("width2,ColorBlue");
+	
+			FormulaData SMA3=REF(MA((H+L+C)/3,15),1);
+			SMA3.Name = "SMA3";
+			SMA3.SetAttrs("Width2,ColorRed");
+			
+			FormulaData SMA1=REF(MA((H+L+C)/3,3),1);
+			SMA1.Name = "SMA1";
+			SMA1.SetAttrs("Width2,ColorLime");
+			
+			// SMA2 is the 3-bar average one bar earlier, so comparing it with SMA1 shows whether
+			// the short average is rising.
+			FormulaData SMA2=REF(SMA1,1);
+			SMA2.Name = "SMA2";
+			SMA2.SetAttrs("Width2,ColorDarkGreen");
+			
+			// Every condition requires a full strict ordering of the four lines, so at most one
+			// can hold per bar. Any tie between lines scores 0 everywhere.
+			FormulaData P5=IF((SMA1>SMA2)&(SMA2>SMA3)&(SMA3>SMA4),5,0);
+			P5.Name = "P5";
+			P5.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con4A=IF((SMA1>SMA2)&(SMA2>SMA4)&(SMA4>SMA3),4,0);
+			Con4A.Name = "Con4A";
+			
+			FormulaData Con4B=IF((SMA1>SMA3)&(SMA3>SMA2)&(SMA2>SMA4),4,0);
+			Con4B.Name = "Con4B";
+			
+			FormulaData Con4C=IF((SMA2>SMA1)&(SMA1>SMA3)&(SMA3>SMA4),4,0);
+			Con4C.Name = "Con4C";
+			
+			// The three patterns are mutually exclusive, so P4 is either 4 or 0, never 8 or 12.
+			FormulaData P4=Con4A+Con4B+Con4C;
+			P4.Name = "P4";
+			P4.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData P3=IF((SMA2>SMA1)&(SMA1>SMA4)&(SMA4>SMA3),3,0);
+			P3.Name = "P3";
+			P3.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con2A=IF((SMA1>SMA3)&(SMA3>SMA4)&(SMA4>SMA2),2,0);
+			Con2A.Name = "Con2A";
+			
+			FormulaData Con2B=IF((SMA1>SMA4)&(SMA4>SMA2)&(SMA2>SMA3),2,0);
+			Con2B.Name = "Con2B";
+			
+			FormulaData Con2C=IF((SMA2>SMA3)&(SMA3>SMA1)&(SMA1>SMA4),2,0);
+			Con2C.Name = "Con2C";
+			
+			FormulaData Con2D=IF((SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA4),2,0);
+			Con2D.Name = "Con2D";
+			
+			FormulaData P2=Con2A+Con2B+Con2C+Con2D;
+			P2.Name = "P2";
+			P2.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData Con1A=IF((SMA1>SMA4)&(SMA4>SMA3)&(SMA3>SMA2),1,0);
+			Con1A.Name = "Con1A";
+
+			FormulaData Con1B=IF((SMA3>SMA2)&(SMA2>SMA1)&(SMA1>SMA4),1,0);
+			Con1B.Name = "Con1B";
+			
+			FormulaData P1=Con1A+Con1B;
+			P1.Name = "P1";
+			P1.SetAttrs("Width2,PointDot,ColorGreen");
+			
+			FormulaData M5=IF((SMA4>SMA3)&(SMA3>SMA2)&(SMA2>SMA1),-5,0);
+			M5.Name = "M5";
+			M5.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData ConM4A=IF((SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA1),-4,0);
+			ConM4A.Name = "ConM4A";
+			
+			FormulaData ConM4B=IF((SMA4>SMA2)&(SMA2>SMA3)&(SMA3>SMA1),-4,0);
+			ConM4B.Name = "ConM4B";
+			
+			FormulaData ConM4C=IF((SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA2),-4,0);
+			ConM4C.Name = "ConM4C";
+			
+			FormulaData M4=ConM4A+ConM4B+ConM4C;
+			M4.Name = "M4";
+			M4.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData M3=IF((SMA3>SMA4)&(SMA4>SMA1)&(SMA1>SMA2),-3,0);
+			M3.Name = "M3";
+			M3.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData ConM2A=IF((SMA2>SMA4)&(SMA4>SMA3)&(SMA3>SMA1),-2,0);
+			ConM2A.Name = "ConM2A";
+			
+			FormulaData ConM2B=IF((SMA3>SMA2)&(SMA2>SMA4)&(SMA4>SMA1),-2,0);
+			ConM2B.Name = "ConM2B";
+			
+			FormulaData ConM2C=IF((SMA4>SMA1)&(SMA1>SMA3)&(SMA3>SMA2),-2,0);
+			ConM2C.Name = "ConM2C";
+			
+			FormulaData ConM2D=IF((SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA3),-2,0);
+			ConM2D.Name = "ConM2D";
+			
+			FormulaData M2=ConM2A+ConM2B+ConM2C+ConM2D;
+			M2.Name = "M2";
+			M2.SetAttrs("Width2,PointDot,ColorRed");
+			
+			FormulaData ConM1A=IF((SMA2>SMA3)&(SMA3>SMA4)&(SMA4>SMA1),-1,0);
+			ConM1A.Name = "ConM1A";
+			
+			FormulaData ConM1B=IF((SMA4>SMA1)&(SMA1>SMA2)&(SMA2>SMA3),-1,0);
+			ConM1B.Name = "ConM1B";
+			
+			FormulaData M1=ConM1A+ConM1B;
+			M1.Name = "M1";
+			M1.SetAttrs("Width2,PointDot,ColorRed");
+			
+			// Only one component can be nonzero, so Total is a single score from -5 to +5. The 22
+			// patterns cover all but two of the 24 orderings; those two and any ties give 0.
+			FormulaData Total=P5+P4+P3+P2+P1+M5+M4+M3+M2+M1;
+			Total.Name = "Total";
+			Total.SetAttrs("ColorBlack");
+			
+			
+			// This flags only a fall into exactly -2. For example, -1 then -2 fires, but -3 then
+			// -2 does not because the score is rising, and 0 then -3 skips -2 without firing.
+			FormulaData Event=Total==-2 & REF(Total,1) > -2;
+			Event.Name = "Event";
+			
+			// Only the Event series is returned. The named intermediate series are not part of the
+			// package.
+			return new FormulaPackage(new FormulaData[] { Event },"");
+
+        }   
+            
+    	public override string LongName { get { return "Event"; } }  
+		public override string Description { get {  return "";}}
+    }
+}

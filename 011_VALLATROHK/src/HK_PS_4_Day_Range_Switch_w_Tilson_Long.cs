@@ -1,0 +1,151 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    //**********************************************************
+    //   Name: HK_PS_4day_Range_Switch_W_Tilson (Long)
+    //   Description: PS Indicator / 4-Day Range Switch / Tilson 5/3
+    //**********************************************************
+    [UserCategory("HK")]
+    public class HK_PS_4_Day_Range_Switch_w_Tilson_Long : FormulaBase
+    {
+        public HK_PS_4_Day_Range_Switch_w_Tilson_Long()
+        {
+        }
+
+        public override string LongName => "Event";
+
+        public override string Description => "";
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // The input is the mean of open, high, low and close, e.g. (10+12+9+11)/4 = 10.5.
+            FormulaData A1 = (O+H+L+C)/4; A1.Name="A1";
+            FormulaData e1 = EMA(A1,3); e1.Name="e1";
+            FormulaData e2 = EMA(e1,3); e2.Name="e2";
+            FormulaData e3 = EMA(e2,3); e3.Name="e3";
+            FormulaData e4 = EMA(e3,3); e4.Name="e4";
+            FormulaData e5 = EMA(e4,3); e5.Name="e5";
+            FormulaData e6 = EMA(e5,3); e6.Name="e6";
+
+
+            FormulaData e1a = EMA(A1,5); e1a.Name="e1a";
+            FormulaData e2a = EMA(e1a,5); e2a.Name="e2a";
+            FormulaData e3a = EMA(e2a,5); e3a.Name="e3a";
+            FormulaData e4a = EMA(e3a,5); e4a.Name="e4a";
+            FormulaData e5a = EMA(e4a,5); e5a.Name="e5a";
+            FormulaData e6a = EMA(e5a,5); e6a.Name="e6a";
+
+
+            FormulaData e1b = EMA(A1,8); e1b.Name="e1b";
+            FormulaData e2b = EMA(e1b,8); e2b.Name="e2b";
+            FormulaData e3b = EMA(e2b,8); e3b.Name="e3b";
+            FormulaData e4b = EMA(e3b,8); e4b.Name="e4b";
+            FormulaData e5b = EMA(e4b,8); e5b.Name="e5b";
+            FormulaData e6b = EMA(e5b,8); e6b.Name="e6b";
+
+
+            FormulaData e1c = EMA(A1,13); e1c.Name="e1c";
+            FormulaData e2c = EMA(e1c,13); e2c.Name="e2c";
+            FormulaData e3c = EMA(e2c,13); e3c.Name="e3c";
+            FormulaData e4c = EMA(e3c,13); e4c.Name="e4c";
+            FormulaData e5c = EMA(e4c,13); e5c.Name="e5c";
+            FormulaData e6c = EMA(e5c,13); e6c.Name="e6c";
+
+            // These four weights sum to 1.0 (-0.236029032 + 1.853859096 - 4.853631096 +
+            // 4.235801032), so a flat price series comes out unchanged.
+            FormulaData c1 = -0.23602903200000; c1.Name="c1";
+            FormulaData c2 = 1.85385909600000; c2.Name="c2";
+            FormulaData c3 = -4.85363109600000; c3.Name="c3";
+            FormulaData c4 = 4.23580103200000; c4.Name="c4";
+
+            // Each line combines the 3rd to 6th EMA passes of one period; the 1st and 2nd passes
+            // only feed later passes.
+            FormulaData T13 = c1*e6c+c2*e5c+c3*e4c+c4*e3c; T13.Name="T13"; T13.SetAttrs("Width2,ColorBlue");
+            FormulaData T8 = c1*e6b+c2*e5b+c3*e4b+c4*e3b; T8.Name="T8"; T8.SetAttrs("Width2,ColorCyan");
+            FormulaData T5 = c1*e6a+c2*e5a+c3*e4a+c4*e3a; T5.Name="T5"; T5.SetAttrs("Width2,ColorRed");
+            FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3; T3.Name="T3"; T3.SetAttrs("Width2,ColorGreen");
+
+            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name="SMA1";
+            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name="SMA2";
+            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name="SMA3";
+            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name="SMA4";
+            // Each condition is one strict ordering of the four lines, so at most one condition in
+            // the whole table is true on a bar. Ties match none and score 0.
+            FormulaData P5 = IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4, 5 , 0 ); P5.Name="P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con4A = IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3, 4 , 0 ); Con4A.Name="Con4A";
+            FormulaData Con4B = IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4, 4 , 0 ); Con4B.Name="Con4B";
+            FormulaData Con4C = IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4, 4 , 0 ); Con4C.Name="Con4C";
+            // The three orderings are exclusive, so this sum is 4 or 0, never 8 or 12.
+            FormulaData P4 = Con4A+Con4B+Con4C; P4.Name="P4"; P4.SetAttrs("Width2,PointDot,ColorGreen");
+
+
+            FormulaData P3 = IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3, 3 , 0 ); P3.Name="P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con2A = IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2, 2 , 0 ); Con2A.Name="Con2A";
+            FormulaData Con2B = IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3, 2 , 0 ); Con2B.Name="Con2B";
+            FormulaData Con2C = IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4, 2 , 0 ); Con2C.Name="Con2C";
+            FormulaData Con2D = IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4, 2 , 0 ); Con2D.Name="Con2D";
+            FormulaData P2 = Con2A+Con2B+Con2C+Con2D; P2.Name="P2"; P2.SetAttrs("Width2,PointDot,ColorGreen");
+
+
+            FormulaData Con1A = IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2, 1 , 0 ); Con1A.Name="Con1A";
+            FormulaData Con1B = IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4, 1 , 0 ); Con1B.Name="Con1B";
+            FormulaData P1 = Con1A+Con1B; P1.Name="P1"; P1.SetAttrs("Width2,PointDot,ColorGreen");
+
+
+            FormulaData M5 = IF(SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA1, -5 , 0 ); M5.Name="M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM4A = IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1, -4 , 0 ); ConM4A.Name="ConM4A";
+            FormulaData ConM4B = IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1, -4 , 0 ); ConM4B.Name="ConM4B";
+            FormulaData ConM4C = IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2, -4 , 0 ); ConM4C.Name="ConM4C";
+            FormulaData M4 = ConM4A+ConM4B+ConM4C; M4.Name="M4"; M4.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData M3 = IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2, -3 , 0 ); M3.Name="M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
+
+
+            FormulaData ConM2A = IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1, -2 , 0 ); ConM2A.Name="ConM2A";
+            FormulaData ConM2B = IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1, -2 , 0 ); ConM2B.Name="ConM2B";
+            FormulaData ConM2C = IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2, -2 , 0 ); ConM2C.Name="ConM2C";
+            FormulaData ConM2D = IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3, -2 , 0 ); ConM2D.Name="ConM2D";
+            FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D; M2.Name="M2"; M2.SetAttrs("Width2,PointDot,ColorRed");
+
+
+            FormulaData ConM1A = IF(SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1, -1 , 0 ); ConM1A.Name="ConM1A";
+            FormulaData ConM1B = IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3, -1 , 0 ); ConM1B.Name="ConM1B";
+            FormulaData M1 = ConM1A+ConM1B; M1.Name="M1"; M1.SetAttrs("Width2,PointDot,ColorRed");
+
+
+            // The positive and negative tables each list 11 of the 24 orderings, so two orderings
+            // also score 0. TD always lies between -5 and 5.
+            FormulaData TD = P5+P4+P3+P2+P1+M5+M4+M3+M2+M1; TD.Name="TD"; TD.SetAttrs("ColorBlack");
+            // D1 is the current four-bar low once the close exceeds the previous bar's four-bar
+            // high (this bar and the three before it); otherwise it is the high from two bars
+            // back.
+            FormulaData D1 = IF( C>REF(MAX(MAX(H,REF(H,3)),MAX(REF(H,1),REF(H,2))),1),MIN(MIN(L,REF(L,3)),MIN(REF(L,1),REF(L,2))),REF(H,2)); D1.Name="D1";
+            // Mirror of D1: the current four-bar high after the close breaks below the previous
+            // bar's four-bar low, else the low from two bars back.
+            FormulaData D2 = IF( C<REF(MIN(MIN(L,REF(L,3)),MIN(REF(L,1),REF(L,2))),1),MAX(MAX(H,REF(H,3)),MAX(REF(H,1),REF(H,2))),REF(L,2)); D2.Name="D2";
+
+            FormulaData a = CROSS(C,D1); a.Name = "a";
+            FormulaData b = CROSS(D2,C); b.Name = "b";
+
+            // A long zone needs the latest upward cross of D1 to be more recent than the latest
+            // downward cross of D2, and a positive stack score. When both counts are equal,
+            // neither Long nor Short holds.
+            FormulaData Long = BARSSINCE(a)<BARSSINCE(b) & TD > 0; Long.Name = "Long"; Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(a)>BARSSINCE(b) & TD < 0; Short.Name = "Short"; Short.SetAttrs("ColorRed");
+
+            // Long and Short are 0/1 series, so each fill spans from 0 to 1 while its zone holds.
+            FormulaData LongFill = FILLRGN(Long>0, 0, Long); LongFill.SetAttrs("Brush#50008000");
+            FormulaData ShortFill = FILLRGN(Short>0, 0, Short); ShortFill.SetAttrs("Brush#50800000");
+
+            // Fires only on the bar where Long turns from 0 to 1, not on every bar of the zone.
+            FormulaData Event = CROSS(Long, 0.5); Event.Name = "Event";
+
+            // Only the two fills and Event are returned; the other series are intermediate values.
+            return new FormulaPackage(new FormulaData[] { LongFill, ShortFill, Event }, "");
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Indicators.TechnicalIndicators.UserDefinable;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting.Plotting;
+
+namespace VALLATRO.HK
+{
+    using VALLATRO.HK;
+    [UserCategory("HK")]
+    public class HK_PS_Annual_Strength_Weakness_1_w_TADP : FormulaBase {
+        public HK_PS_Annual_Strength_Weakness_1_w_TADP() {}
+        public override FormulaPackage Run (IDataProvider DP) {
+            DataProvider = DP;
+            var ML1 = MA(CLOSE,50);
+            ML1.Name = "ML1";
+            var ML2 = MA(CLOSE,200);
+            ML2.Name = "ML2";
+            // The six states cannot overlap, since each needs one order of 50-bar average, 200-bar
+            // average and close, so at most one is nonzero on any bar.
+            var RecP = IF(((ML1<ML2)&(CLOSE<ML2))&(CLOSE>ML1),1,0);
+            RecP.Name = "RecP";
+            RecP.SetAttrs("ColorLightGreen");
+            var WarnP = IF(((ML1>ML2)&(CLOSE>ML2))&(CLOSE<ML1),(-1),0);
+            WarnP.Name = "WarnP";
+            WarnP.SetAttrs("ColorOrange");
+            var AcumP = IF(((ML1<ML2)&(CLOSE>ML2))&(CLOSE>ML1),2,0);
+            AcumP.Name = "AcumP";
+            AcumP.SetAttrs("ColorGreen");
+            var DispP = IF(((ML1>ML2)&(CLOSE<ML2))&(CLOSE<ML1),(-2),0);
+            DispP.Name = "DispP";
+            DispP.SetAttrs("ColorRed");
+            var BullP = IF(((ML1>ML2)&(CLOSE>ML2))&(CLOSE>ML1),3,0);
+            BullP.Name = "BullP";
+            BullP.SetAttrs("ColorDarkGreen");
+            var BearP = IF(((ML1<ML2)&(CLOSE<ML2))&(CLOSE<ML1),(-3),0);
+            BearP.Name = "BearP";
+            BearP.SetAttrs("ColorDarkRed");
+            // Trend direction....
+            var TD = (((((RecP+WarnP)+AcumP)+DispP)+BullP)+BearP);
+            TD.Name = "TD";
+            var annualRor = RORPCT(C,63)+ RORPCT(REF(C,63),63)+ RORPCT(REF(C,126),63)+ RORPCT(REF(C,189),63);
+            annualRor.Name = "var1";
+            var annualUp = annualRor>0;
+            annualUp.Name = "a";
+            var annualDown = annualRor<0;
+            annualDown.Name = "b";
+            // TD>0 lets recovery, accumulation and bull states all qualify, not only the bull
+            // state.
+            var Long = ((BARSSINCE(annualUp)<(BARSSINCE(annualDown))))&(TD>0);
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+            // TD<0 likewise accepts warning, distribution and bear states.
+            var Short = ((BARSSINCE(annualUp)>(BARSSINCE(annualDown))))&(TD<0);
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+            var BKGLong = FILLRGN((Long>0),0,Long);
+            BKGLong.SetAttrs("Brush#50008000");
+            var BKGShort = FILLRGN((Short>0),0,Short);
+            BKGShort.SetAttrs("Brush#50800000");
+            // Returns the raw Long and Short lines as well as the shading, unlike the event files.
+            return new FormulaPackage (new FormulaData[] {Long, Short, BKGLong, BKGShort});
+        }
+
+        /// <summary>
+        /// Metric Decription and name
+        /// </summary>
+        public override string LongName => "System";
+        public override string Description => "";
+    }
+}

@@ -1,0 +1,146 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+	[UserCategory ("HK")]
+	public class HK_PS_CCI_Commodity_Channel_Index_w_4MA_Rank : FormulaBase
+	{
+		// Param
+		public double N;
+		public double N1;
+		public double N2;
+		public double N3;
+		public double N4;
+		
+		// Constructor
+		public HK_PS_CCI_Commodity_Channel_Index_w_4MA_Rank()
+		{
+			AddParam("N","14","3","100");
+			AddParam("N1","5","2","200");
+			AddParam("N2","20","4","250");
+			AddParam("N3","60","8","300");
+			AddParam("N4","120","16","350");
+		}
+		
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+			// Averaging open, high, low and close smooths the input to all four moving averages.
+			FormulaData Price=(O+H+L+C)/4;
+			Price.Name  = "Price";
+			FormulaData SMA1=MA(Price,N1);
+			SMA1.Name  = "SMA1";
+			FormulaData SMA2=MA(Price,N2);
+			SMA2.Name  = "SMA2";
+			FormulaData SMA3=MA(Price,N3);
+			SMA3.Name  = "SMA3";
+			FormulaData SMA4=MA(Price,N4);
+			SMA4.Name  = "SMA4";
+			// Each ordering of the four averages earns a fixed score, from 5 for fully rising
+			// (shortest on top) down to -5 for fully falling.
+			FormulaData P5=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4,5,0);
+			P5.Name  = "P5";
+			P5.SetAttrs("Width2,PointDot,ColorGreen");
+ 			FormulaData Con4A=IF(SMA1>SMA2 & SMA2>SMA4 & SMA4>SMA3,4,0);
+ 			Con4A.Name  = "Con4A";
+			FormulaData Con4B=IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4,4,0);
+			Con4B.Name  = "Con4B";
+ 			FormulaData Con4C=IF(SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA4,4,0);
+ 			Con4C.Name  = "Con4C";
+			// The orderings are strict and exclusive, so at most one term in each sum is nonzero;
+			// P4 is 4 or 0.
+			FormulaData P4=Con4A+Con4B+Con4C;
+			P4.Name  = "P4";
+			P4.SetAttrs("Width2,PointDot,ColorGreen");
+ 			FormulaData P3=IF(SMA2>SMA1 & SMA1>SMA4 & SMA4>SMA3,3,0);
+ 			P3.Name  = "P3";
+			P3.SetAttrs("Width2,PointDot,ColorGreen");
+ 			FormulaData Con2A=IF(SMA1>SMA3 & SMA3>SMA4 & SMA4>SMA2,2,0);
+ 			Con2A.Name  = "Con2A";
+ 			FormulaData Con2B=IF(SMA1>SMA4 & SMA4>SMA2 & SMA2>SMA3,2,0);
+ 			Con2B.Name  = "Con2B";
+ 			FormulaData Con2C=IF(SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA4,2,0);
+ 			Con2C.Name  = "Con2C";
+ 			FormulaData Con2D=IF(SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA4,2,0);
+ 			Con2D.Name  = "Con2D";
+			FormulaData P2=Con2A+Con2B+Con2C+Con2D;
+			P2.Name  = "P2";
+			P2.SetAttrs("Width2,PointDot,ColorGreen");
+ 			FormulaData Con1A=IF(SMA1>SMA4 & SMA4>SMA3 & SMA3>SMA2,1,0);
+ 			Con1A.Name  = "Con1A";
+ 			FormulaData Con1B=IF(SMA3>SMA2 & SMA2>SMA1 & SMA1>SMA4,1,0);
+ 			Con1B.Name  = "Con1B";
+			FormulaData P1=Con1A+Con1B;
+			P1.Name  = "P1";
+			P1.SetAttrs("Width2,PointDot,ColorGreen");
+ 			// Each negative score is the mirror of a positive one, with the averages' order
+ 			// reversed.
+ 			FormulaData M5=IF(SMA4>SMA3 & SMA3>SMA2 & SMA2>SMA1,-5,0);
+ 			M5.Name  = "M5";
+			M5.SetAttrs("Width2,PointDot,ColorRed");
+ 			FormulaData ConM4A=IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1,-4,0);
+ 			ConM4A.Name  = "ConM4A";
+ 			FormulaData ConM4B=IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1,-4,0);
+ 			ConM4B.Name  = "ConM4B";
+ 			FormulaData ConM4C=IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2,-4,0);
+ 			ConM4C.Name  = "ConM4C";
+			FormulaData M4=ConM4A+ConM4B+ConM4C;
+			M4.Name  = "M4";
+			M4.SetAttrs("Width2,PointDot,ColorRed");
+ 			FormulaData M3=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2,-3,0);
+ 			M3.Name  = "M3";
+			M3.SetAttrs("Width2,PointDot,ColorRed");
+ 			FormulaData ConM2A=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1,-2,0);
+ 			ConM2A.Name  = "ConM2A";
+ 			FormulaData ConM2B=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1,-2,0);
+ 			ConM2B.Name  = "ConM2B";
+ 			FormulaData ConM2C=IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2,-2,0);
+ 			ConM2C.Name  = "ConM2C";
+ 			FormulaData ConM2D=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3,-2,0);
+ 			ConM2D.Name  = "ConM2D";
+			FormulaData M2=ConM2A+ConM2B+ConM2C+ConM2D;
+			M2.Name  = "M2";
+			M2.SetAttrs("Width2,PointDot,ColorRed");
+ 			FormulaData ConM1A=IF(SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA1,-1,0);
+ 			ConM1A.Name  = "ConM1A";
+ 			FormulaData ConM1B=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3,-1,0);
+ 			ConM1B.Name  = "ConM1B";
+			FormulaData M1=ConM1A+ConM1B;
+			M1.Name  = "M1";
+			M1.SetAttrs("Width2,PointDot,ColorRed");
+ 			// Ties between averages match no pattern, so Total is 0 on those bars. The six
+ 			// orderings given no term also leave Total at 0.
+ 			FormulaData Total=P5+P4+P3+P2+P1+M5+M4+M3+M2+M1;
+ 			Total.Name  = "Total";
+			Total.SetAttrs("ColorBlack");
+			// A1 is read from the CCI formula's CCI output line, using N as its period.
+			FormulaData A1=FML(DP,"CCI(N)[CCI]");
+			A1.Name  = "A1";
+			FormulaData a=A1<-200;
+			a.Name  = "a";
+			FormulaData b=A1>200;
+			b.Name  = "b";
+			// Long needs the latest CCI extreme to be below -200 and Total positive. For example,
+			// a score of 4 with an oversold reading 3 bars ago and an overbought one 10 bars ago
+			// gives Long = 1.
+			FormulaData Long=BARSSINCE(a) < BARSSINCE(b) & Total>0;
+			Long.Name  = "Long";
+			Long.SetAttrs("ColorGreen");
+ 			// Short needs a more recent reading above 200 and a negative Total; a zero Total
+ 			// blocks both phases.
+ 			FormulaData Short=BARSSINCE(a) > BARSSINCE(b) & Total<0;
+ 			Short.Name  = "Short";
+ 			Short.SetAttrs("ColorRed");
+ 			// The region is shaded between 0 and Long only on bars where Long is set.
+ 			FormulaData LA=FILLRGN(Long>0,0,Long);
+ 			LA.SetAttrs("Brush#50008000");
+ 			FormulaData LB=FILLRGN(Short>0,0,Short);
+ 			LB.SetAttrs("Brush#50800000");
+			return new FormulaPackage(new FormulaData[]{Long,Short,LA,LB});
+		}
+
+		public override string LongName 	{ get { return "System";} }
+		public override string Description { get { return "";} }
+	}
+}

@@ -1,0 +1,65 @@
+namespace VALLATRO.HK;
+
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+[UserCategory("HK")]
+public class HK_PS_Derivitive_MA_w_TADP : FormulaBase
+{
+    public double N = 0;
+    public double N2 = 0;
+    public HK_PS_Derivitive_MA_w_TADP()
+    {
+        AddParam("N", "28", "2", "100", "", FormulaParamType.Integer);
+        AddParam("N2", "5", "2", "100", "", FormulaParamType.Integer);
+    }
+
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+        DataProvider = DP;
+        //======================================巴菲特趋势主公式
+        //取出每日的均线价格
+      
+        var ML1 = MA(CLOSE,50);ML1.Name="ML1";
+        var ML2 = MA(CLOSE,200);ML2.Name="ML2";
+    
+        // The six conditions need strict inequalities on both sides, so at most one holds and TD
+        // is one of -3..3. Any tie between the close and an average leaves TD at 0.
+        var RecP = IF(ML1<ML2 & CLOSE<ML2 & CLOSE>ML1,1,0); RecP.Name="RecP";   RecP.SetAttrs("ColorLightGreen");
+        var WarnP =IF(ML1>ML2 & CLOSE>ML2 & CLOSE<ML1,-1,0);   WarnP.Name="WarnP";    WarnP.SetAttrs("ColorOrange");
+        var AcumP =IF(ML1<ML2 & CLOSE>ML2 & CLOSE>ML1,2,0);  AcumP.Name="AcumP";      AcumP.SetAttrs("ColorGreen");
+        var DispP =IF(ML1>ML2 & CLOSE<ML2 & CLOSE<ML1,-2,0);   DispP.Name="DispP";     DispP.SetAttrs("ColorRed");
+        var BullP =IF(ML1>ML2 & CLOSE>ML2 & CLOSE>ML1,3,0);  BullP.Name="BullP";      BullP.SetAttrs("ColorDarkGreen");
+        var BearP =IF(ML1<ML2 & CLOSE<ML2 & CLOSE<ML1,-3,0);  BearP.Name="BearP";   BearP.SetAttrs("ColorDarkRed");
+        var td = RecP+WarnP+AcumP+DispP+BullP+BearP;      td.Name="TD";
+
+        // This is the range of the N-bar average over N2 bars, as a percent of the close. For
+        // example, a high of 105, a low of 100 and a close of 102.5 give about 4.88.
+        var tai = (HHV(MA(C,N), N2)-LLV(MA(C,N),N2))/C*100; tai.Name="tai";
+
+        // True when the previous bar's average is the lowest of the last four bars, which includes
+        // the current bar.
+        var maTrough=REF(MA(C,N),1)==LLV(MA(C,N),4); maTrough.Name="a";
+        // Fires only on the bar where tai falls below 4 after being at or above 4.
+        var taiDrop= tai<4 & REF(tai,1)>=4; taiDrop.Name="b";
+        // Long needs a more recent trough than tai drop and a positive TD. Equal counts give
+        // neither Long nor Short.
+        var Long = (BARSSINCE(maTrough) < BARSSINCE(taiDrop)) & (td>0);  Long.Name="Long";    Long.SetAttrs("ColorGreen");
+        var Short = (BARSSINCE(maTrough) >BARSSINCE(taiDrop)) & (td< 0);   Short.Name="Short"; Short.SetAttrs("ColorRed");
+
+        var F1 = FILLRGN(Long>0,0,Long);   F1.SetAttrs("Brush#50008000");
+        var F2 = FILLRGN(Short>0,0,Short);    F2.SetAttrs("Brush#50800000");
+
+        return new FormulaPackage(new FormulaData[]
+        {   Long,
+            Short,
+            F1,
+            F2,
+        }, "");
+    }
+    public override string LongName => "System";
+
+    public override string Description => "";
+}

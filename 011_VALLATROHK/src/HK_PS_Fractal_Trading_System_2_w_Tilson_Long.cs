@@ -1,0 +1,141 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Trading;
+using JalveVel.Edge.Scripting.Optimize;
+using JalveVel.Edge.Scripting.DataProvider;
+using static JalveVel.Edge.Scripting.FormulaBase;
+
+namespace VALLATRO.HK
+{
+    [JalveVel.Edge.UserCategory("HK")]
+    public class HK_PS_Fractal_Trading_System_2_w_Tilson_Long : FormulaBase
+    {
+        public double N;
+        public double N2;
+
+        public  HK_PS_Fractal_Trading_System_2_w_Tilson_Long()
+        {
+            AddParam("N", "63", "2", "100", "", FormulaParamType.Primary);
+            AddParam("N2", "13", "2", "100", "", FormulaParamType.Primary);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            FormulaData FD;
+
+            // Smooths the average of open, high, low and close. Each of the four lengths 3, 5, 8
+            // and 13 gets a chain of six EMAs.
+            FD = (O + H + L + C)/4; 	FD.Name = "A1";
+            FormulaData e1 = EMA(FD, 3); e1.Name = "e1";
+            FormulaData e2 = EMA(e1, 3); e2.Name = "e2";
+            FormulaData e3 = EMA(e2, 3); e3.Name = "e3";
+            FormulaData e4 = EMA(e3, 3); e4.Name = "e4";
+            FormulaData e5 = EMA(e4, 3); e5.Name = "e5";
+            FormulaData e6 = EMA(e5, 3); e6.Name = "e6";
+            FormulaData e1a = EMA(FD, 5); e1a.Name = "e1a";
+            FormulaData e2a = EMA(e1a, 5); e2a.Name = "e2a";
+            FormulaData e3a = EMA(e2a, 5); e3a.Name = "e3a";
+            FormulaData e4a = EMA(e3a, 5); e4a.Name = "e4a";
+            FormulaData e5a = EMA(e4a, 5); e5a.Name = "e5a";
+            FormulaData e6a = EMA(e5a, 5); e6a.Name = "e6a";
+            FormulaData e1b = EMA(FD, 8); e1b.Name = "e1b";
+            FormulaData e2b = EMA(e1b, 8); e2b.Name = "e2b";
+            FormulaData e3b = EMA(e2b, 8); e3b.Name = "e3b";
+            FormulaData e4b = EMA(e3b, 8); e4b.Name = "e4b";
+            FormulaData e5b = EMA(e4b, 8); e5b.Name = "e5b";
+            FormulaData e6b = EMA(e5b, 8); e6b.Name = "e6b";
+            FormulaData e1c = EMA(FD, 13); e1c.Name = "e1c";
+            FormulaData e2c = EMA(e1c, 13); e2c.Name = "e2c";
+            FormulaData e3c = EMA(e2c, 13); e3c.Name = "e3c";
+            FormulaData e4c = EMA(e3c, 13); e4c.Name = "e4c";
+            FormulaData e5c = EMA(e4c, 13); e5c.Name = "e5c";
+            FormulaData e6c = EMA(e5c, 13); e6c.Name = "e6c";
+
+
+            // These weights sum to 1 (-0.236029032 + 1.853859096 - 4.853631096 + 4.235801032 =
+            // 1.0), so a flat price gives a flat line at the same level. Changing any one of them
+            // shifts the level of all four lines.
+            FormulaData c1 = -0.236029032; c1.Name = "c1";
+            FormulaData c2 = 1.853859096; c2.Name = "c2";
+            FormulaData c3 = -4.853631096; c3.Name = "c3";
+            FormulaData c4 = 4.235801032; c4.Name = "c4";
+            // Each T line combines the 3rd to 6th EMAs of its own chain. Every term must come from
+            // the same length.
+            FormulaData T13 = c1 * e6c + c2 * e5c + c3 * e4c + c4 * e3c; T13.Name = "T13"; T13.SetAttrs("Width2,ColorBlue");
+            FormulaData T8 = c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b; T8.Name = "T8"; T8.SetAttrs("Width2,ColorCyan");
+            FormulaData T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a; T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");
+            FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
+            // SMA1 to SMA4 run from the fastest line to the slowest. The order tests below depend
+            // on this numbering.
+            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1"; 
+            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2"; 
+            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+	
+            // Scores the order of the four lines from +5 (fastest on top) to -5 (fully reversed).
+            // The comparisons are strict, so any tie scores 0 on that bar.
+            FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4,5,0); P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
+
+            // Only one full order holds on a bar, so at most one condition is non-zero. Adding
+            // them together selects that score.
+            FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3,4,0); Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4,4,0); Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4,4,0); Con4C.Name = "Con4C";
+            FormulaData P4 = Con4A + Con4B + Con4C; P4.Name = "P4"; P4.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3,3,0);  P3.Name = "P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2,2,0); Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3,2,0); Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4,2,0); Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4,2,0); Con2D.Name = "Con2D";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D; P2.Name = "P2"; P2.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2,1,0); Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4,1,0); Con1B.Name = "Con1B";
+            FormulaData P1 = Con1A + Con1B; P1.Name = "P1"; P1.SetAttrs("Width2,PointDot,ColorGreen");
+	
+            FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1,-5,0); M5.Name = "M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1,-4,0); ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1,-4,0); ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2,-4,0); ConM4C.Name = "ConM4C";
+            FormulaData M4 = ConM4A + ConM4B + ConM4C; M4.Name = "M4"; M4.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2,-3,0);  M3.Name = "M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1,-2,0); ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1,-2,0); ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2,-2,0); ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3,-2,0); ConM2D.Name = "ConM2D";
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D; M2.Name = "M2"; M2.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1,-1,0); ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3,-1,0); ConM1B.Name = "ConM1B";
+            FormulaData M1 = ConM1A + ConM1B; M1.Name = "M1"; M1.SetAttrs("Width2,PointDot,ColorRed");
+
+            // Orders not listed in any condition add nothing and leave TD at 0, which counts as
+            // neither long nor short.
+            FormulaData TD = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1; TD.Name = "TD"; TD.SetAttrs("ColorBlack");
+            // A high becomes a peak when it is above the two highs on each side. That is only
+            // known two bars later, so the level is read two bars back. VALUEWHEN keeps the most
+            // recent peak until a newer one forms.
+            FormulaData F1 = VALUEWHEN(REF(H, 2), H < REF(H, 2) & REF(H, 1) < REF(H, 2) & REF(H, 3) < REF(H, 2) & REF(H, 4) < REF(H, 2), 1); F1.Name = "F1";
+            // Mirrors F1 with lows, giving the most recent trough.
+            FormulaData F2 = VALUEWHEN(REF(L, 2), L > REF(L, 2) & REF(L, 1) > REF(L, 2) & REF(L, 3) > REF(L, 2) & REF(L, 4) > REF(L, 2), 2); F2.Name = "F2";
+            // Marks the bar where the high rises through the last peak, and the bar where the low
+            // falls through the last trough.
+            FormulaData upCross = CROSS(H, F1); upCross.Name = "a"; FormulaData downCross = CROSS(F2, L); downCross.Name = "b";
+            // Long needs the latest upside break to be more recent than the latest downside break,
+            // and a positive TD score. If both breaks are the same number of bars back, neither
+            // Long nor Short is set.
+            FormulaData Long = BARSSINCE(upCross) < BARSSINCE(downCross) & TD > 0; Long.Name = "Long"; Long.SetAttrs("ColorGreen");
+            FormulaData Short = BARSSINCE(upCross) > BARSSINCE(downCross) & TD < 0; Short.Name = "Short"; Short.SetAttrs("ColorRed");
+            
+            FormulaData shLong = FILLRGN((Long > 0), 0, Long); shLong.SetAttrs("Brush#50008000");
+            FormulaData shShort = FILLRGN((Short > 0), 0, Short); shShort.SetAttrs("Brush#50800000");
+
+            // Long is 0 or 1, so crossing 0.5 fires only on the first bar of each long stretch.
+            FormulaData Event = CROSS(Long, 0.5); Event.Name = "Event";
+
+            // Only the two shaded regions and Event are returned. The lines and scores are
+            // computed but not plotted.
+            return new FormulaPackage(new FormulaData[] { shLong, shShort, Event }, "");
+        }
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+}

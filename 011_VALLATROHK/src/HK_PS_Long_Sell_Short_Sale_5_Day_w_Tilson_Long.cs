@@ -1,0 +1,127 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategoryAttribute("HK")]
+    public class HK_PS_Long_Sell_Short_Sale_5_Day_w_Tilson_Long : FormulaBase
+    {
+
+        public HK_PS_Long_Sell_Short_Sale_5_Day_w_Tilson_Long()
+        {
+
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            // This must be set first, because O, H, L and C are read through it.
+            this.DataProvider = DP;
+
+            FormulaData A1 = (O + H + L + C) / 4; A1.Name = "A1";
+            FormulaData e1 = EMA(A1, 3); e1.Name = "e1";
+            FormulaData e2 = EMA(e1, 3); e2.Name = "e2";
+            FormulaData e3 = EMA(e2, 3); e3.Name = "e3";
+            FormulaData e4 = EMA(e3, 3); e4.Name = "e4";
+            FormulaData e5 = EMA(e4, 3); e5.Name = "e5";
+            FormulaData e6 = EMA(e5, 3); e6.Name = "e6";
+            FormulaData e1a = EMA(A1, 5); e1a.Name = "e1a";
+            FormulaData e2a = EMA(e1a, 5); e2a.Name = "e2a";
+            FormulaData e3a = EMA(e2a, 5); e3a.Name = "e3a";
+            FormulaData e4a = EMA(e3a, 5); e4a.Name = "e4a";
+            FormulaData e5a = EMA(e4a, 5); e5a.Name = "e5a";
+            FormulaData e6a = EMA(e5a, 5); e6a.Name = "e6a";
+            FormulaData e1b = EMA(A1, 8); e1b.Name = "e1b";
+            FormulaData e2b = EMA(e1b, 8); e2b.Name = "e2b";
+            FormulaData e3b = EMA(e2b, 8); e3b.Name = "e3b";
+            FormulaData e4b = EMA(e3b, 8); e4b.Name = "e4b";
+            FormulaData e5b = EMA(e4b, 8); e5b.Name = "e5b";
+            FormulaData e6b = EMA(e5b, 8); e6b.Name = "e6b";
+            FormulaData e1c = EMA(A1, 13); e1c.Name = "e1c";
+            FormulaData e2c = EMA(e1c, 13); e2c.Name = "e2c";
+            FormulaData e3c = EMA(e2c, 13); e3c.Name = "e3c";
+            FormulaData e4c = EMA(e3c, 13); e4c.Name = "e4c";
+            FormulaData e5c = EMA(e4c, 13); e5c.Name = "e5c";
+            FormulaData e6c = EMA(e5c, 13); e6c.Name = "e6c";
+            // The four weights add up to exactly 1 (-0.236029032 + 1.853859096 - 4.853631096 +
+            // 4.235801032 = 1.0), so a flat price gives a T line equal to that price. Changing one
+            // weight without rebalancing the others shifts every line.
+            FormulaData c1 = -0.236029032; c1.Name = "c1";
+            FormulaData c2 = (FormulaData)1.853859096; c2.Name = "c2";
+            FormulaData c3 = -4.853631096; c3.Name = "c3";
+            FormulaData c4 = 4.235801032; c4.Name = "c4";
+            FormulaData T13 = c1*e6c + c2*e5c + c3*e4c + c4*e3c; T13.Name = "T13"; T13.SetAttrs("Width2,ColorBlue");
+            FormulaData T8 = c1*e6b + c2*e5b + c3*e4b + c4*e3b; T8.Name = "T8";  T8.SetAttrs("Width2,ColorCyan");
+            FormulaData T5 = c1*e6a + c2*e5a + c3*e4a + c4*e3a; T5.Name = "T5";  T5.SetAttrs("Width2,ColorRed");
+            FormulaData T3 = c1*e6 + c2*e5 + c3*e4 + c4*e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
+            // These are copies, so naming them SMA leaves the T lines' names and colours as they
+            // are.
+            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            // Each condition needs a strict order of all four lines, so no two conditions can hold
+            // on the same bar. That keeps TD between -5 and 5. A tie between any two lines fails
+            // every condition and gives 0.
+            FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0); P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3, 4, 0); Con4A.Name = "Con4A";
+            FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, 4, 0); Con4B.Name = "Con4B";
+            FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 4, 0); Con4C.Name = "Con4C";
+            FormulaData P4 = Con4A + Con4B + Con4C; P4.Name = "P4"; P4.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3, 3, 0); P3.Name = "P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2, 2, 0); Con2A.Name = "Con2A";
+            FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 2, 0); Con2B.Name = "Con2B";
+            FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4, 2, 0); Con2C.Name = "Con2C";
+            FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4, 2, 0); Con2D.Name = "Con2D";
+            FormulaData P2 = Con2A + Con2B + Con2C + Con2D; P2.Name = "P2"; P2.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2, 1, 0); Con1A.Name = "Con1A";
+            FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4, 1, 0); Con1B.Name = "Con1B";
+            FormulaData P1 = Con1A + Con1B; P1.Name = "P1"; P1.SetAttrs("Width2,PointDot,ColorGreen");
+            FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1, -5, 0); M5.Name = "M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -4, 0); ConM4A.Name = "ConM4A";
+            FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -4, 0); ConM4B.Name = "ConM4B";
+            FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2, -4, 0); ConM4C.Name = "ConM4C";
+            FormulaData M4 = ConM4A + ConM4B + ConM4C; M4.Name = "M4"; M4.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -3, 0); M3.Name = "M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0); ConM2A.Name = "ConM2A";
+            FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0); ConM2B.Name = "ConM2B";
+            FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0); ConM2C.Name = "ConM2C";
+            FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -2, 0); ConM2D.Name = "ConM2D";
+            FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D; M2.Name = "M2"; M2.SetAttrs("Width2,PointDot,ColorRed");
+            FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1, -1, 0); ConM1A.Name = "ConM1A";
+            FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -1, 0); ConM1B.Name = "ConM1B";
+            FormulaData M1 = ConM1A + ConM1B; M1.Name = "M1"; M1.SetAttrs("Width2,PointDot,ColorRed");
+            // The tier sums only add values from conditions that cannot hold together, so each P
+            // and M series is either 0 or its one score on a given bar.
+            FormulaData TD = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1; TD.Name = "TD"; TD.SetAttrs("ColorBlack");
+            // This is where the close sits, blended with the drop from the high to the open four
+            // bars back, in the five-bar range. With HHV 110, LLV 100, REF(O,4) 104 and C 108, it
+            // is (6 + 8) / 20 = 0.7, which is neither below 0.3 nor above 0.7.
+            FormulaData a = (HHV(H, 5) - REF(O, 4) + (C - LLV(L, 5))) / (2 * (HHV(H, 5) - LLV(L, 5))) < 0.3; a.Name = "a";
+            FormulaData b = (HHV(H, 5) - REF(O, 4) + (C - LLV(L, 5))) / (2 * (HHV(H, 5) - LLV(L, 5))) > 0.7; b.Name = "b";
+            // The most recent high reading must be newer than the most recent low reading, and the
+            // trend score must also be positive.
+            FormulaData Long = BARSSINCE(a) > BARSSINCE(b) & TD > 0; Long.Name = "Long"; Long.SetAttrs("ColorGreen");
+            FormulaData Short = (BARSSINCE(a) < BARSSINCE(b)) & TD < 0; Short.Name = "Short"; Short.SetAttrs("ColorRed");
+            FormulaData drLong = FILLRGN(Long > 0, 0, Long); drLong.SetAttrs("Brush#50008000");
+            FormulaData drShort = FILLRGN(Short > 0, 0, Short); drShort.SetAttrs("Brush#50800000");
+            // Long is 0 or 1, so crossing 0.5 fires only on the first bar of a long zone, not on
+            // every bar inside it.
+            FormulaData Event = CROSS(Long, 0.5); Event.Name = "Event";
+
+            // Only the two shaded zones and the entry signal reach the chart. The T lines and TD
+            // are built but not returned.
+            return new FormulaPackage(new FormulaData[] { drLong, drShort, Event }, "");
+        }
+
+        public override string LongName
+        {
+            get { return "Event"; }
+        }
+
+        public override string Description
+        {
+            get { return ""; }
+        }
+    }
+}

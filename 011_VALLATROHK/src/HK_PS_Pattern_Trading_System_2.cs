@@ -1,0 +1,77 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.DataProvider;
+using JalveVel.Edge.Scripting.DataProvider;
+using VALLATRO;
+
+namespace VALLATRO.HK
+{
+	[UserCategory("HK")]
+	public class HK_PS_Pattern_Trading_System_2 : FormulaBase
+	{
+		/// <summary>
+		///  constructor
+		/// </summary>
+		public HK_PS_Pattern_Trading_System_2()
+		{
+		}
+
+		/// <summary>
+		///  Run is the main formula script body.
+		/// </summary>
+		/// <param name = "DP">the DataProvider with the data to process</param>
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			DataProvider = DP;
+
+
+		#region Formula Code
+
+		// The bull bar has a higher low, a close above the prior high, an open above the prior
+		// close, a close in the upper half of its range, and an up body. b is the exact bearish
+		// mirror.
+		FormulaData a = L > FormulaBase.REF(L,1) & C > FormulaBase.REF(H,1) & O > FormulaBase.REF(C,1) & C > (H + L) / 2 & C > O;
+		a.Name = "a";
+		FormulaData b = H < FormulaBase.REF(H,1) & C < FormulaBase.REF(L,1) & O < FormulaBase.REF(C,1) & C < (H + L) / 2 & C < O;
+		b.Name = "b";
+
+		// The state follows whichever pattern happened more recently. When both counts are equal,
+		// neither Long nor Short holds.
+		FormulaData Long = (FormulaBase.BARSSINCE(a) < FormulaBase.BARSSINCE(b));
+    		Long.Name= "Long";
+    		Long.SetAttrs("ColorGreen");
+    		FormulaData Short = (FormulaBase.BARSSINCE(a) > FormulaBase.BARSSINCE(b));
+    		Short.Name= "Short";
+    		Short.SetAttrs("ColorRed");
+    
+    		// This shades between zero and the 0/1 state, so each region covers the bars where
+    		// that state holds.
+    		FormulaData FillGreen = FILLRGN(Long > 0,0,Long);
+    		FillGreen.SetAttrs("Brush#50008000");
+    		FormulaData FillRed = FILLRGN(Short > 0,0,Short);
+    		FillRed.SetAttrs("Brush#50800000");
+		#endregion
+		   return new FormulaPackage (new FormulaData[] { Long, Short, FillGreen, FillRed }, "");
+
+		}
+
+		
+
+	#region Customized Formula Properties
+
+	public override string LongName
+	{
+        get { return "System"; }
+	}
+	
+	public override string Description
+	{
+        get { return ""; }
+	}
+	
+	#endregion
+
+
+
+	}
+}

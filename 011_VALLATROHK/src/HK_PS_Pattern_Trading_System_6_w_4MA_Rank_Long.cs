@@ -1,0 +1,205 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    /// <summary>
+    /// Scores how the 5, 20, 60 and 120 bar averages of (O+H+L+C)/4 are ordered, from +5 to -5,
+    /// then keeps the long zones where higher-high/higher-low bars are the most recent.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_PS_Pattern_Trading_System_6_w_4MA_Rank_Long : FormulaBase
+    {
+        public double N1;
+        public double N2;
+        public double N3;
+        public double N4;
+
+        public HK_PS_Pattern_Trading_System_6_w_4MA_Rank_Long()
+        {
+            this.AddParam("N1", "5", "2", "200", "", FormulaParamType.Normal);
+            this.AddParam("N2", "20", "4", "250", "", FormulaParamType.Normal);
+            this.AddParam("N3", "60", "8", "300", "", FormulaParamType.Normal);
+            this.AddParam("N4", "120", "16", "350", "", FormulaParamType.Normal);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+
+            // Every average below is taken of this bar-average price, not of the close.
+            var Price = (this.O + this.H + this.L + this.C) / 4;
+            Price.Name = "Price";
+
+            var SMA1 = MA(Price, N1);
+            SMA1.Name = "SMA1";
+
+            var SMA2 = MA(Price, N2);
+            SMA2.Name = "SMA2";
+
+            var SMA3 = MA(Price, N3);
+            SMA3.Name = "SMA3";
+
+            var SMA4 = MA(Price, N4);
+            SMA4.Name = "SMA4";
+
+            // Each condition is a full strict ordering of the four averages, so at most one of
+            // them is true on any bar. Total therefore stays within -5..+5. Any tie between two
+            // averages makes every condition false, so Total is 0.
+            var P5 = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4), 5, 0);
+            P5.Name = "P5";
+            P5.SetAttrs("Width2,PointDot,ColorGreen");
+
+            var Con4A = IF((SMA1 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA3), 4, 0);
+            Con4A.Name = "Con4A";
+
+            var Con4B = IF((SMA1 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4), 4, 0);
+            Con4B.Name = "Con4B";
+
+            var Con4C = IF((SMA2 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA4), 4, 0);
+            Con4C.Name = "Con4C";
+
+            // Summing the three variants is an OR, because no two of them can hold on the same
+            // bar. The same applies to P2, P1, M4, M2 and M1.
+            var P4 = Con4A + Con4B + Con4C;
+            P4.Name = "P4";
+            P4.SetAttrs("Width2,PointDot,ColorGreen");
+
+            var P3 = IF((SMA2 > SMA1) & (SMA1 > SMA4) & (SMA4 > SMA3), 3, 0);
+            P3.Name = "P3";
+            P3.SetAttrs("Width2,PointDot,ColorGreen");
+
+            var Con2A = IF((SMA1 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA2), 2, 0);
+            Con2A.Name = "Con2A";
+
+            var Con2B = IF((SMA1 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA3), 2, 0);
+            Con2B.Name = "Con2B";
+
+            var Con2C = IF((SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA4), 2, 0);
+            Con2C.Name = "Con2C";
+
+            var Con2D = IF((SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA4), 2, 0);
+            Con2D.Name = "Con2D";
+
+            var P2 = Con2A + Con2B + Con2C + Con2D;
+            P2.Name = "P2";
+            P2.SetAttrs("Width2,PointDot,ColorGreen");
+
+            var Con1A = IF((SMA1 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA2), 1, 0);
+            Con1A.Name = "Con1A";
+
+            var Con1B = IF((SMA3 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA4), 1, 0);
+            Con1B.Name = "Con1B";
+
+            var P1 = Con1A + Con1B;
+            P1.Name = "P1";
+            P1.SetAttrs("Width2,PointDot,ColorGreen");
+
+            // Each negative score mirrors a positive one with the order of the averages reversed.
+            // For example, M5 is P5 read from SMA4 down to SMA1.
+            var M5 = IF((SMA4 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA1), -5, 0);
+            M5.Name = "M5";
+            M5.SetAttrs("Width2,PointDot,ColorRed");
+
+            var ConM4A = IF((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1), -4, 0);
+            ConM4A.Name = "ConM4A";
+
+            var ConM4B = IF((SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -4, 0);
+            ConM4B.Name = "ConM4B";
+
+            var ConM4C = IF((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2), -4, 0);
+            ConM4C.Name = "ConM4C";
+
+            var M4 = ConM4A + ConM4B + ConM4C;
+            M4.Name = "M4";
+            M4.SetAttrs("Width2,PointDot,ColorRed");
+
+            var M3 = IF((SMA3 > SMA4) & (SMA4 > SMA1) & (SMA1 > SMA2), -3, 0);
+            M3.Name = "M3";
+            M3.SetAttrs("Width2,PointDot,ColorRed");
+
+            var ConM2A = IF((SMA2 > SMA4) & (SMA4 > SMA3) & (SMA3 > SMA1), -2, 0);
+            ConM2A.Name = "ConM2A";
+
+            var ConM2B = IF((SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -2, 0);
+            ConM2B.Name = "ConM2B";
+
+            var ConM2C = IF((SMA4 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -2, 0);
+            ConM2C.Name = "ConM2C";
+
+            var ConM2D = IF((SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3), -2, 0);
+            ConM2D.Name = "ConM2D";
+
+            var M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+            M2.Name = "M2";
+            M2.SetAttrs("Width2,PointDot,ColorRed");
+
+            var ConM1A = IF((SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA1), -1, 0);
+            ConM1A.Name = "ConM1A";
+
+            var ConM1B = IF((SMA4 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA3), -1, 0);
+            ConM1B.Name = "ConM1B";
+
+            var M1 = ConM1A + ConM1B;
+            M1.Name = "M1";
+            M1.SetAttrs("Width2,PointDot,ColorRed");
+
+            // Only 22 of the 24 possible orderings carry a score. The other two also leave Total
+            // at 0.
+            var Total = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1;
+            Total.Name = "Total";
+            Total.SetAttrs("ColorBlack");
+
+            // a and b need both the high and the low to move the same way against the previous
+            // bar. An inside or outside bar sets neither.
+            var a = (H > REF(H, 1)) & (L > REF(L, 1));
+            a.Name = "a";
+
+            var b = (H < REF(H, 1)) & (L < REF(L, 1));
+            b.Name = "b";
+
+            // C# binds > and < tighter than &, so this reads (BARSSINCE(a) < BARSSINCE(b)) &
+            // (Total > 0). The condition holds when the latest higher-high/higher-low bar is more
+            // recent than the latest lower-high/lower-low bar.
+            var Long = BARSSINCE(a) < BARSSINCE(b) & Total > 0;
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
+
+            var Short = BARSSINCE(a) > BARSSINCE(b) & Total < 0;
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
+
+            // Shades from 0 up to Long, which is only non-zero while Long holds.
+            var BG = FILLRGN(Long > 0, 0, Long);
+            BG.SetAttrs("Brush#50008000");
+
+            var BG1 = FILLRGN(Short > 0, 0, Short);
+            BG1.SetAttrs("Brush#50800000");
+
+            // Fires on the bar where Long turns from 0 to 1. This makes it an entry signal, not a
+            // state.
+            var Event = CROSS(Long, 0.5);
+            Event.Name = "Event";
+
+            return new FormulaPackage(new[] { BG, BG1, Event }, "");
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                // The engine exposes this formula by this name.
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,453 @@
+namespace VALLATRO.HK {
+
+	using JalveVel.Edge;
+	using JalveVel.Edge.Scripting;
+
+	[UserCategory("HK")]
+	public class HK_Pct_PL_Dot_X20_Binary : FormulaBase {
+		public HK_Pct_PL_Dot_X20_Binary() : base() { }
+		public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP) {
+			this.DataProvider = DP;
+
+			// Typical price of each bar, the mean of high, low and close, which every average
+			// below is built from.
+			FormulaData HLC3 = (this.HIGH + this.LOW + this.CLOSE) / 3;
+			HLC3.Name = "HLC3";
+
+			// Each ratio divides the close by the average as it stood one bar earlier, so today's
+			// bar never feeds its own average. A value above 1 means the close is above that
+			// average and below 1 means under it. Exactly 1 matches neither fill condition, so
+			// that band is left unfilled on that bar.
+			FormulaData PD_1 = this.CLOSE / REF(SMA(HLC3, 3),1);
+			PD_1.Name = "PD1";
+			FormulaData PD_2 = this.CLOSE / REF(SMA(HLC3, 6),1);
+			PD_2.Name = "PD2";
+			FormulaData PD_3 = this.CLOSE / REF(SMA(HLC3, 9),1);
+			PD_3.Name = "PD3";
+			FormulaData PD_4 = this.CLOSE / REF(SMA(HLC3, 12),1);
+			PD_4.Name = "PD4";
+			FormulaData PD_5 = this.CLOSE / REF(SMA(HLC3, 15),1);
+			PD_5.Name = "PD5";
+			FormulaData PD_6 = this.CLOSE / REF(SMA(HLC3, 18),1);
+			PD_6.Name = "PD6";
+			FormulaData PD_7 = this.CLOSE / REF(SMA(HLC3, 21),1);
+			PD_7.Name = "PD7";
+			FormulaData PD_8 = this.CLOSE / REF(SMA(HLC3, 24),1);
+			PD_8.Name = "PD8";
+			FormulaData PD_9 = this.CLOSE / REF(SMA(HLC3, 27),1);
+			PD_9.Name = "PD9";
+			FormulaData PD_10 = this.CLOSE / REF(SMA(HLC3, 30),1);
+			PD_10.Name = "PD10";
+			FormulaData PD_11 = this.CLOSE / REF(SMA(HLC3, 33),1);
+			PD_11.Name = "PD11";
+			FormulaData PD_12 = this.CLOSE / REF(SMA(HLC3, 36),1);
+			PD_12.Name = "PD12";
+			FormulaData PD_13 = this.CLOSE / REF(SMA(HLC3, 39),1);
+			PD_13.Name = "PD13";
+			FormulaData PD_14 = this.CLOSE / REF(SMA(HLC3, 42),1);
+			PD_14.Name = "PD14";
+			FormulaData PD_15 = this.CLOSE / REF(SMA(HLC3, 45),1);
+			PD_15.Name = "PD15";
+			FormulaData PD_16 = this.CLOSE / REF(SMA(HLC3, 48),1);
+			PD_16.Name = "PD16";
+			FormulaData PD_17 = this.CLOSE / REF(SMA(HLC3, 51),1);
+			PD_17.Name = "PD17";
+			FormulaData PD_18 = this.CLOSE / REF(SMA(HLC3, 54),1);
+			PD_18.Name = "PD18";
+			FormulaData PD_19 = this.CLOSE / REF(SMA(HLC3, 57),1);
+			PD_19.Name = "PD19";
+			// Periods step by 3, from 3 bars for PD1 to 60 bars for PD20. The lagged 60-bar
+			// average spans 61 bars of history, so the longer bands get a value only after more
+			// bars than the short ones.
+			FormulaData PD_20 = this.CLOSE / REF(SMA(HLC3, 60),1);
+			PD_20.Name = "PD20";
+
+			// The plot range from lowest to highest is cut into width equal slices, one more than
+			// the 21 lines below. With 0, 40 and 22, each slice is 40 / 22 ≈ 1.818. band1 sits at
+			// about 38.18 and band21 at about 1.82, which leaves one slice of margin under highest
+			// and above lowest. Changing any of these three values rescales every band together.
+			FormulaData width = 22;
+			width.Name = "width";
+			FormulaData lowest = 0;
+			lowest.Name = "lowest";
+			FormulaData highest = 40;
+			highest.Name = "highest";
+			FormulaData wv = (highest - lowest) / width;
+			wv.Name = "BandWidth";
+			// The lines are built top-down from highest, so r21 is the top line (named band1) and
+			// r1 is the bottom line (named band21). Each band n lies between r(n+1) and r(n).
+			FormulaData r21 = highest - wv;
+			r21.Name = "band1";
+			r21.SetAttrs("Width2,ColorBlack");
+			FormulaData r20 = r21 - wv;
+			r20.Name = "band2";
+			r20.SetAttrs("Width2,ColorBlack");
+			FormulaData r19 = r20 - wv;
+			r19.Name = "band3";
+			r19.SetAttrs("Width2,ColorBlack");
+			FormulaData r18 = r19 - wv;
+			r18.Name = "band4";
+			r18.SetAttrs("Width2,ColorBlack");
+			FormulaData r17 = r18 - wv;
+			r17.Name = "band5";
+			r17.SetAttrs("Width2,ColorBlack");
+			FormulaData r16 = r17 - wv;
+			r16.Name = "band6";
+			r16.SetAttrs("Width2,ColorBlack");
+			FormulaData r15 = r16 - wv;
+			r15.Name = "band7";
+			r15.SetAttrs("Width2,ColorBlack");
+			FormulaData r14 = r15 - wv;
+			r14.Name = "band8";
+			r14.SetAttrs("Width2,ColorBlack");
+			FormulaData r13 = r14 - wv;
+			r13.Name = "band9";
+			r13.SetAttrs("Width2,ColorBlack");
+			FormulaData r12 = r13 - wv;
+			r12.Name = "band10";
+			r12.SetAttrs("Width2,ColorBlack");
+			FormulaData r11 = r12 - wv;
+			r11.Name = "band11";
+			r11.SetAttrs("Width2,ColorBlack");
+			FormulaData r10 = r11 - wv;
+			r10.Name = "band12";
+			r10.SetAttrs("Width2,ColorBlack");
+			FormulaData r9 = r10 - wv;
+			r9.Name = "band13";
+			r9.SetAttrs("Width2,ColorBlack");
+			FormulaData r8 = r9 - wv;
+			r8.Name = "band14";
+			r8.SetAttrs("Width2,ColorBlack");
+			FormulaData r7 = r8 - wv;
+			r7.Name = "band15";
+			r7.SetAttrs("Width2,ColorBlack");
+			FormulaData r6 = r7 - wv;
+			r6.Name = "band16";
+			r6.SetAttrs("Width2,ColorBlack");
+			FormulaData r5 = r6 - wv;
+			r5.Name = "band17";
+			r5.SetAttrs("Width2,ColorBlack");
+			FormulaData r4 = r5 - wv;
+			r4.Name = "band18";
+			r4.SetAttrs("Width2,ColorBlack");
+			FormulaData r3 = r4 - wv;
+			r3.Name = "band19";
+			r3.SetAttrs("Width2,ColorBlack");
+			FormulaData r2 = r3 - wv;
+			r2.Name = "band20";
+			r2.SetAttrs("Width2,ColorBlack");
+			FormulaData r1 = r2 - wv;
+			r1.Name = "band21";
+			r1.SetAttrs("Width2,ColorBlack");
+
+			// Band pattern, repeated for all twenty ratios. Both tracks always sit on the same two
+			// adjacent lines, and only which track holds the upper line flips with the ratio. When
+			// the ratio is below 1, track1 is the upper line; otherwise track2 is. PD20, the
+			// 60-bar ratio, gets the top band, and PD1, the 3-bar ratio, the bottom one.
+			FormulaData track1_PD20 = IF(PD_20 < 1, r21, r20);
+			track1_PD20.Name = "track1_PD20";
+			track1_PD20.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD20 = IF(PD_20 < 1, r20, r21);
+			track2_PD20.Name = "track2_PD20";
+			track2_PD20.SetAttrs("width2,ColorBlack");
+			// Two complementary fills share the same pair of tracks. This brush paints the band
+			// while the close is above the lagged average. The next fill uses the other brush
+			// while it is below. Both conditions are strict, so at most one of them applies on any
+			// bar.
+			FormulaData PD20binary = FILLRGN(PD_20 > 1, track1_PD20, track2_PD20);
+			PD20binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD20binary = FILLRGN(PD_20 < 1, track1_PD20, track2_PD20);
+			r1PD20binary.SetAttrs("Brush#FFFF0000");
+
+			// Same pattern for PD19, one band lower, between r19 and r20.
+			FormulaData track1_PD19 = IF(PD_19 < 1, r20, r19);
+			track1_PD19.Name = "track1_PD19";
+			track1_PD19.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD19 = IF(PD_19 < 1, r19, r20);
+			track2_PD19.Name = "track2_PD19";
+			track2_PD19.SetAttrs("width2,ColorBlack");
+			FormulaData PD19binary = FILLRGN(PD_19 > 1, track1_PD19, track2_PD19);
+			PD19binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD19binary = FILLRGN(PD_19 < 1, track1_PD19, track2_PD19);
+			r1PD19binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD18 = IF(PD_18 < 1, r19, r18);
+			track1_PD18.Name = "track1_PD18";
+			track1_PD18.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD18 = IF(PD_18 < 1, r18, r19);
+			track2_PD18.Name = "track2_PD18";
+			track2_PD18.SetAttrs("width2,ColorBlack");
+			FormulaData PD18binary = FILLRGN(PD_18 > 1, track1_PD18, track2_PD18);
+			PD18binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD18binary = FILLRGN(PD_18 < 1, track1_PD18, track2_PD18);
+			r1PD18binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD17 = IF(PD_17 < 1, r18, r17);
+			track1_PD17.Name = "track1_PD17";
+			track1_PD17.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD17 = IF(PD_17 < 1, r17, r18);
+			track2_PD17.Name = "track2_PD17";
+			track2_PD17.SetAttrs("width2,ColorBlack");
+			FormulaData PD17binary = FILLRGN(PD_17 > 1, track1_PD17, track2_PD17);
+			PD17binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD17binary = FILLRGN(PD_17 < 1, track1_PD17, track2_PD17);
+			r1PD17binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD16 = IF(PD_16 < 1, r17, r16);
+			track1_PD16.Name = "track1_PD16";
+			track1_PD16.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD16 = IF(PD_16 < 1, r16, r17);
+			track2_PD16.Name = "track2_PD16";
+			track2_PD16.SetAttrs("width2,ColorBlack");
+			FormulaData PD16binary = FILLRGN(PD_16 > 1, track1_PD16, track2_PD16);
+			PD16binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD16binary = FILLRGN(PD_16 < 1, track1_PD16, track2_PD16);
+			r1PD16binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD15 = IF(PD_15 < 1, r16, r15);
+			track1_PD15.Name = "track1_PD15";
+			track1_PD15.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD15 = IF(PD_15 < 1, r15, r16);
+			track2_PD15.Name = "track2_PD15";
+			track2_PD15.SetAttrs("width2,ColorBlack");
+			FormulaData PD15binary = FILLRGN(PD_15 > 1, track1_PD15, track2_PD15);
+			PD15binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD15binary = FILLRGN(PD_15 < 1, track1_PD15, track2_PD15);
+			r1PD15binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD14 = IF(PD_14 < 1, r15, r14);
+			track1_PD14.Name = "track1_PD14";
+			track1_PD14.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD14 = IF(PD_14 < 1, r14, r15);
+			track2_PD14.Name = "track2_PD14";
+			track2_PD14.SetAttrs("width2,ColorBlack");
+			FormulaData PD14binary = FILLRGN(PD_14 > 1, track1_PD14, track2_PD14);
+			PD14binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD14binary = FILLRGN(PD_14 < 1, track1_PD14, track2_PD14);
+			r1PD14binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD13 = IF(PD_13 < 1, r14, r13);
+			track1_PD13.Name = "track1_PD13";
+			track1_PD13.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD13 = IF(PD_13 < 1, r13, r14);
+			track2_PD13.Name = "track2_PD13";
+			track2_PD13.SetAttrs("width2,ColorBlack");
+			FormulaData PD13binary = FILLRGN(PD_13 > 1, track1_PD13, track2_PD13);
+			PD13binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD13binary = FILLRGN(PD_13 < 1, track1_PD13, track2_PD13);
+			r1PD13binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD12 = IF(PD_12 < 1, r13, r12);
+			track1_PD12.Name = "track1_PD12";
+			track1_PD12.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD12 = IF(PD_12 < 1, r12, r13);
+			track2_PD12.Name = "track2_PD12";
+			track2_PD12.SetAttrs("width2,ColorBlack");
+			FormulaData PD12binary = FILLRGN(PD_12 > 1, track1_PD12, track2_PD12);
+			PD12binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD12binary = FILLRGN(PD_12 < 1, track1_PD12, track2_PD12);
+			r1PD12binary.SetAttrs("Brush#FFFF0000");
+
+			FormulaData track1_PD11 = IF(PD_11 < 1, r12, r11);
+			track1_PD11.Name = "track1_PD11";
+			track1_PD11.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD11 = IF(PD_11 < 1, r11, r12);
+			track2_PD11.Name = "track2_PD11";
+			track2_PD11.SetAttrs("width2,ColorBlack");
+			FormulaData PD11binary = FILLRGN(PD_11 > 1, track1_PD11, track2_PD11);
+			PD11binary.SetAttrs("Brush#FF0000FF");
+			FormulaData r1PD11binary = FILLRGN(PD_11 < 1, track1_PD11, track2_PD11);
+			r1PD11binary.SetAttrs("Brush#FFFF0000");
+
+			// From PD10 down, the fills use a second pair of brushes. This sets the ten shorter
+			// periods, 3 to 30 bars, apart from the ten longer ones, 33 to 60 bars. Each pair
+			// still keeps one brush for above and one for below.
+			FormulaData track1_PD10 = IF(PD_10 < 1, r11, r10);
+			track1_PD10.Name = "track1_PD10";
+			track1_PD10.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD10 = IF(PD_10 < 1, r10, r11);
+			track2_PD10.Name = "track2_PD10";
+			track2_PD10.SetAttrs("width2,ColorBlack");
+			FormulaData PD10binary = FILLRGN(PD_10 > 1, track1_PD10, track2_PD10);
+			PD10binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD10binary = FILLRGN(PD_10 < 1, track1_PD10, track2_PD10);
+			r1PD10binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD9 = IF(PD_9 < 1, r10, r9);
+			track1_PD9.Name = "track1_PD9";
+			track1_PD9.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD9 = IF(PD_9 < 1, r9, r10);
+			track2_PD9.Name = "track2_PD9";
+			track2_PD9.SetAttrs("width2,ColorBlack");
+			FormulaData PD9binary = FILLRGN(PD_9 > 1, track1_PD9, track2_PD9);
+			PD9binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD9binary = FILLRGN(PD_9 < 1, track1_PD9, track2_PD9);
+			r1PD9binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD8 = IF(PD_8 < 1, r9, r8);
+			track1_PD8.Name = "track1_PD8";
+			track1_PD8.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD8 = IF(PD_8 < 1, r8, r9);
+			track2_PD8.Name = "track2_PD8";
+			track2_PD8.SetAttrs("width2,ColorBlack");
+			FormulaData PD8binary = FILLRGN(PD_8 > 1, track1_PD8, track2_PD8);
+			PD8binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD8binary = FILLRGN(PD_8 < 1, track1_PD8, track2_PD8);
+			r1PD8binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD7 = IF(PD_7 < 1, r8, r7);
+			track1_PD7.Name = "track1_PD7";
+			track1_PD7.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD7 = IF(PD_7 < 1, r7, r8);
+			track2_PD7.Name = "track2_PD7";
+			track2_PD7.SetAttrs("width2,ColorBlack");
+			FormulaData PD7binary = FILLRGN(PD_7 > 1, track1_PD7, track2_PD7);
+			PD7binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD7binary = FILLRGN(PD_7 < 1, track1_PD7, track2_PD7);
+			r1PD7binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD6 = IF(PD_6 < 1, r7, r6);
+			track1_PD6.Name = "track1_PD6";
+			track1_PD6.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD6 = IF(PD_6 < 1, r6, r7);
+			track2_PD6.Name = "track2_PD6";
+			track2_PD6.SetAttrs("width2,ColorBlack");
+			FormulaData PD6binary = FILLRGN(PD_6 > 1, track1_PD6, track2_PD6);
+			PD6binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD6binary = FILLRGN(PD_6 < 1, track1_PD6, track2_PD6);
+			r1PD6binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD5 = IF(PD_5 < 1, r6, r5);
+			track1_PD5.Name = "track1_PD5";
+			track1_PD5.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD5 = IF(PD_5 < 1, r5, r6);
+			track2_PD5.Name = "track2_PD5";
+			track2_PD5.SetAttrs("width2,ColorBlack");
+			FormulaData PD5binary = FILLRGN(PD_5 > 1, track1_PD5, track2_PD5);
+			PD5binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD5binary = FILLRGN(PD_5 < 1, track1_PD5, track2_PD5);
+			r1PD5binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD4 = IF(PD_4 < 1, r5, r4);
+			track1_PD4.Name = "track1_PD4";
+			track1_PD4.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD4 = IF(PD_4 < 1, r4, r5);
+			track2_PD4.Name = "track2_PD4";
+			track2_PD4.SetAttrs("width2,ColorBlack");
+			FormulaData PD4binary = FILLRGN(PD_4 > 1, track1_PD4, track2_PD4);
+			PD4binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD4binary = FILLRGN(PD_4 < 1, track1_PD4, track2_PD4);
+			r1PD4binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD3 = IF(PD_3 < 1, r4, r3);
+			track1_PD3.Name = "track1_PD3";
+			track1_PD3.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD3 = IF(PD_3 < 1, r3, r4);
+			track2_PD3.Name = "track2_PD3";
+			track2_PD3.SetAttrs("width2,ColorBlack");
+			FormulaData PD3binary = FILLRGN(PD_3 > 1, track1_PD3, track2_PD3);
+			PD3binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD3binary = FILLRGN(PD_3 < 1, track1_PD3, track2_PD3);
+			r1PD3binary.SetAttrs("Brush#FFFF00FF");
+
+			FormulaData track1_PD2 = IF(PD_2 < 1, r3, r2);
+			track1_PD2.Name = "track1_PD2";
+			track1_PD2.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD2 = IF(PD_2 < 1, r2, r3);
+			track2_PD2.Name = "track2_PD2";
+			track2_PD2.SetAttrs("width2,ColorBlack");
+			FormulaData PD2binary = FILLRGN(PD_2 > 1, track1_PD2, track2_PD2);
+			PD2binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD2binary = FILLRGN(PD_2 < 1, track1_PD2, track2_PD2);
+			r1PD2binary.SetAttrs("Brush#FFFF00FF");
+
+			// Bottom band for the shortest, 3-bar, average, between r1 and r2. r1 is one slice
+			// above lowest.
+			FormulaData track1_PD1 = IF(PD_1 < 1, r2, r1);
+			track1_PD1.Name = "track1_PD1";
+			track1_PD1.SetAttrs("width2,ColorBlack");
+			FormulaData track2_PD1 = IF(PD_1 < 1, r1, r2);
+			track2_PD1.Name = "track2_PD1";
+			track2_PD1.SetAttrs("width2,ColorBlack");
+			FormulaData PD1binary = FILLRGN(PD_1 > 1, track1_PD1, track2_PD1);
+			PD1binary.SetAttrs("Brush#FF00FFFF");
+			FormulaData r1PD1binary = FILLRGN(PD_1 < 1, track1_PD1, track2_PD1);
+			r1PD1binary.SetAttrs("Brush#FFFF00FF");
+
+			//Invisible Text Exception Segment
+			SETTEXTVISIBLE(track1_PD1,false);
+			SETTEXTVISIBLE(track2_PD1,false);
+			SETTEXTVISIBLE(track1_PD2,false);
+			SETTEXTVISIBLE(track2_PD2,false);
+			SETTEXTVISIBLE(track1_PD3,false);
+			SETTEXTVISIBLE(track2_PD3,false);
+			SETTEXTVISIBLE(track1_PD4,false);
+			SETTEXTVISIBLE(track2_PD4,false);
+			SETTEXTVISIBLE(track1_PD5,false);
+			SETTEXTVISIBLE(track2_PD5,false);
+			SETTEXTVISIBLE(track1_PD6,false);
+			SETTEXTVISIBLE(track2_PD6,false);
+			SETTEXTVISIBLE(track1_PD7,false);
+			SETTEXTVISIBLE(track2_PD7,false);
+			SETTEXTVISIBLE(track1_PD8,false);
+			SETTEXTVISIBLE(track2_PD8,false);
+			SETTEXTVISIBLE(track1_PD9,false);
+			SETTEXTVISIBLE(track2_PD9,false);
+			SETTEXTVISIBLE(track1_PD10,false);
+			SETTEXTVISIBLE(track2_PD10,false);
+			SETTEXTVISIBLE(track1_PD11,false);
+			SETTEXTVISIBLE(track2_PD11,false);
+			SETTEXTVISIBLE(track1_PD12,false);
+			SETTEXTVISIBLE(track2_PD12,false);
+			SETTEXTVISIBLE(track1_PD13,false);
+			SETTEXTVISIBLE(track2_PD13,false);
+			SETTEXTVISIBLE(track1_PD14,false);
+			SETTEXTVISIBLE(track2_PD14,false);
+			SETTEXTVISIBLE(track1_PD15,false);
+			SETTEXTVISIBLE(track2_PD15,false);
+			SETTEXTVISIBLE(track1_PD16,false);
+			SETTEXTVISIBLE(track2_PD16,false);
+			SETTEXTVISIBLE(track1_PD17,false);
+			SETTEXTVISIBLE(track2_PD17,false);
+			SETTEXTVISIBLE(track1_PD18,false);
+			SETTEXTVISIBLE(track2_PD18,false);
+			SETTEXTVISIBLE(track1_PD19,false);
+			SETTEXTVISIBLE(track2_PD19,false);
+			SETTEXTVISIBLE(track1_PD20,false);
+			SETTEXTVISIBLE(track2_PD20,false);
+
+			// Only tracks and fills are returned. The band1 to band21 lines get styling above but
+			// are used only as positions for the tracks. Output runs from the top band down, four
+			// series per band: both tracks, then the above fill and the below fill. Any band added
+			// or removed has to keep this grouping.
+			return new FormulaPackage(new FormulaData[] {
+track1_PD20,track2_PD20,PD20binary,r1PD20binary,
+track1_PD19,track2_PD19,PD19binary,r1PD19binary,
+track1_PD18,track2_PD18,PD18binary,r1PD18binary,
+track1_PD17,track2_PD17,PD17binary,r1PD17binary,
+track1_PD16,track2_PD16,PD16binary,r1PD16binary,
+track1_PD15,track2_PD15,PD15binary,r1PD15binary,
+track1_PD14,track2_PD14,PD14binary,r1PD14binary,
+track1_PD13,track2_PD13,PD13binary,r1PD13binary,
+track1_PD12,track2_PD12,PD12binary,r1PD12binary,
+track1_PD11,track2_PD11,PD11binary,r1PD11binary,
+track1_PD10,track2_PD10,PD10binary,r1PD10binary,
+track1_PD9,track2_PD9,PD9binary,r1PD9binary,
+track1_PD8,track2_PD8,PD8binary,r1PD8binary,
+track1_PD7,track2_PD7,PD7binary,r1PD7binary,
+track1_PD6,track2_PD6,PD6binary,r1PD6binary,
+track1_PD5,track2_PD5,PD5binary,r1PD5binary,
+track1_PD4,track2_PD4,PD4binary,r1PD4binary,
+track1_PD3,track2_PD3,PD3binary,r1PD3binary,
+track1_PD2,track2_PD2,PD2binary,r1PD2binary,
+track1_PD1,track2_PD1,PD1binary,r1PD1binary,
+			}, "");
+		}
+
+		/// <summary>
+		/// The short name shown for this indicator; the description is left empty.
+		/// </summary>
+		public override string LongName { get { return "Binary"; } }
+		public override string Description { get { return ""; } }
+	}
+}

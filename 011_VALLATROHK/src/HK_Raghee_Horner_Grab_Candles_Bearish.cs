@@ -1,0 +1,50 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+namespace VALLATRO.HK
+{
+    [global::JalveVel.Edge.UserCategory("HK")]
+    public class HK_Raghee_Horner_Grab_Candles_Bearish : FormulaBase
+    {
+        public HK_Raghee_Horner_Grab_Candles_Bearish()
+        {
+        }
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            //(1) set DataProsivder
+            this.DataProvider = DP;
+            //(2) compute
+            FormulaData HB = FormulaBase.EMA(this.HIGH, 34); HB.Name = "HB"; HB.SetAttrs("width2,ColorGreen");
+            FormulaData LB = FormulaBase.EMA(this.LOW, 34); LB.Name = "LB"; LB.SetAttrs("width2,ColorRed");
+            FormulaData CB = FormulaBase.EMA(this.CLOSE, 34); CB.Name = "CB"; CB.SetAttrs("width2,ColorBlue");
+            // The bullish and neutral flags are not returned and only the bearish flag drives the
+            // event.
+            FormulaData T1 = FormulaBase.IF(this.C > HB, 1, 0); T1.Name = "Bullish"; T1.SetAttrs("width2,ColorGreen");
+            FormulaData T2 = FormulaBase.IF(this.C < LB, 1, 0); T2.Name = "Bearish"; T2.SetAttrs("width2,ColorRed");
+            FormulaData T3 = FormulaBase.IF(this.C < HB & this.C > LB, 1, 0); T3.Name = "Neutral"; T3.SetAttrs("width2,ColorBlue");
+            // The flag only moves between 0 and 1, so crossing 0.5 marks the bar where it turns
+            // from 0 to 1.
+            FormulaData Event2 = CROSSABOVE(T2, 0.5); Event2.Name = "Event";
+
+            //(3) return
+            var a = new FormulaPackage(new FormulaData[]{
+                Event2
+            }, "");
+            return a;
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

@@ -1,0 +1,89 @@
+namespace VALLATRO.HK
+{
+    using JalveVel.Edge;
+    using JalveVel.Edge.Scripting;
+    using JalveVel.Edge.Scripting.DataProvider;
+    using System.Timers;
+    /// <summary>
+    /// Same as the 50-level script, but the event is a cross below 80.
+    /// </summary>
+    [UserCategory("HK")]
+    public class HK_StochRSI_Slow_D_XB80 : FormulaBase
+    {
+        public double PER1;
+        public double PER2;
+        public double PER3;
+        public double RSN;
+        public double SIG;
+
+        public HK_StochRSI_Slow_D_XB80()
+        {
+            base.AddParam("Per1", "14", "0", "100", "");
+            base.AddParam("Per2", "3", "0", "100", "");
+            base.AddParam("Per3", "3", "0", "100", "");
+            base.AddParam("RSN", "14", "0", "100", "");
+            base.AddParam("Sig", "3", "0", "100", "");
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            base.DataProvider = DP;
+            // RSI is taken on the bar midpoint of open and close, not on the close alone.
+            FormulaData RSI = base.RSI((base.O + base.C) / 2f, this.RSN);
+            RSI.Name = "A";
+            // Stochastic of RSI over PER1 bars, scaled 0 to 100. For example, RSI 70 with a low of
+            // 50 and a high of 90 gives 20/40*100 = 50. A flat RSI over the window makes the
+            // divisor zero.
+            FormulaData k = ((RSI - LLV(RSI, PER1))/ (HHV(RSI,  PER1) - LLV(RSI, PER1))) * 100f;
+            k.Name = "K";
+            FormulaData d = MA((RSI - LLV(RSI, PER1) )/ (HHV(RSI,PER1) - LLV(RSI, PER1)) * 100f, PER2);
+            d.Name = "D";
+            // Slow D smooths the same raw stochastic twice, first over PER2 bars and then over
+            // PER3 bars.
+            FormulaData slowD = MA(MA((RSI - LLV(RSI, PER1))/ (HHV(RSI, PER1) - LLV(RSI, PER1)) * 100f, PER2),PER3);
+            slowD.Name = "SD";
+            slowD.SetAttrs("Width2,ColorBlack");
+            FormulaData signal = MA(slowD, SIG);
+            signal.Name = "Signal";
+            signal.SetAttrs("Width2,ColorBlue");
+            FormulaData eightyLine = 80f;
+            eightyLine.Name = "EightyLine";
+            eightyLine.SetAttrs("ColorRed");
+            FormulaData fiftyLine = 50f;
+            fiftyLine.Name = "FiftyLine";
+            fiftyLine.SetAttrs("ColorBlack");
+            FormulaData twentyLine = 20f;
+            twentyLine.Name = "twentyLine";
+            twentyLine.SetAttrs("ColorGreen");
+            // The zones are a 34-bar mean of slow D plus or minus 1.3185 standard deviations.
+            FormulaData upperZone = MA(slowD, 34f) + (1.3185 * STD(slowD, 34f));
+            upperZone.Name = "UpperZone";
+            upperZone.SetAttrs("Width2,ColorViolet");
+            FormulaData lowerZone = MA(slowD, 34f) - (1.3185 * STD(slowD, 34f));
+            lowerZone.Name = "LowerZone";
+            lowerZone.SetAttrs("Width2,ColorViolet");
+            // Fires only where slow D leaves the region at or above 80. This is the only series
+            // returned.
+            FormulaData res = CROSSBELOW(slowD, 80f);
+            res.Name = "Event";
+            res.SetAttrs("Width2,ColorRed");
+            return new FormulaPackage(new FormulaData[] { res });
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

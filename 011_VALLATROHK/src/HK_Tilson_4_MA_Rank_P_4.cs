@@ -1,0 +1,213 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+	/// <summary>
+	/// Screens for the bar where the four T3 lines move into a nearly fully bullish order, i.e. the
+	/// rank score P4 switches on.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_Tilson_4_MA_Rank_P_4 : FormulaBase
+	{
+		public HK_Tilson_4_MA_Rank_P_4() : base()
+		{
+	
+		}
+
+		public override FormulaPackage Run( JalveVel.Edge.Scripting.DataProvider.IDataProvider DP )
+		{
+		
+			DataProvider = DP;
+			
+			// Average bar price, e.g. O=10, H=12, L=8, C=10 gives 40/4 = 10.
+			FormulaData A1 = (O+H+L+C)/4;			
+			A1.Name = "A1";
+			// Six chained EMAs per speed; the T3 below uses only the 3rd to 6th of each chain, so
+			// e1 and e2 only feed e3.
+			FormulaData e1 = EMA( A1, 3 );		
+			e1.Name = "e1";
+			FormulaData  e2 = EMA(  e1, 3 );		
+			e2.Name = "e2";
+			FormulaData e3 =EMA( e2, 3 );		
+			e3.Name = "e3";
+			FormulaData e4 =EMA( e3, 3 );		
+			e4.Name = "e4";
+			FormulaData e5 = EMA( e4, 3 );		
+			e5.Name = "e5";
+			FormulaData e6 = EMA( e5, 3 );		
+			e6.Name = "e6";
+			FormulaData e1a =EMA( A1, 5 );		
+			e1a.Name = "e1a";
+			FormulaData e2a =EMA( e1a, 5 );		
+			e2a.Name = "e2a";
+			FormulaData e3a =EMA( e2a, 5 );		
+			e3a.Name = "e3a";
+			FormulaData e4a =EMA( e3a, 5 );		
+			e4a.Name = "e4a";
+			FormulaData e5a =EMA( e4a, 5 );		
+			e5a.Name = "e5a";
+			FormulaData e6a =EMA( e5a, 5 );		
+			e6a.Name = "e6a";
+			FormulaData e1b = EMA( A1, 8 );		
+			e1b.Name = "e1b";
+			FormulaData e2b =EMA( e1b, 8 );		
+			e2b.Name = "e2b";
+			FormulaData e3b =EMA( e2b, 8 );		
+			e3b.Name = "e3b";
+			FormulaData e4b =EMA( e3b, 8 );		
+			e4b.Name = "e4b";
+			FormulaData e5b =EMA( e4b, 8 );		
+			e5b.Name = "e5b";
+			FormulaData e6b =EMA( e5b, 8 );		
+			e6b.Name = "e6b";
+			FormulaData e1c =EMA( A1, 13 );		
+			e1c.Name = "e1c";
+			FormulaData e2c =EMA( e1c, 13 );		
+			e2c.Name = "e2c";
+			FormulaData e3c =EMA( e2c, 13 );		
+			e3c.Name = "e3c";
+			FormulaData e4c =EMA( e3c, 13 );		
+			e4c.Name = "e4c";
+			FormulaData e5c =EMA( e4c, 13 );		
+			e5c.Name = "e5c";
+			FormulaData e6c =EMA( e5c, 13 );		
+			e6c.Name = "e6c";
+			// These weights sum to 1.000000 (-0.236029 + 1.853859 - 4.853631 + 4.235801), so a
+			// price that never changes yields a T3 equal to that price. Change them together or
+			// the lines drift off the price level.
+			FormulaData c1 = -0.236029032;		
+			c1.Name = "c1";
+			FormulaData c2 = 1.853859096;		
+			c2.Name = "c2";
+			FormulaData c3 = -4.853631096;		
+			c3.Name = "c3";
+			FormulaData c4 = 4.235801032;		
+			c4.Name = "c4";
+			// Each T3 mixes EMAs 3 to 6 of one chain; period 13 is the slowest line, period 3 the
+			// fastest.
+			FormulaData T13 = c1*e6c+c2*e5c+c3*e4c+c4*e3c;		
+			T13.Name = "T13";
+			T13.SetAttrs("Width2,ColorBlue");
+			FormulaData T8 = c1*e6b+c2*e5b+c3*e4b+c4*e3b;		
+			T8.Name = "T8";
+			T8.SetAttrs("Width2,ColorCyan");
+			FormulaData T5 = c1*e6a+c2*e5a+c3*e4a+c4*e3a;		
+			T5.Name = "T5";
+			T5.SetAttrs("Width2,ColorRed");
+			FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3;		
+			T3.Name = "T3";
+			T3.SetAttrs("Width2,ColorGreen");
+	
+			// SMA1 to SMA4 run from fastest (T3) to slowest (T13); every ordering test below
+			// relies on that numbering.
+			FormulaData SMA1 = (FormulaData)T3.Clone();		
+			SMA1.Name = "SMA1";
+			FormulaData SMA2 = (FormulaData)T5.Clone();		
+			SMA2.Name = "SMA2";
+			FormulaData SMA3 = (FormulaData)T8.Clone();		
+			SMA3.Name = "SMA3";
+			FormulaData SMA4 = (FormulaData)T13.Clone();		
+			SMA4.Name = "SMA4";
+			// All comparisons are strict, so a bar where any two lines are equal matches no
+			// pattern and every score there is 0.
+			FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4,5,0);		
+			P5.Name = "P5";
+			P5.SetAttrs("Width2,PointDot,ColorGreen");
+			// The three 4-point patterns are each one swap away from the full order. At most one
+			// strict ordering of four lines holds per bar, so P4 is always 0 or 4, never 8 or 12.
+			FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3,4,0);		
+			Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4,4,0);		
+			Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4,4,0);		
+			Con4C.Name = "Con4C";
+			// The score groups together cover all 24 orderings of the four lines, from +5 down to
+			// -5.
+			FormulaData P4 = Con4A+Con4B+Con4C;		
+			P4.Name = "P4";
+			P4.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3,3,0);		
+			P3.Name = "P3";
+			P3.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2,2,0);		
+			Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3,2,0);		
+			Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4,2,0);		
+			Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4,2,0);		
+			Con2D.Name = "Con2D";
+			FormulaData P2 = Con2A+Con2B+Con2C+Con2D;		
+			P2.Name = "P2";
+			P2.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2,1,0);		
+			Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4,1,0);		
+			Con1B.Name = "Con1B";
+			FormulaData P1 = Con1A+Con1B;		
+			P1.Name = "P1";
+			P1.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1,-5,0);		
+			M5.Name = "M5";
+			M5.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1,-4,0);		
+			ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1,-4,0);		
+			ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2,-4,0);		
+			ConM4C.Name = "ConM4C";
+			FormulaData M4 = ConM4A+ConM4B+ConM4C;		
+			M4.Name = "M4";
+			M4.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2,-3,0);		
+			M3.Name = "M3";
+			M3.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1,-2,0);		
+			ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1,-2,0);		
+			ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2,-2,0);		
+			ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3,-2,0);		
+			ConM2D.Name = "ConM2D";
+			FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D;		
+			M2.Name = "M2";
+			M2.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1,-1,0);		
+			ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3,-1,0);		
+			ConM1B.Name = "ConM1B";
+			FormulaData M1 = ConM1A+ConM1B;		
+			M1.Name = "M1";
+			M1.SetAttrs("Width2,PointDot,ColorRed");
+
+			// P4 takes only the values 0 and 4, so the 3.5 level fires exactly on the bar where it
+			// goes from 0 to 4.
+			FormulaData Event = CROSS( P4 , 3.5 );		
+			Event.Name = "Event";		
+
+			
+
+			// Only Event is returned; the other lines serve as intermediate steps.
+			return new FormulaPackage(new FormulaData[]{Event}, "");
+		}
+		
+
+		public override string LongName {
+			get
+			{
+				return "Event";
+			}
+		}
+
+		public override string Description {
+
+			get
+			{
+				return "";
+			}
+
+		}
+	}
+}

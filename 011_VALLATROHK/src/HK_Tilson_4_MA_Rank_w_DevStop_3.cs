@@ -1,0 +1,226 @@
+using JalveVel.Edge;
+using JalveVel.Edge.DataTypes;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.Simulation;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+  [UserCategory("HK")]
+  public class HK_Tilson_4_MA_Rank_w_DevStop_3 : FormulaBase
+  {
+    public HK_Tilson_4_MA_Rank_w_DevStop_3()
+    {
+
+    }
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+      DataProvider=DP;
+      FormulaData A1 = (O + H + L + C) / 4;
+      A1.Name="A1";
+      FormulaData e1 = EMA(A1,3);
+      e1.Name="e1";
+      FormulaData e2 = EMA(e1,3);
+      e2.Name="e2";
+      FormulaData e3 = EMA(e2,3);
+      e3.Name="e3";
+      FormulaData e4 = EMA(e3,3);
+      e4.Name="e4";
+      FormulaData e5 = EMA(e4,3);
+      e5.Name="e5";
+      FormulaData e6 = EMA(e5,3);
+      e6.Name="e6";
+      FormulaData e1a = EMA(A1,5);
+      e1a.Name="e1a";
+      FormulaData e2a = EMA(e1a,5);
+      e2a.Name="e2a";
+      FormulaData e3a = EMA(e2a,5);
+      e3a.Name="e3a";
+      FormulaData e4a = EMA(e3a,5);
+      e4a.Name="e4a";
+      FormulaData e5a = EMA(e4a,5);
+      e5a.Name="e5a";
+      FormulaData e6a = EMA(e5a,5);
+      e6a.Name="e6a";
+      FormulaData e1b = EMA(A1,8);
+      e1b.Name="e1b";
+      FormulaData e2b = EMA(e1b,8);
+      e2b.Name="e2b";
+      FormulaData e3b = EMA(e2b,8);
+      e3b.Name="e3b";
+      FormulaData e4b = EMA(e3b,8);
+      e4b.Name="e4b";
+      FormulaData e5b = EMA(e4b,8);
+      e5b.Name="e5b";
+      FormulaData e6b = EMA(e5b,8);
+      e6b.Name="e6b";
+      FormulaData e1c = EMA(A1,13);
+      e1c.Name="e1c";
+      FormulaData e2c = EMA(e1c,13);
+      e2c.Name="e2c";
+      FormulaData e3c = EMA(e2c,13);
+      e3c.Name="e3c";
+      FormulaData e4c = EMA(e3c,13);
+      e4c.Name="e4c";
+      FormulaData e5c = EMA(e4c,13);
+      e5c.Name="e5c";
+      FormulaData e6c = EMA(e5c,13);
+      e6c.Name="e6c";
+      // These four constants are used by all four lengths, so changing one shifts every line at
+      // once.
+      FormulaData c1 = -0.236029032;
+      c1.Name="c1";
+      FormulaData c2 = 1.8538590959999999;
+      c2.Name="c2";
+      FormulaData c3 = -4.853631096;
+      c3.Name="c3";
+      FormulaData c4 = 4.2358010319999995;
+      c4.Name="c4";
+      // Each line is the T3 combination c1*e6 + c2*e5 + c3*e4 + c4*e3; the four coefficients sum
+      // to 1.0, so a flat price series gives back its own level.
+      FormulaData T13 = c1 * e6c + c2 * e5c + c3 * e4c + c4 * e3c;
+      T13.Name="T13";
+      T13.SetAttrs("Width2,ColorBlue");
+      FormulaData T8 = c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b;
+      T8.Name="T8";
+      T8.SetAttrs("Width2,ColorCyan");
+      FormulaData T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a;
+      T5.Name="T5";
+      T5.SetAttrs("Width2,ColorRed");
+      FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3;
+      T3.Name="T3";
+      T3.SetAttrs("Width2,ColorGreen");
+      FormulaData SMA1 = (FormulaData)T3.Clone();
+      SMA1.Name="SMA1";
+      FormulaData SMA2 = (FormulaData)T5.Clone();
+      SMA2.Name="SMA2";
+      FormulaData SMA3 = (FormulaData)T8.Clone();
+      SMA3.Name="SMA3";
+      FormulaData SMA4 = (FormulaData)T13.Clone();
+      SMA4.Name="SMA4";
+      // Every rank uses strict ">", so on a bar where two lines are equal no rank matches and
+      // Total is 0.
+      FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4,5,0);
+      P5.Name="P5";
+      P5.SetAttrs("Width2,PointDot,ColorGreen");
+      FormulaData Con4A = IF(SMA1 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3,4,0);
+      Con4A.Name="Con4A";
+      FormulaData Con4B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4,4,0);
+      Con4B.Name="Con4B";
+      FormulaData Con4C = IF(SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4,4,0);
+      Con4C.Name="Con4C";
+      FormulaData P4 = Con4A + Con4B + Con4C;
+      P4.Name="P4";
+      P4.SetAttrs("Width2,PointDot,ColorGreen");
+      FormulaData P3 = IF(SMA2 > SMA1 & SMA1 > SMA4 & SMA4 > SMA3,3,0);
+      P3.Name="P3";
+      P3.SetAttrs("Width2,PointDot,ColorGreen");
+      FormulaData Con2A = IF(SMA1 > SMA3 & SMA3 > SMA4 & SMA4 > SMA2,2,0);
+      Con2A.Name="Con2A";
+      FormulaData Con2B = IF(SMA1 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3,2,0);
+      Con2B.Name="Con2B";
+      FormulaData Con2C = IF(SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA4,2,0);
+      Con2C.Name="Con2C";
+      FormulaData Con2D = IF(SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA4,2,0);
+      Con2D.Name="Con2D";
+      FormulaData P2 = Con2A + Con2B + Con2C + Con2D;
+      P2.Name="P2";
+      P2.SetAttrs("Width2,PointDot,ColorGreen");
+      FormulaData Con1A = IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA2,1,0);
+      Con1A.Name="Con1A";
+      FormulaData Con1B = IF(SMA3 > SMA2 & SMA2 > SMA1 & SMA1 > SMA4,1,0);
+      Con1B.Name="Con1B";
+      FormulaData P1 = Con1A + Con1B;
+      P1.Name="P1";
+      P1.SetAttrs("Width2,PointDot,ColorGreen");
+      FormulaData M5 = IF(SMA4 > SMA3 & SMA3 > SMA2 & SMA2 > SMA1,-5,0);
+      M5.Name="M5";
+      M5.SetAttrs("Width2,PointDot,ColorRed");
+      FormulaData ConM4A = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1,-4,0);
+      ConM4A.Name="ConM4A";
+      FormulaData ConM4B = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1,-4,0);
+      ConM4B.Name="ConM4B";
+      FormulaData ConM4C = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2,-4,0);
+      ConM4C.Name="ConM4C";
+      FormulaData M4 = ConM4A + ConM4B + ConM4C;
+      M4.Name="M4";
+      M4.SetAttrs("Width2,PointDot,ColorRed");
+      FormulaData M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2,-3,0);
+      M3.Name="M3";
+      M3.SetAttrs("Width2,PointDot,ColorRed");
+      FormulaData ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1,-2,0);
+      ConM2A.Name="ConM2A";
+      FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1,-2,0);
+      ConM2B.Name="ConM2B";
+      FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2,-2,0);
+      ConM2C.Name="ConM2C";
+      FormulaData ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3,-2,0);
+      ConM2D.Name="ConM2D";
+      FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+      M2.Name="M2";
+      M2.SetAttrs("Width2,PointDot,ColorRed");
+      FormulaData ConM1A = IF(SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA1,-1,0);
+      ConM1A.Name="ConM1A";
+      FormulaData ConM1B = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3,-1,0);
+      ConM1B.Name="ConM1B";
+      FormulaData M1 = ConM1A + ConM1B;
+      M1.Name="M1";
+      M1.SetAttrs("Width2,PointDot,ColorRed");
+      // Only one of the 24 strict orderings of the four lines can hold on a bar. The ranks are
+      // disjoint, so Total lies in -5..5 and no two ranks add up. Only 20 orderings carry a score;
+      // the other four give 0.
+      FormulaData Total = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1;
+      Total.Name="Total";
+      Total.SetAttrs("ColorBlack");
+      // Uses the range of the last two bars, HHV(H,2) - LLV(L,2), averaged over 20 bars. SD is the
+      // spread of the same series, so both have the same warm-up.
+      FormulaData AVTR = MA(HHV(H,2) - LLV(L,2),20);
+      AVTR.Name="AVTR";
+      FormulaData SD = STD(HHV(H,2) - LLV(L,2),20);
+      SD.Name="SD";
+      // When the score is positive, the band trails below the highs: it is the highest value of H
+      // - AVTR - k*SD over 20 bars. Otherwise it trails above the lows. For example, with AVTR 2,
+      // SD 0.5 and H 100, Val6 takes 100 - 2 - 2 = 96 as its candidate.
+      FormulaData Val6 = IF(Total > 0,HHV(H - AVTR - 4 * SD,20),LLV(L + AVTR + 4 * SD,20));
+      Val6.Name="Val6";
+      Val6.SetAttrs("pointdot");
+      FormulaData Val5 = IF(Total > 0,HHV(H - AVTR - 3 * SD,20),LLV(L + AVTR + 3 * SD,20));
+      Val5.Name="Val5";
+      Val5.SetAttrs("pointdot");
+      FormulaData Val4 = IF(Total > 0,HHV(H - AVTR - 2 * SD,20),LLV(L + AVTR + 2 * SD,20));
+      Val4.Name="Val4";
+      Val4.SetAttrs("pointdot");
+      FormulaData Val3 = IF(Total > 0,HHV(H - AVTR - SD,20),LLV(L + AVTR + SD,20));
+      Val3.Name="Val3";
+      Val3.SetAttrs("pointdot");
+      FormulaData Val2 = IF(Total > 0,HHV(H - AVTR,20),LLV(L + AVTR,20));
+      Val2.Name="Val2";
+      Val2.SetAttrs("pointdot");
+      FormulaData Val1 = IF(Total > 0,HHV(H - AVTR + SD,20),LLV(L + AVTR - SD,20));
+      Val1.Name="Val1";
+      Val1.SetAttrs("pointdot");
+      // Long needs a positive score and the low above Val3 on both this bar and the one before,
+      // because SUM over 2 bars must equal 2. Only Val3 decides the signal; the other bands are
+      // not used in it.
+      FormulaData Long = IF(Total > 0 & SUM(L > Val3,2) == 2,1,0);
+      Long.Name="Long";
+      // This mirrors Long. It needs a negative score and two bars in a row with the high below
+      // Val3. Long and Short can never be 1 on the same bar.
+      FormulaData Short = IF(Total < 0 & SUM(H < Val3,2) == 2,1,0);
+      Short.Name="Short";
+      FormulaData FillcloudL = FILLRGN(Long > 0,0,Long);
+      FillcloudL.SetAttrs("Brush#50008000");
+      FormulaData FillcloudS = FILLRGN(Short > 0,0,Short);
+      FillcloudS.SetAttrs("Brush#50800000");
+      // This shades the neutral zone, which is every bar where neither Long nor Short is set,
+      // including a Total of 0.
+      FormulaData Filldot = FILLRGN(Long == 0 & Short == 0,0,1);
+      Filldot.SetAttrs("Brush#501E90FF");
+      // Only the signals and the three fills are returned. The averages, ranks and bands are
+      // worked out but are not part of the package.
+      return new FormulaPackage(new FormulaData[]{Long,Short,FillcloudL,FillcloudS,Filldot},"");
+    }
+    public override string LongName { get { return @"System"; } }
+    public override string Description { get { return @""; } }
+  }
+}

@@ -1,0 +1,97 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Tilson_T3_T8_100MA_System : FormulaBase
+    {
+        public HK_Tilson_T3_T8_100MA_System()
+        {
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            //in case you want to use a function that getting only current dataprovider data
+            DataProvider = DP;
+
+            // The four-price average of each bar feeds both chains and the 100-bar filter.
+            FormulaData A1 = (O + H + L + C) / 4;
+            A1.Name = "A1";
+
+            // Fast chain: six EMA stages over 3 bars, chained in order.
+            FormulaData e1 = EMA(A1, 3);
+            e1.Name = "e1";
+
+            FormulaData e2 = EMA(e1, 3);
+            e2.Name = "e2";
+
+            FormulaData e3 = EMA(e2, 3);
+            e3.Name = "e3";
+
+            FormulaData e4 = EMA(e3, 3);
+            e4.Name = "e4";
+
+            FormulaData e5 = EMA(e4, 3);
+            e5.Name = "e5";
+
+            FormulaData e6 = EMA(e5, 3);
+            e6.Name = "e6";
+
+            // Slow chain: six EMA stages over 8 bars, chained in order.
+            FormulaData e1a = EMA(A1, 8);
+            e1a.Name = "e1a";
+
+            FormulaData e2a = EMA(e1a, 8);
+            e2a.Name = "e2a";
+
+            FormulaData e3a = EMA(e2a, 8);
+            e3a.Name = "e3a";
+
+            FormulaData e4a = EMA(e3a, 8);
+            e4a.Name = "e4a";
+
+            FormulaData e5a = EMA(e4a, 8);
+            e5a.Name = "e5a";
+
+            FormulaData e6a = EMA(e5a, 8);
+            e6a.Name = "e6a";
+
+            // The weights add up to 1, so each line keeps the price level.
+            FormulaData c1 = -0.236029032;
+            c1.Name = "c1";
+
+            FormulaData c2 = 1.853859096;
+            c2.Name = "c2";
+
+            FormulaData c3 = -4.853631096;
+            c3.Name = "c3";
+
+            FormulaData c4 = 4.235801032;
+            c4.Name = "c4";
+
+            FormulaData T8 = (c1 * e6a) + (c2 * e5a) + (c3 * e4a) + (c4 * e3a);
+            T8.Name = "T8";
+            T8.SetAttrs("Width2,ColorRed");
+
+            FormulaData T3 = (c1 * e6) + (c2 * e5) + (c3 * e4) + (c4 * e3);
+            T3.Name = "T3";
+            T3.SetAttrs("Width2,ColorGreen");
+
+            // D is 1 when T3 is above T8 and the price is above its 100-bar average. D is -1 when
+            // both are below. Otherwise D is 0. Because the comparisons are strict, a tie on
+            // either test gives 0.
+            FormulaData D = IF(T3 > T8 & A1 > MA(A1, 100), 1, IF(T3 < T8 & A1 < MA(A1, 100), -1, 0));
+            D.Name = "D";
+
+            // D is drawn as sticks colored by sign.
+            D.SetAttrs("colorstick");
+
+            return new FormulaPackage(new[] { D }, "");
+        }
+
+        public override string LongName => "System";
+        public override string Description => "";
+    }
+}

@@ -1,0 +1,69 @@
+namespace VALLATRO.HK
+{
+	[JalveVel.Edge.UserCategoryAttribute("HK")]
+	public class HK_Tilson_Weighted_T8_T13 : JalveVel.Edge.Scripting.FormulaBase
+	{
+		public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+		{
+			DataProvider = DP;
+			// DataProvider must be assigned before O, H, L and C are read. A1 is the average of
+			// open, high, low and close for each bar.
+			JalveVel.Edge.Scripting.FormulaData A1=(O+H+L+C)/4.0;
+			A1.Name="A1";
+			// Six chained WEIGHTEDMA stages at period 8. Each stage smooths the previous one, and
+			// only e3 to e6 reach the line named T3.
+			JalveVel.Edge.Scripting.FormulaData e1=WEIGHTEDMA(A1,8.0);
+			e1.Name="e1";
+			JalveVel.Edge.Scripting.FormulaData e2=WEIGHTEDMA(e1,8.0);
+			e2.Name="e2";
+			JalveVel.Edge.Scripting.FormulaData e3=WEIGHTEDMA(e2,8.0);
+			e3.Name="e3";
+			JalveVel.Edge.Scripting.FormulaData e4=WEIGHTEDMA(e3,8.0);
+			e4.Name="e4";
+			JalveVel.Edge.Scripting.FormulaData e5=WEIGHTEDMA(e4,8.0);
+			e5.Name="e5";
+			JalveVel.Edge.Scripting.FormulaData e6=WEIGHTEDMA(e5,8.0);
+			e6.Name="e6";
+			// The period-13 chain restarts from A1, not from the period-8 chain.
+			JalveVel.Edge.Scripting.FormulaData e1a=WEIGHTEDMA(A1,13.0);
+			e1a.Name="e1a";
+			JalveVel.Edge.Scripting.FormulaData e2a=WEIGHTEDMA(e1a,13.0);
+			e2a.Name="e2a";
+			JalveVel.Edge.Scripting.FormulaData e3a=WEIGHTEDMA(e2a,13.0);
+			e3a.Name="e3a";
+			JalveVel.Edge.Scripting.FormulaData e4a=WEIGHTEDMA(e3a,13.0);
+			e4a.Name="e4a";
+			JalveVel.Edge.Scripting.FormulaData e5a=WEIGHTEDMA(e4a,13.0);
+			e5a.Name="e5a";
+			JalveVel.Edge.Scripting.FormulaData e6a=WEIGHTEDMA(e5a,13.0);
+			e6a.Name="e6a";
+			// The coefficients sum to 1.0, so a constant A1 of 10 gives both lines 10. Keep that
+			// sum when editing.
+			JalveVel.Edge.Scripting.FormulaData c1=(JalveVel.Edge.Scripting.FormulaData)(-0.236029032);
+			c1.Name="c1";
+			JalveVel.Edge.Scripting.FormulaData c2=(JalveVel.Edge.Scripting.FormulaData)(1.853859096);
+			c2.Name="c2";
+			JalveVel.Edge.Scripting.FormulaData c3=(JalveVel.Edge.Scripting.FormulaData)(-4.853631096);
+			c3.Name="c3";
+			JalveVel.Edge.Scripting.FormulaData c4=(JalveVel.Edge.Scripting.FormulaData)(4.235801032);
+			c4.Name="c4";
+			// The line named T5 is built from the period-13 chain, and the line named T3 from the
+			// period-8 chain.
+			JalveVel.Edge.Scripting.FormulaData T5=c1*e6a+c2*e5a+c3*e4a+c4*e3a;
+			T5.Name="T5";
+			T5.SetAttrs("Width2,ColorRed");
+			JalveVel.Edge.Scripting.FormulaData T3=c1*e6+c2*e5+c3*e4+c4*e3;
+			T3.Name="T3";
+			T3.SetAttrs("Width2,ColorGreen");
+			return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[]{T5,T3}, "");
+		}
+		public override string LongName
+		{
+			get { return "T8_T13"; }
+		}
+		public override string Description
+		{
+			get { return ""; }
+		}
+	}
+}

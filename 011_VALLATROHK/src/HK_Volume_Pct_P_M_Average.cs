@@ -1,0 +1,44 @@
+using System;
+
+using FML.Custom;
+using JalveVel.Edge.Trading;
+using Utils;
+using JalveVel.Edge.Scripting;
+using static JalveVel.Edge.Scripting.FormulaBase;
+using static JalveVel.Edge.Scripting.Functions.Technical;
+using JalveVel.Edge;
+using MathNet.Numerics.Distributions;
+using JalveVel.Edge.Scripting.Functions;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Volume_Pct_P_M_Average : FormulaBase
+    {
+        public double N1;
+
+        #region Object Methods
+        public HK_Volume_Pct_P_M_Average()
+        {
+            AddParam("N1", "21", "2", "100", "", FormulaParamType.Value);
+        }
+        #endregion
+        #region Function Methods
+       
+        public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+        {
+            DataProvider = DP;
+            
+            // Relative distance of volume from its N1-bar average, e.g. volume 150 against an
+            // average of 100 gives 0.5. Zero volume gives -1, the lowest possible value.
+            FormulaData A = (V - MA(V, N1)) / MA(V, N1); A.Name = "A"; A.SetAttrs("ColorStick");
+            return new FormulaPackage(new FormulaData[]{A}, "");
+        }
+
+        public override string LongName { get { return "Osc"; } }
+
+        public override string Description { get { return ""; } }
+
+        #endregion
+    }
+}

@@ -1,0 +1,64 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Weltara_XA0 : FormulaBase
+    {
+        public double N;
+        public HK_Weltara_XA0()
+        {
+
+            AddParam("N", "10", "0", "100", "");
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+
+            // Same raw value as the full oscillator, so the signal agrees with the drawn line for
+            // equal N.
+            FormulaData a = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2);
+            a.Name = "A";
+
+            FormulaData a1 = EMA(a, N);
+            a1.Name = "A1";
+            a1.SetAttrs("Width2,ColorBlue");
+
+            // Neither band is used by this signal; they are computed but not returned.
+            FormulaData uz = MA(a1, 34) + 1.3185 * STD(a1, 34);
+            uz.Name = "UZ";
+            uz.SetAttrs("width2,ColorViolet");
+            FormulaData lz = MA(a1, 34) - 1.3185 * STD(a1, 34);
+            lz.Name = "LZ";
+            lz.SetAttrs("width2,ColorViolet");
+
+            FormulaData Event = CROSSABOVE(a1, 0);
+            Event.Name = "Event";
+            Event.SetAttrs("Width2,ColorGreen");
+
+            return new FormulaPackage(new FormulaData[] 
+            {
+            Event
+            });
+        }
+
+        public override string LongName
+        {
+            get
+            {
+                return "Event";
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

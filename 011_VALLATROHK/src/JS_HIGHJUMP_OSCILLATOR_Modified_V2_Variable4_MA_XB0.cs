@@ -1,0 +1,81 @@
+using System.ComponentModel;
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using static JalveVel.Edge.Scripting.FormulaMethods.FormulaMethodsClass;
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class JS_HIGHJUMP_OSCILLATOR_Modified_V2_Variable4_MA_XB0 : FormulaBase
+    {
+        public double LOOKBACK;
+        public double MN1;
+        public double MN2;
+        public double MN3;
+        public double MN4;
+        public double SN1;
+        public double SN2;
+        public double THRESHOLD;
+        public JS_HIGHJUMP_OSCILLATOR_Modified_V2_Variable4_MA_XB0()
+        {
+            AddParam("Lookback", "200", "0", "10000", "", FormulaParamType.NUMBER);
+            AddParam("MN1", "17", "0", "1000", "", FormulaParamType.NUMBER);
+            AddParam("MN2", "50", "0", "1000", "", FormulaParamType.NUMBER);
+            AddParam("MN3", "100", "0", "1000", "", FormulaParamType.NUMBER);
+            AddParam("MN4", "200", "0", "1000", "", FormulaParamType.NUMBER);
+            AddParam("SN1", "3", "0", "100", "", FormulaParamType.NUMBER);
+            AddParam("SN2", "6", "0", "100", "", FormulaParamType.NUMBER);
+            AddParam("Threshold", "95", "0", "10000", "", FormulaParamType.NUMBER);
+        }
+
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            this.DataProvider = DP;
+            FormulaData MA1 = MA(C, MN1);
+            MA1.Name = "MA1";
+            MA1.SetAttrs("norender");
+            FormulaData MA2 = MA(C, MN2);
+            MA2.Name = "MA2";
+            MA2.SetAttrs("norender");
+            FormulaData MA3 = MA(C, MN3);
+            MA3.Name = "MA3";
+            MA3.SetAttrs("norender");
+            FormulaData MA4 = MA(C, MN4);
+            MA4.Name = "MA4";
+            MA4.SetAttrs("norender");
+            // Sums the fractional distance of the close from each of the four averages. A close of
+            // 110 against an average of 100 adds 0.1.
+            FormulaData HJ = (C - MA1) / MA1 + (C - MA2) / MA2 + (C - MA3) / MA3 + (C - MA4) / MA4;
+            HJ.Name = "HJ";
+            HJ.SetAttrs("norender");
+            FormulaData MAXHJ = HHV(HJ, LOOKBACK);
+            MAXHJ.Name = "MAXHJ";
+            MAXHJ.SetAttrs("norender");
+            FormulaData MINHJ = LLV(HJ, LOOKBACK);
+            MINHJ.Name = "MINHJ";
+            MINHJ.SetAttrs("norender");
+            // Each side of zero is scaled against its own lookback extreme, so OSC spans -100 to
+            // 100. For example, HJ -0.1 with MINHJ -0.4 gives -25.
+            FormulaData OSC = IF((HJ > 0), HJ / MAXHJ * 100, HJ / MINHJ * (-100));
+            OSC.Name = "OSC";
+            OSC.SetAttrs("Width1,ColorBlue");
+            // Sig1 and Sig2 are computed here but are not part of the returned package, and the
+            // event below does not depend on them.
+            FormulaData Sig1 = MA(OSC, SN1);
+            Sig1.Name = "Sig1";
+            Sig1.SetAttrs("Width2,ColorBlack");
+            FormulaData Sig2 = MA(OSC, SN2);
+            Sig2.Name = "Sig2";
+            Sig2.SetAttrs("Width2,ColorRed");
+            // Flags bars where OSC passes from above zero to below it. That is where the summed
+            // distance turns negative and OSC switches from the MAXHJ scale to the MINHJ scale.
+            FormulaData Event = CROSSBELOW( OSC, 0);
+            Event.Name = "Event";
+            Event.SetAttrs("Width2,ColorRed");
+            // The returned order is MA1 to MA4, HJ, MAXHJ, MINHJ, then Event.
+            return new FormulaPackage(new FormulaData[] { MA1, MA2, MA3, MA4, HJ, MAXHJ, MINHJ, Event }, "");
+        }
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+}

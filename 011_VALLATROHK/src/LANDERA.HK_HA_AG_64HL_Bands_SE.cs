@@ -1,0 +1,46 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.WebAPI.Models.Templates;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK {
+	/// <summary>
+	/// Short-entry scan: Event marks bars where the low band crosses the smoothed close.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_HA_AG_64HL_Bands_SE : FormulaBase
+	{
+		public HK_HA_AG_64HL_Bands_SE()
+		{
+		}
+		
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+			// Keep LB and N equal to the values in the band chart and the other band scans.
+			var LB=(FormulaData)4.0d;LB.Name = "LB";
+			var N=(FormulaData)6.0d;N.Name = "N";
+			var HC=STOCKHEIKINASHI;
+			HC.Name="HC";
+			var HO=HC["O"];
+			HO.Name="HO";
+			var HH=HC["H"];
+			HH.Name="HH";
+			var HL=HC["L"];
+			HL.Name="HL";
+			var RH=REF(HH,LB);RH.Name = "RH";
+			var RL=REF(HL,LB);RL.Name = "RL";
+			var HBand=MA(RH,N);HBand.Name = "HBand";
+			var LBand=MA(RL,N);LBand.Name = "LBand";
+			// The reverse of the short-exit call.
+			var Event=CROSS(LBand,HC);Event.Name = "Event";			
+			return new FormulaPackage(new FormulaData[] {
+				Event
+			}, "");
+		}
+	
+		public override string LongName { get { return "SE"; } }
+	
+		public override string Description { get { return ""; } }
+	}
+}

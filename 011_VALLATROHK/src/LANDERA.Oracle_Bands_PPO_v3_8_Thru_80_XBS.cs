@@ -1,0 +1,74 @@
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge;
+
+namespace VALLATRO.HK
+{
+    [UserCategory("HK")]
+    public class HK_Oracle_Bands_PPO_v3_8_Thru_80_XBS : FormulaBase
+    {
+        public HK_Oracle_Bands_PPO_v3_8_Thru_80_XBS() : base()
+        {
+        }
+
+        /// <summary>
+        /// Ten bands, each comparing EMAs of close eight periods apart (8/16 up to 80/88), smoothed
+        /// by an EMA whose period grows with the band (4, 8, then 16 up to 72).
+        /// </summary>
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            // Percentage gap of the fast EMA over the slow one; e.g. EMA8 of 102 against EMA16 of
+            // 100 gives 2.
+            FormulaData PPO5=((EMA(CLOSE,8)-EMA(CLOSE,16))/EMA(CLOSE,16))*100 ;PPO5.Name="PPO5";
+            FormulaData M5=EMA(PPO5,4) ;M5.Name="M5";
+            FormulaData PPO10=((EMA(CLOSE,16)-EMA(CLOSE,24))/EMA(CLOSE,24))*100 ;PPO10.Name="PPO10";
+            FormulaData M10=EMA(PPO10,8) ;M10.Name="M10";
+            FormulaData PPO15=((EMA(CLOSE,24)-EMA(CLOSE,32))/EMA(CLOSE,32))*100 ;PPO15.Name="PPO15";
+            FormulaData M15=EMA(PPO15,16) ;M15.Name="M15";
+            FormulaData PPO20=((EMA(CLOSE,32)-EMA(CLOSE,40))/EMA(CLOSE,40))*100 ;PPO20.Name="PPO20";
+            FormulaData M20=EMA(PPO20,24) ;M20.Name="M20";
+            FormulaData PPO25=((EMA(CLOSE,40)-EMA(CLOSE,48))/EMA(CLOSE,48))*100 ;PPO25.Name="PPO25";
+            FormulaData M25=EMA(PPO25,32) ;M25.Name="M25";
+            FormulaData PPO30=((EMA(CLOSE,48)-EMA(CLOSE,56))/EMA(CLOSE,56))*100 ;PPO30.Name="PPO30";
+            FormulaData M30=EMA(PPO30,40) ;M30.Name="M30";
+            FormulaData PPO35=((EMA(CLOSE,56)-EMA(CLOSE,64))/EMA(CLOSE,64))*100 ;PPO35.Name="PPO35";
+            FormulaData M35=EMA(PPO35,48) ;M35.Name="M35";
+            FormulaData PPO40=((EMA(CLOSE,64)-EMA(CLOSE,72))/EMA(CLOSE,72))*100 ;PPO40.Name="PPO40";
+            FormulaData M40=EMA(PPO40,56) ;M40.Name="M40";
+            FormulaData PPO45=((EMA(CLOSE,72)-EMA(CLOSE,80))/EMA(CLOSE,80))*100 ;PPO45.Name="PPO45";
+            FormulaData M45=EMA(PPO45,64) ;M45.Name="M45";
+            FormulaData PPO50=((EMA(CLOSE,80)-EMA(CLOSE,88))/EMA(CLOSE,88))*100 ;PPO50.Name="PPO50";
+            FormulaData M50=EMA(PPO50,72) ;M50.Name="M50";
+
+
+
+            // Each band scores 1 while its PPO is at or above its own smoothing line, so a tie
+            // counts as bullish.
+            FormulaData A5=IF((PPO5>=M5),1,0) ;A5.Name="A5";
+            FormulaData A10=IF((PPO10>=M10),1,0) ;A10.Name="A10";
+            FormulaData A15=IF((PPO15>=M15),1,0) ;A15.Name="A15";
+            FormulaData A20=IF((PPO20>=M20),1,0) ;A20.Name="A20";
+            FormulaData A25=IF((PPO25>=M25),1,0) ;A25.Name="A25";
+            FormulaData A30=IF((PPO30>=M30),1,0) ;A30.Name="A30";
+            FormulaData A35=IF((PPO35>=M35),1,0) ;A35.Name="A35";
+            FormulaData A40=IF((PPO40>=M40),1,0) ;A40.Name="A40";
+            FormulaData A45=IF((PPO45>=M45),1,0) ;A45.Name="A45";
+            FormulaData A50=IF((PPO50>=M50),1,0) ;A50.Name="A50";
+
+
+            // Ten 0/1 flags times 10 give a score from 0 to 100 in steps of 10; e.g. seven bands
+            // up gives 70.
+            FormulaData Total=(A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) *10 ;Total.Name="Total";Total.SetAttrs("Width2,ColorBlack");
+            // Three-bar simple average of the score, the line the signal is measured against.
+            FormulaData TotalA=MA(Total,3) ;TotalA.Name="TotalA";TotalA.SetAttrs("Width2,ColorRed");
+            // Only this series is returned; the bands, flags and averages serve as intermediates.
+            FormulaData Event=CROSSBELOW(Total,TotalA) ;Event.Name="Event";Event.SetAttrs("ColorRed");
+
+            return new FormulaPackage(new FormulaData[] { Event }, ""); // you can return multiple formulas here
+        }
+       
+        public override string LongName { get { return "Event"; } }
+        public override string Description { get { return ""; } }
+    }
+}

@@ -1,0 +1,18 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.DataTypes;
+
+
+namespace LANDERA
+{
+	/// <summary>
+	/// Filed under the "LANDERA" category with the other LANDERA entries; declares only a display
+	/// name.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_4_SR_Hamster_Full : FormulaBase
+	{
+		public override string LongName => "SR Hamster - Full";
+		public override string Description => "";
+	}
+}

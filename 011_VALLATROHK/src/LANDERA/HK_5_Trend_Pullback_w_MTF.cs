@@ -1,0 +1,17 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.DataTypes;
+
+
+namespace LANDERA
+{
+	/// <summary>
+	/// Declares nothing beyond its category, display name and empty description; adds no members.
+	/// </summary>
+	[UserCategory("HK")]
+	public class HK_5_Trend_Pullback_w_MTF : FormulaBase
+	{
+		public override string LongName => "Trend Pullback - w MTF";
+		public override string Description => "";
+	}
+}

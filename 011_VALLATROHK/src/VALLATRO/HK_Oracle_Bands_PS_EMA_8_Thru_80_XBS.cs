@@ -1,0 +1,216 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders.Interfaces;
+using JalveVel;
+
+namespace VALLATRO
+{
+    namespace LANDERA
+    {
+        [UserCategory("LANDERA")]
+        public class HK_Oracle_Bands_PS_EMA_8_Thru_80_XBS : FormulaBase
+        {
+            public HK_Oracle_Bands_PS_EMA_8_Thru_80_XBS(  )
+            {
+            }
+
+            /// <summary>
+            /// Uses the same ten EMA trend flags as the XB50 script. Here Event is measured against
+            /// Total's own 3-bar average instead of a fixed level.
+            /// </summary>
+            public override FormulaPackage Run(IDataProvider DP)
+            {
+                // Must be set before any series helper runs, since those helpers read bars through
+                // this provider.
+                DataProvider = DP;
+
+                // Strictly greater than the prior bar. Equal EMA values count as neither rising
+                // nor falling.
+                FormulaData A5 = (EMA(C , 8) > REF(EMA(C , 8) , 1));
+                A5.Name = "A5";
+
+                FormulaData B5 = (EMA(C , 8) < REF(EMA(C , 8) , 1));
+                B5.Name = "B5";
+
+                // True while the latest rise is newer than the latest fall. Flat bars keep the
+                // previous state.
+                FormulaData Long5 = (BARSSINCE(A5) < BARSSINCE(B5));
+                Long5.Name = "Long5";
+                Long5.SetAttrs("ColorGreen" );
+
+                // Both comparisons are strict, so equal BARSSINCE values leave Long5 and Short5
+                // both false.
+                FormulaData Short5 = (BARSSINCE(A5) > BARSSINCE(B5));
+                Short5.Name = "Short5";
+                Short5.SetAttrs("ColorRed" );
+
+                // The variable suffix is half the EMA length (16 here). The ten lengths step by 8
+                // from 8 to 80.
+                FormulaData A10 = (EMA(C , 16) > REF(EMA(C , 16) , 1));
+                A10.Name = "A10";
+
+                FormulaData B10 = (EMA(C , 16) < REF(EMA(C , 16) , 1));
+                B10.Name = "B10";
+
+                FormulaData Long10 = (BARSSINCE(A10) < BARSSINCE(B10));
+                Long10.Name = "Long10";
+                Long10.SetAttrs("ColorGreen" );
+
+                FormulaData Short10 = (BARSSINCE(A10) > BARSSINCE(B10));
+                Short10.Name = "Short10";
+                Short10.SetAttrs("ColorRed" );
+
+                FormulaData A15 = (EMA(C , 24) > REF(EMA(C , 24) , 1));
+                A15.Name = "A15";
+
+                FormulaData B15 = (EMA(C , 24) < REF(EMA(C , 24) , 1));
+                B15.Name = "B15";
+
+                FormulaData Long15 = (BARSSINCE(A15) < BARSSINCE(B15));
+                Long15.Name = "Long15";
+                Long15.SetAttrs("ColorGreen" );
+
+                FormulaData Short15 = (BARSSINCE(A15) > BARSSINCE(B15));
+                Short15.Name = "Short15";
+                Short15.SetAttrs("ColorRed" );
+
+                FormulaData A20 = (EMA(C , 32) > REF(EMA(C , 32) , 1));
+                A20.Name = "A20";
+
+                FormulaData B20 = (EMA(C , 32) < REF(EMA(C , 32) , 1));
+                B20.Name = "B20";
+
+                FormulaData Long20 = (BARSSINCE(A20) < BARSSINCE(B20));
+                Long20.Name = "Long20";
+                Long20.SetAttrs("ColorGreen" );
+
+                FormulaData Short20 = (BARSSINCE(A20) > BARSSINCE(B20));
+                Short20.Name = "Short20";
+                Short20.SetAttrs("ColorRed" );
+
+                FormulaData A25 = (EMA(C , 40) > REF(EMA(C , 40) , 1));
+                A25.Name = "A25";
+
+                FormulaData B25 = (EMA(C , 40) < REF(EMA(C , 40) , 1));
+                B25.Name = "B25";
+
+                FormulaData Long25 = (BARSSINCE(A25) < BARSSINCE(B25));
+                Long25.Name = "Long25";
+                Long25.SetAttrs("ColorGreen" );
+
+                FormulaData Short25 = (BARSSINCE(A25) > BARSSINCE(B25));
+                Short25.Name = "Short25";
+                Short25.SetAttrs("ColorRed" );
+
+                FormulaData A30 = (EMA(C , 48) > REF(EMA(C , 48) , 1));
+                A30.Name = "A30";
+
+                FormulaData B30 = (EMA(C , 48) < REF(EMA(C , 48) , 1));
+                B30.Name = "B30";
+
+                FormulaData Long30 = (BARSSINCE(A30) < BARSSINCE(B30));
+                Long30.Name = "Long30";
+                Long30.SetAttrs("ColorGreen" );
+
+                FormulaData Short30 = (BARSSINCE(A30) > BARSSINCE(B30));
+                Short30.Name = "Short30";
+                Short30.SetAttrs("ColorRed" );
+
+                FormulaData A35 = (EMA(C , 56) > REF(EMA(C , 56) , 1));
+                A35.Name = "A35";
+
+                FormulaData B35 = (EMA(C , 56) < REF(EMA(C , 56) , 1));
+                B35.Name = "B35";
+
+                FormulaData Long35 = (BARSSINCE(A35) < BARSSINCE(B35));
+                Long35.Name = "Long35";
+                Long35.SetAttrs("ColorGreen" );
+
+                FormulaData Short35 = (BARSSINCE(A35) > BARSSINCE(B35));
+                Short35.Name = "Short35";
+                Short35.SetAttrs("ColorRed" );
+
+                FormulaData A40 = (EMA(C , 64) > REF(EMA(C , 64) , 1));
+                A40.Name = "A40";
+
+                FormulaData B40 = (EMA(C , 64) < REF(EMA(C , 64) , 1));
+                B40.Name = "B40";
+
+                FormulaData Long40 = (BARSSINCE(A40) < BARSSINCE(B40));
+                Long40.Name = "Long40";
+                Long40.SetAttrs("ColorGreen" );
+
+                FormulaData Short40 = (BARSSINCE(A40) > BARSSINCE(B40));
+                Short40.Name = "Short40";
+                Short40.SetAttrs("ColorRed" );
+
+                FormulaData A45 = (EMA(C , 72) > REF(EMA(C , 72) , 1));
+                A45.Name = "A45";
+
+                FormulaData B45 = (EMA(C , 72) < REF(EMA(C , 72) , 1));
+                B45.Name = "B45";
+
+                FormulaData Long45 = (BARSSINCE(A45) < BARSSINCE(B45));
+                Long45.Name = "Long45";
+                Long45.SetAttrs("ColorGreen" );
+
+                FormulaData Short45 = (BARSSINCE(A45) > BARSSINCE(B45));
+                Short45.Name = "Short45";
+                Short45.SetAttrs("ColorRed" );
+
+                FormulaData A50 = (EMA(C , 80) > REF(EMA(C , 80) , 1));
+                A50.Name = "A50";
+
+                FormulaData B50 = (EMA(C , 80) < REF(EMA(C , 80) , 1));
+                B50.Name = "B50";
+
+                FormulaData Long50 = (BARSSINCE(A50) < BARSSINCE(B50));
+                Long50.Name = "Long50";
+                Long50.SetAttrs("ColorGreen" );
+
+                FormulaData Short50 = (BARSSINCE(A50) > BARSSINCE(B50));
+                Short50.Name = "Short50";
+                Short50.SetAttrs("ColorRed" );
+
+                // Counts the rising EMAs (0 to 10) and scales by 10, giving 0 to 100. For example,
+                // 4 rising gives 40.
+                FormulaData Total = ((((((((((Long5 + Long10) + Long15) + Long20) + Long25) + Long30) + Long35) + Long40) + Long45) + Long50) * 10);
+                Total.Name = "Total";
+                Total.SetAttrs("Width2,ColorBlack" );
+
+                // Three-bar simple mean of Total. It is the reference line Event is measured
+                // against.
+                FormulaData TotalA = MA(Total, 3);
+                TotalA.Name = "TotalA";
+                TotalA.SetAttrs("Width2,ColorRed" );
+
+                // Fires when Total drops through its own short average. For example, TotalA of 70
+                // from Totals of 80, 80 and 50 fires on the bar Total falls to 50. This can happen
+                // at any level, not only below 50.
+                FormulaData Event = (CROSSBELOW(Total,TotalA));
+                Event.Name = "Event";
+                Event.SetAttrs("ColorRed" );
+
+                // Event is the only series handed back to the screener.
+                return (new FormulaPackage(new FormulaData[] { Event }, ""));
+            }
+
+            public override string LongName
+            {
+                get
+                {
+                    return "Event";
+                }
+            }
+        
+            public override string Description
+            {
+                get
+                {
+                    return "";
+                }
+            }
+        }
+    }
+}
