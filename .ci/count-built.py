@@ -1,0 +1,26 @@
+#!/usr/bin/env python3
+"""Prints how many of the first commit's source files each part compiles, and the total.
+
+A file is compiled when it is under a part's src/ and not named in that part's not-yet-built.txt.
+"""
+import os, subprocess, sys
+
+root = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
+os.chdir(root)
+first = subprocess.run(["git", "rev-list", "--max-parents=0", "HEAD"], capture_output=True,
+                       text=True, check=True).stdout.split()[-1]
+files = subprocess.run(["git", "ls-tree", "-r", "--name-only", first], capture_output=True,
+                       text=True, check=True).stdout.split("\n")
+total = built = 0
+for part in sorted({f.split("/")[0] for f in files if "/src/" in f}):
+    mine = [f[len(part) + 1:] for f in files if f.startswith(part + "/src/")]
+    listed = set()
+    nyb = os.path.join(part, "not-yet-built.txt")
+    if os.path.exists(nyb):
+        with open(nyb, encoding="utf-8") as f:
+            listed = {line.split("\t")[0].strip() for line in f if line.strip()}
+    compiled = [m for m in mine if m not in listed and os.path.exists(os.path.join(part, m))]
+    total += len(mine)
+    built += len(compiled)
+    print(f"{part}: {len(compiled)} of {len(mine)} first-commit files compiled")
+print(f"compiled: {built} of {total} first-commit files ({100.0 * built / max(total, 1):.1f}%)")
