@@ -1,7 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System;
-using static JalveVel.Engine.Objects.Bar;
 namespace VALLATRO.TALib
 {
     public class Cdl3LineStrike : FormulaBase

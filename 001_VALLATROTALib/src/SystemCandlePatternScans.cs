@@ -4,6 +4,7 @@ namespace VALLATRO.TALib
 {
     public class CdlAbandonedBaby_Bear : FormulaBase
 	{
+		public double PENETRATION;
 		public CdlAbandonedBaby_Bear()
 		{
 			// This registers the "Penetration" parameter that PENETRATION reads in Run. Its text
@@ -279,6 +280,7 @@ namespace VALLATRO.TALib
 
     public class CdlDarkCloudCover : FormulaBase
     {
+		public double PENETRATION;
 		public CdlDarkCloudCover()
 		{
 			// The Dark Cloud Cover scan registers "0.5" where the other penetration scans use
@@ -464,6 +466,7 @@ namespace VALLATRO.TALib
 
     public class CdlEveningDojiStar : FormulaBase
     {
+		public double PENETRATION;
 		public CdlEveningDojiStar()
 		{
 			// This uses the same parameter text as CdlAbandonedBaby_Bear and CdlEveningStar.
@@ -492,6 +495,7 @@ namespace VALLATRO.TALib
 
     public class CdlEveningStar : FormulaBase
     {
+		public double PENETRATION;
 		public CdlEveningStar()
 		{
 			// This uses the same parameter text as CdlEveningDojiStar.

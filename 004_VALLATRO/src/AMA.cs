@@ -4,9 +4,6 @@ using System.Linq;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Settings;
-using JalveVel.Common;
-using JalveVel.Data;
 
 namespace VALLATRO
 {

@@ -3,7 +3,6 @@
 /// </summary>
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FormulaUI;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO

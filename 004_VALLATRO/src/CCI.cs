@@ -4,7 +4,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FormulaUI;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO

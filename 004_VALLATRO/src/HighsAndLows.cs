@@ -1,12 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.MarketData;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Client;
-using JalveVel.Edge.Scripting.DataProvider.Client.Data;
-using JalveVel.Edge.Scripting.DataProvider.Client.Data.Values;
 
 namespace VALLATRO
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Settings;
-using JalveVel.Common;
-using JalveVel.Data;
 
 namespace VALLATRO
 {

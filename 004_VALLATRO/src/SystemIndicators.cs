@@ -2,7 +2,6 @@ namespace VALLATRO {
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Common;
 using System.Drawing;
 	[UserCategoryAttribute("Woodward and Brown")]
 	public class WoodyForVIX : FormulaBase { 

@@ -1,12 +1,6 @@
 using System;using System.Text.RegularExpressions;using System.Collections.Generic;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataSources.Traders.Position;
-using JalveVel.Edge.DataSources.CustomMathematics;
-using JalveVel.Edge.DataSources;
-using JalveVel.Edge.Trading;
 using JalveVel.Edge;
-using StrategyDLL;
-using JalveVel.Edge.Scripting.Templates;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO{
 	/*MACD and EMA Crosses*/

@@ -3,9 +3,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Settings;
-using JalveVel.Common;
-using JalveVel.Data;
 
 namespace VALLATRO
 {

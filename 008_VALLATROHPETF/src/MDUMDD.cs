@@ -2,7 +2,6 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.CCIDataProvider;
 namespace VALLATRO.HPETF
 {
     /// <summary>

@@ -9,6 +9,7 @@ namespace VALLATRO.PR
     /// </summary>
     public class TMPL_TRENDLINE_VALS : FormulaBase
     {
+        public double MINLENGTH, MAXLENGTH, OFFSET, USELOG, USEAVGERROR;
         public TMPL_TRENDLINE_VALS()
         {
             AddParam("MINLENGTH", "10", "1", "10000", "", FormulaParamType.REGULAR);

@@ -9,6 +9,7 @@ namespace VALLATRO.PR
     /// </summary>
     public class TRENDLINES_AUTO_LENGTH : FormulaBase
     {
+        public double MINLENGTH, MAXLENGTH, OFFSET, USELOG, USEAVGERROR;
         public TRENDLINES_AUTO_LENGTH()
         {
             // Each parameter lists its name, default, minimum and maximum, so MINLENGTH may be set

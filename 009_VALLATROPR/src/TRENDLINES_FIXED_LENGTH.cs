@@ -5,6 +5,7 @@ namespace VALLATRO.PR
 {
     public class TRENDLINES_FIXED_LENGTH : FormulaBase
     {
+        public double LENGTH, OFFSET, USELOG, USEAVGERROR;
         public TRENDLINES_FIXED_LENGTH()
         {
             // LENGTH is the single window used for both lines, from 1 to 10000 bars, defaulting to

@@ -56,8 +56,8 @@ namespace VALLATRO.Scan
             // Both Williams %R values use only prior bars, so WO asks that yesterday closed in the
             // bottom fifth of both the 260-bar and short ranges, and that today then closes above
             // yesterday's high.
-            FormulaData WR260 = (FormulaData)-100.00 * (HHV((FormulaData)REF(H, 1), 260) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), 260) - LLV((FormulaData)REF(L, 1), 260));WR260.Name = "WR260";
-            FormulaData WR10 = (FormulaData)-100.00 * (HHV((FormulaData)REF(H, 1), SMA10_P) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), SMA10_P) - LLV((FormulaData)REF(L, 1), SMA10_P));WR10.Name = "WR10";
+            FormulaData WR260 = (FormulaData)(-100.00) * (HHV((FormulaData)REF(H, 1), 260) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), 260) - LLV((FormulaData)REF(L, 1), 260));WR260.Name = "WR260";
+            FormulaData WR10 = (FormulaData)(-100.00) * (HHV((FormulaData)REF(H, 1), SMA10_P) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), SMA10_P) - LLV((FormulaData)REF(L, 1), SMA10_P));WR10.Name = "WR10";
             FormulaData WO = WR260 <= (FormulaData)(-80.00) & WR10 <= (FormulaData)(-80.00) & L > REF(L, 1) & C >= O & C > REF(H, 1);WO.Name = "WO";
             FormulaData DD5 = C < REF(C, 1) & REF(C, 1) < REF(C, 2) & REF(C, 2) < REF(C, 3) & REF(C, 3) < REF(C, 4) & REF(C, 4) < REF(C, 5);DD5.Name = "DD5";
             FormulaData ADX14 = FML(DP, "ADX(14)");ADX14.Name = "ADX14";

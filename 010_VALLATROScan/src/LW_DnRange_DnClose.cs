@@ -1,8 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using System.Data.Linq;
-using JalveVel.Lib;
-using JalveVel.Edge.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 

@@ -1,7 +1,4 @@
 using System.Xml.Serialization;
-using System.Data.Linq;
-using JalveVel.Lib;
-using JalveVel.Edge.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 

@@ -3,7 +3,6 @@
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using System.ComponentModel.Composition;
 using JalveVel.Edge.Scripting.DataProvider;
 #endregion
 

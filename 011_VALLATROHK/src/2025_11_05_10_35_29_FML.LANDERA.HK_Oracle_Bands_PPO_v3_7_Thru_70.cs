@@ -1,28 +1,8 @@
 using System;
-using System.ComponentModel.Composition;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.FML;
-using FML = JalveVel.Edge.Scripting.DataProvider.FML;
-using JalveVel.Edge.Scripting.Collections;
 using System.Windows;
-using JalveVel.Edge.Scripting.Collections.Interfaces;
-using JalveVel.Edge.Scripting.Collections.Series.Output;
-using JalveVel.Edge.Scripting.Collections.Series.Arguments;
-using JalveVel.Edge.Scripting.Exceptions;
-using JalveVel.Edge.Scripting.Exceptions.Parsing;
-using JalveVel.Edge.Scripting.Exceptions.Execution;
-using JalveVel.Edge.Scripting.Exceptions.Validation;
-using CL = JalveVel.Edge.Scripting.Collections.Enums.ChartLines.Methods;
-using COLORS = JalveVel.Edge.Scripting.Collections.Enums.Colors.Methods;
-using BARS = JalveVel.Edge.Scripting.Collections.Enums.Scan.Methods;
-using FILLS = JalveVel.Edge.Scripting.Collections.Enums.Fills.Methods;
-using SK = JalveVel.Edge.Scripting.Collections.Enums.SeriesKeys;
-using SK2 = JalveVel.Edge.Scripting.Collections.Enums.SeriesKeys;
-using SARGS = JalveVel.Edge.Scripting.Collections.Series.Arguments.SeriesArguments;
 using JalveVel.Edge;
-using JalveVel.Edge.Helpers;
-using System.Windows.Media;
 using System.ComponentModel;
 
 

@@ -1,23 +1,10 @@
 using System;
 using System.Runtime;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Media;
 using System.Drawing;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Function;
-using static JalveVel.Edge.Scripting.Function.MovingAverageFunc;
-using static JalveVel.Edge.Scripting.Function.GeneralFunc;
-using static JalveVel.Edge.Scripting.Function.MathFunc;
-using static JalveVel.Edge.Scripting.Function.TrigonometricFunc;
-using static JalveVel.Edge.Scripting.Function.LogicalFunc;
-using static JalveVel.Edge.Scripting.Function.DrawFunc;
-using static JalveVel.Edge.Scripting.Function.FormatFunc;
-using static JalveVel.Edge.Scripting.Function.Fundamentals;
-using static JalveVel.Edge.Scripting.Function.ChartFunc;
 
 // 该代码声明属于HK用户分类;
 namespace VALLATRO.HK

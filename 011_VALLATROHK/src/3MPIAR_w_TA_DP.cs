@@ -2,8 +2,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Util;
-using JalveVel.Data;
 
 namespace VALLATRO.HK
 {

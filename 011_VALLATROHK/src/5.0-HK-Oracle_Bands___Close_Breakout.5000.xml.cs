@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.MathUtility;
-using JalveVel.Interface.PatternCore.Common;
 
 namespace VALLATRO.HK
 {

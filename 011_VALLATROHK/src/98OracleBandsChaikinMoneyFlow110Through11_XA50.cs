@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.FormulaFunctions;
-using JalveVel.Edge.Scripting.Utils;
 
 namespace VALLATRO.HK
 {

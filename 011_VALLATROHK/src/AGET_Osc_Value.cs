@@ -1,9 +1,7 @@
-using System.Windows.Forms;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.MoreScripting;
 
 namespace VALLATRO.HK
 {

@@ -1,12 +1,7 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.MathDef;
-using JalveVel.Edge.Util;
-using JalveVel.Edge.Model;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Script;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Display;
 
 namespace VALLATRO.HK
 {

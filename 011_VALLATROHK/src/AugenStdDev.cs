@@ -1,10 +1,8 @@
-using System.Windows.Forms;
 using System.Drawing;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.MoreScripting;
 
 namespace VALLATRO.HK
 {

@@ -2,15 +2,6 @@ using System.Drawing;
 using System.Runtime;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.CustomReport;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Schedule;
-using Core.Helper;
-using JalveVel.Edge.DataMgt;
-using JalveVel.Edge.Entities;
-using JalveVel.Universe.DataMgt;
-using JalveVel.Edge.Custom;
-using Core.Universe.DataMgt;
 
 namespace VALLATRO.HK {
 	/// <summary>

@@ -1,5 +1,3 @@
-using EdgeAccess;
-using EdgeDataAccess;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,9 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Chart.Enums;
-using JalveVel.Edge.Chart.Styling;
-using JalveVel.Edge.UserColor;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -3,7 +3,6 @@ using System.Linq;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataInterface.Studies;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.Composition;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

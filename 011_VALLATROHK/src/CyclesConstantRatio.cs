@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FileLoader;
 using JalveVel.Edge.Scripting.DataProvider;
-using ZENcode;
 namespace VALLATRO.HK
 {
   [UserCategory("HK")]

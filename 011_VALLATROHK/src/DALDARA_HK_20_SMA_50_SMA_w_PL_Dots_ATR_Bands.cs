@@ -151,9 +151,9 @@ namespace VALLATRO.HK
 			var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2.0;
 			Kijun.Name = (System.String)"Kijun";
 			Kijun.SetAttrs("ColorMagenta");
-			var MnTK = FormulaBase.MIN(Tenkan, Kijun);
+			var MnTK = MIN(Tenkan, Kijun);
 			MnTK.Name = (System.String)"MnTK";
-			var MxTK = FormulaBase.MAX(Tenkan, Kijun);
+			var MxTK = MAX(Tenkan, Kijun);
 			MxTK.Name = (System.String)"MxTK";
 			// BLTK, BRTK, SenkouA, SenkouB and their min, max and flag series are computed but
 			// never returned, so they are not drawn.
@@ -167,9 +167,9 @@ namespace VALLATRO.HK
 			var SenkouB = REF((HHV(H, 2.0 * KIJUNPERIOD) + LLV(L, 2.0 * KIJUNPERIOD)) / 2.0, KIJUNPERIOD);
 			SenkouB.Name = (System.String)"SenkouB";
 			SenkouB.SetAttrs("Colorred");
-			var MnSAB = FormulaBase.MIN(SenkouA, SenkouB);
+			var MnSAB = MIN(SenkouA, SenkouB);
 			MnSAB.Name = (System.String)"MnSAB";
-			var MxSAB = FormulaBase.MAX(SenkouA, SenkouB);
+			var MxSAB = MAX(SenkouA, SenkouB);
 			MxSAB.Name = (System.String)"MxSAB";
 			var BLSAB = (SenkouA >= SenkouB);
 			BLSAB.Name = (System.String)"BLSAB";
@@ -187,9 +187,9 @@ namespace VALLATRO.HK
 			var WD = REF(MA((H + L + C) / 3.0, 15.0), 1.0);
 			WD.Name = (System.String)"WD";
 			WD.SetAttrs("Width3,ColorDarkRed");
-			var PLmx = FormulaBase.MAX(DD, DD1);
+			var PLmx = MAX(DD, DD1);
 			PLmx.Name = (System.String)"PLmx";
-			var PLmn = FormulaBase.MIN(DD, DD1);
+			var PLmn = MIN(DD, DD1);
 			PLmn.Name = (System.String)"PLmn";
 
 			// Hide DD and WD.

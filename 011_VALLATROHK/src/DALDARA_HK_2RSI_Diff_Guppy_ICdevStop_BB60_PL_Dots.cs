@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Const;
-using JalveVel.Edge.Model;
-using JalveVel.Edge.Provider;
-using JalveVel.Edge.DP;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

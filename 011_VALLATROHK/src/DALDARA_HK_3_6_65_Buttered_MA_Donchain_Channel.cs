@@ -1,17 +1,8 @@
-using JalveVel.Edge.DataSource;
 using JalveVel.Edge;
-using JalveVel.Edge.Regulation;
-using JalveVel.Edge.DataSource.DataColumn;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Parameter;
-using JalveVel.Edge.Triangle;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.UserTable;
-using JalveVel.Edge.Transaction;
 using System.Drawing;
 using System.ComponentModel;
-using JalveVel.Collections;
-using JalveVel.Edge.MessageCenter;
 
 namespace VALLATRO.HK
 {

@@ -3,15 +3,8 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Xml.Serialization;
 using System.Windows;
-using System.Windows.Media;
-using System.Windows.Controls;
 using JalveVel;
-using JalveVel.Classes;
 using JalveVel.Edge;
-using JalveVel.Classes.EdgeTester.Database;
-using JalveVel.Localization;
-using JalveVel.Edge.Plugins.EdgeTools.AdvancedMoneyManagement;
-using JalveVel.Classes.ChartPlugins;
 
 namespace VALLATRO.HK
 {

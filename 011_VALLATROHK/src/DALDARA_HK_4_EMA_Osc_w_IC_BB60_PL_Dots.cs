@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.RateDB;
-using JalveVel.RateDB.Schema;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -2,8 +2,6 @@ using System.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Overlay;
-using JalveVel.Edge.Scripting.Graphics;
 
 //Four EMAs plus ATR Bands and AutoFib
 

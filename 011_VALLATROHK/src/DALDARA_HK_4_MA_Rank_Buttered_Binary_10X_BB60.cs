@@ -1,10 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Fitness;
-using JalveVel.Engine.Execution;
-using JalveVel.Engine.Model;
-using JalveVel.Engine.Scripting.Functions;
-using JalveVel.Edge.TimeSeries;
-using JalveVel.Edge.Breeding;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

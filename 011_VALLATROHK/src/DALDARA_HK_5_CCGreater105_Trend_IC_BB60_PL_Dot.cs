@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AST;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Functions.FunctionProviders;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.CompileErrors;
 namespace VALLATRO.HK {
   [UserCategory("HK")]
   public class DALDARA_HK_5_CCGreater105_Trend_IC_BB60_PL_Dot : FormulaBase {

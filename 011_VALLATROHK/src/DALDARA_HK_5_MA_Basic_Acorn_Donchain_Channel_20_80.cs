@@ -1,16 +1,8 @@
 using static JalveVel.Edge.Scripting.FormulaBase;
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Misc;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Statistics;
-using JalveVel.Edge.Data.ContextQuery;
-using JalveVel.Edge.Indicator;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Generated;
-using JalveVel.Edge.Scripting.Control;
-using JalveVel.Edge.Chart;
 
 namespace VALLATRO.HK
 {

@@ -2,6 +2,7 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using System.Runtime.CompilerServices;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

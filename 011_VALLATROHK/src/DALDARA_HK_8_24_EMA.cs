@@ -6,8 +6,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.UI;
-using JalveVel.Edge.Helpers;
 
 [UserCategory("HK")]
 

@@ -1,18 +1,6 @@
-using Edge.Core.Utilities;
-using Edge.Core.Data;
 using JalveVel.Edge;
-using JalveVel.Edge.Interface;
-using JalveVel.Edge.Base;
-using JalveVel.Edge.Actions;
-using JalveVel.Edge.Condition;
-using JalveVel.Edge.DataManager;
-using JalveVel.Edge.DataManager.Model;
-using JalveVel.Edge.DataClient;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Function;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicator;
-using JalveVel.Edge.Scripting.StockChart;
 
 namespace VALLATRO.HK {
 	[UserCategoryAttribute("HK")]

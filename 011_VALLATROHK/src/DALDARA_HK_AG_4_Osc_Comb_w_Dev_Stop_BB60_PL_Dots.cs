@@ -2,7 +2,6 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel;
-using static JalveVel.Edge.Scripting.FormulaArray;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

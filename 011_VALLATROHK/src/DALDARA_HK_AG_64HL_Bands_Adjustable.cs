@@ -1,9 +1,7 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Script;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.AI;
 using System.Drawing;
 namespace VALLATRO.HK
 {

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Res;
-using FormulaHelper;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -3,7 +3,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using Microsoft.SqlServer.Server;
 using System.Data.SqlTypes;
-using System.Device.Location;
 using System.Dynamic;
 
 namespace VALLATRO.HK

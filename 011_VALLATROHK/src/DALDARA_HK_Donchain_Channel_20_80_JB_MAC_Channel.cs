@@ -1,11 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DrawingEngines.Canonical2D;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Stock;
-using JalveVel.Edge.DrawingSdk;
-using FloatingWindowApplication1;
-using JalveVel.Edge.FrameEngine.GraphicObject;
 
 namespace VALLATRO.HK
 {

@@ -1,11 +1,7 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Events;
-using JalveVel.Edge.Package;
-using JalveVel.Edge.QuoteSeries;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Structs;
 
 namespace VALLATRO.HK
 {

@@ -2,8 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utilities;
-using JalveVel.Engine; 
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Formula;
 
 namespace VALLATRO.HK
 {

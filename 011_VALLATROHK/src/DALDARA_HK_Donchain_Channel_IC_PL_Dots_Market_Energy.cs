@@ -2,8 +2,6 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using FML.EzFML;
-using EzFML;
 
 
 namespace VALLATRO.HK

@@ -1,16 +1,6 @@
 using System;
-using System.Windows.Media;
 using JalveVel.Edge;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Engine;
-using JalveVel.Edge.Formulas;
-using JalveVel.Edge.IO;
-using JalveVel.Edge.Rnd;
-using JalveVel.Edge.Util;
-using JalveVel.Edge.Global;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataValue;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

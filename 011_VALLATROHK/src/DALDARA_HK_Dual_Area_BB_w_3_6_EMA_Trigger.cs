@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices.ComTypes;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Dto;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,5 @@
 using JalveVel;
-using JalveVel.GUI;
 using JalveVel.Edge;
-using JalveVel.Edge.Core;
-using JalveVel.Edge.Core.Utilities;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Dialogs;
-using JalveVel.Edge.Interop;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Baseobj;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Stock.Report.Cycle;
-using JalveVel.Constant;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

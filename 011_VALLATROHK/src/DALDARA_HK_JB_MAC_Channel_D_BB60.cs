@@ -1,12 +1,9 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Enums;
-using JalveVel.Edge.Scripting.DataProvider.Structures;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
-using System.Windows.Forms;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

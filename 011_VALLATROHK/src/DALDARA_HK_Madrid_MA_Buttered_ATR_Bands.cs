@@ -4,7 +4,6 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Core;
 using VALLATRO.HK;
 
 namespace VALLATRO.HK

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.CoreEx;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.ScriptTrade;
-using JalveVel.Edge.ScriptTrade.Common;
 using System;
 using JalveVel.Edge;
 

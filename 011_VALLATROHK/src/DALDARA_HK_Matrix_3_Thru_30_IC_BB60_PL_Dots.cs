@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.FP;
 using JalveVel.Edge.Scripting;
-using FormulaEngine;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,13 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Exceptions;
-using JalveVel.Edge.Data.Technicals;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Deprecated;
-using JalveVel.Edge.Tools;
-using JalveVel.Edge.Tools.Extensions;
 
 #pragma warning disable 1591
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Interfaces;
 using JalveVel.Edge;  
 using ArrayList=System.Collections.Generic.List<object>;
 

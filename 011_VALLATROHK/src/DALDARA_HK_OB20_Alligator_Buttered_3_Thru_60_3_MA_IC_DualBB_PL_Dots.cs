@@ -1,11 +1,7 @@
 			using System;
 			using JalveVel.Edge;
-			using JalveVel.Edge.Base;
-			using JalveVel.Edge.Base.Compute;
 			using JalveVel.Edge.Scripting;
 			using JalveVel.Edge.Scripting.DataProvider;
-			using JalveVel.Edge.Scripting.FormulaUtil;
-			using JalveVel.Edge.Util;
 			namespace VALLATRO.HK {
 			[UserCategory("HK")]
 			public class DALDARA_HK_OB20_Alligator_Buttered_3_Thru_60_3_MA_IC_DualBB_PL_Dots : FormulaBase {

@@ -1,13 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.DataContracts;
-using JalveVel.Edge.DataGathering;
-using JalveVel.Edge.DataGathering.Indicators;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Globals;
-using JalveVel.Globals.Common;
-using JalveVel.Utility;
 
 namespace VALLATRO.HK
 {

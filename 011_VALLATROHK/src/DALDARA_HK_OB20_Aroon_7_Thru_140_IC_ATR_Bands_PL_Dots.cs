@@ -1,14 +1,7 @@
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;
-    using JalveVel.Edge.Formula;
-    using JalveVel.Edge.Formula.Functions;
-    using JalveVel.Edge.Formula.Operators;
-    using JalveVel.Edge.Formula.Variables;
-    using JalveVel.Edge.IniWrapper;
-    using JalveVel.Edge.Methods;
     using JalveVel.Edge.Scripting;
-    using JalveVel.Engine.Structs;
 
     [UserCategory("HK")]
     public class DALDARA_HK_OB20_Aroon_7_Thru_140_IC_ATR_Bands_PL_Dots : FormulaBase

@@ -3,8 +3,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Scripts;
-using JalveVel.Edge.Scripting.FMLToCSharpConverter;
 using System.Drawing;
 
 

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
-    using JalveVel.ModelObjects.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

@@ -1,12 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.ChartViewer.Rendering.Drawing2D;
-using JalveVel.Edge.Scripting.Conditions;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plots;
-using JalveVel.Edge.Scripting.Tools;
-using JalveVel.Edge.TimeSeries;
-using JalveVel.Package;
-using UserParamAttribute = JalveVel.Edge.UserParamAttribute;
 using UserCategoryAttribute = JalveVel.Edge.UserCategoryAttribute;
 
 namespace VALLATRO.HK

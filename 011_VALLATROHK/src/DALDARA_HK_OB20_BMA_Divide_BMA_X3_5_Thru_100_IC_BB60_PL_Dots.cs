@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Base;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utilities;
 
 namespace VALLATRO.HK
 {

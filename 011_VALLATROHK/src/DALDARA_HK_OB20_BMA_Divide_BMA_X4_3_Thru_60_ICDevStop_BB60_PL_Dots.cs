@@ -1,6 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ProtoConversion;
 using JalveVel.Edge.Scripting.DataProvider;
 using Edges=JalveVel.Edge;
 using JalveVel.Edge;

@@ -1,7 +1,6 @@
 #region Using directives
 
 using System.Windows;
-using System.Windows.Media;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -1,12 +1,6 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Config;
-using JalveVel.Edge.DataSeries;
-using JalveVel.Edge.Insure;
-using JalveVel.Edge.SystemAttributes;
-using JalveVel.Edge.Indicators;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Compiler;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

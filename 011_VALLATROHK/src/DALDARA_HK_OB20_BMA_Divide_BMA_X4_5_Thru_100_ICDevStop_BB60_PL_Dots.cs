@@ -1,4 +1,3 @@
-using VALLATRO.Scripting;
 using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

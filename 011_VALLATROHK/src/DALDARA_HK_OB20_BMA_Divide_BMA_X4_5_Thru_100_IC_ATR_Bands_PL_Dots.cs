@@ -1,6 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Utils;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 
 namespace VALLATRO.HK

@@ -1,11 +1,8 @@
 using System;
 
-using JalveVel.Database;
-using JalveVel.Datafeed;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Language;
 
 namespace VALLATRO.HK
 {

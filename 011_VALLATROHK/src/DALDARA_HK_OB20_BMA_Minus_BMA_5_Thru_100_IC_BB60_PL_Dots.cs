@@ -2,7 +2,7 @@ using System.Drawing;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Utility;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 
 

@@ -1,8 +1,5 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Charting;
-using JalveVel.DataSources;
-using JalveVel.Utils;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

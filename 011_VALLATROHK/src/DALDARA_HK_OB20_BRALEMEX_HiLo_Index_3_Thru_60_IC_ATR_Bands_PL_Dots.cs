@@ -1,19 +1,6 @@
-using SmartQuant;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using FIA.Edge.AddIns.FML;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Filter;
-using JalveVel.Edge.Scripting.DataProvider.Msg.Responses;
-using JalveVel.Edge.Scripting.DataProvider.Msg.Requests;
-using JalveVel.Edge.Scripting.DataProvider.Instrument;
-using JalveVel.Edge.Scripting.DataProvider.File;
-using JalveVel.Edge.Scripting.DataProvider.WebServices;
-using JalveVel.Edge.Scripting.DataProvider.Process;
-using JalveVel.Edge.Scripting.DataProvider.Excel;
-using FIA.Edge.ApplicationLayer.Edge.Web;
-using FIA.Edge.ApplicationLayer.FML;
-using JalveVel.Edge.Scripting.DataProvider.FusionDb;
 //reference DALDARA_HK_OB20_BRALEMEX_HiLo_Index_3_Thru_60_IC_ATR_Bands_PL_Dots.dll
 
 namespace VALLATRO.HK

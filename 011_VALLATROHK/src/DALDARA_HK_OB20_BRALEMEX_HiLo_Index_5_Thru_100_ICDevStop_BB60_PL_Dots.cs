@@ -4,7 +4,6 @@ using System.ComponentModel.Design;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.ComponentModel;
-using static JalveVel.Edge.Scripting.ConvertHelper;
 
 namespace VALLATRO.HK
 {

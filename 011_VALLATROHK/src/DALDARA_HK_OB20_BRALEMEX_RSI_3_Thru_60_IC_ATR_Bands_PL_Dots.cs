@@ -2,7 +2,6 @@ using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Data;
 namespace VALLATRO.HK {
 [UserCategory("HK")]
     public class DALDARA_HK_OB20_BRALEMEX_RSI_3_Thru_60_IC_ATR_Bands_PL_Dots : FormulaBase {

@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Event;
-using JalveVel.Engine.Helpers.Logic;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

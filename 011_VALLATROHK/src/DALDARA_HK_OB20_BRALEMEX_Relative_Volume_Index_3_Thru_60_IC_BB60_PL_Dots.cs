@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Chart.Data;
-using JalveVel.Edge.StrategyCenter;
 namespace VALLATRO.HK
 {
 	/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.System.DataProvider;
-using JalveVel.System.Stocks.Data;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

@@ -1,4 +1,3 @@
-using JalveVel.Edge.Extensions;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Library.Data;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

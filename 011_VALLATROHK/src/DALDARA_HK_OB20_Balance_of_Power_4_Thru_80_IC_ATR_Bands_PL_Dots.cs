@@ -1,7 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Plotting;
-using JalveVel.Edge.MultiThreading;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

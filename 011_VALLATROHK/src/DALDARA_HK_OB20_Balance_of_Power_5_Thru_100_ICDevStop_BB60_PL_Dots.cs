@@ -1,8 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Shared.Collections;
-using JalveVel.Edge.Scripting.FormulaUtils;
-using JalveVel.Edge.Time;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

@@ -3,10 +3,7 @@
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.TA;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.RBP;
-using JalveVel.Edge.RBP.RS;
 	
 namespace VALLATRO.HK
 {

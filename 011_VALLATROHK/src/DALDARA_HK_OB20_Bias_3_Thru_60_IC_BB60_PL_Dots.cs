@@ -1,17 +1,7 @@
 using System.Runtime.CompilerServices;
 using JalveVel.Edge;
-using JalveVel.Edge.Results;
-using JalveVel.Edge.StockCore;
-using JalveVel.Edge.StockCore.AuxData;
-using JalveVel.Edge.StockCore.StockTypes;
-using JalveVel.Edge.StockCore.StockTypes.Components;
-using JalveVel.Edge.StockCore.StockTypes.Qualitative;
-using JalveVel.Edge.StockCore.StockTypes.Quantitative;
-using JalveVel.Edge.UserCategory;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Utils.Report;
 
 namespace VALLATRO.HK
 {

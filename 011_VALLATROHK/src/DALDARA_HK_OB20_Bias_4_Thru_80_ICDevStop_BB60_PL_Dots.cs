@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.VisualSettingsRepository;
 using JalveVel.Edge;
-using JalveVel.Edge.EdgeDataLayer;
-using JalveVel.Edge.Utility;
 using System.Drawing;
-using JalveVel.Edge.Constants;
 namespace VALLATRO.HK
 {
 /// <summary>

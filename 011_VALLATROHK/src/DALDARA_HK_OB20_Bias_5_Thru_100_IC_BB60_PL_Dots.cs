@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Lib;
-using JalveVel.Edge.Scripting.Func;
-using JalveVel.Edge.Plot.Indicator;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Plot;
-using JalveVel.Edge.ChartComponents;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,8 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Library;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge;
 using System.Drawing;
-using JalveVel.Edge.User;
 
 namespace VALLATRO.HK 
 {

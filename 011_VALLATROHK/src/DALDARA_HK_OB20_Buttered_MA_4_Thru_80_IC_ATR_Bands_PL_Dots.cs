@@ -1,7 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Formulas;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

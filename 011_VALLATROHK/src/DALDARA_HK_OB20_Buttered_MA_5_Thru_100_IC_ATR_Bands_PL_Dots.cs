@@ -1,6 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Formulas;
+using Scripting = JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using System;
-using JalveVel.JalveVel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.TechnicalSignals;
-using JalveVel.Edge.Scripting.DrawingTools;
 
 namespace VALLATRO.HK {
 	[JalveVel.Edge.UserCategory("HK")]
@@ -98,24 +95,24 @@ namespace VALLATRO.HK {
 	LB4.SetAttrs("width2,ColorGray");
 	this.SETTEXTVISIBLE(LB4,false);
 
-	FormulaData Tenkan = (this.HHV(this.H,TENKANPERIOD)+this.LLV(this.L,TENKANPERIOD))/2;
+	FormulaData Tenkan = (HHV(this.H,TENKANPERIOD)+LLV(this.L,TENKANPERIOD))/2;
 	Tenkan.Name = "Tenkan";
 	Tenkan.SetAttrs("ColorCyan");
 
-	FormulaData Kijun = (this.HHV(this.H,KIJUNPERIOD)+this.LLV(this.L,KIJUNPERIOD))/2;
+	FormulaData Kijun = (HHV(this.H,KIJUNPERIOD)+LLV(this.L,KIJUNPERIOD))/2;
 	Kijun.Name = "Kijun";
 	Kijun.SetAttrs("ColorMagenta");
 
 	// Chikou uses a negative offset, which reads the close KIJUNPERIOD bars ahead; on the last
 	// KIJUNPERIOD bars it has no value. With CHIKOU_PLT 0 it is NaN everywhere and draws nothing.
-	FormulaData Chikou = this.IF((CHIKOU_PLT==0),(Double.NaN),(this.REF(this.C,-KIJUNPERIOD)));
+	FormulaData Chikou = IF((CHIKOU_PLT==0),(Double.NaN),(REF(this.C,-KIJUNPERIOD)));
 	Chikou.Name = "Chikou";
 	Chikou.SetAttrs("ColorBlack");
 
-	FormulaData MnTK = this.MIN(Tenkan,Kijun);
+	FormulaData MnTK = MIN(Tenkan,Kijun);
 	MnTK.Name = "MnTK";
 
-	FormulaData MxTK = this.MAX(Tenkan,Kijun);
+	FormulaData MxTK = MAX(Tenkan,Kijun);
 	MxTK.Name = "MxTK";
 
 	FormulaData BLTK = (Tenkan>=Kijun);
@@ -126,18 +123,18 @@ namespace VALLATRO.HK {
 
 	// SenkouA and SenkouB are shifted by KIJUNPERIOD bars, so the first KIJUNPERIOD bars have no
 	// cloud; SenkouB spans 2*KIJUNPERIOD bars, 52 with the defaults.
-	FormulaData SenkouA = this.REF((Tenkan+Kijun)/2,KIJUNPERIOD);
+	FormulaData SenkouA = REF((Tenkan+Kijun)/2,KIJUNPERIOD);
 	SenkouA.Name = "SenkouA";
 	SenkouA.SetAttrs("colorBlue");
 
-	FormulaData SenkouB = this.REF((this.HHV(this.H,2*KIJUNPERIOD)+this.LLV(this.L,2*KIJUNPERIOD))/2,KIJUNPERIOD);
+	FormulaData SenkouB = REF((HHV(this.H,2*KIJUNPERIOD)+LLV(this.L,2*KIJUNPERIOD))/2,KIJUNPERIOD);
 	SenkouB.Name = "SenkouB";
 	SenkouB.SetAttrs("Colorred");
 
-	FormulaData MnSAB = this.MIN(SenkouA,SenkouB);
+	FormulaData MnSAB = MIN(SenkouA,SenkouB);
 	MnSAB.Name = "MnSAB";
 
-	FormulaData MxSAB = this.MAX(SenkouA,SenkouB);
+	FormulaData MxSAB = MAX(SenkouA,SenkouB);
 	MxSAB.Name = "MxSAB";
 
 	FormulaData BLSAB = (SenkouA>=SenkouB);
@@ -279,10 +276,10 @@ namespace VALLATRO.HK {
 
 	// On the first bar REF has no prior close, so that bar may fall in neither Closeup nor
 	// CloseDn.
-	FormulaData Closeup = (this.CLOSE >= this.REF(this.CLOSE, 1));
+	FormulaData Closeup = (this.CLOSE >= REF(this.CLOSE, 1));
 	Closeup.Name = "Closeup";
 
-	FormulaData CloseDn = (this.CLOSE < this.REF(this.CLOSE, 1));
+	FormulaData CloseDn = (this.CLOSE < REF(this.CLOSE, 1));
 	CloseDn.Name = "CloseDn";
 
 	// DALDARA 1 compares Total with the prior bar; DALDARA 2 to 21 pick one of A1..A20 (DALDARA n reads

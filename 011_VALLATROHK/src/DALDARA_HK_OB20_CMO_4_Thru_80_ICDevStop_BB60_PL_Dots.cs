@@ -1,12 +1,8 @@
 using System;
-using System.Windows.Forms;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Visualization;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Classes;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProviderBase;
 using System.ComponentModel;
 
 namespace VALLATRO.HK
@@ -355,199 +351,199 @@ namespace VALLATRO.HK
             FormulaData P1 = (Con1A + Con1B + Con1C + Con1D + Con1E + Con1F+ Con1G+ Con1H + Con1I + Con1J);
             P1.Name = "P1";
 			
-            FormulaData ConM1A = IF((SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) & (SMA2>SMA4) ,(FormulaData)-1, 0);
+            FormulaData ConM1A = IF((SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) & (SMA2>SMA4) ,(FormulaData)(-1), 0);
             ConM1A.Name = "ConM1A";
 			
-            FormulaData ConM1B = IF((SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA3) & (SMA3>SMA4) ,(FormulaData)-1, 0);
+            FormulaData ConM1B = IF((SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA3) & (SMA3>SMA4) ,(FormulaData)(-1), 0);
             ConM1B.Name = "ConM1B";
 			
-            FormulaData ConM1C = IF((SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) ,(FormulaData)-1, 0);
+            FormulaData ConM1C = IF((SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) ,(FormulaData)(-1), 0);
             ConM1C.Name = "ConM1C";
 			
-            FormulaData ConM1D = IF((SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) & (SMA4>SMA3) ,(FormulaData)-1, 0);
+            FormulaData ConM1D = IF((SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) & (SMA4>SMA3) ,(FormulaData)(-1), 0);
             ConM1D.Name = "ConM1D";
 			
-            FormulaData ConM1E = IF((SMA2>SMA3) & (SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) ,(FormulaData)-1, 0);
+            FormulaData ConM1E = IF((SMA2>SMA3) & (SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) ,(FormulaData)(-1), 0);
             ConM1E.Name = "ConM1E";
 			
-            FormulaData ConM1F = IF((SMA3>SMA2) & (SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) ,(FormulaData)-1, 0);
+            FormulaData ConM1F = IF((SMA3>SMA2) & (SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) ,(FormulaData)(-1), 0);
             ConM1F.Name = "ConM1F";
 			
-            FormulaData ConM1G = IF((SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) ,(FormulaData)-1, 0);
+            FormulaData ConM1G = IF((SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) ,(FormulaData)(-1), 0);
             ConM1G.Name = "ConM1G";
 			
-            FormulaData ConM1H = IF((SMA2>SMA4) & (SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) ,(FormulaData)-1, 0);
+            FormulaData ConM1H = IF((SMA2>SMA4) & (SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) ,(FormulaData)(-1), 0);
             ConM1H.Name = "ConM1H";
 			
-            FormulaData ConM1I = IF((SMA3>SMA4) & (SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) ,(FormulaData)-1, 0);
+            FormulaData ConM1I = IF((SMA3>SMA4) & (SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) ,(FormulaData)(-1), 0);
             ConM1I.Name = "ConM1I";
 			
-            FormulaData ConM1J = IF((SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) & (SMA2>SMA3) ,(FormulaData)-1, 0);
+            FormulaData ConM1J = IF((SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) & (SMA2>SMA3) ,(FormulaData)(-1), 0);
             ConM1J.Name = "ConM1J";
 			
             FormulaData M1 = (ConM1A + ConM1B + ConM1C + ConM1D + ConM1E + ConM1F+ ConM1G+ ConM1H + ConM1I + ConM1J);
             M1.Name = "M1";
 			
-            FormulaData ConM2A = IF((SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) & (SMA4>SMA3) ,(FormulaData)-2, 0);
+            FormulaData ConM2A = IF((SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) & (SMA4>SMA3) ,(FormulaData)(-2), 0);
             ConM2A.Name = "ConM2A";
 			
-            FormulaData ConM2B = IF((SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) ,(FormulaData)-2, 0);
+            FormulaData ConM2B = IF((SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) ,(FormulaData)(-2), 0);
             ConM2B.Name = "ConM2B";
 			
-            FormulaData ConM2C = IF((SMA3>SMA2) & (SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) ,(FormulaData)-2, 0);
+            FormulaData ConM2C = IF((SMA3>SMA2) & (SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) ,(FormulaData)(-2), 0);
             ConM2C.Name = "ConM2C";
 			
-            FormulaData ConM2D = IF((SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) ,(FormulaData)-2, 0);
+            FormulaData ConM2D = IF((SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) ,(FormulaData)(-2), 0);
             ConM2D.Name = "ConM2D";
 			
-            FormulaData ConM2E = IF((SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA3) & (SMA3>SMA2) ,(FormulaData)-2, 0);
+            FormulaData ConM2E = IF((SMA4>SMA1) & (SMA1>SMA5) & (SMA5>SMA3) & (SMA3>SMA2) ,(FormulaData)(-2), 0);
             ConM2E.Name = "ConM2E";
 			
-            FormulaData ConM2F = IF((SMA4>SMA3) & (SMA3>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) ,(FormulaData)-2, 0);
+            FormulaData ConM2F = IF((SMA4>SMA3) & (SMA3>SMA1) & (SMA1>SMA5) & (SMA5>SMA2) ,(FormulaData)(-2), 0);
             ConM2F.Name = "ConM2F";
 			
             FormulaData M2 = (ConM2A + ConM2B + ConM2C + ConM2D + ConM2E + ConM2F);
             M2.Name = "M2";
 			
-            FormulaData ConM3A = IF((SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) & (SMA1>SMA4) ,(FormulaData)-3, 0);
+            FormulaData ConM3A = IF((SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) & (SMA1>SMA4) ,(FormulaData)(-3), 0);
             ConM3A.Name = "ConM3A";
 			
-            FormulaData ConM3B = IF((SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) ,(FormulaData)-3, 0);
+            FormulaData ConM3B = IF((SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) & (SMA2>SMA4) ,(FormulaData)(-3), 0);
             ConM3B.Name = "ConM3B";
 			
-            FormulaData ConM3C = IF((SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA4) & (SMA4>SMA2) ,(FormulaData)-3, 0);
+            FormulaData ConM3C = IF((SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA4) & (SMA4>SMA2) ,(FormulaData)(-3), 0);
             ConM3C.Name = "ConM3C";
 			
-            FormulaData ConM3D = IF((SMA2>SMA5) & (SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) ,(FormulaData)-3, 0);
+            FormulaData ConM3D = IF((SMA2>SMA5) & (SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) ,(FormulaData)(-3), 0);
             ConM3D.Name = "ConM3D";
 			
-            FormulaData ConM3E = IF((SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) ,(FormulaData)-3, 0);
+            FormulaData ConM3E = IF((SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) ,(FormulaData)(-3), 0);
             ConM3E.Name = "ConM3E";
 			
-            FormulaData ConM3F = IF((SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) & (SMA2>SMA3) ,(FormulaData)-3, 0);
+            FormulaData ConM3F = IF((SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) & (SMA2>SMA3) ,(FormulaData)(-3), 0);
             ConM3F.Name = "ConM3F";
 			
-            FormulaData ConM3G = IF((SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) ,(FormulaData)-3, 0);
+            FormulaData ConM3G = IF((SMA2>SMA4) & (SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) ,(FormulaData)(-3), 0);
             ConM3G.Name = "ConM3G";
 			
-            FormulaData ConM3H = IF((SMA3>SMA4) & (SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) ,(FormulaData)-3, 0);
+            FormulaData ConM3H = IF((SMA3>SMA4) & (SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) ,(FormulaData)(-3), 0);
             ConM3H.Name = "ConM3H";
 			
-            FormulaData ConM3I = IF((SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) ,(FormulaData)-3, 0);
+            FormulaData ConM3I = IF((SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) ,(FormulaData)(-3), 0);
             ConM3I.Name = "ConM3I";
 			
-            FormulaData ConM3J = IF((SMA4>SMA2) & (SMA2>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) ,(FormulaData)-3, 0);
+            FormulaData ConM3J = IF((SMA4>SMA2) & (SMA2>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) ,(FormulaData)(-3), 0);
             ConM3J.Name = "ConM3J";
 
             FormulaData M3 = (ConM3A + ConM3B + ConM3C + ConM3D + ConM3E + ConM3F+ ConM3G+ ConM3H + ConM3I + ConM3J);
             M3.Name = "M3";
 			
-            FormulaData ConM4A = IF((SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) ,(FormulaData)-4, 0);
+            FormulaData ConM4A = IF((SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) & (SMA1>SMA4) ,(FormulaData)(-4), 0);
             ConM4A.Name = "ConM4A";
 			
-            FormulaData ConM4B = IF((SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA3) & (SMA3>SMA2) ,(FormulaData)-4, 0);
+            FormulaData ConM4B = IF((SMA5>SMA1) & (SMA1>SMA4) & (SMA4>SMA3) & (SMA3>SMA2) ,(FormulaData)(-4), 0);
             ConM4B.Name = "ConM4B";
 			
-            FormulaData ConM4C = IF((SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) ,(FormulaData)-4, 0);
+            FormulaData ConM4C = IF((SMA2>SMA5) & (SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) ,(FormulaData)(-4), 0);
             ConM4C.Name = "ConM4C";
 			
-            FormulaData ConM4D = IF((SMA4>SMA3) & (SMA3>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) ,(FormulaData)-4, 0);
+            FormulaData ConM4D = IF((SMA4>SMA3) & (SMA3>SMA2) & (SMA2>SMA5) & (SMA5>SMA1) ,(FormulaData)(-4), 0);
             ConM4D.Name = "ConM4D";
 			
             FormulaData M4 = (ConM4A + ConM4B + ConM4C + ConM4D);
             M4.Name = "M4";
 			
-            FormulaData ConM5A = IF((SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) ,(FormulaData)-5, 0);
+            FormulaData ConM5A = IF((SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA4) & (SMA4>SMA2) ,(FormulaData)(-5), 0);
             ConM5A.Name = "ConM5A";
 			
-            FormulaData ConM5B = IF((SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) ,(FormulaData)-5, 0);
+            FormulaData ConM5B = IF((SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) ,(FormulaData)(-5), 0);
             ConM5B.Name = "ConM5B";
 			
-            FormulaData ConM5C = IF((SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) ,(FormulaData)-5, 0);
+            FormulaData ConM5C = IF((SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) ,(FormulaData)(-5), 0);
             ConM5C.Name = "ConM5C";
 			
-            FormulaData ConM5D = IF((SMA3>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) ,(FormulaData)-5, 0);
+            FormulaData ConM5D = IF((SMA3>SMA4) & (SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) ,(FormulaData)(-5), 0);
             ConM5D.Name = "ConM5D";
 			
-            FormulaData ConM5E = IF((SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA3) ,(FormulaData)-5, 0);
+            FormulaData ConM5E = IF((SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) & (SMA2>SMA3) ,(FormulaData)(-5), 0);
             ConM5E.Name = "ConM5E";
 			
-            FormulaData ConM5F = IF((SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) ,(FormulaData)-5, 0);
+            FormulaData ConM5F = IF((SMA4>SMA2) & (SMA2>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) ,(FormulaData)(-5), 0);
             ConM5F.Name = "ConM5F";
 			
             FormulaData M5 = (ConM5A + ConM5B + ConM5C + ConM5D + ConM5E + ConM5F);
             M5.Name = "M5";
 			
-            FormulaData ConM6A = IF((SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) ,(FormulaData)-6, 0);
+            FormulaData ConM6A = IF((SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) ,(FormulaData)(-6), 0);
             ConM6A.Name = "ConM6A";
 			
-            FormulaData ConM6B = IF((SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) ,(FormulaData)-6, 0);
+            FormulaData ConM6B = IF((SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) ,(FormulaData)(-6), 0);
             ConM6B.Name = "ConM6B";
 			
-            FormulaData ConM6C = IF((SMA3>SMA4) & (SMA4>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) ,(FormulaData)-6, 0);
+            FormulaData ConM6C = IF((SMA3>SMA4) & (SMA4>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) ,(FormulaData)(-6), 0);
             ConM6C.Name = "ConM6C";
 			
-            FormulaData ConM6D = IF((SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) & (SMA2>SMA3) ,(FormulaData)-6, 0);
+            FormulaData ConM6D = IF((SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) & (SMA2>SMA3) ,(FormulaData)(-6), 0);
             ConM6D.Name = "ConM6D";
 			
-            FormulaData ConM6E = IF((SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) ,(FormulaData)-6, 0);
+            FormulaData ConM6E = IF((SMA4>SMA5) & (SMA5>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) ,(FormulaData)(-6), 0);
             ConM6E.Name = "ConM6E";
 			
-            FormulaData ConM6F = IF((SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) ,(FormulaData)-6, 0);
+            FormulaData ConM6F = IF((SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA1) & (SMA1>SMA2) ,(FormulaData)(-6), 0);
             ConM6F.Name = "ConM6F";
 			
             FormulaData M6 = (ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F);
             M6.Name = "M6";
 			
-            FormulaData ConM7A = IF((SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) ,(FormulaData)-7, 0);
+            FormulaData ConM7A = IF((SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA4) & (SMA4>SMA1) ,(FormulaData)(-7), 0);
             ConM7A.Name = "ConM7A";
 			
-            FormulaData ConM7B = IF((SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) ,(FormulaData)-7, 0);
+            FormulaData ConM7B = IF((SMA5>SMA2) & (SMA2>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) ,(FormulaData)(-7), 0);
             ConM7B.Name = "ConM7B";
 			
-            FormulaData ConM7C = IF((SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) ,(FormulaData)-7, 0);
+            FormulaData ConM7C = IF((SMA3>SMA5) & (SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) ,(FormulaData)(-7), 0);
             ConM7C.Name = "ConM7C";
 			
-            FormulaData ConM7D = IF((SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) ,(FormulaData)-7, 0);
+            FormulaData ConM7D = IF((SMA5>SMA4) & (SMA4>SMA1) & (SMA1>SMA3) & (SMA3>SMA2) ,(FormulaData)(-7), 0);
             ConM7D.Name = "ConM7D";
 			
-            FormulaData ConM7E = IF((SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) & (SMA1>SMA3) ,(FormulaData)-7, 0);
+            FormulaData ConM7E = IF((SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) & (SMA1>SMA3) ,(FormulaData)(-7), 0);
             ConM7E.Name = "ConM7E";
 			
-            FormulaData ConM7F = IF((SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) ,(FormulaData)-7, 0);
+            FormulaData ConM7F = IF((SMA4>SMA3) & (SMA3>SMA5) & (SMA5>SMA2) & (SMA2>SMA1) ,(FormulaData)(-7), 0);
             ConM7F.Name = "ConM7F";
 			
             FormulaData M7 = (ConM7A + ConM7B + ConM7C + ConM7D + ConM7E + ConM7F);
             M7.Name = "M7";
 			
-            FormulaData ConM8A = IF((SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) ,(FormulaData)-8, 0);
+            FormulaData ConM8A = IF((SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA1) & (SMA1>SMA2) ,(FormulaData)(-8), 0);
             ConM8A.Name = "ConM8A";
 			
-            FormulaData ConM8B = IF((SMA4>SMA5) & (SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) ,(FormulaData)-8, 0);
+            FormulaData ConM8B = IF((SMA4>SMA5) & (SMA5>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) ,(FormulaData)(-8), 0);
             ConM8B.Name = "ConM8B";
 			
-            FormulaData ConM8C = IF((SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) ,(FormulaData)-8, 0);
+            FormulaData ConM8C = IF((SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) ,(FormulaData)(-8), 0);
             ConM8C.Name = "ConM8C";
 			
             FormulaData M8 = (ConM8A + ConM8B + ConM8C);
             M8.Name = "M8";
 			
-            FormulaData ConM9A = IF((SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) ,(FormulaData)-9, 0);
+            FormulaData ConM9A = IF((SMA5>SMA3) & (SMA3>SMA4) & (SMA4>SMA2) & (SMA2>SMA1) ,(FormulaData)(-9), 0);
             ConM9A.Name = "ConM9A";
 			
-            FormulaData ConM9B = IF((SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) ,(FormulaData)-9, 0);
+            FormulaData ConM9B = IF((SMA5>SMA4) & (SMA4>SMA2) & (SMA2>SMA3) & (SMA3>SMA1) ,(FormulaData)(-9), 0);
             ConM9B.Name = "ConM9B";
 			
-            FormulaData ConM9C = IF((SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) ,(FormulaData)-9, 0);
+            FormulaData ConM9C = IF((SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA1) & (SMA1>SMA2) ,(FormulaData)(-9), 0);
             ConM9C.Name = "ConM9C";
 			
-            FormulaData ConM9D = IF((SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) ,(FormulaData)-9, 0);
+            FormulaData ConM9D = IF((SMA4>SMA5) & (SMA5>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) ,(FormulaData)(-9), 0);
             ConM9D.Name = "ConM9D";
 			
             FormulaData M9 = (ConM9A + ConM9B + ConM9C + ConM9D);
             M9.Name = "M9";
 			
-            FormulaData M10 = IF((SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) ,(FormulaData)-10, 0);
+            FormulaData M10 = IF((SMA5>SMA4) & (SMA4>SMA3) & (SMA3>SMA2) & (SMA2>SMA1) ,(FormulaData)(-10), 0);
             M10.Name = "M10";
 			
             // The first Total is the sum of all ordering scores, ranging from -10 to 10. Only the

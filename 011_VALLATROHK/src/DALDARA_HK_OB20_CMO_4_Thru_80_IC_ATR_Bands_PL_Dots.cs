@@ -1,12 +1,7 @@
 using System.Windows;
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Arguments;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Parser.Framework;
-using JalveVel.Edge.Scripting.Results;
-using JalveVel.Framework;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Frameworks;
-using JalveVel.Edge.Scripting.General;
-using JalveVel.Edge.Scripting.Graphics;
-using JalveVel.Edge.Scripting.Graphics.Indicators;
 
 namespace VALLATRO.HK 
 {

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.ComponentModel;
-using JalveVel.UI;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK

@@ -1,14 +1,8 @@
 using System;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Objects;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Method;
-using JalveVel.Edge.Scripting.DataProvider.Resources.Parameters;
-using JalveVel.Edge.Scripting.OutputStructures;
-using JalveVel.Edge.Scripting.SystemEditor;
 
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Indicators;
-using JalveVel.Frame;
 using System.Drawing;
-using JalveVel.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
 
 //declare namespaces

@@ -1,13 +1,9 @@
 namespace VALLATRO.HK
 {
     using System.Drawing;
-    using JalveVel.Engine;
-    using JalveVel.Core.DataTypes;
     using JalveVel.Edge;
-    using JalveVel.Edge.Main;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Core.Collections;
 
 
     [UserCategory("HK")]

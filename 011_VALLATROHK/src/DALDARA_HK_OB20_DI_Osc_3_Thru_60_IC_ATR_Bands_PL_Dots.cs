@@ -2,9 +2,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.F_VBClasses;
-using JalveVel.Edge.Scripting.FML;
-using JalveVel.Utilities.ExtensionMethods;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]

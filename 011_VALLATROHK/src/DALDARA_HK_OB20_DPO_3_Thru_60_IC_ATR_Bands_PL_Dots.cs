@@ -2,6 +2,7 @@
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -1,18 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Extended;
-using JalveVel.Edge.Scripting.Extended.AccountHolder;
-using JalveVel.Edge.Scripting.Extended.CloudProvider;
-using JalveVel.Edge.Scripting.Extended.CloudProvider.AlgoCloud;
-using JalveVel.Edge.Scripting.Extended.DataBuffer;
-using JalveVel.Edge.Scripting.Extended.DataProvider.DataUpdateEvent;
-using JalveVel.Edge.Scripting.Extended.DataProvider.LinkDataProvider;
-using JalveVel.Edge.Scripting.Extended.OrderProvider;
-using JalveVel.Edge.Scripting.Extended.OrderProvider.Order;
-using JalveVel.Edge.Scripting.Extended.SPC;
-using JalveVel.Edge.Scripting.Extended.SystemSetting;
-using JalveVel.Edge.Scripting.Extended.WorkSpaceProvider;
 
 namespace VALLATRO.HK
 {

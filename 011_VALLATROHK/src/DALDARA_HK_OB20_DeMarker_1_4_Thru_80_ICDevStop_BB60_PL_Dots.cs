@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Attributes;
-using JalveVel.Edge.Scripting.FunctionClasses;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Neural;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Utility;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Fundamentals;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

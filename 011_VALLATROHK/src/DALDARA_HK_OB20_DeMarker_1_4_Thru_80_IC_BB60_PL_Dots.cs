@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.CodeRepository;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Domain;
-using JalveVel.Edge.Scripting.Analysis;
 
 namespace VALLATRO.HK
 {

@@ -1,14 +1,10 @@
-using System.ComponentModel.Composition;
 
 
 using Microsoft.VisualBasic;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utils.TimeFrames;
-using JalveVel.Edge.Utils.Data;
 using JalveVel.Edge;
-using JalveVel.Common;
 
 namespace VALLATRO.HK
 {

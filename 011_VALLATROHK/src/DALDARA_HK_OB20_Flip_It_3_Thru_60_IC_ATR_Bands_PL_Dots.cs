@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Data;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
 namespace VALLATRO.HK

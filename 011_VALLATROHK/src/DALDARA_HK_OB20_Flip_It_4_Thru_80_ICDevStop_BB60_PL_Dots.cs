@@ -1,9 +1,7 @@
 using System.ComponentModel;
-using System.ComponentModel.Composition;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.CanvasComponents;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

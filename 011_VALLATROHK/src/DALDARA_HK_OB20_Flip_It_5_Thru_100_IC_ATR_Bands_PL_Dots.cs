@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.OriginComponent;
 using System.Numerics;
-using JalveVel.Edge.UserControls.Toolbar;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using System.ComponentModel.Design;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Colors;
-using JalveVel.Edge.Formula.Tabs;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

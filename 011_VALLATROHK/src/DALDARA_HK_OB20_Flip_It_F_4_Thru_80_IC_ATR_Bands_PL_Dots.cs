@@ -1,9 +1,6 @@
-using System.ComponentModel.Composition;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Language;
-using JalveVel.Edge.Core;
 
 namespace VALLATRO.HK
 {

@@ -1,11 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Objects;
-using JalveVel.Enumerations;
-using JalveVel.Interfaces;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Xml.Serialization;
-using JalveVel.Edge.Scripting.ScriptModel;
 
 namespace VALLATRO.HK
 {

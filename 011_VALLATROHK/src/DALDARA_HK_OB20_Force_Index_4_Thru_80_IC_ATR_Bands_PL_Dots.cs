@@ -2,8 +2,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
-using JalveVel.Utility;
-using JalveVel.Utility.Math;
 using System;
 namespace VALLATRO.HK
 {

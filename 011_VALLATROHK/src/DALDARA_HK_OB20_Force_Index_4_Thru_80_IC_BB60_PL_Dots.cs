@@ -1,10 +1,8 @@
 using System;
 using JalveVel.Edge;
 
-using JalveVel.Db;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Util;
 namespace VALLATRO.HK {
     [UserCategory("HK")]
     public class DALDARA_HK_OB20_Force_Index_4_Thru_80_IC_BB60_PL_Dots : FormulaBase

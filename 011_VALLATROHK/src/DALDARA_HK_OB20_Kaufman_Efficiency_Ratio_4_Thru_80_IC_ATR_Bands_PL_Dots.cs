@@ -2,14 +2,6 @@ namespace VALLATRO.HK
 {
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Collections;
-	using JalveVel.Edge.Util;
-	using JalveVel.Edge.Trading;
-	using JalveVel.Edge.Charting;
-	using JalveVel.Edge.Charting.Type;
-	using JalveVel.Edge.Formula;
-	using JalveVel.Edge.Drawing;
-	using JalveVel.Edge.LineStudy;
 	using JalveVel.Edge;
 
 	[JalveVel.Edge.UserCategory("HK")]

@@ -3,12 +3,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
 using JalveVel;
-using JalveVel.Utilities;
-using JalveVel.DrawTools;
-using JalveVel.iTasks;
-using JalveVel.ParamEditors;
-using JalveVel.Drawing;
-using JalveVel.VendorData;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

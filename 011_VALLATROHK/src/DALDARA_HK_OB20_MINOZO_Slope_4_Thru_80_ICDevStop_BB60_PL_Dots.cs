@@ -1,4 +1,3 @@
-using Buffers.ValueBuffer;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,11 +1,7 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FMLDotNetRuntime;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.CommonUtility;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.TechObject;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Core;
-using JalveVel.Edge.Study;
-using JalveVel.Edge.Config;
 
 namespace VALLATRO.HK
 {

@@ -2,12 +2,7 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DrawingObjects;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Indicators;
-using Color = JalveVel.Edge.Scripting.DrawingObjects.Color;
 using Math = System.Math;
-using JalveVel.Resources;
 
 namespace VALLATRO.HK
 {

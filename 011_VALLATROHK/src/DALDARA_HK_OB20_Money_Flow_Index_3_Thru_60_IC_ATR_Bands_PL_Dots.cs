@@ -1,9 +1,7 @@
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Package;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
 namespace VALLATRO.HK
 {	[UserCategory("HK")] 
 	public class DALDARA_HK_OB20_Money_Flow_Index_3_Thru_60_IC_ATR_Bands_PL_Dots : FormulaBase

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Generic;
 
 #endregion
 

@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Helpers;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using static VALLATRO.Functions.Fml.FMLHelpers;
 
 
 namespace VALLATRO.HK {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DrawingObjects;
-using JalveVel.Edge.Market.MarketData;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.EdgeAPI;
 
 namespace VALLATRO.HK
 {

@@ -2,7 +2,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Collections.Concurrent;
-using JalveVel.Edge.Scripting.Gradients;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

@@ -1,5 +1,4 @@
 using JalveVel;
-using JalveVel.Numerical;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

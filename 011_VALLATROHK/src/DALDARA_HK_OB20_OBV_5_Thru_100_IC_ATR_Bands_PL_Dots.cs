@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Logging;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Builtins.Functions;
-using JalveVel.Edge.Scripting.Builtins.Variables;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

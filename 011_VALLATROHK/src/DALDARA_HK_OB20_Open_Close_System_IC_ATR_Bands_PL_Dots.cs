@@ -1,9 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using System.Drawing;
-using JalveVel.Edge.Scripting.ScriptingOM;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.OM;
 
 namespace VALLATRO.HK
 {

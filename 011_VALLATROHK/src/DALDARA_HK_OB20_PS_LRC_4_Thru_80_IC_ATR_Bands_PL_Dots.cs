@@ -1,12 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.User;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Common;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Support;
-using JalveVel.Edge.Painting;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Source;
 
 namespace VALLATRO.HK
 {

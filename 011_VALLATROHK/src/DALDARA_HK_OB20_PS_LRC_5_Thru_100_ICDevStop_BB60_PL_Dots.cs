@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plugin;
-using JalveVel.Edge.Scripting.Plugin.Formula;
-using JalveVel.Edge.Scripting.Plugin.API;
-using JalveVel.Edge.Scripting.Plugin.Paramater;
 
 namespace VALLATRO.HK
 {

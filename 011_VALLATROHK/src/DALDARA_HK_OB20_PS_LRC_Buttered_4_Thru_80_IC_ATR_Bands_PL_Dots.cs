@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 using JalveVel.Edge;
-using JalveVel.Edge.Functions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Exceptions;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using JalveVel.Edge;
-using JalveVel.Edge.Exceptions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FormulaProvider;
 using System.Drawing;
 
 namespace VALLATRO.HK { 

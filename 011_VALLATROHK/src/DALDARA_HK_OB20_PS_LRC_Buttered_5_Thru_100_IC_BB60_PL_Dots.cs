@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Xml.Serialization;
 using JalveVel.Edge.Scripting;
-using GlobalLib;
 
 namespace VALLATRO.HK {
     [JalveVel.Edge.UserCategoryAttribute("HK")]

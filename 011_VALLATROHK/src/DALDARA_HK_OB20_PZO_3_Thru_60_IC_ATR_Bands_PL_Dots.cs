@@ -1,10 +1,7 @@
 using System;
-using JalveVel.Common.Debug;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Monitor;
-using JalveVel.Monitor.Data;
 
 
 namespace VALLATRO.HK

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.ADD;
-using JalveVel.Misc;
 using JalveVel.Edge.Scripting.DataProvider;
     
 namespace VALLATRO.HK

@@ -1,7 +1,6 @@
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FMLLibrary;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,13 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
-using JalveVel.Edge.DataSource;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Indicators.Button;
-using JalveVel.Edge.Indicators.DrawingTools;
-using JalveVel.Edge.Indicators.DockedTools;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.StepCheckers;
 
 namespace VALLATRO.HK {
 [JalveVel.Edge.UserCategoryAttribute("HK")]

@@ -1,10 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.FasterGraphics;
-using JalveVel.Edge.Charting;
-using JalveVel.Edge.Enumerations;
-using JalveVel.Edge.Scripting.Serialization;
 namespace VALLATRO.HK
 {
     [global::JalveVel.Edge.UserCategory("HK")]

@@ -1,12 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Media;
-using System.Windows.Shapes;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Common;
 
 namespace VALLATRO.HK
 {

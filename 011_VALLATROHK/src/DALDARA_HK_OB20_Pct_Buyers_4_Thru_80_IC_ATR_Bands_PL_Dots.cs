@@ -1,12 +1,8 @@
 using System;
 using JalveVel;
-using JalveVel.Server;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Lexer;
-using JalveVel.Edge.Scripting.Parser;
-using JalveVel.Edge.Scripting.SyntaxTree;
 namespace VALLATRO.HK
 {
 [UserCategory("HK")]

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

@@ -2,15 +2,9 @@ using System;
 using System.Drawing;
 
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Collections;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Brokers;
-using JalveVel.Edge.Global;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using JalveVel.Edge.Messaging;
-using JalveVel.Edge.Rating.Dynamic;
-using JalveVel.Global;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

@@ -2,10 +2,7 @@ using System;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Calculation.DataSeries;
-using JalveVel.Edge.Scripting.Calculation.DataSeries.Single;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FormulaHelpers;
 
 namespace VALLATRO.HK
 {

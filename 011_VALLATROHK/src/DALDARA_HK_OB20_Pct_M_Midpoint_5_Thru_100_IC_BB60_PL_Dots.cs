@@ -3,8 +3,6 @@ using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Extensions;
-using JalveVel.Edge.Scripting.DataProvider.EDES;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

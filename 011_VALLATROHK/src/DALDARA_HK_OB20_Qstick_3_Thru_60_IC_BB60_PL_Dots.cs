@@ -3,11 +3,6 @@ using JalveVel.Edge;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.ERFormula;
-using JalveVel.Edge.Widget.Tools.LINETOOLS;
-using JalveVel.ScriptedStudies;
-using FormulaAttribute = JalveVel.Edge.Scripting.FormulaAttribute;
-using FormulaOperation = JalveVel.Edge.Scripting.FormulaOperation;
 
 
 namespace VALLATRO.HK

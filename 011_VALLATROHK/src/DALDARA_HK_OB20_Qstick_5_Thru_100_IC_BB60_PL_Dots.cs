@@ -1,6 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Common;
-using JalveVel.DataAccess;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

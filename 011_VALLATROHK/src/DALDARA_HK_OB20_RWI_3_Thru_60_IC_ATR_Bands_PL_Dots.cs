@@ -1,7 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Definitions;
-using JalveVel.Edge.Scripting.Functions;
 
 namespace VALLATRO.HK
 {

@@ -1,11 +1,9 @@
 #pragma warning disable CS0108
 using System;
 using System.Drawing;
-using JalveVel.Common;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Function;
 
 using DataPackage = System.Object;
 

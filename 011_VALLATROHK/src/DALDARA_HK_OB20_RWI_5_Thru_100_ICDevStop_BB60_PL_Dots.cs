@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Graph;
-using JalveVel.Edge.HighlightStyle;
 
 namespace VALLATRO.HK
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using VALLATRO;
 using JalveVel;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DrawGraph;
-using JalveVel.Edge.DrawGraph.Panel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Runtime.CompilerServices;

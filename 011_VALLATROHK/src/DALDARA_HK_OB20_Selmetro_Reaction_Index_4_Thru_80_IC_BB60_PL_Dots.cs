@@ -3,7 +3,6 @@ using JalveVel.Edge.Scripting.DataProvider;
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Table;
 using C = System.Double;
 using static JalveVel.Edge.Scripting.FormulaBase;
 #pragma warning disable CS1998 // Async method lacks 'await' operators and will run synchronously

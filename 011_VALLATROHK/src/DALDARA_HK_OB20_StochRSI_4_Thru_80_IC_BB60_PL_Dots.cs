@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -1,21 +1,9 @@
 using System;
-using JalveVel.AddIn;
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Helpers;
 using System.Drawing;
 #region CodeGenNamespaces
-using JalveVel.Edge.Scenario;
-using JalveVel.Edge.UI;
-using JalveVel.Edge.UI.Chart;
-using JalveVel.Edge.UI.Chart.NewChartWindow;
-using JalveVel.Edge.UI.Forms;
-using JalveVel.Edge.UI.Crossplot;
-using JalveVel.Edge.Space.PortfolioSpace;
-using JalveVel.Edge.Common.Options;
 #endregion
 
 #region CodeGenNamespace

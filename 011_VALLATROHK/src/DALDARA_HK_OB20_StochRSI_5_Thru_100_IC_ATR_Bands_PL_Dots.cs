@@ -3,12 +3,6 @@ using JalveVel.Edge.Scripting.DataProvider;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Plot;
-using JalveVel.Edge.Data;
-using JalveVel.OMath;
-using JalveVel.PriceData;
-using JalveVel.Edge.Optimization;
 
 namespace VALLATRO.HK {
   [UserCategory("HK")]

@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Tools;
 using System;
 
 

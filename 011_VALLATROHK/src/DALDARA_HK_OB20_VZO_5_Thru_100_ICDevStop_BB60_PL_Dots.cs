@@ -1,9 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media;
-using System.Windows.Media.Animation;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 namespace VALLATRO.HK

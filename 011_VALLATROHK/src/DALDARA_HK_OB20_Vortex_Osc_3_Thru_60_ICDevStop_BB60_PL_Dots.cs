@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
 
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Session;
-using JalveVel.Edge.Symbol;
-using FormulaWCF = JalveVel.Edge.Scripting.FormulaWCF;
 
 
 namespace VALLATRO.HK

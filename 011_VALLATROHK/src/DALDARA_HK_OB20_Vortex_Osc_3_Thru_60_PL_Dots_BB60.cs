@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.BacktestData;
-using System.Windows.Forms;
 
 namespace VALLATRO.HK {
     // START CONFIGURATION OF FORMULA

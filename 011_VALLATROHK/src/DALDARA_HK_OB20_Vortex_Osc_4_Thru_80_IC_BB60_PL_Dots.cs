@@ -1,8 +1,4 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Enums;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Scripting.Exceptions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 

@@ -1,17 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Gen;
-using JalveVel.Edge.ToolBar;
-using JalveVel.Edge.Dialog;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Element;
-using JalveVel.Edge.SecurityData;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Chart.StdOverlay;
-using JalveVel.Edge.Chart.Layout;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.SectorIndustry;
-using JalveVel.Edge.ChartColAddIn;
-using JalveVel.Edge.Chart.ToolControl;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using VALLATRO;
-using VALLATRO.Scripts;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

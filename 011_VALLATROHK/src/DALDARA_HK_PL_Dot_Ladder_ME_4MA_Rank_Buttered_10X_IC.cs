@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.TimeFrames;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Helpers;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,5 @@
-using FML.Interfaces;
-using static VALLATRO.ScriptObjectModel.Globals;
-using FML.Scripting.Attributes;
-using FML.Common;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.EmbeddedFunctions;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

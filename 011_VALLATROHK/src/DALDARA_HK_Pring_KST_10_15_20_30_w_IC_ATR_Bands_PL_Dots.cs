@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Function;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,15 +1,8 @@
 using System;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Arrays;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Interpreter;
-using JalveVel.Edge.Scripting.Exceptions;
-using JalveVel.Edge.Scripting.Debug;
-using JalveVel.Edge.Scripting.Shared;
-using JalveVel.Common;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Tracing;
 
 namespace VALLATRO.HK
 {

@@ -2,9 +2,6 @@ using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Global.Quotation;
-using JalveVel.Global.Plot;
-using JalveVel.Global.Constants;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

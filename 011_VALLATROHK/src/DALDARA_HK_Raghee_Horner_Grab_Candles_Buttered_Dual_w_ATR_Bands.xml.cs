@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Instrument;
-using JalveVel.Common;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

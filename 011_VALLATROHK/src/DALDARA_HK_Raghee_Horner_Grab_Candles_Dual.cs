@@ -3,22 +3,8 @@ namespace VALLATRO.HK
 	using System; 
 	using System.Drawing; 
 	using JalveVel.Edge.Scripting.DataProvider; 
-	using JalveVel.UI.Charts; 
-	using JalveVel.Utils; 
-	using JalveVel.Chain.Yahoo; 
-	using JalveVel.Trading; 
-	using JalveVel.Trading.POSystems; 
-	using JalveVel.UI; 
-	using JalveVel.Utils.Drawing; 
-	using JalveVel.Backtest.Report; 
-	using JalveVel.Backtest.Data; 
-	using JalveVel.Backtest; 
-	using JalveVel.Backtest.Analyzer; 
-	using JalveVel.Stocks; 
 	using JalveVel.Edge; 
 	using JalveVel.Edge.Scripting; 
-	using JalveVel.Edge.Scripting.Functions; 
-	using static JalveVel.Edge.Scripting.Functions.AdditionalFunctions; 
 
 	[UserCategoryAttribute("HK")] 
 	public class DALDARA_HK_Raghee_Horner_Grab_Candles_Dual : FormulaBase 

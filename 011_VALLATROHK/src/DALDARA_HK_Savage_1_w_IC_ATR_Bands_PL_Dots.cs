@@ -1,7 +1,5 @@
 using System;
 using JalveVel.Edge; // use all Framework Edge classes
-using JalveVel.Ruler; // use all Framework Ruler classes
-using JalveVel.Common; // use all Framework Common classes
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Control;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.QuoteSources;
 
 namespace VALLATRO.HK
 {    

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.StrategyCore;
 using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -2,7 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.GUI.ChartUtil.ChartObjects;
 namespace VALLATRO.HK
 {
 [UserCategoryAttribute("HK")]

@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Scripting.Common;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

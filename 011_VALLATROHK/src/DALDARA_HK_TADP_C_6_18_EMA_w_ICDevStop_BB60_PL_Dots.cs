@@ -48,25 +48,25 @@ namespace VALLATRO.HK
             // The middle band is the BBN-bar average of the typical price (H+L+C)/3, shifted back
             // one bar so the current bar never feeds its own band. For example, a bar with H=12,
             // L=8, C=10 contributes 10 to the average.
-            FormulaData BBsAvg = REF(this.MA((this.H + this.L + this.C) / 3.0, this.BBN), 1);
+            FormulaData BBsAvg = REF(MA((this.H + this.L + this.C) / 3.0, this.BBN), 1);
             BBsAvg.Name = "MID";
             BBsAvg.SetAttrs("Width3,ColorBlue");
             // The band width uses the population standard deviation of CLOSE, not of the typical
             // price, over the same BBN bars. The centre, however, is the shifted average, so the
             // width is current while the centre lags by one bar.
-            FormulaData BBsHL = BBsAvg + this.PZ1 * this.STDP(this.CLOSE, this.BBN);
+            FormulaData BBsHL = BBsAvg + this.PZ1 * STDP(this.CLOSE, this.BBN);
             BBsHL.Name = "HL";
             BBsHL.SetAttrs("Width2,ColorBlack");
-            FormulaData BBsLL = BBsAvg - this.PZ1 * this.STDP(this.CLOSE, this.BBN);
+            FormulaData BBsLL = BBsAvg - this.PZ1 * STDP(this.CLOSE, this.BBN);
             BBsLL.Name = "LL";
             BBsLL.SetAttrs("Width2,ColorBlack");
 
             // The outer pair uses PZ2 against PZ1 for the inner pair. With the defaults 1 and 2,
             // and a deviation of 1.5 around a mid of 100, the bands are 98.5/101.5 and 97/103.
-            FormulaData BBsHL2 = BBsAvg + this.PZ2 * this.STDP(this.CLOSE, this.BBN);
+            FormulaData BBsHL2 = BBsAvg + this.PZ2 * STDP(this.CLOSE, this.BBN);
             BBsHL2.Name = "HL2";
             BBsHL2.SetAttrs("Width2,ColorBlack");
-            FormulaData BBsLL2 = BBsAvg - this.PZ2 * this.STDP(this.CLOSE, BBN);
+            FormulaData BBsLL2 = BBsAvg - this.PZ2 * STDP(this.CLOSE, BBN);
             BBsLL2.Name = "LL2";
             BBsLL2.SetAttrs("Width2,ColorBlack");
             SETTEXTVISIBLE(BBsAvg, false);

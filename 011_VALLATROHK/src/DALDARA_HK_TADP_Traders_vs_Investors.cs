@@ -1,13 +1,9 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Helper.Formula;
-using JalveVel.Edge.Helper.Indicator;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using VALLATRO;
-using System.Windows.Media;
 using System.Windows;
-using JalveVel.Core;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Renderer;
-using JalveVel.Edge.UI.Chart;
-using JalveVel.Edge.IO;
 using JalveVel.Edge;
-using JalveVel.Edge.Stocks;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using System.Drawing;
-using JalveVel.Edge.Code;
 
 namespace VALLATRO.HK
 {

@@ -1,13 +1,5 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Backtest;
-using JalveVel.Edge.DataSeries;
-using JalveVel.Edge.DataSeries.Result;
-using JalveVel.Edge.DataSeries.Unnormalized;
-using JalveVel.Edge.DataSeries.Visual;
-using JalveVel.Edge.EquationScripting;
-using JalveVel.Edge.MarketData;
-using JalveVel.Edge.Portfolio;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,8 +1,6 @@
 using System.Numerics;
 using JalveVel.Edge;
-using JalveVel.Numerics;
 using JalveVel.Edge.Scripting;
-using JalveVel.Numerics.Matrixes;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

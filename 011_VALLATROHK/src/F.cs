@@ -1,7 +1,3 @@
-using JalveVel.Edge.ComplexObjects.Formula;
-using JalveVel.Edge.Objects;
-using JalveVel.Files;
-using JalveVel.Edge.Graph;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,3 @@
-using JalveVel.Edge.Economics;
-using JalveVel.Edge.Finance;
-using JalveVel.Edge.Finance.Analytics;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,11 +1,8 @@
-using FormulaBaseSpace;
 
 namespace VALLATRO.HK
 {
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Scripting.Functions;
-	using JalveVel.Edge.Scripting.Source;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	[UserCategory("HK")]
@@ -94,8 +91,6 @@ namespace VALLATRO.HK
 {
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Scripting.Functions;
-	using JalveVel.Edge.Scripting.Source;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	[UserCategory("HK")]
@@ -175,8 +170,6 @@ namespace VALLATRO.HK
 {
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Scripting.Functions;
-	using JalveVel.Edge.Scripting.Source;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	[UserCategory("HK")]

@@ -1,16 +1,10 @@
 using System.Data.OleDb;
 using System.Data.SqlClient;
 
-using System.Windows.Forms;
-using System.Runtime.Intrinsics;
 
-using FreerLib.Data;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Dialog;
-using JalveVel.Edge.LiveData;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Common;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

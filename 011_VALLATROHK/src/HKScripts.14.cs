@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Link;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Lang;
-using JalveVel.BasicData;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,3 @@
-using JalveVel.Edge.Conditions;
-using JalveVel.Edge.MarketData;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Types;
 
 #pragma warning disable CS0219      // Ignore unused variables (these are required in the parameter grid)
 

@@ -1,9 +1,8 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using FML.Functions;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

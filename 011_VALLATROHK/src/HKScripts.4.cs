@@ -1,7 +1,6 @@
 namespace VALLATRO.HK
 {
     using System;
-    using System.Windows.Media;
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
 

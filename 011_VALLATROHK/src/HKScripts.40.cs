@@ -3,7 +3,6 @@ using JalveVel.Edge;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
 #endregion
 
 

@@ -1,8 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Engine;
-using JalveVel.Engine.DataProvider;
+using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -2,9 +2,7 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Drawing;
-using System.Windows.Forms;
 using System.Drawing.Text;
-using System.Windows.Forms.VisualStyles;
 
 namespace VALLATRO.HK
 {

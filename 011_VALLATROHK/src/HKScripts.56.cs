@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Util;
 
 namespace VALLATRO.HK
 {

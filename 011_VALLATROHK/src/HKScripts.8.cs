@@ -1,12 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Quote;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Attrs;
-using JalveVel.Edge.Scripting.Errors;
-using JalveVel.Edge.Signals.Implementations;
-using JalveVel.Edge.Signals;
 
 namespace VALLATRO.HK
 {

@@ -4,7 +4,6 @@ namespace VALLATRO.HK
   using System.Drawing;
   using JalveVel.Edge.Scripting;
   using JalveVel.Edge.Scripting.DataProvider;
-  using JalveVel.Util;
   using JalveVel.Edge;
 
 	[JalveVel.Edge.UserCategoryAttribute("HK")]

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Graphing;
-using JalveVel.Edge.Calendars;
 
 namespace VALLATRO.HK
 {

@@ -2,7 +2,6 @@ using JalveVel.Edge;
 using JalveVel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Whitelist;
 
 namespace VALLATRO.HK
 {

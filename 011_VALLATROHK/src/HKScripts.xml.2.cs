@@ -1,4 +1,3 @@
-using JalveVel.Edge.Category;
 using JalveVel.Edge.Scripting;
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using System.Windows.Media;
 using System.Windows;
 
 using JalveVel.Edge.Scripting;

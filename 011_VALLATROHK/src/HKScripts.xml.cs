@@ -1,15 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.DataTypes;
-using JalveVel.Edge.PatternFinding;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Exceptions;
-using JalveVel.Edge.Scripting.MultiThreading;
-using JalveVel.Edge.Scripting.MultiThreading.SlimDX;
-using JalveVel.Edge.Scripting.Result;
-using JalveVel.Edge.ScriptingTypes;
 
 namespace VALLATRO.HK
 {

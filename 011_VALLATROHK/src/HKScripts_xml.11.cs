@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.UI;
-using JalveVel.Edge.Clients;
-using JalveVel.Edge.EventControls;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 
 //####################################################################################################
@@ -25,7 +22,6 @@ namespace VALLATRO.HK
     #region HK source begin
 
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.Functions;
 
     /// <summary>
     /// Scan formula that flags the bar where the Total score crosses above 50. It is the XA50
@@ -131,7 +127,6 @@ namespace VALLATRO.HK
     #region HK source begin
 
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.Functions;
 
     /// <summary>
     /// Scan formula that flags the bar where the Total score crosses above its own three-bar
@@ -226,7 +221,6 @@ namespace VALLATRO.HK
     #region HK source begin
 
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.Functions;
 
     /// <summary>
     /// Scan formula that flags the bar where the Total score crosses below 50. It mirrors the XA50

@@ -1,16 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Studies;
-using JalveVel.Edge.Studies.ChartOverlayStudies;
-using JalveVel.Edge.Studies.GeneralStudies;
-using JalveVel.Edge.Studies.Oscilators;
-using JalveVel.Edge.EFA;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Transforms;
-using JalveVel.Edge.UserControlPanel.Forms.Interfaces;
-using JalveVel.Edge.DataProvider.DAO;
-using JalveVel.Edge.Utils;
 
 namespace VALLATRO.HK {
 /// <summary>

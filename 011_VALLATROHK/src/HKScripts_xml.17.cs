@@ -1,8 +1,6 @@
 using JalveVel;
-using JalveVel.Edge.Components;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using EdgeBase;
 using System;
 
 namespace VALLATRO.HK{

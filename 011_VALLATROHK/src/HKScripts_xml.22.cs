@@ -1,6 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Rating;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 
 namespace VALLATRO.HK

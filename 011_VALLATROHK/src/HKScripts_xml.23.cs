@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Target;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Generic;
-using JalveVel.Edge.Scripting.DataProvider.Trade;
-using JalveVel.Edge.Trade;
 using System;
 
 namespace VALLATRO.HK

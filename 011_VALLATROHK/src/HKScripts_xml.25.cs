@@ -1,14 +1,9 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Collections.Extensions;
-using JalveVel.Edge.Collections.Custom;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Position;
-using JalveVel.Edge.Scripting.Trades;
 using JalveVel.Edge.Scripting.DataProvider;
 using System;
 using Math = System;
-using FormulaHelper= JalveVel.Edge.Scripting.FormulaHelper;
 
 namespace VALLATRO.HK
 {

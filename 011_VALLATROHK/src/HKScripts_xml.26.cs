@@ -1,11 +1,7 @@
 using System.ComponentModel;
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Scaling;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.ScriptData;
-using JalveVel.Edge.ThreadingSupport;
 
 
 namespace VALLATRO.HK

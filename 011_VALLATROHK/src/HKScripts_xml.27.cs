@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Charting;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.TradingRules;
 
 namespace VALLATRO.HK
 {

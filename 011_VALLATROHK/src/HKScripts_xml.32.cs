@@ -3,7 +3,6 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Nodes;
 
 namespace VALLATRO.HK
 {

@@ -9,7 +9,7 @@ namespace VALLATRO.HK
 /// This class only supplies names and adds no plotted series of its own.
 /// </summary>
 [UserCategory("HK")]
-	public class HK_5_MA_Buttered_Rank_10_X_Binary : FormulaBase
+	public partial class HK_5_MA_Buttered_Rank_10_X_Binary : FormulaBase
 	{
 
 		public override string LongName

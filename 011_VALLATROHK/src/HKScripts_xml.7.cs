@@ -1,12 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Elements;
-using JalveVel.Edge.Signals;
-using JalveVel.Edge.Datatypes;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Structures;
-using JalveVel.Edge.Expression;
 
-using JalveVel.Edge.Common;
 using VALLATRO;
 
 namespace VALLATRO.HK

@@ -6,7 +6,6 @@ using System.Reflection.Emit;
 using System.Net.WebSockets;
 using System.Xml.XPath;
 using System.Security.Cryptography;
-using System.Net.Http;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace VALLATRO.HK

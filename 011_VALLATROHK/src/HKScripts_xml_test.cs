@@ -1,12 +1,8 @@
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;
-    using JalveVel.Edge.Aggregator;
-    using JalveVel.Edge.PriceBands;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Support;
-    using JalveVel.Support.DateTimeSpecifier;
 
     [UserCategoryAttribute("HK")]
     public class HK_Oracle_Bands_Pct_Buyers_6_Thru_60_XA50 : FormulaBase

@@ -1,6 +1,5 @@
 using System.Runtime;
 using System.ComponentModel;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;

@@ -1,6 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.IndicatorCode;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,19 +1,7 @@
-using Edge.Core.Utilities;
-using Edge.Core.Data;
-using Edge.Core.Maths;
 
-using Edge.Core.Controls.Charting;
-using Edge.Core.Controls.Charting.TechnicalIndicators;
-using Edge.Core.Controls.Charting.ChartTypes;
-using Edge.Core.Controls.Charting.IndicatorDataTypes;
-using FSLibrary;
-using nc = Edge.Core.Calculator.Formulastate;
-using Edge.Market;
 using JalveVel.Edge;
-using Edge.Market.Fundamentals;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Attributes;
 
 
 namespace VALLATRO.HK

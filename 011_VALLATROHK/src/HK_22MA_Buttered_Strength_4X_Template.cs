@@ -1,5 +1,6 @@
 using JalveVel.Edge.Scripting;
 using VALLATRO;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -2,9 +2,6 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Unit;
-using JalveVel.Edge.Drawings;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AmCharts;
 using JalveVel.Edge;
-using JalveVel.Utilities.Chart;
 using obj=System.Object;
 using dbl=System.Double;
 using wflt=System.Single;

@@ -1,7 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataMacros;
-using JalveVel.Edge.Definitions;
-using JalveVel.Edge.Logging;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Charts.Graphics;
-using JalveVel.Edge.DataLib.Time;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,9 +1,7 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Interface;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Backtest;
 
 namespace VALLATRO.HK
 {

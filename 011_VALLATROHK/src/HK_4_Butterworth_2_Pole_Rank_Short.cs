@@ -3,7 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Utils;
     
     /// <summary>
     /// Ranks how four short and four longer smoothed lines are ordered, scoring short orderings

@@ -3,7 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Utils;
     
     /// <summary>
     /// Flags four up closes in a row during an uptrend of N bars. The trend test is the same as the

@@ -1,4 +1,3 @@
-using FML.Common;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 

@@ -2,13 +2,7 @@
 using System.Runtime.ConstrainedExecution;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using FML.FunctionsLibrary;
 using VALLATRO;
-using FML.TA;
-using FML.UDF;
-using FML.Tools.CodecExprGen;
-using FML.Models;
-using FML.Screener;
 #endregion
 
  

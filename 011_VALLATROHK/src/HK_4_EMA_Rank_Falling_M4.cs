@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using System.ComponentModel;
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Function;
 	using JalveVel.Edge.Scripting.DataProvider;
 		
 	/// <summary>

@@ -3,11 +3,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaData;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.FormulaBase.TA;
-using static JalveVel.Edge.Scripting.FormulaBase.CustomOpen;
-using static JalveVel.Edge.Scripting.FormulaBase.CustomClose;
-using static JalveVel.Edge.Scripting.FormulaBase.TradeGuard;
-using static JalveVel.Edge.Scripting.FormulaBase.CommRatios;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataProcessing;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Forms;
 namespace VALLATRO.HK
 {
     /// <summary>

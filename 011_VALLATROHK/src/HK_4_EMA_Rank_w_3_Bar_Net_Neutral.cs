@@ -1,20 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Operator;
-using JalveVel.Edge.Scripting.BackTest;
-using JalveVel.Edge.Scripting.BackTest.TradeResult;
-using JalveVel.Edge.Scripting.NoDLL;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.OverNight;
-using JalveVel.Edge.Scripting.TradeStation;
-using JalveVel.Edge.Scripting.Backtest.BackTestBase;
-using JalveVel.Edge.Scripting.FormulaFunction.DataBaseFunction;
 using VALLATRO;
-using HKUserScripts;
-using JalveVel.Edge.Scripting.FormulaFunction.DataBaseFunction.FunctionDeclare;
-using JalveVel.Edge.Scripting.DLL;
 using System.Runtime.CompilerServices;
-using JalveVel.Edge.Scripting.BackTest.Statistics;
 
 
 namespace VALLATRO.HK

@@ -2,9 +2,6 @@ using System.Runtime.CompilerServices;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Function;
-using JalveVel.Edge.Strategies;
-using JalveVel.Misc;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,7 @@
 using System.Windows;
 using JalveVel.Edge;
-using JalveVel.Edge.Math;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Windows;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

@@ -2,7 +2,6 @@ using JalveVel.Edge.Scripting;
 using Edge = JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Engine;
 
 
 namespace VALLATRO.HK

@@ -1,7 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.ComponentModel;
-using OT.Shared.UI;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -63,7 +63,7 @@ namespace VALLATRO.HK{
       FormulaData D3 = EMA(Price, N3); D3.Name = "D3";
       FormulaData D4 = EMA(Price, N4); D4.Name = "D4";
       // Long EMA
-      FormulaData W1 = EMA(Price, N5); W1.Name = "W1";
+      FormulaData W1 = EMA(Price, this.N5); W1.Name = "W1";
       FormulaData W2 = EMA(Price, N6); W2.Name = "W2";
       FormulaData W3 = EMA(Price, N7); W3.Name = "W3";
       FormulaData W4 = EMA(Price, N8); W4.Name = "W4";

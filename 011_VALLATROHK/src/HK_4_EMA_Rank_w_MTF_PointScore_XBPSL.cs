@@ -2,8 +2,6 @@ using System.ComponentModel;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Graph;
-using JalveVel.Edge.Scripting.Commodity;
 namespace VALLATRO.HK
 {
     [JalveVel.Edge.UserCategory("HK")]

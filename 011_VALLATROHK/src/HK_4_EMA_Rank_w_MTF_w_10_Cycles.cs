@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

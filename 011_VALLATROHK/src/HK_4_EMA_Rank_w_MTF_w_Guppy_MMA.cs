@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Trade;
 
 using JalveVel.Edge.Scripting.DataProvider;
 

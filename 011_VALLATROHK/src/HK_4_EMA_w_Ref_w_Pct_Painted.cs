@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.PlotObjects;
 using JalveVel.Edge.Scripting;
 
 

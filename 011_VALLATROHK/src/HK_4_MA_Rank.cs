@@ -154,7 +154,7 @@ namespace VALLATRO.HK
 			data44.SetAttrs("ExtendLR,Brush#908B008B");
 			// Only the total and the ten bands are returned. The intermediate P, M and Con series
 			// feed the total but are not drawn themselves.
-			return new FormulaPackage(result: new FormulaData[11]
+			return new FormulaPackage(output: new FormulaData[11]
 		{
 				data34,
 				data35,

@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using static JalveVel.Edge.Scripting.FormulaDoublesExt;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Util.Extensions;
 
 namespace VALLATRO.HK
 {

@@ -1,13 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Parser;
-using JalveVel.Edge.Fundamentals;
-using JalveVel.Edge.Scripting.Error;
-using JalveVel.Edge.DefinitionSearch;
-using JalveVel.Edge.Yahoo;
-using JalveVel.Edge.Scripting.Ranking;
-using JalveVel.Edge.Indicators;
 
 namespace VALLATRO.HK
 {

@@ -120,7 +120,7 @@ namespace VALLATRO.HK
 			data35.Name = "Event";
 			// The event is the only output. The total and the levels are computed only to derive
 			// it.
-			return new FormulaPackage(result: new FormulaData[1]
+			return new FormulaPackage(output: new FormulaData[1]
 		{
 				data35
 		}, helpInfo: "");

@@ -3,9 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Scripting.Expression;
-    using JalveVel.Edge.Scripting.Translator;
-    using JalveVel.Edge.Scripting.Violin;
 
     [UserCategoryAttribute("HK")]
     public class HK_4_MA_Rank_Falling_M3 : FormulaBase

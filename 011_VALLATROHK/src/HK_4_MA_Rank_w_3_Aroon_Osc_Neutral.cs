@@ -1,5 +1,4 @@
 using VALLATRO;
-using FML.Price;
     
 // Namespace prevents conflict with user editable formulas
 namespace VALLATRO.HK

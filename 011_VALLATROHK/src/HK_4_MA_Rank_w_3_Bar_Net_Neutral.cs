@@ -1,9 +1,5 @@
-using System.Windows.Controls;
-using JalveVel.Edge.Framework.Grid;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Framework.Common;
-using JalveVel.Edge.Framework.Common.ComboItem;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

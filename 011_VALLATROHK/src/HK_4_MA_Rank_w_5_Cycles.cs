@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.UI.DynamicChart;
 
 namespace VALLATRO.HK
 {

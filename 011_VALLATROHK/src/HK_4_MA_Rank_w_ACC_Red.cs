@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.JSONReader;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.BuiltIn;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions.Math;
 namespace VALLATRO.HK
 { 
     /// <summary>

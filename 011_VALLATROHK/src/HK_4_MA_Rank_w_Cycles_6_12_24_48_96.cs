@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.API;
-using JalveVel.Edge.Scripting.Common;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utils.Serialization;
 
 
 namespace VALLATRO.HK

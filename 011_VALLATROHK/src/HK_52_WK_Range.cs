@@ -3,8 +3,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Stocks;
-using JalveVel.Edge.Stocks.EdgeClasses;
 
 namespace VALLATRO.HK
 {

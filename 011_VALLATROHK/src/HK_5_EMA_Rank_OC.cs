@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Data;
-using JalveVel.Helper;
 using JalveVel.Edge;
-using JalveVel.UIExtension;
-using JalveVel.Chart.DrawingObject;
 
 namespace VALLATRO.HK
 {

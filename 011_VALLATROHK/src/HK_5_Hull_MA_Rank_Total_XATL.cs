@@ -3,7 +3,6 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.UtilityMethods;
 
 namespace VALLATRO.HK
 {

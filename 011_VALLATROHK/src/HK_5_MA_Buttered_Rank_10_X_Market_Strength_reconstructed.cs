@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Plugins;
-using JalveVel.Edge.Parameters;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Scripting.Function;
-using JalveVel.Edge.UserControls;
-using JalveVel.Edge.Scripting.UserControls.Formula;
-using System.Windows.Forms;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 {

@@ -138,81 +138,81 @@ namespace VALLATRO.HK
 		
 			// The negative groups score orderings that lean toward the longer averages being on
 			// top. -10 (M10) is the exact reverse of P10.
-			FormulaData ConM1A = IF(Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2 & Sma2>Sma4 , (FormulaData)-1, (FormulaData)0 ) ; ConM1A.Name = "ConM1A";
-			FormulaData ConM1B = IF(Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma3 & Sma3>Sma4 , (FormulaData)-1, (FormulaData)0 ) ; ConM1B.Name = "ConM1B";
-			FormulaData ConM1C = IF(Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma4 , (FormulaData)-1, (FormulaData)0 ) ; ConM1C.Name = "ConM1C";
-			FormulaData ConM1D = IF(Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma4 & Sma4>Sma3 , (FormulaData)-1, (FormulaData)0 ) ; ConM1D.Name = "ConM1D";
-			FormulaData ConM1E = IF(Sma2>Sma3 & Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma1 , (FormulaData)-1, (FormulaData)0 ) ; ConM1E.Name = "ConM1E";
-			FormulaData ConM1F = IF(Sma3>Sma2 & Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma1 , (FormulaData)-1, (FormulaData)0 ) ; ConM1F.Name = "ConM1F";
-			FormulaData ConM1G = IF(Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 , (FormulaData)-1, (FormulaData)0 ) ; ConM1G.Name = "ConM1G";
-			FormulaData ConM1H = IF(Sma2>Sma4 & Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 , (FormulaData)-1, (FormulaData)0 ) ; ConM1H.Name = "ConM1H";
-			FormulaData ConM1I = IF(Sma3>Sma4 & Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma2 , (FormulaData)-1, (FormulaData)0 ) ; ConM1I.Name = "ConM1I";
-			FormulaData ConM1J = IF(Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma2 & Sma2>Sma3 , (FormulaData)-1, (FormulaData)0 ) ; ConM1J.Name = "ConM1J";
+			FormulaData ConM1A = IF(Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2 & Sma2>Sma4 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma3 & Sma3>Sma4 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1B.Name = "ConM1B";
+			FormulaData ConM1C = IF(Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma4 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1C.Name = "ConM1C";
+			FormulaData ConM1D = IF(Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma4 & Sma4>Sma3 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1D.Name = "ConM1D";
+			FormulaData ConM1E = IF(Sma2>Sma3 & Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma1 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1E.Name = "ConM1E";
+			FormulaData ConM1F = IF(Sma3>Sma2 & Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma1 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1F.Name = "ConM1F";
+			FormulaData ConM1G = IF(Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1G.Name = "ConM1G";
+			FormulaData ConM1H = IF(Sma2>Sma4 & Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1H.Name = "ConM1H";
+			FormulaData ConM1I = IF(Sma3>Sma4 & Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma2 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1I.Name = "ConM1I";
+			FormulaData ConM1J = IF(Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma2 & Sma2>Sma3 , (FormulaData)(-1), (FormulaData)0 ) ; ConM1J.Name = "ConM1J";
 			FormulaData M1 = ConM1A+ConM1B+ConM1C+ConM1D+ConM1E+ConM1F+ConM1G+ConM1H+ConM1I+ConM1J; M1.Name = "M1";
 		
-			FormulaData ConM2A = IF(Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma4 & Sma4>Sma3 , (FormulaData)-2, (FormulaData)0 ) ; ConM2A.Name = "ConM2A";
-			FormulaData ConM2B = IF(Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma4 , (FormulaData)-2, (FormulaData)0 ) ; ConM2B.Name = "ConM2B";
-			FormulaData ConM2C = IF(Sma3>Sma2 & Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma1 , (FormulaData)-2, (FormulaData)0 ) ; ConM2C.Name = "ConM2C";
-			FormulaData ConM2D = IF(Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma3 , (FormulaData)-2, (FormulaData)0 ) ; ConM2D.Name = "ConM2D";
-			FormulaData ConM2E = IF(Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma3 & Sma3>Sma2 , (FormulaData)-2, (FormulaData)0 ) ; ConM2E.Name = "ConM2E";
-			FormulaData ConM2F = IF(Sma4>Sma3 & Sma3>Sma1 & Sma1>Sma5 & Sma5>Sma2 , (FormulaData)-2, (FormulaData)0 ) ; ConM2F.Name = "ConM2F";
+			FormulaData ConM2A = IF(Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma4 & Sma4>Sma3 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma4 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(Sma3>Sma2 & Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma1 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma3 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2D.Name = "ConM2D";
+			FormulaData ConM2E = IF(Sma4>Sma1 & Sma1>Sma5 & Sma5>Sma3 & Sma3>Sma2 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2E.Name = "ConM2E";
+			FormulaData ConM2F = IF(Sma4>Sma3 & Sma3>Sma1 & Sma1>Sma5 & Sma5>Sma2 , (FormulaData)(-2), (FormulaData)0 ) ; ConM2F.Name = "ConM2F";
 			FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D+ConM2E+ConM2F; M2.Name = "M2";
 		
-			FormulaData ConM3A = IF(Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 & Sma1>Sma4 , (FormulaData)-3, (FormulaData)0 ) ; ConM3A.Name = "ConM3A";
-			FormulaData ConM3B = IF(Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma2 & Sma2>Sma4 , (FormulaData)-3, (FormulaData)0 ) ; ConM3B.Name = "ConM3B";
-			FormulaData ConM3C = IF(Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma4 & Sma4>Sma2 , (FormulaData)-3, (FormulaData)0 ) ; ConM3C.Name = "ConM3C";
-			FormulaData ConM3D = IF(Sma2>Sma5 & Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma1 , (FormulaData)-3, (FormulaData)0 ) ; ConM3D.Name = "ConM3D";
-			FormulaData ConM3E = IF(Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma2 , (FormulaData)-3, (FormulaData)0 ) ; ConM3E.Name = "ConM3E";
-			FormulaData ConM3F = IF(Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma2 & Sma2>Sma3 , (FormulaData)-3, (FormulaData)0 ) ; ConM3F.Name = "ConM3F";
-			FormulaData ConM3G = IF(Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma1 , (FormulaData)-3, (FormulaData)0 ) ; ConM3G.Name = "ConM3G";
-			FormulaData ConM3H = IF(Sma3>Sma4 & Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma1 , (FormulaData)-3, (FormulaData)0 ) ; ConM3H.Name = "ConM3H";
-			FormulaData ConM3I = IF(Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma1 & Sma1>Sma3 , (FormulaData)-3, (FormulaData)0 ) ; ConM3I.Name = "ConM3I";
-			FormulaData ConM3J = IF(Sma4>Sma2 & Sma2>Sma3 & Sma3>Sma5 & Sma5>Sma1 , (FormulaData)-3, (FormulaData)0 ) ; ConM3J.Name = "ConM3J";
+			FormulaData ConM3A = IF(Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 & Sma1>Sma4 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3A.Name = "ConM3A";
+			FormulaData ConM3B = IF(Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma2 & Sma2>Sma4 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3B.Name = "ConM3B";
+			FormulaData ConM3C = IF(Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma4 & Sma4>Sma2 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3C.Name = "ConM3C";
+			FormulaData ConM3D = IF(Sma2>Sma5 & Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma1 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3D.Name = "ConM3D";
+			FormulaData ConM3E = IF(Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma2 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3E.Name = "ConM3E";
+			FormulaData ConM3F = IF(Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma2 & Sma2>Sma3 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3F.Name = "ConM3F";
+			FormulaData ConM3G = IF(Sma2>Sma4 & Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma1 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3G.Name = "ConM3G";
+			FormulaData ConM3H = IF(Sma3>Sma4 & Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma1 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3H.Name = "ConM3H";
+			FormulaData ConM3I = IF(Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma1 & Sma1>Sma3 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3I.Name = "ConM3I";
+			FormulaData ConM3J = IF(Sma4>Sma2 & Sma2>Sma3 & Sma3>Sma5 & Sma5>Sma1 , (FormulaData)(-3), (FormulaData)0 ) ; ConM3J.Name = "ConM3J";
 			FormulaData M3 = ConM3A+ConM3B+ConM3C+ConM3D+ConM3E+ConM3F+ConM3G+ConM3H+ConM3I+ConM3J; M3.Name = "M3";
 		
-			FormulaData ConM4A = IF(Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma1 & Sma1>Sma4 , (FormulaData)-4, (FormulaData)0 ) ; ConM4A.Name = "ConM4A";
-			FormulaData ConM4B = IF(Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma3 & Sma3>Sma2 , (FormulaData)-4, (FormulaData)0 ) ; ConM4B.Name = "ConM4B";
-			FormulaData ConM4C = IF(Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma1 , (FormulaData)-4, (FormulaData)0 ) ; ConM4C.Name = "ConM4C";
-			FormulaData ConM4D = IF(Sma4>Sma3 & Sma3>Sma2 & Sma2>Sma5 & Sma5>Sma1 , (FormulaData)-4, (FormulaData)0 ) ; ConM4D.Name = "ConM4D";
+			FormulaData ConM4A = IF(Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma1 & Sma1>Sma4 , (FormulaData)(-4), (FormulaData)0 ) ; ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(Sma5>Sma1 & Sma1>Sma4 & Sma4>Sma3 & Sma3>Sma2 , (FormulaData)(-4), (FormulaData)0 ) ; ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(Sma2>Sma5 & Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma1 , (FormulaData)(-4), (FormulaData)0 ) ; ConM4C.Name = "ConM4C";
+			FormulaData ConM4D = IF(Sma4>Sma3 & Sma3>Sma2 & Sma2>Sma5 & Sma5>Sma1 , (FormulaData)(-4), (FormulaData)0 ) ; ConM4D.Name = "ConM4D";
 			FormulaData M4 = ConM4A+ConM4B+ConM4C+ConM4D; M4.Name = "M4";
 		
-			FormulaData ConM5A = IF(Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma4 & Sma4>Sma2 , (FormulaData)-5, (FormulaData)0 ) ; ConM5A.Name = "ConM5A";
-			FormulaData ConM5B = IF(Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma1 , (FormulaData)-5, (FormulaData)0 ) ; ConM5B.Name = "ConM5B";
-			FormulaData ConM5C = IF(Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma1 & Sma1>Sma3 , (FormulaData)-5, (FormulaData)0 ) ; ConM5C.Name = "ConM5C";
-			FormulaData ConM5D = IF(Sma3>Sma4 & Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma2 , (FormulaData)-5, (FormulaData)0 ) ; ConM5D.Name = "ConM5D";
-			FormulaData ConM5E = IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma3 , (FormulaData)-5, (FormulaData)0 ) ; ConM5E.Name = "ConM5E";
-			FormulaData ConM5F = IF(Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma3 & Sma3>Sma1 , (FormulaData)-5, (FormulaData)0 ) ; ConM5F.Name = "ConM5F";
+			FormulaData ConM5A = IF(Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma4 & Sma4>Sma2 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5A.Name = "ConM5A";
+			FormulaData ConM5B = IF(Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma1 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5B.Name = "ConM5B";
+			FormulaData ConM5C = IF(Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma1 & Sma1>Sma3 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5C.Name = "ConM5C";
+			FormulaData ConM5D = IF(Sma3>Sma4 & Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma2 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5D.Name = "ConM5D";
+			FormulaData ConM5E = IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma2 & Sma2>Sma3 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5E.Name = "ConM5E";
+			FormulaData ConM5F = IF(Sma4>Sma2 & Sma2>Sma5 & Sma5>Sma3 & Sma3>Sma1 , (FormulaData)(-5), (FormulaData)0 ) ; ConM5F.Name = "ConM5F";
 			FormulaData M5 = ConM5A+ConM5B+ConM5C+ConM5D+ConM5E+ConM5F; M5.Name = "M5";
 		
-			FormulaData ConM6A = IF(Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma4 & Sma4>Sma1 , (FormulaData)-6, (FormulaData)0 ) ; ConM6A.Name = "ConM6A";
-			FormulaData ConM6B = IF(Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 , (FormulaData)-6, (FormulaData)0 ) ; ConM6B.Name = "ConM6B";
-			FormulaData ConM6C = IF(Sma3>Sma4 & Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma1 , (FormulaData)-6, (FormulaData)0 ) ; ConM6C.Name = "ConM6C";
-			FormulaData ConM6D = IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 & Sma2>Sma3 , (FormulaData)-6, (FormulaData)0 ) ; ConM6D.Name = "ConM6D";
-			FormulaData ConM6E = IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2 , (FormulaData)-6, (FormulaData)0 ) ; ConM6E.Name = "ConM6E";
-			FormulaData ConM6F = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)-6, (FormulaData)0 ) ; ConM6F.Name = "ConM6F";
-			FormulaData ConM6G = IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2 , (FormulaData)-6, (FormulaData)0 ) ; ConM6G.Name = "ConM6G";
+			FormulaData ConM6A = IF(Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma4 & Sma4>Sma1 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6A.Name = "ConM6A";
+			FormulaData ConM6B = IF(Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6B.Name = "ConM6B";
+			FormulaData ConM6C = IF(Sma3>Sma4 & Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma1 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6C.Name = "ConM6C";
+			FormulaData ConM6D = IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 & Sma2>Sma3 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6D.Name = "ConM6D";
+			FormulaData ConM6E = IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6E.Name = "ConM6E";
+			FormulaData ConM6F = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6F.Name = "ConM6F";
+			FormulaData ConM6G = IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6G.Name = "ConM6G";
 			FormulaData M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G; M6.Name = "M6";
 		
-			FormulaData ConM7A = IF(Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma4 & Sma4>Sma1 , (FormulaData)-7, (FormulaData)0 ) ; ConM7A.Name = "ConM7A";
-			FormulaData ConM7B = IF(Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma3 & Sma3>Sma1 , (FormulaData)-7, (FormulaData)0 ) ; ConM7B.Name = "ConM7B";
-			FormulaData ConM7C = IF(Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma1 , (FormulaData)-7, (FormulaData)0 ) ; ConM7C.Name = "ConM7C";
-			FormulaData ConM7D = IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma3 & Sma3>Sma2 , (FormulaData)-7, (FormulaData)0 ) ; ConM7D.Name = "ConM7D";
-			FormulaData ConM7E = IF(Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma1 & Sma1>Sma3 , (FormulaData)-7, (FormulaData)0 ) ; ConM7E.Name = "ConM7E";
-			FormulaData ConM7F = IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma1 , (FormulaData)-7, (FormulaData)0 ) ; ConM7F.Name = "ConM7F";
+			FormulaData ConM7A = IF(Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma4 & Sma4>Sma1 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7A.Name = "ConM7A";
+			FormulaData ConM7B = IF(Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma3 & Sma3>Sma1 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7B.Name = "ConM7B";
+			FormulaData ConM7C = IF(Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma1 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7C.Name = "ConM7C";
+			FormulaData ConM7D = IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma3 & Sma3>Sma2 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7D.Name = "ConM7D";
+			FormulaData ConM7E = IF(Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma1 & Sma1>Sma3 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7E.Name = "ConM7E";
+			FormulaData ConM7F = IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma2 & Sma2>Sma1 , (FormulaData)(-7), (FormulaData)0 ) ; ConM7F.Name = "ConM7F";
 			FormulaData M7 = ConM7A+ConM7B+ConM7C+ConM7D+ConM7E+ConM7F; M7.Name = "M7";
 		
-			FormulaData ConM8A = IF(Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma1 & Sma1>Sma2 , (FormulaData)-8, (FormulaData)0 ) ; ConM8A.Name = "ConM8A";
-			FormulaData ConM8B = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)-8, (FormulaData)0 ) ; ConM8B.Name = "ConM8B";
-			FormulaData ConM8C = IF(Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma2 , (FormulaData)-8, (FormulaData)0 ) ; ConM8C.Name = "ConM8C";
+			FormulaData ConM8A = IF(Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma1 & Sma1>Sma2 , (FormulaData)(-8), (FormulaData)0 ) ; ConM8A.Name = "ConM8A";
+			FormulaData ConM8B = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)(-8), (FormulaData)0 ) ; ConM8B.Name = "ConM8B";
+			FormulaData ConM8C = IF(Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma1 & Sma1>Sma2 , (FormulaData)(-8), (FormulaData)0 ) ; ConM8C.Name = "ConM8C";
 			FormulaData M8 = ConM8A+ConM8B+ConM8C; M8.Name = "M8";
 		
-			FormulaData ConM9A = IF(Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma2 & Sma2>Sma1 , (FormulaData)-9, (FormulaData)0 ) ; ConM9A.Name = "ConM9A";
-			FormulaData ConM9B = IF(Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)-9, (FormulaData)0 ) ; ConM9B.Name = "ConM9B";
-			FormulaData ConM9C = IF(Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma1 & Sma1>Sma2 , (FormulaData)-9, (FormulaData)0 ) ; ConM9C.Name = "ConM9C";
-			FormulaData ConM9D = IF(Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma1 , (FormulaData)-9, (FormulaData)0 ) ; ConM9D.Name = "ConM9D";
+			FormulaData ConM9A = IF(Sma5>Sma3 & Sma3>Sma4 & Sma4>Sma2 & Sma2>Sma1 , (FormulaData)(-9), (FormulaData)0 ) ; ConM9A.Name = "ConM9A";
+			FormulaData ConM9B = IF(Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)(-9), (FormulaData)0 ) ; ConM9B.Name = "ConM9B";
+			FormulaData ConM9C = IF(Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma1 & Sma1>Sma2 , (FormulaData)(-9), (FormulaData)0 ) ; ConM9C.Name = "ConM9C";
+			FormulaData ConM9D = IF(Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma1 , (FormulaData)(-9), (FormulaData)0 ) ; ConM9D.Name = "ConM9D";
 			FormulaData M9 = ConM9A+ConM9B+ConM9C+ConM9D; M9.Name = "M9";
 			// M10 is a single condition, so unlike the other groups it needs no summing step.
-			FormulaData M10 = IF(Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma2 & Sma2>Sma1 , (FormulaData)-10, (FormulaData)0 ) ; M10.Name = "M10";
+			FormulaData M10 = IF(Sma5>Sma4 & Sma4>Sma3 & Sma3>Sma2 & Sma2>Sma1 , (FormulaData)(-10), (FormulaData)0 ) ; M10.Name = "M10";
 			
 		
 			// Since the conditions are mutually exclusive, Total equals the score of the one

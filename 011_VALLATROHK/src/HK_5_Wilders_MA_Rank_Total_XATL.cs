@@ -1,7 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.ChartModels;
 using JalveVel.Edge;
-using JalveVel.Drawing;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.CustomIndicator;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Bar;
 namespace VALLATRO.HK
 {
 	/// <summary>

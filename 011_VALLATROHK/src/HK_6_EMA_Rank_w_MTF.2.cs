@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataTypes;
 
 
 namespace VALLATRO.HK
@@ -10,7 +9,7 @@ namespace VALLATRO.HK
 	/// path.
 	/// </summary>
 	[UserCategory("HK")]
-	public class HK_6_EMA_Rank_w_MTF : FormulaBase
+	public partial class HK_6_EMA_Rank_w_MTF : FormulaBase
 	{
 		public override string LongName => "Rank";
 		public override string Description => "";

@@ -1,5 +1,3 @@
-using JalveVel.Edge.Formula;
-using JalveVel.Shared;
 using JalveVel;
 using JalveVel.Edge.Scripting;
 

@@ -1,7 +1,5 @@
-using JalveVel.Drawings;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Utility;
 
 namespace VALLATRO.HK
 {

@@ -2,10 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
-    using FormulaTypes.GraphEditor.GraphUserControl.GraphForm;
-    using FormulaTypes.GraphEditor.Scripts.Enums;
-    using FormulaTypes.GraphEditor.Scripts.ScriptFilter;
-    using System.Windows.Forms;
 
     [UserCategory("HK")]
     public partial class HK_6_EMA_Rank_w_MTF_Short_Cross_WRank : FormulaBase

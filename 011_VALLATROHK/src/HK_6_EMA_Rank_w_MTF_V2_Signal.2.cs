@@ -1,4 +1,3 @@
-using JalveVel.Edge.Calculations;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK {

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Filter;
 
 namespace VALLATRO.HK
 {

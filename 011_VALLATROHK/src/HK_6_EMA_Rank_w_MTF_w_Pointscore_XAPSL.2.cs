@@ -1,17 +1,7 @@
 using JalveVel;
-using JalveVel.Bars;
-using JalveVel.Edge.Studies;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using System.Xml.Serialization;
-using JalveVel.Formulas;
-using JalveVel.Display.Chart;
-using JalveVel.Display;
-using JalveVel.Display.Chart.Marks;
-using JalveVel.Drawing;
-using JalveVel.DataObjects;
-using JalveVel.Cloud;
-using MessagePack;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using Microsoft.VisualBasic;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Trades;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.DataSources;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

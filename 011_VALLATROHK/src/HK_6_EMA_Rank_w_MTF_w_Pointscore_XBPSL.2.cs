@@ -12,7 +12,7 @@ namespace VALLATRO.HK
 	/// </summary>
 
 	[UserCategory("HK")]
-	public class HK_6_EMA_Rank_w_MTF_w_Pointscore_XBPSL : FormulaBase
+	public partial class HK_6_EMA_Rank_w_MTF_w_Pointscore_XBPSL : FormulaBase
 	{
 		public override string LongName => "Event";
 		public override string Description => "";

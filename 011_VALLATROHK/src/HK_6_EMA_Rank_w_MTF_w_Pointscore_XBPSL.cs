@@ -3,7 +3,7 @@ using JalveVel.Edge.Scripting;
 namespace VALLATRO.HK
 {
     [JalveVel.Edge.UserCategory("HK")]
-    public class HK_6_EMA_Rank_w_MTF_w_Pointscore_XBPSL : FormulaBase
+    public partial class HK_6_EMA_Rank_w_MTF_w_Pointscore_XBPSL : FormulaBase
     {
         public double N1;
         public double N10;

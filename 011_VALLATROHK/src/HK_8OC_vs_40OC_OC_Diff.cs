@@ -1,7 +1,5 @@
 using System.Drawing.Drawing2D;
-using JalveVel.Util;
 using JalveVel.Edge;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,7 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utility;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

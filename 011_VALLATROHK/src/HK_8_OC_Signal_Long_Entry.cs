@@ -1,7 +1,6 @@
 using System.Drawing;
 
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Drawing;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Plotting;
-using JalveVel.Edge.Analysis.Indicator;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

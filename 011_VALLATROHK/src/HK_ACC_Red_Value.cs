@@ -1,7 +1,5 @@
 using System;
-using JalveVel.Edge.Scripting.Technical;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.CustomModule.FormulaLibrary;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using JalveVel;

@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AST;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]

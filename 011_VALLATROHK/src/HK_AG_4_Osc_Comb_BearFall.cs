@@ -1,7 +1,5 @@
-using JalveVel.Edge.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.UI;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
-using JalveVel.Data.Load;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.UDM;
 
 namespace VALLATRO.HK
 {

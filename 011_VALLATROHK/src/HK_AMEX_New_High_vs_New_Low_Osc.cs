@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.TA;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 

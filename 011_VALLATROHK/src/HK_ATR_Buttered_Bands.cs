@@ -2,8 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Objects;
 
 namespace VALLATRO.HK
 {

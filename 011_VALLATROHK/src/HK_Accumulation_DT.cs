@@ -1,7 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AST;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]

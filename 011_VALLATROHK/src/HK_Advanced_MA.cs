@@ -1,9 +1,7 @@
 using System.Drawing;
 
-using JalveVel.Edge.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.UI;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -1,8 +1,6 @@
 using System.Drawing;
-using JalveVel.Math;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Plugins;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

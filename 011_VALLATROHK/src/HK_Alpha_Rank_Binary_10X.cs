@@ -1,11 +1,8 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Database;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Database.Object;
 
 
 namespace VALLATRO.HK

@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Windows;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Collections;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataSet;
-using JalveVel.Edge.Util;
 
 namespace VALLATRO.HK
 {

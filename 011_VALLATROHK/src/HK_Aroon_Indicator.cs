@@ -1,9 +1,6 @@
-using DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Settings;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

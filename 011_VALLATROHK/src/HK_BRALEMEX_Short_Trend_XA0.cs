@@ -1,8 +1,6 @@
 using JalveVel.Edge;//用戶分類屬性歸屬
 using JalveVel.Edge.Scripting;//公式的基類（已有許多計算公式）在此命名空間中
 using JalveVel.Edge.Scripting.DataProvider;//被公式調用的數據
-using JalveVel.Edge.Chart;//圖表繪製
-using JalveVel.Edge.Chart.Graph;//各類圖表定義
 using System.Drawing;//圖形處理
 
 namespace VALLATRO.HK

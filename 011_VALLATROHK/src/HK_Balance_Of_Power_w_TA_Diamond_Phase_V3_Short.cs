@@ -1,14 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.UI;
-using JalveVel.Edge.Tickers;
-using JalveVel.Edge.Windows;
-using JalveVel.Utilities;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utilities.Bars;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.DataStructuresBasic;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

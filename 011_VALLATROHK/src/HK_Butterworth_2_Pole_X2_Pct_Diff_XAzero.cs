@@ -1,12 +1,7 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Gui;
-using JalveVel.Edge.Defaults;
-using JalveVel.Edge.Formula;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Rendering;
 
 namespace VALLATRO.HK
 {

@@ -1,12 +1,6 @@
-using JalveVel.AST.Function;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Panels;
-using JalveVel.Edge.Drawing;
-using JalveVel.Engine;
-using JalveVel.Edge.Scripting.Series.Base;
-using JalveVel.Edge.Scripting.Series;
  
 
 namespace VALLATRO.HK

@@ -1,8 +1,6 @@
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Type;
 
 namespace VALLATRO.HK
 {

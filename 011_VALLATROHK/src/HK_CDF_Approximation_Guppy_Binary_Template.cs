@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK {

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Common;
-using JalveVel.Edge.Modeling;
-using JalveVel.Trading;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Market;
-using JalveVel.Utility;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.DataSource;
-using JalveVel.Edge.SubChart;
-using JalveVel.Util;
 
 namespace VALLATRO.HK
 {

@@ -1,3 +1,5 @@
+using JalveVel.Edge;
+using JalveVel.Edge.Scripting;
 namespace VALLATRO.HK 
 {
     [UserCategory("HK")]

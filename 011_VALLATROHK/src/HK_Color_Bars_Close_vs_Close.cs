@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AttributeProcessor;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Debugging;
 using JalveVel.Edge;
 using System;
 

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,8 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Objects.Common.Collections;
-using JalveVel.Edge.Objects.Enums;
-using JalveVel.Edge.Drawing;
-using JalveVel.Edge.Objects;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 

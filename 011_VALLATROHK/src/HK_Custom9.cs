@@ -1,13 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Graphics;
-using JalveVel.Edge.Graphics.Styling;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Scripting.CSharp;
 using System;
 using System.Drawing;
-using JalveVel.Edge.Drawing;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

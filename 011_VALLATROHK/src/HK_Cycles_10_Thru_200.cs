@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Lexer;
-using JalveVel.Edge.Scripting.Helpers;
-using JalveVel.Edge.Scripting.Helpers.ComboBox;
-using JalveVel.Edge.RT;
 
 namespace VALLATRO.HK
 {

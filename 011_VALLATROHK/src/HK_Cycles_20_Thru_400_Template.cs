@@ -1,8 +1,6 @@
 using JalveVel;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.BuiltIn;
-using JalveVel.HelperClasses;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

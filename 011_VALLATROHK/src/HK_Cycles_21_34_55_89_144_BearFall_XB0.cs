@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataType;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.FuturePlan;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,15 +1,8 @@
 using System.Runtime;
 using System.Xml.Serialization;
-using JalveVel.CSBaseExtended;
 using JalveVel.Edge;
-using JalveVel.Edge.Types;
-using JalveVel.Edge.DevTools;
-using JalveVel.Edge.DevTools.UI;
-using JalveVel.Edge.DevTools.Types;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ScriptAttribute;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Wealth;
 
 namespace VALLATRO.HK
 {

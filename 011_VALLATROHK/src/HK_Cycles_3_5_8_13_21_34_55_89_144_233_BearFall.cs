@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Factor;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Const;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -1,16 +1,8 @@
 using JalveVel.Edge;
-using JalveVel.Property;
-using JalveVel.Library.Line;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Base;
-using JalveVel.Edge.ExArea;
 
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Operand;
-using JalveVel.Edge.Scripting.SimpleOperand;
-using JalveVel.Edge.Scripting.RunTime;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.View;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.View.UserControls;
-using VALLATRO.Module;
 
 namespace VALLATRO.HK
 {

@@ -1,4 +1,3 @@
-using Microsoft.FSharp.Core;
 using System.Xml.Serialization;
 using JalveVel.Edge.Scripting;
 

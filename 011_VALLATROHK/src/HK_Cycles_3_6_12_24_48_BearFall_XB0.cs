@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Diagnostics;
-using JalveVel.Edge.DataBroker;
 using JalveVel.Edge;
-using JalveVel.Edge.Datasource;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Model;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Generic;
-using JalveVel.Edge.DataProvider.Filtering;
 
 namespace VALLATRO.HK
 {

@@ -3,13 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
 
-	using JalveVel.Common.Serializable;
-	using JalveVel.Edge.Scripting.Arrays;
-	using JalveVel.Edge.Scripting.FormulaEnvironments;
-	using JalveVel.Edge.Scripting.Expressions;
-	using JalveVel.Edge.Scripting.Statements;
-	using JalveVel.Edge.Scripting.Library;
-	using JalveVel.Edge.Scripting.Expressions.Provided;
 	using JalveVel.Edge;
 
 	[UserCategory("HK")]

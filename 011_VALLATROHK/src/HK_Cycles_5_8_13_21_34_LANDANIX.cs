@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Database;
 
 	/// <summary>
 	/// Scan event that fires where OST crosses its Signal line, the 2-bar MA of OST.

@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     
     using JalveVel.Edge;
-    using JalveVel.Hutu.Util.Conv;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
     using static JalveVel.Edge.Scripting.FormulaBase;

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataType;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Skins;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

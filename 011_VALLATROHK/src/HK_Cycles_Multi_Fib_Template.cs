@@ -1,8 +1,6 @@
 #pragma warning disable CS0108
 
 using System.Diagnostics.Contracts;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.IO.Product;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -51,9 +50,9 @@ namespace VALLATRO.HK {
 			difDown.SetAttrs("Brush#90FF0000");
 			// The green tint only appears when both lines sit above both the histogram and zero,
 			// that is, when the whole stack is bullish. The red region below is the mirror case.
-			FormulaData agreeUp = this.FILLRGN((this.MIN(new FormulaData[]{dif, signalLine}) > this.MAX(new FormulaData[]{hist, 0d})), this.MIN(new FormulaData[]{dif, signalLine}), this.MAX(new FormulaData[]{hist, 0d}));
+			FormulaData agreeUp = this.FILLRGN((MIN(new FormulaData[]{dif, signalLine}) > MAX(new FormulaData[]{hist, 0d})), MIN(new FormulaData[]{dif, signalLine}), MAX(new FormulaData[]{hist, 0d}));
 			agreeUp.SetAttrs("Brush#5000FF00");
-			FormulaData agreeDown = this.FILLRGN((this.MIN(new FormulaData[]{hist, 0d}) > this.MAX(new FormulaData[]{dif, signalLine})), this.MIN(new FormulaData[]{hist, 0d}), this.MAX(new FormulaData[]{dif, signalLine}));
+			FormulaData agreeDown = this.FILLRGN((MIN(new FormulaData[]{hist, 0d}) > MAX(new FormulaData[]{dif, signalLine})), MIN(new FormulaData[]{hist, 0d}), MAX(new FormulaData[]{dif, signalLine}));
 			agreeDown.SetAttrs("Brush#50FF0000");
 			return new FormulaPackage(new FormulaData[]{dif, signalLine, hist, histUp, histDown, difUp, difDown, agreeUp, agreeDown});
 		}

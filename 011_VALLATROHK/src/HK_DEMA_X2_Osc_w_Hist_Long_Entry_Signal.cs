@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -39,7 +38,7 @@ namespace VALLATRO.HK {
 			hist.SetAttrs("Width2,ColorBlack");
 			// Fires on the bar where dif rises above the SN-bar signal line. Only the event is
 			// returned.
-			FormulaData crossEvent = this.CROSSABOVE(dif, signalLine);
+			FormulaData crossEvent = CROSSABOVE(dif, signalLine);
 			crossEvent.Name = "Event";
 			crossEvent.SetAttrs("Width2,ColorGreen");
 			return new FormulaPackage(new FormulaData[]{crossEvent});

@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -40,7 +39,7 @@ namespace VALLATRO.HK {
 			hist.SetAttrs("Width2,ColorBlack");
 			// Fires when dif crosses up through zero, which is when the fast double EMA overtakes
 			// the slow one. This does not depend on SN.
-			FormulaData crossEvent = this.CROSSABOVE(dif, 0d);
+			FormulaData crossEvent = CROSSABOVE(dif, 0d);
 			crossEvent.Name = "Event";
 			crossEvent.SetAttrs("Width2,ColorGreen");
 			return new FormulaPackage(new FormulaData[]{crossEvent});

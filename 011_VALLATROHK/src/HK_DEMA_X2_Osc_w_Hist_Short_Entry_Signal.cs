@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -39,7 +38,7 @@ namespace VALLATRO.HK {
 			hist.SetAttrs("Width2,ColorBlack");
 			// Fires on the bar where dif drops below the SN-bar signal line, mirroring the long
 			// signal script.
-			FormulaData crossEvent = this.CROSSBELOW(dif, signalLine);
+			FormulaData crossEvent = CROSSBELOW(dif, signalLine);
 			crossEvent.Name = "Event";
 			crossEvent.SetAttrs("Width2,ColorRed");
 			return new FormulaPackage(new FormulaData[]{crossEvent});

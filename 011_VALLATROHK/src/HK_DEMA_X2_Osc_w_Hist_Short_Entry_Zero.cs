@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -40,7 +39,7 @@ namespace VALLATRO.HK {
 			hist.SetAttrs("Width2,ColorBlack");
 			// Fires when dif crosses down through zero, which is when the fast double EMA falls
 			// under the slow one. This does not depend on SN.
-			FormulaData crossEvent = this.CROSSBELOW(dif, 0d);
+			FormulaData crossEvent = CROSSBELOW(dif, 0d);
 			crossEvent.Name = "Event";
 			crossEvent.SetAttrs("Width2,ColorRed");
 			return new FormulaPackage(new FormulaData[]{crossEvent});

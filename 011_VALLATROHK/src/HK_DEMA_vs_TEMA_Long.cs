@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]
@@ -25,7 +24,7 @@ namespace VALLATRO.HK {
 			ma3.SetAttrs("Width2,ColorRed");
 			// Fires on the bar where ma2 moves from at or below ma3 to above it. Only this event
 			// series is returned.
-			FormulaData crossEvent = this.CROSSABOVE(ma2, ma3);
+			FormulaData crossEvent = CROSSABOVE(ma2, ma3);
 			crossEvent.Name = "Event";
 			crossEvent.SetAttrs("width2,ColorGreen");
 			return new FormulaPackage(new FormulaData[]{crossEvent});

@@ -1,8 +1,5 @@
-using JalveVel.Edge.Custom;
 using JalveVel.Edge;
-using JalveVel.Language.English;
 using JalveVel.Edge.Scripting;
-using JalveVel.Settings;
 
 namespace VALLATRO.HK
 {

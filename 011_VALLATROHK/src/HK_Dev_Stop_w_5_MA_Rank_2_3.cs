@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Drawing.GDIPlus;
-using JalveVel.Edge.Chart;
 using System.Drawing;
 
 namespace VALLATRO.HK

@@ -1,8 +1,6 @@
 using System.Linq;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Arrays;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.EdgeData;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

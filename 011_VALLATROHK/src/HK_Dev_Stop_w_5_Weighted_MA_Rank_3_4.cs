@@ -1,10 +1,7 @@
 using System.Runtime.CompilerServices;
-using JalveVel.Contracts;
-using JalveVel.DataProvider;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Extensions;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

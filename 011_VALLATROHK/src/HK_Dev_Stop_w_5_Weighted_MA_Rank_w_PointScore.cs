@@ -1,4 +1,5 @@
 using JalveVel.Edge;
+using Scripting = JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Interface;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

@@ -4,7 +4,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Scripting.Frequency;
 
     [UserCategory("HK")]
     public class HK_Dev_Stop_w_EMA_PointScore_Ps3P4 : FormulaBase

@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Draw;
-using JalveVel.Utility;
 using JalveVel.Edge.Scripting.DataProvider;
 
 using JalveVel.Edge.Scripting;

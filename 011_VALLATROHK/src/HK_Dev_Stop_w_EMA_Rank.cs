@@ -1,15 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Statistics;
-using JalveVel.Edge.Scripting.Trading;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Sources;
-using JalveVel.Core.Main.DAL;
-using JalveVel.Core.Main.Entities.Scripting;
-using JalveVel.Core.Main.Entities.TableWise;
-using JalveVel.Core.Main.Scripting.Base;
-using static JalveVel.Edge.Scripting.FormulaExtension;
-using Microsoft.EntityFrameworkCore;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

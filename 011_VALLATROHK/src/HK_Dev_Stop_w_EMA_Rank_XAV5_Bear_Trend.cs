@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.UserFormula;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

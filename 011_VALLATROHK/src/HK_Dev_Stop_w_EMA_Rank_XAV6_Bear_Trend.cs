@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Deja.Common;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

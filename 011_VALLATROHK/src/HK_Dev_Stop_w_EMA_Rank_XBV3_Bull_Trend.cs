@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Chart;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 using System.ComponentModel;

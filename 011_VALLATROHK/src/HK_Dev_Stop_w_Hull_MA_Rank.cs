@@ -1,7 +1,6 @@
 using System.Drawing;
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.CCI;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK

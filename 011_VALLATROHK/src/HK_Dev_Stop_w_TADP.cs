@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.PlugInManagement.SupportDataManagement;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.AFEMath;
-using JalveVel.Edge.Retrieval;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -5,21 +5,9 @@ using System.Timers;
 using System.Xml.XPath;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Fields;
-using JalveVel.Edge.PriceEvents;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plots;
-using JalveVel.Edge.VenueLevelOne;
-using JalveVel.Edge.WFBrowsers;
-using JalveVel.Elements;
-using JalveVel.Elements.Trading;
-using JalveVel.Toolkit;
-using JalveVel.UI;
-using JalveVel.Edge.Scripting.DataManager;
 
-using PriceEvent = JalveVel.Edge.PriceEvent;
-using FieldType = JalveVel.Edge.Fields.Fields;
 
 
 namespace VALLATRO.HK

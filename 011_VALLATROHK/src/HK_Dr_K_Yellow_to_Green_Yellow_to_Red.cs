@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.EnumTypes;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK{

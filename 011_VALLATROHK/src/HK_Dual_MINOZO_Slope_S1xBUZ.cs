@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Util;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Common;
-using JalveVel.Edge.Modeling;
-using JalveVel.Trading;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Charting;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,3 @@
-using JalveVel.Edge.API;
-using JalveVel.Edge.API.Models;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;

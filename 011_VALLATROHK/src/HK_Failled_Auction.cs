@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Configuration;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicators;
 
 namespace VALLATRO.HK
 {

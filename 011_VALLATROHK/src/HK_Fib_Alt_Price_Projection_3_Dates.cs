@@ -1,8 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.DataProvider;
-using JalveVel.Edge.DataSource;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,10 +1,6 @@
 using System.Drawing;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.DataProvider;
-using JalveVel.Edge.DataSource;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

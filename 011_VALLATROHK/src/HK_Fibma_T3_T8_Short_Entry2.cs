@@ -1,20 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Frame;
-using JalveVel.Edge.Plugin;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Framework;
-using JalveVel.Edge.Framework.Misc;
-using JalveVel.Edge.Framework.Rater;
-using JalveVel.Edge.Framework.Resource;
-using JalveVel.Edge.Framework.Theme;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Std.Chart;
-using JalveVel.Edge.Std.Cloud;
-using JalveVel.Edge.Std.Formula;
-using JalveVel.Edge.Std.Scripting;
-using JalveVel.Utils.A;
-using JalveVel.Utils.ChartKit;
 
 namespace VALLATRO.HK {
 	/// <summary>

@@ -2,7 +2,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Support;
 
 //*****************************************************************************
 //   The Fibonacci Extensions study finds the highest high x lowest low of the last N bars and uses 

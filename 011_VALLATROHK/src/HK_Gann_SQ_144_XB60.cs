@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Results;
-using JalveVel.Edge.Scripting.DataProvider.Results.Drawing;
-using JalveVel.Edge.Triggers;
-using JalveVel.Edge.Triggers.ExternalData;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Indicator.Plot;
-using JalveVel.Edge.Indicator.Utils;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Helpers;
-using JalveVel.Notifications;
-using JalveVel.Edge.Trading;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

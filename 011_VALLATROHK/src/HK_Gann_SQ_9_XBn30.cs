@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataStorage;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataSource;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

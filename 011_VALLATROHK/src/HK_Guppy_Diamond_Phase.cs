@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Lib.Models;
-using static JalveVel.Edge.Scripting.FormulaStd;
 using static System.Math;
 
 namespace VALLATRO.HK

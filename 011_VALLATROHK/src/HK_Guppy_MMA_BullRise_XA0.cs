@@ -1,13 +1,6 @@
-using JalveVel.Enum;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ARBase;
-using JalveVel.Edge.Scripting.ScriptBase;
-using JalveVel.Edge.UI.Indicator;
-using JalveVel.Edge.UserModel;
-using JalveVel.Edge.Model;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.OHLC;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

@@ -1,13 +1,7 @@
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.DataAccess;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.PublicCommon.LocalComponents;
-using JalveVel.PublicCommon.CommonFunctions;
-using JalveVel.PublicCommon.CommonDelegates;
-using JalveVel.PublicCommon.CommonClasses;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.FML.Core;
-using JalveVel.FML;
 
 namespace VALLATRO.HK
 {

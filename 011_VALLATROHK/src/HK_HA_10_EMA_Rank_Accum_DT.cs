@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Forms;
-using JalveVel.Drawing;
-using JalveVel.Common.FileTypes;
 
 namespace VALLATRO.HK
 {

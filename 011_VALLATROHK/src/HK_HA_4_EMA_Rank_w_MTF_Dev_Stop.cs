@@ -1,7 +1,6 @@
 #region Using declarations
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataPackages;
 using JalveVel.Edge.Scripting.DataProvider;
 #endregion
 namespace VALLATRO.HK

@@ -1,6 +1,6 @@
-using JalveVel.Engine;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

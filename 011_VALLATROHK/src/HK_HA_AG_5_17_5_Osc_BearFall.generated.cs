@@ -1,8 +1,6 @@
-using JalveVel.Utilities;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

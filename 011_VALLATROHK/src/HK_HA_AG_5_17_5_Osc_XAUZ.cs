@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Algorithms;
-using JalveVel.Edge.Scripting.Animation;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Graphics;
 namespace VALLATRO.HK
 {
 	/// <summary>

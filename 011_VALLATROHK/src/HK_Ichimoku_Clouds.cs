@@ -1,8 +1,7 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.DataStructuresBasic;
 using System;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

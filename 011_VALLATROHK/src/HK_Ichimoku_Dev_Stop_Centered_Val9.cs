@@ -1,7 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Group.Item;
-using JalveVel.Edge.ControlPanel;
-using JalveVel.Edge.IndicatorControlPanel;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

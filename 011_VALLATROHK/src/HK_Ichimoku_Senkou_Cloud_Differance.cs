@@ -1,7 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.LinePlotter;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

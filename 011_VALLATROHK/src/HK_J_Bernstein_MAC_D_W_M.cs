@@ -2,6 +2,7 @@
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;  
+using JalveVel.Edge;
 
 
 namespace VALLATRO.HK

@@ -1,7 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Media;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -5,8 +5,6 @@ using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.Plotter;
 
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Chart;
-using JalveVel.Edge.DataTypes;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.RaterFunctions;
 using VALLATRO;
 using VALLATRO.HK;
 

@@ -1,15 +1,5 @@
-using JalveVel.Engine;
-using JalveVel.Scaling;
-using JalveVel.Colors;
-using JalveVel.Extensions;
 using JalveVel.Edge;
-using JalveVel.Edge.Appearance;
-using JalveVel.Edge.Appearance.Style;
-using JalveVel.Edge.Attributes;
-using JalveVel.Edge.History.Data;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataObjects;
-using JalveVel.Options;
 
 namespace VALLATRO.HK
 {

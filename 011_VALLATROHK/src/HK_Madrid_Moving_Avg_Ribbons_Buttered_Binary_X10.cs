@@ -2,10 +2,7 @@ using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using FMLFormulas;
 using System.ComponentModel;
-using System.Windows.Forms;
-using JalveVel.Edge.Scripting.Parameter;
 
 
 namespace VALLATRO.HK

@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Generics;
 using JalveVel.Edge.Scripting;
 using System.Drawing;
 namespace VALLATRO.HK {

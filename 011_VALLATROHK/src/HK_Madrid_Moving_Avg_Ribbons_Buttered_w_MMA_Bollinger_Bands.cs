@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using JalveVel.Edge;
-using JalveVel.Edge.IO;
-using JalveVel.Edge.IO.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData;

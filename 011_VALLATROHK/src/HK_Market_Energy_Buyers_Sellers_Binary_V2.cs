@@ -4,14 +4,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.AnnounceTypes;
-using static JalveVel.Edge.Scripting.TimeQuantization;
-using static JalveVel.Edge.Scripting.KLineTypes;
-using static JalveVel.Edge.Scripting.PreExRightTypes;
-using JalveVel.Edge.Lang.BusinessObjects;
-using JalveVel.Edge.Lang.BusinessObjects.DataTypes;
-using static JalveVel.Edge.Lang.Adapter.LanguageSupport;
-using JalveVel.Edge.Lang.Adapter;
 
 namespace VALLATRO.HK
 {

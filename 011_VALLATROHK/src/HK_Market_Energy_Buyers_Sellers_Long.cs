@@ -1,6 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

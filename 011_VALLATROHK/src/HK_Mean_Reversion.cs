@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Plugin.Hit;
-using JalveVel.UI.UserWidget;
 
 namespace VALLATRO.HK
 {

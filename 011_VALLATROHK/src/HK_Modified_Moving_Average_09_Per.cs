@@ -4,8 +4,6 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.Plotter;
 
 
 namespace VALLATRO.HK

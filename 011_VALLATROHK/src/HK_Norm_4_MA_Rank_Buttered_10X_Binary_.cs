@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Drawing.ChartStyles.DisplayAttributes.Linestyles;
 namespace VALLATRO.HK{
 	[JalveVel.Edge.UserCategory("HK")]
 	public class HK_Norm_4_MA_Rank_Buttered_10X_Binary_: FormulaBase {

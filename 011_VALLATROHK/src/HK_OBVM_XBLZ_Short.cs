@@ -1,7 +1,7 @@
 using VALLATRO;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Function;
 using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 {

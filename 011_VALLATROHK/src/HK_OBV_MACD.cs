@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.PerformanceEngine;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Exceptions;
-using JalveVel.Edge.General;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

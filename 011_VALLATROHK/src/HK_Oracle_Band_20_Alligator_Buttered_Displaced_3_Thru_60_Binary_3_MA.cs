@@ -1,7 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Common;
-using Custom.Indicators;
-using JalveVel.Edge.Scripting.Built_Ins;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,13 +1,7 @@
-using System.ComponentModel.DataAnnotations;
 using JalveVel.Edge;
-using JalveVel.Edge.Diagnostic;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Model;
-using JalveVel.Engine;
 using static JalveVel.Edge.Scripting.FormulaParamType;
-using static JalveVel.Edge.Scripting.RefData;
-using static JalveVel.Engine.EngineDefaultSettings;
 
 namespace VALLATRO.HK
 {

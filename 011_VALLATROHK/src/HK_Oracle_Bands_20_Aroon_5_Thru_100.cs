@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using static JalveVel.Edge.Scripting.FormulaConstants;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

@@ -1,12 +1,7 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Configuration;
-using JalveVel.Core.Scripting.Scripts;
-using JalveVel.Edge.Scripting.Functions_Lib;
-using JalveVel.Edge.DataProvider;
 using System.ComponentModel;
-using JalveVel.Utility.Logging;
 
 namespace VALLATRO.HK
 {

@@ -1,23 +1,11 @@
 using System.Linq;
-using JalveVel.Extensions;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.VisualStyles;
 
 using static System.Linq.Enumerable;
 
-using static JalveVel.Edge.Scripting.FormulaBuiltinEx;
 
-using FMath = JalveVel.Edge.Scripting.FormulaMath;
-using F = JalveVel.Edge.Scripting.FormulaBuiltinEx;
-using FS = JalveVel.Edge.Scripting.FormulaStatistics;
-using FH = JalveVel.Edge.Scripting.FormulaHelper;
-using FK = JalveVel.Edge.Scripting.FormulaKnowledge;
-using GR = JalveVel.Interface.Graphing.GraphRef;
-using Util = JalveVel.Edge.Scripting.Utility;
-using Date = JalveVel.Component.Date;
-using System.Windows.Media;
 using System.Windows;
 
 namespace VALLATRO.HK

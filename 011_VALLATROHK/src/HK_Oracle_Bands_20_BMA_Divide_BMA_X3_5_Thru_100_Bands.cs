@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Dates;
 using VALLATRO;
 using JalveVel;
 namespace VALLATRO.HK

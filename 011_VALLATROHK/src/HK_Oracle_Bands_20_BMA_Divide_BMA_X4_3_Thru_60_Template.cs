@@ -1,6 +1,4 @@
-using JalveVel.AddIns;
 using JalveVel.Edge;
-using JalveVel.Edge.UserInput;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

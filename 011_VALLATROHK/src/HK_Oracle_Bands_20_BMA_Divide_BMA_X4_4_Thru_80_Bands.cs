@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Triggers;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Actions;
 
 namespace VALLATRO.HK
 {

@@ -1,14 +1,8 @@
 using JalveVel;
-using JalveVel.Engine;
 using JalveVel.Edge;
-using JalveVel.Edge.DataClasses;
-using JalveVel.Edge.Requests;
-using JalveVel.Edge.BridgeObjects;
-using JalveVel.Edge.Enums;
-using JalveVel.Edge.Criteria;
 
-using JalveVel.Research;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

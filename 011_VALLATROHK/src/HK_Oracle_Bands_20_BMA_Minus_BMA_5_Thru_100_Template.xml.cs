@@ -1,9 +1,6 @@
-using JalveVel.Database;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Commands;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.ExportTableEngine;
 
 namespace VALLATRO.HK
 {

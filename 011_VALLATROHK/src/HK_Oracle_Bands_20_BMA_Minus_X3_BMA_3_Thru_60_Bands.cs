@@ -1,13 +1,9 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Internal;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Form;
-using JalveVel.Edge.Scripting.Form.Interfaces;
-using JalveVel.Edge.Utility;
+using JalveVel.Edge;
 
 //This indicator is an example on how to create your own AR tracks.
 

@@ -1,12 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
-using JalveVel.Common;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.SymbolProvider;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FileFormats;
-using JalveVel.Edge.Scripting.RealtimeData;
 
 namespace VALLATRO.HK
 {

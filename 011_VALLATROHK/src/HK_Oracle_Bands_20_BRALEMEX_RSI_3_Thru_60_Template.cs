@@ -1,9 +1,6 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions.Statistics;
-using JalveVel.Edge.Scripting.Functions.Math;
-using JalveVel.Edge.Scripting.Functions.DateTime;
 
 namespace VALLATRO.HK
 {

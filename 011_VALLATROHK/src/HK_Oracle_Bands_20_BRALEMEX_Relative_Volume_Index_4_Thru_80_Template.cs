@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Generation;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel;
 using JalveVel.Edge;

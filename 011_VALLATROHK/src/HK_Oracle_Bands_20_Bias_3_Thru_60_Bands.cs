@@ -2,9 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Validation;
-using static JalveVel.Edge.Scripting.UserFunctionBuilder.UserFunctionType;
-using ParameterType = JalveVel.Edge.Scripting.UserFunctionBuilder.ParameterType;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Indicators;
 using JalveVel.Edge.Scripting.DataProvider;
-using static JalveVel.FGL.Overloadsfgl;
-using static JalveVel.EGL.Overloadsegl;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData;
 using Constants = JalveVel.Edge.Scripting.FormulaData;
 

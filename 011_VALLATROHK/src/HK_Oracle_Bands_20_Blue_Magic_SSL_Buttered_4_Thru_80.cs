@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Tools;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Scripting.OutputHandler;
 		
 	[UserCategory("HK")]
 	public class HK_Oracle_Bands_20_Buttered_MA_4_Thru_80_Template : FormulaBase  

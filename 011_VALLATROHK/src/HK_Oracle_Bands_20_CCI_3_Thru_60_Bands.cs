@@ -1,35 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataStructs;
-using JalveVel.Core;
-using JalveVel.Edge.Scripting.Entities;
-using JalveVel.Edge.Scripting.Operands;
-using JalveVel.Edge.Scripting.Interfaces;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FunctionParams;
-using JalveVel.API.Plot.Studies;
-using JalveVel.ChartBuilder;
-using JalveVel.API.Plot.Drawings;
-using JalveVel.ExtDataAddIns;
-using JalveVel.ChartBuilder.Primitive;
-using JalveVel.ChartBuilder.QuickStudies;
-using JalveVel.Streaming;
-using JalveVel.Streaming.MessageEnvelopes;
-using JalveVel.Streaming.MessageEnvelopes.Interfaces;
-using JalveVel.Streaming.MessageEnvelopes.MasterDataMessageEnvelopes.Interfaces;
-using JalveVel.Streaming.MessageEnvelopes.Messages;
-using JalveVel.API.Plot;
-using JalveVel.API.Plot.DataModel;
-using JalveVel.API.Plot.DataModel.Interfaces;
-using JalveVel.API.Plot.DataModel.Interfaces.Enums;
-using JalveVel.API.Plot.UserControls.Help.Interfaces;
-using JalveVel.API.User;
-using JalveVel.AddIn;
-using JalveVel.AddIn.Interfaces;
-using JalveVel.Bindable;
-using JalveVel.SystemRes;
-using JalveVel.API.Plot.DataModel.Interfaces.SubDatasInterfaces;
-using JalveVel.API.Plot.DataModel.Interfaces.SubDatasInterfaces.CustomDataInterfaces;
 
 namespace VALLATRO.HK
 {

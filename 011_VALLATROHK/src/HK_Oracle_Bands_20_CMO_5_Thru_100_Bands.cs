@@ -1,6 +1,4 @@
 using JalveVel.Edge.Scripting;
-using FunctionLibrary;
-using System.Windows.Media;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

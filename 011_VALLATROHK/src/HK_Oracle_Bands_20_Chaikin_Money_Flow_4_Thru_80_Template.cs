@@ -1,12 +1,9 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Client;
-using JalveVel.Edge.Scripting.Server;
 using JalveVel.Edge.Scripting.DataProvider;
 using AttributesListString = System.String;
 using System.Linq.Expressions;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.Client.ClientFormulaBase;
 
 namespace VALLATRO.HK {
 	[global::JalveVel.Edge.UserCategoryAttribute("HK")]

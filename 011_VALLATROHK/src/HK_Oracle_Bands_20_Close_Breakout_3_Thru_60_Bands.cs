@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Extensions;
-using JalveVel.Edge.Maps;
-using JalveVel.Edge.Models;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.TimeFrames;
 
 using static JalveVel.Edge.Scripting.FormulaBase;
 

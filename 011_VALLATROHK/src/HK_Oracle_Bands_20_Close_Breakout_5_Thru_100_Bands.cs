@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Media;
-using JalveVel.Edge.Scripting.SPI;
-using JalveVel.Edge.Scripting.DataProvider.DataAccess;
 
 namespace VALLATRO.HK
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Cache;
 
 namespace VALLATRO.HK
 {

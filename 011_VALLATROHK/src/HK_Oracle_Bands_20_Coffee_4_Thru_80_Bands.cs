@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Builtins.Core;
 using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FormulaExecutor;
-using JalveVel.Style.Styles;
-using JalveVel.Style.Expression;
-using JalveVel.Utils.Lang;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK {
     /// <summary>

@@ -1,6 +1,7 @@
 #pragma warning disable CS1591
 using JalveVel.Edge.Scripting;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData; 
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {
 	using JalveVel.Edge;

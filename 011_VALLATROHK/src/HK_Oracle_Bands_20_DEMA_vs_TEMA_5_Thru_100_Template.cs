@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Operators;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Formatters;
-using WriteFXModel;
 namespace VALLATRO.HK
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Support.Utilities;
-using JalveVel.Edge.Support.Utilities.Collections;
 
 namespace VALLATRO.HK
 {

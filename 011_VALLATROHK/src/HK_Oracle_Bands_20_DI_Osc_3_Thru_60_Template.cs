@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utilities;
-using JalveVel.Edge.DataStructures;
 using JalveVel.Edge;
-using Utilities = JalveVel.Edge.Scripting.Utilities;
 
 
 

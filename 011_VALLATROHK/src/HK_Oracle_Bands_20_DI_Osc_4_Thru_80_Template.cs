@@ -2,23 +2,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Functions.Connectors;
-using JalveVel.Edge.Scripting.Functions.Lists;
-using JalveVel.Edge.Scripting.Functions.Lists.Base;
-using JalveVel.Edge.Scripting.Functions.Indicators;
-using JalveVel.Edge.Scripting.Functions.Indicators.Base;
-using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages;
-using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Exponential;
-using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Dynamic;
-using JalveVel.Edge.Scripting.Functions.Indicators.MovingAverages.Other;
-using JalveVel.Edge.Scripting.Functions.Indicators.Oscillators;
-using JalveVel.Edge.Scripting.Functions.Indicators.Envelope;
-using JalveVel.Edge.Scripting.Functions.Indicators.Directional;
-using JalveVel.Edge.Scripting.Functions.Indicators.Deviation;
-using JalveVel.Edge.Scripting.Functions.ListFunctions;
-using JalveVel.Edge.Scripting.Functions.Operators;
-using JalveVel.Edge.Scripting.Functions.TimeFrames;
 
 namespace VALLATRO.HK
 {

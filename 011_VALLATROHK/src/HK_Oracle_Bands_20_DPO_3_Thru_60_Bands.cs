@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Widgets;
 using System.Drawing;
 
 namespace VALLATRO.HK;

@@ -1,11 +1,9 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
 #if NETFRAMEWORK
 #endif
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.Functions.MathAddOns;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.BaseFunctions;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.CoreFunctions;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Graphics;
 using System.Drawing;
 
 namespace VALLATRO.HK

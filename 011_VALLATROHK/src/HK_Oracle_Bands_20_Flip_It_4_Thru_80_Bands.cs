@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.ToolsPerformance;
-using JalveVel.Edge.Scripting.ToolsPerformance.MultiTicker;
-using JalveVel.Edge.Scripting.ToolsPerformance.SingleTicker;
-using JalveVel.Edge.Scripting.ToolsCharts;
 
 #pragma warning disable 0219
 

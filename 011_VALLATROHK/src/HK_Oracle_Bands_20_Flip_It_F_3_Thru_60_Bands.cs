@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DealingTable;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utility.ExtensionMethods;
-using JalveVel.Edge.Data;
 
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
-using System.Collections.Immutable;
 using JalveVel.Edge;
-using JalveVel.Edge.CoreServices;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utils;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,5 @@
-using JalveVel.Edge.Debug;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
-using JalveVel.Rate;
 using JalveVel.Edge;
 using UserCategoryAttribute = JalveVel.Edge.UserCategoryAttribute;
 

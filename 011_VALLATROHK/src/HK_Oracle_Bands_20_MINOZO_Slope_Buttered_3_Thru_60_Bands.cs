@@ -1,10 +1,7 @@
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Formulas;
-using JalveVel.Edge.UserInput;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Charting;
 
 
 namespace VALLATRO.HK

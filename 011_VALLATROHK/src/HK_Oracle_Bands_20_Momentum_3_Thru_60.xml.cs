@@ -1,13 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Constants;
-using Constants = JalveVel.Edge.Scripting.Constants.Constants;
-using Currency = JalveVel.Edge.Scripting.Constants.Currency;
-using IntradayBar = JalveVel.Edge.Scripting.Constants.IntradayBar;
-using Skins = JalveVel.Edge.Scripting.Constants.Skins;
-using SymbolType = JalveVel.Edge.Scripting.Constants.SymbolType;
-using JalveVel.Edge.Painter.Common;
 
 namespace VALLATRO.HK
 {

@@ -3,11 +3,7 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Update;
-using JalveVel.Source;
-using JalveVel.Source.Dom;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using Remoting = JalveVel.Edge.Remoting;
 
 namespace VALLATRO.HK
 {

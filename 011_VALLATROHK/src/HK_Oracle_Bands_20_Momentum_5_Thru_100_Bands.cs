@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.INavigator;
-using JalveVel.Edge.Tools;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Utils.Types;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Rating;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Visual;
 
 namespace VALLATRO.HK {
 	/// <summary>

@@ -1,6 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Execution;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

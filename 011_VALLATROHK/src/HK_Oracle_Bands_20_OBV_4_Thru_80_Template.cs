@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Defs;
-using JalveVel.Edge.Utilities;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Traders;
-using JalveVel.Misc;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ExchangeData;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicators;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Graph;
 
 namespace VALLATRO.HK
 {

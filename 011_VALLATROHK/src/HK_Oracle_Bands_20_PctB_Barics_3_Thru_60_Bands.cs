@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utility;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

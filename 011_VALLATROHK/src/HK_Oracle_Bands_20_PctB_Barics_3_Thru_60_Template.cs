@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.PriceVolHelpers;
 using JalveVel.Edge;
-using JalveVel.Framework.Mathematics;
-using JalveVel.Framework.CodeSmith;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.SetupClasses;
-using JalveVel.Engine.Objects.Chart.Formatting;
-using JalveVel.Engine.Objects.Chart.Formatting.Plots;
-using JalveVel.Engine.Utilities.Extensions.ColorExtensions;
 
 namespace VALLATRO.HK
 {

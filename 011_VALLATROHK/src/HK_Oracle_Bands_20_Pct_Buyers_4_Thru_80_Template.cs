@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using System;
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Scripting.Functions;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	/// <summary>

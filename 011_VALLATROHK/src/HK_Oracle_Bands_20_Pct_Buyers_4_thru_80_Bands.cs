@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Reports;
 
 namespace VALLATRO.HK
 {

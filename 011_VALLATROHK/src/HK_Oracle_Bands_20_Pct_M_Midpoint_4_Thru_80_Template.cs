@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using XPlatform.PCLHelpers;
-using XPlatform.FL;
 using JalveVel.Edge.Scripting.DataProvider;
-using Newtonsoft.Json;
 
 namespace VALLATRO.HK
 {

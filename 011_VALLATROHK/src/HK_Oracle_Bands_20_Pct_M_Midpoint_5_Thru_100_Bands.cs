@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Chart;
 using JalveVel.Edge.Scripting.DataProvider;
 
-using JalveVel.Scripting.ChartData;
-using JalveVel.Edge.Global;
 
 namespace VALLATRO.HK
 {

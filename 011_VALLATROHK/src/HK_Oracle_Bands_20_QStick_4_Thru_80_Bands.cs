@@ -2,7 +2,6 @@ using FormulaBase = JalveVel.Edge.Scripting.FormulaBase;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData;
 using FormulaPackage = JalveVel.Edge.Scripting.FormulaPackage;
 
-using FBArrays = JalveVel.Edge.Scripting.FormulaBaseArrays;
 
 using DataProvider = JalveVel.Edge.Scripting.DataProvider.IDataProvider;
 

@@ -2,7 +2,6 @@ using System.Security.Cryptography;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.DataRun;
 
 namespace VALLATRO.HK
 {

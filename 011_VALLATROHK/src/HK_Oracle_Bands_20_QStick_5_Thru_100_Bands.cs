@@ -1,12 +1,7 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Zeta;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Debug;
-using JalveVel.Edge.Model.Enums;
 using JalveVel.Edge;
-using HKScripts;
-using JalveVel.CUDAWrapper;
 namespace VALLATRO.HK
 {
 	/// <summary>

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Plot;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.QuickCharts;
-using JalveVel.Edge.QuickCharts.FastForwardChart;
-using DataType = JalveVel.Edge.Scripting.FormulaData.DataType;
-using PlotType = EdgeSharp.DataFile.Coloring.PlotType;
 
 namespace VALLATRO.HK
 {

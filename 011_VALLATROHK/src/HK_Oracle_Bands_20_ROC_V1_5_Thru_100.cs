@@ -2,7 +2,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Booking;
 
 // <DOC>HK_Oracle_Bands_20_ROC_V1_5_Thru_100 Long Name: Template</DOC>
 

@@ -1,10 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Fundamental;
-using JalveVel.Edge.Fundamental.StockMonitor;
-using JalveVel.Edge.Charting;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Scanning;
 namespace VALLATRO.HK
 {
 	/// <summary>

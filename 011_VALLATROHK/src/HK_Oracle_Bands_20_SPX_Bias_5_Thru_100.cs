@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Interfaces;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Optimizer;
 
 
 #pragma warning disable 642

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Strategy;
-using JalveVel.Edge.Trading;
 
 using static JalveVel.Edge.Scripting.FormulaBase;
 

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.TscriptUtility;
-using JalveVel.AlgoUtility;
-using JalveVel.AlgoUtility.Calendar;
-using JalveVel.Edge.Schedule;
-using JalveVel.Source;
 
 namespace VALLATRO.HK
 {

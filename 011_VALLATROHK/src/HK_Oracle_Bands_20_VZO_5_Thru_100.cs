@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Enums;
-    using JalveVel.Edge.Customforms;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Classes;
 
 
 namespace VALLATRO.HK

@@ -1,6 +1,5 @@
 namespace VALLATRO.HK
 {
-    using System.Windows.Forms;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
     using JalveVel.Edge;

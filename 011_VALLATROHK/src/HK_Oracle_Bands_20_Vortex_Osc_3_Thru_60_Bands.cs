@@ -1,11 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Tokens;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.DataSeries;
-using JalveVel.Edge.TimeSeries;
-using JalveVel.Edge.Scripting.Conversions;
-using JalveVel.Edge.Scripting.Conditions;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

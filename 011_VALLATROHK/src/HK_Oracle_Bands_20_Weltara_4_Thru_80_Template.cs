@@ -1,15 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Forms;
-using JalveVel.Edge.Entity;
-using JalveVel.Edge.IO;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions.Log2;
-using JalveVel.Edge.Scripting.Functions.Logic;
-using JalveVel.Edge.Scripting.Functions.Math;
-using JalveVel.Edge.Scripting.Functions.Statistic;
-using JalveVel.Edge.Scripting.Functions.String;
-using JalveVel.Edge.Scripting.Functions.Technical;
 
 
 namespace VALLATRO.HK {

@@ -1,12 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataArray;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Compiler.vb;
-using JalveVel.Edge.Scripting.Context;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Sys.Exception;
-using JalveVel.Edge.Util;
-using JalveVel.Edge.Util.Collections.Generic;
 
 namespace VALLATRO.HK
 {

@@ -1,12 +1,8 @@
 #region SAVE
 using System.Collections.Generic;
-using JalveVel.Edge.Enums;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Parameters;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Parameter;
-using JalveVel.Edge.Scripting.Parameter.Builtin;
 
 namespace VALLATRO.HK
 {

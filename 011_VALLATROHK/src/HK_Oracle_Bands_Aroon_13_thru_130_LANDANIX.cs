@@ -1,22 +1,6 @@
-using JalveVel.Common.OrderHandling;
 using JalveVel.Edge;
-using JalveVel.Edge.FeatureExtractor;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.SimulatedDataProvider;
-using JalveVel.Edge.Scripting.ATC;
-using JalveVel.Edge.VisualBuilders;
-using JalveVel.Indicators;
-using JalveVel.Indicators.Attributes;
-using JalveVel.Indicators.Indicators;
-using JalveVel.Indicators.Rules;
-using JalveVel.IndicatorDevelopment;
-using JalveVel.Marketsimulation;
-using JalveVel.Presentation;
-using JalveVel.Simulation;
-using JalveVel.Triggers;
-using JalveVel.Triggers.Filtering;
-using JalveVel.Triggers.TriggerCreation;
 
 namespace VALLATRO.HK
 {

@@ -2,10 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Data.Attributes;
-using JalveVel.Edge.Graphing_Renderer_Objects;
-using static JalveVel.Edge.Scripting.ScriptingMethods;
 
 
 namespace VALLATRO.HK

@@ -1,7 +1,5 @@
-using FormulaEngine;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Data;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

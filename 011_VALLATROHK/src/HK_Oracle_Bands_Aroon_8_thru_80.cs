@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 /// <summary>
 /// 这是一个 Edge 下的存盘式脚本（择时）。

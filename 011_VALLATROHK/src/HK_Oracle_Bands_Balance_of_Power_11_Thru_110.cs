@@ -1,12 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.EdgeArrayProviders;
-using JalveVel.Edge.DataProvider;
-using JalveVel.Edge.Parsing;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.BUILTIN;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.TREND;
-using JalveVel.Edge.Scripting.WEIGHTED;
 namespace VALLATRO.HK
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Windows;
-using System.Windows.Media;
 using JalveVel.Edge;
-using JalveVel.Edge.Charts;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

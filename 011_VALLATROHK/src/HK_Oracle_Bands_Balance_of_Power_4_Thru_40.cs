@@ -1,9 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Elements;
-using JalveVel.Edge.Elements.Components;
-using JalveVel.Edge.Management;
-using JalveVel.Algorithms;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using JalveVel.Edge;
-using JalveVel.Edge.Overlays;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider; 
  

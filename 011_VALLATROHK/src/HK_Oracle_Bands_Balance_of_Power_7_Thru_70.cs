@@ -4,7 +4,6 @@ using System.Linq;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Period;
 
 namespace VALLATRO.HK
 {

@@ -1,13 +1,7 @@
 namespace VALLATRO.HK
 {
-  using JalveVel.Calc;
-  using JalveVel.Calc.Indicator;
-  using JalveVel.Calc.Utility;
-  using JalveVel.Calc.Utility.LinqExtension;
-  using JalveVel.Chart;
   using static JalveVel.Edge.Scripting.FormulaBase;
   using JalveVel.Edge;
-  using JalveVel.Edge.Chart;
   using JalveVel.Edge.Scripting;
   using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Data;
-using JalveVel.Edge.Scripting.Enums;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.HistoryData.Interfaces;
 
 namespace VALLATRO.HK
 {

@@ -1,14 +1,9 @@
 using System.ComponentModel;
-using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using JalveVel.Engine;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Operators;
-using JalveVel.Edge.Scripting.Features;
-using JalveVel.Utils;
 
 #pragma warning disable 0618,0649,0108,0162,0168,0183,0219,1573
 #pragma warning disable 8981

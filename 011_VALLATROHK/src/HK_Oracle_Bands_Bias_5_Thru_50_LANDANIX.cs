@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Core.Utilities;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plot;
-using JalveVel.Edge.Scripting.Tokens;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Stocks;
 
 namespace VALLATRO.HK
 {

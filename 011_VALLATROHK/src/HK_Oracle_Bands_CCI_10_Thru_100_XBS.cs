@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Studies;
-using JalveVel.Edge.RatingSystem;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

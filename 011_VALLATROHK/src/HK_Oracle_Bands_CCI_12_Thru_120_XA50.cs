@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DomainModel;
-using JalveVel.Edge.Indicators;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

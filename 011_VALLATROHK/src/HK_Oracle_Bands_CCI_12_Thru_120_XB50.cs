@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.UI;
-using JalveVel.UI.Controls.Charting;
-using JalveVel.Edge.Scripting.HistoricalData;
 
 
 

@@ -1,11 +1,7 @@
 using System.Data.SqlClient;
 using JalveVel.Edge;
-using JalveVel.Edge.Attributes;
-using JalveVel.Edge.Extensions;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Online;
-using JalveVel.Edge.Enums;
 
 
 namespace VALLATRO.HK

@@ -2,8 +2,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Drawing;
-using System.Windows.Forms;
-using JalveVel.Edge.Scripting.Graphics;
 
 namespace VALLATRO.HK
 {

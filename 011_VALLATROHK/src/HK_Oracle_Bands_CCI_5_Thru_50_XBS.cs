@@ -1,8 +1,6 @@
-using JalveVel.SerializedScripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Blitzy;
 
 namespace VALLATRO.HK
 {

@@ -1,13 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.UserObjects;
-using JalveVel.Edge.UserObjects.DomainModels;
-using JalveVel.Edge.Util;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Drawing;
-using Utility.Xml;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

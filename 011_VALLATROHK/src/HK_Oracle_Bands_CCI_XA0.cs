@@ -1,11 +1,9 @@
 using System.ComponentModel;
 
-using System.Windows.Forms;
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.PlotSettings;
 
 namespace VALLATRO.HK
 {

@@ -1,4 +1,3 @@
-using JalveVel.Engine;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;

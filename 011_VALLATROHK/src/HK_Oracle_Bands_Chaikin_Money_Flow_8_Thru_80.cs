@@ -1,11 +1,7 @@
 using System.Runtime.CompilerServices;
 using JalveVel.Edge;
-using JalveVel.Edge.Graph;
-using JalveVel.Edge.Indicator;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Extensions;
-using JalveVel.Security.Data;
 
 
 namespace VALLATRO.HK

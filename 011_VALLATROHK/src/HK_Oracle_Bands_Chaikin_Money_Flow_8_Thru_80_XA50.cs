@@ -3,9 +3,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
 
-using JalveVel.Edge.Scripting.Expressions;
-using JalveVel.Expression;
-using JalveVel.Util;
 
 namespace VALLATRO.HK
 {

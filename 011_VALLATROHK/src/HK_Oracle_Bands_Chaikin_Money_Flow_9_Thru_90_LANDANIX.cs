@@ -1,5 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Utilities;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.FormulaLibrary;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.FormulaFile;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.FormulaLibrary;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.FormulaFile;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utilities;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {  
@@ -23,25 +22,25 @@ this.DataProvider=DP;
 FormulaData  EC5 = EMA(this.HIGH-this.LOW,12);EC5.Name="EC5";
 // Percent change of the range average against its own value as many bars back as its length. For
 // example, 2.0 now and 1.6 twelve bars ago gives (2.0 - 1.6) / 1.6 * 100 = 25.
-FormulaData  CV5 = (EC5-this.REF(EC5,12))/this.REF(EC5,12)*100;CV5.Name="CV5";
+FormulaData  CV5 = (EC5-REF(EC5,12))/REF(EC5,12)*100;CV5.Name="CV5";
 FormulaData  EC10 = EMA(this.HIGH-this.LOW,24);EC10.Name="EC10";
-FormulaData  CV10 = (EC10-this.REF(EC10,24))/this.REF(EC10,24)*100;CV10.Name="CV10";
+FormulaData  CV10 = (EC10-REF(EC10,24))/REF(EC10,24)*100;CV10.Name="CV10";
 FormulaData  EC15 = EMA(this.HIGH-this.LOW,36);EC15.Name="EC15";
-FormulaData  CV15 = (EC15-this.REF(EC15,36))/this.REF(EC15,36)*100;CV15.Name="CV15";
+FormulaData  CV15 = (EC15-REF(EC15,36))/REF(EC15,36)*100;CV15.Name="CV15";
 FormulaData  EC20 = EMA(this.HIGH-this.LOW,48);EC20.Name="EC20";
-FormulaData  CV20 = (EC20-this.REF(EC20,48))/this.REF(EC20,48)*100;CV20.Name="CV20";
+FormulaData  CV20 = (EC20-REF(EC20,48))/REF(EC20,48)*100;CV20.Name="CV20";
 FormulaData  EC25 = EMA(this.HIGH-this.LOW,60);EC25.Name="EC25";
-FormulaData  CV25 = (EC25-this.REF(EC25,60))/this.REF(EC25,60)*100;CV25.Name="CV25";
+FormulaData  CV25 = (EC25-REF(EC25,60))/REF(EC25,60)*100;CV25.Name="CV25";
 FormulaData  EC30 = EMA(this.HIGH-this.LOW,72);EC30.Name="EC30";
-FormulaData  CV30 = (EC30-this.REF(EC30,72))/this.REF(EC30,72)*100;CV30.Name="CV30";
+FormulaData  CV30 = (EC30-REF(EC30,72))/REF(EC30,72)*100;CV30.Name="CV30";
 FormulaData  EC35 = EMA(this.HIGH-this.LOW,84);EC35.Name="EC35";
-FormulaData  CV35 = (EC35-this.REF(EC35,84))/this.REF(EC35,84)*100;CV35.Name="CV35";
+FormulaData  CV35 = (EC35-REF(EC35,84))/REF(EC35,84)*100;CV35.Name="CV35";
 FormulaData  EC40 = EMA(this.HIGH-this.LOW,96);EC40.Name="EC40";
-FormulaData  CV40 = (EC40-this.REF(EC40,96))/this.REF(EC40,96)*100;CV40.Name="CV40";
+FormulaData  CV40 = (EC40-REF(EC40,96))/REF(EC40,96)*100;CV40.Name="CV40";
 FormulaData  EC45 = EMA(this.HIGH-this.LOW,108);EC45.Name="EC45";
-FormulaData  CV45 = (EC45-this.REF(EC45,108))/this.REF(EC45,108)*100;CV45.Name="CV45";
+FormulaData  CV45 = (EC45-REF(EC45,108))/REF(EC45,108)*100;CV45.Name="CV45";
 FormulaData  EC50 = EMA(this.HIGH-this.LOW,120);EC50.Name="EC50";
-FormulaData  CV50 = (EC50-this.REF(EC50,120))/this.REF(EC50,120)*100;CV50.Name="CV50";
+FormulaData  CV50 = (EC50-REF(EC50,120))/REF(EC50,120)*100;CV50.Name="CV50";
 // A zero change counts as rising, so each flag is always 0 or 1.
 FormulaData  A5 = IF(CV5>=0,1,0);A5.Name="A5";
 FormulaData  A10 = IF(CV10>=0,1,0);A10.Name="A10";

@@ -1,10 +1,5 @@
 using JalveVel.Edge; 
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.DataSource;
-using JalveVel.Edge.Function;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Statement;
-using JalveVel.Edge.Drawing;
 
 
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,8 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Cloud;
-using JalveVel.Edge.Cloud.SystemRelated;
-using JalveVel.Edge.BaseClasses;
-using JalveVel.Edge.ControlClasses;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

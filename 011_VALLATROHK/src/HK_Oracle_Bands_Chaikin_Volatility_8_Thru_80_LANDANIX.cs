@@ -2,8 +2,6 @@ namespace VALLATRO.HK;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
-using JalveVel.Edge.Widget.ScriptColumn;
 
 /// <summary>
 /// Screens for the bar where the 0–100 volatility score crosses above its own 3-bar average. The

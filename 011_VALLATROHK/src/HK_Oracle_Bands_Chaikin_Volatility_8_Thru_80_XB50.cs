@@ -2,8 +2,6 @@ namespace VALLATRO.HK;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
-using JalveVel.Edge.Widget.ScriptColumn;
 
 /// <summary>
 /// Same score as the cross-above screen. This one fires when the score drops below the fixed level

@@ -2,8 +2,6 @@ namespace VALLATRO.HK;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
-using JalveVel.Edge.Widget.ScriptColumn;
 
 /// <summary>
 /// Same score as the other two screens. This one fires when the score crosses below its 3-bar

@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
 	using JalveVel.Edge;
-	using JalveVel.Math;
 
 	
 	/// <summary>

@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Graphics;
     using VALLATRO;
 
     [JalveVel.Edge.UserCategory("HK")]

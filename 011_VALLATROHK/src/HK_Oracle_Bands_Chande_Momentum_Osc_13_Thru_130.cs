@@ -1,9 +1,6 @@
-using JalveVel.Contracts;
 using JalveVel.Edge;
-using JalveVel.Edge.Layers;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Layers.Renderer;
 
 namespace VALLATRO.HK
 {

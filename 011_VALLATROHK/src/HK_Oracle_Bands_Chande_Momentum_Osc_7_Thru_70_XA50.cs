@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.LongDescriptions;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scanning;
-using JalveVel.Edge.MACalc;
 
 namespace VALLATRO.HK
 {

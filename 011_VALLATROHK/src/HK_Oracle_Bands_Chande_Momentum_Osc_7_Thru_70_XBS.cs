@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Lib.Interfaces;
-using JalveVel.Lib.Common;
-using JalveVel.Lib.Security;
 
 namespace VALLATRO.HK {
     [UserCategory("HK")]

@@ -1,5 +1,3 @@
-using JalveVel.Data;
-using JalveVel.Edge.RateThis;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 

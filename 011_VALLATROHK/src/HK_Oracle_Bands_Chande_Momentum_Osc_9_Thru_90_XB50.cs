@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.RemoteData;
-using JalveVel.Edge.Messaging.Event;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

@@ -4,7 +4,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 
-using JalveVel.Edge.Library.Scripting.Server;
 
 using static JalveVel.Edge.Scripting.FormulaBase;
 

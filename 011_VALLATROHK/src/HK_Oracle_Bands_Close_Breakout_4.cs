@@ -1,12 +1,6 @@
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FMXMultiPanel;
-using JalveVel.Edge.Scripting.Util;
-using JalveVel.Edge.Scripting.Util.Queues;
-using JalveVel.Scanning;
-using Quotation.Utils;
 
 
 namespace VALLATRO.HK

@@ -1,6 +1,4 @@
-using JalveVel.Edge.Formula;
 using JalveVel.Edge;
-using JalveVel.Edge.Basic;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

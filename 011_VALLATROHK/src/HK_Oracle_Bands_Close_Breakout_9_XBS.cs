@@ -1,10 +1,7 @@
 using JalveVel.Edge.Scripting;
 using FormulaDP = JalveVel.Edge.Scripting.FormulaData;
-using JalveVel.Edge.Scripting.TAIndicatorWraper;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.MyCommon;
-using JalveVel.Common.Definition;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Graphing;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

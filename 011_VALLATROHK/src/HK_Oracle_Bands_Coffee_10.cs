@@ -2,7 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 
-using static JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

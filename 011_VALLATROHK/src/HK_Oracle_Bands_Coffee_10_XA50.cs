@@ -1,8 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Graphing;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

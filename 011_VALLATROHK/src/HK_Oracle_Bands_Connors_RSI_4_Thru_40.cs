@@ -3,7 +3,6 @@ using System.Drawing;
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Variants;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Channel = JalveVel.Edge.Scripting.Channel;
 using JalveVel.Edge;
-using JalveVel.Engine;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,8 @@
 #pragma warning disable CS8981
 #region Using declarations
 using JalveVel.Edge;
-using JalveVel.Edge.Utility;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.SymbolFetching;
 #endregion
 
 // Note: For data access you should instead use the DataProviders for each formula.

@@ -2,7 +2,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.InternalUsage;
 namespace VALLATRO.HK
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Objects;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Interfaces;
 
 namespace VALLATRO.HK
 

@@ -1,8 +1,4 @@
 using JalveVel.Edge.Scripting;
-using FML.Math;
-using FML.Fractal;
-using FML.Probability;
-using FML.Mathematicals.Statistics; 
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Studies;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Database;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Function;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
 
 
 

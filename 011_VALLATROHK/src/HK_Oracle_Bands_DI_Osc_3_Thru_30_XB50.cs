@@ -1,14 +1,7 @@
-using ODL = EdgeOne.Data.DataLibrary.StructLibrary;
-using EdgeOne.Core.BasicStructure;
 using JalveVel;
-using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Compile;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Functions.FEActionSystem;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Compile.AssemblyCompilerMonitor;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Fundamental; 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 

@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Util;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

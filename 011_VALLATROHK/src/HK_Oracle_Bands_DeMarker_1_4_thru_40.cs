@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Analysis.Custom;
-using JalveVel.Edge.CustomRibbon;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

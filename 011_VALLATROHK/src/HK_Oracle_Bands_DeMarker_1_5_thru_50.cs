@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.MetaClasses;
-using JalveVel.Edge.Plugins;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Indicators.Extensions;
-using JalveVel.Edge.Scripting.Library;
 
 namespace VALLATRO.HK
 {

@@ -1,12 +1,7 @@
 using System.Drawing;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Paint;
-using JalveVel.Edge.Enums;
-using JalveVel.Edge.Rates;
-using JalveVel.Edge.Commands;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FunctionsHistory;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

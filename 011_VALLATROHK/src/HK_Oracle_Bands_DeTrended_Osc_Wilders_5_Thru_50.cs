@@ -3,7 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Support;
 
     /// <summary>
     /// A chart formula that scores ten trend lengths from 5 to 50 against weighted averages. It

@@ -1,12 +1,7 @@
-using edu.stanford.math.plot;
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.DataAccess.Orm;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.Shared;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using System.Collections.Immutable;
 
 namespace VALLATRO.HK
 {

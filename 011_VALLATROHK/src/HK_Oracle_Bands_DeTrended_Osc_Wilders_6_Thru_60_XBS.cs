@@ -1,30 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Logging;
-using JalveVel.Edge.Exceptions;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Scanning;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Indicators.Enumerations;
-using JalveVel.Edge.Indicators.Utilities;
-using JalveVel.Edge.Indicators.Events;
-using JalveVel.Edge.Indicators.IndicatorSeries;
-using JalveVel.Edge.Observables;
-using JalveVel.Edge.Obs;
-using JalveVel.Edge.Obs.Aggregators;
-using JalveVel.Edge.Obs.Bars;
-using JalveVel.Edge.Obs.Charting;
-using JalveVel.Edge.Obs.Financial;
-using JalveVel.Edge.Obs.Events;
-using JalveVel.Edge.Obs.Filters;
-using JalveVel.Edge.Obs.Indicators;
-using JalveVel.Edge.Obs.Indicators.Fractals;
-using JalveVel.Edge.Obs.Indicators.Indicator;
-using JalveVel.Edge.Obs.Market;
-using JalveVel.Edge.Obs.Transforms;
-using JalveVel.Edge.Obs.VolumeProfiles;
-using JalveVel.Edge.Scripting.Providers;
-using JalveVel.Edge.Scripting.Versions;
 
 namespace VALLATRO.HK
 {   

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;
-    using JalveVel.Edge.PriceBand;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,8 +1,5 @@
-using FML.LIB;
-using JalveVel.Edge.Calc;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

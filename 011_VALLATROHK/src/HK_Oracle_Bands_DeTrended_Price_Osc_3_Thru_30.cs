@@ -2,8 +2,6 @@ using System.Linq;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Base;
-using JalveVel.Edge.Scripting.Base.DataStructures_Generic;
 using D = JalveVel.Edge.Scripting.FormulaData;
 using P = JalveVel.Edge.Scripting.FormulaPackage;
 //--------------------------------------------

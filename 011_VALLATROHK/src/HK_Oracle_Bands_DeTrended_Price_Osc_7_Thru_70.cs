@@ -5,7 +5,6 @@ using System;
 
 using JalveVel.Edge.Scripting;
 
-using JalveVel.FML3;
 
 
 

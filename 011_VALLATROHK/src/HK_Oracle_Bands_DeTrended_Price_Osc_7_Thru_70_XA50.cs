@@ -6,7 +6,6 @@ using System;
 
 using JalveVel.Edge.Scripting;
 
-using JalveVel.FML3;
 
 
 

@@ -1,13 +1,9 @@
 namespace VALLATRO.HK
 {
-    using System.Windows.Forms;
     using System.ComponentModel;
     using System.Drawing;
-    using static JalveVel.Edge.Scripting.StaticScriptingUtilities;
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.Barstorage;
-    using StaticScripting = JalveVel.Edge.Scripting.StaticScriptingUtilities;
     
     
     /// <summary>

@@ -1,9 +1,6 @@
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.FMLAccessor;
-using JalveVel.Edge.Scripting.DataModel;
 
 namespace VALLATRO.HK
 {

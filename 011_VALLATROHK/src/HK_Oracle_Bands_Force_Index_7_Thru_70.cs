@@ -1,6 +1,5 @@
 namespace VALLATRO.HK{
 	using global::JalveVel.Edge.Scripting;
-	using global::JalveVel.Edge.Scripting.Shared;
 	using global::JalveVel.Edge.Scripting.DataProvider;
  
 [JalveVel.Edge.UserCategory("HK")]public class HK_Oracle_Bands_Force_Index_7_Thru_70 :  FormulaBase{public override string LongName { get { return "Bands";} }

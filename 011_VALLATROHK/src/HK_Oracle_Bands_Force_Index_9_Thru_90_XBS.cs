@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Util;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

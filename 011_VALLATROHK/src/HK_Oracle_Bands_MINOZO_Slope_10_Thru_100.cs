@@ -1,8 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using System.ComponentModel;
-using EdgeFormulae = JalveVel.Edge.Scripting.EdgeFormulae;
 using JalveVel.Edge.Scripting.DataProvider;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.Web;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Scripting;
 
 namespace VALLATRO.HK
 {

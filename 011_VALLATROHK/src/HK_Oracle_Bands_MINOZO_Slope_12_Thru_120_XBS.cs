@@ -1,9 +1,6 @@
 using System.ComponentModel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Core;
-using JalveVel.Core.Exceptions;
-using JalveVel.Core.Math;
 namespace VALLATRO.HK
 {
     [JalveVel.Edge.UserCategoryAttribute("HK")]

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Globals;
-using JalveVel.Edge.Globals.Elements;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Exceptions;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

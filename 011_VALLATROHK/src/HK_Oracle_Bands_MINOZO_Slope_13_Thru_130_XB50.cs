@@ -1,4 +1,3 @@
-using JalveVel.Edge.Processing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Attributes;
-using JalveVel.Edge.Colors;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Functions.User;
 using VALLATRO;
 using VALLATRO.HK;
 

@@ -1,13 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Function.Operator;
-using JalveVel.Edge.Scripting.Function.Conditional;
-using JalveVel.Edge.Scripting.Function.Data;
-using JalveVel.Edge.Scripting.Function.Indicator;
-using JalveVel.Edge.Scripting.Function.CrossOver;
-using JalveVel.Edge.Scripting.Function.Group;
-using JalveVel.Edge.Scripting.Function.MATH;
 
 namespace VALLATRO.HK
 {

@@ -1,4 +1,3 @@
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;

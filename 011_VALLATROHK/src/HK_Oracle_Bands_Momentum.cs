@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Mathematics;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

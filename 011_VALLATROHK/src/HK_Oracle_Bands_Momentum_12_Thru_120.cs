@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.UserType;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.BackTesting;
-using MathNet.Numerics.LinearAlgebra.Double;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -38,25 +38,25 @@ namespace VALLATRO.HK
 			MTM50.Name = "MTM50";
 			// Each An is 1 when that period's change is zero or positive, otherwise 0. An
 			// unchanged close therefore counts as up, for the score and for the band colour alike.
-			FormulaData A5 = base.IF(MTM5 >= 0, 1, 0);
+			FormulaData A5 = IF(MTM5 >= 0, 1, 0);
 			A5.Name = "A5";
-			FormulaData A10 = base.IF(MTM10 >= 0, 1, 0);
+			FormulaData A10 = IF(MTM10 >= 0, 1, 0);
 			A10.Name = "A10";
-			FormulaData A15 = base.IF(MTM15 >= 0, 1, 0);
+			FormulaData A15 = IF(MTM15 >= 0, 1, 0);
 			A15.Name = "A15";
-			FormulaData A20 = base.IF(MTM20 >= 0, 1, 0);
+			FormulaData A20 = IF(MTM20 >= 0, 1, 0);
 			A20.Name = "A20";
-			FormulaData A25 = base.IF(MTM25 >= 0, 1, 0);
+			FormulaData A25 = IF(MTM25 >= 0, 1, 0);
 			A25.Name = "A25";
-			FormulaData A30 = base.IF(MTM30 >= 0, 1, 0);
+			FormulaData A30 = IF(MTM30 >= 0, 1, 0);
 			A30.Name = "A30";
-			FormulaData A35 = base.IF(MTM35 >= 0, 1, 0);
+			FormulaData A35 = IF(MTM35 >= 0, 1, 0);
 			A35.Name = "A35";
-			FormulaData A40 = base.IF(MTM40 >= 0, 1, 0);
+			FormulaData A40 = IF(MTM40 >= 0, 1, 0);
 			A40.Name = "A40";
-			FormulaData A45 = base.IF(MTM45 >= 0, 1, 0);
+			FormulaData A45 = IF(MTM45 >= 0, 1, 0);
 			A45.Name = "A45";
-			FormulaData A50 = base.IF(MTM50 >= 0, 1, 0);
+			FormulaData A50 = IF(MTM50 >= 0, 1, 0);
 			A50.Name = "A50";
 			// There are ten flags, each 0 or 1, so the sum is scaled by 10 into a 0–100 score in
 			// steps of 10. Example: seven periods up gives 7 * 10 = 70.
@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			Total.Name = "Total";
 			Total.SetAttrs("Width2,ColorBlack");
 			// This is a 3-bar moving average of Total, drawn in red over the black score line.
-			FormulaData TotalA = base.MA(Total, 3);
+			FormulaData TotalA = MA(Total, 3);
 			TotalA.Name = "TotalA";
 			TotalA.SetAttrs("Width2,ColorRed");
 			// These constants lay out the band stack on the same 0–110 scale as the score.
@@ -94,11 +94,11 @@ namespace VALLATRO.HK
 			FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 			// The top strip (band1 to band2) shows the 60-bar period. Going down, each strip shows
 			// a shorter look-back, and the bottom strip (band10 to band11) shows the 6-bar period.
-			FormulaData track1_AR50 = base.IF(A50 == 1, band1, band2); track1_AR50.Name = "track1_AR50"; track1_AR50.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR50 = IF(A50 == 1, band1, band2); track1_AR50.Name = "track1_AR50"; track1_AR50.SetAttrs("width2,ColorBlack");
 			// The two tracks trade places on the flag. When up, track1 is the upper edge and
 			// track2 the lower; when down, they are reversed. Either way the fill spans the same
 			// strip.
-			FormulaData track2_AR50 = base.IF(A50 == 1, band2, band1); track2_AR50.Name = "track2_AR50"; track2_AR50.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR50 = IF(A50 == 1, band2, band1); track2_AR50.Name = "track2_AR50"; track2_AR50.SetAttrs("width2,ColorBlack");
 			// There are two fills per strip, green when the flag is 1 and red when it is 0. The
 			// conditions exclude each other, so exactly one colours the strip on any bar. The
 			// pattern repeats for every strip below.
@@ -106,41 +106,41 @@ namespace VALLATRO.HK
 			FormulaData FILLRGN10100 = base.FILLRGN(A50 == 0, track1_AR50, track2_AR50); FILLRGN10100.SetAttrs("Brush#70800000");
 			// This strip, band2 to band3, shows the 54-bar period (A45). Each following block
 			// moves down one band.
-			FormulaData track1_AR45 = base.IF(A45 == 1, band2, band3); track1_AR45.Name = "track1_AR45"; track1_AR45.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR45 = base.IF(A45 == 1, band3, band2); track2_AR45.Name = "track2_AR45"; track2_AR45.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR45 = IF(A45 == 1, band2, band3); track1_AR45.Name = "track1_AR45"; track1_AR45.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR45 = IF(A45 == 1, band3, band2); track2_AR45.Name = "track2_AR45"; track2_AR45.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN95 = base.FILLRGN(A45 == 1, track1_AR45, track2_AR45); FILLRGN95.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN954 = base.FILLRGN(A45 == 0, track1_AR45, track2_AR45); FILLRGN954.SetAttrs("Brush#70800000");
-			FormulaData track1_AR40 = base.IF(A40 == 1, band3, band4); track1_AR40.Name = "track1_AR40"; track1_AR40.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR40 = base.IF(A40 == 1, band4, band3); track2_AR40.Name = "track2_AR40"; track2_AR40.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR40 = IF(A40 == 1, band3, band4); track1_AR40.Name = "track1_AR40"; track1_AR40.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR40 = IF(A40 == 1, band4, band3); track2_AR40.Name = "track2_AR40"; track2_AR40.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN90 = base.FILLRGN(A40 == 1, track1_AR40, track2_AR40); FILLRGN90.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN9090 = base.FILLRGN(A40 == 0, track1_AR40, track2_AR40); FILLRGN9090.SetAttrs("Brush#70800000");
-			FormulaData track1_AR35 = base.IF(A35 == 1, band4, band5); track1_AR35.Name = "track1_AR35"; track1_AR35.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR35 = base.IF(A35 == 1, band5, band4); track2_AR35.Name = "track2_AR35"; track2_AR35.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR35 = IF(A35 == 1, band4, band5); track1_AR35.Name = "track1_AR35"; track1_AR35.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR35 = IF(A35 == 1, band5, band4); track2_AR35.Name = "track2_AR35"; track2_AR35.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN85 = base.FILLRGN(A35 == 1, track1_AR35, track2_AR35); FILLRGN85.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN859 = base.FILLRGN(A35 == 0, track1_AR35, track2_AR35); FILLRGN859.SetAttrs("Brush#70800000");
-			FormulaData track1_AR30 = base.IF(A30 == 1, band5, band6); track1_AR30.Name = "track1_AR30"; track1_AR30.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR30 = base.IF(A30 == 1, band6, band5); track2_AR30.Name = "track2_AR30"; track2_AR30.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR30 = IF(A30 == 1, band5, band6); track1_AR30.Name = "track1_AR30"; track1_AR30.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR30 = IF(A30 == 1, band6, band5); track2_AR30.Name = "track2_AR30"; track2_AR30.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN80 = base.FILLRGN(A30 == 1, track1_AR30, track2_AR30); FILLRGN80.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN809 = base.FILLRGN(A30 == 0, track1_AR30, track2_AR30); FILLRGN809.SetAttrs("Brush#70800000");
-			FormulaData track1_AR25 = base.IF(A25 == 1, band6, band7); track1_AR25.Name = "track1_AR25"; track1_AR25.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR25 = base.IF(A25 == 1, band7, band6); track2_AR25.Name = "track2_AR25"; track2_AR25.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR25 = IF(A25 == 1, band6, band7); track1_AR25.Name = "track1_AR25"; track1_AR25.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR25 = IF(A25 == 1, band7, band6); track2_AR25.Name = "track2_AR25"; track2_AR25.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN75 = base.FILLRGN(A25 == 1, track1_AR25, track2_AR25); FILLRGN75.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN759 = base.FILLRGN(A25 == 0, track1_AR25, track2_AR25); FILLRGN759.SetAttrs("Brush#70800000");
-			FormulaData track1_AR20 = base.IF(A20 == 1, band7, band8); track1_AR20.Name = "track1_AR20"; track1_AR20.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR20 = base.IF(A20 == 1, band8, band7); track2_AR20.Name = "track2_AR20"; track2_AR20.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR20 = IF(A20 == 1, band7, band8); track1_AR20.Name = "track1_AR20"; track1_AR20.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR20 = IF(A20 == 1, band8, band7); track2_AR20.Name = "track2_AR20"; track2_AR20.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN70 = base.FILLRGN(A20 == 1, track1_AR20, track2_AR20); FILLRGN70.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN709 = base.FILLRGN(A20 == 0, track1_AR20, track2_AR20); FILLRGN709.SetAttrs("Brush#70800000");
-			FormulaData track1_AR15 = base.IF(A15 == 1, band8, band9); track1_AR15.Name = "track1_AR15"; track1_AR15.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR15 = base.IF(A15 == 1, band9, band8); track2_AR15.Name = "track2_AR15"; track2_AR15.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR15 = IF(A15 == 1, band8, band9); track1_AR15.Name = "track1_AR15"; track1_AR15.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR15 = IF(A15 == 1, band9, band8); track2_AR15.Name = "track2_AR15"; track2_AR15.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN65 = base.FILLRGN(A15 == 1, track1_AR15, track2_AR15); FILLRGN65.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN659 = base.FILLRGN(A15 == 0, track1_AR15, track2_AR15); FILLRGN659.SetAttrs("Brush#70800000");
-			FormulaData track1_AR10 = base.IF(A10 == 1, band9, band10); track1_AR10.Name = "track1_AR10"; track1_AR10.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR10 = base.IF(A10 == 1, band10, band9); track2_AR10.Name = "track2_AR10"; track2_AR10.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR10 = IF(A10 == 1, band9, band10); track1_AR10.Name = "track1_AR10"; track1_AR10.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR10 = IF(A10 == 1, band10, band9); track2_AR10.Name = "track2_AR10"; track2_AR10.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN60 = base.FILLRGN(A10 == 1, track1_AR10, track2_AR10); FILLRGN60.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN6090 = base.FILLRGN(A10 == 0, track1_AR10, track2_AR10); FILLRGN6090.SetAttrs("Brush#70800000");
 			// This bottom strip, band10 to band11 (10 to 0), shows the 6-bar period (A5).
-			FormulaData track1_AR5 = base.IF(A5 == 1, band10, band11); track1_AR5.Name = "track1_AR5"; track1_AR5.SetAttrs("width2,ColorBlack");
-			FormulaData track2_AR5 = base.IF(A5 == 1, band11, band10); track2_AR5.Name = "track2_AR5"; track2_AR5.SetAttrs("width2,ColorBlack");
+			FormulaData track1_AR5 = IF(A5 == 1, band10, band11); track1_AR5.Name = "track1_AR5"; track1_AR5.SetAttrs("width2,ColorBlack");
+			FormulaData track2_AR5 = IF(A5 == 1, band11, band10); track2_AR5.Name = "track2_AR5"; track2_AR5.SetAttrs("width2,ColorBlack");
 			FormulaData FILLRGN55 = base.FILLRGN(A5 == 1, track1_AR5, track2_AR5); FILLRGN55.SetAttrs("Brush#70008000");
 			FormulaData FILLRGN5050 = base.FILLRGN(A5 == 0, track1_AR5, track2_AR5); FILLRGN5050.SetAttrs("Brush#70800000");
 			// The track lines only outline the strips, so their value labels are hidden to keep

@@ -1,13 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.HistoricalData;
-using JalveVel.Edge.Metrics;
-using JalveVel.Edge.PositionManagementSystemV3;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Orders;
-using JalveVel.Edge.Scripting.UserStates;
-using JalveVel.Edge.Utilities;
-using JalveVel.Splits;
 namespace VALLATRO.HK
 {
 	/// <summary>

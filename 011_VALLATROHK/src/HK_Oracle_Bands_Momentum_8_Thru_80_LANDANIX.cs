@@ -1,4 +1,3 @@
-using JalveVel.Edge.DataStores;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;

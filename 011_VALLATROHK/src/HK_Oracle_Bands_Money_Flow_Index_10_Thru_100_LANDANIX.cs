@@ -1,9 +1,7 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.FormulaHelpers;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Stock = JalveVel.Edge.Formula;
 using Real = JalveVel.Edge.Scripting.FormulaData;
 
 namespace VALLATRO.HK

@@ -1,10 +1,8 @@
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;
-    using JalveVel.Edge.Attributes;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using ML.Core.Extension;
 
     // $$DescriptionStart$$ Event is an event notification only and does not indicate a trade signal. Output is found in Oracle Charts but not in local MLoader Charts. $$DescriptionEnd$$
     // $$IncludeHistoryDaysStart$$ 400 $$IncludeHistoryDaysEnd$$

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.BuiltInScripts;  //For Plugin support
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.UI.ChartElements;
 
 namespace VALLATRO.HK {
     /// <summary>

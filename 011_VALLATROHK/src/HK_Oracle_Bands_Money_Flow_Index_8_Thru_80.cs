@@ -1,15 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Favorites;
-using JalveVel.Edge.DataSources.Server;
-using JalveVel.EdgeLanguage;
-using JalveVel.Edge.Scripting.FormulaExpression;
-using JalveVel.Edge.Scripting.FormulaExpression.KeyWords;
-using JalveVel.Edge.Scripting.FormulaExpression.Functions;
-using JalveVel.Edge.Scripting.FormulaExpression.Statements;
-using JalveVel.Edge.Scripting.FormulaExpression.Operators;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Backtesting;
 
 namespace VALLATRO.HK
 {

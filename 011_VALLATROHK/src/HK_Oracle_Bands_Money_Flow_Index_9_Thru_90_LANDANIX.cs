@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Extensions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using static JalveVel.Edge.Scripting.FormulaDataMaker;
 namespace VALLATRO.HK {
 	[UserCategory("HK")]
 	public class HK_Oracle_Bands_Money_Flow_Index_9_Thru_90_LANDANIX:FormulaBase{

@@ -1,4 +1,3 @@
-using JalveVel.Edge.Math;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -5,16 +5,8 @@ using System.Drawing.Design;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataRepository;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.DataProvider;
-using JalveVel.Edge.Hist;
 
-using JalveVel.Utils;
-using JalveVel.Workbench;
-using JalveVel.Workbench.Plots;
-using JalveVel.Workbench.EIOS;
-using JalveVel.Workbench.PlotTypes;
 
 
 namespace VALLATRO.HK

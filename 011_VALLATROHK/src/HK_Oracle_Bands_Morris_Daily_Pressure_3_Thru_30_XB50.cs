@@ -2,9 +2,7 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.Functions;
     using JalveVel.Edge.Scripting.DataProvider;
-    using Core.Extensions;
 
     [UserCategory("HK")]
     public class HK_Oracle_Bands_Morris_Daily_Pressure_3_Thru_30_XB50 : FormulaBase

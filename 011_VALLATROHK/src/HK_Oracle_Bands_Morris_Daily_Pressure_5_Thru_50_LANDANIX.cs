@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Attibutes;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.SQL.Post;
 namespace VALLATRO.HK {
   /// <summary>
   /// Chart formula that scores buying pressure over ten averaging lengths and fires when the score

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Attibutes;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.SQL.Post;
 namespace VALLATRO.HK {
   /// <summary>
   /// Chart formula using the same pressure score as the other variants. It fires when Total drops

@@ -229,26 +229,26 @@ namespace VALLATRO.HK
             fillDownAr5.SetAttrs("Brush#70800000");
             // Hides the value labels of the track lines, so that only the filled bands and the two
             // score lines are labelled.
-            base.SETTEXTVISIBLE(track1Ar5, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar5, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar10, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar10, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar15, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar15, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar20, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar20, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar25, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar25, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar30, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar30, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar35, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar35, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar40, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar40, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar45, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar45, visiable: false);
-            base.SETTEXTVISIBLE(track1Ar50, visiable: false);
-            base.SETTEXTVISIBLE(track2Ar50, visiable: false);
+            base.SETTEXTVISIBLE(track1Ar5, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar5, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar10, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar10, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar15, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar15, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar20, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar20, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar25, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar25, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar30, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar30, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar35, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar35, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar40, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar40, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar45, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar45, isVisible: false);
+            base.SETTEXTVISIBLE(track1Ar50, isVisible: false);
+            base.SETTEXTVISIBLE(track2Ar50, isVisible: false);
             // The array size must equal the number of entries: Total and TotalA plus four series
             // per band (two tracks and two fills) for ten bands gives 2 + 10 × 4 = 42. Adding or
             // dropping a band means changing both the count and the list.

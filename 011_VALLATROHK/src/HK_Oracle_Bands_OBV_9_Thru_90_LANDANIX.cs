@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ParameterInfo;
-using JalveVel.Edge.Scripting.ParameterInfo.Helpers;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

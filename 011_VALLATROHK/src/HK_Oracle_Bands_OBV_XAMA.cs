@@ -2,7 +2,6 @@
 #region Using declarations
 
 using JalveVel.Edge;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using System;

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Params;
-using JalveVel.Edge.Static.Providers.RateSource;
 namespace VALLATRO.HK{
 	[ JalveVel.Edge.UserCategory("HK") ]
 	public class HK_Oracle_Bands_OC_v2_3_Thru_30 : FormulaBase {

@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.User;
 using JalveVel.Edge;
-using JalveVel.Base;
 
 namespace VALLATRO.HK {
     /// <summary>

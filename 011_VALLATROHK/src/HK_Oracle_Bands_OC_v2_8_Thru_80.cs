@@ -1,13 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.RateGraph;
-using JalveVel.Edge.Constants;
-using JalveVel.Edge.Chart;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Chart.Drawing;
-using JalveVel.Edge.HotKeys;
-using JalveVel.Edge.Util;
-using JalveVel.Edge.Storage;
 
 
 namespace VALLATRO.HK

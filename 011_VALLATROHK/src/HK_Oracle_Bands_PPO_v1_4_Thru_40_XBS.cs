@@ -2,7 +2,6 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using EdgeLib = JalveVel.Edge.Scripting.FormulaBase;
-using System.Windows.Forms;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Collections;
-using JalveVel.Edge.Scripting.Common;
-using JalveVel.Edge.Scripting.Exceptions;
 namespace VALLATRO.HK
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Global;
 using JalveVel.Edge.Scripting;
-using JalveVel.Utilities;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

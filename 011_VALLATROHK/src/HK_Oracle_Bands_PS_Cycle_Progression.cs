@@ -1,4 +1,3 @@
-using System.Windows.Media;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,12 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Scripting.FML;
-using JalveVel.Edge.Scripting.FML.Operators;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.WebReader;
-using JalveVel.Edge.Scripting.FML.Functions;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel;
-using JalveVel.Global;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

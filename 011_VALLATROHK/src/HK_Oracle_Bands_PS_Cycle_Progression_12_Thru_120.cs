@@ -1,12 +1,8 @@
 using VALLATRO.HK;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Colors;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions.String;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Trading;
-using JalveVel.Edge.Trading.Simulation;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

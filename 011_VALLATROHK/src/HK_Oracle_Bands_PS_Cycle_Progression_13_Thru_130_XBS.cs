@@ -2,8 +2,6 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Formulas;
-using FEConstants = JalveVel.Format.FormulaEngineConstants;
 using JalveVel.Edge;
 
 

@@ -1,14 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Economics;
-using JalveVel.Fundamental;
-using JalveVel.Timing;
-using JalveVel.Util;
 
-using VALLATRO.HK.Extension;
 
-using Time = JalveVel.Timing.Time;
 
 namespace VALLATRO.HK;
 

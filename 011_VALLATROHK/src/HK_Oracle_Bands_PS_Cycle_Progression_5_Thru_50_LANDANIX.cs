@@ -1,12 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Comps;
-using JalveVel.Edge.Utilities;
-using JalveVel.Edge.Utilities.PlatformHelpers;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Models;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using JalveVel.Edge.Scripting.DataProvider.Eig;
 
 namespace VALLATRO.HK {
 	[UserCategory("HK")]

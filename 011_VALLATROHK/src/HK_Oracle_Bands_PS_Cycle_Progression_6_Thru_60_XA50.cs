@@ -1,8 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.EdgeLib;
-using JalveVel.Edge.Scripting.BuiltInFunction;
-using JalveVel.Edge.Scripting.EdgeLib.Extras;
 namespace VALLATRO.HK
 {
  [UserCategory("HK")]

@@ -1,4 +1,3 @@
-using JalveVel.Shared;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

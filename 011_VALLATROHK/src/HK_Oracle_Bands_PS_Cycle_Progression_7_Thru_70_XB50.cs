@@ -2,10 +2,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Trading;
-using JalveVel.Edge.Util;
-using static JalveVel.Edge.Scripting.PanelBase;
-using static JalveVel.Edge.Scripting.ParameterOverride;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using Enum = System.Enum;
 using Math = System.Math;
@@ -15,13 +11,9 @@ using IntVal = System.Int32;
 using BoolVal = System.Boolean;
 using Object = System.Object;
 using IFormulaData = JalveVel.Edge.Scripting.FormulaData;
-using JalveVel.Edge.Scripting.EdgeChart;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.Performance;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using System.Windows.Forms;
 using System.Security.Cryptography;
 
 namespace VALLATRO.HK

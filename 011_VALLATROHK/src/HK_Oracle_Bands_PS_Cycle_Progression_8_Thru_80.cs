@@ -1,12 +1,8 @@
 namespace VALLATRO.HK
 {
-    using JalveVel.Attributes;
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Scripting.Functions;
-    using JalveVel.Edge.Scripting.iFindFormula;
-    using JalveVel.Public.DataType;
 
     /// <summary>
     /// Listed under the LANDERA category. The class computes a 0-100 score from ten

@@ -1,11 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.BaseObjects;
-using JalveVel.Edge.Serializers.Extensions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Settings;
 
 namespace VALLATRO.HK
 {

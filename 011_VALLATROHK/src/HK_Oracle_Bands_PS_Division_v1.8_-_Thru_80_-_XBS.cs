@@ -1,6 +1,5 @@
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Formulas;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 {

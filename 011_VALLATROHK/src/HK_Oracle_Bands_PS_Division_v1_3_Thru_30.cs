@@ -1,24 +1,14 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Drawings;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Variables;
-using JalveVel.EdgeBlock;
-using JalveVel.EdgeBlock.DataProvider;
-using JalveVel.Engines.Common.DataProvider;
-using JalveVel.Engines.Indicators;
-using JalveVel.Engines.Indicators.Structs;
-using Icss;
 using Microsoft.Win32;
-using SkiaSharp;
 using static System.Math;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Utils.NumberUtil;
 
 namespace VALLATRO.HK
 {
-    [UserCategory(category: "HK")]
+    [UserCategory(categoryName: "HK")]
     public class HK_Oracle_Bands_PS_Division_v1_3_Thru_30 : FormulaBase
     {
         #region Body

@@ -1,7 +1,6 @@
 using System;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Formulas;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 {

@@ -1,12 +1,7 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Enums;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plotting;
 using JalveVel.Edge;
  
-using FML.Functions;
-using FML.Functions.Keyword;
-using FML.Functions.WinFunction;
  
  
 namespace VALLATRO.HK

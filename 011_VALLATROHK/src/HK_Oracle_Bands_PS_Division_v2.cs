@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Runtime;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Common;
 using JalveVel.Edge.Scripting.DataProvider;
 
 using static JalveVel.Edge.Scripting.FormulaBase;

@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Library;
 using JalveVel.Edge;
 
 
@@ -7,7 +6,6 @@ using System.Reflection.Emit;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.OutputData;
 
 namespace VALLATRO.HK
 {

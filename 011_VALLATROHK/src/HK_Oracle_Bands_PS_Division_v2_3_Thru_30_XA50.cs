@@ -1,7 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.O;
-using JalveVel.Edge.Scripting.P;
-using JalveVel.Edge.Scripting.C;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Drawing;
-using JalveVel.Edge.Scripting.ErrorHandling;
-using JalveVel.Edge.Architecture.Primitives.Time;
 using System.ComponentModel;
 
 namespace VALLATRO.HK

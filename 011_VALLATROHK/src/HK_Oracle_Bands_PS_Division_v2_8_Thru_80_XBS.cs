@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Indicator.Help;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Indicator.IndicatorData;
 
 
 namespace VALLATRO.HK

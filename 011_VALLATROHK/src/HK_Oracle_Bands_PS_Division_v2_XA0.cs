@@ -1,10 +1,7 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Indicator.Help;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Indicator.IndicatorData;
 
 
 namespace VALLATRO.HK

@@ -1,4 +1,3 @@
-using System.ComponentModel.Composition;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,13 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.DataModel;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Controls;
-using JalveVel.Edge.Scripting.FunctionsLib;
-using JalveVel.Edge.Scripting.Drawing;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.MarketData;
 
 namespace VALLATRO.HK
 {

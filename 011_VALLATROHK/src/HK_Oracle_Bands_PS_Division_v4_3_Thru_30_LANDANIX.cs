@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Framework.UIControls;
 
 	/// <summary>
 	/// This is the same ten-length vote as the 50-crossing variant, but it signals when Total

@@ -3,7 +3,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Framework.UIControls;
 
 	/// <summary>
 	/// Scores trend agreement across ten look-back lengths from 3 to 30 bars. Each length votes 1

@@ -1,23 +1,9 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Data.SqlClient;
-using Microsoft.AnalysisServices.AdomdClient;
-using JalveVel.Common;
-using JalveVel.Common.Indicators;
-using JalveVel.Common.Indicators.DataSources;
-using JalveVel.Common.Logging;
-using ScriptingBase = System.Collections.Generic.Dictionary<string, JalveVel.Common.IndicatorParameter>;
-using JalveVel.Common.Indicators.ComputationalFilters;
-using JalveVel.Common.Indicators.FormattingFilters;
-using JalveVel.Common.Indicators.ComparisonFilters;
-using JalveVel.Common.Indicators.CalculationFilters;
-using JalveVel.Common.Indicators.ReferenceFilters;
 using System.ComponentModel;
-using JalveVel.DataProvider;
-using JalveVel.AQ;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Preferences;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

@@ -1,8 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Studies;
-using JalveVel.Environs.Contracts;
 using System.ComponentModel;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

@@ -8,7 +8,7 @@ namespace VALLATRO.HK
     /// This class computes ten trend states for lookbacks from 5 to 50 bars. It returns a 0..100
     /// score, that score's 3-bar average, and a stack of shaded strips, one strip per length.
     /// </summary>
-    [UserCategory(new String[] {"HK"})]
+    [UserCategory("HK")]
     public class HK_Oracle_Bands_PS_Division_v4_5_Thru_50 : FormulaBase
     {
         public HK_Oracle_Bands_PS_Division_v4_5_Thru_50() : base()

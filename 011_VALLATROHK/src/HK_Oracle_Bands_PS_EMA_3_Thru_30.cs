@@ -2,12 +2,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Infrastructure;
-using JalveVel.Edge.DataTypes;
-using JalveVel.Edge.IOServices.Logging;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Workspace;
-using StringExtensions = JalveVel.Edge.Scripting.Functions.StringExtensions;
 
 namespace VALLATRO.HK
 {

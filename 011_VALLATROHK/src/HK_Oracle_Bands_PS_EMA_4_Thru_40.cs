@@ -1,15 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Drawing;
-using JalveVel.Edge.ExceptionHandling;
-using JalveVel.Edge.HotCoder;
-using JalveVel.Edge.Instrumentation;
-using JalveVel.Edge.Kernel;
-using JalveVel.Edge.LightClasses;
-using JalveVel.Edge.PricingStrategies;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Strategies;
-using JalveVel.Edge.TradingStrategies;
 using VALLATRO;
 namespace  FML .HK
 {

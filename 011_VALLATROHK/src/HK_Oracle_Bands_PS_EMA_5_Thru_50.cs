@@ -1,16 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Debugging;
-using JalveVel.Edge.Events;
-using JalveVel.Edge.Exceptions;
-using JalveVel.Edge.Formulas;
-using JalveVel.Edge.LegacyInput;
-using JalveVel.Edge.Optimization;
-using JalveVel.Edge.Optimization.Criteria;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Exporting;
-using JalveVel.Edge.Scripting.Exporting.Attributes;
-using JalveVel.Edge.Scripting.Exporting.Enumerations;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Portfolio.Strategies;
-using JalveVel.Tools;
-using JalveVel.Engine.Indicator;
 
 
 namespace VALLATRO.HK

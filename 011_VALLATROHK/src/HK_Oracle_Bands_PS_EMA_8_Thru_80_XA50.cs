@@ -1,6 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using System.Runtime;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK;
 

@@ -1,7 +1,4 @@
-using JalveVel.Engine;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Attributes;
-using JalveVel.Edge.Scripting.FAL;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

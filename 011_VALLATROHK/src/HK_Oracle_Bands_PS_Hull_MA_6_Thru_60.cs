@@ -5,7 +5,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Scripting.Formulas;
 
 
 	[UserCategory("HK")]

@@ -1,9 +1,6 @@
-using VALLATRO.HK.TestResultStruct;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using OxyPlot;
-using OxyPlot.Axes;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Contracts;
-using FavoritesFormulaCalculations;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

@@ -1,13 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Functions.TimeSeries;
-using JalveVel.Edge.Scripting.Functions.BarPrice;
-using JalveVel.Edge.Scripting.Functions.HigherOrder;
-using JalveVel.Edge.Scripting.Functions.Relative;
-using JalveVel.Edge.Scripting.Functions.Channel;
-using JalveVel.Edge.Scripting.Formulas;
 namespace VALLATRO.HK 
 {
     /// <summary>

@@ -1,13 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.LineDefine;
-using JalveVel.Cloud.CloudTasks;
-using JalveVel.Edge.Scripting.Backtest;
-using JalveVel.Edge.MT.MtTask;
-using Newtonsoft.Json;
-using System.Text.Encodings.Web;
-using System.Text.Unicode;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -2,7 +2,6 @@ using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
-using static JalveVel.Edge.Scripting.Func;
 
 namespace VALLATRO.HK
 {

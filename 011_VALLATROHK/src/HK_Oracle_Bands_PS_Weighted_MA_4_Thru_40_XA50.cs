@@ -1,11 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Traits;
-using JalveVel.Edge.GUI;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Enums;
-using System.Windows.Forms;
-using JalveVel.Edge.Algo;
-using JalveVel.Edge.Algo.Smoothing;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,13 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Custom;
-using JalveVel.Edge.Indicator;
-using VALLATRO.Engine.Hawkeye.Dfn;
-using ML.Objects;
-using JalveVel.Edge.Utils;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.DataFeed;
-using VALLATRO.Engine.Hawkeye;
 
 
 namespace VALLATRO.HK

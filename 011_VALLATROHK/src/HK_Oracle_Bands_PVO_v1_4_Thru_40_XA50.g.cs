@@ -2,8 +2,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using Math = FormulaMarkup.Functions.Math;
 using System;
 
 namespace VALLATRO.HK

@@ -3,7 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge.Scripting.DataProvider;
-    using JalveVel.Edge.Scripting.ExtraFunctions;
 
     [UserCategory("HK")]
     public class HK_Oracle_Bands_PVO_v1_8_Thru_80 : FormulaBase

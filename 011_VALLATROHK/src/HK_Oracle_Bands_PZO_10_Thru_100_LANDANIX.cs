@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Toolkits.ChartTools;
-using JalveVel.Edge.Toolkits.Scanner;
 
 namespace VALLATRO.HK
 {

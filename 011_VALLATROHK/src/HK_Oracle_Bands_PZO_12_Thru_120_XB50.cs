@@ -1,10 +1,8 @@
-using JalveVel.Edge.Base;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using VALLATRO.HK;
 using VALLATRO;
-using JalveVel.StratCoder;
 
 namespace VALLATRO.HK
 {

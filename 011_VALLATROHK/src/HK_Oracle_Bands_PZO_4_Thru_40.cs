@@ -1,19 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Edge.Charting.Core;
-using Edge.Charting.Drawing;
-using JalveVel.Edge.Drawing;
-using Edge.Core.Utilities;
-using System.Windows.Threading;
-using JalveVel.Edge.Alerts;
-using JalveVel.Edge.ChartTools;
-using JalveVel.Edge.Forex;
-using JalveVel.Edge.Drawing.Brushes;
-using JalveVel.Edge.Scripting.Iterators;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Media;
 using System.Drawing;
 
 namespace VALLATRO.HK

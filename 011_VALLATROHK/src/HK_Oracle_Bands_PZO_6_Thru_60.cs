@@ -1,9 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Standard;
-using JalveVel.Edge.Scripting.Conjunctions;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.ConjunctionARGs;
 
 namespace VALLATRO.HK
 {

@@ -1,9 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Tools;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Providers;
-using JalveVel.Edge.RoutedData;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -2,9 +2,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Session;
-using JalveVel.EdgeWin;
-using JalveVel.Edge.Formula;
 using JalveVel.Edge;
 namespace VALLATRO.HK {
 	[UserCategory("HK")]

@@ -1,12 +1,7 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Helper;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Helpers;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.DataDefinitions;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.Plot;
 namespace VALLATRO.HK
 {
 	/// <summary>

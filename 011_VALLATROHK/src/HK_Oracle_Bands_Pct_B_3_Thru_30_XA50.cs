@@ -1,18 +1,7 @@
-using FML.Functions.BuiltIn;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Data.PriceData;
-using JalveVel.Edge.Data.PriceData.Factory;
-using JalveVel.Edge.DataService.Price;
-using JalveVel.Edge.DataService.XFunction;
-using JalveVel.MoneyFlow;
-using JalveVel.Edge.Publics.Calculations.Oscillators;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Serialization;
-using JalveVel.Edge.UI.StockUserControls;
-using JalveVel.Edge.Utility.Splash;
-using JalveVel.Edge.Window;
 using static JalveVel.Edge.Scripting.FormulaBase;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 { 

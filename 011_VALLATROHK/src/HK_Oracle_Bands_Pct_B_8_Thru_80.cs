@@ -1,9 +1,6 @@
-using JalveVel.Engine;
-using JalveVel.Edge.Editors;
-using JalveVel.Edge.RGMgr;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Core;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

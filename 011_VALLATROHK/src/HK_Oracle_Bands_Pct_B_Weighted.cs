@@ -2,7 +2,6 @@ using System.Linq;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.dpUtil;
 
 namespace VALLATRO.HK
 {

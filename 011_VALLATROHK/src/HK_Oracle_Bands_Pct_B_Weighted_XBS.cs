@@ -1,7 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Parse;
-using JalveVel.Edge.Regex;
 
 namespace VALLATRO.HK
 {

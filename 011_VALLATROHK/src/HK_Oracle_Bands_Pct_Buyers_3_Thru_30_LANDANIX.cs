@@ -1,20 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Charting;
-using JalveVel.Edge.Charting.Bars;
-using JalveVel.Edge.Charting.Breadth;
-using JalveVel.Edge.Charting.Candles;
-using JalveVel.Edge.Charting.DrawingObjects;
-using JalveVel.Edge.Charting.DrawingObjects.DrawingTools;
-using JalveVel.Edge.Security;
-using JalveVel.Edge.Security.Base;
-using JalveVel.Edge.Market;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Foundation;
-using JalveVel.Edge.OrderEntry;
-using JalveVel.Edge.Controls.SecurityMasterEdit;
-using JalveVel.Edge.SqlDatabase;
 
 namespace VALLATRO.HK
 {

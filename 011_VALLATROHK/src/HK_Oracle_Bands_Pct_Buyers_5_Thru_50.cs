@@ -1,12 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Widgets;
-using XTLang;
-using System.Windows.Forms;
-using FormulaEnums = JalveVel.Edge.Scripting.Formula.Enums;
-using JalveVel.Edge.Scripting.Formula;
-using JalveVel.DataSource.Utilites;
 
 
 namespace VALLATRO.HK

@@ -1,9 +1,6 @@
-using JalveVel.Dataframe;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Dataframe;
 using JalveVel.Edge.Scripting.DataProvider;
-using VALLATRO.UPTRENDS;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

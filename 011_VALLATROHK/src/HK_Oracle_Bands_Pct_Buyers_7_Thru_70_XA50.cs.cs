@@ -1,13 +1,6 @@
-using JalveVel.Edge_Interface;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Engine;
-using JalveVel.Edge.Scripting.Errors;
-using JalveVel.Edge.Scripting.Parser;
-using JalveVel.Edge.Scripting.Parser.AST;
-using JalveVel.Edge.Scripting.Parser.AST.BaseTypes;
-using JalveVel.Edge.Utils;
 
 
 namespace VALLATRO.HK

@@ -1,16 +1,8 @@
 using System.Drawing;
 using System.ComponentModel;
-using JalveVel.Edge.Custom;
-using JalveVel.Edge.Core.Mathematics.Signal;
-using JalveVel.Edge.Core.Technical;
-using JalveVel.Edge.Core.Utilities;
-using JalveVel.Edge.Customization;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Core.Log;
-using JalveVel.Edge.Scripting.Functions;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using System.Windows.Media;
 namespace VALLATRO.HK
 {
     [JalveVel.Edge.UserCategoryAttribute("HK")]

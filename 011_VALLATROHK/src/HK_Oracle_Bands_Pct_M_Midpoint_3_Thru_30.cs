@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Charting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.History;
-using JalveVel.Edge.Scripting.Domain;
-using JalveVel.Helpers.Formula;
 
 namespace VALLATRO.HK
 {

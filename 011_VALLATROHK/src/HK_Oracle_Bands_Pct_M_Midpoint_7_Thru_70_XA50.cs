@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Physics;
-using JalveVel.Edge.Scripting.FastPlot;
-using JalveVel.Edge.Storage.StorageETL;
 
 namespace VALLATRO.HK
 {

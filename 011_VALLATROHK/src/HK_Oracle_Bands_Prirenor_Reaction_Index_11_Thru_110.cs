@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Market;
 using JalveVel.Edge;
-using FinanceAppCore;
-using JalveVel.Edge.Scripting.Utils;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,6 @@
-using JalveVel.Edge.DrawingToolWrapper;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {

@@ -1,5 +1,3 @@
-using JalveVel.Edge.DataStructures;
-using JalveVel.Edge.NiceFormulaConnectors;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Core.Utilities;
-using JalveVel.Edge.DataStore.Linq;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.TASUPPORT;
-using JalveVel.Edge.Scripting.TraderStation;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Trading;
 
 namespace VALLATRO.HK
 {

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Forms;
-using JalveVel.Edge.OM.CustomTraders;
  
 namespace VALLATRO.HK
 {

@@ -1,8 +1,7 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.FormulaFactory;
-using JalveVel.Edge.Chart;
 using JalveVel.Edge;
 using System.Drawing;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

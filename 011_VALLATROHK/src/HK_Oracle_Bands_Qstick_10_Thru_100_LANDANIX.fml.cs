@@ -1,4 +1,4 @@
-using VALLATRO.HK;using JalveVel.Edge.Scripting;using JalveVel.Edge;using JalveVel.Edge.Scripting.FormulasDB;using JalveVel.Edge.DataProvider;using JalveVel.Edge.DataProvider.Constants;using JalveVel.Edge.Exchanges;using JalveVel.Edge.Scripting.DataProvider; 
+using VALLATRO.HK;using JalveVel.Edge.Scripting;using JalveVel.Edge;using JalveVel.Edge.Scripting.DataProvider; 
 namespace VALLATRO.HK{[UserCategory("HK")]
 public   class HK_Oracle_Bands_Qstick_10_Thru_100_LANDANIX : FormulaBase
 {

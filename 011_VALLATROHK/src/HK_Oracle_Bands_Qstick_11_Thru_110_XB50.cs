@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Functions;
-using JalveVel.Edge.Compiler;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Scripting;
-using FML.Functions;
 namespace VALLATRO.HK
 {
 	/// <summary>

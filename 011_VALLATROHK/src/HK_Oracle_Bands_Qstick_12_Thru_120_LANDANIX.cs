@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Drawings;
-using JalveVel.Edge.Elements.Collections;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using DATA = JalveVel.Edge.Scripting.FormulaData;

@@ -1,12 +1,7 @@
 using System;
 using JalveVel.Edge;
-using JalveVel.Edge.Configuration.Configurator;
-using JalveVel.Edge.Data.Framework.RateModels;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.SpecialSymbols;
-using JalveVel.Edge.SpecialSymbols.SpecialInterday;
-using JalveVel.Edge.SpecialSymbols.SpecialInterday.Condition;
 
 namespace VALLATRO.HK
 {

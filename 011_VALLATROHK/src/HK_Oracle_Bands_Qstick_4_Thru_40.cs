@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Drawing;
-using JalveVel.Edge.Scripting.DataProvider.DataSets;
-using JalveVel.Edge.Scripting.DataProvider.DataFrame;
 
 namespace VALLATRO.HK
 {

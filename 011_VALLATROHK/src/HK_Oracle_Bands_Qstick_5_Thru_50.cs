@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
 using JalveVel.Edge;
-using JalveVel.Edge.CodeToFormula;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.SelfProvider;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK {

@@ -1,11 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Scripting.SymbolList;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.External;
-using JalveVel.Edge.Scripting.co;
 using System.Drawing.Drawing2D;
 
 namespace VALLATRO.HK

@@ -1,12 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Events;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using VALLATRO.Common;
-using Combinatorics;
-using VALLATRO.Scripting.Common;
-using static VALLATRO.Common.VALLATROCommon;
-using static VALLATRO.Scripting.Common.S_Common;
 using Formulaic = JalveVel.Edge.Scripting;
 namespace VALLATRO.HK
 {

@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataRetriever;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 using System.Drawing;

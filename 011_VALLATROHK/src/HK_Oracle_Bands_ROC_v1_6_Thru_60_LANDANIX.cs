@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Trading;
 using JalveVel.Edge.Scripting;
-using JalveVel.Templates;
 
 namespace VALLATRO.HK
 {

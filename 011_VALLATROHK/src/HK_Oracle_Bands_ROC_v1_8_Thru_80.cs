@@ -1,9 +1,7 @@
 using JalveVel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Edge.Processor.Calculator;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Display;
 
 namespace VALLATRO.HK
 {

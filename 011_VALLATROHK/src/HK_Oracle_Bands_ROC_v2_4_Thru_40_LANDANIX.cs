@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Engine;
-using JalveVel.Edge.Scripting.Optimization;
 
 namespace VALLATRO.HK
 {

@@ -3,8 +3,6 @@ namespace VALLATRO.HK
   using JalveVel.Edge;
   using JalveVel.Edge.Scripting;
   using JalveVel.Edge.Scripting.DataProvider;
-  using JalveVel.Edge.Scripting.FormulaHelpers;
-  using JalveVel.Edge.Scripting.Functions;
   /* 
   Oracle Bands ROC; 10/26/19 -
   */

@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utils;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -1,3 +1,4 @@
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;

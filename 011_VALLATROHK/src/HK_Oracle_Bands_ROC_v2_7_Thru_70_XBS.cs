@@ -1,17 +1,6 @@
-using FML.Formula;
-using Edge.Core.Utilities;
-using Edge.Formula;
-using EdgeIndicator;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataSource;
-using JalveVel.Edge.Scripting.DataSource.Quotes;
-using JalveVel.Edge.Scripting.DataSource.Results;
-using JalveVel.Edge.Scripting.DataSource.Enums;
-using JalveVel.Edge.Scripting.DataSource.CustomData;
-using JalveVel.Edge.Scripting.DataSource.SecurityInformation;
-using JalveVel.Edge.Scripting.DataSource.PriceModel;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Contracts;
 using JalveVel.Edge.Scripting.DataProvider;
 using System.Drawing;
 

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataFrame;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Timezone;
-using JalveVel.Edge.Session.Scripting;
-using JalveVel.Edge.Session.Scripting.Scanning;
-using JalveVel.Edge.Session.Scripting.Settings;
 using System.Collections.Generic;
 using System.Drawing;
 

@@ -4,18 +4,6 @@ using JalveVel.Edge.Scripting.DataProvider;
 
 // Automatically Created Imports
 using static JalveVel.Edge.Scripting.FormulaBase;
-using CLOSE = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.close;
-using OPEN = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.open;
-using HIGH = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.high;
-using LOW = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.low;
-using VOLUME = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.volume;
-using OPENINTERES = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.openInterest;
-using TIME = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.time;
-using AVERAGE = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.average;
-using COMMODITYNAME = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.commodityName;
-using COMMODITYSYMBOL = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.commoditySymbol;
-using EXCHANGESYMBOL = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.exchangeSymbol;
-using CONTRACT = JalveVel.Edge.Scripting.FormulaBase.formulaeBase.contract;
 
 namespace VALLATRO.HK
 {

@@ -1,10 +1,7 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using System.Windows.Forms;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Collections.Immutable;
 using System.Linq;
-using JalveVel.Edge.Scripting.TA;
 
 namespace VALLATRO.HK
 {

@@ -1,4 +1,3 @@
-using FML.HelperClasses;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 
@@ -41,13 +40,13 @@ namespace VALLATRO.HK
 			var PlotRSI50= RSI(CLOSE,50).Assign("PlotRSI50");
 
 			//width:=11;
-			var width= 11.Assign("width");
+			var width= ((FormulaData)11).Assign("width");
 
 			//lowest:=0;
-			var lowest = 00.Assign("lowest");
+			var lowest = ((FormulaData)00).Assign("lowest");
 
 			//highest:=110;
-			var highest= 110.Assign("highest");
+			var highest= ((FormulaData)110).Assign("highest");
 
 			//BandWidth:=(highest-lowest)/width;
 			var BandWidth= ((highest - lowest) / width).Assign("BandWidth");

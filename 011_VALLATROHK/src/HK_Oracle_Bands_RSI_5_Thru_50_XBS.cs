@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Core.Utilities;
 using JalveVel.Edge;
-using JalveVel.Language;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

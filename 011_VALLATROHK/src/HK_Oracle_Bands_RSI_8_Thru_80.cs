@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Expressions;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Economics;
 
 namespace VALLATRO.HK
 {

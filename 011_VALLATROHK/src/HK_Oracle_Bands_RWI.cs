@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using JalveVel.Edge;
-using JalveVel.Edge.FeedProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.User;
-using JalveVel.Edge.User.Ranking;
 
 using static JalveVel.Edge.Scripting.FormulaBase;
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Formula;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,6 +1,4 @@
-using JalveVel.Edge.Presentation;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Data;
 using JalveVel.Edge.Scripting.DataProvider;
 
 using JalveVel.Edge;

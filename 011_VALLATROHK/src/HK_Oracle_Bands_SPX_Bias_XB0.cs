@@ -2,14 +2,7 @@ namespace VALLATRO.HK
 {
     using JalveVel;
     using JalveVel.Edge;
-    using JalveVel.Edge.DrawingTools;
-    using JalveVel.Edge.DrawingTools.FigureLineTools;
-    using JalveVel.Edge.DrawingTools.FigureRectTools;
-    using JalveVel.Edge.Lib.DataProvider;
-    using JalveVel.Edge.Lib.DataProvider.Requests;
-    using JalveVel.Edge.Lib.Param;
     using JalveVel.Edge.Scripting;
-    using JalveVel.Edge.Scripting.SelfControlledDrawingForm;
     using JalveVel.Edge.Scripting.DataProvider;
 
     /// <summary>

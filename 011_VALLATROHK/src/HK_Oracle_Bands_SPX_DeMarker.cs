@@ -1,18 +1,7 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Media;
-using System.Windows.Media.Animation;
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.UI;
-using JalveVel.Com;
-using JalveVel.Com.Legacy;
-using System.Windows.Controls.DataVisualization;
-using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Media.TextFormatting;
-using System.Windows.Media.Effects;
 using System.Xml.Schema;
 
 namespace VALLATRO.HK

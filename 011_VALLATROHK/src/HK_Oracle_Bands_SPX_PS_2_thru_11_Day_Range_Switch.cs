@@ -1,13 +1,9 @@
 using System;
 
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.SyntaxTree;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Tokenizer;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using System.ComponentModel;
-using JalveVel.Edge.Attributes;
 
 namespace VALLATRO.HK
 {

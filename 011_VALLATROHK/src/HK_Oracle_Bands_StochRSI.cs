@@ -1,8 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using JalveVel.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Core.Types;
 
 namespace VALLATRO.HK
 {

@@ -3,10 +3,6 @@ using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataObjects;
-using JalveVel.Edge.Scripting.DataView;
-using JalveVel.Edge.Scripting.OutputProvider;
-using JalveVel.Edge.Scripting.Stock;
 
 namespace VALLATRO.HK
 {	

@@ -2,9 +2,6 @@ namespace VALLATRO.HK
 {
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Scripting.ScriptUtils;
-	using JalveVel.Edge.Scripting.ScriptModule;
-	using JalveVel.Edge.Scripting.Parsing;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	/// <summary>

@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Utils;
-using JalveVel.Edge.Interfaces;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,8 +1,6 @@
-using System.Windows.Forms;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using ED = JalveVel.Edge.Scripting.Edge;
 
 namespace VALLATRO.HK {
 /// <summary>

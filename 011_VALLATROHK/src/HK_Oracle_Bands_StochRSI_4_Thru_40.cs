@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.MTA_CLI;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Optimize;
-using JalveVel.Edge.Scripting.Portfolio;
-using ZedGraph;
 
 namespace VALLATRO.HK
 {

@@ -2,13 +2,6 @@ using JalveVel;
 using JalveVel.Edge.Scripting;
 
 using VALLATRO;
-using FML.Indicators;
-using FML.Consts;
-using FML.Indicators.Oscillators;
-using FML.Indicators.Candlesticks;
-using FML.Indicators.Lines;
-using FML.Indicators.Trends;
-using FML.Indicators.TradingSystems;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,10 +1,6 @@
 using JalveVel;
-using JalveVel.DS;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Exceptions;
-using JalveVel.Operations;
-using JalveVel.Edge.WebSearches;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -32,9 +32,9 @@ namespace VALLATRO.HK
 
          // STOCHASTICS
          
-       FormulaData STOCHRSI5  = ( ( WRSI5 - this.LLV( WRSI5 , 6 ) ) /
+       FormulaData STOCHRSI5  = ( ( WRSI5 - LLV( WRSI5 , 6 ) ) /
          
- ( this.HHV(  WRSI5 , 6 ) - this.LLV( WRSI5 , 6 ) ) );
+ ( HHV(  WRSI5 , 6 ) - LLV( WRSI5 , 6 ) ) );
     // The ratio places the current RSI within its range over the same number of bars, giving 0 at
     // the low and 1 at the high. Example: RSI 60 with a low of 40 and a high of 80 gives 20/40 =
     // 0.5.
@@ -45,8 +45,8 @@ namespace VALLATRO.HK
 
   // The suffix numbers in WRSI10 and STOCHRSI10 are not the lengths. Here the length is 12, twice
   // the suffix step, and each later pair adds another 6.
-  FormulaData   STOCHRSI10  = ( ( WRSI10 - this.LLV( WRSI10 , 12 ) ) /
-                 ( this.HHV( WRSI10 , 12 ) - this.LLV(  WRSI10 , 12 ) ) ) ;
+  FormulaData   STOCHRSI10  = ( ( WRSI10 - LLV( WRSI10 , 12 ) ) /
+                 ( HHV( WRSI10 , 12 ) - LLV(  WRSI10 , 12 ) ) ) ;
 
         STOCHRSI10.Name =  "STOCHRSI10";
 
@@ -54,57 +54,57 @@ namespace VALLATRO.HK
   FormulaData   WRSI15 = this.RSI( CLOSE , 18 ) ;
   WRSI15.Name = "WRSI15";
 
-  FormulaData   STOCHRSI15 = ( ( WRSI15 - this.LLV( WRSI15 , 18 ) ) /
-                 ( this.HHV( WRSI15 , 18 ) - this.LLV(  WRSI15 , 18 ) ) ) ;
+  FormulaData   STOCHRSI15 = ( ( WRSI15 - LLV( WRSI15 , 18 ) ) /
+                 ( HHV( WRSI15 , 18 ) - LLV(  WRSI15 , 18 ) ) ) ;
                  STOCHRSI15.Name = "STOCHRSI15";
 
   FormulaData   WRSI20 = this.RSI( CLOSE , 24  ) ;
   WRSI20.Name = "WRSI20";
 
-  FormulaData   STOCHRSI20  = ( ( WRSI20 - this.LLV( WRSI20 , 24 ) ) /
-                 ( this.HHV( WRSI20 , 24 ) - this.LLV(  WRSI20 , 24 ) ) ) ;
+  FormulaData   STOCHRSI20  = ( ( WRSI20 - LLV( WRSI20 , 24 ) ) /
+                 ( HHV( WRSI20 , 24 ) - LLV(  WRSI20 , 24 ) ) ) ;
                STOCHRSI20.Name =    "STOCHRSI20";
 
 FormulaData   WRSI25 = this.RSI( CLOSE , 30 ) ;
   WRSI25.Name = "WRSI25";
 
-  FormulaData   STOCHRSI25  = ( ( WRSI25 - this.LLV( WRSI25 , 30 ) ) /
-                 ( this.HHV( WRSI25 , 30 ) - this.LLV(  WRSI25 , 30 ) ) ) ;
+  FormulaData   STOCHRSI25  = ( ( WRSI25 - LLV( WRSI25 , 30 ) ) /
+                 ( HHV( WRSI25 , 30 ) - LLV(  WRSI25 , 30 ) ) ) ;
                STOCHRSI25.Name =    "STOCHRSI25";               
 
  FormulaData   WRSI30 = this.RSI( CLOSE , 36 ) ;
   WRSI30.Name = "WRSI30";
 
-  FormulaData   STOCHRSI30  = ( ( WRSI30 - this.LLV( WRSI30 , 36 ) ) /
-                 ( this.HHV( WRSI30 , 36 ) - this.LLV(  WRSI30 , 36 ) ) ) ;
+  FormulaData   STOCHRSI30  = ( ( WRSI30 - LLV( WRSI30 , 36 ) ) /
+                 ( HHV( WRSI30 , 36 ) - LLV(  WRSI30 , 36 ) ) ) ;
                STOCHRSI30.Name =    "STOCHRSI30";
 
   FormulaData   WRSI35 = this.RSI( CLOSE , 42 ) ;
   WRSI35.Name = "WRSI35";
 
-  FormulaData   STOCHRSI35  = ( ( WRSI35 - this.LLV( WRSI35 , 42 ) ) /
-                 ( this.HHV( WRSI35 , 42 ) - this.LLV(  WRSI35 , 42 ) ) ) ;
+  FormulaData   STOCHRSI35  = ( ( WRSI35 - LLV( WRSI35 , 42 ) ) /
+                 ( HHV( WRSI35 , 42 ) - LLV(  WRSI35 , 42 ) ) ) ;
                STOCHRSI35.Name =    "STOCHRSI35";   
 
   FormulaData   WRSI40 = this.RSI( CLOSE , 48 ) ;
   WRSI40.Name = "WRSI40";
 
-  FormulaData   STOCHRSI40  = ( ( WRSI40 - this.LLV( WRSI40 , 48 ) ) /
-                 ( this.HHV( WRSI40 , 48 ) - this.LLV(  WRSI40 , 48 ) ) ) ;
+  FormulaData   STOCHRSI40  = ( ( WRSI40 - LLV( WRSI40 , 48 ) ) /
+                 ( HHV( WRSI40 , 48 ) - LLV(  WRSI40 , 48 ) ) ) ;
                STOCHRSI40.Name =    "STOCHRSI40"; 
 
                FormulaData   WRSI45 = this.RSI( CLOSE , 54 ) ;
   WRSI45.Name = "WRSI45";
 
-  FormulaData   STOCHRSI45  = ( ( WRSI45 - this.LLV( WRSI45 , 54 ) ) /
-                 ( this.HHV( WRSI45 , 54 ) - this.LLV(  WRSI45 , 54 ) ) ) ;
+  FormulaData   STOCHRSI45  = ( ( WRSI45 - LLV( WRSI45 , 54 ) ) /
+                 ( HHV( WRSI45 , 54 ) - LLV(  WRSI45 , 54 ) ) ) ;
                STOCHRSI45.Name =    "STOCHRSI45"; 
 
                FormulaData   WRSI50 = this.RSI( CLOSE , 60 ) ;
   WRSI50.Name = "WRSI50";
 
-  FormulaData   STOCHRSI50  = ( ( WRSI50 - this.LLV( WRSI50 , 60 ) ) /
-                 ( this.HHV( WRSI50 , 60 ) - this.LLV(  WRSI50 , 60 ) ) ) ;
+  FormulaData   STOCHRSI50  = ( ( WRSI50 - LLV( WRSI50 , 60 ) ) /
+                 ( HHV( WRSI50 , 60 ) - LLV(  WRSI50 , 60 ) ) ) ;
                // If RSI stayed flat over the window, HHV minus LLV is zero, so this divides by
                // zero. How the series treats that bar then decides whether the matching A flag
                // below is 1 or 0.

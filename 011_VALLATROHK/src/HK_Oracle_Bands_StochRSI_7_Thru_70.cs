@@ -2,7 +2,7 @@ using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK {
-    [JalveVel.Edge.UserCategory(userCategory: "HK")]
+    [JalveVel.Edge.UserCategory(categoryName: "HK")]
     public class HK_Oracle_Bands_StochRSI_7_Thru_70 : FormulaBase {
 
         public HK_Oracle_Bands_StochRSI_7_Thru_70()

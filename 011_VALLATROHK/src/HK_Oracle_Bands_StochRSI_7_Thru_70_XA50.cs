@@ -31,9 +31,9 @@ namespace VALLATRO.HK
 
          // STOCHASTICS
          
-       FormulaData STOCHRSI5  = ( ( WRSI5 - this.LLV( WRSI5 , 7 ) ) /
+       FormulaData STOCHRSI5  = ( ( WRSI5 - LLV( WRSI5 , 7 ) ) /
          
- ( this.HHV(  WRSI5 , 7 ) - this.LLV( WRSI5 , 7 ) ) );
+ ( HHV(  WRSI5 , 7 ) - LLV( WRSI5 , 7 ) ) );
     // The stochastic ratio maps RSI into 0 to 1 across its own range. Example: RSI 55 with a low
     // of 45 and a high of 65 gives 10/20 = 0.5.
     STOCHRSI5.Name =  "STOCHRSI5";
@@ -42,8 +42,8 @@ namespace VALLATRO.HK
  FormulaData   WRSI10 = this.RSI( CLOSE , 14 ) ;
   WRSI10.Name = "WRSI10";
 
-  FormulaData   STOCHRSI10  = ( ( WRSI10 - this.LLV( WRSI10 , 14 ) ) /
-                 ( this.HHV( WRSI10 , 14 ) - this.LLV(  WRSI10 , 14 ) ) ) ;
+  FormulaData   STOCHRSI10  = ( ( WRSI10 - LLV( WRSI10 , 14 ) ) /
+                 ( HHV( WRSI10 , 14 ) - LLV(  WRSI10 , 14 ) ) ) ;
 
         STOCHRSI10.Name =  "STOCHRSI10";
 
@@ -51,57 +51,57 @@ namespace VALLATRO.HK
   FormulaData   WRSI15 = this.RSI( CLOSE , 21 ) ;
   WRSI15.Name = "WRSI15";
 
-  FormulaData   STOCHRSI15 = ( ( WRSI15 - this.LLV( WRSI15 , 21 ) ) /
-                 ( this.HHV( WRSI15 , 21 ) - this.LLV(  WRSI15 , 21 ) ) ) ;
+  FormulaData   STOCHRSI15 = ( ( WRSI15 - LLV( WRSI15 , 21 ) ) /
+                 ( HHV( WRSI15 , 21 ) - LLV(  WRSI15 , 21 ) ) ) ;
                  STOCHRSI15.Name = "STOCHRSI15";
 
   FormulaData   WRSI20 = this.RSI( CLOSE , 28  ) ;
   WRSI20.Name = "WRSI20";
 
-  FormulaData   STOCHRSI20  = ( ( WRSI20 - this.LLV( WRSI20 , 28 ) ) /
-                 ( this.HHV( WRSI20 , 28 ) - this.LLV(  WRSI20 , 28 ) ) ) ;
+  FormulaData   STOCHRSI20  = ( ( WRSI20 - LLV( WRSI20 , 28 ) ) /
+                 ( HHV( WRSI20 , 28 ) - LLV(  WRSI20 , 28 ) ) ) ;
                STOCHRSI20.Name =    "STOCHRSI20";
 
 FormulaData   WRSI25 = this.RSI( CLOSE , 35 ) ;
   WRSI25.Name = "WRSI25";
 
-  FormulaData   STOCHRSI25  = ( ( WRSI25 - this.LLV( WRSI25 , 35 ) ) /
-                 ( this.HHV( WRSI25 , 35 ) - this.LLV(  WRSI25 , 35 ) ) ) ;
+  FormulaData   STOCHRSI25  = ( ( WRSI25 - LLV( WRSI25 , 35 ) ) /
+                 ( HHV( WRSI25 , 35 ) - LLV(  WRSI25 , 35 ) ) ) ;
                STOCHRSI25.Name =    "STOCHRSI25";               
 
  FormulaData   WRSI30 = this.RSI( CLOSE , 42 ) ;
   WRSI30.Name = "WRSI30";
 
-  FormulaData   STOCHRSI30  = ( ( WRSI30 - this.LLV( WRSI30 , 42 ) ) /
-                 ( this.HHV( WRSI30 , 42 ) - this.LLV(  WRSI30 , 42 ) ) ) ;
+  FormulaData   STOCHRSI30  = ( ( WRSI30 - LLV( WRSI30 , 42 ) ) /
+                 ( HHV( WRSI30 , 42 ) - LLV(  WRSI30 , 42 ) ) ) ;
                STOCHRSI30.Name =    "STOCHRSI30";
 
   FormulaData   WRSI35 = this.RSI( CLOSE , 49 ) ;
   WRSI35.Name = "WRSI35";
 
-  FormulaData   STOCHRSI35  = ( ( WRSI35 - this.LLV( WRSI35 , 49 ) ) /
-                 ( this.HHV( WRSI35 , 49 ) - this.LLV(  WRSI35 , 49 ) ) ) ;
+  FormulaData   STOCHRSI35  = ( ( WRSI35 - LLV( WRSI35 , 49 ) ) /
+                 ( HHV( WRSI35 , 49 ) - LLV(  WRSI35 , 49 ) ) ) ;
                STOCHRSI35.Name =    "STOCHRSI35";   
 
   FormulaData   WRSI40 = this.RSI( CLOSE , 56 ) ;
   WRSI40.Name = "WRSI40";
 
-  FormulaData   STOCHRSI40  = ( ( WRSI40 - this.LLV( WRSI40 , 56 ) ) /
-                 ( this.HHV( WRSI40 , 56 ) - this.LLV(  WRSI40 , 56 ) ) ) ;
+  FormulaData   STOCHRSI40  = ( ( WRSI40 - LLV( WRSI40 , 56 ) ) /
+                 ( HHV( WRSI40 , 56 ) - LLV(  WRSI40 , 56 ) ) ) ;
                STOCHRSI40.Name =    "STOCHRSI40"; 
 
                FormulaData   WRSI45 = this.RSI( CLOSE , 63 ) ;
   WRSI45.Name = "WRSI45";
 
-  FormulaData   STOCHRSI45  = ( ( WRSI45 - this.LLV( WRSI45 , 63 ) ) /
-                 ( this.HHV( WRSI45 , 63 ) - this.LLV(  WRSI45 , 63 ) ) ) ;
+  FormulaData   STOCHRSI45  = ( ( WRSI45 - LLV( WRSI45 , 63 ) ) /
+                 ( HHV( WRSI45 , 63 ) - LLV(  WRSI45 , 63 ) ) ) ;
                STOCHRSI45.Name =    "STOCHRSI45"; 
 
                FormulaData   WRSI50 = this.RSI( CLOSE , 70 ) ;
   WRSI50.Name = "WRSI50";
 
-  FormulaData   STOCHRSI50  = ( ( WRSI50 - this.LLV( WRSI50 , 70 ) ) /
-                 ( this.HHV( WRSI50 , 70 ) - this.LLV(  WRSI50 , 70 ) ) ) ;
+  FormulaData   STOCHRSI50  = ( ( WRSI50 - LLV( WRSI50 , 70 ) ) /
+                 ( HHV( WRSI50 , 70 ) - LLV(  WRSI50 , 70 ) ) ) ;
                // When HHV equals LLV over the window, the divisor is zero, and the result on such
                // bars decides that length's flag.
                STOCHRSI50.Name =    "STOCHRSI50";

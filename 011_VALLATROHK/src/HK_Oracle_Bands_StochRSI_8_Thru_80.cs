@@ -1,9 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.CONV;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Scripting.OBV;
-using static JalveVel.Edge.Scripting.FinMath;
 
 namespace VALLATRO.HK
 {

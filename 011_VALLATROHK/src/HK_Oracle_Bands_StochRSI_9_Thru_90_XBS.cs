@@ -1,5 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
+using Scripting = JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Zones;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

@@ -1,4 +1,3 @@
-using JalveVel.Utilities;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Mapping;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Core.Utilities;
-using JalveVel.Edge.Core;
 
 
 namespace VALLATRO.HK

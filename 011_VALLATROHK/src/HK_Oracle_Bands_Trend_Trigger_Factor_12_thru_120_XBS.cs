@@ -1,8 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.GUI;
-using JalveVel.Edge.MarketData;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting_Library;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

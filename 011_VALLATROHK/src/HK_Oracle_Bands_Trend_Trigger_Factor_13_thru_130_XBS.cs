@@ -1,4 +1,3 @@
-using JalveVel.Edge.Scripting.Correlation;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 

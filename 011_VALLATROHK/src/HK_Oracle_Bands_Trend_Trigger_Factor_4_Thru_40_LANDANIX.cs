@@ -1,11 +1,8 @@
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 
-using JalveVel.Common;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Func;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK { 

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.UI.Scripting.Editor;
-using JalveVel.Edge.UI.Scripting.Scripts.UI;
-using JalveVel.Edge.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Misc_Interfaces;
 
 namespace VALLATRO.HK
 {

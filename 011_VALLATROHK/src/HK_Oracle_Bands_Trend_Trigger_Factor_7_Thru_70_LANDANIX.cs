@@ -1,8 +1,6 @@
 namespace VALLATRO.HK
 {
-	using JalveVel.Edge.User;
 
-	using JalveVel.Common;
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;

@@ -1,8 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Dataframes;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Action;
-using JalveVel.Edge.Scripting.Constants;
 using JalveVel.Edge.Scripting.DataProvider;
 
 

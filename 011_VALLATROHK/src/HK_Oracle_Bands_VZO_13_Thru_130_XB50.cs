@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Library;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Library.Charting;
 
 
 namespace VALLATRO.HK

@@ -2,7 +2,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Core;
 
 namespace VALLATRO.HK
 {

@@ -50,7 +50,7 @@ namespace VALLATRO.HK
                 above.Name = "A" + ((i + 1) * 5);
                 // The total starts as null so the first term is taken as it is rather than added
                 // to nothing.
-                total = total == null ? above : total + above;
+                total = total is null ? above : total + above;
             }
 
             // A count of 0 to 10 upward oscillators becomes 0 to 100, matching the band scale; 7

@@ -1,14 +1,6 @@
 using JalveVel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Formula;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Operators;
-using FCalc = JalveVel.Edge.Scripting.FormulaCalculator;
-using JalveVel.Edge.Scripting.Operators.DataSeriesOperators;
-using JalveVel.Edge.Scripting.Operators.ValueOperators;
-using JalveVel.Edge.Scripting.DataProvider.EdgeLink;
-using JalveVel.Edge.Scripting.Functions.TechnicalIndicators;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK{

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Attributes;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Parameters;
-using JalveVel.Trading;
 using System;
 using System.ComponentModel;
 

@@ -1,9 +1,7 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.EdgeDateTimeRuntime;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.FormulaDataBase;
 namespace VALLATRO.HK
 {
     //Formula ID: HK_Oracle_Bands_Vortex_Osc_4_Thru_40_XBS

@@ -1,8 +1,6 @@
-using JalveVel.EdgeRT;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utility; 
 using FormulaBase = JalveVel.Edge.Scripting.FormulaBase;
 namespace VALLATRO.HK
 {

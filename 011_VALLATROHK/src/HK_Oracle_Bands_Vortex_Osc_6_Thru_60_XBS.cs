@@ -1,14 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Plotting;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DecisionEngine;
-using JalveVel.Edge.Scripting.Sim;
-using JalveVel.Edge.Scripting.Strategy.Indicators;
-using JalveVel.Edge.Scripting.Strategy.PriceChannels;
-using JalveVel.Edge.Scripting.Support;
-using JalveVel.Edge.TimeSeriesRep;
-using JalveVel.Edge.Utility;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,7 @@
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {

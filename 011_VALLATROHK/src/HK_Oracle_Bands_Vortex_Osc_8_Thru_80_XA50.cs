@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

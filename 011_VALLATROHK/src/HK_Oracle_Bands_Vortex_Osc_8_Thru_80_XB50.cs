@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Indicator;
-using Attrs = JalveVel.Edge.Scripting.AttributesHelper;
 namespace VALLATRO.HK
 {
     [JalveVel.Edge.UserCategory("HK")]

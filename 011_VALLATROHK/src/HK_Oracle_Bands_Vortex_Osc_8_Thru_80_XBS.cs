@@ -3,11 +3,8 @@ using System;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.UserFunctions;
 
 using IQ_Number = System.Double;
-using IQ_Array = JalveVel.Edge.IQFeedConnector.DoubleArray;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

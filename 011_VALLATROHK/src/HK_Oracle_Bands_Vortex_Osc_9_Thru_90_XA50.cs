@@ -1,15 +1,7 @@
 using JalveVel;
-using JalveVel.Utils;
-using JalveVel.EdgeFile;
-using JalveVel.Contract;
-using JalveVel.PriceEngine;
-using JalveVel.Portfolio;
-using JalveVel.Marketplace;
-using JalveVel.QuantitativeAnalysis;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.ScriptClass;
 
 namespace VALLATRO.HK
 {

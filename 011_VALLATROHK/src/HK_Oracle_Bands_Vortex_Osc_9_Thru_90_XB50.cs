@@ -1,10 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.DataProvider.SpotList;
-using JalveVel.Edge.Scripting.DataProvider.Historical;
-using JalveVel.Edge.Scripting.DataProvider.RunTimeDataAmend;
-using JalveVel.Edge.Scripting.DataProvider.ExchangeCalendar;
-using JalveVel.Edge.Scripting.DataProvider.HistoricalDatabase;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

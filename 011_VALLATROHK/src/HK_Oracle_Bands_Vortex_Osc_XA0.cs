@@ -1,7 +1,6 @@
 namespace VALLATRO.HK
 {
     using JalveVel.Edge;
-    using JalveVel.Edge.DataObjects;
     using JalveVel.Edge.Scripting;
 
 

@@ -1,6 +1,4 @@
 using System.Drawing.Drawing2D;
-using JalveVel.Edge.Calculation;
-using JalveVel.Edge.Core.Utilities;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;

@@ -1,6 +1,6 @@
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Indicators;
+using JalveVel.Edge;
 
 namespace VALLATRO.HK
 {

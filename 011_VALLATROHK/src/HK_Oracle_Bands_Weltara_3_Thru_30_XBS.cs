@@ -3,9 +3,7 @@ using System.Windows;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Periodicity = JalveVel.System.PeriodType;
 using MA = JalveVel.Edge.Scripting.FormulaBase;
-using JalveVel.Scripting;
 
 namespace VALLATRO.HK{
 /// <summary>

@@ -1,10 +1,6 @@
-using JalveVel.Edge.Scripting.EdgeException;
 
-using JalveVel.Edge.Storage;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Formula;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Utils.Date;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

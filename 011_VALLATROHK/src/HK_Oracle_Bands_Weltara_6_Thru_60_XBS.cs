@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Engine.Helper;
 
 namespace VALLATRO.HK
 {

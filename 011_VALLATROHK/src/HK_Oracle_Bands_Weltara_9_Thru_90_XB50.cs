@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AttrParsing;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Errors;
 
 namespace VALLATRO.HK;
 

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Math;
-using JalveVel.Edge.Commodity;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Core.Utilities;
 using System.Drawing;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using JalveVel.Edge;
-using JalveVel.Edge.Common.Data;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Globals;
-using JalveVel.Edge.Scripting.Data;
-using JalveVel.Edge.Scripting.Utils;
-using JalveVel.Edge.Errors;
 using System;
 
 namespace VALLATRO.HK

@@ -1,11 +1,7 @@
-using JalveVel.Edge.MarketData;
-using JalveVel.Common;
 
 using VALLATRO;
 using JalveVel.Edge;
-using JalveVel.Edge.LinkageMD;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Fundamental;
 using JalveVel.Edge.Scripting.DataProvider;
 using VALLATRO.HK;
 

@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Library;
-using JalveVel.Edge.Scripting.DataProvider.EdgeScoreDP;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Definition;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

@@ -1,14 +1,6 @@
 using JalveVel.Edge;
-using Drawing;
-using JalveVel.Edge.Charting;
-using JalveVel.Edge.Charting.Data;
-using JalveVel.Edge.Fundamental;
-using JalveVel.Edge.MarketData;
-using JalveVel.Edge.Scanner.Filter;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Utils;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Internal;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

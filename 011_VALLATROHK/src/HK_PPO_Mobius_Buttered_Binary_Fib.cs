@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 
 namespace VALLATRO.HK

@@ -1,8 +1,3 @@
-using JalveVel.Edge.DataSource;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Common.Extension;
-using JalveVel.Edge.RealtimeData.PublicData.Quote;
-using JalveVel.Edge.RealtimeData.PublicData.Financial;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,12 +1,6 @@
-using JalveVel.Edge.Communications.Protobufs;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Parameters;
 using JalveVel.Edge;
-using JalveVel.Edge.Communications;
-using JalveVel.MobileClient.InterfaceItems;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Symbols;
-using JalveVel.Edge.Persistence;
 
 namespace VALLATRO.HK { 
 [UserCategory("HK")]

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Plotting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Interface;
-using JalveVel.Edge.StockView.ExcelNative;
 
 namespace VALLATRO.HK
 {

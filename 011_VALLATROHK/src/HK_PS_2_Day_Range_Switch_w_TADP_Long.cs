@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Windows;
-using System.Windows.Controls;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

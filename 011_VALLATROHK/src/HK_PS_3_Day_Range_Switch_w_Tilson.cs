@@ -2,13 +2,6 @@ using System.Linq.Expressions;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Visuals;
-using JalveVel.Edge.Visuals.Charts;
-using JalveVel.Edge.Visuals.Charts.Renderers;
-using JalveVel.Edge.Visuals.Collections;
-using JalveVel.Edge.Structures;
-using JalveVel.Edge.Structures.Indicators;
-using JalveVel.Edge.Structures.Transformations;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using JalveVel.Edge;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Drawers;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;

@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Libs.Charting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.GUI.FMLEditor;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK
@@ -23,9 +21,9 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 			// D9 is the stop for going long: if the close beats the prior bar's six-bar high, it
 			// becomes the six-bar low; otherwise it is the six-bar high.
-			FormulaData D9 = IF((C > REF(MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5))))))),1), MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5)))))), MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5))))))); D9.Name = "D9";
+			FormulaData D9 = IF(C > REF(MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5)))))),1), MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5)))))), MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5))))))); D9.Name = "D9";
 			// D10 mirrors D9 for going short, so both series must keep the same six-bar window.
-			FormulaData D10 = IF((C < REF(MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5))))))),1), MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5)))))), MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5))))))); D10.Name = "D10";
+			FormulaData D10 = IF(C < REF(MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5)))))),1), MAX(H,MAX(REF(H,1),MAX(REF(H,2),MAX(REF(H,3),MAX(REF(H,4),REF(H,5)))))), MIN(L,MIN(REF(L,1),MIN(REF(L,2),MIN(REF(L,3),MIN(REF(L,4),REF(L,5))))))); D10.Name = "D10";
 			FormulaData A6 = CROSS(C, D9); A6.Name = "A6"; 
 			FormulaData B6 = CROSS(D10, C); B6.Name = "B6"; 
 			// Long6 is 1 when the last upward cross is more recent than the last downward cross;

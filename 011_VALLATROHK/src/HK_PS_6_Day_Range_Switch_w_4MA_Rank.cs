@@ -1,9 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Structures;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Tools;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,11 +1,10 @@
 using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Library;
+using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {
-	using DataProvider;
 	
 	[UserCategory("HK")]
 	public class HK_PS_8_Day_Range_Switch_Long : FormulaBase

@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Utilities;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

@@ -1,9 +1,9 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {
-    using DataProvider;
 
     [UserCategory("HK")]
     public class HK_PS_Annual_Strength_Weakness_1_w_4MA_Rank : FormulaBase

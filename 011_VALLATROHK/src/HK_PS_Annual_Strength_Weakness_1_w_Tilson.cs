@@ -1,8 +1,6 @@
-using VALLATRO.Common;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.StarterFormulaBase;
 
 namespace VALLATRO.HK
 {

@@ -1,11 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Computations;
 using JalveVel.Edge;
-using static JalveVel.Edge.DifferentialEquations.Solver;
-using MathNet.Numerics.LinearAlgebra;
-using Microsoft.Msagl.Drawing;
-using System.Windows.Media;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

@@ -1,6 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Charts;
-using JalveVel.Edge.DataProvider.CachedDataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,11 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.OHLCVData;
-using JalveVel.Functions;
-using JalveVel.GeoPoint;
-using JalveVel.ProgressBar;
-using JalveVel.Utility_Classes;
 
 namespace VALLATRO.HK
 {

@@ -2,7 +2,6 @@ using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge;
-using JalveVel.Edge.Global;
 
 namespace VALLATRO.HK
 {

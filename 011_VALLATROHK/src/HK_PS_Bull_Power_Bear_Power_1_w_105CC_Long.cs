@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Utility;
-using JalveVel.Edge.Scripting.Plotting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Intellisense;
 using System.ComponentModel;
 
 using JalveVel.Edge;

@@ -1,8 +1,6 @@
 using System;
-using JalveVel.Helper;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.FormulaExt;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

@@ -1,9 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Features;
-using JalveVel.Edge.Scripting.Study;
-using JalveVel.Edge.Scripting.Study.Indicator;
 
 namespace VALLATRO.HK
 {

@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Indicator;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Core;
-using JalveVel.Common;
 
 namespace VALLATRO.HK
 {

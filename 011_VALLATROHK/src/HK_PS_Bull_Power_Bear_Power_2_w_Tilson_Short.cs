@@ -1,10 +1,8 @@
 using VALLATRO.HK;
-using JalveVel.Edge.Scripting.Core;
 using JalveVel.Edge;
 using System.Drawing;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Charting;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

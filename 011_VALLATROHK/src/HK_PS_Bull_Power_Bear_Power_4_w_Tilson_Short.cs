@@ -18,30 +18,30 @@ namespace VALLATRO.HK
             // A1 is the plain average of open, high, low and close; for example, O=10, H=12, L=9,
             // C=11 gives 10.5.
             JalveVel.Edge.Scripting.FormulaData A1 = (((base.O + base.H) + base.L) + base.C) / 4d; A1.Name = ("A1");
-            JalveVel.Edge.Scripting.FormulaData e1 = base.EMA(A1, 3d); e1.Name = ("e1");
-            JalveVel.Edge.Scripting.FormulaData e2 = base.EMA(e1, 3d); e2.Name = ("e2");
-            JalveVel.Edge.Scripting.FormulaData e3 = base.EMA(e2, 3d); e3.Name = ("e3");
-            JalveVel.Edge.Scripting.FormulaData e4 = base.EMA(e3, 3d); e4.Name = ("e4");
-            JalveVel.Edge.Scripting.FormulaData e5 = base.EMA(e4, 3d); e5.Name = ("e5");
-            JalveVel.Edge.Scripting.FormulaData e6 = base.EMA(e5, 3d); e6.Name = ("e6");
-            JalveVel.Edge.Scripting.FormulaData e1a = base.EMA(A1, 5d); e1a.Name = ("e1a");
-            JalveVel.Edge.Scripting.FormulaData e2a = base.EMA(e1a, 5d); e2a.Name = ("e2a");
-            JalveVel.Edge.Scripting.FormulaData e3a = base.EMA(e2a, 5d); e3a.Name = ("e3a");
-            JalveVel.Edge.Scripting.FormulaData e4a = base.EMA(e3a, 5d); e4a.Name = ("e4a");
-            JalveVel.Edge.Scripting.FormulaData e5a = base.EMA(e4a, 5d); e5a.Name = ("e5a");
-            JalveVel.Edge.Scripting.FormulaData e6a = base.EMA(e5a, 5d); e6a.Name = ("e6a");
-            JalveVel.Edge.Scripting.FormulaData e1b = base.EMA(A1, 8d); e1b.Name = ("e1b");
-            JalveVel.Edge.Scripting.FormulaData e2b = base.EMA(e1b, 8d); e2b.Name = ("e2b");
-            JalveVel.Edge.Scripting.FormulaData e3b = base.EMA(e2b, 8d); e3b.Name = ("e3b");
-            JalveVel.Edge.Scripting.FormulaData e4b = base.EMA(e3b, 8d); e4b.Name = ("e4b");
-            JalveVel.Edge.Scripting.FormulaData e5b = base.EMA(e4b, 8d); e5b.Name = ("e5b");
-            JalveVel.Edge.Scripting.FormulaData e6b = base.EMA(e5b, 8d); e6b.Name = ("e6b");
-            JalveVel.Edge.Scripting.FormulaData e1c = base.EMA(A1, 13d); e1c.Name = ("e1c");
-            JalveVel.Edge.Scripting.FormulaData e2c = base.EMA(e1c, 13d); e2c.Name = ("e2c");
-            JalveVel.Edge.Scripting.FormulaData e3c = base.EMA(e2c, 13d); e3c.Name = ("e3c");
-            JalveVel.Edge.Scripting.FormulaData e4c = base.EMA(e3c, 13d); e4c.Name = ("e4c");
-            JalveVel.Edge.Scripting.FormulaData e5c = base.EMA(e4c, 13d); e5c.Name = ("e5c");
-            JalveVel.Edge.Scripting.FormulaData e6c = base.EMA(e5c, 13d); e6c.Name = ("e6c");
+            JalveVel.Edge.Scripting.FormulaData e1 = EMA(A1, 3d); e1.Name = ("e1");
+            JalveVel.Edge.Scripting.FormulaData e2 = EMA(e1, 3d); e2.Name = ("e2");
+            JalveVel.Edge.Scripting.FormulaData e3 = EMA(e2, 3d); e3.Name = ("e3");
+            JalveVel.Edge.Scripting.FormulaData e4 = EMA(e3, 3d); e4.Name = ("e4");
+            JalveVel.Edge.Scripting.FormulaData e5 = EMA(e4, 3d); e5.Name = ("e5");
+            JalveVel.Edge.Scripting.FormulaData e6 = EMA(e5, 3d); e6.Name = ("e6");
+            JalveVel.Edge.Scripting.FormulaData e1a = EMA(A1, 5d); e1a.Name = ("e1a");
+            JalveVel.Edge.Scripting.FormulaData e2a = EMA(e1a, 5d); e2a.Name = ("e2a");
+            JalveVel.Edge.Scripting.FormulaData e3a = EMA(e2a, 5d); e3a.Name = ("e3a");
+            JalveVel.Edge.Scripting.FormulaData e4a = EMA(e3a, 5d); e4a.Name = ("e4a");
+            JalveVel.Edge.Scripting.FormulaData e5a = EMA(e4a, 5d); e5a.Name = ("e5a");
+            JalveVel.Edge.Scripting.FormulaData e6a = EMA(e5a, 5d); e6a.Name = ("e6a");
+            JalveVel.Edge.Scripting.FormulaData e1b = EMA(A1, 8d); e1b.Name = ("e1b");
+            JalveVel.Edge.Scripting.FormulaData e2b = EMA(e1b, 8d); e2b.Name = ("e2b");
+            JalveVel.Edge.Scripting.FormulaData e3b = EMA(e2b, 8d); e3b.Name = ("e3b");
+            JalveVel.Edge.Scripting.FormulaData e4b = EMA(e3b, 8d); e4b.Name = ("e4b");
+            JalveVel.Edge.Scripting.FormulaData e5b = EMA(e4b, 8d); e5b.Name = ("e5b");
+            JalveVel.Edge.Scripting.FormulaData e6b = EMA(e5b, 8d); e6b.Name = ("e6b");
+            JalveVel.Edge.Scripting.FormulaData e1c = EMA(A1, 13d); e1c.Name = ("e1c");
+            JalveVel.Edge.Scripting.FormulaData e2c = EMA(e1c, 13d); e2c.Name = ("e2c");
+            JalveVel.Edge.Scripting.FormulaData e3c = EMA(e2c, 13d); e3c.Name = ("e3c");
+            JalveVel.Edge.Scripting.FormulaData e4c = EMA(e3c, 13d); e4c.Name = ("e4c");
+            JalveVel.Edge.Scripting.FormulaData e5c = EMA(e4c, 13d); e5c.Name = ("e5c");
+            JalveVel.Edge.Scripting.FormulaData e6c = EMA(e5c, 13d); e6c.Name = ("e6c");
             JalveVel.Edge.Scripting.FormulaData c1 = -0.236029032; c1.Name = ("c1");
             JalveVel.Edge.Scripting.FormulaData c2 = 1.853859096; c2.Name = ("c2");
             JalveVel.Edge.Scripting.FormulaData c3 = -4.853631096; c3.Name = ("c3");
@@ -99,28 +99,28 @@ namespace VALLATRO.HK
             // bear1 is true on a bar where L minus the 13-bar EMA of C turns back up: the previous
             // bar's value was below both the bar before it and the current bar, so it marks a
             // local trough one bar back.
-            JalveVel.Edge.Scripting.FormulaData bear1 = base.L - base.EMA(base.C, 13d) > base.REF(base.L - base.EMA(base.C, 13d), 1d) & base.REF(base.L - base.EMA(base.C, 13d), 1d) < base.REF(base.L - base.EMA(base.C, 13d), 2d); bear1.Name = ("bear1");
-            JalveVel.Edge.Scripting.FormulaData bull1 = base.H - base.EMA(base.C, 13d) < base.REF(base.H - base.EMA(base.C, 13d), 1d) & base.REF(base.H - base.EMA(base.C, 13d), 1d) > base.REF(base.H - base.EMA(base.C, 13d), 2d); bull1.Name = ("bull1");
+            JalveVel.Edge.Scripting.FormulaData bear1 = base.L - EMA(base.C, 13d) > REF(base.L - EMA(base.C, 13d), 1d) & REF(base.L - EMA(base.C, 13d), 1d) < REF(base.L - EMA(base.C, 13d), 2d); bear1.Name = ("bear1");
+            JalveVel.Edge.Scripting.FormulaData bull1 = base.H - EMA(base.C, 13d) < REF(base.H - EMA(base.C, 13d), 1d) & REF(base.H - EMA(base.C, 13d), 1d) > REF(base.H - EMA(base.C, 13d), 2d); bull1.Name = ("bull1");
             // Val1 and Val2 are shifted one bar because bear1 and bull1 identify the trough or
             // peak at the previous bar, not the current one; without the shift the stored value
             // would be the bar after the turn.
-            JalveVel.Edge.Scripting.FormulaData Val1 = base.REF(base.L - base.EMA(base.C, 13d), 1d); Val1.Name = ("Val1");
-            JalveVel.Edge.Scripting.FormulaData Val2 = base.REF(base.H - base.EMA(base.C, 13d), 1d); Val2.Name = ("Val2");
+            JalveVel.Edge.Scripting.FormulaData Val1 = REF(base.L - EMA(base.C, 13d), 1d); Val1.Name = ("Val1");
+            JalveVel.Edge.Scripting.FormulaData Val2 = REF(base.H - EMA(base.C, 13d), 1d); Val2.Name = ("Val2");
             // A holds when the latest trough is higher than the one before it and a trough
             // happened more recently than a peak; B is the mirror case for peaks.
-            JalveVel.Edge.Scripting.FormulaData A = base.VALUEWHEN(Val1, bear1, 1d) > base.VALUEWHEN(Val1, bear1, 2d) & base.BARSSINCE(bear1) < base.BARSSINCE(bull1); A.Name = ("A");
-            JalveVel.Edge.Scripting.FormulaData B = base.VALUEWHEN(Val2, bull1, 1d) < base.VALUEWHEN(Val2, bull1, 2d) & base.BARSSINCE(bear1) > base.BARSSINCE(bull1); B.Name = ("B");
+            JalveVel.Edge.Scripting.FormulaData A = VALUEWHEN(Val1, bear1, 1d) > VALUEWHEN(Val1, bear1, 2d) & BARSSINCE(bear1) < BARSSINCE(bull1); A.Name = ("A");
+            JalveVel.Edge.Scripting.FormulaData B = VALUEWHEN(Val2, bull1, 1d) < VALUEWHEN(Val2, bull1, 2d) & BARSSINCE(bear1) > BARSSINCE(bull1); B.Name = ("B");
             // Long and Short need both the swing state and the sign of TD to agree. When A and B
             // were last true on the same bar, or TD is zero, neither zone is set.
-            JalveVel.Edge.Scripting.FormulaData Long = base.BARSSINCE(A) < base.BARSSINCE(B) & TD > 0; Long.Name = ("Long"); Long.SetAttrs("ColorGreen");
-            JalveVel.Edge.Scripting.FormulaData Short = base.BARSSINCE(A) > base.BARSSINCE(B) & TD < 0; Short.Name = ("Short"); Short.SetAttrs("ColorRed");
+            JalveVel.Edge.Scripting.FormulaData Long = BARSSINCE(A) < BARSSINCE(B) & TD > 0; Long.Name = ("Long"); Long.SetAttrs("ColorGreen");
+            JalveVel.Edge.Scripting.FormulaData Short = BARSSINCE(A) > BARSSINCE(B) & TD < 0; Short.Name = ("Short"); Short.SetAttrs("ColorRed");
             // The zones are shaded between 0 and the boolean series, so they show as 0/1 bands,
             // translucent green for long and translucent red for short.
             JalveVel.Edge.Scripting.FormulaData Long_Vol = base.FILLRGN(Long > 0, 0, Long); Long_Vol.SetAttrs("Brush#50008000");
             JalveVel.Edge.Scripting.FormulaData Short_Vol = base.FILLRGN(Short > 0, 0, Short); Short_Vol.SetAttrs("Brush#50800000");
             // The event fires when Short rises through 0.5, so only on the first bar of a short
             // zone; it stays off while the zone continues.
-            JalveVel.Edge.Scripting.FormulaData Event = base.CROSS(Short, 0.5d); Event.Name = ("Event");
+            JalveVel.Edge.Scripting.FormulaData Event = CROSS(Short, 0.5d); Event.Name = ("Event");
             // Only the two fills and Event are returned. The T lines and score series are computed
             // along the way but are not output.
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {

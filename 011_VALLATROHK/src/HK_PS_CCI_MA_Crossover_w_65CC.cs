@@ -1,7 +1,5 @@
-using FML.common;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using TeleChart;
 using System.Drawing;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData;
 

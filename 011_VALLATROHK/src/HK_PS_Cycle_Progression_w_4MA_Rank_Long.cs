@@ -2,12 +2,10 @@
 
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
-using System.Windows.Forms;
 using System.Drawing;
-using CC = JalveVel.Edge.Scripting.FConst;
 
 using ParamType = JalveVel.Edge.Scripting.FormulaParamType;
-using Priority = JalveVel.Edge.Scripting.FormulaParamPriority;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 #endregion Using directives
 

@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge;
-    using JalveVel.Edge.LicenseManagement;
 	/// <summary>
 	/// Marks Long or Short while the latest detrended-EMA cross agrees with the 105-bar trend
 	/// filter.

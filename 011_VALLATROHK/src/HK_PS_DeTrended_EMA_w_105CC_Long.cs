@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge;
-    using JalveVel.Edge.LicenseManagement;
 	/// <summary>
 	/// Event variant of the 105-bar system that flags only the bar where a Long period begins.
 	/// </summary>

@@ -2,7 +2,6 @@ namespace VALLATRO.HK
 {
     using JalveVel.Edge.Scripting;
     using JalveVel.Edge;
-    using JalveVel.Edge.LicenseManagement;
 	/// <summary>
 	/// Same detrended-EMA system, but the trend filter is a score ranking four moving averages.
 	/// </summary>

@@ -1,19 +1,10 @@
 using System;
 using System.Drawing;
 
-using JalveVel.Globals;
-using JalveVel.Forms;
 using JalveVel.Edge;
-using JalveVel.Object;
-using JalveVel.Util;
-using JalveVel.Layout;
 
-using JalveVel.Edge.Document;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Language;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Array = JalveVel.Edge.Scripting.Array;
 
 
 namespace VALLATRO.HK

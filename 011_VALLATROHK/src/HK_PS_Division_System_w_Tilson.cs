@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider; // Access instrument data
-using JalveVel.Edge.Common; //EdgeUtil.Round
 
 namespace VALLATRO.HK
 {

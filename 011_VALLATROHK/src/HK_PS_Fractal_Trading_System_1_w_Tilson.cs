@@ -2,7 +2,6 @@ using System;
 using JalveVel;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using System.Windows.Media;
 
 namespace VALLATRO.HK
 {

@@ -1,6 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Trading;
-using JalveVel.Edge.Scripting.Optimize;
 using JalveVel.Edge.Scripting.DataProvider;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

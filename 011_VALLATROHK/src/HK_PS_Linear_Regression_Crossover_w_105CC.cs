@@ -1,22 +1,7 @@
 using JalveVel.Edge;
-using JalveVel.Edge.ChartCore;
-using JalveVel.Edge.Enum;
-using JalveVel.Edge.ErrorHandling;
-using JalveVel.Edge.FormulaRefs;
-using JalveVel.Edge.Formulas;
-using JalveVel.Edge.MachineLearning;
-using JalveVel.Edge.PeerSeerApi;
-using JalveVel.Edge.PeerSeerApi.Events;
-using JalveVel.Edge.PeerSeerApi.Scanning;
-using JalveVel.Edge.ScriptingTypes;
-using JalveVel.Edge.SecID;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Simulation;
-using JalveVel.Edge.Scripting.Optimization;
 using JalveVel.Edge.Scripting.DataProvider;
 
-using JalveVel.Edge.DataServers;
-using JalveVel.Edge.Scripting.ScriptAnalytics;
 
 namespace VALLATRO.HK
 {

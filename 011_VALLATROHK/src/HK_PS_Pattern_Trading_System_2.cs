@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting.DataProvider;
 using VALLATRO;
 

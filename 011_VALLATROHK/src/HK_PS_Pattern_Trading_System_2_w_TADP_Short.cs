@@ -2,10 +2,6 @@ using VALLATRO;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Charting;
-using JalveVel.Edge.DataAccess;
-using System.Windows.Media;
-using JalveVel.Edge.DataAccess.MarketData;
 namespace VALLATRO.HK
 {
 	[UserCategory("HK")]

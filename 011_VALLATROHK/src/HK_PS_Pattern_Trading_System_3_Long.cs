@@ -1,7 +1,6 @@
 namespace VALLATRO.HK
 {
 	using JalveVel.Edge;
-	using JalveVel.Edge.DataProvider;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
 	

@@ -1,8 +1,5 @@
-using JalveVel.Edge.Category;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.UI.ChartUIControl.ChartIndicator;
-using JalveVel.UI.ChartUIControl;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.ComponentModel.Composition;
 using System.Drawing.Design;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

@@ -2,9 +2,6 @@ using System.Drawing;
 using System.Xml.Serialization;
 using JalveVel;
 using JalveVel.Edge;
-using JalveVel.Edge.Data;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Portfolio;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

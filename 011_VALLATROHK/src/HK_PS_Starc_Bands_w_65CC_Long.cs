@@ -1,18 +1,6 @@
-using Edge.Core.Utilities;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Serialization;
-using JalveVel.Edge.Scripting.Attributes;
-using JalveVel.Edge.Scripting.BaseClasses;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.MultiSeriesFunctions;
-using JalveVel.Edge.Entities.DataUnits.PriceUnit.BarData;
-using JalveVel.Edge.Entities.DataUnits.SeriesUnit.Factories.IntervalDataSection;
-using JalveVel.Edge.Utilities.ComponentModelUtilities;
-using JalveVel.Edge.Universe;
-using JalveVel.Edge.CalculationService.Scripting;
-using JalveVel.Edge.Adapter.CalculationService;
 
 namespace VALLATRO.HK
 {

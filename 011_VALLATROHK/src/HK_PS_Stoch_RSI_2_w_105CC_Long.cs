@@ -1,9 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Attribute;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel;
-using JalveVel.Utils;
 
 namespace VALLATRO.HK
 {

@@ -5,27 +5,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using JalveVel.ConfigUtils;
 using JalveVel.Edge;
-using JalveVel.Edge.Algo;
-using JalveVel.Edge.CustomFunctions;
-using JalveVel.Edge.DrawingObjects;
-using JalveVel.Edge.Ecommon;
-using JalveVel.Edge.Elements.BasicFS.ExtBar;
-using JalveVel.Edge.Elements.Templates;
-using JalveVel.Edge.Financial;
-using JalveVel.Edge.MoreInfoObjects;
-using JalveVel.Edge.NotificationLayer;
-using JalveVel.Edge.NotificationLayer.Client;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
-using JalveVel.Edge.Scripting.PlotStyles;
-using JalveVel.Edge.Scripting.Quote;
-using JalveVel.Edge.StockScreen;
-using JalveVel.Edge.ThirdPartyData;
-using JalveVel.Edge.ThirdPartyData.Zacks;
-using JalveVel.Edge.Elements.IControlExpansion;
 
 #endregion
 

@@ -1,12 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Parser;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.TradingTools;
-using JalveVel.Edge.Scripting.Translators;
-using JalveVel.Edge.Framework;
-using JalveVel.Edge.Scripting.Interface;
-using JalveVel.Edge.Scripting.DataProvider.Enums;
 
 namespace VALLATRO.HK
 {

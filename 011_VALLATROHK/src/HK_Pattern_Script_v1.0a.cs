@@ -1,5 +1,4 @@
 using System;
-using JalveVel.Edge.UI.Controls;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Core;
 using JalveVel.Edge;
 using static JalveVel.Edge.Scripting.FormulaBase;
 

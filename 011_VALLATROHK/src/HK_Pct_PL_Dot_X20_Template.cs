@@ -1,16 +1,7 @@
 using System.Windows;
-using System.Windows.Media.Media3D;
 using JalveVel.Edge;
-using JalveVel.Edge.Adapter;
-using JalveVel.Edge.Components;
-using JalveVel.Edge.Data.Pricing;
-using JalveVel.Edge.Helper;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Interface;
-using JalveVel.Edge.Scripting.Client;
-using JalveVel.Edge.Scripting.Client.Custom;
-using JalveVel.Edge.Scripting.Signals;
 
 
 

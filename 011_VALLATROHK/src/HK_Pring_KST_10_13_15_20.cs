@@ -1,20 +1,6 @@
 using System;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Chart;
-using JalveVel.Edge.Studies;
-using JalveVel.UI;
-using JalveVel.UI.Commands;
-using JalveVel.UI.MainDisplay;
-using JalveVel.UI.StudyDisplay;
-using JalveVel.UI.VectorDisplay;
-using JalveVel.UI.TableDisplay;
-using JalveVel.UI.WindowEditor;
-using JalveVel.DataConnection;
-using JalveVel.DataProvider;
-using JalveVel.Edge.WindowLayout;
-using JalveVel.Edge.VectorIdentity;
-using JalveVel.Properties;
 
 namespace VALLATRO.HK
 {

@@ -1,21 +1,6 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Indicators.MovingAverage;
-using JalveVel.Edge.Scripting.Functions.Comparison;
-using JalveVel.Edge.Scripting.Functions.Logical;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
-using JalveVel.Edge.Scripting.Functions.StatisticalAnalysis;
-using JalveVel.Edge.Scripting.Functions.TechnicalIndicators;
-using JalveVel.Edge.Scripting.Functions.Timeserie;
-using JalveVel.Edge.Scripting.Functions.TwoTimeseries;
-using JalveVel.Edge.Scripting.Indicators.Oscillator;
-using JalveVel.Edge.Scripting.Indicators.Overlay;
-using JalveVel.Edge.Scripting.Indicators.Volatility;
-using JalveVel.Edge.Scripting.Indicators.Volume;
-using JalveVel.Edge.Scripting.Functions.Timeserie.Transformation;
-using JalveVel.Edge.Scripting.Indicators.TechnicalIndicators;
-using JalveVel.Edge.Scripting.Functions.Sequence;
 namespace VALLATRO.HK{
 	/// <summary>
 	/// BearFall onset, kept only when the prior bar was in a bull state. This filters for a move

@@ -1,8 +1,5 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Interface.DataSource;
-using JalveVel.Edge.Interface.StockLibrary;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Data;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

@@ -2,7 +2,6 @@
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.FileIO;
 using JalveVel;
 using JalveVel.Edge.Scripting.DataProvider;
 

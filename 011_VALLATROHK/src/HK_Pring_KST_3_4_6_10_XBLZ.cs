@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plotting;
-using JalveVel.Edge.Scripting.Compiling;
 
 namespace VALLATRO.HK
 {

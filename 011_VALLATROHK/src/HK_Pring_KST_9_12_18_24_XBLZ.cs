@@ -1,16 +1,8 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using util = JalveVel.Edge.Util;
 using System.Collections.Concurrent;
 using System.ComponentModel;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization;
-using System.Windows.Controls.DataVisualization.Charting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.State;
-using JalveVel.Edge.Scripting.Expressions;
 
 namespace VALLATRO.HK
 {

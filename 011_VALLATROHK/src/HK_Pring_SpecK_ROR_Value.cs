@@ -1,6 +1,5 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.ExceptionHandling;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel;
 

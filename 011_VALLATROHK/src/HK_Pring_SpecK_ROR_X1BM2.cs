@@ -5,13 +5,11 @@
 
 using JalveVel.Edge;
 
-using JalveVel.Edge.Framework.Color;
 
 using JalveVel.Edge.Scripting;
 
 using JalveVel.Edge.Scripting.DataProvider;
 
-using JalveVel.Edge.Scripting.Functions;
 
 #endregion
 

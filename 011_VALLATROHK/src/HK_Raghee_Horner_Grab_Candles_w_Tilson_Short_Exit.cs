@@ -1,9 +1,5 @@
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.AST;
-using JalveVel.Edge.DataProvider.DB;
 using JalveVel.Edge;
-using JalveVel.Edge.Constants;
 
 namespace VALLATRO.HK
 {

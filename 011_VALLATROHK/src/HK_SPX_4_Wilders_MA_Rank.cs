@@ -1,10 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Collector;
-using JalveVel.Edge.SystemTest;
-using JalveVel.Edge.Charting.ChartIndexWindow;
 using System.Drawing;
-using JalveVel.Edge.GUI.Symbol;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

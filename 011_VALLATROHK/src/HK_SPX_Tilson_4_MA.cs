@@ -1,11 +1,6 @@
-using JalveVel.Math;
-using JalveVel.IntelliCharts;
-using JalveVel.Entity;
 using JalveVel.Edge;
-using JalveVel.Edge.Database;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.WS;
 namespace VALLATRO.HK
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using System;
 
 using JalveVel.Edge;
-using JalveVel.Edge.ChartControl;
-using JalveVel.Edge.Format;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

@@ -1,7 +1,5 @@
-using JalveVel.Engine;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Attributes;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,15 +1,7 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using Backtester = JalveVel.Edge.Scripting.Backtester;
-using Formula = JalveVel.Edge.Scripting.Formula;
-using DataPointer = JalveVel.Edge.Scripting.DataPointer;
-using DataArray = JalveVel.Edge.Scripting.DataArray;
-using ArgumentList = JalveVel.Edge.Scripting.ArgumentList;
 using System.Drawing;
-using JalveVel.Edge.TechnicalAnalysis.TAFunctions;
-using JalveVel.Edge.Stats;
-using StatisticScanner=JalveVel.Edge.Stats.StatisticScanner;
 namespace VALLATRO.HK
 {
 [UserCategory("HK")]

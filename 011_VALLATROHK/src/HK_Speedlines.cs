@@ -2,10 +2,7 @@ namespace VALLATRO.HK
 {
 	using System;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Edge.Lib;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Interfaces.Charting;
-	using JalveVel.Edge.Interfaces.Objects;
 	using JalveVel.Edge;
 	///<summary>
 	///The default binding is as follows:

@@ -1,4 +1,3 @@
-using FML.Globals;
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

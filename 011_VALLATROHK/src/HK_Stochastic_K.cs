@@ -1,5 +1,4 @@
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 

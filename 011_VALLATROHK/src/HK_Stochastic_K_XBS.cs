@@ -1,8 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.UserCategories;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
-using System.ComponentModel.Composition;
 
 
 namespace VALLATRO.HK

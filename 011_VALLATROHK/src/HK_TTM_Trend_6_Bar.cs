@@ -4,7 +4,6 @@ using JalveVel.Edge;
 using System.Data.SqlClient;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Foundation;
 
 namespace VALLATRO.HK
 {

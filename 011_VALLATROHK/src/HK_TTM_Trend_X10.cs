@@ -3,7 +3,6 @@ using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Support;
 
 namespace VALLATRO.HK
 {

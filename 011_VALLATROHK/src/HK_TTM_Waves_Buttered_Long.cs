@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.RuntimeObjects;
-using JalveVel.Edge.Scripting.Extentions;
 using JalveVel.Edge;
 namespace VALLATRO.HK
 {

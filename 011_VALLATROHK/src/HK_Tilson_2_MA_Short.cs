@@ -1,7 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Form;
-using JalveVel.Edge.Type;
-using JalveVel.Edge.DataPackage;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 namespace VALLATRO.HK {

@@ -1,9 +1,7 @@
 using System.ComponentModel;
 
-using JalveVel.Library;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.BuildIn;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

@@ -1,10 +1,7 @@
 using System;using System.Collections.Generic;using System.Linq;using System.Text;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Interfaces;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge;using JalveVel.Edge.Core.BackTest;
-using JalveVel.Edge.Core.Trader;using JalveVel.Edge.Core.Utilities;using JalveVel.Edge.Core.Arithmetic;
-using JalveVel.Edge.DataProvider;
+using JalveVel.Edge;
 namespace VALLATRO.HK {[UserCategory("HK")]
 public class HK_Tilson_4_MA_Rank_P_3:FormulaBase
 {

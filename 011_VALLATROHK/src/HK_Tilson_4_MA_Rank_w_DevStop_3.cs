@@ -1,7 +1,5 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataTypes;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Simulation;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK

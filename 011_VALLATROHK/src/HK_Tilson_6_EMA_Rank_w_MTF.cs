@@ -1,10 +1,6 @@
 using JalveVel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Storage;
-using JalveVel.Edge.Indicators;
-using JalveVel.Edge.Misc;
-using JalveVel.Edge.Strategy;
 
 
 namespace VALLATRO.HK

@@ -5,7 +5,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Shared.Extensions;
 
 	/// <summary>
 	/// Trend-rank study. Four six-stage Hull chains of the bar average are combined into lines,

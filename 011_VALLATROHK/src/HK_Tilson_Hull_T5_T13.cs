@@ -4,7 +4,6 @@ namespace VALLATRO.HK
 	using JalveVel.Edge;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Shared.Extensions;
 
 	/// <summary>
 	/// Plots two lines of Hull chains of the bar average, with periods 5 and 13, although the

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Indicators;
 
 namespace VALLATRO.HK
 {

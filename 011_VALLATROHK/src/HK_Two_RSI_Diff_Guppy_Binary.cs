@@ -1,8 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.TradingCore;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.CSScripts;
 
 
 namespace VALLATRO.HK

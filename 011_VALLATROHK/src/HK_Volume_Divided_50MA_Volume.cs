@@ -1,9 +1,5 @@
 using System;
 
-using FML.Custom;
-using JalveVel.Edge.Trading;
-using Utils;
-using JalveVel.Edge.Scripting.Functions;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 using static JalveVel.Edge.Scripting.FormulaBase;

@@ -1,14 +1,8 @@
 using System;
 
-using FML.Custom;
-using JalveVel.Edge.Trading;
-using Utils;
 using JalveVel.Edge.Scripting;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Scripting.Functions.Technical;
 using JalveVel.Edge;
-using MathNet.Numerics.Distributions;
-using JalveVel.Edge.Scripting.Functions;
 
 namespace VALLATRO.HK
 {

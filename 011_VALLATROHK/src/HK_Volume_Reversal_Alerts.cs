@@ -1,13 +1,8 @@
 using System;
 
-using FML.Custom;
-using JalveVel.Edge.Trading;
-using Utils;
 using JalveVel.Edge.Scripting;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Functions;
-using MathNet.Numerics.Providers.FourierTransform;
 
 namespace VALLATRO.HK
 {

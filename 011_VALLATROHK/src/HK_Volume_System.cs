@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.MarketProvider.IB.Request.Synchronous;
-using JalveVel.Edge.MarketProvider.IB.Response;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Helpers;
-using JalveVel.Edge.Model;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

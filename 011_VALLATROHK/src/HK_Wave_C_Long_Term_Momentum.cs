@@ -5,8 +5,6 @@ using System.Timers;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Plotting;
-using JalveVel.Edge.Scripting.Plotting.PricePlots;
 
 namespace VALLATRO.HK
 {

@@ -1,17 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.Attrs;
-using JalveVel.Edge.Request;
-using JalveVel.Edge.Formula;
-using JalveVel.Edge.Trade;
-using JalveVel.Edge.Join;
-using JalveVel.Edge.Task;
-using JalveVel.Edge.Scale;
-using JalveVel.Edge.Indicator;
-using JalveVel.Edge.Other;
-using JalveVel.Edge.Interface;
-using JalveVel.Edge.Formula.Condition;
-using JalveVel.Edge.Preference;
-using JalveVel.Edge.Batch;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

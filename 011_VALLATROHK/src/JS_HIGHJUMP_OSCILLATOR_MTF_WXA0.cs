@@ -1,7 +1,6 @@
 using System;
 
 using JalveVel.Edge;
-using JalveVel.Edge.Interfaces;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using static System.Math;

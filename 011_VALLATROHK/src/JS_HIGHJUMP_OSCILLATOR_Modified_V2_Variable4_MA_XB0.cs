@@ -2,7 +2,6 @@ using System.ComponentModel;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using static JalveVel.Edge.Scripting.FormulaMethods.FormulaMethodsClass;
 namespace VALLATRO.HK
 {
     [UserCategory("HK")]

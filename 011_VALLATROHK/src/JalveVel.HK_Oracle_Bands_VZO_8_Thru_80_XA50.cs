@@ -1,4 +1,3 @@
-using System.Chart;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;

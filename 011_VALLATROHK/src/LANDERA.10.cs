@@ -2,6 +2,7 @@ using System;
 using static JalveVel.Edge.Scripting.FormulaBase;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {
     /// <summary>

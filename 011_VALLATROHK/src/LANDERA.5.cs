@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Indicators;
 using JalveVel.Edge;
-using JalveVel.DataObjects.DataClasses.MainData;
-using JalveVel.Edge.Scripting.Attributes;
 using JalveVel;
 
 namespace VALLATRO.HK

@@ -1,9 +1,5 @@
-using JalveVel.Charts;
-using JalveVel.MathModule;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Alert;
 using JalveVel.Edge;
-using JalveVel.Edge.Scripting.Generators;
 using JalveVel.Edge.Scripting.DataProvider;
 namespace VALLATRO.HK
 {

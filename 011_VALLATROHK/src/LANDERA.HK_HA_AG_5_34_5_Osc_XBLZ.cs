@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.WebAPI.Models.Templates;
 using JalveVel.Edge;
 
 namespace VALLATRO.HK

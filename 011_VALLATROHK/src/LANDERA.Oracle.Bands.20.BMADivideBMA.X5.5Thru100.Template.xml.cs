@@ -1,14 +1,5 @@
-using System.ComponentModel.Composition;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Infrastructure.Collections;
-using JalveVel.Edge.Interfaces;
-using JalveVel.ExtensionMethods;
-using JalveVel.Edge.AdminClasses;
-using JalveVel.Infrastructure;
-using JalveVel.Infrastructure.Enums;
-using JalveVel.Edge.ExtensionMethods;
-using JalveVel.Edge.ModelDbAccess;
 using FormulaData = JalveVel.Edge.Scripting.FormulaData;
 using FormulaPackage = JalveVel.Edge.Scripting.FormulaPackage;
 using JalveVel.Edge.Scripting.DataProvider;

@@ -1,10 +1,6 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Parser;
-using JalveVel.Edge.SimTest;
-using JalveVel.Symbol;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Drawing;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK

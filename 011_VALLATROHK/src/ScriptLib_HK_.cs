@@ -2,10 +2,7 @@ namespace VALLATRO.HK
 {
 	using Microsoft.VisualBasic;
 	using JalveVel.Edge.Scripting;
-	using JalveVel.Display;
 	using JalveVel.Edge;
-	using JalveVel.Display.Controls;
-	using JalveVel.Edge.Charts;
 	using JalveVel.Edge.Scripting.DataProvider;
 
 	[UserCategory("HK")]

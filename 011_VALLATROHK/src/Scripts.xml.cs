@@ -1,3 +1,4 @@
+using JalveVel.Edge;
 #pragma warning disable 0219
 namespace VALLATRO.HK
 {
@@ -5,20 +6,8 @@ namespace VALLATRO.HK
 	using System.Drawing;
 	using System.Drawing.Imaging;
 	using System.ComponentModel;
-	using JalveVel.Edge.UDM.Charting;
-	using JalveVel.Edge.Elements.Charting;
-	using JalveVel.Edge.Elements.EasyEdgern;
-	using JalveVel.Edge.Globals;
-	using JalveVel.Edge.LSP;
-	using JalveVel.Edge.LSP.Base;
-	using JalveVel.Edge.LSP.Registry;
-	using JalveVel.Edge.LSP.Variables;
 	using JalveVel.Edge.Scripting;
 	using JalveVel.Edge.Scripting.DataProvider;
-	using JalveVel.Edge.Types.Scanning;
-	using JalveVel.Edge.Utilities;
-	using JalveVel.Edge.Utilities.GUI;
-	using JalveVel.Edge.Core.RuntimeScripting;
 
 	[UserCategory("HK")]
 	public class HK_Dev_Stop_Based_on_PL_Dot : FormulaBase

@@ -1,9 +1,7 @@
 using JalveVel.Edge; // UserCategory
 using JalveVel.Edge.Scripting; // FormulaBase
 using JalveVel.Edge.Scripting.DataProvider; // IDataProvider
-using JalveVel.Edge.Scripting.Storage; // SimpleDictStore
 using F = JalveVel.Edge.Scripting.FormulaBase; // Functions abbreviated as F.FunName()
-using EPC = JalveVel.Edge.Scripting.FormulaParamCategory;  // External Param Category
 using ET = JalveVel.Edge.Scripting.FormulaParamType;       // External Param Type
 using TA = System.Drawing.Brushes;
 

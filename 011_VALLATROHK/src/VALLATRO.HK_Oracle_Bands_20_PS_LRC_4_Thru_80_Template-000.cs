@@ -1,11 +1,7 @@
 using JalveVel.Edge;
-using JalveVel.Core;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Core.Utilities;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utilities;
 using static JalveVel.Edge.Scripting.FormulaBase;
-using static JalveVel.Edge.Utilities.API.APILibrary;
 
 namespace VALLATRO.HK {
     /// <summary>

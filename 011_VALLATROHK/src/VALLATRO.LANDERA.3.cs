@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using JalveVel.Edge;
-using JalveVel.Edge.Exceptions;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.FinancialObjects;
 
 
 namespace VALLATRO.HK

@@ -1,10 +1,6 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Formulas.Flow;
-using JalveVel.Common.Helpers;
-using JalveVel.Edge.Formulas.Utility;
 using JalveVel.Edge;
-using JalveVel.Edge.Formulas.Economic;
 
 namespace VALLATRO.HK;
 

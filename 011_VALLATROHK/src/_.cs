@@ -1,13 +1,9 @@
 using System;
-using System.Windows.Forms;
 using System.Drawing;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Configuration;
-using JalveVel.Edge.Scripting.Charting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.DataProvider.Offline;
 
 
 namespace VALLATRO.HK

@@ -2,7 +2,6 @@ using JalveVel.Edge;
 using System.Runtime.CompilerServices;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using static JalveVel.Edge.Scripting.ScriptRunner;
 
 namespace VALLATRO.HK {
 	[UserCategory("HK")]

@@ -1,18 +1,9 @@
-using System.Windows.Forms;
 using System.Drawing;
 using JalveVel;
-using JalveVel.Util;
-using JalveVel.Measure;
-using JalveVel.Strategy;
-using JalveVel.Charting;
-using JalveVel.Filter;
-using JalveVel.Trading;
-using JalveVel.History;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.FormulaFunc;
 
 namespace VALLATRO.HK
 {

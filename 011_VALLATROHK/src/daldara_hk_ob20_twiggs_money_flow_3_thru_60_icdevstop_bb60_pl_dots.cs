@@ -1,11 +1,9 @@
-using FMA;
 using System;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Utilities;
 using JalveVel.Edge.Scripting.DataProvider;
 using static System.Math;
-using static JalveVel.Edge.Scripting.Utilities.Common;
+using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK {
 	[UserCategory("HK")]

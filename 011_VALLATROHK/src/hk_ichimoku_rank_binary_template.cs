@@ -1,6 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Utility;
 using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK

@@ -1,9 +1,7 @@
 using System.Xml.Serialization;
 using JalveVel.Edge;
-using JalveVel.Edge.Managers;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Definitions;
 
 namespace VALLATRO.HK
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using JalveVel.Edge;
-using JalveVel.Edge.UI.Controls;
 using DevExpress.XtraEditors;
 
 namespace JalveVel.Controls

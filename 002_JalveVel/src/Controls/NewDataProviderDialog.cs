@@ -6,8 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
-using JalveVel.Edge.Indicators.Internal;
-using JalveVel.Toolbox;
 
 namespace JalveVel.Controls;
 

@@ -1,13 +1,6 @@
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Configuration;
-using JalveVel.Edge.DisplayObject.Filter;
-using JalveVel.Edge.DisplayObject;
-using JalveVel.Edge.Util.Serialization;
-using JalveVel.Edge.Drawing;
-using CollectionsDotNet;
-using MathDotNet;
 
 namespace VALLATRO
 {

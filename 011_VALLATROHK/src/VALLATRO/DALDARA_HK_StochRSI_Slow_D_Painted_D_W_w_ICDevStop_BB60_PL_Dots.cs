@@ -1,11 +1,7 @@
 using System.Drawing;
 using JalveVel.Edge;
-using JalveVel.Edge.Common;
-using JalveVel.Edge.Helpers;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Scripting.Components;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Utlis;
 using VALLATRO;
 
 namespace VALLATRO

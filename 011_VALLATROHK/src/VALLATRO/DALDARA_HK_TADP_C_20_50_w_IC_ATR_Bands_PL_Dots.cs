@@ -89,10 +89,10 @@ FormulaData LB4=BASE-6.85*TR;
  SETTEXTVISIBLE(LB4,false);
 // Tenkan is the midpoint of the highest high and lowest low over TENKANPERIOD bars. A high of 20
 // and a low of 10 give 15.
-FormulaData Tenkan=(HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/(FormulaData)2m;
+FormulaData Tenkan=(HHV(H,TENKANPERIOD)+LLV(L,TENKANPERIOD))/(FormulaData)2;
  Tenkan.Name="Tenkan";
  Tenkan.SetAttrs("ColorCyan");
-FormulaData Kijun=(HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/(FormulaData)2m;
+FormulaData Kijun=(HHV(H,KIJUNPERIOD)+LLV(L,KIJUNPERIOD))/(FormulaData)2;
  Kijun.Name="Kijun";
  Kijun.SetAttrs("ColorMagenta");
 // A negative REF shifts the close back by KIJUNPERIOD bars. The last KIJUNPERIOD bars therefore
@@ -109,12 +109,12 @@ FormulaData MxTK=MAX(Tenkan,Kijun);
 // Both Senkou spans are shifted forward by KIJUNPERIOD bars. Cloud values on a bar therefore come
 // from data KIJUNPERIOD bars earlier.
 FormulaData SenkouA=
-    REF((Tenkan+Kijun)/(FormulaData)2m,KIJUNPERIOD);
+    REF((Tenkan+Kijun)/(FormulaData)2,KIJUNPERIOD);
  SenkouA.Name="SenkouA";
  SenkouA.SetAttrs("colorBlue");
 // SenkouB uses a window twice KIJUNPERIOD long; with the default of 26 that is 52 bars.
 FormulaData SenkouB=REF((HHV(
-H,2*KIJUNPERIOD)+LLV(L,2*KIJUNPERIOD))/(FormulaData)2m,KIJUNPERIOD);
+H,2*KIJUNPERIOD)+LLV(L,2*KIJUNPERIOD))/(FormulaData)2,KIJUNPERIOD);
  SenkouB.Name="SenkouB";
  SenkouB.SetAttrs("Colorred");
 FormulaData MnSAB=MIN(SenkouA,SenkouB);

@@ -1,6 +1,4 @@
-using JalveVel.Engine;
 using JalveVel.Edge;
-using JalveVel.Network.DataServices;
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO

@@ -1,7 +1,5 @@
 using System;
 using JalveVel.Edge.Scripting;
-using JalveVel.Edge.Plot.MC;
-using JalveVel.Edge.Scripting.Function.UserIndicator;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 

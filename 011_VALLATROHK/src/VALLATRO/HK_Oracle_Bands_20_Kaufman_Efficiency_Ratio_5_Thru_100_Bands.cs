@@ -1,5 +1,4 @@
 using JalveVel.Edge;
-using JalveVel.Edge.DataProvider;
 using JalveVel.Edge.Scripting;
 
 

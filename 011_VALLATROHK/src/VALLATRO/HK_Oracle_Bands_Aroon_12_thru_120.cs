@@ -1,17 +1,6 @@
 using System;
 
-using JalveVel.CrossWire;
 using JalveVel.Edge;
-using JalveVel.Edge.CExceptions;
-using JalveVel.Edge.ConfigObjects;
-using JalveVel.Edge.CrossWire;
-using JalveVel.Edge.DataProvider;
-using JalveVel.Edge.Globals;
-using JalveVel.Edge.Interaction.UserEffect;
-using JalveVel.Edge.Logging;
-using JalveVel.Edge.Monitoring;
-using JalveVel.Edge.StaticData;
-using JalveVel.Edge.Utilities;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 

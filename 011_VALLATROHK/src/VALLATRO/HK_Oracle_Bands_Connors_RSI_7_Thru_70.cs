@@ -3,10 +3,8 @@ namespace VALLATRO
     namespace LANDERA
     {
         using JalveVel.Edge.Scripting;
-        using JalveVel.Edge.Scripting.Interact;
         using JalveVel.Edge.Scripting.DataProvider;
 
-        using JalveVel.Edge.FormulaChart;
 
         [JalveVel.Edge.UserCategory("LANDERA")]
         public class HK_Oracle_Bands_Connors_RSI_7_Thru_70 : JalveVel.Edge.Scripting.FormulaBase

@@ -1,9 +1,6 @@
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Library;
 using JalveVel.Edge.Scripting;
-using JalveVel.VisualScripting;
 using JalveVel.Edge;
-using JalveVel.Graph;
 
 namespace VALLATRO
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Scripting.Visitors;
 
 
 namespace VALLATRO

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JalveVel.Core;
+using JalveVel.DataServers;
+
+namespace JalveVel.Edge.DataProviders
+{
+    /// <summary>
+    /// End-of-day prices from the EREOD data server. ServerAddress says where the server is; by
+    /// default the data server the updates come from (DataUpdateStatusManager.baseAddress).
+    /// </summary>
+    public class EREODPriceDataProvider : PriceDataProvider
+    {
+        public const string EREODGlobalName = "EREOD";
+
+        public EREODPriceDataProvider()
+        {
+            Name = EREODGlobalName;
+            Description = "End of day data from the EREOD data server";
+        }
+
+        public override string GlobalName => EREODGlobalName;
+
+        public string ServerAddress { get; set; }
+
+        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
+
+        public override bool IsAvailable()
+        {
+            return server.IsReachable;
+        }
+
+        public override string NotSelectableMessage => "The EREOD data server can't be reached.";
+
+        protected override PriceDataCollection ReadPrices(string symbol, DateTime from, DateTime to)
+        {
+            DataServer s = server;
+            return s.IsReachable ? ParseServerPrices(s.DownloadPrices(symbol, from, to)) : new PriceDataCollection();
+        }
+
+        public override List<SymbolInfo> GetAllSymbols()
+        {
+            DataServer s = server;
+            return s.IsReachable ? s.ListSymbols().Select(p => new SymbolInfo(p.Key, p.Value)).ToList() : new List<SymbolInfo>();
+        }
+
+        public override DateTime? GetLastDate()
+        {
+            DataServer s = server;
+            return s.IsReachable ? s.GetLastDate() : null;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for DevExpress (DevExpress.Utils.Svg): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>An SVG picture, kept as its bytes; the stand-in has no SVG renderer, so it draws as nothing.</summary>
+    [Serializable]
+    public class SvgImage
+    {
+        public SvgImage() { }
+        public SvgImage(byte[] data) { Data = data; }
+
+        public byte[] Data { get; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+
+        public static SvgImage FromStream(System.IO.Stream stream)
+        {
+            using (System.IO.MemoryStream copy = new System.IO.MemoryStream())
+            {
+                stream.CopyTo(copy);
+                return new SvgImage(copy.ToArray());
+            }
+        }
+
+        public static SvgImage FromFile(string path) => new SvgImage(System.IO.File.ReadAllBytes(path));
+
+        /// <summary>The picture as a bitmap of the given size (null: the stand-in cannot draw SVG).</summary>
+        public Image Render(Size size) => null;
+    }
+}

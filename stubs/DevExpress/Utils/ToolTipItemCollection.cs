@@ -1,0 +1,8 @@
+// Stand-in for DevExpress (DevExpress.Utils): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.Utils
+{
+    public class ToolTipItemCollection : System.Collections.ObjectModel.Collection<BaseToolTipItem>
+    {
+    }
+}

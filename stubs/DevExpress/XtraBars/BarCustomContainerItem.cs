@@ -1,0 +1,9 @@
+// Stand-in for DevExpress (DevExpress.XtraBars): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraBars
+{
+    public class BarCustomContainerItem : BarItem
+    {
+    }
+
+}

@@ -1,0 +1,11 @@
+// Stand-in for DevExpress (DevExpress.XtraBars): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraBars
+{
+    public class BarDockControl : Control
+    {
+        public BarDockControl() { }
+        public BarManager Manager { get; set; }
+    }
+
+}

@@ -1,0 +1,41 @@
+// Stand-in for DevExpress (DevExpress.XtraBars.Docking): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraBars.Docking
+{
+    public class DockPanel : Panel
+    {
+        public DockVisibility Visibility { get; set; }
+        public DockPanel() { }
+        public Point FloatLocation { get; set; }
+        public Size FloatSize { get; set; }
+        public bool FloatVertical { get; set; }
+        public Guid ID { get; set; }
+        private DockPanelOptions _options;
+        public DockPanelOptions Options { get => _options ??= new DockPanelOptions(); set => _options = value; }
+        public Size OriginalSize { get; set; }
+        public int SavedIndex { get; set; }
+        public DockPanel ActiveChild { get; set; }
+        public bool Tabbed { get; set; }
+        public DockPanel ParentPanel { get; set; }
+        public void HideImmediately() { }
+        public void Close() { }
+        public DockStyle SavedDock { get; set; }
+        private DevExpress.Utils.AppearanceObject _appearance;
+        public DevExpress.Utils.AppearanceObject Appearance { get => _appearance ??= new DevExpress.Utils.AppearanceObject(); set => _appearance = value; }
+        public object FloatForm { get; set; }
+    }
+
+    public class DockPanelOptions
+    {
+        public bool AllowDockBottom { get; set; }
+        public bool AllowDockFill { get; set; }
+        public bool AllowDockLeft { get; set; }
+        public bool AllowDockRight { get; set; }
+        public bool AllowDockTop { get; set; }
+        public bool ShowMaximizeButton { get; set; }
+        public bool AllowFloating { get; set; }
+        public bool FloatOnDblClick { get; set; }
+        public bool AllowDockAsTabbedDocument { get; set; }
+    }
+
+}

@@ -1,0 +1,19 @@
+// Stand-in for DevExpress (DevExpress.XtraBars.Docking2010): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraBars.Docking2010
+{
+    public class BaseButtonEventArgs : EventArgs
+    {
+
+    }
+
+    public delegate void BaseButtonEventHandler(object sender, BaseButtonEventArgs e);
+
+    public class DocumentsHostWindowEventArgs : EventArgs
+    {
+
+    }
+
+    public delegate void DocumentsHostWindowEventHandler(object sender, DocumentsHostWindowEventArgs e);
+
+}

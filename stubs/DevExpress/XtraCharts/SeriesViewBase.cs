@@ -1,0 +1,9 @@
+// Stand-in for DevExpress (DevExpress.XtraCharts): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraCharts
+{
+    public class SeriesViewBase
+    {
+    }
+
+}

@@ -1,0 +1,85 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors): plain Windows Forms in place of the vendor library.
+
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>An editor of one value (<see cref="EditValue"/>) with the settings in its repository item.</summary>
+    public class BaseEdit : BaseControl
+    {
+        private object _editValue;
+        private bool _showing;
+        private RepositoryItem _repositoryItem;
+
+        public BaseEdit()
+        {
+            SetStyle(ControlStyles.Selectable, true);
+        }
+
+        /// <summary>The settings object (the derived editors show it as their Properties).</summary>
+        internal RepositoryItem RepositoryItem
+        {
+            get
+            {
+                if (_repositoryItem == null)
+                {
+                    _repositoryItem = CreateRepositoryItem();
+                    _repositoryItem.PropertiesChanged += (s, e) => OnPropertiesChanged();
+                }
+                return _repositoryItem;
+            }
+        }
+
+        protected virtual RepositoryItem CreateRepositoryItem() => new RepositoryItem();
+
+        /// <summary>Called when a setting in the repository item changed: the editor updates what it shows.</summary>
+        protected virtual void OnPropertiesChanged() { }
+
+        public event EventHandler EditValueChanged;
+
+        public virtual object EditValue
+        {
+            get => _editValue;
+            set
+            {
+                if (Equals(_editValue, value))
+                    return;
+                _editValue = value;
+                _showing = true;
+                try
+                {
+                    ShowEditValue();
+                }
+                finally
+                {
+                    _showing = false;
+                }
+                OnEditValueChanged();
+            }
+        }
+
+        /// <summary>Shows <see cref="EditValue"/> in the inner control.</summary>
+        protected virtual void ShowEditValue() { }
+
+        /// <summary>Takes a value the user entered in the inner control.</summary>
+        protected void SetEditValueFromEditor(object value)
+        {
+            if (_showing || Equals(_editValue, value))
+                return;
+            _editValue = value;
+            OnEditValueChanged();
+        }
+
+        protected virtual void OnEditValueChanged()
+        {
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            RepositoryItem.RaiseEditValueChanged(this);
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            OnPropertiesChanged();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraEditors
+{
+    public interface IStyleController
+    {
+
+    }
+
+}

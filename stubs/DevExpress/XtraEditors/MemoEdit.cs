@@ -1,0 +1,24 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors): plain Windows Forms in place of the vendor library.
+
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A multi-line text editor.</summary>
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit() { }
+
+        protected override Control CreateEditorControl() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Both, AcceptsReturn = true, AcceptsTab = true, WordWrap = true };
+
+        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)RepositoryItem;
+        protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();
+
+        protected override void OnPropertiesChanged()
+        {
+            base.OnPropertiesChanged();
+            MaskBox.WordWrap = Properties.WordWrap;
+            MaskBox.ScrollBars = Properties.ScrollBars == ScrollBars.None ? (Properties.WordWrap ? ScrollBars.Vertical : ScrollBars.Both) : Properties.ScrollBars;
+        }
+    }
+}

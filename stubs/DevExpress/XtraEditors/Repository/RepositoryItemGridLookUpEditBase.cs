@@ -1,0 +1,9 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors.Repository): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemGridLookUpEditBase : RepositoryItemPopupBase
+    {
+    }
+
+}

@@ -1,0 +1,15 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors.Repository): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemPopupBase : RepositoryItemButtonEdit
+    {
+        public event EventHandler QueryPopUp;
+        public event EventHandler BeforePopup;
+        internal void RaiseQueryPopUp(object sender)
+        {
+            BeforePopup?.Invoke(sender, EventArgs.Empty);
+            QueryPopUp?.Invoke(sender, EventArgs.Empty);
+        }
+    }
+}

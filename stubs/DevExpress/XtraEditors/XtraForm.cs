@@ -1,0 +1,21 @@
+// Stand-in for DevExpress (DevExpress.XtraEditors): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A form; its font and colours can come from <see cref="Appearance"/>.</summary>
+    public class XtraForm : Form
+    {
+        public XtraForm() { }
+
+        public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+        public FormBorderEffect FormBorderEffect { get; set; }
+        public bool IconOptionsShowIcon { get; set; } = true;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            if (Appearance.Options.UseFont || Appearance.Options.UseForeColor || Appearance.Options.UseBackColor)
+                Appearance.ApplyTo(this);
+            base.OnLoad(e);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for DevExpress (DevExpress.XtraGrid.Views.Layout.Events): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraGrid.Views.Layout.Events
+{
+    public class CardClickEventArgs : EventArgs
+    {
+        public object X { get; set; }
+        public object Y { get; set; }
+    }
+
+    public delegate void CardClickEventHandler(object sender, CardClickEventArgs e);
+
+}

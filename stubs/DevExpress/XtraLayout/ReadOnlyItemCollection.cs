@@ -1,0 +1,10 @@
+// Stand-in for DevExpress (DevExpress.XtraLayout): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraLayout
+{
+    public class ReadOnlyItemCollection : System.Collections.ObjectModel.Collection<BaseLayoutItem>
+    {
+
+    }
+
+}

@@ -1,0 +1,12 @@
+// Stand-in for DevExpress (DevExpress.XtraNavBar): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraNavBar
+{
+    public class NavBarLinkEventArgs : EventArgs
+    {
+
+    }
+
+    public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
+
+}

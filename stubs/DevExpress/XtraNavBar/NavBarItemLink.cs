@@ -1,0 +1,11 @@
+// Stand-in for DevExpress (DevExpress.XtraNavBar): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraNavBar
+{
+    public class NavBarItemLink
+    {
+        public NavBarItemLink() { }
+        public NavBarItemLink(NavBarItem p0) { }
+    }
+
+}

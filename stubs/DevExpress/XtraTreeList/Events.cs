@@ -1,0 +1,122 @@
+// Stand-in for DevExpress (DevExpress.XtraTreeList): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraTreeList
+{
+    public class AfterDragNodeEventArgs : EventArgs
+    {
+
+    }
+
+    public delegate void AfterDragNodeEventHandler(object sender, AfterDragNodeEventArgs e);
+
+    public class AfterDropNodeEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public bool IsCopy { get; set; }
+    }
+
+    public delegate void AfterDropNodeEventHandler(object sender, AfterDropNodeEventArgs e);
+
+    public class BeforeDragNodeEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public bool CanDrag { get; set; }
+    }
+
+    public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
+
+    public class BeforeDropNodeEventArgs : EventArgs
+    {
+        public bool Cancel { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode DestinationNode { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode SourceNode { get; set; }
+    }
+
+    public delegate void BeforeDropNodeEventHandler(object sender, BeforeDropNodeEventArgs e);
+
+    public class BeforeFocusNodeEventArgs : EventArgs
+    {
+        public bool CanFocus { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode OldNode { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+    }
+
+    public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
+
+    public class CalcNodeDragImageIndexEventArgs : EventArgs
+    {
+        public int ImageIndex { get; set; }
+        public object DragArgs { get; set; }
+    }
+
+    public class CustomDrawNodeCheckBoxEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public Graphics Graphics { get; set; }
+        public Rectangle Bounds { get; set; }
+        private DevExpress.Utils.Drawing.GraphicsCache _cache;
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get => _cache ??= new DevExpress.Utils.Drawing.GraphicsCache(); set => _cache = value; }
+        public bool Handled { get; set; }
+    }
+
+    public class CustomRowFilterEventArgs : EventArgs
+    {
+        public bool Visible { get; set; }
+        public bool Handled { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+    }
+
+    public delegate void CustomRowFilterEventHandler(object sender, CustomRowFilterEventArgs e);
+
+    public class CustomizeNewNodeFromOuterDataEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode SourceNode { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode DestinationNode { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomizeNewNodeFromOuterDataEventHandler(object sender, CustomizeNewNodeFromOuterDataEventArgs e);
+
+    public class DXDragEventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode TargetNode { get; set; }
+        public DragInsertPosition DragInsertPosition { get; set; }
+    }
+
+    public class FocusedNodeChangedEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode OldNode { get; set; }
+    }
+
+    public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
+
+    public class NodeChangedEventArgs : NodeEventArgs
+    {
+        public object ChangeType { get; set; }
+    }
+
+    public class NodeEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+    }
+
+    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
+
+    public class PopupMenuShowingEventArgs : EventArgs
+    {
+        public object Point { get; set; }
+        private DevExpress.Utils.Menu.DXPopupMenu _menu;
+        public DevExpress.Utils.Menu.DXPopupMenu Menu { get => _menu ??= new DevExpress.Utils.Menu.DXPopupMenu(); set => _menu = value; }
+    }
+
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+
+    public delegate void CalcNodeDragImageIndexEventHandler(object sender, CalcNodeDragImageIndexEventArgs e);
+
+    public delegate void CustomDrawNodeCheckBoxEventHandler(object sender, CustomDrawNodeCheckBoxEventArgs e);
+
+    public delegate void NodeChangedEventHandler(object sender, NodeChangedEventArgs e);
+
+}

@@ -1,0 +1,9 @@
+// Stand-in for DevExpress (DevExpress.XtraVerticalGrid): plain Windows Forms in place of the vendor library.
+
+namespace DevExpress.XtraVerticalGrid
+{
+    public class VGridControlBase : Control
+    {
+    }
+
+}
