@@ -21,7 +21,7 @@ namespace VALLATRO
 			// Other symbol's close minus this close. With 25 against 20 the result is 5.
 			var DC = ( FML( SYMBOL2, "C" ) - C );
 			DC.Name = "DC";
-			return new FormulaPackage( new FormulaData[0] );
+			return new FormulaPackage( new FormulaData[]{ DC } );
 		}	
 		
 		public override string LongName

@@ -176,7 +176,7 @@ namespace VALLATRO.HK
 
             // Every plotted series is listed here. A series left out of this list is computed but
             // never drawn.
-            return new FormulaPackage(new FormulaData[]{mid, hl, ll, hl2, ll2, tenkan, kijun, chikou, SenkouA, SenkouB, TkAbv, SbAbv, CldBluAbv, CldRedAbv, TkBluAbv, TkRedAbv, DD, DD1, WD, PLt, PLbs, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20}, "");
+            return new FormulaPackage(mid, hl, ll, hl2, ll2, tenkan, kijun, chikou, SenkouA, SenkouB, TkAbv, SbAbv, CldBluAbv, CldRedAbv, TkBluAbv, TkRedAbv, DD, DD1, WD, PLt, PLbs, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, "");
         }
 
         public override string LongName

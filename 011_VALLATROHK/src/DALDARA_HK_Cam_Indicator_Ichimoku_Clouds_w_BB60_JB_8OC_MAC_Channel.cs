@@ -310,7 +310,7 @@ namespace VALLATRO.HK
 		
 			// Series that are not listed here, such as DD1, WD, the CAM flags and the Tenkan/Kijun
 			// helpers, are used only in calculation and are not returned for drawing.
-			return new FormulaPackage (new FormulaData[]{ 
+			return new FormulaPackage ( 
 				   MID, HL, LL, HL2, LL2, 
 				   Tenkan, Kijun, Chikou, SenkouA, SenkouB,
 				   BC,  BR,  BL,  BCL, BTKL, BCTKL,
@@ -319,7 +319,7 @@ namespace VALLATRO.HK
 					AA1, AA2, AA3, AA4, AA5, 
 					AA6, AA7, AA8, AA9, AA10, 
 					AA11, AA12,AA13, AA14, AA15, 
-					AA16, AA17,AA18, AA19,AA20}, 
+					AA16, AA17,AA18, AA19,AA20, 
 					"" 
 				     );
 		}

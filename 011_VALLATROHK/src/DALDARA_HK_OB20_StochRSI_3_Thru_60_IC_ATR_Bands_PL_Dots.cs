@@ -656,9 +656,9 @@ SETTEXTVISIBLE(AA1,false);
 // Every series listed here is drawn, so adding or dropping one changes the chart. A11 is listed
 // among the drawn series, and MID, Base, A, TR, PLmx, PLmn, Total, TotalA and the STOCHRSI series
 // are not, so those only feed other calculations.
-return new FormulaPackage(new FormulaData[]{UB4,UB3,UB2,UB1,Cen,LB1,LB2,LB3,LB4,TenkanSen,KijunSen,ChikouSpan,
+return new FormulaPackage(UB4,UB3,UB2,UB1,Cen,LB1,LB2,LB3,LB4,TenkanSen,KijunSen,ChikouSpan,
 	SenkouSpanA,SenkouSpanB,ML,MR,MM,M2,MM2,MMM2,DD,DD1,WD,DotBull,DotBear,A11,AA1,AA2,AA3,
-        AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16},"");
+        AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16,"");
 
 
      }//End Of Run Method

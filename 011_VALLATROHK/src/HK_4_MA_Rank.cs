@@ -167,7 +167,7 @@ namespace VALLATRO.HK
 				data42,
 				data43,
 				data44
-		}, helpInfo: "");
+		}, shortName: "");
 		}
 
 		public override string LongName => "Rank";

@@ -123,7 +123,7 @@ namespace VALLATRO.HK
 			return new FormulaPackage(output: new FormulaData[1]
 		{
 				data35
-		}, helpInfo: "");
+		}, shortName: "");
 		}
 
 		public override string LongName => "Event";

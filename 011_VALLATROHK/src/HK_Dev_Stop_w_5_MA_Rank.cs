@@ -400,7 +400,7 @@ namespace VALLATRO.HK
 			 
 			// Only the ten fill regions are returned. The rank and the band lines are computed as
 			// inputs to them.
-			return new FormulaPackage(new FormulaData[]{r1,r2,r3,r4,r5,r6,r7,r8,r9,r10}, "");
+			return new FormulaPackage(r1,r2,r3,r4,r5,r6,r7,r8,r9,r10, "");
             
         }
 

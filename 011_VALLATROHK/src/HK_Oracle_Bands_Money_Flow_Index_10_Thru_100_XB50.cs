@@ -3,6 +3,7 @@ using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using Real = JalveVel.Edge.Scripting.FormulaData;
+using Stock = JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK
 {

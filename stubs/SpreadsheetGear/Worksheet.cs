@@ -253,9 +253,14 @@ namespace SpreadsheetGear
 
         private ExcelWorksheetView View => sheet.Ws.View;
 
+        /// <summary>Row and column headings shown; a sheet that does not say so shows them, as Excel does.</summary>
         public bool DisplayHeadings
         {
-            get => View.ShowHeaders;
+            get
+            {
+                var attr = sheet.Ws.WorksheetXml.SelectSingleNode("//*[local-name()='sheetView']/@showRowColHeaders");
+                return attr == null || View.ShowHeaders;
+            }
             set => View.ShowHeaders = value;
         }
 

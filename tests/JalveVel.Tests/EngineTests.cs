@@ -132,11 +132,13 @@ namespace JalveVel.Tests
         }
 
         [Fact]
-        public void AtrIsTheAverageTrueRange()
+        public void IndicatorsAtrRsiAndZig()
         {
             var f = On(Bars());
             Eq(new double[] { 3, 2, 2, 2, 3, 2 }, f.ATR(1));
             Eq(new double[] { N, 2.5, 2, 2, 2.5, 2.5 }, f.ATR(2));
+            Eq(new double[] { N, 100, 100, 50, 1.25 / 1.5 * 100, 90 }, f.RSI(f.C, 2));
+            Eq(new double[] { 10, 12.5, 15, 13.5, 12, 14 }, f.ZIG(new FormulaData(new double[] { 10, 12, 15, 13, 12, 14 }), 10));
         }
 
         [Fact]

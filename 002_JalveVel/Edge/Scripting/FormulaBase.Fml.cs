@@ -105,12 +105,94 @@ namespace JalveVel.Edge.Scripting
                     return null;
                 if (spec.Args != null)
                     formula.SetParamValues(spec.Args, this);
-                return spec.Pick(formula.Execute(dp));
+                return formula.RunSpec(spec, dp);
             }
             finally
             {
                 fmlDepth--;
             }
+        }
+
+        /// <summary>
+        /// Runs this formula for the spec's output on the bars; with a longer timeframe suffix it
+        /// runs on the bars compressed to that timeframe and gives each bar the value of the
+        /// compressed bar of its period.
+        /// </summary>
+        internal FormulaData RunSpec(FormulaSpec spec, IDataProvider dp)
+        {
+            Func<DateTime, long> period = PeriodOf(spec.Timeframe);
+            if (period == null)
+                return spec.Pick(Execute(dp));
+            MemoryDataProvider compressed = Compress(dp, period, out int[] barToPeriod);
+            FormulaData data = spec.Pick(Execute(compressed));
+            if (data is null)
+                return null;
+            var r = new double[barToPeriod.Length];
+            for (int i = 0; i < r.Length; i++)
+                r[i] = data.Get(barToPeriod[i]);
+            return new FormulaData(r) { Name = data.Name };
+        }
+
+        /// <summary>
+        /// The period key of a date for a timeframe suffix: W/WEEK (weeks from Monday), M/MONTH,
+        /// Q/QUARTER, Y/YEAR, each optionally followed by a count that is ignored ("#W1"). Null for
+        /// none or a daily timeframe (D, DAY, DAY1 ...), which runs on the bars as they are.
+        /// </summary>
+        private static Func<DateTime, long> PeriodOf(string timeframe)
+        {
+            string tf = (timeframe ?? "").Trim().ToUpperInvariant().TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+            switch (tf)
+            {
+                case "W": case "WK": case "WEEK": case "WEEKLY":
+                    return d => d.Date.AddDays(-(((int)d.DayOfWeek + 6) % 7)).Ticks;
+                case "M": case "MONTH": case "MONTHLY":
+                    return d => d.Year * 12L + d.Month;
+                case "Q": case "QUARTER": case "QUARTERLY":
+                    return d => d.Year * 4L + (d.Month - 1) / 3;
+                case "Y": case "YEAR": case "YEARLY":
+                    return d => d.Year;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The bars compressed to periods: open of the first bar, highest high, lowest low, close
+        /// and date of the last bar, summed volume. barToPeriod gives each bar's compressed index.
+        /// </summary>
+        private static MemoryDataProvider Compress(IDataProvider dp, Func<DateTime, long> period, out int[] barToPeriod)
+        {
+            double[] date = dp["DATE"], open = dp["OPEN"], high = dp["HIGH"], low = dp["LOW"], close = dp["CLOSE"], volume = dp["VOLUME"];
+            int n = dp.Count;
+            barToPeriod = new int[n];
+            var o = new List<double>(); var h = new List<double>(); var l = new List<double>();
+            var c = new List<double>(); var v = new List<double>(); var d = new List<double>();
+            long key = long.MinValue;
+            for (int i = 0; i < n; i++)
+            {
+                long k = date != null ? period(DateTime.FromOADate(date[i])) : 0;
+                if (i == 0 || k != key)
+                {
+                    key = k;
+                    o.Add(open?[i] ?? double.NaN); h.Add(high?[i] ?? double.NaN); l.Add(low?[i] ?? double.NaN);
+                    c.Add(close?[i] ?? double.NaN); v.Add(volume?[i] ?? double.NaN); d.Add(date?[i] ?? double.NaN);
+                }
+                else
+                {
+                    int j = c.Count - 1;
+                    h[j] = Math.Max(h[j], high?[i] ?? double.NaN);
+                    l[j] = Math.Min(l[j], low?[i] ?? double.NaN);
+                    c[j] = close?[i] ?? double.NaN;
+                    v[j] += volume?[i] ?? double.NaN;
+                    d[j] = date?[i] ?? double.NaN;
+                }
+                barToPeriod[i] = c.Count - 1;
+            }
+            var result = new MemoryDataProvider(dp.DataManager);
+            result.LoadBinary(new[] { o.ToArray(), h.ToArray(), l.ToArray(), c.ToArray(), v.ToArray(), d.ToArray() });
+            result.SetStringData("Code", dp.GetStringData("Code"));
+            result.SetStringData("Name", dp.GetStringData("Name"));
+            return result;
         }
 
         private static bool IsPriceName(string name)
@@ -163,10 +245,19 @@ namespace JalveVel.Edge.Scripting
             return instance;
         }
 
+        /// <summary>
+        /// The host's lookup of the classes of its script libraries, asked first by FindFormulaType
+        /// so that a script library compiled again while the program runs replaces the older copy.
+        /// </summary>
+        public static Func<string, Type> FormulaTypeResolver { get; set; }
+
         /// <summary>The loaded FormulaBase class of the name (see CreateFormula), or null.</summary>
         public static Type FindFormulaType(string name)
         {
             string n = name.Trim();
+            Type hosted = FormulaTypeResolver?.Invoke(n);
+            if (hosted != null)
+                return hosted;
             string shortName = n.Contains('.') ? n.Substring(n.LastIndexOf('.') + 1) : n;
             Dictionary<string, List<Type>> types = LoadedFormulaTypes();
             if (!types.TryGetValue(shortName, out List<Type> candidates))

@@ -50,10 +50,10 @@ namespace JalveVel.Edge.Scripting
         private static FormulaData TrueRange(FormulaData high, FormulaData low, FormulaData close)
         {
             FormulaData prev = REF(close, 1);
-            return IF(ISNULL(prev), high - low, MAX(MAX(high - low, ABS(high - prev)), ABS(low - prev)));
+            return IF(IsMissingValue(prev), high - low, MAX(MAX(high - low, ABS(high - prev)), ABS(low - prev)));
         }
 
-        private static FormulaData ISNULL(FormulaData x) => FormulaData.Map(x, d => double.IsNaN(d) ? 1 : 0);
+        private static FormulaData IsMissingValue(FormulaData x) => FormulaData.Map(x, d => double.IsNaN(d) ? 1 : 0);
 
         /// <summary>
         /// Plus directional indicator (Wilder) over p3 bars: 100 * smoothed +DM / smoothed true
@@ -98,8 +98,9 @@ namespace JalveVel.Edge.Scripting
 
         /// <summary>
         /// Zig-zag of X with reversals of p1 percent: straight lines between the turning points
-        /// (a high followed by a fall of p1% or more, a low followed by a rise of p1%). The last leg
-        /// runs to the last bar.
+        /// (a high followed by a fall of p1% or more from it, a low followed by a rise of p1%).
+        /// The last leg runs to the latest extreme and on to the last bar. NaN before the first
+        /// turning point.
         /// </summary>
         public FormulaData ZIG(FormulaData p0, double p1) => ZigZag(Values(p0), Values(p0), p1);
 
@@ -110,61 +111,65 @@ namespace JalveVel.Edge.Scripting
         {
             int n = Math.Min(high.Length, low.Length);
             var r = NaNs(n);
+            double p = pct / 100;
             var pivots = new List<int>();
             var values = new List<double>();
-            int trend = 0; // 1 rising to a high, -1 falling to a low
-            int ext = -1;
-            double extValue = double.NaN;
-            int start = Array.FindIndex(high, d => !double.IsNaN(d));
-            if (start < 0 || start >= n)
+            int first = Enumerable.Range(0, n).Where(i => !double.IsNaN(high[i]) && !double.IsNaN(low[i])).DefaultIfEmpty(-1).First();
+            if (first < 0)
                 return new FormulaData(r);
-            pivots.Add(start);
-            values.Add(low[start]);
-            ext = start;
-            extValue = high[start];
-            double lowValue = low[start];
-            int lowAt = start;
-            for (int i = start + 1; i < n; i++)
+            // Until the first reversal, the start is both the high and the low to measure from.
+            int trend = 0, extreme = first, lowAt = first;
+            double extremeValue = high[first], lowValue = low[first];
+            for (int i = first + 1; i < n; i++)
             {
                 if (double.IsNaN(high[i]) || double.IsNaN(low[i]))
                     continue;
-                if (trend >= 0 && high[i] >= extValue)
+                if (trend == 0)
                 {
-                    extValue = high[i];
-                    ext = i;
+                    if (high[i] > extremeValue) { extreme = i; extremeValue = high[i]; }
+                    if (low[i] < lowValue) { lowAt = i; lowValue = low[i]; }
+                    if (high[i] >= lowValue * (1 + p) && lowAt < i)
+                    {
+                        pivots.Add(lowAt); values.Add(lowValue);
+                        trend = 1; extreme = i; extremeValue = high[i];
+                    }
+                    else if (low[i] <= extremeValue * (1 - p) && extreme < i)
+                    {
+                        pivots.Add(extreme); values.Add(extremeValue);
+                        trend = -1; extreme = i; extremeValue = low[i];
+                    }
                 }
-                if (trend <= 0 && low[i] <= lowValue)
+                else if (trend == 1)
                 {
-                    lowValue = low[i];
-                    lowAt = i;
+                    if (high[i] > extremeValue) { extreme = i; extremeValue = high[i]; }
+                    else if (low[i] <= extremeValue * (1 - p))
+                    {
+                        pivots.Add(extreme); values.Add(extremeValue);
+                        trend = -1; extreme = i; extremeValue = low[i];
+                    }
                 }
-                if (trend >= 0 && low[i] <= extValue * (1 - pct / 100) && ext > pivots[pivots.Count - 1])
+                else
                 {
-                    if (trend == 0)
-                        values[0] = low[start];
-                    pivots.Add(ext);
-                    values.Add(extValue);
-                    trend = -1;
-                    lowValue = low[i];
-                    lowAt = i;
-                }
-                else if (trend <= 0 && high[i] >= lowValue * (1 + pct / 100) && lowAt > pivots[pivots.Count - 1])
-                {
-                    if (trend == 0)
-                        values[0] = high[start];
-                    pivots.Add(lowAt);
-                    values.Add(lowValue);
-                    trend = 1;
-                    extValue = high[i];
-                    ext = i;
+                    if (low[i] < extremeValue) { extreme = i; extremeValue = low[i]; }
+                    else if (high[i] >= extremeValue * (1 + p))
+                    {
+                        pivots.Add(extreme); values.Add(extremeValue);
+                        trend = 1; extreme = i; extremeValue = high[i];
+                    }
                 }
             }
+            if (trend == 0)
+                return new FormulaData(r);
+            // The last leg runs to the latest extreme, then on to the last bar.
+            pivots.Add(extreme); values.Add(extremeValue);
             int last = n - 1;
-            if (pivots[pivots.Count - 1] != last)
+            if (extreme != last && !double.IsNaN(high[last]))
             {
                 pivots.Add(last);
-                values.Add(trend >= 0 ? high[last] : low[last]);
+                values.Add(trend == 1 ? low[last] : high[last]);
             }
+            if (pivots.Count == 1)
+                r[pivots[0]] = values[0];
             for (int k = 1; k < pivots.Count; k++)
             {
                 int a = pivots[k - 1], b = pivots[k];

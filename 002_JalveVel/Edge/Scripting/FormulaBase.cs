@@ -89,17 +89,16 @@ namespace JalveVel.Edge.Scripting
         }
 
         /// <summary>
-        /// Runs the formula written as "Name(args)[Output]#TF" (only the args and the output are
-        /// read here; this script is the Name) on the bars and returns the output: the one named in
-        /// brackets, or the first when none is named. The args set the parameters in order.
+        /// Runs the formula written as "Name(args)[Output]#TF" (this script is the Name) on the bars
+        /// and returns the output: the one named in brackets, or the first when none is named. The
+        /// args set the parameters in order; a timeframe such as "#W" runs on weekly bars.
         /// </summary>
         public FormulaData GetFormulaData(IDataProvider dp, string formula)
         {
             var spec = FormulaSpec.Parse(formula);
             if (spec.Args != null)
                 SetParamValues(spec.Args, null);
-            FormulaPackage package = Execute(dp);
-            return spec.Pick(package);
+            return RunSpec(spec, dp);
         }
 
         #endregion

@@ -387,10 +387,10 @@ namespace JalveVel.Edge.Scripting
         {
             if (text == null)
                 return Color.Empty;
-            string s = text.Trim().TrimStart(':', '.', '=').Trim();
+            string s = text.Trim().TrimStart(':', '.', '=').Trim().TrimEnd(')');
             if (s.StartsWith("#"))
             {
-                string hex = s.Substring(1);
+                string hex = s.TrimStart('#');
                 if (uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint argb))
                 {
                     if (hex.Length <= 6)

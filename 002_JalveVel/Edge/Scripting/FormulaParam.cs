@@ -5,7 +5,7 @@ namespace JalveVel.Edge.Scripting
     /// the scripts write them), description and kind. Value is the current setting; the engine
     /// copies it into the script's public field of the same name before Run.
     /// </summary>
-    public class FormulaParam
+    public class FormulaParam : System.ComponentModel.IDataErrorInfo
     {
         public FormulaParam()
         {
@@ -48,6 +48,14 @@ namespace JalveVel.Edge.Scripting
             Owner?.Remove(this);
             Owner = null;
         }
+
+        /// <summary>The designer's check of the name: a script field needs a letter first, then letters, digits or underscores.</summary>
+        string System.ComponentModel.IDataErrorInfo.this[string columnName] =>
+            columnName == nameof(Name) && !System.Text.RegularExpressions.Regex.IsMatch(Name ?? "", "^[A-Za-z_][A-Za-z0-9_]*$")
+                ? "The parameter name must start with a letter and contain only letters, digits and underscores."
+                : "";
+
+        string System.ComponentModel.IDataErrorInfo.Error => "";
 
         public override string ToString() => Name + "=" + Value;
     }

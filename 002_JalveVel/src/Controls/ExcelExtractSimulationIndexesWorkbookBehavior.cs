@@ -45,7 +45,7 @@ namespace JalveVel.Controls
 
             // The symbols read here are not passed to the editor, which starts from a newly made
             // list.
-            IEnumerable<string> symbols = dataprovider.GetAllSymbols();
+            IEnumerable<SymbolInfo> symbols = dataprovider.GetAllSymbols();
 
             SymbolList expectedlist = SymbolListManager.MakeNewJalveVelUserSymbolList();
 

@@ -209,7 +209,7 @@ public class SerialNumberEntry : XtraForm
             // 
             // pictureEdit1
             // 
-            pictureEdit1.EditValue = Resources.elratro2020splash_03;
+            pictureEdit1.EditValue = Resources.jalvevelpro2020splash_03;
             pictureEdit1.Location = new System.Drawing.Point(12, 12);
             pictureEdit1.Name = "pictureEdit1";
             pictureEdit1.Properties.Appearance.BackColor = System.Drawing.Color.Transparent;

@@ -69,7 +69,14 @@ namespace JalveVel.Core
                     double.Parse(p[6], CultureInfo.InvariantCulture));
             }
             foreach (SnapshotSymbolInfo info in infos)
-                info.BarCount = all[info.Symbol].Count;
+            {
+                BarSeries bars = all[info.Symbol];
+                if (bars.Count > 0)
+                {
+                    info.StartDate = bars.Date[0];
+                    info.EndDate = bars.Date[bars.Count - 1];
+                }
+            }
             symbolInfos = infos;
             series = all;
         }

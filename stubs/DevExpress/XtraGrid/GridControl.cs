@@ -2,26 +2,98 @@
 
 namespace DevExpress.XtraGrid
 {
+    /// <summary>A data grid: a <see cref="DataGridView"/> showing <see cref="DataSource"/> through its main view's columns.</summary>
     public class GridControl : UserControl
     {
-        public GridControl() { }
+        private DevExpress.XtraGrid.Views.Grid.GridView _mainView;
+        private object _dataSource;
+
+        public GridControl()
+        {
+            Grid = new DataGridView
+            {
+                Dock = DockStyle.Fill,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                BackgroundColor = SystemColors.Window,
+                BorderStyle = System.Windows.Forms.BorderStyle.None,
+            };
+            Controls.Add(Grid);
+            Grid.MouseMove += (s, e) => OnMouseMove(e);
+            Grid.MouseDown += (s, e) => OnMouseDown(e);
+            Grid.MouseUp += (s, e) => OnMouseUp(e);
+            Grid.DoubleClick += (s, e) => OnDoubleClick(e);
+            Grid.KeyDown += (s, e) => OnKeyDown(e);
+        }
+
+        /// <summary>The table that shows the rows.</summary>
+        internal DataGridView Grid { get; }
+
+        public DevExpress.XtraGrid.Views.Grid.GridView MainView
+        {
+            get => _mainView;
+            set
+            {
+                _mainView = value;
+                if (value != null)
+                {
+                    if (value.GridControl != this)
+                        value.GridControl = this;
+                    value.Attach(Grid);
+                }
+            }
+        }
+
+        public DevExpress.XtraGrid.Views.Grid.GridView FocusedView => _mainView;
+        public DevExpress.XtraGrid.Views.Grid.GridView DefaultView => _mainView;
+
+        public object DataSource
+        {
+            get => _dataSource;
+            set
+            {
+                _dataSource = value;
+                Grid.DataMember = DataMember ?? string.Empty;
+                Grid.DataSource = value;
+                _mainView?.ApplyColumns();
+            }
+        }
+
+        private DevExpress.Utils.ToolTipController _toolTipController;
+        public DevExpress.Utils.ToolTipController ToolTipController
+        {
+            get => _toolTipController;
+            set
+            {
+                _toolTipController = value;
+                Grid.ShowCellToolTips = value == null;
+                value?.Attach(Grid);
+            }
+        }
+
+        /// <summary>The view under a point (the main view when the point is inside the grid).</summary>
+        public DevExpress.XtraGrid.Views.Base.BaseView GetViewAt(Point point) => ClientRectangle.Contains(point) ? _mainView : null;
+
+        public void RefreshDataSource()
+        {
+            (Grid.BindingContext?[Grid.DataSource ?? new object()] as CurrencyManager)?.Refresh();
+            Grid.Refresh();
+        }
+
+        public const int InvalidRowHandle = int.MinValue + 1;
+        public const int NewItemRowHandle = int.MinValue + 2;
+        public const int AutoFilterRowHandle = int.MinValue + 3;
         public string DataMember { get; set; }
         private GridControlEmbeddedNavigator _embeddedNavigator;
         public GridControlEmbeddedNavigator EmbeddedNavigator { get => _embeddedNavigator ??= new GridControlEmbeddedNavigator(); set => _embeddedNavigator = value; }
-        public DevExpress.XtraGrid.Views.Grid.GridView MainView { get; set; }
         private DevExpress.XtraEditors.Repository.RepositoryItemCollection _repositoryItems;
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get => _repositoryItems ??= new DevExpress.XtraEditors.Repository.RepositoryItemCollection(); set => _repositoryItems = value; }
-        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         private GridControlViewCollection _viewCollection;
         public GridControlViewCollection ViewCollection { get => _viewCollection ??= new GridControlViewCollection(); set => _viewCollection = value; }
-        public object DataSource { get; set; }
-        public object GetViewAt(object p0) => default;
-        public static int InvalidRowHandle { get; set; }
         public bool UseEmbeddedNavigator { get; set; }
-        public static object NewItemRowHandle { get; set; }
-        public static object AutoFilterRowHandle { get; set; }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
+        public void BeginUpdate() => _mainView?.BeginUpdate();
+        public void EndUpdate() => _mainView?.EndUpdate();
         public void ForceInitialize() { }
     }
 

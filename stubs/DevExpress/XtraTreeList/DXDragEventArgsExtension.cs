@@ -2,9 +2,9 @@
 
 namespace DevExpress.XtraTreeList
 {
-    public class DXDragEventArgsExtension
+    public static class DXDragEventArgsExtension
     {
-        public DXDragEventArgs GetDXDragEventArgs(TreeList p0, DragEventArgs p1) => default;
+        public static DXDragEventArgs GetDXDragEventArgs(this TreeList treeList, DragEventArgs e) => new DXDragEventArgs(e, treeList);
     }
 
 }

@@ -77,8 +77,19 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CustomizeNewNodeFromOuterDataEventHandler(object sender, CustomizeNewNodeFromOuterDataEventArgs e);
 
+    /// <summary>Where a drag over a tree list would drop: the dragged and target nodes and the drop position.</summary>
     public class DXDragEventArgs
     {
+        public DXDragEventArgs() { }
+
+        public DXDragEventArgs(DragEventArgs e, TreeList treeList)
+        {
+            Node = e.Data?.GetData(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)) as DevExpress.XtraTreeList.Nodes.TreeListNode;
+            Point point = treeList.PointToClient(new Point(e.X, e.Y));
+            TargetNode = treeList.GetNodeAt(point) as DevExpress.XtraTreeList.Nodes.TreeListNode;
+            DragInsertPosition = TargetNode == null ? DragInsertPosition.None : DragInsertPosition.AsChild;
+        }
+
         public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
         public DevExpress.XtraTreeList.Nodes.TreeListNode TargetNode { get; set; }
         public DragInsertPosition DragInsertPosition { get; set; }

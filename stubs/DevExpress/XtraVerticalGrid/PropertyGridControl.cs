@@ -6,7 +6,8 @@ namespace DevExpress.XtraVerticalGrid
     {
         public DevExpress.XtraVerticalGrid.Rows.BaseRow FocusedRow { get; set; }
         public virtual void RetrieveFields() { }
-        public virtual void CreateVisibleRows() { }
+        /// <summary>Makes the list of rows shown (derived grids choose their own).</summary>
+        protected virtual DevExpress.XtraVerticalGrid.Rows.GridRowReadOnlyCollection CreateVisibleRows() => new DevExpress.XtraVerticalGrid.Rows.GridRowReadOnlyCollection();
         public object UseDirectXPaint { get; set; }
         public object SelectedObject { get; set; }
         public void BeginUpdate() { }

@@ -4,6 +4,27 @@ namespace DevExpress.XtraBars.Docking
 {
     public class DockPanel : Panel
     {
+        private DockingStyle _dock = DockingStyle.Float;
+
+        /// <summary>The side of its container the panel docks to (Float: not docked).</summary>
+        public new DockingStyle Dock
+        {
+            get => _dock;
+            set
+            {
+                _dock = value;
+                switch (value)
+                {
+                    case DockingStyle.Top: base.Dock = DockStyle.Top; break;
+                    case DockingStyle.Bottom: base.Dock = DockStyle.Bottom; break;
+                    case DockingStyle.Left: base.Dock = DockStyle.Left; break;
+                    case DockingStyle.Right: base.Dock = DockStyle.Right; break;
+                    case DockingStyle.Fill: base.Dock = DockStyle.Fill; break;
+                    default: base.Dock = DockStyle.None; break;
+                }
+            }
+        }
+
         public DockVisibility Visibility { get; set; }
         public DockPanel() { }
         public Point FloatLocation { get; set; }

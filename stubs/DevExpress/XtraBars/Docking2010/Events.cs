@@ -4,7 +4,8 @@ namespace DevExpress.XtraBars.Docking2010
 {
     public class BaseButtonEventArgs : EventArgs
     {
-
+        public BaseButtonEventArgs(DevExpress.XtraEditors.ButtonPanel.IBaseButton button) { Button = button; }
+        public DevExpress.XtraEditors.ButtonPanel.IBaseButton Button { get; }
     }
 
     public delegate void BaseButtonEventHandler(object sender, BaseButtonEventArgs e);

@@ -2,9 +2,10 @@
 
 namespace DevExpress.XtraEditors.ButtonPanel
 {
+    /// <summary>A button of a caption bar.</summary>
     public interface IBaseButton
     {
-
+        string Caption { get; set; }
+        bool Visible { get; set; }
     }
-
 }

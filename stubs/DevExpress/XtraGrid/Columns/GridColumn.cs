@@ -13,13 +13,18 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         private GridColumnOptionsColumn _optionsColumn;
         public GridColumnOptionsColumn OptionsColumn { get => _optionsColumn ??= new GridColumnOptionsColumn(); set => _optionsColumn = value; }
-        public bool Visible { get; set; }
-        public int VisibleIndex { get; set; }
+        private bool _visible = true;
+        private int _visibleIndex = -1;
+        public bool Visible { get => _visible; set { _visible = value; (View as DevExpress.XtraGrid.Views.Grid.GridView)?.ApplyColumns(); } }
+        public int VisibleIndex { get => _visibleIndex; set { _visibleIndex = value; (View as DevExpress.XtraGrid.Views.Grid.GridView)?.ApplyColumns(); } }
         public int Width { get; set; }
         private GridColumnSummary _summary;
         public GridColumnSummary Summary { get => _summary ??= new GridColumnSummary(); set => _summary = value; }
-        public object SortMode { get; set; }
-        public object GetTextCaption() => default;
+        public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
+        public string GetTextCaption() => Caption ?? FieldName ?? Name;
+        public string GetCaption() => GetTextCaption();
+        private DevExpress.Utils.FormatInfo _displayFormat;
+        public DevExpress.Utils.FormatInfo DisplayFormat { get => _displayFormat ??= new DevExpress.Utils.FormatInfo(); set => _displayFormat = value; }
         public FixedStyle Fixed { get; set; }
         private GridColumnOptionsFilter _optionsFilter;
         public GridColumnOptionsFilter OptionsFilter { get => _optionsFilter ??= new GridColumnOptionsFilter(); set => _optionsFilter = value; }
@@ -30,9 +35,8 @@ namespace DevExpress.XtraGrid.Columns
         private GridColumnImageOptions _imageOptions;
         public GridColumnImageOptions ImageOptions { get => _imageOptions ??= new GridColumnImageOptions(); set => _imageOptions = value; }
         public int SortIndex { get; set; }
-        public object UnboundType { get; set; }
-        private DevExpress.XtraGrid.Views.Base.ColumnView _view;
-        public DevExpress.XtraGrid.Views.Base.ColumnView View { get => _view ??= new DevExpress.XtraGrid.Views.Base.ColumnView(); set => _view = value; }
+        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public DevExpress.XtraGrid.Views.Base.ColumnView View { get; internal set; }
     }
 
     public class GridColumnImageOptions

@@ -5,7 +5,7 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumnSortInfoCollection : System.Collections.ObjectModel.Collection<GridColumnSortInfo>
     {
         public void AddRange(GridColumnSortInfo[] p0) { foreach (var item in p0) Add(item); }
-        public void ClearAndAddRange(GridColumnSortInfo[] p0) { }
+        public void ClearAndAddRange(GridColumnSortInfo[] sortInfos) { Clear(); AddRange(sortInfos); }
     }
 
 }

@@ -2,9 +2,18 @@
 
 namespace DevExpress.XtraVerticalGrid.Rows
 {
-    public class GridRowReadOnlyCollection : System.Collections.ObjectModel.Collection<object>
+    /// <summary>A read-only list of grid rows; derived lists fill it through the protected Add.</summary>
+    public class GridRowReadOnlyCollection : System.Collections.ReadOnlyCollectionBase, IEnumerable<BaseRow>
     {
-        public virtual void Add(BaseRow p0) { }
-    }
+        public BaseRow this[int index] => (BaseRow)InnerList[index];
 
+        protected virtual int Add(BaseRow row) => InnerList.Add(row);
+
+        protected virtual void Clear() => InnerList.Clear();
+
+        public bool Contains(BaseRow row) => InnerList.Contains(row);
+        public int IndexOf(BaseRow row) => InnerList.IndexOf(row);
+
+        IEnumerator<BaseRow> IEnumerable<BaseRow>.GetEnumerator() => InnerList.Cast<BaseRow>().GetEnumerator();
+    }
 }

@@ -4,10 +4,16 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class CellValueChangedEventArgs : EventArgs
     {
-        private DevExpress.XtraGrid.Columns.GridColumn _column;
-        public DevExpress.XtraGrid.Columns.GridColumn Column { get => _column ??= new DevExpress.XtraGrid.Columns.GridColumn(); set => _column = value; }
-        public object RowHandle { get; set; }
-        public object Value { get; set; }
+        public CellValueChangedEventArgs(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
+        public int RowHandle { get; }
+        public object Value { get; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
@@ -15,15 +21,18 @@ namespace DevExpress.XtraGrid.Views.Base
     public class CustomColumnDataEventArgs : EventArgs
     {
         public bool IsGetData { get; set; }
-        public Image Value { get; set; }
+        public object Value { get; set; }
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
+        public int ListSourceRowIndex { get; set; }
+        public object Row { get; set; }
     }
 
     public class CustomColumnSortEventArgs : EventArgs
     {
         private DevExpress.XtraGrid.Columns.GridColumn _column;
         public DevExpress.XtraGrid.Columns.GridColumn Column { get => _column ??= new DevExpress.XtraGrid.Columns.GridColumn(); set => _column = value; }
-        public object ListSourceRowIndex1 { get; set; }
-        public object ListSourceRowIndex2 { get; set; }
+        public int ListSourceRowIndex1 { get; set; }
+        public int ListSourceRowIndex2 { get; set; }
         public int Result { get; set; }
         public bool Handled { get; set; }
         public object RowObject1 { get; set; }
@@ -34,8 +43,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public int PrevFocusedRowHandle { get; set; }
-        public object FocusedRowHandle { get; set; }
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);

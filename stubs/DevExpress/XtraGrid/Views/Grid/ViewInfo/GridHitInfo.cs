@@ -4,15 +4,16 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        public bool InRowCell { get; set; }
+        public bool InRowCell => HitTest == GridHitTest.RowCell;
+        public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator;
+        public bool InColumn => HitTest == GridHitTest.Column;
+        public bool InGroupRow => false;
+        public bool InColumnPanel => HitTest == GridHitTest.Column;
+        public bool IsValid => true;
         public int RowHandle { get; set; }
-        private DevExpress.XtraGrid.Columns.GridColumn _column;
-        public DevExpress.XtraGrid.Columns.GridColumn Column { get => _column ??= new DevExpress.XtraGrid.Columns.GridColumn(); set => _column = value; }
-        public bool InColumn { get; set; }
-        public bool InRow { get; set; }
-        public bool InGroupRow { get; set; }
+        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
         public Point HitPoint { get; set; }
-        public object HitTest { get; set; }
+        public GridHitTest HitTest { get; set; }
     }
 
 }

@@ -1,0 +1,38 @@
+using System;
+using JalveVel.Core;
+using JalveVel.DataServers;
+
+namespace JalveVel.Edge.DataProviders
+{
+    /// <summary>
+    /// Prices from Norgate Data through the Norgate data API. The API is not on this computer
+    /// (Program.IsNorgateAPIAvailable is false), so the provider says it is not available and
+    /// reads nothing.
+    /// </summary>
+    public class NorgatePriceDataProvider : PriceDataProvider
+    {
+        public const string NorgateGlobalName = "Norgate";
+
+        public NorgatePriceDataProvider()
+        {
+            Name = NorgateGlobalName;
+            Description = "Gets data from Norgate Data";
+        }
+
+        public override string GlobalName => NorgateGlobalName;
+
+        public override bool IsAvailable()
+        {
+            return Program.IsNorgateAPIAvailable == true && NorgateDataApi.IsInstalled;
+        }
+
+        public override string NotSelectableMessage => "The Norgate Data API is not available on this computer.";
+
+        protected override PriceDataCollection ReadPrices(string symbol, DateTime from, DateTime to)
+        {
+            if (!IsAvailable())
+                return new PriceDataCollection();
+            return ParseServerPrices(NorgateDataApi.DownloadPrices(symbol, from, to));
+        }
+    }
+}

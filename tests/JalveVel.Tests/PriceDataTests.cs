@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    public class PriceDataTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "PriceDataTests_" + Guid.NewGuid().ToString("N"));
+
+        public PriceDataTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        // Ten weekdays from Monday 2024-01-01, close = 10 + day index.
+        ASCIIFilesPriceDataProvider writePriceFiles(params string[] symbols)
+        {
+            foreach (string symbol in symbols)
+            {
+                var lines = new List<string> { "Date,Open,High,Low,Close,Volume" };
+                DateTime d = new DateTime(2024, 1, 1);
+                for (int i = 0; i < 14; i++, d = d.AddDays(1))
+                    if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday && !(symbol == "MSFT" && d.Day == 3))
+                        lines.Add($"{d:yyyy-MM-dd},{10 + i},{12 + i},{9 + i},{10.5 + i},{100 * (i + 1)}");
+                File.WriteAllLines(Path.Combine(folder, symbol + ".csv"), lines);
+            }
+            return new ASCIIFilesPriceDataProvider { Name = "Test Files", RootFolder = folder };
+        }
+
+        [Fact]
+        public void CsvBarsAreReadInDateOrderSkippingBadLines()
+        {
+            var provider = writePriceFiles("AAPL");
+            File.AppendAllLines(Path.Combine(folder, "AAPL.csv"), new[] { "2024-01-15,abc,1,1,1,1", "2023-12-29,9,9,9,9,9" });
+
+            BarSeries bars = provider.DataManager.GetBarSeries("aapl");
+
+            Assert.Equal(11, bars.Count);
+            Assert.Equal(new DateTime(2023, 12, 29), bars.Date[0]);
+            Assert.Equal(10.5, bars.Close[1]);
+            Assert.Single(provider.SkippedLines);
+            Assert.Null(provider.DataManager.GetBarSeries("NONE"));
+        }
+
+        [Fact]
+        public void DateRangeLimitAndReplayCutTheBars()
+        {
+            var dm = writePriceFiles("AAPL").DataManager;
+            dm.StartTime = new DateTime(2024, 1, 2);
+            dm.EndTime = new DateTime(2024, 1, 11);
+            Assert.Equal(8, dm.GetBarSeries("AAPL").Count);
+
+            dm.Limit = 3;
+            Assert.Equal(new DateTime(2024, 1, 9), dm.GetBarSeries("AAPL").Date[0]);
+
+            dm.UseReplayMode = true;
+            dm.ReplayModeDate = new DateTime(2024, 1, 5);
+            Assert.Equal(new DateTime(2024, 1, 5), dm.GetBarSeries("AAPL").Date.Last());
+        }
+
+        [Fact]
+        public void WeeklyCycleGathersDailyBars()
+        {
+            BarSeries daily = writePriceFiles("AAPL").DataManager.GetBarSeries("AAPL");
+
+            BarSeries weekly = DataCycle.Parse("WEEK1").Convert(daily);
+
+            Assert.Equal(2, weekly.Count);
+            Assert.Equal(new DateTime(2024, 1, 5), weekly.Date[0]);
+            Assert.Equal(10, weekly.Open[0]);
+            Assert.Equal(16, weekly.High[0]);
+            Assert.Equal(9, weekly.Low[0]);
+            Assert.Equal(14.5, weekly.Close[0]);
+            Assert.Equal(1500, weekly.Volume[0]);
+            Assert.Single(DataCycle.Parse("MONTH1").Convert(daily).Date);
+        }
+
+        [Theory]
+        [InlineData("W", DataCycleBase.Weekly, 1, "WEEK1")]
+        [InlineData("day1", DataCycleBase.Daily, 1, "DAY1")]
+        [InlineData("MINUTE5", DataCycleBase.Minute, 5, "MINUTE5")]
+        [InlineData("TICK", DataCycleBase.Tick, 1, "TICK")]
+        public void DataCycleTextRoundTrips(string text, DataCycleBase cycleBase, int repeat, string written)
+        {
+            DataCycle cycle = DataCycle.Parse(text);
+            Assert.Equal(cycleBase, cycle.CycleBase);
+            Assert.Equal(repeat, cycle.Repeat);
+            Assert.Equal(written, cycle.ToString());
+        }
+
+        [Fact]
+        public void SymbolListIsSavedAndReadBack()
+        {
+            SymbolListManager.Instance.SymbolListsDir = Path.Combine(folder, "Lists");
+            SymbolList list = SymbolListManager.MakeNewJalveVelUserSymbolList("Tech",
+                new List<SymbolInfo> { new SymbolInfo("AAPL", "Apple"), new SymbolInfo("MSFT", null), new SymbolInfo("aapl", "dup") });
+            list.SymbolInfoLookup["MSFT"].Use = false;
+            list.Metadata.PriceDataProviderGlobalName = "PELRATRA";
+            list.Save();
+
+            SymbolList read = SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey("MY LISTS/tech").SymbolList;
+
+            Assert.NotSame(list, read);
+            Assert.Equal(new[] { "AAPL", "MSFT" }, read.GetSymbols().Select(s => s.Symbol));
+            Assert.Equal("Apple", read.GetSymbols()[0].Name);
+            Assert.Equal(new[] { "AAPL" }, read.GetRuntimeSymbols().RunList);
+            Assert.Equal("PELRATRA", read.Metadata.PriceDataProviderGlobalName);
+
+            read.Delete();
+            Assert.Null(SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey(list.CompositeKey));
+        }
+
+        class OtherSymbol : FormulaBase
+        {
+        }
+
+        [Fact]
+        public void FmlOfAnotherSymbolIsAlignedByDate()
+        {
+            var dm = writePriceFiles("AAPL", "MSFT").DataManager;
+
+            FormulaData msft = new OtherSymbol { DataProvider = dm.GetData("AAPL") }.FML("MSFT", "C");
+
+            Assert.Equal(10, msft.Length);
+            Assert.Equal(new[] { 10.5, 11.5, 11.5, 13.5 }, msft.Data.Take(4));
+        }
+
+        [Theory]
+        [InlineData("PELRATRA:AAPL", true, "AAPL", "PELRATRA")]
+        [InlineData(" Default : spy ", true, "spy", "Default")]
+        [InlineData("AAPL", false, "AAPL", null)]
+        [InlineData(":AAPL", false, ":AAPL", null)]
+        public void SymbolParserSplitsProviderAndSymbol(string text, bool parsed, string symbol, string provider)
+        {
+            Assert.Equal(parsed, JalveVel.DataProviders.SymbolParser.TryParseSymbol(text, out string s, out string p));
+            Assert.Equal(symbol, s);
+            Assert.Equal(provider, p);
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    /// <summary>One real script of each script part run through the engine on made-up bars.</summary>
+    public class ScriptPartTests
+    {
+        // Daily bars from the price columns; open defaults to the close, volume to 1000.
+        private static MemoryDataProvider Bars(double[] h, double[] l, double[] c, double[] o = null)
+        {
+            var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
+            return new MemoryDataProvider(dates, o ?? c, h, l, c, c.Select(_ => 1000.0).ToArray());
+        }
+
+        // Runs the script with the parameters (name, value, name, value ...) and returns its outputs by name.
+        private static Dictionary<string, FormulaData> Run(FormulaBase script, IDataProvider dp, params string[] nameValues)
+        {
+            for (int i = 0; i < nameValues.Length; i += 2)
+                Assert.True(script.SetParam(nameValues[i], nameValues[i + 1]));
+            return script.ExecuteNamed(dp);
+        }
+
+        // Five bars with true ranges 2, 2, 2, 3, 3: ATR(3) on the last bar is 8/3.
+        private static readonly double[] H5 = { 11, 12, 13, 13, 14 }, L5 = { 9, 10, 11, 10, 12 }, C5 = { 10, 11, 12, 11, 13 };
+
+        [Theory]
+        // The "Penetration" parameter fills the PENETRATION field: the black bar closes 0.8 into the
+        // white body of 2, which is deep enough for 0.3 (0.6) but not for the default 0.5 (1.0).
+        [InlineData(null, 0)]
+        [InlineData("0.3", 1)]
+        public void TALib_DarkCloudCover_TakesItsPenetrationParameter(string penetration, double expected)
+        {
+            double[] o = Enumerable.Repeat(10.0, 10).Concat(new[] { 10, 12.5 }).ToArray();
+            double[] c = Enumerable.Repeat(10.1, 10).Concat(new[] { 12, 11.2 }).ToArray();
+            double[] h = Enumerable.Repeat(10.2, 10).Concat(new[] { 12.1, 12.6 }).ToArray();
+            double[] l = Enumerable.Repeat(9.9, 10).Concat(new[] { 9.9, 11.1 }).ToArray();
+            var script = new VALLATRO.TALib.CdlDarkCloudCover();
+            var outputs = Run(script, Bars(h, l, c, o), penetration == null ? new string[0] : new[] { "Penetration", penetration });
+            Assert.Equal(expected, outputs["Event"].LASTVALUE);
+        }
+
+        [Fact]
+        public void Options_OI_CALL_GivesCallOpenInterestAndItsMonthlyAverage()
+        {
+            double[] c = Enumerable.Repeat(50.0, 30).ToArray();
+            var dp = Bars(c, c, c);
+            dp.SetData("CALLOI", Enumerable.Range(1, 30).Select(i => (double)i).ToArray());
+            FormulaPackage package = new VALLATRO.Options.OI_CALL().Execute(dp);
+            // The trailing "" of new FormulaPackage(CALLOI, CALLOI22, "") is the short name, not an output.
+            Assert.Equal(new[] { "CALLOI", "CALLOI22" }, package.OutputNames);
+            Assert.Equal(19.5, package["CALLOI22"].LASTVALUE, 9); // mean of 9..30
+        }
+
+        [Fact]
+        public void VALLATRO_FastSTO_PlacesTheCloseInTheRange()
+        {
+            var outputs = Run(new VALLATRO.FastSTO(), Bars(new double[] { 50, 55, 60, 58 }, new double[] { 40, 42, 45, 44 }, new double[] { 45, 50, 52, 56 }), "N", "3", "M", "2");
+            // Bar 2: (52 - 40) / (60 - 40) = 60; bar 3: (56 - 42) / (60 - 42) = 77.78; D is their mean.
+            Assert.Equal(60, outputs["K"][2], 9);
+            Assert.Equal(1400 / 18.0, outputs["K"][3], 9);
+            Assert.Equal((60 + 1400 / 18.0) / 2, outputs["D"][3], 9);
+        }
+
+        [Theory]
+        [InlineData(typeof(VALLATRO.Stop.ATR), "SIM_STOPDISTANCE", 16.0 / 3)] // M 2 * ATR 8/3
+        [InlineData(typeof(VALLATRO.Stop.ATRTrail), "SIM_TRAILDISTANCE", 8.0)] // M 3 * ATR 8/3
+        [InlineData(typeof(VALLATRO.Stop.Chandelier), "SIM_STOPLEVEL", 6.0)] // HHV 14 - M 3 * ATR 8/3
+        [InlineData(typeof(VALLATRO.Stop.MA), "SIM_TARGETLEVEL", 12.0)] // (12 + 11 + 13) / 3
+        public void Stop_Scripts_GiveTheirLevelUnderTheNameTheSimulatorReads(Type script, string output, double expected)
+        {
+            var outputs = Run((FormulaBase)Activator.CreateInstance(script), Bars(H5, L5, C5), "N", "3");
+            Assert.Equal(expected, outputs[output].LASTVALUE, 9);
+        }
+
+        [Fact]
+        public void Scan_AUBB_FiresWhenTheCloseCrossesTheUpperBandOfTheBBScriptInVALLATRO()
+        {
+            // The program loads every script library; here the test's reference loads VALLATRO (004),
+            // where FML finds BB by its class name.
+            Assert.Equal(typeof(VALLATRO.BB), FormulaBase.FindFormulaType("BB"));
+            double[] c = { 10, 10, 10, 10, 10, 10, 12 };
+            // Bar 6: MID 10.4, STDP 0.8, UPPER 11.2 < 12, while on bar 5 the close equals UPPER (10).
+            var outputs = Run(new VALLATRO.Scan.AUBB(), Bars(c, c, c), "N", "5", "P", "1");
+            Assert.Equal(new[] { 0.0, 1.0 }, new[] { outputs["Event"][5], outputs["Event"][6] });
+        }
+        [Fact]
+        public void ND_IS_INDEX_CONSTITUENT_AsksForTheIndexOfItsTextParameter()
+        {
+            double[] c = { 10, 11, 12 };
+            FormulaBase.IndexConstituentHook = (dp, index) => index == "S&P 100" ? new double[] { 0, 1, 1 } : null;
+            try
+            {
+                var outputs = Run(new VALLATRO.ND.IS_INDEX_CONSTITUENT(), Bars(c, c, c));
+                Assert.Equal(new double[] { 0, 1, 1 }, outputs["event"].Data);
+            }
+            finally
+            {
+                FormulaBase.IndexConstituentHook = null;
+            }
+        }
+
+        [Theory]
+        // Released on Jan 4 (bar 3): before the 9:30 open the first bar after is bar 3 (close 13),
+        // after the close it is bar 4 (close 14).
+        [InlineData(8, 13)]
+        [InlineData(16, 14)]
+        public void Earnings_FBAE_PRICE_LEVEL_HoldsTheCloseOfTheFirstBarAfterEarnings(int releaseHour, double expected)
+        {
+            double[] c = { 10, 11, 12, 13, 14, 15 };
+            FormulaBase.EarningsDatesHook = dp => new[] { new DateTime(2024, 1, 4, releaseHour, 0, 0) };
+            try
+            {
+                var outputs = Run(new VALLATRO.Earnings.FBAE_PRICE_LEVEL(), Bars(c, c, c));
+                Assert.True(double.IsNaN(outputs["VAL"][2]));
+                Assert.Equal(expected, outputs["VAL"][5]);
+            }
+            finally
+            {
+                FormulaBase.EarningsDatesHook = null;
+            }
+        }
+
+        [Fact]
+        public void HPETF_PercentB_PlacesTheCloseBetweenTheBands()
+        {
+            // The script's own example: close 102, MID 100, STDP 2 and P 1 give B = (102 - 98) / (102 - 98) = 1.
+            double[] c = { 98, 102 };
+            var outputs = Run(new VALLATRO.HPETF.PercentB(), Bars(c, c, c), "N", "2");
+            Assert.Equal(1.0, outputs["B"][1], 9);
+        }
+
+        [Fact]
+        public void PR_TRENDLINES_FIXED_LENGTH_TouchesTheHighestAndLowestClose()
+        {
+            // Closes 12, 11, 13 fit 11.5 + 0.5x; the line moves up 0.5 and down 1 to touch them.
+            double[] c = { 10, 12, 11, 13 };
+            var outputs = Run(new VALLATRO.PR.TRENDLINES_FIXED_LENGTH(), Bars(c, c, c), "LENGTH", "3", "USELOG", "0");
+            Assert.Equal(new[] { 13, 11.5 }, new[] { outputs["UPPER"][3], outputs["LOWER"][3] });
+            Assert.True(double.IsNaN(outputs["UPPER"][0]));
+        }
+    }
+}
