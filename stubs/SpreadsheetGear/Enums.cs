@@ -87,7 +87,8 @@ namespace SpreadsheetGear
         Text,
         Logical,
         Error,
-        NumberGeneral = Number
+        /// <summary>Return type of a custom function giving a number in General format.</summary>
+        NumberGeneral
     }
 
     public enum AutoFilterOperator { And, Or, Equal }

@@ -111,8 +111,8 @@ namespace SpreadsheetGear
 
     public interface IRange : IEnumerable<IRange>
     {
-        IRange this[int row, int column] { get; }
-        IRange this[int row1, int column1, int row2, int column2] { get; }
+        IRange this[int rangeRow, int columnIndex] { get; }
+        IRange this[int rangeRow, int columnIndex, int lastRangeRow, int lastColumnIndex] { get; }
         IRange this[string address] { get; }
         IRange Cells { get; }
         IRange Range { get; }

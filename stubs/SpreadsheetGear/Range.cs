@@ -54,8 +54,8 @@ namespace SpreadsheetGear
         }
 
         // ---- addressing ----
-        public IRange this[int row, int column] => Rel(row, column, row, column);
-        public IRange this[int row1, int column1, int row2, int column2] => Rel(row1, column1, row2, column2);
+        public IRange this[int rangeRow, int columnIndex] => Rel(rangeRow, columnIndex, rangeRow, columnIndex);
+        public IRange this[int rangeRow, int columnIndex, int lastRangeRow, int lastColumnIndex] => Rel(rangeRow, columnIndex, lastRangeRow, lastColumnIndex);
 
         public IRange this[string address]
         {

@@ -140,5 +140,16 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { 13, 11.5 }, new[] { outputs["UPPER"][3], outputs["LOWER"][3] });
             Assert.True(double.IsNaN(outputs["UPPER"][0]));
         }
+        [Fact]
+        public void PR_TMPL_TRENDLINE_VALS_FindsEveryLineValueItReads()
+        {
+            // Of lengths 2 and 3 the 2 bars 11, 13 fit exactly (error 0), so both lines take slope 2 and length 2.
+            double[] c = { 10, 12, 11, 13 };
+            var script = new VALLATRO.PR.TMPL_TRENDLINE_VALS();
+            Run(script, Bars(c, c, c), "MINLENGTH", "2", "MAXLENGTH", "3", "OFFSET", "0", "USELOG", "0");
+            FormulaPackage package = script.Execute(Bars(c, c, c));
+            Assert.Equal(new[] { "UPPER", "LOWER", "UPPER_SLOPE", "LOWER_SLOPE", "UPPER_LENGTH", "LOWER_LENGTH", "UPPER_ERROR", "LOWER_ERROR" }, package.OutputNames);
+            Assert.Equal(new[] { 2.0, 2, 0 }, new[] { package["LOWER_SLOPE"].LASTVALUE, package["UPPER_LENGTH"].LASTVALUE, package["UPPER_ERROR"].LASTVALUE });
+        }
     }
 }

@@ -598,6 +598,11 @@ namespace JalveVel.Edge.Scripting
             result.SetSubData("SLOPE", new FormulaData(slope));
             result.SetSubData("LENGTH", new FormulaData(length));
             result.SetSubData("ERROR", new FormulaData(error));
+            // Both lines come from the one fit, so each has its slope, length and error; TMPL_TRENDLINE_VALS
+            // reads them per line (UPPER_SLOPE ... LOWER_ERROR), each its own series so it can be named.
+            foreach (string side in new[] { "UPPER_", "LOWER_" })
+                foreach (string key in new[] { "SLOPE", "LENGTH", "ERROR" })
+                    result.SetSubData(side + key, result[key].Clone());
             return result;
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using JalveVel.Addins.ES;
 using JalveVel.Controls.BarChart;
 using Serilog;
 using JalveVel.Edge.Scripting;

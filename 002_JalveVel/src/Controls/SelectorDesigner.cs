@@ -448,7 +448,7 @@ namespace JalveVel.Controls
 			}
 
 			// Parse the script code and reformat
-			string parsedScriptText = ScriptTextParser.Parse(bareScriptName, text, false);
+			string parsedScriptText = ScriptTextParser.Parse(bareScriptName, text, false).ToScriptText();
 
 			var editorForm = new ChartScriptEditorForm(parsedScriptText);
 			editorForm.ShowDialog();

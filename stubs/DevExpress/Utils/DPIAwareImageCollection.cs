@@ -2,8 +2,10 @@
 
 namespace DevExpress.Utils
 {
-    public class DPIAwareImageCollection : System.ComponentModel.Component
+    public class DPIAwareImageCollection : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public DPIAwareImageCollection() { }
         public DPIAwareImageCollection(System.ComponentModel.IContainer p0) { }
         private DPIAwareImageCollectionImages _images;

@@ -2,8 +2,10 @@
 
 namespace DevExpress.Utils
 {
-    public class ImageCollection : System.ComponentModel.Component
+    public class ImageCollection : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public ImageCollection() { }
         public ImageCollection(System.ComponentModel.IContainer p0) { }
         public ImageCollectionStreamer ImageStream { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class BarAndDockingController : System.ComponentModel.Component
+    public class BarAndDockingController : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public BarAndDockingController() { }
         public BarAndDockingController(System.ComponentModel.IContainer p0) { }
         private BarAndDockingControllerPropertiesBar _propertiesBar;

@@ -8,6 +8,8 @@ namespace DevExpress.XtraBars
         public bool Enabled { get; set; }
         public object ButtonStyle { get; set; }
         public bool Down { get; set; }
+        /// <summary>Raises ItemClick, as a click on the item does.</summary>
+        public void PerformClick() => ItemClick?.Invoke(this, new ItemClickEventArgs { Item = this });
     }
 
 }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class BarManager : System.ComponentModel.Component
+    public class BarManager : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public BarManager() { }
         public BarManager(System.ComponentModel.IContainer p0) { }
         public bool AllowCustomization { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class PopupControlContainer : Control
+    public class PopupControlContainer : Control, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public PopupControlContainer() { }
         public PopupControlContainer(System.ComponentModel.IContainer p0) { }
         public object BorderStyle { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class PopupMenu : PopupMenuBase
+    public class PopupMenu : PopupMenuBase, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public PopupMenu() { }
         public void ShowPopup(BarManager p0, Point p1) { }
         public PopupMenu(System.ComponentModel.IContainer p0) { }

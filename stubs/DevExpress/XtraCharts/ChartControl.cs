@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class ChartControl : Control
+    public class ChartControl : Control, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public XYDiagram Diagram { get; set; }
         private SeriesCollection _series;
         public SeriesCollection Series { get => _series ??= new SeriesCollection(); set => _series = value; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class LineSeriesView : SeriesViewBase
+    public class LineSeriesView : SeriesViewBase, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public object AxisY { get; set; }
         public LineSeriesView() { }
         public Color Color { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class PointSeriesLabel
+    public class PointSeriesLabel : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public PointSeriesLabel() { }
         public object LineVisibility { get; set; }
         public string TextPattern { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class SecondaryAxisY
+    public class SecondaryAxisY : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private AxisTitle _title;
         public AxisTitle Title { get => _title ??= new AxisTitle(); set => _title = value; }
         public object Visibility { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class Series
+    public class Series : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public string ArgumentDataMember { get; set; }
         private SeriesValueDataMembers _valueDataMembers;
         public SeriesValueDataMembers ValueDataMembers { get => _valueDataMembers ??= new SeriesValueDataMembers(); set => _valueDataMembers = value; }

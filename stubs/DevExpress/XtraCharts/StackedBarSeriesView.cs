@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class StackedBarSeriesView : SeriesViewBase
+    public class StackedBarSeriesView : SeriesViewBase, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public StackedBarSeriesView() { }
         public string AxisYName { get; set; }
         public Color Color { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class XYDiagram
+    public class XYDiagram : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private SecondaryAxisYCollection _secondaryAxesY;
         public SecondaryAxisYCollection SecondaryAxesY { get => _secondaryAxesY ??= new SecondaryAxisYCollection(); set => _secondaryAxesY = value; }
         private AxisY _axisY;

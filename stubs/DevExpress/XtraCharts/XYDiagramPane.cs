@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraCharts
 {
-    public class XYDiagramPane
+    public class XYDiagramPane : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public XYDiagramPane() { }
         private XYDiagramPaneLayoutOptions _layoutOptions;
         public XYDiagramPaneLayoutOptions LayoutOptions { get => _layoutOptions ??= new XYDiagramPaneLayoutOptions(); set => _layoutOptions = value; }

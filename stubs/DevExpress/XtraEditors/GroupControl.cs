@@ -3,8 +3,10 @@
 namespace DevExpress.XtraEditors
 {
     /// <summary>A panel with a caption bar at its top (the caption is <see cref="Control.Text"/>).</summary>
-    public class GroupControl : PanelControl
+    public class GroupControl : PanelControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private bool _showCaption = true;
 
         public GroupControl()

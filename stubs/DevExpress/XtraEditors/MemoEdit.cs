@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors
     {
         public MemoEdit() { }
 
-        protected override Control CreateEditorControl() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Both, AcceptsReturn = true, AcceptsTab = true, WordWrap = true };
+        protected override Control CreateEditorControl() => new DevExpress.XtraEditors.Mask.TextBoxMaskBox { Multiline = true, ScrollBars = ScrollBars.Both, AcceptsReturn = true, AcceptsTab = true, WordWrap = true };
 
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)RepositoryItem;
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();

@@ -3,8 +3,10 @@
 namespace DevExpress.XtraEditors
 {
     /// <summary>A panel with a border style of the editors' kind.</summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private DevExpress.XtraEditors.Controls.BorderStyles _borderStyle;
 
         public PanelControl() { }

@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors
 
         public event System.ComponentModel.CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
-        public event EventHandler QueryCloseUp;
+        public event System.ComponentModel.CancelEventHandler QueryCloseUp;
         public event DevExpress.XtraEditors.Controls.ClosedEventHandler Closed;
 
         /// <summary>Asks whether the drop-down may open; true when nobody cancelled.</summary>
@@ -26,9 +26,16 @@ namespace DevExpress.XtraEditors
             return !e.Cancel;
         }
 
+        /// <summary>Asks whether the drop-down may close; true when nobody cancelled.</summary>
+        protected bool RaiseQueryCloseUp()
+        {
+            System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+            QueryCloseUp?.Invoke(this, e);
+            return !e.Cancel;
+        }
+
         protected void RaiseClosed()
         {
-            QueryCloseUp?.Invoke(this, EventArgs.Empty);
             Closed?.Invoke(this, new DevExpress.XtraEditors.Controls.ClosedEventArgs());
         }
 

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraEditors
 {
-    public class PopupContainerControl : PanelControl
+    public class PopupContainerControl : PanelControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public PopupContainerControl() { }
         private PopupContainerControlPopupContainerProperties _popupContainerProperties;
         public PopupContainerControlPopupContainerProperties PopupContainerProperties { get => _popupContainerProperties ??= new PopupContainerControlPopupContainerProperties(); set => _popupContainerProperties = value; }

@@ -3,8 +3,10 @@
 namespace DevExpress.XtraEditors
 {
     /// <summary>Two panels with a movable splitter between them: a <see cref="SplitContainer"/> inside.</summary>
-    public class SplitContainerControl : BaseControl
+    public class SplitContainerControl : BaseControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private readonly SplitContainer _split = new SplitContainer { Dock = DockStyle.Fill };
         private bool _horizontal = true;
         private int _splitterPosition = 100;

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraEditors
 {
-    public class SplitGroupPanel : PanelControl
+    public class SplitGroupPanel : PanelControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
 
     }
 

@@ -24,7 +24,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Makes the control the value is edited in (called from the constructor).</summary>
-        protected virtual Control CreateEditorControl() => new TextBox();
+        protected virtual Control CreateEditorControl() => new DevExpress.XtraEditors.Mask.TextBoxMaskBox();
 
         protected internal override Control InnerControl => _editor;
 
@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTextEdit();
 
         /// <summary>The text box the user types in (null when the editor has no text box).</summary>
-        public TextBox MaskBox => _editor as TextBox;
+        public DevExpress.XtraEditors.Mask.TextBoxMaskBox MaskBox => _editor as DevExpress.XtraEditors.Mask.TextBoxMaskBox;
 
         public override string Text
         {

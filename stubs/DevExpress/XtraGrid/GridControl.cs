@@ -3,8 +3,10 @@
 namespace DevExpress.XtraGrid
 {
     /// <summary>A data grid: a <see cref="DataGridView"/> showing <see cref="DataSource"/> through its main view's columns.</summary>
-    public class GridControl : UserControl
+    public class GridControl : UserControl, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private DevExpress.XtraGrid.Views.Grid.GridView _mainView;
         private object _dataSource;
 

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraNavBar
 {
-    public class NavBarControl : Control
+    public class NavBarControl : Control, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public NavBarControl() { }
         public NavBarGroup ActiveGroup { get; set; }
         private DevExpress.Utils.AppearanceObject _appearance;

@@ -19,7 +19,9 @@ namespace DevExpress.XtraTreeList
 
     public enum DragNodesMode
     {
-        Single
+        None,
+        Single,
+        Multiple
     }
 
     public enum DropNodesMode
@@ -38,7 +40,11 @@ namespace DevExpress.XtraTreeList
 
     public enum NodeChangeTypeEnum
     {
-        Remove
+        Add,
+        Remove,
+        Tag,
+        Expanded,
+        CheckedState
     }
 
     public enum NodeCheckBoxStyle

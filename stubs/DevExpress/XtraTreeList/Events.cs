@@ -46,7 +46,7 @@ namespace DevExpress.XtraTreeList
     public class CalcNodeDragImageIndexEventArgs : EventArgs
     {
         public int ImageIndex { get; set; }
-        public object DragArgs { get; set; }
+        public DragEventArgs DragArgs { get; set; }
     }
 
     public class CustomDrawNodeCheckBoxEventArgs : EventArgs
@@ -77,17 +77,27 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CustomizeNewNodeFromOuterDataEventHandler(object sender, CustomizeNewNodeFromOuterDataEventArgs e);
 
-    /// <summary>Where a drag over a tree list would drop: the dragged and target nodes and the drop position.</summary>
+    /// <summary>Where a drag over a tree list would drop: the dragged and target nodes and the drop position (the top
+    /// quarter of the target row puts the node before it, the bottom quarter after it, the rest as its child).</summary>
     public class DXDragEventArgs
     {
         public DXDragEventArgs() { }
 
         public DXDragEventArgs(DragEventArgs e, TreeList treeList)
         {
-            Node = e.Data?.GetData(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)) as DevExpress.XtraTreeList.Nodes.TreeListNode;
+            Node = e?.Data?.GetData(typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)) as DevExpress.XtraTreeList.Nodes.TreeListNode;
+            if (e == null || treeList == null)
+                return;
             Point point = treeList.PointToClient(new Point(e.X, e.Y));
             TargetNode = treeList.GetNodeAt(point) as DevExpress.XtraTreeList.Nodes.TreeListNode;
-            DragInsertPosition = TargetNode == null ? DragInsertPosition.None : DragInsertPosition.AsChild;
+            if (TargetNode == null)
+            {
+                DragInsertPosition = DragInsertPosition.None;
+                return;
+            }
+            Rectangle bounds = TargetNode.Bounds;
+            int quarter = Math.Max(1, bounds.Height / 4);
+            DragInsertPosition = point.Y < bounds.Top + quarter ? DragInsertPosition.Before : point.Y >= bounds.Bottom - quarter ? DragInsertPosition.After : DragInsertPosition.AsChild;
         }
 
         public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
@@ -105,7 +115,7 @@ namespace DevExpress.XtraTreeList
 
     public class NodeChangedEventArgs : NodeEventArgs
     {
-        public object ChangeType { get; set; }
+        public NodeChangeTypeEnum ChangeType { get; set; }
     }
 
     public class NodeEventArgs : EventArgs
@@ -117,7 +127,7 @@ namespace DevExpress.XtraTreeList
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public object Point { get; set; }
+        public Point Point { get; set; }
         private DevExpress.Utils.Menu.DXPopupMenu _menu;
         public DevExpress.Utils.Menu.DXPopupMenu Menu { get => _menu ??= new DevExpress.Utils.Menu.DXPopupMenu(); set => _menu = value; }
     }
@@ -127,6 +137,18 @@ namespace DevExpress.XtraTreeList
     public delegate void CalcNodeDragImageIndexEventHandler(object sender, CalcNodeDragImageIndexEventArgs e);
 
     public delegate void CustomDrawNodeCheckBoxEventHandler(object sender, CustomDrawNodeCheckBoxEventArgs e);
+
+    public class CustomDrawNodeCellEventArgs : EventArgs
+    {
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Column { get; set; }
+        private DevExpress.Utils.AppearanceObject _appearance;
+        public DevExpress.Utils.AppearanceObject Appearance { get => _appearance ??= new DevExpress.Utils.AppearanceObject(); set => _appearance = value; }
+        public Rectangle Bounds { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
 
     public delegate void NodeChangedEventHandler(object sender, NodeChangedEventArgs e);
 

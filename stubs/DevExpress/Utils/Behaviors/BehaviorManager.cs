@@ -2,8 +2,10 @@
 
 namespace DevExpress.Utils.Behaviors
 {
-    public class BehaviorManager : System.ComponentModel.Component
+    public class BehaviorManager : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public BehaviorManager() { }
         public BehaviorManager(System.ComponentModel.IContainer p0) { }
         public void SetBehaviors(object p0, Behavior[] p1) { }

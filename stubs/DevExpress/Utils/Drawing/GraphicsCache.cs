@@ -2,11 +2,22 @@
 
 namespace DevExpress.Utils.Drawing
 {
-    public class GraphicsCache
+    /// <summary>Drawing surface handed to custom-draw handlers: the graphics it draws on.</summary>
+    public class GraphicsCache : IDisposable
     {
         public GraphicsCache() { }
-        public GraphicsCache(Graphics p0) { }
-        public void DrawSvgImage(object p0, Rectangle p1, object p2) { }
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+        public Graphics Graphics { get; set; }
+
+        /// <summary>Draws the picture into the bounds (SVG pictures draw as nothing here: the stand-in has no SVG renderer).</summary>
+        public void DrawSvgImage(DevExpress.Utils.Svg.SvgImage image, Rectangle bounds, DevExpress.Utils.Svg.SvgPalette palette)
+        {
+            Image bitmap = image?.Render(bounds.Size);
+            if (bitmap != null && Graphics != null)
+                Graphics.DrawImage(bitmap, bounds);
+        }
+
+        public void Dispose() { }
     }
 
 }

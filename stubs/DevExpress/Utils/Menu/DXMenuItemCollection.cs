@@ -4,7 +4,8 @@ namespace DevExpress.Utils.Menu
 {
     public class DXMenuItemCollection : System.Collections.ObjectModel.Collection<DXMenuItem>
     {
-        public DXMenuItem this[string index] { get => default; set { } }
+        /// <summary>The item with that caption (null when there is none).</summary>
+        public DXMenuItem this[string caption] => this.FirstOrDefault(item => item.Caption == caption);
     }
 
 }

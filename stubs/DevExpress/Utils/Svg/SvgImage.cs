@@ -28,3 +28,17 @@ namespace DevExpress.Utils.Svg
         public Image Render(Size size) => null;
     }
 }
+
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>Colours an SVG picture is drawn with (the stand-in draws no SVG, so it holds none).</summary>
+    public class SvgPalette
+    {
+    }
+
+    public static class SvgPaletteHelper
+    {
+        /// <summary>The palette of the skin for that state (an empty palette here).</summary>
+        public static SvgPalette GetSvgPalette(DevExpress.Skins.ISkinProvider provider, DevExpress.Utils.Drawing.ObjectState state) => new SvgPalette();
+    }
+}

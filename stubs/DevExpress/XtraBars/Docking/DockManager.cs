@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars.Docking
 {
-    public class DockManager : System.ComponentModel.Component
+    public class DockManager : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public DockManager() { }
         public DockManager(System.ComponentModel.IContainer p0) { }
         public int AutoHideSpeed { get; set; }

@@ -40,7 +40,7 @@ namespace DevExpress.XtraBars.Docking
         public DockPanel ParentPanel { get; set; }
         public void HideImmediately() { }
         public void Close() { }
-        public DockStyle SavedDock { get; set; }
+        public DockingStyle SavedDock { get; set; }
         private DevExpress.Utils.AppearanceObject _appearance;
         public DevExpress.Utils.AppearanceObject Appearance { get => _appearance ??= new DevExpress.Utils.AppearanceObject(); set => _appearance = value; }
         public object FloatForm { get; set; }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars.Docking2010
 {
-    public class DocumentManager : System.ComponentModel.Component
+    public class DocumentManager : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public DocumentManager(System.ComponentModel.IContainer p0) { }
         public object ClientControl { get; set; }
         public DevExpress.XtraBars.Docking2010.Views.BaseView View { get; set; }

@@ -4,8 +4,8 @@ namespace DevExpress.XtraBars.Docking2010
 {
     public interface IDocumentsHostWindow
     {
-        DocumentManager DocumentManager { get; set; }
-        bool DestroyOnRemovingChildren { get; set; }
+        DocumentManager DocumentManager { get; }
+        bool DestroyOnRemovingChildren { get; }
         void Show();
         void Hide();
         void Close();

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public class RibbonControl : Control
+    public class RibbonControl : Control, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public RibbonControl() { }
         public System.ComponentModel.Component Images { get; set; }
         private DevExpress.XtraBars.BarButtonItem _expandCollapseItem;

@@ -4,10 +4,14 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class BaseContainerValidateEditorEventArgs : System.ComponentModel.CancelEventArgs
     {
+        public BaseContainerValidateEditorEventArgs() { }
+        public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
         public object Value { get; set; }
-        public bool Valid { get; set; }
+        public bool Valid { get; set; } = true;
         public string ErrorText { get; set; }
     }
+
+    public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 
     public class ButtonPressedEventArgs : EventArgs
     {

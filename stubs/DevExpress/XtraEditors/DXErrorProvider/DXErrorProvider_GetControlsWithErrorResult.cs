@@ -2,8 +2,11 @@
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public class DXErrorProvider_GetControlsWithErrorResult
+    /// <summary>The controls that hold an error, in the order the errors were set.</summary>
+    public class DXErrorProvider_GetControlsWithErrorResult : List<Control>
     {
+        public DXErrorProvider_GetControlsWithErrorResult() { }
+        public DXErrorProvider_GetControlsWithErrorResult(IEnumerable<Control> controls) : base(controls) { }
     }
 
 }

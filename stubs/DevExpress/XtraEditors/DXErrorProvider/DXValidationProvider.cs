@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public class DXValidationProvider : System.ComponentModel.Component
+    public class DXValidationProvider : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public DXValidationProvider() { }
         public object ValidationMode { get; set; }
         public bool Validate() => default;

@@ -14,14 +14,18 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemDateEdit() { }
     }
 
-    public class RepositoryItemDateEditCalendarTimeProperties
+    public class RepositoryItemDateEditCalendarTimeProperties : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private DevExpress.XtraEditors.Controls.EditorButtonCollection _buttons;
         public DevExpress.XtraEditors.Controls.EditorButtonCollection Buttons { get => _buttons ??= new DevExpress.XtraEditors.Controls.EditorButtonCollection(); set => _buttons = value; }
     }
 
-    public class RepositoryItemDateEditVistaTimeProperties
+    public class RepositoryItemDateEditVistaTimeProperties : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         private DevExpress.XtraEditors.Controls.EditorButtonCollection _buttons;
         public DevExpress.XtraEditors.Controls.EditorButtonCollection Buttons { get => _buttons ??= new DevExpress.XtraEditors.Controls.EditorButtonCollection(); set => _buttons = value; }
     }

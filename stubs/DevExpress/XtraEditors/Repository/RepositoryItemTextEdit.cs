@@ -10,7 +10,7 @@ namespace DevExpress.XtraEditors.Repository
         private DevExpress.XtraEditors.Mask.MaskProperties _mask;
         public DevExpress.XtraEditors.Mask.MaskProperties Mask { get => _mask ??= new DevExpress.XtraEditors.Mask.MaskProperties(); set => _mask = value; }
         private DevExpress.Data.Mask.Internal.MaskSettings _maskSettings;
-        public DevExpress.Data.Mask.Internal.MaskSettings MaskSettings { get => _maskSettings ??= new DevExpress.Data.Mask.Internal.MaskSettings(); set => _maskSettings = value; }
+        public DevExpress.Data.Mask.Internal.MaskSettings MaskSettings { get => _maskSettings ??= new DevExpress.Data.Mask.Internal.MaskSettings<DevExpress.XtraEditors.Mask.MaskType>(); set => _maskSettings = value; }
         public CharacterCasing CharacterCasing { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public string NullValuePrompt { get; set; }

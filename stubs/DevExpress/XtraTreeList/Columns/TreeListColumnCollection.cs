@@ -2,10 +2,13 @@
 
 namespace DevExpress.XtraTreeList.Columns
 {
-    public class TreeListColumnCollection : System.Collections.ObjectModel.Collection<TreeListColumn>
+    /// <summary>The columns of a tree list; a node's values follow their order.</summary>
+    public class TreeListColumnCollection : DevExpress.Utils.StandInCollection<TreeListColumn>
     {
-        public TreeListColumn this[string index] { get => default; set { } }
-        public void AddRange(TreeListColumn[] p0) { foreach (var item in p0) Add(item); }
+        /// <summary>The column of that field name (or name); null when there is none.</summary>
+        public TreeListColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName) ?? this.FirstOrDefault(c => c.Name == fieldName);
+        public void AddRange(TreeListColumn[] columns) { foreach (var column in columns) Add(column); }
+        public TreeListColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
     }
 
 }

@@ -2,17 +2,18 @@
 
 namespace DevExpress.XtraVerticalGrid.Rows
 {
+    /// <summary>A row grouping the rows of one category.</summary>
     public class CategoryRow : BaseRow
     {
-        public CategoryRow(string p0) { }
-        private CategoryRowChildRows _childRows;
-        public CategoryRowChildRows ChildRows { get => _childRows ??= new CategoryRowChildRows(); set => _childRows = value; }
         public CategoryRow() { }
+        public CategoryRow(string caption) { Properties.Caption = caption; }
+        private CategoryRowProperties _properties;
+        public CategoryRowProperties Properties { get => _properties ??= new CategoryRowProperties(); set => _properties = value; }
     }
 
-    public class CategoryRowChildRows : System.Collections.ObjectModel.Collection<BaseRow>
+    public class CategoryRowProperties
     {
-        public void AddRange(BaseRow[] p0) { foreach (var item in p0) Add(item); }
+        public string Caption { get; set; }
     }
 
 }

@@ -2,14 +2,18 @@
 
 namespace DevExpress.XtraVerticalGrid.Rows
 {
+    /// <summary>A row editing one property, named by its field name (the path from the selected object); the row's
+    /// name is "row" followed by that field name.</summary>
     public class EditorRow : BaseRow
     {
         public EditorRow() { }
-        public EditorRow(string p0) { }
+        public EditorRow(string fieldName)
+        {
+            Properties.FieldName = fieldName;
+            Name = "row" + fieldName;
+        }
         private EditorRowProperties _properties;
         public EditorRowProperties Properties { get => _properties ??= new EditorRowProperties(); set => _properties = value; }
-        public object ChildRows { get; set; }
-        public bool Expanded { get; set; }
     }
 
     public class EditorRowProperties

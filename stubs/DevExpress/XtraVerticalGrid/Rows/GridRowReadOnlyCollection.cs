@@ -11,6 +11,10 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
         protected virtual void Clear() => InnerList.Clear();
 
+        /// <summary>Adds a row through the (overridable) Add, for the grid that owns the list.</summary>
+        internal void AddRow(BaseRow row) => Add(row);
+        internal void ClearRows() => Clear();
+
         public bool Contains(BaseRow row) => InnerList.Contains(row);
         public int IndexOf(BaseRow row) => InnerList.IndexOf(row);
 

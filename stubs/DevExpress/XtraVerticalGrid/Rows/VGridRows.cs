@@ -4,8 +4,13 @@ namespace DevExpress.XtraVerticalGrid.Rows
 {
     public class VGridRows : System.Collections.ObjectModel.Collection<BaseRow>
     {
-        public object Add(CategoryRow p0) => default;
-        public void AddRange(BaseRow[] p0) { foreach (var item in p0) Add(item); }
+        /// <summary>Adds the category row and returns it.</summary>
+        public CategoryRow Add(CategoryRow row)
+        {
+            base.Add(row);
+            return row;
+        }
+        public void AddRange(BaseRow[] rows) { foreach (var row in rows) Add(row); }
     }
 
 }

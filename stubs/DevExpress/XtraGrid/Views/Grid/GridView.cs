@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridView : DevExpress.XtraGrid.Views.Base.ColumnView
+    public partial class GridView : DevExpress.XtraGrid.Views.Base.ColumnView, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public string Name { get; set; }
         private GridViewOptionsCustomization _optionsCustomization;
         public GridViewOptionsCustomization OptionsCustomization { get => _optionsCustomization ??= new GridViewOptionsCustomization(); set => _optionsCustomization = value; }

@@ -2,9 +2,18 @@
 
 namespace DevExpress.XtraGrid.Views.Layout
 {
-    public class LayoutView : DevExpress.XtraGrid.Views.Grid.GridView
+    public class LayoutView : DevExpress.XtraGrid.Views.Grid.GridView, System.ComponentModel.ISupportInitialize
     {
-        public LayoutView() { }
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+        private Point _lastMouseDown;
+
+        /// <summary>The cards are the grid's rows: a click on a row is a click on its card.</summary>
+        public LayoutView()
+        {
+            MouseDown += (s, e) => _lastMouseDown = e.Location;
+            RowClick += (s, e) => CardClick?.Invoke(this, new DevExpress.XtraGrid.Views.Layout.Events.CardClickEventArgs { X = _lastMouseDown.X, Y = _lastMouseDown.Y });
+        }
         public Size CardMinSize { get; set; }
         private LayoutViewHiddenItems _hiddenItems;
         public LayoutViewHiddenItems HiddenItems { get => _hiddenItems ??= new LayoutViewHiddenItems(); set => _hiddenItems = value; }
@@ -20,7 +29,13 @@ namespace DevExpress.XtraGrid.Views.Layout
         public LayoutViewOptionsView OptionsView { get => _optionsView ??= new LayoutViewOptionsView(); set => _optionsView = value; }
         public LayoutViewCard TemplateCard { get; set; }
         public event DevExpress.XtraGrid.Views.Layout.Events.CardClickEventHandler CardClick;
-        public DevExpress.XtraGrid.Views.Layout.ViewInfo.LayoutViewHitInfo CalcHitInfo(Point p0) => default;
+        public new DevExpress.XtraGrid.Views.Layout.ViewInfo.LayoutViewHitInfo CalcHitInfo(Point point)
+        {
+            DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo grid = base.CalcHitInfo(point);
+            var info = new DevExpress.XtraGrid.Views.Layout.ViewInfo.LayoutViewHitInfo { HitPoint = point, RowHandle = grid.RowHandle, InCard = grid.InRow && grid.RowHandle >= 0 };
+            info.HitCard.RowHandle = grid.RowHandle;
+            return info;
+        }
     }
 
     public class LayoutViewHiddenItems : System.Collections.ObjectModel.Collection<DevExpress.XtraLayout.BaseLayoutItem>

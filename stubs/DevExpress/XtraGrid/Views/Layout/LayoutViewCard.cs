@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraGrid.Views.Layout
 {
-    public class LayoutViewCard
+    public class LayoutViewCard : System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public LayoutViewCard() { }
         public string CustomizationFormText { get; set; }
         public bool GroupBordersVisible { get; set; }

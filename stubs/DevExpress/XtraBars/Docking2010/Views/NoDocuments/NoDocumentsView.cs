@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars.Docking2010.Views.NoDocuments
 {
-    public class NoDocumentsView : DevExpress.XtraBars.Docking2010.Views.BaseView
+    public class NoDocumentsView : DevExpress.XtraBars.Docking2010.Views.BaseView, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public NoDocumentsView() { }
         public NoDocumentsView(System.ComponentModel.IContainer p0) { }
     }

@@ -2,8 +2,10 @@
 
 namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
-    public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView
+    public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
         public TabbedView() { }
         public TabbedView(System.ComponentModel.IContainer p0) { }
         private TabbedViewDocumentGroupProperties _documentGroupProperties;

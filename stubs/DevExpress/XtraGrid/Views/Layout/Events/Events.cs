@@ -4,8 +4,8 @@ namespace DevExpress.XtraGrid.Views.Layout.Events
 {
     public class CardClickEventArgs : EventArgs
     {
-        public object X { get; set; }
-        public object Y { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
     }
 
     public delegate void CardClickEventHandler(object sender, CardClickEventArgs e);

@@ -13,7 +13,7 @@ namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
 
     public class LayoutViewHitInfoHitCard
     {
-        public object RowHandle { get; set; }
+        public int RowHandle { get; set; }
     }
 
 }

@@ -1,0 +1,13 @@
+using JalveVel.Controls;
+
+namespace JalveVel.UI
+{
+    partial class JalveVelForm
+    {
+        partial void createEntriesAndExitsPage()
+        {
+            EntriesAndExitsUserControl page = EntriesAndExitsUserControl.Instance;
+            addPage(tabEntriesAndExits, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using JalveVel.Controls;
+
+namespace JalveVel.UI
+{
+    partial class JalveVelForm
+    {
+        partial void createTradeSimulationPage()
+        {
+            TradeSimulationUserControl page = TradeSimulationUserControl.Instance;
+            addPage(tabTradeSimulation, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing);
+        }
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using JalveVel.Controls;
+using JalveVel.Properties;
+using Serilog;
+
+namespace JalveVel.UI
+{
+    /// <summary>
+    /// The main window: a ribbon over a tab control holding the program's pages (Excel Templates,
+    /// Reports Viewer, Entries &amp; Exits, Trade Simulation). The selected page's own ribbon is
+    /// merged into the main ribbon. The main ribbon page carries the menu commands, registered in
+    /// the global CommandManager so the pages can bind to the shared ones.
+    /// </summary>
+    public partial class JalveVelForm : XtraForm
+    {
+        private static JalveVelForm instance;
+
+        /// <summary>
+        /// Per tab, how its page's ribbon is merged into the main ribbon when the tab is selected.
+        /// </summary>
+        private readonly Dictionary<XtraTabPage, Action> pageRibbonMerges = new Dictionary<XtraTabPage, Action>();
+
+        private readonly List<Action> pageDockLayoutResets = new List<Action>();
+
+        /// <summary>
+        /// The pages are created here; a page whose control is not part of the build leaves its
+        /// tab empty (see the JalveVelForm.*Page.cs files).
+        /// </summary>
+        public JalveVelForm()
+        {
+            // Set first: the pages reach the main window through Instance while they are built.
+            instance = this;
+
+            InitializeComponent();
+            Icon = Resources.AppIcon;
+
+            // Throws if the saved setting is not a TabHeaderLocation name.
+            MainTabLocation = (TabHeaderLocation)Enum.Parse(typeof(TabHeaderLocation), Settings.Default.TabLocation);
+
+            // The shared commands must exist before the pages bind their buttons to them.
+            addCommand("ShowProVersionDetails", cmd => showProVersionDetails(), barBtnVersion);
+            addCommand("Exit", cmd => Close(), btnExit);
+            registerMenuCommands();
+
+            createExcelTemplatesPage();
+            createReportsViewerPage();
+            createEntriesAndExitsPage();
+            createTradeSimulationPage();
+
+            // With the standalone reports viewer the reports open in their own window, so the tab
+            // is not shown.
+            tabReportsViewer.PageVisible = !Settings.Default.UseStanaloneReportsViewer;
+        }
+
+        public static JalveVelForm Instance
+        {
+            get { return instance; }
+        }
+
+        public RibbonControl Ribbon
+        {
+            get { return ribbonControl1; }
+        }
+
+        public XtraTabPage SelectedTabPage
+        {
+            get { return xtraTabControl1.SelectedTabPage; }
+        }
+
+        /// <summary>
+        /// Where the page tabs are shown; SystemSettingsForm changes it, Settings.TabLocation keeps it.
+        /// </summary>
+        public TabHeaderLocation MainTabLocation
+        {
+            get { return xtraTabControl1.HeaderLocation; }
+            set { xtraTabControl1.HeaderLocation = value; }
+        }
+
+        /// <summary>
+        /// Selects a page by position: 0 Excel Templates, 1 Reports Viewer, 2 Entries &amp; Exits,
+        /// 3 Trade Simulation.
+        /// </summary>
+        public void SetSelectedTabPageIndex(int index)
+        {
+            xtraTabControl1.SelectedIndex = index;
+        }
+
+        /// <summary>
+        /// Every page drops its saved dock layout; the default layouts show on the next start.
+        /// </summary>
+        public void ResetDockLayouts()
+        {
+            foreach (Action reset in pageDockLayoutResets)
+            {
+                reset();
+            }
+        }
+
+        partial void registerMenuCommands();
+        partial void runFirstRunDataSetup();
+        partial void showProVersionDetails();
+        partial void createExcelTemplatesPage();
+        partial void createReportsViewerPage();
+        partial void createEntriesAndExitsPage();
+        partial void createTradeSimulationPage();
+
+        /// <summary>
+        /// Registers a command in the global manager and binds the ribbon button to it. A command
+        /// left by an earlier main window is replaced, so the handlers act on this window.
+        /// </summary>
+        private void addCommand(string tag, Command.ExecuteHandler executeHandler, BarButtonItem button, Command.UpdateHandler updateHandler = null)
+        {
+            CommandManager.Instance.Commands.Remove(tag);
+            CommandManager.Instance.Commands.Add(new Command(tag, executeHandler, updateHandler));
+            CommandManager.Instance.Commands[tag].CommandInstances.Add(button);
+        }
+
+        /// <summary>
+        /// Puts a page control on its tab. mergeRibbon merges the page's ribbon when the tab is
+        /// selected; the page saves its own layout when this window closes.
+        /// </summary>
+        private void addPage(XtraTabPage tab, Control page, Action mergeRibbon, Action resetDockLayouts, FormClosingEventHandler hostFormClosing)
+        {
+            page.Dock = DockStyle.Fill;
+            tab.Controls.Add(page);
+            pageRibbonMerges[tab] = mergeRibbon;
+            pageDockLayoutResets.Add(resetDockLayouts);
+            FormClosing += hostFormClosing;
+        }
+
+        private void mergePageRibbon(RibbonControl pageRibbon)
+        {
+            Ribbon.UnMergeRibbon();
+            Ribbon.MergeRibbon(pageRibbon);
+        }
+
+        private void xtraTabControl1_SelectedPageChanged(object sender, TabPageChangedEventArgs e)
+        {
+            mergeSelectedPageRibbon();
+        }
+
+        private void mergeSelectedPageRibbon()
+        {
+            Action merge;
+            if (SelectedTabPage != null && pageRibbonMerges.TryGetValue(SelectedTabPage, out merge))
+            {
+                merge();
+            }
+            else
+            {
+                Ribbon.UnMergeRibbon();
+            }
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            mergeSelectedPageRibbon();
+            Log.Information("Main window shown");
+
+            runFirstRunDataSetup();
+        }
+
+        /// <summary>
+        /// The pages save their dock layouts through their own FormClosing handlers; the settings
+        /// are saved here.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (e.Cancel)
+            {
+                return;
+            }
+
+            Settings.Default.TabLocation = MainTabLocation.ToString();
+            Settings.Default.Save();
+        }
+    }
+}

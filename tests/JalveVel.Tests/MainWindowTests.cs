@@ -1,0 +1,70 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The main window, opened as the start does once a full licence is in force.
+    public class MainWindowTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelMain-" + Guid.NewGuid().ToString("N"));
+
+        public MainWindowTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void MainWindowShowsThePagesSwitchesTabsAndRunsMenuCommands()
+        {
+            var form = new JalveVelForm();
+            form.Show();
+            Application.DoEvents();
+
+            Assert.Same(form, JalveVelForm.Instance);
+            var tabs = form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single();
+            Assert.Equal(new[] { "Excel Templates", "Reports Viewer", "Entries & Exits", "Trade Simulation" },
+                tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+
+            form.SetSelectedTabPageIndex(1);
+            Assert.Equal("Reports Viewer", form.SelectedTabPage.Text);
+            form.SetSelectedTabPageIndex(3);
+            Assert.Equal("Trade Simulation", form.SelectedTabPage.Text);
+
+            // The Exit button of the main ribbon runs its command, which closes the window.
+            ((BarBaseButtonItem)CommandManager.Instance.Commands["Exit"].CommandInstances[0]).PerformClick();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void CommandStatePassesToItsButtonsAndAClickRunsIt()
+        {
+            int runs = 0;
+            var button = new BarButtonItem();
+            var cmd = new Command("Run", c => runs++, c => c.Enabled = false);
+            CommandManager.CreateForLocalUse().Commands.Add(cmd);
+            cmd.CommandInstances.Add(button);
+            button.Enabled = true;
+
+            button.PerformClick();
+            Application.RaiseIdle(System.EventArgs.Empty);
+
+            Assert.Equal(1, runs);
+            Assert.False(button.Enabled);
+        }
+    }
+}

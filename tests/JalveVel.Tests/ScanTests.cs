@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Edge.Selectors;
+using JalveVel.Reports;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // An entry event script: an event where the close rises; the close is its rank value.
+    public class ScanTestRise : FormulaBase
+    {
+        public override FormulaPackage Run(IDataProvider DP)
+        {
+            DataProvider = DP;
+            var Event = C > REF(C, 1); Event.Name = "Event";
+            var R = C.CLONE; R.Name = "R"; SETATTR(R, "RankValue");
+            return new FormulaPackage(new[] { Event, R }, "");
+        }
+    }
+
+    public class ScanTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "ScanTests_" + Guid.NewGuid().ToString("N"));
+
+        public ScanTests() => Directory.CreateDirectory(folder);
+
+        public void Dispose()
+        {
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        // Closes on the weekdays 2024-01-01 .. 01-08; low = close - 0.5.
+        DataManagerBase writeBars(Dictionary<string, double[]> closes)
+        {
+            DateTime[] days = { new DateTime(2024, 1, 1), new DateTime(2024, 1, 2), new DateTime(2024, 1, 3), new DateTime(2024, 1, 4), new DateTime(2024, 1, 5), new DateTime(2024, 1, 8) };
+            foreach (var s in closes)
+                File.WriteAllLines(Path.Combine(folder, s.Key + ".csv"), new[] { "Date,Open,High,Low,Close,Volume" }
+                    .Concat(days.Select((d, i) => $"{d:yyyy-MM-dd},{s.Value[i]},{s.Value[i] + 1},{s.Value[i] - 0.5},{s.Value[i]},1000")));
+            return new ASCIIFilesPriceDataProvider { Name = "Scan Test", RootFolder = folder }.DataManager;
+        }
+
+        static SelectorSettings settings(RuntimeSymbols symbols, DataManagerBase dm) => new SelectorSettings
+        {
+            BaseFilterPrototype = new ChartScriptSelector { ScanFormulaString = "ScanTestRise" },
+            RuntimeSymbols = symbols,
+            DataManager = dm,
+            SimulationDates = new SimulationDateCollection(new DateTime(2024, 1, 2), new DateTime(2024, 1, 5)),
+        };
+
+        [Fact]
+        public void ScanGivesTheEventDatesOfTheScriptFilteredAndRanked()
+        {
+            var dm = writeBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 10, 12, 13, 12 },   // rises on 01-02, 01-04, 01-05
+                ["BBB"] = new double[] { 5, 4, 6, 7, 6, 8 },         // rises on 01-03, 01-04, 01-08
+            });
+            var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "A"), new SymbolInfo("BBB", "B") }, null);
+            var ss = settings(list.GetRuntimeSymbols(), dm);
+            // The price filter drops BBB on 01-03 (low 5.5); 01-08 is after the dates; of AAA (12)
+            // and BBB (7) on 01-04 the bottom one by rank value stays.
+            ss.PreSelectors.Add(new PriceFilter { BarComponent = BarComponent.Low, From = 6 });
+            ss.GroupFilterPrototype = new RankBySelectorValue { SelectN = 1, TopOrBottom = RankPosition.Bottom };
+
+            var task = new TaskDesignProcessor { SelectorSettings = ss };
+            task.TaskStart(null);
+
+            var got = task.SeriesResults.Select(ed => ed.Date.ToString("MM-dd") + ":" + string.Join(",", ed.Select(e => e.Symbol)));
+            Assert.Equal(new[] { "01-02:AAA", "01-04:BBB", "01-05:AAA" }, got);
+            Assert.Equal(7, task.SeriesResults[new DateTime(2024, 1, 4)].GetEvent("BBB").GetEventValue("RankValue"));
+        }
+
+        [Fact]
+        public void SelectorsSavedAndLoadedAreEqual()
+        {
+            string file = Path.Combine(folder, "Bottom3" + RankSelectorSerializer.FileExtension);
+            RankSelectorSerializer.SaveToFile(new RankBySelectorValue { SelectN = 3, TopOrBottom = RankPosition.Bottom }, file);
+            var loaded = Assert.IsType<RankBySelectorValue>(RankSelectorSerializer.LoadFromFile(file));
+            Assert.Equal((3, RankPosition.Bottom), (loaded.SelectN, loaded.TopOrBottom));
+
+            RankSelectorSerializer.SaveToFile(new ChartScriptSelector { ScanFormulaString = "BMR.BMR_ENTRY_OFFSET(1, 9)" }, file);
+            Assert.Equal("BMR.BMR_ENTRY_OFFSET(1, 9)", Assert.IsType<ChartScriptSelector>(RankSelectorSerializer.LoadFromFile(file)).ScanFormulaString);
+            Assert.Null(RankSelectorSerializer.Deserialize("NoSuchSelector (N=1)"));
+        }
+
+        [Fact]
+        public void EmptySymbolListIsRefusedWithThePageMessage()
+        {
+            var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "A", false) }, null);
+            var task = new TaskDesignProcessor { SelectorSettings = settings(list.GetRuntimeSymbols(), writeBars(new Dictionary<string, double[]>())) };
+
+            var ex = Assert.Throws<InvalidOperationException>(() => task.TaskStart(null));
+            Assert.Equal(TaskDesignProcessor.NoSymbolsMessage, ex.Message);
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using JalveVel.Business;
+using JalveVel.Controls.BarChart;
+using JalveVel.Core;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    public class ScriptHostTests
+    {
+        static readonly double[] Close = { 10, 11, 12, 11, 13, 14 };
+        static readonly string Temp = Path.Combine(Path.GetTempPath(), "ScriptHostTests");
+
+        // The program's folders in a temporary folder, and the built script libraries in the Scripts
+        // folder beside the running code, as the build places them beside the program.
+        static ScriptHostTests()
+        {
+            if (Directory.Exists(Temp))
+                Directory.Delete(Temp, true);
+            PathResolver.UseRoots(Path.Combine(Temp, "Local"), Path.Combine(Temp, "Docs"));
+            Directory.CreateDirectory(PathResolver.ProgramScriptsDir);
+            foreach (string dll in Directory.GetFiles(PathResolver.ProgramDir, "VALLATRO*.dll"))
+                File.Copy(dll, Path.Combine(PathResolver.ProgramScriptsDir, Path.GetFileName(dll)), true);
+        }
+
+        static MemoryDataProvider Bars() => new MemoryDataProvider(
+            Enumerable.Range(0, 6).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(),
+            Close, Close.Select(c => c + 1).ToArray(), Close.Select(c => c - 1).ToArray(), Close, Close.Select(c => 100.0).ToArray());
+
+        static double[] Run(FormulaBase formula, string name) => formula.GetFormulaData(Bars(), name).Data;
+
+        static FormulaSpace Library(string code) => FormulaSpace.Read(Write(
+            "<FormulaSpace Name=\"FML\"><FormulaSpace Name=\"Test\"><FormulaSpace Name=\"Mine\" GroupOnly=\"true\">" +
+            "<FormulaProgram Name=\"Scaled\"><Code><![CDATA[" + code + "]]></Code><Param Name=\"N\" Default=\"2\" Min=\"1\" Max=\"10\" Type=\"Decimal\" />" +
+            "</FormulaProgram></FormulaSpace></FormulaSpace></FormulaSpace>"));
+
+        static string Write(string xml)
+        {
+            string path = Path.Combine(Temp, "Test.xml");
+            Directory.CreateDirectory(Temp);
+            File.WriteAllText(path, xml);
+            return path;
+        }
+
+        [Fact]
+        public void EveryPartsLibraryIsListedWithItsCategory()
+        {
+            // Libraries compiled by the other tests load from memory and have no location.
+            var scripts = ChartScriptLibrary.GetAllScripts(new HashSet<string>()).Where(s => s.CreateType.Assembly.Location != "").ToList();
+            var byLibrary = scripts.GroupBy(s => Path.GetFileName(s.CreateType.Assembly.Location)).ToDictionary(g => g.Key, g => g.First().DisplayCategory);
+            Assert.Equal(11, byLibrary.Count);
+            Assert.Equal("TALib Candle Pattern Scans", byLibrary["VALLATRO.TALib.dll"]);
+            Assert.Equal("HK Scripts", byLibrary["VALLATRO.HK.dll"]);
+            Assert.Equal("System Scans", byLibrary["VALLATRO.Scan.dll"]);
+            // The script's UserCategory is its group within the category.
+            Assert.Contains(scripts, s => s.DisplayCategory == "HK Scripts" && s.ScriptGroup == "HK");
+            Assert.True(scripts.All(s => ChartScriptLibrary.IsSystemScript(s)));
+        }
+
+        [Fact]
+        public void ScriptsOfTwoPartsRunOnBarsByName()
+        {
+            Assert.Equal(Close, Run(ChartScriptLibrary.GetFormulaByName("CLOSE"), "CLOSE"));
+            double[] ma = Run(ChartScriptLibrary.GetFormulaByName("My.TestIndicator(2)"), "My.TestIndicator(2)");
+            Assert.Equal(new[] { 10.5, 11.5, 11.5, 12, 13.5 }, ma.Skip(1));
+        }
+
+        [Fact]
+        public void LibraryFileCompilesLoadsAndRunsAndItsRecompileWins()
+        {
+            string dll = Path.Combine(Temp, "Test_xml.dll");
+            Assert.True(Library("var r = C * N; r.Name = \"R\"; return new FormulaPackage(new[] { r });").Compile(dll).Success);
+            PluginManager.LoadNow(dll);
+            Assert.Equal(Close.Select(c => c * 3), Run(ChartScriptLibrary.GetFormulaByName("Test.Scaled(3)"), "Test.Scaled(3)"));
+            Assert.Contains(ChartScriptLibrary.GetAllScripts(null), s => s.Name == "Scaled" && s.ScriptGroup == "Mine" && s.DisplayCategory == "My Scripts");
+
+            Assert.True(Library("var r = C + N; r.Name = \"R\"; return new FormulaPackage(new[] { r });").Compile(dll).Success);
+            PluginManager.LoadNow(dll);
+            Assert.Equal(Close.Select(c => c + 3), Run(ChartScriptLibrary.GetFormulaByName("Test.Scaled(3)"), "Test.Scaled(3)"));
+        }
+
+        [Theory]
+        [InlineData("return undefinedSeries;", "undefinedSeries", false)]
+        [InlineData("System.IO.File.Delete(\"x\"); return null;", "file access", true)]
+        [InlineData("var a = GetType().Assembly; return null;", "reflection", true)]
+        public void BadScriptFailsWithItsMessage(string code, string message, bool security)
+        {
+            var result = AdHocScriptCompiler.Compile(JalveVel.ScriptTextParser.Parse("Bad", code));
+            Assert.False(result.Success);
+            var messages = security ? result.SecurityViolations : result.EmitResult.Diagnostics.Select(d => d.GetMessage()).ToList();
+            Assert.Contains(messages, m => m.Contains(message));
+        }
+
+        [Fact]
+        public void PastedScriptCompilesAdHoc()
+        {
+            string pasted = @"public class Whatever : FormulaBase
+{
+    public double N;
+    public Whatever() { AddParam(""N"", ""4"", ""1"", ""10""); }
+    public override string LongName => ""Adds N"";
+    public override FormulaPackage Run(IDataProvider DP)
+    {
+        DataProvider = DP;
+        var r = C + N; r.Name = ""LongEntryEvent"";
+        return new FormulaPackage(new[] { r });
+    }
+}";
+            Assert.Equal("Whatever", JalveVel.ScriptTextParser.SuggestName(pasted));
+            Assert.Equal((true, false), JalveVel.ScriptTextParser.DetectEventTypes(pasted));
+            var program = JalveVel.ScriptTextParser.Parse("Pasted", pasted);
+            Assert.Equal("Adds N", program.FullName);
+            var assembly = AdHocScriptCompiler.RegisterAsHiPri(AdHocScriptCompiler.Compile(program));
+            Assert.Equal(Close.Select(c => c + 4), Run(ChartScriptLibrary.GetFormulaByName(assembly, "My.Pasted"), "My.Pasted"));
+        }
+    }
+}
