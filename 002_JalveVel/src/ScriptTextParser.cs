@@ -9,15 +9,17 @@ namespace JalveVel
 {
     /// <summary>
     /// Reads script text pasted by the user or kept in a workbook into a FormulaProgram. The
-    /// text is either a script class (as FormulaProgram.ToScriptText writes it: parameters
-    /// registered with AddParam in the constructor, LongName, Description and Run), or just the
-    /// body of Run.
+    /// text is the script's code (see FmlTranslator), headed by "// Key: value" lines for its
+    /// descriptive name, description and parameters as FormulaProgram.ToScriptText writes it;
+    /// or a whole C# script class (parameters registered with AddParam in the constructor,
+    /// LongName, Description and Run).
     /// </summary>
     public static class ScriptTextParser
     {
         private static readonly Regex entryEvent = new Regex(@"\w*ENTRYEVENT\w*", RegexOptions.IgnoreCase);
         private static readonly Regex exitEvent = new Regex(@"\w*EXITEVENT\w*", RegexOptions.IgnoreCase);
         private static readonly Regex validName = new Regex("^[A-Za-z][A-Za-z0-9_]*$");
+        private static readonly Regex directiveLine = new Regex(@"^\s*//\s*(Name|LongName|Description|Param|Hidden)\s*:(.*)$", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// The script of the text, named name. With isHideDisplayScript the chart hides the
@@ -31,7 +33,7 @@ namespace JalveVel
             ClassDeclarationSyntax cls = scriptClass(unit);
             if (cls == null)
             {
-                program.Code = dedent(text);
+                program.Code = dedent(readDirectives(text, program));
                 return program;
             }
 
@@ -96,7 +98,7 @@ namespace JalveVel
             try
             {
                 ClassDeclarationSyntax cls = scriptClass(CSharpSyntaxTree.ParseText(code ?? "").GetCompilationUnitRoot());
-                string name = cls?.Identifier.Text;
+                string name = cls?.Identifier.Text ?? directive(code, "Name");
                 if (!string.IsNullOrEmpty(name) && validName.IsMatch(name))
                     return name;
             }
@@ -115,6 +117,47 @@ namespace JalveVel
         {
             string text = code ?? "";
             return (entryEvent.IsMatch(text), exitEvent.IsMatch(text));
+        }
+
+        // Takes the "// Key: value" lines at the top of the text into the program (LongName,
+        // Description, Param: name, default, min, max, kind, description; Hidden) and returns the
+        // rest, the code.
+        private static string readDirectives(string text, FormulaProgram program)
+        {
+            List<string> lines = text.Replace("\r\n", "\n").Split('\n').ToList();
+            int i = 0;
+            for (; i < lines.Count; i++)
+            {
+                if (lines[i].Trim().Length == 0)
+                    continue;
+                Match m = directiveLine.Match(lines[i]);
+                if (!m.Success)
+                    break;
+                string value = m.Groups[2].Value.Trim();
+                switch (m.Groups[1].Value.ToLowerInvariant())
+                {
+                    case "longname": program.FullName = value; break;
+                    case "description": program.Description = value; break;
+                    case "hidden": program.Hidden = program.Hidden || value.Equals("true", StringComparison.OrdinalIgnoreCase); break;
+                    case "param":
+                        string[] v = value.Split(',').Select(x => x.Trim()).Concat(Enumerable.Repeat("", 6)).ToArray();
+                        Enum.TryParse(v[4], true, out FormulaParamType kind);
+                        program.AddParam(new FormulaParam(v[0], v[1], v[2], v[3], v[5], kind));
+                        break;
+                }
+            }
+            return string.Join("\n", lines.Skip(i));
+        }
+
+        private static string directive(string text, string key)
+        {
+            foreach (string line in (text ?? "").Replace("\r\n", "\n").Split('\n'))
+            {
+                Match m = directiveLine.Match(line);
+                if (m.Success && m.Groups[1].Value.Equals(key, StringComparison.OrdinalIgnoreCase))
+                    return m.Groups[2].Value.Trim();
+            }
+            return null;
         }
 
         // The script class of the text: the first class deriving from FormulaBase, else the first class.

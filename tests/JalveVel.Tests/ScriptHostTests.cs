@@ -70,18 +70,18 @@ namespace JalveVel.Tests
         public void LibraryFileCompilesLoadsAndRunsAndItsRecompileWins()
         {
             string dll = Path.Combine(Temp, "Test_xml.dll");
-            Assert.True(Library("var r = C * N; r.Name = \"R\"; return new FormulaPackage(new[] { r });").Compile(dll).Success);
+            Assert.True(Library("R : C * N;").Compile(dll).Success);
             PluginManager.LoadNow(dll);
             Assert.Equal(Close.Select(c => c * 3), Run(ChartScriptLibrary.GetFormulaByName("Test.Scaled(3)"), "Test.Scaled(3)"));
             Assert.Contains(ChartScriptLibrary.GetAllScripts(null), s => s.Name == "Scaled" && s.ScriptGroup == "Mine" && s.DisplayCategory == "My Scripts");
 
-            Assert.True(Library("var r = C + N; r.Name = \"R\"; return new FormulaPackage(new[] { r });").Compile(dll).Success);
+            Assert.True(Library("R : C + N;").Compile(dll).Success);
             PluginManager.LoadNow(dll);
             Assert.Equal(Close.Select(c => c + 3), Run(ChartScriptLibrary.GetFormulaByName("Test.Scaled(3)"), "Test.Scaled(3)"));
         }
 
         [Theory]
-        [InlineData("return undefinedSeries;", "undefinedSeries", false)]
+        [InlineData("R : undefinedSeries;", "undefinedSeries", false)]
         [InlineData("System.IO.File.Delete(\"x\"); return null;", "file access", true)]
         [InlineData("var a = GetType().Assembly; return null;", "reflection", true)]
         public void BadScriptFailsWithItsMessage(string code, string message, bool security)
@@ -95,24 +95,30 @@ namespace JalveVel.Tests
         [Fact]
         public void PastedScriptCompilesAdHoc()
         {
-            string pasted = @"public class Whatever : FormulaBase
-{
-    public double N;
-    public Whatever() { AddParam(""N"", ""4"", ""1"", ""10""); }
-    public override string LongName => ""Adds N"";
-    public override FormulaPackage Run(IDataProvider DP)
-    {
-        DataProvider = DP;
-        var r = C + N; r.Name = ""LongEntryEvent"";
-        return new FormulaPackage(new[] { r });
-    }
-}";
+            // Script text as a workbook or the clipboard holds it: names and parameters, then code.
+            string pasted = "// Name: Whatever\n// LongName: Adds N\n// Param: N, 4, 1, 10, Decimal, added\nX := C + N;\nLongEntryEvent : X, COLORRED;";
             Assert.Equal("Whatever", JalveVel.ScriptTextParser.SuggestName(pasted));
             Assert.Equal((true, false), JalveVel.ScriptTextParser.DetectEventTypes(pasted));
             var program = JalveVel.ScriptTextParser.Parse("Pasted", pasted);
             Assert.Equal("Adds N", program.FullName);
             var assembly = AdHocScriptCompiler.RegisterAsHiPri(AdHocScriptCompiler.Compile(program));
             Assert.Equal(Close.Select(c => c + 4), Run(ChartScriptLibrary.GetFormulaByName(assembly, "My.Pasted"), "My.Pasted"));
+        }
+
+        [Fact]
+        public void ScriptSavedToMyScriptsIsListedFromItsFileAndCanBeDeleted()
+        {
+            var program = JalveVel.ScriptTextParser.Parse("Saved", "// Param: N, 2, 1, 10, Decimal, \nS : C - N;");
+            Assert.Null(AdHocScriptCompiler.SaveToMyScripts(program));
+            Assert.True(AdHocScriptCompiler.ExistsInMyScripts("Saved"));
+            Assert.Equal(Close.Select(c => c - 2), Run(ChartScriptLibrary.GetFormulaByName("My.Saved"), "My.Saved"));
+            Assert.Equal(program.ToScriptText(), ChartScriptLibrary.GetScriptSourceByName("My.Saved(5)"));
+
+            var item = ChartScriptLibrary.GetAllScripts(null).Single(s => s.CreateType.FullName == "FML.My.Saved");
+            Assert.Equal(PathResolver.MyScriptsXml, item.SourceFilename);
+            Assert.Equal(new[] { item }, ChartScriptLibrary.DeleteLibraryItems(new[] { item }));
+            Assert.False(AdHocScriptCompiler.ExistsInMyScripts("Saved"));
+            Assert.DoesNotContain(ChartScriptLibrary.GetAllScripts(null), s => s.CreateType.FullName == "FML.My.Saved");
         }
     }
 }

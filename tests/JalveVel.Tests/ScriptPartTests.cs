@@ -14,12 +14,12 @@ namespace JalveVel.Tests
             return new MemoryDataProvider(dates, o ?? c, h, l, c, c.Select(_ => 1000.0).ToArray());
         }
 
-        // Runs the script with the parameters (name, value, name, value ...) and returns its outputs by name.
-        private static Dictionary<string, FormulaData> Run(FormulaBase script, IDataProvider dp, params string[] nameValues)
+        // Runs the script with the parameters (name, value, name, value ...) and returns its outputs.
+        private static FormulaPackage Run(FormulaBase script, IDataProvider dp, params string[] nameValues)
         {
             for (int i = 0; i < nameValues.Length; i += 2)
                 Assert.True(script.SetParam(nameValues[i], nameValues[i + 1]));
-            return script.ExecuteNamed(dp);
+            return script.Execute(dp);
         }
 
         // Five bars with true ranges 2, 2, 2, 3, 3: ATR(3) on the last bar is 8/3.
@@ -47,7 +47,7 @@ namespace JalveVel.Tests
             double[] c = Enumerable.Repeat(50.0, 30).ToArray();
             var dp = Bars(c, c, c);
             dp.SetData("CALLOI", Enumerable.Range(1, 30).Select(i => (double)i).ToArray());
-            FormulaPackage package = new VALLATRO.Options.OI_CALL().Execute(dp);
+            var package = Run(new VALLATRO.Options.OI_CALL(), dp);
             // The trailing "" of new FormulaPackage(CALLOI, CALLOI22, "") is the short name, not an output.
             Assert.Equal(new[] { "CALLOI", "CALLOI22" }, package.OutputNames);
             Assert.Equal(19.5, package["CALLOI22"].LASTVALUE, 9); // mean of 9..30
@@ -145,11 +145,37 @@ namespace JalveVel.Tests
         {
             // Of lengths 2 and 3 the 2 bars 11, 13 fit exactly (error 0), so both lines take slope 2 and length 2.
             double[] c = { 10, 12, 11, 13 };
-            var script = new VALLATRO.PR.TMPL_TRENDLINE_VALS();
-            Run(script, Bars(c, c, c), "MINLENGTH", "2", "MAXLENGTH", "3", "OFFSET", "0", "USELOG", "0");
-            FormulaPackage package = script.Execute(Bars(c, c, c));
+            var package = Run(new VALLATRO.PR.TMPL_TRENDLINE_VALS(), Bars(c, c, c), "MINLENGTH", "2", "MAXLENGTH", "3", "OFFSET", "0", "USELOG", "0");
             Assert.Equal(new[] { "UPPER", "LOWER", "UPPER_SLOPE", "LOWER_SLOPE", "UPPER_LENGTH", "LOWER_LENGTH", "UPPER_ERROR", "LOWER_ERROR" }, package.OutputNames);
             Assert.Equal(new[] { 2.0, 2, 0 }, new[] { package["LOWER_SLOPE"].LASTVALUE, package["UPPER_LENGTH"].LASTVALUE, package["UPPER_ERROR"].LASTVALUE });
+        }
+        private sealed class SpyOnly : IDataManager
+        {
+            public IDataProvider Spy;
+            public IDataProvider GetData(string symbol) => symbol == "SPY" ? Spy : null;
+        }
+
+        [Fact]
+        public void VALLATRO_FixedSymbol_DrawsTheOtherSymbolsBarsOnTheChartsDates()
+        {
+            // SPY starts a day later than the chart, so the chart's first bar has no SPY bar.
+            double[] spy = { 400, 401, 402 };
+            var dates = new[] { 2, 3, 4 }.Select(d => new DateTime(2024, 1, d)).ToArray();
+            double[] c = { 10, 11, 12, 13 };
+            var chart = Bars(c, c, c);
+            chart.DataManager = new SpyOnly { Spy = new MemoryDataProvider(dates, spy, spy.Select(x => x + 5).ToArray(), spy, spy, spy) };
+            FormulaData bars = Run(new VALLATRO.FixedSymbol(), chart)[0];
+            Assert.True(double.IsNaN(bars[0]));
+            Assert.Equal(new[] { 402.0, 407 }, new[] { bars[3], bars["H"][3] });
+        }
+        [Theory]
+        // 010's MK_MAVIOL reads FML("ATR(40)"): the system ATR of VALLATRO, not the stop script ATR
+        // of VALLATRO.Stop (whose first parameter is the multiple M), whichever library loads first.
+        [InlineData("ATR", typeof(VALLATRO.ATR))]
+        [InlineData("Stop.ATR", typeof(VALLATRO.Stop.ATR))]
+        public void Fml_BareNameSharedByLibrariesMeansTheSystemScript(string name, Type expected)
+        {
+            Assert.Equal(expected, FormulaBase.FindFormulaType(name));
         }
     }
 }

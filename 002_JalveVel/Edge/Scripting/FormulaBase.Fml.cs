@@ -81,6 +81,8 @@ namespace JalveVel.Edge.Scripting
             string trimmed = code.Trim();
             if (IsPriceName(trimmed))
                 return Column(dp, trimmed.ToUpperInvariant());
+            if (string.Equals(trimmed, "STOCK", StringComparison.OrdinalIgnoreCase))
+                return StockOf(dp);
             if (fmlDepth >= MaxFmlDepth)
                 return null;
             fmlDepth++;
@@ -222,7 +224,7 @@ namespace JalveVel.Edge.Scripting
                 if (j >= 0)
                     r[i] = data.Get(j);
             }
-            return new FormulaData(r) { Name = data.Name };
+            return AlignSubData(new FormulaData(r) { Name = data.Name, RenderType = data.RenderType }, data, from, to);
         }
 
         /// <summary>
@@ -262,6 +264,9 @@ namespace JalveVel.Edge.Scripting
             Dictionary<string, List<Type>> types = LoadedFormulaTypes();
             if (!types.TryGetValue(shortName, out List<Type> candidates))
                 return null;
+            // A bare name shared by several libraries means the system script (namespace VALLATRO):
+            // the others are reached with their group prefix ("Scan.MK_PP", "HPETF.R3System").
+            candidates = candidates.OrderBy(t => (t.Namespace ?? "").Count(ch => ch == '.')).ToList();
             return candidates.FirstOrDefault(t => string.Equals(t.FullName, n, StringComparison.OrdinalIgnoreCase))
                 ?? candidates.FirstOrDefault(t => t.FullName != null && t.FullName.EndsWith("." + n, StringComparison.OrdinalIgnoreCase))
                 ?? (n == shortName ? candidates.FirstOrDefault() : null);

@@ -8,8 +8,8 @@ namespace JalveVel.ScriptCompilation
     /// <summary>
     /// Writes the C# of chart scripts: each FormulaProgram becomes a FormulaBase class with a
     /// public field per parameter, a constructor registering the parameters with AddParam, its
-    /// LongName and Description, and a Run whose body is the script's code. A script in a group
-    /// carries the group's name as its UserCategory.
+    /// LongName and Description, and a Run whose body is the script's code (see FmlTranslator).
+    /// A script in a group carries the group's name as its UserCategory.
     /// </summary>
     internal static class ScriptCodeGenerator
     {
@@ -48,16 +48,27 @@ namespace JalveVel.ScriptCompilation
             return string.Join(Environment.NewLine, lines) + Environment.NewLine;
         }
 
-        /// <summary>One script as a C# class with its usings and no namespace, as it is pasted and embedded.</summary>
+        /// <summary>
+        /// One script as text, as it is pasted and embedded: its descriptive name, description
+        /// and parameters as "// Key: value" lines, then its code (see ScriptTextParser.Parse).
+        /// </summary>
         public static string GenerateScriptText(FormulaProgram program)
         {
             var lines = new List<string>();
-            foreach (string u in Usings)
-                lines.Add("using " + u + ";");
-            lines.Add("");
-            writeClass(lines, program, "");
+            if (!string.IsNullOrEmpty(program.FullName))
+                lines.Add("// LongName: " + oneLine(program.FullName));
+            if (!string.IsNullOrEmpty(program.Description))
+                lines.Add("// Description: " + oneLine(program.Description));
+            foreach (FormulaParam p in program.Params)
+                lines.Add("// Param: " + string.Join(", ", new[] { p.Name, p.DefaultValue, p.MinValue, p.MaxValue, p.ParamType.ToString(), oneLine(p.Description) }
+                    .Select(v => (v ?? "").Replace(",", ";"))));
+            if (program.Hidden)
+                lines.Add("// Hidden: true");
+            lines.Add((program.Code ?? "").Replace("\r\n", "\n").Replace("\n", Environment.NewLine));
             return string.Join(Environment.NewLine, lines) + Environment.NewLine;
         }
+
+        private static string oneLine(string s) => (s ?? "").Replace("\r", " ").Replace("\n", " ");
 
         private static void writeClass(List<string> lines, FormulaProgram program, string indent)
         {
@@ -87,7 +98,7 @@ namespace JalveVel.ScriptCompilation
             lines.Add(i1 + "public override FormulaPackage Run(IDataProvider DP)");
             lines.Add(i1 + "{");
             lines.Add(i2 + "DataProvider = DP;");
-            foreach (string line in (program.Code ?? "").Replace("\r\n", "\n").Split('\n'))
+            foreach (string line in FmlTranslator.Translate(program.Code).Replace("\r\n", "\n").Split('\n'))
                 lines.Add(line.Length == 0 ? "" : i2 + line);
             lines.Add(i1 + "}");
             lines.Add(indent + "}");

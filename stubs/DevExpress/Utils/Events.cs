@@ -4,8 +4,11 @@ namespace DevExpress.Utils
 {
     public class LayoutAllowEventArgs : EventArgs
     {
-        public object PreviousVersion { get; set; }
-        public bool Allow { get; set; }
+        public LayoutAllowEventArgs() { }
+        public LayoutAllowEventArgs(string previousVersion) { PreviousVersion = previousVersion; }
+        /// <summary>The version the layout was saved with.</summary>
+        public string PreviousVersion { get; set; }
+        public bool Allow { get; set; } = true;
     }
 
     public delegate void LayoutAllowEventHandler(object sender, LayoutAllowEventArgs e);

@@ -2,14 +2,33 @@
 
 namespace DevExpress.XtraBars
 {
+    /// <summary>A button item; with the Check style a click toggles <see cref="Down"/>.</summary>
     public class BarBaseButtonItem : BarItem
     {
-        public event ItemClickEventHandler ItemClick;
-        public bool Enabled { get; set; }
-        public object ButtonStyle { get; set; }
-        public bool Down { get; set; }
-        /// <summary>Raises ItemClick, as a click on the item does.</summary>
-        public void PerformClick() => ItemClick?.Invoke(this, new ItemClickEventArgs { Item = this });
+        private bool _down;
+
+        public BarBaseButtonItem() { }
+        public BarBaseButtonItem(BarManager manager, string caption) : base(manager, caption) { }
+
+        public BarButtonStyle ButtonStyle { get; set; }
+        public bool Down { get => _down; set { _down = value; UpdateViews(); } }
+        public bool AllowAllUp { get; set; } = true;
+
+        protected override void OnClick(BarItemLink link)
+        {
+            if (ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown)
+                Down = !Down;
+            base.OnClick(link);
+        }
+
+        protected override void ApplyTo(ToolStripItem view)
+        {
+            base.ApplyTo(view);
+            if (view is ToolStripButton button)
+                button.Checked = Down;
+            else if (view is ToolStripMenuItem menuItem)
+                menuItem.Checked = Down;
+        }
     }
 
 }

@@ -2,37 +2,40 @@
 
 namespace DevExpress.XtraBars
 {
+    /// <summary>A button; with the DropDown style and a drop-down control it is a split button whose arrow shows that control.</summary>
     public class BarButtonItem : BarBaseButtonItem
     {
         public BarButtonItem() { }
-        public string Caption { get; set; }
-        public int Id { get; set; }
-        private BarItemImageOptions _imageOptions;
-        public BarItemImageOptions ImageOptions { get => _imageOptions ??= new BarItemImageOptions(); set => _imageOptions = value; }
-        public string Name { get; set; }
-        public DevExpress.Utils.SuperToolTip SuperTip { get; set; }
-        public BarItemVisibility Visibility { get; set; }
-        public object PaintStyle { get; set; }
-        public int ImageIndex { get; set; }
-        public int MergeOrder { get; set; }
-        public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
-        public object MergeType { get; set; }
-        public int LargeImageIndex { get; set; }
-        public object Alignment { get; set; }
-        public int ImageIndexDisabled { get; set; }
+        public BarButtonItem(BarManager manager, string caption) : base(manager, caption) { }
+
         public PopupControlContainer DropDownControl { get; set; }
         public DevExpress.Utils.SuperToolTip DropDownSuperTip { get; set; }
-        public string Hint { get; set; }
-        public int LargeWidth { get; set; }
-        public Guid CategoryGuid { get; set; }
-        private BarButtonItemLinks _links;
-        public BarButtonItemLinks Links { get => _links ??= new BarButtonItemLinks(); set => _links = value; }
-        public BarButtonItem(object p0, string p1) { }
-    }
+        public bool ActAsDropDown { get; set; }
 
-    public class BarButtonItemLinks : System.Collections.ObjectModel.Collection<object>
-    {
-
+        protected override ToolStripItem CreateToolStripItem(bool inMenu)
+        {
+            if (inMenu || DropDownControl == null || ButtonStyle != BarButtonStyle.DropDown)
+                return base.CreateToolStripItem(inMenu);
+            ToolStripSplitButton split = new ToolStripSplitButton();
+            split.ButtonClick += (s, e) =>
+            {
+                if (ActAsDropDown)
+                    split.ShowDropDown();
+                else
+                    OnClick(split.Tag as BarItemLink);
+            };
+            split.DropDownOpening += (s, e) =>
+            {
+                split.DropDownItems.Clear();
+                PopupControlContainer container = DropDownControl;
+                if (container == null)
+                    return;
+                container.Visible = true;
+                split.DropDownItems.Add(new ToolStripControlHost(container) { AutoSize = false, Size = container.Size, Margin = Padding.Empty, Padding = Padding.Empty });
+            };
+            split.DropDownClosed += (s, e) => DropDownControl?.RaiseCloseUp();
+            return split;
+        }
     }
 
 }

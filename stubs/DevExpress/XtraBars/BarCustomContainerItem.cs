@@ -2,6 +2,7 @@
 
 namespace DevExpress.XtraBars
 {
+    /// <summary>An item holding other items (a sub-menu).</summary>
     public class BarCustomContainerItem : BarItem
     {
     }

@@ -2,9 +2,14 @@
 
 namespace DevExpress.XtraBars
 {
-    public class BarDockControls : System.Collections.ObjectModel.Collection<object>
+    /// <summary>The dock controls (one a side of the form) the bars are placed in.</summary>
+    public class BarDockControls : System.Collections.ObjectModel.Collection<BarDockControl>
     {
-
+        public void Add(object control)
+        {
+            if (control is BarDockControl dock)
+                base.Add(dock);
+        }
     }
 
 }

@@ -2,9 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class BarItems : System.Collections.ObjectModel.Collection<BarItem>
+    public class BarItems : DevExpress.Utils.StandInCollection<BarItem>
     {
-        public void AddRange(BarItem[] p0) { foreach (var item in p0) Add(item); }
+        public void AddRange(BarItem[] items) { foreach (var item in items) Add(item); }
+        public BarItem this[string name] => this.FirstOrDefault(i => i.Name == name);
     }
 
 }

@@ -2,17 +2,25 @@
 
 namespace DevExpress.XtraBars
 {
+    /// <summary>A sub-menu: a drop-down of the items of its links.</summary>
     public class BarSubItem : BarCustomContainerItem
     {
         public BarSubItem() { }
-        public string Caption { get; set; }
-        public int Id { get; set; }
-        public string Name { get; set; }
         private LinksInfo _linksPersistInfo;
         public LinksInfo LinksPersistInfo { get => _linksPersistInfo ??= new LinksInfo(); set => _linksPersistInfo = value; }
-        private BarItemImageOptions _imageOptions;
-        public BarItemImageOptions ImageOptions { get => _imageOptions ??= new BarItemImageOptions(); set => _imageOptions = value; }
-        public object PaintStyle { get; set; }
+
+        /// <summary>Adds an item to the sub-menu.</summary>
+        public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
+
+        protected override ToolStripItem CreateToolStripItem(bool inMenu)
+        {
+            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            LinksInfo.Fill(view.DropDownItems, LinksPersistInfo, true);
+            // The items are made anew each time the menu opens, so later changes to the links show.
+            view.DropDownOpening += (s, e) => LinksInfo.Fill(view.DropDownItems, LinksPersistInfo, true);
+            view.Click += (s, e) => OnClick(view.Tag as BarItemLink);
+            return view;
+        }
     }
 
 }

@@ -2,9 +2,10 @@
 
 namespace DevExpress.XtraBars
 {
-    public class Bars : System.Collections.ObjectModel.Collection<Bar>
+    public class Bars : DevExpress.Utils.StandInCollection<Bar>
     {
-        public void AddRange(Bar[] p0) { foreach (var item in p0) Add(item); }
+        public void AddRange(Bar[] bars) { foreach (var bar in bars) Add(bar); }
+        public Bar this[string name] => this.FirstOrDefault(b => b.BarName == name);
     }
 
 }

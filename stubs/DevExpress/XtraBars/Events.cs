@@ -4,7 +4,10 @@ namespace DevExpress.XtraBars
 {
     public class ItemClickEventArgs : EventArgs
     {
-        public object Item { get; set; }
+        public ItemClickEventArgs() { }
+        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public BarItem Item { get; set; }
+        public BarItemLink Link { get; set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);

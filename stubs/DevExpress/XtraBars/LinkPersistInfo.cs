@@ -2,12 +2,20 @@
 
 namespace DevExpress.XtraBars
 {
+    /// <summary>One link of a bar or menu: the item and whether a group starts at it.</summary>
     public class LinkPersistInfo
     {
         public LinkPersistInfo() { }
-        public LinkPersistInfo(object p0) { }
-        public LinkPersistInfo(object p0, bool p1) { }
-        public LinkPersistInfo(object p0, BarButtonItem p1, string p2, bool p3, bool p4, bool p5, int p6, object p7, object p8) { }
+        public LinkPersistInfo(BarItem item) { Item = item; }
+        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, object glyph, BarItemPaintStyle paintStyle)
+        {
+            Item = item;
+            BeginGroup = beginGroup;
+        }
+
+        public BarItem Item { get; set; }
+        public bool BeginGroup { get; set; }
     }
 
 }

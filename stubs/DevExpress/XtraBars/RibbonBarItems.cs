@@ -2,9 +2,9 @@
 
 namespace DevExpress.XtraBars
 {
-    public class RibbonBarItems : System.Collections.ObjectModel.Collection<BarItem>
+    /// <summary>The items of a ribbon.</summary>
+    public class RibbonBarItems : BarItems
     {
-        public void AddRange(BarItem[] p0) { foreach (var item in p0) Add(item); }
     }
 
 }

@@ -7,10 +7,10 @@ namespace JalveVel.Controls.BarChart
 {
     /// <summary>
     /// One script of a script library (a FormulaSpace file): its name, the descriptive name and
-    /// description shown in the library, its parameters and its code, which is the body of the
-    /// script's Run: it starts with DataProvider already set to the bars and returns the
-    /// FormulaPackage of the outputs. Compiling the library makes each script a FormulaBase class
-    /// named Name in the namespace of its FormulaSpace.
+    /// description shown in the library, its parameters and its code, which computes the
+    /// script's outputs from the bars in the formula language ("MA1 : MA(C, N), COLORRED;", see
+    /// FmlTranslator). Compiling the library makes each script a FormulaBase class named Name in
+    /// the namespace of its FormulaSpace.
     /// </summary>
     public class FormulaProgram : IDataErrorInfo
     {
@@ -48,7 +48,7 @@ namespace JalveVel.Controls.BarChart
 
         public string Description { get; set; }
 
-        /// <summary>The body of the script's Run.</summary>
+        /// <summary>The script's code in the formula language (C# where it needs to be).</summary>
         public string Code { get; set; }
 
         /// <summary>Whether the chart hides the script's outputs (a script used for its values only).</summary>
@@ -105,7 +105,7 @@ namespace JalveVel.Controls.BarChart
             return ns.Length == 0 ? Name : ns + "." + Name;
         }
 
-        /// <summary>The script as the C# class the compiler makes of it, for pasting and embedding.</summary>
+        /// <summary>The script as text for pasting and embedding: its names and parameters as "// Key: value" lines, then its code.</summary>
         public string ToScriptText()
         {
             return ScriptCodeGenerator.GenerateScriptText(this);

@@ -2,9 +2,79 @@
 
 namespace DevExpress.XtraBars.Docking
 {
+    /// <summary>A panel docked to a side of its form, with a caption bar whose button closes it (through the dock
+    /// manager's ClosingPanel). Hidden panels are not shown; an auto-hidden panel shrinks to its caption bar, which a
+    /// click opens and closes again.</summary>
     public class DockPanel : Panel
     {
         private DockingStyle _dock = DockingStyle.Float;
+        private DockVisibility _visibility = DockVisibility.Visible;
+        private readonly Panel _header;
+        private readonly Label _caption;
+        private Size _expandedSize;
+        private bool _autoHideOpen;
+
+        public DockPanel()
+        {
+            _header = new Panel { Dock = DockStyle.Top, Height = 20, BackColor = SystemColors.ActiveCaption };
+            _caption = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, ForeColor = SystemColors.ActiveCaptionText };
+            Button close = new Button { Dock = DockStyle.Right, Width = 20, Text = "x", FlatStyle = FlatStyle.Flat, TabStop = false };
+            close.Click += (s, e) => Close();
+            _caption.Click += (s, e) => ToggleAutoHide();
+            _header.Controls.Add(_caption);
+            _header.Controls.Add(close);
+            Controls.Add(_header);
+        }
+
+        /// <summary>The dock manager the panel belongs to.</summary>
+        public DockManager DockManager { get; internal set; }
+
+        public override string Text
+        {
+            get => base.Text;
+            set
+            {
+                base.Text = value;
+                if (_caption != null)
+                    _caption.Text = value;
+            }
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            // The caption bar is laid out first, above the panel's content.
+            if (_header != null && e.Control != _header)
+                _header.SendToBack();
+        }
+
+        private void ToggleAutoHide()
+        {
+            if (_visibility != DockVisibility.AutoHide)
+                return;
+            _autoHideOpen = !_autoHideOpen;
+            ApplyVisibility();
+        }
+
+        private void ApplyVisibility()
+        {
+            base.Visible = _visibility != DockVisibility.Hidden;
+            bool collapsed = _visibility == DockVisibility.AutoHide && !_autoHideOpen;
+            if (collapsed)
+            {
+                if (_expandedSize.IsEmpty)
+                    _expandedSize = Size;
+                if (base.Dock == DockStyle.Left || base.Dock == DockStyle.Right)
+                    Width = _header.Height + 4;
+                else
+                    Height = _header.Height;
+            }
+            else if (!_expandedSize.IsEmpty)
+            {
+                Size = _expandedSize;
+                _expandedSize = Size.Empty;
+            }
+        }
 
         /// <summary>The side of its container the panel docks to (Float: not docked).</summary>
         public new DockingStyle Dock
@@ -12,6 +82,8 @@ namespace DevExpress.XtraBars.Docking
             get => _dock;
             set
             {
+                if (_dock != DockingStyle.Float && _dock != value)
+                    SavedDock = _dock;
                 _dock = value;
                 switch (value)
                 {
@@ -25,8 +97,19 @@ namespace DevExpress.XtraBars.Docking
             }
         }
 
-        public DockVisibility Visibility { get; set; }
-        public DockPanel() { }
+        public DockVisibility Visibility
+        {
+            get => _visibility;
+            set
+            {
+                if (_visibility == value)
+                    return;
+                _visibility = value;
+                _autoHideOpen = false;
+                ApplyVisibility();
+                DockManager?.RaiseVisibilityChanged(this);
+            }
+        }
         public Point FloatLocation { get; set; }
         public Size FloatSize { get; set; }
         public bool FloatVertical { get; set; }

@@ -2,9 +2,9 @@
 
 namespace DevExpress.XtraBars.Docking
 {
-    public class DockPanelCollection : System.Collections.ObjectModel.Collection<DockPanel>
+    public class DockPanelCollection : DevExpress.Utils.StandInCollection<DockPanel>
     {
-        public void AddRange(DockPanel[] p0) { foreach (var item in p0) Add(item); }
+        public void AddRange(DockPanel[] panels) { foreach (var panel in panels) Add(panel); }
     }
 
 }

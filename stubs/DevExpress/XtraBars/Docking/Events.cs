@@ -7,6 +7,13 @@ namespace DevExpress.XtraBars.Docking
         public DockPanel Panel { get; set; }
     }
 
+    public class DockPanelEventArgs : EventArgs
+    {
+        public DockPanel Panel { get; set; }
+    }
+
+    public delegate void DockPanelEventHandler(object sender, DockPanelEventArgs e);
+
     public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
 
     public class EndSizingEventArgs : EventArgs

@@ -2,13 +2,37 @@
 
 namespace DevExpress.XtraBars.Ribbon
 {
+    /// <summary>A page of a ribbon: a tab of groups.</summary>
     public class RibbonPage : System.ComponentModel.Component
     {
-        public RibbonPage() { }
         private RibbonPageGroupCollection _groups;
-        public RibbonPageGroupCollection Groups { get => _groups ??= new RibbonPageGroupCollection(); set => _groups = value; }
+        private string _text;
+        private bool _visible = true;
+
+        public RibbonPage() { }
+        public RibbonPage(string text) { _text = text; }
+
+        /// <summary>The ribbon whose pages hold this page.</summary>
+        public RibbonControl Ribbon { get; internal set; }
+
+        public RibbonPageGroupCollection Groups
+        {
+            get
+            {
+                if (_groups == null)
+                {
+                    _groups = new RibbonPageGroupCollection();
+                    _groups.ItemAdded += group => group.Page = this;
+                    _groups.Changed += (s, e) => Ribbon?.Rebuild();
+                }
+                return _groups;
+            }
+        }
+
         public string Name { get; set; }
-        public string Text { get; set; }
+        public string Text { get => _text; set { _text = value; Ribbon?.Rebuild(); } }
+        public bool Visible { get => _visible; set { _visible = value; Ribbon?.Rebuild(); } }
+        public object Tag { get; set; }
     }
 
 }

@@ -2,9 +2,10 @@
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public class RibbonPageCollection : System.Collections.ObjectModel.Collection<RibbonPage>
+    public class RibbonPageCollection : DevExpress.Utils.StandInCollection<RibbonPage>
     {
-        public void AddRange(RibbonPage[] p0) { foreach (var item in p0) Add(item); }
+        public void AddRange(RibbonPage[] pages) { foreach (var page in pages) Add(page); }
+        public RibbonPage this[string text] => this.FirstOrDefault(p => p.Text == text);
     }
 
 }

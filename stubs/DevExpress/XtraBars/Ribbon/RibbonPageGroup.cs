@@ -2,24 +2,56 @@
 
 namespace DevExpress.XtraBars.Ribbon
 {
+    /// <summary>A captioned group of item links on a ribbon page.</summary>
     public class RibbonPageGroup : System.ComponentModel.Component
     {
-        public RibbonPageGroup() { }
-        public object CaptionButtonVisible { get; set; }
+        private string _text;
+        private bool _visible = true;
+        private bool _enabled = true;
         private RibbonPageGroupItemLinks _itemLinks;
-        public RibbonPageGroupItemLinks ItemLinks { get => _itemLinks ??= new RibbonPageGroupItemLinks(); set => _itemLinks = value; }
+
+        public RibbonPageGroup() { }
+        public RibbonPageGroup(string text) { _text = text; }
+
+        /// <summary>The page whose groups hold this group.</summary>
+        public RibbonPage Page { get; internal set; }
+        public DevExpress.Utils.DefaultBoolean CaptionButtonVisible { get; set; }
+
+        public RibbonPageGroupItemLinks ItemLinks
+        {
+            get
+            {
+                if (_itemLinks == null)
+                {
+                    _itemLinks = new RibbonPageGroupItemLinks();
+                    _itemLinks.Changed += (s, e) => Page?.Ribbon?.Rebuild();
+                }
+                return _itemLinks;
+            }
+        }
+
         public string Name { get; set; }
-        public string Text { get; set; }
-        public bool Visible { get; set; }
-        public bool Enabled { get; set; }
-        public RibbonPageGroup(string p0) { }
-        public object ItemsLayout { get; set; }
+        public string Text { get => _text; set { _text = value; Page?.Ribbon?.Rebuild(); } }
+        public bool Visible { get => _visible; set { _visible = value; Page?.Ribbon?.Rebuild(); } }
+        public bool Enabled { get => _enabled; set { _enabled = value; Page?.Ribbon?.Rebuild(); } }
+        public RibbonPageGroupItemsLayout ItemsLayout { get; set; }
         public DevExpress.Utils.SuperToolTip SuperTip { get; set; }
     }
 
-    public class RibbonPageGroupItemLinks : System.Collections.ObjectModel.Collection<object>
+    /// <summary>The item links of a group, each possibly starting a sub-group.</summary>
+    public class RibbonPageGroupItemLinks : DevExpress.Utils.StandInCollection<object>
     {
-        public void Add(object p0, bool p1) { }
+        private readonly HashSet<object> _beginGroup = new HashSet<object>();
+
+        public void Add(object item, bool beginGroup)
+        {
+            if (beginGroup)
+                _beginGroup.Add(item);
+            Add(item);
+        }
+
+        /// <summary>The linked items with whether each starts a sub-group.</summary>
+        internal IEnumerable<KeyValuePair<BarItem, bool>> Links => this.OfType<BarItem>().Select(item => new KeyValuePair<BarItem, bool>(item, _beginGroup.Contains(item)));
     }
 
 }

@@ -2,9 +2,9 @@
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public class RibbonPageGroupCollection : System.Collections.ObjectModel.Collection<RibbonPageGroup>
+    public class RibbonPageGroupCollection : DevExpress.Utils.StandInCollection<RibbonPageGroup>
     {
-        public void AddRange(RibbonPageGroup[] p0) { foreach (var item in p0) Add(item); }
+        public void AddRange(RibbonPageGroup[] groups) { foreach (var group in groups) Add(group); }
     }
 
 }

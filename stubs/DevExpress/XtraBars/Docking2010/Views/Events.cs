@@ -4,11 +4,13 @@ namespace DevExpress.XtraBars.Docking2010.Views
 {
     public class CustomDocumentsHostWindowEventArgs : EventArgs
     {
-        public object Constructor { get; set; }
+        public Func<IDocumentsHostWindow> Constructor { get; set; }
     }
 
     public class DocumentCancelEventArgs : DocumentEventArgs
     {
+        public DocumentCancelEventArgs() { }
+        public DocumentCancelEventArgs(BaseDocument document) : base(document) { }
         public bool Cancel { get; set; }
     }
 
@@ -16,12 +18,20 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
     public class DocumentEventArgs : EventArgs
     {
-        private BaseDocument _document;
-        public BaseDocument Document { get => _document ??= new BaseDocument(); set => _document = value; }
+        public DocumentEventArgs() { }
+        public DocumentEventArgs(BaseDocument document) { Document = document; }
+        public BaseDocument Document { get; set; }
     }
 
     public delegate void DocumentEventHandler(object sender, DocumentEventArgs e);
 
     public delegate void CustomDocumentsHostWindowEventHandler(object sender, CustomDocumentsHostWindowEventArgs e);
+
+    public enum FloatingDocumentContainer
+    {
+        Default,
+        SingleDocument,
+        DocumentsHost
+    }
 
 }
