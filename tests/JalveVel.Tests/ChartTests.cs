@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Xml.Linq;
+using JalveVel.Controls;
 using JalveVel.Controls.BarChart;
+using JalveVel.Controls.BarChart.Objects;
 using JalveVel.Controls.BarChart.Win;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
@@ -80,15 +83,85 @@ namespace JalveVel.Tests
         }
 
         [Fact]
-        public void LayoutWithTwoAreasSavesAndLoads()
+        public void LayoutWithTwoAreasAndADrawingSavesAndLoads()
         {
-            using (var chart = new BarChartControl { DefaultFormulas = "MAIN#ChartTestAvg(20);ChartTestAvg(7)", AreaPercent = "0.7;0.3" })
-            using (var copy = new BarChartControl())
+            using (var chart = new BarSeriesChart())
+            using (var copy = new BarSeriesChart())
             {
-                copy.DefaultFormulas = chart.DefaultFormulas;
-                copy.AreaPercent = chart.AreaPercent;
-                Assert.Equal(new[] { "MAIN#ChartTestAvg(20)", "ChartTestAvg(7)" }, copy.Chart.Areas.Select(a => a.Name));
-                Assert.Equal(new[] { 0.7, 0.3 }, copy.Chart.Areas.Select(a => Math.Round(a.HeightPercent, 3)));
+                chart.BarChartControl.DefaultFormulas = "MAIN#ChartTestAvg(20);ChartTestAvg(7)";
+                chart.BarChartControl.AreaPercent = "0.7;0.3";
+                chart.BarChartControl.BindData(bars(100));
+                var line = new LineObject { Area = chart.BarChartControl.Chart.Areas[1], LinePen = new PenMapper { Color = Color.Green, Width = 3 } };
+                line.InitOpenEnd();
+                line.ControlPoints[0] = new ObjectPoint(new DateTime(2020, 2, 1).ToOADate(), 95.5);
+                line.ControlPoints[1] = new ObjectPoint(new DateTime(2020, 3, 1).ToOADate(), 104.25);
+                chart.ObjectManager.AddObject(line);
+                var label = new LabelObject { Text = "Entry", StickAlignment = StickAlignment.LeftBottom };
+                label.InitLabel();
+                label.ControlPoints[0] = new ObjectPoint(new DateTime(2020, 2, 10).ToOADate(), 99);
+                chart.ObjectManager.AddObject(label);
+
+                copy.DeSerialize(XElement.Parse(chart.Serialize().ToString()));
+                copy.SetDrawings(chart.ObjectManager.Serialize().ToString());
+
+                Assert.Equal(new[] { "MAIN#ChartTestAvg(20)", "ChartTestAvg(7)" }, copy.BarChartControl.Chart.Areas.Select(a => a.Name));
+                Assert.Equal(new[] { 0.7, 0.3 }, copy.BarChartControl.Chart.Areas.Select(a => Math.Round(a.HeightPercent, 3)));
+                Assert.Equal(2, copy.ObjectManager.Objects.Count);
+                var loadedLabel = Assert.IsType<LabelObject>(copy.ObjectManager.Objects[1]);
+                Assert.Equal(("Entry", StickAlignment.LeftBottom, Color.LightYellow.ToArgb(), label.TextFont), (loadedLabel.Text, loadedLabel.StickAlignment, loadedLabel.BackBrush.Color.ToArgb(), loadedLabel.TextFont));
+                Assert.Same(copy.BarChartControl.Chart.MainArea, loadedLabel.Area);
+                var loaded = Assert.IsType<LineObject>(copy.ObjectManager.Objects[0]);
+                Assert.Same(copy.BarChartControl.Chart.Areas[1], loaded.Area);
+                Assert.Equal(line.ControlPoints, loaded.ControlPoints);
+                Assert.True(loaded.OpenEnd);
+                Assert.Equal(Color.RoyalBlue.ToArgb(), loaded.LinePen.Color.ToArgb());
+                Assert.Equal(1.5f, loaded.LinePen.Width);
+            }
+        }
+
+        private class ClickableChart : BarChartControl
+        {
+            public void Click(int x, int y) => OnMouseDown(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0));
+        }
+
+        [Fact]
+        public void TwoClicksWhileDesigningDrawALineOnTheClickedArea()
+        {
+            using (var chart = new ClickableChart { DefaultFormulas = "MAIN;ChartTestAvg(7)" })
+            {
+                var manager = new ObjectManager(chart);
+                BaseObject created = null;
+                manager.AfterCreateFinished += (s, o) => created = o;
+                chart.BindData(bars(100));
+                chart.Chart.Layout(new Rectangle(0, 0, 600, 400));
+                chart.Designing = true;
+                manager.ObjectType = new ObjectInit(typeof(LineObject), "InitOpenEnd");
+                FormulaArea sub = chart.Chart.Areas[1];
+                int y = sub.Rect.Top + sub.Rect.Height / 2;
+                chart.Click(100, y);
+                Assert.Empty(manager.Objects);
+                chart.Click(300, y);
+
+                var line = Assert.IsType<LineObject>(Assert.Single(manager.Objects));
+                Assert.Same(line, created);
+                Assert.Same(sub, line.Area);
+                Assert.True(line.OpenEnd);
+                Assert.False(chart.Designing);
+                Assert.Equal(chart.Chart.IndexToDate(chart.Chart.XToBar(300)), DateTime.FromOADate(line.ControlPoints[1].X));
+                Assert.Equal(sub.YToValue(y), line.ControlPoints[0].Y, 6);
+            }
+        }
+
+        [Theory]
+        [InlineData("MAIN;ChartTestAvg(9)", true, "MAIN|ChartTestAvg(9)")]
+        [InlineData("MAIN;ChartTestAvg(9);ChartTestAvg(3)", false, "MAIN|ChartTestAvg(7)")]
+        public void LayoutModificationsApplyOnlyToTheSameNumberOfAreas(string layout, bool applied, string areas)
+        {
+            using (var chart = new BarChartControl { DefaultFormulas = "MAIN;ChartTestAvg(7)", AreaPercent = "0.8;0.2" })
+            {
+                Assert.Equal(applied, chart.TryApplyLayoutModifications(layout));
+                Assert.Equal(areas, string.Join("|", chart.Chart.Areas.Select(a => a.Name)));
+                Assert.Equal(0.2, Math.Round(chart.Chart.Areas[1].HeightPercent, 3));
             }
         }
 

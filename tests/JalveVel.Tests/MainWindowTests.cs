@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,6 +20,8 @@ namespace JalveVel.Tests
         {
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             Licenser.License = new LicensePermanentFull();
+            // Past the first run, so showing the window offers no initial data download.
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
         }
 
         public void Dispose()
@@ -48,6 +51,48 @@ namespace JalveVel.Tests
             // The Exit button of the main ribbon runs its command, which closes the window.
             ((BarBaseButtonItem)CommandManager.Instance.Commands["Exit"].CommandInstances[0]).PerformClick();
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void TheInitialDataDownloadIsOfferedOnTheFirstRunAndByItsMenuCommand()
+        {
+            Properties.Settings.Default.FirstRunDataSetupComplete = false;
+            var shown = new HashSet<Form>();
+            EventHandler close = (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<InitialDataDownloadForm>().FirstOrDefault();
+                // Marked done first, as the dialog's download does, so closing asks nothing.
+                if (dialog != null && shown.Add(dialog)) { Properties.Settings.Default.FirstRunDataSetupComplete = true; dialog.Close(); }
+            };
+            Application.Idle += close;
+            try
+            {
+                using var form = new JalveVelForm();
+                form.Show();
+                Application.DoEvents();
+                Assert.Single(shown);
+
+                ((BarBaseButtonItem)CommandManager.Instance.Commands["InitialDataDownload"].CommandInstances[0]).PerformClick();
+                Assert.Equal(2, shown.Count);
+                Assert.All(shown, d => Assert.True(d.IsDisposed));
+            }
+            finally
+            {
+                Application.Idle -= close;
+            }
+        }
+
+        [Fact]
+        public void SavedDateRangesReadBackInThePickers()
+        {
+            var table = new DateRangeService().PredefinedDates.Clone();
+            table.Rows.Add("Crash", "2008", new DateTime(2008, 9, 1), new DateTime(2009, 3, 9));
+            table.Rows.Add("Covid", null, new DateTime(2020, 2, 19), new DateTime(2020, 3, 23));
+            Properties.PredefinedDatesSettings.Default.PredefinedDates = Dialogs.PredefinedDateEdit.ToSettingText(table);
+
+            var service = new DateRangeService();
+            Assert.Equal((new DateTime(2020, 2, 19), new DateTime(2020, 3, 23), 1), service.GetDateRangeByTitle("Covid"));
+            Assert.Equal((new DateTime(2008, 9, 1), new DateTime(2009, 3, 9)), service.GetDateRangeById(0));
         }
 
         [Fact]

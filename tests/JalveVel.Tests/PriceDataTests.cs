@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
 using JalveVel.Edge.Scripting;
@@ -121,6 +122,47 @@ namespace JalveVel.Tests
             read.Delete();
             Assert.Null(SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey(list.CompositeKey));
         }
+
+        // The symbol-list panel offers the user's lists by category and shows the ticked symbols of the one chosen.
+        [Fact]
+        public void SymbolListPanelShowsTheUsersLists()
+        {
+            string lists = Path.Combine(folder, "Lists");
+            Directory.CreateDirectory(Path.Combine(lists, "ETFs"));
+            File.WriteAllLines(Path.Combine(lists, "Tech.txt"), new[] { "AAPL,Apple", "MSFT", "#NotUsed=MSFT" });
+            File.WriteAllLines(Path.Combine(lists, "ETFs", "Sectors.txt"), new[] { "XLK", "XLF" });
+            SymbolListManager.Instance.SymbolListsDir = lists;
+            SymbolListManager.Instance.SystemSymbolListsDir = Path.Combine(folder, "System");
+            JalveVel.Properties.Settings.Default.LastUsedSymbolList = null;
+
+            using (var form = new Form())
+            {
+                var panel = new JalveVel.Controls.ActiveSymbols { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                Application.DoEvents();
+
+                var tree = descendants(panel).OfType<DevExpress.XtraEditors.TreeListLookUpEdit>().Single().Properties.TreeList;
+                Assert.Equal(new[] { "My Lists/Tech", "ETFs/Sectors" },
+                    tree.Nodes.Cast<TreeNode>().SelectMany(c => c.Nodes.Cast<TreeNode>().Select(n => c.Text + "/" + n.Text)));
+                Assert.Null(panel.SelectedSymbolList);
+
+                panel.SetSymbolListByCompositeKey("my lists/tech");
+
+                Assert.Equal("Tech", panel.SelectedSymbolList.DisplayName);
+                Assert.Equal(new[] { "AAPL" }, panel.GetCheckedSymbols());
+                var grid = descendants(panel).OfType<DevExpress.XtraGrid.GridControl>().Single();
+                Assert.Equal(new[] { "AAPL", "MSFT" }, ((List<SymbolInfo>)grid.DataSource).Select(s => s.Symbol));
+
+                string chosen = null;
+                panel.SymbolChanged += (s, e) => chosen = e.Symbol;
+                ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 1;
+                Assert.Equal("MSFT", chosen);
+            }
+        }
+
+        static IEnumerable<Control> descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
 
         class OtherSymbol : FormulaBase
         {

@@ -91,6 +91,55 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void RankSelectorCopiedAsTextAndPastedBackThroughTheDesigner()
+        {
+            // Designed from the library, copied as text, pasted back as SelectorUIHelper does.
+            DesignerCodeLibraryItem item = DesignerCodeLibrary.GetExecutingAssemblySelectors().Single(i => i.CreateType == typeof(RankBySelectorValue));
+            var designed = JalveVel.Controls.PrototypeDesignerBuilder.BuildPrototypeDesigner(item);
+            designed.SelectedObject = new RankBySelectorValue { SelectN = 2, TopOrBottom = RankPosition.Bottom };
+            string text = new JalveVel.Controls.SelectorDesigner { PrototypeDesigner = designed }.AsText;
+
+            EventSelector pasted = RankSelectorSerializer.Deserialize(text);
+            var pastedDesigner = JalveVel.Controls.PrototypeDesignerBuilder.BuildPrototypeDesigner(DesignerCodeLibrary.GetExecutingAssemblySelectors().Single(i => i.CreateType == pasted.GetType()));
+            pastedDesigner.SelectedObject = pasted;
+            var host = new JalveVel.Controls.SelectorDesigner { PrototypeDesigner = pastedDesigner };
+
+            var back = Assert.IsType<RankBySelectorValue>(host.Prototype);
+            Assert.Equal((2, RankPosition.Bottom), (back.SelectN, back.TopOrBottom));
+            Assert.Equal(text, host.AsText);
+        }
+
+        [Fact]
+        public void EventsAreReadBackFromAGridOrListReportForTheCheckedSymbols()
+        {
+            var wb = SpreadsheetGear.Factory.GetWorkbook();
+            var grid = wb.Worksheets[0];                        // a date a column, its symbols below
+            grid.Cells[0, 0].Value = new DateTime(2024, 1, 3).ToOADate();
+            grid.Cells[1, 0].Value = "AAA"; grid.Cells[2, 0].Value = "ZZZ";
+            grid.Cells[0, 1].Value = new DateTime(2024, 1, 2).ToOADate();
+            grid.Cells[1, 1].Value = "BBB";
+            EDCView.BuildEDCFromWorksheet(grid, out var edc, out var exits, new HashSet<string> { "AAA", "BBB" });
+            Assert.Equal(new[] { "01-02:BBB", "01-03:AAA" }, edc.Select(ed => ed.Date.ToString("MM-dd") + ":" + string.Join(",", ed.Select(e => e.Symbol))));
+            Assert.Null(exits);
+
+            var list = wb.Worksheets.Add();                     // an event a row, with its values
+            list.Cells[0, 0].Value = "Date"; list.Cells[0, 1].Value = "Symbol"; list.Cells[0, 2].Value = "RankValue";
+            list.Cells[1, 0].Value = new DateTime(2024, 1, 4).ToOADate(); list.Cells[1, 1].Value = "AAA"; list.Cells[1, 2].Value = 12.0;
+            EDCView.BuildEDCFromWorksheet(list, out edc, out exits, null);
+            Assert.Equal(12, edc[new DateTime(2024, 1, 4)].GetEvent("AAA").GetEventValue("RankValue"));
+        }
+
+        [Fact]
+        public void PctBRankingMeasuresTheBarAgainstItsBandsAndBucketsIt()
+        {
+            var dm = writeBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 13, 12 } });
+            // 01-08 over the last 5 closes: mean 11.6, population sd sqrt(1.04), bands 2 sd.
+            Assert.Equal(0.59806, PctBRanking.PctB(dm.GetData("AAA"), new DateTime(2024, 1, 8), 5, 2), 5);
+            Assert.True(double.IsNaN(PctBRanking.PctB(dm.GetData("AAA"), new DateTime(2024, 1, 4), 5, 2)));
+            Assert.Equal(new[] { 0, 1, 6, 10, 10, 11 }, new[] { -0.01, 0, 0.598, 0.95, 1, 1.01 }.Select(PctBRanking.BucketOf));
+        }
+
+        [Fact]
         public void EmptySymbolListIsRefusedWithThePageMessage()
         {
             var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "A", false) }, null);

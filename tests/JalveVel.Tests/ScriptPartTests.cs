@@ -36,8 +36,7 @@ namespace JalveVel.Tests
             double[] c = Enumerable.Repeat(10.1, 10).Concat(new[] { 12, 11.2 }).ToArray();
             double[] h = Enumerable.Repeat(10.2, 10).Concat(new[] { 12.1, 12.6 }).ToArray();
             double[] l = Enumerable.Repeat(9.9, 10).Concat(new[] { 9.9, 11.1 }).ToArray();
-            var script = new VALLATRO.TALib.CdlDarkCloudCover();
-            var outputs = Run(script, Bars(h, l, c, o), penetration == null ? new string[0] : new[] { "Penetration", penetration });
+            var outputs = Run(new VALLATRO.TALib.CdlDarkCloudCover(), Bars(h, l, c, o), penetration == null ? new string[0] : new[] { "Penetration", penetration });
             Assert.Equal(expected, outputs["Event"].LASTVALUE);
         }
 
@@ -176,6 +175,14 @@ namespace JalveVel.Tests
         public void Fml_BareNameSharedByLibrariesMeansTheSystemScript(string name, Type expected)
         {
             Assert.Equal(expected, FormulaBase.FindFormulaType(name));
+        }
+        [Fact]
+        public void Scan_CMFI_FiresWhenChaikinMoneyFlowCrossesAbovePointOne()
+        {
+            // N = 2: closes at the low, the low, the high, the high give CMF -1, 0, 1 on bars 1 to 3.
+            double[] h = { 11, 11, 11, 11 }, l = { 9, 9, 9, 9 };
+            var outputs = Run(new VALLATRO.Scan.CMFI(), Bars(h, l, new double[] { 9, 9, 11, 11 }), "N", "2");
+            Assert.Equal(new[] { 0.0, 1.0 }, new[] { outputs["Event"][2], outputs["Event"][3] });
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using RangeType = JalveVel.Edge.Scripting.CandleRangeType;
+using Setting = JalveVel.Edge.Scripting.CandleSetting;
 
 namespace JalveVel.Edge.Scripting
 {
@@ -14,27 +16,18 @@ namespace JalveVel.Edge.Scripting
     /// </summary>
     internal sealed class CandlePatterns
     {
-        private enum RangeType { RealBody, HighLow, Shadows }
-
-        /// <summary>One candle setting: which range is averaged, over how many bars, times what.</summary>
-        private sealed class Setting
-        {
-            public readonly RangeType Range;
-            public readonly int Period;
-            public readonly double Factor;
-            public Setting(RangeType range, int period, double factor) { Range = range; Period = period; Factor = factor; }
-        }
-
-        private static readonly Setting BodyLong = new Setting(RangeType.RealBody, 10, 1.0);
-        private static readonly Setting BodyShort = new Setting(RangeType.RealBody, 10, 1.0);
-        private static readonly Setting BodyDoji = new Setting(RangeType.HighLow, 10, 0.1);
-        private static readonly Setting ShadowLong = new Setting(RangeType.RealBody, 0, 1.0);
-        private static readonly Setting ShadowVeryLong = new Setting(RangeType.RealBody, 0, 2.0);
-        private static readonly Setting ShadowShort = new Setting(RangeType.Shadows, 10, 1.0);
-        private static readonly Setting ShadowVeryShort = new Setting(RangeType.HighLow, 10, 0.1);
-        private static readonly Setting Near = new Setting(RangeType.HighLow, 5, 0.2);
-        private static readonly Setting Far = new Setting(RangeType.HighLow, 5, 0.6);
-        private static readonly Setting Equal = new Setting(RangeType.HighLow, 5, 0.05);
+        // The settings are shared and can be changed (CandleSettings); a change applies to the
+        // next pattern computed.
+        private static readonly Setting BodyLong = CandleSettings.BodyLong;
+        private static readonly Setting BodyShort = CandleSettings.BodyShort;
+        private static readonly Setting BodyDoji = CandleSettings.BodyDoji;
+        private static readonly Setting ShadowLong = CandleSettings.ShadowLong;
+        private static readonly Setting ShadowVeryLong = CandleSettings.ShadowVeryLong;
+        private static readonly Setting ShadowShort = CandleSettings.ShadowShort;
+        private static readonly Setting ShadowVeryShort = CandleSettings.ShadowVeryShort;
+        private static readonly Setting Near = CandleSettings.Near;
+        private static readonly Setting Far = CandleSettings.Far;
+        private static readonly Setting Equal = CandleSettings.Equal;
 
         private readonly double[] o, h, l, c;
 

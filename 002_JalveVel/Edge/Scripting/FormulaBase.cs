@@ -117,6 +117,19 @@ namespace JalveVel.Edge.Scripting
         /// <summary>The name with the current parameter values, for example "MA(10)" (just "MA" without parameters).</summary>
         public string FullName => FormulaName + GetParamString();
 
+        /// <summary>The class name, as the library item of the script is named.</summary>
+        public string Name => TypeName;
+
+        /// <summary>The name with its group (the last part of the namespace), for example "My.TREND", as FML and GetFormulaByName take it.</summary>
+        public string CombineName
+        {
+            get
+            {
+                string ns = GetType().Namespace;
+                return string.IsNullOrEmpty(ns) ? TypeName : ns.Substring(ns.LastIndexOf('.') + 1) + "." + TypeName;
+            }
+        }
+
         /// <summary>
         /// The formula string the script was created from (a trailing "!" puts it on the left
         /// axis); FullName when it was not set.

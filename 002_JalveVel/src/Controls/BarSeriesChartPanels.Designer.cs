@@ -1,5 +1,4 @@
 using JalveVel.Controls.BarChart;
-using JalveVel.Controls.ChartScript;
 
 namespace JalveVel.Controls
 {

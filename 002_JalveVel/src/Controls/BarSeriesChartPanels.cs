@@ -1,14 +1,10 @@
 using System.Diagnostics;
 using System.IO;
 using System.Xml.Linq;
-using ChartScriptEdit;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using JalveVel.Controls.BarChart;
-using JalveVel.Controls.ChartScript;
 using JalveVel.Core;
-using JalveVel.Data;
-using JalveVel.Data.Context;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Properties;

@@ -12,8 +12,6 @@ using DevExpress.XtraEditors;
 using System.IO;
 using JalveVel.Core;
 using JalveVel.Reports;
-using JalveVel.Edge.Reports;
-using JalveVel.Edge.Reports.ChartingLibraries.ExcelChartingLibrary;
 using JalveVel.Edge.Scripting;
 
 /// <summary>

@@ -4,8 +4,6 @@ using DevExpress.Utils.CommonDialogs;
 using DevExpress.XtraEditors;
 using JalveVel.Core;
 using JalveVel.Reports;
-using JalveVel.Edge.Reports;
-using JalveVel.Edge.Reports.ChartingLibraries.ExcelChartingLibrary;
 using JalveVel.Edge.Scripting;
 using System;
 using System.IO;

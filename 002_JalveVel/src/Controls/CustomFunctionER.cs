@@ -29,7 +29,7 @@ namespace JalveVel.Controls
     {
         public static readonly CustomFunctionER singleton = new CustomFunctionER();
 
-        private CustomFunctionER() : base("ER", Volatility.VolatileNoThreadSafe, ValueType.NumberGeneral) { }
+        private CustomFunctionER() : base("ER", Volatility.VolatileNoThreadSafe, SpreadsheetGear.ValueType.NumberGeneral) { }
 
         /// <summary>
         /// Implementation

@@ -106,7 +106,7 @@ namespace JalveVel.Controls
         /// <summary>
         /// Returns the From/To DateTime pair from the internal table by matching ID.
         /// </summary>
-        public (DateTime from, DateTime to) GetDateRangeById(int id)
+        public (DateTime FromDate, DateTime ToDate) GetDateRangeById(int id)
         {
             var row = _dateTable.Rows
                 .Cast<DataRow>()
@@ -132,7 +132,7 @@ namespace JalveVel.Controls
             return (from, to);
         }
 
-        public (DateTime from, DateTime to, int id)? GetDateRangeByTitle(string title)
+        public (DateTime from, DateTime to, int rowID)? GetDateRangeByTitle(string title)
         {
             var row = _dateTable.Rows
                 .Cast<DataRow>()

@@ -1,8 +1,6 @@
 using DevExpress.XtraEditors;
 using JalveVel.Core;
-using JalveVel.DAL;
 using JalveVel.Edge;
-using JalveVel.Common;
 
 namespace JalveVel.Controls
 {

@@ -100,11 +100,14 @@ namespace JalveVel.Controls
                     colDisplayName.Caption = "Series Function";
                     userCodeCollection = DesignerCodeLibrary.GetExecutingAssemblySeriesFunctions();
                 }
+                else if (this.popupFunctionCategory == DesignerCodeCategory.Candles || this.popupFunctionCategory == DesignerCodeCategory.CandlePatternFunction)
+                {
+                    colDisplayName.Caption = "Candle Pattern";
+                    userCodeCollection = DesignerCodeLibrary.GetExecutingAssemblySeriesFunctions().FindAll(i => i.Category == DesignerCodeCategory.CandlePatternFunction);
+                }
                 else
                 {
-                    // Only the series-function category can fill the list; any other category set
-                    // before load throws here, even though the icon handler also knows candle
-                    // patterns.
+                    // Only the series-function and candle categories can fill the list.
                     throw new NotSupportedException();
                 }
 

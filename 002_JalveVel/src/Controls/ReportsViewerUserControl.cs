@@ -17,8 +17,6 @@ using System.Drawing;
 using System.IO;
 using SpreadsheetGear;
 using Newtonsoft.Json.Linq;
-using JalveVel.Indicators.Serialization;
-using JalveVel.Indicators;
 using System.Windows.Forms;
 using Serilog;
 

@@ -1,10 +1,6 @@
 using JalveVel.Business;
-using JalveVel.Business.Batch;
 using JalveVel.Core;
-using JalveVel.Interfaces;
 using JalveVel.Reports;
-using ERCommon;
-using PortfolioWarehouse.Business;
 using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;

@@ -2,9 +2,7 @@ namespace JalveVel.Controls
 {
     using DevExpress.Data;
     using DevExpress.XtraEditors.Filtering;
-    using JalveVel.Library.Business_Objects;
     using JalveVel.Reports;
-    using QuandlNetOld;
     using Serilog;
     using SpreadsheetGear.Windows.Forms;
     using System;

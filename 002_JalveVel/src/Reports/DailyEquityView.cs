@@ -5,8 +5,6 @@ using JalveVel.Edge.DataProviders;
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
-using JalveVel.Engine;
-using JalveVel.Edge.Controls;
 
 #endregion
 

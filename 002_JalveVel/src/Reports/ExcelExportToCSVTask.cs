@@ -7,7 +7,6 @@ using JalveVel.Core;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge;
 using System.IO;
-using JalveVel.Edge.Drawing;
 
 namespace JalveVel.Reports
 {

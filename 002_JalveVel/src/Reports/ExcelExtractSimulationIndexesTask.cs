@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using JalveVel.Edge;
-using JalveVel.Edge.Drawing;
 using JalveVel.Edge.DataProviders;
 using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;

@@ -1,5 +1,6 @@
 using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;
+using SortOrder = SpreadsheetGear.SortOrder;
 
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;

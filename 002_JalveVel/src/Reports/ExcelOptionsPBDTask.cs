@@ -84,7 +84,7 @@ namespace JalveVel.Reports
             try
             {
                 using HttpClient httpClient = new HttpClient();
-                httpClient.BaseAddress = new Uri("https://appliedoptions.com/");
+                httpClient.BaseAddress = new Uri(ReportServersAddress.BaseAddress);
                 httpClient.DefaultRequestHeaders.Add("ApiKey", apiKey);
                 string url = $"api/v1/pbd/{inputSymbol}/{inputFromDate:yyyy-MM-dd}/{inputToDate:yyyy-MM-dd}";
                 // Any failure, network error or bad status alike, only sets the error flag; the

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SpreadsheetGear;
 using JalveVel.Business;
-using JalveVel.Globalization;
 using DataProvider = JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Properties;
 using JalveVel.Reports;

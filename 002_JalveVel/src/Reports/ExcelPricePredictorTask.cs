@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-using JalveVel.Attributes;
 using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Edge;

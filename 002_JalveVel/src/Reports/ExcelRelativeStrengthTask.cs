@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using JalveVel.Attributes;
 using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Edge;

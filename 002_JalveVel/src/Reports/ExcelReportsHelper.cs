@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using Serilog;
 using SpreadsheetGear;
+using SpreadsheetGear.Advanced.Cells;
 
 namespace JalveVel.Reports
 {
@@ -16,7 +18,7 @@ namespace JalveVel.Reports
     /// the ER_ names that mark their parts (data block, symbol column, date row, header row,
     /// settings), reading cells, clearing data and saving reports.
     /// </summary>
-    public class ExcelReportsHelper
+    public partial class ExcelReportsHelper
     {
         /// <summary>
         /// The workbook name whose comment (or, failing that, whose cell) holds the template type.
@@ -432,6 +434,452 @@ namespace JalveVel.Reports
             }
             edc.SortByDate(SortDirection.Ascending);
             return edc.Count == 0 ? null : edc;
+        }
+        /// <summary>
+        /// The first column of the dated part of the worksheet: the cell named "ER_DATE_START_COL".
+        /// </summary>
+        public static IRange GetWorksheetDateStartCol(IWorksheet worksheet)
+        {
+            return GetFirstRangeWithNamePrefix(worksheet, "ER_DATE_START_COL");
+        }
+
+        public static IRange GetWorksheetDescriptionColRange(IWorksheet worksheet)
+        {
+            return TryGetNamedRange(worksheet, "ER_DESCRIPTION_COL");
+        }
+
+        /// <summary>
+        /// The bars of history the template's scripts need before the first reported date
+        /// (ER_SETTING_MAXLOOKBACK of the sheet or the workbook); 0 when it sets none.
+        /// </summary>
+        public static int GetMaxLookbackBars(IWorksheet worksheet)
+        {
+            return getIntSetting(worksheet, "ER_SETTING_MAXLOOKBACK");
+        }
+
+        /// <summary>
+        /// The bars after the report date the template looks at (ER_SETTING_FUTUREBARS); 0 when it
+        /// sets none.
+        /// </summary>
+        public static int GetFutureBars(IWorksheet worksheet)
+        {
+            return getIntSetting(worksheet, "ER_SETTING_FUTUREBARS");
+        }
+
+        private static int getIntSetting(IWorksheet worksheet, string name)
+        {
+            IRange range = TryGetNamedRange(worksheet, name) ?? worksheet?.Workbook.Names[name]?.RefersToRange;
+            object value = range?[0, 0].Value;
+            if (value is double number)
+                return (int)number;
+            return int.TryParse(Convert.ToString(value), out int parsed) ? parsed : 0;
+        }
+
+        /// <summary>
+        /// The cell holding the ranking script of a rotation or relative strength template
+        /// ("ER_SETTING_RANK_FUNCTION").
+        /// </summary>
+        public static IRange GetRankingFunctionRange(IWorksheet worksheet)
+        {
+            return TryGetNamedRange(worksheet, "ER_SETTING_RANK_FUNCTION") ?? worksheet?.Workbook.Names["ER_SETTING_RANK_FUNCTION"]?.RefersToRange;
+        }
+
+        /// <summary>
+        /// The rows of the worksheet's table as text: one column a header cell (the header row, or
+        /// the row over the symbol column), one row a used row under it.
+        /// </summary>
+        public static System.Data.DataTable GetDataTableFromWorksheet(IWorksheet worksheet)
+        {
+            var table = new System.Data.DataTable(worksheet.Name);
+            IRange header = GetWorksheetHeaderRowRange(worksheet);
+            IRange symbolCol = GetWorksheetSymbolColRange(worksheet);
+            int headerRow = header != null ? header.Row : symbolCol.Row - 1;
+            IRange used = worksheet.UsedRange;
+            int firstCol = used.Column;
+            int lastCol = used.Column + used.ColumnCount - 1;
+            int lastRow = used.Row + used.RowCount - 1;
+            var columns = new List<int>();
+            for (int c = firstCol; c <= lastCol; c++)
+            {
+                string name = worksheet.Cells[headerRow, c].Text?.Trim();
+                if (string.IsNullOrEmpty(name) || table.Columns.Contains(name))
+                    continue;
+                table.Columns.Add(name, typeof(string));
+                columns.Add(c);
+            }
+            for (int r = headerRow + 1; r <= lastRow; r++)
+            {
+                System.Data.DataRow row = table.NewRow();
+                bool any = false;
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    string text = worksheet.Cells[r, columns[i]].Text;
+                    row[i] = text;
+                    any |= !string.IsNullOrEmpty(text);
+                }
+                if (any)
+                    table.Rows.Add(row);
+            }
+            return table;
+        }
+
+        /// <summary>
+        /// The column of each date in the worksheet's date row, from ER_DATE_START_COL to the first
+        /// cell that holds no date.
+        /// </summary>
+        public static Dictionary<DateTime, int> GetDateColLookup(IWorksheet worksheet)
+        {
+            var lookup = new Dictionary<DateTime, int>();
+            IRange dateRow = GetWorksheetDateRowRange(worksheet);
+            IRange startCol = GetWorksheetDateStartCol(worksheet);
+            if (dateRow == null || startCol == null)
+                return lookup;
+            int lastCol = worksheet.UsedRange.Column + worksheet.UsedRange.ColumnCount - 1;
+            for (int c = startCol.Column; c <= lastCol; c++)
+            {
+                DateTime? date = GetCellDate(worksheet.Cells[dateRow.Row, c]);
+                if (date == null)
+                    break;
+                lookup[date.Value.Date] = c;
+            }
+            return lookup;
+        }
+        /// <summary>
+        /// The cell of the template's name among its settings ("ER_SETTING_TEMPLATE_NAME").
+        /// </summary>
+        public static IRange GetTemplateSettingNameRange(IWorksheet worksheet)
+        {
+            return worksheet == null ? null : TryGetNamedRange(worksheet, "ER_SETTING_TEMPLATE_NAME") ?? worksheet.Workbook.Names["ER_SETTING_TEMPLATE_NAME"]?.RefersToRange;
+        }
+
+        /// <summary>
+        /// The title cell of a report sheet ("ER_WORKSHEET_TITLE").
+        /// </summary>
+        public static IRange GetWorksheetTitleCellRange(IWorksheet worksheet)
+        {
+            return TryGetNamedRange(worksheet, "ER_WORKSHEET_TITLE");
+        }
+
+        // The columns a favourites or watch list sheet keeps beside each symbol.
+        public static IRange GetWorksheetCloseColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_CLOSE_COL");
+        public static IRange GetWorksheetCommentColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_COMMENT_COL");
+        public static IRange GetWorksheetLinkedDocumentColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_LINKED_DOCUMENT_COL");
+        public static IRange GetWorksheetDateInsertedColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_DATE_INSERTED_COL");
+        public static IRange GetWorksheetSourceColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_SOURCE_COL");
+        public static IRange GetWorksheetChartSettingsColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_CHART_SETTINGS_COL");
+        public static IRange GetWorksheetChartDrawingsColRange(IWorksheet worksheet) => TryGetNamedRange(worksheet, "ER_CHART_DRAWINGS_COL");
+
+        /// <summary>
+        /// The cell holding the one symbol a sheet is about ("ER_SYMBOL").
+        /// </summary>
+        public static IRange GetWorksheetSymbolCell(IWorksheet worksheet)
+        {
+            return TryGetNamedRange(worksheet, "ER_SYMBOL");
+        }
+
+        /// <summary>
+        /// The symbol cells over the columns of a sheet with a symbol a column: the ranges named
+        /// "ER_SYMBOL" and "ER_SYMBOL_1", "ER_SYMBOL_2" ...
+        /// </summary>
+        public static List<IRange> GetSymbolCells(IWorksheet worksheet)
+        {
+            return namedRanges(worksheet, "ER_SYMBOL")
+                .Where(p => p.Key.Length == "ER_SYMBOL".Length || (p.Key["ER_SYMBOL".Length] == '_' && int.TryParse(p.Key.Substring("ER_SYMBOL".Length + 1), out _)))
+                .Select(p => p.Value).ToList();
+        }
+
+        /// <summary>
+        /// The date of each row of the sheet's date column (worksheet row, date); empty when the
+        /// sheet has none.
+        /// </summary>
+        public static Dictionary<int, DateTime> GetWorksheetRowDates(IWorksheet worksheet)
+        {
+            var dates = new Dictionary<int, DateTime>();
+            IRange dateCol = GetWorksheetDateColRange(worksheet);
+            if (dateCol == null)
+                return dates;
+            IRange used = worksheet.UsedRange;
+            for (int row = dateCol.Row; row < used.Row + used.RowCount; row++)
+            {
+                DateTime? date = GetCellDate(worksheet.Cells[row, dateCol.Column]);
+                if (date != null)
+                    dates[row] = date.Value;
+            }
+            return dates;
+        }
+
+        /// <summary>
+        /// The column of the cell a name refers to (the sheet's name, else the workbook's); -1 when
+        /// the name is not defined.
+        /// </summary>
+        public static int GetColNumReferredToByName(IWorksheet worksheet, string name)
+        {
+            IRange range = TryGetNamedRange(worksheet, name) ?? worksheet?.Workbook.Names[name]?.RefersToRange;
+            return range?.Column ?? -1;
+        }
+
+        /// <summary>
+        /// Puts text in the cell as text, even when it looks like a number or a formula.
+        /// </summary>
+        public static void SetText(IRange cell, string text)
+        {
+            ((IValues)cell.Worksheet).SetText(cell.Row, cell.Column, text ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Replaces each {token} of text by what callback gives for the token in the row of range
+        /// (a chart layout's scripts take values of the clicked row, e.g. "SMA({Period})").
+        /// </summary>
+        public static string RunRegularExpressionReplacements(IRange range, string text, Func<IRange, string, string> callback)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\{([^{}]+)\}", m => callback(range, m.Groups[1].Value) ?? m.Value);
+        }
+
+        /// <summary>
+        /// The text of the row's cell under the header named token; null (the token stays) when no
+        /// header has that name.
+        /// </summary>
+        public static string ReplaceTokenCallback(IRange range, string token)
+        {
+            if (GetWorksheetHeaderRowRange(range.Worksheet) == null)
+                return null;
+            return GetCell(range.Worksheet, range, token.Trim())?.Text;
+        }
+
+        private const string ChartLayoutsSheetName = "Chart Layouts";
+
+        /// <summary>
+        /// The "Chart Layouts" sheet of the workbook, added with one default layout (scripts,
+        /// area sizes, data cycle) when the workbook has none. Each row under its header names a
+        /// range (blank for every sheet's data) and the layout a symbol clicked in it opens with.
+        /// </summary>
+        public static IWorksheet EnsureChartLayoutsWorksheet(IWorkbook workbook, string areaScripts, string areaSizes, string dataCycle)
+        {
+            IWorksheet sheet = workbook.Worksheets[ChartLayoutsSheetName];
+            if (sheet != null)
+                return sheet;
+            IWorksheet active = workbook.WindowInfo.ActiveWorksheet;
+            sheet = workbook.Worksheets.Add();
+            sheet.Name = ChartLayoutsSheetName;
+            sheet.Cells[0, 0].Value = "Range";
+            sheet.Cells[0, 1].Value = "Area Scripts";
+            sheet.Cells[0, 2].Value = "Area Sizes";
+            sheet.Cells[0, 3].Value = "Data Cycle";
+            sheet.Cells[0, 0, 0, 3].Font.Bold = true;
+            WriteChartLayoutToWorksheet(sheet, areaScripts, areaSizes, dataCycle);
+            active?.Select();
+            return sheet;
+        }
+
+        /// <summary>
+        /// Writes the layout as the sheet's one default layout (the row with a blank range). False,
+        /// writing nothing, when the sheet defines layouts for ranges of its own.
+        /// </summary>
+        public static bool WriteChartLayoutToWorksheet(IWorksheet worksheet, string areaScripts, string areaSizes, string dataCycle)
+        {
+            IRange used = worksheet.UsedRange;
+            for (int row = 1; row < used.Row + used.RowCount; row++)
+            {
+                if (!string.IsNullOrWhiteSpace(worksheet.Cells[row, 0].Text))
+                    return false;
+            }
+            SetText(worksheet.Cells[1, 1], areaScripts);
+            SetText(worksheet.Cells[1, 2], areaSizes);
+            SetText(worksheet.Cells[1, 3], dataCycle);
+            return true;
+        }
+
+        /// <summary>
+        /// The layouts of a "Chart Layouts" sheet: for a row with a range, that range; for the row
+        /// with a blank range, the used range of every other sheet.
+        /// </summary>
+        public static List<ChartLayoutSettingsRangeLookup> GetChartLayoutSettingsRangeLookup(IWorksheet configWorksheet)
+        {
+            var lookups = new List<ChartLayoutSettingsRangeLookup>();
+            IRange used = configWorksheet.UsedRange;
+            IWorkbook workbook = configWorksheet.Workbook;
+            for (int row = 1; row < used.Row + used.RowCount; row++)
+            {
+                string areaScripts = configWorksheet.Cells[row, 1].Text;
+                if (string.IsNullOrWhiteSpace(areaScripts))
+                    continue;
+                var settings = new ChartLayoutSettings
+                {
+                    AreaScripts = areaScripts,
+                    AreaPercents = configWorksheet.Cells[row, 2].Text,
+                    DataCycle = configWorksheet.Cells[row, 3].Text,
+                };
+                string address = configWorksheet.Cells[row, 0].Text?.Trim();
+                if (string.IsNullOrEmpty(address))
+                {
+                    foreach (IWorksheet sheet in workbook.Worksheets)
+                    {
+                        if (sheet.Name != configWorksheet.Name)
+                            lookups.Add(new ChartLayoutSettingsRangeLookup { Range = sheet.UsedRange, LayoutSettings = settings });
+                    }
+                    continue;
+                }
+                int bang = address.LastIndexOf('!');
+                IWorksheet target = bang < 0 ? workbook.Worksheets[0] : workbook.Worksheets[address.Substring(0, bang).Trim('\'')];
+                IRange range = target?.Range[bang < 0 ? address : address.Substring(bang + 1)];
+                if (range != null)
+                    lookups.Add(new ChartLayoutSettingsRangeLookup { Range = range, LayoutSettings = settings });
+            }
+            return lookups;
+        }
+        /// <summary>
+        /// The symbols a template names: the cells of its symbol columns (ER_SYMBOL_COL...) and
+        /// symbol cells (ER_SYMBOL...), each once, in the order found.
+        /// </summary>
+        public static List<SymbolInfo> GetSymbolInfos(INames names)
+        {
+            var infos = new List<SymbolInfo>();
+            var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (IName name in names)
+            {
+                if (!ExtractAfterExclamation(name.Name).StartsWith("ER_SYMBOL", StringComparison.OrdinalIgnoreCase))
+                    continue;
+                IRange range = name.RefersToRange;
+                if (range == null)
+                    continue;
+                IRange used = range.Worksheet.UsedRange;
+                int lastRow = range.RowCount > 1 ? range.Row + range.RowCount - 1 : used.Row + used.RowCount - 1;
+                bool column = ExtractAfterExclamation(name.Name).StartsWith("ER_SYMBOL_COL", StringComparison.OrdinalIgnoreCase);
+                for (int row = range.Row; row <= (column ? lastRow : range.Row); row++)
+                {
+                    string symbol = range.Worksheet.Cells[row, range.Column].Text?.Trim();
+                    if (!string.IsNullOrEmpty(symbol) && seen.Add(symbol))
+                        infos.Add(new SymbolInfo(symbol, symbol));
+                }
+            }
+            return infos;
+        }
+
+        /// <summary>
+        /// Fills every sheet of a template from the data: a sheet with a date column and a symbol
+        /// cell gets the value of each script column (ERF_ header cells) on each date row (see
+        /// ProcessWorksheetNoFillDateCol); a sheet with a symbol column gets, on each symbol's row,
+        /// each script's value on the last bar up to the data manager's end.
+        /// </summary>
+        public static void ProcessWorkbook(IWorkbook workbook, DataManagerBase dataManager)
+        {
+            foreach (IWorksheet worksheet in workbook.Worksheets)
+            {
+                List<KeyValuePair<int, FormulaBase>> scripts = getScriptColumns(worksheet);
+                if (scripts.Count == 0)
+                    continue;
+                if (GetWorksheetDateColRange(worksheet) != null && GetWorksheetSymbolCell(worksheet) != null)
+                {
+                    ProcessWorksheetNoFillDateCol(worksheet, dataManager);
+                    continue;
+                }
+                IRange symbolCol = GetWorksheetSymbolColRange(worksheet);
+                if (symbolCol == null)
+                    continue;
+                IRange used = worksheet.UsedRange;
+                for (int row = symbolCol.Row; row < used.Row + used.RowCount; row++)
+                {
+                    string symbol = worksheet.Cells[row, symbolCol.Column].Text?.Trim();
+                    if (string.IsNullOrEmpty(symbol))
+                        continue;
+                    IDataProvider data = dataManager.GetData(symbol);
+                    int bar = lastBarAtOrBefore(data, dataManager.EndTime);
+                    foreach (var script in scripts)
+                        setScriptValue(worksheet.Cells[row, script.Key], script.Value, data, bar);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills the script columns (ERF_ header cells) of a sheet whose rows are dates (its date
+        /// column, already filled) with each script's value on the bar of the row's date for the
+        /// sheet's symbol (ER_SYMBOL); the date column itself is left as it is. Rows whose date has
+        /// no bar are emptied.
+        /// </summary>
+        public static void ProcessWorksheetNoFillDateCol(IWorksheet worksheet, DataManagerBase dataManager)
+        {
+            List<KeyValuePair<int, FormulaBase>> scripts = getScriptColumns(worksheet);
+            string symbol = GetWorksheetSymbolCell(worksheet)?.Text?.Trim();
+            if (scripts.Count == 0 || string.IsNullOrEmpty(symbol))
+                return;
+            IDataProvider data = dataManager.GetData(symbol);
+            if (data == null || data.Count == 0)
+                return;
+            var barOfDate = new Dictionary<DateTime, int>();
+            double[] dates = data["DATE"];
+            for (int i = 0; i < data.Count; i++)
+                barOfDate[DateTime.FromOADate(dates[i]).Date] = i;
+            foreach (var row in GetWorksheetRowDates(worksheet))
+            {
+                int bar = barOfDate.TryGetValue(row.Value.Date, out int found) ? found : -1;
+                foreach (var script in scripts)
+                    setScriptValue(worksheet.Cells[row.Key, script.Key], script.Value, data, bar);
+            }
+        }
+
+        /// <summary>
+        /// Empties the constants of the data block (ER_DATA) before a task fills it again; its
+        /// formulas and formats stay.
+        /// </summary>
+        public static void InitDataRange(IWorksheet worksheet)
+        {
+            IRange data = GetDataFillRange(worksheet);
+            if (data == null)
+                return;
+            foreach (IRange cell in data)
+            {
+                if (cell.Value != null && !(cell.Formula ?? string.Empty).StartsWith("="))
+                    cell.ClearContents();
+            }
+        }
+
+        // The script of each ERF_ header cell of the sheet, by column, in the order of the names'
+        // numbers; a script the library does not know gives null.
+        internal static List<KeyValuePair<int, FormulaBase>> getScriptColumns(IWorksheet worksheet)
+        {
+            var columns = new List<KeyValuePair<int, FormulaBase>>();
+            foreach (var pair in namedRanges(worksheet, "ERF_")
+                .OrderBy(p => int.TryParse(p.Key.Substring(4), out int number) ? number : int.MaxValue))
+            {
+                if (columns.Any(c => c.Key == pair.Value.Column))
+                    continue;
+                columns.Add(new KeyValuePair<int, FormulaBase>(pair.Value.Column, ChartScriptLibrary.GetFormulaByName(pair.Value[0, 0].Text)));
+            }
+            return columns;
+        }
+
+        // The script's first output on the bar, or an empty cell when there is no bar, no script or
+        // no number.
+        internal static void setScriptValue(IRange cell, FormulaBase formula, IDataProvider data, int bar)
+        {
+            double value = double.NaN;
+            if (bar >= 0 && formula != null)
+            {
+                FormulaData output = formula.Execute(data).Outputs.FirstOrDefault(o => (object)o != null);
+                if ((object)output != null)
+                    value = output[bar];
+            }
+            if (double.IsNaN(value) || double.IsInfinity(value))
+                cell.ClearContents();
+            else
+                cell.Value = value;
+        }
+
+        // The index of the last bar dated on or before date; -1 when there is none.
+        internal static int lastBarAtOrBefore(IDataProvider data, DateTime date)
+        {
+            if (data == null || data.Count == 0)
+                return -1;
+            double[] dates = data["DATE"];
+            double limit = date == DateTime.MaxValue || date == DateTime.MinValue ? double.MaxValue : date.Date.AddDays(1).ToOADate();
+            for (int i = data.Count - 1; i >= 0; i--)
+            {
+                if (dates[i] < limit)
+                    return i;
+            }
+            return -1;
         }
     }
 }

@@ -1,9 +1,7 @@
 using DevExpress.XtraPrinting;
 using JalveVel.Business;
 using JalveVel.Core;
-using JalveVel.Data;
 using JalveVel.Edge;
-using JalveVel.Settings;
 using HtmlAgilityPack;
 using Serilog;
 using SpreadsheetGear;

@@ -1,8 +1,8 @@
 using JalveVel.Core;
-using JalveVel.Logging;
 using HtmlAgilityPack;
 using SpreadsheetGear;
 using System.Net;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace JalveVel.Reports
 {
@@ -161,7 +161,7 @@ namespace JalveVel.Reports
         /// </summary>
         private string getwebpicks()
         {
-            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(@"http://madmoney.thestreet.com/screener/index.cfm");
+            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(new Uri(new Uri(ReportServersAddress.BaseAddress), "screener/index.cfm"));
 
             string sWebData = "airdate=%";
             sWebData += "&called=%";

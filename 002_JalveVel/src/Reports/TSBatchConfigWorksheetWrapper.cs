@@ -399,7 +399,7 @@ namespace JalveVel.Reports
             {
                 // Entries are split on commas, trimmed and stripped of blanks, so "A, ,B" gives A
                 // and B.
-                tradeSimSettings.RiskOffSettings.ExcludedSymbols = excluded.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
+                tradeSimSettings.RiskOffSettings.ExcludedSymbols = excluded.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
             }
 
             tradeSimSettings.RiskOffSettings.ReentryMode = GetEnumCellValue<RiskOffReentryMode>("MarketTimingReentryMode", headerRowRange, configRow);

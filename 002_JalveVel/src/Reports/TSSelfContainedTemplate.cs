@@ -2,6 +2,7 @@ using JalveVel.Business;
 using JalveVel.Core;
 using JalveVel.Edge;
 using SpreadsheetGear;
+using ValueType = SpreadsheetGear.ValueType;
 using System;
 using System.Collections.Generic;
 

@@ -97,6 +97,9 @@ namespace JalveVel.ScriptCompilation
             {
                 SymbolInfo info = model.GetSymbolInfo(name);
                 ISymbol symbol = info.Symbol ?? info.CandidateSymbols.FirstOrDefault();
+                // A namespace is reported where a using names it; elsewhere the type used from it is.
+                if (symbol is INamespaceSymbol && name.FirstAncestorOrSelf<UsingDirectiveSyntax>() == null)
+                    continue;
                 string what = forbiddenUse(symbol, out string display);
                 if (what == null)
                     continue;

@@ -14,17 +14,12 @@ using DevExpress.XtraGrid.Columns;
 using JalveVel.Business;
 using JalveVel.Controls;
 using JalveVel.Controls.BarChart;
-using JalveVel.Controls.RankTool;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
-using JalveVel.Edge.Graphing.Items;
-using JalveVel.Edge.RankItems;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Selectors;
-using JalveVel.Edge.Updating;
 using JalveVel.Licensing;
-using JalveVel.Logging;
 using JalveVel.Properties;
 using JalveVel.Reports;
 using JalveVel.Reports.SelectorStatisticsModule;
@@ -1143,12 +1138,12 @@ namespace JalveVel.UI
 
         private void barBtnMoreInfo_ItemClick(object sender, ItemClickEventArgs e)
         {
-            WindowManager.Instance.RedirectBrowser("entriesandexits");
+            WindowManager.Instance.RedirectBrowser("entriesandexits", null);
         }
 
         private void btnAIScriptBuilder_ItemClick(object sender, ItemClickEventArgs e)
         {
-            WindowManager.Instance.RedirectBrowser("aiscriptbuilder");
+            WindowManager.Instance.RedirectBrowser("aiscriptbuilder", null);
         }
 
         #region Public Methods for Programmatic Access

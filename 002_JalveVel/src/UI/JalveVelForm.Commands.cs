@@ -9,7 +9,8 @@ namespace JalveVel.UI
 {
     /// <summary>
     /// The menu commands of the main ribbon page: configuration dialogs, folders and web links
-    /// (through WindowManager), and the version details of the licence in force.
+    /// (through WindowManager), and the version details of the licence in force. A new data
+    /// provider and the initial data download are in JalveVelForm.Dialogs.cs.
     /// </summary>
     partial class JalveVelForm
     {
@@ -23,10 +24,8 @@ namespace JalveVel.UI
             addCommand("SystemSettings", ExecuteSystemSettingsCommand, btnSystemSettings);
             addCommand("ConfigureProviders", wm.ExecuteConfigureProvidersCommand, btnConfigureProviders);
             addCommand("ConfigureIntradayProviders", wm.ExecuteConfigureIntradayProvidersCommand, btnConfigureIntradayProviders);
-            addCommand("NewDataProvider", ExecuteNewDataProviderCommand, btnNewDataProvider);
             addCommand("ConfigureCustomDateRanges", wm.ExecuteConfigureCustomDateRangesCommand, btnConfigureCustomDateRanges);
             addCommand("ConfigureCandlePatternSettings", wm.ExecuteConfigureCandlePatternSettings, btnConfigureCandlePatterns);
-            addCommand("InitialDataDownload", cmd => showInitialDataDownload(), btnInitialDataDownload);
             addCommand("OpenReportsViewer", ExecuteOpenReportsViewerCommand, btnOpenReportsViewer, UpdateOpenReportsViewerCommand);
 
             // Folders
@@ -60,14 +59,6 @@ namespace JalveVel.UI
             }
         }
 
-        private void ExecuteNewDataProviderCommand(Command cmd)
-        {
-            using (NewDataProviderDialog dialog = new NewDataProviderDialog())
-            {
-                dialog.ShowDialog(this);
-            }
-        }
-
         /// <summary>
         /// Only the standalone reports viewer is opened from here; otherwise the reports are on
         /// the Reports Viewer tab.
@@ -88,24 +79,6 @@ namespace JalveVel.UI
         private void UpdateConvertTrialCommand(Command cmd)
         {
             cmd.Enabled = Licenser.License?.IsTrial ?? false;
-        }
-
-        private void showInitialDataDownload()
-        {
-            using (InitialDataDownloadForm dialog = new InitialDataDownloadForm())
-            {
-                dialog.ShowDialog(this);
-            }
-        }
-
-        /// <summary>
-        /// On the first run the initial data download is offered; the dialog records when the
-        /// setup is complete.
-        /// </summary>
-        partial void runFirstRunDataSetup()
-        {
-            if (!Settings.Default.FirstRunDataSetupComplete)
-                showInitialDataDownload();
         }
 
         /// <summary>

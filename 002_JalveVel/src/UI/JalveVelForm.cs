@@ -46,6 +46,7 @@ namespace JalveVel.UI
             // The shared commands must exist before the pages bind their buttons to them.
             addCommand("ShowProVersionDetails", cmd => showProVersionDetails(), barBtnVersion);
             addCommand("Exit", cmd => Close(), btnExit);
+            registerDialogCommands();
             registerMenuCommands();
 
             createExcelTemplatesPage();

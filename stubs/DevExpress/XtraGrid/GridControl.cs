@@ -5,8 +5,13 @@ namespace DevExpress.XtraGrid
     /// <summary>A data grid: a <see cref="DataGridView"/> showing <see cref="DataSource"/> through its main view's columns.</summary>
     public class GridControl : UserControl, System.ComponentModel.ISupportInitialize
     {
-        void System.ComponentModel.ISupportInitialize.BeginInit() { }
-        void System.ComponentModel.ISupportInitialize.EndInit() { }
+        void System.ComponentModel.ISupportInitialize.BeginInit() => _initializing = true;
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+            _initializing = false;
+            Bind();
+        }
+        private bool _initializing;
         private DevExpress.XtraGrid.Views.Grid.GridView _mainView;
         private object _dataSource;
 
@@ -56,10 +61,34 @@ namespace DevExpress.XtraGrid
             set
             {
                 _dataSource = value;
-                Grid.DataMember = DataMember ?? string.Empty;
-                Grid.DataSource = value;
-                _mainView?.ApplyColumns();
+                if (!_initializing)
+                    Bind();
             }
+        }
+
+        /// <summary>Binds the table to the data source, once the source (a data set still being initialized) has its tables.</summary>
+        private void Bind()
+        {
+            if (_dataSource is System.ComponentModel.ISupportInitializeNotification source && !source.IsInitialized)
+            {
+                source.Initialized -= OnDataSourceInitialized;
+                source.Initialized += OnDataSourceInitialized;
+                return;
+            }
+            // A data member the source does not have (left from another source) is ignored.
+            string member = DataMember ?? string.Empty;
+            if (member.Length > 0 && _dataSource != null && ListBindingHelper.GetListItemProperties(_dataSource).Find(member, true) == null)
+                member = string.Empty;
+            Grid.DataMember = member;
+            Grid.DataSource = _dataSource;
+            _mainView?.ApplyColumns();
+        }
+
+        private void OnDataSourceInitialized(object sender, EventArgs e)
+        {
+            ((System.ComponentModel.ISupportInitializeNotification)sender).Initialized -= OnDataSourceInitialized;
+            if (sender == _dataSource)
+                Bind();
         }
 
         private DevExpress.Utils.ToolTipController _toolTipController;

@@ -563,7 +563,7 @@ namespace DevExpress.XtraLayout
 
     public class LayoutControlOptionsCustomizationForm
     {
-        public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
+        public Rectangle? DesignTimeCustomizationFormPositionAndSize { get; set; }
         public bool ShowPropertyGrid { get; set; }
     }
 

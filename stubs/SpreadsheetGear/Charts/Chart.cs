@@ -33,7 +33,8 @@ namespace SpreadsheetGear.Charts
         internal IEnumerable<(ExcelChart chart, ExcelChartSerie serie, int index)> AllSeries()
         {
             var charts = new List<ExcelChart>();
-            try { foreach (ExcelChart c in Xc.PlotArea.ChartTypes) charts.Add(c); } catch (System.Exception) { }
+            // A loaded chart lists itself twice among its chart types.
+            try { foreach (ExcelChart c in Xc.PlotArea.ChartTypes) if (!charts.Contains(c)) charts.Add(c); } catch (System.Exception) { }
             if (charts.Count == 0) charts.Add(Xc);
             foreach (var c in charts)
                 for (int i = 0; i < c.Series.Count; i++) yield return (c, c.Series[i], i);

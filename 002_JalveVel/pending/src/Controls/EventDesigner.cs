@@ -27,7 +27,7 @@ namespace JalveVel.Controls
         private readonly SelectorDesigner seriesSelectorDesigner = new SelectorDesigner();
         private readonly SelectorDesigner eventSelectorDesigner = new SelectorDesigner();
         private readonly ToolStrip toolStrip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
-        private readonly Strategy resultsStrategy = new Strategy();
+        private readonly Strategy resultsStrategy = new ResultsStrategy();
         private readonly EntriesExitsWorkbookView resultsView;
         private EventPurpose eventRole = EventPurpose.Entry;
         private bool resultsVisible;
@@ -234,5 +234,12 @@ namespace JalveVel.Controls
         }
 
         #endregion Selector files
+
+        /// <summary>
+        /// The strategy the results view reads the shown events from; it runs nothing itself.
+        /// </summary>
+        private sealed class ResultsStrategy : Strategy
+        {
+        }
     }
 }

@@ -30,6 +30,9 @@ namespace JalveVel.Controls.BarChart
 
         public FormulaChart Chart { get; }
 
+        /// <summary>The chart the area is drawn on (the objects' name for it).</summary>
+        public FormulaChart Canvas => Chart;
+
         /// <summary>The area's scripts in the order they were added.</summary>
         public List<FormulaBase> Formulas { get; } = new List<FormulaBase>();
 
@@ -211,17 +214,36 @@ namespace JalveVel.Controls.BarChart
             double pad = (max - min) * 0.05;
             AxisY.MinY = min - pad;
             AxisY.MaxY = max + pad;
+            if (Chart != null && Chart.MaxPrice > Chart.MinPrice && IsMain())
+            {
+                AxisY.MinY = Chart.MinPrice;
+                AxisY.MaxY = Chart.MaxPrice;
+            }
         }
 
         /// <summary>The pixel row of a value in this area.</summary>
         public float ValueToY(double value)
         {
+            if (isLog())
+            {
+                return (float)(Rect.Bottom - (Math.Log(Math.Max(value, double.Epsilon)) - Math.Log(AxisY.MinY)) / (Math.Log(AxisY.MaxY) - Math.Log(AxisY.MinY)) * Rect.Height);
+            }
             return (float)(Rect.Bottom - (value - AxisY.MinY) / (AxisY.MaxY - AxisY.MinY) * Rect.Height);
+        }
+
+        // The main area is drawn on a log scale when the chart asks for one and its prices are all above 0.
+        private bool isLog()
+        {
+            return Chart != null && Chart.ScaleType == ScaleType.Log && AxisY.MinY > 0 && IsMain();
         }
 
         /// <summary>The value at a pixel row of this area.</summary>
         public double YToValue(int y)
         {
+            if (isLog())
+            {
+                return Math.Exp(Math.Log(AxisY.MinY) + (Rect.Bottom - y) * (Math.Log(AxisY.MaxY) - Math.Log(AxisY.MinY)) / Rect.Height);
+            }
             return AxisY.MinY + (Rect.Bottom - y) * (AxisY.MaxY - AxisY.MinY) / Rect.Height;
         }
 
@@ -263,7 +285,7 @@ namespace JalveVel.Controls.BarChart
 
         private void drawLine(Graphics g, FormulaData fd, Color color, int start, int end)
         {
-            using (Pen pen = new Pen(color, Math.Max(1, fd.LineWidth)))
+            using (Pen pen = new Pen(color, fd.LineWidth > 0 ? fd.LineWidth : Math.Max(1, Chart.DefaultLineWidth)))
             {
                 PointF? last = null;
                 for (int i = Math.Max(0, start); i < end && i < fd.Length; i++)

@@ -31,7 +31,33 @@ namespace JalveVel.Controls.BarChart
 
         public IDataProvider DataProvider { get; private set; }
 
-        public FormulaArea SelectedArea { get; set; }
+        /// <summary>The area the area commands act on; changing it raises AreaChanged.</summary>
+        public FormulaArea SelectedArea
+        {
+            get => selectedArea;
+            set
+            {
+                if (selectedArea != value)
+                {
+                    selectedArea = value;
+                    AreaChanged?.Invoke(this, new SelectedAreaChangedEventArgs { NewArea = value });
+                }
+            }
+        }
+
+        private FormulaArea selectedArea;
+
+        public event EventHandler<SelectedAreaChangedEventArgs> AreaChanged;
+
+        public ScaleType ScaleType { get; set; } = ScaleType.Normal;
+        public StickRenderType StickRenderType { get; set; } = StickRenderType.Separate;
+
+        /// <summary>The width of lines whose script set none.</summary>
+        public int DefaultLineWidth { get; set; } = 1;
+
+        /// <summary>A fixed price range for the main area when MaxPrice is above MinPrice.</summary>
+        public double MaxPrice { get; set; }
+        public double MinPrice { get; set; }
 
         /// <summary>The area with the price bars; the first area when none has them.</summary>
         public FormulaArea MainArea => Areas.FirstOrDefault(a => a.IsMain()) ?? Areas.FirstOrDefault();

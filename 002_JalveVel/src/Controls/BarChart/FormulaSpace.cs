@@ -229,12 +229,14 @@ namespace JalveVel.Controls.BarChart
 
         #region File
 
-        /// <summary>The script library in the file, or null when there is no such file.</summary>
+        /// <summary>The script library in the file, or null when there is no such file; InvalidDataException for a file that is no script library.</summary>
         public static FormulaSpace Read(string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
                 return null;
             XDocument doc = XDocument.Load(path);
+            if (doc.Root?.Name != "FormulaSpace")
+                throw new InvalidDataException(path + " is not a chart script file.");
             FormulaSpace root = readSpace(doc.Root);
             root.FileName = path;
             foreach (FormulaProgram p in root.AllPrograms())

@@ -106,7 +106,7 @@ namespace JalveVel.Edge.DataProviders
         {
             PriceDataProvider[] candidates =
             {
-                new EREODPriceDataProvider(), new PELRATRAPriceDataProvider(), new YahooPriceDataProvider()
+                new EREODPriceDataProvider(), new PELRATRAPriceDataProvider(), new YahooPriceDataProvider(), new NorgatePriceDataProvider()
             };
             return candidates.FirstOrDefault(p => string.Equals(p.GlobalName, globalName, StringComparison.OrdinalIgnoreCase));
         }

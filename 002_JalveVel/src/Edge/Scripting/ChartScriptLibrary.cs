@@ -157,7 +157,7 @@ namespace JalveVel.Edge.Scripting
             FormulaSpec spec = FormulaSpec.Parse(name);
             if (string.IsNullOrEmpty(spec.Name))
                 return null;
-            Type type = (first != null ? match(first, spec.Name) : null) ?? FormulaBase.FindFormulaType(spec.Name);
+            Type type = (first != null ? match(new[] { first }, spec.Name) : null) ?? FormulaBase.FindFormulaType(spec.Name);
             if (type == null)
                 return null;
             var formula = (FormulaBase)Activator.CreateInstance(type);
@@ -189,36 +189,36 @@ namespace JalveVel.Edge.Scripting
             List<PluginManager.ScriptLibrary> libraries = PluginManager.Libraries;
             assemblies.AddRange(libraries.Where(l => !l.IsSystem).Select(l => l.Assembly));
             assemblies.AddRange(libraries.Where(l => l.IsSystem).Select(l => l.Assembly));
-            foreach (Assembly assembly in assemblies)
-            {
-                Type type = match(assembly, name);
-                if (type != null)
-                    return type;
-            }
-            return null;
+            return match(assemblies, name);
         }
 
-        // The class of the name as FML finds it: an exact full name, then a full name ending in
-        // ".Name", then (for a name without a group) the class name alone, ignoring case.
-        private static Type match(Assembly assembly, string name)
+        // The class of the name as FML finds it, among the classes of the assemblies in their
+        // order: an exact full name, then a full name ending in ".Name", then (for a name without a
+        // group) the class name alone, ignoring case. A bare name shared by several scripts means
+        // the one with the shortest namespace, the system script, as in the engine's own lookup.
+        private static Type match(IEnumerable<Assembly> assemblies, string name)
         {
             string n = name.Trim();
             string shortName = n.Contains('.') ? n.Substring(n.LastIndexOf('.') + 1) : n;
-            Dictionary<string, List<Type>> byName;
-            lock (sync)
+            var candidates = new List<Type>();
+            foreach (Assembly assembly in assemblies)
             {
-                if (!typesByAssembly.TryGetValue(assembly, out byName))
+                Dictionary<string, List<Type>> byName;
+                lock (sync)
                 {
-                    byName = formulaTypes(assembly).GroupBy(t => t.Name, StringComparer.OrdinalIgnoreCase)
-                        .ToDictionary(g => g.Key, g => g.ToList(), StringComparer.OrdinalIgnoreCase);
-                    typesByAssembly[assembly] = byName;
+                    if (!typesByAssembly.TryGetValue(assembly, out byName))
+                    {
+                        byName = formulaTypes(assembly).GroupBy(t => t.Name, StringComparer.OrdinalIgnoreCase)
+                            .ToDictionary(g => g.Key, g => g.ToList(), StringComparer.OrdinalIgnoreCase);
+                        typesByAssembly[assembly] = byName;
+                    }
                 }
+                if (byName.TryGetValue(shortName, out List<Type> found))
+                    candidates.AddRange(found);
             }
-            if (!byName.TryGetValue(shortName, out List<Type> candidates))
-                return null;
             return candidates.FirstOrDefault(t => string.Equals(t.FullName, n, StringComparison.OrdinalIgnoreCase))
                 ?? candidates.FirstOrDefault(t => t.FullName != null && t.FullName.EndsWith("." + n, StringComparison.OrdinalIgnoreCase))
-                ?? (n == shortName ? candidates.FirstOrDefault() : null);
+                ?? (n == shortName ? candidates.OrderBy(t => (t.Namespace ?? "").Count(ch => ch == '.')).FirstOrDefault() : null);
         }
 
         #endregion

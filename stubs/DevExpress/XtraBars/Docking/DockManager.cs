@@ -102,7 +102,7 @@ namespace DevExpress.XtraBars.Docking
             }
         }
         public DevExpress.XtraBars.BarManager MenuManager { get; set; }
-        public System.Collections.Specialized.StringCollection TopZIndexControls { get; set; }
+        public System.Collections.Specialized.StringCollection TopZIndexControls { get; set; } = new System.Collections.Specialized.StringCollection();
         public object AutoHiddenPanelShowMode { get; set; }
         private DockManagerDockingOptions _dockingOptions;
         public DockManagerDockingOptions DockingOptions { get => _dockingOptions ??= new DockManagerDockingOptions(); set => _dockingOptions = value; }

@@ -5,12 +5,17 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
+using Serilog;
 
 namespace JalveVel.Controls.BarChart.Win
 {
     public delegate void CursorPosChangedHandler(object sender, FormulaChart Chart, int Pos, IDataProvider idp);
+
+    public delegate void AfterBindData(object sender, BindDataEventArgs e);
 
     public class BindDataEventArgs : EventArgs
     {
@@ -34,6 +39,13 @@ namespace JalveVel.Controls.BarChart.Win
         private string areaPercent;
         private int dragX = -1;
         private int dragStart;
+        private string symbol;
+        private string layoutSymbolOverride;
+        private DataManagerBase dataManager;
+        private DataCycle currentDataCycle = DataCycle.Day;
+        private bool adjustData = true;
+        private string skin;
+        private bool useDefaultFormulas = true;
 
         public BarChartControl()
         {
@@ -45,7 +57,7 @@ namespace JalveVel.Controls.BarChart.Win
 
         public event CursorPosChangedHandler CursorPosChanged;
         public event ViewChangedHandler ViewChanged;
-        public event EventHandler<BindDataEventArgs> AfterBindData;
+        public event AfterBindData AfterBindData;
         public event EventHandler AfterApplySkin;
 
         [Browsable(false)]
@@ -61,7 +73,162 @@ namespace JalveVel.Controls.BarChart.Win
         /// <summary>The bars shown when data is first bound.</summary>
         public int StockBars { get; set; } = DefaultBars;
 
-        public string Symbol { get; set; }
+        /// <summary>The symbol shown; setting it loads its bars from the DataManager.</summary>
+        public string Symbol
+        {
+            get => symbol;
+            set
+            {
+                symbol = value;
+                loadData();
+            }
+        }
+
+        /// <summary>A symbol the layout fixes: shown instead of Symbol while set.</summary>
+        public string LayoutSymbolOverride
+        {
+            get => layoutSymbolOverride;
+            set
+            {
+                if (layoutSymbolOverride != value)
+                {
+                    layoutSymbolOverride = value;
+                    loadData();
+                }
+            }
+        }
+
+        /// <summary>Where the bars of Symbol come from.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DataManagerBase DataManager
+        {
+            get => dataManager;
+            set
+            {
+                dataManager = value;
+                loadData();
+            }
+        }
+
+        [Browsable(false)]
+        public DataManagerBase HistoryDataManager => dataManager;
+
+        /// <summary>The bar period; other than daily the daily bars are converted.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DataCycle CurrentDataCycle
+        {
+            get => currentDataCycle;
+            set
+            {
+                currentDataCycle = value ?? DataCycle.Day;
+                loadData();
+            }
+        }
+
+        /// <summary>Whether prices are adjusted for splits and dividends.</summary>
+        public bool AdjustData
+        {
+            get => adjustData;
+            set
+            {
+                adjustData = value;
+                loadData();
+            }
+        }
+
+        /// <summary>The symbol's name, as its data names it.</summary>
+        [Browsable(false)]
+        public string Description => Chart.DataProvider?.GetStringData("Name") ?? "";
+
+        public int DefaultLineWidth
+        {
+            get => Chart.DefaultLineWidth;
+            set => Chart.DefaultLineWidth = value;
+        }
+
+        /// <summary>The scripts and periods the chart's menus offer first, split by ';'.</summary>
+        public string FavoriteFormulas { get; set; }
+        public string FavoriteCycles { get; set; }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ExchangeIntraday IntradayInfo { get; set; }
+
+        /// <summary>A fixed price range for the main area when MaxPrice is above MinPrice.</summary>
+        public double MaxPrice
+        {
+            get => Chart.MaxPrice;
+            set => Chart.MaxPrice = value;
+        }
+
+        public double MinPrice
+        {
+            get => Chart.MinPrice;
+            set => Chart.MinPrice = value;
+        }
+
+        /// <summary>Whether the cursor stays where it was when the mouse leaves the chart.</summary>
+        public bool MemoryCrossCursor { get; set; }
+
+        /// <summary>The number format of the main area's price labels; the chart's own when empty.</summary>
+        public string PriceLabelFormat { get; set; }
+
+        public ScaleType ScaleType
+        {
+            get => Chart.ScaleType;
+            set
+            {
+                Chart.ScaleType = value;
+                Invalidate();
+            }
+        }
+
+        public StickRenderType StickRenderType
+        {
+            get => Chart.StickRenderType;
+            set => Chart.StickRenderType = value;
+        }
+
+        /// <summary>The chart's look by name; applying it raises AfterApplySkin.</summary>
+        public string Skin
+        {
+            get => skin;
+            set
+            {
+                skin = value;
+                ApplySkin();
+            }
+        }
+
+        // Loads the bars of the shown symbol in the chart's period and runs the scripts on them.
+        private void loadData()
+        {
+            string shown = string.IsNullOrEmpty(layoutSymbolOverride) ? symbol : layoutSymbolOverride;
+            if (dataManager == null || string.IsNullOrEmpty(shown))
+            {
+                return;
+            }
+            IDataProvider dp = null;
+            try
+            {
+                if (currentDataCycle.Equals(DataCycle.Day))
+                {
+                    dp = dataManager.GetData(shown);
+                }
+                else
+                {
+                    BarSeries series = dataManager.GetBarSeries(shown);
+                    dp = series == null ? null : CommonDataProvider.FromBarSeries(dataManager, currentDataCycle.Convert(series), dataManager.FutureBars);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Warning(ex, "Chart: no data for {Symbol}", shown);
+            }
+            BindData(dp);
+        }
 
         public StockRenderType StockRenderType
         {
@@ -113,6 +280,10 @@ namespace JalveVel.Controls.BarChart.Win
         /// <summary>Rebuilds the areas from DefaultFormulas and AreaPercent and runs them on the bars.</summary>
         public void DefaultFormulasToAreas()
         {
+            if (!useDefaultFormulas)
+            {
+                return;
+            }
             Chart.Areas.Clear();
             if (!string.IsNullOrWhiteSpace(defaultFormulas))
             {
@@ -144,10 +315,82 @@ namespace JalveVel.Controls.BarChart.Win
             Invalidate();
         }
 
+        /// <summary>Loads the bars again (after the data manager's settings changed) and reruns the scripts.</summary>
         public void NeedRefresh()
+        {
+            if (dataManager != null && !string.IsNullOrEmpty(symbol ?? layoutSymbolOverride))
+            {
+                int start = Chart.StartBar, end = Chart.EndBar;
+                loadData();
+                Chart.SetView(start, end);
+            }
+            else
+            {
+                Chart.Bind();
+            }
+            Invalidate();
+        }
+
+        /// <summary>Reruns the scripts on the bars (after areas or scripts changed).</summary>
+        public void NeedRebind()
         {
             Chart.Bind();
             Invalidate();
+        }
+
+        public void NeedRedraw()
+        {
+            Invalidate();
+        }
+
+        /// <summary>Fits the value axes to the bars in view again.</summary>
+        public void AutoAdjustYAxis()
+        {
+            Invalidate();
+        }
+
+        /// <summary>Makes DefaultFormulas and AreaPercent what the areas now are (they are saved from there).</summary>
+        public void SaveChartProperties()
+        {
+            defaultFormulas = DefaultFormulas;
+            areaPercent = AreaPercent;
+        }
+
+        /// <summary>With false, setting DefaultFormulas builds no areas: the host adds its own.</summary>
+        public void UseDefaultFormulas(bool use)
+        {
+            useDefaultFormulas = use;
+        }
+
+        /// <summary>Gives the area the scripts of a formula string ("MA(20)#RSI(14)") in place of its own.</summary>
+        public void SetAreaByName(FormulaArea area, string formulas)
+        {
+            area.Formulas.Clear();
+            area.ConvertStringToFormula(formulas, '#', "");
+            area.Bind(Chart.DataProvider);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Puts a layout's area scripts ("MAIN;RSI(14)") into the areas there are, keeping their
+        /// heights and drawings; false (nothing changed) when the layout has another number of areas.
+        /// </summary>
+        public bool TryApplyLayoutModifications(string areaScripts)
+        {
+            List<string> parts = FormulaArea.splitTopLevel(areaScripts ?? "", ';');
+            if (parts.Count != Chart.Areas.Count)
+            {
+                return false;
+            }
+            for (int i = 0; i < parts.Count; i++)
+            {
+                if (!string.Equals(Chart.Areas[i].Name, parts[i].Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    SetAreaByName(Chart.Areas[i], parts[i]);
+                }
+            }
+            defaultFormulas = areaScripts;
+            return true;
         }
 
         public DateTime StartTime
@@ -167,7 +410,7 @@ namespace JalveVel.Controls.BarChart.Win
             }
         }
 
-        public FormulaArea AddChartArea(string formulas)
+        public FormulaArea AddChartArea(string formulas = null)
         {
             FormulaArea area = new FormulaArea(Chart, formulas);
             area.HeightPercent = Chart.Areas.Count == 0 ? 1 : 1.0 / (Chart.Areas.Count + 1);
@@ -199,6 +442,10 @@ namespace JalveVel.Controls.BarChart.Win
             Invalidate();
         }
 
+        public void MoveAreaUp(FormulaArea area) => MoveArea(area, -1);
+
+        public void MoveAreaDown(FormulaArea area) => MoveArea(area, 1);
+
         public bool CanMoveAreaUp(FormulaArea area) => Chart.Areas.IndexOf(area) > 0;
 
         public bool CanMoveAreaDown(FormulaArea area)
@@ -226,6 +473,17 @@ namespace JalveVel.Controls.BarChart.Win
             int n = Math.Max(5, (int)Math.Round(Chart.GetTotalBars() * factor));
             Chart.SetView(Chart.EndBar - n, Chart.EndBar);
             Invalidate();
+        }
+
+        /// <summary>Shows fewer bars for a positive step (0.2: a fifth fewer) and more for a negative one.</summary>
+        public void ScaleChart(double step)
+        {
+            Zoom(step >= 0 ? 1 - step : 1 / (1 + step));
+        }
+
+        public void MoveChartXBars(int bars)
+        {
+            Scroll(bars);
         }
 
         public void Scroll(int bars)
@@ -265,8 +523,13 @@ namespace JalveVel.Controls.BarChart.Win
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            base.OnPaint(e);
+            if (!string.IsNullOrEmpty(PriceLabelFormat) && Chart.MainArea != null)
+            {
+                Chart.MainArea.AxisY.Format = PriceLabelFormat;
+            }
             Chart.Render(e.Graphics, ClientRectangle);
+            // The Paint handlers (the drawings) paint over the chart.
+            base.OnPaint(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -278,7 +541,7 @@ namespace JalveVel.Controls.BarChart.Win
             {
                 Chart.SelectedArea = hit.Area;
             }
-            if (e.Button == MouseButtons.Left && ChartDragMode != ChartDragMode.None)
+            if (e.Button == MouseButtons.Left && ChartDragMode != ChartDragMode.None && !Designing)
             {
                 dragX = e.X;
                 dragStart = Chart.StartBar;
@@ -312,6 +575,16 @@ namespace JalveVel.Controls.BarChart.Win
             }
         }
 
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (!MemoryCrossCursor && Chart.CursorPos >= 0)
+            {
+                Chart.CursorPos = -1;
+                Invalidate();
+            }
+        }
+
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
@@ -340,6 +613,48 @@ namespace JalveVel.Controls.BarChart.Win
                 case Keys.Right: Scroll(1); break;
                 case Keys.Up: Zoom(0.8); break;
                 case Keys.Down: Zoom(1.25); break;
+            }
+        }
+
+        /// <summary>Asks for a script (the script chooser); its formula string ("RSI(14)"), or null when cancelled.</summary>
+        public static string DoSelectFormula(string formula, IWin32Window owner, bool selectWholeScript)
+        {
+            using (ScriptChooserForm form = new ScriptChooserForm())
+            {
+                form.SelectWholeScript = selectWholeScript;
+                form.FormulaString = formula;
+                form.StartPosition = FormStartPosition.CenterParent;
+                return form.ShowDialog(owner) == DialogResult.OK && form.FormulaString.Length > 0 ? form.FormulaString : null;
+            }
+        }
+
+        /// <summary>Asks for one of the engine's functions; its call with the parameter names ("MA(f, N)"), or null when cancelled.</summary>
+        public static string OnSelectMethod(IWin32Window owner)
+        {
+            List<string> calls = typeof(FormulaBase).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static)
+                .Where(m => !m.IsSpecialName && m.DeclaringType == typeof(FormulaBase) && (m.ReturnType == typeof(FormulaData) || m.ReturnType == typeof(double)))
+                .Select(m => m.Name + "(" + string.Join(", ", m.GetParameters().Select(p => p.Name)) + ")")
+                .Distinct().OrderBy(c => c, StringComparer.OrdinalIgnoreCase).ToList();
+            using (Form form = new Form { Text = "Insert Function", Size = new Size(360, 480), StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false, MinimizeBox = false, MaximizeBox = false })
+            {
+                TextBox filter = new TextBox { Dock = DockStyle.Top };
+                ListBox list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                Action fill = () =>
+                {
+                    list.BeginUpdate();
+                    list.Items.Clear();
+                    list.Items.AddRange(calls.Where(c => c.IndexOf(filter.Text.Trim(), StringComparison.OrdinalIgnoreCase) >= 0).Cast<object>().ToArray());
+                    list.EndUpdate();
+                };
+                filter.TextChanged += (s, e) => fill();
+                list.DoubleClick += (s, e) => form.DialogResult = DialogResult.OK;
+                form.Controls.Add(list);
+                form.Controls.Add(filter);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                fill();
+                return form.ShowDialog(owner) == DialogResult.OK ? list.SelectedItem as string : null;
             }
         }
 

@@ -15,6 +15,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private GridControl _gridControl;
         private int _updateCount;
+        private bool _rebinding;
         private int _lastFocusedRowHandle = GridControl.InvalidRowHandle;
 
         public GridView()
@@ -85,7 +86,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void ApplyColumns()
         {
             DataGridView grid = Grid;
-            if (grid == null || _updateCount > 0)
+            if (grid == null || _updateCount > 0 || _rebinding)
                 return;
             grid.ReadOnly = !OptionsBehavior.Editable;
             grid.MultiSelect = OptionsSelection.MultiSelect;
@@ -117,6 +118,23 @@ namespace DevExpress.XtraGrid.Views.Grid
                     gridColumn.DefaultCellStyle.Format = column.DisplayFormat.FormatString;
                 gridColumn.ToolTipText = column.ToolTip;
                 grid.Columns.Add(gridColumn);
+            }
+            // Clearing the columns dropped the bound rows: bind again so they come back in the new columns.
+            if (grid.DataSource != null)
+            {
+                _rebinding = true;
+                try
+                {
+                    object source = grid.DataSource;
+                    string member = grid.DataMember;
+                    grid.DataSource = null;
+                    grid.DataMember = member;
+                    grid.DataSource = source;
+                }
+                finally
+                {
+                    _rebinding = false;
+                }
             }
         }
 

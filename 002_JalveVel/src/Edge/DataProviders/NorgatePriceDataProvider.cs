@@ -1,13 +1,12 @@
 using System;
-using JalveVel.Core;
 using JalveVel.DataServers;
 
 namespace JalveVel.Edge.DataProviders
 {
     /// <summary>
     /// Prices from Norgate Data through the Norgate data API. The API is not on this computer
-    /// (Program.IsNorgateAPIAvailable is false), so the provider says it is not available and
-    /// reads nothing.
+    /// (NorgateDataApi.IsInstalled is false, as Program.IsNorgateAPIAvailable), so the provider
+    /// says it is not available and reads nothing.
     /// </summary>
     public class NorgatePriceDataProvider : PriceDataProvider
     {
@@ -23,7 +22,7 @@ namespace JalveVel.Edge.DataProviders
 
         public override bool IsAvailable()
         {
-            return Program.IsNorgateAPIAvailable == true && NorgateDataApi.IsInstalled;
+            return NorgateDataApi.IsInstalled;
         }
 
         public override string NotSelectableMessage => "The Norgate Data API is not available on this computer.";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JalveVel.Reports;
 using SpreadsheetGear;
 
 namespace JalveVel.Edge.DataProviders

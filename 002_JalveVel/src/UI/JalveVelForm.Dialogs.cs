@@ -1,0 +1,44 @@
+using JalveVel.Controls;
+using JalveVel.Properties;
+
+namespace JalveVel.UI
+{
+    /// <summary>
+    /// The dialogs nothing else opens: a new data provider, and the initial data download,
+    /// which is also offered on the first run.
+    /// </summary>
+    partial class JalveVelForm
+    {
+        private void registerDialogCommands()
+        {
+            addCommand("NewDataProvider", ExecuteNewDataProviderCommand, btnNewDataProvider);
+            addCommand("InitialDataDownload", cmd => showInitialDataDownload(), btnInitialDataDownload);
+        }
+
+        private void ExecuteNewDataProviderCommand(Command cmd)
+        {
+            using (NewDataProviderDialog dialog = new NewDataProviderDialog())
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
+        private void showInitialDataDownload()
+        {
+            using (InitialDataDownloadForm dialog = new InitialDataDownloadForm())
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// On the first run the initial data download is offered; the dialog records when the
+        /// setup is complete.
+        /// </summary>
+        partial void runFirstRunDataSetup()
+        {
+            if (!Settings.Default.FirstRunDataSetupComplete)
+                showInitialDataDownload();
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Reports;
+using JalveVel.Reports.Stop;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    public class TradeSimulationTests
+    {
+        // Bars made by hand: symbol -> (date, open, high, low, close).
+        sealed class HandBars : DataManagerBase
+        {
+            readonly Dictionary<string, BarSeries> bars = new Dictionary<string, BarSeries>(StringComparer.OrdinalIgnoreCase);
+
+            public HandBars Add(string symbol, params (string Date, double O, double H, double L, double C)[] rows)
+            {
+                var s = new BarSeries(symbol, symbol);
+                foreach (var r in rows)
+                    s.Add(DateTime.Parse(r.Date), r.O, r.H, r.L, r.C, 1000);
+                bars[symbol] = s;
+                return this;
+            }
+
+            public override BarSeries GetBarSeries(string symbol) => bars.TryGetValue(symbol, out var s) ? s : null;
+        }
+
+        static EventDateCollection events(params (string Date, string Symbol)[] list)
+        {
+            var edc = new EventDateCollection();
+            foreach (var e in list)
+            {
+                var ed = edc[DateTime.Parse(e.Date)];
+                if (ed == null)
+                    edc.Add(ed = new EventDate(DateTime.Parse(e.Date)));
+                ed.Add(new EdgeEvent(ed, e.Symbol));
+            }
+            return edc;
+        }
+
+        [Fact]
+        public void SimulationGivesTheHandComputedTradesProfitAndDrawdownWithAnAtrStop()
+        {
+            // AAA trends up. BBB has a range of 2 on every bar and moves at most 1 a bar, so its
+            // ATR is 2 and the ATR stop of part 006 with M = 1.5 sits 3 under the fill.
+            var dm = new HandBars()
+                .Add("AAA", ("2024-01-01", 10, 10.5, 9.5, 10), ("2024-01-02", 10, 11, 9.8, 10.8), ("2024-01-03", 11, 11.5, 10.5, 11.2),
+                    ("2024-01-04", 11.2, 12, 11, 11.8), ("2024-01-05", 11.8, 12.2, 11.5, 12), ("2024-01-08", 12, 12.6, 11.9, 12.5))
+                .Add("BBB", ("2024-01-01", 20, 21, 19, 20), ("2024-01-02", 20, 21, 19, 20), ("2024-01-03", 20, 21, 19, 20),
+                    ("2024-01-04", 20, 21, 19, 20), ("2024-01-05", 19, 20, 18, 19), ("2024-01-08", 18, 19, 17, 18));
+            Assert.NotNull(typeof(VALLATRO.Stop.ATR));
+            var settings = new TradeSimulationSettings
+            {
+                EntryBarAndPrice = TradeBar.NextOpen, ExitType = TradeExitCondition.BarsFromEntry, HoldPeriod = 3, ExitBarAndPrice = TradeBar.CurrentBar,
+                UseDollarsPerTrade = false, UseSharesPerTrade = true, SharesPerTrade = 100, CommissionPerSide = 1, StartingEquity = 10000,
+                UseStopScript = true, StopScript = "Stop.ATR(1.5,2)",
+            };
+            Assert.Empty(StopScriptRunner.ValidateScript(settings.StopScript, StopSide.Stop));
+
+            var sim = new TradeSimulationStrategy { Settings = settings };
+            sim.EntryScanInfo = new ScanInfo { Events = events(("2024-01-02", "AAA"), ("2024-01-03", "BBB")) };
+            var summary = new TradeSummaryStrategy(sim, new DailyEquityStrategy(sim));
+            sim.DoExecuteRootStrategy(null, dm);
+
+            // AAA: in at the 01-03 open (11), out at the close of the third bar after (12.5).
+            // BBB: in at the 01-04 open (20), stopped at 17 on 01-08.
+            Assert.Equal(new[] { "AAA 01-03 11 01-08 12.5 Hold Period 4 148", "BBB 01-04 20 01-08 17 Stop Loss 3 -302" },
+                sim.TradeList.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice} {t.ExitReasonText} {t.NumBarsInTrade} {t.PL}"));
+            Assert.Equal(160, sim.TradeList[0].MFE, 6);
+            Assert.Equal(-50, sim.TradeList[0].MAE, 6);
+
+            // Equity: 10000, 10000, 10019, 10078 (the peak), 9998, 9846: a drawdown of 232.
+            var tss = new TSSummaryWrapper(summary.Workbook.Worksheets["Trade Summary"]);
+            Assert.Equal(2.0, tss.TradeCountAll.Value);
+            Assert.Equal(0.5, tss.TradePctWin.Value);
+            IRange net = null, dd = null;
+            Assert.True(tss.TryGetWorksheetRange("TS_NET_PROFIT", ref net) && tss.TryGetWorksheetRange("TS_MAX_DRAWDOWN", ref dd));
+            Assert.Equal(-154, (double)net.Value, 6);
+            Assert.Equal(-232, (double)dd.Value, 6);
+            Assert.Equal(9846, (double)summary.DailyEquityStrategy.Results.Rows[5]["Equity Close"], 6);
+        }
+
+        [Theory]
+        // A short's stop sits above the fill; a percentage target ends the long when the high reaches it.
+        [InlineData(Side.Short, false, "01-03 Stop Loss 11.55")]
+        [InlineData(Side.Long, true, "01-03 Profit Target 11.55")]
+        public void StopsAndTargetsFollowTheSide(Side side, bool target, string expected)
+        {
+            var dm = new HandBars().Add("AAA", ("2024-01-01", 10, 10.2, 9.9, 10), ("2024-01-02", 11, 11.2, 10.9, 11),
+                ("2024-01-03", 11, 11.6, 10.9, 11.4), ("2024-01-04", 11.4, 11.7, 11.3, 11.5), ("2024-01-05", 11.5, 11.6, 11.4, 11.5));
+            var settings = new TradeSimulationSettings
+            {
+                Side = side, EntryBarAndPrice = TradeBar.CurrentBar, ExitType = TradeExitCondition.StopsOnly,
+                UsePercentageStopLoss = !target, PercentageStop = 5, UseProfitPercentageStop = target, ProfitPercentageStop = 5,
+                UseTrailingHighStopLoss = target, TrailingHighPercentage = 20,
+            };
+            var sim = new TradeSimulationStrategy { Settings = settings };
+            sim.EntryScanInfo = new ScanInfo { Events = events(("2024-01-02", "AAA")) };
+            sim.DoExecuteRootStrategy(null, dm);
+            var t = Assert.Single(sim.TradeList);
+            Assert.Equal(expected, $"{t.ExitDate:MM-dd} {t.ExitReasonText} {Math.Round(t.ExitPrice, 4)}");
+        }
+
+        [Fact]
+        public void SettingsRoundTripThroughTheSimulationSettingsSheet()
+        {
+            var settings = new TradeSimulationSettings
+            {
+                Tag = "T1", Side = Side.Short, EntryBarAndPrice = TradeBar.TradedOnClose, ConditionPct = 2.5, PercentageStop = 7,
+                ExitType = TradeExitCondition.BarsFromEntry, HoldPeriod = 9, StartingEquity = 25000, UseMaxOpenPostions = true, MaxPositions = 4,
+                ScaleInPercentage2 = 50, RiskFreeRateOfReturn = 4, SimulationStartDate = new DateTime(2020, 3, 2), UseRiskOffRule = true,
+            };
+            settings.RiskOffSettings.ExcludedSymbols.AddRange(new[] { "GLD", "TLT" });
+            settings.RiskOffSettings.ReentryMode = RiskOffReentryMode.WaitForNewEntry;
+            var wrapper = TSSimulationSettingsWrapper.Create(Factory.GetWorkbook());
+            wrapper.ReportSettings(settings);
+            wrapper.ReportActuals("List1", new DateTime(2020, 3, 2), null);
+
+            var back = new TSSimulationSettingsWrapper(wrapper.Worksheet).ReadSettings();
+            foreach (var p in typeof(TradeSimulationSettings).GetProperties().Where(p => p.PropertyType != typeof(RiskOffSettings)))
+                Assert.True(Equals(p.GetValue(settings), p.GetValue(back)), p.Name);
+            Assert.Equal("GLD,TLT WaitForNewEntry True", string.Join(",", back.RiskOffSettings.ExcludedSymbols) + " " + back.RiskOffSettings.ReentryMode + " " + back.RiskOffSettings.Enabled);
+            Assert.Equal("T1 List1 2020-03-02 ", $"{wrapper.Tag} {wrapper.GetActualSymbolListName()} {wrapper.GetActualFrom():yyyy-MM-dd} {wrapper.GetActualTo()}");
+        }
+    }
+}
