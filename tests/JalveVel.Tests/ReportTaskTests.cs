@@ -64,7 +64,7 @@ namespace JalveVel.Tests
             Assert.Contains("Reports", categories);
 
             string reports = Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml");
-            var template = library.GetTemplatesInCategory(reports).Single();
+            var template = library.GetTemplatesInCategory(reports).First();
             Assert.Equal("Last Bar Values", template.Name);
             Assert.True(template.CanRun);
             Assert.Empty(library.GetTemplatesInCategory(PathResolver.SystemCategoryMyTemplatesFilename));
@@ -76,15 +76,20 @@ namespace JalveVel.Tests
             Assert.Empty(library.GetTemplatesInCategory(PathResolver.SystemCategoryFavoritesFilename));
         }
 
-        [Fact]
-        public void LastBarValuesWritesEachScriptOnTheLastBarAtTheReportDate()
+        // The shipped template, and one made from AI Template Builder text, give the same values.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LastBarValuesWritesEachScriptOnTheLastBarAtTheReportDate(bool fromAIText)
         {
             var list = listWithBars(new Dictionary<string, double[]>
             {
                 ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
                 ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
             });
-            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx"));
+            IWorkbook template = fromAIText
+                ? LastBarValuesTemplateBuilder.CreateFromAIOutput("# columns\nClose = CLOSE\nAverage: MA(3)\nLookback = 3\n", "AI Values").Workbook
+                : ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx"));
             Assert.Equal(EdgeXcelTemplateType.LastBarEvents, ExcelReportsHelper.GetTemplateType(template));
             // Friday 01-05 is the fifth bar: the sixth (01-08) is after the report date.
             var task = new ExcelLastBarEventsTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5) };
@@ -98,9 +103,50 @@ namespace JalveVel.Tests
             Assert.Equal("BBB", values.Cells["A5"].Text);
             Assert.Equal(17.0, values.Cells["B5"].Value);
             Assert.Equal((22 + 18 + 17) / 3.0, (double)values.Cells["C5"].Value, 6);
+            Assert.Equal(fromAIText ? "$A$4:$C$5" : "$A$4:$D$5", ExcelReportsHelper.GetDataFillRange(values).Address);
             // The template's first row gives each row its formula.
-            Assert.Equal("=IF(B5>C5,\"Yes\",\"No\")", values.Cells["D5"].Formula);
-            Assert.Equal("$A$4:$D$5", ExcelReportsHelper.GetDataFillRange(values).Address);
+            if (!fromAIText)
+                Assert.Equal("=IF(B5>C5,\"Yes\",\"No\")", values.Cells["D5"].Formula);
+        }
+
+        [Fact]
+        public void GroupRotationRanksTheGroupsByTheScriptAndRebasesTheirCloses()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Group Rotation.xlsx"));
+            Assert.Equal(EdgeXcelTemplateType.GroupRotationV2, ExcelReportsHelper.GetTemplateType(template));
+            template.Names["ER_SETTING_SCRIPT"].RefersToRange.Value = "PctChg(C, 2)";
+            template.Names["ER_SETTING_BARS"].RefersToRange.Value = 3;
+            template.Names["ER_SETTING_TOPN"].RefersToRange.Value = 2;
+            var task = new ExcelGroupRotationV2Task(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5) };
+            Assert.True(Licenser.AllowRunExcelTask(task.MinRequiredTemplateLicense));
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // 2-bar % change on 01-05: AAA 15/12 = +25, CCC 6/5 = +20, BBB 17/22 = -22.73.
+            IWorksheet ranks = report.Worksheets["Index Charts"];
+            Assert.Equal(new object[] { "AAA", 25.0, 1.0, 1.0 }, Enumerable.Range(0, 4).Select(c => ranks.Cells[3, c].Value));
+            Assert.Equal(new object[] { "CCC", 20.0, 2.0, 1.0 }, Enumerable.Range(0, 4).Select(c => ranks.Cells[4, c].Value));
+            Assert.Equal("BBB", ranks.Cells["A6"].Text);
+            Assert.Equal(-500.0 / 22, (double)ranks.Cells["B6"].Value, 6);
+            Assert.Equal(0.0, ranks.Cells["D6"].Value);
+            Assert.Equal(2, ranks.Shapes["Chart"].Chart.SeriesCollection.Count);
+            // The last 3 bars rebased to 100: AAA 12, 13, 15.
+            IWorksheet indexes = report.Worksheets["Indexes"];
+            Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(indexes.Cells["B3"]));
+            Assert.Equal("AAA", indexes.Cells["A4"].Text);
+            Assert.Equal(new[] { 100, 1300 / 12.0, 1500 / 12.0 }, new[] { "B4", "C4", "D4" }.Select(a => Math.Round((double)indexes.Cells[a].Value, 9)).ToArray(), new RoundedComparer());
+        }
+
+        class RoundedComparer : IEqualityComparer<double>
+        {
+            public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-6;
+            public int GetHashCode(double obj) => 0;
         }
     }
 }

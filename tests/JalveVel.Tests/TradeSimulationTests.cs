@@ -85,6 +85,42 @@ namespace JalveVel.Tests
             Assert.Equal(9846, (double)summary.DailyEquityStrategy.Results.Rows[5]["Equity Close"], 6);
         }
 
+        [Fact]
+        public void TaskTradeSimulationScansTheEntryScriptAndWritesTheSimulationWorkbook()
+        {
+            // ScanTestRise (ScanTests) gives an event where the close rises: 01-02 and 01-04.
+            var dm = new HandBars().Add("AAA", ("2024-01-01", 10, 10, 10, 10), ("2024-01-02", 10, 11, 10, 11), ("2024-01-03", 12, 12, 10, 10),
+                ("2024-01-04", 10, 12, 10, 12), ("2024-01-05", 13, 13, 12, 12));
+            var settings = new TradeSimulationSettings { Tag = "R", EntryScript = "ScanTestRise", ExitType = TradeExitCondition.Time, HoldPeriod = 1, ExitBarAndPrice = TradeBar.CurrentBar };
+            var task = new TaskTradeSimulation(settings)
+            {
+                DataManager = dm, inclusionSymbols = new HashSet<string> { "AAA" }, SaveToFile = false,
+                From = new DateTime(2024, 1, 1), To = new DateTime(2024, 1, 5),
+            };
+            task.TaskStart();
+            // In at the next opens (12, 13), out at the close a bar later (12) or on the last bar (12).
+            Assert.Equal(new[] { "01-03 12 01-04 12", "01-05 13 01-05 12" }, task.TradeList.Select(t => $"{t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}"));
+            Assert.Equal(new[] { "Trade Summary", "Trade List", "Daily Equity", "Simulation Settings" }, task.ReportWorkbook.Worksheets.Select(w => w.Name));
+            var sheet = new TSSimulationSettingsWrapper(task.ReportWorkbook.Worksheets["Simulation Settings"]);
+            Assert.Equal("R 2024-01-05", $"{sheet.Tag} {sheet.GetActualTo():yyyy-MM-dd}");
+        }
+
+        [Theory]
+        // The signal is on 01-02 (close 10); the conditional entry needs the next high 5% above it.
+        [InlineData(TradeBar.ThisBarClose, 0, "01-02 10")]
+        [InlineData(TradeBar.NextBarOpen, 0, "01-03 10.2")]
+        [InlineData(TradeBar.NextBarConditional, 5, "01-03 10.4")]
+        [InlineData(TradeBar.NextBarConditional, 6, "")]
+        public void EntryBarDecidesTheFill(TradeBar entryBar, double pct, string expected)
+        {
+            var dm = new HandBars().Add("AAA", ("2024-01-01", 10, 10, 10, 10), ("2024-01-02", 10, 10, 10, 10), ("2024-01-03", 10.2, 10.5, 10, 10.4));
+            var settings = new TradeSimulationSettings { EntryBarAndPrice = entryBar, ConditionComponent = BarComponent.High, ConditionPct = pct };
+            var sim = new TradeSimulationStrategy { Settings = settings };
+            sim.EntryScanInfo = new ScanInfo { Events = events(("2024-01-02", "AAA")) };
+            sim.DoExecuteRootStrategy(null, dm);
+            Assert.Equal(expected, string.Join(";", sim.TradeList.Select(t => $"{t.EntryDate:MM-dd} {t.EntryPrice}")));
+        }
+
         [Theory]
         // A short's stop sits above the fill; a percentage target ends the long when the high reaches it.
         [InlineData(Side.Short, false, "01-03 Stop Loss 11.55")]
@@ -104,6 +140,28 @@ namespace JalveVel.Tests
             sim.DoExecuteRootStrategy(null, dm);
             var t = Assert.Single(sim.TradeList);
             Assert.Equal(expected, $"{t.ExitDate:MM-dd} {t.ExitReasonText} {Math.Round(t.ExitPrice, 4)}");
+        }
+
+        [Fact]
+        public void MonteCarloWithAFixedSeedRepeatsAndItsPercentilesBracketTheMean()
+        {
+            IWorksheet sheet = Factory.GetWorkbook().Worksheets[0];
+            double[] returns = { 0.1, -0.05, 0.02, -0.03, 0.04, 0.07, -0.08 };
+            for (int i = 0; i < returns.Length; i++)
+                sheet.Cells[i, 0].Value = returns[i];
+            var mc = new MCTask(Factory.GetWorkbook());
+            double[] run(int seed)
+            {
+                JalveVel.Core.RandomGenerator.Instance = new JalveVel.Core.RandomGenerator(seed);
+                var table = mc.getMonteCarloDistribution(sheet.Cells[0, 0, returns.Length - 1, 0], 0.5, 201, 20);
+                return table.Rows.Cast<System.Data.DataRow>().Select(r => (double)r["FinalEquity"]).ToArray();
+            }
+            double[] first = run(7);
+            Assert.Equal(first, run(7));
+            Assert.NotEqual(first, run(8));
+            // Sorted final equities: the 5th and 95th percentiles lie either side of the mean.
+            Assert.InRange(first.Average(), first[10], first[190]);
+            Assert.True(first[10] < first[190]);
         }
 
         [Fact]

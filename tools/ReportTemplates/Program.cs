@@ -17,6 +17,7 @@ namespace ReportTemplates
             string folder = args.Length > 0 ? args[0] : Path.Combine("002_JalveVel", "AppData", "LocalAppData", "Templates");
             Directory.CreateDirectory(folder);
             writeLastBarValues(Path.Combine(folder, "Last Bar Values.xlsx"));
+            writeGroupRotationV2(Path.Combine(folder, "Group Rotation.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -49,6 +50,66 @@ namespace ReportTemplates
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_SETTING_MAXLOOKBACK", "='Template Info'!$B$2");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelGroupRotationV2Task and ExcelGroupRotationV2Behavior: the scripts and settings on
+        // Template Info (with the anchors of the two Choose Script buttons), the Indexes sheet
+        // (symbol column, date row, data block) and the Index Charts sheet (symbol, value, rank,
+        // include, and the chart named "Chart"). Each sheet's ER_ names are its own.
+        private static void writeGroupRotationV2(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet charts = workbook.Worksheets[0];
+            charts.Name = "Index Charts";
+            charts.Cells["A1"].Value = "Group Rotation";
+            string[] headers = { "Symbol", "Value", "Rank", "Include" };
+            for (int c = 0; c < headers.Length; c++)
+                charts.Cells[2, c].Value = headers[c];
+            charts.Cells["A3:D3"].Font.Bold = true;
+            charts.Cells["B4"].NumberFormat = "0.00";
+            charts.Names.Add("ER_HEADER_ROW", "='Index Charts'!$A$3:$D$3");
+            charts.Names.Add("ER_DATA", "='Index Charts'!$A$4:$D$4");
+            charts.Names.Add("ER_SYMBOL_COL", "='Index Charts'!$A$4");
+            charts.Names.Add("ER_INCLUDEINCHARTS_COL", "='Index Charts'!$D$4");
+            var chart = charts.Shapes.AddChart(300, 30, 480, 300);
+            chart.Name = "Chart";
+
+            IWorksheet indexes = workbook.Worksheets.Add();
+            indexes.Name = "Indexes";
+            indexes.Cells["A1"].Value = "Closes rebased to 100";
+            indexes.Cells["A3"].Value = "Symbol";
+            indexes.Cells["B4"].NumberFormat = "0.00";
+            indexes.Cells["B3"].NumberFormat = "yyyy-mm-dd";
+            indexes.Names.Add("ER_DATE_ROW", "=Indexes!$B$3");
+            indexes.Names.Add("ER_SYMBOL_COL", "=Indexes!$A$4");
+            indexes.Names.Add("ER_DATA", "=Indexes!$B$4");
+
+            IWorksheet info = workbook.Worksheets.Add();
+            info.Name = "Template Info";
+            string[,] settings =
+            {
+                { "Template Type", "GroupRotationV2", null },
+                { "Rank Script", "PctChg(C, 20)", "ER_SETTING_SCRIPT" },
+                { "Filter Script", "", "ER_SETTING_FILTERSCRIPT" },
+                { "Index Bars", "60", "ER_SETTING_BARS" },
+                { "Groups Charted", "5", "ER_SETTING_TOPN" },
+                { "Lookback Bars", "20", "ER_SETTING_MAXLOOKBACK" },
+            };
+            for (int r = 0; r < settings.GetLength(0); r++)
+            {
+                info.Cells[r, 0].Value = settings[r, 0];
+                if (int.TryParse(settings[r, 1], out int number))
+                    info.Cells[r, 1].Value = number;
+                else
+                    info.Cells[r, 1].Value = settings[r, 1];
+                if (settings[r, 2] != null)
+                    workbook.Names.Add(settings[r, 2], "='Template Info'!$B$" + (r + 1));
+            }
+            workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
+            workbook.Names.Add("ER_BUTTON_CHOOSE_RSSCRIPT", "='Template Info'!$C$2");
+            workbook.Names.Add("ER_BUTTON_CHOOSE_FILTERSCRIPT", "='Template Info'!$C$3");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

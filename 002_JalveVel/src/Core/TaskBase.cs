@@ -25,7 +25,7 @@ namespace JalveVel.Core
         /// <summary>
         /// Runs the task and returns when it is done. Exceptions of the task reach the caller.
         /// </summary>
-        public void TaskStart(IProgress<TaskProgressData> progress)
+        public void TaskStart(IProgress<TaskProgressData> progress = null)
         {
             this.progress = progress;
             var sw = Stopwatch.StartNew();

@@ -141,7 +141,7 @@ namespace JalveVel.Reports
 
             // Runs after all twelve chart pairs, and the summary is placed below the last bucket
             // row of the %B Buckets sheet.
-            int lastDashboardRow = PctBMigrationTemplateWrapper.CreateDashboardInflowOutflowSummary(templateWrapper.GetLastBucketRowOffset(pctBBucketSheet), dashboardSheet);
+            PctBMigrationTemplateWrapper.CreateDashboardInflowOutflowSummary(templateWrapper.GetLastBucketRowOffset(pctBBucketSheet), dashboardSheet);
 
             dashboardSheet.Select();
 

@@ -881,5 +881,159 @@ namespace JalveVel.Reports
             }
             return -1;
         }
+        // The shades of each hue family, lightest first, for the colour scales.
+        private static readonly SpreadsheetGear.Color[] redShades = { Colors.MistyRose, Colors.LightCoral, Colors.IndianRed, Colors.Firebrick };
+        private static readonly SpreadsheetGear.Color[] yellowShades = { Colors.LightYellow, Colors.LemonChiffon, Colors.Khaki, Colors.Gold };
+        private static readonly SpreadsheetGear.Color[] greenShades = { Colors.Honeydew, Colors.PaleGreen, Colors.LightGreen, Colors.MediumSeaGreen };
+        private static readonly SpreadsheetGear.Color[] blueShades = { Colors.AliceBlue, Colors.LightBlue, Colors.SkyBlue, Colors.DeepSkyBlue };
+
+        private static SpreadsheetGear.Color[] shadesOf(double hue)
+        {
+            hue = ((hue % 360) + 360) % 360;
+            if (hue < 20 || hue >= 330)
+                return redShades;
+            if (hue < 75)
+                return yellowShades;
+            if (hue < 180)
+                return greenShades;
+            return blueShades;
+        }
+
+        /// <summary>
+        /// Colours each number of the range that lies from min to max with a shade of the hue (0
+        /// red, 45 yellow, 136 green ...), the lightest at min and the strongest at max; other
+        /// cells keep their colour.
+        /// </summary>
+        public static void FormatRangeUsingColorScale(IRange range, float hue, double min, double max)
+        {
+            FormatDataRangeUsingColorScale(range, hue, min, max, false);
+        }
+
+        /// <summary>
+        /// As FormatRangeUsingColorScale; reverse puts the strongest shade at min (for a scale of
+        /// negative values such as -1 to -0.7).
+        /// </summary>
+        public static void FormatDataRangeUsingColorScale(IRange range, double hue, double min, double max, bool reverse)
+        {
+            SpreadsheetGear.Color[] shades = shadesOf(hue);
+            foreach (IRange cell in range)
+            {
+                if (!(cell.Value is double value) || value < min || value > max)
+                    continue;
+                double position = max > min ? (value - min) / (max - min) : 1.0;
+                if (reverse)
+                    position = 1.0 - position;
+                int shade = Math.Min(shades.Length - 1, (int)(position * shades.Length));
+                cell.Interior.Color = shades[shade];
+            }
+        }
+        /// <summary>
+        /// The header cell of the sheet's tag number n ("ER_FIELD_TAG_n"); false when the sheet has
+        /// no such tag.
+        /// </summary>
+        public static bool TryGetTagRange(IWorksheet worksheet, int tagNumber, out IRange range)
+        {
+            range = TryGetNamedRange(worksheet, "ER_FIELD_TAG_" + tagNumber);
+            return range != null;
+        }
+
+        /// <summary>
+        /// The major headers of a sheet whose columns have two header rows: the texts of the row
+        /// over the header row (ER_HEADER_ROW), each once, left to right.
+        /// </summary>
+        public static List<string> GetMajorHeaderNames(IWorksheet worksheet)
+        {
+            var names = new List<string>();
+            IRange header = GetWorksheetHeaderRowRange(worksheet);
+            if (header == null || header.Row == 0)
+                return names;
+            IRange used = worksheet.UsedRange;
+            for (int col = used.Column; col < used.Column + used.ColumnCount; col++)
+            {
+                string text = worksheet.Cells[header.Row - 1, col].Text?.Trim();
+                if (!string.IsNullOrEmpty(text) && !names.Contains(text))
+                    names.Add(text);
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// The data cells of the column headed minor under the major header (the nearest text at
+        /// or left of the column in the row over the header row); an empty major header means the
+        /// first column headed minor.
+        /// </summary>
+        public static IRange GetColDataRange(IWorksheet worksheet, string major, string minor)
+        {
+            if (string.IsNullOrEmpty(major))
+                return GetColDataRange(worksheet, minor);
+            IRange header = GetWorksheetHeaderRowRange(worksheet);
+            IRange data = GetDataFillRange(worksheet);
+            if (header == null || data == null || header.Row == 0)
+                return null;
+            string currentMajor = null;
+            IRange used = worksheet.UsedRange;
+            for (int col = used.Column; col < used.Column + used.ColumnCount; col++)
+            {
+                string majorText = worksheet.Cells[header.Row - 1, col].Text?.Trim();
+                if (!string.IsNullOrEmpty(majorText))
+                    currentMajor = majorText;
+                if (string.Equals(currentMajor, major, StringComparison.OrdinalIgnoreCase)
+                    && string.Equals(worksheet.Cells[header.Row, col].Text?.Trim(), minor, StringComparison.OrdinalIgnoreCase))
+                    return worksheet.Cells[header.Row, col].EntireColumn.Intersect(data);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The output of a script written as "Name(args)[Output]" on the bars up to the report
+        /// date (the last lookbackBars and more, as the bars hold them); null when the library has
+        /// no such script.
+        /// </summary>
+        public static FormulaData GetFormulaData(string formula, IDataProvider dataProvider, DateTime reportDate, int lookbackBars)
+        {
+            FormulaBase script = ChartScriptLibrary.GetFormulaByName(formula);
+            return script?.GetFormulaData(dataProvider, formula);
+        }
+
+        /// <summary>
+        /// Shades the numbers of the data block: gains in greens (stronger towards the largest),
+        /// losses in reds (stronger towards the smallest).
+        /// </summary>
+        public static void FormatData(IWorksheet worksheet)
+        {
+            IRange data = GetDataFillRange(worksheet);
+            if (data == null)
+                return;
+            double max = 0, min = 0;
+            foreach (IRange cell in data)
+            {
+                if (cell.Value is double value)
+                {
+                    max = Math.Max(max, value);
+                    min = Math.Min(min, value);
+                }
+            }
+            if (max > 0)
+                FormatDataRangeUsingColorScale(data, 136, double.Epsilon, max, false);
+            if (min < 0)
+                FormatDataRangeUsingColorScale(data, 357, min, -double.Epsilon, true);
+        }
+
+        /// <summary>
+        /// Repeats the column group of the sheet (ER_REPEAT_COLS: its header and data formats and
+        /// formulas) to its right until there are count groups.
+        /// </summary>
+        public static void RepeatGroupFormatting(IWorksheet worksheet, int count)
+        {
+            IRange group = TryGetNamedRange(worksheet, "ER_REPEAT_COLS") ?? worksheet.Workbook.Names["ER_REPEAT_COLS"]?.RefersToRange;
+            if (group == null)
+                return;
+            IRange columns = group.EntireColumn;
+            for (int i = 1; i < count; i++)
+            {
+                IRange target = worksheet.Cells[0, group.Column + i * group.ColumnCount, 0, group.Column + (i + 1) * group.ColumnCount - 1].EntireColumn;
+                columns.Copy(target, PasteType.All, PasteOperation.None, false, false);
+            }
+        }
     }
 }

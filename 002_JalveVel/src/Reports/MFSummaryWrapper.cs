@@ -1,5 +1,3 @@
-using JalveVel.Engine.Serialization;
-using JalveVel.Models;
 using SpreadsheetGear;
 using System;
 using System.Collections.Generic;

@@ -52,7 +52,7 @@ namespace JalveVel.Reports
             List<string> tagNames = infoWrapper.TagNames;
             List<List<bool>> tagCombos = infoWrapper.TagCombos;
 
-            this.summaryWrapper.AddTagNameHeaders(tagNames: tagNames, tagItems: tagItems);
+            this.summaryWrapper.AddTagNameHeaders(tagNames: tagNames, items: tagItems);
 
             // create the output folders
             string savedMFFolderName = string.Empty;
@@ -374,7 +374,7 @@ namespace JalveVel.Reports
                     scriptValueLookups[lookupKey] = GetDate2TagLookupFromScript(tagItem.Tagger, lookupKey, dataManager);
                 }
             }
-            else if (tagItem.TagFileKind == MultiTagFileWrapper.MultiTagFileItem.TagFileType.TagFile)
+            else if (tagItem.TagFileKind == MultiTagFileWrapper.MultiTagFileItem.TagFileType.TagLookupFile)
             {
                 // A tag file is keyed by date alone, so every trade shares one cache entry
                 // whatever its symbol.

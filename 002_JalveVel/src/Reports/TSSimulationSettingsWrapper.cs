@@ -120,7 +120,7 @@ namespace JalveVel.Reports
                 object value = typeof(TradeSimulationSettings).GetProperty(field.Property).GetValue(settings, null);
                 write(field.Name, col, scaled(value, field.Scale));
             }
-            write("UseFixedHoldPeriod", col, isHoldPeriodExit(settings.ExitType));
+            write("UseFixedHoldPeriod", col, settings.ExitType == TradeExitCondition.FixedHold);
             var ro = settings.RiskOffSettings ?? new Stop.RiskOffSettings();
             write("MarketTimingScriptName", col, ro.ScriptName);
             write("MarketTimingSymbol", col, ro.TriggerSymbol);
@@ -178,12 +178,6 @@ namespace JalveVel.Reports
                 settings.RiskOffSettings.ReentryMode = mode;
             settings.RiskOffSettings.Enabled = settings.UseRiskOffRule;
             return settings;
-        }
-
-        private static bool isHoldPeriodExit(TradeExitCondition exit)
-        {
-            return exit == TradeExitCondition.BarsFromEntry || exit == TradeExitCondition.FixedHold || exit == TradeExitCondition.FixedMinHold
-                || exit == TradeExitCondition.Time || exit == TradeExitCondition.ExitOnOpen;
         }
 
         private object scaled(object value, double scale)

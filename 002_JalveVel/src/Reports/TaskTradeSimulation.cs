@@ -53,11 +53,6 @@ namespace JalveVel.Reports
         /// <summary>The price data; the symbol list's (or the default provider's) when not set.</summary>
         public DataManagerBase DataManager { get; set; }
 
-        public void TaskStart()
-        {
-            TaskStart(null);
-        }
-
         protected override bool DoTask()
         {
             DataManagerBase dm = DataManager ?? SymbolList?.GetDataManager() ?? Providers.Instance.GetDefaultProvider()?.DataManager;
@@ -71,7 +66,7 @@ namespace JalveVel.Reports
             TaskDesignProcessor entryScan = scan(dm, symbols, entryScript, settings.EntryRankSelector);
 
             EventDateCollection exits = entryScan.ScriptedExitEvents;
-            bool exitEvents = settings.ExitType == TradeExitCondition.ExitEvent || settings.ExitType == TradeExitCondition.ExitSignal;
+            bool exitEvents = settings.ExitType == TradeExitCondition.ExitEvent;
             if (exitEvents && exits == null && !string.IsNullOrWhiteSpace(settings.ExitScript))
             {
                 ReportProgress(30, "Scanning for exits");

@@ -2,15 +2,20 @@ namespace JalveVel.Reports
 {
     /// <summary>
     /// The bar and price a trade is entered or exited at: the close of the signal bar
-    /// (CurrentBar), the open of the bar after it (NextBar, NextOpen), or the close of the signal
-    /// bar only when the entry condition holds on it (TradedOnClose). None is an unset value.
+    /// (ThisBarClose, also CurrentBar), the open of the bar after it (NextBarOpen, also NextBar
+    /// and NextOpen), or, for entries, the close of the bar after it when that bar's condition
+    /// component clears the signal bar's close by the condition percentage (NextBarConditional,
+    /// also TradedOnClose). None is an unset value. The page's radio items hold the first names.
     /// </summary>
     public enum TradeBar
     {
         None,
-        CurrentBar,
-        NextBar,
-        NextOpen,
-        TradedOnClose
+        ThisBarClose,
+        NextBarOpen,
+        NextBarConditional,
+        CurrentBar = ThisBarClose,
+        NextBar = NextBarOpen,
+        NextOpen = NextBarOpen,
+        TradedOnClose = NextBarConditional
     }
 }

@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 using JalveVel.Controls;
-using Stop;
+using JalveVel.Reports.Stop;
 
 namespace JalveVel.Reports
 {

@@ -6,13 +6,7 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraVerticalGrid;
 using JalveVel.Core;
-using JalveVel.Data;
-using JalveVel.Defaults;
-using JalveVel.Interfaces;
-using JalveVel.Market;
 using JalveVel.Reports;
-using JalveVel.Util;
-using JalveVel.Windows.Scripting;
 using System.ComponentModel;
 
 

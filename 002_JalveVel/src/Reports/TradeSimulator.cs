@@ -14,8 +14,8 @@ namespace JalveVel.Reports
     /// Trades the entry (and exit) events of a scan on a portfolio, bar by bar over the union of
     /// the symbols' dates. On each date: the exits due at the open, the entries due at the open,
     /// the stops and targets inside the bar (the stop first when both are touched), the exits at
-    /// the close, the market timing model, then the new signals; then the equity is marked at the
-    /// close. Cash is debited with a long's cost and credited with a short's proceeds, a
+    /// the close, the market timing model, the conditional entries at the close, then the new
+    /// signals; then the equity is marked at the close. Cash is debited with a long's cost and credited with a short's proceeds, a
     /// commission on each side; the equity is the cash plus the longs less the shorts at the close.
     /// </summary>
     internal sealed class TradeSimulator
@@ -123,7 +123,7 @@ namespace JalveVel.Reports
                 foreach (PendingEntry pe in pendingEntries.ToList())
                 {
                     int i = pe.Data.IndexOf(date);
-                    if (i < 0)
+                    if (i < 0 || pe.Conditional)
                         continue;
                     pendingEntries.Remove(pe);
                     double price = scriptedEntryPrice(pe.Event) ?? pe.Data.Bars.Open[i];
@@ -171,7 +171,18 @@ namespace JalveVel.Reports
                 }
                 wasRiskOff = isRiskOff;
 
-                // 6. The new signals.
+                // 6. The conditional entries at the close of the bar after the signal.
+                foreach (PendingEntry pe in pendingEntries.ToList())
+                {
+                    int i = pe.Data.IndexOf(date);
+                    if (i < 0 || !pe.Conditional)
+                        continue;
+                    pendingEntries.Remove(pe);
+                    if (entryConditionHolds(pe.Data, pe.SignalIndex, i))
+                        enter(pe, i, pe.Data.Bars.Close[i], false);
+                }
+
+                // 7. The new signals.
                 if (signals.TryGetValue(date, out List<EdgeEvent> todays) && date <= settings.EntryCutOffDate)
                 {
                     foreach (EdgeEvent ee in todays)
@@ -189,8 +200,8 @@ namespace JalveVel.Reports
                                 enter(pe, i, scriptedEntryPrice(ee) ?? sd.Bars.Close[i], false);
                                 break;
                             case TradeBar.TradedOnClose:
-                                if (entryConditionHolds(sd, i))
-                                    enter(pe, i, sd.Bars.Close[i], false);
+                                pe.Conditional = true;
+                                pendingEntries.Add(pe);
                                 break;
                             default:
                                 pendingEntries.Add(pe);
@@ -199,7 +210,7 @@ namespace JalveVel.Reports
                     }
                 }
 
-                // 7. The equity at the close.
+                // 8. The equity at the close.
                 double equity = markToMarket(date);
                 peak = Math.Max(peak, equity);
                 DataRow row = DailyEquity.NewRow();
@@ -284,14 +295,14 @@ namespace JalveVel.Reports
             return double.IsNaN(v) || v <= 0 ? (double?)null : v;
         }
 
-        // The close of the signal bar against the chosen component of the same bar, by ConditionPct.
-        private bool entryConditionHolds(SymbolData sd, int i)
+        // The chosen component of bar i against the close of the signal bar, by ConditionPct.
+        private bool entryConditionHolds(SymbolData sd, int signal, int i)
         {
-            double reference = sd.Bars.GetComponent(settings.ConditionComponent == BarComponent.None ? BarComponent.Open : settings.ConditionComponent)[i];
-            double c = sd.Bars.Close[i];
+            double value = sd.Bars.GetComponent(settings.ConditionComponent == BarComponent.None ? BarComponent.Open : settings.ConditionComponent)[i];
+            double reference = sd.Bars.Close[signal];
             return settings.EntryConditionRelativePrice == RelativePrice.Higher
-                ? c >= reference * (1 + settings.ConditionPct / 100.0)
-                : c <= reference * (1 - settings.ConditionPct / 100.0);
+                ? value >= reference * (1 + settings.ConditionPct / 100.0)
+                : value <= reference * (1 - settings.ConditionPct / 100.0);
         }
 
         private double markToMarket(DateTime date)
@@ -536,20 +547,15 @@ namespace JalveVel.Reports
             switch (settings.ExitType)
             {
                 case TradeExitCondition.FixedHold:
-                case TradeExitCondition.FixedMinHold:
-                case TradeExitCondition.BarsFromEntry:
-                case TradeExitCondition.Time:
-                case TradeExitCondition.ExitOnOpen:
                     if (barsHeld >= settings.HoldPeriod)
                     {
-                        if (nextOpen || settings.ExitType == TradeExitCondition.ExitOnOpen)
+                        if (nextOpen)
                             p.ExitAtOpen = TradeExitReason.HoldPeriod;
                         else
                             close(p, i, c, TradeExitReason.HoldPeriod, false);
                     }
                     break;
                 case TradeExitCondition.ExitEvent:
-                case TradeExitCondition.ExitSignal:
                     if (date > p.Item.EntryDate && exitEvents.TryGetValue((p.Item.Symbol.ToUpperInvariant(), date), out EdgeEvent ee))
                     {
                         double scripted = settings.UseScriptedEntryAndExitScript ? ee.GetEventValue(ExitPriceName) : double.NaN;
@@ -591,6 +597,8 @@ namespace JalveVel.Reports
             internal EdgeEvent Event;
             internal SymbolData Data;
             internal int SignalIndex;
+            // Entered at the close of the next bar when the entry condition holds there.
+            internal bool Conditional;
         }
 
         private sealed class Position

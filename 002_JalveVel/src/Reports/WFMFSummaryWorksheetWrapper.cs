@@ -108,7 +108,7 @@ namespace JalveVel.Reports {
 				IRange newTag = null;
 				for (int i = 0; i < tags.Count; ++i) {
 					string tagName = $"ER_FIELD_TAG_{i + 1}";
-					if (!ExcelReportsHelper.TryGetTagRange(worksheet, i + 1, ref newTag)) {
+					if (!ExcelReportsHelper.TryGetTagRange(worksheet, i + 1, out newTag)) {
 						// create the name for it
 						newTag = tagField1Range[0, i];
 						worksheet.Names.Add(tagName, "=" + newTag?.ToString());
@@ -137,7 +137,7 @@ namespace JalveVel.Reports {
 			IRange tagRange = null;
 			for (int i = 0; i < tags.Count; ++i) {
 				string tagName = $"ER_FIELD_TAG_{i + 1}";
-				if (ExcelReportsHelper.TryGetTagRange(worksheet, i + 1, ref tagRange)) {
+				if (ExcelReportsHelper.TryGetTagRange(worksheet, i + 1, out tagRange)) {
 
 					IRange source = tags[i].Value;
 					IRange target = dataFillRange[rowOffset, tagRange.Column];

@@ -1,0 +1,223 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using JalveVel.ReportServers;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The reports that ask web servers or read the PELRATRA warehouse, run on their shipped
+    // templates against the stand-ins: stubs/ReportServers, answering from the deployed
+    // ReportServer folder, the deployed sample warehouse export, and PELRATRA prices the test writes.
+    public class ServerReportTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelSrv-" + Guid.NewGuid().ToString("N"));
+        readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+
+        public ServerReportTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        static IWorkbook shipped(string template) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, template));
+
+        static object[] values(IWorksheet sheet, params string[] cells) =>
+            cells.Select(a => sheet.Cells[a].Value is double d ? Math.Round(d, 10) : sheet.Cells[a].Value).ToArray();
+
+        static IEnumerable<string> column(IWorksheet sheet, int col, int rows) => Enumerable.Range(0, rows).Select(r => sheet.Cells[r, col].Text);
+
+        const string icon = "<td align=\"center\"><img src=\"/09/img/icons/{0}.gif\" width=\"14\" height=\"16\" alt=\"{0}\"{1}/> </td>";
+
+        static string pickRow(string symbol, string date, string segment, string call, string price, bool sixth) =>
+            $"<tr><td><a href=\"/q/{symbol}\">{symbol}</a></td><td>{date}</td>" + string.Format(icon, segment, "  ") +
+            string.Format(icon, call, " ") + $"<td>{price}</td>" + (sixth ? "<td>more</td>" : "") + "</tr>";
+
+        // The page's links become text, the icons their labels, the sixth column goes, and a date
+        // after today moves back a year; a page lacking the sixth column gives no report.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void WebPicksMakesTheScreenerPagePlainOrReportsAMissingColumn(bool sixthColumn)
+        {
+            File.WriteAllText(Path.Combine(PathResolver.LocalAppDataRoot, "ReportServer", "screener", "index.html"),
+                "<html><body><table id=\"stockTable\"><tr><td>Company</td></tr>" +
+                pickRow("AAPL", "1/5/2024", "L", "5", "$185.14", sixthColumn) + pickRow("MSFT", "3/1/2099", "F", "1", "$390.00", sixthColumn) +
+                (sixthColumn ? "<tr><td colspan=\"6\">legend</td></tr>" : "") + "</table></body></html>");
+            var task = new ExcelWebPicksTask(shipped("Web Picks.xlsx"));
+
+            task.TaskStart(null);
+
+            string picks = Path.Combine(PathResolver.UserReportsDir, "CramerPicks.html");
+            Assert.Equal(sixthColumn, File.Exists(picks));
+            Assert.Equal(sixthColumn, task.ReportFilename != null);
+            if (sixthColumn)
+                Assert.Equal("<table id=\"stockTable\"><tr><th>Symbol</th><th>Date</th><th>Segment</th><th>Call</th><th>Price</th></tr>" +
+                    "<tr><td>AAPL</td><td>1/5/2024</td><td align=\"center\">Lightning Round</td><td align=\"center\">Buy</td><td>$185.14</td></tr>" +
+                    "<tr><td>MSFT</td><td>3/1/2098</td><td align=\"center\">Featured Stock</td><td align=\"center\">Sell</td><td>$390.00</td></tr>" +
+                    "<tr></tr></table>", File.ReadAllText(picks));
+        }
+
+        // Without a data subscription the options report asks the options API for the sample
+        // symbol and dates (the stand-in's AAPL data) and lays out one column per DTE, one row per
+        // delta, the DTE over the header row (ER_HEADER_ROW's zero-based Row less one).
+        [Fact]
+        public void OptionsByDeltaLaysOutTheApiAnswerPerDte()
+        {
+            var task = new ExcelOptionsPBDTask(shipped("OptionsPerformanceByDelta.xlsx"));
+
+            task.TaskStart(null);
+
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Report"];
+            Assert.Equal(new object[] { "AAPL", "API OK!", 7.0, 30.0, 60.0, -0.9, 0.265, 0.202, 0.139, 0.9, 0.328 },
+                values(report, "B1", "F1", "B3", "C3", "D3", "A5", "B5", "C5", "D5", "A22", "B22"));
+            Assert.Equal(new DateTime(2021, 6, 7), report.Workbook.NumberToDateTime((double)report.Cells["C1"].Value));
+        }
+
+        // The dashboard's AI request reaches the analysis stand-in at the data server's address,
+        // and its narrative fills the AI Analysis sheet.
+        [Fact]
+        public void AIAnalysisAnswerFillsTheAnalysisSheet()
+        {
+            string saved = DataUpdateStatusManager.baseAddress;
+            DataUpdateStatusManager.baseAddress = LocalReportServer.Start(Path.Combine(root, "ai")).BaseAddress;
+            try
+            {
+                var result = WarehouseDashboardTask.RequestAIAnalysis(new WarehouseDashboardTask.AIAnalysisRequest
+                {
+                    WarehouseDate = "12/11/2026",
+                    MarketStats = "Field | Median\n--------------\n% Chg | 0.8\nVolume | 1200\n",
+                    TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
+                    GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
+                });
+                Assert.Equal("[]", result.Value.ScreensJson);
+
+                IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
+                WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
+                Assert.Equal("Market analysis for 12/11/2026. Fields reviewed: 2. AvgChg: -0.5. Breadth: 61.24. Groups reviewed: 1.",
+                    wb.Worksheets["AI Analysis"].Cells["A3"].Text);
+            }
+            finally
+            {
+                DataUpdateStatusManager.baseAddress = saved;
+            }
+        }
+
+        // The dashboard converts the sample export, keeps the rows of its Last Date that have a
+        // Sector and are not indexes, adds the calculated field and works out the statistics.
+        [Fact]
+        public void WarehouseDashboardFiltersTheWarehouseAndComputesItsStatistics()
+        {
+            var task = new WarehouseDashboardTask(shipped("Warehouse Dashboard.xlsx"));
+
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            IWorksheet data = report.Worksheets["Data"];
+            Assert.Equal(new[] { "Symb", "AAPL", "MSFT", "NVDA", "XOM", "CVX", "JPM", "KO", "PG", "" }, column(data, 0, 10));
+            Assert.Equal(new[] { "1D Direction", "Up", "Down", "Up", "Down", "Down", "Up", "Flat", "Up" }, column(data, 9, 9));
+            // % Pr Ch 1D sorted: -1.05 -0.6 -0.42 0 0.18 0.35 1.25 2.1
+            Assert.Equal(new object[] { 0.09, 0.22625, 0.5, 0.375, -1.05, 2.1, 8.0 },
+                values(report.Worksheets["Market Stats"], "B2", "C2", "D2", "E2", "G2", "H2", "I2"));
+            Assert.Equal(new DateTime(2026, 12, 11), ExcelReportsHelper.GetCellDate(report.Names["ER_SETTING_WAREHOUSE_DATE"].RefersToRange));
+        }
+
+        // PELRATRA prices (stand-in database under the documents root): weekdays from first to
+        // 12/11/2026, the close 100 plus the day of the month.
+        void writePrices(string symbol, DateTime first)
+        {
+            string stockDb = Path.Combine(PathResolver.UserDocumentsRoot, "PELRATRA", "StockDb");
+            Directory.CreateDirectory(stockDb);
+            var lines = new List<string> { "Date,Open,High,Low,Close,Volume" };
+            for (DateTime d = first; d <= new DateTime(2026, 12, 11); d = d.AddDays(1))
+                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
+                    lines.Add($"{d:yyyy-MM-dd},{d.Day},{d.Day + 1},{d.Day - 1},{100 + d.Day},1000");
+            File.WriteAllLines(Path.Combine(stockDb, symbol + ".csv"), lines);
+        }
+
+        // A shipped %Gains template reading a warehouse file of these rows.
+        IWorkbook gainsTemplate(string template, params string[][] warehouseRows)
+        {
+            IWorkbook warehouse = Factory.GetWorkbook();
+            for (int r = 0; r < warehouseRows.Length; r++)
+                for (int c = 0; c < warehouseRows[r].Length; c++)
+                    warehouse.Worksheets[0].Cells[r, c].Value = warehouseRows[r][c];
+            string warehouseFile = Path.Combine(root, "warehouse.xlsx");
+            warehouse.SaveAs(warehouseFile, FileFormat.OpenXMLWorkbook);
+            IWorkbook workbook = shipped(template);
+            workbook.Names["ER_SETTING_WAREHOUSEFILENAME"].RefersToRange.Value = warehouseFile;
+            return workbook;
+        }
+
+        // The "Close" column dated the template's to-date comes before the warehouse columns; the
+        // symbols whose prices do not cover the report dates go to Missing Data.
+        static void assertGains(IWorkbook report, string kept, string missing, double close, string lastHeader, string title)
+        {
+            Assert.Equal(new[] { "Symb", kept, "" }, column(report.Worksheets["Warehouse"], 0, 3));
+            Assert.Equal(new[] { "Symb", missing, "" }, column(report.Worksheets["Missing Data"], 0, 3));
+            Assert.Equal(new object[] { "Symb", kept, close, lastHeader }, values(report.Worksheets["%Gains"], "B3", "B4", "A4", "D3"));
+            Assert.Equal(title, report.Worksheets["Dashboard"].Cells["A1"].Text);
+        }
+
+        [Fact]
+        public void WarehouseReportFillsThePricesOfTheCoveredSymbols()
+        {
+            writePrices("WHA", new DateTime(2026, 11, 2));
+            writePrices("WHB", new DateTime(2026, 12, 1));
+            var task = new WarehouseReportTask(gainsTemplate("Warehouse Master.xlsx",
+                new[] { "Symb", "Name", "ERG" }, new[] { "WHA", "Alpha", "3" }, new[] { "WHB", "Beta", "5" }));
+
+            task.TaskStart(null);
+
+            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHA", "WHB", 104, "ERG", "Summary of %Gain Reports (11/16/2026 - 12/4/2026)");
+        }
+
+        // The look-forward report runs from the warehouse's Last Date (its stale and unsectored
+        // rows left out) to the template's end date.
+        [Fact]
+        public void WarehouseReturnsRunFromTheWarehouseDate()
+        {
+            writePrices("WHC", new DateTime(2026, 11, 2));
+            writePrices("WHF", new DateTime(2026, 12, 7));
+            var task = new WarehouseReturnsTask(gainsTemplate("Warehouse Returns.xlsx",
+                new[] { "Symb", "Name", "Last Date", "Sector" }, new[] { "WHC", "C", "12/4/2026", "Tech" }, new[] { "WHD", "D", "12/3/2026", "Tech" },
+                new[] { "WHE", "E", "12/4/2026", "" }, new[] { "WHF", "F", "12/4/2026", "Energy" }));
+
+            task.TaskStart(null);
+
+            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)");
+        }
+
+        // The PELRATRA export becomes a workbook, archived under the date most of its rows were
+        // last updated.
+        [Fact]
+        public void WarehouseConvertArchivesTheExportUnderItsLastDate()
+        {
+            IWorkbook template = shipped("PELRATRA Warehouse Convert.xlsx");
+            template.Names["ER_SETTING_WAREHOUSE_FILENAME"].RefersToRange.Value = Path.Combine(PathResolver.UserDocumentsRoot, "Warehouse", "Warehouse Sample.html");
+            var task = new ExcelPELRATRAWarehouseConvertTask(template);
+
+            task.TaskStart(null);
+
+            Assert.Equal(Path.Combine(PathResolver.UserReportsDir, "Warehouse Archive", "Warehouse 2026-12-11.xlsx"), task.ReportFilename);
+            var rows = ExcelReportsHelper.GetDataTableFromFile(task.ReportFilename).Rows.Cast<System.Data.DataRow>().ToList();
+            Assert.Equal(new object[] { 11, "AAPL", "SPX", 6.1 }, new object[] { rows.Count, rows[0]["Symb"], rows[10]["Symb"], rows[0]["% Pr Ch 1M"] });
+            Assert.True(File.Exists(Path.Combine(PathResolver.UserReportsDir, "Warehouse Warehouse Sample.xlsx")));
+        }
+    }
+}
