@@ -33,6 +33,15 @@ namespace JalveVel
         /// </summary>
         public EventDate EventDate { get; set; }
 
+        /// <summary>
+        /// The date column the event sits in: the same as EventDate.
+        /// </summary>
+        public EventDate Column
+        {
+            get { return EventDate; }
+            set { EventDate = value; }
+        }
+
         public DateTime Date => EventDate?.Date ?? DateTime.MinValue;
 
         /// <summary>

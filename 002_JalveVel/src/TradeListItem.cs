@@ -26,7 +26,8 @@ namespace JalveVel
     /// <summary>
     /// One trade of a simulation's trade list: the symbol and side, the entry and exit, the
     /// shares, the costs and result, and the best and worst prices reached while it was open
-    /// (HighestHigh, LowestLow; MFE and MAE are the favourable and adverse excursions in dollars).
+    /// (HighestHigh, LowestLow; MFE and MAE are the favourable and adverse excursions in dollars,
+    /// both as positive amounts).
     /// NumTrades is the number of fills the row stands for (more than one when duplicates were
     /// scaled into one position).
     /// </summary>

@@ -29,6 +29,8 @@ namespace JalveVel.Tests
         [Fact]
         public void AcceptingTheEULAShowsTheStartupScreen()
         {
+            // The accept click is posted, so the modal startup screen it opens doesn't run inside the
+            // timer's own tick (which would hold the timer until the screen closes).
             Form startupScreen = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -36,7 +38,8 @@ namespace JalveVel.Tests
                 Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
                 if (open is EULAForm)
                 {
-                    ((IButtonControl)open.Controls.Find("btnAccept", true)[0]).PerformClick();
+                    var accept = (IButtonControl)open.Controls.Find("btnAccept", true)[0];
+                    open.BeginInvoke((Action)accept.PerformClick);
                 }
                 else if (open is StartupForm)
                 {

@@ -72,7 +72,7 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "AAA 01-03 11 01-08 12.5 Hold Period 4 148", "BBB 01-04 20 01-08 17 Stop Loss 3 -302" },
                 sim.TradeList.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice} {t.ExitReasonText} {t.NumBarsInTrade} {t.PL}"));
             Assert.Equal(160, sim.TradeList[0].MFE, 6);
-            Assert.Equal(-50, sim.TradeList[0].MAE, 6);
+            Assert.Equal(50, sim.TradeList[0].MAE, 6);
 
             // Equity: 10000, 10000, 10019, 10078 (the peak), 9998, 9846: a drawdown of 232.
             var tss = new TSSummaryWrapper(summary.Workbook.Worksheets["Trade Summary"]);

@@ -4,12 +4,12 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using SpreadsheetGear;
+using SortOrder = SpreadsheetGear.SortOrder;
 
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;
 using DevExpress.XtraEditors;
 using JalveVel.Core;
-using JalveVel.Edge.Reports;
 using JalveVel.Edge.Scripting;
 using JalveVel.Reports;
 

@@ -6,8 +6,6 @@ using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;
 using DevExpress.XtraEditors;
-using JalveVel.Edge.Reports;
-using JalveVel.Edge.Reports.ChartingLibraries.ExcelChartingLibrary;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Core;

@@ -5,7 +5,6 @@ using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;
 using DevExpress.XtraEditors;
-using JalveVel.Edge.Reports;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Scripting;
 

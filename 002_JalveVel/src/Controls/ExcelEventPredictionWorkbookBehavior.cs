@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using JalveVel.Rules;
 using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;
 using SpreadsheetGear.Windows.Forms;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using JalveVel.Reports;
-using JalveVel.Rules;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using JalveVel.Business;

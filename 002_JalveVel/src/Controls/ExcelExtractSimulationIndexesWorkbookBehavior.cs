@@ -4,7 +4,6 @@ using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using JalveVel.Edge;
 using System.Windows.Forms;
-using JalveVel.Exporting;
 using JalveVel.Edge.DataProviders;
 
 namespace JalveVel.Controls

@@ -1,11 +1,9 @@
 using DevExpress.XtraLayout;
-using JalveVel.Rules;
 using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;
 using SpreadsheetGear.Windows.Forms;
 using System.Windows.Forms;
 using JalveVel.Reports;
-using JalveVel.JalveVelWorkbookGenerator;
 
 namespace JalveVel.Controls
 {

@@ -5,19 +5,12 @@ using DevExpress.XtraBars;
 using JalveVel.Business;
 using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
-using JalveVel.JalveVelWorkbookGenerator;
-using JalveVel.Enums;
-using JalveVel.OptionStrategies;
 using JalveVel.Reports;
-using JalveVel.Rules;
-using JalveVel.Rules.Datatypes;
 using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;
-using JalveVel.Exporting;
 using System.Windows.Forms;
-using Edge.EdgeData.Enums;
 
 namespace JalveVel.Controls
 {

@@ -1,15 +1,7 @@
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
-using Edge.EdgeData.Data;
-using JalveVel.Rules;
 using System.Windows.Forms;
 using JalveVel.Edge;
-using Edge.EdgeData;
-using Edge;
-using Edge.EdgeData.Util;
-using JalveVel.Exporting;
-using JalveVel.Edge.DataProviders.YahooFinance;
-using JalveVel.Edge.DataExchange;
 using JalveVel.Edge.DataProviders;
 
 namespace JalveVel.Controls

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using JalveVel.Edge;
-using JalveVel.Public;
 using JalveVel.Properties;
 using JalveVel.Reports;
 using SpreadsheetGear;

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using JalveVel.Edge;
-using JalveVel.Public;
 using JalveVel.Properties;
-using JalveVel.Reports.WorkbookBehaviors;
 using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;

@@ -6,7 +6,6 @@ using SpreadsheetGear.Windows.Forms;
 using System.Windows.Forms;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Public;
 using JalveVel.Properties;
 using JalveVel.Reports;
 

@@ -1,13 +1,6 @@
 using JalveVel.Business;
-using JalveVel.Business.Batch;
-using JalveVel.Class;
 using JalveVel.Core;
-using JalveVel.Interfaces;
 using JalveVel.Reports;
-using ERCommon;
-using ERCommon.Constants;
-using JalveVel.Markets;
-using PortfolioWarehouse.Business;
 using SpreadsheetGear;
 using SpreadsheetGear.Charting;
 using SpreadsheetGear.Shapes;

@@ -1,17 +1,13 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using ERCommon;
 using SpreadsheetGear.Windows.Forms;
 using JalveVel.Business;
-using JalveVel.Class;
 using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using DevExpress.XtraEditors;
 using JalveVel.Core;
 using JalveVel.Reports;
-using JalveVel.Interfaces;
-using PortfolioWarehouse.Business;
 
 namespace JalveVel.Controls
 {

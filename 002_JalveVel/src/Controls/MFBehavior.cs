@@ -1,6 +1,4 @@
 using JalveVel.Controls;
-using ERCommon;
-using ERCommon.Constants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
@@ -8,13 +6,9 @@ using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using SpreadsheetGear.Shapes;
 using DevExpress.XtraEditors;
-using PortfolioWarehouse.Business;
 using JalveVel.Reports;
-using JalveVel.Reports.Util;
 using JalveVel.Business;
-using JalveVel.Business.Batch;
 using JalveVel.Core;
-using JalveVel.Interfaces;
 
 namespace JalveVel.Controls
 {

@@ -267,7 +267,7 @@ internal class ReportsViewerUserControl : XtraUserControl, IReportsViewer
                 Settings.Default.LastReportDirectory = Path.GetDirectoryName(filename);
                 Settings.Default.Save();
 
-                IWorkbookViewer viewer = ReportsViewerImpl.GetConfiguredReportsViewer();
+                IReportsViewer viewer = ReportsViewerImpl.GetConfiguredReportsViewer();
 
                 base.Show();
 

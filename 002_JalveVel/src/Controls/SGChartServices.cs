@@ -581,7 +581,7 @@ namespace JalveVel.Controls
 			}
 		}
 
-		public List<SymbolClickedEventArgs> GetSymbolClickedArgsListFromRange(IRange range, List<ChartLayoutSettingsRangeLookup> chartLayoutRangeLookups)
+		public List<SymbolClickedEventArgs> GetSymbolClickedArgsListFromRange(IRange range, List<ChartLayoutSettingsRangeLookup> chartLayoutRangeLookups = null)
 		{
 			List<SymbolClickedEventArgs> symbolArgs = new List<SymbolClickedEventArgs> ();
 			workbookView.GetLock();
@@ -806,7 +806,7 @@ namespace JalveVel.Controls
 				{ return false; }
 
 			W32.GetWindowThreadProcessId(hwnd, out var pid);
-			return (int)pid == Environment.ProcessId;
+			return (int)pid == System.Diagnostics.Process.GetCurrentProcess().Id;
 		}
 
 		public bool ReSortAfterCalculate { get; set; }

@@ -22,7 +22,7 @@ namespace JalveVel.Controls
 		private XtraTabPage xtraTabPage1;
 		private StandaloneBarDockControl barDockTitle;
 		private BarManager barManager1;
-		private Bar barSelectorTools;
+		private DevExpress.XtraBars.Bar barSelectorTools;
 		private BarDockControl barDockControlTop;
 		private BarDockControl barDockControlBottom;
 		private BarDockControl barDockControlLeft;

@@ -4,10 +4,7 @@ using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 using JalveVel.Business;
 using JalveVel.Core;
-using ERCommon;
-using JalveVel.Interfaces;
 using JalveVel.Reports;
-using JalveVel.Business.Batch;
 
 namespace JalveVel.Controls
 {

@@ -1,10 +1,5 @@
-using JalveVel.Business.Interfaces;
 using JalveVel.Core;
-using JalveVel.Interfaces;
 using JalveVel.Reports;
-using ERCommon;
-using ERCommon.Constants;
-using PortfolioWarehouse.Business;
 using SpreadsheetGear;
 using SpreadsheetGear.Shapes;
 using SpreadsheetGear.Windows.Forms;

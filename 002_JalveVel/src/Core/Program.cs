@@ -1,8 +1,8 @@
 using System;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using JalveVel.Business;
+using JalveVel.DataServers;
 using JalveVel.Licensing;
 using Serilog;
 
@@ -29,7 +29,8 @@ namespace JalveVel.Core
 
             try
             {
-                IsNorgateAPIAvailable = isNorgateAPILoadable();
+                IsNorgateAPIAvailable = NorgateDataApi.IsInstalled;
+                Log.Information("Norgate data API available: {Available}", IsNorgateAPIAvailable);
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -48,20 +49,6 @@ namespace JalveVel.Core
             {
                 Log.Information("JalveVel exiting");
                 Log.CloseAndFlush();
-            }
-        }
-
-        private static bool isNorgateAPILoadable()
-        {
-            try
-            {
-                Assembly.Load("NorgateData.DataAccess");
-                return true;
-            }
-            catch (Exception exc)
-            {
-                Log.Information("Norgate data API not available: {Reason}", exc.Message);
-                return false;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace JalveVel.Edge
@@ -6,7 +7,7 @@ namespace JalveVel.Edge
     /// <summary>
     /// The bars of one symbol, oldest first, one entry a bar in every list.
     /// </summary>
-    public class BarSeries
+    public class BarSeries : IEnumerable<Bar>
     {
         public string Symbol { get; set; }
         public string Name { get; set; }
@@ -30,6 +31,31 @@ namespace JalveVel.Edge
         }
 
         public int Count => Date.Count;
+
+        /// <summary>
+        /// The bar at <paramref name="index"/>, oldest first.
+        /// </summary>
+        public Bar this[int index] => new Bar
+        {
+            Date = Date[index],
+            Open = Open[index],
+            High = High[index],
+            Low = Low[index],
+            Close = Close[index],
+            Volume = Volume[index],
+            OpenInterest = OpenInterest[index]
+        };
+
+        public IEnumerator<Bar> GetEnumerator()
+        {
+            for (int i = 0; i < Count; i++)
+                yield return this[i];
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
 
         public void Add(DateTime date, double open, double high, double low, double close, double volume, double openInterest = 0)
         {

@@ -15,6 +15,12 @@ namespace JalveVel.Properties
     /// </summary>
     public sealed class StateFolderSettingsProvider : SettingsProvider, IApplicationSettingsProvider
     {
+        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
+
+        // Settings groups just reset; Mono's ApplicationSettingsBase.Reset saves the values in
+        // memory between resetting the store and reloading, and that save must not undo the reset.
+        private readonly HashSet<string> resetGroups = new HashSet<string>();
+
         public override string ApplicationName
         {
             get { return "JalveVel"; }
@@ -60,7 +66,9 @@ namespace JalveVel.Properties
             foreach (SettingsProperty property in collection)
             {
                 var value = new SettingsPropertyValue(property);
-                if (saved.TryGetValue(property.Name, out string serialized))
+                // An empty text stands for no saved value, except for a string setting.
+                if (saved.TryGetValue(property.Name, out string serialized)
+                    && (serialized.Length > 0 || property.PropertyType == typeof(string)))
                 {
                     value.SerializedValue = serialized;
                 }
@@ -73,11 +81,18 @@ namespace JalveVel.Properties
         public override void SetPropertyValues(SettingsContext context, SettingsPropertyValueCollection collection)
         {
             string filename = settingsFilename(context);
+            lock (resetGroups)
+            {
+                if (resetGroups.Remove(filename) && isMono)
+                    return;
+            }
+
             Dictionary<string, string> saved = load(filename);
             foreach (SettingsPropertyValue value in collection)
             {
-                // Application-scoped settings are read-only and never written.
-                if (value.Property.Attributes[typeof(UserScopedSettingAttribute)] == null)
+                // Application-scoped settings are read-only and never written; a value not changed
+                // in this run keeps what was saved.
+                if (value.Property.Attributes[typeof(UserScopedSettingAttribute)] == null || !value.IsDirty)
                     continue;
 
                 object serialized = value.SerializedValue;
@@ -85,6 +100,7 @@ namespace JalveVel.Properties
                     saved.Remove(value.Name);
                 else
                     saved[value.Name] = serialized as string ?? Convert.ToBase64String((byte[])serialized);
+                value.IsDirty = false;
             }
 
             Directory.CreateDirectory(Path.GetDirectoryName(filename));
@@ -101,6 +117,10 @@ namespace JalveVel.Properties
             string filename = settingsFilename(context);
             if (File.Exists(filename))
                 File.Delete(filename);
+            lock (resetGroups)
+            {
+                resetGroups.Add(filename);
+            }
         }
 
         public SettingsPropertyValue GetPreviousVersion(SettingsContext context, SettingsProperty property)

@@ -1035,5 +1035,184 @@ namespace JalveVel.Reports
                 columns.Copy(target, PasteType.All, PasteOperation.None, false, false);
             }
         }
+        /// <summary>
+        /// The column the user copied last (ExecuteCopyColumn); null until one is copied.
+        /// </summary>
+        public static IRange CopyFromRange { get; private set; }
+
+        /// <summary>
+        /// Remembers the used cells of the selection's first column, to insert into a report with
+        /// ExecuteInsertCopiedColumn.
+        /// </summary>
+        public static void ExecuteCopyColumn(IRange selection)
+        {
+            IRange used = selection.Worksheet.UsedRange;
+            CopyFromRange = selection[0, 0].EntireColumn.Intersect(used);
+        }
+
+        /// <summary>
+        /// Inserts a column at the active cell and fills it, row for row, with the copied column.
+        /// </summary>
+        public static void ExecuteInsertCopiedColumn(IRange activeCell)
+        {
+            if (CopyFromRange == null)
+                return;
+            IRange column = activeCell[0, 0].EntireColumn;
+            column.Insert(InsertShiftDirection.Right);
+            IWorksheet target = activeCell.Worksheet;
+            int col = activeCell.Column;
+            for (int r = 0; r < CopyFromRange.RowCount; r++)
+            {
+                IRange from = CopyFromRange[r, 0];
+                IRange to = target.Cells[from.Row, col];
+                // Values only: the copied column's formulas point into its own report.
+                to.Value = from.Value;
+                to.NumberFormat = from.NumberFormat;
+            }
+            target.Cells[0, col].ColumnWidth = CopyFromRange.ColumnWidth;
+        }
+
+        /// <summary>
+        /// The clicked symbols as entry (or exit) events on date; a symbol clicked on a row with a
+        /// date of its own keeps that date when no date is given.
+        /// </summary>
+        public static ScanInfo getScanInfoFromSymbolClickedArgsList(List<SymbolClickedEventArgs> clicked, DateTime date)
+        {
+            var edc = new EventDateCollection();
+            foreach (SymbolClickedEventArgs args in clicked ?? new List<SymbolClickedEventArgs>())
+            {
+                DateTime? when = date != default(DateTime) ? date : args.Date;
+                if (string.IsNullOrEmpty(args.Symbol) || when == null)
+                    continue;
+                EventDate ed = edc[when.Value.Date];
+                if (ed == null)
+                {
+                    ed = new EventDate(when.Value.Date);
+                    edc.Add(ed);
+                }
+                if (!ed.ContainsSymbol(args.Symbol))
+                    ed.Add(new EdgeEvent(ed, args.Symbol));
+            }
+            edc.SortByDate(SortDirection.Ascending);
+            return new ScanInfo { Events = edc };
+        }
+
+        /// <summary>
+        /// Sorts the data rows by every sort range of the sheet, in the order of their numbers:
+        /// ER_SORT_FORWARD... ascending, ER_SORT_REVERSE... descending.
+        /// </summary>
+        public static void SortBySortRanges(IWorksheet worksheet)
+        {
+            IRange data = GetDataFillRange(worksheet);
+            if (data == null)
+                return;
+            var keys = new List<KeyValuePair<string, SortKey>>();
+            foreach (var (prefix, order) in new[] { ("ER_SORT_FORWARD", SpreadsheetGear.SortOrder.Ascending), ("ER_SORT_REVERSE", SpreadsheetGear.SortOrder.Descending) })
+            {
+                foreach (var pair in namedRanges(worksheet, prefix))
+                {
+                    if (pair.Value.Column >= data.Column && pair.Value.Column < data.Column + data.ColumnCount)
+                        keys.Add(new KeyValuePair<string, SortKey>(pair.Key.Substring(prefix.Length), new SortKey(pair.Value.Column - data.Column, order, SortDataOption.Normal)));
+                }
+            }
+            if (keys.Count > 0)
+                data.Sort(SortOrientation.Rows, false, keys.OrderBy(k => int.TryParse(k.Key.TrimStart('_'), out int n) ? n : 0).Select(k => k.Value).ToArray());
+        }
+
+        /// <summary>
+        /// The industry of each symbol of the warehouse workbook (its symbol column and the first
+        /// column whose name holds "Industry").
+        /// </summary>
+        public static Dictionary<string, string> GetSymbolToIndustryGroupDictionary(string warehouseFilename)
+        {
+            var lookup = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            System.Data.DataTable table = GetDataTableFromFile(warehouseFilename);
+            System.Data.DataColumn symbol = table.Columns.Cast<System.Data.DataColumn>()
+                .FirstOrDefault(c => new[] { "Symbol", "Symb", "Ticker" }.Contains(c.ColumnName.Trim(), StringComparer.OrdinalIgnoreCase));
+            System.Data.DataColumn industry = table.Columns.Cast<System.Data.DataColumn>()
+                .FirstOrDefault(c => c.ColumnName.IndexOf("Industry", StringComparison.OrdinalIgnoreCase) >= 0);
+            if (symbol == null || industry == null)
+                return lookup;
+            foreach (System.Data.DataRow row in table.Rows)
+            {
+                string key = Convert.ToString(row[symbol])?.Trim();
+                if (!string.IsNullOrEmpty(key))
+                    lookup[key] = Convert.ToString(row[industry])?.Trim();
+            }
+            return lookup;
+        }
+
+        // =ER("INTRADAY","CLOSE","","PROVIDER;SYMBOL") and its ThinkOrSwim RTD form
+        // =RTD("tos.rtd",,"LAST","SYMBOL"): the indicators both know, by name in each.
+        private static readonly Dictionary<string, string> erToTos = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["CLOSE"] = "LAST", ["OPEN"] = "OPEN", ["HIGH"] = "HIGH", ["LOW"] = "LOW",
+        };
+        private const string TosProvider = "TOS";
+        private static readonly System.Text.RegularExpressions.Regex erCall = new System.Text.RegularExpressions.Regex(
+            @"\bER\(\s*""INTRADAY""\s*,\s*""(?<ind>[^""]*)""\s*,\s*""[^""]*""\s*,\s*""(?<def>[^""]*)""\s*\)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        private static readonly System.Text.RegularExpressions.Regex rtdCall = new System.Text.RegularExpressions.Regex(
+            @"\bRTD\(\s*""tos\.rtd""\s*,\s*(""[^""]*"")?\s*,\s*""(?<ind>[^""]*)""\s*,\s*""(?<sym>[^""]*)""\s*\)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        private static readonly System.Text.RegularExpressions.Regex anyErCall = new System.Text.RegularExpressions.Regex(@"(?<![A-Za-z0-9_.])ER\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Whether a formula of the workbook calls the program's ER() function.
+        /// </summary>
+        public static bool ContainsJalveVelCustomFunction(IWorkbook workbook)
+        {
+            return formulaCells(workbook).Any(c => anyErCall.IsMatch(c.Formula));
+        }
+
+        /// <summary>
+        /// Rewrites the intraday ER() calls the ThinkOrSwim RTD server also answers as RTD calls,
+        /// so the saved workbook updates in Excel.
+        /// </summary>
+        public static void ConvertJalveVelCustomFunctionsToTosRtd(IWorkbook workbook)
+        {
+            foreach (IRange cell in formulaCells(workbook))
+            {
+                string formula = erCall.Replace(cell.Formula, m =>
+                {
+                    if (!erToTos.TryGetValue(m.Groups["ind"].Value, out string tos))
+                        return m.Value;
+                    string def = m.Groups["def"].Value;
+                    string symbol = def.Substring(def.IndexOf(';') + 1);
+                    return $"RTD(\"tos.rtd\",,\"{tos}\",\"{symbol}\")";
+                });
+                if (formula != cell.Formula)
+                    cell.Formula = formula;
+            }
+        }
+
+        /// <summary>
+        /// Rewrites ThinkOrSwim RTD calls of a workbook made in Excel as ER() calls on the TOS
+        /// intraday provider, so the program computes them.
+        /// </summary>
+        public static void ConvertTosRtdToJalveVelCustomFunctions(IWorkbook workbook)
+        {
+            foreach (IRange cell in formulaCells(workbook))
+            {
+                string formula = rtdCall.Replace(cell.Formula, m =>
+                {
+                    string er = erToTos.FirstOrDefault(p => string.Equals(p.Value, m.Groups["ind"].Value, StringComparison.OrdinalIgnoreCase)).Key;
+                    return er == null ? m.Value : $"ER(\"INTRADAY\",\"{er}\",\"\",\"{TosProvider};{m.Groups["sym"].Value}\")";
+                });
+                if (formula != cell.Formula)
+                    cell.Formula = formula;
+            }
+        }
+
+        private static IEnumerable<IRange> formulaCells(IWorkbook workbook)
+        {
+            foreach (IWorksheet worksheet in workbook.Worksheets)
+            {
+                foreach (IRange cell in worksheet.UsedRange)
+                {
+                    string formula = cell.Formula;
+                    if (!string.IsNullOrEmpty(formula) && formula.StartsWith("="))
+                        yield return cell;
+                }
+            }
+        }
     }
 }

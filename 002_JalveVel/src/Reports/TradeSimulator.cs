@@ -398,7 +398,7 @@ namespace JalveVel.Reports
             item.Commission += settings.CommissionPerSide;
             item.PL = direction * (price - item.EntryPrice) * item.NumShares - item.Commission;
             item.MFE = direction > 0 ? (item.HighestHigh - item.EntryPrice) * item.NumShares : (item.EntryPrice - item.LowestLow) * item.NumShares;
-            item.MAE = direction > 0 ? (item.LowestLow - item.EntryPrice) * item.NumShares : (item.EntryPrice - item.HighestHigh) * item.NumShares;
+            item.MAE = direction > 0 ? (item.EntryPrice - item.LowestLow) * item.NumShares : (item.HighestHigh - item.EntryPrice) * item.NumShares;
             cash += direction * price * item.NumShares - settings.CommissionPerSide;
             open.Remove(p);
             trades.Add(item);

@@ -42,7 +42,7 @@ internal static class ChartCentralLauncher
 			// Only a process with a main window can be restored; a ChartCentral process without
 			// one is skipped, and if none has a window a second copy is started below.
 			var running = Process.GetProcessesByName("ChartCentral")
-				.FirstOrDefault(p => p.MainWindowHandle != nint.Zero);
+				.FirstOrDefault(p => p.MainWindowHandle != IntPtr.Zero);
 			if (running != null)
 			{
 				// SW_RESTORE un-minimizes the window before it is brought forward; the return

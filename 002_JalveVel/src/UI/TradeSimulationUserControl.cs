@@ -29,7 +29,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using static JalveVel.Reports.SelectorStatisticsModule;
+using JalveVel.Reports.SelectorStatisticsModule;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -805,7 +805,7 @@ namespace JalveVel.UI
                 settings.SymbolListName = EntriesAndExitsUserControl.Instance.SelectedSymbolList?.CompositeKey ?? string.Empty;
 
                 // Create Excel workbook with settings
-                var workbook = TradeSimSettingsBatchExporter.CreateBatchConfigWorkbook(settings, includeFormulas: true);
+                var workbook = TradeSimSettingsBatchExporter.CreateBatchConfigWorkbook(settings, embedLibraryScripts: true);
 
                 // Open in Settings viewer mode
                 var viewer = new WorkbookViewerForm(workbook);

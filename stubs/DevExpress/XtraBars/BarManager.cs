@@ -60,6 +60,18 @@ namespace DevExpress.XtraBars
         public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
 
+        /// <summary>Closes the open drop-downs and menus of the manager's bars.</summary>
+        public void CloseMenus()
+        {
+            foreach (Bar bar in Bars)
+            {
+                if (!bar.HasStrip)
+                    continue;
+                foreach (ToolStripItem item in bar.Strip.Items)
+                    (item as ToolStripDropDownItem)?.HideDropDown();
+            }
+        }
+
         /// <summary>The look controller in force (the shared default when none is set).</summary>
         public BarAndDockingController GetController() => Controller ?? BarAndDockingController.Default;
 

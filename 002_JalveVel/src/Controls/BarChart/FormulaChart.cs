@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using JalveVel.Controls.BarChart.Win;
 using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
 namespace JalveVel.Controls.BarChart
@@ -121,6 +122,23 @@ namespace JalveVel.Controls.BarChart
             }
         }
 
+        /// <summary>Adds an area below the others holding the script, runs it on the bars and
+        /// shares the chart's height out again.</summary>
+        public FormulaArea AddArea(FormulaBase formula)
+        {
+            FormulaArea area = new FormulaArea(this);
+            area.AddFormula(formula);
+            area.HeightPercent = Areas.Count == 0 ? 1 : 1.0 / (Areas.Count + 1);
+            Areas.Add(area);
+            double total = Areas.Sum(a => a.HeightPercent);
+            foreach (FormulaArea a in Areas)
+            {
+                a.HeightPercent /= total;
+            }
+            area.Bind(DataProvider);
+            return area;
+        }
+
         /// <summary>Shows bars start up to end (end not shown), kept inside the data.</summary>
         public void SetView(int start, int end)
         {
@@ -178,6 +196,11 @@ namespace JalveVel.Controls.BarChart
         public int XToBar(int x)
         {
             return StartBar + (int)Math.Floor((x - Rect.Left) / BarWidth);
+        }
+
+        public FormulaHitInfo GetHitInfo(float x, float y)
+        {
+            return GetHitInfo((int)x, (int)y);
         }
 
         public FormulaHitInfo GetHitInfo(int x, int y)

@@ -301,6 +301,12 @@ namespace JalveVel.Controls.BarChart.Win
             Invalidate();
         }
 
+        /// <summary>Shows the bars the DataManager gives for the symbol and runs the scripts on them.</summary>
+        public void BindData()
+        {
+            BindData(dataManager?.GetData(symbol));
+        }
+
         /// <summary>Shows the bars and runs the scripts on them.</summary>
         public void BindData(IDataProvider dp)
         {
