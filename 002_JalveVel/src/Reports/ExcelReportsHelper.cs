@@ -1076,12 +1076,12 @@ namespace JalveVel.Reports
         /// The clicked symbols as entry (or exit) events on date; a symbol clicked on a row with a
         /// date of its own keeps that date when no date is given.
         /// </summary>
-        public static ScanInfo getScanInfoFromSymbolClickedArgsList(List<SymbolClickedEventArgs> clicked, DateTime date)
+        public static ScanInfo getScanInfoFromSymbolClickedArgsList(List<SymbolClickedEventArgs> clicked, DateTime? date)
         {
             var edc = new EventDateCollection();
             foreach (SymbolClickedEventArgs args in clicked ?? new List<SymbolClickedEventArgs>())
             {
-                DateTime? when = date != default(DateTime) ? date : args.Date;
+                DateTime? when = date ?? args.Date;
                 if (string.IsNullOrEmpty(args.Symbol) || when == null)
                     continue;
                 EventDate ed = edc[when.Value.Date];

@@ -13,6 +13,7 @@ using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting;
 using JalveVel.Reports;
+using JalveVel.Reports.PostSimulation;
 using Serilog;
 using SpreadsheetGear;
 using SpreadsheetGear.CustomFunctions;

@@ -11,6 +11,14 @@ namespace DevExpress.XtraEditors
 
         protected override Control CreateEditorControl() => new DevExpress.XtraEditors.Mask.TextBoxMaskBox { Multiline = true, ScrollBars = ScrollBars.Both, AcceptsReturn = true, AcceptsTab = true, WordWrap = true };
 
+        // Mono keeps a text box at its one-line height when it is docked before it is shown, so the
+        // memo sizes its text box to its own area itself.
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            MaskBox.Bounds = ClientRectangle;
+        }
+
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)RepositoryItem;
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();
 
