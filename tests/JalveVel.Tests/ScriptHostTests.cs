@@ -12,16 +12,13 @@ namespace JalveVel.Tests
         static readonly double[] Close = { 10, 11, 12, 11, 13, 14 };
         static readonly string Temp = Path.Combine(Path.GetTempPath(), "ScriptHostTests");
 
-        // The program's folders in a temporary folder, and the built script libraries in the Scripts
-        // folder beside the running code, as the build places them beside the program.
+        // The program's folders in a temporary folder; the build places the script libraries in the
+        // Scripts folder beside the running code, as beside the program.
         static ScriptHostTests()
         {
             if (Directory.Exists(Temp))
                 Directory.Delete(Temp, true);
             PathResolver.UseRoots(Path.Combine(Temp, "Local"), Path.Combine(Temp, "Docs"));
-            Directory.CreateDirectory(PathResolver.ProgramScriptsDir);
-            foreach (string dll in Directory.GetFiles(PathResolver.ProgramDir, "VALLATRO*.dll"))
-                File.Copy(dll, Path.Combine(PathResolver.ProgramScriptsDir, Path.GetFileName(dll)), true);
         }
 
         static MemoryDataProvider Bars() => new MemoryDataProvider(
@@ -46,8 +43,8 @@ namespace JalveVel.Tests
         [Fact]
         public void EveryPartsLibraryIsListedWithItsCategory()
         {
-            // Libraries compiled by the other tests load from memory and have no location.
-            var scripts = ChartScriptLibrary.GetAllScripts(new HashSet<string>()).Where(s => s.CreateType.Assembly.Location != "").ToList();
+            // Libraries compiled by the other tests load from memory or from the user's folders.
+            var scripts = ChartScriptLibrary.GetAllScripts(new HashSet<string>()).Where(s => Path.GetFileName(s.CreateType.Assembly.Location).StartsWith("VALLATRO")).ToList();
             var byLibrary = scripts.GroupBy(s => Path.GetFileName(s.CreateType.Assembly.Location)).ToDictionary(g => g.Key, g => g.First().DisplayCategory);
             Assert.Equal(11, byLibrary.Count);
             Assert.Equal("TALib Candle Pattern Scans", byLibrary["VALLATRO.TALib.dll"]);

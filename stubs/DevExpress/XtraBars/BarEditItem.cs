@@ -85,7 +85,16 @@ namespace DevExpress.XtraBars
 
         protected override void ApplyTo(ToolStripItem view)
         {
-            base.ApplyTo(view);
+            // Showing the caption sets the editor's text too, which is not a value the user typed.
+            _showing = true;
+            try
+            {
+                base.ApplyTo(view);
+            }
+            finally
+            {
+                _showing = false;
+            }
             if (!(view is ToolStripControlHost host))
                 return;
             _showing = true;

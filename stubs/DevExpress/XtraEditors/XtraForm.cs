@@ -8,6 +8,16 @@ namespace DevExpress.XtraEditors
         public XtraForm() { }
 
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+
+        /// <summary>The DPI of the screen (Mono's Windows Forms has no Control.DeviceDpi).</summary>
+        public new int DeviceDpi
+        {
+            get
+            {
+                using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+                    return (int)g.DpiX;
+            }
+        }
         public FormBorderEffect FormBorderEffect { get; set; }
         public bool IconOptionsShowIcon { get; set; } = true;
 

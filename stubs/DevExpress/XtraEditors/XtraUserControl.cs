@@ -9,6 +9,16 @@ namespace DevExpress.XtraEditors
 
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
 
+        /// <summary>The DPI of the screen (Mono's Windows Forms has no Control.DeviceDpi).</summary>
+        public new int DeviceDpi
+        {
+            get
+            {
+                using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+                    return (int)g.DpiX;
+            }
+        }
+
         /// <summary>Whether child controls are scaled with this control (the stand-in always allows it).</summary>
         protected virtual bool IsChildControlsRequiredScalingEnabled() => true;
 

@@ -19,7 +19,10 @@ namespace JalveVel.Controls
         public MultipleChartControl()
         {
             InitializeComponent();
+            // MultipleChartImpl reads both replay values as it builds the first chart.
             barEditItemUseReplayMode.EditValue = false;
+            barEditItemReplayDate.EditValue = DateTime.Now.Date;
+            barEditItemReplayDate.EditValue = DateTime.Now.Date;
             impl = new MultipleChartImpl(this);
             showConfigControls = SeriesChartSettings.Default.ShowConfigControls;
             barMulti.Visible = SeriesChartSettings.Default.ShowMultiMenu;

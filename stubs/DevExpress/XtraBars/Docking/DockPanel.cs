@@ -120,7 +120,9 @@ namespace DevExpress.XtraBars.Docking
         public int SavedIndex { get; set; }
         public DockPanel ActiveChild { get; set; }
         public bool Tabbed { get; set; }
-        public DockPanel ParentPanel { get; set; }
+        private DockPanel _parentPanel;
+        /// <summary>The container panel the panel is a tab or a part of (its parent dock panel when none was set).</summary>
+        public DockPanel ParentPanel { get => _parentPanel ?? Parent as DockPanel; set => _parentPanel = value; }
         public void HideImmediately() { }
         public void Close() { }
         public DockingStyle SavedDock { get; set; }

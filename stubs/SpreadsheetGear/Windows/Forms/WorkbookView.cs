@@ -100,7 +100,10 @@ namespace SpreadsheetGear.Windows.Forms
             }
         }
 
-        [Browsable(false)] public IWorkbookSet ActiveWorkbookSet => workbook?.Set;
+        // The set of a view that shows no workbook yet: a view always has a workbook set.
+        private readonly WorkbookSet emptyViewSet = new WorkbookSet();
+
+        [Browsable(false)] public IWorkbookSet ActiveWorkbookSet => workbook?.Set ?? emptyViewSet;
 
         [Browsable(false)] public ISheet ActiveSheet => workbook?.ActiveSheet;
 
