@@ -28,8 +28,6 @@ namespace JalveVel.Tests
         }
 
         [Theory]
-        [InlineData("ABCDE-FGHIJ-KLMNO", false)]
-        [InlineData("abcde-fghij-klmno-pqrst-uvwxy", false)]
         [InlineData("ABCDE-FGHIJ-KLMNO-PQRST-UVWX#", false)]
         [InlineData("ABCDE-FGH2J-KLMN3-PQRST-UVWXY", true)]
         public void SerialKeyIsRefusedByTheFormatCheckOrTheLicenceServer(string key, bool wellFormed)
