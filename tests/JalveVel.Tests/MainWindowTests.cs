@@ -20,21 +20,37 @@ namespace JalveVel.Tests
         {
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             Licenser.License = new LicensePermanentFull();
+            // The settings of this state folder, not those another test left in memory.
+            Properties.Settings.Default.Reload();
             // Past the first run, so showing the window offers no initial data download.
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
         }
 
         public void Dispose()
         {
+            JalveVelForm.Instance?.Close();
             Licenser.License = null;
             PathResolver.UseRoots(null, null);
             if (Directory.Exists(root)) Directory.Delete(root, true);
         }
 
+        // The pages are singletons, as in the program, where one main window opens: a closing test
+        // window gives them up, so the next test's window can show them again.
+        static JalveVelForm openMainWindow()
+        {
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            return form;
+        }
+
         [Fact]
         public void MainWindowShowsThePagesSwitchesTabsAndRunsMenuCommands()
         {
-            var form = new JalveVelForm();
+            var form = openMainWindow();
             form.Show();
             Application.DoEvents();
 
@@ -67,7 +83,7 @@ namespace JalveVel.Tests
             Application.Idle += close;
             try
             {
-                using var form = new JalveVelForm();
+                var form = openMainWindow();
                 form.Show();
                 Application.DoEvents();
                 Assert.Single(shown);

@@ -43,6 +43,11 @@ namespace JalveVel.Core
             return new DailyEquityView(TradeSummaryStrategy);
         }
 
+        public TradeSummaryView CreateTradeSummaryView()
+        {
+            return new TradeSummaryView(TradeSummaryStrategy);
+        }
+
         public NextBarCandleView CreateNextBarCandleView()
         {
             return new NextBarCandleView(HistogramStrategy);

@@ -90,7 +90,9 @@ namespace DevExpress.XtraBars
         /// <summary>Shows the item's caption, state, picture and tip on the tool strip item.</summary>
         protected virtual void ApplyTo(ToolStripItem view)
         {
-            view.Text = Caption;
+            // A hosted editor's text is its value, not the caption.
+            if (!(view is ToolStripControlHost))
+                view.Text = Caption;
             view.Enabled = Enabled;
             view.Visible = Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
             view.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;

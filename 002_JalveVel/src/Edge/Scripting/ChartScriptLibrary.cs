@@ -76,11 +76,17 @@ namespace JalveVel.Edge.Scripting
         {
             lock (sync)
             {
+                string source = PluginManager.GetSourceFilename(library.DllPath) ?? library.DllPath;
                 if (itemsByAssembly.TryGetValue(library.Assembly, out List<DesignerCodeLibraryItem> items))
+                {
+                    // A library file can be written after its compiled library was loaded (My Scripts
+                    // writes its file once the scripts compile), so the items take the file as it is now.
+                    foreach (DesignerCodeLibraryItem cached in items)
+                        cached.SourceFilename = source;
                     return items;
+                }
                 items = new List<DesignerCodeLibraryItem>();
                 (string category, int sortOrder) = categoryOf(library);
-                string source = PluginManager.GetSourceFilename(library.DllPath) ?? library.DllPath;
                 foreach (Type type in formulaTypes(library.Assembly))
                 {
                     string description = "";

@@ -6,7 +6,15 @@ namespace DevExpress.XtraEditors.Repository
     {
         public DevExpress.XtraGrid.Views.Grid.GridView PopupView { get; set; }
         private DevExpress.XtraGrid.Views.Grid.GridView _view;
-        public DevExpress.XtraGrid.Views.Grid.GridView View { get => _view ??= new DevExpress.XtraGrid.Views.Grid.GridView(); set => _view = value; }
+        public DevExpress.XtraGrid.Views.Grid.GridView View { get => _view ??= withPopupGrid(new DevExpress.XtraGrid.Views.Grid.GridView()); set => _view = withPopupGrid(value); }
+
+        /// <summary>The popup grid the view is shown in, which the editor makes for its view.</summary>
+        private static DevExpress.XtraGrid.Views.Grid.GridView withPopupGrid(DevExpress.XtraGrid.Views.Grid.GridView view)
+        {
+            if (view != null && view.GridControl == null)
+                view.GridControl = new DevExpress.XtraGrid.GridControl();
+            return view;
+        }
         public Size PopupFormSize { get; set; }
         public object DataSource { get; set; }
         public string DisplayMember { get; set; }
