@@ -41,16 +41,7 @@ namespace JalveVel.Edge.DataProviders
                 string line = s.GetQuote(symbol);
                 if (line == null)
                     return null;
-                string[] p = line.Split(',');
-                return new PriceData
-                {
-                    Date = DateTime.ParseExact(p[0].Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture),
-                    Open = double.Parse(p[1], CultureInfo.InvariantCulture),
-                    High = double.Parse(p[2], CultureInfo.InvariantCulture),
-                    Low = double.Parse(p[3], CultureInfo.InvariantCulture),
-                    Close = double.Parse(p[4], CultureInfo.InvariantCulture),
-                    Volume = p.Length > 5 ? double.Parse(p[5], CultureInfo.InvariantCulture) : 0
-                };
+                return PriceDataProvider.ParseServerPriceLine(line);
             }
             catch (Exception ex)
             {

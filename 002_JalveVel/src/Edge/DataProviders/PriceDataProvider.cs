@@ -101,6 +101,25 @@ namespace JalveVel.Edge.DataProviders
         }
 
         /// <summary>
+        /// One "Date,Open,High,Low,Close[,Volume]" line of a data server's answer, date as
+        /// yyyy-MM-dd; null when the line cannot be read.
+        /// </summary>
+        internal static PriceData ParseServerPriceLine(string line)
+        {
+            string[] parts = line.Split(',');
+            if (parts.Length < 5
+                || !DateTime.TryParseExact(parts[0].Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
+                return null;
+            double[] values = new double[5];
+            for (int i = 1; i < parts.Length && i <= 5; i++)
+            {
+                if (!double.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out values[i - 1]))
+                    return null;
+            }
+            return new PriceData { Date = date, Open = values[0], High = values[1], Low = values[2], Close = values[3], Volume = values[4] };
+        }
+
+        /// <summary>
         /// The bars of a data server's answer: CSV text with a header line and then
         /// "Date,Open,High,Low,Close,Volume" lines, dates as yyyy-MM-dd. Lines that cannot be read
         /// are skipped.
@@ -112,17 +131,9 @@ namespace JalveVel.Edge.DataProviders
                 return result;
             foreach (string line in csv.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Skip(1))
             {
-                string[] parts = line.Split(',');
-                if (parts.Length < 5
-                    || !DateTime.TryParseExact(parts[0].Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
-                    continue;
-                double[] values = new double[5];
-                bool ok = true;
-                for (int i = 1; i < parts.Length && i <= 5; i++)
-                    ok &= double.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out values[i - 1]);
-                if (!ok)
-                    continue;
-                result.Add(new PriceData { Date = date, Open = values[0], High = values[1], Low = values[2], Close = values[3], Volume = values[4] });
+                PriceData bar = ParseServerPriceLine(line);
+                if (bar != null)
+                    result.Add(bar);
             }
             return result;
         }
