@@ -8,17 +8,21 @@ namespace DevExpress.Utils.Svg
     {
         public SvgImage() { }
         public SvgImage(byte[] data) { Data = data; }
+        /// <summary>Reads the picture from a stream (how a resource that refers to an .svg file is made).</summary>
+        public SvgImage(System.IO.Stream stream) : this(ReadAll(stream)) { }
 
         public byte[] Data { get; }
         public double Width { get; set; }
         public double Height { get; set; }
 
-        public static SvgImage FromStream(System.IO.Stream stream)
+        public static SvgImage FromStream(System.IO.Stream stream) => new SvgImage(stream);
+
+        private static byte[] ReadAll(System.IO.Stream stream)
         {
             using (System.IO.MemoryStream copy = new System.IO.MemoryStream())
             {
                 stream.CopyTo(copy);
-                return new SvgImage(copy.ToArray());
+                return copy.ToArray();
             }
         }
 
