@@ -14,7 +14,7 @@ namespace JalveVel.Core
         /// </summary>
         public static List<string> GetIndexConstituentIndexNames()
         {
-            if (Program.IsNorgateAPIAvailable != true || !NorgateDataApi.IsInstalled)
+            if (!Program.IsNorgateAPIAvailable)
                 return null;
             return NorgateDataApi.GetIndexConstituentIndexNames();
         }

@@ -1,12 +1,12 @@
 using System;
+using JalveVel.Core;
 using JalveVel.DataServers;
 
 namespace JalveVel.Edge.DataProviders
 {
     /// <summary>
-    /// Prices from Norgate Data through the Norgate data API. The API is not on this computer
-    /// (NorgateDataApi.IsInstalled is false, as Program.IsNorgateAPIAvailable), so the provider
-    /// says it is not available and reads nothing.
+    /// Prices from Norgate Data through the Norgate data API, available where the program found
+    /// the API at start (Program.IsNorgateAPIAvailable).
     /// </summary>
     public class NorgatePriceDataProvider : PriceDataProvider
     {
@@ -22,7 +22,7 @@ namespace JalveVel.Edge.DataProviders
 
         public override bool IsAvailable()
         {
-            return NorgateDataApi.IsInstalled;
+            return Program.IsNorgateAPIAvailable;
         }
 
         public override string NotSelectableMessage => "The Norgate Data API is not available on this computer.";
