@@ -99,6 +99,32 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void TheSystemSettingsCommandOpensTheSettingsDialog()
+        {
+            SystemSettingsForm shown = null;
+            EventHandler close = (s, e) =>
+            {
+                shown ??= Application.OpenForms.OfType<SystemSettingsForm>().FirstOrDefault();
+                shown?.Close();
+            };
+            Application.Idle += close;
+            try
+            {
+                var form = openMainWindow();
+                form.Show();
+                Application.DoEvents();
+
+                ((BarBaseButtonItem)CommandManager.Instance.Commands["SystemSettings"].CommandInstances[0]).PerformClick();
+                Assert.NotNull(shown);
+                Assert.True(shown.IsDisposed);
+            }
+            finally
+            {
+                Application.Idle -= close;
+            }
+        }
+
+        [Fact]
         public void SavedDateRangesReadBackInThePickers()
         {
             var table = new DateRangeService().PredefinedDates.Clone();
