@@ -3,6 +3,9 @@ using JalveVel.Controls.BarChart;
 using JalveVel.Core;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Licensing;
+using JalveVel.UI;
+using System.Windows.Forms;
 using Xunit;
 
 namespace JalveVel.Tests
@@ -117,5 +120,47 @@ namespace JalveVel.Tests
             Assert.False(AdHocScriptCompiler.ExistsInMyScripts("Saved"));
             Assert.DoesNotContain(ChartScriptLibrary.GetAllScripts(null), s => s.CreateType.FullName == "FML.My.Saved");
         }
+
+        [Fact]
+        public void TheBrowserListsSystemAndUserScriptsAndTheDesignerCompilesANewOne()
+        {
+            // The main window behind a licence, after the start has deployed the user's starter files.
+            Licenser.License = new LicensePermanentFull();
+            JalveVel.Properties.Settings.Default.Reload();
+            JalveVel.Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            DeploymentHelper.DeployUserStarterFiles();
+            var main = new JalveVelForm();
+            // The pages are singletons: the closing window gives them up (see MainWindowTests).
+            main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());
+            try
+            {
+                main.Show();
+                main.SetSelectedTabPageIndex(2);
+                Application.DoEvents();
+                var picker = Find<JalveVel.Controls.ChartScriptPicker>(main).First();
+                var grid = Find<DevExpress.XtraGrid.GridControl>(picker).Single();
+                var rows = ((System.Data.DataSet)grid.DataSource).Tables[grid.DataMember].Rows.Cast<System.Data.DataRow>();
+                Assert.Contains(rows, r => (string)r["Category"] == "System Indicators");
+
+                // New: the designer opens My Scripts with a new script; its Compile loads the library.
+                picker.ExecuteNewCommand(null);
+                var designer = Application.OpenForms.OfType<JalveVel.Controls.ChartScriptDesignerForm>().Single();
+                Application.DoEvents();
+                Find<DevExpress.XtraRichEdit.RichEditControl>(designer.fseUserControl1).First().Text = "R : C * 2;";
+                designer.Controls.OfType<DevExpress.XtraBars.BarDockControl>().First().Manager.Items.OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "Compile").PerformClick();
+                Application.DoEvents();
+                Assert.Equal(Close.Select(c => c * 2), Run(ChartScriptLibrary.GetFormulaByName("My.NewScript"), "My.NewScript"));
+                Assert.Contains(rows, r => (string)r["Category"] == "My Scripts" && (string)r["Name"] == "NewScript");
+                designer.fseUserControl1.Modified = false;
+                designer.Close();
+            }
+            finally
+            {
+                main.Close();
+                Licenser.License = null;
+            }
+        }
+
+        static IEnumerable<T> Find<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Find<T>(c)));
     }
 }

@@ -166,6 +166,8 @@ namespace JalveVel.UI
             Log.Information("Main window shown");
 
             runFirstRunDataSetup();
+            // Offers to compile the chart script files whose compiled library is missing or stale.
+            ChartScriptRebuildDialog.ShowStartupPromptIfNeeded(this);
         }
 
         /// <summary>

@@ -61,8 +61,8 @@ namespace DevExpress.XtraEditors
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            if (levent.AffectedControl == this && levent.AffectedProperty == "Bounds")
-                ApplySettings();
+            // Also after a resize made while layout was suspended, when the position did not fit yet.
+            ApplySettings();
         }
     }
 

@@ -79,8 +79,11 @@ namespace DevExpress.XtraGrid
             string member = DataMember ?? string.Empty;
             if (member.Length > 0 && _dataSource != null && ListBindingHelper.GetListItemProperties(_dataSource).Find(member, true) == null)
                 member = string.Empty;
-            Grid.DataMember = member;
+            // Mono's table forgets its data member when given a data source, so the member comes second
+            // (after clearing the old one, which the new source may not have).
+            Grid.DataMember = string.Empty;
             Grid.DataSource = _dataSource;
+            Grid.DataMember = member;
             _mainView?.ApplyColumns();
         }
 

@@ -99,42 +99,46 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             grid.AutoGenerateColumns = false;
-            grid.Columns.Clear();
-            foreach (GridColumn column in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex))
+            // A column added to a bound table can report the binding complete, which would rebuild the
+            // columns again half way: not while they are rebuilt here.
+            _rebinding = true;
+            try
             {
-                DataGridViewColumn gridColumn = column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
-                    ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
-                gridColumn.Name = column.Name ?? column.FieldName;
-                gridColumn.DataPropertyName = column.FieldName;
-                gridColumn.HeaderText = column.GetTextCaption();
-                gridColumn.Tag = column;
-                gridColumn.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit;
-                if (column.Width > 0)
-                    gridColumn.Width = column.Width;
-                if (column.MinWidth > 0)
-                    gridColumn.MinimumWidth = column.MinWidth;
-                gridColumn.SortMode = column.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
-                if (!string.IsNullOrEmpty(column.DisplayFormat.FormatString))
-                    gridColumn.DefaultCellStyle.Format = column.DisplayFormat.FormatString;
-                gridColumn.ToolTipText = column.ToolTip;
-                grid.Columns.Add(gridColumn);
-            }
-            // Clearing the columns dropped the bound rows: bind again so they come back in the new columns.
-            if (grid.DataSource != null)
-            {
-                _rebinding = true;
-                try
+                grid.Columns.Clear();
+                // As in DevExpress, the columns the rows are grouped by are not shown among the columns.
+                List<GridColumn> grouped = SortInfo.Take(GroupCount).Select(i => i.Column).ToList();
+                foreach (GridColumn column in Columns.Where(c => c.Visible && !grouped.Contains(c)).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex))
+                {
+                    DataGridViewColumn gridColumn = column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
+                        ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+                    gridColumn.Name = column.Name ?? column.FieldName;
+                    gridColumn.DataPropertyName = column.FieldName;
+                    gridColumn.HeaderText = column.GetTextCaption();
+                    gridColumn.Tag = column;
+                    gridColumn.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit;
+                    if (column.Width > 0)
+                        gridColumn.Width = column.Width;
+                    if (column.MinWidth > 0)
+                        gridColumn.MinimumWidth = column.MinWidth;
+                    gridColumn.SortMode = column.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
+                    if (!string.IsNullOrEmpty(column.DisplayFormat.FormatString))
+                        gridColumn.DefaultCellStyle.Format = column.DisplayFormat.FormatString;
+                    gridColumn.ToolTipText = column.ToolTip;
+                    grid.Columns.Add(gridColumn);
+                }
+                // Clearing the columns dropped the bound rows: bind again so they come back in the new columns.
+                if (grid.DataSource != null)
                 {
                     object source = grid.DataSource;
                     string member = grid.DataMember;
                     grid.DataSource = null;
-                    grid.DataMember = member;
                     grid.DataSource = source;
+                    grid.DataMember = member;
                 }
-                finally
-                {
-                    _rebinding = false;
-                }
+            }
+            finally
+            {
+                _rebinding = false;
             }
         }
 
