@@ -24,7 +24,10 @@ namespace JalveVel
 
         public string Symbol { get; set; }
         public string Name { get; set; }
-        public SymbolClickedPurpose Purpose { get; set; }
+        /// <summary>
+        /// A plain pick (a report row, a symbol list) asks the charts to show it: Layout.
+        /// </summary>
+        public SymbolClickedPurpose Purpose { get; set; } = SymbolClickedPurpose.Layout;
 
         /// <summary>
         /// The date clicked; DateTime.MinValue or null for none.

@@ -121,6 +121,17 @@ namespace JalveVel.Controls
             this.btnNextSlow.Name = "btnNextSlow";
             this.btnNextSlow.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.impl_NextSlow);
             // 
+            // barDockControls
+            // 
+            this.barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.barDockControlTop.Manager = this.barManager1;
+            this.barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.barDockControlBottom.Manager = this.barManager1;
+            this.barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.barDockControlLeft.Manager = this.barManager1;
+            this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            this.barDockControlRight.Manager = this.barManager1;
+            // 
             // popupControlContainer1
             // 
             this.popupControlContainer1.Controls.Add(this.multiChartLayoutPicker1);

@@ -44,7 +44,8 @@ namespace DevExpress.XtraBars
         /// <summary>Sizes the control to the bars it holds (nothing when it holds none).</summary>
         internal virtual void FitToBars()
         {
-            List<ToolStrip> strips = Controls.OfType<ToolStrip>().Where(s => s.Visible).ToList();
+            // The bars' own visibility: a strip's Visible reads false while its window is still hidden.
+            List<ToolStrip> strips = Controls.OfType<ToolStrip>().Where(s => Manager?.Bars.FirstOrDefault(b => b.HasStrip && b.Strip == s)?.Visible ?? s.Visible).ToList();
             if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
                 Height = strips.Sum(s => s.Height);
             else if (Dock == DockStyle.Left || Dock == DockStyle.Right)

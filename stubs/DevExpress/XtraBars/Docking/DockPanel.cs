@@ -43,6 +43,15 @@ namespace DevExpress.XtraBars.Docking
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
+            // As in DevExpress, the panel's control container fills it, and a control added to the
+            // panel itself goes into that container.
+            if (e.Control is ControlContainer)
+                e.Control.Dock = DockStyle.Fill;
+            else if (e.Control != _header && !(e.Control is DockPanel) && Controls.OfType<ControlContainer>().FirstOrDefault() is ControlContainer container)
+            {
+                container.Controls.Add(e.Control);
+                return;
+            }
             // The caption bar is laid out first, above the panel's content.
             if (_header != null && e.Control != _header)
                 _header.SendToBack();

@@ -59,13 +59,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void Attach(DataGridView grid)
         {
             grid.CurrentCellChanged += (s, e) => OnFocusChanged();
-            grid.CellClick += (s, e) => Click?.Invoke(this, EventArgs.Empty);
+            // As DevExpress, clicks come with the mouse position in the view (the handlers hit-test it).
+            grid.MouseClick += (s, e) => Click?.Invoke(this, e);
             grid.CellMouseClick += (s, e) =>
             {
                 if (e.RowIndex >= 0)
                     RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex));
             };
-            grid.CellDoubleClick += (s, e) => DoubleClick?.Invoke(this, EventArgs.Empty);
+            grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
             grid.CellValueChanged += (s, e) =>
             {
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
