@@ -285,6 +285,9 @@ namespace JalveVel.Controls
             // The chart starts with 252 bars. Saved layouts can change this through NumBars in
             // DeSerialize.
             this.BarChartControl.StockBars = 252;
+            // A chart given its symbol before it loads (restored, carried over) keeps it and its layout.
+            if (!string.IsNullOrEmpty(this.Symbol))
+                return;
             this.Symbol = SeriesChartSettings.Default.DefaultChartSymbol;
 
             // If the configured default layout is not found, the chart keeps the formulas and area

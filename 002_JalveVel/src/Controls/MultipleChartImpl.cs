@@ -411,7 +411,7 @@ namespace JalveVel.Controls
                 BarSeriesChartPanels chart = newChart();
                 chart.Name = string.Format("Chart {0}", index + 1);
                 item.Control = chart;
-                item.Name = string.Format("Chart Layout {0}", index + 1);
+                item.Name = string.Format("Chart {0} Layout", index + 1);
                 item.TextVisible = false;
                 item.AllowHotTrack = true;
                 item.Move(splitter, InsertType.Bottom);
@@ -450,7 +450,7 @@ namespace JalveVel.Controls
                 BarSeriesChartPanels chart = newChart();
                 chart.Name = string.Format("Chart {0}", index + 1);
                 item.Control = chart;
-                item.Name = string.Format("Chart Layout {0}", index + 1);
+                item.Name = string.Format("Chart {0} Layout", index + 1);
                 item.TextVisible = false;
                 item.AllowHotTrack = true;
                 item.Move(splitter, InsertType.Right);
@@ -524,7 +524,7 @@ namespace JalveVel.Controls
                 LayoutControlItem layout = layoutControl.Root.AddItem();
                 chart.Name = string.Format("Chart {0}", 1);
                 layout.Control = chart;
-                layout.Name = string.Format("Chart Layout {0}", 1);
+                layout.Name = string.Format("Chart {0} Layout", 1);
                 layout.TextVisible = false;
                 layout.AllowHotTrack = true;
                 layoutControl.EndUpdate();

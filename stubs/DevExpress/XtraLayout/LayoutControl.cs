@@ -520,7 +520,8 @@ namespace DevExpress.XtraLayout
             {
                 Dictionary<string, BaseLayoutItem> byName = Items.Where(i => !string.IsNullOrEmpty(i.Name)).GroupBy(i => i.Name).ToDictionary(g => g.Key, g => g.First());
                 List<(BaseLayoutItem Item, string Parent)> placed = new List<(BaseLayoutItem, string)>();
-                foreach (XElement e in xml.Elements("Item"))
+                // The items wherever they stand in the XML (the program may wrap the saved layout).
+                foreach (XElement e in xml.Descendants("Item"))
                 {
                     string name = (string)e.Attribute("Name");
                     string type = (string)e.Attribute("Type");

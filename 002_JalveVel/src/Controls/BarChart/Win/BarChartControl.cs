@@ -277,7 +277,7 @@ namespace JalveVel.Controls.BarChart.Win
             }
         }
 
-        /// <summary>Rebuilds the areas from DefaultFormulas and AreaPercent and runs them on the bars.</summary>
+        /// <summary>Rebuilds the areas from DefaultFormulas and AreaPercent and runs them on the last StockBars bars.</summary>
         public void DefaultFormulasToAreas()
         {
             if (!useDefaultFormulas)
@@ -297,6 +297,8 @@ namespace JalveVel.Controls.BarChart.Win
             normalizeHeights();
             applyAreaPercent();
             Chart.SelectedArea = Chart.Areas.FirstOrDefault();
+            int count = Chart.DataProvider?.Count ?? 0;
+            Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
             Chart.Bind();
             Invalidate();
         }
