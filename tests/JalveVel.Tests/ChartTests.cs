@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.UI;
 using JalveVel.Controls.BarChart;
 using JalveVel.Controls.BarChart.Objects;
 using JalveVel.Controls.BarChart.Win;
@@ -177,6 +183,115 @@ namespace JalveVel.Tests
                 DateTime date = chart.IndexToDate(bar);
                 int x = (int)chart.BarToX(chart.DateToIndex(date));
                 Assert.Equal(date, chart.IndexToDate(chart.XToBar(x)));
+            }
+        }
+    }
+
+    // Charts of a symbol opened as the program opens them, behind a licence the test sets, on AAPL
+    // bars the data server's folder holds.
+    public class ChartWindowTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelCharts-" + Guid.NewGuid().ToString("N"));
+        readonly string dataServer = DataUpdateStatusManager.baseAddress;
+
+        public ChartWindowTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.SeriesChartSettings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));
+            File.WriteAllLines(Path.Combine(root, "DataServer", "eod", "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 300)
+                .Select(i => $"{new DateTime(2023, 1, 2).AddDays(i):yyyy-MM-dd},{99 + i % 20},{102 + i % 20},{98 + i % 20},{100 + i % 20},1000")));
+        }
+
+        public void Dispose()
+        {
+            SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
+            JalveVelForm.Instance?.Close();
+            Licenser.License = null;
+            DataUpdateStatusManager.baseAddress = dataServer;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        // As MainWindowTests: a closing window gives up the singleton pages for the next one.
+        static JalveVelForm openMainWindow(int page)
+        {
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            form.Show();
+            form.SetSelectedTabPageIndex(page);
+            Application.DoEvents();
+            return form;
+        }
+
+        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+
+        static string areas(BarChartControl chart) => string.Join("|", chart.Chart.Areas.Select(a => a.Name));
+
+        [Fact]
+        public void DoubleClickInTheSymbolListOpensTheSymbolsChartInTheDefaultLayout()
+        {
+            Directory.CreateDirectory(PathResolver.UserChartLayoutsConfigDir);
+            File.WriteAllText(PathResolver.MyLayoutsXml, "<Layouts><Layout><Name>Rsi</Name><AreaScripts>MAIN;RSI(14)</AreaScripts><AreaSizes>0.7;0.3</AreaSizes></Layout></Layouts>");
+            Properties.SeriesChartSettings.Default.DefaultChartLayout = "Rsi";
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = Path.Combine(root, "Lists");
+            Directory.CreateDirectory(Path.Combine(root, "Lists"));
+            File.WriteAllLines(Path.Combine(root, "Lists", "Tech.txt"), new[] { "AAPL,Apple" });
+            openMainWindow(0);
+            var symbols = descendants(ExcelTemplatesUserControl.Instance).OfType<ActiveSymbols>().Single();
+            symbols.SetSymbolListByCompositeKey("my lists/tech");
+
+            var grid = descendants(symbols).OfType<DataGridView>().Single();
+            Rectangle cell = grid.GetCellDisplayRectangle(1, 0, false);
+            typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0) });
+
+            BarChartControl chart = SecurityChartPopupManager.Instance.Chart;
+            Assert.True(chart.FindForm().Visible);
+            Assert.Equal(("AAPL", "MAIN|RSI(14)", 300, 119.0), (chart.Symbol, areas(chart), chart.Chart.Count, chart.Chart.DataProvider["CLOSE"][299]));
+            Assert.Equal(0.3, Math.Round(chart.Chart.Areas[1].HeightPercent, 3));
+        }
+
+        [Fact]
+        public void ReportClickShowsTheSymbolInTheMultiChartInTheReportsLayoutAndTheArrangementReloads()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            SpreadsheetGear.IWorksheet report = book.Worksheets[0];
+            report.Name = "Report";
+            report.Cells["A1"].Value = "Symbol";
+            report.Cells["A2"].Value = "AAPL";
+            book.Names.Add("ER_DATA", "=Report!$A$2:$B$2");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
+            SpreadsheetGear.IWorksheet layouts = book.Worksheets.Add();
+            layouts.Name = "Chart Layouts";
+            layouts.Cells["B2"].Value = "MAIN;MACD(12,26,9)";
+            book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            var form = openMainWindow(1);
+
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
+            Application.DoEvents();
+            viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
+
+            BarSeriesChart shown = Assert.Single(SecurityChartManager.Instance.MultipleChartControl.GetCharts()).BarSeriesChart;
+            Assert.Equal(("AAPL", "MAIN|MACD(12,26,9)", 300), (shown.Symbol, areas(shown.BarChartControl), shown.BarChartControl.Chart.Count));
+
+            // Closing the program saves the arrangement; the next multi-chart window restores it.
+            form.Close();
+            using (var window = new Form())
+            {
+                var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+                window.Controls.Add(charts);
+                window.Show();
+                BarSeriesChart restored = Assert.Single(charts.GetCharts()).BarSeriesChart;
+                Assert.Equal(("AAPL", "MAIN|MACD(12,26,9)", 300), (restored.Symbol, areas(restored.BarChartControl), restored.BarChartControl.Chart.Count));
             }
         }
     }
