@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Licensing;
@@ -33,9 +34,11 @@ namespace JalveVel.Tests
         }
 
         // A symbol list whose cached snapshot holds the closes, one a weekday from 2024-01-01.
-        SymbolList listWithBars(Dictionary<string, double[]> closes)
+        SymbolList listWithBars(Dictionary<string, double[]> closes) =>
+            withBars(new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null), closes);
+
+        static SymbolList withBars(SymbolList list, Dictionary<string, double[]> closes)
         {
-            var list = new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null);
             var lines = new List<string>();
             foreach (var s in closes)
             {
@@ -141,6 +144,69 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(indexes.Cells["B3"]));
             Assert.Equal("AAA", indexes.Cells["A4"].Text);
             Assert.Equal(new[] { 100, 1300 / 12.0, 1500 / 12.0 }, new[] { "B4", "C4", "D4" }.Select(a => Math.Round((double)indexes.Cells[a].Value, 9)).ToArray(), new RoundedComparer());
+        }
+
+        // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
+        // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
+        // its template's behaviour puts its buttons.
+        [Fact]
+        public void ThePageRunsThePickedTemplateAndTheReportOpensInTheViewer()
+        {
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            Directory.CreateDirectory(PathResolver.UserSymbolListsDir);
+            File.WriteAllLines(Path.Combine(PathResolver.UserSymbolListsDir, "Groups.txt"), new[] { "AAA", "BBB", "CCC", "#NotUsed=CCC" });
+            SymbolListManager.Instance.SymbolListsDir = null;
+            var form = new JalveVel.UI.JalveVelForm();
+            var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
+            form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            try
+            {
+                form.Show();
+                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                // The page is made once a run: its library is read again from this test's folders.
+                ExcelTemplateLibrary.Instance.PrepareUserConfig();
+                ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
+                var symbols = field<JalveVel.Controls.ActiveSymbols>(page, "activeSymbols1");
+                symbols.SetSymbolListByCompositeKey("my lists/groups");
+                withBars(symbols.SelectedSymbolList, new Dictionary<string, double[]>
+                {
+                    ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                    ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                    ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+                });
+                field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(
+                    Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"), Path.Combine(PathResolver.SystemExcelTemplatesDir, "Group Rotation.xlsx"));
+                // The settings are edited in the page's copy of the template, as a user does.
+                IWorkbook shown = field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook;
+                shown.Names["ER_SETTING_SCRIPT"].RefersToRange.Value = "PctChg(C, 2)";
+                shown.Names["ER_SETTING_BARS"].RefersToRange.Value = 3;
+                field<DevExpress.XtraBars.BarEditItem>(page, "barEditDate").EditValue = new DateTime(2024, 1, 5);
+                Application.RaiseIdle(EventArgs.Empty);
+                field<DevExpress.XtraBars.BarButtonItem>(page, "btnRun").PerformClick();
+                var viewer = JalveVel.Controls.ReportsViewerUserControl.Instance;
+                pump(() => viewer.GetActiveWorkbookViewer() != null);
+
+                IWorkbook report = viewer.GetActiveWorkbookViewer().Workbook;
+                Assert.StartsWith("Group Rotation", viewer.TabbedView.ActiveDocument.Caption);
+                // AAA and BBB only (CCC is not ticked): 2-bar change on 01-05 AAA +25, BBB -22.73.
+                Assert.Equal(new[] { "AAA", "BBB" }, new[] { "A4", "A5" }.Select(a => report.Worksheets["Index Charts"].Cells[a].Text));
+                Assert.Equal(25.0, report.Worksheets["Index Charts"].Cells["B4"].Value);
+                Assert.Equal(2, report.Worksheets["Template Info"].Shapes.Count);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        static void pump(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(done(), "waited for " + new System.Diagnostics.StackTrace(1, true).GetFrame(0));
         }
 
         class RoundedComparer : IEqualityComparer<double>
