@@ -309,7 +309,14 @@ namespace SpreadsheetGear
             string f = src.Formula;
             int style = src.StyleID;
             var block = Xr(target);
-            if (!string.IsNullOrEmpty(f)) block.FormulaR1C1 = ExcelCellBase.TranslateToR1C1(f, r + 1, c + 1);
+            if (!string.IsNullOrEmpty(f))
+            {
+                // Each cell gets its own formula: EPPlus's shared formulas do not move references
+                // to other sheets ("Close!RC").
+                string r1c1 = ExcelCellBase.TranslateToR1C1(f, r + 1, c + 1);
+                for (int rr = target.R1; rr <= target.R2; rr++)
+                    for (int cc = target.C1; cc <= target.C2; cc++) Cell(rr, cc).Formula = ExcelCellBase.TranslateFromR1C1(r1c1, rr + 1, cc + 1);
+            }
             else
             {
                 object v = src.Value;

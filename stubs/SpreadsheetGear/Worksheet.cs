@@ -1,5 +1,6 @@
 // Stand-in for SpreadsheetGear.IWorksheet (with Advanced.Cells.IValues), IChartSheet and IWorksheetWindowInfo, over an EPPlus ExcelWorksheet.
 using System.Collections.Generic;
+using System.Linq;
 using OfficeOpenXml;
 using SpreadsheetGear.Advanced.Cells;
 
@@ -110,6 +111,14 @@ namespace SpreadsheetGear
 
         public void Delete()
         {
+            // The names that refer to the sheet become #REF!, keeping their comments, as in Excel.
+            foreach (var coll in new[] { Book.Xl.Names }.Concat(Book.Xl.Worksheets.Where(w => w != Ws && !(w is ExcelChartsheet)).Select(w => w.Names)))
+                foreach (var n in coll.Where(n => n.Worksheet == Ws && !string.IsNullOrEmpty(n.Address) && !n.Address.StartsWith("#")).ToList())
+                {
+                    string comment = n.NameComment;
+                    coll.Remove(n.Name);
+                    coll.AddFormula(n.Name, "#REF!").NameComment = comment;
+                }
             Book.Xl.Worksheets.Delete(Ws);
             Book.Forget(Ws);
             Book.Touch();

@@ -146,6 +146,38 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { 100, 1300 / 12.0, 1500 / 12.0 }, new[] { "B4", "C4", "D4" }.Select(a => Math.Round((double)indexes.Cells[a].Value, 9)).ToArray(), new RoundedComparer());
         }
 
+        // The change from the first date between the template's dates, per symbol, charted.
+        [Theory]
+        [InlineData("Percent Change.xlsx", (16 - 10) / 10.0, (30 - 20) / 20.0)]
+        [InlineData("Value Change.xlsx", 6.0, 10.0)]
+        public void ChangeReportsGiveTheChangeOfEachCloseFromTheFirstDate(string template, double aaa, double bbb)
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+            });
+            IWorkbook workbook = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, template));
+            workbook.Names["ER_SETTING_FROMDATE"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 1));
+            workbook.Names["ER_SETTING_TODATE"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 8));
+            var task = (ExcelChangeTask)(template.StartsWith("P") ? new ExcelPctChangeTask(workbook) : new ExcelValChangeTask(workbook));
+            task.SymbolList = list;
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            IWorksheet change = report.Worksheets["Change"];
+            Assert.Equal(new DateTime(2024, 1, 1), ExcelReportsHelper.GetCellDate(change.Cells["B3"]));
+            Assert.Equal(new[] { "AAA", "BBB" }, new[] { "A4", "A5" }.Select(a => change.Cells[a].Text));
+            Assert.Equal(0.0, change.Cells["B4"].Value);
+            Assert.Equal(aaa, (double)change.Cells["G4"].Value, 9);
+            Assert.Equal(bbb, (double)change.Cells["G5"].Value, 9);
+            var series = report.Worksheets["Chart"].Shapes["Chart"].Chart.SeriesCollection;
+            Assert.Equal(new[] { "AAA", "BBB" }, Enumerable.Range(0, series.Count).Select(i => series[i].Name));
+            // Template Info is gone from the report; the type stays in its name's comment.
+            Assert.Null(report.Worksheets["Template Info"]);
+            Assert.Equal(template.StartsWith("P") ? EdgeXcelTemplateType.PctChange : EdgeXcelTemplateType.ValChange, ExcelReportsHelper.GetTemplateType(report));
+        }
+
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
         // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
         // its template's behaviour puts its buttons.

@@ -18,6 +18,9 @@ namespace ReportTemplates
             Directory.CreateDirectory(folder);
             writeLastBarValues(Path.Combine(folder, "Last Bar Values.xlsx"));
             writeGroupRotationV2(Path.Combine(folder, "Group Rotation.xlsx"));
+            writeChange(Path.Combine(folder, "Percent Change.xlsx"), "PctChange", "% Change");
+            writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
+            writeRelativeStrength(Path.Combine(folder, "Relative Strength.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -110,6 +113,103 @@ namespace ReportTemplates
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_BUTTON_CHOOSE_RSSCRIPT", "='Template Info'!$C$2");
             workbook.Names.Add("ER_BUTTON_CHOOSE_FILTERSCRIPT", "='Template Info'!$C$3");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The settings of a template on its Template Info sheet, one a row: label, value and the
+        // workbook name that reads it, under the template type.
+        private static IWorksheet addTemplateInfo(IWorkbook workbook, string type, params object[] settings)
+        {
+            IWorksheet info = workbook.Worksheets.Add();
+            info.Name = "Template Info";
+            info.Cells["A1"].Value = "Template Type";
+            info.Cells["B1"].Value = type;
+            // The type is also the name's comment, which the report keeps when the task removes
+            // Template Info, so the viewer still gives it its behaviour.
+            workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1").Comment = type;
+            for (int i = 0; i < settings.Length; i += 3)
+            {
+                int row = i / 3 + 1;
+                info.Cells[row, 0].Value = settings[i];
+                info.Cells[row, 1].Value = settings[i + 1];
+                workbook.Names.Add((string)settings[i + 2], "='Template Info'!$B$" + (row + 1));
+            }
+            return info;
+        }
+
+        // A sheet of one row a symbol (column A from row 4) and one column a date (row 3 from
+        // column B), its names the sheet's own.
+        private static IWorksheet addSymbolByDateSheet(IWorkbook workbook, string name, string title)
+        {
+            IWorksheet sheet = workbook.Worksheets.Add();
+            sheet.Name = name;
+            sheet.Cells["A1"].Value = title;
+            sheet.Cells["A3"].Value = "Symbol";
+            sheet.Cells["B3"].NumberFormat = "yyyy-mm-dd";
+            sheet.Cells["B4"].NumberFormat = "0.00";
+            sheet.Names.Add("ER_DATE_ROW", "='" + name + "'!$3:$3");
+            sheet.Names.Add("ER_SYMBOL_COL", "='" + name + "'!$A:$A");
+            sheet.Names.Add("ER_DATA", "='" + name + "'!$B$4");
+            return sheet;
+        }
+
+        // ExcelPctChangeTask and ExcelValChangeTask (ExcelChangeTask) with their behaviours: the
+        // closes between the two dates on Close, the change from the first date on Change, and on
+        // Chart the symbols with their include flags, the chart named "Chart" and the scroll bar's
+        // place.
+        private static void writeChange(string filename, string type, string title)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet chart = workbook.Worksheets[0];
+            chart.Name = "Chart";
+            chart.Cells["A1"].Value = title;
+            chart.Cells["A3"].Value = "Symbol";
+            chart.Cells["B3"].Value = "Include";
+            chart.Cells["A3:B3"].Font.Bold = true;
+            chart.Names.Add("ER_DATA", "=Chart!$A$4:$B$4");
+            chart.Names.Add("ER_SYMBOL_COL", "=Chart!$A:$A");
+            chart.Names.Add("ER_INCLUDEINCHART_COL", "=Chart!$B:$B");
+            chart.Names.Add("ER_CHART_SHEET_TITLE", "=Chart!$D$1");
+            chart.Names.Add("ER_SCROLLBAR_SETTINGS", "=Chart!$D$24:$D$25");
+            chart.Shapes.AddChart(160, 30, 560, 300).Name = "Chart";
+            addSymbolByDateSheet(workbook, "Close", "Closes");
+            addSymbolByDateSheet(workbook, "Change", title);
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "From Date";
+            parameters.Cells["B1"].Value = workbook.DateTimeToNumber(DateTime.Today.AddYears(-1));
+            parameters.Cells["A2"].Value = "To Date";
+            parameters.Cells["B2"].Value = workbook.DateTimeToNumber(DateTime.Today);
+            parameters.Cells["B1:B2"].NumberFormat = "yyyy-mm-dd";
+            workbook.Names.Add("ER_SETTING_FROMDATE", "=Parameters!$B$1");
+            workbook.Names.Add("ER_SETTING_TODATE", "=Parameters!$B$2");
+            addTemplateInfo(workbook, type);
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelRelativeStrengthTask and its behaviour: the rank script on Parameters, each day's
+        // rank of every symbol on Rank and its close on Close, and on Chart the chart with the
+        // series "Rank" and "Close".
+        private static void writeRelativeStrength(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet chart = workbook.Worksheets[0];
+            chart.Name = "Chart";
+            chart.Cells["A1"].Value = "Relative Strength";
+            var shape = chart.Shapes.AddChart(10, 30, 640, 320);
+            shape.Name = "Chart";
+            shape.Chart.SeriesCollection.Add().Name = "Rank";
+            shape.Chart.SeriesCollection.Add().Name = "Close";
+            addSymbolByDateSheet(workbook, "Rank", "Rank");
+            addSymbolByDateSheet(workbook, "Close", "Closes");
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Rank Script";
+            parameters.Cells["B1"].Value = "PctChg(C, 20)";
+            parameters.Names.Add("ER_SETTING_RANK_FUNCTION", "=Parameters!$B$1");
+            addTemplateInfo(workbook, "RelativeStrength");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
