@@ -178,6 +178,32 @@ namespace JalveVel.Tests
             Assert.Equal(template.StartsWith("P") ? EdgeXcelTemplateType.PctChange : EdgeXcelTemplateType.ValChange, ExcelReportsHelper.GetTemplateType(report));
         }
 
+        // Each day's rank of the symbols by the script, lowest first, beside their closes; the
+        // chart follows the first symbol.
+        [Fact]
+        public void RelativeStrengthRanksTheSymbolsEachDayByTheScript()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Relative Strength.xlsx"));
+            template.Names["ER_SETTING_RANK_FUNCTION"].RefersToRange.Value = "PctChg(C, 2)";
+            var task = new ExcelRelativeStrengthTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // 2-bar change on 01-04 (column E): AAA 13/11, BBB 18/21, CCC 6/5; on 01-05: AAA 25%, BBB -22.7%, CCC 20%.
+            IWorksheet rank = report.Worksheets["Rank"];
+            Assert.Equal(new[] { "AAA", "BBB", "CCC" }, new[] { "A4", "A5", "A6" }.Select(a => rank.Cells[a].Text));
+            Assert.Equal(new object[] { 2.0, 1.0, 3.0 }, new[] { "E4", "E5", "E6" }.Select(a => rank.Cells[a].Value));
+            Assert.Equal(new object[] { 3.0, 1.0, 2.0 }, new[] { "F4", "F5", "F6" }.Select(a => rank.Cells[a].Value));
+            Assert.Equal(new object[] { 15.0, 17.0, 6.0 }, new[] { "F4", "F5", "F6" }.Select(a => report.Worksheets["Close"].Cells[a].Value));
+            Assert.Equal("$B$4:$F$4", report.Names["ER_SERIES1"].RefersToRange.Address);
+        }
+
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
         // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
         // its template's behaviour puts its buttons.
