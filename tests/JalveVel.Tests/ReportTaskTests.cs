@@ -23,7 +23,7 @@ namespace JalveVel.Tests
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             DeploymentHelper.DeployAppDataZippedFiles(true);
             Licenser.License = new LicensePermanentFull();
-            _ = typeof(VALLATRO.CLOSE); // the system scripts the templates name
+            _ = new[] { typeof(VALLATRO.CLOSE), typeof(VALLATRO.Scan.Breadth) }; // the system scripts and scans the templates name
         }
 
         public void Dispose()
@@ -202,6 +202,29 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { 3.0, 1.0, 2.0 }, new[] { "F4", "F5", "F6" }.Select(a => rank.Cells[a].Value));
             Assert.Equal(new object[] { 15.0, 17.0, 6.0 }, new[] { "F4", "F5", "F6" }.Select(a => report.Worksheets["Close"].Cells[a].Value));
             Assert.Equal("$B$4:$F$4", report.Names["ER_SERIES1"].RefersToRange.Address);
+        }
+
+        // One row a day: the symbols counted, advances and declines from the breadth scan, and
+        // the template's formulas over them.
+        [Fact]
+        public void HindenburgOmenCountsTheBreadthOfEachDay()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Hindenburg Omen.xlsx"));
+            template.Names["ER_SETTING_MAXLOOKBACK"].RefersToRange.Value = 5;
+            var task = new ExcelHindenburgOmenTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorksheet data = Factory.GetWorkbook(task.ReportFilename).Worksheets["Data"];
+            // 01-04: AAA and CCC up, BBB down; 01-05: AAA up, BBB down, CCC unchanged.
+            Assert.Equal(new DateTime(2024, 1, 5), ExcelReportsHelper.GetCellDate(data.Cells["A8"]));
+            Assert.Equal(new object[] { 3.0, 2.0, 1.0, 1.0 }, new[] { "H7", "M7", "N7", "B7" }.Select(a => data.Cells[a].Value));
+            Assert.Equal(new object[] { 3.0, 1.0, 1.0, 0.0 }, new[] { "H8", "M8", "N8", "B8" }.Select(a => data.Cells[a].Value));
         }
 
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and

@@ -21,6 +21,7 @@ namespace ReportTemplates
             writeChange(Path.Combine(folder, "Percent Change.xlsx"), "PctChange", "% Change");
             writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
             writeRelativeStrength(Path.Combine(folder, "Relative Strength.xlsx"));
+            writeHindenburgOmen(Path.Combine(folder, "Hindenburg Omen.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -210,6 +211,44 @@ namespace ReportTemplates
             parameters.Cells["B1"].Value = "PctChg(C, 20)";
             parameters.Names.Add("ER_SETTING_RANK_FUNCTION", "=Parameters!$B$1");
             addTemplateInfo(workbook, "RelativeStrength");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelHindenburgOmenTask: on Data, one row a day from the date column (ER_DATE_COL), the
+        // task writing the symbols counted, new highs and lows, advances and declines 7, 8, 9, 12
+        // and 13 columns right of the date; the other columns are formulas of those, filled down
+        // from the second row. Parameters holds the days reported (lookback) and the future bars.
+        private static void writeHindenburgOmen(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet data = workbook.Worksheets[0];
+            data.Name = "Data";
+            data.Cells["A1"].Value = "Hindenburg Omen";
+            string[] headers = { "Date", "Net Advances", "Omen", "", "", "", "", "Symbols", "New Highs", "New Lows", "New Highs %", "New Lows %", "Advances", "Declines" };
+            for (int c = 0; c < headers.Length; c++)
+                data.Cells[2, c].Value = headers[c];
+            data.Cells["A3:N3"].Font.Bold = true;
+            for (int row = 4; row <= 5; row++)
+            {
+                data.Cells["B" + row].Formula = $"=M{row}-N{row}";
+                data.Cells["C" + row].Formula = $"=IF(AND(K{row}>=0.022,L{row}>=0.022,I{row}<=2*J{row}),1,0)";
+                data.Cells["K" + row].Formula = $"=IF(H{row}>0,I{row}/H{row},0)";
+                data.Cells["L" + row].Formula = $"=IF(H{row}>0,J{row}/H{row},0)";
+            }
+            data.Cells["A4:A5"].NumberFormat = "yyyy-mm-dd";
+            data.Cells["K4:L5"].NumberFormat = "0.0%";
+            data.Names.Add("ER_DATE_COL", "=Data!$A$4");
+            workbook.Names.Add("ER_DATA", "=Data!$A$4:$N$5");
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Lookback Bars";
+            parameters.Cells["B1"].Value = 252;
+            parameters.Cells["A2"].Value = "Future Bars";
+            parameters.Cells["B2"].Value = 0;
+            parameters.Names.Add("ER_SETTING_MAXLOOKBACK", "=Parameters!$B$1");
+            parameters.Names.Add("ER_SETTING_FUTUREBARS", "=Parameters!$B$2");
+            addTemplateInfo(workbook, "HindenburgOmen");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
