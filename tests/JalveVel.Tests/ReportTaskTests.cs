@@ -22,6 +22,7 @@ namespace JalveVel.Tests
         {
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             DeploymentHelper.DeployAppDataZippedFiles(true);
+            ExcelTemplateLibrary.Instance.PrepareUserConfig(); // the user's config folder, as the page makes it on start
             Licenser.License = new LicensePermanentFull();
             _ = new[] { typeof(VALLATRO.CLOSE), typeof(VALLATRO.Scan.Breadth) }; // the system scripts and scans the templates name
         }
@@ -225,6 +226,24 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2024, 1, 5), ExcelReportsHelper.GetCellDate(data.Cells["A8"]));
             Assert.Equal(new object[] { 3.0, 2.0, 1.0, 1.0 }, new[] { "H7", "M7", "N7", "B7" }.Select(a => data.Cells[a].Value));
             Assert.Equal(new object[] { 3.0, 1.0, 1.0, 0.0 }, new[] { "H8", "M8", "N8", "B8" }.Select(a => data.Cells[a].Value));
+        }
+
+        // Each symbol's bars go to a CSV file of its own in the chosen folder, listed in the report.
+        [Fact]
+        public void ExportToCSVWritesEachSymbolsBarsToItsFile()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12 } });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
+            string folder = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
+            template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;
+            var task = new ExcelExportToCSVTask(template) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+
+            Assert.Equal(new[] { "Date,Open,High,Low,Close,Volume", "2024-01-01,10,11,9,10,1000", "2024-01-02,11,12,10,11,1000", "2024-01-03,12,13,11,12,1000" },
+                File.ReadAllLines(Path.Combine(folder, "AAA.csv")));
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Report"];
+            Assert.Equal(new object[] { "AAA", 3.0, Path.Combine(folder, "AAA.csv") }, new[] { "A7", "E7", "F7" }.Select(a => report.Cells[a].Value));
+            Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(report.Cells["D7"]));
         }
 
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and

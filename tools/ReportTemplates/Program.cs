@@ -22,6 +22,7 @@ namespace ReportTemplates
             writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
             writeRelativeStrength(Path.Combine(folder, "Relative Strength.xlsx"));
             writeHindenburgOmen(Path.Combine(folder, "Hindenburg Omen.xlsx"));
+            writeExportToCSV(Path.Combine(folder, "Export To CSV.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -249,6 +250,53 @@ namespace ReportTemplates
             parameters.Names.Add("ER_SETTING_MAXLOOKBACK", "=Parameters!$B$1");
             parameters.Names.Add("ER_SETTING_FUTUREBARS", "=Parameters!$B$2");
             addTemplateInfo(workbook, "HindenburgOmen");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelExportToCSVTask and its behaviour: the settings on Template Info, the first sheet,
+        // where the behaviour puts the Select Folder button and the reports folder; on Report the
+        // symbol list's figures and one row a symbol written (symbol, name, first and last date,
+        // bars, file).
+        private static void writeExportToCSV(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet info = workbook.Worksheets[0];
+            info.Name = "Template Info";
+            object[,] settings =
+            {
+                { "Template Type", "ExportToCSV", "ER_TEMPLATE_TYPE" },
+                { "Output Folder", "", "ER_SETTING_OUTPUTFOLDER" },
+                { "Include Header Row", "Yes", "ER_SETTING_INCLUDEHEADERROW" },
+                { "Sort Direction", "Ascending", "ER_SETTING_SORTDIRECTION" },
+            };
+            for (int r = 0; r < settings.GetLength(0); r++)
+            {
+                info.Cells[r, 0].Value = settings[r, 0];
+                info.Cells[r, 1].Value = settings[r, 1];
+                workbook.Names.Add((string)settings[r, 2], "='Template Info'!$B$" + (r + 1));
+            }
+            workbook.Names["ER_TEMPLATE_TYPE"].Comment = "ExportToCSV";
+            workbook.Names.Add("ER_BUTTON_SELECTFOLDER", "='Template Info'!$C$2");
+
+            IWorksheet report = workbook.Worksheets.Add();
+            report.Name = "Report";
+            report.Cells["A1"].Value = "Export To CSV";
+            string[] labels = { "Symbol List", "Last Update", "Total Symbols", "Selected Symbols" };
+            string[] names = { "ER_SYMBOLLIST_NAME", "ER_SYMBOLLIST_LASTUPDATE", "ER_SYMBOLLIST_TOTALSYMBOLS", "ER_SYMBOLLIST_SELECTEDSYMBOLS" };
+            for (int i = 0; i < labels.Length; i++)
+            {
+                report.Cells[i + 1, 0].Value = labels[i];
+                report.Names.Add(names[i], "=Report!$B$" + (i + 2));
+            }
+            string[] headers = { "Symbol", "Name", "First Date", "Last Date", "Bars", "File" };
+            for (int c = 0; c < headers.Length; c++)
+                report.Cells[5, c].Value = headers[c];
+            report.Cells["A6:F6"].Font.Bold = true;
+            report.Cells["C7:D7"].NumberFormat = "yyyy-mm-dd";
+            report.Names.Add("ER_HEADER_ROW", "=Report!$A$6:$F$6");
+            report.Names.Add("ER_SYMBOL_COL", "=Report!$A$7");
+            report.Names.Add("ER_DATA", "=Report!$A$7:$F$7");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
