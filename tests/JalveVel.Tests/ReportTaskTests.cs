@@ -21,8 +21,7 @@ namespace JalveVel.Tests
         public ReportTaskTests()
         {
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
-            DeploymentHelper.DeployAppDataZippedFiles(true);
-            ExcelTemplateLibrary.Instance.PrepareUserConfig(); // the user's config folder, as the page makes it on start
+            DeploymentHelper.DeployUserStarterFiles();
             Licenser.License = new LicensePermanentFull();
             _ = new[] { typeof(VALLATRO.CLOSE), typeof(VALLATRO.Scan.Breadth) }; // the system scripts and scans the templates name
         }
@@ -174,6 +173,7 @@ namespace JalveVel.Tests
             Assert.Equal(bbb, (double)change.Cells["G5"].Value, 9);
             var series = report.Worksheets["Chart"].Shapes["Chart"].Chart.SeriesCollection;
             Assert.Equal(new[] { "AAA", "BBB" }, Enumerable.Range(0, series.Count).Select(i => series[i].Name));
+            Assert.Equal(new[] { "Change!$B$4:$G$4", "Change!$B$5:$G$5" }, Enumerable.Range(0, 2).Select(i => ((IRange)series[i].Values).Worksheet.Name + "!" + ((IRange)series[i].Values).Address));
             // Template Info is gone from the report; the type stays in its name's comment.
             Assert.Null(report.Worksheets["Template Info"]);
             Assert.Equal(template.StartsWith("P") ? EdgeXcelTemplateType.PctChange : EdgeXcelTemplateType.ValChange, ExcelReportsHelper.GetTemplateType(report));

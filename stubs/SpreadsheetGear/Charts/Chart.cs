@@ -179,11 +179,14 @@ namespace SpreadsheetGear.Charts
             n.From.Row = fr; n.From.RowOff = fro; n.From.Column = fc; n.From.ColumnOff = fco;
             n.To.Row = tr; n.To.RowOff = tro; n.To.Column = tc; n.To.ColumnOff = tco;
             Xc = n;
+            // The series the caller holds stands for the new chart's series from now on.
+            Series kept = all.Count == 1 && series.TryGetValue(all[0].serie, out var w) ? w : null;
             series.Clear();
-            if (values != null)
+            if (values != null || kept != null)
             {
-                var s = n.Series.Add(values, string.IsNullOrEmpty(xvalues) ? values : xvalues);
+                var s = n.Series.Add(values ?? "", string.IsNullOrEmpty(xvalues) ? values ?? "" : xvalues);
                 s.Header = header;
+                if (kept != null) { kept.S = s; series[s] = kept; }
             }
             if (hasTitle) n.Title.Text = title;
             var newAxes = n.Axis ?? new ExcelChartAxis[0];
@@ -264,7 +267,7 @@ namespace SpreadsheetGear.Charts
     internal sealed class Series : ISeries, IDataLabels, IPoints
     {
         private readonly Chart chart;
-        internal readonly ExcelChartSerie S;
+        internal ExcelChartSerie S;
         private object literalValues, literalXValues;
         private readonly List<Point> points = new List<Point>();
         private ChartType? typeOverride;
@@ -326,14 +329,25 @@ namespace SpreadsheetGear.Charts
         /// <summary>The series values: the range they come from, or the literal text (e.g. "={.5}") they were given.</summary>
         public object Values
         {
-            get => literalValues ?? ToRange(S.Series);
+            get => literalValues ?? ToRange(string.IsNullOrEmpty(S.Series) ? NodeRef("c:yVal/c:numRef/c:f") : S.Series);
             set { literalValues = SetRef(value, a => SetSeries(a)); chart.Touch(); }
         }
 
         public object XValues
         {
-            get => literalXValues ?? ToRange(S.XSeries);
+            get => literalXValues ?? ToRange(string.IsNullOrEmpty(S.XSeries) ? NodeRef("c:xVal/c:numRef/c:f") : S.XSeries);
             set { literalXValues = SetRef(value, a => S.XSeries = a); chart.Touch(); }
+        }
+
+        // EPPlus reads the series of a scatter chart loaded from a file at the paths of other
+        // charts (c:val, c:cat): their references are then read from the series' node.
+        private string NodeRef(string path)
+        {
+            var node = typeof(ExcelChartSerie).GetProperty("TopNode", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(S) as System.Xml.XmlNode;
+            if (node?.OwnerDocument == null) return null;
+            var ns = new System.Xml.XmlNamespaceManager(node.OwnerDocument.NameTable);
+            ns.AddNamespace("c", "http://schemas.openxmlformats.org/drawingml/2006/chart");
+            return node.SelectSingleNode(path, ns)?.InnerText;
         }
 
         private void SetSeries(string address)
