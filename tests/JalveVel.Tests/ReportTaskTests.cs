@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Licensing;
@@ -20,9 +21,9 @@ namespace JalveVel.Tests
         public ReportTaskTests()
         {
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
-            DeploymentHelper.DeployAppDataZippedFiles(true);
+            DeploymentHelper.DeployUserStarterFiles();
             Licenser.License = new LicensePermanentFull();
-            _ = typeof(VALLATRO.CLOSE); // the system scripts the templates name
+            _ = new[] { typeof(VALLATRO.CLOSE), typeof(VALLATRO.Scan.Breadth) }; // the system scripts and scans the templates name
         }
 
         public void Dispose()
@@ -33,9 +34,11 @@ namespace JalveVel.Tests
         }
 
         // A symbol list whose cached snapshot holds the closes, one a weekday from 2024-01-01.
-        SymbolList listWithBars(Dictionary<string, double[]> closes)
+        SymbolList listWithBars(Dictionary<string, double[]> closes) =>
+            withBars(new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null), closes);
+
+        static SymbolList withBars(SymbolList list, Dictionary<string, double[]> closes)
         {
-            var list = new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null);
             var lines = new List<string>();
             foreach (var s in closes)
             {
@@ -141,6 +144,169 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(indexes.Cells["B3"]));
             Assert.Equal("AAA", indexes.Cells["A4"].Text);
             Assert.Equal(new[] { 100, 1300 / 12.0, 1500 / 12.0 }, new[] { "B4", "C4", "D4" }.Select(a => Math.Round((double)indexes.Cells[a].Value, 9)).ToArray(), new RoundedComparer());
+        }
+
+        // The change from the first date between the template's dates, per symbol, charted.
+        [Theory]
+        [InlineData("Percent Change.xlsx", (16 - 10) / 10.0, (30 - 20) / 20.0)]
+        [InlineData("Value Change.xlsx", 6.0, 10.0)]
+        public void ChangeReportsGiveTheChangeOfEachCloseFromTheFirstDate(string template, double aaa, double bbb)
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+            });
+            IWorkbook workbook = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, template));
+            workbook.Names["ER_SETTING_FROMDATE"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 1));
+            workbook.Names["ER_SETTING_TODATE"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 8));
+            var task = (ExcelChangeTask)(template.StartsWith("P") ? new ExcelPctChangeTask(workbook) : new ExcelValChangeTask(workbook));
+            task.SymbolList = list;
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            IWorksheet change = report.Worksheets["Change"];
+            Assert.Equal(new DateTime(2024, 1, 1), ExcelReportsHelper.GetCellDate(change.Cells["B3"]));
+            Assert.Equal(new[] { "AAA", "BBB" }, new[] { "A4", "A5" }.Select(a => change.Cells[a].Text));
+            Assert.Equal(0.0, change.Cells["B4"].Value);
+            Assert.Equal(aaa, (double)change.Cells["G4"].Value, 9);
+            Assert.Equal(bbb, (double)change.Cells["G5"].Value, 9);
+            var series = report.Worksheets["Chart"].Shapes["Chart"].Chart.SeriesCollection;
+            Assert.Equal(new[] { "AAA", "BBB" }, Enumerable.Range(0, series.Count).Select(i => series[i].Name));
+            Assert.Equal(new[] { "Change!$B$4:$G$4", "Change!$B$5:$G$5" }, Enumerable.Range(0, 2).Select(i => ((IRange)series[i].Values).Worksheet.Name + "!" + ((IRange)series[i].Values).Address));
+            // Template Info is gone from the report; the type stays in its name's comment.
+            Assert.Null(report.Worksheets["Template Info"]);
+            Assert.Equal(template.StartsWith("P") ? EdgeXcelTemplateType.PctChange : EdgeXcelTemplateType.ValChange, ExcelReportsHelper.GetTemplateType(report));
+        }
+
+        // Each day's rank of the symbols by the script, lowest first, beside their closes; the
+        // chart follows the first symbol.
+        [Fact]
+        public void RelativeStrengthRanksTheSymbolsEachDayByTheScript()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Relative Strength.xlsx"));
+            template.Names["ER_SETTING_RANK_FUNCTION"].RefersToRange.Value = "PctChg(C, 2)";
+            var task = new ExcelRelativeStrengthTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // 2-bar change on 01-04 (column E): AAA 13/11, BBB 18/21, CCC 6/5; on 01-05: AAA 25%, BBB -22.7%, CCC 20%.
+            IWorksheet rank = report.Worksheets["Rank"];
+            Assert.Equal(new[] { "AAA", "BBB", "CCC" }, new[] { "A4", "A5", "A6" }.Select(a => rank.Cells[a].Text));
+            Assert.Equal(new object[] { 2.0, 1.0, 3.0 }, new[] { "E4", "E5", "E6" }.Select(a => rank.Cells[a].Value));
+            Assert.Equal(new object[] { 3.0, 1.0, 2.0 }, new[] { "F4", "F5", "F6" }.Select(a => rank.Cells[a].Value));
+            Assert.Equal(new object[] { 15.0, 17.0, 6.0 }, new[] { "F4", "F5", "F6" }.Select(a => report.Worksheets["Close"].Cells[a].Value));
+            Assert.Equal("$B$4:$F$4", report.Names["ER_SERIES1"].RefersToRange.Address);
+        }
+
+        // One row a day: the symbols counted, advances and declines from the breadth scan, and
+        // the template's formulas over them.
+        [Fact]
+        public void HindenburgOmenCountsTheBreadthOfEachDay()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Hindenburg Omen.xlsx"));
+            template.Names["ER_SETTING_MAXLOOKBACK"].RefersToRange.Value = 5;
+            var task = new ExcelHindenburgOmenTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorksheet data = Factory.GetWorkbook(task.ReportFilename).Worksheets["Data"];
+            // 01-04: AAA and CCC up, BBB down; 01-05: AAA up, BBB down, CCC unchanged.
+            Assert.Equal(new DateTime(2024, 1, 5), ExcelReportsHelper.GetCellDate(data.Cells["A8"]));
+            Assert.Equal(new object[] { 3.0, 2.0, 1.0, 1.0 }, new[] { "H7", "M7", "N7", "B7" }.Select(a => data.Cells[a].Value));
+            Assert.Equal(new object[] { 3.0, 1.0, 1.0, 0.0 }, new[] { "H8", "M8", "N8", "B8" }.Select(a => data.Cells[a].Value));
+        }
+
+        // Each symbol's bars go to a CSV file of its own in the chosen folder, listed in the report.
+        [Fact]
+        public void ExportToCSVWritesEachSymbolsBarsToItsFile()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12 } });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
+            string folder = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
+            template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;
+            var task = new ExcelExportToCSVTask(template) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+
+            Assert.Equal(new[] { "Date,Open,High,Low,Close,Volume", "2024-01-01,10,11,9,10,1000", "2024-01-02,11,12,10,11,1000", "2024-01-03,12,13,11,12,1000" },
+                File.ReadAllLines(Path.Combine(folder, "AAA.csv")));
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Report"];
+            Assert.Equal(new object[] { "AAA", 3.0, Path.Combine(folder, "AAA.csv") }, new[] { "A7", "E7", "F7" }.Select(a => report.Cells[a].Value));
+            Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(report.Cells["D7"]));
+        }
+
+        // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
+        // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
+        // its template's behaviour puts its buttons.
+        [Fact]
+        public void ThePageRunsThePickedTemplateAndTheReportOpensInTheViewer()
+        {
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            Directory.CreateDirectory(PathResolver.UserSymbolListsDir);
+            File.WriteAllLines(Path.Combine(PathResolver.UserSymbolListsDir, "Groups.txt"), new[] { "AAA", "BBB", "CCC", "#NotUsed=CCC" });
+            SymbolListManager.Instance.SymbolListsDir = null;
+            var form = new JalveVel.UI.JalveVelForm();
+            var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
+            form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            try
+            {
+                form.Show();
+                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                // The page is made once a run: its library is read again from this test's folders.
+                ExcelTemplateLibrary.Instance.PrepareUserConfig();
+                ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
+                var symbols = field<JalveVel.Controls.ActiveSymbols>(page, "activeSymbols1");
+                symbols.SetSymbolListByCompositeKey("my lists/groups");
+                withBars(symbols.SelectedSymbolList, new Dictionary<string, double[]>
+                {
+                    ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                    ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                    ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+                });
+                field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(
+                    Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"), Path.Combine(PathResolver.SystemExcelTemplatesDir, "Group Rotation.xlsx"));
+                // The settings are edited in the page's copy of the template, as a user does.
+                IWorkbook shown = field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook;
+                shown.Names["ER_SETTING_SCRIPT"].RefersToRange.Value = "PctChg(C, 2)";
+                shown.Names["ER_SETTING_BARS"].RefersToRange.Value = 3;
+                field<DevExpress.XtraBars.BarEditItem>(page, "barEditDate").EditValue = new DateTime(2024, 1, 5);
+                Application.RaiseIdle(EventArgs.Empty);
+                field<DevExpress.XtraBars.BarButtonItem>(page, "btnRun").PerformClick();
+                var viewer = JalveVel.Controls.ReportsViewerUserControl.Instance;
+                pump(() => viewer.GetActiveWorkbookViewer() != null);
+
+                IWorkbook report = viewer.GetActiveWorkbookViewer().Workbook;
+                Assert.StartsWith("Group Rotation", viewer.TabbedView.ActiveDocument.Caption);
+                // AAA and BBB only (CCC is not ticked): 2-bar change on 01-05 AAA +25, BBB -22.73.
+                Assert.Equal(new[] { "AAA", "BBB" }, new[] { "A4", "A5" }.Select(a => report.Worksheets["Index Charts"].Cells[a].Text));
+                Assert.Equal(25.0, report.Worksheets["Index Charts"].Cells["B4"].Value);
+                Assert.Equal(2, report.Worksheets["Template Info"].Shapes.Count);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        static void pump(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(done(), "waited for " + new System.Diagnostics.StackTrace(1, true).GetFrame(0));
         }
 
         class RoundedComparer : IEqualityComparer<double>
