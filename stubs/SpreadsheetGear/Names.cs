@@ -67,7 +67,9 @@ namespace SpreadsheetGear
             string text = (refersTo ?? "").Trim();
             if (text.StartsWith("=")) text = text.Substring(1);
             ExcelNamedRange added;
-            var range = ResolveReference(text, referenceStyle);
+            // An R1C1 reference is taken in either style, as the program's callers give them
+            // ("=Data!R4C1:R8C14" from GetAddress in R1C1).
+            var range = ResolveReference(text, referenceStyle) ?? (referenceStyle == ReferenceStyle.A1 ? ResolveReference(text, ReferenceStyle.R1C1) : null);
             if (range != null)
                 added = coll.Add(name, range.Sheet.Ws.Cells[string.Join(",", range.AreaList.Select(a => Addr.A1(a, true, true)))]);
             else

@@ -144,7 +144,7 @@ namespace SpreadsheetGear
                         else if (formulas && hasFormula)
                             cell.Formula = Translate(cc.Formula, cc.R, cc.C, r, c);
                         else if (values)
-                            cell.Value = hasFormula ? Ws.GetValue(cc.R + 1, cc.C + 1) : cc.Value;
+                            cell.Value = cc.Value; // as calculated when copied: a paste onto itself has cleared the cell
                         if (styles) cell.StyleID = MapStyle(cc.StyleId);
                         else if (numberFormats && cc.NumberFormat != null) cell.Style.Numberformat.Format = cc.NumberFormat;
                     }

@@ -24,6 +24,7 @@ namespace SpreadsheetGear
             Package = package;
             this.fullName = fullName;
             names = new Names(this, null);
+            Xl.FormulaParserManager.AddOrReplaceFunction("percentrank", new PercentRankFunction());
             Dirty = false;
         }
 

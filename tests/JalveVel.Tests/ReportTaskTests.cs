@@ -226,6 +226,7 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2024, 1, 5), ExcelReportsHelper.GetCellDate(data.Cells["A8"]));
             Assert.Equal(new object[] { 3.0, 2.0, 1.0, 1.0 }, new[] { "H7", "M7", "N7", "B7" }.Select(a => data.Cells[a].Value));
             Assert.Equal(new object[] { 3.0, 1.0, 1.0, 0.0 }, new[] { "H8", "M8", "N8", "B8" }.Select(a => data.Cells[a].Value));
+            Assert.Equal("$A$4:$N$8", ExcelReportsHelper.GetDataFillRange(data).Address);
         }
 
         // Each symbol's bars go to a CSV file of its own in the chosen folder, listed in the report.
@@ -244,6 +245,38 @@ namespace JalveVel.Tests
             IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Report"];
             Assert.Equal(new object[] { "AAA", 3.0, Path.Combine(folder, "AAA.csv") }, new[] { "A7", "E7", "F7" }.Select(a => report.Cells[a].Value));
             Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(report.Cells["D7"]));
+        }
+
+        // Each day's percent rank of the symbols' % change, its average, change and acceleration,
+        // newest day first, and the dashboard's top and bottom.
+        [Fact]
+        public void GroupRotationRanksRankChangesAndDashboard()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+                ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Group Rotation Ranks.xlsx"));
+            template.Names["ER_SETTING_PCTCHG_PERIOD"].RefersToRange.Value = 2;
+            template.Names["ER_SETTING_RANKAVG_PERIOD"].RefersToRange.Value = 2;
+            var task = new ExcelGroupRotationTask(template) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // 2-bar % change, AAA/BBB/CCC: 01-03 20/10/0, 01-04 18.2/-14.3/20, 01-05 25/-22.7/20; percent
+            // ranks 01-04 .5/0/1, 01-05 1/0/.5; their 2-day average on 01-05 .75/0/.75, on 01-04
+            // .75/.25/.5; the change .0/-.25/.25. Rows go by the newest value, highest first.
+            Func<string, object[]> newest = sheet => new[] { "AAA", "BBB", "CCC" }.Select(symbol =>
+                report.Worksheets[sheet].Cells[Enumerable.Range(3, 3).Single(r => report.Worksheets[sheet].Cells[r, 0].Text == symbol), 2].Value).ToArray();
+            Assert.Equal(new object[] { 1.0, 0.0, 0.5 }, newest("PercentRank"));
+            Assert.Equal(new object[] { 0.75, 0.0, 0.75 }, newest("AverageRank"));
+            Assert.Equal(new object[] { 0.0, -0.25, 0.25 }, newest("RankChange"));
+            Assert.Equal("BBB", report.Worksheets["AverageRank"].Cells["A6"].Text);
+            IWorksheet dashboard = report.Worksheets["Dashboard"];
+            Assert.Equal(new object[] { 0.75, 0.75, 0.0 }, new[] { "C6", "C7", "C8" }.Select(a => dashboard.Cells[a].Value));
+            Assert.Equal(new object[] { "CCC", 0.75, 0.5, 0.25 }, new[] { "A32", "C32", "D32", "E32" }.Select(a => dashboard.Cells[a].Value));
         }
 
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and

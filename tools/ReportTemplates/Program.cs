@@ -23,6 +23,7 @@ namespace ReportTemplates
             writeRelativeStrength(Path.Combine(folder, "Relative Strength.xlsx"));
             writeHindenburgOmen(Path.Combine(folder, "Hindenburg Omen.xlsx"));
             writeExportToCSV(Path.Combine(folder, "Export To CSV.xlsx"));
+            writeGroupRotation(Path.Combine(folder, "Group Rotation Ranks.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -297,6 +298,56 @@ namespace ReportTemplates
             report.Names.Add("ER_HEADER_ROW", "=Report!$A$6:$F$6");
             report.Names.Add("ER_SYMBOL_COL", "=Report!$A$7");
             report.Names.Add("ER_DATA", "=Report!$A$7:$F$7");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelGroupRotationTask: on Values, PercentRank, AverageRank, RankChange and
+        // RankAcceleration one row a symbol (symbol, name, then one column a date, newest first,
+        // under the date row) and a title cell; on Dashboard the title and the first cells of the
+        // top and bottom ten, the biggest rank changes and accelerations; the two periods on
+        // Parameters.
+        private static void writeGroupRotation(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet dashboard = workbook.Worksheets[0];
+            dashboard.Name = "Dashboard";
+            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
+            string[] blocks = { "Top 10 Ranked", "ER_DASH_TOP10", "Bottom 10 Ranked", "ER_DASH_BOTTOM10", "Top Rank Change Up", "ER_DASH_TOPCHANGEUP",
+                "Top Rank Change Down", "ER_DASH_TOPCHANGEDOWN", "Top Acceleration Up", "ER_DASH_TOPACCELUP", "Top Acceleration Down", "ER_DASH_TOPACCELDOWN" };
+            string[] columns = { "Symbol", "Name", "Rank", "Prior Rank", "Change", "Prior Change", "Acceleration" };
+            for (int b = 0; b < blocks.Length / 2; b++)
+            {
+                int row = 3 + b * 13;
+                dashboard.Cells[row, 0].Value = blocks[b * 2];
+                dashboard.Cells[row, 0].Font.Bold = true;
+                for (int c = 0; c < (b < 2 ? 3 : b < 4 ? 5 : 7); c++)
+                    dashboard.Cells[row + 1, c].Value = columns[c];
+                dashboard.Names.Add(blocks[b * 2 + 1], "=Dashboard!$A$" + (row + 3));
+            }
+            string[] sheets = { "Values", "PercentRank", "AverageRank", "RankChange", "RankAcceleration" };
+            foreach (string name in sheets)
+            {
+                IWorksheet sheet = workbook.Worksheets.Add();
+                sheet.Name = name;
+                sheet.Names.Add("ER_WORKSHEET_TITLE", "='" + name + "'!$A$1");
+                sheet.Cells["A3"].Value = "Symbol";
+                sheet.Cells["B3"].Value = "Name";
+                sheet.Cells["C3"].NumberFormat = "yyyy-mm-dd";
+                sheet.Cells["C4"].NumberFormat = "0.00";
+                sheet.Names.Add("ER_DATE_ROW", "='" + name + "'!$3:$3");
+                sheet.Names.Add("ER_SYMBOL_COL", "='" + name + "'!$A:$A");
+                sheet.Names.Add("ER_DATA", "='" + name + "'!$A$4:$C$4");
+            }
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "% Change Period";
+            parameters.Cells["B1"].Value = 20;
+            parameters.Cells["A2"].Value = "Rank Average Period";
+            parameters.Cells["B2"].Value = 5;
+            workbook.Names.Add("ER_SETTING_PCTCHG_PERIOD", "=Parameters!$B$1");
+            workbook.Names.Add("ER_SETTING_RANKAVG_PERIOD", "=Parameters!$B$2");
+            addTemplateInfo(workbook, "GroupRotation");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

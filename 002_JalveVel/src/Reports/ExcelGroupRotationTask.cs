@@ -180,7 +180,7 @@ namespace JalveVel.Reports
             // This sorts on the first date column in descending order, so the largest percent
             // change comes first.
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = dataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = dataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
         void updatePercentRankSheet(IWorksheet sourceSheet, IWorksheet destSheet)
         {
@@ -217,7 +217,7 @@ namespace JalveVel.Reports
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
         Dictionary<string, int> createSymbolRowLookup(IWorksheet worksheet)
         {
@@ -309,7 +309,7 @@ namespace JalveVel.Reports
                 }
             }
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Ascending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
 
         void updateAverageRankSheet(IWorksheet sourceSheet, IWorksheet destSheet, int rankAvgPeriod)
@@ -340,7 +340,7 @@ namespace JalveVel.Reports
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
 
         void updateRankChangeSheet(IWorksheet sourceSheet, IWorksheet destSheet)
@@ -371,7 +371,7 @@ namespace JalveVel.Reports
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
 
         void updateRankAccelerationSheet(IWorksheet sourceSheet, IWorksheet destSheet)
@@ -400,7 +400,7 @@ namespace JalveVel.Reports
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
             var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Columns, true, sortKey2);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
         }
 
         void copySymbolsAndDatesAndPrepareFormats(IWorksheet sourceSheet, IWorksheet destSheet)
