@@ -24,6 +24,7 @@ namespace ReportTemplates
             writeHindenburgOmen(Path.Combine(folder, "Hindenburg Omen.xlsx"));
             writeExportToCSV(Path.Combine(folder, "Export To CSV.xlsx"));
             writeGroupRotation(Path.Combine(folder, "Group Rotation Ranks.xlsx"));
+            writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -348,6 +349,54 @@ namespace ReportTemplates
             workbook.Names.Add("ER_SETTING_PCTCHG_PERIOD", "=Parameters!$B$1");
             workbook.Names.Add("ER_SETTING_RANKAVG_PERIOD", "=Parameters!$B$2");
             addTemplateInfo(workbook, "GroupRotation");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelChartStatisticsTask and its behaviour: a date range clicked on the chart makes
+        // Statistics anew from Template, with the symbol, the dates and the bar count, one row a
+        // bar (date, close, % change) from ER_DATE_START, and two histograms whose second column
+        // holds each bucket's middle (the behaviour writes the counts, and those of a normal
+        // curve, in the third and fourth).
+        private static void writeChartStatistics(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet template = workbook.Worksheets[0];
+            template.Name = "Template";
+            template.Cells["A1"].Value = "Chart Statistics: click and drag a date range on the chart";
+            string[,] fields = { { "Symbol", "ER_SYMBOL" }, { "From", "ER_DATE_FROM" }, { "To", "ER_DATE_TO" }, { "Bars", "ER_BAR_COUNT" } };
+            for (int i = 0; i < fields.GetLength(0); i++)
+            {
+                template.Cells[i + 2, 0].Value = fields[i, 0];
+                template.Names.Add(fields[i, 1], "=Template!$B$" + (i + 3));
+            }
+            template.Cells["B4:B5"].NumberFormat = "yyyy-mm-dd";
+            template.Cells["D3"].Value = "Average % Change";
+            template.Cells["E3"].Formula = "=IF(COUNT(C10:C5000)>0,AVERAGE(C10:C5000),0)";
+            template.Cells["D4"].Value = "Highest Close";
+            template.Cells["E4"].Formula = "=MAX(B10:B5000)";
+            template.Cells["D5"].Value = "Lowest Close";
+            template.Cells["E5"].Formula = "=MIN(B10:B5000)";
+            string[] headers = { "Date", "Close", "% Change" };
+            for (int c = 0; c < headers.Length; c++)
+                template.Cells[8, c].Value = headers[c];
+            template.Cells["A10"].NumberFormat = "yyyy-mm-dd";
+            template.Names.Add("ER_DATE_START", "=Template!$A$10");
+            template.Cells["G9"].Value = "Close Histogram";
+            template.Cells["L9"].Value = "% Change Histogram";
+            for (int i = 0; i <= 10; i++)
+            {
+                int row = 10 + i;
+                template.Cells["G" + row].Value = "Bucket " + (i + 1);
+                template.Cells["H" + row].Formula = $"=$E$5+{i}*($E$4-$E$5)/10";
+                template.Cells["L" + row].Value = "Bucket " + (i + 1);
+                template.Cells["M" + row].Value = i - 5;
+            }
+            template.Names.Add("ER_HISTOGRAM_PRICE", "=Template!$G$10:$J$20");
+            template.Names.Add("ER_HISTOGRAM_PCTCHG", "=Template!$L$10:$O$20");
+            IWorksheet statistics = (IWorksheet)template.CopyBefore(template);
+            statistics.Name = "Statistics";
+            addTemplateInfo(workbook, "ChartStatistics");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
