@@ -279,6 +279,29 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { "CCC", 0.75, 0.5, 0.25 }, new[] { "A32", "C32", "D32", "E32" }.Select(a => dashboard.Cells[a].Value));
         }
 
+        // One column a symbol, repeated from the template's group: the correlation of each row's
+        // closes with that symbol's over the bars set.
+        [Fact]
+        public void CorrelationMatrixCorrelatesEverySymbolWithEveryOther()
+        {
+            var list = listWithBars(new Dictionary<string, double[]>
+            {
+                ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },
+                ["BBB"] = new double[] { 21, 23, 25, 27, 31, 33 },
+                ["CCC"] = new double[] { 30, 29, 28, 27, 25, 24 },
+            });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Correlation Matrix.xlsx"));
+            template.Names["ER_SETTING_BARS"].RefersToRange.Value = 3;
+            var task = new ExcelCorrelationMatrixTask(template) { SymbolList = list, ReportDate = new DateTime(2024, 1, 5), inclusionSymbols = new HashSet<string> { "AAA", "BBB", "CCC" } };
+            task.TaskStart(null);
+
+            IWorksheet values = Factory.GetWorkbook(task.ReportFilename).Worksheets["Values"];
+            // Over 01-03..01-05 BBB = 2 x AAA + 1 and CCC = 40 - AAA.
+            Assert.Equal(new[] { "CorrelationPrice(AAA, 3)", "CorrelationPrice(BBB, 3)", "CorrelationPrice(CCC, 3)", "" }, new[] { "E4", "F4", "G4", "H4" }.Select(a => values.Cells[a].Text));
+            Assert.Equal(new[] { 1.0, 1.0, -1.0 }, new[] { "E5", "F5", "G5" }.Select(a => Math.Round((double)values.Cells[a].Value, 9)));
+            Assert.Equal(new[] { -1.0, -1.0, 1.0 }, new[] { "E7", "F7", "G7" }.Select(a => Math.Round((double)values.Cells[a].Value, 9)));
+        }
+
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
         // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
         // its template's behaviour puts its buttons.

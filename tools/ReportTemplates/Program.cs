@@ -25,6 +25,7 @@ namespace ReportTemplates
             writeExportToCSV(Path.Combine(folder, "Export To CSV.xlsx"));
             writeGroupRotation(Path.Combine(folder, "Group Rotation Ranks.xlsx"));
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
+            writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -397,6 +398,35 @@ namespace ReportTemplates
             IWorksheet statistics = (IWorksheet)template.CopyBefore(template);
             statistics.Name = "Statistics";
             addTemplateInfo(workbook, "ChartStatistics");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelCorrelationMatrixTask and its behaviour: a Values sheet as Last Bar Values, one row
+        // a symbol, whose column E (ER_REPEAT_COLS) the task repeats for every symbol, writing the
+        // symbol over the header (ER_REPEAT_SYM); the header then names the correlation script of
+        // that symbol over the bars set on Template Info.
+        private static void writeCorrelationMatrix(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet values = workbook.Worksheets[0];
+            values.Name = "Values";
+            values.Cells["A4"].Value = "Symbol";
+            values.Cells["B4"].Value = "CLOSE";
+            values.Cells["C4"].Value = "PctChg(C, 1)";
+            values.Cells["D4"].Value = "Description";
+            values.Cells["E4"].Formula = "=\"CorrelationPrice(\"&E3&\", \"&ER_SETTING_BARS&\")\"";
+            values.Cells["A4:E4"].Font.Bold = true;
+            values.Cells["B5:C5"].NumberFormat = "0.00";
+            values.Cells["E5"].NumberFormat = "0.00";
+            workbook.Names.Add("ER_HEADER_ROW", "=Values!$A$4:$E$4");
+            workbook.Names.Add("ERF_1", "=Values!$B$4");
+            workbook.Names.Add("ERF_2", "=Values!$C$4");
+            workbook.Names.Add("ER_DATA", "=Values!$A$5:$E$5");
+            workbook.Names.Add("ER_SYMBOL_COL", "=Values!$A$5");
+            values.Names.Add("ER_REPEAT_COLS", "=Values!$E:$E");
+            values.Names.Add("ER_REPEAT_SYM", "=Values!$E$3");
+            addTemplateInfo(workbook, "CorrelationMatrix", "Correlation Bars", 20, "ER_SETTING_BARS", "Lookback Bars", 30, "ER_SETTING_MAXLOOKBACK");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -836,7 +836,8 @@ namespace JalveVel.Reports
         }
 
         // The script of each ERF_ header cell of the sheet, by column, in the order of the names'
-        // numbers; a script the library does not know gives null.
+        // numbers (a script the library does not know gives null), then of each header cell that
+        // calls a script.
         internal static List<KeyValuePair<int, FormulaBase>> getScriptColumns(IWorksheet worksheet)
         {
             var columns = new List<KeyValuePair<int, FormulaBase>>();
@@ -846,6 +847,21 @@ namespace JalveVel.Reports
                 if (columns.Any(c => c.Key == pair.Value.Column))
                     continue;
                 columns.Add(new KeyValuePair<int, FormulaBase>(pair.Value.Column, ChartScriptLibrary.GetFormulaByName(pair.Value[0, 0].Text)));
+            }
+            // Then the header cells that call a known script ("CorrelationPrice(SPY, 20)"), such as
+            // the columns a task repeats for each symbol, which carry no ERF_ name.
+            IRange header = GetWorksheetHeaderRowRange(worksheet);
+            if (header != null)
+            {
+                foreach (IRange cell in header)
+                {
+                    string text = cell.Text?.Trim();
+                    if (string.IsNullOrEmpty(text) || !text.Contains("(") || columns.Any(c => c.Key == cell.Column))
+                        continue;
+                    FormulaBase formula = ChartScriptLibrary.GetFormulaByName(text);
+                    if (formula != null)
+                        columns.Add(new KeyValuePair<int, FormulaBase>(cell.Column, formula));
+                }
             }
             return columns;
         }
