@@ -302,6 +302,26 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { -1.0, -1.0, 1.0 }, new[] { "E7", "F7", "G7" }.Select(a => Math.Round((double)values.Cells[a].Value, 9)));
         }
 
+        // Each row of the settings is a simulation of the template's own scripts; the report has
+        // a row of figures for each.
+        [Fact]
+        public void TradeSimulationBatchRunsEachSettingsRowWithTheTemplatesScripts()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16 } });
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Trade Simulation Batch.xlsx"));
+            template.Worksheets["Simulation Settings"].Cells["F2"].Value = 1;
+            template.Names["ER_SETTING_FROM"].RefersToRange.Value = template.DateTimeToNumber(new DateTime(2024, 1, 1));
+            template.Names["ER_SETTING_TO"].RefersToRange.Value = template.DateTimeToNumber(new DateTime(2024, 1, 8));
+            var task = new TSSelfContainedTemplate(template) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Performance Report"];
+            // The rise of 01-02 buys the 01-03 open (10) and sells a bar later at the close (12); that
+            // of 01-04 buys 15 and sells 16. Highs 13 and 17, lows 9 and 14 while held.
+            Assert.Equal(new object[] { "Rise", 2.0, (0.2 + 1 / 15.0) / 2, 1.0, 2.0, (0.3 + 2 / 15.0) / 2, (0.1 + 1 / 15.0) / 2 },
+                Enumerable.Range(0, 7).Select(c => report.Cells[3, c].Value), new RoundedObjects());
+        }
+
         // On the Excel Templates page: the picked template, the ticked symbols of the chosen list and
         // the date in the box; the Run button's report opens in a tab of the Reports Viewer, where
         // its template's behaviour puts its buttons.
@@ -363,6 +383,12 @@ namespace JalveVel.Tests
             for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
                 Application.DoEvents();
             Assert.True(done(), "waited for " + new System.Diagnostics.StackTrace(1, true).GetFrame(0));
+        }
+
+        class RoundedObjects : IEqualityComparer<object>
+        {
+            public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
+            public int GetHashCode(object obj) => 0;
         }
 
         class RoundedComparer : IEqualityComparer<double>

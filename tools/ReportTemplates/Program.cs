@@ -26,6 +26,7 @@ namespace ReportTemplates
             writeGroupRotation(Path.Combine(folder, "Group Rotation Ranks.xlsx"));
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
+            writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -427,6 +428,52 @@ namespace ReportTemplates
             values.Names.Add("ER_REPEAT_COLS", "=Values!$E:$E");
             values.Names.Add("ER_REPEAT_SYM", "=Values!$E$3");
             addTemplateInfo(workbook, "CorrelationMatrix", "Correlation Bars", 20, "ER_SETTING_BARS", "Lookback Bars", 30, "ER_SETTING_MAXLOOKBACK");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // TSSelfContainedTemplate: the scripts it compiles on Scripts ("Template.Rise"), one
+        // simulation a row on Simulation Settings under their setting names, the dates on Template
+        // Info, and on Performance Report one row a simulation under the header cells its figures
+        // are named by.
+        private static void writeSelfContainedTradeSim(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet report = workbook.Worksheets[0];
+            report.Name = "Performance Report";
+            report.Cells["A1"].Value = "Trade Simulation Batch";
+            string[,] columns = { { "Strategy", "STRATEGY_NAME" }, { "Trades", "NUM_T" }, { "Average %", "AVG_T_PCT" }, { "% Winners", "PCT_W" }, { "Average Bars", "AVG_COL_LENGTH" },
+                { "Average MFE %", "AVG_COL_MFEP" }, { "Average MAE %", "AVG_COL_MAEP" } };
+            for (int c = 0; c < columns.GetLength(0); c++)
+            {
+                report.Cells[2, c].Value = columns[c, 0];
+                report.Names.Add(columns[c, 1], "='Performance Report'!$" + (char)('A' + c) + "$3");
+            }
+            report.Cells["A3:G3"].Font.Bold = true;
+            report.Cells["C4:G4"].NumberFormat = "0.00";
+            workbook.Names.Add("ER_DATA", "='Performance Report'!$A$4:$G$4");
+
+            IWorksheet settings = workbook.Worksheets.Add();
+            settings.Name = "Simulation Settings";
+            object[,] rows =
+            {
+                { "Tag", "EntryScript", "Side", "EntryBar", "UseFixedHoldPeriod", "HoldPeriod", "ExitBar", "ExitOnLastBar", "UseDollarsPerTrade", "DollarsPerTrade" },
+                { "Rise", "Template.Rise", "Long", "NextBarOpen", true, 5, "ThisBarClose", true, true, 10000 },
+            };
+            for (int r = 0; r < rows.GetLength(0); r++)
+                for (int c = 0; c < rows.GetLength(1); c++)
+                    settings.Cells[r, c].Value = rows[r, c];
+            settings.Cells["A1:J1"].Font.Bold = true;
+
+            IWorksheet scripts = workbook.Worksheets.Add();
+            scripts.Name = "Scripts";
+            scripts.Cells["A1"].Value = "Name";
+            scripts.Cells["B1"].Value = "Script";
+            scripts.Cells["A2"].Value = "Rise";
+            scripts.Cells["B2"].Value = "Event : C > REF(C, 1);";
+            addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
+            workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
