@@ -23,6 +23,10 @@ namespace ReportTemplates
             writeRelativeStrength(Path.Combine(folder, "Relative Strength.xlsx"));
             writeHindenburgOmen(Path.Combine(folder, "Hindenburg Omen.xlsx"));
             writeExportToCSV(Path.Combine(folder, "Export To CSV.xlsx"));
+            writeGroupRotation(Path.Combine(folder, "Group Rotation Ranks.xlsx"));
+            writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
+            writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
+            writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -297,6 +301,179 @@ namespace ReportTemplates
             report.Names.Add("ER_HEADER_ROW", "=Report!$A$6:$F$6");
             report.Names.Add("ER_SYMBOL_COL", "=Report!$A$7");
             report.Names.Add("ER_DATA", "=Report!$A$7:$F$7");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelGroupRotationTask: on Values, PercentRank, AverageRank, RankChange and
+        // RankAcceleration one row a symbol (symbol, name, then one column a date, newest first,
+        // under the date row) and a title cell; on Dashboard the title and the first cells of the
+        // top and bottom ten, the biggest rank changes and accelerations; the two periods on
+        // Parameters.
+        private static void writeGroupRotation(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet dashboard = workbook.Worksheets[0];
+            dashboard.Name = "Dashboard";
+            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
+            string[] blocks = { "Top 10 Ranked", "ER_DASH_TOP10", "Bottom 10 Ranked", "ER_DASH_BOTTOM10", "Top Rank Change Up", "ER_DASH_TOPCHANGEUP",
+                "Top Rank Change Down", "ER_DASH_TOPCHANGEDOWN", "Top Acceleration Up", "ER_DASH_TOPACCELUP", "Top Acceleration Down", "ER_DASH_TOPACCELDOWN" };
+            string[] columns = { "Symbol", "Name", "Rank", "Prior Rank", "Change", "Prior Change", "Acceleration" };
+            for (int b = 0; b < blocks.Length / 2; b++)
+            {
+                int row = 3 + b * 13;
+                dashboard.Cells[row, 0].Value = blocks[b * 2];
+                dashboard.Cells[row, 0].Font.Bold = true;
+                for (int c = 0; c < (b < 2 ? 3 : b < 4 ? 5 : 7); c++)
+                    dashboard.Cells[row + 1, c].Value = columns[c];
+                dashboard.Names.Add(blocks[b * 2 + 1], "=Dashboard!$A$" + (row + 3));
+            }
+            string[] sheets = { "Values", "PercentRank", "AverageRank", "RankChange", "RankAcceleration" };
+            foreach (string name in sheets)
+            {
+                IWorksheet sheet = workbook.Worksheets.Add();
+                sheet.Name = name;
+                sheet.Names.Add("ER_WORKSHEET_TITLE", "='" + name + "'!$A$1");
+                sheet.Cells["A3"].Value = "Symbol";
+                sheet.Cells["B3"].Value = "Name";
+                sheet.Cells["C3"].NumberFormat = "yyyy-mm-dd";
+                sheet.Cells["C4"].NumberFormat = "0.00";
+                sheet.Names.Add("ER_DATE_ROW", "='" + name + "'!$3:$3");
+                sheet.Names.Add("ER_SYMBOL_COL", "='" + name + "'!$A:$A");
+                sheet.Names.Add("ER_DATA", "='" + name + "'!$A$4:$C$4");
+            }
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "% Change Period";
+            parameters.Cells["B1"].Value = 20;
+            parameters.Cells["A2"].Value = "Rank Average Period";
+            parameters.Cells["B2"].Value = 5;
+            workbook.Names.Add("ER_SETTING_PCTCHG_PERIOD", "=Parameters!$B$1");
+            workbook.Names.Add("ER_SETTING_RANKAVG_PERIOD", "=Parameters!$B$2");
+            addTemplateInfo(workbook, "GroupRotation");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelChartStatisticsTask and its behaviour: a date range clicked on the chart makes
+        // Statistics anew from Template, with the symbol, the dates and the bar count, one row a
+        // bar (date, close, % change) from ER_DATE_START, and two histograms whose second column
+        // holds each bucket's middle (the behaviour writes the counts, and those of a normal
+        // curve, in the third and fourth).
+        private static void writeChartStatistics(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet template = workbook.Worksheets[0];
+            template.Name = "Template";
+            template.Cells["A1"].Value = "Chart Statistics: click and drag a date range on the chart";
+            string[,] fields = { { "Symbol", "ER_SYMBOL" }, { "From", "ER_DATE_FROM" }, { "To", "ER_DATE_TO" }, { "Bars", "ER_BAR_COUNT" } };
+            for (int i = 0; i < fields.GetLength(0); i++)
+            {
+                template.Cells[i + 2, 0].Value = fields[i, 0];
+                template.Names.Add(fields[i, 1], "=Template!$B$" + (i + 3));
+            }
+            template.Cells["B4:B5"].NumberFormat = "yyyy-mm-dd";
+            template.Cells["D3"].Value = "Average % Change";
+            template.Cells["E3"].Formula = "=IF(COUNT(C10:C5000)>0,AVERAGE(C10:C5000),0)";
+            template.Cells["D4"].Value = "Highest Close";
+            template.Cells["E4"].Formula = "=MAX(B10:B5000)";
+            template.Cells["D5"].Value = "Lowest Close";
+            template.Cells["E5"].Formula = "=MIN(B10:B5000)";
+            string[] headers = { "Date", "Close", "% Change" };
+            for (int c = 0; c < headers.Length; c++)
+                template.Cells[8, c].Value = headers[c];
+            template.Cells["A10"].NumberFormat = "yyyy-mm-dd";
+            template.Names.Add("ER_DATE_START", "=Template!$A$10");
+            template.Cells["G9"].Value = "Close Histogram";
+            template.Cells["L9"].Value = "% Change Histogram";
+            for (int i = 0; i <= 10; i++)
+            {
+                int row = 10 + i;
+                template.Cells["G" + row].Value = "Bucket " + (i + 1);
+                template.Cells["H" + row].Formula = $"=$E$5+{i}*($E$4-$E$5)/10";
+                template.Cells["L" + row].Value = "Bucket " + (i + 1);
+                template.Cells["M" + row].Value = i - 5;
+            }
+            template.Names.Add("ER_HISTOGRAM_PRICE", "=Template!$G$10:$J$20");
+            template.Names.Add("ER_HISTOGRAM_PCTCHG", "=Template!$L$10:$O$20");
+            IWorksheet statistics = (IWorksheet)template.CopyBefore(template);
+            statistics.Name = "Statistics";
+            addTemplateInfo(workbook, "ChartStatistics");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelCorrelationMatrixTask and its behaviour: a Values sheet as Last Bar Values, one row
+        // a symbol, whose column E (ER_REPEAT_COLS) the task repeats for every symbol, writing the
+        // symbol over the header (ER_REPEAT_SYM); the header then names the correlation script of
+        // that symbol over the bars set on Template Info.
+        private static void writeCorrelationMatrix(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet values = workbook.Worksheets[0];
+            values.Name = "Values";
+            values.Cells["A4"].Value = "Symbol";
+            values.Cells["B4"].Value = "CLOSE";
+            values.Cells["C4"].Value = "PctChg(C, 1)";
+            values.Cells["D4"].Value = "Description";
+            values.Cells["E4"].Formula = "=\"CorrelationPrice(\"&E3&\", \"&ER_SETTING_BARS&\")\"";
+            values.Cells["A4:E4"].Font.Bold = true;
+            values.Cells["B5:C5"].NumberFormat = "0.00";
+            values.Cells["E5"].NumberFormat = "0.00";
+            workbook.Names.Add("ER_HEADER_ROW", "=Values!$A$4:$E$4");
+            workbook.Names.Add("ERF_1", "=Values!$B$4");
+            workbook.Names.Add("ERF_2", "=Values!$C$4");
+            workbook.Names.Add("ER_DATA", "=Values!$A$5:$E$5");
+            workbook.Names.Add("ER_SYMBOL_COL", "=Values!$A$5");
+            values.Names.Add("ER_REPEAT_COLS", "=Values!$E:$E");
+            values.Names.Add("ER_REPEAT_SYM", "=Values!$E$3");
+            addTemplateInfo(workbook, "CorrelationMatrix", "Correlation Bars", 20, "ER_SETTING_BARS", "Lookback Bars", 30, "ER_SETTING_MAXLOOKBACK");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // TSSelfContainedTemplate: the scripts it compiles on Scripts ("Template.Rise"), one
+        // simulation a row on Simulation Settings under their setting names, the dates on Template
+        // Info, and on Performance Report one row a simulation under the header cells its figures
+        // are named by.
+        private static void writeSelfContainedTradeSim(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet report = workbook.Worksheets[0];
+            report.Name = "Performance Report";
+            report.Cells["A1"].Value = "Trade Simulation Batch";
+            string[,] columns = { { "Strategy", "STRATEGY_NAME" }, { "Trades", "NUM_T" }, { "Average %", "AVG_T_PCT" }, { "% Winners", "PCT_W" }, { "Average Bars", "AVG_COL_LENGTH" },
+                { "Average MFE %", "AVG_COL_MFEP" }, { "Average MAE %", "AVG_COL_MAEP" } };
+            for (int c = 0; c < columns.GetLength(0); c++)
+            {
+                report.Cells[2, c].Value = columns[c, 0];
+                report.Names.Add(columns[c, 1], "='Performance Report'!$" + (char)('A' + c) + "$3");
+            }
+            report.Cells["A3:G3"].Font.Bold = true;
+            report.Cells["C4:G4"].NumberFormat = "0.00";
+            workbook.Names.Add("ER_DATA", "='Performance Report'!$A$4:$G$4");
+
+            IWorksheet settings = workbook.Worksheets.Add();
+            settings.Name = "Simulation Settings";
+            object[,] rows =
+            {
+                { "Tag", "EntryScript", "Side", "EntryBar", "UseFixedHoldPeriod", "HoldPeriod", "ExitBar", "ExitOnLastBar", "UseDollarsPerTrade", "DollarsPerTrade" },
+                { "Rise", "Template.Rise", "Long", "NextBarOpen", true, 5, "ThisBarClose", true, true, 10000 },
+            };
+            for (int r = 0; r < rows.GetLength(0); r++)
+                for (int c = 0; c < rows.GetLength(1); c++)
+                    settings.Cells[r, c].Value = rows[r, c];
+            settings.Cells["A1:J1"].Font.Bold = true;
+
+            IWorksheet scripts = workbook.Worksheets.Add();
+            scripts.Name = "Scripts";
+            scripts.Cells["A1"].Value = "Name";
+            scripts.Cells["B1"].Value = "Script";
+            scripts.Cells["A2"].Value = "Rise";
+            scripts.Cells["B2"].Value = "Event : C > REF(C, 1);";
+            addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
+            workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
