@@ -361,10 +361,10 @@ namespace JalveVel.Tests
                 Application.RaiseIdle(EventArgs.Empty);
                 field<DevExpress.XtraBars.BarButtonItem>(page, "btnRun").PerformClick();
                 var viewer = JalveVel.Controls.ReportsViewerUserControl.Instance;
-                pump(() => viewer.GetActiveWorkbookViewer() != null);
+                // Another test's report may stand open in the viewer: wait for this run's own.
+                pump(() => viewer.TabbedView.ActiveDocument?.Caption.StartsWith("Group Rotation") == true);
 
                 IWorkbook report = viewer.GetActiveWorkbookViewer().Workbook;
-                Assert.StartsWith("Group Rotation", viewer.TabbedView.ActiveDocument.Caption);
                 // AAA and BBB only (CCC is not ticked): 2-bar change on 01-05 AAA +25, BBB -22.73.
                 Assert.Equal(new[] { "AAA", "BBB" }, new[] { "A4", "A5" }.Select(a => report.Worksheets["Index Charts"].Cells[a].Text));
                 Assert.Equal(25.0, report.Worksheets["Index Charts"].Cells["B4"].Value);
