@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
 using JalveVel.Edge.Scripting.DataProvider;
@@ -194,6 +197,75 @@ namespace JalveVel.Tests
                 Assert.True(Equals(p.GetValue(settings), p.GetValue(back)), p.Name);
             Assert.Equal("GLD,TLT WaitForNewEntry True", string.Join(",", back.RiskOffSettings.ExcludedSymbols) + " " + back.RiskOffSettings.ReentryMode + " " + back.RiskOffSettings.Enabled);
             Assert.Equal("T1 List1 2020-03-02 ", $"{wrapper.Tag} {wrapper.GetActualSymbolListName()} {wrapper.GetActualFrom():yyyy-MM-dd} {wrapper.GetActualTo()}");
+        }
+
+        [Fact]
+        public void FromTheMainWindowThePageRunsTheScanAndShowsTradesSummaryAndEquity()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "JalveVelSim-" + Guid.NewGuid().ToString("N"));
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            JalveVel.Licensing.Licenser.License = new JalveVel.Licensing.LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            // A user list of AAA whose cached snapshot holds its bars; ScanTestRise (ScanTests)
+            // gives events on 01-02 and 01-04.
+            new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "A") }, null) { Name = "Sim" }.Save();
+            SymbolList list = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "Sim");
+            Directory.CreateDirectory(Path.GetDirectoryName(list.CacheFilename));
+            File.WriteAllLines(list.CacheFilename, new[] { "#Symbol=AAA,A", "AAA,2024-01-01,10,10,10,10,1000", "AAA,2024-01-02,10,11,10,11,1000",
+                "AAA,2024-01-03,12,12,10,10,1000", "AAA,2024-01-04,10,12,10,12,1000", "AAA,2024-01-05,13,13,12,12,1000" });
+            // A message box would stop the run: it is closed and its caption kept, as are the
+            // faults of the window's events.
+            var messages = new List<string>();
+            EventHandler close = (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { messages.Add(f.Text); f.Close(); } };
+            System.Threading.ThreadExceptionEventHandler fault = (s, e) => messages.Add(e.Exception.ToString());
+            Application.Idle += close;
+            Application.ThreadException += fault;
+            var form = new JalveVel.UI.JalveVelForm();
+            form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
+                ee.SetSelectedSymbolList(list.CompositeKey);
+                (ee.DateFrom, ee.DateTo) = (new DateTime(2024, 1, 2), new DateTime(2024, 1, 5));
+                JalveVel.Business.SelectorUIHelper.SetupSelectorUI(ee.EventDesignerEntry, "ScanTestRise", null);
+                form.SetSelectedTabPageIndex(3);
+                var page = JalveVel.UI.TradeSimulationUserControl.Instance;
+                ((DevExpress.XtraBars.BarBaseButtonItem)JalveVel.Controls.CommandManager.Instance.Commands["RunSimulation"].CommandInstances[0]).PerformClick();
+                for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until && page.TradeSimulationModule.TradeSummaryStrategy.Workbook?.FullName.StartsWith(PathResolver.UserReportsDir) != true;)
+                    Application.DoEvents();
+                Assert.Empty(messages);
+                form.SetSelectedTabPageIndex(3); // the run showed its report in the Reports Viewer
+
+                // The page's views, picked from its navigation bar: the trade (in at the next open
+                // after 01-02, held to the last bar; the 01-04 event falls while it is open), the
+                // summary and the daily equity.
+                T show<T>(string link) where T : Control
+                {
+                    page.Controls.Find(link, true).OfType<Button>().Single().PerformClick();
+                    Application.DoEvents();
+                    return page.Controls.Find("groupControlView", true).Single().Controls.OfType<JalveVel.Reports.EdgeView>().Single().Controls.Find(typeof(T).Name.Substring(0, 1).ToLower() + typeof(T).Name.Substring(1) + "1", true).OfType<T>().FirstOrDefault();
+                }
+                var trades = (List<TradeListItem>)page.GetTradeListView().Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().DataSource;
+                Assert.Equal("AAA 01-03 12 01-05 12", string.Join(";", trades.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}")));
+                var summary = new TSSummaryWrapper(show<SpreadsheetGear.Windows.Forms.WorkbookView>("navBarItemTradeSummary").ActiveWorkbook.Worksheets["Trade Summary"]);
+                Assert.Equal(1.0, summary.TradeCountAll.Value);
+                var equity = (System.Data.DataTable)show<DevExpress.XtraCharts.ChartControl>("navBarItemDailyEquity").DataSource;
+                Assert.Equal(4, equity.Rows.Count);
+                Assert.Empty(messages);
+            }
+            finally
+            {
+                Application.Idle -= close;
+                Application.ThreadException -= fault;
+                form.Close();
+                JalveVel.Licensing.Licenser.License = null;
+                PathResolver.UseRoots(null, null);
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
         }
     }
 }

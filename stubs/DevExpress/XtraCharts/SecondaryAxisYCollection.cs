@@ -4,7 +4,7 @@ namespace DevExpress.XtraCharts
 {
     public class SecondaryAxisYCollection : System.Collections.ObjectModel.Collection<SecondaryAxisY>
     {
-        public SecondaryAxisY this[string index] { get => default; set { } }
+        public SecondaryAxisY this[string index] { get => this.FirstOrDefault(a => a.Name == index); set { } }
         public void AddRange(SecondaryAxisY[] p0) { foreach (var item in p0) Add(item); }
     }
 

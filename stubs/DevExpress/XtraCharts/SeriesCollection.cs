@@ -4,7 +4,7 @@ namespace DevExpress.XtraCharts
 {
     public class SeriesCollection : System.Collections.ObjectModel.Collection<object>
     {
-        public Series this[string index] { get => default; set { } }
+        public Series this[string index] { get => this.OfType<Series>().FirstOrDefault(s => s.Name == index); set { } }
     }
 
 }

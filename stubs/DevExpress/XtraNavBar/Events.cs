@@ -4,7 +4,8 @@ namespace DevExpress.XtraNavBar
 {
     public class NavBarLinkEventArgs : EventArgs
     {
-
+        public NavBarLinkEventArgs(NavBarItemLink link) { Link = link; }
+        public NavBarItemLink Link { get; }
     }
 
     public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);

@@ -10,6 +10,7 @@ namespace DevExpress.XtraNavBar
         public NavBarItemImageOptions ImageOptions { get => _imageOptions ??= new NavBarItemImageOptions(); set => _imageOptions = value; }
         public string Name { get; set; }
         public event NavBarLinkEventHandler LinkClicked;
+        internal void RaiseLinkClicked(NavBarItemLink link) => LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link));
     }
 
     public class NavBarItemImageOptions

@@ -5,7 +5,8 @@ namespace DevExpress.XtraNavBar
     public class NavBarItemLink
     {
         public NavBarItemLink() { }
-        public NavBarItemLink(NavBarItem p0) { }
+        public NavBarItemLink(NavBarItem p0) { Item = p0; }
+        public NavBarItem Item { get; }
     }
 
 }

@@ -1,5 +1,6 @@
 // Stand-in for SpreadsheetGear.Windows.Forms.WorkbookView: a Windows Forms control showing the active worksheet as an owner-drawn grid with sheet tabs, cell selection and editing, on-sheet buttons and scroll bars.
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
@@ -47,6 +48,8 @@ namespace SpreadsheetGear.Windows.Forms
             Controls.Add(vbar);
             Controls.Add(hbar);
             Controls.Add(tabs);
+            // As the library does, a new view shows a new blank workbook.
+            ActiveWorkbook = emptyViewSet.Workbooks.Add();
         }
 
         // ---- designer properties ----
@@ -177,7 +180,8 @@ namespace SpreadsheetGear.Windows.Forms
             if (l is IWorkbookSet set) set.ReleaseLock(); else if (Monitor.IsEntered(l)) Monitor.Exit(l);
             if (heldLocks.Count == 0)
             {
-                if (workbook == null || !workbook.Set.List.Contains(workbook)) { }
+                // A view whose workbook was closed shows the workbook its set holds now.
+                if (workbook != null && !workbook.Set.List.Contains(workbook)) ActiveWorkbook = workbook.Set.List.LastOrDefault();
                 Sheet_Changed();
             }
         }
