@@ -200,6 +200,33 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void SettingsRoundTripThroughThePageControls()
+        {
+            // Each setting the page's editors hold, away from its default.
+            var settings = new TradeSimulationSettings
+            {
+                UseScriptedEntryAndExitScript = true, Side = Side.Short, EntryBarAndPrice = TradeBar.TradedOnClose, EntryConditionRelativePrice = RelativePrice.Lower,
+                ConditionComponent = BarComponent.Low, ConditionPct = 2.5, ExitType = TradeExitCondition.FixedHold, HoldPeriod = 9, ExitBarAndPrice = TradeBar.NextBarOpen,
+                ExitOnLastBar = false, UseFirstProfitableOpenStop = true, UseFirstUnprofitableCloseStop = true, UsePriceStopLoss = true, PriceStop = 3,
+                UsePercentageStopLoss = true, PercentageStop = 7, UseProfitPriceStop = true, ProfitPriceStop = 4, UseProfitPercentageStop = true, ProfitPercentageStop = 8,
+                UseTrailingHighStopLoss = true, TrailingHighPercentage = 12, UseMaxHoldBarsStop = true, MaxHoldBarsStop = 20, UseStopScript = true, StopScript = "Stop.ATR(1.5,2)",
+                UseTargetScript = true, TargetScript = "Stop.ATR(3,2)", UseOnlyAvailableEquity = false, UseDollarsPerTrade = false, DollarsPerTrade = 5000, UsePctEquityPerTrade = true,
+                PctEquityPerTrade = 2.5, SharesPerTrade = 50, StartingEquity = 25000, UseMaxOpenPostions = true, MaxPositions = 4, CommissionPerSide = 1.5, AllowDuplicates = true,
+                ScaleInDuplicates = true, ScaleInPercentage1 = 10, ScaleInPercentage2 = 20, ScaleInPercentage3 = 30, ScaleInPercentage4 = 40, ScaleInPercentage5 = 50,
+                RiskFreeRateOfReturn = 4, ComparisonSymbol = "SPY", UseRiskOffRule = true,
+            };
+            settings.RiskOffSettings = new RiskOffSettings { Enabled = true, ScriptName = "RiskOff", TriggerSymbol = "SPY", ExcludedSymbols = { "GLD", "TLT" }, ReentryMode = RiskOffReentryMode.WaitForNewEntry };
+            using (var control = new TradeSimulationSettingsControl())
+            {
+                control.SetControlValues(settings);
+                var back = control.GetControlValues();
+                foreach (var p in typeof(TradeSimulationSettings).GetProperties().Where(p => p.PropertyType != typeof(RiskOffSettings)))
+                    Assert.True(Equals(p.GetValue(settings), p.GetValue(back)), p.Name + " " + p.GetValue(back));
+                Assert.Equal(Newtonsoft.Json.JsonConvert.SerializeObject(settings.RiskOffSettings), Newtonsoft.Json.JsonConvert.SerializeObject(back.RiskOffSettings));
+            }
+        }
+
+        [Fact]
         public void FromTheMainWindowThePageRunsTheScanAndShowsTradesSummaryAndEquity()
         {
             string root = Path.Combine(Path.GetTempPath(), "JalveVelSim-" + Guid.NewGuid().ToString("N"));
