@@ -227,6 +227,17 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void PastedSettingsUnderTheConfigurationNamesReadAsTheSettingsSheetReadsThem()
+        {
+            // The names and units of the exported simulation configuration: percentages as fractions.
+            var parsed = JalveVel.ScriptCompilation.AISimulationParser.Parse("[Settings]\nEntryBar = NextBarOpen\nInitialEquity = 50000\nUseFixedHoldPeriod = true\n" +
+                "Percentage Stop = 0.05\nUseMaxOpenPositions: true\nMarketTimingSymbol = SPY\nHoldPeriod = 7\n[Script]\nLongEntryEvent := C > O;\n");
+            var s = JalveVel.ScriptCompilation.AISimulationParser.ApplySettings(parsed.Settings);
+            Assert.Equal(TradeExitCondition.FixedHold, s.ExitType);
+            Assert.Equal("NextBarOpen 50000 5 True SPY 7", $"{s.EntryBarAndPrice} {s.StartingEquity} {s.PercentageStop} {s.UseMaxOpenPostions} {s.RiskOffSettings.TriggerSymbol} {s.HoldPeriod}");
+        }
+
+        [Fact]
         public void FromTheMainWindowThePageRunsTheScanAndShowsTradesSummaryAndEquity()
         {
             string root = Path.Combine(Path.GetTempPath(), "JalveVelSim-" + Guid.NewGuid().ToString("N"));

@@ -129,6 +129,20 @@ namespace JalveVel.Reports
             worksheet.Cells[0, 0, 0, col].EntireColumn.AutoFit();
         }
 
+        /// <summary>Whether the name (any case) is a setting row of the sheet.</summary>
+        public static bool IsSettingName(string name)
+        {
+            return fields.Any(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase))
+                || new[] { "UseFixedHoldPeriod", "MarketTimingScriptName", "MarketTimingSymbol", "MarketTimingExcludedSymbols", "MarketTimingReentryMode" }
+                    .Contains(name, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Writes one setting, by its row name, into the sheet's first value column.</summary>
+        public void WriteSetting(string name, object value)
+        {
+            write(name, firstValueColumn(), value);
+        }
+
         /// <summary>Records the symbol list and dates a run really used.</summary>
         public void ReportActuals(string symbolListName, DateTime? from, DateTime? to)
         {

@@ -80,22 +80,35 @@ namespace JalveVel.ScriptCompilation
         }
 
         /// <summary>
-        /// Trade simulation settings with the defaults, and each named setting in place: names are
-        /// the settings' property names, spaces ignored ("Use Stop Script = true"). Unknown names
-        /// are logged and left out.
+        /// Trade simulation settings with the defaults, and each named setting in place, spaces in
+        /// names ignored ("Use Stop Script = true"). Names of the program's simulation
+        /// configuration (the Simulation Settings sheet that Export writes and Import reads:
+        /// EntryBar, InitialEquity, UseFixedHoldPeriod, MarketTimingSymbol, percentages as
+        /// fractions) are read as that sheet is read; other names are the settings' property
+        /// names. Unknown names are logged and left out.
         /// </summary>
         public static TradeSimulationSettings ApplySettings(Dictionary<string, string> settings)
         {
-            TradeSimulationSettings result = new TradeSimulationSettings();
+            TSSimulationSettingsWrapper sheet = TSSimulationSettingsWrapper.Create(SpreadsheetGear.Factory.GetWorkbook());
+            Dictionary<string, string> byProperty = new Dictionary<string, string>();
+            foreach (KeyValuePair<string, string> setting in settings)
+            {
+                string name = setting.Key.Replace(" ", string.Empty);
+                if (TSSimulationSettingsWrapper.IsSettingName(name))
+                    sheet.WriteSetting(name, setting.Value);
+                else
+                    byProperty[name] = setting.Value;
+            }
+            TradeSimulationSettings result = sheet.ReadSettings();
             Dictionary<string, PropertyInfo> properties = typeof(TradeSimulationSettings)
                 .GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanWrite && p.GetIndexParameters().Length == 0)
                 .ToDictionary(p => p.Name, StringComparer.OrdinalIgnoreCase);
 
-            foreach (KeyValuePair<string, string> setting in settings)
+            foreach (KeyValuePair<string, string> setting in byProperty)
             {
                 PropertyInfo property;
-                if (!properties.TryGetValue(setting.Key.Replace(" ", string.Empty), out property))
+                if (!properties.TryGetValue(setting.Key, out property))
                 {
                     Log.Warning("Paste AI Simulation: unknown setting {Setting} left out", setting.Key);
                     continue;
