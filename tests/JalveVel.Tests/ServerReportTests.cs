@@ -5,7 +5,6 @@ using System.Threading;
 using JalveVel.Core;
 using JalveVel.Licensing;
 using JalveVel.Reports;
-using JalveVel.ReportServers;
 using SpreadsheetGear;
 using Xunit;
 
@@ -89,33 +88,24 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2021, 6, 7), report.Workbook.NumberToDateTime((double)report.Cells["C1"].Value));
         }
 
-        // The dashboard's AI request reaches the analysis stand-in at the data server's address,
+        // The dashboard's AI request reaches the analysis stand-in at the program's server address,
         // and its narrative fills the AI Analysis sheet.
         [Fact]
         public void AIAnalysisAnswerFillsTheAnalysisSheet()
         {
-            string saved = DataUpdateStatusManager.baseAddress;
-            DataUpdateStatusManager.baseAddress = LocalReportServer.Start(Path.Combine(root, "ai")).BaseAddress;
-            try
+            var result = WarehouseDashboardTask.RequestAIAnalysis(new WarehouseDashboardTask.AIAnalysisRequest
             {
-                var result = WarehouseDashboardTask.RequestAIAnalysis(new WarehouseDashboardTask.AIAnalysisRequest
-                {
-                    WarehouseDate = "12/11/2026",
-                    MarketStats = "Field | Median\n--------------\n% Chg | 0.8\nVolume | 1200\n",
-                    TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
-                    GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
-                });
-                Assert.Equal("[]", result.Value.ScreensJson);
+                WarehouseDate = "12/11/2026",
+                MarketStats = "Field | Median\n--------------\n% Chg | 0.8\nVolume | 1200\n",
+                TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
+                GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
+            });
+            Assert.Equal("[]", result.Value.ScreensJson);
 
-                IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
-                WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
-                Assert.Equal("Market analysis for 12/11/2026. Fields reviewed: 2. AvgChg: -0.5. Breadth: 61.24. Groups reviewed: 1.",
-                    wb.Worksheets["AI Analysis"].Cells["A3"].Text);
-            }
-            finally
-            {
-                DataUpdateStatusManager.baseAddress = saved;
-            }
+            IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
+            WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
+            Assert.Equal("Market analysis for 12/11/2026. Fields reviewed: 2. AvgChg: -0.5. Breadth: 61.24. Groups reviewed: 1.",
+                wb.Worksheets["AI Analysis"].Cells["A3"].Text);
         }
 
         // The dashboard converts the sample export, keeps the rows of its Last Date that have a

@@ -12,11 +12,24 @@ namespace JalveVel.Core
     /// </summary>
     public sealed class DataUpdateStatusManager
     {
+        static string address;
+
+        /// <summary>
+        /// The address of the program's web server, whose AI market analysis API the warehouse
+        /// dashboard asks. On this machine it is the report servers' address (ReportServersAddress),
+        /// where the stand-in answers; setting an address points the requests elsewhere.
+        /// </summary>
+        public static string baseAddress
+        {
+            get => address ?? ReportServersAddress.BaseAddress;
+            set => address = value;
+        }
+
         /// <summary>
         /// The data server's address. The server's stand-in serves a folder of this computer:
         /// the "DataServer" folder of the local application data root.
         /// </summary>
-        public static string baseAddress = new Uri(Path.Combine(PathResolver.LocalAppDataRoot, "DataServer") + Path.DirectorySeparatorChar).AbsoluteUri;
+        public static string DataServerAddress => new Uri(Path.Combine(PathResolver.LocalAppDataRoot, "DataServer") + Path.DirectorySeparatorChar).AbsoluteUri;
 
         static readonly Lazy<DataUpdateStatusManager> instance = new Lazy<DataUpdateStatusManager>(() => new DataUpdateStatusManager());
 
@@ -35,7 +48,7 @@ namespace JalveVel.Core
 
         static string stateFilename => Path.Combine(PathResolver.ApplicationStateDir, "DataUpdateStatus.xml");
 
-        public DataServer Server => new DataServer(baseAddress);
+        public DataServer Server => new DataServer(DataServerAddress);
 
         /// <summary>
         /// When an area was last downloaded; null when never.

@@ -116,7 +116,9 @@ namespace JalveVel.UI
             
             // The library preparation and the template scan run off the UI thread so the control
             // appears straight away. Only LoadLibraryFromTemplates is run back on the UI thread,
-            // because it feeds the picker.
+            // because it feeds the picker. The handle is made first: the scan can end before the
+            // page is shown, and BeginInvoke needs one.
+            CreateHandle();
             Task.Run(() =>
             {
                 var sw = Stopwatch.StartNew();
