@@ -2,9 +2,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using JalveVel.Business;
+using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Licensing;
 using JalveVel.Reports;
+using JalveVel.UI;
 using SpreadsheetGear;
 using Xunit;
 
@@ -208,6 +213,54 @@ namespace JalveVel.Tests
             var rows = ExcelReportsHelper.GetDataTableFromFile(task.ReportFilename).Rows.Cast<System.Data.DataRow>().ToList();
             Assert.Equal(new object[] { 11, "AAPL", "SPX", 6.1 }, new object[] { rows.Count, rows[0]["Symb"], rows[10]["Symb"], rows[0]["% Pr Ch 1M"] });
             Assert.True(File.Exists(Path.Combine(PathResolver.UserReportsDir, "Warehouse Warehouse Sample.xlsx")));
+        }
+
+        static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
+
+        static void pump(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++) { Application.DoEvents(); Thread.Sleep(25); }
+        }
+
+        // The Warehouse Dashboard run from the Excel Templates page opens in the Reports Viewer; its
+        // AI Analysis button asks the analysis stand-in at the program's server address, fills the
+        // analysis sheet and counts one AI use.
+        [Fact]
+        public void DashboardRunFromTheTemplatesPageOpensInTheViewerAndItsAIButtonFillsTheAnalysis()
+        {
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            try
+            {
+                form.Show();
+                var page = ExcelTemplatesUserControl.Instance;
+                // The page is one for the process: its library is read again from this test's folders.
+                ExcelTemplateLibrary.Instance.LoadLibraryFromFiles();
+                string templates = PathResolver.SystemExcelTemplatesDir;
+                controls(page).OfType<ExcelTemplatePicker>().Single().SetSelectedTemplate(
+                    Path.Combine(templates, "Warehouse.category.xml"), Path.Combine(templates, "Warehouse Dashboard.xlsx"));
+                // The sample export's 8 sectored stocks count as the full universe.
+                controls(page).OfType<SpreadsheetGear.Windows.Forms.WorkbookView>().Single().ActiveWorkbook.Names["ER_SETTING_AI_MIN_SECTORED_COUNT"].RefersToRange.Value = 8;
+                Application.RaiseIdle(EventArgs.Empty);
+                page.Ribbon.Items.OfType<BarButtonItem>().Single(i => i.Name == "btnRun").PerformClick();
+                pump(() => !TaskProgress.Instance.IsRunningTask);
+
+                var viewer = ReportsViewerImpl.GetConfiguredReportsViewer().GetActiveWorkbookViewer();
+                Assert.StartsWith(Path.Combine(PathResolver.UserReportsDir, "Warehouse Dashboard "), viewer.Workbook.FullName);
+                controls(viewer.WorkbookView).OfType<Button>().Single(b => b.Text == "AI Analysis").PerformClick();
+                pump(() => AITemplateUsageTracker.GetUsageCount() == 1);
+                Assert.StartsWith("Market analysis for 2026-12-11. Fields reviewed:", viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"].Text);
+            }
+            finally
+            {
+                form.Close();
+            }
         }
     }
 }

@@ -60,6 +60,7 @@ namespace JalveVel.Controls
                         break;
                     case EdgeXcelTemplateType.WarehouseReturnsPresentation:
                     case EdgeXcelTemplateType.WarehouseReturnsPresentationPlusMC:
+                    case EdgeXcelTemplateType.WarehouseDashboard:
                         behavior = new WarehouseReturnsBehavior();
                         break;
                     case EdgeXcelTemplateType.PctChange:
