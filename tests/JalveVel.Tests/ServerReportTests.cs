@@ -224,9 +224,9 @@ namespace JalveVel.Tests
 
         // The Warehouse Dashboard run from the Excel Templates page opens in the Reports Viewer; its
         // AI Analysis button asks the analysis stand-in at the program's server address, fills the
-        // analysis sheet and counts one AI use.
+        // analysis sheet and counts one AI use, until the free uses are spent.
         [Fact]
-        public void DashboardRunFromTheTemplatesPageOpensInTheViewerAndItsAIButtonFillsTheAnalysis()
+        public void DashboardRunFromTheTemplatesPageOpensInTheViewerAndItsAIButtonAsksWhileFreeUsesLast()
         {
             Properties.Settings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
@@ -253,9 +253,35 @@ namespace JalveVel.Tests
 
                 var viewer = ReportsViewerImpl.GetConfiguredReportsViewer().GetActiveWorkbookViewer();
                 Assert.StartsWith(Path.Combine(PathResolver.UserReportsDir, "Warehouse Dashboard "), viewer.Workbook.FullName);
-                controls(viewer.WorkbookView).OfType<Button>().Single(b => b.Text == "AI Analysis").PerformClick();
+                Action clickAI = () => controls(viewer.WorkbookView).OfType<Button>().Single(b => b.Text == "AI Analysis").PerformClick();
+                clickAI();
                 pump(() => AITemplateUsageTracker.GetUsageCount() == 1);
                 Assert.StartsWith("Market analysis for 2026-12-11. Fields reviewed:", viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"].Text);
+
+                // Without a subscription the free uses run out: a new request asks for one instead.
+                IRange paragraph = viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"];
+                paragraph.Value = null;
+                viewer.Workbook.Worksheets["Dashboard"].Select();
+                Application.DoEvents();
+                for (int i = 1; i < AITemplateUsageTracker.MaxFreeUses; i++) AITemplateUsageTracker.IncrementAsync().Wait();
+                int asked = 0;
+                EventHandler close = (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<Licensing.PremiumDataSubscriptionRequiredForm>().FirstOrDefault();
+                    if (dialog != null) { asked++; dialog.Close(); }
+                };
+                Application.Idle += close;
+                try
+                {
+                    clickAI();
+                }
+                finally
+                {
+                    Application.Idle -= close;
+                }
+                Assert.Equal(1, asked);
+                Assert.Null(paragraph.Value);
+                Assert.Equal(AITemplateUsageTracker.MaxFreeUses, AITemplateUsageTracker.GetUsageCount());
             }
             finally
             {
