@@ -1,8 +1,9 @@
 // Stand-in for the data servers the price data providers fetch from: the EREOD end-of-day data
 // server (prices, templates, symbol lists and option packages) and Yahoo! online's price
 // download. The servers can't be had here, so this does their work on a folder of this machine.
-// The folder is the server's address: a local path or a file:// address. Any other address
-// (another machine) can't be reached.
+// The folder is the server's address: a local path or a file:// address, or the address of the
+// report servers' loopback listener (stubs/ReportServers), naming the folder it answers from. Any
+// other address (another machine) can't be reached.
 //
 // Layout of the folder:
 //   eod/<SYMBOL>.csv        daily bars, "Date,Open,High,Low,Close,Volume", dates yyyy-MM-dd
@@ -52,7 +53,7 @@ namespace JalveVel.DataServers
             {
                 if (uri.IsFile && (string.IsNullOrEmpty(uri.Host) || uri.IsLoopback))
                     return uri.LocalPath;
-                return null;
+                return uri.IsLoopback ? ReportServers.LocalReportServer.FolderAt(address) : null;
             }
             return Path.GetFullPath(address);
         }

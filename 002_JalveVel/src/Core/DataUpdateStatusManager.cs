@@ -15,21 +15,17 @@ namespace JalveVel.Core
         static string address;
 
         /// <summary>
-        /// The address of the program's web server, whose AI market analysis API the warehouse
-        /// dashboard asks. On this machine it is the report servers' address (ReportServersAddress),
-        /// where the stand-in answers; setting an address points the requests elsewhere.
+        /// The address of the program's server: the data updates and the AI market analysis API of
+        /// the warehouse dashboard. On this machine it is the report servers' address
+        /// (ReportServersAddress), where the stand-in answers the API and the data server's
+        /// stand-in works on the listener's folder; setting an address (a folder will do for the
+        /// data server) points the program elsewhere.
         /// </summary>
         public static string baseAddress
         {
             get => address ?? ReportServersAddress.BaseAddress;
             set => address = value;
         }
-
-        /// <summary>
-        /// The data server's address. The server's stand-in serves a folder of this computer:
-        /// the "DataServer" folder of the local application data root.
-        /// </summary>
-        public static string DataServerAddress => new Uri(Path.Combine(PathResolver.LocalAppDataRoot, "DataServer") + Path.DirectorySeparatorChar).AbsoluteUri;
 
         static readonly Lazy<DataUpdateStatusManager> instance = new Lazy<DataUpdateStatusManager>(() => new DataUpdateStatusManager());
 
@@ -48,7 +44,7 @@ namespace JalveVel.Core
 
         static string stateFilename => Path.Combine(PathResolver.ApplicationStateDir, "DataUpdateStatus.xml");
 
-        public DataServer Server => new DataServer(DataServerAddress);
+        public DataServer Server => new DataServer(baseAddress);
 
         /// <summary>
         /// When an area was last downloaded; null when never.

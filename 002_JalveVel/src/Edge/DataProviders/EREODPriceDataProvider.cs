@@ -8,7 +8,7 @@ namespace JalveVel.Edge.DataProviders
 {
     /// <summary>
     /// End-of-day prices from the EREOD data server. ServerAddress says where the server is; by
-    /// default the data server the updates come from (DataUpdateStatusManager.DataServerAddress).
+    /// default the data server the updates come from (DataUpdateStatusManager.baseAddress).
     /// </summary>
     public class EREODPriceDataProvider : PriceDataProvider
     {
@@ -24,7 +24,7 @@ namespace JalveVel.Edge.DataProviders
 
         public string ServerAddress { get; set; }
 
-        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.DataServerAddress : ServerAddress);
+        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
 
         public override bool IsAvailable()
         {

@@ -26,7 +26,7 @@ namespace JalveVel.Edge.DataProviders
         /// </summary>
         public string ServerAddress { get; set; }
 
-        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.DataServerAddress : ServerAddress);
+        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
 
         /// <summary>
         /// The latest bar of the symbol; null when the server does not know it or can't be reached.
