@@ -2,10 +2,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using JalveVel.Business;
+using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Licensing;
 using JalveVel.Reports;
-using JalveVel.ReportServers;
+using JalveVel.UI;
 using SpreadsheetGear;
 using Xunit;
 
@@ -89,33 +93,24 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2021, 6, 7), report.Workbook.NumberToDateTime((double)report.Cells["C1"].Value));
         }
 
-        // The dashboard's AI request reaches the analysis stand-in at the data server's address,
+        // The dashboard's AI request reaches the analysis stand-in at the program's server address,
         // and its narrative fills the AI Analysis sheet.
         [Fact]
         public void AIAnalysisAnswerFillsTheAnalysisSheet()
         {
-            string saved = DataUpdateStatusManager.baseAddress;
-            DataUpdateStatusManager.baseAddress = LocalReportServer.Start(Path.Combine(root, "ai")).BaseAddress;
-            try
+            var result = WarehouseDashboardTask.RequestAIAnalysis(new WarehouseDashboardTask.AIAnalysisRequest
             {
-                var result = WarehouseDashboardTask.RequestAIAnalysis(new WarehouseDashboardTask.AIAnalysisRequest
-                {
-                    WarehouseDate = "12/11/2026",
-                    MarketStats = "Field | Median\n--------------\n% Chg | 0.8\nVolume | 1200\n",
-                    TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
-                    GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
-                });
-                Assert.Equal("[]", result.Value.ScreensJson);
+                WarehouseDate = "12/11/2026",
+                MarketStats = "Field | Median\n--------------\n% Chg | 0.8\nVolume | 1200\n",
+                TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
+                GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
+            });
+            Assert.Equal("[]", result.Value.ScreensJson);
 
-                IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
-                WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
-                Assert.Equal("Market analysis for 12/11/2026. Fields reviewed: 2. AvgChg: -0.5. Breadth: 61.24. Groups reviewed: 1.",
-                    wb.Worksheets["AI Analysis"].Cells["A3"].Text);
-            }
-            finally
-            {
-                DataUpdateStatusManager.baseAddress = saved;
-            }
+            IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
+            WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
+            Assert.Equal("Market analysis for 12/11/2026. Fields reviewed: 2. AvgChg: -0.5. Breadth: 61.24. Groups reviewed: 1.",
+                wb.Worksheets["AI Analysis"].Cells["A3"].Text);
         }
 
         // The dashboard converts the sample export, keeps the rows of its Last Date that have a
@@ -218,6 +213,80 @@ namespace JalveVel.Tests
             var rows = ExcelReportsHelper.GetDataTableFromFile(task.ReportFilename).Rows.Cast<System.Data.DataRow>().ToList();
             Assert.Equal(new object[] { 11, "AAPL", "SPX", 6.1 }, new object[] { rows.Count, rows[0]["Symb"], rows[10]["Symb"], rows[0]["% Pr Ch 1M"] });
             Assert.True(File.Exists(Path.Combine(PathResolver.UserReportsDir, "Warehouse Warehouse Sample.xlsx")));
+        }
+
+        static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
+
+        static void pump(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++) { Application.DoEvents(); Thread.Sleep(25); }
+        }
+
+        // The Warehouse Dashboard run from the Excel Templates page opens in the Reports Viewer; its
+        // AI Analysis button asks the analysis stand-in at the program's server address, fills the
+        // analysis sheet and counts one AI use, until the free uses are spent.
+        [Fact]
+        public void DashboardRunFromTheTemplatesPageOpensInTheViewerAndItsAIButtonAsksWhileFreeUsesLast()
+        {
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            try
+            {
+                form.Show();
+                var page = ExcelTemplatesUserControl.Instance;
+                // The page is one for the process: its library is read again from this test's folders.
+                ExcelTemplateLibrary.Instance.LoadLibraryFromFiles();
+                string templates = PathResolver.SystemExcelTemplatesDir;
+                controls(page).OfType<ExcelTemplatePicker>().Single().SetSelectedTemplate(
+                    Path.Combine(templates, "Warehouse.category.xml"), Path.Combine(templates, "Warehouse Dashboard.xlsx"));
+                // The sample export's 8 sectored stocks count as the full universe.
+                controls(page).OfType<SpreadsheetGear.Windows.Forms.WorkbookView>().Single().ActiveWorkbook.Names["ER_SETTING_AI_MIN_SECTORED_COUNT"].RefersToRange.Value = 8;
+                Application.RaiseIdle(EventArgs.Empty);
+                page.Ribbon.Items.OfType<BarButtonItem>().Single(i => i.Name == "btnRun").PerformClick();
+                pump(() => !TaskProgress.Instance.IsRunningTask);
+
+                var viewer = ReportsViewerImpl.GetConfiguredReportsViewer().GetActiveWorkbookViewer();
+                Assert.StartsWith(Path.Combine(PathResolver.UserReportsDir, "Warehouse Dashboard "), viewer.Workbook.FullName);
+                Action clickAI = () => controls(viewer.WorkbookView).OfType<Button>().Single(b => b.Text == "AI Analysis").PerformClick();
+                clickAI();
+                pump(() => AITemplateUsageTracker.GetUsageCount() == 1);
+                Assert.StartsWith("Market analysis for 2026-12-11. Fields reviewed:", viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"].Text);
+
+                // Without a subscription the free uses run out: a new request asks for one instead.
+                IRange paragraph = viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"];
+                paragraph.Value = null;
+                viewer.Workbook.Worksheets["Dashboard"].Select();
+                Application.DoEvents();
+                for (int i = 1; i < AITemplateUsageTracker.MaxFreeUses; i++) AITemplateUsageTracker.IncrementAsync().Wait();
+                int asked = 0;
+                EventHandler close = (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<Licensing.PremiumDataSubscriptionRequiredForm>().FirstOrDefault();
+                    if (dialog != null) { asked++; dialog.Close(); }
+                };
+                Application.Idle += close;
+                try
+                {
+                    clickAI();
+                }
+                finally
+                {
+                    Application.Idle -= close;
+                }
+                Assert.Equal(1, asked);
+                Assert.Null(paragraph.Value);
+                Assert.Equal(AITemplateUsageTracker.MaxFreeUses, AITemplateUsageTracker.GetUsageCount());
+            }
+            finally
+            {
+                form.Close();
+            }
         }
     }
 }

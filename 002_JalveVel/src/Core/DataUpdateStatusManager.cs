@@ -12,11 +12,20 @@ namespace JalveVel.Core
     /// </summary>
     public sealed class DataUpdateStatusManager
     {
+        static string address;
+
         /// <summary>
-        /// The data server's address. The server's stand-in serves a folder of this computer:
-        /// the "DataServer" folder of the local application data root.
+        /// The address of the program's server: the data updates and the AI market analysis API of
+        /// the warehouse dashboard. On this machine it is the report servers' address
+        /// (ReportServersAddress), where the stand-in answers the API and the data server's
+        /// stand-in works on the listener's folder; setting an address (a folder will do for the
+        /// data server) points the program elsewhere.
         /// </summary>
-        public static string baseAddress = new Uri(Path.Combine(PathResolver.LocalAppDataRoot, "DataServer") + Path.DirectorySeparatorChar).AbsoluteUri;
+        public static string baseAddress
+        {
+            get => address ?? ReportServersAddress.BaseAddress;
+            set => address = value;
+        }
 
         static readonly Lazy<DataUpdateStatusManager> instance = new Lazy<DataUpdateStatusManager>(() => new DataUpdateStatusManager());
 
