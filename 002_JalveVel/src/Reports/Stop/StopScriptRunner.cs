@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 
@@ -153,25 +154,47 @@ namespace JalveVel.Reports.Stop
             }
             if (il == null)
                 yield break;
-            for (int i = 0; i + 4 < il.Length; i++)
+            // Walked an instruction at a time, so only real ldstr operands are read as tokens:
+            // a byte pattern met inside another operand is no user string.
+            for (int i = 0; i < il.Length;)
             {
-                // ldstr is 0x72 followed by a user-string token (table 0x70).
-                if (il[i] != 0x72 || il[i + 4] != 0x70)
-                    continue;
-                int token = BitConverter.ToInt32(il, i + 1);
-                string value = null;
-                try
+                short code = il[i] == 0xFE && i + 1 < il.Length ? unchecked((short)(0xFE00 | il[i + 1])) : il[i];
+                if (!opCodes.TryGetValue(code, out OpCode op))
+                    yield break;
+                i += op.Size;
+                if (op.Value == OpCodes.Ldstr.Value && i + 4 <= il.Length)
                 {
-                    value = method.Module.ResolveString(token);
+                    string value = null;
+                    try
+                    {
+                        value = method.Module.ResolveString(BitConverter.ToInt32(il, i));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    if (value != null)
+                        yield return value;
                 }
-                catch (Exception)
-                {
-                }
-                if (value != null)
-                {
-                    yield return value;
-                    i += 4;
-                }
+                i += operandSize(op.OperandType, il, i);
+            }
+        }
+
+        private static readonly Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Select(f => (OpCode)f.GetValue(null)).GroupBy(o => o.Value).ToDictionary(g => g.Key, g => g.First());
+
+        private static int operandSize(OperandType type, byte[] il, int at)
+        {
+            switch (type)
+            {
+                case OperandType.InlineNone: return 0;
+                case OperandType.ShortInlineBrTarget:
+                case OperandType.ShortInlineI:
+                case OperandType.ShortInlineVar: return 1;
+                case OperandType.InlineVar: return 2;
+                case OperandType.InlineI8:
+                case OperandType.InlineR: return 8;
+                case OperandType.InlineSwitch: return at + 4 <= il.Length ? 4 + 4 * BitConverter.ToInt32(il, at) : 4;
+                default: return 4;
             }
         }
     }
