@@ -8,7 +8,10 @@ using JalveVel.Edge.DataProviders;
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
 using JalveVel.Edge.Selectors;
+using JalveVel.Licensing;
 using JalveVel.Reports;
+using JalveVel.UI;
+using System.Windows.Forms;
 using Xunit;
 
 namespace JalveVel.Tests
@@ -148,5 +151,65 @@ namespace JalveVel.Tests
             var ex = Assert.Throws<InvalidOperationException>(() => task.TaskStart(null));
             Assert.Equal(TaskDesignProcessor.NoSymbolsMessage, ex.Message);
         }
+
+        // From the main window: the Entries & Exits page scans a list with a script picked in its
+        // library over the dates set, by its Run button, and shows the events in its grid.
+        [Fact]
+        public void TheEntriesAndExitsPageScansAListWithAPickedScriptAndShowsTheEvents()
+        {
+            PathResolver.UseRoots(Path.Combine(folder, "App"), Path.Combine(folder, "Docs"));
+            Licenser.License = new LicensePermanentFull();
+            JalveVel.Properties.Settings.Default.Reload();
+            JalveVel.Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            DeploymentHelper.DeployAppDataZippedFiles(false);
+            Providers.ConfigurationFilename = null;
+            SymbolListManager.Instance.SymbolListsDir = null;
+            SymbolListManager.Instance.SystemSymbolListsDir = null;
+            // The script RH_IRB_UP: an event where open and close lie in the bar's lower 45%.
+            string prices = Path.Combine(PathResolver.UserDocumentsRoot, "Price Data"), lists = PathResolver.UserSymbolListsDir;
+            Directory.CreateDirectory(prices); Directory.CreateDirectory(lists);
+            foreach (var s in new Dictionary<string, int[]> { ["AAA"] = new[] { 1, 3 }, ["BBB"] = new[] { 2, 3 } })
+                File.WriteAllLines(Path.Combine(prices, s.Key + ".csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 5)
+                    .Select(i => $"{new DateTime(2024, 1, 1 + i):yyyy-MM-dd}," + (s.Value.Contains(i) ? "10.2,12,10,10.4" : "10,11,9,10.8") + ",1000")));
+            File.WriteAllLines(Path.Combine(lists, "Scan.txt"), new[] { "AAA", "BBB" });
+
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) => { foreach (Control tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            try
+            {
+                form.Show();
+                form.SetSelectedTabPageIndex(2);
+                Application.DoEvents();
+                var page = EntriesAndExitsUserControl.Instance;
+                page.SetSelectedSymbolList("my lists/scan");
+                var picker = descendants(page).OfType<JalveVel.Controls.ChartScriptPicker>().First();
+                picker.SetFormulaBase(ChartScriptLibrary.GetFormulaByName("RH_IRB_UP"));
+                // A double-click on the script's row.
+                var grid = descendants(picker).OfType<DataGridView>().First(g => g.Visible);
+                var cell = grid.GetCellDisplayRectangle(0, grid.CurrentCell.RowIndex, false);
+                typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid,
+                    new object[] { new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 2, 2, new MouseEventArgs(MouseButtons.Left, 2, cell.X + 2, cell.Y + 2, 0)) });
+                page.DateFrom = new DateTime(2024, 1, 2);
+                page.DateTo = new DateTime(2024, 1, 5);
+
+                Application.RaiseIdle(EventArgs.Empty);
+                ((DevExpress.XtraBars.BarBaseButtonItem)descendants(page).OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().First().Items.Cast<object>().OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "Run")).PerformClick();
+                for (var until = DateTime.Now.AddSeconds(30); !page.EventDesignerEntry.ResultsVisible && DateTime.Now < until;)
+                    Application.DoEvents();
+
+                var shown = descendants(page.EventDesignerEntry).OfType<SpreadsheetGear.Windows.Forms.WorkbookView>().Single().ActiveWorkbook.Worksheets["Events"];
+                Assert.Equal(new[] { "01-02:AAA", "01-03:BBB", "01-04:AAA,BBB" }, Enumerable.Range(0, 3).Select(c => DateTime.FromOADate((double)shown.Cells[0, c].Value).ToString("MM-dd")
+                    + ":" + string.Join(",", new[] { 1, 2 }.Select(r => shown.Cells[r, c].Text).Where(t => t != ""))));
+            }
+            finally
+            {
+                form.Close();
+                Licenser.License = null;
+                PathResolver.UseRoots(null, null);
+            }
+        }
+
+        static IEnumerable<Control> descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
     }
 }

@@ -81,6 +81,8 @@ namespace DevExpress.XtraGrid
                 member = string.Empty;
             Grid.DataMember = member;
             Grid.DataSource = _dataSource;
+            // Mono's grid drops the member when the source is set once it shows: set it again.
+            Grid.DataMember = member;
             _mainView?.ApplyColumns();
         }
 

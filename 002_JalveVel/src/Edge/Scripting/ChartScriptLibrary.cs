@@ -111,6 +111,7 @@ namespace JalveVel.Edge.Scripting
                         ScriptGroup = string.Join(", ", type.GetCustomAttributes(typeof(UserCategoryAttribute), false).OfType<UserCategoryAttribute>().Select(a => a.CategoryName)),
                         SourceFilename = source,
                         IsCodeEditable = !library.IsSystem,
+                        IsSeriesSelector = true,
                         HasEntryEvents = events?.HasEntryEvents ?? false,
                         HasExitEvents = events?.HasExitEvents ?? false
                     });

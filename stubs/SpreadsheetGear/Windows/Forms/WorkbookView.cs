@@ -89,7 +89,8 @@ namespace SpreadsheetGear.Windows.Forms
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IWorkbook ActiveWorkbook
         {
-            get => workbook;
+            // As the original, a view shows a new empty workbook until it is given one.
+            get => workbook ?? (ActiveWorkbook = emptyViewSet.Workbooks.Add());
             set
             {
                 if (workbook != null) workbook.SheetActivated -= Workbook_SheetActivated;

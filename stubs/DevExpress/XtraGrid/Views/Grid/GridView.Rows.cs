@@ -62,8 +62,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellClick += (s, e) => Click?.Invoke(this, EventArgs.Empty);
             grid.CellMouseClick += (s, e) =>
             {
+                // The cell's event gives the point in the cell; the view's gives it in the grid.
+                Rectangle cell = e.RowIndex >= 0 ? grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false) : Rectangle.Empty;
                 if (e.RowIndex >= 0)
-                    RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex));
+                    RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, e.Delta), e.RowIndex));
             };
             grid.CellDoubleClick += (s, e) => DoubleClick?.Invoke(this, EventArgs.Empty);
             grid.CellValueChanged += (s, e) =>
@@ -128,8 +130,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     object source = grid.DataSource;
                     string member = grid.DataMember;
                     grid.DataSource = null;
-                    grid.DataMember = member;
+                    // Mono's grid drops the member when the source is set again: set it after.
                     grid.DataSource = source;
+                    grid.DataMember = member;
                 }
                 finally
                 {
