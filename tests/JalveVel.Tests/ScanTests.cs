@@ -172,12 +172,15 @@ namespace JalveVel.Tests
                 File.WriteAllLines(Path.Combine(prices, s.Key + ".csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 5)
                     .Select(i => $"{new DateTime(2024, 1, 1 + i):yyyy-MM-dd}," + (s.Value.Contains(i) ? "10.2,12,10,10.4" : "10,11,9,10.8") + ",1000")));
             File.WriteAllLines(Path.Combine(lists, "Scan.txt"), new[] { "AAA", "BBB" });
+            // Candle settings saved in an earlier run are in force once the main window opens.
+            CandleSettings.BodyLong.Period = 7; CandleSettings.Save(JalveVel.Controls.CandleOptionsControl.SettingsFilename); CandleSettings.ResetToDefaults();
 
             var form = new JalveVelForm();
             form.FormClosing += (s, e) => { foreach (Control tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
             try
             {
                 form.Show();
+                Assert.Equal(7, CandleSettings.BodyLong.Period);
                 form.SetSelectedTabPageIndex(2);
                 Application.DoEvents();
                 var page = EntriesAndExitsUserControl.Instance;
@@ -204,6 +207,7 @@ namespace JalveVel.Tests
             finally
             {
                 form.Close();
+                CandleSettings.ResetToDefaults();
                 Licenser.License = null;
                 PathResolver.UseRoots(null, null);
             }

@@ -8,6 +8,8 @@ namespace JalveVel.UI
         {
             EntriesAndExitsUserControl page = EntriesAndExitsUserControl.Instance;
             addPage(tabEntriesAndExits, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing);
+            // The global price and volume filters as the user left them.
+            page.RestoreSettings();
         }
     }
 }

@@ -49,6 +49,9 @@ namespace JalveVel.UI
             registerDialogCommands();
             registerMenuCommands();
 
+            // The candle patterns measure bars by the settings the user saved.
+            CandleOptionsControl.LoadSavedSettings();
+
             createExcelTemplatesPage();
             createReportsViewerPage();
             createEntriesAndExitsPage();
