@@ -63,8 +63,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.MouseClick += (s, e) => Click?.Invoke(this, e);
             grid.CellMouseClick += (s, e) =>
             {
+                // The cell's event gives the point in the cell; the view's gives it in the grid.
+                Rectangle cell = e.RowIndex >= 0 ? grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false) : Rectangle.Empty;
                 if (e.RowIndex >= 0)
-                    RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex));
+                    RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, e.Delta), e.RowIndex));
             };
             grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
             grid.CellValueChanged += (s, e) =>
