@@ -215,6 +215,34 @@ namespace JalveVel.Tests
             Assert.True(File.Exists(Path.Combine(PathResolver.UserReportsDir, "Warehouse Warehouse Sample.xlsx")));
         }
 
+        // The indexes task converts the export, snapshots its symbols' PELRATRA prices and builds
+        // one equal-weight index a group field (100 on the first date), newest date first; the
+        // options performance report is its template's Report sheet.
+        [Fact]
+        public void WarehouseIndexesBuildAnIndexPerGroupAndOptionsPerformanceSavesItsReport()
+        {
+            writePrices("WIA", new DateTime(2026, 12, 1));
+            writePrices("WIB", new DateTime(2026, 12, 1));
+            string html = Path.Combine(root, "wh.html");
+            File.WriteAllText(html, "<table><tr><th>Symb</th><th>Name</th><th>Sector</th><th>Industry</th><th>Major Industry</th><th>SIC</th></tr>" +
+                "<tr><td>WIA</td><td>A</td><td>Tech</td><td>Soft</td><td>Computers</td><td>7372</td></tr><tr><td>WIB</td><td>B</td><td>Tech</td><td>Soft</td><td>Computers</td><td>7372</td></tr></table>");
+            IWorkbook template = shipped("PELRATRA Warehouse Indexes.xlsx");
+            template.Names["ER_SETTING_WAREHOUSE_FILENAME"].RefersToRange.Value = html;
+            var task = new ExcelPELRATRAWarehouseIndexesTask(template);
+
+            task.TaskStart(null);
+
+            IWorkbook index = Factory.GetWorkbook(Path.Combine(PathResolver.UserReportsDir, "Warehouse Indexes Sector.xlsx"));
+            Assert.Equal(new object[] { "Tech", Math.Round(100 * 111 / 101.0, 10), 100.0 }, values(index.Worksheets["Values"], "A4", "B4", "J4"));
+            Assert.Equal(new DateTime(2026, 12, 11), ExcelReportsHelper.GetCellDate(index.Worksheets["Values"].Cells["B3"]));
+            Assert.Equal(new[] { "Tech", "WIA", "WIB" }, new[] { "A4", "B4", "C4" }.Select(a => index.Worksheets["Components"].Cells[a].Text));
+            Assert.DoesNotContain("List not created", column(Factory.GetWorkbook(task.ReportFilename).Worksheets["Completed"], 1, 7));
+
+            var options = new ExcelOptionsPerformanceTask(shipped("Options Performance.xlsx"));
+            options.TaskStart(null);
+            Assert.Equal("Options Performance", Factory.GetWorkbook(options.ReportFilename).Worksheets["Report"].Cells["A1"].Text);
+        }
+
         static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
 
         static void pump(Func<bool> done)

@@ -27,6 +27,10 @@ namespace ReportTemplates
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
+            writeOptionsPerformance(Path.Combine(folder, "Options Performance.xlsx"));
+            writePELRATRAWarehouseIndexes(Path.Combine(folder, "PELRATRA Warehouse Indexes.xlsx"));
+            writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
+            writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -474,6 +478,80 @@ namespace ReportTemplates
             addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
                 "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
             workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelOptionsPerformanceTask: the Report sheet it saves as the report.
+        private static void writeOptionsPerformance(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet report = workbook.Worksheets[0];
+            report.Name = "Report";
+            report.Cells["A1"].Value = "Options Performance";
+            report.Cells["A1"].Font.Bold = true;
+            addTemplateInfo(workbook, "OptionsPerformance");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelPELRATRAWarehouseIndexesTask: the warehouse HTML export on Template Info (with the
+        // anchor of WarehouseIndexesBehavior's settings button) and on Completed the names of the
+        // symbol lists it makes.
+        private static void writePELRATRAWarehouseIndexes(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet completed = workbook.Worksheets[0];
+            completed.Name = "Completed";
+            completed.Cells["A1"].Value = "Warehouse Indexes";
+            string[,] lists = { { "Warehouse", "ER_SETTING_WAREHOUSE_SYMBOLLISTNAME" }, { "Industry", "ER_SETTING_INDEXES_SYMBOLLISTNAME_INDUSTRY" },
+                { "Major Industry", "ER_SETTING_INDEXES_SYMBOLLISTNAME_MAJORINDUSTRY" }, { "Sector", "ER_SETTING_INDEXES_SYMBOLLISTNAME_SECTOR" }, { "SIC", "ER_SETTING_INDEXES_SYMBOLLISTNAME_SIC" } };
+            for (int r = 0; r < lists.GetLength(0); r++)
+            {
+                completed.Cells[r + 2, 0].Value = lists[r, 0] + " symbol list";
+                completed.Names.Add(lists[r, 1], "=Completed!$B$" + (r + 3));
+            }
+            IWorksheet info = addTemplateInfo(workbook, "PELRATRAWarehouseIndexes", "Warehouse HTML export", "{warehouse.html}", "ER_SETTING_WAREHOUSE_FILENAME");
+            info.Names.Add("ER_BUTTON_SETTINGS", "='Template Info'!$A$5");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The application template of ExcelCreateGroupIndexesTask: on Values one row an index
+        // (symbol column A from row 4) and one column a date (row 3 from column B); on Components
+        // one row an index, its component symbols from column B under the numbered header row.
+        private static void writeIndex(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet values = workbook.Worksheets[0];
+            values.Name = "Values";
+            values.Cells["A1"].Value = "Indexes";
+            values.Cells["A3"].Value = "Index";
+            values.Cells["B3"].NumberFormat = "yyyy-mm-dd";
+            values.Cells["B4"].NumberFormat = "0.00";
+            values.Names.Add("ER_DATE_ROW", "=Values!$A$3:$B$3");
+            values.Names.Add("ER_DATE_START_COL", "=Values!$B$3");
+            values.Names.Add("ER_SYMBOL_COL", "=Values!$A$4");
+            values.Names.Add("ER_DATA", "=Values!$A$4:$B$4");
+            IWorksheet components = workbook.Worksheets.Add();
+            components.Name = "Components";
+            components.Cells["A1"].Value = "Index Components";
+            components.Cells["A3"].Value = "Index";
+            components.Cells["A3:B3"].Font.Bold = true;
+            components.Names.Add("ER_HEADER_ROW", "=Components!$A$3:$B$3");
+            components.Names.Add("ER_DATA_START_COL", "=Components!$B$3");
+            components.Names.Add("ER_SYMBOL_COL", "=Components!$A$4");
+            components.Names.Add("ER_DATA", "=Components!$A$4:$B$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelWarehouseFieldExtractorTask: the extract-fields file it reads from Template Info.
+        private static void writeWarehouseFieldExtractor(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            workbook.Worksheets[0].Name = "Values";
+            addTemplateInfo(workbook, "WarehouseFieldExtractor", "Fields to extract", "{FieldsToExtractConfig.xlsx}", "ER_SETTING_EXTRACTFIELDS_FILE");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
