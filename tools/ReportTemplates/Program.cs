@@ -504,6 +504,7 @@ namespace ReportTemplates
             IWorksheet completed = workbook.Worksheets[0];
             completed.Name = "Completed";
             completed.Cells["A1"].Value = "Warehouse Indexes";
+            completed.Cells["A:A"].ColumnWidth = 24;
             string[,] lists = { { "Warehouse", "ER_SETTING_WAREHOUSE_SYMBOLLISTNAME" }, { "Industry", "ER_SETTING_INDEXES_SYMBOLLISTNAME_INDUSTRY" },
                 { "Major Industry", "ER_SETTING_INDEXES_SYMBOLLISTNAME_MAJORINDUSTRY" }, { "Sector", "ER_SETTING_INDEXES_SYMBOLLISTNAME_SECTOR" }, { "SIC", "ER_SETTING_INDEXES_SYMBOLLISTNAME_SIC" } };
             for (int r = 0; r < lists.GetLength(0); r++)
