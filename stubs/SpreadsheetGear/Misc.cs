@@ -146,8 +146,8 @@ namespace SpreadsheetGear
 
         public Hyperlink(System.Uri uri) { this.uri = uri; }
 
-        /// <summary>The file or web address; empty for a link to a place in the workbook.</summary>
-        public string Address => uri is ExcelHyperLink h && !string.IsNullOrEmpty(h.ReferenceAddress) ? "" : uri.OriginalString;
+        /// <summary>The file (as a path, also when read back from a file) or web address; empty for a link to a place in the workbook.</summary>
+        public string Address => uri is ExcelHyperLink h && !string.IsNullOrEmpty(h.ReferenceAddress) ? "" : uri.IsAbsoluteUri && uri.IsFile ? uri.LocalPath : uri.OriginalString;
     }
 
     /// <summary>The worksheet's autofilter: its range, and the criteria last set per field.</summary>

@@ -270,6 +270,11 @@ namespace SpreadsheetGear
         {
             var cells = Snapshot(area, false);
             var c = Clamp(area);
+            // Hyperlinks move with their cells.
+            var links = new List<(int R, int C, System.Uri Link)>();
+            if (c != null)
+                foreach (var x in Xr(c.Value))
+                    if (x.Hyperlink != null) links.Add((x.Start.Row - 1 + dr, x.Start.Column - 1 + dc, x.Hyperlink));
             if (c != null) Xr(c.Value).Clear();
             foreach (var cc in cells)
             {
@@ -280,6 +285,8 @@ namespace SpreadsheetGear
                 else cell.Value = cc.Value;
                 cell.StyleID = cc.StyleId;
             }
+            foreach (var l in links)
+                if (l.R >= 0 && l.C >= 0) Cell(l.R, l.C).Hyperlink = l.Link;
         }
 
         // ---- fill ----

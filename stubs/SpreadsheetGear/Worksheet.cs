@@ -91,6 +91,16 @@ namespace SpreadsheetGear
             var copy = book.Xl.Worksheets.Add(book.UniqueSheetName(Ws.Name), Ws);
             if (after) book.Xl.Worksheets.MoveAfter(copy.Name, target.Ws.Name);
             else book.Xl.Worksheets.MoveBefore(copy.Name, target.Ws.Name);
+            // The copy's own names refer to the copy, as in Excel (EPPlus keeps the original's sheet).
+            foreach (var n in copy.Names.ToList())
+            {
+                string address = n.FullAddress ?? "";
+                if (n.Start == null || !(address.StartsWith(Ws.Name + "!") || address.StartsWith("'" + Ws.Name.Replace("'", "''") + "'!")))
+                    continue;
+                string comment = n.NameComment;
+                copy.Names.Remove(n.Name);
+                copy.Names.Add(n.Name, copy.Cells[n.Start.Row, n.Start.Column, n.End.Row, n.End.Column]).NameComment = comment;
+            }
             var result = (Worksheet)book.Wrap(copy);
             shapes?.CopyFormControlsTo(result.ShapeList);
             book.Touch();

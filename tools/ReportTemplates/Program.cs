@@ -27,6 +27,10 @@ namespace ReportTemplates
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
+            writeMonteCarlo(Path.Combine(folder, "MonteCarlo.xlsx"));
+            writeTradeSimulationBatch(Path.Combine(folder, "TradeSimulationBatch.xlsx"));
+            writeTradeSimulationBatchConfig(Path.Combine(folder, "TradeSimulationBatchConfig.xlsx"));
+            writeBasketTradeSim(Path.Combine(folder, "Basket Trade Simulation.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -474,6 +478,191 @@ namespace ReportTemplates
             addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
                 "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
             workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The Monte Carlo figures a summary row takes from a Monte Carlo result, by the names of
+        // its header cells (the sheet's own names), from the cell named first.
+        private static readonly string[,] monteCarloFields =
+        {
+            { "Fixed Fraction", "ER_FIELD_FF" }, { "Final Equity 5%", "ER_FIELD_FE5" }, { "Final Equity 50%", "ER_FIELD_FE50" }, { "Final Equity 95%", "ER_FIELD_FE95" },
+            { "Max DD 5%", "ER_FIELD_MD5" }, { "Max DD 50%", "ER_FIELD_MD50" }, { "Max DD 95%", "ER_FIELD_MD95" },
+        };
+
+        // Header cells in row (1-based) from column col (0-based), each given its sheet name.
+        private static void addNamedHeaders(IWorksheet sheet, int row, int col, string[,] headers)
+        {
+            for (int i = 0; i < headers.GetLength(0); i++)
+            {
+                IRange cell = sheet.Cells[row - 1, col + i];
+                cell.Value = headers[i, 0];
+                cell.Font.Bold = true;
+                if (headers[i, 1] != null)
+                    sheet.Names.Add(headers[i, 1], "=" + cell.GetAddress(true, true, ReferenceStyle.A1, true, null));
+            }
+        }
+
+        // MCTask (and the Monte Carlo of the batch, multi-factor and post-simulation runs): the
+        // trade list's returns copied to ER_ORIGINAL_RETURNS; the first row of ER_MCDATA, copied to
+        // one row a trade, walks the returns in turn with the equity they give, charted on
+        // EquityChart; one Distribution Template copy a fixed fraction with its sorted final
+        // equities and drawdowns (ER_CUMULATIVEDATA), its two charts and its percentiles in E:K
+        // (ER_CUMULATIVESUMMARY), a row of which goes under the named headers of the summary.
+        private static void writeMonteCarlo(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet mc = workbook.Worksheets[0];
+            mc.Name = "Monte Carlo";
+            mc.Cells["A1"].Value = "Monte Carlo Analysis";
+            addNamedHeaders(mc, 3, 0, new string[,] { { "Trade Returns", null }, { "", null }, { "Trade", null }, { "Return", null }, { "Relative Equity", "ER_COL_RELEQUITY" } });
+            mc.Names.Add("ER_ORIGINAL_RETURNS", "='Monte Carlo'!$A$4:$A$2003");
+            mc.Cells["C4"].Formula = "=ROW()-3";
+            mc.Cells["D4"].Formula = "=INDEX($A$4:$A$2003,MOD(C4-1,MAX(1,COUNT($A$4:$A$2003)))+1)";
+            mc.Cells["E4"].Formula = "=IF(C4=1,1,E3)*(1+D4)";
+            mc.Cells["A4"].NumberFormat = "0.00%";
+            mc.Cells["D4"].NumberFormat = "0.00%";
+            mc.Cells["E4"].NumberFormat = "0.000";
+            mc.Names.Add("ER_MCDATA", "='Monte Carlo'!$C$4:$E$4");
+            var equity = mc.Shapes.AddChart(620, 200, 420, 260);
+            equity.Name = "EquityChart";
+            equity.Chart.SeriesCollection.Add().Name = "Relative Equity";
+            addNamedHeaders(mc, 3, 6, monteCarloFields);
+            mc.Names.Add("ER_FIELDS_MONTECARLO", "='Monte Carlo'!$G$3:$M$3");
+            mc.Cells["G4"].NumberFormat = "0.00";
+            mc.Cells["H4:J4"].NumberFormat = "0.000";
+            mc.Cells["K4:M4"].NumberFormat = "0.00%";
+            mc.Names.Add("ER_DISTRIBUTION_SUMMARY_DATA", "='Monte Carlo'!$G$4:$M$4");
+
+            IWorksheet dist = workbook.Worksheets.Add();
+            dist.Name = "Distribution Template";
+            dist.Cells["A1"].Value = "Fixed Fraction";
+            dist.Names.Add("ER_WORKSHEET_TITLE", "='Distribution Template'!$A$1");
+            addNamedHeaders(dist, 3, 0, new string[,] { { "Cumulative Probability", null }, { "Final Equity", null }, { "Max Drawdown", null } });
+            dist.Cells["A4"].NumberFormat = "0.000";
+            dist.Cells["B4"].NumberFormat = "0.000";
+            dist.Cells["C4"].NumberFormat = "0.00%";
+            dist.Names.Add("ER_CUMULATIVEDATA", "='Distribution Template'!$A$4:$C$4");
+            addNamedHeaders(dist, 3, 4, new string[,] { { "Fixed Fraction", null }, { "Final Equity 5%", null }, { "Final Equity 50%", null }, { "Final Equity 95%", null },
+                { "Max DD 5%", null }, { "Max DD 50%", null }, { "Max DD 95%", null } });
+            dist.Names.Add("ER_CUMULATIVESUMMARY", "='Distribution Template'!$E$4:$K$4");
+            foreach (string name in new[] { "FinalEquityChart", "FinalMaxDDChart" })
+            {
+                var chart = dist.Shapes.AddChart(280, name == "FinalEquityChart" ? 80 : 360, 420, 260);
+                chart.Name = name;
+                chart.Chart.SeriesCollection.Add().Name = name == "FinalEquityChart" ? "Final Equity" : "Max Drawdown";
+                chart.Chart.SeriesCollection.Add().Name = "Median";
+            }
+
+            IWorksheet info = addTemplateInfo(workbook, "MonteCarloSim", "Trade Simulation File", "", "ER_SETTING_FILENAME", "Trades Per Simulation", 100,
+                "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS", "Vary Fixed Fraction", false, "ER_SETTING_MC_VARYFIXEDFRACTION");
+            info.Cells["A6"].Value = "Title";
+            info.Names.Add("ER_TEMPLATE_TITLE", "='Template Info'!$B$6");
+            mc.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // TSBatchTask: the configuration workbook, the output folder, the date and symbol list
+        // overrides and the Monte Carlo settings on Template Info; on Summary one row a Monte Carlo
+        // record of each simulation, its trade simulation figures taken by the Trade Summary names
+        // of their headers (ER_FIELDS_TRADESIMULATION), the Monte Carlo ones likewise, and links
+        // to both workbooks.
+        private static void writeTradeSimulationBatch(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet summary = workbook.Worksheets[0];
+            summary.Name = "Summary";
+            summary.Cells["A1"].Value = "Trade Simulation Batch Summary";
+            summary.Cells["A2"].Value = "Configuration";
+            summary.Names.Add("ER_REPORT_INPUTFILEPATH", "=Summary!$B$2");
+            summary.Cells["A3"].Value = "Output Folder";
+            summary.Names.Add("ER_REPORT_OUTPUTFOLDERPATH", "=Summary!$B$3");
+            addNamedHeaders(summary, 5, 0, new string[,] { { "Tag", "ER_FIELD_FILETAG" }, { "Symbol List", "ER_FIELD_SYMBOLLIST" }, { "From", "ER_FIELD_DATEFROM" }, { "To", "ER_FIELD_DATETO" },
+                { "Trades", "TS_TRADE_COUNT_ALL" }, { "Average %", "TS_AVG_PROFIT_PCT_ALL" }, { "% Winners", "TS_TRADE_PCT_WIN" }, { "Average Bars", "TS_TRADE_LENGTH_AVG" } });
+            addNamedHeaders(summary, 5, 8, monteCarloFields);
+            addNamedHeaders(summary, 5, 15, new string[,] { { "Trade Simulation", "ER_FIELD_FILELINK_TS" }, { "Monte Carlo", "ER_FIELD_FILELINK_MC" } });
+            summary.Names.Add("ER_FIELDS_TRADESIMULATION", "=Summary!$E$5:$H$5");
+            summary.Names.Add("ER_FIELDS_MONTECARLO", "=Summary!$I$5:$O$5");
+            summary.Names.Add("ER_HEADER_ROW", "=Summary!$A$5:$Q$5");
+            summary.Names.Add("ER_DATA", "=Summary!$A$6:$Q$6");
+            summary.Cells["C6:D6"].NumberFormat = "yyyy-mm-dd";
+            summary.Cells["F6:G6"].NumberFormat = "0.00%";
+            summary.Cells["H6:L6"].NumberFormat = "0.00";
+            summary.Cells["M6:O6"].NumberFormat = "0.00%";
+            addTemplateInfo(workbook, "TradeSim", "Configuration File", "", "ER_SETTING_FILE", "Output Folder", Path.Combine("Reports", "Trade Simulation Batch"), "ER_SETTING_FOLDER",
+                "Override Dates", 0, "ER_SETTING_OVERRIDEDATES", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO", "Override Symbol List", 1, "ER_SETTING_OVERRIDESYMBOLLIST",
+                "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS",
+                "Vary Fixed Fraction", false, "ER_SETTING_MC_VARYFIXEDFRACTION");
+            workbook.Worksheets["Template Info"].Cells["B5:B6"].NumberFormat = "yyyy-mm-dd";
+            summary.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The batch configuration (TSBatchConfigWorksheetWrapper, TradeSimSettingsBatchExporter):
+        // on Simulation Settings the setting names down column B (ER_SETTING_HEADER_RANGE) and one
+        // configuration a column from C, its scripts on Scripts ("Template.Rise").
+        private static void writeTradeSimulationBatchConfig(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet settings = workbook.Worksheets[0];
+            settings.Name = "Simulation Settings";
+            object[,] rows =
+            {
+                { "Setting Name", "Rise" },
+                { "Tag", "Rise" }, { "EntryScript", "Template.Rise" }, { "Side", "Long" }, { "EntryBar", "NextBarOpen" }, { "UseFixedHoldPeriod", true },
+                { "HoldPeriod", 5 }, { "ExitBar", "ThisBarClose" }, { "ExitOnLastBar", true }, { "UseDollarsPerTrade", true }, { "DollarsPerTrade", 10000 },
+                { "UseSimulationDates", false }, { "SimulationStartDate", "" }, { "SimulationEndDate", "" }, { "UseSymbolList", false }, { "SymbolListName", "" },
+            };
+            for (int r = 0; r < rows.GetLength(0); r++)
+            {
+                settings.Cells[r, 1].Value = rows[r, 0];
+                settings.Cells[r, 2].Value = rows[r, 1];
+            }
+            // Column A keeps the sheet's used range from column A, where the reader counts columns.
+            settings.Cells["A1"].Value = "Batch Configuration";
+            settings.Cells["A1:C1"].Font.Bold = true;
+            settings.Cells["C13:C14"].NumberFormat = "yyyy-mm-dd";
+            settings.Names.Add("ER_SETTING_HEADER_RANGE", "='Simulation Settings'!$B$2:$B$" + rows.GetLength(0));
+            IWorksheet scripts = workbook.Worksheets.Add();
+            scripts.Name = "Scripts";
+            scripts.Cells["A1"].Value = "Name";
+            scripts.Cells["B1"].Value = "Script";
+            scripts.Cells["A2"].Value = "Rise";
+            scripts.Cells["B2"].Value = "Event : C > REF(C, 1);";
+            settings.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelHPETFTradeSimTask: the strategies as the batch configuration's Simulation Settings
+        // (one a column), the dates on Template Info, and on BatchReport one row a strategy under
+        // the cells named STRATEGY_NAME, NUM_T, AVG_T_PCT, AVG_COL_LENGTH and PCT_W.
+        private static void writeBasketTradeSim(string filename)
+        {
+            writeTradeSimulationBatchConfig(filename);
+            IWorkbook workbook = Factory.GetWorkbook(filename);
+            workbook.Worksheets["Simulation Settings"].Name = "Strategies";
+            IWorksheet report = workbook.Worksheets.Add();
+            report.Name = "BatchReport";
+            report.Cells["A1"].Value = "Basket Trade Simulation";
+            string[] headers = { "Strategy", "Trades", "Average %", "Average Bars", "% Winners" };
+            string[] names = { "STRATEGY_NAME", "NUM_T", "AVG_T_PCT", "AVG_COL_LENGTH", "PCT_W" };
+            for (int c = 0; c < headers.Length; c++)
+            {
+                report.Cells[2, c].Value = headers[c];
+                workbook.Names.Add(names[c], "=BatchReport!$" + (char)('A' + c) + "$4");
+            }
+            report.Cells["A3:E3"].Font.Bold = true;
+            report.Cells["C4"].NumberFormat = "0.00%";
+            report.Cells["D4"].NumberFormat = "0.00";
+            report.Cells["E4"].NumberFormat = "0.00%";
+            addTemplateInfo(workbook, "BasketTS", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
+            workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            report.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

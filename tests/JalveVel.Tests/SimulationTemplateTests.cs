@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using JalveVel.Reports.PostSimulation;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The trade simulation and Monte Carlo templates, run on bars the test writes. Their tasks ask
+    // for a newer template licence than the test's, so they run directly.
+    public class SimulationTemplateTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelSimTemplates-" + Guid.NewGuid().ToString("N"));
+
+        public SimulationTemplateTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            RandomGenerator.Instance = new RandomGenerator();
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        // AAA closes 10, 11, 11, 13 from Monday 2024-01-01: the one rise with a bar after it (01-02)
+        // buys the 01-03 open (11) and sells the 01-04 close (13), a return of 2/11.
+        SymbolList listWithBars()
+        {
+            var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "AAA") }, null);
+            Directory.CreateDirectory(Path.GetDirectoryName(list.CacheFilename));
+            File.WriteAllLines(list.CacheFilename, new[] { "#Symbol=AAA,AAA" }.Concat(new[] { 10, 11, 11, 13 }.Select((c, i) => $"AAA,2024-01-0{i + 1},{c},{c + 1},{c - 1},{c},1000")));
+            return list;
+        }
+
+        static IWorkbook template(string name) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, name));
+
+        static void set(IWorkbook workbook, params object[] nameValues)
+        {
+            for (int i = 0; i < nameValues.Length; i += 2)
+                workbook.Names[(string)nameValues[i]].RefersToRange.Value = nameValues[i + 1] is DateTime d ? workbook.DateTimeToNumber(d) : nameValues[i + 1];
+        }
+
+        // One trade of 2/11 makes every 3-trade Monte Carlo run end at (13/11)^3 with no drawdown,
+        // at a fraction f at (1 + 2f/11)^3.
+        [Fact]
+        public void BatchSimulatesEachConfigurationAndItsMonteCarloAsDoTheMonteCarloTemplateAndThePostSimulationAction()
+        {
+            var list = listWithBars();
+            string config = Path.Combine(root, "config.xlsx");
+            IWorkbook configBook = template("TradeSimulationBatchConfig.xlsx");
+            configBook.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
+            configBook.SaveAs(config, FileFormat.OpenXMLWorkbook);
+            IWorkbook batch = template("TradeSimulationBatch.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.TradeSim, ExcelReportsHelper.GetTemplateType(batch));
+            set(batch, "ER_SETTING_FILE", config, "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+                "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var task = new TSBatchTask(batch) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+
+            IWorksheet summary = Factory.GetWorkbook(task.ReportFilename).Worksheets["Summary"];
+            double fe = Math.Pow(13 / 11.0, 3);
+            Assert.Equal(new object[] { "Rise", 1.0, 2 / 11.0, 1.0, fe, fe, fe, 0.0, 0.0, 0.0 },
+                new[] { "A6", "E6", "F6", "I6", "J6", "K6", "L6", "M6", "N6", "O6" }.Select(a => summary.Cells[a].Value is double v ? Math.Round(v, 9) : summary.Cells[a].Value),
+                new RoundedObjects());
+            Assert.Equal("", summary.Cells["A7"].Text);
+            string simulation = summary.Cells["P6"].Hyperlinks[0].Address;
+            Assert.True(File.Exists(simulation) && File.Exists(summary.Cells["Q6"].Hyperlinks[0].Address));
+
+            IWorkbook mc = template("MonteCarlo.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.MonteCarloSim, ExcelReportsHelper.GetTemplateType(mc));
+            set(mc, "ER_SETTING_FILENAME", simulation, "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20, "ER_SETTING_MC_VARYFIXEDFRACTION", true);
+            var mcTask = new MCTask(mc);
+            mcTask.TaskStart(null);
+            IWorksheet result = Factory.GetWorkbook(mcTask.ReportFilename).Worksheets["Monte Carlo"];
+            Assert.Equal(Enumerable.Range(1, 10).Select(f => Math.Round(Math.Pow(1 + f / 10.0 * 2 / 11, 3), 9)), Enumerable.Range(3, 10).Select(r => Math.Round((double)result.Cells[r, 9].Value, 9)));
+            Assert.Equal(2 / 11.0, (double)result.Cells["A4"].Value, 9);
+
+            new PostSimulationSteps { RunMonteCarlo = true, TradesPerSimulation = 3, NumberOfRuns = 20 }.Save();
+            string folder = Path.Combine(root, "post");
+            Directory.CreateDirectory(folder);
+            PostSimulationRunner.Run(new PostSimulationContext(new List<TradeListItem>(), Factory.GetWorkbook(simulation), Path.Combine(folder, "sim.xlsx"), null, null));
+            IWorksheet post = Factory.GetWorkbook(Directory.GetFiles(folder).Single()).Worksheets["Monte Carlo"];
+            Assert.Equal(fe, (double)post.Cells["J4"].Value, 9);
+        }
+
+        class RoundedObjects : IEqualityComparer<object>
+        {
+            public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
+            public int GetHashCode(object obj) => 0;
+        }
+    }
+}
