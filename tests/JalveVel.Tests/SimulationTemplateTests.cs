@@ -94,6 +94,23 @@ namespace JalveVel.Tests
             Assert.Equal(fe, (double)post.Cells["J4"].Value, 9);
         }
 
+        // Each strategy column of the basket is simulated over the template's dates; its scripts
+        // are the template's own, registered as a batch registers them.
+        [Fact]
+        public void BasketSimulatesEachStrategyOverTheTemplatesDates()
+        {
+            IWorkbook basket = template("Basket Trade Simulation.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.BasketTS, ExcelReportsHelper.GetTemplateType(basket));
+            basket.Worksheets["Strategies"].Cells["C7"].Value = 1; // HoldPeriod
+            set(basket, "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4));
+            EmbeddedScriptCompiler.CompileAndRegisterFromWorkbook(basket, true);
+            var task = new ExcelHPETFTradeSimTask(basket) { SymbolList = listWithBars(), InputInclusionSymbols = new HashSet<string> { "AAA" } };
+            Assert.True(Licenser.AllowRunExcelTask(task.MinRequiredTemplateLicense));
+            task.TaskStart(null);
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["BatchReport"];
+            Assert.Equal(new object[] { "Rise", 1.0, 2 / 11.0, 2.0, 1.0 }, Enumerable.Range(0, 5).Select(c => report.Cells[3, c].Value), new RoundedObjects());
+        }
+
         class RoundedObjects : IEqualityComparer<object>
         {
             public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
