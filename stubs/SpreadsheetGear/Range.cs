@@ -238,6 +238,13 @@ namespace SpreadsheetGear
         private void SetCell(int r, int c, object value)
         {
             var cell = Cell(r, c);
+            // A leading apostrophe keeps the rest as text, as Excel's quote prefix does.
+            if (value is string s && s.StartsWith("'"))
+            {
+                cell.Value = s.Substring(1);
+                cell.Style.QuotePrefix = true;
+                return;
+            }
             cell.Value = CellData.ToEp(value);
             if (value is System.DateTime && cell.Style.Numberformat.NumFmtID == 0) cell.Style.Numberformat.Format = "m/d/yyyy";
         }

@@ -86,6 +86,16 @@ namespace JalveVel.Tests
             Assert.Equal(Enumerable.Range(1, 10).Select(f => Math.Round(Math.Pow(1 + f / 10.0 * 2 / 11, 3), 9)), Enumerable.Range(3, 10).Select(r => Math.Round((double)result.Cells[r, 9].Value, 9)));
             Assert.Equal(2 / 11.0, (double)result.Cells["A4"].Value, 9);
 
+            // All trades, then those of each symbol (the layout's one tag): AAA.
+            IWorkbook mf = template("MultiFactorAnalysis.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.MonteSimCheck, ExcelReportsHelper.GetTemplateType(mf));
+            set(mf, "ER_SETTING_TRADELIST_FILES", $"\"{simulation}\" ", "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var mfTask = new MFTask(mf) { SymbolList = list };
+            mfTask.TaskStart(null);
+            IWorksheet factors = Factory.GetWorkbook(mfTask.ReportFilename).Worksheets["Summary"];
+            Assert.Equal(new object[] { "Rise", "All Trades", 1.0, 2 / 11.0, fe, "", "Rise", "Tag Combo 1", 1.0, 2 / 11.0, fe, "AAA" },
+                new[] { "A6", "B6", "F6", "K6", "N6", "T6", "A7", "B7", "F7", "K7", "N7", "T7" }.Select(a => factors.Cells[a].Value ?? ""), new RoundedObjects());
+
             new PostSimulationSteps { RunMonteCarlo = true, TradesPerSimulation = 3, NumberOfRuns = 20 }.Save();
             string folder = Path.Combine(root, "post");
             Directory.CreateDirectory(folder);

@@ -31,6 +31,7 @@ namespace ReportTemplates
             writeTradeSimulationBatch(Path.Combine(folder, "TradeSimulationBatch.xlsx"));
             writeTradeSimulationBatchConfig(Path.Combine(folder, "TradeSimulationBatchConfig.xlsx"));
             writeBasketTradeSim(Path.Combine(folder, "Basket Trade Simulation.xlsx"));
+            writeMultiFactorAnalysis(Path.Combine(folder, "MultiFactorAnalysis.xlsx"), Path.Combine(folder, "..", "..", "Documents", "Tagging", "Symbol Tags.xlsx"));
         }
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
@@ -663,6 +664,60 @@ namespace ReportTemplates
                 "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
             workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
             report.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // MFTask: the trade simulation files, the tag layout (deployed to Documents/Tagging), the
+        // Monte Carlo settings and the grid of tag combinations (from ER_SETTING_TAGCOMBINATIONS_START)
+        // on Template Info; on Summary one row a Monte Carlo of all trades and of each combination's
+        // tag values, the tag columns from ER_FIELD_TAG_1, the last of ER_DATA. The layout tags each
+        // trade with its symbol.
+        private static void writeMultiFactorAnalysis(string filename, string tagLayout)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(tagLayout));
+            IWorkbook tags = Factory.GetWorkbook();
+            IWorksheet layout = tags.Worksheets[0];
+            layout.Name = "Tags";
+            string[] columns = { "Type", "Tagger", "TagName", "Format", "RangeConverter" };
+            for (int c = 0; c < columns.Length; c++)
+                layout.Cells[0, c].Value = columns[c];
+            layout.Cells["A1:E1"].Font.Bold = true;
+            tags.Names.Add("ER_HEADER_ROW", "=Tags!$A$1:$E$1");
+            layout.Cells["A2"].Value = "ChartScript";
+            layout.Cells["B2"].Value = "SYMBOL";
+            layout.Cells["C2"].Value = "Symbol";
+            tags.SaveAs(tagLayout, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(tagLayout);
+
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet summary = workbook.Worksheets[0];
+            summary.Name = "Summary";
+            summary.Cells["A1"].Value = "Multi-Factor Analysis";
+            addNamedHeaders(summary, 5, 0, new string[,] { { "Tag", "ER_FIELD_FILETAG" }, { "Combination", "ER_FIELD_TL_COMBONAME" }, { "Symbol List", "ER_FIELD_SYMBOLLIST" },
+                { "From", "ER_FIELD_DATEFROM" }, { "To", "ER_FIELD_DATETO" }, { "Trades", "ER_FIELD_TL_COUNT" }, { "Average Days", "ER_FIELD_TL_AVGDAYS" }, { "Neutral", "ER_FIELD_TL_NEUTRAL" },
+                { "% Positive", "ER_FIELD_TL_PCTPOS" }, { "% Negative", "ER_FIELD_TL_PCTNEG" }, { "Average Return", "ER_FIELD_TL_AVGRETURN" } });
+            addNamedHeaders(summary, 5, 11, monteCarloFields);
+            addNamedHeaders(summary, 5, 18, new string[,] { { "Monte Carlo", "ER_FIELD_FILELINK" }, { "Tag 1", "ER_FIELD_TAG_1" } });
+            summary.Names.Add("ER_FIELDS_MONTECARLO", "=Summary!$L$5:$R$5");
+            summary.Names.Add("ER_HEADER_ROW", "=Summary!$A$5:$T$5");
+            summary.Names.Add("ER_DATA", "=Summary!$A$6:$T$6");
+            summary.Cells["D6:E6"].NumberFormat = "yyyy-mm-dd";
+            summary.Cells["G6"].NumberFormat = "0.00";
+            summary.Cells["I6:K6"].NumberFormat = "0.00%";
+            summary.Cells["L6:O6"].NumberFormat = "0.000";
+            summary.Cells["P6:R6"].NumberFormat = "0.00%";
+            IWorksheet info = addTemplateInfo(workbook, "MonteSimCheck", "Trade Simulation Files", "", "ER_SETTING_TRADELIST_FILES", "Tag Layout File", Path.Combine("Tagging", "Symbol Tags.xlsx"),
+                "ER_SETTING_TAGGING_FILE", "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS",
+                "Vary Fixed Fraction", 0, "ER_SETTING_MC_VARYFIXEDFRACTION");
+            info.Cells["A8"].Value = "Tag Combinations";
+            info.Cells["A8"].Font.Bold = true;
+            workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS_START", "='Template Info'!$A$8");
+            info.Cells["B9"].Value = "Symbol";
+            info.Cells["A10"].Value = "Tag Combo 1";
+            info.Cells["B10"].Value = 1;
+            workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$9:$B$10");
+            summary.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

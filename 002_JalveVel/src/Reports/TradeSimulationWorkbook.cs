@@ -25,7 +25,7 @@ namespace JalveVel.Reports
             ("TL_HDR_EXITDATE", "Exit", "Date", "yyyy-mm-dd"),
             ("TL_HDR_EXITPRICE", "Exit", "Price", "#,##0.00"),
             ("TL_HDR_SHARES", "", "Shares", "#,##0"),
-            ("TL_HDR_LENGTH", "", "Length", "0"),
+            ("TL_HDR_LENGTH", "", "Days", "0"),
             ("TL_HDR_TRADES", "", "Trades", "0"),
             ("TL_HDR_COMM", "", "Commission", "#,##0.00"),
             ("TL_HDR_PL", "", "PL", "#,##0.00"),
@@ -89,7 +89,9 @@ namespace JalveVel.Reports
                 sheet.Cells[2, c, Math.Max(2, trades.Count + 1), c].NumberFormat = col.Format;
             }
             sheet.Cells[0, 0, 1, columns - 1].Font.Bold = true;
-            sheet.Names.Add("ER_HEADER_ROW", "=" + sheet.Cells[1, 0, 1, columns - 1].GetAddress(true, true));
+            // The header row reaches past the columns for the tag columns a multi-factor analysis
+            // adds to the right of them (TSTradeListWrapper.CreateTagColumn).
+            sheet.Names.Add("ER_HEADER_ROW", "=" + sheet.Cells[1, 0, 1, columns + 19].GetAddress(true, true));
 
             for (int r = 0; r < trades.Count; r++)
             {
