@@ -259,10 +259,34 @@ namespace SpreadsheetGear
                 if (shiftDirection == DeleteShiftDirection.Up)
                 {
                     if (a.R2 < Addr.MaxRow) MoveBlock(new Area(a.R2 + 1, a.C1, Addr.MaxRow, a.C2), -a.Rows, 0);
+                    ShiftNamesUp(a);
                 }
                 else if (a.C2 < Addr.MaxCol) MoveBlock(new Area(a.R1, a.C2 + 1, a.R2, Addr.MaxCol), 0, -a.Cols);
             }
             Sheet.Touch();
+        }
+
+        /// <summary>
+        /// The names of ranges within the deleted cells' columns follow the cells shifted up, as in
+        /// Excel: below the deletion they move up, across it they shrink.
+        /// </summary>
+        private void ShiftNamesUp(Area a)
+        {
+            var book = Sheet.Book;
+            foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
+                foreach (var n in coll.ToList())
+                {
+                    if (n.Start == null || n.Worksheet == null || n.Worksheet.Name != Ws.Name || (n.Address ?? "").Contains(","))
+                        continue;
+                    int r1 = n.Start.Row - 1, r2 = n.End.Row - 1, c1 = n.Start.Column - 1, c2 = n.End.Column - 1;
+                    if (c1 < a.C1 || c2 > a.C2 || r2 < a.R1 || (r1 >= a.R1 && r2 <= a.R2))
+                        continue;
+                    int newR1 = r1 < a.R1 ? r1 : (r1 > a.R2 ? r1 - a.Rows : a.R1);
+                    int newR2 = r2 > a.R2 ? r2 - a.Rows : a.R1 - 1;
+                    string comment = n.NameComment;
+                    coll.Remove(n.Name);
+                    coll.Add(n.Name, n.Worksheet.Cells[newR1 + 1, c1 + 1, newR2 + 1, c2 + 1]).NameComment = comment;
+                }
         }
 
         /// <summary>Moves the existing cells of an area by whole rows/columns (cut and paste: formulas keep their text).</summary>

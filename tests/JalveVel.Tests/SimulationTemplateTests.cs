@@ -73,7 +73,7 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { "Rise", 1.0, 2 / 11.0, 1.0, fe, fe, fe, 0.0, 0.0, 0.0 },
                 new[] { "A6", "E6", "F6", "I6", "J6", "K6", "L6", "M6", "N6", "O6" }.Select(a => summary.Cells[a].Value is double v ? Math.Round(v, 9) : summary.Cells[a].Value),
                 new RoundedObjects());
-            Assert.Equal("", summary.Cells["A7"].Text);
+            Assert.Equal("$A$6:$Q$6", ExcelReportsHelper.GetDataFillRange(summary).Address);
             string simulation = summary.Cells["P6"].Hyperlinks[0].Address;
             Assert.True(File.Exists(simulation) && File.Exists(summary.Cells["Q6"].Hyperlinks[0].Address));
 
