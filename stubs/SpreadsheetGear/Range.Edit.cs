@@ -250,7 +250,19 @@ namespace SpreadsheetGear
         public void Delete(DeleteShiftDirection shiftDirection)
         {
             var a = A;
-            if (IsEntireRows) Ws.DeleteRow(a.R1 + 1, a.Rows, true);
+            if (IsEntireRows)
+            {
+                // The names wholly inside the deleted rows become #REF!, as in Excel.
+                var book = Sheet.Book;
+                foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
+                    foreach (var n in coll.Where(n => n.Start != null && n.Worksheet?.Name == Ws.Name && n.Start.Row - 1 >= a.R1 && n.End.Row - 1 <= a.R2).ToList())
+                    {
+                        string comment = n.NameComment;
+                        coll.Remove(n.Name);
+                        coll.AddFormula(n.Name, "#REF!").NameComment = comment;
+                    }
+                Ws.DeleteRow(a.R1 + 1, a.Rows, true);
+            }
             else if (IsEntireColumns) Ws.DeleteColumn(a.C1 + 1, a.Cols);
             else
             {

@@ -33,14 +33,26 @@ namespace JalveVel.Tests
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
 
-        // AAA closes 10, 11, 11, 13 from Monday 2024-01-01: the one rise with a bar after it (01-02)
-        // buys the 01-03 open (11) and sells the 01-04 close (13), a return of 2/11.
+        // AAA closes 10, 11, 11, 13 from Monday 2024-01-01, and again from Thursday 01-11: the one
+        // rise with a bar after it (01-02) buys the 01-03 open (11) and sells the 01-04 close (13),
+        // a return of 2/11.
         SymbolList listWithBars()
         {
             var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "AAA") }, null);
             Directory.CreateDirectory(Path.GetDirectoryName(list.CacheFilename));
-            File.WriteAllLines(list.CacheFilename, new[] { "#Symbol=AAA,AAA" }.Concat(new[] { 10, 11, 11, 13 }.Select((c, i) => $"AAA,2024-01-0{i + 1},{c},{c + 1},{c - 1},{c},1000")));
+            File.WriteAllLines(list.CacheFilename, new[] { "#Symbol=AAA,AAA" }.Concat(new[] { 1, 2, 3, 4, 11, 12, 13, 14 }.Select((d, i) =>
+                $"AAA,2024-01-{d:00},{new[] { 10, 11, 11, 13 }[i % 4]},{new[] { 11, 12, 12, 14 }[i % 4]},{new[] { 9, 10, 10, 12 }[i % 4]},{new[] { 10, 11, 11, 13 }[i % 4]},1000")));
             return list;
+        }
+
+        // The shipped batch configuration, its strategy holding one bar.
+        string config()
+        {
+            string config = Path.Combine(root, "config.xlsx");
+            IWorkbook configBook = template("TradeSimulationBatchConfig.xlsx");
+            configBook.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
+            configBook.SaveAs(config, FileFormat.OpenXMLWorkbook);
+            return config;
         }
 
         static IWorkbook template(string name) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, name));
@@ -57,13 +69,9 @@ namespace JalveVel.Tests
         public void BatchSimulatesEachConfigurationAndItsMonteCarloAsDoTheMonteCarloTemplateAndThePostSimulationAction()
         {
             var list = listWithBars();
-            string config = Path.Combine(root, "config.xlsx");
-            IWorkbook configBook = template("TradeSimulationBatchConfig.xlsx");
-            configBook.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
-            configBook.SaveAs(config, FileFormat.OpenXMLWorkbook);
             IWorkbook batch = template("TradeSimulationBatch.xlsx");
             Assert.Equal(EdgeXcelTemplateType.TradeSim, ExcelReportsHelper.GetTemplateType(batch));
-            set(batch, "ER_SETTING_FILE", config, "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+            set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
                 "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new TSBatchTask(batch) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
@@ -119,6 +127,24 @@ namespace JalveVel.Tests
             task.TaskStart(null);
             IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["BatchReport"];
             Assert.Equal(new object[] { "Rise", 1.0, 2 / 11.0, 2.0, 1.0 }, Enumerable.Range(0, 5).Select(c => report.Cells[3, c].Value), new RoundedObjects());
+        }
+
+        // Weekly in-sample windows, each followed by 3 days out of sample, from 01-01 to 01-20: two
+        // windows (01-01..01-07 and 01-11..01-17), each with its one trade of 2/11.
+        [Fact]
+        public void WalkForwardRunsTheBatchAndTheMultiFactorAnalysisOfEachWindow()
+        {
+            IWorkbook wf = template("Walk Forward Test.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.WalkForward, ExcelReportsHelper.GetTemplateType(wf));
+            set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 20),
+                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D",
+                "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            IWorksheet summary = Factory.GetWorkbook(task.ReportFilename).Worksheets["MultiFactorSummary"];
+            string fe = Math.Round(Math.Pow(13 / 11.0, 3), 3).ToString("0.000");
+            Assert.Equal(new[] { "0 2024-01-01 All Trades 1 " + fe + " ", "0 2024-01-01 Tag Combo 1 1 " + fe + " AAA", "1 2024-01-11 All Trades 1 " + fe + " ", "1 2024-01-11 Tag Combo 1 1 " + fe + " AAA" },
+                Enumerable.Range(3, 5).Select(r => string.Join(" ", new[] { 0, 2, 5, 6, 14, 20 }.Select(c => summary.Cells[r, c].Text))).Where(t => t.Trim().Length > 0));
         }
 
         class RoundedObjects : IEqualityComparer<object>

@@ -31,6 +31,7 @@ namespace ReportTemplates
             writeTradeSimulationBatch(Path.Combine(folder, "TradeSimulationBatch.xlsx"));
             writeTradeSimulationBatchConfig(Path.Combine(folder, "TradeSimulationBatchConfig.xlsx"));
             writeBasketTradeSim(Path.Combine(folder, "Basket Trade Simulation.xlsx"));
+            writeWalkForward(Path.Combine(folder, "Walk Forward Test.xlsx"));
             writeMultiFactorAnalysis(Path.Combine(folder, "MultiFactorAnalysis.xlsx"), Path.Combine(folder, "..", "..", "Documents", "Tagging", "Symbol Tags.xlsx"));
         }
 
@@ -718,6 +719,56 @@ namespace ReportTemplates
             info.Cells["B10"].Value = 1;
             workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$9:$B$10");
             summary.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // WalkForwardTestTask: the batch configuration, output folder, date range, window lengths
+        // (a number and D, W, M or Y), the tag layout, Monte Carlo settings and tag combinations on
+        // Template Info; each window's trade simulation batch rows on TradeSimulationSummary and its
+        // multi-factor rows on MultiFactorSummary, under their ER_FIELD_ names.
+        private static void writeWalkForward(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet mf = workbook.Worksheets[0];
+            mf.Name = "MultiFactorSummary";
+            mf.Cells["A1"].Value = "Walk Forward Test";
+            addNamedHeaders(mf, 3, 0, new string[,] { { "Sample", "ER_FIELD_SAMPLENUM" }, { "In Sample", "ER_FIELD_INOUT" }, { "Start", "ER_FIELD_SAMPLESTART" }, { "End", "ER_FIELD_SAMPLEEND" },
+                { "Tag", "ER_FIELD_FILETAG" }, { "Combination", "ER_FIELD_TL_COMBONAME" }, { "Trades", "ER_FIELD_TL_COUNT" }, { "Average Days", "ER_FIELD_TL_AVGDAYS" }, { "Neutral", "ER_FIELD_TL_NEUTRAL" },
+                { "% Positive", "ER_FIELD_TL_PCTPOS" }, { "% Negative", "ER_FIELD_TL_PCTNEG" }, { "Average Return", "ER_FIELD_TL_AVGRETURN" } });
+            addNamedHeaders(mf, 3, 12, monteCarloFields);
+            addNamedHeaders(mf, 3, 19, new string[,] { { "Monte Carlo", "ER_FIELD_FILELINK" }, { "Tag 1", "ER_FIELD_TAG_1" } });
+            mf.Names.Add("ER_HEADER_ROW", "=MultiFactorSummary!$A$3:$U$3");
+            mf.Names.Add("ER_DATA", "=MultiFactorSummary!$A$4:$U$4");
+            mf.Cells["C4:D4"].NumberFormat = "yyyy-mm-dd";
+            mf.Cells["J4:L4"].NumberFormat = "0.00%";
+            mf.Cells["M4:P4"].NumberFormat = "0.000";
+            mf.Cells["Q4:S4"].NumberFormat = "0.00%";
+            IWorksheet ts = workbook.Worksheets.Add();
+            ts.Name = "TradeSimulationSummary";
+            addNamedHeaders(ts, 3, 0, new string[,] { { "Sample", "ER_FIELD_SAMPLENUM" }, { "In Sample", "ER_FIELD_INOROUT" }, { "Start", "ER_FIELD_SAMPLESTART" }, { "End", "ER_FIELD_SAMPLEEND" },
+                { "Tag", "ER_FIELD_FILETAG" }, { "Trades", "ER_FIELD_TL_COUNT" }, { "Average %", "ER_FIELD_TL_AVGRETURN" }, { "Average Bars", "ER_FIELD_TL_AVGDAYS" }, { "% Winners", "ER_FIELD_TL_PCTPOS" },
+                { "Trade Simulation", "ER_FIELD_FILENAME" } });
+            ts.Names.Add("ER_HEADER_ROW", "=TradeSimulationSummary!$A$3:$J$3");
+            ts.Names.Add("ER_DATA", "=TradeSimulationSummary!$A$4:$J$4");
+            ts.Cells["C4:D4"].NumberFormat = "yyyy-mm-dd";
+            ts.Cells["G4"].NumberFormat = "0.00%";
+            ts.Cells["I4"].NumberFormat = "0.00%";
+            IWorksheet info = addTemplateInfo(workbook, "WalkForward", "Configuration File", "", "ER_SETTING_FILE", "Output Folder", Path.Combine("Reports", "Walk Forward Test"), "ER_SETTING_FOLDER",
+                "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-3)), "ER_SETTING_FROM", "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
+                "In Sample Length", 12, "ER_SETTING_INSAMPLE_LENGTH", "In Sample Period", "M", "ER_SETTING_INSAMPLE_DWMY",
+                "Out Of Sample Length", 3, "ER_SETTING_OUTSAMPLE_LENGTH", "Out Of Sample Period", "M", "ER_SETTING_OUTSAMPLE_DWMY",
+                "Tag Layout File", Path.Combine("Tagging", "Symbol Tags.xlsx"), "ER_SETTING_TAGGING_FILE", "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION",
+                "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS", "Vary Fixed Fraction", 0, "ER_SETTING_MC_VARYFIXEDFRACTION");
+            info.Cells["B4:B5"].NumberFormat = "yyyy-mm-dd";
+            info.Cells["A15"].Value = "Tag Combinations";
+            info.Cells["A15"].Font.Bold = true;
+            workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS_START", "='Template Info'!$A$15");
+            info.Cells["B16"].Value = "Symbol";
+            info.Cells["A17"].Value = "Tag Combo 1";
+            info.Cells["B17"].Value = 1;
+            workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$16:$B$17");
+            mf.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -77,6 +77,7 @@ namespace JalveVel.Reports {
 
 				TSBatchTask tradeSimulationTask = new TSBatchTask(tradeSimWorkbook);
 				tradeSimulationTask.inclusionSymbols = inclusionSymbols;
+				tradeSimulationTask.SymbolList = SymbolList;
 				// This blocks until the batch finishes, so ReportFilename is ready on the next
 				// line.
 				tradeSimulationTask.TaskStart(this.progress); // will start background worker and wait for it to finish
@@ -108,7 +109,7 @@ namespace JalveVel.Reports {
 				templateMWrapper.VaryFixedFraction = this.templateWrapper.VaryFixedFraction;
 				templateMWrapper.PopulateTagComboRange(this.templateWrapper.TagNames, this.templateWrapper.TagCombos);
 
-				MFTask multifactorReportTask = new MFTask(multifactorReportWorkbook);
+				MFTask multifactorReportTask = new MFTask(multifactorReportWorkbook) { SymbolList = SymbolList };
 				multifactorReportTask.TaskStart(this.progress);
 
 				// Create MultifactorReportWorksheetWrapper
@@ -143,7 +144,11 @@ namespace JalveVel.Reports {
 		private void reportTradeSimBatchResults(string resultFilename, bool inSample, int sampleNum, DateTime sampleStart, DateTime sampleEnd) {
 			TSBatchSummaryWrapper resultWrapper = new TSBatchSummaryWrapper(Factory.GetWorkbook(resultFilename).Worksheets["Summary"]);
 			var records = resultWrapper.GetSummaryReportRecords();
-
+			foreach (var record in records) {
+				object value(string name) => record.TradeSimValues.FirstOrDefault(v => v.Key.EndsWith(name)).Value?.Value;
+				tsSummaryWorksheetWrapper.AddNewReportRow(record.FileTag.Value, value("TS_TRADE_COUNT_ALL"), value("TS_AVG_PROFIT_PCT_ALL"), value("TS_TRADE_LENGTH_AVG"), value("TS_TRADE_PCT_WIN"),
+					record.FileLink.Hyperlinks[0].Address, sampleNum, inSample, sampleStart, sampleEnd);
+			}
 		}
 		/// <summary>
 		/// Builds back-to-back windows. Each in-sample window is followed by its out-of-sample
