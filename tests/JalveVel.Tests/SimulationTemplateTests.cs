@@ -104,6 +104,15 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { "Rise", "All Trades", 1.0, 2 / 11.0, fe, "", "Rise", "Tag Combo 1", 1.0, 2 / 11.0, fe, "AAA" },
                 new[] { "A6", "B6", "F6", "K6", "N6", "T6", "A7", "B7", "F7", "K7", "N7", "T7" }.Select(a => factors.Cells[a].Value ?? ""), new RoundedObjects());
 
+            // The batch runs the Monte Carlo (at a fraction of 0.05) of each multi-factor row again.
+            IWorkbook mcBatch = template("Monte Carlo Batch.xlsx");
+            set(mcBatch, "ER_SETTING_TRADELIST_FILES", $"\"{mfTask.ReportFilename}\" ", "ER_SETTING_FOLDER", Path.Combine(root, "mcb"), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var batchTask = new MCBatchTask(mcBatch);
+            batchTask.TaskStart(null);
+            IWorksheet runs = Factory.GetWorkbook(batchTask.ReportFilename).Worksheets["Summary"];
+            Assert.Equal(new object[] { "All Trades", 0.05, Math.Pow(1 + 0.05 * 2 / 11, 3), "", "Tag Combo 1", 0.05, Math.Pow(1 + 0.05 * 2 / 11, 3), "AAA" },
+                new[] { "B4", "N4", "P4", "V4", "B5", "N5", "P5", "V5" }.Select(a => runs.Cells[a].Value ?? ""), new RoundedObjects());
+
             new PostSimulationSteps { RunMonteCarlo = true, TradesPerSimulation = 3, NumberOfRuns = 20 }.Save();
             string folder = Path.Combine(root, "post");
             Directory.CreateDirectory(folder);

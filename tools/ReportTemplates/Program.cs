@@ -31,6 +31,7 @@ namespace ReportTemplates
             writeTradeSimulationBatch(Path.Combine(folder, "TradeSimulationBatch.xlsx"));
             writeTradeSimulationBatchConfig(Path.Combine(folder, "TradeSimulationBatchConfig.xlsx"));
             writeBasketTradeSim(Path.Combine(folder, "Basket Trade Simulation.xlsx"));
+            writeMonteCarloBatch(Path.Combine(folder, "Monte Carlo Batch.xlsx"));
             writeWalkForward(Path.Combine(folder, "Walk Forward Test.xlsx"));
             writeMultiFactorAnalysis(Path.Combine(folder, "MultiFactorAnalysis.xlsx"), Path.Combine(folder, "..", "..", "Documents", "Tagging", "Symbol Tags.xlsx"));
         }
@@ -769,6 +770,35 @@ namespace ReportTemplates
             info.Cells["B17"].Value = 1;
             workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$16:$B$17");
             mf.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // MCBatchTask: the multi-factor reports whose rows it runs, the output folder and the Monte
+        // Carlo settings on Template Info; on Summary one row a returns column of each row's Monte
+        // Carlo workbook, the row's tags in columns from ER_FIELD_TAG_1.
+        private static void writeMonteCarloBatch(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet summary = workbook.Worksheets[0];
+            summary.Name = "Summary";
+            summary.Cells["A1"].Value = "Monte Carlo Batch Summary";
+            addNamedHeaders(summary, 3, 0, new string[,] { { "Tag", "ER_FIELD_FILETAG" }, { "Combination", "ER_FIELD_TL_COMBONAME" }, { "Returns Group", "ER_FIELD_HEADER_MAJOR" },
+                { "Returns", "ER_FIELD_HEADER_MINOR" }, { "Symbol List", "ER_FIELD_SYMBOLLIST" }, { "From", "ER_FIELD_DATEFROM" }, { "To", "ER_FIELD_DATETO" }, { "Trades", "ER_FIELD_TL_COUNT" },
+                { "Average Days", "ER_FIELD_TL_AVGDAYS" }, { "Neutral", "ER_FIELD_TL_NEUTRAL" }, { "% Positive", "ER_FIELD_TL_PCTPOS" }, { "% Negative", "ER_FIELD_TL_PCTNEG" },
+                { "Average Return", "ER_FIELD_TL_AVGRETURN" } });
+            addNamedHeaders(summary, 3, 13, monteCarloFields);
+            addNamedHeaders(summary, 3, 20, new string[,] { { "Monte Carlo", "ER_FIELD_FILELINK_MC" }, { "Tag 1", "ER_FIELD_TAG_1" } });
+            summary.Names.Add("ER_FIELDS_MONTECARLO", "=Summary!$N$3:$T$3");
+            summary.Names.Add("ER_HEADER_ROW", "=Summary!$A$3:$V$3");
+            summary.Names.Add("ER_DATA", "=Summary!$A$4:$V$4");
+            summary.Cells["F4:G4"].NumberFormat = "yyyy-mm-dd";
+            summary.Cells["K4:M4"].NumberFormat = "0.00%";
+            summary.Cells["O4:Q4"].NumberFormat = "0.000";
+            summary.Cells["R4:T4"].NumberFormat = "0.00%";
+            addTemplateInfo(workbook, "MonteCarlo", "Multi-Factor Reports", "", "ER_SETTING_TRADELIST_FILES", "Output Folder", Path.Combine("Reports", "Monte Carlo Batch"), "ER_SETTING_FOLDER",
+                "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS");
+            summary.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -60,7 +60,11 @@ namespace JalveVel.Reports
                 }
             }
 
-            
+            // Without records given, the rows of the multi-factor reports the template names are
+            // taken, each with the Monte Carlo workbook it links to.
+            if (InputMFReportRecords == null)
+                InputMFReportRecords = batchInfoWrapper.InputFilenames.SelectMany(f => new MFSummaryWrapper(Factory.GetWorkbook(f).Worksheets["Summary"]).GetSummaryReportRecords())
+                    .Where(r => r.FileLink.Hyperlinks.Count > 0).Select(r => (r, r.FileLink.Hyperlinks[0].Address)).ToList();
             for (int i = 0; i < InputMFReportRecords.Count; i++)
             {
                 string filenameMF = InputMFReportRecords[i].Item2;
