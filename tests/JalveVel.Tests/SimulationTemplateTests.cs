@@ -92,7 +92,8 @@ namespace JalveVel.Tests
             mcTask.TaskStart(null);
             IWorksheet result = Factory.GetWorkbook(mcTask.ReportFilename).Worksheets["Monte Carlo"];
             Assert.Equal(Enumerable.Range(1, 10).Select(f => Math.Round(Math.Pow(1 + f / 10.0 * 2 / 11, 3), 9)), Enumerable.Range(3, 10).Select(r => Math.Round((double)result.Cells[r, 9].Value, 9)));
-            Assert.Equal(2 / 11.0, (double)result.Cells["A4"].Value, 9);
+            // Every drawn trade gains 2/11: the equity after the third is fe.
+            Assert.Equal(new[] { 2 / 11.0, 1, 2, 3, fe }.Select(v => Math.Round(v, 9)), new[] { "A4", "C4", "C5", "C6", "E6" }.Select(a => Math.Round((double)result.Cells[a].Value, 9)));
 
             // All trades, then those of each symbol (the layout's one tag): AAA.
             IWorkbook mf = template("MultiFactorAnalysis.xlsx");

@@ -526,7 +526,7 @@ namespace ReportTemplates
             mc.Cells["A4"].NumberFormat = "0.00%";
             mc.Cells["D4"].NumberFormat = "0.00%";
             mc.Cells["E4"].NumberFormat = "0.000";
-            mc.Names.Add("ER_MCDATA", "='Monte Carlo'!$C$4:$E$4");
+            mc.Names.Add("ER_MCDATA", "='Monte Carlo'!$C$4:$E$1003");
             var equity = mc.Shapes.AddChart(620, 200, 420, 260);
             equity.Name = "EquityChart";
             equity.Chart.SeriesCollection.Add().Name = "Relative Equity";
