@@ -250,7 +250,19 @@ namespace SpreadsheetGear
         public void Delete(DeleteShiftDirection shiftDirection)
         {
             var a = A;
-            if (IsEntireRows) Ws.DeleteRow(a.R1 + 1, a.Rows, true);
+            if (IsEntireRows)
+            {
+                // The names wholly inside the deleted rows become #REF!, as in Excel.
+                var book = Sheet.Book;
+                foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
+                    foreach (var n in coll.Where(n => n.Start != null && n.Worksheet?.Name == Ws.Name && n.Start.Row - 1 >= a.R1 && n.End.Row - 1 <= a.R2).ToList())
+                    {
+                        string comment = n.NameComment;
+                        coll.Remove(n.Name);
+                        coll.AddFormula(n.Name, "#REF!").NameComment = comment;
+                    }
+                Ws.DeleteRow(a.R1 + 1, a.Rows, true);
+            }
             else if (IsEntireColumns) Ws.DeleteColumn(a.C1 + 1, a.Cols);
             else
             {
@@ -259,10 +271,34 @@ namespace SpreadsheetGear
                 if (shiftDirection == DeleteShiftDirection.Up)
                 {
                     if (a.R2 < Addr.MaxRow) MoveBlock(new Area(a.R2 + 1, a.C1, Addr.MaxRow, a.C2), -a.Rows, 0);
+                    ShiftNamesUp(a);
                 }
                 else if (a.C2 < Addr.MaxCol) MoveBlock(new Area(a.R1, a.C2 + 1, a.R2, Addr.MaxCol), 0, -a.Cols);
             }
             Sheet.Touch();
+        }
+
+        /// <summary>
+        /// The names of ranges within the deleted cells' columns follow the cells shifted up, as in
+        /// Excel: below the deletion they move up, across it they shrink.
+        /// </summary>
+        private void ShiftNamesUp(Area a)
+        {
+            var book = Sheet.Book;
+            foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
+                foreach (var n in coll.ToList())
+                {
+                    if (n.Start == null || n.Worksheet == null || n.Worksheet.Name != Ws.Name || (n.Address ?? "").Contains(","))
+                        continue;
+                    int r1 = n.Start.Row - 1, r2 = n.End.Row - 1, c1 = n.Start.Column - 1, c2 = n.End.Column - 1;
+                    if (c1 < a.C1 || c2 > a.C2 || r2 < a.R1 || (r1 >= a.R1 && r2 <= a.R2))
+                        continue;
+                    int newR1 = r1 < a.R1 ? r1 : (r1 > a.R2 ? r1 - a.Rows : a.R1);
+                    int newR2 = r2 > a.R2 ? r2 - a.Rows : a.R1 - 1;
+                    string comment = n.NameComment;
+                    coll.Remove(n.Name);
+                    coll.Add(n.Name, n.Worksheet.Cells[newR1 + 1, c1 + 1, newR2 + 1, c2 + 1]).NameComment = comment;
+                }
         }
 
         /// <summary>Moves the existing cells of an area by whole rows/columns (cut and paste: formulas keep their text).</summary>
@@ -270,6 +306,11 @@ namespace SpreadsheetGear
         {
             var cells = Snapshot(area, false);
             var c = Clamp(area);
+            // Hyperlinks move with their cells.
+            var links = new List<(int R, int C, System.Uri Link)>();
+            if (c != null)
+                foreach (var x in Xr(c.Value))
+                    if (x.Hyperlink != null) links.Add((x.Start.Row - 1 + dr, x.Start.Column - 1 + dc, x.Hyperlink));
             if (c != null) Xr(c.Value).Clear();
             foreach (var cc in cells)
             {
@@ -280,6 +321,8 @@ namespace SpreadsheetGear
                 else cell.Value = cc.Value;
                 cell.StyleID = cc.StyleId;
             }
+            foreach (var l in links)
+                if (l.R >= 0 && l.C >= 0) Cell(l.R, l.C).Hyperlink = l.Link;
         }
 
         // ---- fill ----
