@@ -37,7 +37,7 @@ namespace JalveVel.Tests
         SymbolList listWithBars(Dictionary<string, double[]> closes) =>
             withBars(new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null), closes);
 
-        static SymbolList withBars(SymbolList list, Dictionary<string, double[]> closes)
+        internal static SymbolList withBars(SymbolList list, Dictionary<string, double[]> closes)
         {
             var lines = new List<string>();
             foreach (var s in closes)

@@ -17,6 +17,8 @@ namespace ReportTemplates
             string folder = args.Length > 0 ? args[0] : Path.Combine("002_JalveVel", "AppData", "LocalAppData", "Templates");
             Directory.CreateDirectory(folder);
             writeLastBarValues(Path.Combine(folder, "Last Bar Values.xlsx"));
+            foreach (string type in lastBarEventsVariants)
+                writeLastBarValues(Path.Combine(folder, type + ".xlsx"), type);
             writeGroupRotationV2(Path.Combine(folder, "Group Rotation.xlsx"));
             writeChange(Path.Combine(folder, "Percent Change.xlsx"), "PctChange", "% Change");
             writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
@@ -27,12 +29,25 @@ namespace ReportTemplates
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
+            writePricePredictor(Path.Combine(folder, "Price Predictor.xlsx"));
         }
+
+        // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
+        // Bar Values shape, each its own template.
+        private static readonly string[] lastBarEventsVariants =
+        {
+            "LastBarEventsV2", "LastBarEventsTrimmedScript", "LastBarEventsV2TrimmedScript", "LastBarEventsV2Extreme",
+            "LastBarEventsV3", "LastBarEventsV3Extreme", "LastBarEventsV3PctB", "LastBarEventsV3PctBSkew",
+            "LastBarEventsV3PctBMRGLSMA", "LastBarEventsV3PctBMRPctCOLSME", "LastBarEventsV3PctBMRGLQC",
+            "LastBarEventsCompactDailyMinGLS", "StanEqLongProbabilityTemplate", "LastBarEventsCompactMinGLS",
+            "LastBarEventsCompactAutoScriptSelector", "LastBarEventsCompactDailyAutoScriptSelector",
+            "DashboardMultiScriptComboTemplate",
+        };
 
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
         // scripts (ERF_1, ERF_2), the first data row (ER_DATA) giving every row its formats and
         // formulas; Template Info holds the type and the lookback.
-        private static void writeLastBarValues(string filename)
+        private static void writeLastBarValues(string filename, string type = "LastBarEvents")
         {
             IWorkbook workbook = Factory.GetWorkbook();
             IWorksheet values = workbook.Worksheets[0];
@@ -54,7 +69,7 @@ namespace ReportTemplates
             IWorksheet info = workbook.Worksheets.Add();
             info.Name = "Template Info";
             info.Cells["A1"].Value = "Template Type";
-            info.Cells["B1"].Value = "LastBarEvents";
+            info.Cells["B1"].Value = type;
             info.Cells["A2"].Value = "Lookback Bars";
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
@@ -474,6 +489,50 @@ namespace ReportTemplates
             addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
                 "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
             workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelPricePredictorTask and its behaviour: on % Returns one row a symbol (symbol, name)
+        // and one column group a hold period (its label above, the average profit % below); on
+        // Links the symbol, column and link of each simulation's report; the simulation settings
+        // and the Choose Script button's place on Template Info.
+        private static void writePricePredictor(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet returns = workbook.Worksheets[0];
+            returns.Name = "% Returns";
+            returns.Cells["B2"].Value = "Hold Period";
+            returns.Cells["A3"].Value = "Symbol";
+            returns.Cells["B3"].Value = "Name";
+            returns.Cells["C3"].Value = "Avg Profit %";
+            returns.Cells["A3:C3"].Font.Bold = true;
+            returns.Cells["C4"].NumberFormat = "0.00%";
+            returns.Names.Add("ER_WORKSHEET_TITLE", "='% Returns'!$A$1");
+            returns.Names.Add("ER_HOLD_PERIOD", "='% Returns'!$C$2");
+            returns.Names.Add("ER_DATA", "='% Returns'!$A$4:$C$4");
+            returns.Names.Add("ER_FIELD_AVGPROFITPCT_ALL", "='% Returns'!$C$4");
+            workbook.Names.Add("ER_REPEAT_COLS", "='% Returns'!$C:$C");
+            IWorksheet links = workbook.Worksheets.Add();
+            links.Name = "Links";
+            links.Cells["A3"].Value = "Symbol";
+            links.Cells["B3"].Value = "Column";
+            links.Cells["C3"].Value = "Link";
+            links.Names.Add("ER_HEADER_ROW", "=Links!$A$3:$C$3");
+            links.Names.Add("ER_SYMBOL_COL", "=Links!$A$4");
+            links.Names.Add("ER_DATA", "=Links!$A$4:$C$4");
+            IWorksheet info = addTemplateInfo(workbook, "PricePredictor",
+                "From Date", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To Date", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
+                "Entry Script", "CLOSE > MA(20)", "ER_SETTING_SCRIPT",
+                "Side", "Long", "ER_SETTING_SIDE",
+                "Entry", "Enter Next Open", "ER_SETTING_ENTRYBAR",
+                "Exit", "Exit Next Open", "ER_SETTING_EXITBAR",
+                "Hold From", 5, "ER_SETTING_HOLD_FROM",
+                "Hold To", 20, "ER_SETTING_HOLD_TO",
+                "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT");
+            info.Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.Names.Add("ER_BUTTON_CHOOSESCRIPT", "='Template Info'!$C$4");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // More report templates of the Excel Templates page, run on the shipped template over bars the
+    // test writes.
+    public class MoreReportTemplateTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelMoreReports-" + Guid.NewGuid().ToString("N"));
+
+        public MoreReportTemplateTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+            _ = typeof(VALLATRO.CLOSE);
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        SymbolList listWithBars(Dictionary<string, double[]> closes) =>
+            ReportTaskTests.withBars(new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null), closes);
+
+        IWorkbook template(string file) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, file));
+
+        // Each variant the page runs with the last-bar task has its own template of its type.
+        [Fact]
+        public void LastBarEventsVariantsEachRunTheirOwnTemplate()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 } });
+            var types = new[] { EdgeXcelTemplateType.LastBarEventsV2, EdgeXcelTemplateType.LastBarEventsTrimmedScript, EdgeXcelTemplateType.LastBarEventsV2TrimmedScript,
+                EdgeXcelTemplateType.LastBarEventsV2Extreme, EdgeXcelTemplateType.LastBarEventsV3, EdgeXcelTemplateType.LastBarEventsV3Extreme, EdgeXcelTemplateType.LastBarEventsV3PctB,
+                EdgeXcelTemplateType.LastBarEventsV3PctBSkew, EdgeXcelTemplateType.LastBarEventsV3PctBMRGLSMA, EdgeXcelTemplateType.LastBarEventsV3PctBMRPctCOLSME,
+                EdgeXcelTemplateType.LastBarEventsV3PctBMRGLQC, EdgeXcelTemplateType.LastBarEventsCompactDailyMinGLS, EdgeXcelTemplateType.StanEqLongProbabilityTemplate,
+                EdgeXcelTemplateType.LastBarEventsCompactMinGLS, EdgeXcelTemplateType.LastBarEventsCompactAutoScriptSelector,
+                EdgeXcelTemplateType.LastBarEventsCompactDailyAutoScriptSelector, EdgeXcelTemplateType.DashboardMultiScriptComboTemplate };
+            foreach (var type in types)
+            {
+                IWorkbook workbook = template(type + ".xlsx");
+                Assert.Equal(type, ExcelReportsHelper.GetTemplateType(workbook));
+                var task = new ExcelLastBarEventsTask(workbook) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5) };
+                task.TaskStart(null);
+                IWorksheet values = Factory.GetWorkbook(task.ReportFilename).Worksheets["Values"];
+                // 01-05 is the fifth bar: close 15, MA(3) of 12, 13, 15.
+                Assert.Equal(new object[] { "AAA", 15.0, 40 / 3.0 }, new[] { "A4", "B4", "C4" }.Select(a => values.Cells[a].Value), new RoundedObjects());
+            }
+        }
+
+        class RoundedObjects : IEqualityComparer<object>
+        {
+            public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
+            public int GetHashCode(object obj) => 0;
+        }
+    }
+}
