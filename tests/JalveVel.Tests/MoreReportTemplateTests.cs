@@ -60,6 +60,28 @@ namespace JalveVel.Tests
             }
         }
 
+        // One simulation a symbol and hold period: its average profit % under the period's label.
+        [Fact]
+        public void PricePredictorGivesTheAverageProfitOfEachHoldPeriod()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16, 20, 18 } });
+            IWorkbook workbook = template("Price Predictor.xlsx");
+            workbook.Names["ER_SETTING_FROM"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 1));
+            workbook.Names["ER_SETTING_TO"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 10));
+            workbook.Names["ER_SETTING_SCRIPT"].RefersToRange.Value = "ScanTestRise";
+            workbook.Names["ER_SETTING_HOLD_FROM"].RefersToRange.Value = 1;
+            workbook.Names["ER_SETTING_HOLD_TO"].RefersToRange.Value = 2;
+            workbook.Names["ER_SETTING_HOLD_INCREMENT"].RefersToRange.Value = 1;
+            var task = new ExcelPricePredictorTask(workbook) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            IWorksheet returns = Factory.GetWorkbook(task.ReportFilename).Worksheets["% Returns"];
+            // Rises close 01-02, 01-04, 01-05, 01-08, 01-09; each buys the next open and sells the open
+            // hold + 1 bars on, or the last close 18: 10>15, 15>20, 16>18, 20>18, 18>18 (hold 1) and
+            // 10>16, 15>18, 16>18, 20>18, 18>18 (hold 2).
+            Assert.Equal(new object[] { "AAA", 1.0, 2.0, (0.5 + 1 / 3.0 + 0.125 - 0.1) / 5, (0.6 + 0.2 + 0.125 - 0.1) / 5 },
+                new[] { "A4", "C2", "D2", "C4", "D4" }.Select(c => returns.Cells[c].Value), new RoundedObjects());
+        }
+
         class RoundedObjects : IEqualityComparer<object>
         {
             public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);

@@ -30,6 +30,7 @@ namespace ReportTemplates
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
             writePricePredictor(Path.Combine(folder, "Price Predictor.xlsx"));
+            writeScriptParamCombo(Path.Combine(folder, "Script Param Combo.xlsx"));
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -524,7 +525,7 @@ namespace ReportTemplates
             IWorksheet info = addTemplateInfo(workbook, "PricePredictor",
                 "From Date", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
                 "To Date", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
-                "Entry Script", "CLOSE > MA(20)", "ER_SETTING_SCRIPT",
+                "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT",
                 "Side", "Long", "ER_SETTING_SIDE",
                 "Entry", "Enter Next Open", "ER_SETTING_ENTRYBAR",
                 "Exit", "Exit Next Open", "ER_SETTING_EXITBAR",
@@ -533,6 +534,50 @@ namespace ReportTemplates
                 "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT");
             info.Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
             workbook.Names.Add("ER_BUTTON_CHOOSESCRIPT", "='Template Info'!$C$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelScriptParamComboTask: on Script the script (ERF_1) and each of its three parameters'
+        // values (ER_PARAMS_DISTINCT_n); on Stocks Per Setup one row a combination (script, event
+        // count); on Setups one row a symbol (symbol, last date, four levels under the last close)
+        // and from column G one column a combination, its parameters on row 3.
+        private static void writeScriptParamCombo(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet setups = workbook.Worksheets[0];
+            setups.Name = "Setups";
+            string[] headers = { "Symbol", "Date", "-4%", "-6%", "-8%", "-10%" };
+            for (int c = 0; c < headers.Length; c++)
+                setups.Cells[2, c].Value = headers[c];
+            setups.Cells["A3:F3"].Font.Bold = true;
+            setups.Cells["B4"].NumberFormat = "yyyy-mm-dd";
+            setups.Cells["C4:F4"].NumberFormat = "0.00";
+            setups.Names.Add("ER_DATA", "=Setups!$A$4:$F$4");
+            setups.Names.Add("ER_DATE_EOD", "=Setups!$B$4");
+            IWorksheet perSetup = workbook.Worksheets.Add();
+            perSetup.Name = "Stocks Per Setup";
+            perSetup.Cells["A3"].Value = "Script";
+            perSetup.Cells["B3"].Value = "Events";
+            perSetup.Cells["A3:B3"].Font.Bold = true;
+            perSetup.Names.Add("ER_DATA", "='Stocks Per Setup'!$A$4:$B$4");
+            IWorksheet script = workbook.Worksheets.Add();
+            script.Name = "Script";
+            object[,] rows = { { "Script", "KAMA_AMA_CROSSUP", "ERF_1" }, { "N", "10,20", "ER_PARAMS_DISTINCT_1" },
+                { "Fast Period", "2", "ER_PARAMS_DISTINCT_2" }, { "Slow Period", "30", "ER_PARAMS_DISTINCT_3" } };
+            for (int r = 0; r < rows.GetLength(0); r++)
+            {
+                script.Cells[r, 0].Value = rows[r, 0];
+                script.Cells[r, 1].NumberFormat = "@";
+                script.Cells[r, 1].Value = rows[r, 1];
+                script.Names.Add((string)rows[r, 2], "=Script!$B$" + (r + 1));
+            }
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Lookback Bars";
+            parameters.Cells["B1"].Value = 100;
+            parameters.Names.Add("ER_SETTING_MAXLOOKBACK", "=Parameters!$B$1");
+            addTemplateInfo(workbook, "ExcelScriptParamCombo");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -41,6 +41,7 @@ namespace JalveVel.Reports
             {
                 InputInclusionSymbols = this.inclusionSymbols,
                 InputReportDate = Convert.ToDateTime(ReportDate),
+                SymbolList = SymbolList,
             };
             elbTask.TaskStart(progress);
 

@@ -17,7 +17,7 @@ namespace JalveVel.Reports
 
         public IRange TradeCountAll => range("TS_TRADE_COUNT_ALL");
         public IRange TradePctWin => range("TS_TRADE_PCT_WIN");
-        public IRange AvgProfitPctAll => range("TS_AVG_PROFIT_PCT_ALL");
+        public IRange AvgProfitPctAll => range("ER_FIELD_AVGPROFITPCT_ALL");
         public IRange TradeLengthAvg => range("TS_TRADE_LENGTH_AVG");
         public IRange MFEPAverage => range("TS_MFEP_AVG");
         public IRange MFEPMax => range("TS_MFEP_MAX");

@@ -47,7 +47,7 @@ namespace JalveVel.Reports
             add("TS_GROSS_LOSS", "Gross Loss", grossLoss, money);
             add("TS_PROFIT_FACTOR", "Profit Factor", grossLoss == 0 ? double.NaN : grossProfit / -grossLoss, number);
             add("TS_AVG_PROFIT_ALL", "Avg Trade Net Profit", trades.Count == 0 ? 0 : trades.Average(t => t.PL), money);
-            add("TS_AVG_PROFIT_PCT_ALL", "Avg Trade Net Profit %", trades.Count == 0 ? 0 : trades.Average(t => ratio(t.PL, t)), pct);
+            add("ER_FIELD_AVGPROFITPCT_ALL", "Avg Trade Net Profit %", trades.Count == 0 ? 0 : trades.Average(t => ratio(t.PL, t)), pct);
             add("TS_AVG_WIN", "Avg Winning Trade", wins.Count == 0 ? 0 : wins.Average(t => t.PL), money);
             add("TS_AVG_LOSS", "Avg Losing Trade", losses.Count == 0 ? 0 : losses.Average(t => t.PL), money);
             add("TS_LARGEST_WIN", "Largest Winning Trade", wins.Count == 0 ? 0 : wins.Max(t => t.PL), money);
