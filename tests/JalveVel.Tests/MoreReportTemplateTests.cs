@@ -82,6 +82,37 @@ namespace JalveVel.Tests
                 new[] { "A4", "C2", "D2", "C4", "D4" }.Select(c => returns.Cells[c].Value), new RoundedObjects());
         }
 
+        // One column a combination of the script's parameter values: the symbols with an event on
+        // the first date of the four days up to the report date.
+        [Fact]
+        public void ScriptParamComboMarksTheSymbolsOfEachCombination()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 }, ["BBB"] = new double[] { 20, 21, 22, 18, 17, 13 } });
+            IWorkbook workbook = template("Script Param Combo.xlsx");
+            workbook.Worksheets["Script"].Cells["B1:B4"].Value = new object[,] { { "ComboTestAbove" }, { "12,15" }, { "1" }, { "2" } };
+            var task = new ExcelScriptParamComboTask(workbook) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA", "BBB" }, InputReportDate = new DateTime(2024, 1, 8) };
+            task.TaskStart(null);
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // AAA's last close 16 less 4, 6, 8 and 10 %; each combination's parameters over its column;
+            // a value on each of 01-04, 01-05 and 01-08 for each symbol.
+            Assert.Equal(new object[] { "AAA", "2024-01-08", "15.36", "15.04", "14.72", "14.40", "(12,1,2)", "(15,1,2)", "True" },
+                new[] { "A4", "B4", "C4", "D4", "E4", "F4", "G3", "H3", "H5" }.Select(c => report.Worksheets["Setups"].Cells[c].Text));
+            Assert.Equal(new[] { "ComboTestAbove", "6" }, new[] { "A5", "B5" }.Select(c => report.Worksheets["Stocks Per Setup"].Cells[c].Text));
+        }
+
+        // An event where the close is above N + LO - HI.
+        public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
+        {
+            public double N, LO, HI;
+            public ComboTestAbove() { AddParam("N", "12", "0", "1000"); AddParam("LO", "0", "0", "1000"); AddParam("HI", "0", "0", "1000"); }
+            public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+            {
+                DataProvider = DP;
+                var Event = C > N + LO - HI; Event.Name = "Event";
+                return new JalveVel.Edge.Scripting.FormulaPackage(new[] { Event }, "");
+            }
+        }
+
         class RoundedObjects : IEqualityComparer<object>
         {
             public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
