@@ -100,6 +100,38 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "ComboTestAbove", "6" }, new[] { "A5", "B5" }.Select(c => report.Worksheets["Stocks Per Setup"].Cells[c].Text));
         }
 
+        // Group history: a 1 under each date whose dated list holds the symbol, the latest date
+        // first. Simulation indexes: each simulation's cumulative return by date.
+        [Fact]
+        public void GroupHistoryAndSimulationIndexesReadTheirFolders()
+        {
+            string lists = Directory.CreateDirectory(Path.Combine(root, "lists")).FullName;
+            File.WriteAllLines(Path.Combine(lists, "20240105 Top.txt"), new[] { "AAA", "BBB" });
+            File.WriteAllLines(Path.Combine(lists, "Top_01_08_24.txt"), new[] { "BBB", "CCC" });
+            IWorkbook workbook = template("Group History Analysis.xlsx");
+            workbook.Names["ER_SETTING_GROUPLISTS_FOLDER"].RefersToRange.Value = lists;
+            var task = new ExcelGroupHistoryAnalysisTask(workbook);
+            task.TaskStart(null);
+            IWorksheet values = Factory.GetWorkbook(task.ReportFilename).Worksheets["Values"];
+            Assert.Equal("Symbol,2024-01-08,2024-01-05|BBB,1,1|CCC,1,0|AAA,0,1", rows(values, 2, 6));
+
+            string sims = Directory.CreateDirectory(Path.Combine(root, "sims")).FullName;
+            IWorkbook sim = Factory.GetWorkbook();
+            IWorksheet equity = sim.Worksheets[0];
+            equity.Name = "Daily Equity Data";
+            equity.Cells["A1:B3"].Value = new object[,] { { "Date", "Return" }, { sim.DateTimeToNumber(new DateTime(2024, 1, 2)), 0.01 }, { sim.DateTimeToNumber(new DateTime(2024, 1, 3)), 0.03 } };
+            equity.Names.Add("ER_DATE_COL", "='Daily Equity Data'!$A$2");
+            equity.Names.Add("COL_CUMULATIVE_RETURN_PCT", "='Daily Equity Data'!$B$1");
+            equity.Names.Add("ER_DATA", "='Daily Equity Data'!$A$2:$B$3");
+            sim.SaveAs(Path.Combine(sims, "Rise.xlsx"), FileFormat.OpenXMLWorkbook);
+            workbook = template("Extract Simulation Indexes.xlsx");
+            workbook.Names["ER_SETTING_FOLDERNAME"].RefersToRange.Value = sims;
+            var extract = new ExcelExtractSimulationIndexesTask(workbook);
+            extract.TaskStart(null);
+            // No SPY in the (absent) default data: no SPY row.
+            Assert.Equal("Symbol,2024-01-02,2024-01-03|IdxRise,1.00%,3.00%|,,", rows(Factory.GetWorkbook(extract.ReportFilename).Worksheets["Values"], 2, 5));
+        }
+
         // An event where the close is above N + LO - HI.
         public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
         {
@@ -112,6 +144,10 @@ namespace JalveVel.Tests
                 return new JalveVel.Edge.Scripting.FormulaPackage(new[] { Event }, "");
             }
         }
+
+        // Rows from..to-1: column A and from column C, the cells' text.
+        static string rows(IWorksheet sheet, int from, int to) =>
+            string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));
 
         class RoundedObjects : IEqualityComparer<object>
         {

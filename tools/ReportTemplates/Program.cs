@@ -31,6 +31,9 @@ namespace ReportTemplates
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
             writePricePredictor(Path.Combine(folder, "Price Predictor.xlsx"));
             writeScriptParamCombo(Path.Combine(folder, "Script Param Combo.xlsx"));
+            writeGroupHistoryAnalysis(Path.Combine(folder, "Group History Analysis.xlsx"));
+            writeExtractSimulationIndexes(Path.Combine(folder, "Extract Simulation Indexes.xlsx"));
+            writeGIRRanker(Path.Combine(folder, "GIR Ranker.xlsx"));
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -578,6 +581,73 @@ namespace ReportTemplates
             parameters.Cells["B1"].Value = 100;
             parameters.Names.Add("ER_SETTING_MAXLOOKBACK", "=Parameters!$B$1");
             addTemplateInfo(workbook, "ExcelScriptParamCombo");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // A Values sheet of one row a symbol (symbol, description) and one column a date from
+        // column C, the dates on row 3 above the first data row; its names the sheet's own.
+        private static IWorksheet addValuesByDateSheet(IWorkbook workbook, string title)
+        {
+            IWorksheet values = workbook.Worksheets[0];
+            values.Name = "Values";
+            values.Cells["A1"].Value = title;
+            values.Cells["A3"].Value = "Symbol";
+            values.Cells["B3"].Value = "Description";
+            values.Cells["A3:B3"].Font.Bold = true;
+            values.Cells["C3"].NumberFormat = "yyyy-mm-dd";
+            values.Names.Add("ER_HEADER_ROW", "=Values!$A$3:$C$3");
+            values.Names.Add("ER_DATE_ROW", "=Values!$3:$3");
+            values.Names.Add("ER_DATE_START_COL", "=Values!$C:$C");
+            values.Names.Add("ER_SYMBOL_COL", "=Values!$A$4");
+            values.Names.Add("ER_DESCRIPTION_COL", "=Values!$B$4");
+            values.Names.Add("ER_DATA", "=Values!$A$4:$C$4");
+            return values;
+        }
+
+        // ExcelGroupHistoryAnalysisTask and its behaviour: on Values a 1 under each date a symbol's
+        // dated group list holds it; the folder of the lists, the top N and the name filters on
+        // Template Info with the Settings button's place.
+        private static void writeGroupHistoryAnalysis(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            addValuesByDateSheet(workbook, "Group History Analysis").Cells["C4"].NumberFormat = "0";
+            const string unset = "<Press Change Settings Button to Set>";
+            IWorksheet info = addTemplateInfo(workbook, "GroupHistoryAnalysis",
+                "Group Lists Folder", unset, "ER_SETTING_GROUPLISTS_FOLDER",
+                "Top N", unset, "ER_SETTING_TOP_N",
+                "Names Containing", unset, "ER_SETTING_FILTER_INCLUDENAMESCONTAINING",
+                "Names Not Containing", unset, "ER_SETTING_FILTER_EXCLUDENAMESCONTAINING");
+            workbook.Names.Add("ER_BUTTON_SETTINGS", "='Template Info'!$D$2");
+            info.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelExtractSimulationIndexesTask: on Values one row an index (a simulation workbook of
+        // the folder on Template Info, then SPY's summed daily change) and one column a date.
+        private static void writeExtractSimulationIndexes(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            addValuesByDateSheet(workbook, "Simulation Indexes").Cells["C4"].NumberFormat = "0.00%";
+            addTemplateInfo(workbook, "ExtractSimulationIndexes", "Simulations Folder", "", "ER_SETTING_FOLDERNAME");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelGIRRankerTask: the events workbook it ranks and the ranking's settings on Template
+        // Info.
+        private static void writeGIRRanker(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            workbook.Worksheets[0].Name = "GIR Ranker";
+            workbook.Worksheets[0].Cells["A1"].Value = "GIR Ranker";
+            addTemplateInfo(workbook, "GIRRanker",
+                "Events Workbook", "", "ER_SETTING_FILENAME",
+                "Bars", 5, "ER_SETTING_N",
+                "Heat Period", 20, "ER_SETTING_HEATPERIOD",
+                "Chill Period", 5, "ER_SETTING_CHILLPERIOD",
+                "Weight", 0.5, "ER_SETTING_WEIGHT");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
