@@ -132,6 +132,25 @@ namespace JalveVel.Tests
             Assert.Equal("Symbol,2024-01-02,2024-01-03|IdxRise,1.00%,3.00%|,,", rows(Factory.GetWorkbook(extract.ReportFilename).Worksheets["Values"], 2, 5));
         }
 
+        // The share of trades of each hold period whose best move reached each threshold.
+        [Fact]
+        public void ProbabilityOfTouchingCountsTheTradesReachingEachThreshold()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16, 20, 18 } });
+            IWorkbook workbook = template("Probability Of Touching Or Bouncing.xlsx");
+            var settings = new Dictionary<string, object> { ["SYMBOL"] = "aaa", ["SCRIPT"] = "ScanTestRise", ["FROM"] = workbook.DateTimeToNumber(new DateTime(2024, 1, 1)),
+                ["TO"] = workbook.DateTimeToNumber(new DateTime(2024, 1, 10)), ["GRANULARITY"] = 0.1, ["HOLD_FROM"] = 1, ["HOLD_TO"] = 2, ["HOLD_INCREMENT"] = 1 };
+            foreach (var s in settings)
+                workbook.Names["ER_SETTING_" + s.Key].RefersToRange.Value = s.Value;
+            var task = new ExcelPOTBOTTask(workbook) { SymbolList = list };
+            task.TaskStart(null);
+            IWorksheet pot = Factory.GetWorkbook(task.ReportFilename).Worksheets["POT"];
+            // Hold 1: the rises of 01-02, 01-04 and 01-05 buy the next open (10, 15, 16) and run three
+            // bars; best moves to 15 (+50%), 20 (+33%), 21 (+31%); worst to 9 (-10%), 14, 15.
+            Assert.Equal("Trades,3|Hold Period,3|0.00%,100.00%|10.00%,100.00%|20.00%,100.00%|30.00%,100.00%|40.00%,33.33%|50.00%,33.33%|60.00%,0.00%|-10.00%,33.33%",
+                string.Join("|", Enumerable.Range(3, 10).Select(r => pot.Cells[r, 0].Text + "," + pot.Cells[r, 1].Text)));
+        }
+
         // An event where the close is above N + LO - HI.
         public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
         {

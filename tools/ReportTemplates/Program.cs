@@ -34,6 +34,10 @@ namespace ReportTemplates
             writeGroupHistoryAnalysis(Path.Combine(folder, "Group History Analysis.xlsx"));
             writeExtractSimulationIndexes(Path.Combine(folder, "Extract Simulation Indexes.xlsx"));
             writeGIRRanker(Path.Combine(folder, "GIR Ranker.xlsx"));
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Bouncing.xlsx"), "ProbabilityOfTouchingOrBouncing", true, "POT");
+            writeProbability(Path.Combine(folder, "Probability Of Exceeding.xlsx"), "ProbabilityOfExceeding", true, "POE");
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Exceeding.xlsx"), "ProbOfTouchingOrExceedingAllInOneTemplate", false, "POT", "POE");
+            writeProbability(Path.Combine(folder, "Probability Of Touching XLE.xlsx"), "ProbabilityOfTouching", false, "POT", "POE");
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -648,6 +652,60 @@ namespace ReportTemplates
                 "Heat Period", 20, "ER_SETTING_HEATPERIOD",
                 "Chill Period", 5, "ER_SETTING_CHILLPERIOD",
                 "Weight", 0.5, "ER_SETTING_WEIGHT");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelPOTBOTTask, ExcelPOTPOEEventMultiSymbolsTask and ExcelProbabilityOfTouchingTask: on
+        // each of the POT / POE sheets the last date, last close and event count above the table,
+        // each threshold (column A) against each hold period (from column B, its trade count and
+        // hold period on the two rows above); on Links the symbol, column and link of each
+        // simulation's report; the script, dates, granularity and hold periods (and the symbol of
+        // the one-symbol reports) on Template Info.
+        private static void writeProbability(string filename, string type, bool oneSymbol, params string[] sheets)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            foreach (string name in sheets)
+            {
+                IWorksheet sheet = name == sheets[0] ? workbook.Worksheets[0] : workbook.Worksheets.Add();
+                sheet.Name = name;
+                sheet.Cells["A1"].Value = name == "POT" ? "Probability of Touching" : "Probability of Exceeding";
+                sheet.Cells["A2"].Value = "Last Date";
+                sheet.Cells["C2"].Value = "Last Close";
+                sheet.Cells["E2"].Value = "Events";
+                sheet.Cells["B2"].NumberFormat = "yyyy-mm-dd";
+                sheet.Cells["A4"].Value = "Trades";
+                sheet.Cells["A5"].Value = "Hold Period";
+                sheet.Cells["A4:B5"].Font.Bold = true;
+                sheet.Cells["A6:B6"].NumberFormat = "0.00%";
+                string at = "='" + name + "'!";
+                sheet.Names.Add("ER_LAST_DATE", at + "$B$2");
+                sheet.Names.Add("ER_LAST_CLOSE", at + "$D$2");
+                sheet.Names.Add("ER_NUM_EVENTS", at + "$F$2");
+                sheet.Names.Add("ER_HEADER_ROW", at + "$A$5:$B$5");
+                sheet.Names.Add("ER_START_DATA_COL", at + "$B$6");
+                sheet.Names.Add("ER_DATA", at + "$A$6:$B$6");
+            }
+            IWorksheet links = workbook.Worksheets.Add();
+            links.Name = "Links";
+            links.Cells["A3"].Value = "Symbol";
+            links.Cells["B3"].Value = "Column";
+            links.Cells["C3"].Value = "Link";
+            links.Names.Add("ER_HEADER_ROW", "=Links!$A$3:$C$3");
+            links.Names.Add("ER_SYMBOL_COL", "=Links!$A$4");
+            links.Names.Add("ER_DATA", "=Links!$A$4:$C$4");
+            var settings = new System.Collections.Generic.List<object>
+            {
+                "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT",
+                "From Date", workbook.DateTimeToNumber(DateTime.Today.AddYears(-5)), "ER_SETTING_FROM",
+                "To Date", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
+                "Granularity", 0.01, "ER_SETTING_GRANULARITY",
+                "Hold To", 20, "ER_SETTING_HOLD_TO",
+                "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT",
+            };
+            if (oneSymbol)
+                settings.AddRange(new object[] { "Hold From", 5, "ER_SETTING_HOLD_FROM", "Symbol", "SPY", "ER_SETTING_SYMBOL" });
+            addTemplateInfo(workbook, type, settings.ToArray()).Cells["B3:B4"].NumberFormat = "yyyy-mm-dd";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
