@@ -126,6 +126,9 @@ namespace JalveVel.Reports
             write("MarketTimingSymbol", col, ro.TriggerSymbol);
             write("MarketTimingExcludedSymbols", col, string.Join(",", ro.ExcludedSymbols));
             write("MarketTimingReentryMode", col, ro.ReentryMode.ToString());
+            // The entry and exit bars also under the names the probability reports read.
+            worksheet.Names.Add("PARAM_ENTRYBAR", "=" + valueCell("EntryBar", col).GetAddress(true, true));
+            worksheet.Names.Add("PARAM_EXITBAR", "=" + valueCell("ExitBar", col).GetAddress(true, true));
             worksheet.Cells[0, 0, 0, col].EntireColumn.AutoFit();
         }
 
