@@ -34,10 +34,17 @@ namespace ReportTemplates
             writeGroupHistoryAnalysis(Path.Combine(folder, "Group History Analysis.xlsx"));
             writeExtractSimulationIndexes(Path.Combine(folder, "Extract Simulation Indexes.xlsx"));
             writeGIRRanker(Path.Combine(folder, "GIR Ranker.xlsx"));
-            writeProbability(Path.Combine(folder, "Probability Of Touching Or Bouncing.xlsx"), "ProbabilityOfTouchingOrBouncing", true, "POT");
-            writeProbability(Path.Combine(folder, "Probability Of Exceeding.xlsx"), "ProbabilityOfExceeding", true, "POE");
-            writeProbability(Path.Combine(folder, "Probability Of Touching Or Exceeding.xlsx"), "ProbOfTouchingOrExceedingAllInOneTemplate", false, "POT", "POE");
-            writeProbability(Path.Combine(folder, "Probability Of Touching XLE.xlsx"), "ProbabilityOfTouching", false, "POT", "POE");
+            object[] from = { "From Date", DateTime.Today.AddYears(-5).ToOADate(), "ER_SETTING_FROM", "To Date", DateTime.Today.ToOADate(), "ER_SETTING_TO" };
+            object[] simulations = { "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT", "Hold To", 20, "ER_SETTING_HOLD_TO", "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT" };
+            object[] oneSymbol = { "Hold From", 5, "ER_SETTING_HOLD_FROM", "Symbol", "SPY", "ER_SETTING_SYMBOL" };
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Bouncing.xlsx"), "ProbabilityOfTouchingOrBouncing", new[] { "POT" }, from, simulations, oneSymbol);
+            writeProbability(Path.Combine(folder, "Probability Of Exceeding.xlsx"), "ProbabilityOfExceeding", new[] { "POE" }, from, simulations, oneSymbol);
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Exceeding.xlsx"), "ProbOfTouchingOrExceedingAllInOneTemplate", new[] { "POT", "POE" }, from, simulations);
+            writeProbability(Path.Combine(folder, "Probability Of Touching XLE.xlsx"), "ProbabilityOfTouching", new[] { "POT", "POE" });
+            writeProbability(Path.Combine(folder, "Probability Of Touching From Trade List.xlsx"), "ProbabilityOfTouchingOrBouncingFromTradeList", new[] { "POT" }, from,
+                new object[] { "Simulation Workbook", "", "ER_SETTING_FILENAME" });
+            writeProbability(Path.Combine(folder, "Probability Of Touching From Trade List Folder.xlsx"), "ProbabilityOfTouchingOrBouncingFromTradeListFolder", new[] { "POT" },
+                new object[] { "Simulation Workbooks Folder", "", "ER_SETTING_FOLDERNAME" });
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -660,9 +667,9 @@ namespace ReportTemplates
         // each of the POT / POE sheets the last date, last close and event count above the table,
         // each threshold (column A) against each hold period (from column B, its trade count and
         // hold period on the two rows above); on Links the symbol, column and link of each
-        // simulation's report; the script, dates, granularity and hold periods (and the symbol of
-        // the one-symbol reports) on Template Info.
-        private static void writeProbability(string filename, string type, bool oneSymbol, params string[] sheets)
+        // simulation's report; on Template Info the granularity and what each report reads: the
+        // dates, the script and hold periods, the symbol, the simulation workbook or its folder.
+        private static void writeProbability(string filename, string type, string[] sheets, params object[][] settingGroups)
         {
             IWorkbook workbook = Factory.GetWorkbook();
             foreach (string name in sheets)
@@ -694,18 +701,10 @@ namespace ReportTemplates
             links.Names.Add("ER_HEADER_ROW", "=Links!$A$3:$C$3");
             links.Names.Add("ER_SYMBOL_COL", "=Links!$A$4");
             links.Names.Add("ER_DATA", "=Links!$A$4:$C$4");
-            var settings = new System.Collections.Generic.List<object>
-            {
-                "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT",
-                "From Date", workbook.DateTimeToNumber(DateTime.Today.AddYears(-5)), "ER_SETTING_FROM",
-                "To Date", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
-                "Granularity", 0.01, "ER_SETTING_GRANULARITY",
-                "Hold To", 20, "ER_SETTING_HOLD_TO",
-                "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT",
-            };
-            if (oneSymbol)
-                settings.AddRange(new object[] { "Hold From", 5, "ER_SETTING_HOLD_FROM", "Symbol", "SPY", "ER_SETTING_SYMBOL" });
-            addTemplateInfo(workbook, type, settings.ToArray()).Cells["B3:B4"].NumberFormat = "yyyy-mm-dd";
+            var settings = new System.Collections.Generic.List<object> { "Granularity", 0.01, "ER_SETTING_GRANULARITY" };
+            foreach (object[] group in settingGroups)
+                settings.AddRange(group);
+            addTemplateInfo(workbook, type, settings.ToArray()).Cells["B3:B4"].NumberFormat = settingGroups.Length > 0 && settingGroups[0][2].Equals("ER_SETTING_FROM") ? "yyyy-mm-dd" : "General";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
