@@ -151,6 +151,19 @@ namespace JalveVel.Tests
                 string.Join("|", Enumerable.Range(3, 10).Select(r => pot.Cells[r, 0].Text + "," + pot.Cells[r, 1].Text)));
         }
 
+        // Good, Bad, Ugly v2 runs its last-bar task on the page's symbol list, then buckets the ERF_2
+        // column (MA(3): 13.33, 19, 5.67) by 0.01 within 3 standard deviations (5.4636, so 16.39).
+        [Fact]
+        public void GoodBadUglyBucketsTheLastBarValuesOfTheList()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 }, ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 }, ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 } });
+            var task = new ExcelGoodBadUglyV2Task(template("Good Bad Ugly V2.xlsx")) { SymbolList = list, ReportDate = new DateTime(2024, 1, 5) };
+            task.TaskStart(null);
+            IWorksheet histogram = Factory.GetWorkbook(task.ReportFilename).Worksheets["Histogram Data"];
+            Assert.Equal(new object[] { "<= -16.39", -16.39, -16.38 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
+            Assert.Equal(3.0, histogram.Cells[2, 1, 2, 5000].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
+        }
+
         // An event where the close is above N + LO - HI.
         public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
         {

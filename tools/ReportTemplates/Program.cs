@@ -19,6 +19,7 @@ namespace ReportTemplates
             writeLastBarValues(Path.Combine(folder, "Last Bar Values.xlsx"));
             foreach (string type in lastBarEventsVariants)
                 writeLastBarValues(Path.Combine(folder, type + ".xlsx"), type);
+            writeLastBarValues(Path.Combine(folder, "Good Bad Ugly V2.xlsx"), "GoodBadUglyV2");
             writeGroupRotationV2(Path.Combine(folder, "Group Rotation.xlsx"));
             writeChange(Path.Combine(folder, "Percent Change.xlsx"), "PctChange", "% Change");
             writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
@@ -89,6 +90,9 @@ namespace ReportTemplates
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_SETTING_MAXLOOKBACK", "='Template Info'!$B$2");
+            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column.
+            if (type == "GoodBadUglyV2")
+                workbook.Worksheets.Add().Name = "Histogram Data";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
