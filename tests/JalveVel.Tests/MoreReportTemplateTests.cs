@@ -101,7 +101,7 @@ namespace JalveVel.Tests
         }
 
         // Group history: a 1 under each date whose dated list holds the symbol, the latest date
-        // first. Simulation indexes: each simulation's cumulative return by date.
+        // first. Simulation indexes: each simulation's cumulative return by date, and SPY's.
         [Fact]
         public void GroupHistoryAndSimulationIndexesReadTheirFolders()
         {
@@ -124,12 +124,16 @@ namespace JalveVel.Tests
             equity.Names.Add("COL_CUMULATIVE_RETURN_PCT", "='Daily Equity Data'!$B$1");
             equity.Names.Add("ER_DATA", "='Daily Equity Data'!$A$2:$B$3");
             sim.SaveAs(Path.Combine(sims, "Rise.xlsx"), FileFormat.OpenXMLWorkbook);
+            File.WriteAllLines(Path.Combine(sims, "..", "SPY.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,10,10,10,10,1", "2024-01-03,11,11,11,11,1" });
+            var spy = new JalveVel.Edge.DataProviders.ASCIIFilesPriceDataProvider { Name = "SPY Files", RootFolder = root, IsDefault = true };
             workbook = template("Extract Simulation Indexes.xlsx");
             workbook.Names["ER_SETTING_FOLDERNAME"].RefersToRange.Value = sims;
             var extract = new ExcelExtractSimulationIndexesTask(workbook);
-            extract.TaskStart(null);
-            // No SPY in the (absent) default data: no SPY row.
-            Assert.Equal("Symbol,2024-01-02,2024-01-03|IdxRise,1.00%,3.00%|,,", rows(Factory.GetWorkbook(extract.ReportFilename).Worksheets["Values"], 2, 5));
+            JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Insert(0, spy);
+            try { extract.TaskStart(null); }
+            finally { JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Remove(spy); }
+            // SPY's summed daily change: 0 on the first day, +10% on the second.
+            Assert.Equal("Symbol,2024-01-02,2024-01-03|IdxRise,1.00%,3.00%|idxSPYDaily%,0.00%,10.00%", rows(Factory.GetWorkbook(extract.ReportFilename).Worksheets["Values"], 2, 5));
         }
 
         // The share of trades of each hold period whose best move reached each threshold.
