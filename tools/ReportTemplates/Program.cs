@@ -17,6 +17,9 @@ namespace ReportTemplates
             string folder = args.Length > 0 ? args[0] : Path.Combine("002_JalveVel", "AppData", "LocalAppData", "Templates");
             Directory.CreateDirectory(folder);
             writeLastBarValues(Path.Combine(folder, "Last Bar Values.xlsx"));
+            foreach (string type in lastBarEventsVariants)
+                writeLastBarValues(Path.Combine(folder, type + ".xlsx"), type);
+            writeLastBarValues(Path.Combine(folder, "Good Bad Ugly V2.xlsx"), "GoodBadUglyV2");
             writeGroupRotationV2(Path.Combine(folder, "Group Rotation.xlsx"));
             writeChange(Path.Combine(folder, "Percent Change.xlsx"), "PctChange", "% Change");
             writeChange(Path.Combine(folder, "Value Change.xlsx"), "ValChange", "Value Change");
@@ -27,6 +30,22 @@ namespace ReportTemplates
             writeChartStatistics(Path.Combine(folder, "Chart Statistics.xlsx"));
             writeCorrelationMatrix(Path.Combine(folder, "Correlation Matrix.xlsx"));
             writeSelfContainedTradeSim(Path.Combine(folder, "Trade Simulation Batch.xlsx"));
+            writePricePredictor(Path.Combine(folder, "Price Predictor.xlsx"));
+            writeScriptParamCombo(Path.Combine(folder, "Script Param Combo.xlsx"));
+            writeGroupHistoryAnalysis(Path.Combine(folder, "Group History Analysis.xlsx"));
+            writeExtractSimulationIndexes(Path.Combine(folder, "Extract Simulation Indexes.xlsx"));
+            writeGIRRanker(Path.Combine(folder, "GIR Ranker.xlsx"));
+            object[] from = { "From Date", DateTime.Today.AddYears(-5).ToOADate(), "ER_SETTING_FROM", "To Date", DateTime.Today.ToOADate(), "ER_SETTING_TO" };
+            object[] simulations = { "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT", "Hold To", 20, "ER_SETTING_HOLD_TO", "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT" };
+            object[] oneSymbol = { "Hold From", 5, "ER_SETTING_HOLD_FROM", "Symbol", "SPY", "ER_SETTING_SYMBOL" };
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Bouncing.xlsx"), "ProbabilityOfTouchingOrBouncing", new[] { "POT" }, from, simulations, oneSymbol);
+            writeProbability(Path.Combine(folder, "Probability Of Exceeding.xlsx"), "ProbabilityOfExceeding", new[] { "POE" }, from, simulations, oneSymbol);
+            writeProbability(Path.Combine(folder, "Probability Of Touching Or Exceeding.xlsx"), "ProbOfTouchingOrExceedingAllInOneTemplate", new[] { "POT", "POE" }, from, simulations);
+            writeProbability(Path.Combine(folder, "Probability Of Touching XLE.xlsx"), "ProbabilityOfTouching", new[] { "POT", "POE" });
+            writeProbability(Path.Combine(folder, "Probability Of Touching From Trade List.xlsx"), "ProbabilityOfTouchingOrBouncingFromTradeList", new[] { "POT" }, from,
+                new object[] { "Simulation Workbook", "", "ER_SETTING_FILENAME" });
+            writeProbability(Path.Combine(folder, "Probability Of Touching From Trade List Folder.xlsx"), "ProbabilityOfTouchingOrBouncingFromTradeListFolder", new[] { "POT" },
+                new object[] { "Simulation Workbooks Folder", "", "ER_SETTING_FOLDERNAME" });
             writeMonteCarlo(Path.Combine(folder, "MonteCarlo.xlsx"));
             writeTradeSimulationBatch(Path.Combine(folder, "TradeSimulationBatch.xlsx"));
             writeTradeSimulationBatchConfig(Path.Combine(folder, "TradeSimulationBatchConfig.xlsx"));
@@ -40,10 +59,22 @@ namespace ReportTemplates
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
         }
 
+        // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
+        // Bar Values shape, each its own template.
+        private static readonly string[] lastBarEventsVariants =
+        {
+            "LastBarEventsV2", "LastBarEventsTrimmedScript", "LastBarEventsV2TrimmedScript", "LastBarEventsV2Extreme",
+            "LastBarEventsV3", "LastBarEventsV3Extreme", "LastBarEventsV3PctB", "LastBarEventsV3PctBSkew",
+            "LastBarEventsV3PctBMRGLSMA", "LastBarEventsV3PctBMRPctCOLSME", "LastBarEventsV3PctBMRGLQC",
+            "LastBarEventsCompactDailyMinGLS", "StanEqLongProbabilityTemplate", "LastBarEventsCompactMinGLS",
+            "LastBarEventsCompactAutoScriptSelector", "LastBarEventsCompactDailyAutoScriptSelector",
+            "DashboardMultiScriptComboTemplate",
+        };
+
         // ExcelLastBarEventsTask: a Values sheet with one row a symbol under header cells that name
         // scripts (ERF_1, ERF_2), the first data row (ER_DATA) giving every row its formats and
         // formulas; Template Info holds the type and the lookback.
-        private static void writeLastBarValues(string filename)
+        private static void writeLastBarValues(string filename, string type = "LastBarEvents")
         {
             IWorkbook workbook = Factory.GetWorkbook();
             IWorksheet values = workbook.Worksheets[0];
@@ -65,11 +96,14 @@ namespace ReportTemplates
             IWorksheet info = workbook.Worksheets.Add();
             info.Name = "Template Info";
             info.Cells["A1"].Value = "Template Type";
-            info.Cells["B1"].Value = "LastBarEvents";
+            info.Cells["B1"].Value = type;
             info.Cells["A2"].Value = "Lookback Bars";
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_SETTING_MAXLOOKBACK", "='Template Info'!$B$2");
+            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column.
+            if (type == "GoodBadUglyV2")
+                workbook.Worksheets.Add().Name = "Histogram Data";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -485,6 +519,207 @@ namespace ReportTemplates
             addTemplateInfo(workbook, "ESTradeSim", "From", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
                 "To", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO");
             workbook.Worksheets["Template Info"].Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelPricePredictorTask and its behaviour: on % Returns one row a symbol (symbol, name)
+        // and one column group a hold period (its label above, the average profit % below); on
+        // Links the symbol, column and link of each simulation's report; the simulation settings
+        // and the Choose Script button's place on Template Info.
+        private static void writePricePredictor(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet returns = workbook.Worksheets[0];
+            returns.Name = "% Returns";
+            returns.Cells["B2"].Value = "Hold Period";
+            returns.Cells["A3"].Value = "Symbol";
+            returns.Cells["B3"].Value = "Name";
+            returns.Cells["C3"].Value = "Avg Profit %";
+            returns.Cells["A3:C3"].Font.Bold = true;
+            returns.Cells["C4"].NumberFormat = "0.00%";
+            returns.Names.Add("ER_WORKSHEET_TITLE", "='% Returns'!$A$1");
+            returns.Names.Add("ER_HOLD_PERIOD", "='% Returns'!$C$2");
+            returns.Names.Add("ER_DATA", "='% Returns'!$A$4:$C$4");
+            returns.Names.Add("ER_FIELD_AVGPROFITPCT_ALL", "='% Returns'!$C$4");
+            workbook.Names.Add("ER_REPEAT_COLS", "='% Returns'!$C:$C");
+            IWorksheet links = workbook.Worksheets.Add();
+            links.Name = "Links";
+            links.Cells["A3"].Value = "Symbol";
+            links.Cells["B3"].Value = "Column";
+            links.Cells["C3"].Value = "Link";
+            links.Names.Add("ER_HEADER_ROW", "=Links!$A$3:$C$3");
+            links.Names.Add("ER_SYMBOL_COL", "=Links!$A$4");
+            links.Names.Add("ER_DATA", "=Links!$A$4:$C$4");
+            IWorksheet info = addTemplateInfo(workbook, "PricePredictor",
+                "From Date", workbook.DateTimeToNumber(DateTime.Today.AddYears(-1)), "ER_SETTING_FROM",
+                "To Date", workbook.DateTimeToNumber(DateTime.Today), "ER_SETTING_TO",
+                "Entry Script", "Scan.CGTMA(20)", "ER_SETTING_SCRIPT",
+                "Side", "Long", "ER_SETTING_SIDE",
+                "Entry", "Enter Next Open", "ER_SETTING_ENTRYBAR",
+                "Exit", "Exit Next Open", "ER_SETTING_EXITBAR",
+                "Hold From", 5, "ER_SETTING_HOLD_FROM",
+                "Hold To", 20, "ER_SETTING_HOLD_TO",
+                "Hold Increment", 5, "ER_SETTING_HOLD_INCREMENT");
+            info.Cells["B2:B3"].NumberFormat = "yyyy-mm-dd";
+            workbook.Names.Add("ER_BUTTON_CHOOSESCRIPT", "='Template Info'!$C$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelScriptParamComboTask: on Script the script (ERF_1) and each of its three parameters'
+        // values (ER_PARAMS_DISTINCT_n); on Stocks Per Setup one row a combination (script, event
+        // count); on Setups one row a symbol (symbol, last date, four levels under the last close)
+        // and from column G one column a combination, its parameters on row 3.
+        private static void writeScriptParamCombo(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet setups = workbook.Worksheets[0];
+            setups.Name = "Setups";
+            string[] headers = { "Symbol", "Date", "-4%", "-6%", "-8%", "-10%" };
+            for (int c = 0; c < headers.Length; c++)
+                setups.Cells[2, c].Value = headers[c];
+            setups.Cells["A3:F3"].Font.Bold = true;
+            setups.Cells["B4"].NumberFormat = "yyyy-mm-dd";
+            setups.Cells["C4:F4"].NumberFormat = "0.00";
+            setups.Names.Add("ER_DATA", "=Setups!$A$4:$F$4");
+            setups.Names.Add("ER_DATE_EOD", "=Setups!$B$4");
+            IWorksheet perSetup = workbook.Worksheets.Add();
+            perSetup.Name = "Stocks Per Setup";
+            perSetup.Cells["A3"].Value = "Script";
+            perSetup.Cells["B3"].Value = "Events";
+            perSetup.Cells["A3:B3"].Font.Bold = true;
+            perSetup.Names.Add("ER_DATA", "='Stocks Per Setup'!$A$4:$B$4");
+            IWorksheet script = workbook.Worksheets.Add();
+            script.Name = "Script";
+            object[,] rows = { { "Script", "KAMA_AMA_CROSSUP", "ERF_1" }, { "N", "10,20", "ER_PARAMS_DISTINCT_1" },
+                { "Fast Period", "2", "ER_PARAMS_DISTINCT_2" }, { "Slow Period", "30", "ER_PARAMS_DISTINCT_3" } };
+            for (int r = 0; r < rows.GetLength(0); r++)
+            {
+                script.Cells[r, 0].Value = rows[r, 0];
+                script.Cells[r, 1].NumberFormat = "@";
+                script.Cells[r, 1].Value = rows[r, 1];
+                script.Names.Add((string)rows[r, 2], "=Script!$B$" + (r + 1));
+            }
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Lookback Bars";
+            parameters.Cells["B1"].Value = 100;
+            parameters.Names.Add("ER_SETTING_MAXLOOKBACK", "=Parameters!$B$1");
+            addTemplateInfo(workbook, "ExcelScriptParamCombo");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // A Values sheet of one row a symbol (symbol, description) and one column a date from
+        // column C, the dates on row 3 above the first data row; its names the sheet's own.
+        private static IWorksheet addValuesByDateSheet(IWorkbook workbook, string title)
+        {
+            IWorksheet values = workbook.Worksheets[0];
+            values.Name = "Values";
+            values.Cells["A1"].Value = title;
+            values.Cells["A3"].Value = "Symbol";
+            values.Cells["B3"].Value = "Description";
+            values.Cells["A3:B3"].Font.Bold = true;
+            values.Cells["C3"].NumberFormat = "yyyy-mm-dd";
+            values.Names.Add("ER_HEADER_ROW", "=Values!$A$3:$C$3");
+            values.Names.Add("ER_DATE_ROW", "=Values!$3:$3");
+            values.Names.Add("ER_DATE_START_COL", "=Values!$C:$C");
+            values.Names.Add("ER_SYMBOL_COL", "=Values!$A$4");
+            values.Names.Add("ER_DESCRIPTION_COL", "=Values!$B$4");
+            values.Names.Add("ER_DATA", "=Values!$A$4:$C$4");
+            return values;
+        }
+
+        // ExcelGroupHistoryAnalysisTask and its behaviour: on Values a 1 under each date a symbol's
+        // dated group list holds it; the folder of the lists, the top N and the name filters on
+        // Template Info with the Settings button's place.
+        private static void writeGroupHistoryAnalysis(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            addValuesByDateSheet(workbook, "Group History Analysis").Cells["C4"].NumberFormat = "0";
+            const string unset = "<Press Change Settings Button to Set>";
+            IWorksheet info = addTemplateInfo(workbook, "GroupHistoryAnalysis",
+                "Group Lists Folder", unset, "ER_SETTING_GROUPLISTS_FOLDER",
+                "Top N", unset, "ER_SETTING_TOP_N",
+                "Names Containing", unset, "ER_SETTING_FILTER_INCLUDENAMESCONTAINING",
+                "Names Not Containing", unset, "ER_SETTING_FILTER_EXCLUDENAMESCONTAINING");
+            workbook.Names.Add("ER_BUTTON_SETTINGS", "='Template Info'!$D$2");
+            info.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelExtractSimulationIndexesTask: on Values one row an index (a simulation workbook of
+        // the folder on Template Info, then SPY's summed daily change) and one column a date.
+        private static void writeExtractSimulationIndexes(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            addValuesByDateSheet(workbook, "Simulation Indexes").Cells["C4"].NumberFormat = "0.00%";
+            addTemplateInfo(workbook, "ExtractSimulationIndexes", "Simulations Folder", "", "ER_SETTING_FOLDERNAME");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelGIRRankerTask: the events workbook it ranks and the ranking's settings on Template
+        // Info.
+        private static void writeGIRRanker(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            workbook.Worksheets[0].Name = "GIR Ranker";
+            workbook.Worksheets[0].Cells["A1"].Value = "GIR Ranker";
+            addTemplateInfo(workbook, "GIRRanker",
+                "Events Workbook", "", "ER_SETTING_FILENAME",
+                "Bars", 5, "ER_SETTING_N",
+                "Heat Period", 20, "ER_SETTING_HEATPERIOD",
+                "Chill Period", 5, "ER_SETTING_CHILLPERIOD",
+                "Weight", 0.5, "ER_SETTING_WEIGHT");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // ExcelPOTBOTTask, ExcelPOTPOEEventMultiSymbolsTask and ExcelProbabilityOfTouchingTask: on
+        // each of the POT / POE sheets the last date, last close and event count above the table,
+        // each threshold (column A) against each hold period (from column B, its trade count and
+        // hold period on the two rows above); on Links the symbol, column and link of each
+        // simulation's report; on Template Info the granularity and what each report reads: the
+        // dates, the script and hold periods, the symbol, the simulation workbook or its folder.
+        private static void writeProbability(string filename, string type, string[] sheets, params object[][] settingGroups)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            foreach (string name in sheets)
+            {
+                IWorksheet sheet = name == sheets[0] ? workbook.Worksheets[0] : workbook.Worksheets.Add();
+                sheet.Name = name;
+                sheet.Cells["A1"].Value = name == "POT" ? "Probability of Touching" : "Probability of Exceeding";
+                sheet.Cells["A2"].Value = "Last Date";
+                sheet.Cells["C2"].Value = "Last Close";
+                sheet.Cells["E2"].Value = "Events";
+                sheet.Cells["B2"].NumberFormat = "yyyy-mm-dd";
+                sheet.Cells["A4"].Value = "Trades";
+                sheet.Cells["A5"].Value = "Hold Period";
+                sheet.Cells["A4:B5"].Font.Bold = true;
+                sheet.Cells["A6:B6"].NumberFormat = "0.00%";
+                string at = "='" + name + "'!";
+                sheet.Names.Add("ER_LAST_DATE", at + "$B$2");
+                sheet.Names.Add("ER_LAST_CLOSE", at + "$D$2");
+                sheet.Names.Add("ER_NUM_EVENTS", at + "$F$2");
+                sheet.Names.Add("ER_HEADER_ROW", at + "$A$5:$B$5");
+                sheet.Names.Add("ER_START_DATA_COL", at + "$B$6");
+                sheet.Names.Add("ER_DATA", at + "$A$6:$B$6");
+            }
+            IWorksheet links = workbook.Worksheets.Add();
+            links.Name = "Links";
+            links.Cells["A3"].Value = "Symbol";
+            links.Cells["B3"].Value = "Column";
+            links.Cells["C3"].Value = "Link";
+            links.Names.Add("ER_HEADER_ROW", "=Links!$A$3:$C$3");
+            links.Names.Add("ER_SYMBOL_COL", "=Links!$A$4");
+            links.Names.Add("ER_DATA", "=Links!$A$4:$C$4");
+            var settings = new System.Collections.Generic.List<object> { "Granularity", 0.01, "ER_SETTING_GRANULARITY" };
+            foreach (object[] group in settingGroups)
+                settings.AddRange(group);
+            addTemplateInfo(workbook, type, settings.ToArray()).Cells["B3:B4"].NumberFormat = settingGroups.Length > 0 && settingGroups[0][2].Equals("ER_SETTING_FROM") ? "yyyy-mm-dd" : "General";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // More report templates of the Excel Templates page, run on the shipped template over bars the
+    // test writes.
+    public class MoreReportTemplateTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelMoreReports-" + Guid.NewGuid().ToString("N"));
+
+        public MoreReportTemplateTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+            _ = typeof(VALLATRO.CLOSE);
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        SymbolList listWithBars(Dictionary<string, double[]> closes) =>
+            ReportTaskTests.withBars(new InMemorySymbolList(closes.Keys.Select(s => new SymbolInfo(s, s)).ToList(), null), closes);
+
+        IWorkbook template(string file) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, file));
+
+        // Each variant the page runs with the last-bar task has its own template of its type.
+        [Fact]
+        public void LastBarEventsVariantsEachRunTheirOwnTemplate()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 } });
+            var types = new[] { EdgeXcelTemplateType.LastBarEventsV2, EdgeXcelTemplateType.LastBarEventsTrimmedScript, EdgeXcelTemplateType.LastBarEventsV2TrimmedScript,
+                EdgeXcelTemplateType.LastBarEventsV2Extreme, EdgeXcelTemplateType.LastBarEventsV3, EdgeXcelTemplateType.LastBarEventsV3Extreme, EdgeXcelTemplateType.LastBarEventsV3PctB,
+                EdgeXcelTemplateType.LastBarEventsV3PctBSkew, EdgeXcelTemplateType.LastBarEventsV3PctBMRGLSMA, EdgeXcelTemplateType.LastBarEventsV3PctBMRPctCOLSME,
+                EdgeXcelTemplateType.LastBarEventsV3PctBMRGLQC, EdgeXcelTemplateType.LastBarEventsCompactDailyMinGLS, EdgeXcelTemplateType.StanEqLongProbabilityTemplate,
+                EdgeXcelTemplateType.LastBarEventsCompactMinGLS, EdgeXcelTemplateType.LastBarEventsCompactAutoScriptSelector,
+                EdgeXcelTemplateType.LastBarEventsCompactDailyAutoScriptSelector, EdgeXcelTemplateType.DashboardMultiScriptComboTemplate };
+            foreach (var type in types)
+            {
+                IWorkbook workbook = template(type + ".xlsx");
+                Assert.Equal(type, ExcelReportsHelper.GetTemplateType(workbook));
+                var task = new ExcelLastBarEventsTask(workbook) { SymbolList = list, InputReportDate = new DateTime(2024, 1, 5) };
+                task.TaskStart(null);
+                IWorksheet values = Factory.GetWorkbook(task.ReportFilename).Worksheets["Values"];
+                // 01-05 is the fifth bar: close 15, MA(3) of 12, 13, 15.
+                Assert.Equal(new object[] { "AAA", 15.0, 40 / 3.0 }, new[] { "A4", "B4", "C4" }.Select(a => values.Cells[a].Value), new RoundedObjects());
+            }
+        }
+
+        // One simulation a symbol and hold period: its average profit % under the period's label.
+        [Fact]
+        public void PricePredictorGivesTheAverageProfitOfEachHoldPeriod()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16, 20, 18 } });
+            IWorkbook workbook = template("Price Predictor.xlsx");
+            workbook.Names["ER_SETTING_FROM"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 1));
+            workbook.Names["ER_SETTING_TO"].RefersToRange.Value = workbook.DateTimeToNumber(new DateTime(2024, 1, 10));
+            workbook.Names["ER_SETTING_SCRIPT"].RefersToRange.Value = "ScanTestRise";
+            workbook.Names["ER_SETTING_HOLD_FROM"].RefersToRange.Value = 1;
+            workbook.Names["ER_SETTING_HOLD_TO"].RefersToRange.Value = 2;
+            workbook.Names["ER_SETTING_HOLD_INCREMENT"].RefersToRange.Value = 1;
+            var task = new ExcelPricePredictorTask(workbook) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            IWorksheet returns = Factory.GetWorkbook(task.ReportFilename).Worksheets["% Returns"];
+            // Rises close 01-02, 01-04, 01-05, 01-08, 01-09; each buys the next open and sells the open
+            // hold + 1 bars on, or the last close 18: 10>15, 15>20, 16>18, 20>18, 18>18 (hold 1) and
+            // 10>16, 15>18, 16>18, 20>18, 18>18 (hold 2).
+            Assert.Equal(new object[] { "AAA", 1.0, 2.0, (0.5 + 1 / 3.0 + 0.125 - 0.1) / 5, (0.6 + 0.2 + 0.125 - 0.1) / 5 },
+                new[] { "A4", "C2", "D2", "C4", "D4" }.Select(c => returns.Cells[c].Value), new RoundedObjects());
+        }
+
+        // One column a combination of the script's parameter values: the symbols with an event on
+        // the first date of the four days up to the report date.
+        [Fact]
+        public void ScriptParamComboMarksTheSymbolsOfEachCombination()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 }, ["BBB"] = new double[] { 20, 21, 22, 18, 17, 13 } });
+            IWorkbook workbook = template("Script Param Combo.xlsx");
+            workbook.Worksheets["Script"].Cells["B1:B4"].Value = new object[,] { { "ComboTestAbove" }, { "12,15" }, { "1" }, { "2" } };
+            var task = new ExcelScriptParamComboTask(workbook) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA", "BBB" }, InputReportDate = new DateTime(2024, 1, 8) };
+            task.TaskStart(null);
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            // AAA's last close 16 less 4, 6, 8 and 10 %; each combination's parameters over its column;
+            // a value on each of 01-04, 01-05 and 01-08 for each symbol.
+            Assert.Equal(new object[] { "AAA", "2024-01-08", "15.36", "15.04", "14.72", "14.40", "(12,1,2)", "(15,1,2)", "True" },
+                new[] { "A4", "B4", "C4", "D4", "E4", "F4", "G3", "H3", "H5" }.Select(c => report.Worksheets["Setups"].Cells[c].Text));
+            Assert.Equal(new[] { "ComboTestAbove", "6" }, new[] { "A5", "B5" }.Select(c => report.Worksheets["Stocks Per Setup"].Cells[c].Text));
+        }
+
+        // Group history: a 1 under each date whose dated list holds the symbol, the latest date
+        // first. Simulation indexes: each simulation's cumulative return by date, and SPY's.
+        [Fact]
+        public void GroupHistoryAndSimulationIndexesReadTheirFolders()
+        {
+            string lists = Directory.CreateDirectory(Path.Combine(root, "lists")).FullName;
+            File.WriteAllLines(Path.Combine(lists, "20240105 Top.txt"), new[] { "AAA", "BBB" });
+            File.WriteAllLines(Path.Combine(lists, "Top_01_08_24.txt"), new[] { "BBB", "CCC" });
+            IWorkbook workbook = template("Group History Analysis.xlsx");
+            workbook.Names["ER_SETTING_GROUPLISTS_FOLDER"].RefersToRange.Value = lists;
+            var task = new ExcelGroupHistoryAnalysisTask(workbook);
+            task.TaskStart(null);
+            IWorksheet values = Factory.GetWorkbook(task.ReportFilename).Worksheets["Values"];
+            Assert.Equal("Symbol,2024-01-08,2024-01-05|BBB,1,1|CCC,1,0|AAA,0,1", rows(values, 2, 6));
+
+            string sims = Directory.CreateDirectory(Path.Combine(root, "sims")).FullName;
+            IWorkbook sim = Factory.GetWorkbook();
+            IWorksheet equity = sim.Worksheets[0];
+            equity.Name = "Daily Equity Data";
+            equity.Cells["A1:B3"].Value = new object[,] { { "Date", "Return" }, { sim.DateTimeToNumber(new DateTime(2024, 1, 2)), 0.01 }, { sim.DateTimeToNumber(new DateTime(2024, 1, 3)), 0.03 } };
+            equity.Names.Add("ER_DATE_COL", "='Daily Equity Data'!$A$2");
+            equity.Names.Add("COL_CUMULATIVE_RETURN_PCT", "='Daily Equity Data'!$B$1");
+            equity.Names.Add("ER_DATA", "='Daily Equity Data'!$A$2:$B$3");
+            sim.SaveAs(Path.Combine(sims, "Rise.xlsx"), FileFormat.OpenXMLWorkbook);
+            File.WriteAllLines(Path.Combine(sims, "..", "SPY.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,10,10,10,10,1", "2024-01-03,11,11,11,11,1" });
+            var spy = new JalveVel.Edge.DataProviders.ASCIIFilesPriceDataProvider { Name = "SPY Files", RootFolder = root, IsDefault = true };
+            workbook = template("Extract Simulation Indexes.xlsx");
+            workbook.Names["ER_SETTING_FOLDERNAME"].RefersToRange.Value = sims;
+            var extract = new ExcelExtractSimulationIndexesTask(workbook);
+            JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Insert(0, spy);
+            try { extract.TaskStart(null); }
+            finally { JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Remove(spy); }
+            // SPY's summed daily change: 0 on the first day, +10% on the second.
+            Assert.Equal("Symbol,2024-01-02,2024-01-03|IdxRise,1.00%,3.00%|idxSPYDaily%,0.00%,10.00%", rows(Factory.GetWorkbook(extract.ReportFilename).Worksheets["Values"], 2, 5));
+        }
+
+        // The share of trades of each hold period whose best move reached each threshold.
+        [Fact]
+        public void ProbabilityOfTouchingCountsTheTradesReachingEachThreshold()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16, 20, 18 } });
+            IWorkbook workbook = template("Probability Of Touching Or Bouncing.xlsx");
+            var settings = new Dictionary<string, object> { ["SYMBOL"] = "aaa", ["SCRIPT"] = "ScanTestRise", ["FROM"] = workbook.DateTimeToNumber(new DateTime(2024, 1, 1)),
+                ["TO"] = workbook.DateTimeToNumber(new DateTime(2024, 1, 10)), ["GRANULARITY"] = 0.1, ["HOLD_FROM"] = 1, ["HOLD_TO"] = 2, ["HOLD_INCREMENT"] = 1 };
+            foreach (var s in settings)
+                workbook.Names["ER_SETTING_" + s.Key].RefersToRange.Value = s.Value;
+            var task = new ExcelPOTBOTTask(workbook) { SymbolList = list };
+            task.TaskStart(null);
+            IWorksheet pot = Factory.GetWorkbook(task.ReportFilename).Worksheets["POT"];
+            // Hold 1: the rises of 01-02, 01-04 and 01-05 buy the next open (10, 15, 16) and run three
+            // bars; best moves to 15 (+50%), 20 (+33%), 21 (+31%); worst to 9 (-10%), 14, 15.
+            Assert.Equal("Trades,3|Hold Period,3|0.00%,100.00%|10.00%,100.00%|20.00%,100.00%|30.00%,100.00%|40.00%,33.33%|50.00%,33.33%|60.00%,0.00%|-10.00%,33.33%",
+                string.Join("|", Enumerable.Range(3, 10).Select(r => pot.Cells[r, 0].Text + "," + pot.Cells[r, 1].Text)));
+        }
+
+        // Good, Bad, Ugly v2 runs its last-bar task on the page's symbol list, then buckets the ERF_2
+        // column (MA(3): 13.33, 19, 5.67) by 0.01 within 3 standard deviations (5.4636, so 16.39).
+        [Fact]
+        public void GoodBadUglyBucketsTheLastBarValuesOfTheList()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 }, ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 }, ["CCC"] = new double[] { 5, 5, 5, 6, 6, 6 } });
+            var task = new ExcelGoodBadUglyV2Task(template("Good Bad Ugly V2.xlsx")) { SymbolList = list, ReportDate = new DateTime(2024, 1, 5) };
+            task.TaskStart(null);
+            IWorksheet histogram = Factory.GetWorkbook(task.ReportFilename).Worksheets["Histogram Data"];
+            Assert.Equal(new object[] { "<= -16.39", -16.39, -16.38 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
+            Assert.Equal(3.0, histogram.Cells[2, 1, 2, 5000].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
+        }
+
+        // An event where the close is above N + LO - HI.
+        public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
+        {
+            public double N, LO, HI;
+            public ComboTestAbove() { AddParam("N", "12", "0", "1000"); AddParam("LO", "0", "0", "1000"); AddParam("HI", "0", "0", "1000"); }
+            public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
+            {
+                DataProvider = DP;
+                var Event = C > N + LO - HI; Event.Name = "Event";
+                return new JalveVel.Edge.Scripting.FormulaPackage(new[] { Event }, "");
+            }
+        }
+
+        // Rows from..to-1: column A and from column C, the cells' text.
+        static string rows(IWorksheet sheet, int from, int to) =>
+            string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));
+
+        class RoundedObjects : IEqualityComparer<object>
+        {
+            public new bool Equals(object x, object y) => x is double a && y is double b ? Math.Abs(a - b) < 1e-9 : object.Equals(x, y);
+            public int GetHashCode(object obj) => 0;
+        }
+    }
+}
