@@ -278,9 +278,12 @@ namespace JalveVel.Tests
 
             var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
             Application.DoEvents();
+            BarSeriesChart shown = Assert.Single(SecurityChartManager.Instance.MultipleChartControl.GetCharts()).BarSeriesChart;
+            // The viewer's chart lives as long as the program: one another test left on a symbol list's
+            // bars (its panel picks the last used list) gets the data server's bars, as a new program's has.
+            shown.SetDataManager(new JalveVel.Edge.DataProviders.EREODPriceDataProvider().DataManager);
             viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
 
-            BarSeriesChart shown = Assert.Single(SecurityChartManager.Instance.MultipleChartControl.GetCharts()).BarSeriesChart;
             Assert.Equal(("AAPL", "MAIN|MACD(12,26,9)", 300), (shown.Symbol, areas(shown.BarChartControl), shown.BarChartControl.Chart.Count));
 
             // Closing the program saves the arrangement; the next multi-chart window restores it.
