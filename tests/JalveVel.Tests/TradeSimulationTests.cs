@@ -224,6 +224,13 @@ namespace JalveVel.Tests
                     Assert.True(Equals(p.GetValue(settings), p.GetValue(back)), p.Name + " " + p.GetValue(back));
                 Assert.Equal(Newtonsoft.Json.JsonConvert.SerializeObject(settings.RiskOffSettings), Newtonsoft.Json.JsonConvert.SerializeObject(back.RiskOffSettings));
             }
+            // The script stops turned on start the page's scan of every script's code in the background: it ends
+            // here, as a run's end that aborts it in the midst of reading code crashes mono.
+            var scanned = (System.Collections.IDictionary)typeof(StopScriptRunner).GetField("declaredLines", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Type[] scripts = JalveVel.Edge.Scripting.ChartScriptLibrary.GetAllScripts(null).Select(i => i.CreateType).Where(t => t != null).ToArray();
+            Func<bool> done = () => { lock (typeof(StopScriptRunner).GetField("sync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)) return scripts.All(scanned.Contains); };
+            for (var until = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20)) { }
+            Assert.True(done());
         }
 
         [Fact]
