@@ -213,6 +213,7 @@ namespace JalveVel.Tests
             JalveVelForm.Instance?.Close();
             Licenser.License = null;
             DataUpdateStatusManager.baseAddress = dataServer;
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = null;
             PathResolver.UseRoots(null, null);
             try { Directory.Delete(root, true); } catch (IOException) { }
         }

@@ -18,10 +18,14 @@ namespace JalveVel.Tests
         public PriceDataTests()
         {
             Directory.CreateDirectory(folder);
+            // The symbol-list panel saves the chosen list in the settings: in this test's folder, not the user's.
+            JalveVel.Core.PathResolver.UseRoots(Path.Combine(folder, "Local"), Path.Combine(folder, "Documents"));
         }
 
         public void Dispose()
         {
+            JalveVel.Core.PathResolver.UseRoots(null, null);
+            (SymbolListManager.Instance.SymbolListsDir, SymbolListManager.Instance.SystemSymbolListsDir) = (null, null);
             try { Directory.Delete(folder, true); } catch (IOException) { }
         }
 
