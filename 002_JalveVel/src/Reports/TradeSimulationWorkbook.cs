@@ -73,6 +73,10 @@ namespace JalveVel.Reports
                 value.Value = double.IsNaN(s.Value) || double.IsInfinity(s.Value) ? null : (object)s.Value;
                 value.NumberFormat = s.Format;
                 sheet.Names.Add(s.Name, "=" + value.GetAddress(true, true));
+                // The price predictor reads the average profit % as ER_FIELD_AVGPROFITPCT_ALL, the
+                // walk forward (through the batch summary) as TS_AVG_PROFIT_PCT_ALL.
+                if (s.Name == "ER_FIELD_AVGPROFITPCT_ALL")
+                    sheet.Names.Add("TS_AVG_PROFIT_PCT_ALL", "=" + value.GetAddress(true, true));
             }
             sheet.Cells[0, 0, statistics.Count + 1, 1].EntireColumn.AutoFit();
         }
