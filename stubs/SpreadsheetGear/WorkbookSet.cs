@@ -47,6 +47,14 @@ namespace SpreadsheetGear
         {
             string full = Path.GetFullPath(filename);
             var pkg = new ExcelPackage();
+            // A text file of comma separated values opens as one sheet named after the file.
+            if (string.Equals(Path.GetExtension(full), ".csv", System.StringComparison.OrdinalIgnoreCase))
+            {
+                string text = File.ReadAllText(full).Replace("\r\n", "\n");
+                if (text.Length > 0)
+                    pkg.Workbook.Worksheets.Add(Path.GetFileNameWithoutExtension(full)).Cells["A1"].LoadFromText(text, new ExcelTextFormat { Culture = System.Globalization.CultureInfo.InvariantCulture, EOL = "\n" });
+                return Attach(pkg, full, false);
+            }
             using (var fs = new FileStream(full, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 pkg.Load(fs);
             return Attach(pkg, full, false);

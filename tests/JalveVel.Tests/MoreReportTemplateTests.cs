@@ -181,6 +181,28 @@ namespace JalveVel.Tests
             }
         }
 
+        // Two rising closes and one falling: each day from the 20th bar of the last year, %B(20, 2)
+        // of a straight rise is (9.5 + 2sd) / 4sd, sd = sqrt(399 / 12), so .912 (90-100) and of a
+        // fall .088 (0-10): two thirds above .5.
+        [Fact]
+        public void CreatePctBBucketsCountsTheListEachDayByBollingerPctB()
+        {
+            // 300 weekdays up to today, the report covering the last year of them.
+            var days = Enumerable.Range(0, 420).Select(d => DateTime.Today.AddDays(d - 419)).Where(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).Reverse().Take(300).Reverse().ToList();
+            var list = new InMemorySymbolList(new[] { "AAA", "BBB", "CCC" }.Select(x => new SymbolInfo(x, x)).ToList(), null);
+            Directory.CreateDirectory(Path.GetDirectoryName(list.CacheFilename));
+            File.WriteAllLines(list.CacheFilename, new[] { ("AAA", 10, 1), ("BBB", 50, 1), ("CCC", 500, -1) }.SelectMany(x => new[] { "#Symbol=" + x.Item1 + "," + x.Item1 }
+                .Concat(days.Select((d, i) => $"{x.Item1},{d:yyyy-MM-dd},{x.Item2 + x.Item3 * i},{x.Item2 + x.Item3 * i + 1},{x.Item2 + x.Item3 * i - 1},{x.Item2 + x.Item3 * i},1000"))));
+            var task = new CreatePctBBucketsReportTask(template("Create PctB Buckets Report.xlsx")) { SymbolList = list };
+            task.TaskStart(null);
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            IWorksheet buckets = report.Worksheets["%B Buckets"];
+            // The last day with bars (the run's end, today, may have none).
+            int last = Enumerable.Range(1, report.Names["BUCKETS_DATA"].RefersToRange.RowCount).Last(r => (double)buckets.Cells[r, 13].Value > 0);
+            Assert.Equal(new object[] { 3.0, 1 / 3.0, 2 / 3.0, 1 / 3.0, 2 / 3.0 }, new[] { 13, 2, 11, 14, 15 }.Select(c => buckets.Cells[last, c].Value), new RoundedObjects());
+            Assert.Equal(new object[] { 2.0, -1.0 }, new[] { 15, 16 }.Select(c => report.Worksheets["Point Score"].Cells[last, c].Value), new RoundedObjects());
+        }
+
         // Rows from..to-1: column A and from column C, the cells' text.
         static string rows(IWorksheet sheet, int from, int to) =>
             string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));

@@ -57,6 +57,7 @@ namespace ReportTemplates
             writePELRATRAWarehouseIndexes(Path.Combine(folder, "PELRATRA Warehouse Indexes.xlsx"));
             writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
+            writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -1114,6 +1115,121 @@ namespace ReportTemplates
             workbook.Worksheets[0].Name = "Values";
             addTemplateInfo(workbook, "WarehouseFieldExtractor", "Fields to extract", "{FieldsToExtractConfig.xlsx}", "ER_SETTING_EXTRACTFIELDS_FILE");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+    
+
+        // CreatePctBBucketsReportTask: the csv's bucket counts pasted on %B Bucket Data from row
+        // 2, their shares (B:M), count (N) and the shares below and above .5 (O:P) on %B Buckets,
+        // filled down from row 2; on Point Score (filled down from row 51) the counts above .5
+        // (+Score), below (-Score), their shares, the index's close (ERF_1 on the index ERS_1),
+        // its %B(20, 2) and that %B less .5; the Charts sheet's bucket and pie charts with the
+        // cursor, date and title cells, and the chart sheets Point Score Chart and %B Overlay with
+        // the series the task names. The template rows the task clears stand on Parameters.
+        private static void writeCreatePctBBuckets(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet charts = workbook.Worksheets[0];
+            charts.Name = "Charts";
+            charts.Cells["A1"].Value = "%B Buckets";
+            charts.Cells["A3"].Value = "Date";
+            charts.Cells["B3"].NumberFormat = "yyyy-mm-dd";
+            charts.Cells["A4"].Value = "Row";
+            workbook.Names.Add("ER_WORKSHEET_TITLE", "=Charts!$A$1");
+            workbook.Names.Add("VIEWING_DATE", "=Charts!$B$3");
+            workbook.Names.Add("ROW_CURSOR", "=Charts!$B$4");
+            workbook.Names.Add("PREV_DATE", "=Charts!$D$3");
+            workbook.Names.Add("NEXT_DATE", "=Charts!$F$3");
+            workbook.Names.Add("SET_DATE", "=Charts!$H$3");
+            var buckets = charts.Shapes.AddChart(10, 80, 480, 280);
+            buckets.Name = "%B Buckets";
+            buckets.Chart.SeriesCollection.Add().Name = "%";
+            var pie = charts.Shapes.AddChart(500, 80, 300, 280);
+            pie.Name = "%B Pie";
+            pie.Chart.SeriesCollection.Add().Name = "Series1";
+
+            string[] headers = { "<0", "0-10", "10-20", "20-30", "30-40", "40-50", "50-60", "60-70", "70-80", "80-90", "90-100", ">100" };
+            IWorksheet data = workbook.Worksheets.Add();
+            data.Name = "%B Bucket Data";
+            data.Cells["A1"].Value = "Date";
+            IWorksheet shares = workbook.Worksheets.Add();
+            shares.Name = "%B Buckets";
+            shares.Cells["A1"].Value = "Date";
+            shares.Cells["A2"].Formula = "='%B Bucket Data'!A2";
+            for (int i = 0; i < headers.Length; i++)
+            {
+                data.Cells[0, i + 1].Value = headers[i];
+                shares.Cells[0, i + 1].Value = headers[i];
+                string col = ((char)('B' + i)).ToString();
+                shares.Cells[1, i + 1].Formula = $"=IF(SUM('%B Bucket Data'!$B2:$M2)>0,'%B Bucket Data'!{col}2/SUM('%B Bucket Data'!$B2:$M2),0)";
+            }
+            shares.Cells["N1"].Value = "Count";
+            shares.Cells["N2"].Formula = "=SUM('%B Bucket Data'!B2:M2)";
+            shares.Cells["O1"].Value = "Below .5";
+            shares.Cells["O2"].Formula = "=SUM(B2:G2)";
+            shares.Cells["P1"].Value = "Above .5";
+            shares.Cells["P2"].Formula = "=SUM(H2:M2)";
+            data.Cells["A2"].NumberFormat = shares.Cells["A2"].NumberFormat = "yyyy-mm-dd";
+            data.Cells["B2:M2"].NumberFormat = "0";
+            shares.Cells["B2:M2"].NumberFormat = shares.Cells["O2:P2"].NumberFormat = "0.0%";
+            workbook.Names.Add("PBBD_TMPL_ROW", "='%B Bucket Data'!$A$2:$M$2");
+
+            IWorksheet score = workbook.Worksheets.Add();
+            score.Name = "Point Score";
+            score.Cells["A1"].Value = "Date";
+            score.Cells["B1"].Value = "SPY";
+            score.Cells["N1"].Value = "Count";
+            score.Cells["P1"].Value = "+Score";
+            score.Cells["Q1"].Value = "-Score";
+            score.Cells["R1"].Value = ">.5 %B";
+            score.Cells["S1"].Value = "<.5 %B";
+            score.Cells["U1"].Value = "CLOSE";
+            score.Cells["W1"].Value = "%B";
+            score.Cells["X1"].Value = "%B - .5";
+            workbook.Names.Add("ERS_1", "='Point Score'!$B$1");
+            score.Names.Add("ER_SYMBOL", "='Point Score'!$B$1");
+            score.Names.Add("ER_DATE_COL", "='Point Score'!$A$2");
+            score.Names.Add("ERF_1", "='Point Score'!$U$1");
+            for (int row = 2; row <= 51; row++)
+            {
+                score.Cells["A" + row].Formula = $"='%B Buckets'!A{row}";
+                score.Cells["N" + row].Formula = $"='%B Buckets'!N{row}";
+                score.Cells["P" + row].Formula = $"=SUM('%B Bucket Data'!H{row}:M{row})";
+                score.Cells["Q" + row].Formula = $"=-SUM('%B Bucket Data'!B{row}:G{row})";
+                score.Cells["R" + row].Formula = $"='%B Buckets'!P{row}";
+                score.Cells["S" + row].Formula = $"='%B Buckets'!O{row}";
+                if (row < 21)
+                    continue;
+                string closes = $"U{row - 19}:U{row}";
+                score.Cells["W" + row].Formula = $"=IF(STDEVP({closes})>0,(U{row}-AVERAGE({closes})+2*STDEVP({closes}))/(4*STDEVP({closes})),0)";
+                score.Cells["X" + row].Formula = $"=W{row}-0.5";
+            }
+            score.Cells["A2:A51"].NumberFormat = "yyyy-mm-dd";
+            score.Cells["R2:S51"].NumberFormat = "0.0%";
+            score.Cells["U2:X51"].NumberFormat = "0.00";
+
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Symbol List";
+            parameters.Names.Add("PARAM_LISTNAME", "=Parameters!$B$1");
+            parameters.Cells["A3"].Value = "Row formats";
+            workbook.Names.Add("PBB_TMPL_ROW", "=Parameters!$A$4:$P$4");
+            workbook.Names.Add("PS_TMPL_ROW", "=Parameters!$A$5:$X$5");
+            addTemplateInfo(workbook, "CreatePctBBucketsReport");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+
+            // The chart sheets, which the stand-in cannot add, through EPPlus itself.
+            using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(filename)))
+            {
+                string[][] series = { new[] { "Point Score Chart", "Index", "Index %B", "+Score", "-Score" }, new[] { "%B Overlay", "Index", "Index %B", ">.5 %B", "<.5 %B" } };
+                foreach (string[] sheet in series)
+                {
+                    var chart = package.Workbook.Worksheets.AddChart(sheet[0], OfficeOpenXml.Drawing.Chart.eChartType.Line).Chart;
+                    for (int i = 1; i < sheet.Length; i++)
+                        chart.Series.Add("'Point Score'!$U$51", "'Point Score'!$A$51").Header = sheet[i];
+                }
+                package.Save();
+            }
             Console.WriteLine(filename);
         }
     }
