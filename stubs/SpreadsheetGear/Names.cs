@@ -72,6 +72,8 @@ namespace SpreadsheetGear
             var range = ResolveReference(text, referenceStyle) ?? (referenceStyle == ReferenceStyle.A1 ? ResolveReference(text, ReferenceStyle.R1C1) : null);
             if (range != null)
                 added = coll.Add(name, range.Sheet.Ws.Cells[string.Join(",", range.AreaList.Select(a => Addr.A1(a, true, true)))]);
+            else if (text.Length == 0)
+                added = coll.AddFormula(name, "\"\""); // a name that refers to nothing (EPPlus cannot save an empty formula)
             else
                 added = coll.AddFormula(name, referenceStyle == ReferenceStyle.R1C1 ? ExcelCellBase.TranslateFromR1C1(text, 1, 1) : text);
             book.Touch();

@@ -253,15 +253,19 @@ namespace SpreadsheetGear
             if (IsEntireRows)
             {
                 // The names wholly inside the deleted rows become #REF!, as in Excel.
+                // (put back after the rows go; a sheet's own such name, which EPPlus can neither
+                // move nor save as a formula, is dropped)
                 var book = Sheet.Book;
+                var gone = new List<System.Tuple<ExcelNamedRangeCollection, string, string>>();
                 foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
-                    foreach (var n in coll.Where(n => n.Start != null && n.Worksheet?.Name == Ws.Name && n.Start.Row - 1 >= a.R1 && n.End.Row - 1 <= a.R2).ToList())
+                    foreach (var n in coll.Where(n => n.Worksheet?.Name == Ws.Name && n.Start != null && n.Start.Row - 1 >= a.R1 && n.End.Row - 1 <= a.R2).ToList())
                     {
-                        string comment = n.NameComment;
+                        gone.Add(System.Tuple.Create(coll, n.Name, n.NameComment));
                         coll.Remove(n.Name);
-                        coll.AddFormula(n.Name, "#REF!").NameComment = comment;
                     }
                 Ws.DeleteRow(a.R1 + 1, a.Rows, true);
+                foreach (var g in gone.Where(g => g.Item1 == book.Xl.Names))
+                    g.Item1.AddFormula(g.Item2, "#REF!").NameComment = g.Item3;
             }
             else if (IsEntireColumns) Ws.DeleteColumn(a.C1 + 1, a.Cols);
             else
@@ -288,7 +292,7 @@ namespace SpreadsheetGear
             foreach (var coll in new[] { book.Xl.Names }.Concat(book.Xl.Worksheets.Where(w => !(w is ExcelChartsheet)).Select(w => w.Names)))
                 foreach (var n in coll.ToList())
                 {
-                    if (n.Start == null || n.Worksheet == null || n.Worksheet.Name != Ws.Name || (n.Address ?? "").Contains(","))
+                    if (n.Worksheet == null || n.Worksheet.Name != Ws.Name || n.Start == null || (n.Address ?? "").Contains(","))
                         continue;
                     int r1 = n.Start.Row - 1, r2 = n.End.Row - 1, c1 = n.Start.Column - 1, c2 = n.End.Column - 1;
                     if (c1 < a.C1 || c2 > a.C2 || r2 < a.R1 || (r1 >= a.R1 && r2 <= a.R2))

@@ -203,6 +203,25 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { 2.0, -1.0 }, new[] { 15, 16 }.Select(c => report.Worksheets["Point Score"].Cells[last, c].Value), new RoundedObjects());
         }
 
+        // The same rising and falling closes over 30 bars: on the last day AAA and BBB stay in the
+        // .9-1 bucket (10) and CCC in 0-.1 (1), so ten stays at ten twice and one at one once.
+        [Fact]
+        public void PctBMigrationCountsEachDaysMovesBetweenBuckets()
+        {
+            var closes = new Dictionary<string, double[]> { ["AAA"] = new double[30], ["BBB"] = new double[30], ["CCC"] = new double[30] };
+            for (int i = 0; i < 30; i++)
+                (closes["AAA"][i], closes["BBB"][i], closes["CCC"][i]) = (10 + i, 50 + i, 500 - i);
+            IWorkbook workbook = template("PctB Migration.xlsx");
+            Assert.Equal(EdgeXcelTemplateType.PctBMigration, ExcelReportsHelper.GetTemplateType(workbook));
+            var task = new ExcelPctBMigrationTask(workbook) { SymbolList = listWithBars(closes), inclusionSymbols = new HashSet<string>(closes.Keys), InputReportDate = new DateTime(2024, 2, 9) };
+            task.TaskStart(null);
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            IRange last = report.Worksheets["%B Buckets"].Names["ER_DATA"].RefersToRange;
+            Assert.Equal(new object[] { 0.0, 1.0, 2.0, 3.0, 1.0, 2.0 }, new[] { 1, 2, 11, 13, 14, 15 }.Select(c => last[last.RowCount - 1, c].Value), new RoundedObjects());
+            IWorksheet count = report.Worksheets["MigrationSummaryCount"];
+            Assert.Equal(new object[] { 2.0, 1.0, 3.0 }, new[] { "M45", "D36", "O47" }.Select(a => count.Cells[a].Value), new RoundedObjects());
+        }
+
         // Rows from..to-1: column A and from column C, the cells' text.
         static string rows(IWorksheet sheet, int from, int to) =>
             string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));

@@ -58,6 +58,8 @@ namespace ReportTemplates
             writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
+            writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
+            writeSecurityDataSeries(Path.Combine(folder, "..", "ApplicationTemplates", "SecurityDataSeries.xlsx"));
         }
 
         // The template types the page runs with ExcelLastBarEventsTask on a template of the Last
@@ -1230,6 +1232,176 @@ namespace ReportTemplates
                 }
                 package.Save();
             }
+            Console.WriteLine(filename);
+        }
+    
+
+        // ExcelPctBMigrationTask (PctBMigrationTemplateWrapper): the twelve buckets on Settings
+        // (title, number, lower and upper limit) with the dashboard chart model
+        // InflowOutflowBuckets; %B Buckets (date, counts B:M, total N, below and above .5 O:P,
+        // shares R:AC and AE:AF) and Inflow Outflow Buckets (date, counts B:M, total N, the
+        // task's below/in/above sums O:Q and AE:AG, shares S:AD), each with a sample row the task
+        // deletes and the formulas it copies to each row; the 12 by 12 migration grid with its
+        // total at O47 on MigrationSummaryCount and MigrationSummary%, the dashboard's charts and
+        // widget, and the count-or-percent switch and row cursor on Parameters.
+        private static void writePctBMigration(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet settings = workbook.Worksheets[0];
+            settings.Name = "Settings";
+            string[] titles = { "<0", ".1", ".2", ".3", ".4", ".5", ".6", ".7", ".8", ".9", "1", ">1" };
+            string[] columns = { "Bucket", "Number", "Lower", "Upper" };
+            for (int c = 0; c < columns.Length; c++)
+                settings.Cells[0, c].Value = columns[c];
+            for (int i = 0; i < 12; i++)
+            {
+                settings.Cells[i + 1, 0].Value = titles[i];
+                settings.Cells[i + 1, 1].Value = i;
+                if (i > 0)
+                    settings.Cells[i + 1, 2].Value = i < 11 ? (i - 1) / 10.0 : 1.0;
+                if (i < 11)
+                    settings.Cells[i + 1, 3].Value = i / 10.0;
+            }
+            settings.Names.Add("ER_SETTING_BUCKETDEFINITION", "=Settings!$A$1:$D$13");
+            var model = settings.Shapes.AddChart(300, 10, 400, 250);
+            model.Name = "InflowOutflowBuckets";
+            model.Chart.SeriesCollection.Add().Name = "Series1";
+
+            foreach (string name in new[] { "%B Buckets", "Inflow Outflow Buckets" })
+            {
+                bool flows = name != "%B Buckets";
+                IWorksheet sheet = workbook.Worksheets.Add();
+                sheet.Name = name;
+                sheet.Cells["A1"].Value = "Date";
+                sheet.Cells["A2"].NumberFormat = "yyyy-mm-dd";
+                sheet.Cells["B2:M2"].NumberFormat = "0";
+                sheet.Cells["N1"].Value = "Total";
+                sheet.Cells["N2"].Formula = "=SUM(B2:M2)";
+                int shares = flows ? 18 : 17;
+                for (int i = 0; i < 12; i++)
+                {
+                    sheet.Cells[0, shares + i].Formula = "=" + (char)('B' + i) + "$1";
+                    sheet.Cells[1, shares + i].Formula = $"=IF($N2>0,{(char)('B' + i)}2/$N2,0)";
+                    sheet.Cells[1, shares + i].NumberFormat = "0%";
+                }
+                string quote = "'" + name + "'!";
+                sheet.Names.Add("ER_HEADER_ROW", "=" + quote + "$1:$1");
+                sheet.Names.Add("ER_DATE_COL", "=" + quote + "$A:$A");
+                sheet.Names.Add("ER_BUCKET_COL", "=" + quote + "$B:$B");
+                sheet.Names.Add("ER_DATA", "=" + quote + "$A$2:$AG$2");
+                if (flows)
+                {
+                    sheet.Cells["O1"].Value = "Below";
+                    sheet.Cells["P1"].Value = "In";
+                    sheet.Cells["Q1"].Value = "Above";
+                    sheet.Cells["AE1"].Value = "Below %";
+                    sheet.Cells["AF1"].Value = "In %";
+                    sheet.Cells["AG1"].Value = "Above %";
+                    sheet.Names.Add("ER_GTLTEQ_COUNT", "=" + quote + "$O$1:$Q$1");
+                    sheet.Names.Add("ER_GTLTEQ_PCT", "=" + quote + "$AE$1:$AG$1");
+                    sheet.Names.Add("ER_FORMULA_RANGE", "=" + quote + "$N$2:$AD$2");
+                    continue;
+                }
+                sheet.Cells["O1"].Value = "Below .5";
+                sheet.Cells["O2"].Formula = "=SUM(B2:G2)";
+                sheet.Cells["P1"].Value = "Above .5";
+                sheet.Cells["P2"].Formula = "=SUM(H2:M2)";
+                sheet.Cells["AE1"].Value = "Below .5 %";
+                sheet.Cells["AE2"].Formula = "=IF($N2>0,O2/$N2,0)";
+                sheet.Cells["AF1"].Value = "Above .5 %";
+                sheet.Cells["AF2"].Formula = "=IF($N2>0,P2/$N2,0)";
+                sheet.Names.Add("ER_FORMULA_RANGE", "=" + quote + "$N$2:$AF$2");
+            }
+
+            // From bucket a row (B35:B46), to bucket a column (C34:N34); total at O47.
+            foreach (string name in new[] { "MigrationSummaryCount", "MigrationSummary%" })
+            {
+                IWorksheet sheet = workbook.Worksheets.Add();
+                sheet.Name = name;
+                string quote = "'" + name + "'!";
+                sheet.Cells["B33"].Value = name == "MigrationSummaryCount" ? "From / To (count)" : "From / To (%)";
+                for (int i = 0; i < 12; i++)
+                {
+                    sheet.Cells[33, i + 2].Value = titles[i];
+                    sheet.Cells[34 + i, 1].Value = titles[i];
+                    sheet.Cells[34 + i, 14].Formula = $"=SUM(C{35 + i}:N{35 + i})";
+                    sheet.Cells[46, i + 2].Formula = $"=SUM({(char)('C' + i)}35:{(char)('C' + i)}46)";
+                }
+                sheet.Cells["B47"].Value = "Total";
+                sheet.Cells["O34"].Value = "Total";
+                sheet.Cells["O47"].Formula = "=SUM(C35:N46)";
+                sheet.Cells["C35:O47"].NumberFormat = name == "MigrationSummaryCount" ? "0" : "0%";
+                sheet.Names.Add("MIGRATION_DATA", "=" + quote + "$C$35:$N$46");
+                sheet.Names.Add("MIGRATION_WIDGET", "=" + quote + "$B$33:$O$47");
+            }
+
+            IWorksheet dashboard = workbook.Worksheets.Add();
+            dashboard.Name = "Dashboard";
+            dashboard.Cells["A1"].Value = "%B Migration";
+            dashboard.Cells["A2"].Value = "Date";
+            dashboard.Cells["B2"].NumberFormat = "yyyy-mm-dd";
+            dashboard.Names.Add("VIEWING_DATE", "=Dashboard!$B$2");
+            dashboard.Names.Add("MIGRATION_WIDGET", "=Dashboard!$B$40:$O$54");
+            var buckets = dashboard.Shapes.AddChart(50, 40, 450, 300);
+            buckets.Name = "%B Buckets";
+            buckets.Chart.SeriesCollection.Add().Name = "Current";
+            buckets.Chart.SeriesCollection.Add().Name = "Prior";
+            var pie = dashboard.Shapes.AddChart(550, 40, 400, 300);
+            pie.Name = "%B Pie";
+            pie.Chart.SeriesCollection.Add().Name = "Series1";
+
+            IWorksheet parameters = workbook.Worksheets.Add();
+            parameters.Name = "Parameters";
+            parameters.Cells["A1"].Value = "Show %";
+            parameters.Cells["B1"].Value = false;
+            parameters.Cells["A2"].Value = "Row";
+            parameters.Names.Add("ER_SETTING_PCTORCOUNT", "=Parameters!$B$1");
+            parameters.Names.Add("ROW_CURSOR", "=Parameters!$B$2");
+            addTemplateInfo(workbook, "PctBMigration", "Lookback Bars", 252, "ER_SETTING_MAXLOOKBACK");
+            // The report carries the template's name in this name's comment.
+            workbook.Names.Add("ER_TEMPLATE_NAME", "='Template Info'!$A$1").Comment = "PctB Migration";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+    
+
+        // DataSeriesWorkbookWrapper's layout: on Data Series one row a symbol's data item (symbol
+        // with the item in brackets, base symbol, item name, description), one column a date from
+        // E, whose header 1901-01-01 marks the column the first date takes; on DataFormats the
+        // number format of each item.
+        private static void writeSecurityDataSeries(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet series = workbook.Worksheets[0];
+            series.Name = "Data Series";
+            string[] headers = { "Symbol", "Base Symbol", "Data Name", "Description" };
+            for (int c = 0; c < headers.Length; c++)
+                series.Cells[0, c].Value = headers[c];
+            series.Cells["E1"].Value = workbook.DateTimeToNumber(new DateTime(1901, 1, 1));
+            series.Cells["E1"].NumberFormat = "yyyy-mm-dd";
+            series.Names.Add("ER_HEADER_ROW", "='Data Series'!$A$1:$E$1");
+            series.Names.Add("ER_DATE_ROW", "='Data Series'!$A$1:$E$1");
+            series.Names.Add("ER_DATE_START_COL", "='Data Series'!$E:$E");
+            series.Names.Add("ER_SYMBOL_COL", "='Data Series'!$A:$A");
+            series.Names.Add("ER_BASESYMBOL_COL", "='Data Series'!$B:$B");
+            series.Names.Add("ER_DATANAME_COL", "='Data Series'!$C:$C");
+            series.Names.Add("ER_DESCRIPTION_COL", "='Data Series'!$D:$D");
+            series.Names.Add("ER_DATA", "='Data Series'!$A$2:$E$2");
+            IWorksheet formats = workbook.Worksheets.Add();
+            formats.Name = "DataFormats";
+            formats.Cells["A1"].Value = "Data Name";
+            formats.Cells["B1"].Value = "Format";
+            string[,] items = { { "BBPCTB", "0.000" }, { "BUCKETNAME", "@" }, { "BUCKETNUM", "0" } };
+            for (int i = 0; i < items.GetLength(0); i++)
+            {
+                formats.Cells[i + 1, 0].Value = items[i, 0];
+                formats.Cells[i + 1, 1].Value = items[i, 1];
+                formats.Cells[i + 1, 1].NumberFormat = items[i, 1];
+            }
+            formats.Names.Add("ER_DATANAME_COL", "=DataFormats!$A:$A");
+            formats.Names.Add("ER_DATAFORMAT_COL", "=DataFormats!$B:$B");
+            formats.Names.Add("ER_DATA", "=DataFormats!$A$2:$B$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
     }

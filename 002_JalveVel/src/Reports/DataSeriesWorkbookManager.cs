@@ -455,7 +455,7 @@ namespace JalveVel.Reports
         {
             SpreadsheetGear.IRange sortRange = this.dataRange[-1, this.dateStartColRange.Column, this.dataRange.RowCount - 1, this.dataRange.ColumnCount - 1];
             SpreadsheetGear.SortKey sortKey0 = new SpreadsheetGear.SortKey(0, SpreadsheetGear.SortOrder.Ascending, SpreadsheetGear.SortDataOption.TextAsNumbers);
-            sortRange.Sort(SpreadsheetGear.SortOrientation.Rows, false, new SpreadsheetGear.SortKey[] { sortKey0 });
+            sortRange.Sort(SpreadsheetGear.SortOrientation.Columns, false, new SpreadsheetGear.SortKey[] { sortKey0 });
             this.initDateTime2ColLookup();
         }
 

@@ -777,7 +777,10 @@ namespace SpreadsheetGear.Charts
             {
                 var b = line();
                 if (b == null) return LineDashStyle.Solid;
-                switch (b.LineStyle)
+                eLineStyle style;
+                // EPPlus throws on a line that names no dash style yet.
+                try { style = b.LineStyle; } catch (System.Exception) { return LineDashStyle.Solid; }
+                switch (style)
                 {
                     case eLineStyle.Dash: return LineDashStyle.Dash;
                     case eLineStyle.DashDot: return LineDashStyle.DashDot;
