@@ -50,7 +50,7 @@ namespace SpreadsheetGear
             // A text file of comma separated values opens as one sheet named after the file.
             if (string.Equals(Path.GetExtension(full), ".csv", System.StringComparison.OrdinalIgnoreCase))
             {
-                string text = File.ReadAllText(full).Replace("\r\n", "\n");
+                string text = File.ReadAllText(full).Replace("\r\n", "\n").TrimEnd('\n');
                 if (text.Length > 0)
                     pkg.Workbook.Worksheets.Add(Path.GetFileNameWithoutExtension(full)).Cells["A1"].LoadFromText(text, new ExcelTextFormat { Culture = System.Globalization.CultureInfo.InvariantCulture, EOL = "\n" });
                 return Attach(pkg, full, false);
