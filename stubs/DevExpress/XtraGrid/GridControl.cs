@@ -79,12 +79,20 @@ namespace DevExpress.XtraGrid
             string member = DataMember ?? string.Empty;
             if (member.Length > 0 && _dataSource != null && ListBindingHelper.GetListItemProperties(_dataSource).Find(member, true) == null)
                 member = string.Empty;
-            // Mono's table forgets its data member when given a data source, so the member comes second
-            // (after clearing the old one, which the new source may not have).
-            Grid.DataMember = string.Empty;
-            Grid.DataSource = _dataSource;
-            Grid.DataMember = member;
+            BindTable(Grid, _dataSource, member);
             _mainView?.ApplyColumns();
+        }
+
+        /// <summary>
+        /// Gives the table its source and member. Mono's table forgets its data member when given a
+        /// data source, so the member comes second (after clearing the old one, which the new
+        /// source may not have).
+        /// </summary>
+        internal static void BindTable(System.Windows.Forms.DataGridView grid, object source, string member)
+        {
+            grid.DataMember = string.Empty;
+            grid.DataSource = source;
+            grid.DataMember = member;
         }
 
         private void OnDataSourceInitialized(object sender, EventArgs e)

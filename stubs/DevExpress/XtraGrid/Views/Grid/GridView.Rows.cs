@@ -63,10 +63,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.MouseClick += (s, e) => Click?.Invoke(this, e);
             grid.CellMouseClick += (s, e) =>
             {
+                if (e.RowIndex < 0)
+                    return;
                 // The cell's event gives the point in the cell; the view's gives it in the grid.
-                Rectangle cell = e.RowIndex >= 0 ? grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false) : Rectangle.Empty;
-                if (e.RowIndex >= 0)
-                    RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, e.Delta), e.RowIndex));
+                Rectangle cell = grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+                RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, e.Delta), e.RowIndex));
             };
             grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
             grid.CellValueChanged += (s, e) =>
@@ -135,8 +136,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     object source = grid.DataSource;
                     string member = grid.DataMember;
                     grid.DataSource = null;
-                    grid.DataSource = source;
-                    grid.DataMember = member;
+                    GridControl.BindTable(grid, source, member);
                 }
             }
             finally
