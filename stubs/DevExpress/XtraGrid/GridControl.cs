@@ -1,5 +1,7 @@
 // Stand-in for DevExpress (DevExpress.XtraGrid): plain Windows Forms in place of the vendor library.
 
+using DevExpress.XtraEditors;
+
 namespace DevExpress.XtraGrid
 {
     /// <summary>A data grid: a <see cref="DataGridView"/> showing <see cref="DataSource"/> through its main view's columns.</summary>
@@ -27,6 +29,17 @@ namespace DevExpress.XtraGrid
                 BorderStyle = System.Windows.Forms.BorderStyle.None,
             };
             Controls.Add(Grid);
+            // The embedded navigator: a bar of buttons under the rows, shown with UseEmbeddedNavigator.
+            _navigatorBar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 26, Visible = false, WrapContents = false };
+            foreach (var (type, text) in new[] { (NavigatorButtonType.First, "|<"), (NavigatorButtonType.Prev, "<"), (NavigatorButtonType.Next, ">"),
+                (NavigatorButtonType.Last, ">|"), (NavigatorButtonType.Append, "+"), (NavigatorButtonType.Remove, "-") })
+            {
+                Button button = new Button { Text = text, Tag = type, Size = new Size(28, 22), Margin = new System.Windows.Forms.Padding(1) };
+                button.Click += (s, e) => OnNavigatorButtonClick(type);
+                _navigatorBar.Controls.Add(button);
+            }
+            EmbeddedNavigator.Buttons.Remove.EnabledChanged += (s, e) => _navigatorBar.Controls[5].Enabled = EmbeddedNavigator.Buttons.Remove.Enabled;
+            Controls.Add(_navigatorBar);
             Grid.MouseMove += (s, e) => OnMouseMove(e);
             Grid.MouseDown += (s, e) => OnMouseDown(e);
             Grid.MouseUp += (s, e) => OnMouseUp(e);
@@ -80,7 +93,30 @@ namespace DevExpress.XtraGrid
             if (member.Length > 0 && _dataSource != null && ListBindingHelper.GetListItemProperties(_dataSource).Find(member, true) == null)
                 member = string.Empty;
             BindTable(Grid, _dataSource, member);
+            if (_boundList != null)
+                _boundList.ListChanged -= OnBoundListChanged;
+            _boundList = ListBindingHelper.GetList(_dataSource, member) as System.ComponentModel.IBindingList;
+            if (_boundList != null)
+                _boundList.ListChanged += OnBoundListChanged;
+            _boundFields = BoundFields();
             _mainView?.ApplyColumns();
+        }
+
+        private System.ComponentModel.IBindingList _boundList;
+        private string _boundFields;
+        private string BoundFields() => string.Join(",", ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(Grid.DataSource, Grid.DataMember)).Cast<System.ComponentModel.PropertyDescriptor>().Select(p => p.Name));
+
+        /// <summary>
+        /// As DevExpress, a source given items of another kind (a binding source filled after binding) shows
+        /// their fields: Mono's table keeps reading the fields of the items it was bound to, so it is bound again.
+        /// </summary>
+        private void OnBoundListChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
+        {
+            if (e.ListChangedType is System.ComponentModel.ListChangedType.Reset or System.ComponentModel.ListChangedType.PropertyDescriptorChanged && BoundFields() != _boundFields)
+            {
+                Grid.DataSource = null;
+                Bind();
+            }
         }
 
         /// <summary>
@@ -133,7 +169,39 @@ namespace DevExpress.XtraGrid
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get => _repositoryItems ??= new DevExpress.XtraEditors.Repository.RepositoryItemCollection(); set => _repositoryItems = value; }
         private GridControlViewCollection _viewCollection;
         public GridControlViewCollection ViewCollection { get => _viewCollection ??= new GridControlViewCollection(); set => _viewCollection = value; }
-        public bool UseEmbeddedNavigator { get; set; }
+        private readonly FlowLayoutPanel _navigatorBar;
+        private bool _useEmbeddedNavigator;
+        public bool UseEmbeddedNavigator { get => _useEmbeddedNavigator; set => _navigatorBar.Visible = _useEmbeddedNavigator = value; }
+
+        /// <summary>Raises the navigator's ButtonClick and, unless a handler handled it, moves through, appends or removes rows.</summary>
+        private void OnNavigatorButtonClick(NavigatorButtonType type)
+        {
+            if (EmbeddedNavigator.RaiseButtonClick(type) || _mainView == null)
+                return;
+            CurrencyManager manager = Grid.DataSource == null ? null : Grid.BindingContext?[Grid.DataSource, Grid.DataMember] as CurrencyManager;
+            switch (type)
+            {
+                case NavigatorButtonType.First:
+                    _mainView.FocusedRowHandle = 0;
+                    break;
+                case NavigatorButtonType.Prev:
+                    _mainView.FocusedRowHandle--;
+                    break;
+                case NavigatorButtonType.Next:
+                    _mainView.FocusedRowHandle++;
+                    break;
+                case NavigatorButtonType.Last:
+                    _mainView.FocusedRowHandle = _mainView.RowCount - 1;
+                    break;
+                case NavigatorButtonType.Append when manager != null && _mainView.OptionsBehavior.AllowAddRows != DevExpress.Utils.DefaultBoolean.False:
+                    manager.AddNew();
+                    manager.EndCurrentEdit();
+                    break;
+                case NavigatorButtonType.Remove when manager != null && manager.Position >= 0 && _mainView.OptionsBehavior.AllowDeleteRows != DevExpress.Utils.DefaultBoolean.False:
+                    manager.RemoveAt(manager.Position);
+                    break;
+            }
+        }
         public void BeginUpdate() => _mainView?.BeginUpdate();
         public void EndUpdate() => _mainView?.EndUpdate();
         public void ForceInitialize() { }
@@ -145,6 +213,14 @@ namespace DevExpress.XtraGrid
         private GridControlEmbeddedNavigatorButtons _buttons;
         public GridControlEmbeddedNavigatorButtons Buttons { get => _buttons ??= new GridControlEmbeddedNavigatorButtons(); set => _buttons = value; }
         public event DevExpress.XtraEditors.NavigatorButtonClickEventHandler ButtonClick;
+
+        /// <summary>Raises ButtonClick for a button; true when a handler handled it (no default action).</summary>
+        internal bool RaiseButtonClick(NavigatorButtonType type)
+        {
+            var e = new DevExpress.XtraEditors.NavigatorButtonClickEventArgs { Button = new DevExpress.XtraEditors.NavigatorButtonBase { ButtonType = type } };
+            ButtonClick?.Invoke(this, e);
+            return e.Handled;
+        }
     }
 
     public class GridControlEmbeddedNavigatorButtons
@@ -155,7 +231,9 @@ namespace DevExpress.XtraGrid
 
     public class GridControlEmbeddedNavigatorButtonsRemove
     {
-        public bool Enabled { get; set; }
+        private bool _enabled = true;
+        public bool Enabled { get => _enabled; set { _enabled = value; EnabledChanged?.Invoke(this, EventArgs.Empty); } }
+        internal event EventHandler EnabledChanged;
     }
 
     public class GridControlViewCollection : System.Collections.ObjectModel.Collection<DevExpress.XtraGrid.Views.Base.BaseView>

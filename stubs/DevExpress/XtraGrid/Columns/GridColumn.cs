@@ -51,7 +51,7 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.Utils.DefaultBoolean AllowSort { get; set; }
         public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; }
-        public bool AllowEdit { get; set; }
+        public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
     }
 

@@ -75,6 +75,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
                     CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, ColumnOf(grid.Columns[e.ColumnIndex]), grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
             };
+            // As DevExpress, ticking a check box raises its repository item's EditValueChanged at once (the
+            // table has toggled the box it was clicked in before it reports the content click).
+            grid.CellContentClick += (s, e) =>
+            {
+                if (grid.CurrentCell is IDataGridViewEditingCell cell && cell.EditingCellValueChanged && ColumnOf(grid.CurrentCell.OwningColumn)?.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit edit)
+                    edit.RaiseEditValueChanged(this);
+            };
             grid.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
             grid.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
             grid.MouseMove += (s, e) => MouseMove?.Invoke(this, e);
@@ -103,24 +110,30 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             grid.AutoGenerateColumns = false;
+            // As in DevExpress, the columns the rows are grouped by are not shown among the columns.
+            List<GridColumn> grouped = SortInfo.Take(GroupCount).Select(i => i.Column).ToList();
+            List<GridColumn> shown = Columns.Where(c => c.Visible && !grouped.Contains(c)).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex).ToList();
+            // The table's columns are rebuilt only when they are not the view's: rebinding while the table
+            // reports a binding (rows added to the source) drops rows under Mono.
+            bool rebuild = grid.Columns.Count != shown.Count || shown.Where((c, i) => grid.Columns[i].Tag != c).Any();
             // A column added to a bound table can report the binding complete, which would rebuild the
             // columns again half way: not while they are rebuilt here.
             _rebinding = true;
             try
             {
-                grid.Columns.Clear();
-                // As in DevExpress, the columns the rows are grouped by are not shown among the columns.
-                List<GridColumn> grouped = SortInfo.Take(GroupCount).Select(i => i.Column).ToList();
-                foreach (GridColumn column in Columns.Where(c => c.Visible && !grouped.Contains(c)).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex))
+                if (rebuild)
+                    grid.Columns.Clear();
+                for (int i = 0; i < shown.Count; i++)
                 {
-                    DataGridViewColumn gridColumn = column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
+                    GridColumn column = shown[i];
+                    DataGridViewColumn gridColumn = !rebuild ? grid.Columns[i] : column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
                         ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                     gridColumn.Name = column.Name ?? column.FieldName;
                     gridColumn.DataPropertyName = column.FieldName;
                     gridColumn.HeaderText = column.GetTextCaption();
                     gridColumn.Tag = column;
                     gridColumn.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit;
-                    if (column.Width > 0)
+                    if (rebuild && column.Width > 0)
                         gridColumn.Width = column.Width;
                     if (column.MinWidth > 0)
                         gridColumn.MinimumWidth = column.MinWidth;
@@ -128,10 +141,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (!string.IsNullOrEmpty(column.DisplayFormat.FormatString))
                         gridColumn.DefaultCellStyle.Format = column.DisplayFormat.FormatString;
                     gridColumn.ToolTipText = column.ToolTip;
-                    grid.Columns.Add(gridColumn);
+                    if (rebuild)
+                        grid.Columns.Add(gridColumn);
                 }
                 // Clearing the columns dropped the bound rows: bind again so they come back in the new columns.
-                if (grid.DataSource != null)
+                if (rebuild && grid.DataSource != null)
                 {
                     object source = grid.DataSource;
                     string member = grid.DataMember;

@@ -13,8 +13,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridViewOptionsView OptionsView { get => _optionsView ??= new GridViewOptionsView(); set => _optionsView = value; }
         public string ViewCaption { get; set; }
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
-        public void CloseEditor() { }
-        public void PostEditor() { }
+        public void CloseEditor() => Grid?.EndEdit();
+        /// <summary>Saves the value being edited to the row (the row stays in its edit).</summary>
+        public void PostEditor() => Grid?.CommitEdit(DataGridViewDataErrorContexts.Commit);
         public event DevExpress.XtraGrid.Views.Base.CustomColumnSortEventHandler CustomColumnSort;
         public void ExpandAllGroups() { }
         public int GroupCount { get; set; }
@@ -41,7 +42,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int DetailHeight { get; set; }
         private GridViewOptionsEditForm _optionsEditForm;
         public GridViewOptionsEditForm OptionsEditForm { get => _optionsEditForm ??= new GridViewOptionsEditForm(); set => _optionsEditForm = value; }
-        public void RefreshEditor(bool p0) { }
+        public void RefreshEditor(bool p0) => Grid?.RefreshEdit();
         public DevExpress.Utils.DPIAwareImageCollection Images { get; set; }
         public int RowHeight { get; set; }
     }
@@ -49,7 +50,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridViewOptionsBehavior
     {
         public bool AllowIncrementalSearch { get; set; }
-        public bool Editable { get; set; }
+        public bool Editable { get; set; } = true;
         public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
         public DevExpress.Utils.DefaultBoolean AllowAddRows { get; set; }
         public DevExpress.Utils.DefaultBoolean AllowDeleteRows { get; set; }

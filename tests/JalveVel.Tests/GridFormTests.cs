@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using JalveVel.Business;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Licensing;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The program's forms that show their lists in a grid, behind a full licence.
+    public class GridFormTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelGrid-" + Guid.NewGuid().ToString("N"));
+
+        public GridFormTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+        }
+
+        public void Dispose()
+        {
+            Providers.Instance.Reset();
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+        }
+
+        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        static void press(Control c, Keys key)
+        {
+            foreach (string on in new[] { "OnKeyDown", "OnKeyUp" })
+                typeof(Control).GetMethod(on, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
+        }
+
+        [Fact]
+        public void TheDataProviderDialogListsTheProvidersKeepsOneDefaultAndItsNavigatorAddsOne()
+        {
+            PriceDataProvider folder(string name, bool isDefault) => new ASCIIFilesPriceDataProvider { Name = name, RootFolder = Directory.CreateDirectory(Path.Combine(root, name)).FullName, IsDefault = isDefault };
+            Providers.Instance.Save(new[] { folder("First", true), folder("Second", false) });
+            NewDataProviderDialog shown = null;
+            EventHandler pick = (s, e) =>
+            {
+                if (shown != null || (shown = Application.OpenForms.OfType<NewDataProviderDialog>().FirstOrDefault()) == null) return;
+                field<ListView>(shown, "listView1").Items.Cast<ListViewItem>().First(i => i.Tag is ASCIIFilesPriceDataProvider).Selected = true;
+                field<Button>(shown, "btnOk").PerformClick();
+            };
+            Application.Idle += pick;
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            try
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var grid = descendants(dialog).OfType<GridControl>().Single();
+                var view = (GridView)grid.MainView;
+                Assert.Equal(new[] { "First", "Second" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRow(i).ToString()));
+
+                // Ticking Second's Default (the space bar on its check box) makes it the one default.
+                var table = descendants(grid).OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[1].Cells[0];
+                press(table, Keys.Space);
+                var definitions = (List<ConfigurationDefinition>)field<DefinitionsGrid>(dialog, "definitionsGrid").bindingSource1.DataSource;
+                Assert.Equal(new[] { false, true }, definitions.Select(d => d.IsDefault));
+
+                // The navigator's Append asks for the kind of provider and lists the new one.
+                descendants(grid).OfType<Button>().Single(b => b.Text == "+").PerformClick();
+                Application.DoEvents();
+                Assert.NotNull(shown);
+                Assert.Equal(3, view.RowCount);
+                Assert.IsType<ASCIIFilesPriceDataProvider>(view.GetFocusedRow());
+            }
+            finally
+            {
+                Application.Idle -= pick;
+            }
+        }
+    }
+}
