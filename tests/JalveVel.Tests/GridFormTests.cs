@@ -29,6 +29,7 @@ namespace JalveVel.Tests
         public void Dispose()
         {
             Providers.Instance.Reset();
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = null;
             Licenser.License = null;
             PathResolver.UseRoots(null, null);
             if (Directory.Exists(root)) Directory.Delete(root, true);
@@ -81,6 +82,33 @@ namespace JalveVel.Tests
             finally
             {
                 Application.Idle -= pick;
+            }
+        }
+
+        [Fact]
+        public void TheSymbolListsUseHeaderTicksAllAndATickedSymbolReachesTheList()
+        {
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = Directory.CreateDirectory(Path.Combine(root, "Lists")).FullName;
+            File.WriteAllLines(Path.Combine(root, "Lists", "Tech.txt"), new[] { "AAPL,Apple", "MSFT,Microsoft" });
+            using (var form = new Form { Size = new System.Drawing.Size(300, 700) })
+            {
+                var symbols = new ActiveSymbols { Dock = DockStyle.Fill };
+                form.Controls.Add(symbols);
+                form.Show();
+                symbols.SetSymbolListByCompositeKey("my lists/tech");
+                Application.DoEvents();
+                Assert.Equal(new[] { "AAPL", "MSFT" }, symbols.GetCheckedSymbols().OrderBy(x => x));
+
+                // A click on the Use column's header unticks every symbol.
+                var table = descendants(symbols).OfType<DataGridView>().Single();
+                var header = table.GetCellDisplayRectangle(0, -1, false);
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + 5, 0) });
+                Assert.Empty(symbols.GetCheckedSymbols());
+
+                table.CurrentCell = table.Rows[1].Cells[0];
+                press(table, Keys.Space);
+                Assert.Equal(new[] { "MSFT" }, symbols.GetCheckedSymbols());
             }
         }
     }

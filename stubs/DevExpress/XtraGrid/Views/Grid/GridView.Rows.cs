@@ -113,9 +113,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             // As in DevExpress, the columns the rows are grouped by are not shown among the columns.
             List<GridColumn> grouped = SortInfo.Take(GroupCount).Select(i => i.Column).ToList();
             List<GridColumn> shown = Columns.Where(c => c.Visible && !grouped.Contains(c)).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex).ToList();
-            // The table's columns are rebuilt only when they are not the view's: rebinding while the table
-            // reports a binding (rows added to the source) drops rows under Mono.
-            bool rebuild = grid.Columns.Count != shown.Count || shown.Where((c, i) => grid.Columns[i].Tag != c).Any();
+            // The table's columns are rebuilt only when they are not the view's (or an editor changed between
+            // check box and text): rebinding while the table reports a binding (rows added to the source)
+            // drops rows under Mono.
+            bool rebuild = grid.Columns.Count != shown.Count || shown.Where((c, i) => grid.Columns[i].Tag != c || (grid.Columns[i] is DataGridViewCheckBoxColumn) != (c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)).Any();
             // A column added to a bound table can report the binding complete, which would rebuild the
             // columns again half way: not while they are rebuilt here.
             _rebinding = true;

@@ -88,7 +88,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowIndicator { get; set; }
         public bool ColumnAutoWidth { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
-        public bool ShowColumnHeaders { get; set; }
+        public bool ShowColumnHeaders { get; set; } = true;
     }
 
 }
