@@ -111,5 +111,20 @@ namespace JalveVel.Tests
                 Assert.Equal(new[] { "MSFT" }, symbols.GetCheckedSymbols());
             }
         }
+
+        [Fact]
+        public void ThePasteScriptDialogListsWhyItsScriptDoesNotCompile()
+        {
+            using (var form = new PasteScriptForm("NoSuchFunction(CLOSE) +;", "Broken"))
+            {
+                form.Show();
+                field<DevExpress.XtraEditors.SimpleButton>(form, "btnUseNow").PerformClick();
+                Application.DoEvents();
+                var view = field<GridView>(form, "gridViewErrors");
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.NotEqual(0, view.RowCount);
+                Assert.Equal(field<System.Data.DataTable>(form, "tableErrors").Rows[0]["Message"], view.GetRowCellValue(0, "Message"));
+            }
+        }
     }
 }
