@@ -126,5 +126,25 @@ namespace JalveVel.Tests
                 Assert.Equal(field<System.Data.DataTable>(form, "tableErrors").Rows[0]["Message"], view.GetRowCellValue(0, "Message"));
             }
         }
+
+        [Fact]
+        public void TheScriptLibrarysGroupAndSortChoicesOrderItsRows()
+        {
+            using (var form = new Form { Size = new System.Drawing.Size(500, 700) })
+            {
+                var picker = new ChartScriptPicker { Dock = DockStyle.Fill };
+                form.Controls.Add(picker);
+                form.Show();
+                Application.DoEvents();
+                var view = (GridView)descendants(picker).OfType<GridControl>().Single().MainView;
+                IEnumerable<(string, string)> rows() => Enumerable.Range(0, view.RowCount).Select(i => (view.GetRowCellValue(i, "Filename").ToString(), view.GetRowCellValue(i, "DisplayName").ToString())).ToList();
+
+                // Grouped by file, the rows of a file come together, ordered by name.
+                field<DevExpress.XtraBars.BarButtonItem>(picker, "btnGroupByFile").PerformClick();
+                Assert.True(rows().Count() > 10);
+                Assert.Equal(rows().OrderBy(r => r.Item1, StringComparer.CurrentCulture).ThenBy(r => r.Item2, StringComparer.CurrentCulture), rows());
+                Assert.DoesNotContain(descendants(picker).OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>(), c => c.DataPropertyName == "Filename");
+            }
+        }
     }
 }

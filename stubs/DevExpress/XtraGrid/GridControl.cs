@@ -92,19 +92,60 @@ namespace DevExpress.XtraGrid
             string member = DataMember ?? string.Empty;
             if (member.Length > 0 && _dataSource != null && ListBindingHelper.GetListItemProperties(_dataSource).Find(member, true) == null)
                 member = string.Empty;
-            BindTable(Grid, _dataSource, member);
+            SourceList = ListBindingHelper.GetList(_dataSource, member) as System.Collections.IList;
+            List<object> rows = _mainView?.SortedRows(SourceList);
+            BindTable(Grid, rows == null ? _dataSource : new SortedRowList(rows, ListBindingHelper.GetListItemProperties(SourceList)), rows == null ? member : string.Empty);
             if (_boundList != null)
                 _boundList.ListChanged -= OnBoundListChanged;
-            _boundList = ListBindingHelper.GetList(_dataSource, member) as System.ComponentModel.IBindingList;
+            _boundList = SourceList as System.ComponentModel.IBindingList;
             if (_boundList != null)
                 _boundList.ListChanged += OnBoundListChanged;
             _boundFields = BoundFields();
             _mainView?.ApplyColumns();
         }
 
+        /// <summary>The list of rows the data source and member name (the rows in the source's order).</summary>
+        internal System.Collections.IList SourceList { get; private set; }
         private System.ComponentModel.IBindingList _boundList;
         private string _boundFields;
-        private string BoundFields() => string.Join(",", ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(Grid.DataSource, Grid.DataMember)).Cast<System.ComponentModel.PropertyDescriptor>().Select(p => p.Name));
+        private string BoundFields() => string.Join(",", ListBindingHelper.GetListItemProperties(SourceList).Cast<System.ComponentModel.PropertyDescriptor>().Select(p => p.Name));
+
+        /// <summary>Shows the rows again in the main view's sort order; true when the view sorts them.</summary>
+        internal bool Resort()
+        {
+            List<object> rows = SourceList == null || _initializing ? null : _mainView?.SortedRows(SourceList);
+            if (rows != null && Grid.DataSource is SortedRowList sorted)
+                sorted.Refill(rows);
+            else if (rows != null || Grid.DataSource is SortedRowList)
+            {
+                Grid.DataSource = null;
+                Bind();
+            }
+            return rows != null;
+        }
+
+        /// <summary>The rows the table shows when the view sorts them: the source's rows in the view's order, with the source's fields.</summary>
+        private class SortedRowList : System.ComponentModel.BindingList<object>, System.ComponentModel.ITypedList
+        {
+            private readonly System.ComponentModel.PropertyDescriptorCollection _properties;
+
+            public SortedRowList(List<object> rows, System.ComponentModel.PropertyDescriptorCollection properties) : base(rows)
+            {
+                _properties = properties;
+            }
+
+            public void Refill(List<object> rows)
+            {
+                RaiseListChangedEvents = false;
+                Clear();
+                rows.ForEach(Add);
+                RaiseListChangedEvents = true;
+                ResetBindings();
+            }
+
+            public System.ComponentModel.PropertyDescriptorCollection GetItemProperties(System.ComponentModel.PropertyDescriptor[] listAccessors) => _properties;
+            public string GetListName(System.ComponentModel.PropertyDescriptor[] listAccessors) => string.Empty;
+        }
 
         /// <summary>
         /// As DevExpress, a source given items of another kind (a binding source filled after binding) shows
@@ -117,6 +158,9 @@ namespace DevExpress.XtraGrid
                 Grid.DataSource = null;
                 Bind();
             }
+            // Rows added, deleted or moved take their place in the view's order (once an update ends).
+            else if (e.ListChangedType != System.ComponentModel.ListChangedType.ItemChanged && Grid.DataSource is SortedRowList && !_mainView.Updating)
+                Resort();
         }
 
         /// <summary>
@@ -159,9 +203,9 @@ namespace DevExpress.XtraGrid
             Grid.Refresh();
         }
 
-        public const int InvalidRowHandle = int.MinValue + 1;
-        public const int NewItemRowHandle = int.MinValue + 2;
-        public const int AutoFilterRowHandle = int.MinValue + 3;
+        public const int InvalidRowHandle = int.MinValue;
+        public const int NewItemRowHandle = int.MinValue + 1;
+        public const int AutoFilterRowHandle = int.MinValue + 2;
         public string DataMember { get; set; }
         private GridControlEmbeddedNavigator _embeddedNavigator;
         public GridControlEmbeddedNavigator EmbeddedNavigator { get => _embeddedNavigator ??= new GridControlEmbeddedNavigator(); set => _embeddedNavigator = value; }

@@ -177,6 +177,50 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (_updateCount > 0)
                 _updateCount--;
             ApplyColumns();
+            if (_updateCount == 0 && _gridControl != null && _gridControl.Resort())
+                EndSorting?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal bool Updating => _updateCount > 0;
+
+        /// <summary>
+        /// The rows of a list in the view's order, as DevExpress sorts them: by the sort info's columns (the
+        /// grouped ones first), then by the other columns given a sort order; a column whose sort mode is
+        /// Custom is compared by the CustomColumnSort handlers. Null when the view sorts by nothing.
+        /// </summary>
+        internal List<object> SortedRows(System.Collections.IList list)
+        {
+            List<GridColumnSortInfo> keys = SortInfo.Concat(Columns.Where(c => c.SortOrder != DevExpress.Data.ColumnSortOrder.None && !SortInfo.Any(i => i.Column == c))
+                .OrderBy(c => c.SortIndex).Select(c => new GridColumnSortInfo(c, c.SortOrder))).Where(k => k.Column != null && k.SortOrder != DevExpress.Data.ColumnSortOrder.None).ToList();
+            if (list == null || keys.Count == 0)
+                return null;
+            System.ComponentModel.PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(list);
+            List<int> order = Enumerable.Range(0, list.Count).ToList();
+            order.Sort((a, b) =>
+            {
+                foreach (GridColumnSortInfo key in keys)
+                {
+                    int result = CompareRows(list, properties, key.Column, a, b);
+                    if (result != 0)
+                        return key.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? -result : result;
+                }
+                return a.CompareTo(b);
+            });
+            return order.Select(i => list[i]).ToList();
+        }
+
+        private int CompareRows(System.Collections.IList list, System.ComponentModel.PropertyDescriptorCollection properties, GridColumn column, int a, int b)
+        {
+            if (column.SortMode == ColumnSortMode.Custom && CustomColumnSort != null)
+            {
+                CustomColumnSortEventArgs e = new CustomColumnSortEventArgs { Column = column, ListSourceRowIndex1 = a, ListSourceRowIndex2 = b, RowObject1 = list[a], RowObject2 = list[b] };
+                CustomColumnSort(this, e);
+                if (e.Handled)
+                    return e.Result;
+            }
+            System.ComponentModel.PropertyDescriptor property = properties.Find(column.FieldName ?? string.Empty, true);
+            object x = property?.GetValue(list[a]), y = property?.GetValue(list[b]);
+            return System.Collections.Comparer.Default.Compare(x is DBNull ? null : x, y is DBNull ? null : y);
         }
 
         public void BeginDataUpdate() => BeginUpdate();
@@ -258,8 +302,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
         {
-            object source = _gridControl?.Grid.DataSource;
-            System.Collections.IList list = source is System.ComponentModel.IListSource listSource ? listSource.GetList() : source as System.Collections.IList;
+            System.Collections.IList list = _gridControl?.SourceList;
             if (list == null || listSourceRowIndex < 0 || listSourceRowIndex >= list.Count)
                 return null;
             object row = list[listSourceRowIndex];
