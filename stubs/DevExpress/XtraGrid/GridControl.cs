@@ -104,7 +104,7 @@ namespace DevExpress.XtraGrid
             _mainView?.ApplyColumns();
         }
 
-        /// <summary>The list of rows the data source and member name (the rows in the source's order).</summary>
+        /// <summary>The rows that the data source and member name, in the source's order.</summary>
         internal System.Collections.IList SourceList { get; private set; }
         private System.ComponentModel.IBindingList _boundList;
         private string _boundFields;
