@@ -290,12 +290,12 @@ namespace JalveVel.Controls
                 return;
             this.Symbol = SeriesChartSettings.Default.DefaultChartSymbol;
 
-            // If the configured default layout is not found, the chart keeps the formulas and area
-            // sizes it already has.
+            // If the configured default layout is not found, the chart shows the single "MAIN"
+            // formula, as Reset Layout does.
             ChartLayoutSettings layout = ChartLayoutPicker.FindLayoutByName(SeriesChartSettings.Default.DefaultChartLayout);
+            this.BarChartControl.DefaultFormulas = layout?.AreaScripts ?? "MAIN";
             if (layout != null)
             {
-                this.BarChartControl.DefaultFormulas = layout.AreaScripts;
                 if (layout.AreaPercents != null)
                 {
                     this.BarChartControl.AreaPercent = layout.AreaPercents;

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The charts' own buttons and links, used from the program's windows behind a licence the test
+    // sets, on AAPL bars (2023-01-02 on, one a day) the data server's folder holds.
+    public class ChartWindowBehaviourTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelChartBehaviour-" + Guid.NewGuid().ToString("N"));
+        readonly string dataServer = DataUpdateStatusManager.baseAddress;
+
+        public ChartWindowBehaviourTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.SeriesChartSettings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));
+            File.WriteAllLines(Path.Combine(root, "DataServer", "eod", "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 300)
+                .Select(i => $"{new DateTime(2023, 1, 2).AddDays(i):yyyy-MM-dd},{99 + i % 20},{102 + i % 20},{98 + i % 20},{100 + i % 20},1000")));
+        }
+
+        public void Dispose()
+        {
+            SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
+            JalveVelForm.Instance?.Close();
+            Licenser.License = null;
+            DataUpdateStatusManager.baseAddress = dataServer;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        // As MainWindowTests: a closing window gives up the singleton pages for the next one.
+        static JalveVelForm openMainWindow(int page)
+        {
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            form.Show();
+            form.SetSelectedTabPageIndex(page);
+            Application.DoEvents();
+            return form;
+        }
+
+        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+
+        [Fact]
+        public void APopupChartWithNoSavedLayoutShowsThePriceBarsInItsMainArea()
+        {
+            SecurityChartPopupManager.Instance.ViewChart();
+            SymbolChangedObservable.Instance.SetNewSymbol(null, new SymbolSelectionChangedEventArgs
+                { SymbolSelection = new List<SymbolClickedEventArgs> { new SymbolClickedEventArgs { Symbol = "AAPL" } } });
+
+            var chart = SecurityChartPopupManager.Instance.Chart.Chart;
+            Assert.Equal("MAIN", string.Join("|", chart.Areas.Select(a => a.Name)));
+            Assert.Equal(300, chart.Count);
+            Assert.Equal(300, chart.MainArea.FormulaDataArray[0].Length);
+        }
+    }
+}
