@@ -59,6 +59,28 @@ namespace JalveVel.Tests
 
         static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
 
+        // Clicks AAPL's row, dated 2023-10-02, of a report in the Reports Viewer; gives the viewer's chart.
+        BarSeriesChart clickDatedReportRow()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            SpreadsheetGear.IWorksheet report = book.Worksheets[0];
+            report.Name = "Report";
+            report.Cells["A2"].Value = "AAPL";
+            report.Cells["B2"].Value = new DateTime(2023, 10, 2).ToOADate();
+            book.Names.Add("ER_DATA", "=Report!$A$2:$B$2");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
+            book.Names.Add("ER_DATE_COL", "=Report!$B$2:$B$2");
+            book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            openMainWindow(1);
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
+            Application.DoEvents();
+            BarSeriesChart shown = SecurityChartManager.Instance.MultipleChartControl.GetCharts().Single().BarSeriesChart;
+            // As ChartWindowTests: the viewer's chart outlives a test, so it gets the data server's bars anew.
+            shown.SetDataManager(new JalveVel.Edge.DataProviders.EREODPriceDataProvider().DataManager);
+            viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
+            return shown;
+        }
+
         [Fact]
         public void APopupChartWithNoSavedLayoutShowsThePriceBarsInItsMainArea()
         {
@@ -70,6 +92,13 @@ namespace JalveVel.Tests
             Assert.Equal("MAIN", string.Join("|", chart.Areas.Select(a => a.Name)));
             Assert.Equal(300, chart.Count);
             Assert.Equal(300, chart.MainArea.FormulaDataArray[0].Length);
+        }
+
+        [Fact]
+        public void AReportRowsDateScrollsTheDateLinkedChartToThatDate()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            Assert.Equal(new DateTime(2023, 10, 2), chart.BarChartControl.EndTime);
         }
     }
 }

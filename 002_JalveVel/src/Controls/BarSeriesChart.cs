@@ -576,6 +576,12 @@ namespace JalveVel.Controls
                     AddLabelIfNotExists(bubbleEvent);
                 }
             }
+            // The bind that showed the symbol came before these labels, so date linking scrolls
+            // to them now.
+            if (LinkTemplateChartDate && !UseReplayMode)
+            {
+                ChartLinkPanAndZoom.restorePreDoiOffset();
+            }
         }
 
         private void AddLabelIfNotExists(LabelObject label, LabelObject keep = null)

@@ -262,7 +262,7 @@ namespace JalveVel.Controls
         /// bars. Example: annotation 400, offset 10 and width 252 give end 410 and start 159.
         /// Without a positive annotation X the view is unchanged.
         /// </summary>
-        private void restorePreDoiOffset()
+        internal void restorePreDoiOffset()
         {
             JalveVel.Controls.BarChart.FormulaChart fc = this.chart.BarChartControl.Chart;
 
