@@ -100,5 +100,18 @@ namespace JalveVel.Tests
             BarSeriesChart chart = clickDatedReportRow();
             Assert.Equal(new DateTime(2023, 10, 2), chart.BarChartControl.EndTime);
         }
+
+        [Fact]
+        public void OneClickOnShowAnnotationsShowsTheRowsLabel()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            Application.RaiseIdle(EventArgs.Empty);
+            var button = descendants(chart).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == "Show Annotations");
+            Assert.Equal((false, false), (chart.ShowAnnotations, button.Checked));
+
+            button.PerformClick();
+            Assert.Equal((true, true), (chart.ShowAnnotations, button.Checked));
+            Assert.Equal("Observing", ((JalveVel.Controls.BarChart.Objects.LabelObject)chart.ObjectManager.Objects.Single()).Text);
+        }
     }
 }

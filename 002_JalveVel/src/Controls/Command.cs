@@ -72,15 +72,14 @@ namespace JalveVel.Controls
 		}
 
 		/// <summary>
-		/// Setting a new value checks or unchecks every bound item.
+		/// Setting the value checks or unchecks every bound item, also one that was out of line
+		/// with a value the command already held.
 		/// </summary>
 		public bool Checked
 		{
 			get { return isChecked; }
 			set
 			{
-				if (isChecked == value)
-					return;
 				isChecked = value;
 				foreach (object instance in commandInstances)
 				{
