@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using JalveVel.Controls;
 using JalveVel.Core;
+using JalveVel.Edge.DataProviders;
 using JalveVel.Licensing;
 using JalveVel.Reports;
 using JalveVel.UI;
@@ -37,6 +38,7 @@ namespace JalveVel.Tests
             SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
             JalveVelForm.Instance?.Close();
             Licenser.License = null;
+            IntradayDataProviders.Instance.EnableIntraday = false;
             DataUpdateStatusManager.baseAddress = dataServer;
             PathResolver.UseRoots(null, null);
             try { Directory.Delete(root, true); } catch (IOException) { }
@@ -76,7 +78,7 @@ namespace JalveVel.Tests
             Application.DoEvents();
             BarSeriesChart shown = SecurityChartManager.Instance.MultipleChartControl.GetCharts().Single().BarSeriesChart;
             // As ChartWindowTests: the viewer's chart outlives a test, so it gets the data server's bars anew.
-            shown.SetDataManager(new JalveVel.Edge.DataProviders.EREODPriceDataProvider().DataManager);
+            shown.SetDataManager(new EREODPriceDataProvider().DataManager);
             viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
             return shown;
         }
@@ -112,6 +114,20 @@ namespace JalveVel.Tests
             button.PerformClick();
             Assert.Equal((true, true), (chart.ShowAnnotations, button.Checked));
             Assert.Equal("Observing", ((JalveVel.Controls.BarChart.Objects.LabelObject)chart.ObjectManager.Objects.Single()).Text);
+        }
+
+        [Fact]
+        public void AnIntradayErCellOfAReportShowsTheSymbolsLatestClose()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"AAPL\")";
+            book.SaveAs(Path.Combine(root, "intraday.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            openMainWindow(1);
+            IntradayDataProviders.Instance.EnableIntraday = true;
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "intraday.xlsx"));
+
+            viewer.Workbook.WorkbookSet.Calculate();
+            Assert.Equal(119.0, viewer.Workbook.Worksheets[0].Cells["A1"].Value);
         }
     }
 }

@@ -41,13 +41,13 @@ namespace JalveVel.Controls
             // The result starts as #N/A, so disabled intraday data or a wrong argument count
             // returns #N/A.
             ValueError err = ValueError.NA;
-            // Exactly four arguments are required. The second, at index 1, is never read.
+            // Exactly four arguments are required. The third, at index 2, is never read.
             if(IntradayDataProviders.Instance.EnableIntraday && arguments.Count == 4 )
             {
                 // text mode parameter
                 string mode = arguments.GetText(0);
                 // text indicator parameter
-                string indicator = arguments.GetText(2);
+                string indicator = arguments.GetText(1);
                 // text definition parameter
                 string definition = arguments.GetText(3);
                 try
