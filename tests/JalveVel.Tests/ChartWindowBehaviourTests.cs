@@ -129,5 +129,22 @@ namespace JalveVel.Tests
             viewer.Workbook.WorkbookSet.Calculate();
             Assert.Equal(119.0, viewer.Workbook.Worksheets[0].Cells["A1"].Value);
         }
+
+        [Fact]
+        public void EnableIntradayOnTheMainRibbonTurnsIntradayDataOnAndStaysOnAtTheNextStart()
+        {
+            openMainWindow(0);
+            var item = (DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0];
+            item.PerformClick();
+            Assert.True(IntradayDataProviders.Instance.EnableIntraday);
+
+            JalveVelForm.Instance.Close();
+            Properties.Settings.Default.Reload();
+            IntradayDataProviders.Instance.EnableIntraday = false;
+            openMainWindow(0);
+            Application.RaiseIdle(EventArgs.Empty);
+            Assert.True(IntradayDataProviders.Instance.EnableIntraday);
+            Assert.True(((DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0]).Checked);
+        }
     }
 }

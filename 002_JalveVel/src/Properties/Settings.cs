@@ -12,6 +12,17 @@ namespace JalveVel.Properties
 
         public static Settings Default => defaultInstance;
 
+        /// <summary>
+        /// Whether intraday data is on (Enable Intraday on the main window's ribbon).
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("False")]
+        public bool EnableIntraday
+        {
+            get { return (bool)this[nameof(EnableIntraday)]; }
+            set { this[nameof(EnableIntraday)] = value; }
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool FirstRunDataSetupComplete

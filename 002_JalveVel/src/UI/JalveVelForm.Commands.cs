@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using JalveVel.Controls;
 using JalveVel.Core;
+using JalveVel.Edge.DataProviders;
 using JalveVel.Licensing;
 using JalveVel.Properties;
 
@@ -23,6 +24,9 @@ namespace JalveVel.UI
             // Settings
             addCommand("SystemSettings", ExecuteSystemSettingsCommand, btnSystemSettings);
             addCommand("ConfigureProviders", wm.ExecuteConfigureProvidersCommand, btnConfigureProviders);
+            // Intraday data (the ER() cells, the symbol lists' updates) is on as the user left it.
+            IntradayDataProviders.Instance.EnableIntraday = Settings.Default.EnableIntraday;
+            addCommand("EnableIntraday", ExecuteEnableIntradayCommand, barCheckEnableIntraday, cmd => cmd.Checked = IntradayDataProviders.Instance.EnableIntraday);
             addCommand("ConfigureIntradayProviders", wm.ExecuteConfigureIntradayProvidersCommand, btnConfigureIntradayProviders);
             addCommand("ConfigureCustomDateRanges", wm.ExecuteConfigureCustomDateRangesCommand, btnConfigureCustomDateRanges);
             addCommand("ConfigureCandlePatternSettings", wm.ExecuteConfigureCandlePatternSettings, btnConfigureCandlePatterns);
@@ -57,6 +61,11 @@ namespace JalveVel.UI
             {
                 dialog.ShowDialog(this);
             }
+        }
+
+        private void ExecuteEnableIntradayCommand(Command cmd)
+        {
+            IntradayDataProviders.Instance.EnableIntraday = Settings.Default.EnableIntraday = cmd.Checked;
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace JalveVel.UI
             this.ribbonControl1 = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.btnSystemSettings = new DevExpress.XtraBars.BarButtonItem();
             this.btnConfigureProviders = new DevExpress.XtraBars.BarButtonItem();
+            this.barCheckEnableIntraday = new DevExpress.XtraBars.BarCheckItem();
             this.btnConfigureIntradayProviders = new DevExpress.XtraBars.BarButtonItem();
             this.btnNewDataProvider = new DevExpress.XtraBars.BarButtonItem();
             this.btnConfigureCustomDateRanges = new DevExpress.XtraBars.BarButtonItem();
@@ -78,6 +79,7 @@ namespace JalveVel.UI
             this.ribbonControl1.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
             this.btnSystemSettings,
             this.btnConfigureProviders,
+            this.barCheckEnableIntraday,
             this.btnConfigureIntradayProviders,
             this.btnNewDataProvider,
             this.btnConfigureCustomDateRanges,
@@ -105,7 +107,7 @@ namespace JalveVel.UI
             this.barBtnVersion,
             this.btnExit});
             this.ribbonControl1.Location = new System.Drawing.Point(0, 0);
-            this.ribbonControl1.MaxItemId = 29;
+            this.ribbonControl1.MaxItemId = 30;
             this.ribbonControl1.Name = "ribbonControl1";
             this.ribbonControl1.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
             this.ribbonPageMain});
@@ -122,6 +124,12 @@ namespace JalveVel.UI
             this.btnConfigureProviders.Caption = "Data Providers";
             this.btnConfigureProviders.Id = 2;
             this.btnConfigureProviders.Name = "btnConfigureProviders";
+            // 
+            // barCheckEnableIntraday
+            // 
+            this.barCheckEnableIntraday.Caption = "Enable Intraday";
+            this.barCheckEnableIntraday.Id = 29;
+            this.barCheckEnableIntraday.Name = "barCheckEnableIntraday";
             // 
             // btnConfigureIntradayProviders
             // 
@@ -293,6 +301,7 @@ namespace JalveVel.UI
             // 
             this.ribbonPageGroupSettings.ItemLinks.Add(this.btnSystemSettings);
             this.ribbonPageGroupSettings.ItemLinks.Add(this.btnConfigureProviders);
+            this.ribbonPageGroupSettings.ItemLinks.Add(this.barCheckEnableIntraday);
             this.ribbonPageGroupSettings.ItemLinks.Add(this.btnConfigureIntradayProviders);
             this.ribbonPageGroupSettings.ItemLinks.Add(this.btnNewDataProvider);
             this.ribbonPageGroupSettings.ItemLinks.Add(this.btnConfigureCustomDateRanges);
@@ -403,6 +412,7 @@ namespace JalveVel.UI
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroupProgram;
         private DevExpress.XtraBars.BarButtonItem btnSystemSettings;
         private DevExpress.XtraBars.BarButtonItem btnConfigureProviders;
+        private DevExpress.XtraBars.BarCheckItem barCheckEnableIntraday;
         private DevExpress.XtraBars.BarButtonItem btnConfigureIntradayProviders;
         private DevExpress.XtraBars.BarButtonItem btnNewDataProvider;
         private DevExpress.XtraBars.BarButtonItem btnConfigureCustomDateRanges;

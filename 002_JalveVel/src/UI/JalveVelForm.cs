@@ -118,7 +118,7 @@ namespace JalveVel.UI
         /// Registers a command in the global manager and binds the ribbon button to it. A command
         /// left by an earlier main window is replaced, so the handlers act on this window.
         /// </summary>
-        private void addCommand(string tag, Command.ExecuteHandler executeHandler, BarButtonItem button, Command.UpdateHandler updateHandler = null)
+        private void addCommand(string tag, Command.ExecuteHandler executeHandler, BarBaseButtonItem button, Command.UpdateHandler updateHandler = null)
         {
             CommandManager.Instance.Commands.Remove(tag);
             CommandManager.Instance.Commands.Add(new Command(tag, executeHandler, updateHandler));
