@@ -191,7 +191,7 @@ namespace JalveVel.Tests
     // bars the data server's folder holds.
     public class ChartWindowTests : IDisposable
     {
-        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelCharts-" + Guid.NewGuid().ToString("N"));
+        internal readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelCharts-" + Guid.NewGuid().ToString("N"));
         readonly string dataServer = DataUpdateStatusManager.baseAddress;
 
         public ChartWindowTests()
@@ -219,7 +219,7 @@ namespace JalveVel.Tests
         }
 
         // As MainWindowTests: a closing window gives up the singleton pages for the next one.
-        static JalveVelForm openMainWindow(int page)
+        internal static JalveVelForm openMainWindow(int page)
         {
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
@@ -233,7 +233,7 @@ namespace JalveVel.Tests
             return form;
         }
 
-        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+        internal static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
 
         static string areas(BarChartControl chart) => string.Join("|", chart.Chart.Areas.Select(a => a.Name));
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using JalveVel.Controls;
 using JalveVel.Core;
 using JalveVel.Edge.DataProviders;
-using JalveVel.Licensing;
 using JalveVel.Reports;
 using JalveVel.UI;
 using Xunit;
@@ -17,49 +16,15 @@ namespace JalveVel.Tests
     // sets, on AAPL bars (2023-01-02 on, one a day) the data server's folder holds.
     public class ChartWindowBehaviourTests : IDisposable
     {
-        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelChartBehaviour-" + Guid.NewGuid().ToString("N"));
-        readonly string dataServer = DataUpdateStatusManager.baseAddress;
-
-        public ChartWindowBehaviourTests()
-        {
-            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
-            Licenser.License = new LicensePermanentFull();
-            Properties.Settings.Default.Reload();
-            Properties.SeriesChartSettings.Default.Reload();
-            Properties.Settings.Default.FirstRunDataSetupComplete = true;
-            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
-            Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));
-            File.WriteAllLines(Path.Combine(root, "DataServer", "eod", "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 300)
-                .Select(i => $"{new DateTime(2023, 1, 2).AddDays(i):yyyy-MM-dd},{99 + i % 20},{102 + i % 20},{98 + i % 20},{100 + i % 20},1000")));
-        }
+        // ChartWindowTests' licence, state folder and data server, given back in Dispose.
+        readonly ChartWindowTests setup = new ChartWindowTests();
+        string root => setup.root;
 
         public void Dispose()
         {
-            SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
-            JalveVelForm.Instance?.Close();
-            Licenser.License = null;
             IntradayDataProviders.Instance.EnableIntraday = false;
-            DataUpdateStatusManager.baseAddress = dataServer;
-            PathResolver.UseRoots(null, null);
-            try { Directory.Delete(root, true); } catch (IOException) { }
+            setup.Dispose();
         }
-
-        // As MainWindowTests: a closing window gives up the singleton pages for the next one.
-        static JalveVelForm openMainWindow(int page)
-        {
-            var form = new JalveVelForm();
-            form.FormClosing += (s, e) =>
-            {
-                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
-                    tab.Controls.Clear();
-            };
-            form.Show();
-            form.SetSelectedTabPageIndex(page);
-            Application.DoEvents();
-            return form;
-        }
-
-        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
 
         // Clicks AAPL's row, dated 2023-10-02, of a report in the Reports Viewer; gives the viewer's chart.
         BarSeriesChart clickDatedReportRow()
@@ -73,7 +38,7 @@ namespace JalveVel.Tests
             book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
             book.Names.Add("ER_DATE_COL", "=Report!$B$2:$B$2");
             book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
-            openMainWindow(1);
+            ChartWindowTests.openMainWindow(1);
             var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
             Application.DoEvents();
             BarSeriesChart shown = SecurityChartManager.Instance.MultipleChartControl.GetCharts().Single().BarSeriesChart;
@@ -108,7 +73,7 @@ namespace JalveVel.Tests
         {
             BarSeriesChart chart = clickDatedReportRow();
             Application.RaiseIdle(EventArgs.Empty);
-            var button = descendants(chart).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == "Show Annotations");
+            var button = ChartWindowTests.descendants(chart).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == "Show Annotations");
             Assert.Equal((false, false), (chart.ShowAnnotations, button.Checked));
 
             button.PerformClick();
@@ -122,7 +87,7 @@ namespace JalveVel.Tests
             var book = SpreadsheetGear.Factory.GetWorkbook();
             book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"AAPL\")";
             book.SaveAs(Path.Combine(root, "intraday.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
-            openMainWindow(1);
+            ChartWindowTests.openMainWindow(1);
             IntradayDataProviders.Instance.EnableIntraday = true;
             var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "intraday.xlsx"));
 
@@ -133,7 +98,7 @@ namespace JalveVel.Tests
         [Fact]
         public void EnableIntradayOnTheMainRibbonTurnsIntradayDataOnAndStaysOnAtTheNextStart()
         {
-            openMainWindow(0);
+            ChartWindowTests.openMainWindow(0);
             var item = (DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0];
             item.PerformClick();
             Assert.True(IntradayDataProviders.Instance.EnableIntraday);
@@ -141,7 +106,7 @@ namespace JalveVel.Tests
             JalveVelForm.Instance.Close();
             Properties.Settings.Default.Reload();
             IntradayDataProviders.Instance.EnableIntraday = false;
-            openMainWindow(0);
+            ChartWindowTests.openMainWindow(0);
             Application.RaiseIdle(EventArgs.Empty);
             Assert.True(IntradayDataProviders.Instance.EnableIntraday);
             Assert.True(((DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0]).Checked);
