@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Reports;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The charts' own buttons and links, used from the program's windows behind a licence the test
+    // sets, on AAPL bars (2023-01-02 on, one a day) the data server's folder holds.
+    public class ChartWindowBehaviourTests : IDisposable
+    {
+        // ChartWindowTests' licence, state folder and data server, given back in Dispose.
+        readonly ChartWindowTests setup = new ChartWindowTests();
+        string root => setup.root;
+
+        public void Dispose()
+        {
+            IntradayDataProviders.Instance.EnableIntraday = false;
+            setup.Dispose();
+        }
+
+        // Clicks AAPL's row, dated 2023-10-02, of a report in the Reports Viewer; gives the viewer's chart.
+        BarSeriesChart clickDatedReportRow()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            SpreadsheetGear.IWorksheet report = book.Worksheets[0];
+            report.Name = "Report";
+            report.Cells["A2"].Value = "AAPL";
+            report.Cells["B2"].Value = new DateTime(2023, 10, 2).ToOADate();
+            book.Names.Add("ER_DATA", "=Report!$A$2:$B$2");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
+            book.Names.Add("ER_DATE_COL", "=Report!$B$2:$B$2");
+            book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            ChartWindowTests.openMainWindow(1);
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
+            Application.DoEvents();
+            BarSeriesChart shown = SecurityChartManager.Instance.MultipleChartControl.GetCharts().Single().BarSeriesChart;
+            // As ChartWindowTests: the viewer's chart outlives a test, so it gets the data server's bars anew.
+            shown.SetDataManager(new EREODPriceDataProvider().DataManager);
+            viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
+            return shown;
+        }
+
+        [Fact]
+        public void APopupChartWithNoSavedLayoutShowsThePriceBarsInItsMainArea()
+        {
+            SecurityChartPopupManager.Instance.ViewChart();
+            SymbolChangedObservable.Instance.SetNewSymbol(null, new SymbolSelectionChangedEventArgs
+                { SymbolSelection = new List<SymbolClickedEventArgs> { new SymbolClickedEventArgs { Symbol = "AAPL" } } });
+
+            var chart = SecurityChartPopupManager.Instance.Chart.Chart;
+            Assert.Equal("MAIN", string.Join("|", chart.Areas.Select(a => a.Name)));
+            Assert.Equal(300, chart.Count);
+            Assert.Equal(300, chart.MainArea.FormulaDataArray[0].Length);
+        }
+
+        [Fact]
+        public void AReportRowsDateScrollsTheDateLinkedChartToThatDate()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            Assert.Equal(new DateTime(2023, 10, 2), chart.BarChartControl.EndTime);
+        }
+
+        [Fact]
+        public void OneClickOnShowAnnotationsShowsTheRowsLabel()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            Application.RaiseIdle(EventArgs.Empty);
+            var button = ChartWindowTests.descendants(chart).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == "Show Annotations");
+            Assert.Equal((false, false), (chart.ShowAnnotations, button.Checked));
+
+            button.PerformClick();
+            Assert.Equal((true, true), (chart.ShowAnnotations, button.Checked));
+            Assert.Equal("Observing", ((JalveVel.Controls.BarChart.Objects.LabelObject)chart.ObjectManager.Objects.Single()).Text);
+        }
+
+        [Fact]
+        public void AnIntradayErCellOfAReportShowsTheSymbolsLatestClose()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"AAPL\")";
+            book.SaveAs(Path.Combine(root, "intraday.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            ChartWindowTests.openMainWindow(1);
+            IntradayDataProviders.Instance.EnableIntraday = true;
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "intraday.xlsx"));
+
+            viewer.Workbook.WorkbookSet.Calculate();
+            Assert.Equal(119.0, viewer.Workbook.Worksheets[0].Cells["A1"].Value);
+        }
+
+        [Fact]
+        public void EnableIntradayOnTheMainRibbonTurnsIntradayDataOnAndStaysOnAtTheNextStart()
+        {
+            ChartWindowTests.openMainWindow(0);
+            var item = (DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0];
+            item.PerformClick();
+            Assert.True(IntradayDataProviders.Instance.EnableIntraday);
+
+            JalveVelForm.Instance.Close();
+            Properties.Settings.Default.Reload();
+            IntradayDataProviders.Instance.EnableIntraday = false;
+            ChartWindowTests.openMainWindow(0);
+            Application.RaiseIdle(EventArgs.Empty);
+            Assert.True(IntradayDataProviders.Instance.EnableIntraday);
+            Assert.True(((DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0]).Checked);
+        }
+    }
+}
