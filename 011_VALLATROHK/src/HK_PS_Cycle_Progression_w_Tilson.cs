@@ -1,7 +1,5 @@
 using JalveVel.Edge.Scripting;
 using JalveVel.Edge.Scripting.DataProvider;
-using JalveVel.Edge.Formula.Engine;
-using JalveVel.Edge.Formula;
 using JalveVel.Edge;
  
 namespace VALLATRO.HK
