@@ -314,8 +314,8 @@ namespace JalveVel.Edge.Scripting
         }
 
         /// <summary>
-        /// The value of p1 on each bar where p0 is true, drawn back over the p2 bars ending there;
-        /// NaN elsewhere.
+        /// The values of p1 over the p2 bars ending on each bar where p0 is true (each bar its own
+        /// value of p1); NaN elsewhere.
         /// </summary>
         public static FormulaData BACKSET(FormulaData p0, FormulaData p1, double p2)
         {
@@ -325,7 +325,7 @@ namespace JalveVel.Edge.Scripting
             for (int i = 0; i < len; i++)
                 if (IsTrue(p0.Get(i)))
                     for (int j = Math.Max(0, i - n + 1); j <= i; j++)
-                        r[j] = p1.Get(i);
+                        r[j] = p1.Get(j);
             return new FormulaData(r);
         }
 

@@ -1,0 +1,111 @@
+using System.Windows.Forms;
+using JalveVel.Business;
+using JalveVel.Controls;
+using JalveVel.Controls.BarChart;
+using JalveVel.Core;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Licensing;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The script engine and the script library as the program uses them: scripts found by name
+    // and run on bars, the user's My Scripts saved, deleted and reset.
+    public class ScriptEngineDataTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelScripts-" + Guid.NewGuid().ToString("N"));
+
+        public ScriptEngineDataTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        // 60 daily bars from 2024-01-01, the close 100 plus the bar's index.
+        static MemoryDataProvider Bars()
+        {
+            double[] c = Enumerable.Range(0, 60).Select(i => 100.0 + i).ToArray();
+            return new MemoryDataProvider(Enumerable.Range(0, 60).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(), c, c, c, c, c);
+        }
+
+        static FormulaProgram Script(string name) => JalveVel.ScriptTextParser.Parse(name, "R : C * 2;");
+
+        // The underlying's gain of the Options Performance by Delta report: the closes of
+        // 2024-01-11 (110) and 2024-02-10 (140), through BACKSET's values over the range.
+        [Fact]
+        public void PerformanceBetweenDatesIsTheGainFromTheStartCloseToTheEndClose()
+        {
+            string formula = "TMPL_PERFBETWEEN_VALS(2024,1,11,2024,2,10)[Pct]";
+            Assert.Equal(140 / 110.0 - 1, ChartScriptLibrary.GetFormulaByName(formula).GetFormulaData(Bars(), formula).LASTVALUE, 9);
+        }
+
+        // The two HK scripts whose descriptions decode "&#160;" are in the library.
+        [Fact]
+        public void TheHKCycleProgressionScriptsAreListedWithTheirDescriptions()
+        {
+            string[] names = { "HK_PS_Cycle_Progression_w_TADP_Short", "HK_PS_Cycle_Progression_w_Tilson" };
+            var hk = ChartScriptLibrary.GetAllScripts(null).Where(s => names.Contains(s.Name)).ToList();
+            Assert.Equal(2, hk.Count);
+            Assert.All(hk, s => Assert.Equal(("HK Scripts", "\u00A0"), (s.DisplayCategory, s.Description)));
+        }
+
+        // A script deleted from My Scripts is found by name no more.
+        [Fact]
+        public void ADeletedScriptIsNotFoundByName()
+        {
+            Assert.Null(AdHocScriptCompiler.SaveToMyScripts(Script("Gone")));
+            Assert.NotNull(ChartScriptLibrary.GetFormulaByName("My.Gone"));
+            var item = ChartScriptLibrary.GetAllScripts(null).Single(s => s.CreateType.FullName == "FML.My.Gone");
+            Assert.Single(ChartScriptLibrary.DeleteLibraryItems(new[] { item }));
+            Assert.Null(ChartScriptLibrary.GetFormulaByName("My.Gone"));
+        }
+
+        // After Reset My Scripts the library lists and runs only the default My Scripts, and the
+        // file is compiled.
+        [Fact]
+        public void ResetMyScriptsLeavesOnlyTheDefaultScripts()
+        {
+            Assert.Null(AdHocScriptCompiler.SaveToMyScripts(Script("Dropped")));
+
+            Assert.True(DeploymentHelper.ResetMyScriptsToDefault(out _));
+
+            Assert.DoesNotContain(ChartScriptLibrary.GetAllScripts(null), s => s.Name == "Dropped");
+            Assert.Null(ChartScriptLibrary.GetFormulaByName("My.Dropped"));
+            Assert.DoesNotContain(ChartScriptRebuildScanner.Scan(), i => i.XmlPath == PathResolver.MyScriptsXml);
+        }
+
+        // The designer's Save writes the file with its compiled library: nothing to rebuild.
+        [Fact]
+        public void AFileSavedByTheDesignerIsUpToDate()
+        {
+            var designer = new ChartScriptDesignerForm();
+            try
+            {
+                designer.Show();
+                designer.LoadScriptAndAddNew(PathResolver.MyScriptsXml);
+                Application.DoEvents();
+                Find<DevExpress.XtraRichEdit.RichEditControl>(designer.fseUserControl1).First().Text = "R : C * 3;";
+                designer.Controls.OfType<DevExpress.XtraBars.BarDockControl>().First().Manager.Items.OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "&Save").PerformClick();
+
+                Assert.False(designer.fseUserControl1.Modified);
+                Assert.DoesNotContain(ChartScriptRebuildScanner.Scan(), i => i.XmlPath == PathResolver.MyScriptsXml);
+            }
+            finally
+            {
+                designer.fseUserControl1.Modified = false;
+                designer.Close();
+            }
+        }
+
+        static IEnumerable<T> Find<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Find<T>(c)));
+    }
+}
