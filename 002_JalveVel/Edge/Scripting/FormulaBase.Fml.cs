@@ -283,6 +283,10 @@ namespace JalveVel.Edge.Scripting
                 var map = new Dictionary<string, List<Type>>(StringComparer.OrdinalIgnoreCase);
                 foreach (Assembly assembly in assemblies)
                 {
+                    // Script libraries loaded from memory are the host's to find: its lookup knows
+                    // the copies in force, so a script deleted from a library is not found here.
+                    if (FormulaTypeResolver != null && (assembly.IsDynamic || string.IsNullOrEmpty(assembly.Location)))
+                        continue;
                     Type[] types;
                     try
                     {
