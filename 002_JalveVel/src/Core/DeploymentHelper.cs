@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Xml;
+using JalveVel.Controls.BarChart;
 using JalveVel.Deployment;
 using Serilog;
 
@@ -174,6 +175,8 @@ namespace JalveVel.Core
             }
 
             writeDefaultMyScripts();
+            // The library is compiled and loaded again, so only the default scripts are listed and run.
+            FormulaSpace.Read(PathResolver.MyScriptsXml)?.Compile(PluginManager.GetCompiledFilename(PathResolver.MyScriptsXml));
             message = backup == null
                 ? "My Scripts has been reset to the default."
                 : "My Scripts has been reset to the default. Your previous file was saved as " + backup + ".";
@@ -323,7 +326,11 @@ namespace JalveVel.Core
         // The entry name is the whole prefix, so the default lands exactly at MyScriptsXml.
         private static bool writeDefaultMyScripts()
         {
-            return extract(MyScriptsEntry, PathResolver.MyScriptsXml, overwriteFiles: true) > 0;
+            if (extract(MyScriptsEntry, PathResolver.MyScriptsXml, overwriteFiles: true) == 0)
+                return false;
+            // Written now, not at the zip's time, so a library compiled before is seen as older.
+            File.SetLastWriteTimeUtc(PathResolver.MyScriptsXml, DateTime.UtcNow);
+            return true;
         }
 
         // Returns the backup's path, or null when it could not be written.
