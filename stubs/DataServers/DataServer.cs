@@ -8,6 +8,7 @@
 // Layout of the folder:
 //   eod/<SYMBOL>.csv        daily bars, "Date,Open,High,Low,Close,Volume", dates yyyy-MM-dd
 //   eod/symbols.csv         optional "Symbol,Name" lines naming the symbols
+//   eod/earnings/<SYMBOL>.txt  earnings release times, one a line ("yyyy-MM-dd HH:mm", or a date)
 //   templates/, symbollists/, pkga/   files the server hands out for download
 using System;
 using System.Collections.Generic;
@@ -92,6 +93,13 @@ namespace JalveVel.DataServers
                     lines.Add(line.Trim());
             }
             return string.Join("\n", lines) + "\n";
+        }
+
+        /// <summary>The earnings release times of a symbol, one a line as the server holds them; empty when it has none.</summary>
+        public string DownloadEarnings(string symbol)
+        {
+            string filename = Path.Combine(area(priceArea), "earnings", symbol.Trim().ToUpperInvariant() + ".txt");
+            return File.Exists(filename) ? File.ReadAllText(filename) : "";
         }
 
         /// <summary>The symbols the server holds, with their names where it has them.</summary>

@@ -19,5 +19,17 @@ namespace JalveVel.DataServers
         {
             throw new InvalidOperationException("The Norgate Data API is not available on this computer.");
         }
+
+        /// <summary>Per date, 1 where the symbol was in the index, 0 where not.</summary>
+        public static double[] IndexConstituentTimeSeries(string symbol, string indexName, DateTime[] dates)
+        {
+            throw new InvalidOperationException("The Norgate Data API is not available on this computer.");
+        }
+
+        /// <summary>Per date, 1 where the symbol was listed on a major exchange, 0 where not.</summary>
+        public static double[] MajorExchangeListedTimeSeries(string symbol, DateTime[] dates)
+        {
+            throw new InvalidOperationException("The Norgate Data API is not available on this computer.");
+        }
     }
 }

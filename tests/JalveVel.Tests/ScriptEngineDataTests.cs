@@ -37,6 +37,45 @@ namespace JalveVel.Tests
             return new MemoryDataProvider(Enumerable.Range(0, 60).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(), c, c, c, c, c);
         }
 
+        static double[] Run(string formula, IDataProvider dp) => ChartScriptLibrary.GetFormulaByName(formula).GetFormulaData(dp, formula).Data;
+
+        // Once the main window has opened, the scripts read the earnings dates the data server
+        // holds, the values a report workbook holds for the symbol, and Norgate's listings (whose
+        // API is missing here: its message, not NaN).
+        [Fact]
+        public void TheMainWindowGivesTheScriptsTheirEarningsWorkbookAndNorgateData()
+        {
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var main = new JalveVel.UI.JalveVelForm();
+            main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());
+            string server = Path.Combine(root, "server");
+            DataUpdateStatusManager.baseAddress = server;
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(server, "eod", "earnings"));
+                File.WriteAllText(Path.Combine(server, "eod", "earnings", "XYZ.txt"), "2024-01-10 16:30\n2024-01-20\n");
+                var book = SpreadsheetGear.Factory.GetWorkbook();
+                book.Worksheets[0].Name = "Values";
+                book.Worksheets[0].Cells["A1:C2"].Value = new object[,] { { "Symbol", new DateTime(2024, 1, 5).ToOADate(), "2024-01-08" }, { "XYZ", 1.5, 2.5 } };
+                Directory.CreateDirectory(PathResolver.UserReportsDir);
+                book.SaveAs(Path.Combine(PathResolver.UserReportsDir, "Events.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+                MemoryDataProvider bars = Bars();
+                bars.SetStringData("Code", "XYZ");
+
+                Assert.Equal(new[] { 9, 19 }, Run("EARNINGS_EVENTS", bars).Select((v, i) => (v, i)).Where(b => b.v == 1).Select(b => b.i));
+                double[] events = Run("WD_SYMBOL_EVENTS(Events.xlsx,Values)", bars);
+                Assert.Equal((1.5, 2.5, 2), (events[4], events[7], events.Count(v => !double.IsNaN(v))));
+                var missing = Assert.ThrowsAny<Exception>(() => Run("ND.IS_MAJOR_EXCHANGE_LISTED", bars));
+                Assert.Contains("Norgate Data API is not available", (missing.InnerException ?? missing).Message);
+            }
+            finally
+            {
+                DataUpdateStatusManager.baseAddress = null;
+                main.Close();
+            }
+        }
+
         static FormulaProgram Script(string name) => JalveVel.ScriptTextParser.Parse(name, "R : C * 2;");
 
         // The underlying's gain of the Options Performance by Delta report: the closes of

@@ -18,5 +18,17 @@ namespace JalveVel.Core
                 return null;
             return NorgateDataApi.GetIndexConstituentIndexNames();
         }
+
+        /// <summary>Per date, 1 where the symbol was in the index, 0 where not; the API's exception when it is missing.</summary>
+        public static double[] GetIndexConstituentTimeSeries(string symbol, string indexName, DateTime[] dates)
+        {
+            return NorgateDataApi.IndexConstituentTimeSeries(symbol, indexName, dates);
+        }
+
+        /// <summary>Per date, 1 where the symbol was listed on a major exchange, 0 where not; the API's exception when it is missing.</summary>
+        public static double[] GetMajorExchangeListedTimeSeries(string symbol, DateTime[] dates)
+        {
+            return NorgateDataApi.MajorExchangeListedTimeSeries(symbol, dates);
+        }
     }
 }

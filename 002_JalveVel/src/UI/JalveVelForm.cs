@@ -6,6 +6,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using JalveVel.Controls;
+using JalveVel.Edge.Scripting;
 using JalveVel.Properties;
 using Serilog;
 
@@ -51,6 +52,8 @@ namespace JalveVel.UI
 
             // The candle patterns measure bars by the settings the user saved.
             CandleOptionsControl.LoadSavedSettings();
+            // The scripts' earnings, index, listing and workbook data come from the program's sources.
+            ScriptDataHooks.Set();
 
             createExcelTemplatesPage();
             createReportsViewerPage();

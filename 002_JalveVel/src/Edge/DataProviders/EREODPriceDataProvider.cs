@@ -45,6 +45,18 @@ namespace JalveVel.Edge.DataProviders
             return s.IsReachable ? s.ListSymbols().Select(p => new SymbolInfo(p.Key, p.Value)).ToList() : new List<SymbolInfo>();
         }
 
+        /// <summary>The earnings release times of the symbol the server holds (none when it can't be reached).</summary>
+        public List<DateTime> GetEarningsDates(string symbol)
+        {
+            DataServer s = server;
+            var dates = new List<DateTime>();
+            if (s.IsReachable && !string.IsNullOrEmpty(symbol))
+                foreach (string line in s.DownloadEarnings(symbol).Split('\n'))
+                    if (DateTime.TryParse(line.Trim(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime d))
+                        dates.Add(d);
+            return dates;
+        }
+
         public override DateTime? GetLastDate()
         {
             DataServer s = server;
