@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
 
@@ -51,7 +53,32 @@ namespace JalveVel
             data.LoadBinary(new[] { open, high, low, close, volume, date });
             data.SetStringData("Code", series.Symbol);
             data.SetStringData("Name", series.Name);
+            loadOptionsData(data, series.Symbol, date);
             return data;
+        }
+
+        /// <summary>
+        /// The symbol's series of the options data package (the Options Data download, one
+        /// "&lt;SYMBOL&gt;.csv" a symbol: a "Date,IV30,..." header, then a yyyy-MM-dd line a day)
+        /// as extra series of the bars, such as IV30; NaN on the bars of days it has no line for.
+        /// </summary>
+        private static void loadOptionsData(CommonDataProvider data, string symbol, double[] date)
+        {
+            string file = Path.Combine(PathResolver.LocalAppDataRoot, "OptionsData", (symbol ?? "").Trim().ToUpperInvariant() + ".csv");
+            if (string.IsNullOrWhiteSpace(symbol) || !File.Exists(file))
+                return;
+            string[] lines = File.ReadAllLines(file);
+            string[] names = lines.Length > 0 ? lines[0].Split(',') : new string[0];
+            var rows = new Dictionary<double, string[]>();
+            foreach (string line in lines.Skip(1))
+            {
+                string[] parts = line.Split(',');
+                if (DateTime.TryParseExact(parts[0].Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day))
+                    rows[day.ToOADate()] = parts;
+            }
+            for (int c = 1; c < names.Length; c++)
+                data.SetData(names[c].Trim(), date.Select(d => rows.TryGetValue(Math.Floor(d), out string[] row) && c < row.Length
+                    && double.TryParse(row[c], NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : double.NaN).ToArray());
         }
     }
 }

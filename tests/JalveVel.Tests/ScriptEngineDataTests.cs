@@ -76,6 +76,20 @@ namespace JalveVel.Tests
             }
         }
 
+        // The Options Data package's implied volatilities reach the options scripts on the
+        // symbol's bars read through a price provider.
+        [Fact]
+        public void TheOptionsDataPackageGivesTheBarsTheirIV30()
+        {
+            string prices = Path.Combine(root, "prices"), options = Path.Combine(PathResolver.LocalAppDataRoot, "OptionsData");
+            Directory.CreateDirectory(prices);
+            Directory.CreateDirectory(options);
+            File.WriteAllLines(Path.Combine(prices, "XYZ.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,1,1,1,1,1", "2024-01-03,1,1,1,1,1", "2024-01-04,1,1,1,1,1" });
+            File.WriteAllLines(Path.Combine(options, "XYZ.csv"), new[] { "Date,IV30,IV60", "2024-01-02,25.5,27", "2024-01-04,31,30" });
+            IDataProvider bars = new JalveVel.Edge.DataProviders.ASCIIFilesPriceDataProvider { Name = "Files", RootFolder = prices }.DataManager.GetData("XYZ");
+            Assert.Equal(new[] { 25.5, double.NaN, 31 }, Run("IV_Multiple_AllTerm[IV30]", bars));
+        }
+
         static FormulaProgram Script(string name) => JalveVel.ScriptTextParser.Parse(name, "R : C * 2;");
 
         // The underlying's gain of the Options Performance by Delta report: the closes of
