@@ -49,6 +49,7 @@ namespace JalveVel.Tests
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
             var main = new JalveVel.UI.JalveVelForm();
             main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());
+            main.Show();
             string server = Path.Combine(root, "server");
             DataUpdateStatusManager.baseAddress = server;
             try
