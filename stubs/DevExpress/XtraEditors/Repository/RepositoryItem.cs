@@ -22,8 +22,19 @@ namespace DevExpress.XtraEditors.Repository
         public event EventHandler EditValueChanged;
         internal void RaiseEditValueChanged(object sender) => EditValueChanged?.Invoke(sender, EventArgs.Empty);
 
-        public virtual void BeginInit() { }
-        public virtual void EndInit() => OnPropertiesChanged();
+        private int _initCount;
+
+        /// <summary>True between BeginInit and EndInit: the editor raises none of its own events while its settings load.</summary>
+        public bool IsLoading => _initCount > 0;
+
+        public virtual void BeginInit() => _initCount++;
+
+        public virtual void EndInit()
+        {
+            if (_initCount > 0)
+                _initCount--;
+            OnPropertiesChanged();
+        }
 
         /// <summary>Formats a value for display the way <see cref="DisplayFormat"/> says.</summary>
         public virtual string GetDisplayText(object value) => DisplayFormat.Format(value);

@@ -5,7 +5,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
     {
         public bool CloseOnOuterMouseClick { get; set; }
-        public DevExpress.XtraEditors.Controls.TextEditStyles TextEditStyle { get; set; }
         public DevExpress.XtraEditors.PopupContainerControl PopupControl { get; set; }
     }
 

@@ -6,8 +6,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         private DevExpress.XtraEditors.Controls.RadioGroupItemCollection _items;
         public DevExpress.XtraEditors.Controls.RadioGroupItemCollection Items { get => _items ??= new DevExpress.XtraEditors.Controls.RadioGroupItemCollection(); set => _items = value; }
-        public void BeginInit() { }
-        public void EndInit() { }
         public int Columns { get; set; }
         public RepositoryItemRadioGroup() { }
         public string Name { get; set; }

@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The program's forms whose editors, layout and docking the DevExpress stand-in draws.
+    public class EditorLayoutFormTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelEditors-" + Guid.NewGuid().ToString("N"));
+
+        public EditorLayoutFormTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.SystemSettings.Default.Reload();
+        }
+
+        public void Dispose()
+        {
+            JalveVelForm.Instance?.Close();
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+        }
+
+        static T find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        // The main window, whose pages are singletons given up when it closes (as in MainWindowTests).
+        static JalveVelForm openMainWindow()
+        {
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        // Runs the command; while its dialog is open, acts on it once and notes the text of each message box.
+        static List<string> runCommandWithDialog<T>(string command, Action<T> act) where T : Form
+        {
+            var messages = new List<string>();
+            bool acted = false;
+            EventHandler idle = (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog is T form && !acted) { acted = true; act(form); form.Close(); }
+                else if (dialog != null && !(dialog is T)) { messages.Add(dialog.Text); dialog.Close(); }
+            };
+            Application.Idle += idle;
+            try
+            {
+                ((BarBaseButtonItem)CommandManager.Instance.Commands[command].CommandInstances[0]).PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+            Assert.True(acted);
+            return messages;
+        }
+
+        [Fact]
+        public void SystemSettingsShowsTheLayoutPopupOnlyWhenOpenedAndSavesTheChosenDpiMode()
+        {
+            openMainWindow();
+            bool hidden = false, opened = false, closed = false;
+            var messages = runCommandWithDialog<SystemSettingsForm>("SystemSettings", form =>
+            {
+                var container = find<PopupContainerControl>(form, "popupDefaultLayoutContainer");
+                var popup = find<PopupContainerEdit>(form, "popupDefaultLayout");
+                hidden = !container.Visible;
+                popup.PerformButtonClick(popup.Properties.Buttons[0]);
+                opened = container.Visible;
+                popup.ClosePopup();
+                closed = !container.Visible;
+                // Choosing a DPI mode saves it and tells that it applies after a restart.
+                find<RadioGroup>(form, "radioGroup1").Controls.OfType<RadioButton>().Single(b => b.Text == "Per Monitor DPI").PerformClick();
+            });
+            Assert.True(hidden && opened && closed);
+            Assert.Equal(new[] { "Program restart required" }, messages);
+            Assert.Equal("PerMonitorV2", Properties.SystemSettings.Default.DPIMode);
+        }
+    }
+}
