@@ -23,6 +23,7 @@ namespace JalveVel.Tests
             Licenser.License = new LicensePermanentFull();
             Properties.Settings.Default.Reload();
             Properties.SystemSettings.Default.Reload();
+            Properties.PredefinedDatesSettings.Default.Reload();
         }
 
         public void Dispose()
@@ -94,6 +95,36 @@ namespace JalveVel.Tests
             Assert.True(hidden && opened && closed);
             Assert.Equal(new[] { "Program restart required" }, messages);
             Assert.Equal("PerMonitorV2", Properties.SystemSettings.Default.DPIMode);
+        }
+
+        static void saveDateRanges(params (string Title, DateTime From, DateTime To)[] ranges)
+        {
+            var table = new DateRangeService().PredefinedDates.Clone();
+            foreach (var r in ranges)
+                table.Rows.Add(r.Title, null, r.From, r.To);
+            Properties.PredefinedDatesSettings.Default.PredefinedDates = Dialogs.PredefinedDateEdit.ToSettingText(table);
+        }
+
+        [Fact]
+        public void TheWarehouseDateRangePickerOffersTheSavedRangesAndSetsThePickedOnesDates()
+        {
+            saveDateRanges(("Crash", new DateTime(2008, 9, 1), new DateTime(2009, 3, 9)));
+            var form = new WarehouseSettingsForm();
+            form.Show();
+            Application.DoEvents();
+            var picker = form.dateRangePicker1;
+            var lookUp = find<GridLookUpEdit>(picker, "gridLookUpCustomDate");
+
+            // Ranges saved while the form is open show the next time the drop-down opens.
+            saveDateRanges(("Crash", new DateTime(2008, 9, 1), new DateTime(2009, 3, 9)), ("Covid", new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)));
+            lookUp.PerformButtonClick(lookUp.Properties.Buttons[0]);
+            var view = lookUp.Properties.View;
+            Assert.Equal(new[] { "Crash", "Covid" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellValue(i, "Title")));
+            lookUp.ClosePopup();
+
+            lookUp.MaskBox.Text = "Covid";
+            Assert.Equal((new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)), (picker.From, picker.To));
+            form.Close();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors
         {
             System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
             QueryPopUp?.Invoke(this, e);
-            Properties.RaiseQueryPopUp(this);
+            Properties.RaiseQueryPopUp(this, e);
             if (!e.Cancel)
                 Popup?.Invoke(this, EventArgs.Empty);
             return !e.Cancel;

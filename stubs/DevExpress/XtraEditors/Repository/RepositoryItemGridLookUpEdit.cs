@@ -4,7 +4,8 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemGridLookUpEdit : RepositoryItemGridLookUpEditBase
     {
-        public DevExpress.XtraGrid.Views.Grid.GridView PopupView { get; set; }
+        /// <summary>The grid view the drop-down shows the rows in (the same view as <see cref="View"/>).</summary>
+        public DevExpress.XtraGrid.Views.Grid.GridView PopupView { get => View; set => View = value; }
         private DevExpress.XtraGrid.Views.Grid.GridView _view;
         public DevExpress.XtraGrid.Views.Grid.GridView View { get => _view ??= withPopupGrid(new DevExpress.XtraGrid.Views.Grid.GridView()); set => _view = withPopupGrid(value); }
 
@@ -21,11 +22,32 @@ namespace DevExpress.XtraEditors.Repository
         public string ValueMember { get; set; }
         private RepositoryItemCollection _repositoryItems;
         public RepositoryItemCollection RepositoryItems { get => _repositoryItems ??= new RepositoryItemCollection(); set => _repositoryItems = value; }
-        public DevExpress.XtraEditors.Controls.TextEditStyles TextEditStyle { get; set; }
         public int PopupFormWidth { get; set; }
         public RepositoryItemGridLookUpEdit() { }
-        public event System.ComponentModel.CancelEventHandler QueryPopUp;
         public object BestFitMode { get; set; }
+
+        /// <summary>The data source's rows.</summary>
+        internal System.Collections.IList Rows => DataSource == null ? new object[0] : ListBindingHelper.GetList(DataSource) as System.Collections.IList ?? new object[0];
+
+        /// <summary>A field of a row of the data source (the row itself when no field is named).</summary>
+        internal object FieldOf(object row, string field)
+        {
+            if (string.IsNullOrEmpty(field))
+                return row;
+            object value = ListBindingHelper.GetListItemProperties(DataSource).Find(field, true)?.GetValue(row);
+            return value == DBNull.Value ? null : value;
+        }
+
+        /// <summary>The row whose <see cref="ValueMember"/> is the key value (null when none is).</summary>
+        public object GetRowByKeyValue(object keyValue) =>
+            keyValue == null ? null : Rows.Cast<object>().FirstOrDefault(row => Equals(FieldOf(row, ValueMember), keyValue));
+
+        /// <summary>The <see cref="DisplayMember"/> of the row whose <see cref="ValueMember"/> is the key value.</summary>
+        public object GetDisplayValueByKeyValue(object keyValue)
+        {
+            object row = GetRowByKeyValue(keyValue);
+            return row == null ? null : FieldOf(row, DisplayMember);
+        }
         public object PopupFilterMode { get; set; }
     }
 

@@ -4,12 +4,12 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
-        public event EventHandler QueryPopUp;
+        public event System.ComponentModel.CancelEventHandler QueryPopUp;
         public event EventHandler BeforePopup;
-        internal void RaiseQueryPopUp(object sender)
+        internal void RaiseQueryPopUp(object sender, System.ComponentModel.CancelEventArgs e)
         {
             BeforePopup?.Invoke(sender, EventArgs.Empty);
-            QueryPopUp?.Invoke(sender, EventArgs.Empty);
+            QueryPopUp?.Invoke(sender, e);
         }
     }
 }
