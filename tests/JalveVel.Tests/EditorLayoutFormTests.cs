@@ -34,6 +34,11 @@ namespace JalveVel.Tests
             if (Directory.Exists(root)) Directory.Delete(root, true);
         }
 
+        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+
+        // The editors of a control's bars.
+        static IEnumerable<T> barEditors<T>(Control c) => descendants(c).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripControlHost>()).Select(h => h.Control).OfType<T>();
+
         static T find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
         // The main window, whose pages are singletons given up when it closes (as in MainWindowTests).
@@ -125,6 +130,58 @@ namespace JalveVel.Tests
             lookUp.MaskBox.Text = "Covid";
             Assert.Equal((new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)), (picker.From, picker.To));
             form.Close();
+        }
+
+        [Fact]
+        public void TheEntriesAndExitsDateRangeLookUpOffersTheSavedRangesAndPicksOneByName()
+        {
+            var form = openMainWindow();
+            form.SetSelectedTabPageIndex(2);
+            Application.DoEvents();
+            // The page's ribbon shows merged in the main window's.
+            var lookUp = barEditors<GridLookUpEdit>(form).First(l => l.Properties.DisplayMember == "Title");
+
+            saveDateRanges(("Covid", new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)));
+            lookUp.PerformButtonClick(lookUp.Properties.Buttons[0]);
+            var view = lookUp.Properties.View;
+            var titles = Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellValue(i, "Title")).ToList();
+            Assert.Contains("Covid", titles);
+            Assert.Contains("Last 1 year", titles);
+            lookUp.ClosePopup();
+
+            lookUp.MaskBox.Text = "Covid";
+            Assert.Equal("Covid", Properties.Settings.Default.LastUsedCustomDateTitle);
+        }
+
+        [Fact]
+        public void TheMultiChartReplayBoxTurnsReplayOnAtTheChartsLastBar()
+        {
+            // AAPL bars in the data server's folder, the charts' symbol.
+            string dataServer = DataUpdateStatusManager.baseAddress;
+            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));
+            File.WriteAllLines(Path.Combine(root, "DataServer", "eod", "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 30)
+                .Select(i => $"{new DateTime(2023, 1, 2).AddDays(i):yyyy-MM-dd},99,102,98,100,1000")));
+            Properties.SeriesChartSettings.Default.DefaultChartSymbol = "AAPL";
+            try
+            {
+                using (var window = new Form())
+                {
+                    var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+                    window.Controls.Add(charts);
+                    window.Show();
+                    Application.DoEvents();
+                    Assert.False(charts.BarEditItemReplayDate.Enabled);
+                    barEditors<CheckEdit>(charts).Single().Checked = true;
+                    Assert.True(charts.BarEditItemReplayDate.Enabled);
+                    Assert.Equal(new DateTime(2023, 1, 31), charts.BarEditItemReplayDate.EditValue);
+                }
+            }
+            finally
+            {
+                DataUpdateStatusManager.baseAddress = dataServer;
+                Properties.SeriesChartSettings.Default.Reload();
+            }
         }
     }
 }

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars
 {
     /// <summary>An editor in a bar: a Windows Forms control chosen by the kind of <see cref="Edit"/> (combo box, spin
-    /// box, date picker, check box, else a text box), whose value is <see cref="EditValue"/>.</summary>
+    /// box, date picker, else a text box; the check and grid look-up editors for theirs), whose value is <see cref="EditValue"/>.</summary>
     public class BarEditItem : BarItem
     {
         private object _editValue;
@@ -63,9 +63,12 @@ namespace DevExpress.XtraBars
                     editor = picker;
                     break;
                 case RepositoryItemCheckEdit _:
-                    CheckBox check = new CheckBox { AutoSize = true, BackColor = Color.Transparent };
-                    check.CheckedChanged += (s, e) => TakeValue(check.Checked);
-                    editor = check;
+                case RepositoryItemGridLookUpEdit _:
+                    // The editor of the repository item's kind, which raises the item's events as its own.
+                    DevExpress.XtraEditors.BaseEdit edit = Edit is RepositoryItemCheckEdit ? new DevExpress.XtraEditors.CheckEdit() : (DevExpress.XtraEditors.BaseEdit)new DevExpress.XtraEditors.GridLookUpEdit();
+                    edit.UseRepositoryItem(Edit);
+                    edit.EditValueChanged += (s, e) => TakeValue(edit.EditValue);
+                    editor = edit;
                     break;
                 default:
                     TextBox text = new TextBox();
@@ -116,8 +119,17 @@ namespace DevExpress.XtraBars
                         if (_editValue is DateTime date && date >= picker.MinDate && date <= picker.MaxDate)
                             picker.Value = date;
                         break;
-                    case CheckBox check:
-                        check.Checked = _editValue is bool b && b;
+                    case DevExpress.XtraEditors.BaseEdit edit:
+                        // Showing the item's value is no edit: the repository item raises no events meanwhile.
+                        Edit.BeginInit();
+                        try
+                        {
+                            edit.EditValue = _editValue;
+                        }
+                        finally
+                        {
+                            Edit.EndInit();
+                        }
                         break;
                     case TextBox text:
                         text.Text = _editValue?.ToString() ?? string.Empty;

@@ -32,6 +32,15 @@ namespace DevExpress.XtraEditors
 
         protected virtual RepositoryItem CreateRepositoryItem() => new RepositoryItem();
 
+        /// <summary>Makes the editor edit with the given settings, whose events it then raises (an editor in a bar edits
+        /// with the bar item's repository item).</summary>
+        internal void UseRepositoryItem(RepositoryItem item)
+        {
+            _repositoryItem = item;
+            item.PropertiesChanged += (s, e) => OnPropertiesChanged();
+            OnPropertiesChanged();
+        }
+
         /// <summary>Called when a setting in the repository item changed: the editor updates what it shows.</summary>
         protected virtual void OnPropertiesChanged() { }
 

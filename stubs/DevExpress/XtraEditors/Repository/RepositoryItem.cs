@@ -20,7 +20,11 @@ namespace DevExpress.XtraEditors.Repository
         protected void OnPropertiesChanged() => PropertiesChanged?.Invoke(this, EventArgs.Empty);
 
         public event EventHandler EditValueChanged;
-        internal void RaiseEditValueChanged(object sender) => EditValueChanged?.Invoke(sender, EventArgs.Empty);
+        internal void RaiseEditValueChanged(object sender)
+        {
+            if (!IsLoading)
+                EditValueChanged?.Invoke(sender, EventArgs.Empty);
+        }
 
         private int _initCount;
 
