@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -181,6 +182,32 @@ namespace JalveVel.Tests
             {
                 DataUpdateStatusManager.baseAddress = dataServer;
                 Properties.SeriesChartSettings.Default.Reload();
+            }
+        }
+
+        [Fact]
+        public void ClosingTheMainWindowSavesTheShownPagesDockLayout()
+        {
+            var form = openMainWindow();
+            form.SetSelectedTabPageIndex(2);
+            Application.DoEvents();
+            form.Close();
+            Assert.True(File.Exists(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+        }
+
+        [Fact]
+        public void TheChartLayoutsTabBringsItsPanelToTheFront()
+        {
+            using (var window = new Form { Size = new Size(1200, 800) })
+            {
+                window.Controls.Add(new MultipleChartControl { Dock = DockStyle.Fill });
+                window.Show();
+                Application.DoEvents();
+                var layouts = descendants(window).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Chart Layouts");
+                var tabs = layouts.Parent.Controls.OfType<ToolStrip>().Single();
+                Assert.NotSame(layouts, layouts.Parent.GetChildAtPoint(new Point(layouts.Left + layouts.Width / 2, layouts.Top + layouts.Height / 2)));
+                tabs.Items.Cast<ToolStripItem>().Single(t => t.Text == "Chart Layouts").PerformClick();
+                Assert.Same(layouts, layouts.Parent.GetChildAtPoint(new Point(layouts.Left + layouts.Width / 2, layouts.Top + layouts.Height / 2)));
             }
         }
     }

@@ -4,8 +4,10 @@ namespace DevExpress.XtraBars.Docking
 {
     public class DockManager : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
-        void System.ComponentModel.ISupportInitialize.BeginInit() { }
-        void System.ComponentModel.ISupportInitialize.EndInit() { }
+        private bool _initializing;
+        private bool _forcedInitialize;
+        void System.ComponentModel.ISupportInitialize.BeginInit() => _initializing = true;
+        void System.ComponentModel.ISupportInitialize.EndInit() => _initializing = false;
         public DockManager() { }
         public DockManager(System.ComponentModel.IContainer container) { container?.Add(this); }
 
@@ -53,6 +55,8 @@ namespace DevExpress.XtraBars.Docking
                     new System.Xml.Linq.XAttribute("Visibility", p.Visibility),
                     new System.Xml.Linq.XAttribute("Width", p.Width),
                     new System.Xml.Linq.XAttribute("Height", p.Height))));
+            // The program saves into a layouts folder it never makes: the save makes it.
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             new System.Xml.Linq.XDocument(root).Save(fileName);
         }
 
@@ -126,10 +130,17 @@ namespace DevExpress.XtraBars.Docking
         public void EndUpdate() { }
 
         public string LayoutVersion { get; set; }
-        public bool IsInitialized { get; set; }
+
+        /// <summary>True once the designer's initialization has ended and the control the panels dock in has been created,
+        /// or ForceInitialize finished the initialization before.</summary>
+        public bool IsInitialized => _forcedInitialize || (!_initializing && Form != null && Form.IsHandleCreated);
         public event DevExpress.Utils.LayoutAllowEventHandler BeforeLoadLayout;
         public event EndSizingEventHandler EndSizing;
-        public void ForceInitialize() { }
+        public void ForceInitialize()
+        {
+            _initializing = false;
+            _forcedInitialize = true;
+        }
     }
 
     public class DockManagerDockingOptions

@@ -13,6 +13,9 @@ namespace DevExpress.XtraBars.Docking
         private readonly Label _caption;
         private Size _expandedSize;
         private bool _autoHideOpen;
+        private DockPanel _activeChild;
+        private bool _tabbed;
+        private ToolStrip _tabs;
 
         public DockPanel()
         {
@@ -47,14 +50,22 @@ namespace DevExpress.XtraBars.Docking
             // panel itself goes into that container.
             if (e.Control is ControlContainer)
                 e.Control.Dock = DockStyle.Fill;
-            else if (e.Control != _header && !(e.Control is DockPanel) && Controls.OfType<ControlContainer>().FirstOrDefault() is ControlContainer container)
+            else if (e.Control is DockPanel panel)
+            {
+                panel.TextChanged += (s, a) => UpdateTabs();
+                UpdateTabs();
+            }
+            else if (e.Control != _header && e.Control != _tabs && !(e.Control is DockPanel) && Controls.OfType<ControlContainer>().FirstOrDefault() is ControlContainer container)
             {
                 container.Controls.Add(e.Control);
                 return;
             }
             // The caption bar is laid out first, above the panel's content.
             if (_header != null && e.Control != _header)
+            {
+                _tabs?.SendToBack();
                 _header.SendToBack();
+            }
         }
 
         private void ToggleAutoHide()
@@ -127,8 +138,52 @@ namespace DevExpress.XtraBars.Docking
         public DockPanelOptions Options { get => _options ??= new DockPanelOptions(); set => _options = value; }
         public Size OriginalSize { get; set; }
         public int SavedIndex { get; set; }
-        public DockPanel ActiveChild { get; set; }
-        public bool Tabbed { get; set; }
+
+        /// <summary>The panel of a tabbed container shown in front of its other panels.</summary>
+        public DockPanel ActiveChild
+        {
+            get => _activeChild;
+            set
+            {
+                _activeChild = value;
+                value?.BringToFront();
+                UpdateTabs();
+            }
+        }
+
+        /// <summary>Whether the panels in this container are tabs (a tab for each at its foot brings it to the front).</summary>
+        public bool Tabbed
+        {
+            get => _tabbed;
+            set
+            {
+                _tabbed = value;
+                UpdateTabs();
+            }
+        }
+
+        private void UpdateTabs()
+        {
+            if (!_tabbed)
+            {
+                _tabs?.Dispose();
+                _tabs = null;
+                return;
+            }
+            if (_tabs == null)
+            {
+                _tabs = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
+                Controls.Add(_tabs);
+            }
+            _tabs.Items.Clear();
+            foreach (DockPanel panel in Controls.OfType<DockPanel>().OrderBy(p => p.TabIndex))
+            {
+                DockPanel tab = panel;
+                ToolStripButton button = new ToolStripButton(panel.Text) { Checked = panel == _activeChild };
+                button.Click += (s, e) => ActiveChild = tab;
+                _tabs.Items.Add(button);
+            }
+        }
         private DockPanel _parentPanel;
         /// <summary>The container panel the panel is a tab or a part of (its parent dock panel when none was set).</summary>
         public DockPanel ParentPanel { get => _parentPanel ?? Parent as DockPanel; set => _parentPanel = value; }
