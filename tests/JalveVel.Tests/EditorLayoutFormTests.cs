@@ -210,5 +210,51 @@ namespace JalveVel.Tests
                 Assert.Same(layouts, layouts.Parent.GetChildAtPoint(new Point(layouts.Left + layouts.Width / 2, layouts.Top + layouts.Height / 2)));
             }
         }
+
+        [Fact]
+        public void TheAsciiAndPelratraProviderViewsShowTheirEditorsAtFullHeight()
+        {
+            foreach (var view in new Control[] { (Control)Activator.CreateInstance(typeof(ASCIIFilesDataProviderView)), new PELRATRADataProviderView() })
+            using (var window = new Form { Size = new Size(700, 600) })
+            {
+                view.Dock = DockStyle.Fill;
+                window.Controls.Add(view);
+                window.Show();
+                Application.DoEvents();
+                Assert.All(descendants(view).OfType<TextEdit>().Where(e => e.Visible), e => Assert.True(e.Height >= 17, e.Name + " " + e.Height));
+            }
+        }
+
+        [Fact]
+        public void TheMultiChartAddsChartsWithoutEmptyCellsAndGoesBackToOneChart()
+        {
+            var window = new Form { Size = new Size(1000, 700) };
+            var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+            window.Controls.Add(charts);
+            window.Show();
+            Application.DoEvents();
+            var buttons = descendants(charts).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).ToList();
+            buttons.Single(b => b.Text == "Add Below").PerformClick();
+            buttons.Single(b => b.Text == "Add Right").PerformClick();
+            Application.DoEvents();
+            // The first chart spans the width of the two charts under it.
+            var shown = charts.GetCharts().Select(c => c.Bounds).ToList();
+            Assert.Equal(3, shown.Count);
+            Assert.Equal(shown[2].Right, shown[0].Right);
+
+            EventHandler yes = (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) box.DialogResult = DialogResult.Yes; };
+            Application.Idle += yes;
+            try
+            {
+                buttons.Single(b => b.Text == "One Chart").PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= yes;
+            }
+            Assert.Single(charts.GetCharts());
+            window.Close();
+            Assert.True(window.IsDisposed);
+        }
     }
 }

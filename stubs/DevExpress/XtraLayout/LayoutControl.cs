@@ -19,6 +19,7 @@ namespace DevExpress.XtraLayout
         private bool _layingOut;
         private SplitterItem _draggedSplitter;
         private readonly HashSet<Control> _disabledByGroup = new HashSet<Control>();
+        private readonly Dictionary<Control, int> _naturalHeights = new Dictionary<Control, int>();
         private Point _dragStart;
         private readonly List<(LayoutGroup Group, Rectangle Bounds, DevExpress.XtraEditors.ButtonPanel.IBaseButton Button)> _headerButtons = new List<(LayoutGroup, Rectangle, DevExpress.XtraEditors.ButtonPanel.IBaseButton)>();
 
@@ -118,6 +119,15 @@ namespace DevExpress.XtraLayout
             if (item is LayoutGroup group)
                 foreach (BaseLayoutItem inner in group.AllItems())
                     DetachItem(inner);
+        }
+
+        /// <summary>A control disposed of takes its layout item with it.</summary>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            if (e.Control.IsDisposed || e.Control.Disposing)
+                foreach (LayoutControlItem item in Items.OfType<LayoutControlItem>().Where(i => i.Control == e.Control).ToList())
+                    item.Parent?.Remove(item);
         }
 
         internal void Relayout()
@@ -263,7 +273,7 @@ namespace DevExpress.XtraLayout
                     else
                         HideGroup(inner);
                 }
-                else if (item is LayoutControlItem controlItem && controlItem.Control != null)
+                else if (item is LayoutControlItem controlItem && controlItem.Control != null && !controlItem.Control.IsDisposed && !controlItem.Control.Disposing)
                 {
                     Control control = controlItem.Control;
                     if (control.Parent != this)
@@ -312,8 +322,13 @@ namespace DevExpress.XtraLayout
                 else
                     r = Rectangle.FromLTRB(r.Left + text.Width + item.TextToControlDistance, r.Top, r.Right, r.Bottom);
             }
-            if (!item.CanStretch(true) && item.Control.Height < r.Height && !(item.Control is ButtonBase))
-                r.Height = Math.Max(item.Control.Height, Math.Min(r.Height, item.Control.PreferredSize.Height));
+            // A one-line editor keeps the height it came with, not one an earlier, smaller layout squeezed it to.
+            if (!item.CanStretch(true) && !(item.Control is ButtonBase))
+            {
+                if (!_naturalHeights.TryGetValue(item.Control, out int natural))
+                    _naturalHeights[item.Control] = natural = Math.Max(item.Control.Height, item.Control.PreferredSize.Height);
+                r.Height = Math.Min(r.Height, natural);
+            }
             return new Rectangle(r.X, r.Y, Math.Max(0, r.Width), Math.Max(0, r.Height));
         }
 
@@ -547,8 +562,9 @@ namespace DevExpress.XtraLayout
                 {
                     if (item == Root || string.IsNullOrEmpty(parentName))
                         continue;
+                    // Each group gets its items in the saved order.
                     LayoutGroup parent = byName.TryGetValue(parentName, out BaseLayoutItem p) ? p as LayoutGroup : Root;
-                    if (parent != null && item.Parent != parent)
+                    if (parent != null)
                     {
                         item.Parent?.Items.Remove(item);
                         parent.Items.Add(item);

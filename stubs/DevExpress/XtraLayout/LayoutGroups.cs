@@ -127,7 +127,7 @@ namespace DevExpress.XtraLayout
             if (vertical)
             {
                 int y = insertType == InsertType.Bottom ? b.Bottom : b.Top;
-                ShiftItems(true, y, extent);
+                ShiftItems(true, y, extent, b);
                 if (insertType == InsertType.Top)
                     baseItem.Location = new Point(b.X, b.Y + extent);
                 item.Location = new Point(b.X, y);
@@ -136,7 +136,7 @@ namespace DevExpress.XtraLayout
             else
             {
                 int x = insertType == InsertType.Right ? b.Right : b.Left;
-                ShiftItems(false, x, extent);
+                ShiftItems(false, x, extent, b);
                 if (insertType == InsertType.Left)
                     baseItem.Location = new Point(b.X + extent, b.Y);
                 item.Location = new Point(x, b.Y);
@@ -145,15 +145,21 @@ namespace DevExpress.XtraLayout
             Items.Add(item);
         }
 
-        /// <summary>Moves the items at or past a line further by the given amount.</summary>
-        private void ShiftItems(bool vertical, int from, int by)
+        /// <summary>Moves the items at or past a line further by the given amount; the items beside the one the room is
+        /// made next to (in other rows or columns) that reach the line stretch over the new room, so no cell is left empty.</summary>
+        private void ShiftItems(bool vertical, int from, int by, Rectangle beside)
         {
             foreach (BaseLayoutItem other in Items)
             {
-                if (vertical && other.Location.Y >= from)
-                    other.Location = new Point(other.Location.X, other.Location.Y + by);
-                else if (!vertical && other.Location.X >= from)
-                    other.Location = new Point(other.Location.X + by, other.Location.Y);
+                Rectangle o = new Rectangle(other.Location, other.Size);
+                if (vertical && o.Y >= from)
+                    other.Location = new Point(o.X, o.Y + by);
+                else if (!vertical && o.X >= from)
+                    other.Location = new Point(o.X + by, o.Y);
+                else if (vertical && o.Bottom >= from && (o.Right <= beside.Left || o.Left >= beside.Right))
+                    other.Size = new Size(o.Width, o.Height + by);
+                else if (!vertical && o.Right >= from && (o.Bottom <= beside.Top || o.Top >= beside.Bottom))
+                    other.Size = new Size(o.Width + by, o.Height);
             }
         }
 
