@@ -67,6 +67,8 @@ namespace DevExpress.XtraBars
                     // The editor of the repository item's kind, which raises the item's events as its own.
                     DevExpress.XtraEditors.BaseEdit edit = Edit is RepositoryItemCheckEdit ? new DevExpress.XtraEditors.CheckEdit() : (DevExpress.XtraEditors.BaseEdit)new DevExpress.XtraEditors.GridLookUpEdit();
                     edit.UseRepositoryItem(Edit);
+                    if (edit is DevExpress.XtraEditors.CheckEdit check)
+                        check.Text = Caption;
                     edit.EditValueChanged += (s, e) => TakeValue(edit.EditValue);
                     editor = edit;
                     break;
