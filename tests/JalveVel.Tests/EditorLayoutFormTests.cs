@@ -90,7 +90,7 @@ namespace JalveVel.Tests
             {
                 var container = find<PopupContainerControl>(form, "popupDefaultLayoutContainer");
                 var popup = find<PopupContainerEdit>(form, "popupDefaultLayout");
-                hidden = !container.Visible;
+                hidden = !container.Visible && !find<RadioGroup>(form, "radioGroup1").Bounds.IntersectsWith(find<Control>(form, "comboBoxTabLocation").Bounds);
                 popup.PerformButtonClick(popup.Properties.Buttons[0]);
                 opened = container.Visible;
                 popup.ClosePopup();

@@ -249,8 +249,24 @@ namespace DevExpress.XtraLayout
             };
         }
 
+        /// <summary>Moves an item (with the items below it) under a taller item above it that overlaps it: as in DevExpress,
+        /// items never overlap.</summary>
+        private static void PushDownOverlaps(LayoutGroup group)
+        {
+            List<BaseLayoutItem> items = group.Items.Where(i => i.Visible).OrderBy(i => i.Location.Y).ToList();
+            for (int n = 0; n < items.Count; n++)
+            {
+                Rectangle item = new Rectangle(items[n].Location, items[n].Size);
+                int overlap = items.Take(n).Select(i => new Rectangle(i.Location, i.Size)).Where(above => above.Y < item.Y && above.IntersectsWith(item)).Select(above => above.Bottom - item.Y).DefaultIfEmpty(0).Max();
+                if (overlap > 0)
+                    foreach (BaseLayoutItem below in items.Where(i => i.Location.Y >= item.Y))
+                        below.Location = new Point(below.Location.X, below.Location.Y + overlap);
+            }
+        }
+
         private void ArrangeGroup(LayoutGroup group, Rectangle bounds)
         {
+            PushDownOverlaps(group);
             var chrome = Chrome(group);
             bool collapsed = !group.Expanded && group.Parent != null;
             Rectangle content = Rectangle.FromLTRB(bounds.Left + chrome.Left, bounds.Top + chrome.Top, bounds.Right - chrome.Right, bounds.Bottom - chrome.Bottom);
