@@ -1,0 +1,260 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The program's forms whose editors, layout and docking the DevExpress stand-in draws.
+    public class EditorLayoutFormTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelEditors-" + Guid.NewGuid().ToString("N"));
+
+        public EditorLayoutFormTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.SystemSettings.Default.Reload();
+            Properties.PredefinedDatesSettings.Default.Reload();
+        }
+
+        public void Dispose()
+        {
+            JalveVelForm.Instance?.Close();
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+        }
+
+        static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
+
+        // The editors of a control's bars.
+        static IEnumerable<T> barEditors<T>(Control c) => descendants(c).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripControlHost>()).Select(h => h.Control).OfType<T>();
+
+        static T find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        // The main window, whose pages are singletons given up when it closes (as in MainWindowTests).
+        static JalveVelForm openMainWindow()
+        {
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = new JalveVelForm();
+            form.FormClosing += (s, e) =>
+            {
+                foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages)
+                    tab.Controls.Clear();
+            };
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        // Runs the command; while its dialog is open, acts on it once and notes the text of each message box.
+        static List<string> runCommandWithDialog<T>(string command, Action<T> act) where T : Form
+        {
+            var messages = new List<string>();
+            bool acted = false;
+            EventHandler idle = (s, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog is T form && !acted) { acted = true; act(form); form.Close(); }
+                else if (dialog != null && !(dialog is T)) { messages.Add(dialog.Text); dialog.Close(); }
+            };
+            Application.Idle += idle;
+            try
+            {
+                ((BarBaseButtonItem)CommandManager.Instance.Commands[command].CommandInstances[0]).PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+            Assert.True(acted);
+            return messages;
+        }
+
+        [Fact]
+        public void SystemSettingsShowsTheLayoutPopupOnlyWhenOpenedAndSavesTheChosenDpiMode()
+        {
+            openMainWindow();
+            bool hidden = false, opened = false, closed = false;
+            var messages = runCommandWithDialog<SystemSettingsForm>("SystemSettings", form =>
+            {
+                var container = find<PopupContainerControl>(form, "popupDefaultLayoutContainer");
+                var popup = find<PopupContainerEdit>(form, "popupDefaultLayout");
+                hidden = !container.Visible && !find<RadioGroup>(form, "radioGroup1").Bounds.IntersectsWith(find<Control>(form, "comboBoxTabLocation").Bounds);
+                popup.PerformButtonClick(popup.Properties.Buttons[0]);
+                opened = container.Visible;
+                popup.ClosePopup();
+                closed = !container.Visible;
+                // Choosing a DPI mode saves it and tells that it applies after a restart.
+                find<RadioGroup>(form, "radioGroup1").Controls.OfType<RadioButton>().Single(b => b.Text == "Per Monitor DPI").PerformClick();
+            });
+            Assert.True(hidden && opened && closed);
+            Assert.Equal(new[] { "Program restart required" }, messages);
+            Assert.Equal("PerMonitorV2", Properties.SystemSettings.Default.DPIMode);
+        }
+
+        static void saveDateRanges(params (string Title, DateTime From, DateTime To)[] ranges)
+        {
+            var table = new DateRangeService().PredefinedDates.Clone();
+            foreach (var r in ranges)
+                table.Rows.Add(r.Title, null, r.From, r.To);
+            Properties.PredefinedDatesSettings.Default.PredefinedDates = Dialogs.PredefinedDateEdit.ToSettingText(table);
+        }
+
+        [Fact]
+        public void TheWarehouseDateRangePickerOffersTheSavedRangesAndSetsThePickedOnesDates()
+        {
+            saveDateRanges(("Crash", new DateTime(2008, 9, 1), new DateTime(2009, 3, 9)));
+            var form = new WarehouseSettingsForm();
+            form.Show();
+            Application.DoEvents();
+            var picker = form.dateRangePicker1;
+            var lookUp = find<GridLookUpEdit>(picker, "gridLookUpCustomDate");
+
+            // Ranges saved while the form is open show the next time the drop-down opens.
+            saveDateRanges(("Crash", new DateTime(2008, 9, 1), new DateTime(2009, 3, 9)), ("Covid", new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)));
+            lookUp.PerformButtonClick(lookUp.Properties.Buttons[0]);
+            var view = lookUp.Properties.View;
+            Assert.Equal(new[] { "Crash", "Covid" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellValue(i, "Title")));
+            lookUp.ClosePopup();
+
+            lookUp.MaskBox.Text = "Covid";
+            Assert.Equal((new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)), (picker.From, picker.To));
+            form.Close();
+        }
+
+        [Fact]
+        public void TheEntriesAndExitsDateRangeLookUpOffersTheSavedRangesAndPicksOneByName()
+        {
+            var form = openMainWindow();
+            form.SetSelectedTabPageIndex(2);
+            Application.DoEvents();
+            // The page's ribbon shows merged in the main window's.
+            var lookUp = barEditors<GridLookUpEdit>(form).First(l => l.Properties.DisplayMember == "Title");
+
+            saveDateRanges(("Covid", new DateTime(2020, 2, 19), new DateTime(2020, 3, 23)));
+            lookUp.PerformButtonClick(lookUp.Properties.Buttons[0]);
+            var view = lookUp.Properties.View;
+            var titles = Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellValue(i, "Title")).ToList();
+            Assert.Contains("Covid", titles);
+            Assert.Contains("Last 1 year", titles);
+            lookUp.ClosePopup();
+
+            lookUp.MaskBox.Text = "Covid";
+            Assert.Equal("Covid", Properties.Settings.Default.LastUsedCustomDateTitle);
+        }
+
+        [Fact]
+        public void TheMultiChartReplayBoxTurnsReplayOnAtTheChartsLastBar()
+        {
+            // AAPL bars in the data server's folder, the charts' symbol.
+            string dataServer = DataUpdateStatusManager.baseAddress;
+            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));
+            File.WriteAllLines(Path.Combine(root, "DataServer", "eod", "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(Enumerable.Range(0, 30)
+                .Select(i => $"{new DateTime(2023, 1, 2).AddDays(i):yyyy-MM-dd},99,102,98,100,1000")));
+            Properties.SeriesChartSettings.Default.DefaultChartSymbol = "AAPL";
+            try
+            {
+                using (var window = new Form())
+                {
+                    var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+                    window.Controls.Add(charts);
+                    window.Show();
+                    Application.DoEvents();
+                    Assert.False(charts.BarEditItemReplayDate.Enabled);
+                    barEditors<CheckEdit>(charts).Single().Checked = true;
+                    Assert.True(charts.BarEditItemReplayDate.Enabled);
+                    Assert.Equal(new DateTime(2023, 1, 31), charts.BarEditItemReplayDate.EditValue);
+                }
+            }
+            finally
+            {
+                DataUpdateStatusManager.baseAddress = dataServer;
+                Properties.SeriesChartSettings.Default.Reload();
+            }
+        }
+
+        [Fact]
+        public void ClosingTheMainWindowSavesTheShownPagesDockLayout()
+        {
+            var form = openMainWindow();
+            form.SetSelectedTabPageIndex(2);
+            Application.DoEvents();
+            form.Close();
+            Assert.True(File.Exists(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+        }
+
+        [Fact]
+        public void TheChartLayoutsTabBringsItsPanelToTheFront()
+        {
+            using (var window = new Form { Size = new Size(1200, 800) })
+            {
+                window.Controls.Add(new MultipleChartControl { Dock = DockStyle.Fill });
+                window.Show();
+                Application.DoEvents();
+                var layouts = descendants(window).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Chart Layouts");
+                var tabs = layouts.Parent.Controls.OfType<ToolStrip>().Single();
+                Assert.NotSame(layouts, layouts.Parent.GetChildAtPoint(new Point(layouts.Left + layouts.Width / 2, layouts.Top + layouts.Height / 2)));
+                tabs.Items.Cast<ToolStripItem>().Single(t => t.Text == "Chart Layouts").PerformClick();
+                Assert.Same(layouts, layouts.Parent.GetChildAtPoint(new Point(layouts.Left + layouts.Width / 2, layouts.Top + layouts.Height / 2)));
+            }
+        }
+
+        [Fact]
+        public void TheAsciiAndPelratraProviderViewsShowTheirEditorsAtFullHeight()
+        {
+            foreach (var view in new Control[] { (Control)Activator.CreateInstance(typeof(ASCIIFilesDataProviderView)), new PELRATRADataProviderView() })
+            using (var window = new Form { Size = new Size(700, 600) })
+            {
+                view.Dock = DockStyle.Fill;
+                window.Controls.Add(view);
+                window.Show();
+                Application.DoEvents();
+                Assert.All(descendants(view).OfType<TextEdit>().Where(e => e.Visible), e => Assert.True(e.Height >= 17, e.Name + " " + e.Height));
+            }
+        }
+
+        [Fact]
+        public void TheMultiChartAddsChartsWithoutEmptyCellsAndGoesBackToOneChart()
+        {
+            var window = new Form { Size = new Size(1000, 700) };
+            var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+            window.Controls.Add(charts);
+            window.Show();
+            Application.DoEvents();
+            var buttons = descendants(charts).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).ToList();
+            buttons.Single(b => b.Text == "Add Below").PerformClick();
+            buttons.Single(b => b.Text == "Add Right").PerformClick();
+            Application.DoEvents();
+            // The first chart spans the width of the two charts under it.
+            var shown = charts.GetCharts().Select(c => c.Bounds).ToList();
+            Assert.Equal(3, shown.Count);
+            Assert.Equal(shown[2].Right, shown[0].Right);
+
+            EventHandler yes = (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) box.DialogResult = DialogResult.Yes; };
+            Application.Idle += yes;
+            try
+            {
+                buttons.Single(b => b.Text == "One Chart").PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= yes;
+            }
+            Assert.Single(charts.GetCharts());
+            window.Close();
+            Assert.True(window.IsDisposed);
+        }
+    }
+}
