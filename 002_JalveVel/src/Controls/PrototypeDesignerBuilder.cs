@@ -14,7 +14,8 @@ internal sealed class PrototypeDesignerBuilder {
   /// </summary>
   public static PrototypeDesigner BuildPrototypeDesigner(DesignerCodeLibraryItem li) {
     PrototypeDesigner designer = null;
-    if (li.Category == DesignerCodeCategory.Chart) {
+    // A user script (My Scripts, a pasted script) is a chart script too.
+    if (li.Category == DesignerCodeCategory.Chart || li.Category == DesignerCodeCategory.UserScript) {
       ChartScriptSelectorDesigner c = new ChartScriptSelectorDesigner() { Dock = DockStyle.Fill };
       var s = (FormulaBase)System.Activator.CreateInstance(li.CreateType);
       // The control is not parented yet, so no host receives this title.

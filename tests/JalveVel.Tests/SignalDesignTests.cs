@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Edge.Scripting;
+using JalveVel.Edge.Selectors;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using JalveVel.Business;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The Signal Design of the Entries & Exits page and what the scan, the reports and the trade
+    // simulation make of its scripts, over bars the test writes.
+    public class SignalDesignTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelSignals-" + Guid.NewGuid().ToString("N"));
+
+        public SignalDesignTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            Licenser.License = new LicensePermanentFull();
+        }
+
+        public void Dispose()
+        {
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            Providers.ConfigurationFilename = null;
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        // AAA closes one a weekday from 2024-01-01 (01-08 the sixth): rises on 01-02, 01-04 and 01-05.
+        static SymbolList list() => ReportTaskTests.withBars(new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "AAA") }, null),
+            new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 13, 12 } });
+
+        // A My Scripts script (as Paste Script's Save and Use leaves it) double-clicked or pasted
+        // into the Signal Design.
+        [Fact]
+        public void AMyScriptsScriptIsPlacedInTheSignalDesignAsAChartScript()
+        {
+            Assert.Null(AdHocScriptCompiler.SaveToMyScripts(ScriptTextParser.Parse("Up", "LongEntryEvent : C > REF(C, 1);")));
+            DesignerCodeLibraryItem item = ChartScriptLibrary.GetAllScripts(null).Single(s => s.CreateType.FullName == "FML.My.Up");
+            Assert.Equal(DesignerCodeCategory.UserScript, item.Category);
+            using (var design = new SelectorDesigner())
+            {
+                design.SetLibraryItem(item);
+                var selector = Assert.IsType<ChartScriptSelector>(design.PrototypeDesigner.Prototype);
+                Assert.Equal(item.CreateType, ChartScriptLibrary.GetFormulaByName(selector.ScanFormulaString).GetType());
+            }
+        }
+    }
+}
