@@ -57,5 +57,26 @@ namespace JalveVel.Tests
                 Assert.Equal(item.CreateType, ChartScriptLibrary.GetFormulaByName(selector.ScanFormulaString).GetType());
             }
         }
+
+        // A candle pattern picked in the page's selector library becomes the Signal Design's
+        // candle pattern selector.
+        [Fact]
+        public void ACandlePatternOfTheSelectorLibraryGivesTheCandlePatternSelector()
+        {
+            using (var picker = new CodeSelectorPicker())
+            using (var design = new SelectorDesigner())
+            {
+                ListView shown = picker.Controls.OfType<ListView>().Single();
+                _ = shown.Handle; // shown on the page, where a row can be selected
+                ListViewItem row = shown.Items.Cast<ListViewItem>().Single(i => i.Text == "Doji");
+                Assert.Equal("Candle Patterns", row.Group.Header);
+                row.Selected = true;
+                DesignerCodeLibraryItem item = picker.SelectedLibraryItem;
+                Assert.True(item.IsSeriesSelector);
+                design.SetLibraryItem(item);
+                Assert.IsType<CandleSelectorControl>(design.PrototypeDesigner);
+                Assert.IsType<JalveVel.Edge.TechnicalAnalysis.Doji>(Assert.IsType<CandleFunctionSelector>(design.PrototypeDesigner.Prototype).CandleFunction);
+            }
+        }
     }
 }

@@ -15,11 +15,14 @@ namespace JalveVel.Edge
     public static class DesignerCodeLibrary
     {
         /// <summary>
-        /// The event selectors of the program (Basic category), by display name.
+        /// The event selectors of the program (Basic category), by display name, then the candle
+        /// patterns (Candle category), each a candle pattern selector of its candle function.
         /// </summary>
         public static List<DesignerCodeLibraryItem> GetExecutingAssemblySelectors()
         {
-            return itemsOf(typeof(EventSelector), DesignerCodeCategory.Basic, "Selectors");
+            List<DesignerCodeLibraryItem> candles = GetExecutingAssemblySeriesFunctions().FindAll(i => i.Category == DesignerCodeCategory.CandlePatternFunction);
+            candles.ForEach(i => { i.Category = DesignerCodeCategory.Candle; i.IsSeriesSelector = true; });
+            return itemsOf(typeof(EventSelector), DesignerCodeCategory.Basic, "Selectors").Concat(candles).ToList();
         }
 
         /// <summary>
