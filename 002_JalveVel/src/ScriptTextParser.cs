@@ -16,8 +16,9 @@ namespace JalveVel
     /// </summary>
     public static class ScriptTextParser
     {
-        private static readonly Regex entryEvent = new Regex(@"\w*ENTRYEVENT\w*", RegexOptions.IgnoreCase);
-        private static readonly Regex exitEvent = new Regex(@"\w*EXITEVENT\w*", RegexOptions.IgnoreCase);
+        // The names the scan takes a script's own entry and exit events by (ChartScriptSelector).
+        private static readonly Regex entryEvent = new Regex(@"\bLONGENTRYEVENT\b", RegexOptions.IgnoreCase);
+        private static readonly Regex exitEvent = new Regex(@"\bLONGEXITEVENT\b", RegexOptions.IgnoreCase);
         private static readonly Regex validName = new Regex("^[A-Za-z][A-Za-z0-9_]*$");
         private static readonly Regex directiveLine = new Regex(@"^\s*//\s*(Name|LongName|Description|Param|Hidden)\s*:(.*)$", RegexOptions.IgnoreCase);
 
@@ -110,8 +111,8 @@ namespace JalveVel
         }
 
         /// <summary>
-        /// Whether the script outputs entry events (an output named like LongEntryEvent) and exit
-        /// events (LongExitEvent, ShortExitEvent ...).
+        /// Whether the script outputs entry events (an output named or tagged LongEntryEvent) and
+        /// exit events (LongExitEvent).
         /// </summary>
         public static (bool HasEntryEvents, bool HasExitEvents) DetectEventTypes(string code)
         {

@@ -78,5 +78,26 @@ namespace JalveVel.Tests
                 Assert.IsType<JalveVel.Edge.TechnicalAnalysis.Doji>(Assert.IsType<CandleFunctionSelector>(design.PrototypeDesigner.Prototype).CandleFunction);
             }
         }
+
+        // The paste dialogs and the scan take the same output as the script's entry events.
+        [Fact]
+        public void AScriptsOutputNamedLongEntryEventGivesTheEventsWhereItIsTrue()
+        {
+            const string code = "LongEntryEvent : C > REF(C, 1);";
+            Assert.Equal((true, false), ScriptTextParser.DetectEventTypes(code));
+            AdHocScriptCompiler.RegisterAsHiPri(AdHocScriptCompiler.Compile(ScriptTextParser.Parse("Rises", code)));
+            SymbolList symbols = list();
+            var task = new TaskDesignProcessor
+            {
+                SelectorSettings = new SelectorSettings
+                {
+                    BaseFilterPrototype = new ChartScriptSelector { ScanFormulaString = "My.Rises" }, RuntimeSymbols = symbols.GetRuntimeSymbols(),
+                    DataManager = symbols.GetDataManager(), SimulationDates = new SimulationDateCollection(new DateTime(2024, 1, 1), new DateTime(2024, 1, 8)),
+                },
+            };
+            task.TaskStart(null);
+            Assert.Equal(new[] { "01-02", "01-04", "01-05" }, task.SeriesResults.Select(ed => ed.Date.ToString("MM-dd")));
+            Assert.True(task.SeriesResults.ScriptedEntryEvents);
+        }
     }
 }

@@ -10,8 +10,9 @@ namespace JalveVel.Edge.Selectors
     /// <summary>
     /// Picks the bars where a chart script gives an event. The script is named by its formula
     /// string ("BMR.BMR_ENTRY_OFFSET(1, 9)"). Its event is the output named "Event" (any case),
-    /// on the bars where it is above zero; a script that tags outputs as LongEntryEvent and
-    /// LongExitEvent gives its own entry and exit events; a script with neither takes every bar
+    /// on the bars where it is above zero; a script whose outputs are named or tagged
+    /// LongEntryEvent and LongExitEvent gives its own entry and exit events (the rule the paste
+    /// dialogs detect them by, ScriptTextParser.DetectEventTypes); a script with neither takes every bar
     /// where its first output has a value. The script's other named outputs are recorded with
     /// each event.
     /// </summary>
@@ -41,7 +42,7 @@ namespace JalveVel.Edge.Selectors
 
             FormulaData entry = outputs.FirstOrDefault(o => hasAttr(o, LongEntryEventAttr));
             FormulaData exit = outputs.FirstOrDefault(o => hasAttr(o, LongExitEventAttr));
-            FormulaData ev = entry ?? outputs.FirstOrDefault(o => string.Equals(o.Name, EventOutputName, StringComparison.OrdinalIgnoreCase));
+            FormulaData ev = EventOutput(outputs);
 
             if (!(ev is null))
             {
@@ -85,9 +86,18 @@ namespace JalveVel.Edge.Selectors
             return selection;
         }
 
+        /// <summary>
+        /// The output that gives a script's events: its entry events, else its Event output; null
+        /// when it has neither.
+        /// </summary>
+        internal static FormulaData EventOutput(List<FormulaData> outputs)
+        {
+            return outputs.FirstOrDefault(o => hasAttr(o, LongEntryEventAttr)) ?? outputs.FirstOrDefault(o => string.Equals(o.Name, EventOutputName, StringComparison.OrdinalIgnoreCase));
+        }
+
         private static bool hasAttr(FormulaData data, string attr)
         {
-            return data.HasStyle(attr) || data.Attrs.Any(a => string.Equals(a.Trim(), attr, StringComparison.OrdinalIgnoreCase));
+            return string.Equals(data.Name, attr, StringComparison.OrdinalIgnoreCase) || data.HasStyle(attr) || data.Attrs.Any(a => string.Equals(a.Trim(), attr, StringComparison.OrdinalIgnoreCase));
         }
 
         private static double valueAt(FormulaData data, int index)
