@@ -99,5 +99,28 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "01-02", "01-04", "01-05" }, task.SeriesResults.Select(ed => ed.Date.ToString("MM-dd")));
             Assert.True(task.SeriesResults.ScriptedEntryEvents);
         }
+
+        // A Last Bar Values report on the same list leaves its dates on the price files' data.
+        [Fact]
+        public void ASimulationReadsItsOwnDatesAfterAReport()
+        {
+            string prices = Directory.CreateDirectory(Path.Combine(PathResolver.UserDocumentsRoot, "Price Data")).FullName;
+            File.WriteAllLines(Path.Combine(prices, "AAA.csv"), new[] { "Date,Open,High,Low,Close,Volume" }.Concat(new[] { 10, 11, 10, 12, 13, 12 }
+                .Select((c, i) => $"{new DateTime(2024, 1, i < 5 ? 1 + i : 8):yyyy-MM-dd},{c},{c + 1},{c - 1},{c},1000")));
+            Providers.ConfigurationFilename = null; // the price files of this test's documents
+            SymbolList symbols = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "AAA") }, null);
+            string simulate()
+            {
+                var task = new TaskTradeSimulation(new TradeSimulationSettings { EntryScript = "ScanTestRise", ExitType = TradeExitCondition.Time, HoldPeriod = 1, ExitBarAndPrice = TradeBar.CurrentBar })
+                { SymbolList = symbols, SaveToFile = false, From = new DateTime(2024, 1, 1), To = new DateTime(2024, 1, 8) };
+                task.TaskStart();
+                return string.Join(";", task.TradeList.Select(t => $"{t.EntryDate:MM-dd} {t.ExitDate:MM-dd}"));
+            }
+            string before = simulate();
+            Assert.Equal("01-03 01-04;01-05 01-08", before);
+            new ExcelLastBarEventsTask(ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx")))
+            { SymbolList = symbols, InputReportDate = new DateTime(2024, 1, 3) }.TaskStart(null);
+            Assert.Equal(before, simulate());
+        }
     }
 }
