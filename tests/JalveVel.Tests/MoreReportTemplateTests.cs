@@ -94,10 +94,10 @@ namespace JalveVel.Tests
             task.TaskStart(null);
             IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
             // AAA's last close 16 less 4, 6, 8 and 10 %; each combination's parameters over its column;
-            // a value on each of 01-04, 01-05 and 01-08 for each symbol.
-            Assert.Equal(new object[] { "AAA", "2024-01-08", "15.36", "15.04", "14.72", "14.40", "(12,1,2)", "(15,1,2)", "True" },
-                new[] { "A4", "B4", "C4", "D4", "E4", "F4", "G3", "H3", "H5" }.Select(c => report.Worksheets["Setups"].Cells[c].Text));
-            Assert.Equal(new[] { "ComboTestAbove", "6" }, new[] { "A5", "B5" }.Select(c => report.Worksheets["Stocks Per Setup"].Cells[c].Text));
+            // an event where the script is true: above 14 only BBB on 01-04 (marked) and 01-05, AAA on 01-05 and 01-08.
+            Assert.Equal(new object[] { "AAA", "2024-01-08", "15.36", "15.04", "14.72", "14.40", "(12,1,2)", "(15,1,2)", "", "True" },
+                new[] { "A4", "B4", "C4", "D4", "E4", "F4", "G3", "H3", "H4", "H5" }.Select(c => report.Worksheets["Setups"].Cells[c].Text));
+            Assert.Equal(new[] { "ComboTestAbove", "4" }, new[] { "A5", "B5" }.Select(c => report.Worksheets["Stocks Per Setup"].Cells[c].Text));
         }
 
         // Group history: a 1 under each date whose dated list holds the symbol, the latest date

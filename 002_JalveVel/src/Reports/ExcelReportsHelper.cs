@@ -384,8 +384,9 @@ namespace JalveVel.Reports
         /// Runs formula on the bars of each symbol (loaded by dataManager over its own span, which
         /// may start before dates to prime the formula) and makes one event a symbol for each bar
         /// on one of dates, holding the formula's first output under the formula's name and every
-        /// named output under its name. A selector, when given, then keeps its pick of each date.
-        /// Null when no symbol gives an event.
+        /// named output under its name. A selector, when given, then keeps its pick of each date;
+        /// without one, a script with an event output (as the scan takes it, ChartScriptSelector)
+        /// gives the bars where that output is true. Null when no symbol gives an event.
         /// </summary>
         public static EventDateCollection GetEvents(HashSet<string> symbols, FormulaBase formula, EventSelector selector, DataManagerBase dataManager, SimulationDateCollection dates, SimulationDateCollection loadDates)
         {
@@ -401,10 +402,11 @@ namespace JalveVel.Reports
                 List<FormulaData> outputs = formula.Execute(data).Outputs.Where(o => !(o is null)).ToList();
                 if (outputs.Count == 0)
                     continue;
+                FormulaData events = selector == null ? Edge.Selectors.ChartScriptSelector.EventOutput(outputs) : null;
                 for (int i = 0; i < data.Count; i++)
                 {
                     DateTime date = DateTime.FromOADate(barDates[i]).Date;
-                    if (dates != null && !dates.Contains(date))
+                    if ((dates != null && !dates.Contains(date)) || (!(events is null) && !(events[i] > 0)))
                         continue;
                     EventDate ed = edc[date];
                     if (ed == null)
