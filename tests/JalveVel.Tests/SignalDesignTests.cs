@@ -122,5 +122,28 @@ namespace JalveVel.Tests
             { SymbolList = symbols, InputReportDate = new DateTime(2024, 1, 3) }.TaskStart(null);
             Assert.Equal(before, simulate());
         }
+
+        // Export Settings to Excel: every setting comes back from the batch as it was, and nothing
+        // of the template's sample configuration stays.
+        [Fact]
+        public void AnExportedConfigurationReadsBackWholeAndAlone()
+        {
+            var settings = new TradeSimulationSettings
+            {
+                Tag = "Mine", EntryScript = "RH_IRB_UP", Side = Side.Short, EntryBarAndPrice = TradeBar.TradedOnClose, ConditionPct = 2.5, ExitType = TradeExitCondition.BarsFromEntry,
+                HoldPeriod = 9, UsePercentageStopLoss = true, PercentageStop = 7, UseStopScript = true, StopScript = "Stop.ATR(1.5,2)", UseDollarsPerTrade = false,
+                UseSharesPerTrade = true, SharesPerTrade = 50, StartingEquity = 25000, CommissionPerSide = 1.5, UseMaxOpenPostions = true, MaxPositions = 4,
+                ScaleInPercentage2 = 50, RiskFreeRateOfReturn = 4, UseSimulationDates = true, SimulationStartDate = new DateTime(2020, 3, 2), UseRiskOffRule = true,
+            };
+            settings.RiskOffSettings.ExcludedSymbols.AddRange(new[] { "GLD", "TLT" });
+            IWorkbook book = TradeSimSettingsBatchExporter.CreateBatchConfigWorkbook(settings, false);
+
+            var back = Assert.Single(new TSBatchConfigWorksheetWrapper(book.Worksheets["Simulation Settings"]).GetTradeSimulationSettings());
+            foreach (var p in typeof(TradeSimulationSettings).GetProperties().Where(p => p.PropertyType != typeof(JalveVel.Reports.Stop.RiskOffSettings)))
+                Assert.True(Equals(p.GetValue(settings), p.GetValue(back)), p.Name + " " + p.GetValue(back));
+            Assert.Equal("GLD,TLT", string.Join(",", back.RiskOffSettings.ExcludedSymbols));
+            Assert.Null(TSScriptsWorksheetWrapper.TryGetScriptsWorksheet(book));
+            Assert.DoesNotContain(book.Worksheets["Simulation Settings"].UsedRange.Cast<IRange>(), c => c.Text.Contains("Rise"));
+        }
     }
 }

@@ -847,8 +847,9 @@ namespace ReportTemplates
         }
 
         // The batch configuration (TSBatchConfigWorksheetWrapper, TradeSimSettingsBatchExporter):
-        // on Simulation Settings the setting names down column B (ER_SETTING_HEADER_RANGE) and one
-        // configuration a column from C, its scripts on Scripts ("Template.Rise").
+        // on Simulation Settings every setting name the exporter writes and the batch reads down
+        // column B (ER_SETTING_HEADER_RANGE) and one configuration a column from C, its scripts on
+        // Scripts ("Template.Rise"); the sample's settings not given keep their defaults.
         private static void writeTradeSimulationBatchConfig(string filename)
         {
             IWorkbook workbook = Factory.GetWorkbook();
@@ -861,16 +862,30 @@ namespace ReportTemplates
                 { "HoldPeriod", 5 }, { "ExitBar", "ThisBarClose" }, { "ExitOnLastBar", true }, { "UseDollarsPerTrade", true }, { "DollarsPerTrade", 10000 },
                 { "UseSimulationDates", false }, { "SimulationStartDate", "" }, { "SimulationEndDate", "" }, { "UseSymbolList", false }, { "SymbolListName", "" },
             };
+            string[] more =
+            {
+                "UseScriptedEntryAndExitScript", "ScriptedEntryExitScript", "EntryCondRelativePrice", "EntryCondComponent", "EntryCondPct", "ExitScript",
+                "UsePriceStopLoss", "PriceStop", "UsePercentageStopLoss", "PercentageStop", "UseTrailingHighStopLoss", "TrailingHighPercentageStop",
+                "UseFirstUnprofitableOpenStop", "UseFirstUnprofitableCloseStop", "UseMaxHoldBarsStop", "MaxHoldBarsStop", "UseStopScript", "StopScript",
+                "UseTargetScript", "TargetScript", "UseProfitPriceStop", "ProfitPriceStop", "UseProfitPercentageStop", "ProfitPercentageStop",
+                "UseFirstProfitableOpenStop", "UseFirstProfitableCloseStop", "UseOnlyAvailableEquity", "UseSharesPerTrade", "SharesPerTrade",
+                "UsePctEquityPerTrade", "PctEquityPerTrade", "UseEventWeight", "InitialEquity", "CommissionPerSide", "UseMaxOpenPositions", "MaxOpenPositions",
+                "AllowDuplicates", "ScaleInDuplicates", "ScaleInPercentage1", "ScaleInPercentage2", "ScaleInPercentage3", "ScaleInPercentage4", "ScaleInPercentage5",
+                "RiskFreeRate", "EntryRankSelector", "ExitRankSelector", "ComparisonSymbol", "UseMarketTimingModel", "MarketTimingScriptName", "MarketTimingSymbol",
+                "MarketTimingExcludedSymbols", "MarketTimingReentryMode",
+            };
             for (int r = 0; r < rows.GetLength(0); r++)
             {
                 settings.Cells[r, 1].Value = rows[r, 0];
                 settings.Cells[r, 2].Value = rows[r, 1];
             }
+            for (int r = 0; r < more.Length; r++)
+                settings.Cells[rows.GetLength(0) + r, 1].Value = more[r];
             // Column A keeps the sheet's used range from column A, where the reader counts columns.
             settings.Cells["A1"].Value = "Batch Configuration";
             settings.Cells["A1:C1"].Font.Bold = true;
             settings.Cells["C13:C14"].NumberFormat = "yyyy-mm-dd";
-            settings.Names.Add("ER_SETTING_HEADER_RANGE", "='Simulation Settings'!$B$2:$B$" + rows.GetLength(0));
+            settings.Names.Add("ER_SETTING_HEADER_RANGE", "='Simulation Settings'!$B$2:$B$" + (rows.GetLength(0) + more.Length));
             IWorksheet scripts = workbook.Worksheets.Add();
             scripts.Name = "Scripts";
             scripts.Cells["A1"].Value = "Name";

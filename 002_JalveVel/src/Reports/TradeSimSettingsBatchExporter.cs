@@ -49,8 +49,10 @@ namespace JalveVel.Reports
             // Find the settings header range using the ER_SETTING_HEADER_RANGE named range
             var settingsHeaderRange = worksheet.Names["ER_SETTING_HEADER_RANGE"].RefersToRange;
 
-            // Clear existing settings columns before populating
+            // Clear existing settings columns before populating, and the template's own scripts:
+            // the export holds the current configuration only
             ClearConfigColumns(worksheet, settingsHeaderRange);
+            TSScriptsWorksheetWrapper.TryGetScriptsWorksheet(workbook)?.Delete();
 
             // Collect the chart-library scripts the simulation references so they can be
             // embedded on a Scripts worksheet
@@ -96,8 +98,10 @@ namespace JalveVel.Reports
                     // another setting name does not hit the wrong row.
                     var settingRange = settingsHeaderRange.Find(settingName, null, SpreadsheetGear.FindLookIn.Values,
                         SpreadsheetGear.LookAt.Whole, SpreadsheetGear.SearchOrder.ByColumns, SpreadsheetGear.SearchDirection.Next, false);
-                    // A setting with no row in the template is silently skipped.
-                    if (settingRange != null)
+                    // A setting with no row in the template is skipped, with a warning.
+                    if (settingRange == null)
+                        Log.Warning("Batch export: the template has no row for the setting {Setting}; it is left out", settingName);
+                    else
                     {
                         if (value is DateTime dtVal)
                         {
@@ -391,9 +395,9 @@ namespace JalveVel.Reports
             // When the sheet has no columns past the setting names, nothing is cleared.
             if (colCount >= colStart)
             {
-                var rowStart = settingsHeaderRange.Row;
-                // Only rows inside the setting header range are cleared; cells above and below it
-                // stay as they are.
+                // From the first row, where a configuration column has its name, to the last
+                // setting row; cells below the setting header range stay as they are.
+                var rowStart = 0;
                 var rowEnd = settingsHeaderRange.Row + settingsHeaderRange.RowCount - 1;
 
                 foreach (SpreadsheetGear.IRange cell in worksheet.Cells[rowStart, colStart, rowEnd, colCount])
