@@ -134,6 +134,8 @@ namespace JalveVel.Tests
         public void EarningsBarsComeFromTheHookAndAreNaNWithoutIt()
         {
             Six();
+            // The hook a main window opened by another test set is not this test's.
+            EarningsDatesHook = null;
             Eq(new[] { N, N, N, N, N, N }, EARNINGS_FIRST_BAR_AFTER());
             EarningsDatesHook = dp => new[] { new DateTime(2024, 1, 3, 16, 30, 0), new DateTime(2024, 1, 5, 8, 0, 0) };
             try

@@ -142,16 +142,19 @@ namespace JalveVel.Tests
         public void AFileSavedByTheDesignerIsUpToDate()
         {
             var designer = new ChartScriptDesignerForm();
+            string file = Path.Combine(Path.GetDirectoryName(PathResolver.MyScriptsXml), "Saved.xml");
             try
             {
                 designer.Show();
-                designer.LoadScriptAndAddNew(PathResolver.MyScriptsXml);
+                // A library of its own: its new script is no other test's My.NewScript.
+                File.WriteAllText(file, "<FormulaSpace Name=\"FML\"><FormulaSpace Name=\"Saved\" /></FormulaSpace>");
+                designer.LoadScriptAndAddNew(file);
                 Application.DoEvents();
                 Find<DevExpress.XtraRichEdit.RichEditControl>(designer.fseUserControl1).First().Text = "R : C * 3;";
                 designer.Controls.OfType<DevExpress.XtraBars.BarDockControl>().First().Manager.Items.OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "&Save").PerformClick();
 
                 Assert.False(designer.fseUserControl1.Modified);
-                Assert.DoesNotContain(ChartScriptRebuildScanner.Scan(), i => i.XmlPath == PathResolver.MyScriptsXml);
+                Assert.DoesNotContain(ChartScriptRebuildScanner.Scan(), i => i.XmlPath == file);
             }
             finally
             {
