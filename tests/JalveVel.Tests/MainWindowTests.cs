@@ -36,7 +36,7 @@ namespace JalveVel.Tests
 
         // The pages are singletons, as in the program, where one main window opens: a closing test
         // window gives them up, so the next test's window can show them again.
-        static JalveVelForm openMainWindow()
+        internal static JalveVelForm openMainWindow()
         {
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>

@@ -7,6 +7,7 @@ using JalveVel.Core;
 using JalveVel.DataServers;
 using JalveVel.Edge;
 using JalveVel.Edge.Scripting.DataProvider;
+using JalveVel.Licensing;
 using Serilog;
 
 namespace JalveVel.UI
@@ -33,6 +34,16 @@ namespace JalveVel.UI
         static void report(IProgress<TaskProgressData> progress, int percent, string text)
         {
             progress?.Report(new TaskProgressData { PercentComplete = percent, CurrentText = text });
+        }
+
+        // End-of-day data and the options package are premium data: without a data subscription
+        // the program's subscription dialog says so and nothing is fetched.
+        static bool allowPremiumData()
+        {
+            if (Licenser.AllowFetchPremiumData)
+                return true;
+            Licenser.ShowSubscriptionRequiredDialog();
+            return false;
         }
 
         // Copies an area of the server into a folder of this computer and records it as downloaded.
@@ -85,6 +96,8 @@ namespace JalveVel.UI
 
         public async Task ExecuteDoRequiredEODDataDownload(IProgress<TaskProgressData> progress)
         {
+            if (!allowPremiumData())
+                return;
             if (status.CheckStatus().IsNewEodDataAvailable)
                 await ExecuteDoFullEODDataDownload(progress);
             status.CheckStatus();
@@ -92,6 +105,8 @@ namespace JalveVel.UI
 
         public static async Task DoPkgUpdates(IProgress<TaskProgressData> progress, bool force = false)
         {
+            if (!allowPremiumData())
+                return;
             if (force || status.CheckStatus().IsNewPkgADataAvailable)
                 await downloadArea(DataServer.PackageArea, packageDir, progress);
             status.CheckStatus();
@@ -110,11 +125,12 @@ namespace JalveVel.UI
                     return;
                 }
                 DataUpdateStatusEventArgs now = status.CheckStatus();
-                if (now.IsNewEodDataAvailable)
+                bool premium = (now.IsNewEodDataAvailable || now.IsNewPkgADataAvailable) && allowPremiumData();
+                if (premium && now.IsNewEodDataAvailable)
                     await ExecuteDoFullEODDataDownload(null);
                 if (now.IsNewTemplateDataAvailable)
                     await ExecuteDoFullTemplateDownload(null);
-                if (now.IsNewPkgADataAvailable)
+                if (premium && now.IsNewPkgADataAvailable)
                     await DoPkgUpdates(null, true);
                 await ExecuteDoFullSymbolListsDownload(null);
                 status.CheckStatus();

@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Edge.DataProviders;
+using JalveVel.Licensing;
+using JalveVel.UI;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // The main window's start, its data commands and its pages' layouts, behind a full licence
+    // without a data subscription (state folder set up as in MainWindowTests.cs).
+    public class MainWindowCommandTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelCmd-" + Guid.NewGuid().ToString("N"));
+        readonly List<Form> shown = new List<Form>();
+        Func<Form, bool> answer = f => false;
+
+        public MainWindowCommandTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            Licenser.License = new LicensePermanentFull();
+            LicenseScreens.RegisterWithLicenser();
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            Providers.Instance.Load();
+            Application.Idle += answerDialog;
+        }
+
+        public void Dispose()
+        {
+            Application.Idle -= answerDialog;
+            JalveVelForm.Instance?.Close();
+            DataUpdateStatusManager.baseAddress = null;
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            Providers.Instance.Load();
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+        }
+
+        // Each new modal dialog is recorded once and answered by the test's answer.
+        void answerDialog(object sender, EventArgs e)
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !shown.Contains(f));
+            if (dialog != null && answer(dialog))
+                shown.Add(dialog);
+        }
+
+        static BarButtonItem pageButton(string caption)
+            => ExcelTemplatesUserControl.Instance.Ribbon.Items.OfType<BarButtonItem>().Single(i => i.Caption == caption);
+
+        [Fact]
+        public void TheDataUpdateButtonsNeedADataSubscription()
+        {
+            string server = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(server, "eod"));
+            Directory.CreateDirectory(Path.Combine(server, "pkga"));
+            File.WriteAllText(Path.Combine(server, "eod", "AAPL.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
+            File.WriteAllText(Path.Combine(server, "pkga", "options.txt"), "package");
+            DataUpdateStatusManager.baseAddress = server;
+            answer = f => { f.Close(); return f is PremiumDataSubscriptionRequiredForm; };
+            MainWindowTests.openMainWindow().Show();
+            Application.DoEvents();
+
+            pageButton("EOD Data").PerformClick();
+            pageButton("Options Data").PerformClick();
+
+            Assert.Equal(2, shown.Count);
+            Assert.Null(DataUpdateStatusManager.Instance.GetLastDownloaded("eod"));
+            Assert.False(Directory.Exists(Path.Combine(root, "LocalAppData", "OptionsData")));
+        }
+
+        [Fact]
+        public void TheSplashShowsWhileTheMainWindowIsBuilt()
+        {
+            var form = MainWindowTests.openMainWindow();
+            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is SplashScreenPRO && f.Visible);
+
+            form.Show();
+            Application.DoEvents();
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is SplashScreenPRO);
+        }
+
+        [Fact]
+        public void ThePagesInitializeWhenShownAndTheirLayoutsAreKept()
+        {
+            var form = MainWindowTests.openMainWindow();
+            form.Show();
+            Application.DoEvents();
+            Assert.Equal("Information", ReportsViewerUserControl.Instance.TabbedView.Documents.Single().Caption);
+
+            form.ResetDockLayouts();
+            Assert.Contains("Version=\"reset\"", File.ReadAllText(PathResolver.AppTradeSimulationDockLayoutXmlFilename));
+        }
+
+        [Fact]
+        public void ANewMetaStockProviderIsAddedAndItsFolderSaved()
+        {
+            string folder = Path.Combine(root, "MetaStock");
+            answer = f =>
+            {
+                if (f is NewDataProviderDialog)
+                {
+                    var list = (ListView)f.Controls.Find("listView1", true)[0];
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "MetaStock Folder").Selected = true;
+                    f.Controls.Find("txtName", true)[0].Text = "My MetaStock";
+                }
+                else
+                {
+                    var grid = (DefinitionsGrid)f.Controls.Find("definitionsGrid", true)[0];
+                    grid.bindingSource1.Position = grid.bindingSource1.Count - 1;
+                    f.Controls.Find("textEditRootDirectory", true)[0].Text = folder;
+                }
+                ((IButtonControl)f.Controls.Find(f is NewDataProviderDialog ? "btnOk" : "btnOK", true)[0]).PerformClick();
+                return true;
+            };
+            MainWindowTests.openMainWindow().Show();
+            Application.DoEvents();
+            int before = Providers.Instance.Definitions.Count;
+
+            ((BarBaseButtonItem)CommandManager.Instance.Commands["NewDataProvider"].CommandInstances[0]).PerformClick();
+
+            Assert.Equal(2, shown.Count);
+            Providers.Instance.Load();
+            Assert.Equal(before + 1, Providers.Instance.Definitions.Count);
+            Assert.Equal(folder, ((MetaStockPriceDataProvider)Providers.Instance.Definitions.Last()).RootFolder);
+        }
+    }
+}
