@@ -1,4 +1,6 @@
+using System.Linq;
 using JalveVel.Controls;
+using JalveVel.Edge.DataProviders;
 using JalveVel.Properties;
 
 namespace JalveVel.UI
@@ -19,8 +21,12 @@ namespace JalveVel.UI
         {
             using (NewDataProviderDialog dialog = new NewDataProviderDialog())
             {
-                dialog.ShowDialog(this);
+                if (dialog.ShowDialog(this) != DialogResult.OK || !(dialog.SelectedDefinition is PriceDataProvider provider))
+                    return;
+                // The chosen provider joins the user's providers; the providers dialog opens to configure it.
+                Providers.Instance.Save(Providers.Instance.Definitions.Append(provider).ToList());
             }
+            WindowManager.Instance.ExecuteConfigureProvidersCommand(cmd);
         }
 
         private void showInitialDataDownload()

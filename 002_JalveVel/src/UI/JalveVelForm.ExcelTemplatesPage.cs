@@ -7,7 +7,7 @@ namespace JalveVel.UI
         partial void createExcelTemplatesPage()
         {
             ExcelTemplatesUserControl page = ExcelTemplatesUserControl.Instance;
-            addPage(tabExcelTemplates, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing);
+            addPage(tabExcelTemplates, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing, page.PostInitialize);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace JalveVel.UI
         partial void createReportsViewerPage()
         {
             ReportsViewerUserControl page = ReportsViewerUserControl.Instance;
-            addPage(tabReportsViewer, page, page.PerformRibbonMerge, page.ResetDockLayouts, page.HostForm_FormClosing);
+            addPage(tabReportsViewer, page, page.PerformRibbonMerge, page.ResetDockLayouts, page.HostForm_FormClosing, () => { page.RestoreLayout(); page.PostInitialize(); });
         }
     }
 }

@@ -7,7 +7,7 @@ namespace JalveVel.UI
         partial void createTradeSimulationPage()
         {
             TradeSimulationUserControl page = TradeSimulationUserControl.Instance;
-            addPage(tabTradeSimulation, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing);
+            addPage(tabTradeSimulation, page, () => mergePageRibbon(page.Ribbon), page.ResetDockLayouts, page.HostForm_FormClosing, page.PostInitialize);
         }
     }
 }

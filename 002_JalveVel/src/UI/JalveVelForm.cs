@@ -6,6 +6,8 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
 using JalveVel.Properties;
 using Serilog;
 
@@ -28,6 +30,8 @@ namespace JalveVel.UI
 
         private readonly List<Action> pageDockLayoutResets = new List<Action>();
 
+        private readonly List<Action> pagePostInitializes = new List<Action>();
+
         /// <summary>
         /// The pages are created here; a page whose control is not part of the build leaves its
         /// tab empty (see the JalveVelForm.*Page.cs files).
@@ -36,6 +40,8 @@ namespace JalveVel.UI
         {
             // Set first: the pages reach the main window through Instance while they are built.
             instance = this;
+            // The splash shows while the pages are built; OnShown closes it.
+            LicenseScreens.ShowSplashScreen(this);
 
             InitializeComponent();
             Icon = Resources.AppIcon;
@@ -56,6 +62,8 @@ namespace JalveVel.UI
             createReportsViewerPage();
             createEntriesAndExitsPage();
             createTradeSimulationPage();
+            // The pages save their dock layouts there when this window closes.
+            System.IO.Directory.CreateDirectory(PathResolver.ApplicationLayoutsDir);
 
             // With the standalone reports viewer the reports open in their own window, so the tab
             // is not shown.
@@ -127,14 +135,16 @@ namespace JalveVel.UI
 
         /// <summary>
         /// Puts a page control on its tab. mergeRibbon merges the page's ribbon when the tab is
-        /// selected; the page saves its own layout when this window closes.
+        /// selected; postInitialize runs when this window is shown; the page saves its own layout
+        /// when this window closes.
         /// </summary>
-        private void addPage(XtraTabPage tab, Control page, Action mergeRibbon, Action resetDockLayouts, FormClosingEventHandler hostFormClosing)
+        private void addPage(XtraTabPage tab, Control page, Action mergeRibbon, Action resetDockLayouts, FormClosingEventHandler hostFormClosing, Action postInitialize)
         {
             page.Dock = DockStyle.Fill;
             tab.Controls.Add(page);
             pageRibbonMerges[tab] = mergeRibbon;
             pageDockLayoutResets.Add(resetDockLayouts);
+            pagePostInitializes.Add(postInitialize);
             FormClosing += hostFormClosing;
         }
 
@@ -165,7 +175,13 @@ namespace JalveVel.UI
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            LicenseScreens.CloseSplashScreen();
             mergeSelectedPageRibbon();
+            // After the ribbon merge and the pages' own handlers, as their PostInitialize asks.
+            foreach (Action postInitialize in pagePostInitializes)
+            {
+                postInitialize();
+            }
             Log.Information("Main window shown");
 
             runFirstRunDataSetup();
