@@ -56,6 +56,8 @@ namespace JalveVel.Business
                 return typeof(ASCIIFilesDataProviderView);
             if (definition is PELRATRAPriceDataProvider)
                 return typeof(PELRATRADataProviderView);
+            if (definition is MetaStockPriceDataProvider)
+                return typeof(MetaStockDataProviderView);
             return typeof(DataProviderView);
         }
 

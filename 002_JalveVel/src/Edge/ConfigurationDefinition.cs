@@ -19,6 +19,11 @@ namespace JalveVel.Edge
         public bool IsDefault { get; set; }
 
         /// <summary>
+        /// The name the definitions grid shows in its Name column.
+        /// </summary>
+        public string DisplayName => Name;
+
+        /// <summary>
         /// What the user is told when this definition is chosen as default but cannot be used.
         /// </summary>
         [Browsable(false)]
