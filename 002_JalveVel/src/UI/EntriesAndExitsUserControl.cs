@@ -123,6 +123,9 @@ namespace JalveVel.UI
             localCmdMgr.Commands.Add(new Command("ClearSignals", ExecuteClearSignals, UpdateClearSignals));
             localCmdMgr.Commands.Add(new Command("ViewGridList", ExecuteViewGridList, UpdateViewGridList));
             localCmdMgr.Commands.Add(new Command("ImportFile", ExecuteImportFile, UpdateImportFile));
+            // Once the page is disposed (the main window closed at Log Out or exit) its designer
+            // tabs are gone, so its commands are dropped rather than updated on idle.
+            Disposed += (s, e) => { foreach (Command command in localCmdMgr.Commands.Cast<Command>().ToList()) localCmdMgr.Commands.Remove(command.Tag); };
             localCmdMgr.Commands.Add(new Command("PasteScript", ExecutePasteScript, UpdatePasteScript));
 
             CommandManager.Instance.Commands["ShowProVersionDetails"]?.CommandInstances.Add(barBtnVersion);
