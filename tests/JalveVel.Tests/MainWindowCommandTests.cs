@@ -98,6 +98,37 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void TheStartAppliesTheSavedCompactUI()
+        {
+            Properties.SystemSettings.Default.UseCompactUI = true;
+            Properties.SystemSettings.Default.Save();
+            try
+            {
+                using (new Business.JalveVelAppContext().MainForm)
+                    Assert.Equal(DevExpress.Utils.DefaultBoolean.True, DevExpress.XtraEditors.WindowsFormsSettings.CompactUIMode);
+            }
+            finally
+            {
+                Properties.SystemSettings.Default.Reset();
+            }
+        }
+
+        // The page as the main window holds it, on a window that closes as at Log Out: its
+        // commands are no longer updated on idle.
+        [Fact]
+        public void AClosedWindowsEntriesAndExitsPageIsNotUpdatedOnIdle()
+        {
+            MainWindowTests.openMainWindow().Show();
+            var window = new Form();
+            window.Controls.Add(new EntriesAndExitsUserControl { Dock = DockStyle.Fill });
+            window.Show();
+            Application.DoEvents();
+
+            window.Close();
+            Application.RaiseIdle(EventArgs.Empty);
+        }
+
+        [Fact]
         public void ANewMetaStockProviderIsAddedAndItsFolderSaved()
         {
             string folder = Path.Combine(root, "MetaStock");

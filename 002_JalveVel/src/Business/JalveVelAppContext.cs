@@ -22,6 +22,14 @@ namespace JalveVel.Business
                 System.IO.Directory.CreateDirectory(PathResolver.ApplicationStateDir);
             }
 
+            // The DPI mode and compact UI saved by System Settings take effect at the start,
+            // before any window is made; DpiUnaware is a process's own default.
+            if (SystemSettings.Default.DPIMode == "SystemAware")
+                DevExpress.XtraEditors.WindowsFormsSettings.SetDPIAware();
+            else if (SystemSettings.Default.DPIMode == "PerMonitorV2")
+                DevExpress.XtraEditors.WindowsFormsSettings.SetPerMonitorDpiAware();
+            DevExpress.XtraEditors.WindowsFormsSettings.CompactUIMode = SystemSettings.Default.UseCompactUI ? DevExpress.Utils.DefaultBoolean.True : DevExpress.Utils.DefaultBoolean.False;
+
             // A new version deploys starter files and writes the version file last, so an
             // interrupted run is treated as new again next launch.
             if (VersionHelper.IsNewVersion())
