@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using JalveVel.Controls;
 using JalveVel.Core;
+using JalveVel.Edge;
 using JalveVel.Edge.DataProviders;
 using JalveVel.Licensing;
 using JalveVel.UI;
@@ -19,6 +20,7 @@ namespace JalveVel.Tests
         readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelCmd-" + Guid.NewGuid().ToString("N"));
         readonly List<Form> shown = new List<Form>();
         Func<Form, bool> answer = f => false;
+        readonly System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer { Interval = 50 };
 
         public MainWindowCommandTests()
         {
@@ -28,12 +30,14 @@ namespace JalveVel.Tests
             Properties.Settings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
             Providers.Instance.Load();
-            Application.Idle += answerDialog;
+            // A timer's ticks come in modal loops too, also in one started from Application.DoEvents.
+            answering.Tick += answerDialog;
+            answering.Start();
         }
 
         public void Dispose()
         {
-            Application.Idle -= answerDialog;
+            answering.Dispose();
             JalveVelForm.Instance?.Close();
             DataUpdateStatusManager.baseAddress = null;
             Licenser.License = null;
@@ -126,6 +130,31 @@ namespace JalveVel.Tests
 
             window.Close();
             Application.RaiseIdle(EventArgs.Empty);
+        }
+
+        [Fact]
+        public void CachingAListWithoutSomeSymbolsShowsTheMissingItemsReport()
+        {
+            string prices = Path.Combine(root, "Documents", "Price Data");
+            Directory.CreateDirectory(prices);
+            File.WriteAllLines(Path.Combine(prices, "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,1,2,1,2,100" });
+            SymbolListManager.MakeNewJalveVelUserSymbolList("Tech", new List<SymbolInfo> { new SymbolInfo("AAPL", "Apple"), new SymbolInfo("NONE", null) }).Save();
+            System.Data.DataTable missing = null;
+            answer = f =>
+            {
+                missing = (System.Data.DataTable)((DevExpress.XtraGrid.GridControl)f.Controls.Find("gridControl1", true)[0]).DataSource;
+                f.Close();
+                return true;
+            };
+            MainWindowTests.openMainWindow().Show();
+            var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
+            panel.SetSymbolListByCompositeKey("my lists/tech");
+
+            panel.ExecuteUpdateData(null);
+            for (int i = 0; i < 100 && shown.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+
+            Assert.Single(shown);
+            Assert.Equal(new[] { "NONE" }, missing.Rows.Cast<System.Data.DataRow>().Select(r => r["Symbol"]));
         }
 
         [Fact]

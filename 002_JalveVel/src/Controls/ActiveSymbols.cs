@@ -448,8 +448,7 @@ namespace JalveVel.Controls
             // throws. Being async void, the exception is not returned to the command caller.
             await SelectedSymbolList?.UpdateCache();
             setCacheControlsInfo();
-
-
+            showMissingItems();
         }
 
         public void UpdateUpdateData(Command cmd)
@@ -739,6 +738,24 @@ namespace JalveVel.Controls
         {
             await SelectedSymbolList?.UpdateCache();
             setCacheControlsInfo();
+            showMissingItems();
+        }
+
+        /// <summary>
+        /// Shows what the snapshot just made lacks of the list: the symbols it holds no bars for.
+        /// The list's cache asks for every date, so the dates compared are the snapshot's own.
+        /// </summary>
+        private void showMissingItems()
+        {
+            SnapshotInfoProxy snapshot = SelectedSymbolList?.CachedSnapshot;
+            if (snapshot == null)
+                return;
+            SnapshotMissingItemsReport report = SnapshotMissingItemsReport.Create(snapshot, SelectedSymbolList.GetSymbols().Select(s => s.Symbol), snapshot.EarliestDate, snapshot.LatestDate);
+            if (report.IsMissingSymbols || report.IsMissingDates)
+            {
+                using (MissingItemsForm form = new MissingItemsForm(report))
+                    form.ShowDialog(this);
+            }
         }
 
         private void setCacheControlsInfo()
