@@ -95,7 +95,8 @@ namespace JalveVel.Tests
             var form = MainWindowTests.openMainWindow();
             form.Show();
             Application.DoEvents();
-            Assert.Equal("Information", ReportsViewerUserControl.Instance.TabbedView.Documents.Single().Caption);
+            // The viewer is a singleton, which may hold reports other tests opened.
+            Assert.Contains(ReportsViewerUserControl.Instance.TabbedView.Documents.Cast<DevExpress.XtraBars.Docking2010.Views.BaseDocument>(), d => d.Caption == "Information");
 
             form.ResetDockLayouts();
             Assert.Contains("Version=\"reset\"", File.ReadAllText(PathResolver.AppTradeSimulationDockLayoutXmlFilename));
