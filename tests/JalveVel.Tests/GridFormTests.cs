@@ -63,7 +63,8 @@ namespace JalveVel.Tests
                 Application.DoEvents();
                 var grid = descendants(dialog).OfType<GridControl>().Single();
                 var view = (GridView)grid.MainView;
-                Assert.Equal(new[] { "First", "Second" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRow(i).ToString()));
+                // Each row's Name column shows its provider's name.
+                Assert.Equal(new[] { "First", "Second" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellDisplayText(i, "DisplayName")));
 
                 // Ticking Second's Default (the space bar on its check box) makes it the one default.
                 var table = descendants(grid).OfType<DataGridView>().Single();

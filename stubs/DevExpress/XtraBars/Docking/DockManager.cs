@@ -55,8 +55,6 @@ namespace DevExpress.XtraBars.Docking
                     new System.Xml.Linq.XAttribute("Visibility", p.Visibility),
                     new System.Xml.Linq.XAttribute("Width", p.Width),
                     new System.Xml.Linq.XAttribute("Height", p.Height))));
-            // The program saves into a layouts folder it never makes: the save makes it.
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             new System.Xml.Linq.XDocument(root).Save(fileName);
         }
 
