@@ -156,7 +156,8 @@ namespace JalveVel.Tests
         }
 
         // Good, Bad, Ugly v2 runs its last-bar task on the page's symbol list, then buckets the ERF_2
-        // column (MA(3): 13.33, 19, 5.67) by 0.01 within 3 standard deviations (5.4636, so 16.39).
+        // column (the 3-bar change: .3636, -.1905, .2) by 0.01 within 3 standard deviations (.2324,
+        // so .69).
         [Fact]
         public void GoodBadUglyBucketsTheLastBarValuesOfTheList()
         {
@@ -164,7 +165,7 @@ namespace JalveVel.Tests
             var task = new ExcelGoodBadUglyV2Task(template("Good Bad Ugly V2.xlsx")) { SymbolList = list, ReportDate = new DateTime(2024, 1, 5) };
             task.TaskStart(null);
             IWorksheet histogram = Factory.GetWorkbook(task.ReportFilename).Worksheets["Histogram Data"];
-            Assert.Equal(new object[] { "<= -16.39", -16.39, -16.38 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
+            Assert.Equal(new object[] { "<= -0.69", -0.69, -0.68 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
             Assert.Equal(3.0, histogram.Cells[2, 1, 2, 5000].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
         }
 

@@ -56,6 +56,7 @@ namespace ReportTemplates
             writeOptionsPerformance(Path.Combine(folder, "Options Performance.xlsx"));
             writePELRATRAWarehouseIndexes(Path.Combine(folder, "PELRATRA Warehouse Indexes.xlsx"));
             writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
+            writeFavorites(Path.Combine(folder, "..", "ApplicationTemplates", "Favorites.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
             writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
@@ -104,9 +105,15 @@ namespace ReportTemplates
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_SETTING_MAXLOOKBACK", "='Template Info'!$B$2");
-            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column.
+            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column, its
+            // values a change (0.05 for 5 %) that the task buckets by 0.01.
             if (type == "GoodBadUglyV2")
+            {
                 workbook.Worksheets.Add().Name = "Histogram Data";
+                values.Cells["C3:D3"].Value = new object[,] { { "TMPL_PctChgPeriod(3,0)", "Rising" } };
+                values.Cells["C4"].NumberFormat = "0.00%";
+                values.Cells["D4"].Formula = "=IF(C4>0,\"Yes\",\"No\")";
+            }
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -841,7 +848,11 @@ namespace ReportTemplates
                 "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS",
                 "Vary Fixed Fraction", false, "ER_SETTING_MC_VARYFIXEDFRACTION");
             workbook.Worksheets["Template Info"].Cells["B5:B6"].NumberFormat = "yyyy-mm-dd";
-            summary.Select();
+            // TSBatchBehavior's Choose File and Choose Folder buttons beside the two settings they
+            // fill, which the choosers find on the sheet shown when the template opens.
+            workbook.Names.Add("ER_BUTTON_CHOOSEFILE", "='Template Info'!$C$2");
+            workbook.Names.Add("ER_BUTTON_CHOOSEFOLDER", "='Template Info'!$C$3");
+            workbook.Worksheets["Template Info"].Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -1106,6 +1117,36 @@ namespace ReportTemplates
             components.Names.Add("ER_DATA_START_COL", "=Components!$B$3");
             components.Names.Add("ER_SYMBOL_COL", "=Components!$A$4");
             components.Names.Add("ER_DATA", "=Components!$A$4:$B$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The favorites watch list (ReportsViewerUserControl.AddToFavorites and
+        // ExcelWatchListWorkbookBehavior): one row a symbol under the header row, each field in the
+        // column its ER_..._COL name gives (whole columns, read by worksheet row).
+        private static void writeFavorites(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet sheet = workbook.Worksheets[0];
+            sheet.Name = "Favorites";
+            sheet.Cells["A1"].Value = "Favorites";
+            sheet.Names.Add("ER_WORKSHEET_TITLE", "=Favorites!$A$1");
+            string[,] columns = { { "Symbol", "ER_SYMBOL_COL" }, { "Date", "ER_DATE_COL" }, { "Description", "ER_DESCRIPTION_COL" }, { "Close", "ER_CLOSE_COL" },
+                { "Comment", "ER_COMMENT_COL" }, { "Date Inserted", "ER_DATE_INSERTED_COL" }, { "Source", "ER_SOURCE_COL" }, { "Linked Document", "ER_LINKED_DOCUMENT_COL" },
+                { "Chart Settings", "ER_CHART_SETTINGS_COL" }, { "Chart Drawings", "ER_CHART_DRAWINGS_COL" } };
+            for (int c = 0; c < columns.GetLength(0); c++)
+            {
+                sheet.Cells[2, c].Value = columns[c, 0];
+                sheet.Names.Add(columns[c, 1], "=" + sheet.Cells[0, c].EntireColumn.GetAddress(true, true, ReferenceStyle.A1, true, null));
+            }
+            sheet.Cells["A3:J3"].Font.Bold = true;
+            sheet.Cells["B4"].NumberFormat = "yyyy-mm-dd";
+            sheet.Cells["D4"].NumberFormat = "0.00";
+            sheet.Cells["F4"].NumberFormat = "yyyy-mm-dd hh:mm";
+            sheet.Names.Add("ER_HEADER_ROW", "=Favorites!$A$3:$J$3");
+            sheet.Names.Add("ER_DATA", "=Favorites!$A$4:$J$4");
+            addTemplateInfo(workbook, "WatchList");
+            sheet.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }

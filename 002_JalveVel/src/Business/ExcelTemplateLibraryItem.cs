@@ -44,9 +44,10 @@ namespace JalveVel.Business
         public string HelpPageUrl { get; set; } = string.Empty;
 
         /// <summary>
-        /// A template of a type the page runs; a category runs nothing.
+        /// A template the page runs (one of unknown type with the general report task); a
+        /// category runs nothing.
         /// </summary>
-        public bool CanRun => !IsCategory && TemplateType != EdgeXcelTemplateType.Unknown;
+        public bool CanRun => !IsCategory;
 
         public override string ToString() => Name;
     }

@@ -126,7 +126,9 @@ namespace JalveVel.Controls
                     case EdgeXcelTemplateType.MeanReversionStatistics:
                         behavior = new MCBehavior();
                         break;
+                    // The trade simulation batch template the page runs with TSBatchTask.
                     case EdgeXcelTemplateType.TSBatch:
+                    case EdgeXcelTemplateType.TradeSim:
                         behavior = new TSBatchBehavior();
                         break;
                     case EdgeXcelTemplateType.MCBatch:

@@ -136,10 +136,10 @@ namespace JalveVel.Reports
                 // dataRec.Row is already one past the last export.
                 dataRange = dataRange[0, 0, dataRec.Row - dataRange.Row, dataRange.ColumnCount - 1];
                 dataWorksheet.Names.Add("ER_DATA", "=" + dataRange);
-                // Copies the first row's formatting and formulas down over the remaining rows of
-                // the trimmed range.
+                // Copies the first row's formatting down over the remaining rows of the trimmed
+                // range, keeping their values.
                 dataRange[0, 0, 0, dataRange.ColumnCount - 1].Copy(
-                    dataRange[1, 0, dataRange.RowCount - 1, dataRange.ColumnCount - 1], PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+                    dataRange[1, 0, dataRange.RowCount - 1, dataRange.ColumnCount - 1], PasteType.PasteFormats, PasteOperation.PasteNone, false, false);
             }
 
             dataWorksheet.Select();

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using JalveVel.Business;
+using JalveVel.Controls;
+using JalveVel.Core;
+using JalveVel.Licensing;
+using JalveVel.Reports;
+using JalveVel.UI;
+using SpreadsheetGear;
+using Xunit;
+
+namespace JalveVel.Tests
+{
+    // Reports as a user makes them: a template picked on the Excel Templates page over the ticked
+    // symbols of a list, run with the page's Run button into the Reports Viewer, and the viewer's
+    // own buttons.
+    public class ReportPageTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "JalveVelPage-" + Guid.NewGuid().ToString("N"));
+        readonly JalveVelForm form;
+        ExcelTemplatesUserControl page => ExcelTemplatesUserControl.Instance;
+        ReportsViewerUserControl viewer => ReportsViewerUserControl.Instance;
+
+        public ReportPageTests()
+        {
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            // A subscriber's: some templates need a licensed version the full licence lacks.
+            Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            _ = typeof(VALLATRO.CLOSE);
+            // The window's controls would make Windows Forms' context this thread's, where the test
+            // framework then waits for a message loop that never runs: the test's own is kept.
+            var context = System.Threading.SynchronizationContext.Current;
+            form = new JalveVelForm();
+            form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            form.Show();
+            pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+            Licenser.License = null;
+            PathResolver.UseRoots(null, null);
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        static void pump(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(done(), "waited for " + new System.Diagnostics.StackTrace(1, true).GetFrame(0));
+        }
+
+        // Ticks the list Groups of these symbols' closes (one a weekday from 2024-01-01), picks the
+        // template of the category and gives back the page's copy of it, where a user edits the
+        // settings.
+        IWorkbook pick(string category, string template, Dictionary<string, double[]> closes)
+        {
+            Directory.CreateDirectory(PathResolver.UserSymbolListsDir);
+            File.WriteAllLines(Path.Combine(PathResolver.UserSymbolListsDir, "Groups.txt"), closes.Keys);
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = null;
+            ExcelTemplateLibrary.Instance.PrepareUserConfig();
+            ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
+            var symbols = field<ActiveSymbols>(page, "activeSymbols1");
+            symbols.SetSymbolListByCompositeKey("my lists/groups");
+            ReportTaskTests.withBars(symbols.SelectedSymbolList, closes);
+            field<ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, category), template);
+            return field<TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook;
+        }
+
+        // The Run button on the report date; the report the viewer opens.
+        IWorkbook run(DateTime date)
+        {
+            field<BarEditItem>(page, "barEditDate").EditValue = date;
+            Application.RaiseIdle(EventArgs.Empty);
+            IWorkbookViewer before = viewer.GetActiveWorkbookViewer();
+            field<BarButtonItem>(page, "btnRun").PerformClick();
+            pump(() => viewer.GetActiveWorkbookViewer() is IWorkbookViewer shown && shown != before && !TaskProgress.Instance.IsRunningTask);
+            return viewer.GetActiveWorkbookViewer().Workbook;
+        }
+
+        // Add To Favorites on a report's row puts its symbol and close on the favorites watch list,
+        // made from the application template on first use; Open Favorites shows it in the viewer.
+        [Fact]
+        public void AddToFavoritesPutsTheReportRowOnTheListOpenFavoritesShows()
+        {
+            IWorkbook book = Factory.GetWorkbook();
+            book.Worksheets[0].Name = "Report";
+            book.Worksheets[0].Cells["A1:B2"].Value = new object[,] { { "Symbol", "Close" }, { "AAPL", 185.5 } };
+            book.Names.Add("ER_DATA", "=Report!$A$2:$B$2");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A:$A");
+            book.Names.Add("ER_CLOSE_COL", "=Report!$B:$B");
+            book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
+            var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
+            shown.Workbook.Worksheets["Report"].Cells["A2"].Select();
+
+            field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();
+            viewer.btnOpenFavorites.PerformClick();
+
+            IWorkbook favorites = viewer.GetActiveWorkbookViewer().Workbook;
+            Assert.Equal(PathResolver.UserWatchListsFavoritesFilename, favorites.FullName);
+            Assert.Equal(new object[] { "AAPL", 185.5, "" }, new[] { "A4", "D4", "A5" }.Select(c => favorites.Worksheets["Favorites"].Cells[c].Value ?? ""));
+        }
+
+        // A template of the user's own with no type runs as a general report: the script over its
+        // column on the symbol of its row, from the default price provider's bars.
+        [Fact]
+        public void AGeneralTemplateOfTheUsersOwnRuns()
+        {
+            IWorkbook book = Factory.GetWorkbook();
+            book.Worksheets[0].Name = "Values";
+            book.Worksheets[0].Cells["A3:B4"].Value = new object[,] { { "Symbol", "MA(4)" }, { "AAA", null } };
+            book.Names.Add("ER_SYMBOL_COL", "=Values!$A$4");
+            book.Names.Add("ERF_1", "=Values!$B$3");
+            string template = Path.Combine(Directory.CreateDirectory(PathResolver.ExcelTemplatesDir).FullName, "My MA.xlsx");
+            book.SaveAs(template, FileFormat.OpenXMLWorkbook);
+            File.WriteAllLines(Path.Combine(root, "AAA.csv"), new[] { "Date,Open,High,Low,Close,Volume" }
+                .Concat(prices["AAA"].Select((c, i) => $"2024-01-0{i + 1},{c},{c},{c},{c},1000")));
+            var files = new JalveVel.Edge.DataProviders.ASCIIFilesPriceDataProvider { Name = "Test Files", RootFolder = root, IsDefault = true };
+            JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Insert(0, files);
+            try
+            {
+                pick("MyTemplates.category.xml", template, prices);
+                // 01-05: the closes 240, 245, 250 and 260.
+                Assert.Equal(248.75, run(new DateTime(2024, 1, 5)).Worksheets["Values"].Cells["B4"].Value);
+            }
+            finally
+            {
+                JalveVel.Edge.DataProviders.Providers.Instance.Definitions.Remove(files);
+            }
+        }
+
+        // The batch template puts its Choose File and Choose Folder buttons on Template Info.
+        [Fact]
+        public void TradeSimulationBatchShowsItsChooseButtons()
+        {
+            IWorkbook shown = pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatch.xlsx"), prices);
+            Assert.Equal(new[] { "Choose File", "Choose Folder" }, shown.Worksheets["Template Info"].Shapes.Cast<SpreadsheetGear.Shapes.IShape>().Select(s => s.Name).OrderBy(n => n));
+        }
+
+        // Good, Bad, Ugly v2 buckets each symbol's 3-bar change by 1 % within 3 standard deviations:
+        // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %.
+        [Fact]
+        public void GoodBadUglyV2BucketsTheChangeOfPriceLevels()
+        {
+            pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Good Bad Ugly V2.xlsx"), prices);
+            IWorksheet histogram = run(new DateTime(2024, 1, 5)).Worksheets["Histogram Data"];
+            Assert.Equal("<= -0.41", histogram.Cells["B1"].Text);
+            Assert.Equal(2.0, histogram.Cells[2, 1, 2, 200].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
+        }
+
+        // Export to CSV writes a file a ticked symbol and lists each on its own report row.
+        [Fact]
+        public void ExportToCSVListsEachSymbolOnItsRow()
+        {
+            IWorkbook shown = pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"), prices);
+            string folder = Directory.CreateDirectory(Path.Combine(root, "csv")).FullName;
+            shown.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;
+            IWorksheet report = run(new DateTime(2024, 1, 5)).Worksheets["Report"];
+            Assert.Equal(new[] { "AAA", "BBB", Path.Combine(folder, "BBB.csv"), "" }, new[] { "A7", "A8", "F8", "A9" }.Select(c => report.Cells[c].Text));
+        }
+
+        static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
+        {
+            ["AAA"] = new double[] { 230, 240, 245, 250, 260, 270 },
+            ["BBB"] = new double[] { 20, 21, 22, 18, 17, 30 },
+        };
+    }
+}
