@@ -1,6 +1,7 @@
 // Stand-in for the AI market analysis server of the warehouse dashboard. The real server writes
 // its analysis with a language model that can't be had here; this one writes a short plain
-// narrative from the figures of the request and proposes no screens.
+// narrative from the figures of the request and proposes one screen a field of its market
+// statistics: the stocks at or above the field's median.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -14,7 +15,7 @@ namespace JalveVel.ReportServers
         /// <summary>
         /// The answer to a request body: the program posts its payload as one JSON string, taken
         /// here as it comes (quotes around the payload's own JSON). Gives
-        /// {"narrative": ..., "screens": []}, or {"error": ...} for a payload it can't read.
+        /// {"narrative": ..., "screens": [...]}, or {"error": ...} for a payload it can't read.
         /// </summary>
         public static string Answer(string body, bool fullTier)
         {
@@ -39,10 +40,23 @@ namespace JalveVel.ReportServers
                     narrative.Append(" for ").Append(date.GetString());
                 narrative.Append('.');
                 // The statistics come as a text table: a header line, a rule, one line a field.
+                var screens = new List<object>();
                 if (root.TryGetProperty("MarketStats", out JsonElement stats) && stats.ValueKind == JsonValueKind.String)
                 {
-                    int lines = stats.GetString().Split('\n').Count(l => l.Trim().Length > 0);
-                    narrative.Append(" Fields reviewed: ").Append(System.Math.Max(0, lines - 2)).Append('.');
+                    string[] lines = stats.GetString().Split('\n').Where(l => l.Trim().Length > 0).ToArray();
+                    narrative.Append(" Fields reviewed: ").Append(System.Math.Max(0, lines.Length - 2)).Append('.');
+                    int median = lines.Length > 0 ? System.Array.FindIndex(lines[0].Split('|'), h => h.Trim() == "Median") : -1;
+                    foreach (string[] cells in lines.Skip(2).Select(l => l.Split('|')))
+                    {
+                        if (median > 0 && median < cells.Length && double.TryParse(cells[median].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
+                            screens.Add(new Dictionary<string, object>
+                            {
+                                ["name"] = "Above Median " + cells[0].Trim(),
+                                ["description"] = cells[0].Trim() + " at or above the median " + cells[median].Trim(),
+                                ["risk_level"] = "Moderate",
+                                ["criteria"] = new[] { new Dictionary<string, object> { ["field"] = cells[0].Trim(), ["operator"] = ">=", ["value"] = value } }
+                            });
+                    }
                 }
                 if (root.TryGetProperty("TodayMetrics", out JsonElement metrics) && metrics.ValueKind == JsonValueKind.Object)
                 {
@@ -58,7 +72,7 @@ namespace JalveVel.ReportServers
                 return JsonSerializer.Serialize(new Dictionary<string, object>
                 {
                     ["narrative"] = narrative.ToString(),
-                    ["screens"] = new object[0]
+                    ["screens"] = screens
                 });
             }
         }

@@ -170,6 +170,20 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "AAA", "BBB", Path.Combine(folder, "BBB.csv"), "" }, new[] { "A7", "A8", "F8", "A9" }.Select(c => report.Cells[c].Text));
         }
 
+        // The options report asks the options API for the template's symbol and dates; the answer
+        // averages the report server's AAPL trades of those dates only (May 2021's two trades of
+        // 7 DTE at delta -0.9: -0.265 on 05-10 and on 05-28 -0.245).
+        [Fact]
+        public void OptionsByDeltaReportsTheTradesOfTheAskedDates()
+        {
+            File.AppendAllLines(Path.Combine(PathResolver.LocalAppDataRoot, "ReportServer", "options", "pbd", "AAPL.csv"), new[] { "2021-05-28,7,-0.9,-0.245" });
+            IWorkbook shown = pick("WebAndOptions.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "OptionsPerformanceByDelta.xlsx"), prices);
+            foreach (var setting in new Dictionary<string, object> { ["SYMBOL"] = "AAPL", ["FROMYEAR"] = 2021, ["FROMMONTH"] = 5, ["FROMDAY"] = 1, ["TOYEAR"] = 2021, ["TOMONTH"] = 5, ["TODAY"] = 31 })
+                shown.Names["ER_SETTING_" + setting.Key].RefersToRange.Value = setting.Value;
+            IWorksheet report = run(new DateTime(2024, 1, 5)).Worksheets["Report"];
+            Assert.Equal(new object[] { "API OK!", 7.0, -0.9, -0.255 }, new[] { "F1", "B3", "A5", "B5" }.Select(c => report.Cells[c].Value is double d ? Math.Round(d, 10) : report.Cells[c].Value));
+        }
+
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
         {
             ["AAA"] = new double[] { 230, 240, 245, 250, 260, 270 },

@@ -105,7 +105,9 @@ namespace JalveVel.Tests
                 TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
                 GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
             });
-            Assert.Equal("[]", result.Value.ScreensJson);
+            // One screen a field of the request's statistics: at or above its median.
+            Assert.Equal("[\"Above Median % Chg\",\"Above Median Volume\"]", System.Text.Json.JsonSerializer.Serialize(
+                System.Text.Json.JsonDocument.Parse(result.Value.ScreensJson).RootElement.EnumerateArray().Select(e => e.GetProperty("name").GetString())));
 
             IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
             WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
