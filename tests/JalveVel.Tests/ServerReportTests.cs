@@ -163,11 +163,11 @@ namespace JalveVel.Tests
 
         // The "Close" column dated the template's to-date comes before the warehouse columns; the
         // symbols whose prices do not cover the report dates go to Missing Data.
-        static void assertGains(IWorkbook report, string kept, string missing, double close, string lastHeader, string title)
+        static void assertGains(IWorkbook report, string kept, string missing, double close, string lastHeader, string title, string symb = "B3", string closeCell = "A4", string last = "D3")
         {
             Assert.Equal(new[] { "Symb", kept, "" }, column(report.Worksheets["Warehouse"], 0, 3));
             Assert.Equal(new[] { "Symb", missing, "" }, column(report.Worksheets["Missing Data"], 0, 3));
-            Assert.Equal(new object[] { "Symb", kept, close, lastHeader }, values(report.Worksheets["%Gains"], "B3", "B4", "A4", "D3"));
+            Assert.Equal(new object[] { "Symb", kept, close, lastHeader }, values(report.Worksheets["%Gains"], symb, symb[0] + "4", closeCell, last));
             Assert.Equal(title, report.Worksheets["Dashboard"].Cells["A1"].Text);
         }
 
@@ -181,7 +181,11 @@ namespace JalveVel.Tests
 
             task.TaskStart(null);
 
-            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHA", "WHB", 104, "ERG", "Summary of %Gain Reports (11/16/2026 - 12/4/2026)");
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            assertGains(report, "WHA", "WHB", 104, "ERG", "Summary of %Gain Reports (11/16/2026 - 12/4/2026)", "D3", "B4", "F3");
+            // WHA's ERG 3 falls in the first bucket, with its % Chg from 116 on 11/16 to 104.
+            Assert.Equal(new object[] { 1.0, Math.Round(104 / 116.0 - 1, 10), 0.0 }, values(report.Worksheets["ERG"], "C4", "D4", "C5"));
+            Assert.Equal("ERG vs. %Gain (11/16/2026 to 12/4/2026)", report.Worksheets["ERG"].Shapes[0].Chart.ChartTitle.Text);
         }
 
         // The look-forward report runs from the warehouse's Last Date (its stale and unsectored

@@ -58,6 +58,7 @@ namespace ReportTemplates
             writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
             writeFavorites(Path.Combine(folder, "..", "ApplicationTemplates", "Favorites.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
+            writeWarehouseMaster(Path.Combine(folder, "Warehouse Master.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
             writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
             writeSecurityDataSeries(Path.Combine(folder, "..", "ApplicationTemplates", "SecurityDataSeries.xlsx"));
@@ -1147,6 +1148,75 @@ namespace ReportTemplates
             sheet.Names.Add("ER_DATA", "=Favorites!$A$4:$J$4");
             addTemplateInfo(workbook, "WatchList");
             sheet.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // WarehouseReportTask: the warehouse file and dates on Template Info; on %Gains the closes
+        // of the two dates (ER_FORMULA_ROW under ER_DATE_ROW) and their % Chg before the warehouse
+        // columns the task copies from D; on ERG the rating's buckets (">= From", "< To") whose
+        // count and average % Chg it fills, charted by the sheet's first shape; the Dashboard title.
+        private static void writeWarehouseMaster(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet info = workbook.Worksheets[0];
+            info.Name = "Template Info";
+            info.Cells["A1"].Value = "Warehouse %Gains";
+            info.Cells["A1"].Font.Bold = true;
+            object[,] settings =
+            {
+                { "Template Type", "WarehouseMaster", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", workbook.DateTimeToNumber(new DateTime(2026, 11, 16)), "ER_SETTING_FROMDATE" },
+                { "To date", workbook.DateTimeToNumber(new DateTime(2026, 12, 4)), "ER_SETTING_TODATE" },
+            };
+            for (int r = 0; r < settings.GetLength(0); r++)
+            {
+                if (settings[r, 0] == null)
+                    continue;
+                info.Cells[r + 1, 0].Value = settings[r, 0];
+                info.Cells[r + 1, 1].Value = settings[r, 1];
+                workbook.Names.Add((string)settings[r, 2], "='Template Info'!$B$" + (r + 2));
+            }
+            info.Cells["B6:B7"].NumberFormat = "m/d/yyyy";
+            workbook.Worksheets.Add().Name = "Warehouse";
+            workbook.Worksheets.Add().Name = "Missing Data";
+
+            IWorksheet gains = workbook.Worksheets.Add();
+            gains.Name = "%Gains";
+            gains.Cells["A1"].Formula = "=ER_SETTING_FROMDATE";
+            gains.Cells["B1"].Formula = "=ER_SETTING_TODATE";
+            gains.Cells["A1:B1"].NumberFormat = "m/d/yyyy";
+            gains.Cells["A2:B2"].Value = new object[,] { { "Close", "Close" } };
+            gains.Cells["A3:C3"].Value = new object[,] { { "From Close", "Close", "% Chg" } };
+            gains.Cells["A3:C3"].Font.Bold = true;
+            gains.Cells["C4"].Formula = "=IF(A4>0,B4/A4-1,0)";
+            gains.Cells["C4"].NumberFormat = "0.00%";
+            gains.Names.Add("ER_DATE_ROW", "='%Gains'!$A$1:$B$1");
+            gains.Names.Add("ER_FORMULA_ROW", "='%Gains'!$A$2:$B$2");
+            gains.Names.Add("ER_HEADER_ROW", "='%Gains'!$A$3:$AZ$3");
+            gains.Names.Add("ER_DATA", "='%Gains'!$A$4:$D$4");
+
+            IWorksheet erg = workbook.Worksheets.Add();
+            erg.Name = "ERG";
+            erg.Cells["A1"].Value = "ERG vs. %Gain";
+            erg.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
+            erg.Cells["A3:D3"].Font.Bold = true;
+            for (int b = 0; b < 5; b++)
+                erg.Cells[3 + b, 0, 3 + b, 1].Value = new object[,] { { b * 20, b == 4 ? 101 : b * 20 + 20 } };
+            erg.Cells["D4:D8"].NumberFormat = "0.00%";
+            erg.Names.Add("ER_HEADER_ROW", "=ERG!$A$3:$D$3");
+            erg.Names.Add("ER_DATA", "=ERG!$A$4:$D$8");
+            var series = erg.Shapes.AddChart(260, 30, 480, 300).Chart.SeriesCollection.Add();
+            series.Name = "Avg % Chg";
+            series.Values = "=ERG!$D$4:$D$8";
+            series.XValues = "=ERG!$A$4:$A$8";
+
+            IWorksheet dashboard = workbook.Worksheets.Add();
+            dashboard.Name = "Dashboard";
+            dashboard.Cells["A1"].Value = "Summary of %Gain Reports";
+            dashboard.Cells["A1"].Font.Bold = true;
+            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
+            info.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
