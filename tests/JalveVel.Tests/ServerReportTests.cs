@@ -147,13 +147,13 @@ namespace JalveVel.Tests
             File.WriteAllLines(Path.Combine(stockDb, symbol + ".csv"), lines);
         }
 
-        // A shipped %Gains template reading a warehouse file of these rows.
+        // A shipped %Gains template reading a warehouse file of these rows (numbers as numbers).
         IWorkbook gainsTemplate(string template, params string[][] warehouseRows)
         {
             IWorkbook warehouse = Factory.GetWorkbook();
             for (int r = 0; r < warehouseRows.Length; r++)
                 for (int c = 0; c < warehouseRows[r].Length; c++)
-                    warehouse.Worksheets[0].Cells[r, c].Value = warehouseRows[r][c];
+                    warehouse.Worksheets[0].Cells[r, c].Value = double.TryParse(warehouseRows[r][c], NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : warehouseRows[r][c];
             string warehouseFile = Path.Combine(root, "warehouse.xlsx");
             warehouse.SaveAs(warehouseFile, FileFormat.OpenXMLWorkbook);
             IWorkbook workbook = shipped(template);
@@ -196,12 +196,15 @@ namespace JalveVel.Tests
             writePrices("WHC", new DateTime(2026, 11, 2));
             writePrices("WHF", new DateTime(2026, 12, 7));
             var task = new WarehouseReturnsTask(gainsTemplate("Warehouse Returns.xlsx",
-                new[] { "Symb", "Name", "Last Date", "Sector" }, new[] { "WHC", "C", "12/4/2026", "Tech" }, new[] { "WHD", "D", "12/3/2026", "Tech" },
-                new[] { "WHE", "E", "12/4/2026", "" }, new[] { "WHF", "F", "12/4/2026", "Energy" }));
+                new[] { "Symb", "Name", "Last Date", "Sector", "% Pr Ch 1D" }, new[] { "WHC", "C", "12/4/2026", "Tech", "1.5" }, new[] { "WHD", "D", "12/3/2026", "Tech", "1" },
+                new[] { "WHE", "E", "12/4/2026", "", "1" }, new[] { "WHF", "F", "12/4/2026", "Energy", "1" }));
 
             task.TaskStart(null);
 
-            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)");
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            assertGains(report, "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)", "D3", "B4", "F3");
+            // WHC's 1D change 1.5 in the 0 to 2 bucket, its % Chg from 104 on 12/4 to 111.
+            Assert.Equal(new object[] { 0.0, 1.0, Math.Round(111 / 104.0 - 1, 10) }, values(report.Worksheets["1D Change"], "C5", "C6", "D6"));
         }
 
         // The PELRATRA export becomes a workbook, archived under the date most of its rows were

@@ -59,6 +59,7 @@ namespace ReportTemplates
             writeFavorites(Path.Combine(folder, "..", "ApplicationTemplates", "Favorites.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
             writeWarehouseMaster(Path.Combine(folder, "Warehouse Master.xlsx"));
+            writeWarehouseReturns(Path.Combine(folder, "Warehouse Returns.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
             writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
             writeSecurityDataSeries(Path.Combine(folder, "..", "ApplicationTemplates", "SecurityDataSeries.xlsx"));
@@ -1152,39 +1153,42 @@ namespace ReportTemplates
             Console.WriteLine(filename);
         }
 
-        // WarehouseReportTask: the warehouse file and dates on Template Info; on %Gains the closes
-        // of the two dates (ER_FORMULA_ROW under ER_DATE_ROW) and their % Chg before the warehouse
-        // columns the task copies from D; on ERG the rating's buckets (">= From", "< To") whose
-        // count and average % Chg it fills, charted by the sheet's first shape; the Dashboard title.
-        private static void writeWarehouseMaster(string filename)
+        // The warehouse %Gains templates: the settings on Template Info; on %Gains the closes of the
+        // two dates (ER_FORMULA_ROW under ER_DATE_ROW) and their % Chg before the warehouse columns
+        // the task copies from D; the Dashboard title.
+        private static IWorkbook writeWarehouseGains(string title, object[,] settings, string dashboardTitle, bool datesByTask)
         {
             IWorkbook workbook = Factory.GetWorkbook();
             IWorksheet info = workbook.Worksheets[0];
             info.Name = "Template Info";
-            info.Cells["A1"].Value = "Warehouse %Gains";
+            info.Cells["A1"].Value = title;
             info.Cells["A1"].Font.Bold = true;
-            object[,] settings =
-            {
-                { "Template Type", "WarehouseMaster", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
-                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", workbook.DateTimeToNumber(new DateTime(2026, 11, 16)), "ER_SETTING_FROMDATE" },
-                { "To date", workbook.DateTimeToNumber(new DateTime(2026, 12, 4)), "ER_SETTING_TODATE" },
-            };
             for (int r = 0; r < settings.GetLength(0); r++)
             {
                 if (settings[r, 0] == null)
                     continue;
                 info.Cells[r + 1, 0].Value = settings[r, 0];
                 info.Cells[r + 1, 1].Value = settings[r, 1];
+                if (settings[r, 1] is double)
+                    info.Cells[r + 1, 1].NumberFormat = "m/d/yyyy";
                 workbook.Names.Add((string)settings[r, 2], "='Template Info'!$B$" + (r + 2));
             }
-            info.Cells["B6:B7"].NumberFormat = "m/d/yyyy";
             workbook.Worksheets.Add().Name = "Warehouse";
             workbook.Worksheets.Add().Name = "Missing Data";
 
             IWorksheet gains = workbook.Worksheets.Add();
             gains.Name = "%Gains";
-            gains.Cells["A1"].Formula = "=ER_SETTING_FROMDATE";
-            gains.Cells["B1"].Formula = "=ER_SETTING_TODATE";
+            // WarehouseReturnsTask writes the warehouse's date and the end date itself.
+            if (datesByTask)
+            {
+                gains.Names.Add("ER_DATEFROM", "='%Gains'!$A$1");
+                gains.Names.Add("ER_DATETO", "='%Gains'!$B$1");
+            }
+            else
+            {
+                gains.Cells["A1"].Formula = "=ER_SETTING_FROMDATE";
+                gains.Cells["B1"].Formula = "=ER_SETTING_TODATE";
+            }
             gains.Cells["A1:B1"].NumberFormat = "m/d/yyyy";
             gains.Cells["A2:B2"].Value = new object[,] { { "Close", "Close" } };
             gains.Cells["A3:C3"].Value = new object[,] { { "From Close", "Close", "% Chg" } };
@@ -1196,6 +1200,26 @@ namespace ReportTemplates
             gains.Names.Add("ER_HEADER_ROW", "='%Gains'!$A$3:$AZ$3");
             gains.Names.Add("ER_DATA", "='%Gains'!$A$4:$D$4");
 
+            IWorksheet dashboard = workbook.Worksheets.Add();
+            dashboard.Name = "Dashboard";
+            dashboard.Cells["A1"].Value = dashboardTitle;
+            dashboard.Cells["A1"].Font.Bold = true;
+            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
+            info.Select();
+            return workbook;
+        }
+
+        // WarehouseReportTask: the warehouse file and dates, and on ERG the rating's buckets
+        // (">= From", "< To") whose count and average % Chg it fills, charted by the sheet's first
+        // shape.
+        private static void writeWarehouseMaster(string filename)
+        {
+            IWorkbook workbook = writeWarehouseGains("Warehouse %Gains", new object[,]
+            {
+                { "Template Type", "WarehouseMaster", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", new DateTime(2026, 11, 16).ToOADate(), "ER_SETTING_FROMDATE" },
+                { "To date", new DateTime(2026, 12, 4).ToOADate(), "ER_SETTING_TODATE" },
+            }, "Summary of %Gain Reports", false);
             IWorksheet erg = workbook.Worksheets.Add();
             erg.Name = "ERG";
             erg.Cells["A1"].Value = "ERG vs. %Gain";
@@ -1210,13 +1234,30 @@ namespace ReportTemplates
             series.Name = "Avg % Chg";
             series.Values = "=ERG!$D$4:$D$8";
             series.XValues = "=ERG!$A$4:$A$8";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
 
-            IWorksheet dashboard = workbook.Worksheets.Add();
-            dashboard.Name = "Dashboard";
-            dashboard.Cells["A1"].Value = "Summary of %Gain Reports";
-            dashboard.Cells["A1"].Font.Bold = true;
-            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
-            info.Select();
+        // WarehouseReturnsTask: from the warehouse's date to the end date; on 1D Change the
+        // buckets of the field its ER_FIELD_NAME names (">= From", "< To") whose count and average
+        // forward % Chg it fills.
+        private static void writeWarehouseReturns(string filename)
+        {
+            IWorkbook workbook = writeWarehouseGains("Warehouse Look Forward", new object[,]
+            {
+                { "Template Type", "WarehouseReturns", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "To date", new DateTime(2026, 12, 11).ToOADate(), "ER_SETTING_TODATE" },
+            }, "Look Forward", true);
+            IWorksheet buckets = workbook.Worksheets.Add();
+            buckets.Name = "1D Change";
+            buckets.Cells["A1:B1"].Value = new object[,] { { "Field", "% Pr Ch 1D" } };
+            buckets.Names.Add("ER_FIELD_NAME", "='1D Change'!$B$1");
+            buckets.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
+            buckets.Cells["A3:D3"].Font.Bold = true;
+            buckets.Cells["A4:B7"].Value = new object[,] { { -100, -2 }, { -2, 0 }, { 0, 2 }, { 2, 100 } };
+            buckets.Cells["D4:D7"].NumberFormat = "0.00%";
+            buckets.Names.Add("ER_HEADER_ROW", "='1D Change'!$A$3:$D$3");
+            buckets.Names.Add("ER_DATA", "='1D Change'!$A$4:$D$7");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
