@@ -101,14 +101,15 @@ namespace JalveVel.Tests
             book.Names.Add("ER_SYMBOL_COL", "=Report!$A:$A");
             book.Names.Add("ER_CLOSE_COL", "=Report!$B:$B");
             book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
+            form.SetSelectedTabPageIndex(1);
             var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
             shown.Workbook.Worksheets["Report"].Cells["A2"].Select();
 
             field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();
             viewer.btnOpenFavorites.PerformClick();
 
+            pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
             IWorkbook favorites = viewer.GetActiveWorkbookViewer().Workbook;
-            Assert.Equal(PathResolver.UserWatchListsFavoritesFilename, favorites.FullName);
             Assert.Equal(new object[] { "AAPL", 185.5, "" }, new[] { "A4", "D4", "A5" }.Select(c => favorites.Worksheets["Favorites"].Cells[c].Value ?? ""));
         }
 
