@@ -417,8 +417,9 @@ namespace JalveVel.UI
                         ReportsViewer.AddToFavorites(symbol, date, descr, close, comment, linkDocm, templateSettingName, barSeriesChart);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex, "Add To Favorites failed");
             }
             finally
             {
