@@ -105,9 +105,6 @@ namespace JalveVel.Tests
                 TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
                 GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
             });
-            // One screen a field of the request's statistics: at or above its median.
-            Assert.Equal("[\"Above Median % Chg\",\"Above Median Volume\"]", System.Text.Json.JsonSerializer.Serialize(
-                System.Text.Json.JsonDocument.Parse(result.Value.ScreensJson).RootElement.EnumerateArray().Select(e => e.GetProperty("name").GetString())));
 
             IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
             WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
@@ -294,6 +291,10 @@ namespace JalveVel.Tests
                 clickAI();
                 pump(() => AITemplateUsageTracker.GetUsageCount() == 1);
                 Assert.StartsWith("Market analysis for 2026-12-11. Fields reviewed:", viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"].Text);
+                // Its screens, one a field of the statistics (at or above the median), each a sheet
+                // of the stocks they pick: 1.25, 2.1, 0.35 and 0.18 of the eight 1D changes.
+                IWorksheet screen = viewer.Workbook.Worksheets["AI- Above Median % Pr Ch 1D"];
+                Assert.Equal(new[] { "4 of 8 stocks", "AAPL", "NVDA", "JPM", "PG", "" }, new[] { "A3", "A6", "A7", "A8", "A9", "A10" }.Select(c => screen.Cells[c].Text));
 
                 // Without a subscription the free uses run out: a new request asks for one instead.
                 IRange paragraph = viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"];

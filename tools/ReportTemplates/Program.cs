@@ -60,6 +60,7 @@ namespace ReportTemplates
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
             writeWarehouseMaster(Path.Combine(folder, "Warehouse Master.xlsx"));
             writeWarehouseReturns(Path.Combine(folder, "Warehouse Returns.xlsx"));
+            addAIScreenTemplate(Path.Combine(folder, "Warehouse Dashboard.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
             writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
             writeSecurityDataSeries(Path.Combine(folder, "..", "ApplicationTemplates", "SecurityDataSeries.xlsx"));
@@ -1258,6 +1259,30 @@ namespace ReportTemplates
             buckets.Cells["D4:D7"].NumberFormat = "0.00%";
             buckets.Names.Add("ER_HEADER_ROW", "='1D Change'!$A$3:$D$3");
             buckets.Names.Add("ER_DATA", "='1D Change'!$A$4:$D$7");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // WarehouseDashboardTask.GenerateScreenWorksheets: the hidden sheet each AI screen is
+        // copied from (its title, description and matches, the Data columns under the header row,
+        // the screen's own fields at Extra Cols), added to the shipped dashboard template.
+        private static void addAIScreenTemplate(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook(filename);
+            if (workbook.Worksheets["AI Screen Template"] != null)
+                return;
+            IWorksheet screen = workbook.Worksheets.Add();
+            screen.Name = "AI Screen Template";
+            screen.Cells["A1"].Font.Bold = true;
+            screen.Names.Add("ER_SCREEN_TITLE", "='AI Screen Template'!$A$1");
+            screen.Names.Add("ER_SCREEN_DESCRIPTION", "='AI Screen Template'!$A$2");
+            screen.Names.Add("ER_SCREEN_MATCHES", "='AI Screen Template'!$A$3");
+            screen.Cells["A5:D5"].Value = new object[,] { { "Symb", "Name", "Sector", "Extra Cols" } };
+            screen.Cells["A5:D5"].Font.Bold = true;
+            screen.Names.Add("ER_HEADER_ROW", "='AI Screen Template'!$A$5:$D$5");
+            screen.Names.Add("ER_DATA", "='AI Screen Template'!$A$6:$D$6");
+            screen.Visible = SheetVisibility.Hidden;
+            workbook.Worksheets["Template Info"].Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
