@@ -105,7 +105,6 @@ namespace JalveVel.Tests
                 TodayMetrics = new Dictionary<string, double> { ["Breadth"] = 61.236, ["AvgChg"] = -0.5 },
                 GroupBreakdowns = new Dictionary<string, string> { ["Sector"] = "Tech 12" },
             });
-            Assert.Equal("[]", result.Value.ScreensJson);
 
             IWorkbook wb = shipped("Warehouse Dashboard.xlsx");
             WarehouseDashboardTask.PopulateAIAnalysisSheet(wb, result.Value.Narrative);
@@ -145,13 +144,13 @@ namespace JalveVel.Tests
             File.WriteAllLines(Path.Combine(stockDb, symbol + ".csv"), lines);
         }
 
-        // A shipped %Gains template reading a warehouse file of these rows.
+        // A shipped %Gains template reading a warehouse file of these rows (numbers as numbers).
         IWorkbook gainsTemplate(string template, params string[][] warehouseRows)
         {
             IWorkbook warehouse = Factory.GetWorkbook();
             for (int r = 0; r < warehouseRows.Length; r++)
                 for (int c = 0; c < warehouseRows[r].Length; c++)
-                    warehouse.Worksheets[0].Cells[r, c].Value = warehouseRows[r][c];
+                    warehouse.Worksheets[0].Cells[r, c].Value = double.TryParse(warehouseRows[r][c], NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : warehouseRows[r][c];
             string warehouseFile = Path.Combine(root, "warehouse.xlsx");
             warehouse.SaveAs(warehouseFile, FileFormat.OpenXMLWorkbook);
             IWorkbook workbook = shipped(template);
@@ -161,11 +160,11 @@ namespace JalveVel.Tests
 
         // The "Close" column dated the template's to-date comes before the warehouse columns; the
         // symbols whose prices do not cover the report dates go to Missing Data.
-        static void assertGains(IWorkbook report, string kept, string missing, double close, string lastHeader, string title)
+        static void assertGains(IWorkbook report, string kept, string missing, double close, string lastHeader, string title, string symb = "B3", string closeCell = "A4", string last = "D3")
         {
             Assert.Equal(new[] { "Symb", kept, "" }, column(report.Worksheets["Warehouse"], 0, 3));
             Assert.Equal(new[] { "Symb", missing, "" }, column(report.Worksheets["Missing Data"], 0, 3));
-            Assert.Equal(new object[] { "Symb", kept, close, lastHeader }, values(report.Worksheets["%Gains"], "B3", "B4", "A4", "D3"));
+            Assert.Equal(new object[] { "Symb", kept, close, lastHeader }, values(report.Worksheets["%Gains"], symb, symb[0] + "4", closeCell, last));
             Assert.Equal(title, report.Worksheets["Dashboard"].Cells["A1"].Text);
         }
 
@@ -179,7 +178,11 @@ namespace JalveVel.Tests
 
             task.TaskStart(null);
 
-            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHA", "WHB", 104, "ERG", "Summary of %Gain Reports (11/16/2026 - 12/4/2026)");
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            assertGains(report, "WHA", "WHB", 104, "ERG", "Summary of %Gain Reports (11/16/2026 - 12/4/2026)", "D3", "B4", "F3");
+            // WHA's ERG 3 falls in the first bucket, with its % Chg from 116 on 11/16 to 104.
+            Assert.Equal(new object[] { 1.0, Math.Round(104 / 116.0 - 1, 10), 0.0 }, values(report.Worksheets["ERG"], "C4", "D4", "C5"));
+            Assert.Equal("ERG vs. %Gain (11/16/2026 to 12/4/2026)", report.Worksheets["ERG"].Shapes[0].Chart.ChartTitle.Text);
         }
 
         // The look-forward report runs from the warehouse's Last Date (its stale and unsectored
@@ -190,12 +193,15 @@ namespace JalveVel.Tests
             writePrices("WHC", new DateTime(2026, 11, 2));
             writePrices("WHF", new DateTime(2026, 12, 7));
             var task = new WarehouseReturnsTask(gainsTemplate("Warehouse Returns.xlsx",
-                new[] { "Symb", "Name", "Last Date", "Sector" }, new[] { "WHC", "C", "12/4/2026", "Tech" }, new[] { "WHD", "D", "12/3/2026", "Tech" },
-                new[] { "WHE", "E", "12/4/2026", "" }, new[] { "WHF", "F", "12/4/2026", "Energy" }));
+                new[] { "Symb", "Name", "Last Date", "Sector", "% Pr Ch 1D" }, new[] { "WHC", "C", "12/4/2026", "Tech", "1.5" }, new[] { "WHD", "D", "12/3/2026", "Tech", "1" },
+                new[] { "WHE", "E", "12/4/2026", "", "1" }, new[] { "WHF", "F", "12/4/2026", "Energy", "1" }));
 
             task.TaskStart(null);
 
-            assertGains(Factory.GetWorkbook(task.ReportFilename), "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)");
+            IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
+            assertGains(report, "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)", "D3", "B4", "F3");
+            // WHC's 1D change 1.5 in the 0 to 2 bucket, its % Chg from 104 on 12/4 to 111.
+            Assert.Equal(new object[] { 0.0, 1.0, Math.Round(111 / 104.0 - 1, 10) }, values(report.Worksheets["1D Change"], "C5", "C6", "D6"));
         }
 
         // The PELRATRA export becomes a workbook, archived under the date most of its rows were
@@ -285,6 +291,10 @@ namespace JalveVel.Tests
                 clickAI();
                 pump(() => AITemplateUsageTracker.GetUsageCount() == 1);
                 Assert.StartsWith("Market analysis for 2026-12-11. Fields reviewed:", viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"].Text);
+                // Its screens, one a field of the statistics (at or above the median), each a sheet
+                // of the stocks they pick: 1.25, 2.1, 0.35 and 0.18 of the eight 1D changes.
+                IWorksheet screen = viewer.Workbook.Worksheets["AI- Above Median % Pr Ch 1D"];
+                Assert.Equal(new[] { "4 of 8 stocks", "AAPL", "NVDA", "JPM", "PG", "" }, new[] { "A3", "A6", "A7", "A8", "A9", "A10" }.Select(c => screen.Cells[c].Text));
 
                 // Without a subscription the free uses run out: a new request asks for one instead.
                 IRange paragraph = viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"];

@@ -56,7 +56,11 @@ namespace ReportTemplates
             writeOptionsPerformance(Path.Combine(folder, "Options Performance.xlsx"));
             writePELRATRAWarehouseIndexes(Path.Combine(folder, "PELRATRA Warehouse Indexes.xlsx"));
             writeIndex(Path.Combine(folder, "..", "ApplicationTemplates", "Index.xlsx"));
+            writeFavorites(Path.Combine(folder, "..", "ApplicationTemplates", "Favorites.xlsx"));
             writeWarehouseFieldExtractor(Path.Combine(folder, "Warehouse Field Extractor.xlsx"));
+            writeWarehouseMaster(Path.Combine(folder, "Warehouse Master.xlsx"));
+            writeWarehouseReturns(Path.Combine(folder, "Warehouse Returns.xlsx"));
+            addAIScreenTemplate(Path.Combine(folder, "Warehouse Dashboard.xlsx"));
             writeCreatePctBBuckets(Path.Combine(folder, "Create PctB Buckets Report.xlsx"));
             writePctBMigration(Path.Combine(folder, "PctB Migration.xlsx"));
             writeSecurityDataSeries(Path.Combine(folder, "..", "ApplicationTemplates", "SecurityDataSeries.xlsx"));
@@ -104,9 +108,15 @@ namespace ReportTemplates
             info.Cells["B2"].Value = 3;
             workbook.Names.Add("ER_TEMPLATE_TYPE", "='Template Info'!$B$1");
             workbook.Names.Add("ER_SETTING_MAXLOOKBACK", "='Template Info'!$B$2");
-            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column.
+            // ExcelGoodBadUglyV2Task: the histogram of each ERF_2 column, five rows a column, its
+            // values a change (0.05 for 5 %) that the task buckets by 0.01.
             if (type == "GoodBadUglyV2")
+            {
                 workbook.Worksheets.Add().Name = "Histogram Data";
+                values.Cells["C3:D3"].Value = new object[,] { { "TMPL_PctChgPeriod(3,0)", "Rising" } };
+                values.Cells["C4"].NumberFormat = "0.00%";
+                values.Cells["D4"].Formula = "=IF(C4>0,\"Yes\",\"No\")";
+            }
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -841,7 +851,11 @@ namespace ReportTemplates
                 "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS",
                 "Vary Fixed Fraction", false, "ER_SETTING_MC_VARYFIXEDFRACTION");
             workbook.Worksheets["Template Info"].Cells["B5:B6"].NumberFormat = "yyyy-mm-dd";
-            summary.Select();
+            // TSBatchBehavior's Choose File and Choose Folder buttons beside the two settings they
+            // fill, which the choosers find on the sheet shown when the template opens.
+            workbook.Names.Add("ER_BUTTON_CHOOSEFILE", "='Template Info'!$C$2");
+            workbook.Names.Add("ER_BUTTON_CHOOSEFOLDER", "='Template Info'!$C$3");
+            workbook.Worksheets["Template Info"].Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -1121,6 +1135,169 @@ namespace ReportTemplates
             components.Names.Add("ER_DATA_START_COL", "=Components!$B$3");
             components.Names.Add("ER_SYMBOL_COL", "=Components!$A$4");
             components.Names.Add("ER_DATA", "=Components!$A$4:$B$4");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The favorites watch list (ReportsViewerUserControl.AddToFavorites and
+        // ExcelWatchListWorkbookBehavior): one row a symbol under the header row, each field in the
+        // column its ER_..._COL name gives (whole columns, read by worksheet row).
+        private static void writeFavorites(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet sheet = workbook.Worksheets[0];
+            sheet.Name = "Favorites";
+            sheet.Cells["A1"].Value = "Favorites";
+            sheet.Names.Add("ER_WORKSHEET_TITLE", "=Favorites!$A$1");
+            string[,] columns = { { "Symbol", "ER_SYMBOL_COL" }, { "Date", "ER_DATE_COL" }, { "Description", "ER_DESCRIPTION_COL" }, { "Close", "ER_CLOSE_COL" },
+                { "Comment", "ER_COMMENT_COL" }, { "Date Inserted", "ER_DATE_INSERTED_COL" }, { "Source", "ER_SOURCE_COL" }, { "Linked Document", "ER_LINKED_DOCUMENT_COL" },
+                { "Chart Settings", "ER_CHART_SETTINGS_COL" }, { "Chart Drawings", "ER_CHART_DRAWINGS_COL" } };
+            for (int c = 0; c < columns.GetLength(0); c++)
+            {
+                sheet.Cells[2, c].Value = columns[c, 0];
+                sheet.Names.Add(columns[c, 1], "=" + sheet.Cells[0, c].EntireColumn.GetAddress(true, true, ReferenceStyle.A1, true, null));
+            }
+            sheet.Cells["A3:J3"].Font.Bold = true;
+            sheet.Cells["B4"].NumberFormat = "yyyy-mm-dd";
+            sheet.Cells["D4"].NumberFormat = "0.00";
+            sheet.Cells["F4"].NumberFormat = "yyyy-mm-dd hh:mm";
+            sheet.Names.Add("ER_HEADER_ROW", "=Favorites!$A$3:$J$3");
+            sheet.Names.Add("ER_DATA", "=Favorites!$A$4:$J$4");
+            addTemplateInfo(workbook, "WatchList");
+            sheet.Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // The warehouse %Gains templates: the settings on Template Info; on %Gains the closes of the
+        // two dates (ER_FORMULA_ROW under ER_DATE_ROW) and their % Chg before the warehouse columns
+        // the task copies from D; the Dashboard title.
+        private static IWorkbook writeWarehouseGains(string title, object[,] settings, string dashboardTitle, bool datesByTask)
+        {
+            IWorkbook workbook = Factory.GetWorkbook();
+            IWorksheet info = workbook.Worksheets[0];
+            info.Name = "Template Info";
+            info.Cells["A1"].Value = title;
+            info.Cells["A1"].Font.Bold = true;
+            for (int r = 0; r < settings.GetLength(0); r++)
+            {
+                if (settings[r, 0] == null)
+                    continue;
+                info.Cells[r + 1, 0].Value = settings[r, 0];
+                info.Cells[r + 1, 1].Value = settings[r, 1];
+                if (settings[r, 1] is double)
+                    info.Cells[r + 1, 1].NumberFormat = "m/d/yyyy";
+                workbook.Names.Add((string)settings[r, 2], "='Template Info'!$B$" + (r + 2));
+            }
+            workbook.Worksheets.Add().Name = "Warehouse";
+            workbook.Worksheets.Add().Name = "Missing Data";
+
+            IWorksheet gains = workbook.Worksheets.Add();
+            gains.Name = "%Gains";
+            // WarehouseReturnsTask writes the warehouse's date and the end date itself.
+            if (datesByTask)
+            {
+                gains.Names.Add("ER_DATEFROM", "='%Gains'!$A$1");
+                gains.Names.Add("ER_DATETO", "='%Gains'!$B$1");
+            }
+            else
+            {
+                gains.Cells["A1"].Formula = "=ER_SETTING_FROMDATE";
+                gains.Cells["B1"].Formula = "=ER_SETTING_TODATE";
+            }
+            gains.Cells["A1:B1"].NumberFormat = "m/d/yyyy";
+            gains.Cells["A2:B2"].Value = new object[,] { { "Close", "Close" } };
+            gains.Cells["A3:C3"].Value = new object[,] { { "From Close", "Close", "% Chg" } };
+            gains.Cells["A3:C3"].Font.Bold = true;
+            gains.Cells["C4"].Formula = "=IF(A4>0,B4/A4-1,0)";
+            gains.Cells["C4"].NumberFormat = "0.00%";
+            gains.Names.Add("ER_DATE_ROW", "='%Gains'!$A$1:$B$1");
+            gains.Names.Add("ER_FORMULA_ROW", "='%Gains'!$A$2:$B$2");
+            gains.Names.Add("ER_HEADER_ROW", "='%Gains'!$A$3:$AZ$3");
+            gains.Names.Add("ER_DATA", "='%Gains'!$A$4:$D$4");
+
+            IWorksheet dashboard = workbook.Worksheets.Add();
+            dashboard.Name = "Dashboard";
+            dashboard.Cells["A1"].Value = dashboardTitle;
+            dashboard.Cells["A1"].Font.Bold = true;
+            dashboard.Names.Add("ER_WORKSHEET_TITLE", "=Dashboard!$A$1");
+            info.Select();
+            return workbook;
+        }
+
+        // WarehouseReportTask: the warehouse file and dates, and on ERG the rating's buckets
+        // (">= From", "< To") whose count and average % Chg it fills, charted by the sheet's first
+        // shape.
+        private static void writeWarehouseMaster(string filename)
+        {
+            IWorkbook workbook = writeWarehouseGains("Warehouse %Gains", new object[,]
+            {
+                { "Template Type", "WarehouseMaster", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", new DateTime(2026, 11, 16).ToOADate(), "ER_SETTING_FROMDATE" },
+                { "To date", new DateTime(2026, 12, 4).ToOADate(), "ER_SETTING_TODATE" },
+            }, "Summary of %Gain Reports", false);
+            IWorksheet erg = workbook.Worksheets.Add();
+            erg.Name = "ERG";
+            erg.Cells["A1"].Value = "ERG vs. %Gain";
+            erg.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
+            erg.Cells["A3:D3"].Font.Bold = true;
+            for (int b = 0; b < 5; b++)
+                erg.Cells[3 + b, 0, 3 + b, 1].Value = new object[,] { { b * 20, b == 4 ? 101 : b * 20 + 20 } };
+            erg.Cells["D4:D8"].NumberFormat = "0.00%";
+            erg.Names.Add("ER_HEADER_ROW", "=ERG!$A$3:$D$3");
+            erg.Names.Add("ER_DATA", "=ERG!$A$4:$D$8");
+            var series = erg.Shapes.AddChart(260, 30, 480, 300).Chart.SeriesCollection.Add();
+            series.Name = "Avg % Chg";
+            series.Values = "=ERG!$D$4:$D$8";
+            series.XValues = "=ERG!$A$4:$A$8";
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // WarehouseReturnsTask: from the warehouse's date to the end date; on 1D Change the
+        // buckets of the field its ER_FIELD_NAME names (">= From", "< To") whose count and average
+        // forward % Chg it fills.
+        private static void writeWarehouseReturns(string filename)
+        {
+            IWorkbook workbook = writeWarehouseGains("Warehouse Look Forward", new object[,]
+            {
+                { "Template Type", "WarehouseReturns", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "To date", new DateTime(2026, 12, 11).ToOADate(), "ER_SETTING_TODATE" },
+            }, "Look Forward", true);
+            IWorksheet buckets = workbook.Worksheets.Add();
+            buckets.Name = "1D Change";
+            buckets.Cells["A1:B1"].Value = new object[,] { { "Field", "% Pr Ch 1D" } };
+            buckets.Names.Add("ER_FIELD_NAME", "='1D Change'!$B$1");
+            buckets.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
+            buckets.Cells["A3:D3"].Font.Bold = true;
+            buckets.Cells["A4:B7"].Value = new object[,] { { -100, -2 }, { -2, 0 }, { 0, 2 }, { 2, 100 } };
+            buckets.Cells["D4:D7"].NumberFormat = "0.00%";
+            buckets.Names.Add("ER_HEADER_ROW", "='1D Change'!$A$3:$D$3");
+            buckets.Names.Add("ER_DATA", "='1D Change'!$A$4:$D$7");
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        // WarehouseDashboardTask.GenerateScreenWorksheets: the hidden sheet each AI screen is
+        // copied from (its title, description and matches, the Data columns under the header row,
+        // the screen's own fields at Extra Cols), added to the shipped dashboard template.
+        private static void addAIScreenTemplate(string filename)
+        {
+            IWorkbook workbook = Factory.GetWorkbook(filename);
+            if (workbook.Worksheets["AI Screen Template"] != null)
+                return;
+            IWorksheet screen = workbook.Worksheets.Add();
+            screen.Name = "AI Screen Template";
+            screen.Cells["A1"].Font.Bold = true;
+            screen.Names.Add("ER_SCREEN_TITLE", "='AI Screen Template'!$A$1");
+            screen.Names.Add("ER_SCREEN_DESCRIPTION", "='AI Screen Template'!$A$2");
+            screen.Names.Add("ER_SCREEN_MATCHES", "='AI Screen Template'!$A$3");
+            screen.Cells["A5:D5"].Value = new object[,] { { "Symb", "Name", "Sector", "Extra Cols" } };
+            screen.Cells["A5:D5"].Font.Bold = true;
+            screen.Names.Add("ER_HEADER_ROW", "='AI Screen Template'!$A$5:$D$5");
+            screen.Names.Add("ER_DATA", "='AI Screen Template'!$A$6:$D$6");
+            screen.Visible = SheetVisibility.Hidden;
+            workbook.Worksheets["Template Info"].Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
