@@ -85,7 +85,7 @@ namespace JalveVel.Tests
         public void AnIntradayErCellOfAReportShowsTheSymbolsLatestClose()
         {
             var book = SpreadsheetGear.Factory.GetWorkbook();
-            book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"AAPL\")";
+            book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"TOS;AAPL\")";
             book.SaveAs(Path.Combine(root, "intraday.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
             ChartWindowTests.openMainWindow(1);
             IntradayDataProviders.Instance.EnableIntraday = true;

@@ -51,12 +51,13 @@ namespace JalveVel.Edge.DataProviders
         }
 
         /// <summary>
-        /// One value of the symbol's latest bar as a double: "OPEN", "HIGH", "LOW", "LAST" (or
-        /// "CLOSE", "PRICE"), "VOLUME"; null when the symbol or the value is unknown.
+        /// One value of the latest bar of the definition's symbol ("PROVIDER;SYMBOL" or the symbol
+        /// alone) as a double: "OPEN", "HIGH", "LOW", "LAST" (or "CLOSE", "PRICE"), "VOLUME"; null
+        /// when the symbol or the value is unknown.
         /// </summary>
-        public object GetData(string symbol, string indicator)
+        public object GetData(string definition, string indicator)
         {
-            PriceData quote = GetQuote(symbol);
+            PriceData quote = GetQuote(definition?.Substring(definition.IndexOf(';') + 1));
             if (quote == null || indicator == null)
                 return null;
             switch (indicator.Trim().ToUpperInvariant())
