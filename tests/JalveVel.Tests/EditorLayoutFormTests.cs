@@ -25,6 +25,7 @@ namespace JalveVel.Tests
             Properties.Settings.Default.Reload();
             Properties.SystemSettings.Default.Reload();
             Properties.PredefinedDatesSettings.Default.Reload();
+            Properties.SeriesChartSettings.Default.Reload();
         }
 
         public void Dispose()
@@ -183,6 +184,51 @@ namespace JalveVel.Tests
                 DataUpdateStatusManager.baseAddress = dataServer;
                 Properties.SeriesChartSettings.Default.Reload();
             }
+        }
+
+        // A chart in a window; its Display Options button opens the menu of its bar editors, of which the user works the
+        // inner control of the one whose tip tells the given words.
+        static T displayOption<T>(BarSeriesChart chart, string tip) where T : Control
+        {
+            var window = new Form { Size = new Size(900, 600) };
+            chart.Dock = DockStyle.Fill;
+            window.Controls.Add(chart);
+            window.Show();
+            Application.DoEvents();
+            descendants(chart).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(b => b.Text == "Display Options").PerformClick();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var menu = typeof(BarSeriesChart).GetField("popupMenuDisplayOptions", flags).GetValue(chart);
+            var strip = (ContextMenuStrip)menu.GetType().GetField("_strip", flags).GetValue(menu);
+            return descendants(strip.Items.OfType<ToolStripControlHost>().Single(h => h.ToolTipText.Contains(tip)).Control).OfType<T>().First();
+        }
+
+        [Fact]
+        public void TheChartsBarTypeComboChangesItsBarType()
+        {
+            var chart = new BarSeriesChart();
+            displayOption<ComboBox>(chart, "bar display type").SelectedItem = "Line";
+            Assert.Equal(StockRenderType.LINE, chart.BarChartControl.StockRenderType);
+            chart.FindForm().Close();
+        }
+
+        [Fact]
+        public void TheChartsExpandDaysSpinExpandsItsFutureBars()
+        {
+            var chart = new BarSeriesChart();
+            displayOption<NumericUpDown>(chart, "beyond the current last bar").UpButton();
+            Assert.Equal(10, chart.BarChartControl.HistoryDataManager.FutureBars);
+            chart.FindForm().Close();
+        }
+
+        [Fact]
+        public void TheChartsDefaultIndicatorWidthSpinSavesTheWidth()
+        {
+            var chart = new BarSeriesChart();
+            int width = Properties.SeriesChartSettings.Default.DefaultLineWidth;
+            displayOption<NumericUpDown>(chart, "default width").UpButton();
+            Properties.SeriesChartSettings.Default.Reload();
+            Assert.Equal(width + 1, Properties.SeriesChartSettings.Default.DefaultLineWidth);
+            chart.FindForm().Close();
         }
 
         [Fact]

@@ -4,8 +4,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    /// <summary>An editor in a bar: a Windows Forms control chosen by the kind of <see cref="Edit"/> (combo box, spin
-    /// box, date picker, else a text box; the check and grid look-up editors for theirs), whose value is <see cref="EditValue"/>.</summary>
+    /// <summary>An editor in a bar: the editor of the kind of <see cref="Edit"/> (a text editor when it has none), whose
+    /// value is <see cref="EditValue"/>.</summary>
     public class BarEditItem : BarItem
     {
         private object _editValue;
@@ -39,47 +39,28 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateToolStripItem(bool inMenu)
         {
-            Control editor;
+            // The editor of the repository item's kind, which raises the item's events as its own.
+            DevExpress.XtraEditors.BaseEdit edit;
             switch (Edit)
             {
-                case RepositoryItemComboBox combo:
-                    ComboBox box = new ComboBox { DropDownStyle = combo.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList };
-                    foreach (object item in combo.Items)
-                        box.Items.Add(item);
-                    box.SelectedIndexChanged += (s, e) => TakeValue(box.SelectedItem ?? box.Text);
-                    box.TextChanged += (s, e) => { if (box.DropDownStyle == ComboBoxStyle.DropDown) TakeValue(box.Text); };
-                    editor = box;
-                    break;
-                case RepositoryItemSpinEdit spin:
-                    NumericUpDown number = new NumericUpDown { Increment = spin.Increment == 0 ? 1 : spin.Increment, DecimalPlaces = spin.IsFloatValue ? 2 : 0 };
-                    number.Minimum = spin.MinValue == spin.MaxValue ? decimal.MinValue : spin.MinValue;
-                    number.Maximum = spin.MinValue == spin.MaxValue ? decimal.MaxValue : spin.MaxValue;
-                    number.ValueChanged += (s, e) => TakeValue(number.Value);
-                    editor = number;
-                    break;
-                case RepositoryItemDateEdit _:
-                    DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Short };
-                    picker.ValueChanged += (s, e) => TakeValue(picker.Value);
-                    editor = picker;
-                    break;
-                case RepositoryItemCheckEdit _:
-                case RepositoryItemGridLookUpEdit _:
-                    // The editor of the repository item's kind, which raises the item's events as its own.
-                    DevExpress.XtraEditors.BaseEdit edit = Edit is RepositoryItemCheckEdit ? new DevExpress.XtraEditors.CheckEdit() : (DevExpress.XtraEditors.BaseEdit)new DevExpress.XtraEditors.GridLookUpEdit();
-                    edit.UseRepositoryItem(Edit);
-                    if (edit is DevExpress.XtraEditors.CheckEdit check)
-                        check.Text = Caption;
-                    edit.EditValueChanged += (s, e) => TakeValue(edit.EditValue);
-                    editor = edit;
-                    break;
-                default:
-                    TextBox text = new TextBox();
-                    text.TextChanged += (s, e) => TakeValue(text.Text);
-                    editor = text;
-                    break;
+                case RepositoryItemCheckEdit _: edit = new DevExpress.XtraEditors.CheckEdit(); break;
+                case RepositoryItemGridLookUpEdit _: edit = new DevExpress.XtraEditors.GridLookUpEdit(); break;
+                case RepositoryItemComboBox _: edit = new DevExpress.XtraEditors.ComboBoxEdit(); break;
+                case RepositoryItemSpinEdit _: edit = new DevExpress.XtraEditors.SpinEdit(); break;
+                case RepositoryItemDateEdit _: edit = new DevExpress.XtraEditors.DateEdit(); break;
+                case RepositoryItemRadioGroup _: edit = new DevExpress.XtraEditors.RadioGroup(); break;
+                default: edit = new DevExpress.XtraEditors.TextEdit(); break;
             }
-            editor.Width = EditWidth > 0 ? EditWidth : 100;
-            return new ToolStripControlHost(editor) { AutoSize = false, Width = editor.Width, Height = editor.Height };
+            if (Edit != null)
+                edit.UseRepositoryItem(Edit);
+            if (edit is DevExpress.XtraEditors.CheckEdit check)
+                check.Text = Caption;
+            edit.BarManager = Manager;
+            edit.EditValueChanged += (s, e) => TakeValue(edit.EditValue);
+            edit.Width = EditWidth > 0 ? EditWidth : 100;
+            if (EditHeight > 0)
+                edit.Height = EditHeight;
+            return new ToolStripControlHost(edit) { AutoSize = false, Width = edit.Width, Height = edit.Height };
         }
 
         private void TakeValue(object value)
@@ -105,37 +86,16 @@ namespace DevExpress.XtraBars
             _showing = true;
             try
             {
-                switch (host.Control)
+                // Showing the item's value is no edit: the repository item raises no events meanwhile.
+                DevExpress.XtraEditors.BaseEdit edit = (DevExpress.XtraEditors.BaseEdit)host.Control;
+                edit.RepositoryItem.BeginInit();
+                try
                 {
-                    case ComboBox box:
-                        if (box.Items.Contains(_editValue ?? string.Empty))
-                            box.SelectedItem = _editValue;
-                        else
-                            box.Text = _editValue?.ToString() ?? string.Empty;
-                        break;
-                    case NumericUpDown number:
-                        if (_editValue != null && decimal.TryParse(Convert.ToString(_editValue, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out decimal d))
-                            number.Value = Math.Max(number.Minimum, Math.Min(number.Maximum, d));
-                        break;
-                    case DateTimePicker picker:
-                        if (_editValue is DateTime date && date >= picker.MinDate && date <= picker.MaxDate)
-                            picker.Value = date;
-                        break;
-                    case DevExpress.XtraEditors.BaseEdit edit:
-                        // Showing the item's value is no edit: the repository item raises no events meanwhile.
-                        Edit.BeginInit();
-                        try
-                        {
-                            edit.EditValue = _editValue;
-                        }
-                        finally
-                        {
-                            Edit.EndInit();
-                        }
-                        break;
-                    case TextBox text:
-                        text.Text = _editValue?.ToString() ?? string.Empty;
-                        break;
+                    edit.EditValue = _editValue;
+                }
+                finally
+                {
+                    edit.RepositoryItem.EndInit();
                 }
             }
             finally

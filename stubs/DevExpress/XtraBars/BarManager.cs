@@ -52,7 +52,8 @@ namespace DevExpress.XtraBars
         }
 
         public int MaxItemId { get; set; }
-        public object ActiveEditor { get; set; }
+        /// <summary>The bar editor being edited, while it raises its events.</summary>
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get; internal set; }
         public BarAndDockingController Controller { get; set; }
         public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
         private DevExpress.XtraEditors.Repository.RepositoryItemCollection _repositoryItems;

@@ -41,6 +41,9 @@ namespace DevExpress.XtraEditors
             OnPropertiesChanged();
         }
 
+        /// <summary>The manager of the bar that shows the editor: the editor is its ActiveEditor while it raises its events.</summary>
+        internal DevExpress.XtraBars.BarManager BarManager { get; set; }
+
         /// <summary>Called when a setting in the repository item changed: the editor updates what it shows.</summary>
         protected virtual void OnPropertiesChanged() { }
 
@@ -63,7 +66,7 @@ namespace DevExpress.XtraEditors
                 {
                     _showing = false;
                 }
-                OnEditValueChanged();
+                RaiseEditValueChangedAsActiveEditor();
             }
         }
 
@@ -76,7 +79,23 @@ namespace DevExpress.XtraEditors
             if (_showing || Equals(_editValue, value))
                 return;
             _editValue = value;
-            OnEditValueChanged();
+            RaiseEditValueChangedAsActiveEditor();
+        }
+
+        private void RaiseEditValueChangedAsActiveEditor()
+        {
+            BaseEdit active = BarManager?.ActiveEditor;
+            if (BarManager != null)
+                BarManager.ActiveEditor = this;
+            try
+            {
+                OnEditValueChanged();
+            }
+            finally
+            {
+                if (BarManager != null)
+                    BarManager.ActiveEditor = active;
+            }
         }
 
         protected virtual void OnEditValueChanged()

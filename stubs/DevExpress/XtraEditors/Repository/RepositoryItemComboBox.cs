@@ -15,6 +15,10 @@ namespace DevExpress.XtraEditors.Repository
         public bool UseCtrlScroll { get; set; }
 
         public event EventHandler SelectedIndexChanged;
-        internal void RaiseSelectedIndexChanged(object sender) => SelectedIndexChanged?.Invoke(sender, EventArgs.Empty);
+        internal void RaiseSelectedIndexChanged(object sender)
+        {
+            if (!IsLoading)
+                SelectedIndexChanged?.Invoke(sender, EventArgs.Empty);
+        }
     }
 }

@@ -15,6 +15,10 @@ namespace DevExpress.XtraEditors.Repository
         public bool IsFloatValue { get => _isFloatValue; set { _isFloatValue = value; OnPropertiesChanged(); } }
 
         public event EventHandler ValueChanged;
-        internal void RaiseValueChanged(object sender) => ValueChanged?.Invoke(sender, EventArgs.Empty);
+        internal void RaiseValueChanged(object sender)
+        {
+            if (!IsLoading)
+                ValueChanged?.Invoke(sender, EventArgs.Empty);
+        }
     }
 }
