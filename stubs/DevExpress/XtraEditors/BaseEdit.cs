@@ -37,7 +37,10 @@ namespace DevExpress.XtraEditors
         internal void UseRepositoryItem(RepositoryItem item)
         {
             _repositoryItem = item;
-            item.PropertiesChanged += (s, e) => OnPropertiesChanged();
+            EventHandler changed = (s, e) => OnPropertiesChanged();
+            item.PropertiesChanged += changed;
+            // The item outlives the editor (a bar item's menu makes new editors each time it opens).
+            Disposed += (s, e) => item.PropertiesChanged -= changed;
             OnPropertiesChanged();
         }
 
