@@ -51,9 +51,11 @@ namespace JalveVel.Tests
         [Fact]
         public void APopupChartWithNoSavedLayoutShowsThePriceBarsInItsMainArea()
         {
-            SecurityChartPopupManager.Instance.ViewChart();
+            // Picked first: the popup opens on the last pick, not one another test left (in its layout).
+            SecurityChartPopupManager popups = SecurityChartPopupManager.Instance;
             SymbolChangedObservable.Instance.SetNewSymbol(null, new SymbolSelectionChangedEventArgs
                 { SymbolSelection = new List<SymbolClickedEventArgs> { new SymbolClickedEventArgs { Symbol = "AAPL" } } });
+            popups.ViewChart();
 
             var chart = SecurityChartPopupManager.Instance.Chart.Chart;
             Assert.Equal("MAIN", string.Join("|", chart.Areas.Select(a => a.Name)));
