@@ -196,6 +196,8 @@ namespace JalveVel.Tests
 
         public ChartWindowTests()
         {
+            // A popup chart another test's window opened would be shown again in its old layout.
+            SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             Licenser.License = new LicensePermanentFull();
             Properties.Settings.Default.Reload();
