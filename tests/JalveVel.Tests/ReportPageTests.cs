@@ -173,17 +173,31 @@ namespace JalveVel.Tests
 
         // The options report asks the options API for the template's symbol and dates; the answer
         // averages the report server's AAPL trades of those dates only (May 2021's two trades of
-        // 7 DTE at delta -0.9: -0.265 on 05-10 and on 05-28 -0.245).
+        // 7 DTE at delta -0.9: -0.265 on 05-10 and on 05-28 -0.245); a DTE traded at one delta
+        // only (45 at 0.5) leaves its other deltas empty.
         [Fact]
         public void OptionsByDeltaReportsTheTradesOfTheAskedDates()
         {
-            File.AppendAllLines(Path.Combine(PathResolver.LocalAppDataRoot, "ReportServer", "options", "pbd", "AAPL.csv"), new[] { "2021-05-28,7,-0.9,-0.245" });
+            File.AppendAllLines(Path.Combine(PathResolver.LocalAppDataRoot, "ReportServer", "options", "pbd", "AAPL.csv"), new[] { "2021-05-28,7,-0.9,-0.245", "2021-05-28,45,0.5,0.12" });
             IWorkbook shown = pick("WebAndOptions.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "OptionsPerformanceByDelta.xlsx"), prices);
             foreach (var setting in new Dictionary<string, object> { ["SYMBOL"] = "AAPL", ["FROMYEAR"] = 2021, ["FROMMONTH"] = 5, ["FROMDAY"] = 1, ["TOYEAR"] = 2021, ["TOMONTH"] = 5, ["TODAY"] = 31 })
                 shown.Names["ER_SETTING_" + setting.Key].RefersToRange.Value = setting.Value;
             IWorksheet report = run(new DateTime(2024, 1, 5)).Worksheets["Report"];
-            Assert.Equal(new object[] { "API OK!", 7.0, -0.9, -0.255 }, new[] { "F1", "B3", "A5", "B5" }.Select(c => report.Cells[c].Value is double d ? Math.Round(d, 10) : report.Cells[c].Value));
+            Assert.Equal(new object[] { "API OK!", 7.0, -0.9, -0.255, 45.0, 0.12, null }, new[] { "F1", "B3", "A5", "B5", "D3", "D18", "D5" }.Select(c => report.Cells[c].Value is double d ? Math.Round(d, 10) : report.Cells[c].Value));
         }
+
+        // The viewer's Information tab shows the shipped help document.
+        [Fact]
+        public void TheViewersInformationTabShowsItsDocument()
+        {
+            form.SetSelectedTabPageIndex(1);
+            viewer.AddInformationView();
+            Application.DoEvents();
+            var info = controls(viewer).OfType<ReportViewInformation>().Last();
+            Assert.StartsWith("Reports Viewer", field<DevExpress.XtraRichEdit.RichEditControl>(info, "richEditControl1").Text);
+        }
+
+        static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
 
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
         {
