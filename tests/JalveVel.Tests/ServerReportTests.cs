@@ -174,7 +174,8 @@ namespace JalveVel.Tests
             writePrices("WHA", new DateTime(2026, 11, 2));
             writePrices("WHB", new DateTime(2026, 12, 1));
             var task = new WarehouseReportTask(gainsTemplate("Warehouse Master.xlsx",
-                new[] { "Symb", "Name", "ERG" }, new[] { "WHA", "Alpha", "3" }, new[] { "WHB", "Beta", "5" }));
+                new[] { "Symb", "Name", "ERG", "EPS Rk", "RS Rk", "Grp Rk", "A/D Letter Rank", "HGS Boxes", "% Pr Ch 1M" },
+                new[] { "WHA", "Alpha", "3", "45", "85", "10", "B", "7", "12" }, new[] { "WHB", "Beta", "5", "1", "1", "1", "A", "1", "1" }));
 
             task.TaskStart(null);
 
@@ -183,6 +184,10 @@ namespace JalveVel.Tests
             // WHA's ERG 3 falls in the first bucket, with its % Chg from 116 on 11/16 to 104.
             Assert.Equal(new object[] { 1.0, Math.Round(104 / 116.0 - 1, 10), 0.0 }, values(report.Worksheets["ERG"], "C4", "D4", "C5"));
             Assert.Equal("ERG vs. %Gain (11/16/2026 to 12/4/2026)", report.Worksheets["ERG"].Shapes[0].Chart.ChartTitle.Text);
+            // Each other field's sheet counts WHA in its bucket: EPS 45, RS 85, Grp 10, A/D B, HGS 7
+            // (the Dashboard's HGS chart scaled to 1.5 times the highest count) and 1M 12.
+            Assert.Equal(new object[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.5 }, new[] { ("EPS Rk", "C6"), ("RS Rk", "C8"), ("Grp Rk", "C4"), ("A-D Rk", "B5"), ("HGS Boxes", "B11"), ("1M Change", "C7") }
+                .Select(b => report.Worksheets[b.Item1].Cells[b.Item2].Value).Append(report.Worksheets["Dashboard"].Shapes[5].Chart.Axes[SpreadsheetGear.Charts.AxisType.Value, SpreadsheetGear.Charts.AxisGroup.Primary].MaximumScale));
         }
 
         // The look-forward report runs from the warehouse's Last Date (its stale and unsectored
@@ -193,15 +198,22 @@ namespace JalveVel.Tests
             writePrices("WHC", new DateTime(2026, 11, 2));
             writePrices("WHF", new DateTime(2026, 12, 7));
             var task = new WarehouseReturnsTask(gainsTemplate("Warehouse Returns.xlsx",
-                new[] { "Symb", "Name", "Last Date", "Sector", "% Pr Ch 1D" }, new[] { "WHC", "C", "12/4/2026", "Tech", "1.5" }, new[] { "WHD", "D", "12/3/2026", "Tech", "1" },
-                new[] { "WHE", "E", "12/4/2026", "", "1" }, new[] { "WHF", "F", "12/4/2026", "Energy", "1" }));
+                new[] { "Symb", "Name", "Last Date", "Sector", "Industry", "% Pr Ch 1D" }, new[] { "WHC", "C", "12/4/2026", "Tech", "Soft", "1.5" }, new[] { "WHD", "D", "12/3/2026", "Tech", "Soft", "1" },
+                new[] { "WHE", "E", "12/4/2026", "", "", "1" }, new[] { "WHF", "F", "12/4/2026", "Energy", "Oil", "1" }));
 
             task.TaskStart(null);
 
             IWorkbook report = Factory.GetWorkbook(task.ReportFilename);
             assertGains(report, "WHC", "WHF", 111, "Last Date", "Look Forward (12/4/2026 - 12/11/2026)", "D3", "B4", "F3");
-            // WHC's 1D change 1.5 in the 0 to 2 bucket, its % Chg from 104 on 12/4 to 111.
-            Assert.Equal(new object[] { 0.0, 1.0, Math.Round(111 / 104.0 - 1, 10) }, values(report.Worksheets["1D Change"], "C5", "C6", "D6"));
+            // The Bucket Definitions' sheet of the 1D change: below -2, -2 to 0, 0 to 2 and above 2,
+            // WHC's 1.5 in the third, its % Chg from 104 on 12/4 to 111, charted in the Bars style.
+            double chg = Math.Round(111 / 104.0 - 1, 10);
+            Assert.Equal(new object[] { "< -2", "0-2", 0.0, 1.0, chg }, values(report.Worksheets["% Pr Ch 1D"], "C4", "C6", "D5", "D6", "E6"));
+            Assert.Equal("% Pr Ch 1D vs. %Gain (12/4/2026 to 12/11/2026)", report.Worksheets["% Pr Ch 1D"].Shapes[0].Chart.ChartTitle.Text);
+            // The Industry group sheet, shown first, and the Dashboard's link to the bucket sheet.
+            Assert.Equal(new object[] { "Soft", 1.0, chg }, values(report.Worksheets["Industry"], "A4", "B4", "C4"));
+            Assert.Equal("Industry", report.ActiveSheet.Name);
+            Assert.Contains("➤ % Pr Ch 1D", report.Worksheets["Dashboard"].UsedRange.Cast<IRange>().Select(c => c.Text));
         }
 
         // The PELRATRA export becomes a workbook, archived under the date most of its rows were
@@ -295,6 +307,8 @@ namespace JalveVel.Tests
                 // of the stocks they pick: 1.25, 2.1, 0.35 and 0.18 of the eight 1D changes.
                 IWorksheet screen = viewer.Workbook.Worksheets["AI- Above Median % Pr Ch 1D"];
                 Assert.Equal(new[] { "4 of 8 stocks", "AAPL", "NVDA", "JPM", "PG", "" }, new[] { "A3", "A6", "A7", "A8", "A9", "A10" }.Select(c => screen.Cells[c].Text));
+                // The analysis sheet lists the screens, each a link to its sheet.
+                Assert.Contains("➤ Above Median % Pr Ch 1D", column(viewer.Workbook.Worksheets["AI Analysis"], 0, 20));
 
                 // Without a subscription the free uses run out: a new request asks for one instead.
                 IRange paragraph = viewer.Workbook.Worksheets["AI Analysis"].Cells["A3"];

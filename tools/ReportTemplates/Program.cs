@@ -1225,9 +1225,10 @@ namespace ReportTemplates
             return workbook;
         }
 
-        // WarehouseReportTask: the warehouse file and dates, and on ERG the rating's buckets
-        // (">= From", "< To") whose count and average % Chg it fills, charted by the sheet's first
-        // shape.
+        // WarehouseReportTask: the warehouse file and dates (WarehouseBehavior's Change Settings
+        // button beside them), and a sheet of buckets a warehouse field (ERG, EPS Rk, RS Rk, Grp
+        // Rk, A-D Rk, HGS Boxes and the custom field sheet's ER_CUSTOM_FIELD) whose count and
+        // average % Chg it fills, charted by the sheet's first shape and by a Dashboard chart.
         private static void writeWarehouseMaster(string filename)
         {
             IWorkbook workbook = writeWarehouseGains("Warehouse %Gains", new object[,]
@@ -1236,56 +1237,143 @@ namespace ReportTemplates
                 { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", new DateTime(2026, 11, 16).ToOADate(), "ER_SETTING_FROMDATE" },
                 { "To date", new DateTime(2026, 12, 4).ToOADate(), "ER_SETTING_TODATE" },
             }, "Summary of %Gain Reports", false);
-            IWorksheet erg = workbook.Worksheets.Add();
-            erg.Name = "ERG";
-            erg.Cells["A1"].Value = "ERG vs. %Gain";
-            erg.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
-            erg.Cells["A3:D3"].Font.Bold = true;
+            workbook.Names.Add("ER_BUTTON_SETTINGS", "='Template Info'!$D$2:$E$3");
+            object[,] ranks = new object[5, 2];
             for (int b = 0; b < 5; b++)
-                erg.Cells[3 + b, 0, 3 + b, 1].Value = new object[,] { { b * 20, b == 4 ? 101 : b * 20 + 20 } };
-            erg.Cells["D4:D8"].NumberFormat = "0.00%";
-            erg.Names.Add("ER_HEADER_ROW", "=ERG!$A$3:$D$3");
-            erg.Names.Add("ER_DATA", "=ERG!$A$4:$D$8");
-            var series = erg.Shapes.AddChart(260, 30, 480, 300).Chart.SeriesCollection.Add();
-            series.Name = "Avg % Chg";
-            series.Values = "=ERG!$D$4:$D$8";
-            series.XValues = "=ERG!$A$4:$A$8";
+            {
+                ranks[b, 0] = b * 20;
+                ranks[b, 1] = b == 4 ? 101 : b * 20 + 20;
+            }
+            foreach (string rank in new[] { "ERG", "EPS Rk", "RS Rk", "Grp Rk" })
+                addGainBuckets(workbook, rank, ranks, ">= From", "< To");
+            addGainBuckets(workbook, "A-D Rk", new object[,] { { "A" }, { "B" }, { "C" }, { "D" }, { "E" } }, "A/D Letter Rank");
+            object[,] boxes = new object[10, 1];
+            for (int b = 0; b < 10; b++)
+                boxes[b, 0] = b;
+            addGainBuckets(workbook, "HGS Boxes", boxes, "HGS Boxes");
+            IWorksheet custom = addGainBuckets(workbook, "1M Change", new object[,] { { -100, -10 }, { -10, 0 }, { 0, 10 }, { 10, 100 } }, ">= From", "< To");
+            custom.Cells["F1:G1"].Value = new object[,] { { "Field", "% Pr Ch 1M" } };
+            custom.Names.Add("ER_CUSTOM_FIELD", "='1M Change'!$G$1");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
 
-        // WarehouseReturnsTask: from the warehouse's date to the end date; on 1D Change the
-        // buckets of the field its ER_FIELD_NAME names (">= From", "< To") whose count and average
-        // forward % Chg it fills.
+        // A bucket sheet of WarehouseReportTask: its rows (bounds or labels) under the header, then
+        // Count and Avg % Chg, charted on the sheet and on the Dashboard (the sixth chart there,
+        // HGS Boxes', is the one the task scales).
+        private static IWorksheet addGainBuckets(IWorkbook workbook, string name, object[,] rows, params string[] labels)
+        {
+            IWorksheet sheet = workbook.Worksheets.Add();
+            sheet.Name = name;
+            sheet.Cells["A1"].Value = name + " vs. %Gain";
+            int count = rows.GetLength(0), last = labels.Length + 1;
+            string q = "'" + name + "'!";
+            string col(int c) => ((char)('A' + c)).ToString();
+            for (int c = 0; c <= last; c++)
+                sheet.Cells[2, c].Value = c < labels.Length ? labels[c] : c == last ? "Avg % Chg" : "Count";
+            sheet.Cells[2, 0, 2, last].Font.Bold = true;
+            sheet.Cells[3, 0, 2 + count, labels.Length - 1].Value = rows;
+            sheet.Cells[3, last, 2 + count, last].NumberFormat = "0.00%";
+            sheet.Names.Add("ER_HEADER_ROW", "=" + q + "$A$3:$" + col(last) + "$3");
+            sheet.Names.Add("ER_DATA", "=" + q + "$A$4:$" + col(last) + "$" + (3 + count));
+            IWorksheet dashboard = workbook.Worksheets["Dashboard"];
+            int index = dashboard.Shapes.Count;
+            foreach (var shape in new[] { sheet.Shapes.AddChart(300, 30, 480, 300), dashboard.Shapes.AddChart(index % 2 * 500, 40 + index / 2 * 320, 480, 300) })
+            {
+                var series = shape.Chart.SeriesCollection.Add();
+                series.Name = "Avg % Chg";
+                series.Values = "=" + q + "$" + col(last) + "$4:$" + col(last) + "$" + (3 + count);
+                series.XValues = "=" + q + "$A$4:$A$" + (3 + count);
+            }
+            return sheet;
+        }
+
+        // WarehouseReturnsTask: from the warehouse's date to the end date (the dates and file
+        // WarehouseReturnsBehavior's Change Settings button edits). Bucket Definitions gives a
+        // field's buckets (a sheet copied from BucketSheet Template, charted in the Chart Style
+        // named there where the template's Chart Placeholder stands, and on the Dashboard's chart
+        // of its name) and ER_DATA_GROUPS the fields grouped on a copy of GroupSheet Template (its
+        // Industry sheet shown first); each sheet lists a picked row's stocks in its detail table.
         private static void writeWarehouseReturns(string filename)
         {
             IWorkbook workbook = writeWarehouseGains("Warehouse Look Forward", new object[,]
             {
                 { "Template Type", "WarehouseReturns", "ER_TEMPLATE_TYPE" }, { null, null, null }, { "Warehouse xlsx", "{warehouse.xlsx}", "ER_SETTING_WAREHOUSEFILENAME" },
-                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "To date", new DateTime(2026, 12, 11).ToOADate(), "ER_SETTING_TODATE" },
+                { "Max lookback", 0, "ER_SETTING_MAXLOOKBACK" }, { "From date", new DateTime(2026, 12, 4).ToOADate(), "ER_SETTING_FROMDATE" },
+                { "To date", new DateTime(2026, 12, 11).ToOADate(), "ER_SETTING_TODATE" },
             }, "Look Forward", true);
-            IWorksheet buckets = workbook.Worksheets.Add();
-            buckets.Name = "1D Change";
-            buckets.Cells["A1:B1"].Value = new object[,] { { "Field", "% Pr Ch 1D" } };
-            buckets.Names.Add("ER_FIELD_NAME", "='1D Change'!$B$1");
-            buckets.Cells["A3:D3"].Value = new object[,] { { ">= From", "< To", "Count", "Avg % Chg" } };
-            buckets.Cells["A3:D3"].Font.Bold = true;
-            buckets.Cells["A4:B7"].Value = new object[,] { { -100, -2 }, { -2, 0 }, { 0, 2 }, { 2, 100 } };
-            buckets.Cells["D4:D7"].NumberFormat = "0.00%";
-            buckets.Names.Add("ER_HEADER_ROW", "='1D Change'!$A$3:$D$3");
-            buckets.Names.Add("ER_DATA", "='1D Change'!$A$4:$D$7");
+            workbook.Names.Add("ER_BUTTON_SETTINGS", "='Template Info'!$D$2:$E$3");
+            workbook.Worksheets.Add().Name = "Parameters";
+
+            IWorksheet defs = workbook.Worksheets.Add();
+            defs.Name = "Bucket Definitions";
+            defs.Cells["A3:F4"].Value = new object[,] { { "Field Name", "Range", "# Buckets", "Include Below", "Include Above", "Chart Style" }, { "% Pr Ch 1D", "-2-2", 2, 1, 1, "Bars" } };
+            defs.Cells["H3:H4"].Value = new object[,] { { "Group Sheets" }, { "Industry" } };
+            defs.Cells["A3:H3"].Font.Bold = true;
+            defs.Names.Add("ER_HEADER_ROW", "='Bucket Definitions'!$A$3:$F$3");
+            defs.Names.Add("ER_DATA", "='Bucket Definitions'!$A$4:$F$4");
+            defs.Names.Add("ER_DATA_GROUPS", "='Bucket Definitions'!$H$4");
+            var style = defs.Shapes.AddChart(10, 100, 400, 250);
+            style.Name = "Bars";
+            style.Chart.SeriesCollection.Add().Name = "Avg % Chg";
+
+            addAnalysisTemplate(workbook, "BucketSheet Template", ">= From", "< To", "Range", "Count", "Avg % Chg");
+            addAnalysisTemplate(workbook, "GroupSheet Template", "Group", "Count", "Avg % Chg");
+            workbook.Worksheets["Dashboard"].Shapes.AddChart(10, 40, 480, 300).Name = "% Pr Ch 1D";
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
 
+        // The sheet a bucket or group sheet is copied from: the field (ER_FIELD_NAME), the header
+        // and its one data row, and the detail table of the stocks of a picked row.
+        private static void addAnalysisTemplate(IWorkbook workbook, string name, params string[] headers)
+        {
+            IWorksheet sheet = workbook.Worksheets.Add();
+            sheet.Name = name;
+            string q = "'" + name + "'!";
+            int last = headers.Length - 1, detail = headers.Length + 1;
+            string col(int c) => ((char)('A' + c)).ToString();
+            sheet.Cells["A1"].Value = "Field";
+            sheet.Names.Add("ER_FIELD_NAME", "=" + q + "$B$1");
+            for (int c = 0; c < headers.Length; c++)
+                sheet.Cells[2, c].Value = headers[c];
+            sheet.Cells[3, last].NumberFormat = "0.00%";
+            sheet.Names.Add("ER_HEADER_ROW", "=" + q + "$A$3:$" + col(last) + "$3");
+            sheet.Names.Add("ER_DATA", "=" + q + "$A$4:$" + col(last) + "$4");
+            sheet.Cells[2, detail, 2, detail + 2].Value = new object[,] { { "Symb", "Name", "% Chg" } };
+            sheet.Cells[3, detail + 2].NumberFormat = "0.00%";
+            sheet.Cells[2, 0, 2, detail + 2].Font.Bold = true;
+            sheet.Names.Add("ER_DETAIL_NAME", "=" + q + "$" + col(detail) + "$1");
+            sheet.Names.Add("ER_HEADER_ROW_DETAIL", "=" + q + "$" + col(detail) + "$3:$" + col(detail + 2) + "$3");
+            sheet.Names.Add("ER_DATA_DETAIL", "=" + q + "$" + col(detail) + "$4:$" + col(detail + 2) + "$4");
+            if (headers[0] == ">= From")
+                sheet.Shapes.AddChart(10, 100, 400, 250).Name = "Chart Placeholder";
+        }
+
         // WarehouseDashboardTask.GenerateScreenWorksheets: the hidden sheet each AI screen is
         // copied from (its title, description and matches, the Data columns under the header row,
-        // the screen's own fields at Extra Cols), added to the shipped dashboard template.
+        // the screen's own fields at Extra Cols), added to the shipped dashboard template; and
+        // AddScreenHyperlinks' list of the screens on AI Analysis (a link and description a row).
         private static void addAIScreenTemplate(string filename)
         {
             IWorkbook workbook = Factory.GetWorkbook(filename);
-            if (workbook.Worksheets["AI Screen Template"] != null)
-                return;
+            IWorksheet analysis = workbook.Worksheets["AI Analysis"];
+            if (analysis.Names["ER_HEADER_ROW"] == null)
+            {
+                analysis.Cells["A5:B5"].Value = new object[,] { { "Name", "Description" } };
+                analysis.Cells["A5:B5"].Font.Bold = true;
+                analysis.Names.Add("ER_HEADER_ROW", "='AI Analysis'!$A$5:$B$5");
+                analysis.Names.Add("ER_DATA", "='AI Analysis'!$A$6:$B$6");
+            }
+            if (workbook.Worksheets["AI Screen Template"] == null)
+                addScreenSheet(workbook);
+            workbook.Worksheets["Template Info"].Select();
+            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
+            Console.WriteLine(filename);
+        }
+
+        private static void addScreenSheet(IWorkbook workbook)
+        {
             IWorksheet screen = workbook.Worksheets.Add();
             screen.Name = "AI Screen Template";
             screen.Cells["A1"].Font.Bold = true;
@@ -1297,9 +1385,6 @@ namespace ReportTemplates
             screen.Names.Add("ER_HEADER_ROW", "='AI Screen Template'!$A$5:$D$5");
             screen.Names.Add("ER_DATA", "='AI Screen Template'!$A$6:$D$6");
             screen.Visible = SheetVisibility.Hidden;
-            workbook.Worksheets["Template Info"].Select();
-            workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
-            Console.WriteLine(filename);
         }
 
         // ExcelWarehouseFieldExtractorTask: the extract-fields file it reads from Template Info.

@@ -1165,8 +1165,8 @@ namespace JalveVel.Reports
                     for (int i = 0; i < autoBucketRows; i++)
                     {
                         // The template's first data row is pasted as formulas into each bucket
-                        // row.
-                        tRow.Copy(worksheet.Cells[bucketHeaderRow + i, bucketHeaderCol], PasteType.Formulas, PasteOperation.None, false, false);
+                        // row; its blank cells leave the bounds written above.
+                        tRow.Copy(worksheet.Cells[bucketHeaderRow + i, bucketHeaderCol], PasteType.Formulas, PasteOperation.None, true, false);
                     }
                 }
             }
@@ -1761,11 +1761,11 @@ namespace JalveVel.Reports
                 {
                     IRange templateRow = templateData[0, 0, 0, templateData.ColumnCount - 1];
                     // The template's first row is pasted as formulas onto each data row after the
-                    // values are written.
+                    // values are written; its blank cells leave those values.
                     for (int i = 0; i < numRows; i++)
                     {
                         templateRow.Copy(worksheet.Cells[startRow + i, startCol],
-                            PasteType.Formulas, PasteOperation.None, false, false);
+                            PasteType.Formulas, PasteOperation.None, true, false);
                     }
                 }
             }
