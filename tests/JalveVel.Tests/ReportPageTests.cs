@@ -149,6 +149,17 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "Choose File", "Choose Folder" }, shown.Worksheets["Template Info"].Shapes.Cast<SpreadsheetGear.Shapes.IShape>().Select(s => s.Name).OrderBy(n => n));
         }
 
+        // The warehouse templates put their Change Settings button on Template Info.
+        [Fact]
+        public void WarehouseTemplatesShowTheirChangeSettingsButton()
+        {
+            foreach (string template in new[] { "Warehouse Master.xlsx", "Warehouse Returns.xlsx" })
+            {
+                IWorkbook shown = pick("Warehouse.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, template), prices);
+                Assert.Contains("Change Settings", shown.Worksheets["Template Info"].Shapes.Cast<SpreadsheetGear.Shapes.IShape>().Select(s => s.TextFrame.Characters.Text));
+            }
+        }
+
         // Good, Bad, Ugly v2 buckets each symbol's 3-bar change by 1 % within 3 standard deviations:
         // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %.
         [Fact]

@@ -56,9 +56,11 @@ namespace JalveVel.Controls
                         behavior = new ExcelRelativeStrengthWorkbookBehavior();
                         break;
                     case EdgeXcelTemplateType.WarehousePresentation:
+                    case EdgeXcelTemplateType.WarehouseMaster:
                         behavior = new WarehouseBehavior();
                         break;
                     case EdgeXcelTemplateType.WarehouseReturnsPresentation:
+                    case EdgeXcelTemplateType.WarehouseReturns:
                     case EdgeXcelTemplateType.WarehouseReturnsPresentationPlusMC:
                     case EdgeXcelTemplateType.WarehouseDashboard:
                         behavior = new WarehouseReturnsBehavior();
