@@ -87,6 +87,19 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void TheMetaStockProvidersBrowseButtonIsInsideItsView()
+        {
+            Providers.Instance.Save(new[] { new MetaStockPriceDataProvider { Name = "MetaStock", RootFolder = root } });
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var browse = descendants(dialog).Single(c => c.Name == "btnBrowse");
+                Assert.True(browse.Parent.ClientRectangle.Contains(browse.Bounds), browse.Bounds + " in " + browse.Parent.ClientRectangle);
+            }
+        }
+
+        [Fact]
         public void TheSymbolListsUseHeaderTicksAllAndATickedSymbolReachesTheList()
         {
             JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = Directory.CreateDirectory(Path.Combine(root, "Lists")).FullName;

@@ -79,6 +79,25 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void GetLatestDataWithoutADataSubscriptionSaysOnlyWhatItFetched()
+        {
+            string server = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(server, "eod"));
+            File.WriteAllText(Path.Combine(server, "eod", "AAPL.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
+            DataUpdateStatusManager.baseAddress = server;
+            answer = f => { f.Close(); return true; };
+            MainWindowTests.openMainWindow().Show();
+            Application.DoEvents();
+
+            pageButton("Get Latest Data").PerformClick();
+            for (int i = 0; i < 100 && shown.Count < 2; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+
+            Assert.IsType<PremiumDataSubscriptionRequiredForm>(shown[0]);
+            // Mono's message box keeps its text in this field.
+            Assert.Equal("The latest templates and symbol lists have been downloaded.", shown[1].GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown[1]));
+        }
+
+        [Fact]
         public void TheSplashShowsWhileTheMainWindowIsBuilt()
         {
             var form = MainWindowTests.openMainWindow();
@@ -134,17 +153,20 @@ namespace JalveVel.Tests
         }
 
         [Fact]
-        public void CachingAListWithoutSomeSymbolsShowsTheMissingItemsReport()
+        public void CachingAListWithoutSomeSymbolsShowsTheMissingItemsReportWhoseNewSnapshotChoiceCachesItAgain()
         {
             string prices = Path.Combine(root, "Documents", "Price Data");
             Directory.CreateDirectory(prices);
             File.WriteAllLines(Path.Combine(prices, "AAPL.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,1,2,1,2,100" });
             SymbolListManager.MakeNewJalveVelUserSymbolList("Tech", new List<SymbolInfo> { new SymbolInfo("AAPL", "Apple"), new SymbolInfo("NONE", null) }).Save();
             System.Data.DataTable missing = null;
+            // The report's choice of a new snapshot, once NONE's prices are there, reads the list again.
             answer = f =>
             {
                 missing = (System.Data.DataTable)((DevExpress.XtraGrid.GridControl)f.Controls.Find("gridControl1", true)[0]).DataSource;
-                f.Close();
+                File.WriteAllLines(Path.Combine(prices, "NONE.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,3,4,3,4,100" });
+                ((MissingItemsForm)f).checkEditCreate.Checked = true;
+                ((IButtonControl)f.Controls.Find("simpleButton2", true)[0]).PerformClick();
                 return true;
             };
             MainWindowTests.openMainWindow().Show();
@@ -152,14 +174,45 @@ namespace JalveVel.Tests
             panel.SetSymbolListByCompositeKey("my lists/tech");
 
             panel.ExecuteUpdateData(null);
-            for (int i = 0; i < 100 && shown.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            string snapshot = panel.SelectedSymbolList.CacheFilename;
+            for (int i = 0; i < 100 && !(File.Exists(snapshot) && File.ReadAllText(snapshot).Contains("NONE,2024")); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
 
             Assert.Single(shown);
             Assert.Equal(new[] { "NONE" }, missing.Rows.Cast<System.Data.DataRow>().Select(r => r["Symbol"]));
+            Assert.Contains("NONE,2024-01-02", File.ReadAllText(snapshot));
         }
 
         [Fact]
-        public void ANewMetaStockProviderIsAddedAndItsFolderSaved()
+        public void AListOnTheDataServerGetsItsBarsOnlyWithADataSubscription()
+        {
+            string server = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(server, "eod"));
+            File.WriteAllText(Path.Combine(server, "eod", "CCC.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
+            DataUpdateStatusManager.baseAddress = server;
+            SymbolList list = SymbolListManager.MakeNewJalveVelUserSymbolList("Server", new List<SymbolInfo> { new SymbolInfo("CCC", null) });
+            list.Metadata.PriceDataProviderGlobalName = EREODPriceDataProvider.EREODGlobalName;
+            list.Save();
+            answer = f => { f.Close(); return true; };
+            MainWindowTests.openMainWindow().Show();
+            var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
+            panel.SetSymbolListByCompositeKey("my lists/server");
+
+            // Under the full licence without a data subscription the snapshot gets no bars.
+            panel.ExecuteUpdateData(null);
+            for (int i = 0; i < 100 && shown.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.IsType<MissingItemsForm>(shown.Single());
+
+            Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
+            panel.ExecuteUpdateData(null);
+            for (int i = 0; i < 100 && !File.ReadAllText(list.CacheFilename).Contains("CCC,2024"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.Contains("CCC,2024-01-02", File.ReadAllText(list.CacheFilename));
+            Assert.Single(shown);
+        }
+
+        [Theory]
+        [InlineData("btnOK")]
+        [InlineData("btnCancel")]
+        public void ANewMetaStockProviderIsAddedAndItsFolderSavedOnOKOnly(string button)
         {
             string folder = Path.Combine(root, "MetaStock");
             answer = f =>
@@ -176,7 +229,7 @@ namespace JalveVel.Tests
                     grid.bindingSource1.Position = grid.bindingSource1.Count - 1;
                     f.Controls.Find("textEditRootDirectory", true)[0].Text = folder;
                 }
-                ((IButtonControl)f.Controls.Find(f is NewDataProviderDialog ? "btnOk" : "btnOK", true)[0]).PerformClick();
+                ((IButtonControl)f.Controls.Find(f is NewDataProviderDialog ? "btnOk" : button, true)[0]).PerformClick();
                 return true;
             };
             MainWindowTests.openMainWindow().Show();
@@ -186,9 +239,11 @@ namespace JalveVel.Tests
             ((BarBaseButtonItem)CommandManager.Instance.Commands["NewDataProvider"].CommandInstances[0]).PerformClick();
 
             Assert.Equal(2, shown.Count);
+            int expected = button == "btnOK" ? before + 1 : before;
+            Assert.Equal(expected, Providers.Instance.Definitions.Count);
             Providers.Instance.Load();
-            Assert.Equal(before + 1, Providers.Instance.Definitions.Count);
-            Assert.Equal(folder, ((MetaStockPriceDataProvider)Providers.Instance.Definitions.Last()).RootFolder);
+            Assert.Equal(expected, Providers.Instance.Definitions.Count);
+            Assert.Equal(button == "btnOK", Providers.Instance.Definitions.Last() is MetaStockPriceDataProvider m && m.RootFolder == folder);
         }
     }
 }

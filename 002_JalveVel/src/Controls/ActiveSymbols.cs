@@ -754,7 +754,11 @@ namespace JalveVel.Controls
             if (report.IsMissingSymbols || report.IsMissingDates)
             {
                 using (MissingItemsForm form = new MissingItemsForm(report))
-                    form.ShowDialog(this);
+                {
+                    // Continue keeps the snapshot; a new snapshot reads the list's data again.
+                    if (form.ShowDialog(this) == DialogResult.OK && form.checkEditCreate.Checked)
+                        ExecuteUpdateData(null);
+                }
             }
         }
 

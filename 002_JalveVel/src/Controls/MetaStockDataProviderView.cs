@@ -64,6 +64,8 @@ namespace JalveVel.Controls
             // 
             // groupRoot
             // 
+            // Sized as the view before the anchored editors join it, so they keep inside its right edge.
+            groupRoot.Size = new Size(452, 300);
             groupRoot.Controls.Add(labelDescription);
             groupRoot.Controls.Add(txtDescription);
             groupRoot.Controls.Add(labelFolder);

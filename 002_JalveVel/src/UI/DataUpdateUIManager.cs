@@ -134,7 +134,9 @@ namespace JalveVel.UI
                     await DoPkgUpdates(null, true);
                 await ExecuteDoFullSymbolListsDownload(null);
                 status.CheckStatus();
-                MessageBox.Show("The latest data has been downloaded.", "Get Latest Data", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                // Without a data subscription the new premium data stays on the server.
+                bool premiumLeft = !premium && (now.IsNewEodDataAvailable || now.IsNewPkgADataAvailable);
+                MessageBox.Show(premiumLeft ? "The latest templates and symbol lists have been downloaded." : "The latest data has been downloaded.", "Get Latest Data", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

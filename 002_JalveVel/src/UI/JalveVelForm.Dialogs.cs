@@ -1,4 +1,3 @@
-using System.Linq;
 using JalveVel.Controls;
 using JalveVel.Edge.DataProviders;
 using JalveVel.Properties;
@@ -19,14 +18,18 @@ namespace JalveVel.UI
 
         private void ExecuteNewDataProviderCommand(Command cmd)
         {
+            PriceDataProvider provider;
             using (NewDataProviderDialog dialog = new NewDataProviderDialog())
             {
-                if (dialog.ShowDialog(this) != DialogResult.OK || !(dialog.SelectedDefinition is PriceDataProvider provider))
+                if (dialog.ShowDialog(this) != DialogResult.OK || (provider = dialog.SelectedDefinition as PriceDataProvider) == null)
                     return;
-                // The chosen provider joins the user's providers; the providers dialog opens to configure it.
-                Providers.Instance.Save(Providers.Instance.Definitions.Append(provider).ToList());
+                // The chosen provider joins the user's providers while the providers dialog opens to
+                // configure it; only OK or Apply there saves it.
+                Providers.Instance.Definitions.Add(provider);
             }
             WindowManager.Instance.ExecuteConfigureProvidersCommand(cmd);
+            // Saving put copies in its place; a Cancel with nothing saved leaves the list as it was.
+            Providers.Instance.Definitions.Remove(provider);
         }
 
         private void showInitialDataDownload()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JalveVel.Core;
 using JalveVel.DataServers;
+using JalveVel.Licensing;
 
 namespace JalveVel.Edge.DataProviders
 {
@@ -26,23 +27,28 @@ namespace JalveVel.Edge.DataProviders
 
         DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
 
+        /// <summary>The server's end-of-day data is premium data: read only where the licence allows it.</summary>
+        protected virtual bool IsPremiumData => true;
+
+        bool canRead(DataServer s) => s.IsReachable && (!IsPremiumData || Licenser.AllowFetchPremiumData);
+
         public override bool IsAvailable()
         {
-            return server.IsReachable;
+            return canRead(server);
         }
 
-        public override string NotSelectableMessage => "The EREOD data server can't be reached.";
+        public override string NotSelectableMessage => IsPremiumData && !Licenser.AllowFetchPremiumData ? Licenser.TextNotSubscribedDownloadData : "The EREOD data server can't be reached.";
 
         protected override PriceDataCollection ReadPrices(string symbol, DateTime from, DateTime to)
         {
             DataServer s = server;
-            return s.IsReachable ? ParseServerPrices(s.DownloadPrices(symbol, from, to)) : new PriceDataCollection();
+            return canRead(s) ? ParseServerPrices(s.DownloadPrices(symbol, from, to)) : new PriceDataCollection();
         }
 
         public override List<SymbolInfo> GetAllSymbols()
         {
             DataServer s = server;
-            return s.IsReachable ? s.ListSymbols().Select(p => new SymbolInfo(p.Key, p.Value)).ToList() : new List<SymbolInfo>();
+            return canRead(s) ? s.ListSymbols().Select(p => new SymbolInfo(p.Key, p.Value)).ToList() : new List<SymbolInfo>();
         }
 
         /// <summary>The earnings release times of the symbol the server holds (none when it can't be reached).</summary>
@@ -50,7 +56,7 @@ namespace JalveVel.Edge.DataProviders
         {
             DataServer s = server;
             var dates = new List<DateTime>();
-            if (s.IsReachable && !string.IsNullOrEmpty(symbol))
+            if (canRead(s) && !string.IsNullOrEmpty(symbol))
                 foreach (string line in s.DownloadEarnings(symbol).Split('\n'))
                     if (DateTime.TryParse(line.Trim(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime d))
                         dates.Add(d);
@@ -60,7 +66,7 @@ namespace JalveVel.Edge.DataProviders
         public override DateTime? GetLastDate()
         {
             DataServer s = server;
-            return s.IsReachable ? s.GetLastDate() : null;
+            return canRead(s) ? s.GetLastDate() : null;
         }
     }
 }

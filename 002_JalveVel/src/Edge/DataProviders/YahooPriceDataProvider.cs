@@ -17,6 +17,8 @@ namespace JalveVel.Edge.DataProviders
 
         public override string GlobalName => YahooGlobalName;
 
+        protected override bool IsPremiumData => false;
+
         public override string NotSelectableMessage => "Yahoo! online can not be reached.";
     }
 }
