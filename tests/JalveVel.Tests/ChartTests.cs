@@ -199,7 +199,8 @@ namespace JalveVel.Tests
             // A popup chart another test's window opened would be shown again in its old layout.
             SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
-            Licenser.License = new LicensePermanentFull();
+            // A data subscription: the charts read the data server's end-of-day data.
+            Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
             Properties.Settings.Default.Reload();
             Properties.SeriesChartSettings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;

@@ -158,7 +158,8 @@ namespace JalveVel.Tests
         [Fact]
         public void TheMultiChartReplayBoxTurnsReplayOnAtTheChartsLastBar()
         {
-            // AAPL bars in the data server's folder, the charts' symbol.
+            // AAPL bars in the data server's folder, the charts' symbol, read with a data subscription.
+            Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
             string dataServer = DataUpdateStatusManager.baseAddress;
             DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
             Directory.CreateDirectory(Path.Combine(root, "DataServer", "eod"));

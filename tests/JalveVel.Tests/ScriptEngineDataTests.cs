@@ -50,6 +50,8 @@ namespace JalveVel.Tests
             var main = new JalveVel.UI.JalveVelForm();
             main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());
             main.Show();
+            // The data server's earnings are premium data.
+            Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
             string server = Path.Combine(root, "server");
             DataUpdateStatusManager.baseAddress = server;
             try
