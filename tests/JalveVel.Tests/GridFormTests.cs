@@ -86,6 +86,26 @@ namespace JalveVel.Tests
             }
         }
 
+        // Unticking the one default is refused: its box shows ticked again and moving to another row keeps it the default.
+        [Fact]
+        public void TheDataProviderDialogRefusesUntickingTheDefault()
+        {
+            PriceDataProvider folder(string name, bool isDefault) => new ASCIIFilesPriceDataProvider { Name = name, RootFolder = Directory.CreateDirectory(Path.Combine(root, name)).FullName, IsDefault = isDefault };
+            Providers.Instance.Save(new[] { folder("First", true), folder("Second", false) });
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var table = descendants(dialog).OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[0].Cells[0];
+                press(table, Keys.Space);
+                Assert.Equal(true, table.Rows[0].Cells[0].EditedFormattedValue);
+                table.CurrentCell = table.Rows[1].Cells[1];
+                var definitions = (List<ConfigurationDefinition>)field<DefinitionsGrid>(dialog, "definitionsGrid").bindingSource1.DataSource;
+                Assert.Equal(new[] { true, false }, definitions.Select(d => d.IsDefault));
+            }
+        }
+
         [Fact]
         public void TheSymbolListsUseHeaderTicksAllAndATickedSymbolReachesTheList()
         {

@@ -42,7 +42,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int DetailHeight { get; set; }
         private GridViewOptionsEditForm _optionsEditForm;
         public GridViewOptionsEditForm OptionsEditForm { get => _optionsEditForm ??= new GridViewOptionsEditForm(); set => _optionsEditForm = value; }
-        public void RefreshEditor(bool p0) => Grid?.RefreshEdit();
+        /// <summary>Reloads the edited cell's value from its source (a check box cell edits without an editing control).</summary>
+        public void RefreshEditor(bool p0)
+        {
+            if (Grid?.CurrentCell is IDataGridViewEditingCell cell && Grid.EditingControl == null)
+            {
+                cell.EditingCellFormattedValue = Grid.CurrentCell.FormattedValue;
+                cell.EditingCellValueChanged = false;
+                Grid.InvalidateCell(Grid.CurrentCell);
+            }
+            else
+                Grid?.RefreshEdit();
+        }
         public DevExpress.Utils.DPIAwareImageCollection Images { get; set; }
         public int RowHeight { get; set; }
     }
