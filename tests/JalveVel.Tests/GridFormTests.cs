@@ -106,6 +106,23 @@ namespace JalveVel.Tests
             }
         }
 
+        // The columns fit the grid's width: a click on a provider's name keeps its Default box in view.
+        [Fact]
+        public void TheDataProviderDialogKeepsTheDefaultColumnInViewOnANameClick()
+        {
+            Providers.Instance.Save(new[] { new ASCIIFilesPriceDataProvider { Name = "First", RootFolder = Directory.CreateDirectory(Path.Combine(root, "First")).FullName, IsDefault = true } });
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var table = descendants(dialog).OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[0].Cells[1];
+                Application.DoEvents();
+                Assert.Equal(0, table.HorizontalScrollingOffset);
+                Assert.True(table.GetColumnDisplayRectangle(1, false).Right <= table.DisplayRectangle.Right);
+            }
+        }
+
         [Fact]
         public void TheSymbolListsUseHeaderTicksAllAndATickedSymbolReachesTheList()
         {

@@ -134,8 +134,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                     gridColumn.HeaderText = column.GetTextCaption();
                     gridColumn.Tag = column;
                     gridColumn.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit;
+                    // With ColumnAutoWidth the columns share the width as their widths do; a fixed-width column keeps its own.
                     if (rebuild && column.Width > 0)
-                        gridColumn.Width = column.Width;
+                        gridColumn.Width = (int)(gridColumn.FillWeight = column.Width);
+                    gridColumn.AutoSizeMode = column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.None : DataGridViewAutoSizeColumnMode.NotSet;
                     if (column.MinWidth > 0)
                         gridColumn.MinimumWidth = column.MinWidth;
                     gridColumn.SortMode = column.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;

@@ -97,7 +97,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowFooter { get; set; }
         public bool ShowGroupPanel { get; set; }
         public bool ShowIndicator { get; set; }
-        public bool ColumnAutoWidth { get; set; }
+        public bool ColumnAutoWidth { get; set; } = true;
         public NewItemRowPosition NewItemRowPosition { get; set; }
         public bool ShowColumnHeaders { get; set; } = true;
     }
