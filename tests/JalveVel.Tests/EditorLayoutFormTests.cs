@@ -242,6 +242,24 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void SystemSettingsLayoutPickerDrawsItsLayoutsIcon()
+        {
+            Directory.CreateDirectory(PathResolver.UserChartLayoutsConfigDir);
+            File.WriteAllText(PathResolver.MyLayoutsXml, "<Layouts><Layout><Name>Rsi</Name><AreaScripts>MAIN;RSI(14)</AreaScripts><AreaSizes>0.7;0.3</AreaSizes><Category>Mine</Category></Layout></Layouts>");
+            openMainWindow();
+            object icon = null;
+            runCommandWithDialog<SystemSettingsForm>("SystemSettings", form =>
+            {
+                var popup = find<PopupContainerEdit>(form, "popupDefaultLayout");
+                popup.PerformButtonClick(popup.Properties.Buttons[0]);
+                var picker = (Control)typeof(SystemSettingsForm).GetField("chartLayoutPicker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var table = descendants(picker).OfType<DataGridView>().Single();
+                icon = table.Rows[0].Cells[0].FormattedValue;
+            });
+            Assert.IsAssignableFrom<Image>(icon);
+        }
+
+        [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {
             using (var window = new Form { Size = new Size(1200, 800) })

@@ -88,6 +88,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.ColumnHeaderMouseClick += (s, e) => StartSorting?.Invoke(this, EventArgs.Empty);
             grid.Sorted += (s, e) => EndSorting?.Invoke(this, EventArgs.Empty);
             grid.DataBindingComplete += (s, e) => ApplyColumns();
+            // A row without an image shows none (Mono's table fails to convert the source's DBNull to an image).
+            grid.CellFormatting += (s, e) =>
+            {
+                if (e.Value is DBNull && e.ColumnIndex >= 0 && grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+                {
+                    e.Value = null;
+                    e.FormattingApplied = true;
+                }
+            };
             ApplyColumns();
         }
 
@@ -114,9 +123,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             List<GridColumn> grouped = SortInfo.Take(GroupCount).Select(i => i.Column).ToList();
             List<GridColumn> shown = Columns.Where(c => c.Visible && !grouped.Contains(c)).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex).ToList();
             // The table's columns are rebuilt only when they are not the view's (or an editor changed between
-            // check box and text): rebinding while the table reports a binding (rows added to the source)
+            // check box, image and text): rebinding while the table reports a binding (rows added to the source)
             // drops rows under Mono.
-            bool rebuild = grid.Columns.Count != shown.Count || shown.Where((c, i) => grid.Columns[i].Tag != c || (grid.Columns[i] is DataGridViewCheckBoxColumn) != (c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)).Any();
+            bool rebuild = grid.Columns.Count != shown.Count || shown.Where((c, i) => grid.Columns[i].Tag != c || grid.Columns[i].GetType() != TableColumnType(c)).Any();
             // A column added to a bound table can report the binding complete, which would rebuild the
             // columns again half way: not while they are rebuilt here.
             _rebinding = true;
@@ -127,8 +136,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 for (int i = 0; i < shown.Count; i++)
                 {
                     GridColumn column = shown[i];
-                    DataGridViewColumn gridColumn = !rebuild ? grid.Columns[i] : column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
-                        ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+                    DataGridViewColumn gridColumn = !rebuild ? grid.Columns[i] : (DataGridViewColumn)Activator.CreateInstance(TableColumnType(column));
                     gridColumn.Name = column.Name ?? column.FieldName;
                     gridColumn.DataPropertyName = column.FieldName;
                     gridColumn.HeaderText = column.GetTextCaption();
@@ -161,6 +169,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _rebinding = false;
             }
         }
+
+        /// <summary>The table's column for a view's column: a check box or an image for those editors, else text.</summary>
+        private static Type TableColumnType(GridColumn column) => column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit ? typeof(DataGridViewCheckBoxColumn)
+            : column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit ? typeof(DataGridViewImageColumn) : typeof(DataGridViewTextBoxColumn);
 
         private void OnFocusChanged()
         {
