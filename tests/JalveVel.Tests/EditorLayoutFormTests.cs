@@ -259,6 +259,22 @@ namespace JalveVel.Tests
             Assert.IsAssignableFrom<Image>(icon);
         }
 
+        // The page the main window saved at closing comes back with its panels as the user left them.
+        [Fact]
+        public void TheExcelTemplatesPagesPanelWidthComesBack()
+        {
+            var form = openMainWindow();
+            descendants(form).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width = 350;
+            form.Close();
+            using (var window = new Form { Size = new Size(1200, 800) })
+            {
+                window.Controls.Add(new ExcelTemplatesUserControl { Dock = DockStyle.Fill });
+                window.Show();
+                Application.DoEvents();
+                Assert.Equal(350, descendants(window).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width);
+            }
+        }
+
         [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {

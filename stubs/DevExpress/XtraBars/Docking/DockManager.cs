@@ -127,7 +127,7 @@ namespace DevExpress.XtraBars.Docking
         public void BeginUpdate() { }
         public void EndUpdate() { }
 
-        public string LayoutVersion { get; set; }
+        public string LayoutVersion { get; set; } = string.Empty;
 
         /// <summary>True once the designer's initialization has ended and the control the panels dock in has been created,
         /// or ForceInitialize finished the initialization before.</summary>
