@@ -26,7 +26,7 @@ namespace JalveVel.Tests
             setup.Dispose();
         }
 
-        // Clicks AAPL's row, dated 2023-10-02, of a report in the Reports Viewer; gives the viewer's chart.
+        // Clicks AAPL's row, dated 2023-10-02, of a report in the Reports Viewer (its next row is dated 2023-08-15); gives the viewer's chart.
         BarSeriesChart clickDatedReportRow()
         {
             var book = SpreadsheetGear.Factory.GetWorkbook();
@@ -34,9 +34,11 @@ namespace JalveVel.Tests
             report.Name = "Report";
             report.Cells["A2"].Value = "AAPL";
             report.Cells["B2"].Value = new DateTime(2023, 10, 2).ToOADate();
-            book.Names.Add("ER_DATA", "=Report!$A$2:$B$2");
-            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
-            book.Names.Add("ER_DATE_COL", "=Report!$B$2:$B$2");
+            report.Cells["A3"].Value = "AAPL";
+            report.Cells["B3"].Value = new DateTime(2023, 8, 15).ToOADate();
+            book.Names.Add("ER_DATA", "=Report!$A$2:$B$3");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$3");
+            book.Names.Add("ER_DATE_COL", "=Report!$B$2:$B$3");
             book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
             ChartWindowTests.openMainWindow(1);
             var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
@@ -68,6 +70,19 @@ namespace JalveVel.Tests
         {
             BarSeriesChart chart = clickDatedReportRow();
             Assert.Equal(new DateTime(2023, 10, 2), chart.BarChartControl.EndTime);
+        }
+
+        // The zoom the user chose (3M on the chart's strip) stays as the next row's date scrolls the chart to end there.
+        [Fact]
+        public void TheNextRowsDateKeepsTheZoomTheUserChose()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            Control strip = ChartWindowTests.descendants(chart).OfType<JalveVel.Controls.BarChart.Win.BarSeriesChartZoomControl>().Single();
+            ((Button)ChartWindowTests.descendants(strip).Single(c => c is Button && c.Text == "3M")).PerformClick();
+            chart.BarChartControl.Refresh();
+            Assert.Equal(93, chart.BarChartControl.Chart.GetTotalBars());
+            ReportsViewerUserControl.Instance.GetActiveWorkbookViewer().Workbook.Worksheets["Report"].Cells["A3"].Select();
+            Assert.Equal((new DateTime(2023, 8, 15), 93), (chart.BarChartControl.EndTime, chart.BarChartControl.Chart.GetTotalBars()));
         }
 
         [Fact]

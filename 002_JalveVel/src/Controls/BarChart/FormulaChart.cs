@@ -156,7 +156,8 @@ namespace JalveVel.Controls.BarChart
             }
             StartBar = start;
             EndBar = end;
-            ViewChanged?.Invoke(this, new ViewChangedArgs(StartBar, EndBar, 0, Math.Max(0, count - 1)));
+            // The handlers are given the last bar in view (EndBar is the one after it).
+            ViewChanged?.Invoke(this, new ViewChangedArgs(StartBar, EndBar - 1, 0, Math.Max(0, count - 1)));
         }
 
         public DateTime IndexToDate(int index)

@@ -51,12 +51,15 @@ namespace JalveVel.Controls.BarChart.Win
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
             Chart = new FormulaChart();
-            Chart.ViewChanged += (s, e) => ViewChanged?.Invoke(this, e);
+            // A view set is told when the chart is next drawn, once the caller has set all it sets; the
+            // control's own reset to the last bars (a bind, new areas) is no change of the user's view.
+            Chart.ViewChanged += (s, e) => viewChanged |= !showingLastBars;
             DefaultFormulasToAreas();
         }
 
         public event CursorPosChangedHandler CursorPosChanged;
         public event ViewChangedHandler ViewChanged;
+        private bool showingLastBars, viewChanged;
         public event AfterBindData AfterBindData;
         public event EventHandler AfterApplySkin;
 
@@ -297,8 +300,7 @@ namespace JalveVel.Controls.BarChart.Win
             normalizeHeights();
             applyAreaPercent();
             Chart.SelectedArea = Chart.Areas.FirstOrDefault();
-            int count = Chart.DataProvider?.Count ?? 0;
-            Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
+            showLastBars(Chart.DataProvider?.Count ?? 0);
             Chart.Bind();
             Invalidate();
         }
@@ -313,14 +315,21 @@ namespace JalveVel.Controls.BarChart.Win
         public void BindData(IDataProvider dp)
         {
             Chart.SetDataProviderNoBind(dp);
-            int count = dp?.Count ?? 0;
-            Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
+            showLastBars(dp?.Count ?? 0);
             Chart.Bind();
             if (dp is CommonDataProvider cdp)
             {
                 AfterBindData?.Invoke(this, new BindDataEventArgs(cdp));
             }
             Invalidate();
+        }
+
+        // Shows the last StockBars of count bars.
+        private void showLastBars(int count)
+        {
+            showingLastBars = true;
+            Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
+            showingLastBars = false;
         }
 
         /// <summary>Loads the bars again (after the data manager's settings changed) and reruns the scripts.</summary>
@@ -412,8 +421,9 @@ namespace JalveVel.Controls.BarChart.Win
             get => Chart.EndTime;
             set
             {
+                // The view ends at that date, as many bars wide as the bars before it allow.
                 int end = Chart.DateToIndex(value) + 1;
-                Chart.SetView(end - Chart.GetTotalBars(), end);
+                Chart.SetView(Math.Max(0, end - Chart.GetTotalBars()), end);
                 Invalidate();
             }
         }
@@ -534,6 +544,11 @@ namespace JalveVel.Controls.BarChart.Win
             if (!string.IsNullOrEmpty(PriceLabelFormat) && Chart.MainArea != null)
             {
                 Chart.MainArea.AxisY.Format = PriceLabelFormat;
+            }
+            if (viewChanged)
+            {
+                viewChanged = false;
+                ViewChanged?.Invoke(this, new ViewChangedArgs(Chart.StartBar, Chart.EndBar - 1, 0, Math.Max(0, Chart.Count - 1)));
             }
             Chart.Render(e.Graphics, ClientRectangle);
             // The Paint handlers (the drawings) paint over the chart.
