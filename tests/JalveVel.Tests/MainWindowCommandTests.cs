@@ -89,25 +89,6 @@ namespace JalveVel.Tests
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is SplashScreenPRO);
         }
 
-        // The window's thread pumps nothing while it builds the pages: the splash draws itself on its own.
-        [Fact]
-        public void TheSplashIsDrawnWhileTheMainWindowIsBuilt()
-        {
-            var form = MainWindowTests.openMainWindow();
-            var splash = Application.OpenForms.Cast<Form>().OfType<SplashScreenPRO>().Single();
-            bool drawn = false;
-            splash.Invoke(new Action(() =>
-            {
-                var picture = splash.Controls.OfType<PictureBox>().Single();
-                picture.Paint += (s, e) => drawn = true;
-                picture.Invalidate();
-            }));
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => drawn, 3000));
-
-            form.Show();
-            Application.DoEvents();
-        }
-
         [Fact]
         public void ThePagesInitializeWhenShownAndTheirLayoutsAreKept()
         {

@@ -16,28 +16,19 @@ namespace DevExpress.XtraSplashScreen
 
         public static void ShowForm(Form parentForm, Type type) => ShowForm(parentForm, type, true, true);
 
-        /// <summary>As DevExpress, the form runs on a thread of its own, so it is drawn while the caller's thread is busy;
-        /// the call returns once the form is shown.</summary>
         public static void ShowForm(Form parentForm, Type type, bool useFadeIn, bool useFadeOut)
         {
             CloseForm(false);
-            SplashScreenManager manager = new SplashScreenManager();
+            Form form = (Form)Activator.CreateInstance(type);
+            form.StartPosition = parentForm != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            form.ShowInTaskbar = false;
+            SplashScreenManager manager = new SplashScreenManager { _form = form };
             Default = manager;
-            using (System.Threading.ManualResetEventSlim shown = new System.Threading.ManualResetEventSlim())
-            {
-                System.Threading.Thread thread = new System.Threading.Thread(() =>
-                {
-                    Form form = (Form)Activator.CreateInstance(type);
-                    form.StartPosition = FormStartPosition.CenterScreen;
-                    form.ShowInTaskbar = false;
-                    form.Shown += (s, e) => shown.Set();
-                    manager._form = form;
-                    Application.Run(form);
-                }) { IsBackground = true, Name = "Splash" };
-                thread.SetApartmentState(System.Threading.ApartmentState.STA);
-                thread.Start();
-                shown.Wait();
-            }
+            if (parentForm != null && parentForm.Visible)
+                form.Show(parentForm);
+            else
+                form.Show();
+            form.Refresh();
         }
 
         public static void CloseForm() => CloseForm(false);
@@ -56,7 +47,7 @@ namespace DevExpress.XtraSplashScreen
             manager._form = null;
             Default = null;
             if (form.InvokeRequired)
-                form.Invoke(new Action(form.Close));
+                form.BeginInvoke(new Action(form.Close));
             else
                 form.Close();
         }
