@@ -243,6 +243,40 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void SystemSettingsLayoutPickerDrawsItsLayoutsIcon()
+        {
+            Directory.CreateDirectory(PathResolver.UserChartLayoutsConfigDir);
+            File.WriteAllText(PathResolver.MyLayoutsXml, "<Layouts><Layout><Name>Rsi</Name><AreaScripts>MAIN;RSI(14)</AreaScripts><AreaSizes>0.7;0.3</AreaSizes><Category>Mine</Category></Layout></Layouts>");
+            openMainWindow();
+            object icon = null;
+            runCommandWithDialog<SystemSettingsForm>("SystemSettings", form =>
+            {
+                var popup = find<PopupContainerEdit>(form, "popupDefaultLayout");
+                popup.PerformButtonClick(popup.Properties.Buttons[0]);
+                var picker = (Control)typeof(SystemSettingsForm).GetField("chartLayoutPicker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var table = descendants(picker).OfType<DataGridView>().Single();
+                icon = table.Rows[0].Cells[0].FormattedValue;
+            });
+            Assert.IsAssignableFrom<Image>(icon);
+        }
+
+        // The page the main window saved at closing comes back with its panels as the user left them.
+        [Fact]
+        public void TheExcelTemplatesPagesPanelWidthComesBack()
+        {
+            var form = openMainWindow();
+            descendants(form).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width = 350;
+            form.Close();
+            using (var window = new Form { Size = new Size(1200, 800) })
+            {
+                window.Controls.Add(new ExcelTemplatesUserControl { Dock = DockStyle.Fill });
+                window.Show();
+                Application.DoEvents();
+                Assert.Equal(350, descendants(window).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width);
+            }
+        }
+
+        [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {
             using (var window = new Form { Size = new Size(1200, 800) })

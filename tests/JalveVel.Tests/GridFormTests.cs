@@ -86,6 +86,43 @@ namespace JalveVel.Tests
             }
         }
 
+        // Unticking the one default is refused: its box shows ticked again and moving to another row keeps it the default.
+        [Fact]
+        public void TheDataProviderDialogRefusesUntickingTheDefault()
+        {
+            PriceDataProvider folder(string name, bool isDefault) => new ASCIIFilesPriceDataProvider { Name = name, RootFolder = Directory.CreateDirectory(Path.Combine(root, name)).FullName, IsDefault = isDefault };
+            Providers.Instance.Save(new[] { folder("First", true), folder("Second", false) });
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var table = descendants(dialog).OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[0].Cells[0];
+                press(table, Keys.Space);
+                Assert.Equal(true, table.Rows[0].Cells[0].EditedFormattedValue);
+                table.CurrentCell = table.Rows[1].Cells[1];
+                var definitions = (List<ConfigurationDefinition>)field<DefinitionsGrid>(dialog, "definitionsGrid").bindingSource1.DataSource;
+                Assert.Equal(new[] { true, false }, definitions.Select(d => d.IsDefault));
+            }
+        }
+
+        // The columns fit the grid's width: a click on a provider's name keeps its Default box in view.
+        [Fact]
+        public void TheDataProviderDialogKeepsTheDefaultColumnInViewOnANameClick()
+        {
+            Providers.Instance.Save(new[] { new ASCIIFilesPriceDataProvider { Name = "First", RootFolder = Directory.CreateDirectory(Path.Combine(root, "First")).FullName, IsDefault = true } });
+            using (var dialog = ConfigurationFormFactory.NewDataProviderManagementForm())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var table = descendants(dialog).OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[0].Cells[1];
+                Application.DoEvents();
+                Assert.Equal(0, table.HorizontalScrollingOffset);
+                Assert.True(table.GetColumnDisplayRectangle(1, false).Right <= table.DisplayRectangle.Right);
+            }
+        }
+
         [Fact]
         public void TheMetaStockProvidersBrowseButtonIsInsideItsView()
         {
