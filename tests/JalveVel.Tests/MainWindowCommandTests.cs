@@ -101,7 +101,14 @@ namespace JalveVel.Tests
         public void TheSplashShowsWhileTheMainWindowIsBuilt()
         {
             var form = MainWindowTests.openMainWindow();
-            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is SplashScreenPRO && f.Visible);
+            Form splash = Application.OpenForms.Cast<Form>().Single(f => f is SplashScreenPRO && f.Visible);
+            // Drawn on the screen (not a black box) although the window's thread pumped nothing since.
+            using (var screen = new System.Drawing.Bitmap(1, 1))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(screen))
+                    g.CopyFromScreen(splash.Left + splash.Width / 2, splash.Top + splash.Height / 2, 0, 0, new System.Drawing.Size(1, 1));
+                Assert.NotEqual(System.Drawing.Color.Black.ToArgb(), screen.GetPixel(0, 0).ToArgb());
+            }
 
             form.Show();
             Application.DoEvents();

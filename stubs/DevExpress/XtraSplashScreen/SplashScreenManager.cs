@@ -28,7 +28,14 @@ namespace DevExpress.XtraSplashScreen
                 form.Show(parentForm);
             else
                 form.Show();
-            form.Refresh();
+            // DevExpress draws the form on a thread of its own, so it shows while the caller's thread is busy; here its
+            // window is given a moment to come up and draw before the caller goes on.
+            System.Diagnostics.Stopwatch showing = System.Diagnostics.Stopwatch.StartNew();
+            while (showing.ElapsedMilliseconds < 100)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
         }
 
         public static void CloseForm() => CloseForm(false);
