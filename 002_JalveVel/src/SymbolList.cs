@@ -187,10 +187,12 @@ namespace JalveVel
 
         /// <summary>
         /// Where the list's bars come from: its cached snapshot when it has one, else its provider.
+        /// Each caller gets a manager of its own, so the dates and bar limit it sets hold for it only.
         /// </summary>
         public DataManagerBase GetDataManager()
         {
-            DataManagerBase manager = CachedSnapshot?.DataManager ?? GetPriceDataProvider()?.DataManager;
+            PriceDataProvider provider = GetPriceDataProvider();
+            DataManagerBase manager = CachedSnapshot?.DataManager ?? (provider == null ? null : new DataManagerBase(provider));
             if (manager != null && OnDemandData != null)
                 manager.OnDemandData = OnDemandData;
             return manager;
@@ -263,7 +265,7 @@ namespace JalveVel
                 }
                 data.DateAndTimeUpdated = DateTime.Now;
                 OnDemandData = data;
-                DataManagerBase manager = GetDataManager();
+                DataManagerBase manager = CachedSnapshot?.DataManager ?? GetPriceDataProvider()?.DataManager;
                 if (manager != null)
                     manager.OnDemandData = data;
                 IntradayDataProviders.Instance.OnDataUpdated();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using JalveVel.Core;
 using JalveVel.Edge;
+using JalveVel.Edge.DataProviders;
 using JalveVel.Licensing;
 using JalveVel.Reports;
 using SpreadsheetGear;
@@ -229,11 +230,17 @@ namespace JalveVel.Tests
             Assert.Equal("$A$4:$N$8", ExcelReportsHelper.GetDataFillRange(data).Address);
         }
 
-        // Each symbol's bars go to a CSV file of its own in the chosen folder, listed in the report.
+        // Each symbol's bars go to a CSV file of its own in the chosen folder, listed in the report;
+        // a Last Bar Values report run before on the list leaves its dates to itself.
         [Fact]
         public void ExportToCSVWritesEachSymbolsBarsToItsFile()
         {
-            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12 } });
+            string prices = Directory.CreateDirectory(Path.Combine(PathResolver.UserDocumentsRoot, "Price Data")).FullName;
+            File.WriteAllLines(Path.Combine(prices, "AAA.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-01,10,11,9,10,1000", "2024-01-02,11,12,10,11,1000", "2024-01-03,12,13,11,12,1000" });
+            Providers.ConfigurationFilename = null; // the price files of this test's documents
+            var list = new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "AAA") }, null);
+            new ExcelLastBarEventsTask(ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx")))
+            { SymbolList = list, InputReportDate = new DateTime(2024, 1, 2) }.TaskStart(null);
             IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
             string folder = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
             template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;

@@ -58,13 +58,6 @@ namespace JalveVel.Reports
             DataManagerBase dm = DataManager ?? SymbolList?.GetDataManager() ?? Providers.Instance.GetDefaultProvider()?.DataManager;
             if (dm == null)
                 throw new InvalidOperationException("The trade simulation has no price data to run on.");
-            // The price data is shared: a report run before leaves its own dates and bar limit on
-            // it. The simulation reads its own dates, with a year of bars before them for the
-            // scripts to warm up on, as the Entries & Exits page's scan does.
-            var loadDates = new SimulationDateCollection(From, To, 252);
-            dm.Limit = -1;
-            dm.StartTime = loadDates.First;
-            dm.EndTime = loadDates.Last;
             HashSet<string> symbols = inclusionSymbols ?? SymbolList?.GetRuntimeSymbols()?.RunList ?? new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
             string entryScript = settings.UseScriptedEntryAndExitScript && !string.IsNullOrWhiteSpace(settings.ScriptedEntryExitScript)

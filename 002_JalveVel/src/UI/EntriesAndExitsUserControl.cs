@@ -828,7 +828,6 @@ namespace JalveVel.UI
 
             // start symbol checking chart scripts against this date
             JalveVel.Edge.Scripting.DataProvider.DataManagerBase dm = activeSymbols1.SelectedSymbolList.GetDataManager();
-            dm.Limit = -1; // a report's bar limit left on the shared data
             dm.StartTime = ss.SymbolLoadDates.First;
             dm.EndTime = ss.SymbolLoadDates.Last;
             dm.IsDataProviderCachingEnabled = true;
