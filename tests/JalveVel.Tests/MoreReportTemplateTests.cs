@@ -169,7 +169,7 @@ namespace JalveVel.Tests
             Assert.Equal(3.0, histogram.Cells[2, 1, 2, 5000].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
         }
 
-        // An event where the close is above N + LO - HI.
+        // An event where the close is above N + LO - HI (an output of no name, as `Above : C > N;`).
         public class ComboTestAbove : JalveVel.Edge.Scripting.FormulaBase
         {
             public double N, LO, HI;
@@ -177,8 +177,7 @@ namespace JalveVel.Tests
             public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
             {
                 DataProvider = DP;
-                var Event = C > N + LO - HI; Event.Name = "Event";
-                return new JalveVel.Edge.Scripting.FormulaPackage(new[] { Event }, "");
+                return new JalveVel.Edge.Scripting.FormulaPackage(new[] { C > N + LO - HI }, "");
             }
         }
 

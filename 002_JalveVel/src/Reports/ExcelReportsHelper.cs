@@ -386,9 +386,10 @@ namespace JalveVel.Reports
         /// on one of dates, holding the formula's first output under the formula's name and every
         /// named output under its name. A selector, when given, then keeps its pick of each date;
         /// without one, a script with an event output (as the scan takes it, ChartScriptSelector)
-        /// gives the bars where that output is true. Null when no symbol gives an event.
+        /// gives the bars where that output is true, and so does its first output when valuesAreEvents
+        /// is set. Null when no symbol gives an event.
         /// </summary>
-        public static EventDateCollection GetEvents(HashSet<string> symbols, FormulaBase formula, EventSelector selector, DataManagerBase dataManager, SimulationDateCollection dates, SimulationDateCollection loadDates)
+        public static EventDateCollection GetEvents(HashSet<string> symbols, FormulaBase formula, EventSelector selector, DataManagerBase dataManager, SimulationDateCollection dates, SimulationDateCollection loadDates, bool valuesAreEvents = false)
         {
             if (symbols == null || formula == null)
                 return null;
@@ -402,7 +403,7 @@ namespace JalveVel.Reports
                 List<FormulaData> outputs = formula.Execute(data).Outputs.Where(o => !(o is null)).ToList();
                 if (outputs.Count == 0)
                     continue;
-                FormulaData events = selector == null ? Edge.Selectors.ChartScriptSelector.EventOutput(outputs) : null;
+                FormulaData events = selector == null ? Edge.Selectors.ChartScriptSelector.EventOutput(outputs) ?? (valuesAreEvents ? outputs[0] : null) : null;
                 for (int i = 0; i < data.Count; i++)
                 {
                     DateTime date = DateTime.FromOADate(barDates[i]).Date;

@@ -156,7 +156,7 @@ namespace JalveVel.Reports
 
                 setupValues.SetText(SymbolStartRow, col, formulaBase.GetParamString());
                 columnTitle++;
-                var permutedSymbols = ExcelReportsHelper.GetEvents(inclusionSymbols, formulaBase, null, manager, loadDates, calcDates);
+                var permutedSymbols = ExcelReportsHelper.GetEvents(inclusionSymbols, formulaBase, null, manager, loadDates, calcDates, true);
                 if (permutedSymbols != null)
                     {
                     // The second column holds the total event count over all dates, which can
