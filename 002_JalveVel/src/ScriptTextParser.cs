@@ -16,9 +16,6 @@ namespace JalveVel
     /// </summary>
     public static class ScriptTextParser
     {
-        // The names the scan takes a script's own entry and exit events by (ChartScriptSelector).
-        private static readonly Regex entryEvent = new Regex(@"\bLONGENTRYEVENT\b", RegexOptions.IgnoreCase);
-        private static readonly Regex exitEvent = new Regex(@"\bLONGEXITEVENT\b", RegexOptions.IgnoreCase);
         private static readonly Regex validName = new Regex("^[A-Za-z][A-Za-z0-9_]*$");
         private static readonly Regex directiveLine = new Regex(@"^\s*//\s*(Name|LongName|Description|Param|Hidden)\s*:(.*)$", RegexOptions.IgnoreCase);
 
@@ -112,12 +109,19 @@ namespace JalveVel
 
         /// <summary>
         /// Whether the script outputs entry events (an output named or tagged LongEntryEvent) and
-        /// exit events (LongExitEvent).
+        /// exit events (LongExitEvent), as the scan takes them (ChartScriptSelector). An output's
+        /// name and tags are strings in the script's C# (the formula language's "NAME : expr, TAG"
+        /// becomes them); a value, a comment or a reference of that name is none.
         /// </summary>
         public static (bool HasEntryEvents, bool HasExitEvents) DetectEventTypes(string code)
         {
             string text = code ?? "";
-            return (entryEvent.IsMatch(text), exitEvent.IsMatch(text));
+            CompilationUnitSyntax unit = CSharpSyntaxTree.ParseText(text).GetCompilationUnitRoot();
+            if (scriptClass(unit) == null)
+                unit = CSharpSyntaxTree.ParseText(ScriptCompilation.FmlTranslator.Translate(text), new CSharpParseOptions(kind: SourceCodeKind.Script)).GetCompilationUnitRoot();
+            List<string> tags = unit.DescendantTokens().Where(t => t.IsKind(SyntaxKind.StringLiteralToken)).SelectMany(t => t.ValueText.Split(',')).Select(t => t.Trim()).ToList();
+            bool has(string tag) => tags.Contains(tag, StringComparer.OrdinalIgnoreCase);
+            return (has(Edge.Selectors.ChartScriptSelector.LongEntryEventAttr), has(Edge.Selectors.ChartScriptSelector.LongExitEventAttr));
         }
 
         // Takes the "// Key: value" lines at the top of the text into the program (LongName,

@@ -100,6 +100,21 @@ namespace JalveVel.Tests
             Assert.True(task.SeriesResults.ScriptedEntryEvents);
         }
 
+        // A value, a comment or a reference of the name is no entry-event output for Paste Script;
+        // an output tagged with it is one.
+        [Fact]
+        public void PasteScriptAnnouncesEntryEventsOnlyForAnOutputTheScanTakes()
+        {
+            using (var form = new PasteScriptForm("LongEntryEvent := C > REF(C, 1); // LongEntryEvent\nUp : LongEntryEvent;", "Rises"))
+            {
+                form.Show();
+                ((DevExpress.XtraEditors.SimpleButton)typeof(PasteScriptForm).GetField("btnUseNow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.False(form.HasEntryEvents);
+            }
+            Assert.Equal((true, false), ScriptTextParser.DetectEventTypes("Up : C > REF(C, 1), COLORRED, LONGENTRYEVENT;"));
+        }
+
         // A Last Bar Values report on the same list leaves its dates on the price files' data.
         [Fact]
         public void ASimulationReadsItsOwnDatesAfterAReport()
