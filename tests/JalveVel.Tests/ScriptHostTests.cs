@@ -111,6 +111,8 @@ namespace JalveVel.Tests
             var program = JalveVel.ScriptTextParser.Parse("Saved", "// Param: N, 2, 1, 10, Decimal, \nS : C - N;");
             Assert.Null(AdHocScriptCompiler.SaveToMyScripts(program));
             Assert.True(AdHocScriptCompiler.ExistsInMyScripts("Saved"));
+            // Written with its library, the file is up to date for the rebuild scan.
+            Assert.DoesNotContain(JalveVel.Controls.ChartScriptRebuildScanner.Scan(), i => i.XmlPath == PathResolver.MyScriptsXml);
             Assert.Equal(Close.Select(c => c - 2), Run(ChartScriptLibrary.GetFormulaByName("My.Saved"), "My.Saved"));
             Assert.Equal(program.ToScriptText(), ChartScriptLibrary.GetScriptSourceByName("My.Saved(5)"));
 
@@ -119,6 +121,7 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { item }, ChartScriptLibrary.DeleteLibraryItems(new[] { item }));
             Assert.False(AdHocScriptCompiler.ExistsInMyScripts("Saved"));
             Assert.DoesNotContain(ChartScriptLibrary.GetAllScripts(null), s => s.CreateType.FullName == "FML.My.Saved");
+            Assert.DoesNotContain(JalveVel.Controls.ChartScriptRebuildScanner.Scan(), i => i.XmlPath == PathResolver.MyScriptsXml);
         }
 
         [Fact]

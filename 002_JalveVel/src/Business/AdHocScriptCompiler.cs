@@ -117,7 +117,7 @@ namespace JalveVel.Business
                         .Where(d => d.Severity == Microsoft.CodeAnalysis.DiagnosticSeverity.Error).Select(d => d.GetMessage()));
                     return "My Scripts could not be compiled with '" + program.Name + "':" + Environment.NewLine + string.Join(Environment.NewLine, errors.Take(10));
                 }
-                root.Write(file);
+                root.WriteWithLibrary(file);
                 Log.Information("Script {Name} saved to My Scripts", program.Name);
                 return null;
             }

@@ -121,7 +121,7 @@ namespace JalveVel.Controls
                 Directory.CreateDirectory(Path.GetDirectoryName(dll));
                 if (!showResult(root.Compile(dll)))
                     return;
-                root.Write(sourceFilename);
+                root.WriteWithLibrary(sourceFilename);
                 WasSavedToFile = true;
                 Close();
             }

@@ -435,10 +435,7 @@ namespace JalveVel.Controls
                     
                     // compilationRoot is the outermost namespace, not the deepest one the tree
                     // shows, so the whole file is written.
-                    compilationRoot.Write(filename);
-                    // Written after its library was compiled, the file takes the library's time,
-                    // so the rebuild scan finds it up to date.
-                    File.SetLastWriteTimeUtc(filename, File.GetLastWriteTimeUtc(PluginManager.GetCompiledFilename(filename)));
+                    compilationRoot.WriteWithLibrary(filename);
                     this.Filename = filename;
                     Modified = false;
                     success = true;

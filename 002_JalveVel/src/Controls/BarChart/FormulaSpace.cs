@@ -254,6 +254,16 @@ namespace JalveVel.Controls.BarChart
             root.FileName = path;
         }
 
+        /// <summary>
+        /// Writes the file after its library was compiled (PluginManager.GetCompiledFilename): the
+        /// file takes the library's time, so the rebuild scan finds it up to date.
+        /// </summary>
+        public void WriteWithLibrary(string path)
+        {
+            Write(path);
+            File.SetLastWriteTimeUtc(path, File.GetLastWriteTimeUtc(PluginManager.GetCompiledFilename(path)));
+        }
+
         private static FormulaSpace readSpace(XElement e)
         {
             var space = new FormulaSpace((string)e.Attribute("Name") ?? "")

@@ -374,7 +374,7 @@ namespace JalveVel.Edge.Scripting
                         Log.Error("Scripts not deleted from {File}: it no longer compiles", file.Key);
                         continue;
                     }
-                    root.Write(file.Key);
+                    root.WriteWithLibrary(file.Key);
                     deleted.AddRange(removed);
                     Log.Information("{Count} scripts deleted from {File}", removed.Count, file.Key);
                 }
