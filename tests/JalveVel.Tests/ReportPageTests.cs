@@ -150,12 +150,15 @@ namespace JalveVel.Tests
         }
 
         // Good, Bad, Ugly v2 buckets each symbol's 3-bar change by 1 % within 3 standard deviations:
-        // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %.
+        // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %. One run, one report of one time stamp.
         [Fact]
         public void GoodBadUglyV2BucketsTheChangeOfPriceLevels()
         {
             pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Good Bad Ugly V2.xlsx"), prices);
-            IWorksheet histogram = run(new DateTime(2024, 1, 5)).Worksheets["Histogram Data"];
+            IWorkbook report = run(new DateTime(2024, 1, 5));
+            Assert.Equal(new[] { report.FullName }, Directory.GetFiles(PathResolver.UserReportsDir, "Good Bad Ugly V2 *"));
+            Assert.Matches(@"^Good Bad Ugly V2 [-0-9]+ \d{6}\.xlsx$", Path.GetFileName(report.FullName));
+            IWorksheet histogram = report.Worksheets["Histogram Data"];
             Assert.Equal("<= -0.41", histogram.Cells["B1"].Text);
             Assert.Equal(2.0, histogram.Cells[2, 1, 2, 200].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
         }

@@ -54,7 +54,8 @@ namespace JalveVel.Reports
             {
                 InputInclusionSymbols = inclusionSymbols,
                 InputReportDate = Convert.ToDateTime(this.ReportDate),
-                SymbolList = SymbolList
+                SymbolList = SymbolList,
+                SaveReport = false
             };
             ((TaskBase)task).TaskStart(this.progress);
             formatData(valuesSheet);

@@ -42,6 +42,7 @@ namespace JalveVel.Reports
                 InputInclusionSymbols = this.inclusionSymbols,
                 InputReportDate = Convert.ToDateTime(ReportDate),
                 SymbolList = SymbolList,
+                SaveReport = false,
             };
             elbTask.TaskStart(progress);
 

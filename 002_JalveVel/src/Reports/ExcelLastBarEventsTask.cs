@@ -31,6 +31,9 @@ namespace JalveVel.Reports
 
         protected override string DisplayName => "Last Bar Values";
 
+        /// <summary>Off when another report fills its template with this task and saves it itself.</summary>
+        internal bool SaveReport { get; set; } = true;
+
         protected override bool DoExcelTask()
         {
             ReportProgress(0, "Creating Spreadsheet", 0.0);
@@ -76,7 +79,8 @@ namespace JalveVel.Reports
             templateWorkbook.Names.Add("ER_DATA", "=" + allRows.GetAddress(true, true, ReferenceStyle.A1, true, null));
             templateWorkbook.Names.Add("ER_SYMBOL_COL", "=" + valuesSheet.Range[firstRow, symbolCol.Column, firstRow + rowCount - 1, symbolCol.Column].GetAddress(true, true, ReferenceStyle.A1, true, null));
             ((ISheet)valuesSheet).Select();
-            ReportFilename = ExcelReportsHelper.SaveExcelReport(templateWorkbook);
+            if (SaveReport)
+                ReportFilename = ExcelReportsHelper.SaveExcelReport(templateWorkbook);
             return false;
         }
     }
