@@ -101,6 +101,7 @@ namespace JalveVel.Tests
             book.Names.Add("ER_SYMBOL_COL", "=Report!$A:$A");
             book.Names.Add("ER_CLOSE_COL", "=Report!$B:$B");
             book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
+            viewer.DetachFavorites(); // another test's list
             form.SetSelectedTabPageIndex(1);
             var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
             shown.Workbook.Worksheets["Report"].Cells["A2"].Select();
@@ -111,6 +112,33 @@ namespace JalveVel.Tests
             pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
             IWorkbook favorites = viewer.GetActiveWorkbookViewer().Workbook;
             Assert.Equal(new object[] { "AAPL", 185.5, "" }, new[] { "A4", "D4", "A5" }.Select(c => favorites.Worksheets["Favorites"].Cells[c].Value ?? ""));
+        }
+
+        // The symbols selected in a Last Bar Values report go with their close, one row each; those
+        // selected in a Relative Strength report's symbol column go too.
+        [Fact]
+        public void AddToFavoritesTakesTheSelectedSymbolsOfAReport()
+        {
+            viewer.DetachFavorites(); // another test's list
+            void add(IWorkbook report, string sheet, string cell)
+            {
+                var shown = (WorkbookViewerUserControl)viewer.GetActiveWorkbookViewer();
+                ((ISheet)report.Worksheets[sheet]).Select();
+                report.Worksheets[sheet].Cells[cell].Select();
+                field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();
+            }
+            pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx"), prices);
+            IWorkbook values = run(new DateTime(2024, 1, 5));
+            add(values, "Values", "A4");
+            add(values, "Values", "C5");
+            pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Relative Strength.xlsx"), prices);
+            IWorkbook strength = run(new DateTime(2024, 1, 5));
+            add(strength, "Rank", "A5");
+
+            viewer.btnOpenFavorites.PerformClick();
+            pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
+            IWorksheet favorites = viewer.GetActiveWorkbookViewer().Workbook.Worksheets["Favorites"];
+            Assert.Equal(new object[] { "AAA", 260.0, "BBB", 17.0, strength.Worksheets["Rank"].Cells["A5"].Text, "" }, new[] { "A4", "D4", "A5", "D5", "A6", "A7" }.Select(c => favorites.Cells[c].Value ?? ""));
         }
 
         // A template of the user's own with no type runs as a general report: the script over its

@@ -77,7 +77,12 @@ namespace JalveVel.Reports
             }
 
             templateWorkbook.Names.Add("ER_DATA", "=" + allRows.GetAddress(true, true, ReferenceStyle.A1, true, null));
-            templateWorkbook.Names.Add("ER_SYMBOL_COL", "=" + valuesSheet.Range[firstRow, symbolCol.Column, firstRow + rowCount - 1, symbolCol.Column].GetAddress(true, true, ReferenceStyle.A1, true, null));
+            // The symbol column, and the column of the CLOSE script, whole, as the report's readers
+            // (Add To Favorites) take them by sheet row.
+            templateWorkbook.Names.Add("ER_SYMBOL_COL", "=" + symbolCol.EntireColumn.GetAddress(true, true, ReferenceStyle.A1, true, null));
+            IRange closeHeader = ExcelReportsHelper.GetWorksheetHeaderRowRange(valuesSheet)?.Cast<IRange>().FirstOrDefault(c => string.Equals(c.Text?.Trim(), "CLOSE", StringComparison.OrdinalIgnoreCase));
+            if (closeHeader != null)
+                templateWorkbook.Names.Add("ER_CLOSE_COL", "=" + closeHeader.EntireColumn.GetAddress(true, true, ReferenceStyle.A1, true, null));
             ((ISheet)valuesSheet).Select();
             if (SaveReport)
                 ReportFilename = ExcelReportsHelper.SaveExcelReport(templateWorkbook);

@@ -338,7 +338,9 @@ namespace JalveVel.UI
                 IRange rngAllData = ExcelReportsHelper.GetDataFillRange(ws);
                 if (rngAllData == null)
                     return;
-                rngSelection = rngSelection.Intersect(rngAllData);
+                // The rows of the data the selection touches, also through cells beside the data
+                // (the symbols of a Relative Strength report).
+                rngSelection = rngSelection.EntireRow.Intersect(rngAllData);
                 if (rngSelection == null)
                     return;
 
