@@ -125,6 +125,7 @@ namespace JalveVel.Tests
                 var shown = (WorkbookViewerUserControl)viewer.GetActiveWorkbookViewer();
                 ((ISheet)report.Worksheets[sheet]).Select();
                 report.Worksheets[sheet].Cells[cell].Select();
+                Application.DoEvents();
                 field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();
             }
             pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx"), prices);
