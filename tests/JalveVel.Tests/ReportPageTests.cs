@@ -101,6 +101,7 @@ namespace JalveVel.Tests
             book.Names.Add("ER_SYMBOL_COL", "=Report!$A:$A");
             book.Names.Add("ER_CLOSE_COL", "=Report!$B:$B");
             book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
+            viewer.DetachFavorites(); // another test's list
             form.SetSelectedTabPageIndex(1);
             var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
             shown.Workbook.Worksheets["Report"].Cells["A2"].Select();
@@ -111,6 +112,34 @@ namespace JalveVel.Tests
             pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
             IWorkbook favorites = viewer.GetActiveWorkbookViewer().Workbook;
             Assert.Equal(new object[] { "AAPL", 185.5, "" }, new[] { "A4", "D4", "A5" }.Select(c => favorites.Worksheets["Favorites"].Cells[c].Value ?? ""));
+        }
+
+        // The symbols selected in a Last Bar Values report go with their close, one row each; those
+        // selected in a Relative Strength report's symbol column go too.
+        [Fact]
+        public void AddToFavoritesTakesTheSelectedSymbolsOfAReport()
+        {
+            viewer.DetachFavorites(); // another test's list
+            void add(IWorkbook report, string sheet, string cell)
+            {
+                var shown = (WorkbookViewerUserControl)viewer.GetActiveWorkbookViewer();
+                ((ISheet)report.Worksheets[sheet]).Select();
+                report.Worksheets[sheet].Cells[cell].Select();
+                Application.DoEvents();
+                field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();
+            }
+            pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx"), prices);
+            IWorkbook values = run(new DateTime(2024, 1, 5));
+            add(values, "Values", "A4");
+            add(values, "Values", "C5");
+            pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Relative Strength.xlsx"), prices);
+            IWorkbook strength = run(new DateTime(2024, 1, 5));
+            add(strength, "Rank", "A5");
+
+            viewer.btnOpenFavorites.PerformClick();
+            pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
+            IWorksheet favorites = viewer.GetActiveWorkbookViewer().Workbook.Worksheets["Favorites"];
+            Assert.Equal(new object[] { "AAA", 260.0, "BBB", 17.0, strength.Worksheets["Rank"].Cells["A5"].Text, "" }, new[] { "A4", "D4", "A5", "D5", "A6", "A7" }.Select(c => favorites.Cells[c].Value ?? ""));
         }
 
         // A template of the user's own with no type runs as a general report: the script over its
@@ -161,12 +190,15 @@ namespace JalveVel.Tests
         }
 
         // Good, Bad, Ugly v2 buckets each symbol's 3-bar change by 1 % within 3 standard deviations:
-        // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %.
+        // AAA 260 / 240 - 1, BBB 17 / 21 - 1, sd .1369, so 41 %. One run, one report of one time stamp.
         [Fact]
         public void GoodBadUglyV2BucketsTheChangeOfPriceLevels()
         {
             pick("Reports.category.xml", Path.Combine(PathResolver.SystemExcelTemplatesDir, "Good Bad Ugly V2.xlsx"), prices);
-            IWorksheet histogram = run(new DateTime(2024, 1, 5)).Worksheets["Histogram Data"];
+            IWorkbook report = run(new DateTime(2024, 1, 5));
+            Assert.Equal(new[] { report.FullName }, Directory.GetFiles(PathResolver.UserReportsDir, "Good Bad Ugly V2 *"));
+            Assert.Matches(@"^Good Bad Ugly V2 [-0-9]+ \d{6}\.xlsx$", Path.GetFileName(report.FullName));
+            IWorksheet histogram = report.Worksheets["Histogram Data"];
             Assert.Equal("<= -0.41", histogram.Cells["B1"].Text);
             Assert.Equal(2.0, histogram.Cells[2, 1, 2, 200].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
         }
