@@ -191,8 +191,8 @@ namespace JalveVel
         /// </summary>
         public DataManagerBase GetDataManager()
         {
-            PriceDataProvider provider = GetPriceDataProvider();
-            DataManagerBase manager = CachedSnapshot?.DataManager ?? (provider == null ? null : new DataManagerBase(provider));
+            PriceDataProvider provider = CachedSnapshot?.DataManager.PriceDataProvider ?? GetPriceDataProvider();
+            DataManagerBase manager = provider == null ? null : new DataManagerBase(provider);
             if (manager != null && OnDemandData != null)
                 manager.OnDemandData = OnDemandData;
             return manager;

@@ -109,7 +109,8 @@ namespace JalveVel.Reports
             ExcelReportsHelper.GetSymbolInfos(templateWorkbook.Names);
 
             //this retrieves the data from the data provider ONLY for days the caller has requested via the input report Date.  It is smart enough to go get data as needed if there is a calendar change using symbolInfo, or request a long period of time on a chart.
-            DataManagerBase dataMgr = dataProvider.DataManager;
+            // A manager of its own: the window set below holds for this report only.
+            DataManagerBase dataMgr = new DataManagerBase(dataProvider);
 
           
 
