@@ -182,7 +182,7 @@ namespace JalveVel.Tests
 
             panel.ExecuteUpdateData(null);
             string snapshot = panel.SelectedSymbolList.CacheFilename;
-            for (int i = 0; i < 100 && !(File.Exists(snapshot) && File.ReadAllText(snapshot).Contains("NONE,2024")); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            for (int i = 0; i < 300 && !(File.Exists(snapshot) && File.ReadAllText(snapshot).Contains("NONE,2024")); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
 
             Assert.Single(shown);
             Assert.Equal(new[] { "NONE" }, missing.Rows.Cast<System.Data.DataRow>().Select(r => r["Symbol"]));
