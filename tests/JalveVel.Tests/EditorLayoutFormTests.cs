@@ -260,19 +260,28 @@ namespace JalveVel.Tests
             Assert.IsAssignableFrom<Image>(icon);
         }
 
-        // The page the main window saved at closing comes back with its panels as the user left them.
+        // The page the main window saved at closing comes back with its panels as the user left them: a panel
+        // closed (which the page turns into auto-hide) opens again at the width it had.
         [Fact]
         public void TheExcelTemplatesPagesPanelWidthComesBack()
         {
+            DevExpress.XtraBars.Docking.DockPanel panel(Control c, string text) => descendants(c).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == text);
             var form = openMainWindow();
-            descendants(form).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width = 350;
+            panel(form, "Symbol Lists").Width = 350;
+            var library = panel(form, "Template Library");
+            library.Width = 260;
+            descendants(library).OfType<Button>().Single(b => b.Text == "x").PerformClick();
             form.Close();
             using (var window = new Form { Size = new Size(1200, 800) })
             {
                 window.Controls.Add(new ExcelTemplatesUserControl { Dock = DockStyle.Fill });
                 window.Show();
                 Application.DoEvents();
-                Assert.Equal(350, descendants(window).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Symbol Lists").Width);
+                Assert.Equal(350, panel(window, "Symbol Lists").Width);
+                library = panel(window, "Template Library");
+                Assert.Equal(DevExpress.XtraBars.Docking.DockVisibility.AutoHide, library.Visibility);
+                library.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
+                Assert.Equal(260, library.Width);
             }
         }
 

@@ -45,7 +45,7 @@ namespace DevExpress.XtraBars.Docking
             }
         }
 
-        /// <summary>Writes each panel's side, state and size to an XML file.</summary>
+        /// <summary>Writes each panel's side, state and size (an auto-hidden one's open size) to an XML file.</summary>
         public void SaveLayoutToXml(string fileName)
         {
             System.Xml.Linq.XElement root = new System.Xml.Linq.XElement("DockLayout", new System.Xml.Linq.XAttribute("Version", LayoutVersion ?? string.Empty),
@@ -53,8 +53,8 @@ namespace DevExpress.XtraBars.Docking
                     new System.Xml.Linq.XAttribute("Name", p.Name),
                     new System.Xml.Linq.XAttribute("Dock", p.Dock),
                     new System.Xml.Linq.XAttribute("Visibility", p.Visibility),
-                    new System.Xml.Linq.XAttribute("Width", p.Width),
-                    new System.Xml.Linq.XAttribute("Height", p.Height))));
+                    new System.Xml.Linq.XAttribute("Width", p.ShownSize.Width),
+                    new System.Xml.Linq.XAttribute("Height", p.ShownSize.Height))));
             new System.Xml.Linq.XDocument(root).Save(fileName);
         }
 

@@ -188,7 +188,17 @@ namespace DevExpress.XtraBars.Docking
         /// <summary>The container panel the panel is a tab or a part of (its parent dock panel when none was set).</summary>
         public DockPanel ParentPanel { get => _parentPanel ?? Parent as DockPanel; set => _parentPanel = value; }
         public void HideImmediately() { }
-        public void Close() { }
+        /// <summary>As a click on the close button: the dock manager's ClosingPanel handlers may cancel; otherwise the panel is hidden.</summary>
+        public void Close()
+        {
+            if (DockManager != null && !DockManager.RaiseClosingPanel(this))
+                return;
+            Visibility = DockVisibility.Hidden;
+            DockManager?.RaiseClosedPanel(this);
+        }
+
+        /// <summary>The size the panel has when shown: an auto-hidden panel's size while open.</summary>
+        internal Size ShownSize => _expandedSize.IsEmpty ? Size : _expandedSize;
         public DockingStyle SavedDock { get; set; }
         private DevExpress.Utils.AppearanceObject _appearance;
         public DevExpress.Utils.AppearanceObject Appearance { get => _appearance ??= new DevExpress.Utils.AppearanceObject(); set => _appearance = value; }
