@@ -269,9 +269,13 @@ namespace JalveVel.Tests
             var form = openMainWindow();
             panel(form, "Symbol Lists").Width = 350;
             var library = panel(form, "Template Library");
+            // The page is a singleton: another test's Reset Dock Layouts leaves its version "reset", whose save the next start refuses.
+            library.DockManager.LayoutVersion = "";
             library.Width = 260;
             descendants(library).OfType<Button>().Single(b => b.Text == "x").PerformClick();
             form.Close();
+            // Other tests use the singleton page's picker.
+            library.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
             using (var window = new Form { Size = new Size(1200, 800) })
             {
                 window.Controls.Add(new ExcelTemplatesUserControl { Dock = DockStyle.Fill });
