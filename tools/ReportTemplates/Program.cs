@@ -1337,11 +1337,12 @@ namespace ReportTemplates
             sheet.Names.Add("ER_FIELD_NAME", "=" + q + "$B$1");
             for (int c = 0; c < headers.Length; c++)
                 sheet.Cells[2, c].Value = headers[c];
-            sheet.Cells[3, last].NumberFormat = "0.00%";
+            // The columns' format holds for every row the task writes (it pastes formulas only).
+            sheet.Cells[3, last].EntireColumn.NumberFormat = "0.00%";
             sheet.Names.Add("ER_HEADER_ROW", "=" + q + "$A$3:$" + col(last) + "$3");
             sheet.Names.Add("ER_DATA", "=" + q + "$A$4:$" + col(last) + "$4");
             sheet.Cells[2, detail, 2, detail + 2].Value = new object[,] { { "Symb", "Name", "% Chg" } };
-            sheet.Cells[3, detail + 2].NumberFormat = "0.00%";
+            sheet.Cells[3, detail + 2].EntireColumn.NumberFormat = "0.00%";
             sheet.Cells[2, 0, 2, detail + 2].Font.Bold = true;
             sheet.Names.Add("ER_DETAIL_NAME", "=" + q + "$" + col(detail) + "$1");
             sheet.Names.Add("ER_HEADER_ROW_DETAIL", "=" + q + "$" + col(detail) + "$3:$" + col(detail + 2) + "$3");
