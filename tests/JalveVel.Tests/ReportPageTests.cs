@@ -240,6 +240,27 @@ namespace JalveVel.Tests
             Assert.StartsWith("Reports Viewer", field<DevExpress.XtraRichEdit.RichEditControl>(info, "richEditControl1").Text);
         }
 
+        // Closing the viewer's active tab (the Information tab read after a run) shows the report
+        // that takes its place.
+        [Fact]
+        public void ClosingTheActiveTabShowsTheReportBesideIt()
+        {
+            IWorkbook book = Factory.GetWorkbook();
+            book.Worksheets[0].Cells["A1"].Value = "Trade Simulation Batch Summary";
+            book.SaveAs(Path.Combine(root, "summary.xlsx"), FileFormat.OpenXMLWorkbook);
+            form.SetSelectedTabPageIndex(1);
+            viewer.AddInformationView();
+            var report = (Control)viewer.AddDocument(Path.Combine(root, "summary.xlsx"));
+            var info = viewer.TabbedView.Documents.Last(d => d.Control is ReportViewInformation);
+            viewer.TabbedView.ActivateDocument(info.Control);
+
+            viewer.TabbedView.Close(info);
+
+            Application.DoEvents();
+            Assert.Same(report, viewer.GetActiveWorkbookViewer());
+            Assert.True(report.Visible);
+        }
+
         static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
 
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>

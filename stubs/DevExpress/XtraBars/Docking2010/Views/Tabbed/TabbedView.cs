@@ -187,6 +187,8 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             if (document.Tab != null)
             {
                 _tabs?.TabPages.Remove(document.Tab);
+                // The tab taking a closed selected tab's place shows its document, as the view does (Windows Forms on Mono leaves it hidden).
+                _tabs?.SelectedTab?.Show();
                 document.Tab.Controls.Remove(control);
                 document.Tab.Dispose();
                 document.Tab = null;
