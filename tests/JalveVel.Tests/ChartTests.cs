@@ -196,8 +196,10 @@ namespace JalveVel.Tests
 
         public ChartWindowTests()
         {
-            // A popup chart another test's window opened would be shown again in its old layout.
+            // A popup chart another test's window opened would be shown again in its old layout (closing a hidden one
+            // does not end it).
             SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
+            SecurityChartPopupManager.Instance.DetachChart();
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             // A data subscription: the charts read the data server's end-of-day data.
             Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
@@ -224,6 +226,7 @@ namespace JalveVel.Tests
         // As MainWindowTests: a closing window gives up the singleton pages for the next one.
         internal static JalveVelForm openMainWindow(int page)
         {
+            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {

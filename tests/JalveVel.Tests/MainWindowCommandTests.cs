@@ -38,38 +38,12 @@ namespace JalveVel.Tests
         public void Dispose()
         {
             answering.Dispose();
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            marshal?.Dispose();
             JalveVelForm.Instance?.Close();
             DataUpdateStatusManager.baseAddress = null;
             Licenser.License = null;
             PathResolver.UseRoots(null, null);
             Providers.Instance.Load();
             if (Directory.Exists(root)) Directory.Delete(root, true);
-        }
-
-        // Mono's Windows Forms context posts to the thread that made the run's first control, which need not be the one
-        // this test runs on; there an awaited command would never go on. Shows the main window and keeps this thread's
-        // context, also for controls made later; posts that throw are kept in failures.
-        Control marshal;
-        readonly List<Exception> failures = new List<Exception>();
-
-        void showMainWindowOnThisThread()
-        {
-            MainWindowTests.openMainWindow().Show();
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            marshal = new Control();
-            marshal.CreateControl();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new ThisThreadContext(this));
-        }
-
-        sealed class ThisThreadContext : System.Threading.SynchronizationContext
-        {
-            readonly MainWindowCommandTests test;
-            public ThisThreadContext(MainWindowCommandTests test) { this.test = test; }
-            public override void Post(System.Threading.SendOrPostCallback d, object state)
-                => test.marshal.BeginInvoke((Action)(() => { try { d(state); } catch (Exception ex) { test.failures.Add(ex); } }));
-            public override void Send(System.Threading.SendOrPostCallback d, object state) => test.marshal.Invoke(d, state);
         }
 
         // Each new modal dialog is recorded once and answered by the test's answer.
@@ -112,7 +86,7 @@ namespace JalveVel.Tests
             File.WriteAllText(Path.Combine(server, "eod", "AAPL.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
             DataUpdateStatusManager.baseAddress = server;
             answer = f => { f.Close(); return true; };
-            showMainWindowOnThisThread();
+            MainWindowTests.openMainWindow().Show();
             Application.DoEvents();
 
             pageButton("Get Latest Data").PerformClick();
@@ -202,7 +176,7 @@ namespace JalveVel.Tests
                 ((IButtonControl)f.Controls.Find("simpleButton2", true)[0]).PerformClick();
                 return true;
             };
-            showMainWindowOnThisThread();
+            MainWindowTests.openMainWindow().Show();
             var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
             panel.SetSymbolListByCompositeKey("my lists/tech");
 
@@ -210,7 +184,6 @@ namespace JalveVel.Tests
             string snapshot = panel.SelectedSymbolList.CacheFilename;
             for (int i = 0; i < 300 && !(File.Exists(snapshot) && File.ReadAllText(snapshot).Contains("NONE,2024")); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
 
-            Assert.Empty(failures);
             Assert.Single(shown);
             Assert.Equal(new[] { "NONE" }, missing.Rows.Cast<System.Data.DataRow>().Select(r => r["Symbol"]));
             Assert.Contains("NONE,2024-01-02", File.ReadAllText(snapshot));
@@ -227,7 +200,7 @@ namespace JalveVel.Tests
             list.Metadata.PriceDataProviderGlobalName = EREODPriceDataProvider.EREODGlobalName;
             list.Save();
             answer = f => { f.Close(); return true; };
-            showMainWindowOnThisThread();
+            MainWindowTests.openMainWindow().Show();
             var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
             panel.SetSymbolListByCompositeKey("my lists/server");
 

@@ -38,6 +38,7 @@ namespace JalveVel.Tests
         // window gives them up, so the next test's window can show them again.
         internal static JalveVelForm openMainWindow()
         {
+            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {

@@ -37,6 +37,7 @@ namespace JalveVel.Tests
             // The window's controls would make Windows Forms' context this thread's, where the test
             // framework then waits for a message loop that never runs: the test's own is kept.
             var context = System.Threading.SynchronizationContext.Current;
+            TestThread.KeepWindowsFormsContext();
             form = new JalveVelForm();
             form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
             form.Show();

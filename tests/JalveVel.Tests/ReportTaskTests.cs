@@ -340,6 +340,7 @@ namespace JalveVel.Tests
             Directory.CreateDirectory(PathResolver.UserSymbolListsDir);
             File.WriteAllLines(Path.Combine(PathResolver.UserSymbolListsDir, "Groups.txt"), new[] { "AAA", "BBB", "CCC", "#NotUsed=CCC" });
             SymbolListManager.Instance.SymbolListsDir = null;
+            TestThread.KeepWindowsFormsContext();
             var form = new JalveVel.UI.JalveVelForm();
             var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
             form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };

@@ -276,6 +276,7 @@ namespace JalveVel.Tests
         {
             Properties.Settings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {
