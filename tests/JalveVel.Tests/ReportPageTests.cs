@@ -112,6 +112,13 @@ namespace JalveVel.Tests
             pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
             IWorkbook favorites = viewer.GetActiveWorkbookViewer().Workbook;
             Assert.Equal(new object[] { "AAPL", 185.5, "" }, new[] { "A4", "D4", "A5" }.Select(c => favorites.Worksheets["Favorites"].Cells[c].Value ?? ""));
+
+            // Opened again, the list stays one document, and shows.
+            viewer.btnOpenFavorites.PerformClick();
+            Application.DoEvents();
+            var list = (Control)viewer.GetActiveWorkbookViewer();
+            Assert.Single(viewer.TabbedView.Documents.Cast<DevExpress.XtraBars.Docking2010.Views.BaseDocument>(), d => d.Control == list);
+            Assert.True(list.Visible);
         }
 
         // The symbols selected in a Last Bar Values report go with their close, one row each; those

@@ -89,9 +89,12 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 
         public BaseDocument AddDocument(Control control) => AddDocument(control, null);
 
-        /// <summary>Adds the control as a docked document (a tab) captioned with the caption or the control's text.</summary>
+        /// <summary>Adds the control as a docked document (a tab) captioned with the caption or the control's text; a control
+        /// that already has a document of this view keeps that one, which is returned.</summary>
         public BaseDocument AddDocument(Control control, string caption)
         {
+            if (base.Documents.FirstOrDefault(d => d.Control == control) is BaseDocument existing)
+                return existing;
             BaseDocument document = new BaseDocument { Control = control };
             TabPage tab = new TabPage { Tag = document };
             document.Tab = tab;
