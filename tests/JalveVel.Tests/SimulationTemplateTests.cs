@@ -123,7 +123,7 @@ namespace JalveVel.Tests
         }
 
         // Each strategy column of the basket is simulated over the template's dates; its scripts
-        // are the template's own, registered as a batch registers them.
+        // are the template's own, which the task registers as a batch does.
         [Fact]
         public void BasketSimulatesEachStrategyOverTheTemplatesDates()
         {
@@ -131,7 +131,6 @@ namespace JalveVel.Tests
             Assert.Equal(EdgeXcelTemplateType.BasketTS, ExcelReportsHelper.GetTemplateType(basket));
             basket.Worksheets["Strategies"].Cells["C7"].Value = 1; // HoldPeriod
             set(basket, "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4));
-            EmbeddedScriptCompiler.CompileAndRegisterFromWorkbook(basket, true);
             var task = new ExcelHPETFTradeSimTask(basket) { SymbolList = listWithBars(), InputInclusionSymbols = new HashSet<string> { "AAA" } };
             Assert.True(Licenser.AllowRunExcelTask(task.MinRequiredTemplateLicense));
             task.TaskStart(null);

@@ -43,6 +43,7 @@ namespace JalveVel.Reports
             ReportProgress(0, "Creating Spreadsheet", 0.0);
 
             IWorksheet strategyWorksheet = templateWorkbook.Worksheets["Strategies"];
+            EmbeddedScriptCompiler.CompileAndRegisterFromWorkbook(templateWorkbook, true);
             ExcelReportsHelper excelTaskHelper = new ExcelReportsHelper();
             TSBatchConfigWorksheetWrapper tsWrapper = new TSBatchConfigWorksheetWrapper(strategyWorksheet);
             List<TradeSimulationSettings> tsSettingsList = tsWrapper.GetTradeSimulationSettings();
