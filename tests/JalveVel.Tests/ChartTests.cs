@@ -226,7 +226,6 @@ namespace JalveVel.Tests
         // As MainWindowTests: a closing window gives up the singleton pages for the next one.
         internal static JalveVelForm openMainWindow(int page)
         {
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {
@@ -254,7 +253,7 @@ namespace JalveVel.Tests
             File.WriteAllLines(Path.Combine(root, "Lists", "Tech.txt"), new[] { "AAPL,Apple" });
             openMainWindow(0);
             var symbols = descendants(ExcelTemplatesUserControl.Instance).OfType<ActiveSymbols>().Single();
-            symbols.SetSymbolListByCompositeKey("my lists/tech");
+            SymbolListPanel.Select(symbols, "my lists/tech");
 
             var grid = descendants(symbols).OfType<DataGridView>().Single();
             Rectangle cell = grid.GetCellDisplayRectangle(1, 0, false);

@@ -47,7 +47,6 @@ namespace JalveVel.Tests
         static JalveVelForm openMainWindow()
         {
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {

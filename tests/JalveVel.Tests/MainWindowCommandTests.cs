@@ -178,7 +178,7 @@ namespace JalveVel.Tests
             };
             MainWindowTests.openMainWindow().Show();
             var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
-            panel.SetSymbolListByCompositeKey("my lists/tech");
+            SymbolListPanel.Select(panel, "my lists/tech");
 
             panel.ExecuteUpdateData(null);
             string snapshot = panel.SelectedSymbolList.CacheFilename;
@@ -202,7 +202,7 @@ namespace JalveVel.Tests
             answer = f => { f.Close(); return true; };
             MainWindowTests.openMainWindow().Show();
             var panel = (ActiveSymbols)ExcelTemplatesUserControl.Instance.Controls.Find("activeSymbols1", true)[0];
-            panel.SetSymbolListByCompositeKey("my lists/server");
+            SymbolListPanel.Select(panel, "my lists/server");
 
             // Under the full licence without a data subscription the snapshot gets no bars.
             panel.ExecuteUpdateData(null);

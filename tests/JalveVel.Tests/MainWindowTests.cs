@@ -38,7 +38,6 @@ namespace JalveVel.Tests
         // window gives them up, so the next test's window can show them again.
         internal static JalveVelForm openMainWindow()
         {
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) =>
             {

@@ -37,7 +37,6 @@ namespace JalveVel.Tests
             // The window's controls would make Windows Forms' context this thread's, where the test
             // framework then waits for a message loop that never runs: the test's own is kept.
             var context = System.Threading.SynchronizationContext.Current;
-            TestThread.KeepWindowsFormsContext();
             form = new JalveVelForm();
             form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
             form.Show();
@@ -73,7 +72,7 @@ namespace JalveVel.Tests
             ExcelTemplateLibrary.Instance.PrepareUserConfig();
             ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
             var symbols = field<ActiveSymbols>(page, "activeSymbols1");
-            symbols.SetSymbolListByCompositeKey("my lists/groups");
+            SymbolListPanel.Select(symbols, "my lists/groups");
             ReportTaskTests.withBars(symbols.SelectedSymbolList, closes);
             field<ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, category), template);
             return field<TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook;

@@ -340,7 +340,6 @@ namespace JalveVel.Tests
             Directory.CreateDirectory(PathResolver.UserSymbolListsDir);
             File.WriteAllLines(Path.Combine(PathResolver.UserSymbolListsDir, "Groups.txt"), new[] { "AAA", "BBB", "CCC", "#NotUsed=CCC" });
             SymbolListManager.Instance.SymbolListsDir = null;
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVel.UI.JalveVelForm();
             var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
             form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
@@ -352,7 +351,7 @@ namespace JalveVel.Tests
                 ExcelTemplateLibrary.Instance.PrepareUserConfig();
                 ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
                 var symbols = field<JalveVel.Controls.ActiveSymbols>(page, "activeSymbols1");
-                symbols.SetSymbolListByCompositeKey("my lists/groups");
+                SymbolListPanel.Select(symbols, "my lists/groups");
                 withBars(symbols.SelectedSymbolList, new Dictionary<string, double[]>
                 {
                     ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 },

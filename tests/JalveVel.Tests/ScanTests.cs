@@ -175,7 +175,6 @@ namespace JalveVel.Tests
             // Candle settings saved in an earlier run are in force once the main window opens.
             CandleSettings.BodyLong.Period = 7; CandleSettings.Save(JalveVel.Controls.CandleOptionsControl.SettingsFilename); CandleSettings.ResetToDefaults();
 
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVelForm();
             form.FormClosing += (s, e) => { foreach (Control tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
             try

@@ -47,7 +47,6 @@ namespace JalveVel.Tests
         {
             Properties.Settings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
-            TestThread.KeepWindowsFormsContext();
             var main = new JalveVel.UI.JalveVelForm();
             main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());
             main.Show();

@@ -132,7 +132,6 @@ namespace JalveVel.Tests
             JalveVel.Properties.Settings.Default.Reload();
             JalveVel.Properties.Settings.Default.FirstRunDataSetupComplete = true;
             DeploymentHelper.DeployUserStarterFiles();
-            TestThread.KeepWindowsFormsContext();
             var main = new JalveVelForm();
             // The pages are singletons: the closing window gives them up (see MainWindowTests).
             main.FormClosing += (s, e) => main.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages.Cast<TabPage>().ToList().ForEach(t => t.Controls.Clear());

@@ -5,20 +5,14 @@ using Xunit;
 
 namespace JalveVel.Tests
 {
-    static class TestThread
+    static class SymbolListPanel
     {
-        // Mono's Windows Forms context posts every continuation to one control, made on the thread that made the run's
-        // first control; the test runner need not run a test on that thread, where an awaited command would then never
-        // go on. A test that opens the main window first points that control at one of its own thread.
-        internal static void KeepWindowsFormsContext()
+        // The Excel Templates page is one for the run: a key another test selected last would be no change there, and
+        // its panel would keep that test's list (of that test's folder). The selection is cleared first.
+        internal static void Select(JalveVel.Controls.ActiveSymbols panel, string compositeKey)
         {
-            var field = typeof(System.Windows.Forms.WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            if (field?.GetValue(null) is System.Windows.Forms.Control control && control.InvokeRequired)
-            {
-                var own = new System.Windows.Forms.Control();
-                own.CreateControl();
-                field.SetValue(null, own);
-            }
+            ((JalveVel.Controls.SymbolListTreeLookupEditor)panel.Controls.Find("symbolListTreeLookupEditor1", true)[0]).EditValue = null;
+            panel.SetSymbolListByCompositeKey(compositeKey);
         }
     }
 }

@@ -267,7 +267,6 @@ namespace JalveVel.Tests
             System.Threading.ThreadExceptionEventHandler fault = (s, e) => messages.Add(e.Exception.ToString());
             Application.Idle += close;
             Application.ThreadException += fault;
-            TestThread.KeepWindowsFormsContext();
             var form = new JalveVel.UI.JalveVelForm();
             form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
             try
