@@ -196,10 +196,8 @@ namespace JalveVel.Tests
 
         public ChartWindowTests()
         {
-            // A popup chart another test's window opened would be shown again in its old layout (closing a hidden one
-            // does not end it).
+            // A popup chart another test's window opened would be shown again in its old layout.
             SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close();
-            SecurityChartPopupManager.Instance.DetachChart();
             PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
             // A data subscription: the charts read the data server's end-of-day data.
             Licenser.License = new LicenseSubscription("Tester", DateTime.Now.AddDays(1), false, null);
@@ -255,6 +253,8 @@ namespace JalveVel.Tests
             var symbols = descendants(ExcelTemplatesUserControl.Instance).OfType<ActiveSymbols>().Single();
             SymbolListPanel.Select(symbols, "my lists/tech");
 
+            // The popup opens on the last pick first: one another test left would bring its layout.
+            JalveVel.Reports.SymbolChangedObservable.Instance.SetNewSymbol(null, new SymbolSelectionChangedEventArgs { SymbolSelection = new List<SymbolClickedEventArgs> { new SymbolClickedEventArgs { Symbol = "AAPL" } } });
             var grid = descendants(symbols).OfType<DataGridView>().Single();
             Rectangle cell = grid.GetCellDisplayRectangle(1, 0, false);
             typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
