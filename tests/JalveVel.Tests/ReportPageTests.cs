@@ -243,7 +243,7 @@ namespace JalveVel.Tests
             form.SetSelectedTabPageIndex(1);
             viewer.AddInformationView();
             Application.DoEvents();
-            var info = controls(viewer).OfType<ReportViewInformation>().Last();
+            var info = ChartWindowTests.descendants(viewer).OfType<ReportViewInformation>().Last();
             Assert.StartsWith("Reports Viewer", field<DevExpress.XtraRichEdit.RichEditControl>(info, "richEditControl1").Text);
         }
 
@@ -267,8 +267,6 @@ namespace JalveVel.Tests
             Assert.Same(report, viewer.GetActiveWorkbookViewer());
             Assert.True(report.Visible);
         }
-
-        static IEnumerable<Control> controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => controls(x).Prepend(x));
 
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
         {
