@@ -1,6 +1,6 @@
 // Stand-in for the data servers the price data providers fetch from: the EREOD end-of-day data
 // server (prices, templates, symbol lists and option packages) and Yahoo! online's price
-// download. The servers can't be had here, so this does their work on a folder of this machine.
+// download, a server of its own. The servers can't be had here, so this does their work on a folder of this machine.
 // The folder is the server's address: a local path or a file:// address, or the address of the
 // report servers' loopback listener (stubs/ReportServers), naming the folder it answers from. Any
 // other address (another machine) can't be reached.
@@ -9,6 +9,7 @@
 //   eod/<SYMBOL>.csv        daily bars, "Date,Open,High,Low,Close,Volume", dates yyyy-MM-dd
 //   eod/symbols.csv         optional "Symbol,Name" lines naming the symbols
 //   eod/earnings/<SYMBOL>.txt  earnings release times, one a line ("yyyy-MM-dd HH:mm", or a date)
+//   yahoo/                  Yahoo! online's daily bars, laid out as eod/ (never the EREOD server's eod/)
 //   templates/, symbollists/, pkga/   files the server hands out for download
 using System;
 using System.Collections.Generic;
@@ -29,6 +30,7 @@ namespace JalveVel.DataServers
     public class DataServer
     {
         public const string EodArea = "eod";
+        public const string YahooArea = "yahoo";
         public const string TemplatesArea = "templates";
         public const string SymbolListsArea = "symbollists";
         public const string PackageArea = "pkga";

@@ -25,7 +25,10 @@ namespace JalveVel.Edge.DataProviders
 
         public string ServerAddress { get; set; }
 
-        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
+        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress, PriceArea);
+
+        /// <summary>The server's folder of the prices this provider reads.</summary>
+        protected virtual string PriceArea => DataServer.EodArea;
 
         /// <summary>The server's end-of-day data is premium data: read only where the licence allows it.</summary>
         protected virtual bool IsPremiumData => true;

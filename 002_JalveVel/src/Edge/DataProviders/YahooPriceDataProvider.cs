@@ -1,9 +1,11 @@
+using JalveVel.DataServers;
+
 namespace JalveVel.Edge.DataProviders
 {
     /// <summary>
     /// Daily prices downloaded from Yahoo! online. ServerAddress says where the download service is
-    /// (by default the data server the updates come from, which answers the same requests as the
-    /// EREOD data server).
+    /// (by default the data server the updates come from); Yahoo's prices are its own, never the
+    /// EREOD server's end-of-day data.
     /// </summary>
     public class YahooPriceDataProvider : EREODPriceDataProvider
     {
@@ -18,6 +20,8 @@ namespace JalveVel.Edge.DataProviders
         public override string GlobalName => YahooGlobalName;
 
         protected override bool IsPremiumData => false;
+
+        protected override string PriceArea => DataServer.YahooArea;
 
         public override string NotSelectableMessage => "Yahoo! online can not be reached.";
     }
