@@ -115,6 +115,26 @@ namespace SpreadsheetGear
 
         private static readonly ConcurrentDictionary<string, ExcelNumberFormat.NumberFormat> formats = new ConcurrentDictionary<string, ExcelNumberFormat.NumberFormat>();
 
+        /// <summary>
+        /// The kind of a number format: a date or time format by the parts it shows (its quoted
+        /// text and [..] parts left out), "@" text, a "%" format percent, an "E+" one scientific.
+        /// </summary>
+        public static NumberFormatType FormatType(string numberFormat)
+        {
+            if (string.IsNullOrEmpty(numberFormat) || string.Equals(numberFormat, "General", System.StringComparison.OrdinalIgnoreCase)) return NumberFormatType.General;
+            if (numberFormat == "@") return NumberFormatType.Text;
+            var nf = formats.GetOrAdd(numberFormat, f => new ExcelNumberFormat.NumberFormat(f));
+            if (nf.IsValid && nf.IsDateTimeFormat)
+            {
+                string parts = System.Text.RegularExpressions.Regex.Replace(numberFormat, "\"[^\"]*\"|\\[[^\\]]*\\]|\\\\.", "").ToLowerInvariant();
+                bool date = parts.IndexOfAny(new[] { 'y', 'd' }) >= 0 || !parts.Contains("h") && !parts.Contains("s");
+                bool time = parts.IndexOfAny(new[] { 'h', 's' }) >= 0;
+                return date && time ? NumberFormatType.DateTime : date ? NumberFormatType.Date : NumberFormatType.Time;
+            }
+            if (numberFormat.Contains("%")) return NumberFormatType.Percent;
+            return numberFormat.IndexOf("E+", System.StringComparison.OrdinalIgnoreCase) >= 0 ? NumberFormatType.Scientific : NumberFormatType.Number;
+        }
+
         /// <summary>The text a cell shows for its value under its number format, as Excel shows it.</summary>
         public static string Format(object sgValue, string numberFormat)
         {

@@ -91,6 +91,9 @@ namespace SpreadsheetGear
         NumberGeneral
     }
 
+    /// <summary>Kind of a cell's number format (IRange.NumberFormatType).</summary>
+    public enum NumberFormatType { None, General, Number, Currency, Percent, Fraction, Scientific, Date, Time, DateTime, Text }
+
     public enum AutoFilterOperator { And, Or, Equal }
 
     public enum FormatConditionType { CellValue, Expression }

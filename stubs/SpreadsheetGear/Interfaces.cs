@@ -143,6 +143,7 @@ namespace SpreadsheetGear
         string FormulaR1C1 { get; set; }
         ValueType ValueType { get; }
         string NumberFormat { get; set; }
+        NumberFormatType NumberFormatType { get; }
         double ColumnWidth { get; set; }
         bool Hidden { get; set; }
         bool MergeCells { get; set; }

@@ -336,6 +336,8 @@ namespace SpreadsheetGear
             }
         }
 
+        public NumberFormatType NumberFormatType => CellData.FormatType(Cell(A.R1, A.C1).Style.Numberformat.Format);
+
         public IFont Font => new Font(() => AreaList.Select(Xr).Select(x => x.Style.Font), Sheet);
         public IInterior Interior => new Interior(() => AreaList.Select(Xr).Select(x => x.Style.Fill), Sheet);
 

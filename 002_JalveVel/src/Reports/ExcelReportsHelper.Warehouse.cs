@@ -106,8 +106,8 @@ namespace JalveVel.Reports
 
         /// <summary>
         /// The first sheet of a warehouse workbook as a table: the first row gives the column
-        /// names, each row under it one row (numbers as double, the rest as text); blank rows end
-        /// it.
+        /// names, each row under it one row (numbers as double, dates as the text they show, the
+        /// rest as text); blank rows end it.
         /// </summary>
         public static DataTable GetDataTableFromFile(string filename)
         {
@@ -134,7 +134,9 @@ namespace JalveVel.Reports
                     bool any = false;
                     for (int i = 0; i < columns.Count; i++)
                     {
-                        object value = worksheet.Cells[r, columns[i]].Value;
+                        IRange cell = worksheet.Cells[r, columns[i]];
+                        // A date cell holds its serial number: it is read as the date it shows.
+                        object value = cell.Value is double && (cell.NumberFormatType == NumberFormatType.Date || cell.NumberFormatType == NumberFormatType.DateTime) ? cell.Text : cell.Value;
                         if (value is string text && text.Length == 0)
                             value = null;
                         row[i] = value ?? DBNull.Value;
