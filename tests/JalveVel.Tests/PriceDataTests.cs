@@ -25,6 +25,7 @@ namespace JalveVel.Tests
         public void Dispose()
         {
             JalveVel.Core.PathResolver.UseRoots(null, null);
+            JalveVel.Licensing.Licenser.License = null;
             (SymbolListManager.Instance.SymbolListsDir, SymbolListManager.Instance.SystemSymbolListsDir) = (null, null);
             try { Directory.Delete(folder, true); } catch (IOException) { }
         }
@@ -181,6 +182,23 @@ namespace JalveVel.Tests
 
             Assert.Equal(10, msft.Length);
             Assert.Equal(new[] { 10.5, 11.5, 11.5, 13.5 }, msft.Data.Take(4));
+        }
+
+        // Yahoo! online, free to a user without a data subscription, answers from its own folder
+        // of the server, never from the server's premium end-of-day data.
+        [Fact]
+        public void YahooOnlineReadsItsOwnFolderNotTheEndOfDayData()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "eod"));
+            Directory.CreateDirectory(Path.Combine(folder, "yahoo"));
+            File.WriteAllText(Path.Combine(folder, "eod", "CCC.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
+            File.WriteAllText(Path.Combine(folder, "yahoo", "DDD.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,3,4,3,4,100\n");
+            JalveVel.Licensing.Licenser.License = new JalveVel.Licensing.LicensePermanentFull();
+            var yahoo = new YahooPriceDataProvider { ServerAddress = folder };
+
+            Assert.Equal(new[] { "DDD" }, yahoo.GetAllSymbols().Select(s => s.Symbol));
+            Assert.Null(yahoo.DataManager.GetBarSeries("CCC"));
+            Assert.Equal(4, yahoo.DataManager.GetBarSeries("DDD").Close[0]);
         }
 
         [Theory]

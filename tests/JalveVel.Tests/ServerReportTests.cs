@@ -93,6 +93,21 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2021, 6, 7), report.Workbook.NumberToDateTime((double)report.Cells["C1"].Value));
         }
 
+        // The options API answers on the template's delta grid: trades at -0.5 and 0.5 only sit
+        // in those rows, the other deltas empty.
+        [Fact]
+        public void OptionsByDeltaPutsEachValueUnderItsOwnDelta()
+        {
+            File.WriteAllLines(Path.Combine(PathResolver.LocalAppDataRoot, "ReportServer", "options", "pbd", "AAPL.csv"),
+                new[] { "Date,DTE,Delta,Pct", "2021-06-10,30,-0.5,0.1", "2021-06-10,30,0.5,0.2" });
+            var task = new ExcelOptionsPBDTask(shipped("OptionsPerformanceByDelta.xlsx"));
+
+            task.TaskStart(null);
+
+            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["Report"];
+            Assert.Equal(new object[] { 30.0, -0.5, 0.1, 0.5, 0.2, -0.9, null }, values(report, "B3", "A9", "B9", "A18", "B18", "A5", "B5"));
+        }
+
         // The dashboard's AI request reaches the analysis stand-in at the program's server address,
         // and its narrative fills the AI Analysis sheet.
         [Fact]
@@ -214,6 +229,24 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { "Soft", 1.0, chg }, values(report.Worksheets["Industry"], "A4", "B4", "C4"));
             Assert.Equal("Industry", report.ActiveSheet.Name);
             Assert.Contains("➤ % Pr Ch 1D", report.Worksheets["Dashboard"].UsedRange.Cast<IRange>().Select(c => c.Text));
+        }
+
+        // A Last Date cell holding a date (a serial number shown as a date, as Excel saves a typed
+        // date) gives the warehouse date as a text date does.
+        [Fact]
+        public void WarehouseReturnsReadADateCellAsTheDateItShows()
+        {
+            writePrices("WHC", new DateTime(2026, 11, 2));
+            IWorkbook template = gainsTemplate("Warehouse Returns.xlsx",
+                new[] { "Symb", "Name", "Last Date", "Sector", "Industry", "% Pr Ch 1D" }, new[] { "WHC", "C", "", "Tech", "Soft", "1.5" });
+            IWorkbook warehouse = Factory.GetWorkbook(Path.Combine(root, "warehouse.xlsx"));
+            warehouse.Worksheets[0].Cells["C2"].Value = new DateTime(2026, 12, 4);
+            warehouse.Save();
+            var task = new WarehouseReturnsTask(template);
+
+            task.TaskStart(null);
+
+            Assert.Equal("Look Forward (12/4/2026 - 12/11/2026)", Factory.GetWorkbook(task.ReportFilename).Worksheets["Dashboard"].Cells["A1"].Text);
         }
 
         // The PELRATRA export becomes a workbook, archived under the date most of its rows were
