@@ -85,6 +85,19 @@ namespace JalveVel.Tests
             Assert.Equal((new DateTime(2023, 8, 15), 93), (chart.BarChartControl.EndTime, chart.BarChartControl.Chart.GetTotalBars()));
         }
 
+        // A row whose symbol has no bars (drawn) is no zoom of the user's: the next row shows the link's 252 bars, not 1.
+        [Fact]
+        public void ARowWithNoBarsLeavesTheNextRowsWidthAsTheLinkGivesIt()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            var report = ReportsViewerUserControl.Instance.GetActiveWorkbookViewer().Workbook.Worksheets["Report"];
+            report.Cells["A3"].Value = "NOFILE";
+            report.Cells["A3"].Select();
+            chart.BarChartControl.Refresh();
+            report.Cells["A2"].Select();
+            Assert.Equal((new DateTime(2023, 10, 2), 252), (chart.BarChartControl.EndTime, chart.BarChartControl.Chart.GetTotalBars()));
+        }
+
         [Fact]
         public void OneClickOnShowAnnotationsShowsTheRowsLabel()
         {

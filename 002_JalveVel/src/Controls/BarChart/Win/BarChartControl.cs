@@ -51,15 +51,16 @@ namespace JalveVel.Controls.BarChart.Win
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
             Chart = new FormulaChart();
-            // A view set is told when the chart is next drawn, once the caller has set all it sets; the
-            // control's own reset to the last bars (a bind, new areas) is no change of the user's view.
-            Chart.ViewChanged += (s, e) => viewChanged |= !showingLastBars;
+            // A view set is told when the chart is next drawn, once the caller has set all it sets; a view
+            // the control sets itself (a bind, new areas, a reload putting the view back) is no change of
+            // the user's view, nor is a view set before it that it replaces.
+            Chart.ViewChanged += (s, e) => viewChanged = !settingOwnView;
             DefaultFormulasToAreas();
         }
 
         public event CursorPosChangedHandler CursorPosChanged;
         public event ViewChangedHandler ViewChanged;
-        private bool showingLastBars, viewChanged;
+        private bool settingOwnView, viewChanged;
         public event AfterBindData AfterBindData;
         public event EventHandler AfterApplySkin;
 
@@ -314,6 +315,7 @@ namespace JalveVel.Controls.BarChart.Win
         /// <summary>Shows the bars and runs the scripts on them.</summary>
         public void BindData(IDataProvider dp)
         {
+            settingOwnView = true;
             Chart.SetDataProviderNoBind(dp);
             showLastBars(dp?.Count ?? 0);
             Chart.Bind();
@@ -327,9 +329,9 @@ namespace JalveVel.Controls.BarChart.Win
         // Shows the last StockBars of count bars.
         private void showLastBars(int count)
         {
-            showingLastBars = true;
+            settingOwnView = true;
             Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
-            showingLastBars = false;
+            settingOwnView = false;
         }
 
         /// <summary>Loads the bars again (after the data manager's settings changed) and reruns the scripts.</summary>
@@ -339,7 +341,9 @@ namespace JalveVel.Controls.BarChart.Win
             {
                 int start = Chart.StartBar, end = Chart.EndBar;
                 loadData();
+                settingOwnView = true;
                 Chart.SetView(start, end);
+                settingOwnView = false;
             }
             else
             {
