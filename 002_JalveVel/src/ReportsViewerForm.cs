@@ -28,6 +28,12 @@ namespace JalveVel
             Text = "Reports Viewer";
             Size = new Size(1200, 800);
             documentManager1 = viewer.documentManager1;
+            // The window takes the viewer only when the user has chosen the standalone Reports Viewer; a
+            // look-up of it (a report in a window of its own) leaves the viewer on the Reports Viewer page.
+            if (!Properties.Settings.Default.UseStanaloneReportsViewer)
+            {
+                return;
+            }
             viewer.Dock = DockStyle.Fill;
             Controls.Add(viewer);
             viewer.ribbonControl1.Dock = DockStyle.Top;

@@ -268,6 +268,17 @@ namespace JalveVel.Tests
             Assert.True(report.Visible);
         }
 
+        // Export Settings to Excel opens the settings in a window of their own (a look-up of the standalone
+        // viewer); the Reports Viewer page keeps its viewer.
+        [Fact]
+        public void ASettingsWindowOfItsOwnLeavesTheViewerOnItsPage()
+        {
+            form.SetSelectedTabPageIndex(3);
+            ((BarButtonItem)CommandManager.Instance.Commands["ExportSettingsToExcel"].CommandInstances[0]).PerformClick();
+            Application.OpenForms.OfType<WorkbookViewerForm>().Single().Close();
+            Assert.Same(form, viewer.FindForm());
+        }
+
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
         {
             ["AAA"] = new double[] { 230, 240, 245, 250, 260, 270 },
