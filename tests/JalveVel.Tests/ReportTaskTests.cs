@@ -30,6 +30,8 @@ namespace JalveVel.Tests
         public void Dispose()
         {
             Licenser.License = null;
+            Providers.ConfigurationFilename = null; // the providers a test set up
+            SecurityChartPopupManager.Instance.SeriesChart?.FindForm().Close(); // the chart a test opened
             PathResolver.UseRoots(null, null);
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
@@ -380,6 +382,34 @@ namespace JalveVel.Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        // A report on a list of the user's own price files names its list: a symbol selected in it
+        // charts that list's bars, not the chart's own end-of-day provider's (the data server's).
+        [Fact]
+        public void ASymbolSelectedInAReportChartsTheBarsOfTheReportsList()
+        {
+            string prices = Directory.CreateDirectory(Path.Combine(PathResolver.UserDocumentsRoot, "Price Data")).FullName;
+            File.WriteAllLines(Path.Combine(prices, "AAA.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,10,11,9,10,1000" });
+            Providers.ConfigurationFilename = null; // the price files of this test's documents
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(PathResolver.UserSymbolListsDir).FullName, "Own.txt"), new[] { "#DataProvider=Price Files", "AAA" });
+            SymbolListManager.Instance.SymbolListsDir = null;
+            var task = new ExcelLastBarEventsTask(ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx")))
+            { SymbolList = SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey("my lists/own").SymbolList, InputReportDate = new DateTime(2024, 1, 2) };
+            task.TaskStart(null);
+
+            using (var form = new Form())
+            {
+                var report = new JalveVel.UI.WorkbookViewerUserControl(task.ReportFilename) { Dock = DockStyle.Fill };
+                form.Controls.Add(report);
+                form.Show();
+                SecurityChartPopupManager.Instance.ViewChart();
+                report.Workbook.Worksheets["Values"].Cells["A4"].Select();
+                Application.DoEvents();
+                var chart = SecurityChartPopupManager.Instance.Chart;
+                Assert.Equal("AAA", chart.Symbol);
+                Assert.Equal(10.0, chart.Chart.DataProvider?["CLOSE"].Last());
             }
         }
 

@@ -50,6 +50,10 @@ namespace JalveVel.Reports
 
         protected sealed override bool DoTask()
         {
+            // The report names its list (its key in the comment of ER_SYMBOLLIST), so that the
+            // symbols clicked in it chart the list's bars (WorkbookBehavior).
+            if (SymbolList != null)
+                templateWorkbook.Names.Add("ER_SYMBOLLIST", "").Comment = SymbolList.CompositeKey;
             return DoExcelTask();
         }
     }
