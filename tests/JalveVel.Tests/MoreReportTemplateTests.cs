@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using JalveVel.Business;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Licensing;
@@ -220,6 +222,46 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { 0.0, 1.0, 2.0, 3.0, 1.0, 2.0 }, new[] { 1, 2, 11, 13, 14, 15 }.Select(c => last[last.RowCount - 1, c].Value), new RoundedObjects());
             IWorksheet count = report.Worksheets["MigrationSummaryCount"];
             Assert.Equal(new object[] { 2.0, 1.0, 3.0 }, new[] { "M45", "D36", "O47" }.Select(a => count.Cells[a].Value), new RoundedObjects());
+        }
+
+        // The dashboard's AI Analysis saves its screens as hidden sheets, reached by the analysis
+        // sheet's links: one clicked in the Reports Viewer shows its sheet at A1, with its tab.
+        [Fact]
+        public void ALinkClickedInAReportShowsTheSheetItNames()
+        {
+            IWorkbook workbook = template("Warehouse Dashboard.xlsx");
+            // The sample export's 8 sectored stocks count as the full universe.
+            workbook.Names["ER_SETTING_AI_MIN_SECTORED_COUNT"].RefersToRange.Value = 8;
+            var task = new WarehouseDashboardTask(workbook);
+            task.TaskStart(null);
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = ChartWindowTests.openMainWindow(1);
+            try
+            {
+                var view = ((JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(task.ReportFilename)).WorkbookView;
+                ChartWindowTests.descendants(view).OfType<Button>().Single(b => b.Text == "AI Analysis").PerformClick();
+                for (var until = DateTime.Now.AddSeconds(30); AITemplateUsageTracker.GetUsageCount() == 0 && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                IRange link = view.ActiveWorksheet.UsedRange.Cast<IRange>().Single(c => c.Text == "\u27a4 Above Median % Pr Ch 1D");
+                link.Select();
+                Application.DoEvents();
+                // A click on it: the cell's first point in view, on the view's drawn grid.
+                var canvas = ChartWindowTests.descendants(view).Single(c => c.GetType().Name == "GridCanvas");
+                var at = Enumerable.Range(0, 200 * 100).Select(i => new System.Drawing.Point(i % 200 * 5, i / 200 * 5)).First(p => view.LocationToRange(p)?.Address == link.Address);
+                at = canvas.PointToClient(view.PointToScreen(at));
+                var e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+                foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(canvas, new object[] { e });
+
+                Assert.Equal(new[] { "AI- Above Median % Pr Ch 1D", "$A$1" }, new[] { view.ActiveWorksheet.Name, view.ActiveCell.Address });
+                Assert.Equal("AI- Above Median % Pr Ch 1D", ChartWindowTests.descendants(view).OfType<ToolStrip>().Single().Items
+                    .OfType<ToolStripButton>().Single(b => b.Checked).Text);
+            }
+            finally
+            {
+                form.Close();
+            }
         }
 
         // Rows from..to-1: column A and from column C, the cells' text.

@@ -1,4 +1,4 @@
-// Stand-in for SpreadsheetGear.Windows.Forms.WorkbookView: a Windows Forms control showing the active worksheet as an owner-drawn grid with sheet tabs, cell selection and editing, on-sheet buttons and scroll bars.
+// Stand-in for SpreadsheetGear.Windows.Forms.WorkbookView: a Windows Forms control showing the active worksheet as an owner-drawn grid with sheet tabs, cell selection and editing, links to places in the workbook followed on a click, on-sheet buttons and scroll bars.
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
@@ -255,7 +255,7 @@ namespace SpreadsheetGear.Windows.Forms
             if (workbook == null) return;
             foreach (var sheet in workbook.Sheets)
             {
-                if (sheet.Visible != SheetVisibility.Visible) continue;
+                if (sheet.Visible != SheetVisibility.Visible && sheet != workbook.ActiveSheet) continue;
                 var s = sheet;
                 var b = new ToolStripButton(s.Name) { Checked = s == workbook.ActiveSheet, CheckOnClick = false };
                 b.Click += (o, e) => { CommitEdit(true); s.Select(); };
@@ -500,6 +500,10 @@ namespace SpreadsheetGear.Windows.Forms
             {
                 base.OnMouseClick(e);
                 view.OnMouseClick(ToView(e));
+                // A click on a link to a place in the workbook shows that place, on a hidden sheet too.
+                if (e.Button == MouseButtons.Left && view.HitCell(e.Location, out int r, out int c)
+                    && view.shownSheet.Ws.Cells[r + 1, c + 1].Hyperlink is OfficeOpenXml.ExcelHyperLink link && !string.IsNullOrEmpty(link.ReferenceAddress))
+                    view.shownSheet.ParseReference(link.ReferenceAddress, 0, 0)?.Select();
             }
 
             protected override void OnMouseDoubleClick(MouseEventArgs e)
