@@ -289,6 +289,30 @@ namespace JalveVel.Tests
             }
         }
 
+        // The Reports Viewer's chart panel, shown (another test may have closed it).
+        static DevExpress.XtraBars.Docking.DockPanel shownReportsChartPanel(JalveVelForm form)
+        {
+            form.SetSelectedTabPageIndex(1);
+            Application.DoEvents();
+            var chart = descendants(form).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Chart");
+            if (chart.Visibility != DevExpress.XtraBars.Docking.DockVisibility.Visible)
+                ReportsViewerUserControl.Instance.btnViewChart.PerformClick();
+            return chart;
+        }
+
+        // The chart panel closed with its close button comes back docked where it was when the user shows it again.
+        [Fact]
+        public void TheReportsChartPanelClosedComesBackDockedWhenShown()
+        {
+            var chart = shownReportsChartPanel(openMainWindow());
+            // The close button of the panel's own caption bar, not of the panels of the chart in it.
+            chart.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "x").PerformClick();
+            Assert.False(chart.Visible);
+            ReportsViewerUserControl.Instance.btnViewChart.PerformClick();
+            Assert.Equal(DevExpress.XtraBars.Docking.DockVisibility.Visible, chart.Visibility);
+            Assert.Equal(DockStyle.Right, ((Control)chart).Dock);
+        }
+
         [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {

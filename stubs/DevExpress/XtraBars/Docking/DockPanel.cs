@@ -124,6 +124,9 @@ namespace DevExpress.XtraBars.Docking
             {
                 if (_visibility == value)
                     return;
+                // As in DevExpress, a hidden panel keeps the side it was docked to, where it is docked again when shown.
+                if (value == DockVisibility.Hidden && _dock != DockingStyle.Float)
+                    SavedDock = _dock;
                 _visibility = value;
                 _autoHideOpen = false;
                 ApplyVisibility();
