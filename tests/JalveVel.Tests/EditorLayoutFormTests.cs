@@ -300,6 +300,24 @@ namespace JalveVel.Tests
             return chart;
         }
 
+        static void mouse(Control c, string name, MouseButtons button, int x, int y) =>
+            typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+
+        // The user drags the chart panel's inner edge 100 pixels to the left: the panel widens, and the viewer keeps
+        // the width (its EndSizing handler).
+        [Fact]
+        public void DraggingTheReportsChartPanelsEdgeSizesItAndKeepsTheWidth()
+        {
+            var chart = shownReportsChartPanel(openMainWindow());
+            int width = chart.Width;
+            mouse(chart, "OnMouseDown", MouseButtons.Left, 1, 200);
+            mouse(chart, "OnMouseMove", MouseButtons.Left, -99, 200);
+            mouse(chart, "OnMouseUp", MouseButtons.Left, -99, 200);
+            Assert.Equal(width + 100, chart.Width);
+            Assert.Equal(width + 100, Properties.SeriesChartSettings.Default.ReportsViewerChartWidth);
+        }
+
         // The chart panel closed with its close button comes back docked where it was when the user shows it again.
         [Fact]
         public void TheReportsChartPanelClosedComesBackDockedWhenShown()

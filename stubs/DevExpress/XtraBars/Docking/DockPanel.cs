@@ -4,7 +4,8 @@ namespace DevExpress.XtraBars.Docking
 {
     /// <summary>A panel docked to a side of its form, with a caption bar whose button closes it (through the dock
     /// manager's ClosingPanel). Hidden panels are not shown; an auto-hidden panel shrinks to its caption bar, which a
-    /// click opens and closes again.</summary>
+    /// click opens and closes again. A panel docked to a side has an edge on its inner side that the user drags to
+    /// size it; the drag's end raises the dock manager's EndSizing.</summary>
     public class DockPanel : Panel
     {
         private DockingStyle _dock = DockingStyle.Float;
@@ -16,6 +17,10 @@ namespace DevExpress.XtraBars.Docking
         private DockPanel _activeChild;
         private bool _tabbed;
         private ToolStrip _tabs;
+        private const int SizingEdge = 4;
+        private Point _sizingFrom;
+        private Size _sizingStartSize;
+        private bool _sizing;
 
         public DockPanel()
         {
@@ -114,7 +119,71 @@ namespace DevExpress.XtraBars.Docking
                     case DockingStyle.Fill: base.Dock = DockStyle.Fill; break;
                     default: base.Dock = DockStyle.None; break;
                 }
+                // The sizing edge is the strip along the side that faces the rest of the form.
+                Padding = value switch
+                {
+                    DockingStyle.Left => new Padding(0, 0, SizingEdge, 0),
+                    DockingStyle.Right => new Padding(SizingEdge, 0, 0, 0),
+                    DockingStyle.Top => new Padding(0, 0, 0, SizingEdge),
+                    DockingStyle.Bottom => new Padding(0, SizingEdge, 0, 0),
+                    _ => Padding.Empty
+                };
             }
+        }
+
+        private bool OnSizingEdge(Point location) => _dock switch
+        {
+            DockingStyle.Left => location.X >= Width - SizingEdge,
+            DockingStyle.Right => location.X < SizingEdge,
+            DockingStyle.Top => location.Y >= Height - SizingEdge,
+            DockingStyle.Bottom => location.Y < SizingEdge,
+            _ => false
+        };
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            // A collapsed auto-hidden panel is not sized.
+            if (e.Button != MouseButtons.Left || !OnSizingEdge(e.Location) || (_visibility == DockVisibility.AutoHide && !_autoHideOpen))
+                return;
+            _sizing = true;
+            _sizingFrom = PointToScreen(e.Location);
+            _sizingStartSize = Size;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            bool onEdge = _sizing || OnSizingEdge(e.Location);
+            Cursor = !onEdge ? Cursors.Default : _dock == DockingStyle.Left || _dock == DockingStyle.Right ? Cursors.SizeWE : Cursors.SizeNS;
+            if (!_sizing)
+                return;
+            Point at = PointToScreen(e.Location);
+            int dx = at.X - _sizingFrom.X, dy = at.Y - _sizingFrom.Y;
+            int min = _header.Height + SizingEdge;
+            switch (_dock)
+            {
+                case DockingStyle.Left: Width = Math.Max(min, _sizingStartSize.Width + dx); break;
+                case DockingStyle.Right: Width = Math.Max(min, _sizingStartSize.Width - dx); break;
+                case DockingStyle.Top: Height = Math.Max(min, _sizingStartSize.Height + dy); break;
+                case DockingStyle.Bottom: Height = Math.Max(min, _sizingStartSize.Height - dy); break;
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (!_sizing)
+                return;
+            _sizing = false;
+            SizingSide side = _dock switch
+            {
+                DockingStyle.Left => SizingSide.Right,
+                DockingStyle.Right => SizingSide.Left,
+                DockingStyle.Top => SizingSide.Bottom,
+                _ => SizingSide.Top
+            };
+            DockManager?.RaiseEndSizing(this, side);
         }
 
         public DockVisibility Visibility
