@@ -331,6 +331,17 @@ namespace JalveVel.Tests
             Assert.Equal(DockStyle.Right, ((Control)chart).Dock);
         }
 
+        // A page the user does not open in a session keeps the layout saved before.
+        [Fact]
+        public void APageNotShownKeepsItsSavedDockLayout()
+        {
+            string saved = "<DockLayout Version=\"\"><Panel Name=\"dockPanel1\" Dock=\"Left\" Visibility=\"Visible\" Width=\"355\" Height=\"668\" /></DockLayout>";
+            Directory.CreateDirectory(Path.GetDirectoryName(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+            File.WriteAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename, saved);
+            openMainWindow().Close();
+            Assert.Equal(saved, File.ReadAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+        }
+
         [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {

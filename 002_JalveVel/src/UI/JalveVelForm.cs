@@ -34,6 +34,12 @@ namespace JalveVel.UI
         private readonly List<Action> pagePostInitializes = new List<Action>();
 
         /// <summary>
+        /// Per tab not yet shown, its page's FormClosing handler, which saves the page's layout: a page
+        /// not shown in this session keeps the layout file it had.
+        /// </summary>
+        private readonly Dictionary<XtraTabPage, FormClosingEventHandler> pageFormClosings = new Dictionary<XtraTabPage, FormClosingEventHandler>();
+
+        /// <summary>
         /// The pages are created here; a page whose control is not part of the build leaves its
         /// tab empty (see the JalveVelForm.*Page.cs files).
         /// </summary>
@@ -71,6 +77,9 @@ namespace JalveVel.UI
             // With the standalone reports viewer the reports open in their own window, so the tab
             // is not shown.
             tabReportsViewer.PageVisible = !Settings.Default.UseStanaloneReportsViewer;
+            // The standalone viewer is shown in its own window, and saves its layout only if it was shown there.
+            if (!tabReportsViewer.PageVisible)
+                closePageWithWindow(tabReportsViewer);
         }
 
         public static JalveVelForm Instance
@@ -139,7 +148,7 @@ namespace JalveVel.UI
         /// <summary>
         /// Puts a page control on its tab. mergeRibbon merges the page's ribbon when the tab is
         /// selected; postInitialize runs when this window is shown; the page saves its own layout
-        /// when this window closes.
+        /// when this window closes, if the page was shown.
         /// </summary>
         private void addPage(XtraTabPage tab, Control page, Action mergeRibbon, Action resetDockLayouts, FormClosingEventHandler hostFormClosing, Action postInitialize)
         {
@@ -148,7 +157,7 @@ namespace JalveVel.UI
             pageRibbonMerges[tab] = mergeRibbon;
             pageDockLayoutResets.Add(resetDockLayouts);
             pagePostInitializes.Add(postInitialize);
-            FormClosing += hostFormClosing;
+            pageFormClosings[tab] = hostFormClosing;
         }
 
         private void mergePageRibbon(RibbonControl pageRibbon)
@@ -160,6 +169,20 @@ namespace JalveVel.UI
         private void xtraTabControl1_SelectedPageChanged(object sender, TabPageChangedEventArgs e)
         {
             mergeSelectedPageRibbon();
+            closePageWithWindow(SelectedTabPage);
+        }
+
+        /// <summary>
+        /// The tab's page is shown: from now on it saves its layout when this window closes.
+        /// </summary>
+        private void closePageWithWindow(XtraTabPage tab)
+        {
+            FormClosingEventHandler hostFormClosing;
+            if (tab != null && pageFormClosings.TryGetValue(tab, out hostFormClosing))
+            {
+                pageFormClosings.Remove(tab);
+                FormClosing += hostFormClosing;
+            }
         }
 
         private void mergeSelectedPageRibbon()
@@ -180,6 +203,7 @@ namespace JalveVel.UI
             base.OnShown(e);
             LicenseScreens.CloseSplashScreen();
             mergeSelectedPageRibbon();
+            closePageWithWindow(SelectedTabPage);
             // After the ribbon merge and the pages' own handlers, as their PostInitialize asks.
             foreach (Action postInitialize in pagePostInitializes)
             {
