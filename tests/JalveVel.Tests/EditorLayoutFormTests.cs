@@ -289,6 +289,59 @@ namespace JalveVel.Tests
             }
         }
 
+        // The Reports Viewer's chart panel, shown (another test may have closed it).
+        static DevExpress.XtraBars.Docking.DockPanel shownReportsChartPanel(JalveVelForm form)
+        {
+            form.SetSelectedTabPageIndex(1);
+            Application.DoEvents();
+            var chart = descendants(form).OfType<DevExpress.XtraBars.Docking.DockPanel>().Single(p => p.Text == "Chart");
+            if (chart.Visibility != DevExpress.XtraBars.Docking.DockVisibility.Visible)
+                ReportsViewerUserControl.Instance.btnViewChart.PerformClick();
+            return chart;
+        }
+
+        static void mouse(Control c, string name, MouseButtons button, int x, int y) =>
+            typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+
+        // The user drags the chart panel's inner edge 100 pixels to the left: the panel widens, and the viewer keeps
+        // the width (its EndSizing handler).
+        [Fact]
+        public void DraggingTheReportsChartPanelsEdgeSizesItAndKeepsTheWidth()
+        {
+            var chart = shownReportsChartPanel(openMainWindow());
+            int width = chart.Width;
+            mouse(chart, "OnMouseDown", MouseButtons.Left, 1, 200);
+            mouse(chart, "OnMouseMove", MouseButtons.Left, -99, 200);
+            mouse(chart, "OnMouseUp", MouseButtons.Left, -99, 200);
+            Assert.Equal(width + 100, chart.Width);
+            Assert.Equal(width + 100, Properties.SeriesChartSettings.Default.ReportsViewerChartWidth);
+        }
+
+        // The chart panel closed with its close button comes back docked where it was when the user shows it again.
+        [Fact]
+        public void TheReportsChartPanelClosedComesBackDockedWhenShown()
+        {
+            var chart = shownReportsChartPanel(openMainWindow());
+            // The close button of the panel's own caption bar, not of the panels of the chart in it.
+            chart.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single(b => b.Text == "x").PerformClick();
+            Assert.False(chart.Visible);
+            ReportsViewerUserControl.Instance.btnViewChart.PerformClick();
+            Assert.Equal(DevExpress.XtraBars.Docking.DockVisibility.Visible, chart.Visibility);
+            Assert.Equal(DockStyle.Right, ((Control)chart).Dock);
+        }
+
+        // A page the user does not open in a session keeps the layout saved before.
+        [Fact]
+        public void APageNotShownKeepsItsSavedDockLayout()
+        {
+            string saved = "<DockLayout Version=\"\"><Panel Name=\"dockPanel1\" Dock=\"Left\" Visibility=\"Visible\" Width=\"355\" Height=\"668\" /></DockLayout>";
+            Directory.CreateDirectory(Path.GetDirectoryName(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+            File.WriteAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename, saved);
+            openMainWindow().Close();
+            Assert.Equal(saved, File.ReadAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+        }
+
         [Fact]
         public void TheChartLayoutsTabBringsItsPanelToTheFront()
         {
