@@ -21,7 +21,7 @@ namespace DevExpress.XtraBars.Docking
 
         internal void RaiseClosedPanel(DockPanel panel) => ClosedPanel?.Invoke(this, new DockPanelEventArgs { Panel = panel });
         internal void RaiseVisibilityChanged(DockPanel panel) => VisibilityChanged?.Invoke(this, new DockPanelEventArgs { Panel = panel });
-        internal void RaiseEndSizing(DockPanel panel, SizingSide side) => EndSizing?.Invoke(this, new EndSizingEventArgs(panel, false, side));
+        internal void RaiseEndSizing() => EndSizing?.Invoke(this, new EndSizingEventArgs());
 
         public event DockPanelEventHandler ClosedPanel;
         public event DockPanelEventHandler VisibilityChanged;

@@ -176,14 +176,7 @@ namespace DevExpress.XtraBars.Docking
             if (!_sizing)
                 return;
             _sizing = false;
-            SizingSide side = _dock switch
-            {
-                DockingStyle.Left => SizingSide.Right,
-                DockingStyle.Right => SizingSide.Left,
-                DockingStyle.Top => SizingSide.Bottom,
-                _ => SizingSide.Top
-            };
-            DockManager?.RaiseEndSizing(this, side);
+            DockManager?.RaiseEndSizing();
         }
 
         public DockVisibility Visibility

@@ -17,15 +17,6 @@ namespace DevExpress.XtraBars.Docking
         AutoHide
     }
 
-    /// <summary>The edge of a dock panel the user drags to size it.</summary>
-    public enum SizingSide
-    {
-        Left,
-        Top,
-        Right,
-        Bottom
-    }
-
     public enum DockingStyle
     {
         Float,

@@ -16,18 +16,9 @@ namespace DevExpress.XtraBars.Docking
 
     public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
 
-    /// <summary>The panel a drag of its edge sized, whether the drag was cancelled, and the edge dragged.</summary>
-    public class EndSizingEventArgs : DockPanelEventArgs
+    public class EndSizingEventArgs : EventArgs
     {
-        public EndSizingEventArgs(DockPanel panel, bool canceled, SizingSide sizingSide)
-        {
-            Panel = panel;
-            Canceled = canceled;
-            SizingSide = sizingSide;
-        }
 
-        public bool Canceled { get; }
-        public SizingSide SizingSide { get; }
     }
 
     public delegate void EndSizingEventHandler(object sender, EndSizingEventArgs e);
