@@ -300,7 +300,7 @@ namespace JalveVel.Tests
             return chart;
         }
 
-        static void mouse(Control c, string name, MouseButtons button, int x, int y) =>
+        internal static void mouse(Control c, string name, MouseButtons button, int x, int y) =>
             typeof(Control).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
 

@@ -250,9 +250,8 @@ namespace JalveVel.Tests
                 var canvas = ChartWindowTests.descendants(view).Single(c => c.GetType().Name == "GridCanvas");
                 var at = Enumerable.Range(0, 200 * 100).Select(i => new System.Drawing.Point(i % 200 * 5, i / 200 * 5)).First(p => view.LocationToRange(p)?.Address == link.Address);
                 at = canvas.PointToClient(view.PointToScreen(at));
-                var e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
                 foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
-                    typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(canvas, new object[] { e });
+                    EditorLayoutFormTests.mouse(canvas, m, MouseButtons.Left, at.X, at.Y);
 
                 Assert.Equal(new[] { "AI- Above Median % Pr Ch 1D", "$A$1" }, new[] { view.ActiveWorksheet.Name, view.ActiveCell.Address });
                 Assert.Equal("AI- Above Median % Pr Ch 1D", ChartWindowTests.descendants(view).OfType<ToolStrip>().Single().Items

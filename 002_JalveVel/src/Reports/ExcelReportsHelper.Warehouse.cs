@@ -136,7 +136,7 @@ namespace JalveVel.Reports
                     {
                         IRange cell = worksheet.Cells[r, columns[i]];
                         // A date cell holds its serial number: it is read as the date it shows.
-                        object value = cell.Value is double && (cell.NumberFormatType == NumberFormatType.Date || cell.NumberFormatType == NumberFormatType.DateTime) ? cell.Text : cell.Value;
+                        object value = cell.Value is double && cell.NumberFormatType is NumberFormatType.Date or NumberFormatType.DateTime ? cell.Text : cell.Value;
                         if (value is string text && text.Length == 0)
                             value = null;
                         row[i] = value ?? DBNull.Value;

@@ -327,10 +327,13 @@ namespace JalveVel.Controls.BarChart.Win
         }
 
         // Shows the last StockBars of count bars.
-        private void showLastBars(int count)
+        private void showLastBars(int count) => setOwnView(count - Math.Min(count, Math.Max(1, StockBars)), count);
+
+        // Sets a view of the control's own, which is no change of the user's view.
+        private void setOwnView(int start, int end)
         {
             settingOwnView = true;
-            Chart.SetView(count - Math.Min(count, Math.Max(1, StockBars)), count);
+            Chart.SetView(start, end);
             settingOwnView = false;
         }
 
@@ -341,9 +344,7 @@ namespace JalveVel.Controls.BarChart.Win
             {
                 int start = Chart.StartBar, end = Chart.EndBar;
                 loadData();
-                settingOwnView = true;
-                Chart.SetView(start, end);
-                settingOwnView = false;
+                setOwnView(start, end);
             }
             else
             {
