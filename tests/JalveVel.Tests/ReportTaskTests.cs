@@ -390,26 +390,66 @@ namespace JalveVel.Tests
         [Fact]
         public void ASymbolSelectedInAReportChartsTheBarsOfTheReportsList()
         {
-            string prices = Directory.CreateDirectory(Path.Combine(PathResolver.UserDocumentsRoot, "Price Data")).FullName;
-            File.WriteAllLines(Path.Combine(prices, "AAA.csv"), new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,10,11,9,10,1000" });
-            Providers.ConfigurationFilename = null; // the price files of this test's documents
-            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(PathResolver.UserSymbolListsDir).FullName, "Own.txt"), new[] { "#DataProvider=Price Files", "AAA" });
-            SymbolListManager.Instance.SymbolListsDir = null;
             var task = new ExcelLastBarEventsTask(ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Last Bar Values.xlsx")))
-            { SymbolList = SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey("my lists/own").SymbolList, InputReportDate = new DateTime(2024, 1, 2) };
+            { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 9, 10 } }), InputReportDate = new DateTime(2024, 1, 2) };
             task.TaskStart(null);
 
+            var chart = chartOfSelected(task.ReportFilename, "Values", "A4");
+            Assert.Equal("AAA", chart.Symbol);
+            Assert.Equal(10.0, chart.Chart.DataProvider?["CLOSE"].Last());
+        }
+
+        // A batch's trade simulation on a list of own price files names its list too: a trade
+        // selected in its Trade List charts the bars it was simulated on.
+        [Fact]
+        public void ATradeSelectedInABatchsSimulationChartsTheBarsOfItsList()
+        {
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Trade Simulation Batch.xlsx"));
+            template.Worksheets["Simulation Settings"].Cells["F2"].Value = 1;
+            template.Names["ER_SETTING_FROM"].RefersToRange.Value = template.DateTimeToNumber(new DateTime(2024, 1, 1));
+            template.Names["ER_SETTING_TO"].RefersToRange.Value = template.DateTimeToNumber(new DateTime(2024, 1, 8));
+            new TSSelfContainedTemplate(template) { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16 } }), inclusionSymbols = new HashSet<string> { "AAA" } }
+                .TaskStart(null);
+
+            var chart = chartOfSelected(Directory.GetFiles(root, "TradeSimulation_*.xlsx", SearchOption.AllDirectories).Single(), "Trade List", "A3");
+            Assert.Equal("AAA", chart.Symbol);
+            Assert.Equal(16.0, chart.Chart.DataProvider?["CLOSE"].Last());
+        }
+
+        // The list "my lists/own" of the user's own price files, one a symbol, the closes one a
+        // weekday from 2024-01-01.
+        SymbolList ownPriceFiles(Dictionary<string, double[]> closes)
+        {
+            string prices = Directory.CreateDirectory(Path.Combine(PathResolver.UserDocumentsRoot, "Price Data")).FullName;
+            foreach (var s in closes)
+            {
+                var lines = new List<string> { "Date,Open,High,Low,Close,Volume" };
+                DateTime day = new DateTime(2024, 1, 1);
+                foreach (double c in s.Value)
+                {
+                    lines.Add($"{day:yyyy-MM-dd},{c},{c + 1},{c - 1},{c},1000");
+                    day = day.AddDays(day.DayOfWeek == DayOfWeek.Friday ? 3 : 1);
+                }
+                File.WriteAllLines(Path.Combine(prices, s.Key + ".csv"), lines);
+            }
+            Providers.ConfigurationFilename = null; // the price files of this test's documents
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(PathResolver.UserSymbolListsDir).FullName, "Own.txt"), new[] { "#DataProvider=Price Files" }.Concat(closes.Keys));
+            SymbolListManager.Instance.SymbolListsDir = null;
+            return SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey("my lists/own").SymbolList;
+        }
+
+        // The chart of a cell selected in a report, as the Reports Viewer shows it.
+        static JalveVel.Controls.BarChart.Win.BarChartControl chartOfSelected(string reportFilename, string sheet, string cell)
+        {
             using (var form = new Form())
             {
-                var report = new JalveVel.UI.WorkbookViewerUserControl(task.ReportFilename) { Dock = DockStyle.Fill };
+                var report = new JalveVel.UI.WorkbookViewerUserControl(reportFilename) { Dock = DockStyle.Fill };
                 form.Controls.Add(report);
                 form.Show();
                 SecurityChartPopupManager.Instance.ViewChart();
-                report.Workbook.Worksheets["Values"].Cells["A4"].Select();
+                report.Workbook.Worksheets[sheet].Cells[cell].Select();
                 Application.DoEvents();
-                var chart = SecurityChartPopupManager.Instance.Chart;
-                Assert.Equal("AAA", chart.Symbol);
-                Assert.Equal(10.0, chart.Chart.DataProvider?["CLOSE"].Last());
+                return SecurityChartPopupManager.Instance.Chart;
             }
         }
 

@@ -328,6 +328,10 @@ namespace JalveVel.Controls
                     List<SymbolClickedEventArgs> symbolArgsList1 = getSymbolClickedArgsListFromTradeList(range);
                     if (symbolArgsList1 != null && symbolArgsList1.Count > 0)
                     {
+                        // The trades chart the bars of the list the simulation ran on, as named symbols do.
+                        string slName = range.Worksheet.Workbook.Names["ER_SYMBOLLIST"]?.Comment;
+                        Edge.Scripting.DataProvider.DataManagerBase dataManager = string.IsNullOrEmpty(slName) ? null : Edge.SymbolListManager.Instance.SymbolListViewModel.FindNodeByCompositeKey(slName)?.SymbolList?.GetDataManager();
+                        symbolArgsList1.ForEach(a => a.DataManager = dataManager);
                         symbolArgsList.AddRange(symbolArgsList1);
                     }
                 }

@@ -50,11 +50,18 @@ namespace JalveVel.Reports
 
         protected sealed override bool DoTask()
         {
-            // The report names its list (its key in the comment of ER_SYMBOLLIST), so that the
-            // symbols clicked in it chart the list's bars (WorkbookBehavior).
-            if (SymbolList != null)
-                templateWorkbook.Names.Add("ER_SYMBOLLIST", "").Comment = SymbolList.CompositeKey;
+            NameSymbolList(templateWorkbook, SymbolList);
             return DoExcelTask();
+        }
+
+        /// <summary>
+        /// The report names its list (its key in the comment of ER_SYMBOLLIST), so that the
+        /// symbols clicked in it chart the list's bars (WorkbookBehavior).
+        /// </summary>
+        internal static void NameSymbolList(IWorkbook report, SymbolList symbolList)
+        {
+            if (symbolList != null)
+                report.Names.Add("ER_SYMBOLLIST", "").Comment = symbolList.CompositeKey;
         }
     }
 }

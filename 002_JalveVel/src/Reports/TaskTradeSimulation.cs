@@ -82,6 +82,7 @@ namespace JalveVel.Reports
 
             TradeList = simulation.TradeList;
             ReportWorkbook = summary.Workbook;
+            ExcelTask.NameSymbolList(ReportWorkbook, SymbolList);
             new TSSimulationSettingsWrapper(ReportWorkbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName])
                 .ReportActuals(SymbolList?.CompositeKey, From, To);
             if (SaveToFile)

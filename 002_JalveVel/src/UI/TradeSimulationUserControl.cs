@@ -422,6 +422,7 @@ namespace JalveVel.UI
                 SpreadsheetGear.IWorkbook workbook = tradeSimModule.TradeSummaryStrategy.Workbook;
                 if (workbook is not null)
                 {
+                    ExcelTask.NameSymbolList(workbook, EntriesAndExitsUserControl.Instance.SelectedSymbolList);
                     // The workbook is saved before the comparison overlay is applied. The overlay
                     // branches below then call Save again only on the same path, which is why
                     // FullName is set here.
