@@ -416,6 +416,21 @@ namespace JalveVel.Tests
             Assert.Equal(16.0, chart.Chart.DataProvider?["CLOSE"].Last());
         }
 
+        // Every exported row of Export To CSV charts its symbol, not the first row alone.
+        [Fact]
+        public void EachExportedRowChartsItsSymbol()
+        {
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
+            template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
+            var task = new ExcelExportToCSVTask(template)
+            { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11 }, ["BBB"] = new double[] { 20, 21 } }), inclusionSymbols = new HashSet<string> { "AAA", "BBB" } };
+            task.TaskStart(null);
+
+            var chart = chartOfSelected(task.ReportFilename, "Report", "A8");
+            Assert.Equal("BBB", chart.Symbol);
+            Assert.Equal(21.0, chart.Chart.DataProvider?["CLOSE"].Last());
+        }
+
         // The list "my lists/own" of the user's own price files, one a symbol, the closes one a
         // weekday from 2024-01-01.
         SymbolList ownPriceFiles(Dictionary<string, double[]> closes)

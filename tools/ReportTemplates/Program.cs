@@ -357,7 +357,7 @@ namespace ReportTemplates
             report.Cells["A6:F6"].Font.Bold = true;
             report.Cells["C7:D7"].NumberFormat = "yyyy-mm-dd";
             report.Names.Add("ER_HEADER_ROW", "=Report!$A$6:$F$6");
-            report.Names.Add("ER_SYMBOL_COL", "=Report!$A$7");
+            report.Names.Add("ER_SYMBOL_COL", "=Report!$A:$A");
             report.Names.Add("ER_DATA", "=Report!$A$7:$F$7");
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
