@@ -456,6 +456,8 @@ namespace JalveVel.Tests
         // The chart of a cell selected in a report, as the Reports Viewer shows it.
         static JalveVel.Controls.BarChart.Win.BarChartControl chartOfSelected(string reportFilename, string sheet, string cell)
         {
+            // The main window stands first, as in the program: it registers the commands the reports viewer takes.
+            MainWindowTests.openMainWindow();
             using (var form = new Form())
             {
                 var report = new JalveVel.UI.WorkbookViewerUserControl(reportFilename) { Dock = DockStyle.Fill };
