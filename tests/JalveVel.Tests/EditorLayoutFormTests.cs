@@ -318,6 +318,23 @@ namespace JalveVel.Tests
             Assert.Equal(width + 100, Properties.SeriesChartSettings.Default.ReportsViewerChartWidth);
         }
 
+        // The user drags the chart panel's edge past the page's left border: the drag stops with the panel inside the
+        // page, its edge where the user can grab it and the reports keeping room.
+        [Fact]
+        public void DraggingTheReportsChartPanelsEdgePastThePageKeepsItInside()
+        {
+            var chart = shownReportsChartPanel(openMainWindow());
+            int width = chart.Width;
+            mouse(chart, "OnMouseDown", MouseButtons.Left, 1, 200);
+            mouse(chart, "OnMouseMove", MouseButtons.Left, -5000, 200);
+            mouse(chart, "OnMouseUp", MouseButtons.Left, -5000, 200);
+            var reports = chart.Parent.Controls.Cast<Control>().Single(c => c.Dock == DockStyle.Fill);
+            bool inside = chart.Left > 0 && reports.Width > 0;
+            // The page is a singleton whose chart other tests drag.
+            chart.Width = width;
+            Assert.True(inside);
+        }
+
         // The chart panel closed with its close button comes back docked where it was when the user shows it again.
         [Fact]
         public void TheReportsChartPanelClosedComesBackDockedWhenShown()
@@ -340,6 +357,21 @@ namespace JalveVel.Tests
             File.WriteAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename, saved);
             openMainWindow().Close();
             Assert.Equal(saved, File.ReadAllText(PathResolver.AppEntriesAndExitsDockLayoutXmlFilename));
+        }
+
+        // System Settings' Reset Docking Layouts reaches the pages not opened in the session: their files take the
+        // reset version, which the next start refuses, so their default layouts show.
+        [Fact]
+        public void ResetDockingLayoutsReachesThePagesNotShown()
+        {
+            string[] files = { PathResolver.AppEntriesAndExitsDockLayoutXmlFilename, PathResolver.AppReportsViewerUserControlDockLayoutXmlFilename };
+            Directory.CreateDirectory(Path.GetDirectoryName(files[0]));
+            foreach (string file in files)
+                File.WriteAllText(file, "<DockLayout Version=\"\"><Panel Name=\"dockPanel1\" Dock=\"Left\" Visibility=\"AutoHide\" Width=\"332\" Height=\"668\" /></DockLayout>");
+            var form = openMainWindow();
+            runCommandWithDialog<SystemSettingsForm>("SystemSettings", settings => find<CheckEdit>(settings, "checkEditResetLayouts").Checked = true);
+            form.Close();
+            Assert.All(files, file => Assert.Contains("Version=\"reset\"", File.ReadAllText(file)));
         }
 
         [Fact]

@@ -631,11 +631,12 @@ internal class ReportsViewerUserControl : XtraUserControl, IReportsViewer
 
     /// <summary>
     /// Changing LayoutVersion makes the version check above refuse the layout file on the next
-    /// restore.
+    /// restore. The file is written now, as FormClosing skips a viewer that was never loaded.
     /// </summary>
     public void ResetDockLayouts()
     {
         dockManager1.LayoutVersion = "reset"; //this clears everything and resets to default
+        dockManager1.SaveLayoutToXml(PathResolver.AppReportsViewerUserControlDockLayoutXmlFilename);
     }
 
     public void CloseDocument(IWorkbookViewer workbookViewer)

@@ -35,7 +35,7 @@ namespace JalveVel.UI
 
         /// <summary>
         /// Per tab not yet shown, its page's FormClosing handler, which saves the page's layout: a page
-        /// not shown in this session keeps the layout file it had.
+        /// neither shown nor reset in this session keeps the layout file it had.
         /// </summary>
         private readonly Dictionary<XtraTabPage, FormClosingEventHandler> pageFormClosings = new Dictionary<XtraTabPage, FormClosingEventHandler>();
 
@@ -123,6 +123,11 @@ namespace JalveVel.UI
             foreach (Action reset in pageDockLayoutResets)
             {
                 reset();
+            }
+            // A reset page saves its layout under the reset version at closing, shown or not.
+            foreach (XtraTabPage tab in new List<XtraTabPage>(pageFormClosings.Keys))
+            {
+                closePageWithWindow(tab);
             }
         }
 

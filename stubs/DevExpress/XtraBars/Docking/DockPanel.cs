@@ -161,12 +161,16 @@ namespace DevExpress.XtraBars.Docking
             Point at = PointToScreen(e.Location);
             int dx = at.X - _sizingFrom.X, dy = at.Y - _sizingFrom.Y;
             int min = _header.Height + SizingEdge;
+            // The panel stays inside its container, whose other panels and content keep room of the same minimum.
+            Control[] others = Parent == null ? new Control[0] : Parent.Controls.Cast<Control>().Where(c => c != this && c.Visible).ToArray();
+            int maxWidth = Parent == null ? int.MaxValue : Parent.DisplayRectangle.Width - others.Where(c => c.Dock == DockStyle.Left || c.Dock == DockStyle.Right).Sum(c => c.Width) - min;
+            int maxHeight = Parent == null ? int.MaxValue : Parent.DisplayRectangle.Height - others.Where(c => c.Dock == DockStyle.Top || c.Dock == DockStyle.Bottom).Sum(c => c.Height) - min;
             switch (_dock)
             {
-                case DockingStyle.Left: Width = Math.Max(min, _sizingStartSize.Width + dx); break;
-                case DockingStyle.Right: Width = Math.Max(min, _sizingStartSize.Width - dx); break;
-                case DockingStyle.Top: Height = Math.Max(min, _sizingStartSize.Height + dy); break;
-                case DockingStyle.Bottom: Height = Math.Max(min, _sizingStartSize.Height - dy); break;
+                case DockingStyle.Left: Width = Math.Max(min, Math.Min(maxWidth, _sizingStartSize.Width + dx)); break;
+                case DockingStyle.Right: Width = Math.Max(min, Math.Min(maxWidth, _sizingStartSize.Width - dx)); break;
+                case DockingStyle.Top: Height = Math.Max(min, Math.Min(maxHeight, _sizingStartSize.Height + dy)); break;
+                case DockingStyle.Bottom: Height = Math.Max(min, Math.Min(maxHeight, _sizingStartSize.Height - dy)); break;
             }
         }
 
