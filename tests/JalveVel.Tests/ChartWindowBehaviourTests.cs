@@ -98,6 +98,27 @@ namespace JalveVel.Tests
             Assert.Equal((new DateTime(2023, 10, 2), 252), (chart.BarChartControl.EndTime, chart.BarChartControl.Chart.GetTotalBars()));
         }
 
+        // Replay turned on at the row's date, `>` steps the replay one bar on: the chart shows that bar.
+        [Fact]
+        public void TheReplayStepsBarIsInView()
+        {
+            BarSeriesChart chart = clickDatedReportRow();
+            var charts = SecurityChartManager.Instance.MultipleChartControl;
+            var replay = ChartWindowTests.descendants(charts.Control).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripControlHost>())
+                .Select(h => h.Control).OfType<DevExpress.XtraEditors.CheckEdit>().Single(c => c.Text == "Replay");
+            replay.Checked = true;
+            try
+            {
+                charts.ButtonNextSlow.PerformClick();
+                Assert.Equal((new DateTime(2023, 10, 3), 275), (chart.BarChartControl.EndTime, chart.BarChartControl.Chart.Count));
+            }
+            finally
+            {
+                // The viewer's charts outlive the test: replay goes off for the next.
+                replay.Checked = false;
+            }
+        }
+
         [Fact]
         public void OneClickOnShowAnnotationsShowsTheRowsLabel()
         {

@@ -61,6 +61,8 @@ namespace JalveVel.Controls.BarChart.Win
         public event CursorPosChangedHandler CursorPosChanged;
         public event ViewChangedHandler ViewChanged;
         private bool settingOwnView, viewChanged;
+        // The view NeedRefresh's reload shows in place of the last bars, before AfterBindData sets its own.
+        private (int start, int end)? reloadView;
         public event AfterBindData AfterBindData;
         public event EventHandler AfterApplySkin;
 
@@ -317,7 +319,14 @@ namespace JalveVel.Controls.BarChart.Win
         {
             settingOwnView = true;
             Chart.SetDataProviderNoBind(dp);
-            showLastBars(dp?.Count ?? 0);
+            if (reloadView is (int start, int end))
+            {
+                setOwnView(start, end);
+            }
+            else
+            {
+                showLastBars(dp?.Count ?? 0);
+            }
             Chart.Bind();
             if (dp is CommonDataProvider cdp)
             {
@@ -342,9 +351,9 @@ namespace JalveVel.Controls.BarChart.Win
         {
             if (dataManager != null && !string.IsNullOrEmpty(symbol ?? layoutSymbolOverride))
             {
-                int start = Chart.StartBar, end = Chart.EndBar;
+                reloadView = (Chart.StartBar, Chart.EndBar);
                 loadData();
-                setOwnView(start, end);
+                reloadView = null;
             }
             else
             {
