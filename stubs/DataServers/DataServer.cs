@@ -1,6 +1,6 @@
 // Stand-in for the data servers the price data providers fetch from: the EREOD end-of-day data
-// server (prices, templates, symbol lists and option packages) and Yahoo! online's price
-// download, a server of its own. The servers can't be had here, so this does their work on a folder of this machine.
+// server (prices, templates, symbol lists and option packages), Yahoo! online's price
+// download and the intraday quote feed, each a server of its own. The servers can't be had here, so this does their work on a folder of this machine.
 // The folder is the server's address: a local path or a file:// address, or the address of the
 // report servers' loopback listener (stubs/ReportServers), naming the folder it answers from. Any
 // other address (another machine) can't be reached.
@@ -10,6 +10,7 @@
 //   eod/symbols.csv         optional "Symbol,Name" lines naming the symbols
 //   eod/earnings/<SYMBOL>.txt  earnings release times, one a line ("yyyy-MM-dd HH:mm", or a date)
 //   yahoo/                  Yahoo! online's daily bars, laid out as eod/ (never the EREOD server's eod/)
+//   intraday/               the intraday feed's bars, laid out as eod/; a quote is a symbol's last bar (never eod/'s)
 //   templates/, symbollists/, pkga/   files the server hands out for download
 using System;
 using System.Collections.Generic;
@@ -31,6 +32,7 @@ namespace JalveVel.DataServers
     {
         public const string EodArea = "eod";
         public const string YahooArea = "yahoo";
+        public const string IntradayArea = "intraday";
         public const string TemplatesArea = "templates";
         public const string SymbolListsArea = "symbollists";
         public const string PackageArea = "pkga";
@@ -78,6 +80,8 @@ namespace JalveVel.DataServers
         {
             string folder = area(priceArea);
             List<string> lines = new List<string> { "Date,Open,High,Low,Close,Volume" };
+            if (Path.GetFileName(symbol.Trim()) != symbol.Trim())   // a symbol is a name inside the area, never a path out of it
+                return lines[0] + "\n";
             string filename = Path.Combine(folder, symbol.Trim().ToUpperInvariant() + ".csv");
             if (!File.Exists(filename))
                 filename = Directory.Exists(folder)
@@ -101,7 +105,7 @@ namespace JalveVel.DataServers
         public string DownloadEarnings(string symbol)
         {
             string filename = Path.Combine(area(priceArea), "earnings", symbol.Trim().ToUpperInvariant() + ".txt");
-            return File.Exists(filename) ? File.ReadAllText(filename) : "";
+            return File.Exists(filename) && Path.GetFileName(symbol.Trim()) == symbol.Trim() ? File.ReadAllText(filename) : "";
         }
 
         /// <summary>The symbols the server holds, with their names where it has them.</summary>
@@ -148,7 +152,7 @@ namespace JalveVel.DataServers
 
         /// <summary>
         /// The latest quote of a symbol as "Date,Open,High,Low,Close,Volume"; null when unknown.
-        /// The intraday feed of the real server; here the last bar on file.
+        /// The intraday feed of the real server; here the last bar on file in the server's area.
         /// </summary>
         public string GetQuote(string symbol)
         {

@@ -117,6 +117,9 @@ namespace JalveVel.Tests
             var book = SpreadsheetGear.Factory.GetWorkbook();
             book.Worksheets[0].Cells["A1"].Formula = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"TOS;AAPL\")";
             book.SaveAs(Path.Combine(root, "intraday.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            // The intraday feed answers from its own folder of the data server.
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "intraday"));
+            File.WriteAllText(Path.Combine(root, "DataServer", "intraday", "AAPL.csv"), "Date,Open,High,Low,Close,Volume\n2023-10-28,118,121,117,119,1000\n");
             ChartWindowTests.openMainWindow(1);
             IntradayDataProviders.Instance.EnableIntraday = true;
             var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "intraday.xlsx"));

@@ -26,6 +26,7 @@ namespace JalveVel.Tests
         {
             JalveVel.Core.PathResolver.UseRoots(null, null);
             JalveVel.Licensing.Licenser.License = null;
+            JalveVel.Core.DataUpdateStatusManager.baseAddress = null;
             (SymbolListManager.Instance.SymbolListsDir, SymbolListManager.Instance.SystemSymbolListsDir) = (null, null);
             try { Directory.Delete(folder, true); } catch (IOException) { }
         }
@@ -199,6 +200,39 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "DDD" }, yahoo.GetAllSymbols().Select(s => s.Symbol));
             Assert.Null(yahoo.DataManager.GetBarSeries("CCC"));
             Assert.Equal(4, yahoo.DataManager.GetBarSeries("DDD").Close[0]);
+        }
+
+        // The intraday quotes are a feed of their own: Update Intraday Data on a Yahoo! online list
+        // brings the feed's bar, never the premium end-of-day data of a user without a subscription.
+        [Fact]
+        public void IntradayQuotesComeFromTheirOwnFeedNotTheEndOfDayData()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "eod"));
+            Directory.CreateDirectory(Path.Combine(folder, "intraday"));
+            File.WriteAllText(Path.Combine(folder, "eod", "BOTH.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-03,100,103,99,102.75,100\n");
+            File.WriteAllText(Path.Combine(folder, "intraday", "BOTH.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-03,5,6,4,5.5,100\n");
+            JalveVel.Licensing.Licenser.License = new JalveVel.Licensing.LicensePermanentFull();
+            JalveVel.Core.DataUpdateStatusManager.baseAddress = folder;
+            SymbolList list = SymbolListManager.MakeNewJalveVelUserSymbolList("Online", new List<SymbolInfo> { new SymbolInfo("BOTH", null) });
+            list.Metadata.PriceDataProviderGlobalName = YahooPriceDataProvider.YahooGlobalName;
+
+            list.UpdateOnDemand().Wait();
+
+            Assert.Equal(5.5, list.OnDemandData.OnDemandBars["BOTH"].Close);
+        }
+
+        // A symbol is a name inside the server's area: "../EOD/BOTH" on Yahoo! online (folder names
+        // case-insensitive as on Windows, here a link) finds nothing of the premium eod/.
+        [Fact]
+        public void ASymbolIsNoPathOutOfTheServersArea()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "eod"));
+            Directory.CreateDirectory(Path.Combine(folder, "yahoo"));
+            File.WriteAllText(Path.Combine(folder, "eod", "BOTH.csv"), "Date,Open,High,Low,Close,Volume\n2024-01-02,1,2,1,2,100\n");
+            System.Diagnostics.Process.Start("ln", "-s eod " + Path.Combine(folder, "EOD")).WaitForExit();
+            JalveVel.Licensing.Licenser.License = new JalveVel.Licensing.LicensePermanentFull();
+
+            Assert.Null(new YahooPriceDataProvider { ServerAddress = folder }.DataManager.GetBarSeries("../EOD/BOTH"));
         }
 
         [Theory]

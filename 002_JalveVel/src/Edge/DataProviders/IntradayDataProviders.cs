@@ -22,11 +22,12 @@ namespace JalveVel.Edge.DataProviders
         }
 
         /// <summary>
-        /// The server's address; by default the data server the updates come from.
+        /// The server's address; by default the data server the updates come from. The intraday
+        /// feed is a server of its own there, never the server's end-of-day data.
         /// </summary>
         public string ServerAddress { get; set; }
 
-        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress);
+        DataServer server => new DataServer(string.IsNullOrEmpty(ServerAddress) ? DataUpdateStatusManager.baseAddress : ServerAddress, DataServer.IntradayArea);
 
         /// <summary>
         /// The latest bar of the symbol; null when the server does not know it or can't be reached.
