@@ -18,6 +18,9 @@ namespace SpreadsheetGear
         /// <summary>True when cells changed since the last calculation; formula results are then recalculated on read.</summary>
         internal bool Dirty;
 
+        /// <summary>How many times the workbook was changed, so a view can tell whether a lock saw a change.</summary>
+        internal int Changes;
+
         internal Workbook(WorkbookSet set, ExcelPackage package, string fullName)
         {
             Set = set;
@@ -72,6 +75,7 @@ namespace SpreadsheetGear
 
         internal void Touch()
         {
+            Changes++;
             Dirty = true;
             IsModified = true;
         }

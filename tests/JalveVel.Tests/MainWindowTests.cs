@@ -153,5 +153,42 @@ namespace JalveVel.Tests
             Assert.Equal(1, runs);
             Assert.False(button.Enabled);
         }
+
+        // Mono raises Application.Idle again after every message, so an idle pass of the command updates
+        // that queues a repaint runs again at once, keeping a core busy while the window sits idle.
+        [Fact]
+        public void TheIdleMainWindowsCommandUpdatesQueueNoRepaint()
+        {
+            var form = openMainWindow();
+            form.Show();
+            var paints = new PaintCount();
+            Application.AddMessageFilter(paints);
+            try
+            {
+                for (int i = 0; i < 20; i++)
+                {
+                    // The first passes settle the window; the last ten find nothing changed.
+                    if (i == 10) paints.Count = 0;
+                    Application.RaiseIdle(EventArgs.Empty);
+                    Application.DoEvents();
+                }
+            }
+            finally
+            {
+                Application.RemoveMessageFilter(paints);
+            }
+            Assert.Equal(0, paints.Count);
+        }
+
+        sealed class PaintCount : IMessageFilter
+        {
+            public int Count;
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg == 0xF) Count++; // WM_PAINT
+                return false;
+            }
+        }
     }
 }

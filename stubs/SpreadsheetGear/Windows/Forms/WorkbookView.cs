@@ -22,6 +22,7 @@ namespace SpreadsheetGear.Windows.Forms
         private readonly Dictionary<FormControlShape, Control> shapeControls = new Dictionary<FormControlShape, Control>();
         private readonly object ownLock = new object();
         private readonly Stack<object> heldLocks = new Stack<object>();
+        private object shownAtLock;
         private Workbook workbook;
         private Worksheet shownSheet;
         private FormulaBar formulaBar;
@@ -169,10 +170,14 @@ namespace SpreadsheetGear.Windows.Forms
         {
             object l = (object)workbook?.Set ?? ownLock;
             if (l is IWorkbookSet set) set.GetLock(); else Monitor.Enter(l);
+            if (heldLocks.Count == 0) shownAtLock = Showing;
             heldLocks.Push(l);
         }
 
-        /// <summary>Releases the lock taken by the matching GetLock and repaints the view.</summary>
+        // What the view shows: the workbook, its sheet and how often the workbook was changed.
+        private object Showing => (workbook, shownSheet, workbook?.Changes);
+
+        /// <summary>Releases the lock taken by the matching GetLock and repaints the view when what it shows changed under the lock.</summary>
         public void ReleaseLock()
         {
             if (heldLocks.Count == 0) return;
@@ -182,7 +187,7 @@ namespace SpreadsheetGear.Windows.Forms
             {
                 // A view whose workbook was closed shows the workbook its set holds now.
                 if (workbook != null && !workbook.Set.List.Contains(workbook)) ActiveWorkbook = workbook.Set.List.LastOrDefault();
-                Sheet_Changed();
+                if (!Equals(Showing, shownAtLock)) Sheet_Changed();
             }
         }
 
