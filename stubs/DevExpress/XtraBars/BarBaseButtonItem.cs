@@ -11,7 +11,7 @@ namespace DevExpress.XtraBars
         public BarBaseButtonItem(BarManager manager, string caption) : base(manager, caption) { }
 
         public BarButtonStyle ButtonStyle { get; set; }
-        public bool Down { get => _down; set { if (_down == value) return; _down = value; UpdateViews(); } }
+        public bool Down { get => _down; set { _down = value; UpdateViews(); } }
         public bool AllowAllUp { get; set; } = true;
 
         protected override void OnClick(BarItemLink link)

@@ -29,15 +29,15 @@ namespace DevExpress.XtraBars
 
         /// <summary>The manager whose items hold this item.</summary>
         public BarManager Manager { get; set; }
-        public string Caption { get => _caption; set { if (_caption == value) return; _caption = value; UpdateViews(); } }
+        public string Caption { get => _caption; set { _caption = value; UpdateViews(); } }
         public int Id { get; set; }
         public string Name { get; set; }
         public object Tag { get; set; }
         public Guid CategoryGuid { get; set; }
-        public bool Enabled { get => _enabled; set { if (_enabled == value) return; _enabled = value; UpdateViews(); } }
-        public BarItemVisibility Visibility { get => _visibility; set { if (_visibility == value) return; _visibility = value; UpdateViews(); } }
-        public string Hint { get => _hint; set { if (_hint == value) return; _hint = value; UpdateViews(); } }
-        public DevExpress.Utils.SuperToolTip SuperTip { get => _superTip; set { if (_superTip == value) return; _superTip = value; UpdateViews(); } }
+        public bool Enabled { get => _enabled; set { _enabled = value; UpdateViews(); } }
+        public BarItemVisibility Visibility { get => _visibility; set { _visibility = value; UpdateViews(); } }
+        public string Hint { get => _hint; set { _hint = value; UpdateViews(); } }
+        public DevExpress.Utils.SuperToolTip SuperTip { get => _superTip; set { _superTip = value; UpdateViews(); } }
         public BarItemImageOptions ImageOptions { get => _imageOptions ??= new BarItemImageOptions(); set => _imageOptions = value; }
         public BarItemPaintStyle PaintStyle { get; set; }
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
