@@ -176,6 +176,7 @@ namespace JalveVel.Tests
             finally
             {
                 Application.RemoveMessageFilter(paints);
+                form.Close();
             }
             Assert.Equal(0, paints.Count);
         }
