@@ -367,7 +367,8 @@ namespace JalveVel.Tests
             string[] files = { PathResolver.AppEntriesAndExitsDockLayoutXmlFilename, PathResolver.AppReportsViewerUserControlDockLayoutXmlFilename };
             Directory.CreateDirectory(Path.GetDirectoryName(files[0]));
             foreach (string file in files)
-                File.WriteAllText(file, "<DockLayout Version=\"\"><Panel Name=\"dockPanel1\" Dock=\"Left\" Visibility=\"AutoHide\" Width=\"332\" Height=\"668\" /></DockLayout>");
+                // No panels: the pages (one for the run) keep their panels where other tests expect them.
+                File.WriteAllText(file, "<DockLayout Version=\"\" />");
             var form = openMainWindow();
             runCommandWithDialog<SystemSettingsForm>("SystemSettings", settings => find<CheckEdit>(settings, "checkEditResetLayouts").Checked = true);
             form.Close();
