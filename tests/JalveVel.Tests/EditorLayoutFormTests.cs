@@ -178,6 +178,8 @@ namespace JalveVel.Tests
                     barEditors<CheckEdit>(charts).Single().Checked = true;
                     Assert.True(charts.BarEditItemReplayDate.Enabled);
                     Assert.Equal(new DateTime(2023, 1, 31), charts.BarEditItemReplayDate.EditValue);
+                    // Replay is set on the charts' data managers, which picks share with the other charts of the run: it goes off.
+                    barEditors<CheckEdit>(charts).Single().Checked = false;
                 }
             }
             finally

@@ -456,17 +456,29 @@ namespace JalveVel.Tests
         // The chart of a cell selected in a report, as the Reports Viewer shows it.
         static JalveVel.Controls.BarChart.Win.BarChartControl chartOfSelected(string reportFilename, string sheet, string cell)
         {
-            // The main window stands first, as in the program: it registers the commands the reports viewer takes.
-            MainWindowTests.openMainWindow();
+            // The main window stands first, shown on the Reports Viewer as in the program: it registers the commands the
+            // reports viewer takes, and its docked chart, loaded, keeps replay off when a pick gives it a date.
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var main = MainWindowTests.openMainWindow();
+            main.Show();
+            main.SetSelectedTabPageIndex(1);
+            Application.DoEvents();
             using (var form = new Form())
             {
-                var report = new JalveVel.UI.WorkbookViewerUserControl(reportFilename) { Dock = DockStyle.Fill };
-                form.Controls.Add(report);
-                form.Show();
-                SecurityChartPopupManager.Instance.ViewChart();
-                report.Workbook.Worksheets[sheet].Cells[cell].Select();
-                Application.DoEvents();
-                return SecurityChartPopupManager.Instance.Chart;
+                try
+                {
+                    var report = new JalveVel.UI.WorkbookViewerUserControl(reportFilename) { Dock = DockStyle.Fill };
+                    form.Controls.Add(report);
+                    form.Show();
+                    SecurityChartPopupManager.Instance.ViewChart();
+                    report.Workbook.Worksheets[sheet].Cells[cell].Select();
+                    Application.DoEvents();
+                    return SecurityChartPopupManager.Instance.Chart;
+                }
+                finally
+                {
+                    main.Close();
+                }
             }
         }
 
