@@ -80,7 +80,7 @@ namespace JalveVel.DataServers
         {
             string folder = area(priceArea);
             List<string> lines = new List<string> { "Date,Open,High,Low,Close,Volume" };
-            if (Path.GetFileName(symbol.Trim()) != symbol.Trim())   // a symbol is a name inside the area, never a path out of it
+            if (!isName(symbol))
                 return lines[0] + "\n";
             string filename = Path.Combine(folder, symbol.Trim().ToUpperInvariant() + ".csv");
             if (!File.Exists(filename))
@@ -105,8 +105,11 @@ namespace JalveVel.DataServers
         public string DownloadEarnings(string symbol)
         {
             string filename = Path.Combine(area(priceArea), "earnings", symbol.Trim().ToUpperInvariant() + ".txt");
-            return File.Exists(filename) && Path.GetFileName(symbol.Trim()) == symbol.Trim() ? File.ReadAllText(filename) : "";
+            return isName(symbol) && File.Exists(filename) ? File.ReadAllText(filename) : "";
         }
+
+        // A symbol is a name inside the server's area, never a path out of it.
+        private static bool isName(string symbol) => Path.GetFileName(symbol.Trim()) == symbol.Trim();
 
         /// <summary>The symbols the server holds, with their names where it has them.</summary>
         public List<KeyValuePair<string, string>> ListSymbols()
