@@ -312,5 +312,58 @@ namespace JalveVel.Tests
                 try { Directory.Delete(root, true); } catch (IOException) { }
             }
         }
+
+        [Fact]
+        public void ThePagesReportNamesTheListItsRunUsedWhenTheUserPicksAnotherDuringTheRun()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "JalveVelSim-" + Guid.NewGuid().ToString("N"));
+            PathResolver.UseRoots(Path.Combine(root, "LocalAppData"), Path.Combine(root, "Documents"));
+            DeploymentHelper.DeployUserStarterFiles();
+            JalveVel.Licensing.Licenser.License = new JalveVel.Licensing.LicensePermanentFull();
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            // The run's list VS holds AAA's bars (ScanTestRise gives an event on 01-02); VSX is picked while it runs.
+            foreach (string name in new[] { "VS", "VSX" })
+                new InMemorySymbolList(new List<SymbolInfo> { new SymbolInfo("AAA", "A") }, null) { Name = name }.Save();
+            SymbolList vs = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "VS");
+            SymbolList vsx = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "VSX");
+            Directory.CreateDirectory(Path.GetDirectoryName(vs.CacheFilename));
+            File.WriteAllLines(vs.CacheFilename, new[] { "#Symbol=AAA,A", "AAA,2024-01-01,10,10,10,10,1000", "AAA,2024-01-02,10,11,10,11,1000", "AAA,2024-01-03,12,12,10,10,1000" });
+            var messages = new List<string>();
+            EventHandler close = (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { messages.Add(f.Text); f.Close(); } };
+            Application.Idle += close;
+            var form = new JalveVel.UI.JalveVelForm();
+            form.FormClosing += (s, e) => { foreach (TabPage tab in form.Controls.OfType<DevExpress.XtraTab.XtraTabControl>().Single().TabPages) tab.Controls.Clear(); };
+            var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
+            var page = JalveVel.UI.TradeSimulationUserControl.Instance;
+            // The user picks VSX while the simulation's worker is under way.
+            EventHandler<StrategyCompletedEventArgs> pick = (s, e) => form.Invoke((Action)(() => ee.SetSelectedSymbolList(vsx.CompositeKey)));
+            page.TradeSimulationModule.TradeSimulationStrategy.completed += pick;
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                ee.SetSelectedSymbolList(vs.CompositeKey);
+                (ee.DateFrom, ee.DateTo) = (new DateTime(2024, 1, 2), new DateTime(2024, 1, 3));
+                JalveVel.Business.SelectorUIHelper.SetupSelectorUI(ee.EventDesignerEntry, "ScanTestRise", null);
+                form.SetSelectedTabPageIndex(3);
+                ((DevExpress.XtraBars.BarBaseButtonItem)JalveVel.Controls.CommandManager.Instance.Commands["RunSimulation"].CommandInstances[0]).PerformClick();
+                for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until && page.TradeSimulationModule.TradeSummaryStrategy.Workbook?.FullName.StartsWith(PathResolver.UserReportsDir) != true;)
+                    Application.DoEvents();
+                Assert.Empty(messages);
+                Assert.Equal(vsx.CompositeKey, ee.SelectedSymbolList.CompositeKey);
+                IWorkbook saved = Factory.GetWorkbook(page.TradeSimulationModule.TradeSummaryStrategy.Workbook.FullName);
+                Assert.Equal(vs.CompositeKey, saved.Names["ER_SYMBOLLIST"]?.Comment);
+            }
+            finally
+            {
+                page.TradeSimulationModule.TradeSimulationStrategy.completed -= pick;
+                Application.Idle -= close;
+                form.Close();
+                JalveVel.Licensing.Licenser.License = null;
+                PathResolver.UseRoots(null, null);
+                try { Directory.Delete(root, true); } catch (IOException) { }
+            }
+        }
     }
 }

@@ -292,7 +292,8 @@ namespace JalveVel.UI
 
             settings.UseSymbolList = true;
             // With no symbol list selected, the name becomes an empty string rather than null.
-            settings.SymbolListName = EntriesAndExitsUserControl.Instance.SelectedSymbolList?.CompositeKey ?? string.Empty;
+            SymbolList symbolList = EntriesAndExitsUserControl.Instance.SelectedSymbolList;
+            settings.SymbolListName = symbolList?.CompositeKey ?? string.Empty;
 
             tradeSimModule.TradeSimulationStrategy.Settings = settings;
 
@@ -422,7 +423,7 @@ namespace JalveVel.UI
                 SpreadsheetGear.IWorkbook workbook = tradeSimModule.TradeSummaryStrategy.Workbook;
                 if (workbook is not null)
                 {
-                    ExcelTask.NameSymbolList(workbook, EntriesAndExitsUserControl.Instance.SelectedSymbolList);
+                    ExcelTask.NameSymbolList(workbook, symbolList);
                     // The workbook is saved before the comparison overlay is applied. The overlay
                     // branches below then call Save again only on the same path, which is why
                     // FullName is set here.
