@@ -195,8 +195,17 @@ namespace JalveVel
             DataManagerBase manager = provider == null ? null : new DataManagerBase(provider);
             if (manager != null && OnDemandData != null)
                 manager.OnDemandData = OnDemandData;
+            if (manager != null)
+                lock (handedOut)
+                {
+                    handedOut.RemoveAll(m => !m.TryGetTarget(out _));
+                    handedOut.Add(new WeakReference<DataManagerBase>(manager));
+                }
             return manager;
         }
+
+        // The managers GetDataManager gave (a chart's, a report's) while they are in use: each takes the intraday bars too.
+        readonly List<WeakReference<DataManagerBase>> handedOut = new List<WeakReference<DataManagerBase>>();
 
         #region Cache
 
@@ -265,9 +274,7 @@ namespace JalveVel
                 }
                 data.DateAndTimeUpdated = DateTime.Now;
                 OnDemandData = data;
-                DataManagerBase manager = CachedSnapshot?.DataManager ?? GetPriceDataProvider()?.DataManager;
-                if (manager != null)
-                    manager.OnDemandData = data;
+                giveOnDemandData(data);
                 IntradayDataProviders.Instance.OnDataUpdated();
             });
         }
@@ -277,10 +284,20 @@ namespace JalveVel
             if (OnDemandData == null)
                 return;
             OnDemandData = null;
+            giveOnDemandData(null);
+            IntradayDataProviders.Instance.OnDataUpdated();
+        }
+
+        // The list's data manager and those it handed out take the intraday bars (none: null).
+        void giveOnDemandData(OnDemandData data)
+        {
             DataManagerBase manager = CachedSnapshot?.DataManager ?? GetPriceDataProvider()?.DataManager;
             if (manager != null)
-                manager.OnDemandData = null;
-            IntradayDataProviders.Instance.OnDataUpdated();
+                manager.OnDemandData = data;
+            lock (handedOut)
+                foreach (WeakReference<DataManagerBase> m in handedOut)
+                    if (m.TryGetTarget(out DataManagerBase given))
+                        given.OnDemandData = data;
         }
 
         #endregion

@@ -147,6 +147,9 @@ namespace JalveVel.Tests
 
             viewer.Workbook.WorkbookSet.Calculate();
             Assert.Equal(119.0, viewer.Workbook.Worksheets[0].Cells["A1"].Value);
+            // Closed, the report no longer follows the intraday updates of later tests.
+            var documents = ReportsViewerUserControl.Instance.TabbedView;
+            documents.Close(documents.Documents.Single(d => d.Control == viewer));
         }
 
         [Fact]
@@ -164,6 +167,48 @@ namespace JalveVel.Tests
             Application.RaiseIdle(EventArgs.Empty);
             Assert.True(IntradayDataProviders.Instance.EnableIntraday);
             Assert.True(((DevExpress.XtraBars.BarCheckItem)CommandManager.Instance.Commands["EnableIntraday"].CommandInstances[0]).Checked);
+        }
+
+        // Update Intraday Data on the Excel Templates page's list (Yahoo! online; YYA's quote 43.75 in the data server's
+        // intraday/) with the list's report row charted: the popup and the viewer's chart show the intraday bar, and
+        // Clear Intraday Data drops it again (the provider's shared manager as well, for the next test).
+        [Fact]
+        public void UpdateAndClearIntradayDataReachTheOpenCharts()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "yahoo"));
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "intraday"));
+            File.WriteAllText(Path.Combine(root, "DataServer", "yahoo", "YYA.csv"), "Date,Open,High,Low,Close,Volume\n2023-10-26,40,41,39,40.5,100\n2023-10-27,41,42,40,41.25,100\n");
+            File.WriteAllText(Path.Combine(root, "DataServer", "intraday", "YYA.csv"), "Date,Open,High,Low,Close,Volume\n2023-10-30,42,44,41,43.75,100\n");
+            JalveVel.Edge.SymbolListManager.Instance.SymbolListsDir = Path.Combine(root, "Lists");
+            Directory.CreateDirectory(Path.Combine(root, "Lists"));
+            File.WriteAllLines(Path.Combine(root, "Lists", "Online.txt"), new[] { "#DataProvider=Yahoo", "YYA" });
+            var book = SpreadsheetGear.Factory.GetWorkbook();
+            book.Worksheets[0].Name = "Report";
+            book.Worksheets[0].Cells["A2"].Value = "YYA";
+            book.Names.Add("ER_DATA", "=Report!$A$2:$A$2");
+            book.Names.Add("ER_SYMBOL_COL", "=Report!$A$2:$A$2");
+            book.Names.Add("ER_SYMBOLLIST", "").Comment = "My Lists/Online";
+            book.SaveAs(Path.Combine(root, "report.xlsx"), SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            ChartWindowTests.openMainWindow(1);
+            IntradayDataProviders.Instance.EnableIntraday = true;
+            var symbols = ChartWindowTests.descendants(ExcelTemplatesUserControl.Instance).OfType<ActiveSymbols>().Single();
+            SymbolListPanel.Select(symbols, "my lists/online");
+            var viewer = ReportsViewerUserControl.Instance.AddDocument(Path.Combine(root, "report.xlsx"));
+            Application.DoEvents();
+            SecurityChartPopupManager.Instance.ViewChart();
+            viewer.Workbook.Worksheets["Report"].Cells["A2"].Select();
+            var charts = new[] { SecurityChartPopupManager.Instance.Chart, SecurityChartManager.Instance.MultipleChartControl.GetCharts().Single().BarSeriesChart.BarChartControl };
+
+            // Clicks the list's toolbar button; the charts are told on the UI thread (BeginInvoke).
+            string[] click(string button, int bars)
+            {
+                ChartWindowTests.descendants(symbols).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == button).PerformClick();
+                for (DateTime end = DateTime.Now.AddSeconds(10); charts.Any(c => c.Chart.Count != bars) && DateTime.Now < end; )
+                    Application.DoEvents();
+                return charts.Select(c => c.Chart.Count + " " + c.Chart.DataProvider["CLOSE"][c.Chart.Count - 1] + " " + c.Chart.MainArea.FormulaDataArray[0].Length).ToArray();
+            }
+            Assert.Equal(new[] { "3 43.75 3", "3 43.75 3" }, click("Update Intraday Data", 3));
+            Assert.Equal(new[] { "2 41.25 2", "2 41.25 2" }, click("Clear Intraday Data", 2));
         }
     }
 }

@@ -362,11 +362,10 @@ namespace JalveVel.Controls.BarChart.Win
             Invalidate();
         }
 
-        /// <summary>Reruns the scripts on the bars (after areas or scripts changed).</summary>
+        /// <summary>Loads the bars again and reruns the scripts, as NeedRefresh (after the data manager's bars, the areas or the scripts changed).</summary>
         public void NeedRebind()
         {
-            Chart.Bind();
-            Invalidate();
+            NeedRefresh();
         }
 
         public void NeedRedraw()
