@@ -205,7 +205,7 @@ namespace JalveVel.Tests
                 ChartWindowTests.descendants(symbols).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == button).PerformClick();
                 for (DateTime end = DateTime.Now.AddSeconds(10); charts.Any(c => c.Chart.Count != bars) && DateTime.Now < end; )
                     Application.DoEvents();
-                return charts.Select(c => c.Chart.Count + " " + c.Chart.DataProvider["CLOSE"][c.Chart.Count - 1] + " " + c.Chart.MainArea.FormulaDataArray[0].Length).ToArray();
+                return charts.Select(c => c.Chart.Count + " " + c.Chart.DataProvider["CLOSE"][c.Chart.EndBar - 1] + " " + c.Chart.MainArea.FormulaDataArray[0].Length).ToArray();
             }
             Assert.Equal(new[] { "3 43.75 3", "3 43.75 3" }, click("Update Intraday Data", 3));
             Assert.Equal(new[] { "2 41.25 2", "2 41.25 2" }, click("Clear Intraday Data", 2));

@@ -318,10 +318,13 @@ namespace JalveVel.Controls.BarChart.Win
         public void BindData(IDataProvider dp)
         {
             settingOwnView = true;
+            int before = Chart.Count;
             Chart.SetDataProviderNoBind(dp);
             if (reloadView is (int start, int end))
             {
-                setOwnView(start, end);
+                // A view that ended at the last bar ends at the last bar again (bars added or dropped: intraday, replay).
+                int shift = end >= before ? (dp?.Count ?? 0) - before : 0;
+                setOwnView(start + shift, end + shift);
             }
             else
             {
