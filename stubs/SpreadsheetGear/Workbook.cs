@@ -54,9 +54,10 @@ namespace SpreadsheetGear
             Dirty = true;
         }
 
-        /// <summary>Recalculates every formula of the workbook with the EPPlus engine.</summary>
+        /// <summary>Recalculates every formula of the workbook with the EPPlus engine; new results are a change.</summary>
         internal void Calculate()
         {
+            var values = CellValues();
             try
             {
                 Xl.Calculate(new OfficeOpenXml.FormulaParsing.ExcelCalculationOption { AllowCirculareReferences = true });
@@ -66,7 +67,11 @@ namespace SpreadsheetGear
                 System.Diagnostics.Trace.WriteLine("SpreadsheetGear stand-in: calculation failed: " + ex.Message);
             }
             Dirty = false;
+            if (!values.SequenceEqual(CellValues())) Changes++;
         }
+
+        // The values of the workbook's cells, sheet by sheet: a calculation changes only its formulas' results.
+        private List<object> CellValues() => AllWorksheets.Select(w => w.Ws.Dimension == null ? null : w.Ws.Cells[w.Ws.Dimension.Address].Value).SelectMany(v => (v as object[,] ?? new[,] { { v } }).Cast<object>()).ToList();
 
         internal void EnsureCalculated()
         {

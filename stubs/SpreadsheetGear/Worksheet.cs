@@ -31,7 +31,7 @@ namespace SpreadsheetGear
 
         internal void BeforeSave() => shapes?.BeforeSave();
 
-        /// <summary>Raised after cells were written, so a view showing the sheet repaints.</summary>
+        /// <summary>Raised after cells or window settings were written, so a view showing the sheet repaints.</summary>
         internal event System.Action Changed;
 
         internal void Touch()
@@ -39,6 +39,9 @@ namespace SpreadsheetGear
             Book.Touch();
             Changed?.Invoke();
         }
+
+        /// <summary>Tells a view showing the sheet that its window settings changed, so it redraws.</summary>
+        internal void RaiseChanged() => Changed?.Invoke();
 
         public string Name
         {
@@ -280,7 +283,7 @@ namespace SpreadsheetGear
                 var attr = sheet.Ws.WorksheetXml.SelectSingleNode("//*[local-name()='sheetView']/@showRowColHeaders");
                 return attr == null || View.ShowHeaders;
             }
-            set => View.ShowHeaders = value;
+            set { if (value != DisplayHeadings) { View.ShowHeaders = value; sheet.RaiseChanged(); } }
         }
 
         public bool FreezePanes
@@ -309,7 +312,7 @@ namespace SpreadsheetGear
         public int Zoom
         {
             get => View.ZoomScale <= 0 ? 100 : View.ZoomScale;
-            set => View.ZoomScale = value;
+            set { if (value != Zoom) { View.ZoomScale = value; sheet.RaiseChanged(); } }
         }
 
         /// <summary>Points from the sheet's left edge to the left edge of a (possibly fractional) column.</summary>

@@ -279,6 +279,131 @@ namespace JalveVel.Tests
             Assert.Same(form, viewer.FindForm());
         }
 
+        // A report of these cells (a text starting with '=' is a formula), opened in the Reports Viewer.
+        WorkbookViewerUserControl show(Dictionary<string, object> cells)
+        {
+            IWorkbook book = Factory.GetWorkbook();
+            foreach (var cell in cells)
+                if (cell.Value is string f && f.StartsWith("=")) book.Worksheets[0].Cells[cell.Key].Formula = f;
+                else book.Worksheets[0].Cells[cell.Key].Value = cell.Value;
+            book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
+            form.SetSelectedTabPageIndex(1);
+            var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
+            Application.DoEvents();
+            return shown;
+        }
+
+        // The grid the view draws its cells on.
+        static Control canvas(WorkbookViewerUserControl shown) => shown.WorkbookView.Controls.Cast<Control>().Single(c => c.Dock == DockStyle.Fill);
+
+        // Clicks a button of the report's ribbon; tells whether the report's grid was drawn anew.
+        static bool click(WorkbookViewerUserControl shown, string button)
+        {
+            var paints = new Paints(canvas(shown));
+            Application.AddMessageFilter(paints);
+            try
+            {
+                Application.DoEvents();
+                paints.Count = 0;
+                field<BarButtonItem>(shown, button).PerformClick();
+                Application.DoEvents();
+            }
+            finally
+            {
+                Application.RemoveMessageFilter(paints);
+            }
+            return paints.Count > 0;
+        }
+
+        sealed class Paints : IMessageFilter
+        {
+            readonly IntPtr window;
+            public int Count;
+
+            public Paints(Control control) { window = control.Handle; }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg == 0xF && m.HWnd == window) Count++; // WM_PAINT
+                return false;
+            }
+        }
+
+        // The window made active, as a click on it makes it on a desktop: Xvfb has no window manager,
+        // and Mono then takes the window with the display's keyboard focus for the active one.
+        static void activate(Form window)
+        {
+            var x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            var display = (IntPtr)x11.GetField("DisplayHandle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            XSetInputFocus(display, window.Handle, 1 /* RevertToPointerRoot */, IntPtr.Zero);
+            Application.DoEvents();
+        }
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        // Calculate Now (main window active) draws the results it changed: the intraday cell shows the
+        // close of the data server's intraday file, and #N/A again once intraday is off; a
+        // calculation that changes no result draws nothing.
+        [Fact]
+        public void CalculateNowDrawsTheResultsItChanged()
+        {
+            string server = DataUpdateStatusManager.baseAddress;
+            DataUpdateStatusManager.baseAddress = Path.Combine(root, "DataServer");
+            Directory.CreateDirectory(Path.Combine(root, "DataServer", "intraday"));
+            File.WriteAllText(Path.Combine(root, "DataServer", "intraday", "AAPL.csv"), "Date,Open,High,Low,Close,Volume\n2023-10-28,188,189,187,188.88,1000\n");
+            var shown = show(new Dictionary<string, object> { ["A1"] = "=ER(\"INTRADAY\",\"CLOSE\",\"\",\"TOS;AAPL\")" });
+            activate(form);
+            try
+            {
+                (string, bool) calculateNow(bool intraday)
+                {
+                    JalveVel.Edge.DataProviders.IntradayDataProviders.Instance.EnableIntraday = intraday;
+                    bool drawn = click(shown, "barBtnCalculateNow");
+                    return (shown.Workbook.Worksheets[0].Cells["A1"].Text, drawn);
+                }
+                Assert.Equal(new[] { ("188.88", true), ("#N/A", true), ("#N/A", false) }, new[] { calculateNow(true), calculateNow(false), calculateNow(false) });
+            }
+            finally
+            {
+                JalveVel.Edge.DataProviders.IntradayDataProviders.Instance.EnableIntraday = false;
+                DataUpdateStatusManager.baseAddress = server;
+            }
+        }
+
+        // Zoom In and Display Headings on the report's ribbon draw the sheet at its new zoom, then without headings.
+        [Fact]
+        public void ZoomInAndDisplayHeadingsDrawTheSheetAnew()
+        {
+            var shown = show(new Dictionary<string, object> { ["A1"] = 311.25 });
+            IWorksheetWindowInfo window = shown.Workbook.Worksheets[0].WindowInfo;
+            bool zoomed = click(shown, "btnZoomIn");
+            bool headings = click(shown, "btnShowHeadings");
+            Assert.Equal(((120, true), (false, true)), ((window.Zoom, zoomed), (window.DisplayHeadings, headings)));
+        }
+
+        // A long text runs on over the empty cell beside it (B2) and stops at one that holds a value (B1).
+        [Fact]
+        public void ALongTextStopsAtTheNextCellThatHoldsAValue()
+        {
+            string text = "ER(\"INTRADAY\",\"CLOSE\",\"\",\"TOS;AAPL\") on one line";
+            var shown = show(new Dictionary<string, object> { ["A1"] = text, ["B1"] = 311.25, ["A2"] = text });
+            var view = shown.WorkbookView;
+            var grid = canvas(shown);
+            // The pixels of B1 and B2, found by pointing at them.
+            IRange at(int x, int y) => view.LocationToRange(new System.Drawing.Point(x, y));
+            int[] row1 = Enumerable.Range(0, 100).Where(y => at(100, y)?.Row == 0).ToArray();
+            int[] row2 = Enumerable.Range(0, 100).Where(y => at(100, y)?.Row == 1).ToArray();
+            int[] columnB = Enumerable.Range(0, 300).Where(x => at(x, row1[0])?.Column == 1).ToArray();
+            using (var drawn = new System.Drawing.Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                // Ink in the cell's left part, where B1's right-aligned number leaves none.
+                bool inked(int[] rows) => columnB.Skip(2).Take(14).Any(x => rows.Any(y => drawn.GetPixel(x - grid.Left, y - grid.Top).GetBrightness() < 0.5));
+                Assert.Equal((false, true), (inked(row1), inked(row2)));
+            }
+        }
+
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>
         {
             ["AAA"] = new double[] { 230, 240, 245, 250, 260, 270 },

@@ -606,7 +606,11 @@ namespace SpreadsheetGear.Windows.Forms
                     if (hor == OfficeOpenXml.Style.ExcelHorizontalAlignment.Center) fmt.Alignment = StringAlignment.Center;
                     else if (hor == OfficeOpenXml.Style.ExcelHorizontalAlignment.Right) fmt.Alignment = StringAlignment.Far;
                     else if (hor == OfficeOpenXml.Style.ExcelHorizontalAlignment.Left) fmt.Alignment = StringAlignment.Near;
-                    var rect = new RectangleF(x + 2, y, fmt.Alignment == StringAlignment.Near ? System.Math.Max(w - 4, size.Width - x) : w - 4, h);
+                    // A left-aligned text runs on over the empty cells to its right and stops at the first that holds a value.
+                    int run = w;
+                    if (fmt.Alignment == StringAlignment.Near)
+                        foreach (var (next, _, nw) in cols) { if (next <= col) continue; if (shownSheet.GetCell(row, next) != null) break; run += nw; }
+                    var rect = new RectangleF(x + 2, y, run - 4, h);
                     if (fmt.Alignment != StringAlignment.Near) rect = new RectangleF(x + 2, y, w - 4, h);
                     using (var b = new SolidBrush(colour)) g.DrawString(text, font, b, rect, fmt);
                 }
