@@ -368,6 +368,8 @@ namespace JalveVel.Tests
             {
                 JalveVel.Edge.DataProviders.IntradayDataProviders.Instance.EnableIntraday = false;
                 DataUpdateStatusManager.baseAddress = server;
+                // Closed, the report no longer follows the intraday updates of later tests.
+                viewer.TabbedView.Close(viewer.TabbedView.Documents.Single(d => d.Control == shown));
             }
         }
 
