@@ -611,7 +611,6 @@ namespace SpreadsheetGear.Windows.Forms
                     if (fmt.Alignment == StringAlignment.Near)
                         foreach (var (next, _, nw) in cols) { if (next <= col) continue; if (shownSheet.GetCell(row, next) != null) break; run += nw; }
                     var rect = new RectangleF(x + 2, y, run - 4, h);
-                    if (fmt.Alignment != StringAlignment.Near) rect = new RectangleF(x + 2, y, w - 4, h);
                     using (var b = new SolidBrush(colour)) g.DrawString(text, font, b, rect, fmt);
                 }
             PaintCharts(g, size);
