@@ -439,6 +439,35 @@ namespace JalveVel.Tests
             Assert.Equal(16.0, chart.Chart.DataProvider?["CLOSE"].Last());
         }
 
+        // The Monte Carlo workbooks of a multi-factor analysis of a batch's trades name the list the
+        // trades ran on: a trade selected in one charts that list's bars.
+        [Fact]
+        public void ATradeSelectedInAMultiFactorsMonteCarloChartsTheBarsOfItsList()
+        {
+            IWorkbook config = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatchConfig.xlsx"));
+            config.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
+            config.SaveAs(Path.Combine(root, "config.xlsx"), FileFormat.OpenXMLWorkbook);
+            IWorkbook batch = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatch.xlsx"));
+            batch.Names["ER_SETTING_FILE"].RefersToRange.Value = Path.Combine(root, "config.xlsx");
+            batch.Names["ER_SETTING_FOLDER"].RefersToRange.Value = Path.Combine(root, "out");
+            batch.Names["ER_SETTING_OVERRIDEDATES"].RefersToRange.Value = 1;
+            batch.Names["ER_SETTING_FROM"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 1));
+            batch.Names["ER_SETTING_TO"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 8));
+            batch.Names["ER_SETTING_MC_NUMBEROFRUNS"].RefersToRange.Value = 20;
+            var list = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16 } });
+            var task = new TSBatchTask(batch) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            IWorkbook mf = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "MultiFactorAnalysis.xlsx"));
+            mf.Names["ER_SETTING_TRADELIST_FILES"].RefersToRange.Value = $"\"{Factory.GetWorkbook(task.ReportFilename).Worksheets["Summary"].Cells["P6"].Hyperlinks[0].Address}\" ";
+            mf.Names["ER_SETTING_MC_NUMBEROFRUNS"].RefersToRange.Value = 20;
+            var mfTask = new MFTask(mf) { SymbolList = list };
+            mfTask.TaskStart(null);
+
+            var chart = chartOfSelected(new MFSummaryWrapper(Factory.GetWorkbook(mfTask.ReportFilename).Worksheets["Summary"]).GetSummaryReportRecords()[0].FileLink.Hyperlinks[0].Address, "Trade List", "A3");
+            Assert.Equal("AAA", chart.Symbol);
+            Assert.Equal(16.0, chart.Chart.DataProvider?["CLOSE"].Last());
+        }
+
         // Every exported row of Export To CSV charts its symbol, not the first row alone.
         [Fact]
         public void EachExportedRowChartsItsSymbol()
