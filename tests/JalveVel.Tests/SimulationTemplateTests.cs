@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using JalveVel.Core;
 using JalveVel.Edge;
 using JalveVel.Licensing;
@@ -154,6 +155,49 @@ namespace JalveVel.Tests
             string fe = Math.Round(Math.Pow(13 / 11.0, 3), 3).ToString("0.000");
             Assert.Equal(new[] { "0 2024-01-01 All Trades 1 " + fe + " ", "0 2024-01-01 Tag Combo 1 1 " + fe + " AAA", "1 2024-01-11 All Trades 1 " + fe + " ", "1 2024-01-11 Tag Combo 1 1 " + fe + " AAA" },
                 Enumerable.Range(3, 5).Select(r => string.Join(" ", new[] { 0, 2, 5, 6, 14, 20 }.Select(c => summary.Cells[r, c].Text))).Where(t => t.Trim().Length > 0));
+        }
+
+        // Import To Design of the shipped configuration (its column picked) places its script on
+        // Entries and Exits, and Run Simulation simulates it on the list's bars: the one trade.
+        [Fact]
+        public void ImportToDesignOfTheShippedConfigurationPlacesItsEntryScriptThatRunSimulationRuns()
+        {
+            listWithBars().Save();
+            SymbolList list = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "New List");
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var messages = new List<string>();
+            EventHandler close = (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { messages.Add(f.Text); f.Close(); } };
+            Application.Idle += close;
+            var form = ChartWindowTests.openMainWindow(1);
+            // The page and its settings outlive the window: they are put back after.
+            var page = JalveVel.UI.TradeSimulationUserControl.Instance;
+            var (settings, shownSettings) = (Properties.TradeSimulationSettings.Default.TradeSimulationSettingsObject, page.tradeSimulationSettingsControl1.GetControlValues());
+            try
+            {
+                var shown = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(config());
+                shown.Workbook.Worksheets["Simulation Settings"].Cells["C2"].Select();
+                ((DevExpress.XtraBars.BarButtonItem)typeof(JalveVel.UI.WorkbookViewerUserControl).GetField("btnImportToDesign", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown)).PerformClick();
+                var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
+                Assert.True(ee.HasEntrySelectors());
+                ee.SetSelectedSymbolList(list.CompositeKey);
+                (ee.DateFrom, ee.DateTo) = (new DateTime(2024, 1, 1), new DateTime(2024, 1, 4));
+                form.SetSelectedTabPageIndex(3);
+                messages.Clear();
+                ((DevExpress.XtraBars.BarBaseButtonItem)JalveVel.Controls.CommandManager.Instance.Commands["RunSimulation"].CommandInstances[0]).PerformClick();
+                for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until && messages.Count == 0 && page.TradeSimulationModule.TradeSummaryStrategy.Workbook?.FullName.StartsWith(PathResolver.UserReportsDir) != true;)
+                    Application.DoEvents();
+                Assert.Empty(messages);
+                var trades = (List<TradeListItem>)page.GetTradeListView().Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().DataSource;
+                Assert.Equal("AAA 01-03 11 01-04 13", string.Join(";", trades.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}")));
+            }
+            finally
+            {
+                Application.Idle -= close;
+                form.Close();
+                Properties.TradeSimulationSettings.Default.TradeSimulationSettingsObject = settings;
+                page.tradeSimulationSettingsControl1.SetControlValues(shownSettings);
+            }
         }
 
         class RoundedObjects : IEqualityComparer<object>

@@ -905,7 +905,7 @@ namespace ReportTemplates
             scripts.Cells["A1"].Value = "Name";
             scripts.Cells["B1"].Value = "Script";
             scripts.Cells["A2"].Value = "Rise";
-            scripts.Cells["B2"].Value = "Event : C > REF(C, 1);";
+            scripts.Cells["B2"].Value = "LongEntryEvent : C > REF(C, 1);";
             settings.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
