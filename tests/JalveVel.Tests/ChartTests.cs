@@ -267,6 +267,50 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void ALineThatGivesNoWidthIsDrawnInTheDefaultLineWidthAtOnceAndAfterARestart()
+        {
+            Func<BarSeriesChart> open = () =>
+            {
+                var window = new Form { Size = new Size(900, 600) };
+                var c = new BarSeriesChart { Dock = DockStyle.Fill };
+                c.BarChartControl.DefaultFormulas = "MAIN;MA(10)";
+                c.Symbol = "AAPL";
+                window.Controls.Add(c);
+                window.Show();
+                Application.DoEvents();
+                return c;
+            };
+            // the coloured ink in the moving average's area (its line gives no width)
+            Func<BarSeriesChart, int> ink = c =>
+            {
+                using (var bmp = new Bitmap(600, 400))
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    c.BarChartControl.Chart.Render(g, new Rectangle(0, 0, 600, 400));
+                    Rectangle r = c.BarChartControl.Chart.Areas[1].Rect;
+                    return Enumerable.Range(r.Left, r.Width).Sum(x => Enumerable.Range(r.Top, r.Height).Count(y => { Color p = bmp.GetPixel(x, y); return p.R != p.B; }));
+                }
+            };
+            BarSeriesChart chart = open();
+            int thin = ink(chart);
+            descendants(chart).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(b => b.Text == "Display Options").PerformClick();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var menu = typeof(BarSeriesChart).GetField("popupMenuDisplayOptions", flags).GetValue(chart);
+            var strip = (ContextMenuStrip)menu.GetType().GetField("_strip", flags).GetValue(menu);
+            descendants(strip.Items.OfType<ToolStripControlHost>().Single(h => h.ToolTipText.Contains("default width")).Control).OfType<NumericUpDown>().First().Value = 3;
+            int thick = ink(chart);
+            chart.FindForm().Close();
+            Properties.SeriesChartSettings.Default.Reload();
+            BarSeriesChart restarted = open();
+            int again = ink(restarted);
+            restarted.FindForm().Close();
+            Properties.SeriesChartSettings.Default.DefaultLineWidth = 1;
+
+            Assert.True(thick > thin * 3 / 2, $"{thin} -> {thick}");
+            Assert.Equal(thick, again);
+        }
+
+        [Fact]
         public void ReportClickShowsTheSymbolInTheMultiChartInTheReportsLayoutAndTheArrangementReloads()
         {
             var book = SpreadsheetGear.Factory.GetWorkbook();

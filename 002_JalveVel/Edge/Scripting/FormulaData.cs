@@ -226,8 +226,8 @@ namespace JalveVel.Edge.Scripting
         /// <summary>The SetAttrs strings as given, in order.</summary>
         public List<string> Attrs { get; private set; } = new List<string>();
 
-        /// <summary>Line width in pixels (Width2).</summary>
-        public int LineWidth { get; set; } = 1;
+        /// <summary>Line width in pixels (Width2); 0 means the chart's default.</summary>
+        public int LineWidth { get; set; }
 
         /// <summary>Line colour (ColorRed, Color#AARRGGBB); Color.Empty means the chart's default.</summary>
         public Color LineColor { get; set; } = Color.Empty;

@@ -211,6 +211,7 @@ namespace JalveVel.Controls
 
             // Load settings from application settings
             spinEditDefaultIndicatorWidth.EditValue = SeriesChartSettings.Default.DefaultLineWidth;
+            this.barChartControl1.DefaultLineWidth = SeriesChartSettings.Default.DefaultLineWidth;
 
             this.repositoryItemSpinEditExpandFutureBars.ValueChanged += RepositoryItemSpinEditExpandFutureBars_ValueChanged;
             this.repositoryItemSpinEditDefaultLineWidth.ValueChanged += repositoryItemSpinEditDefaultLineWidth_EditValueChanged;
@@ -1496,6 +1497,7 @@ namespace JalveVel.Controls
             int width = Convert.ToInt32(((SpinEdit)sender).Value);
             SeriesChartSettings.Default.DefaultLineWidth = width;
             SeriesChartSettings.Default.Save();
+            this.BarChartControl.DefaultLineWidth = width;
             this.BarChartControl.NeedRebind();
         }
 
