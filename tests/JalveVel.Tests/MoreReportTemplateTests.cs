@@ -263,6 +263,139 @@ namespace JalveVel.Tests
             }
         }
 
+        // The shipped batch configuration, its strategy holding one bar.
+        string config()
+        {
+            IWorkbook config = template("TradeSimulationBatchConfig.xlsx");
+            config.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
+            config.SaveAs(Path.Combine(root, "config.xlsx"), FileFormat.OpenXMLWorkbook);
+            return Path.Combine(root, "config.xlsx");
+        }
+
+        // The batch's results over AAA's rises from 2024-01-01 to 01-12, in folder out.
+        string batch()
+        {
+            IWorkbook batch = template("TradeSimulationBatch.xlsx");
+            set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+                "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 12), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var task = new TSBatchTask(batch) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            return task.ReportFilename;
+        }
+
+        static readonly Dictionary<string, double[]> rises = new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 11, 13, 12, 14, 13, 15 } };
+
+        static void set(IWorkbook workbook, params object[] nameValues)
+        {
+            for (int i = 0; i < nameValues.Length; i += 2)
+                workbook.Names[(string)nameValues[i]].RefersToRange.Value = nameValues[i + 1] is DateTime d ? workbook.DateTimeToNumber(d) : nameValues[i + 1];
+        }
+
+        // In the viewer, the report's sheet at the cell: Open Linked Document, enabled, opens the
+        // workbook the viewer then shows.
+        static string openLinked(string report, string sheet, string cell)
+        {
+            var viewer = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(report);
+            viewer.Workbook.Worksheets[sheet].Select();
+            viewer.Workbook.Worksheets[sheet].Cells[cell].Select();
+            Application.DoEvents();
+            var open = field<DevExpress.XtraBars.BarButtonItem>(viewer, "btnOpenLinkedDoc");
+            Assert.True(open.Enabled);
+            open.PerformClick();
+            return JalveVel.Controls.ReportsViewerUserControl.Instance.GetActiveWorkbookViewer().Workbook.FullName;
+        }
+
+        static List<DevExpress.XtraBars.Docking2010.Views.BaseDocument> documents() =>
+            JalveVel.Controls.ReportsViewerUserControl.Instance.TabbedView.Documents.Cast<DevExpress.XtraBars.Docking2010.Views.BaseDocument>().ToList();
+
+        // Closes the viewer's documents opened since, unsaved: the multi-factor and walk forward
+        // behaviours refill their tag combinations on opening.
+        static void closeDocuments(List<DevExpress.XtraBars.Docking2010.Views.BaseDocument> before)
+        {
+            foreach (var document in documents().Except(before))
+            {
+                ((JalveVel.UI.WorkbookViewerUserControl)document.Control).Workbook.IsModified = false;
+                JalveVel.Controls.ReportsViewerUserControl.Instance.TabbedView.Close(document);
+            }
+        }
+
+        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        static void pump(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(done());
+        }
+
+        // Multi-Factor picked on the Excel Templates page and run on the page's copy of it, as its
+        // behaviour leaves it, then the Monte Carlo Batch on its summary: the Tag Combo 1 row of each
+        // summary opens its Monte Carlo workbook.
+        [Fact]
+        public void TheMultiFactorAndMonteCarloBatchSummariesOpenTheirRowsMonteCarloWorkbook()
+        {
+            string simulation = Factory.GetWorkbook(batch()).Worksheets["Summary"].Cells["P6"].Hyperlinks[0].Address;
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = ChartWindowTests.openMainWindow(0);
+            var before = documents();
+            try
+            {
+                var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
+                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                ExcelTemplateLibrary.Instance.PrepareUserConfig();
+                ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
+                field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
+                    Path.Combine(PathResolver.SystemExcelTemplatesDir, "MultiFactorAnalysis.xlsx"));
+                var stream = new MemoryStream();
+                field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook.SaveToStream(stream, FileFormat.XLSX);
+                IWorkbook mf = Factory.GetWorkbookSet().Workbooks.OpenFromStream(stream);
+                set(mf, "ER_SETTING_TRADELIST_FILES", $"\"{simulation}\" ", "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+                var mfTask = new MFTask(mf) { SymbolList = listWithBars(rises) };
+                mfTask.TaskStart(null);
+
+                IWorkbook mcBatch = template("Monte Carlo Batch.xlsx");
+                set(mcBatch, "ER_SETTING_TRADELIST_FILES", $"\"{mfTask.ReportFilename}\" ", "ER_SETTING_FOLDER", Path.Combine(root, "mcb"), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+                var batchTask = new MCBatchTask(mcBatch);
+                batchTask.TaskStart(null);
+                form.SetSelectedTabPageIndex(1);
+                foreach (var (report, cell) in new[] { (mfTask.ReportFilename, "S7"), (batchTask.ReportFilename, "U5") })
+                    Assert.Equal(Factory.GetWorkbook(report).Worksheets["Summary"].Cells[cell].Hyperlinks[0].Address, openLinked(report, "Summary", cell));
+            }
+            finally
+            {
+                closeDocuments(before);
+                form.Close();
+            }
+        }
+
+        // One walk forward window (01-01..01-07 in sample): its multi-factor row opens the Monte Carlo
+        // workbook the window's multi-factor summary links to.
+        [Fact]
+        public void TheWalkForwardSummarysMultiFactorRowOpensItsMonteCarloWorkbook()
+        {
+            IWorkbook wf = template("Walk Forward Test.xlsx");
+            set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
+                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D",
+                "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = ChartWindowTests.openMainWindow(1);
+            var before = documents();
+            try
+            {
+                string mf = Directory.GetFiles(root, "MultiFactorSummary*.xlsx", SearchOption.AllDirectories).Single();
+                Assert.Equal(Factory.GetWorkbook(mf).Worksheets["Summary"].Cells["S7"].Hyperlinks[0].Address, openLinked(task.ReportFilename, "MultiFactorSummary", "T5"));
+            }
+            finally
+            {
+                closeDocuments(before);
+                form.Close();
+            }
+        }
+
         // Rows from..to-1: column A and from column C, the cells' text.
         static string rows(IWorksheet sheet, int from, int to) =>
             string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));

@@ -80,8 +80,8 @@ namespace JalveVel.Controls
             {
                 IWorksheet activeSheet = workbookView.ActiveWorksheet;
 
-                // If this isn't the Summary sheet then just return
-                if (String.Compare(activeSheet.Name, "Summary", true) != 0) // not Summary tab
+                // If this isn't a summary sheet (MultiFactorSummary, TradeSimulationSummary) then just return
+                if (!activeSheet.Name.EndsWith("Summary", StringComparison.OrdinalIgnoreCase)) // not a summary tab
                     return linkInfo;
 
                 // Ensure that they don't have a non-data row selected, if so, just return

@@ -134,12 +134,15 @@ namespace JalveVel.Controls
                         behavior = new TSBatchBehavior();
                         break;
                     case EdgeXcelTemplateType.MCBatch:
+                    case EdgeXcelTemplateType.MonteCarlo:
                         behavior = new MCBatchBehavior();
                         break;
                     case EdgeXcelTemplateType.WalkForwardTest:
+                    case EdgeXcelTemplateType.WalkForward:
                         behavior = new WalkForwardTestBehavior();
                         break;
                     case EdgeXcelTemplateType.MFSummary:
+                    case EdgeXcelTemplateType.MonteSimCheck:
                         behavior = new MFBehavior();
                         break;
                     case EdgeXcelTemplateType.EdgeEventsMonteCarlo:

@@ -47,7 +47,7 @@ namespace JalveVel.Reports {
             IRange outputRange = this.tagComboStartRange[1, 0, tagItems.Count + 1, tagItems.Count];
 
             // Re-registering the name lets later reads through tagComboRange find the new grid.
-            this.tagComboStartRange.Worksheet.Workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "=" + outputRange.GetAddress(true, true, ReferenceStyle.R1C1, false, null));
+            this.tagComboStartRange.Worksheet.Workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "=" + outputRange.GetAddress(true, true, ReferenceStyle.R1C1, true, null));
 
             for (int i = 0; i < tagItems.Count; i++)
             {

@@ -91,7 +91,7 @@ namespace JalveVel.Reports {
 			linkRange.Value = record.MFReportRecord.FileLink.Value;
 			// The link's address and tooltip are the full path, and the displayed text is only the
 			// file name.
-			worksheet.Hyperlinks.Add(linkRange, record.MFReportRecord.FileLink.Text, null, record.MFReportRecord.FileLink.Text, System.IO.Path.GetFileName(record.MFReportRecord.FileLink.Text));
+			worksheet.Hyperlinks.Add(linkRange, record.MFReportRecord.FileLink.Hyperlinks[0].Address, null, record.MFReportRecord.FileLink.Hyperlinks[0].Address, System.IO.Path.GetFileName(record.MFReportRecord.FileLink.Hyperlinks[0].Address));
 
 			// Add tags
 			AddTags(newRowNum, record.MFReportRecord.Tags);
