@@ -396,6 +396,51 @@ namespace JalveVel.Tests
             }
         }
 
+        // Picked on the Excel Templates page, the Monte Carlo Batch, Walk Forward and Multi-Factor
+        // templates open on Template Info with their behaviours' buttons; Multi-Factor's File(s),
+        // its dialog answered, fills the trade simulation files.
+        [Fact]
+        public void TheMultiFactorMonteCarloBatchAndWalkForwardTemplatesShowTheirChooseButtons()
+        {
+            string simulation = Path.Combine(root, "simulation.xlsx");
+            File.WriteAllText(simulation, "");
+            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.FirstRunDataSetupComplete = true;
+            var form = ChartWindowTests.openMainWindow(0);
+            EventHandler answer = (s, e) =>
+            {
+                if (Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Text == "Open") is Form dialog)
+                {
+                    ChartWindowTests.descendants(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = simulation;
+                    ChartWindowTests.descendants(dialog).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                }
+            };
+            try
+            {
+                var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
+                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                ExcelTemplateLibrary.Instance.PrepareUserConfig();
+                ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
+                var view = field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1;
+                foreach (var (file, buttons) in new[] { ("Monte Carlo Batch.xlsx", "Choose Files"), ("Walk Forward Test.xlsx", "Choose File,Choose Folder,Choose Tagging File"),
+                    ("MultiFactorAnalysis.xlsx", "Choose Files,Choose Tagging File") })
+                {
+                    field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
+                        Path.Combine(PathResolver.SystemExcelTemplatesDir, file));
+                    Assert.Equal("Template Info", view.ActiveWorksheet.Name);
+                    Assert.Equal(buttons, string.Join(",", view.ActiveWorksheet.Shapes.Cast<SpreadsheetGear.Shapes.IShape>().Select(b => b.Name).OrderBy(n => n)));
+                }
+                Application.Idle += answer;
+                ChartWindowTests.descendants(view).OfType<Button>().Single(b => b.Text == "File(s)").PerformClick();
+                Assert.Equal($"\"{simulation}\" ", view.ActiveWorkbook.Names["ER_SETTING_TRADELIST_FILES"].RefersToRange.Value);
+            }
+            finally
+            {
+                Application.Idle -= answer;
+                form.Close();
+            }
+        }
+
         // Rows from..to-1: column A and from column C, the cells' text.
         static string rows(IWorksheet sheet, int from, int to) =>
             string.Join("|", Enumerable.Range(from, to - from).Select(r => string.Join(",", new[] { 0, 2, 3 }.Select(c => sheet.Cells[r, c].Text))));

@@ -980,7 +980,7 @@ namespace ReportTemplates
             summary.Cells["I6:K6"].NumberFormat = "0.00%";
             summary.Cells["L6:O6"].NumberFormat = "0.000";
             summary.Cells["P6:R6"].NumberFormat = "0.00%";
-            IWorksheet info = addTemplateInfo(workbook, "MonteSimCheck", "Trade Simulation Files", "", "ER_SETTING_TRADELIST_FILES", "Tag Layout File", Path.Combine("Tagging", "Symbol Tags.xlsx"),
+            IWorksheet info = addTemplateInfo(workbook, "MonteSimCheck", "Trade Simulation Files", Path.Combine("Reports", "Trade Simulation Batch") + Path.DirectorySeparatorChar, "ER_SETTING_TRADELIST_FILES", "Tag Layout File", Path.Combine("Tagging", "Symbol Tags.xlsx"),
                 "ER_SETTING_TAGGING_FILE", "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS",
                 "Vary Fixed Fraction", 0, "ER_SETTING_MC_VARYFIXEDFRACTION");
             info.Cells["A8"].Value = "Tag Combinations";
@@ -990,7 +990,12 @@ namespace ReportTemplates
             info.Cells["A10"].Value = "Tag Combo 1";
             info.Cells["B10"].Value = 1;
             workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$9:$B$10");
-            summary.Select();
+            // MFBehavior's trade list and tag layout buttons beside the settings they fill, which
+            // the trade list chooser finds on the sheet shown when the template opens; its dialog
+            // starts in the folder of the files setting, at first the batch's output folder.
+            workbook.Names.Add("ER_BUTTON_CHOOSE_TRADELIST_FILES", "='Template Info'!$C$2");
+            workbook.Names.Add("ER_BUTTON_CHOOSE_TAGGING_FILE", "='Template Info'!$C$3");
+            info.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -1040,7 +1045,12 @@ namespace ReportTemplates
             info.Cells["A17"].Value = "Tag Combo 1";
             info.Cells["B17"].Value = 1;
             workbook.Names.Add("ER_SETTING_TAGCOMBINATIONS", "='Template Info'!$A$16:$B$17");
-            mf.Select();
+            // WalkForwardTestBehavior's file, folder and tag layout buttons beside the settings they
+            // fill, which the file and folder choosers find on the sheet shown when the template opens.
+            workbook.Names.Add("ER_BUTTON_CHOOSEFILE", "='Template Info'!$C$2");
+            workbook.Names.Add("ER_BUTTON_CHOOSEFOLDER", "='Template Info'!$C$3");
+            workbook.Names.Add("ER_BUTTON_CHOOSE_TAGGING_FILE", "='Template Info'!$C$10");
+            info.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
@@ -1067,9 +1077,13 @@ namespace ReportTemplates
             summary.Cells["K4:M4"].NumberFormat = "0.00%";
             summary.Cells["O4:Q4"].NumberFormat = "0.000";
             summary.Cells["R4:T4"].NumberFormat = "0.00%";
-            addTemplateInfo(workbook, "MonteCarlo", "Multi-Factor Reports", "", "ER_SETTING_TRADELIST_FILES", "Output Folder", Path.Combine("Reports", "Monte Carlo Batch"), "ER_SETTING_FOLDER",
+            IWorksheet info = addTemplateInfo(workbook, "MonteCarlo", "Multi-Factor Reports", Path.Combine("Reports", "Trade Simulation Batch") + Path.DirectorySeparatorChar, "ER_SETTING_TRADELIST_FILES", "Output Folder", Path.Combine("Reports", "Monte Carlo Batch"), "ER_SETTING_FOLDER",
                 "Trades Per Simulation", 100, "ER_SETTING_MC_TRADESPERSIMULATION", "Number Of Runs", 1000, "ER_SETTING_MC_NUMBEROFRUNS");
-            summary.Select();
+            // MCBatchBehavior's Choose Files button beside the setting it fills, which the chooser
+            // finds on the sheet shown when the template opens; its dialog starts in the folder of
+            // the setting, at first the batch's output folder, under which the multi-factor reports are.
+            workbook.Names.Add("ER_BUTTON_CHOOSE_TRADELIST_FILES", "='Template Info'!$C$2");
+            info.Select();
             workbook.SaveAs(filename, FileFormat.OpenXMLWorkbook);
             Console.WriteLine(filename);
         }
