@@ -269,16 +269,12 @@ namespace JalveVel.Tests
         [Fact]
         public void ALineThatGivesNoWidthIsDrawnInTheDefaultLineWidthAtOnceAndAfterARestart()
         {
-            Func<BarSeriesChart> open = () =>
+            // a chart of AAPL and its moving average, shown in a window, and its default width spin
+            Func<BarSeriesChart, NumericUpDown> open = c =>
             {
-                var window = new Form { Size = new Size(900, 600) };
-                var c = new BarSeriesChart { Dock = DockStyle.Fill };
                 c.BarChartControl.DefaultFormulas = "MAIN;MA(10)";
                 c.Symbol = "AAPL";
-                window.Controls.Add(c);
-                window.Show();
-                Application.DoEvents();
-                return c;
+                return EditorLayoutFormTests.displayOption<NumericUpDown>(c, "default width");
             };
             // the coloured ink in the moving average's area (its line gives no width)
             Func<BarSeriesChart, int> ink = c =>
@@ -291,17 +287,15 @@ namespace JalveVel.Tests
                     return Enumerable.Range(r.Left, r.Width).Sum(x => Enumerable.Range(r.Top, r.Height).Count(y => { Color p = bmp.GetPixel(x, y); return p.R != p.B; }));
                 }
             };
-            BarSeriesChart chart = open();
+            var chart = new BarSeriesChart();
+            NumericUpDown width = open(chart);
             int thin = ink(chart);
-            descendants(chart).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(b => b.Text == "Display Options").PerformClick();
-            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var menu = typeof(BarSeriesChart).GetField("popupMenuDisplayOptions", flags).GetValue(chart);
-            var strip = (ContextMenuStrip)menu.GetType().GetField("_strip", flags).GetValue(menu);
-            descendants(strip.Items.OfType<ToolStripControlHost>().Single(h => h.ToolTipText.Contains("default width")).Control).OfType<NumericUpDown>().First().Value = 3;
+            width.Value = 3;
             int thick = ink(chart);
             chart.FindForm().Close();
             Properties.SeriesChartSettings.Default.Reload();
-            BarSeriesChart restarted = open();
+            var restarted = new BarSeriesChart();
+            open(restarted);
             int again = ink(restarted);
             restarted.FindForm().Close();
             Properties.SeriesChartSettings.Default.DefaultLineWidth = 1;

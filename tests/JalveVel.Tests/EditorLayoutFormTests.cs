@@ -191,7 +191,7 @@ namespace JalveVel.Tests
 
         // A chart in a window; its Display Options button opens the menu of its bar editors, of which the user works the
         // inner control of the one whose tip tells the given words.
-        static T displayOption<T>(BarSeriesChart chart, string tip) where T : Control
+        internal static T displayOption<T>(BarSeriesChart chart, string tip) where T : Control
         {
             var window = new Form { Size = new Size(900, 600) };
             chart.Dock = DockStyle.Fill;

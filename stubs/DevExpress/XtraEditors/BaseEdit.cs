@@ -24,7 +24,7 @@ namespace DevExpress.XtraEditors
                 if (_repositoryItem == null)
                 {
                     _repositoryItem = CreateRepositoryItem();
-                    _repositoryItem.PropertiesChanged += (s, e) => OnPropertiesChanged();
+                    _repositoryItem.PropertiesChanged += (s, e) => ApplyProperties();
                 }
                 return _repositoryItem;
             }
@@ -37,11 +37,27 @@ namespace DevExpress.XtraEditors
         internal void UseRepositoryItem(RepositoryItem item)
         {
             _repositoryItem = item;
-            EventHandler changed = (s, e) => OnPropertiesChanged();
+            EventHandler changed = (s, e) => ApplyProperties();
             item.PropertiesChanged += changed;
             // The item outlives the editor (a bar item's menu makes new editors each time it opens).
             Disposed += (s, e) => item.PropertiesChanged -= changed;
-            OnPropertiesChanged();
+            ApplyProperties();
+        }
+
+        /// <summary>Shows the settings; what the inner control shows meanwhile (a spin's value kept within its new
+        /// limits) is no value the user entered.</summary>
+        private void ApplyProperties()
+        {
+            bool showing = _showing;
+            _showing = true;
+            try
+            {
+                OnPropertiesChanged();
+            }
+            finally
+            {
+                _showing = showing;
+            }
         }
 
         /// <summary>The manager of the bar that shows the editor: the editor is its ActiveEditor while it raises its events.</summary>
