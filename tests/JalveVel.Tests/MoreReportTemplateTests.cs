@@ -276,7 +276,7 @@ namespace JalveVel.Tests
         string batch()
         {
             IWorkbook batch = template("TradeSimulationBatch.xlsx");
-            set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+            SimulationTemplateTests.set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
                 "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 12), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new TSBatchTask(batch) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
@@ -284,12 +284,6 @@ namespace JalveVel.Tests
         }
 
         static readonly Dictionary<string, double[]> rises = new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 11, 13, 12, 14, 13, 15 } };
-
-        static void set(IWorkbook workbook, params object[] nameValues)
-        {
-            for (int i = 0; i < nameValues.Length; i += 2)
-                workbook.Names[(string)nameValues[i]].RefersToRange.Value = nameValues[i + 1] is DateTime d ? workbook.DateTimeToNumber(d) : nameValues[i + 1];
-        }
 
         // In the viewer, the report's sheet at the cell: Open Linked Document, enabled, opens the
         // workbook the viewer then shows.
@@ -299,7 +293,7 @@ namespace JalveVel.Tests
             viewer.Workbook.Worksheets[sheet].Select();
             viewer.Workbook.Worksheets[sheet].Cells[cell].Select();
             Application.DoEvents();
-            var open = field<DevExpress.XtraBars.BarButtonItem>(viewer, "btnOpenLinkedDoc");
+            var open = ReportTaskTests.field<DevExpress.XtraBars.BarButtonItem>(viewer, "btnOpenLinkedDoc");
             Assert.True(open.Enabled);
             open.PerformClick();
             return JalveVel.Controls.ReportsViewerUserControl.Instance.GetActiveWorkbookViewer().Workbook.FullName;
@@ -319,15 +313,6 @@ namespace JalveVel.Tests
             }
         }
 
-        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
-
-        static void pump(Func<bool> done)
-        {
-            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
-            Assert.True(done());
-        }
-
         // Multi-Factor picked on the Excel Templates page and run on the page's copy of it, as its
         // behaviour leaves it, then the Monte Carlo Batch on its summary: the Tag Combo 1 row of each
         // summary opens its Monte Carlo workbook.
@@ -342,20 +327,20 @@ namespace JalveVel.Tests
             try
             {
                 var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
-                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                ReportTaskTests.pump(() => ReportTaskTests.field<ProgressBar>(page, "_loadingBar") == null);
                 ExcelTemplateLibrary.Instance.PrepareUserConfig();
                 ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
-                field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
+                ReportTaskTests.field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
                     Path.Combine(PathResolver.SystemExcelTemplatesDir, "MultiFactorAnalysis.xlsx"));
                 var stream = new MemoryStream();
-                field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook.SaveToStream(stream, FileFormat.XLSX);
+                ReportTaskTests.field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1.ActiveWorkbook.SaveToStream(stream, FileFormat.XLSX);
                 IWorkbook mf = Factory.GetWorkbookSet().Workbooks.OpenFromStream(stream);
-                set(mf, "ER_SETTING_TRADELIST_FILES", $"\"{simulation}\" ", "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+                SimulationTemplateTests.set(mf, "ER_SETTING_TRADELIST_FILES", $"\"{simulation}\" ", "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
                 var mfTask = new MFTask(mf) { SymbolList = listWithBars(rises) };
                 mfTask.TaskStart(null);
 
                 IWorkbook mcBatch = template("Monte Carlo Batch.xlsx");
-                set(mcBatch, "ER_SETTING_TRADELIST_FILES", $"\"{mfTask.ReportFilename}\" ", "ER_SETTING_FOLDER", Path.Combine(root, "mcb"), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+                SimulationTemplateTests.set(mcBatch, "ER_SETTING_TRADELIST_FILES", $"\"{mfTask.ReportFilename}\" ", "ER_SETTING_FOLDER", Path.Combine(root, "mcb"), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
                 var batchTask = new MCBatchTask(mcBatch);
                 batchTask.TaskStart(null);
                 form.SetSelectedTabPageIndex(1);
@@ -375,7 +360,7 @@ namespace JalveVel.Tests
         public void TheWalkForwardSummarysMultiFactorRowOpensItsMonteCarloWorkbook()
         {
             IWorkbook wf = template("Walk Forward Test.xlsx");
-            set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
+            SimulationTemplateTests.set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
                 "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D",
                 "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
@@ -418,14 +403,14 @@ namespace JalveVel.Tests
             try
             {
                 var page = JalveVel.UI.ExcelTemplatesUserControl.Instance;
-                pump(() => field<ProgressBar>(page, "_loadingBar") == null);
+                ReportTaskTests.pump(() => ReportTaskTests.field<ProgressBar>(page, "_loadingBar") == null);
                 ExcelTemplateLibrary.Instance.PrepareUserConfig();
                 ExcelTemplateLibrary.Instance.LoadLibraryFromTemplates(ExcelTemplateLibrary.GetAllTemplates());
-                var view = field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1;
+                var view = ReportTaskTests.field<JalveVel.Controls.TemplateView>(page, "templateView1").workbookView1;
                 foreach (var (file, buttons) in new[] { ("Monte Carlo Batch.xlsx", "Choose Files"), ("Walk Forward Test.xlsx", "Choose File,Choose Folder,Choose Tagging File"),
                     ("MultiFactorAnalysis.xlsx", "Choose Files,Choose Tagging File") })
                 {
-                    field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
+                    ReportTaskTests.field<JalveVel.Controls.ExcelTemplatePicker>(page, "excelTemplatePicker1").SetSelectedTemplate(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Reports.category.xml"),
                         Path.Combine(PathResolver.SystemExcelTemplatesDir, file));
                     Assert.Equal("Template Info", view.ActiveWorksheet.Name);
                     Assert.Equal(buttons, string.Join(",", view.ActiveWorksheet.Shapes.Cast<SpreadsheetGear.Shapes.IShape>().Select(b => b.Name).OrderBy(n => n)));

@@ -534,9 +534,9 @@ namespace JalveVel.Tests
             }
         }
 
-        static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        internal static T field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
 
-        static void pump(Func<bool> done)
+        internal static void pump(Func<bool> done)
         {
             for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; System.Threading.Thread.Sleep(20))
                 Application.DoEvents();

@@ -58,7 +58,7 @@ namespace JalveVel.Tests
 
         static IWorkbook template(string name) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, name));
 
-        static void set(IWorkbook workbook, params object[] nameValues)
+        internal static void set(IWorkbook workbook, params object[] nameValues)
         {
             for (int i = 0; i < nameValues.Length; i += 2)
                 workbook.Names[(string)nameValues[i]].RefersToRange.Value = nameValues[i + 1] is DateTime d ? workbook.DateTimeToNumber(d) : nameValues[i + 1];

@@ -58,10 +58,13 @@ namespace JalveVel.Reports
         /// The report names its list (its key in the comment of ER_SYMBOLLIST), so that the
         /// symbols clicked in it chart the list's bars (WorkbookBehavior).
         /// </summary>
-        internal static void NameSymbolList(IWorkbook report, SymbolList symbolList)
+        internal static void NameSymbolList(IWorkbook report, SymbolList symbolList) => NameSymbolList(report, symbolList?.CompositeKey);
+
+        /// <summary>The report names the list of this key (another workbook's ER_SYMBOLLIST comment); no key, no name.</summary>
+        internal static void NameSymbolList(IWorkbook report, string symbolListKey)
         {
-            if (symbolList != null)
-                report.Names.Add("ER_SYMBOLLIST", "").Comment = symbolList.CompositeKey;
+            if (symbolListKey != null)
+                report.Names.Add("ER_SYMBOLLIST", "").Comment = symbolListKey;
         }
     }
 }

@@ -127,7 +127,7 @@ namespace JalveVel.Reports
             var tradeListSheet = new TSTradeListWrapper(copyTradeList(inputWorkbook, templateWorkbook));
             new TSSimulationSettingsWrapper(copySimSettingsSheet(inputWorkbook, templateWorkbook));
             // The report names the list the copied trades ran on, so a trade selected in it charts that list's bars.
-            if (inputWorkbook.Names["ER_SYMBOLLIST"] is IName symbolList) templateWorkbook.Names.Add("ER_SYMBOLLIST", "").Comment = symbolList.Comment;
+            NameSymbolList(templateWorkbook, inputWorkbook.Names["ER_SYMBOLLIST"]?.Comment);
             IWorksheet monteCarloSheet = templateWorkbook.Worksheets["Monte Carlo"];
             // Must run before the simulation: it trims ER_ORIGINAL_RETURNS to the copied returns,
             // and the resampling draws row indexes from that trimmed range.

@@ -107,7 +107,7 @@ namespace JalveVel.Reports
                     // create a new workbook and copy over the filtered trade list and the simulation settings
                     IWorkbook mcSettngsWorkbook = Factory.GetWorkbook();
                     // It names the list the trades ran on, which each Monte Carlo report then names (MCTask.prepareWorkbook).
-                    if (tradeListWrapper.workbook.Names["ER_SYMBOLLIST"] is IName symbolList) mcSettngsWorkbook.Names.Add("ER_SYMBOLLIST", "").Comment = symbolList.Comment;
+                    NameSymbolList(mcSettngsWorkbook, tradeListWrapper.workbook.Names["ER_SYMBOLLIST"]?.Comment);
                     IWorksheet tsTradeListWorksheet = tradeListWrapper.workbook.Worksheets["Trade List"];
                     // A new workbook starts with one sheet; the trade list is copied in front of
                     // it and that default sheet, now at index 1, is deleted.
