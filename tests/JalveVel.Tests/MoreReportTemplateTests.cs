@@ -381,6 +381,21 @@ namespace JalveVel.Tests
             }
         }
 
+        // With Monte Carlo off (no trades per simulation) the walk forward runs to its summary, and
+        // its multi-factor row, without a Monte Carlo workbook, has no link.
+        [Fact]
+        public void AWalkForwardWithMonteCarloOffWritesItsMultiFactorRowWithoutALink()
+        {
+            IWorkbook wf = template("Walk Forward Test.xlsx");
+            SimulationTemplateTests.set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
+                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D", "ER_SETTING_MC_TRADESPERSIMULATION", 0);
+            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            IWorksheet mf = Factory.GetWorkbook(task.ReportFilename).Worksheets["MultiFactorSummary"];
+            Assert.Equal("0,1,2024-01-01,2024-01-07", string.Join(",", mf.Cells["A4:D4"].Cast<IRange>().Select(c => c.Text)));
+            Assert.Equal(0, mf.UsedRange.Hyperlinks.Count);
+        }
+
         // Picked on the Excel Templates page, the Monte Carlo Batch, Walk Forward and Multi-Factor
         // templates open on Template Info with their behaviours' buttons; Multi-Factor's File(s),
         // its dialog answered, fills the trade simulation files.

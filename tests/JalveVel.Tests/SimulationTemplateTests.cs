@@ -56,6 +56,18 @@ namespace JalveVel.Tests
             return config;
         }
 
+        // The shipped basket's report from 2024-01-01 to 01-04, its strategy holding one bar.
+        string basket()
+        {
+            IWorkbook basket = template("Basket Trade Simulation.xlsx");
+            basket.Worksheets["Strategies"].Cells["C7"].Value = 1; // HoldPeriod
+            set(basket, "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4));
+            var task = new ExcelHPETFTradeSimTask(basket) { SymbolList = listWithBars(), InputInclusionSymbols = new HashSet<string> { "AAA" } };
+            Assert.True(Licenser.AllowRunExcelTask(task.MinRequiredTemplateLicense));
+            task.TaskStart(null);
+            return task.ReportFilename;
+        }
+
         static IWorkbook template(string name) => ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, name));
 
         internal static void set(IWorkbook workbook, params object[] nameValues)
@@ -128,14 +140,8 @@ namespace JalveVel.Tests
         [Fact]
         public void BasketSimulatesEachStrategyOverTheTemplatesDates()
         {
-            IWorkbook basket = template("Basket Trade Simulation.xlsx");
-            Assert.Equal(EdgeXcelTemplateType.BasketTS, ExcelReportsHelper.GetTemplateType(basket));
-            basket.Worksheets["Strategies"].Cells["C7"].Value = 1; // HoldPeriod
-            set(basket, "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4));
-            var task = new ExcelHPETFTradeSimTask(basket) { SymbolList = listWithBars(), InputInclusionSymbols = new HashSet<string> { "AAA" } };
-            Assert.True(Licenser.AllowRunExcelTask(task.MinRequiredTemplateLicense));
-            task.TaskStart(null);
-            IWorksheet report = Factory.GetWorkbook(task.ReportFilename).Worksheets["BatchReport"];
+            Assert.Equal(EdgeXcelTemplateType.BasketTS, ExcelReportsHelper.GetTemplateType(template("Basket Trade Simulation.xlsx")));
+            IWorksheet report = Factory.GetWorkbook(basket()).Worksheets["BatchReport"];
             Assert.Equal(new object[] { "Rise", 1.0, 2 / 11.0, 2.0, 1.0 }, Enumerable.Range(0, 5).Select(c => report.Cells[3, c].Value), new RoundedObjects());
         }
 
@@ -157,11 +163,13 @@ namespace JalveVel.Tests
                 Enumerable.Range(3, 5).Select(r => string.Join(" ", new[] { 0, 2, 5, 6, 14, 20 }.Select(c => summary.Cells[r, c].Text))).Where(t => t.Trim().Length > 0));
         }
 
-        // Import To Design of the shipped configuration (its column picked) places its script on
-        // Entries and Exits, and Run Simulation simulates it on the list's bars: the one trade.
+        // Import To Design of the shipped configuration and of a basket's report (a strategy's column
+        // picked) places its script on Entries and Exits, and Run Simulation simulates it on the
+        // list's bars: the one trade.
         [Fact]
         public void ImportToDesignOfTheShippedConfigurationPlacesItsEntryScriptThatRunSimulationRuns()
         {
+            var reports = new[] { (basket(), "Strategies"), (config(), "Simulation Settings") };
             listWithBars().Save();
             SymbolList list = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "New List");
             Properties.Settings.Default.Reload();
@@ -175,21 +183,28 @@ namespace JalveVel.Tests
             var (settings, shownSettings) = (Properties.TradeSimulationSettings.Default.TradeSimulationSettingsObject, page.tradeSimulationSettingsControl1.GetControlValues());
             try
             {
-                var shown = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(config());
-                shown.Workbook.Worksheets["Simulation Settings"].Cells["C2"].Select();
-                ((DevExpress.XtraBars.BarButtonItem)typeof(JalveVel.UI.WorkbookViewerUserControl).GetField("btnImportToDesign", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown)).PerformClick();
-                var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
-                Assert.True(ee.HasEntrySelectors());
-                ee.SetSelectedSymbolList(list.CompositeKey);
-                (ee.DateFrom, ee.DateTo) = (new DateTime(2024, 1, 1), new DateTime(2024, 1, 4));
-                form.SetSelectedTabPageIndex(3);
-                messages.Clear();
-                ((DevExpress.XtraBars.BarBaseButtonItem)JalveVel.Controls.CommandManager.Instance.Commands["RunSimulation"].CommandInstances[0]).PerformClick();
-                for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until && messages.Count == 0 && page.TradeSimulationModule.TradeSummaryStrategy.Workbook?.FullName.StartsWith(PathResolver.UserReportsDir) != true;)
-                    Application.DoEvents();
-                Assert.Empty(messages);
-                var trades = (List<TradeListItem>)page.GetTradeListView().Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().DataSource;
-                Assert.Equal("AAA 01-03 11 01-04 13", string.Join(";", trades.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}")));
+                foreach (var (file, sheet) in reports)
+                {
+                    var shown = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(file);
+                    shown.Workbook.Worksheets[sheet].Select();
+                    shown.Workbook.Worksheets[sheet].Cells["C2"].Select();
+                    form.SetSelectedTabPageIndex(1);
+                    messages.Clear();
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(JalveVel.UI.WorkbookViewerUserControl).GetField("btnImportToDesign", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown)).PerformClick();
+                    var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
+                    Assert.True(ee.HasEntrySelectors(), file);
+                    ee.SetSelectedSymbolList(list.CompositeKey);
+                    (ee.DateFrom, ee.DateTo) = (new DateTime(2024, 1, 1), new DateTime(2024, 1, 4));
+                    form.SetSelectedTabPageIndex(3);
+                    messages.Clear();
+                    var before = page.TradeSimulationModule.TradeSummaryStrategy.Workbook;
+                    ((DevExpress.XtraBars.BarBaseButtonItem)JalveVel.Controls.CommandManager.Instance.Commands["RunSimulation"].CommandInstances[0]).PerformClick();
+                    for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until && messages.Count == 0 && (page.TradeSimulationModule.TradeSummaryStrategy.Workbook == before || page.TradeSimulationModule.TradeSummaryStrategy.Workbook?.FullName.StartsWith(PathResolver.UserReportsDir) != true);)
+                        Application.DoEvents();
+                    Assert.Empty(messages);
+                    var trades = (List<TradeListItem>)page.GetTradeListView().Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().DataSource;
+                    Assert.Equal("AAA 01-03 11 01-04 13", string.Join(";", trades.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}")));
+                }
             }
             finally
             {

@@ -90,8 +90,9 @@ namespace JalveVel.Reports {
 			IRange linkRange = dataFillRange.Intersect(fileLinkRange.EntireColumn)[newRowNum, 0];
 			linkRange.Value = record.MFReportRecord.FileLink.Value;
 			// The link's address and tooltip are the full path, and the displayed text is only the
-			// file name.
-			worksheet.Hyperlinks.Add(linkRange, record.MFReportRecord.FileLink.Hyperlinks[0].Address, null, record.MFReportRecord.FileLink.Hyperlinks[0].Address, System.IO.Path.GetFileName(record.MFReportRecord.FileLink.Hyperlinks[0].Address));
+			// file name. A row without a Monte Carlo workbook has no link.
+			if (record.MFReportRecord.FileLink.Hyperlinks.Count > 0)
+				worksheet.Hyperlinks.Add(linkRange, record.MFReportRecord.FileLink.Hyperlinks[0].Address, null, record.MFReportRecord.FileLink.Hyperlinks[0].Address, System.IO.Path.GetFileName(record.MFReportRecord.FileLink.Hyperlinks[0].Address));
 
 			// Add tags
 			AddTags(newRowNum, record.MFReportRecord.Tags);
