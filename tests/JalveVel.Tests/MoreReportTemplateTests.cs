@@ -263,22 +263,26 @@ namespace JalveVel.Tests
             }
         }
 
-        // The shipped batch configuration, its strategy holding one bar.
-        string config()
-        {
-            IWorkbook config = template("TradeSimulationBatchConfig.xlsx");
-            config.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
-            config.SaveAs(Path.Combine(root, "config.xlsx"), FileFormat.OpenXMLWorkbook);
-            return Path.Combine(root, "config.xlsx");
-        }
-
         // The batch's results over AAA's rises from 2024-01-01 to 01-12, in folder out.
         string batch()
         {
             IWorkbook batch = template("TradeSimulationBatch.xlsx");
-            SimulationTemplateTests.set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+            SimulationTemplateTests.set(batch, "ER_SETTING_FILE", SimulationTemplateTests.config(root), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
                 "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 12), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new TSBatchTask(batch) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+            return task.ReportFilename;
+        }
+
+        // The walk forward's report over AAA's rises from 2024-01-01 to 01-10, one week in sample
+        // and 3 days out, in folder wf, with these Monte Carlo settings.
+        string walkForward(params object[] monteCarlo)
+        {
+            IWorkbook wf = template("Walk Forward Test.xlsx");
+            SimulationTemplateTests.set(wf, "ER_SETTING_FILE", SimulationTemplateTests.config(root), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
+                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D");
+            SimulationTemplateTests.set(wf, monteCarlo);
+            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
             return task.ReportFilename;
         }
@@ -359,12 +363,7 @@ namespace JalveVel.Tests
         [Fact]
         public void TheWalkForwardSummarysMultiFactorRowOpensItsMonteCarloWorkbook()
         {
-            IWorkbook wf = template("Walk Forward Test.xlsx");
-            SimulationTemplateTests.set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
-                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D",
-                "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
-            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
-            task.TaskStart(null);
+            string report = walkForward("ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             Properties.Settings.Default.Reload();
             Properties.Settings.Default.FirstRunDataSetupComplete = true;
             var form = ChartWindowTests.openMainWindow(1);
@@ -372,7 +371,7 @@ namespace JalveVel.Tests
             try
             {
                 string mf = Directory.GetFiles(root, "MultiFactorSummary*.xlsx", SearchOption.AllDirectories).Single();
-                Assert.Equal(Factory.GetWorkbook(mf).Worksheets["Summary"].Cells["S7"].Hyperlinks[0].Address, openLinked(task.ReportFilename, "MultiFactorSummary", "T5"));
+                Assert.Equal(Factory.GetWorkbook(mf).Worksheets["Summary"].Cells["S7"].Hyperlinks[0].Address, openLinked(report, "MultiFactorSummary", "T5"));
             }
             finally
             {
@@ -386,12 +385,7 @@ namespace JalveVel.Tests
         [Fact]
         public void AWalkForwardWithMonteCarloOffWritesItsMultiFactorRowWithoutALink()
         {
-            IWorkbook wf = template("Walk Forward Test.xlsx");
-            SimulationTemplateTests.set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 10),
-                "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D", "ER_SETTING_MC_TRADESPERSIMULATION", 0);
-            var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(rises), inclusionSymbols = new HashSet<string> { "AAA" } };
-            task.TaskStart(null);
-            IWorksheet mf = Factory.GetWorkbook(task.ReportFilename).Worksheets["MultiFactorSummary"];
+            IWorksheet mf = Factory.GetWorkbook(walkForward("ER_SETTING_MC_TRADESPERSIMULATION", 0)).Worksheets["MultiFactorSummary"];
             Assert.Equal("0,1,2024-01-01,2024-01-07", string.Join(",", mf.Cells["A4:D4"].Cast<IRange>().Select(c => c.Text)));
             Assert.Equal(0, mf.UsedRange.Hyperlinks.Count);
         }

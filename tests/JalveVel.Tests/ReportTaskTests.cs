@@ -421,16 +421,9 @@ namespace JalveVel.Tests
         [Fact]
         public void ATradeSelectedInABatchsMonteCarloChartsTheBarsOfItsList()
         {
-            IWorkbook config = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatchConfig.xlsx"));
-            config.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
-            config.SaveAs(Path.Combine(root, "config.xlsx"), FileFormat.OpenXMLWorkbook);
             IWorkbook batch = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatch.xlsx"));
-            batch.Names["ER_SETTING_FILE"].RefersToRange.Value = Path.Combine(root, "config.xlsx");
-            batch.Names["ER_SETTING_FOLDER"].RefersToRange.Value = Path.Combine(root, "out");
-            batch.Names["ER_SETTING_OVERRIDEDATES"].RefersToRange.Value = 1;
-            batch.Names["ER_SETTING_FROM"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 1));
-            batch.Names["ER_SETTING_TO"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 8));
-            batch.Names["ER_SETTING_MC_NUMBEROFRUNS"].RefersToRange.Value = 20;
+            SimulationTemplateTests.set(batch, "ER_SETTING_FILE", SimulationTemplateTests.config(root), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+                "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 8), "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new TSBatchTask(batch) { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16 } }), inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
 
@@ -444,22 +437,14 @@ namespace JalveVel.Tests
         [Fact]
         public void ATradeSelectedInAMultiFactorsMonteCarloChartsTheBarsOfItsList()
         {
-            IWorkbook config = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatchConfig.xlsx"));
-            config.Worksheets["Simulation Settings"].Cells["C7"].Value = 1; // HoldPeriod
-            config.SaveAs(Path.Combine(root, "config.xlsx"), FileFormat.OpenXMLWorkbook);
             IWorkbook batch = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "TradeSimulationBatch.xlsx"));
-            batch.Names["ER_SETTING_FILE"].RefersToRange.Value = Path.Combine(root, "config.xlsx");
-            batch.Names["ER_SETTING_FOLDER"].RefersToRange.Value = Path.Combine(root, "out");
-            batch.Names["ER_SETTING_OVERRIDEDATES"].RefersToRange.Value = 1;
-            batch.Names["ER_SETTING_FROM"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 1));
-            batch.Names["ER_SETTING_TO"].RefersToRange.Value = batch.DateTimeToNumber(new DateTime(2024, 1, 8));
-            batch.Names["ER_SETTING_MC_NUMBEROFRUNS"].RefersToRange.Value = 20;
+            SimulationTemplateTests.set(batch, "ER_SETTING_FILE", SimulationTemplateTests.config(root), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+                "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 8), "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var list = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 15, 16 } });
             var task = new TSBatchTask(batch) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
             IWorkbook mf = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "MultiFactorAnalysis.xlsx"));
-            mf.Names["ER_SETTING_TRADELIST_FILES"].RefersToRange.Value = $"\"{Factory.GetWorkbook(task.ReportFilename).Worksheets["Summary"].Cells["P6"].Hyperlinks[0].Address}\" ";
-            mf.Names["ER_SETTING_MC_NUMBEROFRUNS"].RefersToRange.Value = 20;
+            SimulationTemplateTests.set(mf, "ER_SETTING_TRADELIST_FILES", $"\"{Factory.GetWorkbook(task.ReportFilename).Worksheets["Summary"].Cells["P6"].Hyperlinks[0].Address}\" ", "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var mfTask = new MFTask(mf) { SymbolList = list };
             mfTask.TaskStart(null);
 

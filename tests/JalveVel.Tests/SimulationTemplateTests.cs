@@ -46,8 +46,8 @@ namespace JalveVel.Tests
             return list;
         }
 
-        // The shipped batch configuration, its strategy holding one bar.
-        string config()
+        // The shipped batch configuration, its strategy holding one bar, in the folder.
+        internal static string config(string root)
         {
             string config = Path.Combine(root, "config.xlsx");
             IWorkbook configBook = template("TradeSimulationBatchConfig.xlsx");
@@ -84,7 +84,7 @@ namespace JalveVel.Tests
             var list = listWithBars();
             IWorkbook batch = template("TradeSimulationBatch.xlsx");
             Assert.Equal(EdgeXcelTemplateType.TradeSim, ExcelReportsHelper.GetTemplateType(batch));
-            set(batch, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+            set(batch, "ER_SETTING_FILE", config(root), "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
                 "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new TSBatchTask(batch) { SymbolList = list, inclusionSymbols = new HashSet<string> { "AAA" } };
             task.TaskStart(null);
@@ -152,7 +152,7 @@ namespace JalveVel.Tests
         {
             IWorkbook wf = template("Walk Forward Test.xlsx");
             Assert.Equal(EdgeXcelTemplateType.WalkForward, ExcelReportsHelper.GetTemplateType(wf));
-            set(wf, "ER_SETTING_FILE", config(), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 20),
+            set(wf, "ER_SETTING_FILE", config(root), "ER_SETTING_FOLDER", Path.Combine(root, "wf"), "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 20),
                 "ER_SETTING_INSAMPLE_LENGTH", 1, "ER_SETTING_INSAMPLE_DWMY", "W", "ER_SETTING_OUTSAMPLE_LENGTH", 3, "ER_SETTING_OUTSAMPLE_DWMY", "D",
                 "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
             var task = new WalkForwardTestTask(wf) { SymbolList = listWithBars(), inclusionSymbols = new HashSet<string> { "AAA" } };
@@ -169,7 +169,7 @@ namespace JalveVel.Tests
         [Fact]
         public void ImportToDesignOfTheShippedConfigurationPlacesItsEntryScriptThatRunSimulationRuns()
         {
-            var reports = new[] { (basket(), "Strategies"), (config(), "Simulation Settings") };
+            var reports = new[] { (basket(), "Strategies"), (config(root), "Simulation Settings") };
             listWithBars().Save();
             SymbolList list = SymbolListManager.Instance.GetAllSymbolLists().Single(l => l.DisplayName == "New List");
             Properties.Settings.Default.Reload();
@@ -189,8 +189,7 @@ namespace JalveVel.Tests
                     shown.Workbook.Worksheets[sheet].Select();
                     shown.Workbook.Worksheets[sheet].Cells["C2"].Select();
                     form.SetSelectedTabPageIndex(1);
-                    messages.Clear();
-                    ((DevExpress.XtraBars.BarButtonItem)typeof(JalveVel.UI.WorkbookViewerUserControl).GetField("btnImportToDesign", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown)).PerformClick();
+                    ReportTaskTests.field<DevExpress.XtraBars.BarButtonItem>(shown, "btnImportToDesign").PerformClick();
                     var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
                     Assert.True(ee.HasEntrySelectors(), file);
                     ee.SetSelectedSymbolList(list.CompositeKey);
