@@ -186,10 +186,13 @@ namespace JalveVel.Tests
                 foreach (var (file, sheet) in reports)
                 {
                     var shown = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(file);
+                    // The workbook's ribbon follows a picked sheet tab; the configuration opens on its settings sheet.
+                    shown.Workbook.Worksheets[1].Select();
                     shown.Workbook.Worksheets[sheet].Select();
                     shown.Workbook.Worksheets[sheet].Cells["C2"].Select();
                     form.SetSelectedTabPageIndex(1);
-                    ReportTaskTests.field<DevExpress.XtraBars.BarButtonItem>(shown, "btnImportToDesign").PerformClick();
+                    // The workbook's own ribbon is hidden: its items are reached on the main window's ribbon.
+                    ChartWindowTests.descendants(form.Ribbon).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Import To Design").PerformClick();
                     var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
                     Assert.True(ee.HasEntrySelectors(), file);
                     ee.SetSelectedSymbolList(list.CompositeKey);

@@ -5,8 +5,9 @@ using DevExpress.Utils;
 namespace DevExpress.XtraBars.Ribbon
 {
     /// <summary>A ribbon: each visible page is a tab, each visible group of it a captioned box holding a tool strip of
-    /// the group's items. <see cref="MergeRibbon"/> shows another ribbon's pages after this ribbon's own (a page with
-    /// the same caption as one of ours adds its groups to ours) until <see cref="UnMergeRibbon"/>.</summary>
+    /// the group's items. <see cref="MergeRibbon"/> shows another ribbon's pages, with those merged into it in turn,
+    /// after this ribbon's own (a page with the same caption as one of ours adds its groups to ours) until
+    /// <see cref="UnMergeRibbon"/>.</summary>
     public class RibbonControl : Control, System.ComponentModel.ISupportInitialize
     {
         void System.ComponentModel.ISupportInitialize.BeginInit() { }
@@ -166,23 +167,7 @@ namespace DevExpress.XtraBars.Ribbon
                     old.Dispose();
                 }
 
-                // Our pages, then the merged ribbon's; a merged page named as one of ours adds its groups there.
-                List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>> pages = new List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>>();
-                foreach (RibbonPage page in Pages.Where(p => p.Visible))
-                    pages.Add(new KeyValuePair<RibbonPage, List<RibbonPageGroup>>(page, page.Groups.ToList()));
-                if (_merged != null)
-                {
-                    foreach (RibbonPage page in _merged.Pages.Where(p => p.Visible))
-                    {
-                        int same = pages.FindIndex(p => !string.IsNullOrEmpty(page.Text) && p.Key.Text == page.Text);
-                        if (same >= 0)
-                            pages[same].Value.AddRange(page.Groups);
-                        else
-                            pages.Add(new KeyValuePair<RibbonPage, List<RibbonPageGroup>>(page, page.Groups.ToList()));
-                    }
-                }
-
-                foreach (KeyValuePair<RibbonPage, List<RibbonPageGroup>> page in pages)
+                foreach (KeyValuePair<RibbonPage, List<RibbonPageGroup>> page in ShownPages())
                 {
                     TabPage tab = new TabPage(page.Key.Text ?? string.Empty) { Tag = page.Key };
                     FlowLayoutPanel flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true, Padding = new Padding(2) };
@@ -200,6 +185,27 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 _rebuilding = false;
             }
+        }
+
+        /// <summary>Our pages, then the pages the merged ribbon shows (its own and those merged into it); a merged
+        /// page named as one of ours adds its groups there.</summary>
+        private List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>> ShownPages()
+        {
+            List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>> pages = new List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>>();
+            foreach (RibbonPage page in Pages.Where(p => p.Visible))
+                pages.Add(new KeyValuePair<RibbonPage, List<RibbonPageGroup>>(page, page.Groups.ToList()));
+            if (_merged != null)
+            {
+                foreach (KeyValuePair<RibbonPage, List<RibbonPageGroup>> page in _merged.ShownPages())
+                {
+                    int same = pages.FindIndex(p => !string.IsNullOrEmpty(page.Key.Text) && p.Key.Text == page.Key.Text);
+                    if (same >= 0)
+                        pages[same].Value.AddRange(page.Value);
+                    else
+                        pages.Add(page);
+                }
+            }
+            return pages;
         }
 
         private GroupBox CreateGroupBox(RibbonPageGroup group)
