@@ -238,6 +238,10 @@ namespace JalveVel.Tests
 
         internal static IEnumerable<Control> descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(descendants(x)));
 
+        // The item of this caption shown on the main window's ribbon (a page's or a report's, as merged there).
+        internal static ToolStripItem ribbonItem(string caption) =>
+            descendants(JalveVelForm.Instance.Ribbon).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == caption);
+
         static string areas(BarChartControl chart) => string.Join("|", chart.Chart.Areas.Select(a => a.Name));
 
         [Fact]

@@ -289,15 +289,15 @@ namespace JalveVel.Tests
 
         static readonly Dictionary<string, double[]> rises = new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 10, 12, 11, 13, 12, 14, 13, 15 } };
 
-        // In the viewer, the report's sheet at the cell: Open Linked Document, enabled, opens the
-        // workbook the viewer then shows.
+        // In the viewer, the report's sheet at the cell: Open Linked Document on the main window's
+        // ribbon, enabled, opens the workbook the viewer then shows.
         static string openLinked(string report, string sheet, string cell)
         {
             var viewer = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(report);
             viewer.Workbook.Worksheets[sheet].Select();
             viewer.Workbook.Worksheets[sheet].Cells[cell].Select();
             Application.DoEvents();
-            var open = ReportTaskTests.field<DevExpress.XtraBars.BarButtonItem>(viewer, "btnOpenLinkedDoc");
+            var open = ChartWindowTests.ribbonItem("Open Linked Document");
             Assert.True(open.Enabled);
             open.PerformClick();
             return JalveVel.Controls.ReportsViewerUserControl.Instance.GetActiveWorkbookViewer().Workbook.FullName;

@@ -192,7 +192,7 @@ namespace JalveVel.Tests
                     shown.Workbook.Worksheets[sheet].Cells["C2"].Select();
                     form.SetSelectedTabPageIndex(1);
                     // The workbook's own ribbon is hidden: its items are reached on the main window's ribbon.
-                    ChartWindowTests.descendants(form.Ribbon).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Import To Design").PerformClick();
+                    ChartWindowTests.ribbonItem("Import To Design").PerformClick();
                     var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
                     Assert.True(ee.HasEntrySelectors(), file);
                     ee.SetSelectedSymbolList(list.CompositeKey);
