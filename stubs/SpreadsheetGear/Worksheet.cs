@@ -268,10 +268,21 @@ namespace SpreadsheetGear
     internal sealed class WorksheetWindowInfo : IWorksheetWindowInfo
     {
         private readonly Worksheet sheet;
-        private int scrollRow, scrollColumn, splitRows, splitColumns;
+        private int scrollRow, scrollColumn, splitRows, splitColumns, frozenRow, frozenColumn;
         private bool frozen;
 
-        public WorksheetWindowInfo(Worksheet sheet) { this.sheet = sheet; }
+        public WorksheetWindowInfo(Worksheet sheet)
+        {
+            this.sheet = sheet;
+            // A sheet saved with frozen panes opens frozen.
+            if (sheet.Ws.WorksheetXml.SelectSingleNode("//*[local-name()='sheetView']/*[local-name()='pane'][starts-with(@state,'frozen')]") is System.Xml.XmlElement pane)
+            {
+                frozen = true;
+                int.TryParse(pane.GetAttribute("ySplit"), out splitRows);
+                int.TryParse(pane.GetAttribute("xSplit"), out splitColumns);
+                scrollRow = splitRows; scrollColumn = splitColumns;
+            }
+        }
 
         private ExcelWorksheetView View => sheet.Ws.View;
 
@@ -286,27 +297,52 @@ namespace SpreadsheetGear
             set { if (value != DisplayHeadings) { View.ShowHeaders = value; sheet.RaiseChanged(); } }
         }
 
+        /// <summary>Freezing keeps SplitRows rows and SplitColumns columns from the scroll position in place (with no split,
+        /// those above and left of the active cell); ScrollRow and ScrollColumn are then the first of the scrolling part.
+        /// Unfreezing removes the split and shows the window from the frozen part's top-left again.</summary>
         public bool FreezePanes
         {
             get => frozen;
             set
             {
+                if (value == frozen) return;
                 frozen = value;
-                if (value && (splitRows > 0 || splitColumns > 0))
-                    View.FreezePanes(scrollRow + splitRows + 1, scrollColumn + splitColumns + 1);
-                else if (!value)
+                if (value)
+                {
+                    if (splitRows == 0 && splitColumns == 0)
+                    {
+                        splitRows = System.Math.Max(0, sheet.ActiveCell.Row - scrollRow);
+                        splitColumns = System.Math.Max(0, sheet.ActiveCell.Column - scrollColumn);
+                    }
+                    frozenRow = scrollRow; frozenColumn = scrollColumn;
+                    scrollRow += splitRows; scrollColumn += splitColumns;
+                    Changed();
+                }
+                else
+                {
+                    scrollRow = frozenRow; scrollColumn = frozenColumn;
+                    splitRows = splitColumns = frozenRow = frozenColumn = 0;
                     View.UnFreezePanes();
+                }
+                sheet.RaiseChanged();
             }
         }
 
-        public int ScrollRow { get => scrollRow; set { scrollRow = value; Changed(); } }
-        public int ScrollColumn { get => scrollColumn; set { scrollColumn = value; Changed(); } }
+        public int ScrollRow { get => scrollRow; set => scrollRow = System.Math.Max(value, FrozenRow + FrozenRows); }
+        public int ScrollColumn { get => scrollColumn; set => scrollColumn = System.Math.Max(value, FrozenColumn + FrozenColumns); }
         public int SplitRows { get => splitRows; set { splitRows = value; Changed(); } }
         public int SplitColumns { get => splitColumns; set { splitColumns = value; Changed(); } }
 
+        /// <summary>The first frozen row and column, and how many are frozen (none when not frozen).</summary>
+        internal int FrozenRow => frozenRow;
+        internal int FrozenColumn => frozenColumn;
+        internal int FrozenRows => frozen ? splitRows : 0;
+        internal int FrozenColumns => frozen ? splitColumns : 0;
+
+        // The saved file keeps the freeze.
         private void Changed()
         {
-            if (frozen) FreezePanes = true;
+            if (frozen && (splitRows > 0 || splitColumns > 0)) View.FreezePanes(frozenRow + splitRows + 1, frozenColumn + splitColumns + 1);
         }
 
         public int Zoom

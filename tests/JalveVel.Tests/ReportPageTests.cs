@@ -293,6 +293,18 @@ namespace JalveVel.Tests
             return shown;
         }
 
+        // The main window's Reports Viewer tab leaves out the items a merged ribbon marks Remove (the viewer's
+        // Save and Save As, the report's Open and View Chart) and joins the report's Report group into the viewer's.
+        [Fact]
+        public void TheMergedRibbonLeavesOutItemsMarkedRemoveAndJoinsGroupsOfOneCaption()
+        {
+            show(new Dictionary<string, object> { ["A1"] = 311.25 });
+            var groups = ChartWindowTests.descendants(form.Ribbon).OfType<GroupBox>().ToList();
+            string[] items(GroupBox group) => ChartWindowTests.descendants(group).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Select(i => i.Text).ToArray();
+            Assert.Equal(new[] { "Open Report", "Open Reports Folder", "Save", "Save As", "Allow Editing" }, items(groups.Single(g => g.Text == "Report")));
+            Assert.DoesNotContain("View Chart", groups.SelectMany(items));
+        }
+
         // The grid the view draws its cells on.
         static Control canvas(WorkbookViewerUserControl shown) => shown.WorkbookView.Controls.Cast<Control>().Single(c => c.Dock == DockStyle.Fill);
 
@@ -384,6 +396,22 @@ namespace JalveVel.Tests
             Assert.Equal(((120, true), (false, true)), ((window.Zoom, zoomed), (window.DisplayHeadings, headings)));
         }
 
+        // Freeze Panes with C3 active keeps rows 1-2 in place when the sheet is scrolled down 40 rows; a second click unfreezes and draws the sheet anew.
+        [Fact]
+        public void FreezePanesKeepsTheTopRowsInPlace()
+        {
+            var shown = show(new Dictionary<string, object> { ["A1"] = "Symbol", ["A2"] = "Close" });
+            IWorksheet sheet = shown.Workbook.Worksheets[0];
+            IRange at(int y) => shown.WorkbookView.LocationToRange(new System.Drawing.Point(100, y));
+            int top = Enumerable.Range(0, 100).First(y => at(y)?.Row == 0), third = Enumerable.Range(0, 100).First(y => at(y)?.Row == 2);
+            sheet.Cells["C3"].Select();
+            click(shown, "btnFreezePanes");
+            sheet.WindowInfo.ScrollRow += 40;
+            var frozen = (at(top).Row, at(third).Row);
+            bool drawn = click(shown, "btnFreezePanes");
+            Assert.Equal(((0, 42), (0, 2), true), (frozen, (at(top).Row, at(third).Row), drawn));
+        }
+
         // A long text runs on over the empty cell beside it (B2) and stops at one that holds a value (B1).
         [Fact]
         public void ALongTextStopsAtTheNextCellThatHoldsAValue()
@@ -404,6 +432,25 @@ namespace JalveVel.Tests
                 bool inked(int[] rows) => columnB.Skip(2).Take(14).Any(x => rows.Any(y => drawn.GetPixel(x - grid.Left, y - grid.Top).GetBrightness() < 0.5));
                 Assert.Equal((false, true), (inked(row1), inked(row2)));
             }
+        }
+
+        // A cell clicked in a report (a symbol: the report's Trade Simulation group on the main window's ribbon becomes
+        // enabled) keeps the keyboard on the sheet, and the ribbon its scroll position.
+        [Fact]
+        public void AClickedCellKeepsTheKeyboardAndTheRibbonItsScrollPosition()
+        {
+            var shown = show(new Dictionary<string, object> { ["A2"] = "AAPL" });
+            shown.Workbook.Names.Add("ER_SYMBOL_COL", "=Sheet1!$A$2");
+            activate(form);
+            ScrollableControl page() => ChartWindowTests.descendants(form.Ribbon).OfType<FlowLayoutPanel>().Single(f => f.Parent.Visible);
+            page().AutoScrollPosition = new System.Drawing.Point(200, 0);
+            int scrolled = -page().AutoScrollPosition.X;
+            var grid = canvas(shown);
+            var a2 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => shown.WorkbookView.LocationToRange(p)?.Address == "$A$2");
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, a2.X - grid.Left, a2.Y - grid.Top, 0) });
+            Application.DoEvents();
+            Assert.Equal((true, scrolled), (grid.Focused, -page().AutoScrollPosition.X));
         }
 
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>

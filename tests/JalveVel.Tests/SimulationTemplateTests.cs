@@ -186,9 +186,7 @@ namespace JalveVel.Tests
                 foreach (var (file, sheet) in reports)
                 {
                     var shown = (JalveVel.UI.WorkbookViewerUserControl)JalveVel.Controls.ReportsViewerUserControl.Instance.AddDocument(file);
-                    // The workbook's ribbon follows a picked sheet tab; the configuration opens on its settings sheet.
-                    shown.Workbook.Worksheets[1].Select();
-                    shown.Workbook.Worksheets[sheet].Select();
+                    // The workbook's ribbon shows the groups of the sheet it opens on: the configuration opens on its settings sheet.
                     shown.Workbook.Worksheets[sheet].Cells["C2"].Select();
                     form.SetSelectedTabPageIndex(1);
                     // The workbook's own ribbon is hidden: its items are reached on the main window's ribbon.

@@ -6,7 +6,8 @@ namespace DevExpress.XtraBars.Ribbon
 {
     /// <summary>A ribbon: each visible page is a tab, each visible group of it a captioned box holding a tool strip of
     /// the group's items. <see cref="MergeRibbon"/> shows another ribbon's pages, with those merged into it in turn,
-    /// after this ribbon's own (a page with the same caption as one of ours adds its groups to ours) until
+    /// after this ribbon's own (a page with the same caption as one of ours adds its groups to ours, a group with the
+    /// same caption as one there its items, and items marked to be removed on merging are left out) until
     /// <see cref="UnMergeRibbon"/>.</summary>
     public class RibbonControl : Control, System.ComponentModel.ISupportInitialize
     {
@@ -20,6 +21,8 @@ namespace DevExpress.XtraBars.Ribbon
         private RibbonControl _mergeOwner;
         private RibbonPage _selectedPage;
         private bool _rebuilding;
+        /// <summary>The items each shown group shows, with whether each starts a sub-group (set by <see cref="ShownPages"/>).</summary>
+        private readonly Dictionary<RibbonPageGroup, List<KeyValuePair<BarItem, bool>>> _shownLinks = new Dictionary<RibbonPageGroup, List<KeyValuePair<BarItem, bool>>>();
 
         public RibbonControl()
         {
@@ -143,7 +146,7 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         /// <summary>Shows the pages again after a change of pages, groups or links (of this ribbon or, when merged,
-        /// in the ribbon showing it).</summary>
+        /// in the ribbon showing it), each page at its scroll position; a control outside the ribbon keeps the keyboard.</summary>
         internal void Rebuild()
         {
             if (_mergeOwner != null)
@@ -154,6 +157,8 @@ namespace DevExpress.XtraBars.Ribbon
             try
             {
                 RibbonPage selected = SelectedPage;
+                Control focused = FocusedOutside();
+                Dictionary<RibbonPage, int> scrolled = new Dictionary<RibbonPage, int>();
                 _tabs.SuspendLayout();
                 foreach (ToolStrip strip in _groupStrips)
                 {
@@ -163,6 +168,7 @@ namespace DevExpress.XtraBars.Ribbon
                 _groupStrips.Clear();
                 foreach (TabPage old in _tabs.TabPages.Cast<TabPage>().ToList())
                 {
+                    scrolled[(RibbonPage)old.Tag] = ((ScrollableControl)old.Controls[0]).HorizontalScroll.Value;
                     _tabs.TabPages.Remove(old);
                     old.Dispose();
                 }
@@ -180,6 +186,13 @@ namespace DevExpress.XtraBars.Ribbon
                 _tabs.Visible = ShowPageHeadersMode != ShowPageHeadersMode.Hide || _tabs.TabCount > 0;
                 if (selected != null)
                     SelectedPage = selected;
+                foreach (TabPage tab in _tabs.TabPages)
+                {
+                    if (scrolled.TryGetValue((RibbonPage)tab.Tag, out int x))
+                        ((ScrollableControl)tab.Controls[0]).HorizontalScroll.Value = x;
+                }
+                if (focused != null && !focused.Focused)
+                    focused.Focus();
             }
             finally
             {
@@ -187,22 +200,51 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
+        /// <summary>The control of this ribbon's window that holds the keyboard focus, when outside the ribbon.</summary>
+        private Control FocusedOutside()
+        {
+            Control focused = FindForm();
+            while (focused is ContainerControl container && container.ActiveControl != null)
+                focused = container.ActiveControl;
+            return focused != null && focused.Focused && !Contains(focused) ? focused : null;
+        }
+
         /// <summary>Our pages, then the pages the merged ribbon shows (its own and those merged into it); a merged
-        /// page named as one of ours adds its groups there.</summary>
+        /// page named as one of ours adds its groups there, and a merged group named as a visible group of that page
+        /// adds its items to it (the library's default merge of pages and groups). The merged ribbon's items marked
+        /// <see cref="BarMenuMerge.Remove"/> are left out. Sets the items each group shows (<see cref="_shownLinks"/>).</summary>
         private List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>> ShownPages()
         {
             List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>> pages = new List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>>();
+            _shownLinks.Clear();
             foreach (RibbonPage page in Pages.Where(p => p.Visible))
+            {
                 pages.Add(new KeyValuePair<RibbonPage, List<RibbonPageGroup>>(page, page.Groups.ToList()));
+                foreach (RibbonPageGroup group in page.Groups)
+                    _shownLinks[group] = group.ItemLinks.Links.ToList();
+            }
             if (_merged != null)
             {
                 foreach (KeyValuePair<RibbonPage, List<RibbonPageGroup>> page in _merged.ShownPages())
                 {
                     int same = pages.FindIndex(p => !string.IsNullOrEmpty(page.Key.Text) && p.Key.Text == page.Key.Text);
-                    if (same >= 0)
-                        pages[same].Value.AddRange(page.Value);
-                    else
-                        pages.Add(page);
+                    if (same < 0)
+                    {
+                        pages.Add(new KeyValuePair<RibbonPage, List<RibbonPageGroup>>(page.Key, new List<RibbonPageGroup>()));
+                        same = pages.Count - 1;
+                    }
+                    foreach (RibbonPageGroup group in page.Value)
+                    {
+                        List<KeyValuePair<BarItem, bool>> links = _merged._shownLinks[group].Where(l => l.Key.MergeType != BarMenuMerge.Remove).ToList();
+                        RibbonPageGroup joined = pages[same].Value.FirstOrDefault(g => group.Visible && g.Visible && !string.IsNullOrEmpty(group.Text) && g.Text == group.Text);
+                        if (joined != null)
+                            _shownLinks[joined].AddRange(links);
+                        else
+                        {
+                            pages[same].Value.Add(group);
+                            _shownLinks[group] = links;
+                        }
+                    }
                 }
             }
             return pages;
@@ -211,7 +253,7 @@ namespace DevExpress.XtraBars.Ribbon
         private GroupBox CreateGroupBox(RibbonPageGroup group)
         {
             ToolStrip strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow, CanOverflow = false, BackColor = SystemColors.Control, RenderMode = ToolStripRenderMode.System };
-            foreach (KeyValuePair<BarItem, bool> link in group.ItemLinks.Links)
+            foreach (KeyValuePair<BarItem, bool> link in _shownLinks[group])
             {
                 if (link.Value && strip.Items.Count > 0)
                     strip.Items.Add(new ToolStripSeparator());

@@ -30,8 +30,8 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public string Name { get; set; }
-        public string Text { get => _text; set { _text = value; Ribbon?.Rebuild(); } }
-        public bool Visible { get => _visible; set { _visible = value; Ribbon?.Rebuild(); } }
+        public string Text { get => _text; set { if (_text == value) return; _text = value; Ribbon?.Rebuild(); } }
+        public bool Visible { get => _visible; set { if (_visible == value) return; _visible = value; Ribbon?.Rebuild(); } }
         public object Tag { get; set; }
     }
 

@@ -31,9 +31,9 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public string Name { get; set; }
-        public string Text { get => _text; set { _text = value; Page?.Ribbon?.Rebuild(); } }
-        public bool Visible { get => _visible; set { _visible = value; Page?.Ribbon?.Rebuild(); } }
-        public bool Enabled { get => _enabled; set { _enabled = value; Page?.Ribbon?.Rebuild(); } }
+        public string Text { get => _text; set { if (_text == value) return; _text = value; Page?.Ribbon?.Rebuild(); } }
+        public bool Visible { get => _visible; set { if (_visible == value) return; _visible = value; Page?.Ribbon?.Rebuild(); } }
+        public bool Enabled { get => _enabled; set { if (_enabled == value) return; _enabled = value; Page?.Ribbon?.Rebuild(); } }
         public RibbonPageGroupItemsLayout ItemsLayout { get; set; }
         public DevExpress.Utils.SuperToolTip SuperTip { get; set; }
     }

@@ -99,8 +99,11 @@ namespace SpreadsheetGear.Windows.Forms
                 if (workbook != null) workbook.SheetActivated -= Workbook_SheetActivated;
                 workbook = value as Workbook;
                 if (workbook != null) workbook.SheetActivated += Workbook_SheetActivated;
+                bool changed = workbook?.ActiveSheet != shownSheet;
                 ShowSheet(workbook?.ActiveSheet as Worksheet);
                 RebuildTabs();
+                // Showing another workbook's sheet changes the active tab as picking a tab does.
+                if (changed) ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs());
             }
         }
 
@@ -201,10 +204,16 @@ namespace SpreadsheetGear.Windows.Forms
         private int RowHeaderWidth => shownSheet == null || CurrentWindow.DisplayHeadings ? HeaderWidth : 0;
         private int ColHeaderHeight => shownSheet == null || CurrentWindow.DisplayHeadings ? HeaderHeight : 0;
 
+        /// <summary>Columns and rows in the order the view shows them: the frozen ones, then those from the scroll position.</summary>
+        private IEnumerable<int> ShownColumns() => Enumerable.Range(CurrentWindow.FrozenColumn, CurrentWindow.FrozenColumns).Concat(Enumerable.Range(CurrentWindow.ScrollColumn, Addr.MaxCol + 1 - CurrentWindow.ScrollColumn));
+
+        private IEnumerable<int> ShownRows() => Enumerable.Range(CurrentWindow.FrozenRow, CurrentWindow.FrozenRows).Concat(Enumerable.Range(CurrentWindow.ScrollRow, Addr.MaxRow + 1 - CurrentWindow.ScrollRow));
+
         /// <summary>Left edge (canvas pixels) of a column; may be negative when scrolled past.</summary>
         internal int ColumnX(int col)
         {
             int first = CurrentWindow.ScrollColumn, x = RowHeaderWidth;
+            for (int c = CurrentWindow.FrozenColumn; c < CurrentWindow.FrozenColumn + CurrentWindow.FrozenColumns; c++) { if (c == col) return x; x += ColWidthPx(c); }
             if (col >= first) for (int c = first; c < col; c++) x += ColWidthPx(c);
             else for (int c = col; c < first; c++) x -= ColWidthPx(c);
             return x;
@@ -213,6 +222,7 @@ namespace SpreadsheetGear.Windows.Forms
         internal int RowY(int row)
         {
             int first = CurrentWindow.ScrollRow, y = ColHeaderHeight;
+            for (int r = CurrentWindow.FrozenRow; r < CurrentWindow.FrozenRow + CurrentWindow.FrozenRows; r++) { if (r == row) return y; y += RowHeightPx(r); }
             if (row >= first) for (int r = first; r < row; r++) y += RowHeightPx(r);
             else for (int r = row; r < first; r++) y -= RowHeightPx(r);
             return y;
@@ -223,10 +233,10 @@ namespace SpreadsheetGear.Windows.Forms
             row = col = -1;
             if (shownSheet == null || canvasPoint.X < RowHeaderWidth || canvasPoint.Y < ColHeaderHeight) return false;
             int x = RowHeaderWidth;
-            for (col = CurrentWindow.ScrollColumn; col <= Addr.MaxCol; col++) { int w = ColWidthPx(col); if (canvasPoint.X < x + w) break; x += w; if (x > canvas.Width + 2000) return false; }
+            foreach (int c in ShownColumns()) { int w = ColWidthPx(c); if (canvasPoint.X < x + w) { col = c; break; } x += w; if (x > canvas.Width + 2000) return false; }
             int y = ColHeaderHeight;
-            for (row = CurrentWindow.ScrollRow; row <= Addr.MaxRow; row++) { int h = RowHeightPx(row); if (canvasPoint.Y < y + h) break; y += h; if (y > canvas.Height + 2000) return false; }
-            return row <= Addr.MaxRow && col <= Addr.MaxCol;
+            foreach (int r in ShownRows()) { int h = RowHeightPx(r); if (canvasPoint.Y < y + h) { row = r; break; } y += h; if (y > canvas.Height + 2000) return false; }
+            return row >= 0 && col >= 0;
         }
 
         /// <summary>The cell under a point given in this control's client coordinates; null outside the cells.</summary>
@@ -245,8 +255,11 @@ namespace SpreadsheetGear.Windows.Forms
             {
                 vbar.Maximum = System.Math.Max(1000, (shownSheet.Ws.Dimension?.End.Row ?? 0) + 50);
                 hbar.Maximum = System.Math.Max(50, (shownSheet.Ws.Dimension?.End.Column ?? 0) + 10);
-                vbar.Value = System.Math.Min(vbar.Maximum, System.Math.Max(0, CurrentWindow.ScrollRow));
-                hbar.Value = System.Math.Min(hbar.Maximum, System.Math.Max(0, CurrentWindow.ScrollColumn));
+                // A frozen window's bars scroll only the part below and right of the frozen rows and columns.
+                vbar.Minimum = CurrentWindow.FrozenRow + CurrentWindow.FrozenRows;
+                hbar.Minimum = CurrentWindow.FrozenColumn + CurrentWindow.FrozenColumns;
+                vbar.Value = System.Math.Min(vbar.Maximum, System.Math.Max(vbar.Minimum, CurrentWindow.ScrollRow));
+                hbar.Value = System.Math.Min(hbar.Maximum, System.Math.Max(hbar.Minimum, CurrentWindow.ScrollColumn));
             }
             tabs.Visible = workbook != null && workbook.DisplayWorkbookTabs;
             SyncShapeControls();
@@ -284,8 +297,8 @@ namespace SpreadsheetGear.Windows.Forms
                 }
                 double z = ZoomFactor;
                 var win = CurrentWindow;
-                int x = RowHeaderWidth + (int)System.Math.Round((shape.Left - win.ColumnToPoints(win.ScrollColumn)) / 0.75 * z);
-                int y = ColHeaderHeight + (int)System.Math.Round((shape.Top - win.RowToPoints(win.ScrollRow)) / 0.75 * z);
+                int x = ColumnX(win.ScrollColumn) + (int)System.Math.Round((shape.Left - win.ColumnToPoints(win.ScrollColumn)) / 0.75 * z);
+                int y = RowY(win.ScrollRow) + (int)System.Math.Round((shape.Top - win.RowToPoints(win.ScrollRow)) / 0.75 * z);
                 ctl.Bounds = new Rectangle(x, y, System.Math.Max(4, (int)System.Math.Round(shape.Width / 0.75 * z)), System.Math.Max(4, (int)System.Math.Round(shape.Height / 0.75 * z)));
                 if (ctl is ScrollBar sb)
                 {
@@ -352,9 +365,9 @@ namespace SpreadsheetGear.Windows.Forms
         {
             if (cell == null || CurrentWindow == null) return;
             var win = CurrentWindow;
-            if (cell.Row < win.ScrollRow) win.ScrollRow = cell.Row;
+            if (cell.Row < win.ScrollRow && cell.Row >= win.FrozenRow + win.FrozenRows) win.ScrollRow = cell.Row;
             else if (RowY(cell.Row + 1) > canvas.Height) win.ScrollRow = System.Math.Max(0, win.ScrollRow + 1 + (RowY(cell.Row + 1) - canvas.Height) / System.Math.Max(1, RowHeightPx(cell.Row)));
-            if (cell.Column < win.ScrollColumn) win.ScrollColumn = cell.Column;
+            if (cell.Column < win.ScrollColumn && cell.Column >= win.FrozenColumn + win.FrozenColumns) win.ScrollColumn = cell.Column;
             else if (ColumnX(cell.Column + 1) > canvas.Width) win.ScrollColumn = System.Math.Min(cell.Column, win.ScrollColumn + 1);
         }
 
@@ -568,13 +581,13 @@ namespace SpreadsheetGear.Windows.Forms
         {
             g.Clear(Color.White);
             if (shownSheet == null) { g.Clear(ExtraColor); return; }
-            var win = CurrentWindow;
             var ws = shownSheet.Ws;
             int hx = RowHeaderWidth, hy = ColHeaderHeight;
             var cols = new List<(int col, int x, int w)>();
-            for (int c = win.ScrollColumn, x = hx; x < size.Width && c <= Addr.MaxCol; c++) { int w = ColWidthPx(c); if (w > 0) cols.Add((c, x, w)); x += w; }
+            int x0 = hx, y0 = hy;
+            foreach (int c in ShownColumns().TakeWhile(c => x0 < size.Width)) { int w = ColWidthPx(c); if (w > 0) cols.Add((c, x0, w)); x0 += w; }
             var rows = new List<(int row, int y, int h)>();
-            for (int r = win.ScrollRow, y = hy; y < size.Height && r <= Addr.MaxRow; r++) { int h = RowHeightPx(r); if (h > 0) rows.Add((r, y, h)); y += h; }
+            foreach (int r in ShownRows().TakeWhile(r => y0 < size.Height)) { int h = RowHeightPx(r); if (h > 0) rows.Add((r, y0, h)); y0 += h; }
             var fmt = new StringFormat { Trimming = StringTrimming.None, FormatFlags = StringFormatFlags.NoWrap, LineAlignment = StringAlignment.Center };
             var baseFont = Font;
             using (var gridPen = new Pen(Color.FromArgb(218, 220, 224)))
@@ -619,7 +632,7 @@ namespace SpreadsheetGear.Windows.Forms
             if (sel != null)
             {
                 var a = ((CellRange)sel).A;
-                int x1 = ColumnX(a.C1), y1 = RowY(a.R1), x2 = ColumnX(System.Math.Min(a.C2 + 1, Addr.MaxCol)), y2 = RowY(System.Math.Min(a.R2 + 1, Addr.MaxRow));
+                int x1 = ColumnX(a.C1), y1 = RowY(a.R1), x2 = ColumnX(a.C2) + ColWidthPx(a.C2), y2 = RowY(a.R2) + RowHeightPx(a.R2);
                 using (var b = new SolidBrush(Color.FromArgb(40, 33, 115, 70))) g.FillRectangle(b, x1, y1, x2 - x1, y2 - y1);
                 using (var p = new Pen(Color.FromArgb(33, 115, 70), 2)) g.DrawRectangle(p, x1, y1, x2 - x1, y2 - y1);
             }
@@ -651,8 +664,8 @@ namespace SpreadsheetGear.Windows.Forms
             double z = ZoomFactor;
             foreach (var shape in shownSheet.ShapeList.All().OfType<DrawingShape>())
             {
-                int x = RowHeaderWidth + (int)System.Math.Round((shape.Left - win.ColumnToPoints(win.ScrollColumn)) / 0.75 * z);
-                int y = ColHeaderHeight + (int)System.Math.Round((shape.Top - win.RowToPoints(win.ScrollRow)) / 0.75 * z);
+                int x = ColumnX(win.ScrollColumn) + (int)System.Math.Round((shape.Left - win.ColumnToPoints(win.ScrollColumn)) / 0.75 * z);
+                int y = RowY(win.ScrollRow) + (int)System.Math.Round((shape.Top - win.RowToPoints(win.ScrollRow)) / 0.75 * z);
                 int w = (int)System.Math.Round(shape.Width / 0.75 * z), h = (int)System.Math.Round(shape.Height / 0.75 * z);
                 if (x > size.Width || y > size.Height || x + w < 0 || y + h < 0 || w < 4 || h < 4) continue;
                 var rect = new Rectangle(x, y, w, h);
