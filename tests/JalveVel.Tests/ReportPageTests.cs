@@ -279,13 +279,14 @@ namespace JalveVel.Tests
             Assert.Same(form, viewer.FindForm());
         }
 
-        // A report of these cells (a text starting with '=' is a formula), opened in the Reports Viewer.
-        WorkbookViewerUserControl show(Dictionary<string, object> cells)
+        // A report of these cells (a text starting with '=' is a formula) and its sheet's window, opened in the Reports Viewer.
+        WorkbookViewerUserControl show(Dictionary<string, object> cells, Action<IWorksheetWindowInfo> window = null)
         {
             IWorkbook book = Factory.GetWorkbook();
             foreach (var cell in cells)
                 if (cell.Value is string f && f.StartsWith("=")) book.Worksheets[0].Cells[cell.Key].Formula = f;
                 else book.Worksheets[0].Cells[cell.Key].Value = cell.Value;
+            window?.Invoke(book.Worksheets[0].WindowInfo);
             book.SaveAs(Path.Combine(root, "report.xlsx"), FileFormat.OpenXMLWorkbook);
             form.SetSelectedTabPageIndex(1);
             var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "report.xlsx"));
@@ -410,6 +411,15 @@ namespace JalveVel.Tests
             var frozen = (at(top).Row, at(third).Row);
             bool drawn = click(shown, "btnFreezePanes");
             Assert.Equal(((0, 42), (0, 2), true), (frozen, (at(top).Row, at(third).Row), drawn));
+        }
+
+        // A report saved with its header row frozen (as a Warehouse report freezes it) opens with the row kept in place.
+        [Fact]
+        public void AReportSavedWithFrozenPanesOpensFrozen()
+        {
+            var shown = show(new Dictionary<string, object> { ["A1"] = "Symbol" }, window => { window.SplitRows = 1; window.FreezePanes = true; });
+            shown.Workbook.Worksheets[0].WindowInfo.ScrollRow += 40;
+            Assert.Equal(0, Enumerable.Range(0, 100).Select(y => shown.WorkbookView.LocationToRange(new System.Drawing.Point(100, y))).First(cell => cell != null).Row);
         }
 
         // A long text runs on over the empty cell beside it (B2) and stops at one that holds a value (B1).
