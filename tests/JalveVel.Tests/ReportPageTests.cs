@@ -306,6 +306,9 @@ namespace JalveVel.Tests
             Assert.DoesNotContain("View Chart", groups.SelectMany(items));
         }
 
+        // The cell the report's view shows at this point of the view.
+        static IRange at(WorkbookViewerUserControl shown, int x, int y) => shown.WorkbookView.LocationToRange(new System.Drawing.Point(x, y));
+
         // The grid the view draws its cells on.
         static Control canvas(WorkbookViewerUserControl shown) => shown.WorkbookView.Controls.Cast<Control>().Single(c => c.Dock == DockStyle.Fill);
 
@@ -403,14 +406,13 @@ namespace JalveVel.Tests
         {
             var shown = show(new Dictionary<string, object> { ["A1"] = "Symbol", ["A2"] = "Close" });
             IWorksheet sheet = shown.Workbook.Worksheets[0];
-            IRange at(int y) => shown.WorkbookView.LocationToRange(new System.Drawing.Point(100, y));
-            int top = Enumerable.Range(0, 100).First(y => at(y)?.Row == 0), third = Enumerable.Range(0, 100).First(y => at(y)?.Row == 2);
+            int top = Enumerable.Range(0, 100).First(y => at(shown, 100, y)?.Row == 0), third = Enumerable.Range(0, 100).First(y => at(shown, 100, y)?.Row == 2);
             sheet.Cells["C3"].Select();
             click(shown, "btnFreezePanes");
             sheet.WindowInfo.ScrollRow += 40;
-            var frozen = (at(top).Row, at(third).Row);
+            var frozen = (at(shown, 100, top).Row, at(shown, 100, third).Row);
             bool drawn = click(shown, "btnFreezePanes");
-            Assert.Equal(((0, 42), (0, 2), true), (frozen, (at(top).Row, at(third).Row), drawn));
+            Assert.Equal(((0, 42), (0, 2), true), (frozen, (at(shown, 100, top).Row, at(shown, 100, third).Row), drawn));
         }
 
         // A report saved with its header row frozen (as a Warehouse report freezes it) opens with the row kept in place.
@@ -419,7 +421,7 @@ namespace JalveVel.Tests
         {
             var shown = show(new Dictionary<string, object> { ["A1"] = "Symbol" }, window => { window.SplitRows = 1; window.FreezePanes = true; });
             shown.Workbook.Worksheets[0].WindowInfo.ScrollRow += 40;
-            Assert.Equal(0, Enumerable.Range(0, 100).Select(y => shown.WorkbookView.LocationToRange(new System.Drawing.Point(100, y))).First(cell => cell != null).Row);
+            Assert.Equal(0, Enumerable.Range(0, 100).Select(y => at(shown, 100, y)).First(cell => cell != null).Row);
         }
 
         // A long text runs on over the empty cell beside it (B2) and stops at one that holds a value (B1).
@@ -428,13 +430,11 @@ namespace JalveVel.Tests
         {
             string text = "ER(\"INTRADAY\",\"CLOSE\",\"\",\"TOS;AAPL\") on one line";
             var shown = show(new Dictionary<string, object> { ["A1"] = text, ["B1"] = 311.25, ["A2"] = text });
-            var view = shown.WorkbookView;
             var grid = canvas(shown);
             // The pixels of B1 and B2, found by pointing at them.
-            IRange at(int x, int y) => view.LocationToRange(new System.Drawing.Point(x, y));
-            int[] row1 = Enumerable.Range(0, 100).Where(y => at(100, y)?.Row == 0).ToArray();
-            int[] row2 = Enumerable.Range(0, 100).Where(y => at(100, y)?.Row == 1).ToArray();
-            int[] columnB = Enumerable.Range(0, 300).Where(x => at(x, row1[0])?.Column == 1).ToArray();
+            int[] row1 = Enumerable.Range(0, 100).Where(y => at(shown, 100, y)?.Row == 0).ToArray();
+            int[] row2 = Enumerable.Range(0, 100).Where(y => at(shown, 100, y)?.Row == 1).ToArray();
+            int[] columnB = Enumerable.Range(0, 300).Where(x => at(shown, x, row1[0])?.Column == 1).ToArray();
             using (var drawn = new System.Drawing.Bitmap(grid.Width, grid.Height))
             {
                 grid.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
@@ -456,7 +456,7 @@ namespace JalveVel.Tests
             page().AutoScrollPosition = new System.Drawing.Point(200, 0);
             int scrolled = -page().AutoScrollPosition.X;
             var grid = canvas(shown);
-            var a2 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => shown.WorkbookView.LocationToRange(p)?.Address == "$A$2");
+            var a2 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => at(shown, p.X, p.Y)?.Address == "$A$2");
             typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, a2.X - grid.Left, a2.Y - grid.Top, 0) });
             Application.DoEvents();
