@@ -415,7 +415,7 @@ namespace JalveVel.Tests
             Assert.Equal(((0, 42), (0, 2), true), (frozen, (at(shown, 100, top).Row, at(shown, 100, third).Row), drawn));
         }
 
-        // A report saved with its header row frozen (as a Warehouse report freezes it) opens with the row kept in place.
+        // A report saved with its header row frozen opens with the row kept in place.
         [Fact]
         public void AReportSavedWithFrozenPanesOpensFrozen()
         {
@@ -461,6 +461,38 @@ namespace JalveVel.Tests
                 .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, a2.X - grid.Left, a2.Y - grid.Top, 0) });
             Application.DoEvents();
             Assert.Equal((true, scrolled), (grid.Focused, -page().AutoScrollPosition.X));
+        }
+
+        // A middle click on a report's tab closes it while its grid holds the keyboard: the report goes and the one
+        // beside it shows, active.
+        [Fact]
+        public void ClosingAReportWhoseGridHoldsTheKeyboardShowsTheOneBeside()
+        {
+            var first = show(new Dictionary<string, object> { ["A1"] = 1 });
+            var second = show(new Dictionary<string, object> { ["A1"] = 2 });
+            activate(form);
+            canvas(second).Focus();
+            var tabs = (TabControl)second.Parent.Parent;
+            var tab = tabs.GetTabRect(tabs.SelectedIndex);
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, tab.X + 5, tab.Y + 5, 0) });
+            Application.DoEvents();
+            Assert.Equal((true, (IWorkbookViewer)first, true), (second.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
+        }
+
+        // A click on a report's scroll bar scrolls the sheet and leaves the keyboard (and so the wheel) with its grid.
+        [Fact]
+        public void AClickOnTheScrollBarLeavesTheKeyboardWithTheGrid()
+        {
+            var shown = show(new Dictionary<string, object> { ["A1"] = 1 });
+            activate(form);
+            var bar = shown.WorkbookView.Controls.OfType<VScrollBar>().Single();
+            var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var below = (IntPtr)((bar.Height - 30) << 16 | bar.Width / 2);
+            foreach (int message in new[] { 0x201 /* WM_LBUTTONDOWN */, 0x202 /* WM_LBUTTONUP */ })
+                wndProc.Invoke(bar, new object[] { Message.Create(bar.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), below) });
+            Application.DoEvents();
+            Assert.Equal((true, true), (canvas(shown).Focused, shown.Workbook.Worksheets[0].WindowInfo.ScrollRow > 0));
         }
 
         static readonly Dictionary<string, double[]> prices = new Dictionary<string, double[]>

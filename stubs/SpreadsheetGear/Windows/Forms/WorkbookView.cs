@@ -40,6 +40,9 @@ namespace SpreadsheetGear.Windows.Forms
             hbar.Minimum = 0; hbar.Maximum = 200; hbar.LargeChange = 5;
             vbar.Scroll += (s, e) => { if (CurrentWindow != null) { CurrentWindow.ScrollRow = vbar.Value; RefreshView(); } };
             hbar.Scroll += (s, e) => { if (CurrentWindow != null) { CurrentWindow.ScrollColumn = hbar.Value; RefreshView(); } };
+            // The sheet keeps the keyboard and the wheel when its scroll bars are used.
+            vbar.GotFocus += (s, e) => canvas.Focus();
+            hbar.GotFocus += (s, e) => canvas.Focus();
             editor.Visible = false;
             editor.BorderStyle = BorderStyle.FixedSingle;
             editor.KeyDown += Editor_KeyDown;

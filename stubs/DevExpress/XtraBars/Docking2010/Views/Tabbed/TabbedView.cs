@@ -189,6 +189,9 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             RemoveFromList(document);
             if (document.Tab != null)
             {
+                // A page holding the keyboard hands it to the tabs first: Windows Forms on Mono otherwise gives it back to the tabs while their selected index is the removed page's.
+                if (document.Tab.ContainsFocus)
+                    _tabs?.Focus();
                 _tabs?.TabPages.Remove(document.Tab);
                 // The tab taking a closed selected tab's place shows its document, as the view does (Windows Forms on Mono leaves it hidden).
                 _tabs?.SelectedTab?.Show();
