@@ -485,6 +485,10 @@ namespace JalveVel.Tests
         public void AClickOnTheScrollBarLeavesTheKeyboardWithTheGrid()
         {
             var shown = show(new Dictionary<string, object> { ["A1"] = 1 });
+            // The start's offers to rebuild the chart scripts (this window's and those earlier tests left), which would hold the keyboard, answered Not Now.
+            pump(() => Application.OpenForms.OfType<ChartScriptRebuildDialog>().Any(d => d.Owner == form));
+            foreach (Form prompt in Application.OpenForms.OfType<ChartScriptRebuildDialog>().ToList())
+                ChartWindowTests.descendants(prompt).OfType<Button>().Single(b => b.Text == "Not Now").PerformClick();
             activate(form);
             var bar = shown.WorkbookView.Controls.OfType<VScrollBar>().Single();
             var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
