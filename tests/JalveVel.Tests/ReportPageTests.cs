@@ -457,8 +457,7 @@ namespace JalveVel.Tests
             int scrolled = -page().AutoScrollPosition.X;
             var grid = canvas(shown);
             var a2 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => at(shown, p.X, p.Y)?.Address == "$A$2");
-            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, a2.X - grid.Left, a2.Y - grid.Top, 0) });
+            EditorLayoutFormTests.mouse(grid, "OnMouseDown", MouseButtons.Left, a2.X - grid.Left, a2.Y - grid.Top);
             Application.DoEvents();
             Assert.Equal((true, scrolled), (grid.Focused, -page().AutoScrollPosition.X));
         }
@@ -474,8 +473,7 @@ namespace JalveVel.Tests
             canvas(second).Focus();
             var tabs = (TabControl)second.Parent.Parent;
             var tab = tabs.GetTabRect(tabs.SelectedIndex);
-            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, tab.X + 5, tab.Y + 5, 0) });
+            EditorLayoutFormTests.mouse(tabs, "OnMouseUp", MouseButtons.Middle, tab.X + 5, tab.Y + 5);
             Application.DoEvents();
             Assert.Equal((true, (IWorkbookViewer)first, true), (second.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
         }
