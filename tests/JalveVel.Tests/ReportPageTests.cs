@@ -478,16 +478,83 @@ namespace JalveVel.Tests
             Assert.Equal((true, (IWorkbookViewer)first, true), (second.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
         }
 
+        // A report closes by a middle click on its tab, and the one beside it shows, when its grid is the page's active
+        // control but a dialog had the keyboard (an edited report's save question, answered Yes: saved first; Reset
+        // Favorites after a click on a favorites cell: the list goes, its file deleted) or while its cell editor is open
+        // (the keyboard then goes to the tabs).
+        [Fact]
+        public void ClosingAReportAfterADialogOrWithItsCellEditorOpenShowsTheOneBeside()
+        {
+            var first = show(new Dictionary<string, object> { ["A1"] = 1 });
+            activateAnsweringNotNow();
+            string answer = null;
+            using var answering = new System.Windows.Forms.Timer { Interval = 50 };
+            answering.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).SelectMany(ChartWindowTests.descendants).OfType<Button>()
+                .FirstOrDefault(b => b.Text.Replace("&", "") == answer)?.PerformClick();
+            answering.Start();
+            void clickA1(WorkbookViewerUserControl shown)
+            {
+                var grid = canvas(shown);
+                var a1 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => at(shown, p.X, p.Y)?.Address == "$A$1");
+                EditorLayoutFormTests.mouse(grid, "OnMouseDown", MouseButtons.Left, a1.X - grid.Left, a1.Y - grid.Top);
+                EditorLayoutFormTests.mouse(grid, "OnMouseUp", MouseButtons.Left, a1.X - grid.Left, a1.Y - grid.Top);
+            }
+            void type(WorkbookViewerUserControl shown, char key)
+            {
+                field<BarButtonItem>(shown, "btnAllowEditing").PerformClick();
+                clickA1(shown);
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(canvas(shown), new object[] { new KeyPressEventArgs(key) });
+            }
+            void closeShowsFirst(WorkbookViewerUserControl shown)
+            {
+                var tabs = (TabControl)shown.Parent.Parent;
+                var tab = tabs.GetTabRect(tabs.SelectedIndex);
+                EditorLayoutFormTests.mouse(tabs, "OnMouseUp", MouseButtons.Middle, tab.X + 5, tab.Y + 5);
+                Application.DoEvents();
+                Assert.Equal((true, (IWorkbookViewer)first, true), (shown.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
+            }
+
+            var edited = show(new Dictionary<string, object> { ["A1"] = 2 });
+            type(edited, '7');
+            var editor = canvas(edited).Controls.OfType<TextBox>().Single();
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
+            answer = "Yes";
+            closeShowsFirst(edited);
+            Assert.Equal(7.0, Factory.GetWorkbook(Path.Combine(root, "report.xlsx")).Worksheets[0].Cells["A1"].Value);
+
+            var open = show(new Dictionary<string, object> { ["A1"] = 3 });
+            type(open, '8');
+            var tabs = (TabControl)open.Parent.Parent;
+            closeShowsFirst(open);
+            Assert.True(tabs.Focused);
+
+            viewer.DetachFavorites(); // another test's list
+            viewer.btnOpenFavorites.PerformClick();
+            pump(() => viewer.GetActiveWorkbookViewer().Workbook.FullName == PathResolver.UserWatchListsFavoritesFilename);
+            var favorites = (WorkbookViewerUserControl)viewer.GetActiveWorkbookViewer();
+            clickA1(favorites);
+            answer = "OK";
+            viewer.btnResetFavorites.PerformClick();
+            Application.DoEvents();
+            Assert.Equal((false, (IWorkbookViewer)first, true), (File.Exists(PathResolver.UserWatchListsFavoritesFilename), viewer.GetActiveWorkbookViewer(), first.Visible));
+        }
+
+        // The main window made active once the start's offers to rebuild the chart scripts (this window's and those earlier
+        // tests left), which would hold the keyboard, are answered Not Now.
+        void activateAnsweringNotNow()
+        {
+            pump(() => Application.OpenForms.OfType<ChartScriptRebuildDialog>().Any(d => d.Owner == form));
+            foreach (Form prompt in Application.OpenForms.OfType<ChartScriptRebuildDialog>().ToList())
+                ChartWindowTests.descendants(prompt).OfType<Button>().Single(b => b.Text == "Not Now").PerformClick();
+            activate(form);
+        }
+
         // A click on a report's scroll bar scrolls the sheet and leaves the keyboard (and so the wheel) with its grid.
         [Fact]
         public void AClickOnTheScrollBarLeavesTheKeyboardWithTheGrid()
         {
             var shown = show(new Dictionary<string, object> { ["A1"] = 1 });
-            // The start's offers to rebuild the chart scripts (this window's and those earlier tests left), which would hold the keyboard, answered Not Now.
-            pump(() => Application.OpenForms.OfType<ChartScriptRebuildDialog>().Any(d => d.Owner == form));
-            foreach (Form prompt in Application.OpenForms.OfType<ChartScriptRebuildDialog>().ToList())
-                ChartWindowTests.descendants(prompt).OfType<Button>().Single(b => b.Text == "Not Now").PerformClick();
-            activate(form);
+            activateAnsweringNotNow();
             var bar = shown.WorkbookView.Controls.OfType<VScrollBar>().Single();
             var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             var below = (IntPtr)((bar.Height - 30) << 16 | bar.Width / 2);

@@ -189,9 +189,13 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             RemoveFromList(document);
             if (document.Tab != null)
             {
-                // A page holding the keyboard hands it to the tabs first: Windows Forms on Mono otherwise gives it back to the tabs while their selected index is the removed page's.
+                // A page holding the keyboard, or the active control of a window or control around the tabs (as after a dialog),
+                // hands it to the tabs first: Windows Forms on Mono otherwise gives it back to the tabs while their selected index is the removed page's.
                 if (document.Tab.ContainsFocus)
                     _tabs?.Focus();
+                for (Control around = _tabs?.Parent; around != null; around = around.Parent)
+                    if (around is ContainerControl container && document.Tab.Contains(container.ActiveControl))
+                        container.ActiveControl = _tabs;
                 _tabs?.TabPages.Remove(document.Tab);
                 // The tab taking a closed selected tab's place shows its document, as the view does (Windows Forms on Mono leaves it hidden).
                 _tabs?.SelectedTab?.Show();
