@@ -309,6 +309,23 @@ namespace JalveVel.Tests
         // The cell the report's view shows at this point of the view.
         static IRange at(WorkbookViewerUserControl shown, int x, int y) => shown.WorkbookView.LocationToRange(new System.Drawing.Point(x, y));
 
+        // A point of the report's grid, in the grid's own coordinates, inside the cell of this address.
+        static System.Drawing.Point inCell(WorkbookViewerUserControl shown, string address)
+        {
+            var grid = canvas(shown);
+            var p = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(q => at(shown, q.X, q.Y)?.Address == address);
+            return new System.Drawing.Point(p.X - grid.Left, p.Y - grid.Top);
+        }
+
+        // A middle click on the shown report's tab, which closes it.
+        static void middleClickTab(WorkbookViewerUserControl shown)
+        {
+            var tabs = (TabControl)shown.Parent.Parent;
+            var tab = tabs.GetTabRect(tabs.SelectedIndex);
+            EditorLayoutFormTests.mouse(tabs, "OnMouseUp", MouseButtons.Middle, tab.X + 5, tab.Y + 5);
+            Application.DoEvents();
+        }
+
         // The grid the view draws its cells on.
         static Control canvas(WorkbookViewerUserControl shown) => shown.WorkbookView.Controls.Cast<Control>().Single(c => c.Dock == DockStyle.Fill);
 
@@ -456,8 +473,8 @@ namespace JalveVel.Tests
             page().AutoScrollPosition = new System.Drawing.Point(200, 0);
             int scrolled = -page().AutoScrollPosition.X;
             var grid = canvas(shown);
-            var a2 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => at(shown, p.X, p.Y)?.Address == "$A$2");
-            EditorLayoutFormTests.mouse(grid, "OnMouseDown", MouseButtons.Left, a2.X - grid.Left, a2.Y - grid.Top);
+            var a2 = inCell(shown, "$A$2");
+            EditorLayoutFormTests.mouse(grid, "OnMouseDown", MouseButtons.Left, a2.X, a2.Y);
             Application.DoEvents();
             Assert.Equal((true, scrolled), (grid.Focused, -page().AutoScrollPosition.X));
         }
@@ -471,10 +488,7 @@ namespace JalveVel.Tests
             var second = show(new Dictionary<string, object> { ["A1"] = 2 });
             activate(form);
             canvas(second).Focus();
-            var tabs = (TabControl)second.Parent.Parent;
-            var tab = tabs.GetTabRect(tabs.SelectedIndex);
-            EditorLayoutFormTests.mouse(tabs, "OnMouseUp", MouseButtons.Middle, tab.X + 5, tab.Y + 5);
-            Application.DoEvents();
+            middleClickTab(second);
             Assert.Equal((true, (IWorkbookViewer)first, true), (second.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
         }
 
@@ -494,10 +508,9 @@ namespace JalveVel.Tests
             answering.Start();
             void clickA1(WorkbookViewerUserControl shown)
             {
-                var grid = canvas(shown);
-                var a1 = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(p => at(shown, p.X, p.Y)?.Address == "$A$1");
-                EditorLayoutFormTests.mouse(grid, "OnMouseDown", MouseButtons.Left, a1.X - grid.Left, a1.Y - grid.Top);
-                EditorLayoutFormTests.mouse(grid, "OnMouseUp", MouseButtons.Left, a1.X - grid.Left, a1.Y - grid.Top);
+                var a1 = inCell(shown, "$A$1");
+                EditorLayoutFormTests.mouse(canvas(shown), "OnMouseDown", MouseButtons.Left, a1.X, a1.Y);
+                EditorLayoutFormTests.mouse(canvas(shown), "OnMouseUp", MouseButtons.Left, a1.X, a1.Y);
             }
             void type(WorkbookViewerUserControl shown, char key)
             {
@@ -507,10 +520,7 @@ namespace JalveVel.Tests
             }
             void closeShowsFirst(WorkbookViewerUserControl shown)
             {
-                var tabs = (TabControl)shown.Parent.Parent;
-                var tab = tabs.GetTabRect(tabs.SelectedIndex);
-                EditorLayoutFormTests.mouse(tabs, "OnMouseUp", MouseButtons.Middle, tab.X + 5, tab.Y + 5);
-                Application.DoEvents();
+                middleClickTab(shown);
                 Assert.Equal((true, (IWorkbookViewer)first, true), (shown.IsDisposed, viewer.GetActiveWorkbookViewer(), first.Visible));
             }
 
