@@ -21,6 +21,8 @@ namespace JalveVel.Controls
             // so callers see what is on screen.
             get
             {
+                if (selectedObject == null)
+                    return null;
                 selectedObject.CandleFunction = popupSeriesFunctionControl1.SelectedObject as Edge.TechnicalAnalysis.CandleFunction;
                 selectedObject.Significance = (JalveVel.Edge.CandleSignificance)enumComboBoxEdit1.SelectedEnum;
                 return selectedObject;
