@@ -22,6 +22,11 @@ namespace JalveVel.Controls
             this.SuspendLayout();
             curArea = fa;
             Controls.Clear();
+            foreach (ChartScriptParameters old in formulas)
+            {
+                old.SettingsChanged -= scriptProps_SettingsChanged;
+                old.Dispose();
+            }
             formulas.Clear();
             createControls(fa);
             this.ResumeLayout();
