@@ -133,7 +133,7 @@ namespace JalveVel.Controls
                 {
                     layoutsElem = XElement.Load(PathResolver.MyLayoutsXml);
                 }
-                catch (XmlException ex) { Log.Debug(ex, $"Error loading Layouts XML"); }
+                catch (XmlException ex) { Log.Debug(ex, $"Error loading Layouts XML"); return; }
             }
 
             // Any existing layout with exactly this name (case-sensitive) is dropped, so saving
@@ -541,7 +541,7 @@ namespace JalveVel.Controls
                 {
                     layoutsElem = XElement.Load(PathResolver.MyLayoutsXml);
                 }
-                catch (XmlException ex) { Log.Debug(ex, $"Error loading Layouts XML"); }
+                catch (XmlException ex) { Log.Debug(ex, $"Error loading Layouts XML"); return; }
             }
 
             // Matches the name exactly (case-sensitive). All user layouts with that name are
