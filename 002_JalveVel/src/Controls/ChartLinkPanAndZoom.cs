@@ -188,12 +188,12 @@ namespace JalveVel.Controls
                     {
                         this.restorePreDoiOffset();
                     }
-                    else if ((this.preUseReplayMode == false) || this.chart.UseReplayMode == true)
+                    else
                     {
                         // Replay was just switched on. The view end is pinned to the last bar of
                         // the new data and the recorded width is kept: last index 300 and 252 bars
                         // give start index 49.
-                        if (this.preUseReplayMode == false && this.chart.UseReplayMode == true)
+                        if (this.preUseReplayMode == false && this.chart.UseReplayMode == true && bindEventArgs.cdp["DATE"].Length != 0)
                         {
                             DateTime edt = DateTime.FromOADate(bindEventArgs.cdp["DATE"].Last());
                             int dateTimeIndex = fc.DateToIndex(edt);
