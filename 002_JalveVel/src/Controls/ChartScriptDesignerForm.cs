@@ -107,7 +107,9 @@ namespace JalveVel.Controls
             // before then do nothing.
             if (chartControl != null)
             {
-                FormulaBase newFormula = ChartScriptLibrary.GetFormulaByName(this.fseUserControl1.GetFocusedFormulaProgram().GetFullTypeName());
+                var currFormProgram = this.fseUserControl1.GetFocusedFormulaProgram();
+                if (currFormProgram == null) return;
+                FormulaBase newFormula = ChartScriptLibrary.GetFormulaByName(currFormProgram.GetFullTypeName());
                 chartControl.Chart.AddArea(newFormula);
                 chartControl.NeedRefresh();
             }
