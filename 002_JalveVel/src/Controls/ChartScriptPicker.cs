@@ -886,6 +886,7 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
                 // The restored layout may group differently from the designer default, so the
                 // EndSorting baseline is reset to match it.
                 lastGroupedByCategory = isCurrentlyGroupedByCategory();
+                refreshFavoriteDuplicates();
             }
         }
         catch { }
