@@ -314,6 +314,10 @@ namespace JalveVel.Controls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                JalveVel.Edge.Scripting.ChartScriptLibrary.OnLibraryUpdated -= ChartScriptLibrary_OnLibraryUpdated;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
