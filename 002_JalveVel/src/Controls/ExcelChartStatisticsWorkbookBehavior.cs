@@ -102,14 +102,14 @@ class ExcelChartStatisticsWorkbookBehavior : WorkbookBehavior
             {
                 dataRange[j, 0].Value = dateData[j];
                 // Each written cell is copied back over itself as values only.
-                dataRange.Copy(dataRange[j, 0], PasteType.Values, PasteOperation.None, true, false);
+                dataRange[j, 0].Copy(dataRange[j, 0], PasteType.Values, PasteOperation.None, true, false);
 
                 dataRangeValue[j, 0].Value = priceData[j];
-                dataRangeValue.Copy(dataRangeValue[j, 0], PasteType.Values, PasteOperation.None, true, false);
+                dataRangeValue[j, 0].Copy(dataRangeValue[j, 0], PasteType.Values, PasteOperation.None, true, false);
 
 
                 dataRangePctChange[j, 0].Value = pctChangeData[j];
-                dataRangePctChange.Copy(dataRangePctChange[j, 0], PasteType.Values, PasteOperation.None, true, false);
+                dataRangePctChange[j, 0].Copy(dataRangePctChange[j, 0], PasteType.Values, PasteOperation.None, true, false);
             }
 
 
@@ -144,10 +144,10 @@ class ExcelChartStatisticsWorkbookBehavior : WorkbookBehavior
             i++;
         }
 
-        // This is the standard deviation passed in as the variance parameter. An empty range makes
+        // The squared standard deviation is passed in as the variance parameter. An empty range makes
         // Average throw.
         double mean = data.Average();
-        double variance = data.StandardDeviationEntirePopulation();
+        double variance = Math.Pow(data.StandardDeviationEntirePopulation(), 2);
         Gaussian gaussian = new Gaussian(mean, variance);
         List<double> normalData = new List<double>();
         // 2000 random normal samples give the comparison column; the counts change on every run.
