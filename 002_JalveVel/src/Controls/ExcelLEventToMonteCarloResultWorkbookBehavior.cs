@@ -133,9 +133,10 @@ namespace JalveVel.Controls
 			}
 			catch (System.Exception ex1)
 			{
-				// Errors from fetching or sorting are swallowed, so a failed click leaves the
-				// sheet partly filled, with no message shown.
+				// Errors from fetching or sorting are shown to the user. A failed click may leave
+				// the sheet partly filled.
 				string message = ex1.Message;
+				MessageBox.Show(message);
 			}
 			finally
 			{
@@ -179,7 +180,7 @@ namespace JalveVel.Controls
 				int columnoffset = worksheet.Range["ER_HEADER_RESULTS"].Column - headerrange.Column;
 				for (int r = fillrange.Row; r < fillrange.Row + fillrange.RowCount; r++)
 				{
-					string symbol = values[r, symbolrange.Column].Text;
+					string symbol = values[r, symbolrange.Column] != null ? values[r, symbolrange.Column].Text : string.Empty;
 
 					for (int c = headerrange.Column; c < headerrange.Column + headerrange.ColumnCount; c++)
 					{
@@ -228,7 +229,8 @@ namespace JalveVel.Controls
 						return;
 
 					// Clicks outside ER_DATA, and selections of more than one cell, are ignored.
-					if (null == target.Intersect(target.Worksheet.Names["ER_DATA"].RefersToRange))
+					IName dataName = target.Worksheet.Names["ER_DATA"];
+					if (dataName == null || null == target.Intersect(dataName.RefersToRange))
 						return;
 
 					// Disallow muliple selections
@@ -256,7 +258,7 @@ namespace JalveVel.Controls
 					string last10colname = "LAST10";
 					string last10rowname = "1-10";
 
-					string symbol = values[target.Row, symbolrange.Column].Text;
+					string symbol = values[target.Row, symbolrange.Column] != null ? values[target.Row, symbolrange.Column].Text : string.Empty;
 
 					IValue headerval = values[headerrange.Row, target.Column];
 					if (headerval == null)
