@@ -102,12 +102,13 @@ namespace JalveVel.Controls
         }
 
         /// <summary>
-        /// Any error from a button action is caught here and discarded, so a failed fetch or sort
-        /// leaves the sheet partly updated without any message.
+        /// Any error from a button action is caught here and shown in a message box after the
+        /// view lock is released; a failed fetch or sort may leave the sheet partly updated.
         /// </summary>
         public override void HandleShapeAction(SpreadsheetGear.Windows.Forms.ShapeActionEventArgs e)
         {
             base.HandleShapeAction(e);
+            string errorMessage = null;
             workbookView.GetLock();
             try
             {
@@ -127,10 +128,15 @@ namespace JalveVel.Controls
             catch (Exception ex)
             {
                 String r = ex.Message;
+                errorMessage = r;
             }
             finally
             {
                 workbookView.ReleaseLock();
+            }
+            if (errorMessage != null)
+            {
+                MessageBox.Show(errorMessage);
             }
         }
 
@@ -235,7 +241,7 @@ namespace JalveVel.Controls
                 int offsetColumns = activeSheet.Range["ER_HEADER_RESULTS"].Column - firstSourceRange.Column;
                 for (int row = dataRange.Row; row <= dataRange.Row + dataRange.RowCount - 1; row++)
                 {
-                    string gscTheSymbol = cellValues[row, symbolRange.Column].Text;
+                    string gscTheSymbol = cellValues[row, symbolRange.Column] != null ? cellValues[row, symbolRange.Column].Text : string.Empty;
 
                     for (int col = firstSourceRange.Column; col < firstSourceRange.Column + firstSourceRange.ColumnCount; col++)
                     {
@@ -290,9 +296,9 @@ namespace JalveVel.Controls
                     if (clickedRange == null)
                         return;
 
-                    // This throws if the clicked sheet has no ER_DATA name. The exception is not
-                    // caught here, but the view lock is still released by the finally block.
-                    if(clickedRange.Intersect(clickedRange.Worksheet.Names["ER_DATA"].RefersToRange) == null)
+                    // Clicks on a sheet without an ER_DATA name, or outside ER_DATA, are ignored.
+                    SpreadsheetGear.IName dataName = clickedRange.Worksheet.Names["ER_DATA"];
+                    if(dataName == null || clickedRange.Intersect(dataName.RefersToRange) == null)
                         return;
                     
                     if (clickedRange.CellCount > 1) // Ignore multi cell selection
@@ -341,7 +347,7 @@ namespace JalveVel.Controls
                         gsFilterName = strSelectedLast5;
                     }
 
-                    string strTheSymbol = cellValues[clickedRange.Row, defnSymbol.Column].Text;
+                    string strTheSymbol = cellValues[clickedRange.Row, defnSymbol.Column] != null ? cellValues[clickedRange.Row, defnSymbol.Column].Text : string.Empty;
 
                     // The report file is chosen by the source id in the header row of the clicked
                     // column.
@@ -414,15 +420,15 @@ namespace JalveVel.Controls
         }
 
         /// <summary>
-        /// Looks up the id in column 0 of the first worksheet of the active workbook, not in
-        /// DataLookup.xlsx, and returns the column 1 text joined to DataLookup's full path. Returns
+        /// Looks up the id in column 0 of the first worksheet of DataLookup.xlsx, and returns the
+        /// column 1 text joined to DataLookup's folder. Returns
         /// an empty string when the id is not found.
         /// </summary>
         private string getReportFilenameForId(string id)
         {
             string gscTheFileDescriptor = string.Empty;
             SpreadsheetGear.IWorkbook wbAllDefs = SpreadsheetGear.Factory.GetWorkbook(System.IO.Path.Combine(PathResolver.LocalAppDataRoot, "Reports\\LR_STRADDLES\\DataLookup.xlsx"));
-            SpreadsheetGear.IWorksheet wksAllDefs = workbookView.ActiveWorkbook.Worksheets[0];
+            SpreadsheetGear.IWorksheet wksAllDefs = wbAllDefs.Worksheets[0];
             int lookInColumn = 0;
             int returnFileName = 1;
 
@@ -431,7 +437,7 @@ namespace JalveVel.Controls
             {
                 if (string.Compare(wksAllDefs.UsedRange[lineno, lookInColumn].Text, id) == 0)
                 {
-                    gscTheFileDescriptor = System.IO.Path.Combine(wbAllDefs.FullName, wksAllDefs.UsedRange[lineno, returnFileName].Text);
+                    gscTheFileDescriptor = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(wbAllDefs.FullName), wksAllDefs.UsedRange[lineno, returnFileName].Text);
                     break;
                 }
             }
