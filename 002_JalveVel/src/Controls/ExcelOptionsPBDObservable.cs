@@ -46,7 +46,7 @@ namespace JalveVel.Controls
         }
 
         /// <summary>
-        /// This is async void, so an exception from the task has no caller to catch it. Observers
+        /// This is async void, so an exception from the task has no caller and is logged here. Observers
         /// are notified only after the sheet has been loaded.
         /// </summary>
         public async void OnNext(SymbolChangedObservable value)
@@ -60,8 +60,15 @@ namespace JalveVel.Controls
                 // value.
                 if (HasObservers && symbolClickedArgs.Purpose == SymbolClickedEventArgs.SymbolClickedPurpose.SymbolSelectedFromExcelWorkbook)
                 {
-                    await SetActiveSymbol(symbolClickedArgs);
-                    Notify(this);
+                    try
+                    {
+                        await SetActiveSymbol(symbolClickedArgs);
+                        Notify(this);
+                    }
+                    catch (Exception ex)
+                    {
+                        Serilog.Log.Warning(ex, "Options performance between dates failed for {Symbol}", symbolClickedArgs.Symbol);
+                    }
                 }
             }
         }
