@@ -185,10 +185,9 @@ namespace JalveVel.Controls
                     {
                         string link = cell.EntireRow.Intersect(linksLinkHeader).Text;
                         string workbookDirectory = Path.GetDirectoryName(workbookView.ActiveWorkbook.FullName);
-                        // The workbook directory and the link text are joined by plain string
-                        // concatenation, so the link text must begin with a path separator to form
-                        // a valid path.
-                        linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDirectory + link));
+                        // The workbook directory and the link text are joined as path parts; a
+                        // leading path separator on the link text is optional.
+                        linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDirectory, link.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)));
                         linkInfo.Symbol = cell.Text;
                         break;
                     }
