@@ -132,9 +132,9 @@ namespace JalveVel.Controls
                 IRange linksLinkHeader = headerRowRange.Find("Link", null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false).EntireColumn;
                 string link = fillRange2.EntireRow.Intersect(linksLinkHeader).Text;
                 string workbookDirectory = Path.GetDirectoryName(workbookView.ActiveWorkbook.FullName);
-                // The link text is appended directly to the directory, so it needs a leading
+                // The link text is resolved relative to the directory, with or without a leading
                 // separator.
-                linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDirectory + link));
+                linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDirectory, link.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)));
             }
             finally
             {
