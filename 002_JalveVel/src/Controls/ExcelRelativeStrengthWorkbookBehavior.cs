@@ -66,7 +66,7 @@ namespace JalveVel.Controls
                 Edge.BarSeries barSeries = manager?.GetBarSeries(symbol);
                 // Without a bar series from the current symbol list's data manager, the names are
                 // updated but the chart is left unchanged.
-                if (barSeries != null)
+                if (barSeries != null && HasSymbolRow(rankWorksheet, symbol) && HasSymbolRow(dataWorksheet, symbol))
                 {
                     string symbolName = barSeries.Name;
                     chart.ChartTitle.Text = string.Format("{0}, {1}", symbol, symbolName);
@@ -95,6 +95,18 @@ namespace JalveVel.Controls
                     chart.Axes[AxisType.Value, AxisGroup.Primary].MaximumScale = maximum;
                 }
             }
+        }
+
+        private static bool HasSymbolRow(IWorksheet worksheet, string symbol)
+        {
+            IRange column = ExcelReportsHelper.GetWorksheetSymbolColRange(worksheet);
+            IRange fill = ExcelReportsHelper.GetDataFillRange(worksheet);
+            if (column == null || fill == null)
+            {
+                return false;
+            }
+            IRange range = column[fill.Row, 0, fill.Row + fill.RowCount - 1, 0];
+            return range != null && range.Find(symbol, null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false) != null;
         }
 
         public static void SetSeriesRangeName(IWorksheet worksheet, string symbol, string name)
