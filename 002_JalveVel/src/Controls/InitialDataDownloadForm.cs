@@ -50,17 +50,16 @@ namespace JalveVel.Controls
                     await UI.DataUpdateUIManager.Instance.ExecuteDoFullEODDataDownload(progress);
                     await UI.DataUpdateUIManager.DoPkgUpdates(progress, true);
                 }
+                Properties.Settings.Default.FirstRunDataSetupComplete = true;
+                Properties.Settings.Default.Save();
             }
-            catch
+            catch (Exception ex)
             {
-
+                XtraMessageBox.Show(ex.Message, "Download Failed", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
             finally
             {
-                // Runs even after a failure, which the empty catch swallows, so setup is marked
-                // done either way.
-                Properties.Settings.Default.FirstRunDataSetupComplete = true;
-                Properties.Settings.Default.Save();
+                // Runs even after a failure; setup is marked done only when every step succeeded.
                 // Must be set before Close, or FormClosing cancels the close.
                 downloadComplete = true;
                 Close();
