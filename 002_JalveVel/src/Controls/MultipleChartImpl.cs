@@ -96,7 +96,7 @@ namespace JalveVel.Controls
                 }
                 // Events are attached after any restore because charts rebuilt from saved state
                 // have no ChartAreaClicked handler. On the fallback path, the chart built by
-                // resetToOneChart already has one, so it receives a second.
+                // resetToOneChart already has one, and hookupChartEvents keeps it to a single one.
                 hookupChartEvents();
             }
             finally
@@ -114,6 +114,7 @@ namespace JalveVel.Controls
         {
             foreach (var bsc in GetCharts())
             {
+                bsc.BarSeriesChart.ChartAreaClicked -= new EventHandler<SymbolClickedEventArgs>(BarSeriesChart_ChartAreaClicked);
                 bsc.BarSeriesChart.ChartAreaClicked += new EventHandler<SymbolClickedEventArgs>(BarSeriesChart_ChartAreaClicked);
             }
         }
@@ -596,6 +597,7 @@ namespace JalveVel.Controls
                 }
 
                 deserializeArrangement(chartArrangement);
+                hookupChartEvents();
             }
             else
             {
@@ -898,10 +900,10 @@ namespace JalveVel.Controls
                         List<DateTime> dates = getSymbolDatesAvailableForReplay();
                         if (dates != null)
                         {
-                            // The calendar is bounded by the first and last dates as stored, so
-                            // the history data is expected to be in ascending date order.
-                            multipleChart.RepositoryItemDateEdit.MinValue = dates.First();
-                            multipleChart.RepositoryItemDateEdit.MaxValue = dates.Last();
+                            // The calendar is bounded by the earliest and latest dates, whatever
+                            // order the cached list is currently in.
+                            multipleChart.RepositoryItemDateEdit.MinValue = dates.Min();
+                            multipleChart.RepositoryItemDateEdit.MaxValue = dates.Max();
                         }
                         allowReplayMode = true;
                     }
