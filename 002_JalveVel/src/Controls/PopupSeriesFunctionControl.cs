@@ -211,9 +211,10 @@ namespace JalveVel.Controls
 
         private void gridLookupSeriesFunctions_Closed(object sender, DevExpress.XtraEditors.Controls.ClosedEventArgs e)
         {
-            if (this.gridLookupFunctions.EditValue is DesignerCodeLibraryItem libraryItem)
+            if (this.gridLookupFunctions.EditValue is DesignerCodeLibraryItem libraryItem
+                && (this.SelectedObject == null || this.SelectedObject.GetType() != libraryItem.CreateType))
             {
-                // Each pick from the list creates a fresh instance, so parameters edited on the
+                // Each pick of a different function creates a fresh instance, so parameters edited on the
                 // previous function are discarded; the cast throws if the item's type is not a
                 // SeriesFunction.
                 SeriesFunction instance = (SeriesFunction)Activator.CreateInstance(libraryItem.CreateType);
