@@ -134,7 +134,11 @@ internal class ReportsViewerImpl
                     // An empty first child means the chart control was dropped from the panel, so
                     // a new chart is made before showing.
                     if (viewer.DockPanel.Controls[0].Controls.Count == 0)
+                    {
                         initializeChart();
+                        Chart.Control.Dock = DockStyle.Fill;
+                        viewer.DockPanel.Controls[0].Controls.Add(Chart.Control);
+                    }
                     viewer.DockPanel.Show();
                     viewer.DockPanel.Visibility = DockVisibility.Visible;
                 }
