@@ -119,7 +119,7 @@ namespace JalveVel.Controls
 					IRange symbolRange = iIndustryRange.Find(symbol, null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByColumns, SearchDirection.Next, false);
 					if (symbolRange != null)
 					{
-						int col = industryRange.Column;
+						int col = industryRange.Column - workbookView.ActiveWorksheet.AutoFilter.Range.Column;
 						industryRange.AutoFilter(col, symbol, AutoFilterOperator.Equal, null, true);
 					}
 				}
@@ -973,9 +973,10 @@ namespace JalveVel.Controls
 					
 					Edge.DataProviders.IntradayDataProviders.Instance.DataUpdated -= this.IntradayData_Updated;
 					
-					// workbookBehavior exists only after initialization, so Dispose relies on the
-					// workbook having been initialized first.
-					workbookBehavior.Dispose ();
+					// workbookBehavior exists only after initialization, so it is disposed only
+					// when the workbook has been initialized.
+					if (workbookBehavior != null)
+						{ workbookBehavior.Dispose (); }
 				}
 
 				disposedValue = true;
