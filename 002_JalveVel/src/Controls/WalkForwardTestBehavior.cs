@@ -21,7 +21,7 @@ namespace JalveVel.Controls
             base.initialize();
 
             // Outside report mode all three choosers are created; in report mode they stay null,
-            // and the shape methods use them without a null check.
+            // and the shape action handler skips them.
             if (!this.IsReportMode) // show buttons unless in report mode
             {
                 chooseFileBehavior = new ChooseFileBehavior(workbookView);
@@ -56,9 +56,9 @@ namespace JalveVel.Controls
             try
             {
                 // Each chooser sees every action and reacts only to its own shapes.
-                chooseFileBehavior.HandleShapeAction(e);
-                chooseFolderBehavior.HandleShapeAction(e);
-                chooseTagLayoutFileBehavior.HandleShapeAction(e);
+                chooseFileBehavior?.HandleShapeAction(e);
+                chooseFolderBehavior?.HandleShapeAction(e);
+                chooseTagLayoutFileBehavior?.HandleShapeAction(e);
             }
             finally
             {
