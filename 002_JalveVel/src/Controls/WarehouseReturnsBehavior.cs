@@ -454,7 +454,7 @@ internal class WarehouseReturnsBehavior : WorkbookBehavior
                 }
             }
 
-            int lastRow = detailRow + matches.Count - 1;
+            int lastRow = detailRow + Math.Max(matches.Count, 1) - 1;
             var dataDetail = worksheet.Cells[detailRow, detailCol, lastRow, detailCol + detailColCount - 1];
 
             // The names are redefined so that header-click sorting and the footer copy find the
