@@ -93,11 +93,12 @@ namespace JalveVel.Controls
                             SpreadsheetGear.IRange intersection = clickedRange.Intersect(headerRow);
                             if (intersection != null && intersection.Equals(clickedRange))
                             {
+                                SpreadsheetGear.IRange range = ExcelReportsHelper.GetFirstRangeWithNamePrefix(ws, "ER_DATA");
                                 SpreadsheetGear.SortOrder newSortOrder = SpreadsheetGear.SortOrder.Ascending;
                                 // Clicking the same column again flips the sort order; clicking a
                                 // new column always starts ascending.
-                                if (currentSortKey != null
-                                    && currentSortKey.Key == clickedRange.Column)
+                                if (currentSortKey != null && range != null
+                                    && currentSortKey.Key == clickedRange.Column - range.Column)
                                 {
                                     if (currentSortKey.Order == SpreadsheetGear.SortOrder.Ascending)
                                     {
@@ -108,13 +109,11 @@ namespace JalveVel.Controls
                                         newSortOrder = SpreadsheetGear.SortOrder.Ascending;
                                     }
                                 }
-                                SpreadsheetGear.IRange range = ExcelReportsHelper.GetFirstRangeWithNamePrefix(ws, "ER_DATA");
                                 // The click must fall within the ER_DATA columns, because the sort
-                                // key is the clicked column and it has to index into the range
-                                // being sorted.
+                                // key is the clicked column's offset into the range being sorted.
                                 if (range != null && clickedRange.Column >= range.Column && clickedRange.Column < range.Column + range.ColumnCount)
                                 {
-                                    SpreadsheetGear.SortKey sortKey = new SpreadsheetGear.SortKey(clickedRange.Column, newSortOrder, SpreadsheetGear.SortDataOption.TextAsNumber);
+                                    SpreadsheetGear.SortKey sortKey = new SpreadsheetGear.SortKey(clickedRange.Column - range.Column, newSortOrder, SpreadsheetGear.SortDataOption.TextAsNumber);
                                     try
                                     {
                                         // The sort is treated as having a header row. The key is
@@ -249,7 +248,7 @@ namespace JalveVel.Controls
             }
             // The list is bound to the default data provider's name, whatever provider the
             // workbook's rows came from.
-            JalveVel.Edge.InMemorySymbolList symbolList = new JalveVel.Edge.InMemorySymbolList(symbolInfoList, JalveVel.Edge.DataProviders.Providers.Instance.GetDefaultProvider().Name);
+            JalveVel.Edge.InMemorySymbolList symbolList = new JalveVel.Edge.InMemorySymbolList(symbolInfoList, JalveVel.Edge.DataProviders.Providers.Instance.GetDefaultProvider()?.Name);
             SymbolListEditorForm symbolListEditorForm = new SymbolListEditorForm();
             symbolListEditorForm.SymbolList = symbolList;
             symbolListEditorForm.ShowDialog();
@@ -289,11 +288,9 @@ namespace JalveVel.Controls
                     {
                         string tempLink = cell.EntireRow.Intersect(linkLink).Text;
                         string currentDir = Path.GetDirectoryName(workbookView.ActiveWorkbook.FullName);
-                        // The header text is appended straight to the workbook's directory with no
-                        // separator, and the array holds one string, so Combine adds nothing. The
-                        // stored link must therefore begin with a separator or a relative segment
-                        // that GetFullPath can resolve.
-                        result.Link = Path.GetFullPath(Path.Combine(new string[] { currentDir + tempLink }));
+                        // The workbook's directory and the link text are joined as path parts; a
+                        // leading path separator on the link text is optional.
+                        result.Link = Path.GetFullPath(Path.Combine(currentDir, tempLink.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)));
                         result.Symbol = cell.Text;
                         break;
                     }
