@@ -118,7 +118,7 @@ namespace JalveVel.Controls
                         behavior = new ExcelChartStatisticsWorkbookBehavior();
                         break;
                     // This template's behavior is not built directly; its type is loaded by
-                    // reflection from a separate plug-in assembly at a fixed file path.
+                    // reflection from a separate plug-in assembly in the application directory.
                     case EdgeXcelTemplateType.OptionsPerformanceTables:
                         behavior = GetBehaviorFromAssembly();
                         break;
@@ -168,7 +168,7 @@ namespace JalveVel.Controls
         {
             WorkbookBehavior behavior = new WorkbookBehavior();
 
-            string assemblyPath = @"C:\code\src\data\QuandlNetOld\OptionsBehaviorLibrary\bin\Debug\OptionsBehaviorLibrary.dll";
+            string assemblyPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OptionsBehaviorLibrary.dll");
             // LoadFrom throws if the file at this path is missing or cannot be loaded, and that
             // exception reaches CreateWorkbookBehavior's caller after the lock is released.
             var assembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
