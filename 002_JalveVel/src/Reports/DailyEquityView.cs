@@ -220,9 +220,15 @@ namespace JalveVel.Reports
                     System.DateTime date1 = Convert.ToDateTime(dt.Rows[jj]["Date"]);
                     double currentClosingPrice;
 
-                    // kk moves only on an exact date match. If a price date has no results row, kk
-                    // stops on it, and every later row reuses the last matched close.
-                    if (pdc[kk].Date == date1)
+                    // Price bars dated before this row have no results row of their own. kk moves
+                    // past them, and the last of their closes is carried forward.
+                    while (kk < pdc.Count && pdc[kk].Date < date1)
+                    {
+                        previousClosingValue = pdc[kk].Close;
+                        kk++;
+                    }
+
+                    if (kk < pdc.Count && pdc[kk].Date == date1)
                     {
                         currentClosingPrice = pdc[kk].Close;
                         previousClosingValue = currentClosingPrice;
