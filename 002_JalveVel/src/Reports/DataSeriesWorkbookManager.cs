@@ -481,6 +481,7 @@ namespace JalveVel.Reports
                 // ER_DATE_START_COL stays valid.
                 this.dataSeriesSheet.Names.Add("ER_DATE_START_COL", "=" + this.dateStartColRange.EntireColumn.GetAddress(true, true, ReferenceStyle.A1, true, null));
                 this.dataRange = ExcelReportsHelper.GetDataFillRange(this.dataSeriesSheet);
+                this.initDateTime2ColLookup();
                 List<int> blankRows = new List<int>();
                 IValues? values = (SpreadsheetGear.Advanced.Cells.IValues?)this.dataSeriesSheet;
                 int rowStart = this.dataRange[0, 0].Row;
