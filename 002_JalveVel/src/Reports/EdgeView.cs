@@ -42,13 +42,20 @@ namespace JalveVel.Reports
         }
 
         /// <summary>
-        /// The setter does not move the completed subscription, so only the strategy passed to the
-        /// constructor raises refreshes, and Dispose unhooks whichever strategy is current.
+        /// The setter moves the completed subscription to the new strategy, and Dispose unhooks
+        /// whichever strategy is current.
         /// </summary>
         internal Strategy Strategy
         {
             get { return strategy; }
-            set { strategy = value; }
+            set
+            {
+                if (strategy != null)
+                    strategy.completed -= new EventHandler<StrategyCompletedEventArgs>(strategy_completed);
+                strategy = value;
+                if (strategy != null)
+                    strategy.completed += new EventHandler<StrategyCompletedEventArgs>(strategy_completed);
+            }
         }
 
         /// <summary>
