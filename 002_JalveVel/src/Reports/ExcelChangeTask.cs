@@ -386,7 +386,7 @@ namespace JalveVel.Reports
             int includedCol = indexChartsSheet.Range["ER_INCLUDEINCHART_COL"].Column;
             for (int rowOffset = 0; rowOffset < dataRange.RowCount; rowOffset++)
             {
-                string tickerHere = dataRange.Intersect(symbolCol)[rowOffset, 0].Text;
+                string tickerHere = dataRange.EntireRow.Intersect(symbolCol)[rowOffset, 0].Text;
                 // Symbol matching is case-insensitive here and in the other lookups in this class.
                 if (String.Compare(symbol, tickerHere, true) == 0)
                 {
