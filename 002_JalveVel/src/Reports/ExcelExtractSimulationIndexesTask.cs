@@ -137,8 +137,11 @@ namespace JalveVel.Reports
                 p.Initialize();
             }
 
-            // p is dereferenced here even when GetDefaultProvider returned null, in which case
-            // this throws.
+            // Without a default provider no SPY values are added.
+            if (p == null)
+            {
+                return edc;
+            }
             PriceDataCollection pdc = p.GetPrices(spy, minDate, maxDate);
             if (pdc.Count == 0)
             {
