@@ -90,6 +90,11 @@ namespace JalveVel.Reports
 
             outputEDC.SortByDate(SortDirection.Ascending);
 
+            if (outputEDC.Count == 0)
+            {
+                return null;
+            }
+
             // At this point, we want to calculate the combined GIR value of the
             // most recent N bars
             SimulationDateCollection sdc = new SimulationDateCollection(outputEDC[outputEDC.Count - 1].Date, outputEDC[0].Date);
