@@ -64,22 +64,21 @@ namespace JalveVel.Reports
             bucketCollection.CreateBucket(double.MinValue, -overflowThreshold, (lower, upper, val) => { return val < upper; })
                 .Title = $"<= {-overflowThreshold}";
 
-            // From the overflow threshold going to zero, buckets are [), exclusive high bound
-            for (double value = -overflowThreshold; value + granularity <= 0; value += granularity)
+            // From the overflow threshold going to zero, buckets are [), exclusive high bound.
+            // The steps are counted, not summed, so the last one still covers [-granularity, 0).
+            int steps = (int)Math.Round(overflowThreshold / granularity);
+            for (int i = steps; i > 0; i--)
             {
-                // Bucket bounds are value-granularity and value, so each one sits one step below
-                // its loop value; the last one ends at -granularity, which leaves [-granularity,
-                // 0) uncovered.
-                bucketCollection.CreateBucket(value - granularity, value, (lower, upper, val) => { return val < upper && val >= lower; });
+                bucketCollection.CreateBucket(-i * granularity, (1 - i) * granularity, (lower, upper, val) => { return val < upper && val >= lower; });
             }
 
             // A bucket for exactly 0
             bucketCollection.CreateBucket(0, 0, (lower, upper, val) => { return val == lower; });
 
             // From zero up to the overflow threshold, buckets are (], inclusive high bound, exclusive low bound
-            for (double value = 0; value + granularity <= overflowThreshold; value += granularity)
+            for (int i = 0; i < steps; i++)
             {
-                bucketCollection.CreateBucket(value, value + granularity, (lower, upper, val) => { return val > lower && val <= upper; });
+                bucketCollection.CreateBucket(i * granularity, (i + 1) * granularity, (lower, upper, val) => { return val > lower && val <= upper; });
             }
 
             // The overflow bucket
