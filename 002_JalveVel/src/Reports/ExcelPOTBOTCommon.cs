@@ -217,7 +217,7 @@ namespace JalveVel.Reports
                     }
 
                     MFEMAE mfemae = new MFEMAE();
-                    getMFEMAE(idxFrom, curIdx, startVal, fdH, fdL, mfemae, EnterAtClose, ExitAtClose);
+                    getMFEMAE(idxFrom, curIdx, startVal, fdH, fdL, mfemae, EnterAtClose, true);
 
                     double mfep = mfemae.MFE;
                     double maep = mfemae.MAE;
