@@ -78,10 +78,10 @@ namespace JalveVel.Reports
             DataProvider.DataManagerBase dataManager = base.SymbolList.GetDataManager();
             dataManager.IsBarSeriesCachingEnabled = true;
             dataManager.IsDataProviderCachingEnabled = true;
-            // .Value throws when the "from" or "to" date cell is empty, even though BucketizeFile
+            // An empty "from" or "to" date cell leaves that bound open, as BucketizeFile
             // accepts null bounds.
-            dataManager.StartTime = from.Value;
-            dataManager.EndTime = to.Value;
+            if (from.HasValue) dataManager.StartTime = from.Value;
+            if (to.HasValue) dataManager.EndTime = to.Value;
             
             if (epbCommon.BucketizeFile(reportWorkBook, dict, granularity, from, to, dataManager))
             {
