@@ -205,7 +205,7 @@ namespace JalveVel.Reports
         /// <summary>
         /// Creates one settings object for each hold period from HOLD_FROM to HOLD_TO inclusive.
         /// For example, a range of 5 to 20 with a step of 5 gives 5, 10, 15 and 20. If the
-        /// increment is 0 or negative the loop never ends, and if from is greater than to the list
+        /// increment is 0 or negative only the from period is used, and if from is greater than to the list
         /// comes back empty.
         /// </summary>
         private static List<TradeSimulationSettings> getTradeSimulationSettings(IWorkbook workbook)
@@ -258,6 +258,8 @@ namespace JalveVel.Reports
                 tss.ScaleInDuplicates = false;
                 tss.ExitOnLastBar = true;
                 tradeSimSettings.Add(tss);
+                if (increment <= 0)
+                    break;
             }
 
             return tradeSimSettings;
