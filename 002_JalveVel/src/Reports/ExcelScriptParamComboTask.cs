@@ -148,6 +148,12 @@ namespace JalveVel.Reports
                 // expected to take exactly three parameters, and a combination with fewer values
                 // would throw here.
                 JalveVel.Edge.Scripting.FormulaBase formulaBase = getFormula(scriptSuffix, permutation[0], permutation[1],permutation[2]);
+                if (formulaBase == null)
+                    {
+                    col++;
+                    row++;
+                    continue;
+                    }
 
                 base.ReportProgress((int) (100.0*symbolsPerSetupRow / permutations.Count), String.Format("{0}", formulaBase.FormulaName), 0);
 
@@ -246,7 +252,7 @@ namespace JalveVel.Reports
             {
             // The formula name has the form base(x,y,z), so the values must match the library's
             // naming exactly.
-            JalveVel.Edge.Scripting.FormulaBase fb=  ChartScriptLibrary.GetFormulaByName(String.Format("{0}({1},{2},{3})", scriptBaseName, x, y, z));
+            JalveVel.Edge.Scripting.FormulaBase fb=  ChartScriptLibrary.GetFormulaByName(String.Format("{0}({1},{2},{3})", scriptBaseName, x.Trim(), y.Trim(), z.Trim()));
             return fb;
             }
 
