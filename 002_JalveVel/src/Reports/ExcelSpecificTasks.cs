@@ -525,9 +525,11 @@ namespace JalveVel.Reports
 
 
             // The base series is the first symbol whose history covers the whole clamped period;
-            // its dates form the column header. First throws if none does.
+            // its dates form the column header. If none does, the symbol with the widest overlap is used.
             SnapshotSymbolInfo baseSymbolInfo = snapshotInfo.SymbolInfos
-                .First((ssi) => ssi.StartDate <= this.IndexStartDate && ssi.EndDate >= this.IndexEndDate);
+                .OrderByDescending((ssi) => (ssi.EndDate < this.IndexEndDate ? ssi.EndDate : this.IndexEndDate)
+                    - (ssi.StartDate > this.IndexStartDate ? ssi.StartDate : this.IndexStartDate))
+                .First();
 
             BarSeries baseSeries = snapshotInfo.GetBarSeries(baseSymbolInfo.Symbol);
 
