@@ -155,7 +155,7 @@ namespace JalveVel.Reports
                 reportDataRange = reportDataRange[0, 0, reportDataRange.RowCount, reportDataRange.ColumnCount - 1];
                 // ER_DATA has to be re-registered after each extension, because the lookups by
                 // column below depend on the enlarged range.
-                worksheet.Names.Add("ER_DATA", "=" + reportDataRange);
+                worksheet.Names.Add("ER_DATA", "=" + reportDataRange.GetAddress(true, true, ReferenceStyle.R1C1, false, null));
 
                 IRange newDataRow = reportDataRange[reportDataRange.RowCount - 1, 0, reportDataRange.RowCount - 1, reportDataRange.ColumnCount - 1];
                 templateDataRow.Copy(newDataRow, PasteType.Formulas, PasteOperation.None, false, false);
