@@ -112,14 +112,14 @@ namespace JalveVel.Reports
         }
 
         /// <summary>
-        /// The data manager holds the strategy's own lists, and GetData shifts dates in those
-        /// lists.
+        /// The data manager holds a copy of the strategy's date list, because GetData shifts
+        /// dates in its lists.
         /// </summary>
         protected override void UpdateView()
         {
             base.UpdateView();
             //P&L Distribution Tab - Chart
-            this.dataManager.Date = this.HistogramStrategy.NextBarStrategy.Dates;
+            this.dataManager.Date = new List<DateTime>(this.HistogramStrategy.NextBarStrategy.Dates);
             this.dataManager.Open = this.HistogramStrategy.NextBarStrategy.Opens;
             this.dataManager.High = this.HistogramStrategy.NextBarStrategy.Highs;
             this.dataManager.Low = this.HistogramStrategy.NextBarStrategy.Lows;

@@ -42,8 +42,8 @@ namespace JalveVel.Reports
                 }
                 else
                 {
-                    // This writes back into the shared Date list, so each call adds more seconds
-                    // to dates that were already shifted.
+                    // This writes back into the Date list, the view's copy, so each call adds more
+                    // seconds to dates that were already shifted.
                     this.Date[i] = this.Date[i].AddSeconds(secondsCount);
                     secondsCount += 1;
                 }
