@@ -177,10 +177,10 @@ class PctBMigrationTemplateWrapper
         foreach (var bucket in bucketizer.Buckets)
         {
             headerRange[0, currentCol].Value = bucket.Title;
-            // Only the format of the template's header cell is pasted over the title, because the
-            // paste is values-only from a formatted cell. The title just written stays in place.
+            // Only the format of the template's header cell is pasted over the title, so the
+            // title just written stays in place.
             templateInflowOutflowBucketColRange.Intersect(templateInflowOutflowHeaderRowRange)
-                .Copy(headerRange[0, currentCol], PasteType.Values, PasteOperation.None, true, false);
+                .Copy(headerRange[0, currentCol], PasteType.Formats, PasteOperation.None, true, false);
             currentCol++;
         }
         // Removes the template's sample data rows, so the first real row is appended right after
@@ -202,7 +202,7 @@ class PctBMigrationTemplateWrapper
         {
             headerRange[0, currentCol].Value = bucket.Title;
             templatePctBBucketsBucketColRange.Intersect(templatePctBBucketsHeaderRowRange).
-                Copy(headerRange[0, currentCol], PasteType.Values, PasteOperation.None, true, false);
+                Copy(headerRange[0, currentCol], PasteType.Formats, PasteOperation.None, true, false);
             currentCol++;
         }
         dataRange.EntireRow.Delete();
@@ -225,7 +225,7 @@ class PctBMigrationTemplateWrapper
         report[rowCursor, 0 + colOffset].Value = workbook.DateTimeToNumber(date);
         templateInflowOutflowDateColRange
             .Intersect(templateInflowOutflowDataRange)
-            .Copy(report[rowCursor, 0 + colOffset], PasteType.Values, PasteOperation.None, true, false);
+            .Copy(report[rowCursor, 0 + colOffset], PasteType.Formats, PasteOperation.None, true, false);
 
         foreach (RangeBucket bucket in bucketizer.Buckets)
         {
@@ -235,7 +235,7 @@ class PctBMigrationTemplateWrapper
             report[rowCursor, bucketCountOffset + colOffset].Value = (double) bucket.values.Count;
             templateInflowOutflowBucketColRange
                 .Intersect(templateInflowOutflowDataRange)
-                .Copy(report[rowCursor, bucketCountOffset + colOffset], PasteType.Values, PasteOperation.None, true, false);
+                .Copy(report[rowCursor, bucketCountOffset + colOffset], PasteType.Formats, PasteOperation.None, true, false);
         }
 
         // The formula block is pasted at the same column offset it has in the template, so its
@@ -306,7 +306,7 @@ class PctBMigrationTemplateWrapper
         report[rowCursor, 0 + colOffset].Value = workbook.DateTimeToNumber(date);
         templatePctBBucketsDateColRange
             .Intersect(templatePctBBucketsDataRange)
-            .Copy(report[rowCursor, 0 + colOffset], PasteType.Values, PasteOperation.None, true, false);
+            .Copy(report[rowCursor, 0 + colOffset], PasteType.Formats, PasteOperation.None, true, false);
 
         foreach (RangeBucket bucket in bucketizer.Buckets)
         {
@@ -314,7 +314,7 @@ class PctBMigrationTemplateWrapper
             report[rowCursor, bucketCountOffset + colOffset].Value = (double) bucket.values.Count;
             templatePctBBucketsBucketColRange
                 .Intersect(templatePctBBucketsDataRange)
-                .Copy(report[rowCursor, bucketCountOffset + colOffset], PasteType.Values, PasteOperation.None, true, false);
+                .Copy(report[rowCursor, bucketCountOffset + colOffset], PasteType.Formats, PasteOperation.None, true, false);
         }
 
         int migrationSummaryOffset = templatePctBBucketsFormulaRange.Column;
