@@ -120,15 +120,20 @@ namespace JalveVel.Reports
 
             try
             {
-                var settingsHeaderRange = this.worksheet.Names["ER_SETTING_HEADER_RANGE"].RefersToRange;
+                var settingsHeaderName = this.worksheet.Names["ER_SETTING_HEADER_RANGE"];
+                // Without the name, the setting-name column from B2 down to the last used row is
+                // the header range; it is named, because the settings reader finds its rows by it.
+                var settingsHeaderRange = settingsHeaderName != null
+                    ? settingsHeaderName.RefersToRange
+                    : this.worksheet.Names.Add("ER_SETTING_HEADER_RANGE", "=" + this.worksheet.Cells[1, 1, this.worksheet.UsedRange.Row + this.worksheet.UsedRange.RowCount - 1, 1]
+                        .GetAddress(true, true, ReferenceStyle.A1, true, null)).RefersToRange;
                 // The first config column comes directly after the last column of the header
                 // range.
                 int firstConfigCol = settingsHeaderRange.Column + settingsHeaderRange.ColumnCount;
 
-                int usedCols = this.worksheet.UsedRange.ColumnCount;
+                int usedCols = this.worksheet.UsedRange.Column + this.worksheet.UsedRange.ColumnCount;
 
-                // UsedRange.ColumnCount is used as an exclusive end, which assumes the used range
-                // starts at column 0.
+                // The column after the last used column is the exclusive end.
                 for (int col = firstConfigCol; col < usedCols; col++)
                 {
                     // Skip blank columns (separator/notes columns)
@@ -219,10 +224,9 @@ namespace JalveVel.Reports
             {
                 int headerRow = GetHeaderRowIndex();
                 IRange headerRowRange = this.worksheet.Cells[headerRow, 0].EntireRow;
-                int usedRows = this.worksheet.UsedRange.RowCount;
+                int usedRows = this.worksheet.UsedRange.Row + this.worksheet.UsedRange.RowCount;
 
-                // UsedRange.RowCount is used as an exclusive end, which assumes the used range
-                // starts at row 0.
+                // The row after the last used row is the exclusive end.
                 for (int row = headerRow + 1; row < usedRows; row++)
                 {
                     var settings = ParseConfigRow(headerRowRange, row);
