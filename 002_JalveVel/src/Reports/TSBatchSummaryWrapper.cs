@@ -100,7 +100,7 @@ namespace JalveVel.Reports
                 // Grows the range by one row and re-registers ER_DATA so the name always covers
                 // every filled row including the format row.
                 dataFillRange = dataFillRange[0, 0, dataFillRange.RowCount, dataFillRange.ColumnCount - 1];
-                worksheet.Names.Add("ER_DATA", $"={dataFillRange}");
+                worksheet.Names.Add("ER_DATA", $"='{worksheet.Name.Replace("'", "''")}'!{dataFillRange.Address}");
 
                 IRange resultRange = dataFillRange[dataFillRange.RowCount - 1, 0, dataFillRange.RowCount - 1, dataFillRange.ColumnCount - 1];
                 // Values are pasted first, then formulas, so cells holding formulas keep them
