@@ -242,8 +242,8 @@ namespace JalveVel.Reports
             }
 
             string path = Path.Combine(mcFolderName, filename);
-            // Replaces any extension in the base name with xlsx.
-            path = Path.ChangeExtension(path, "xlsx");
+            // Appends the xlsx extension to the base name.
+            path = path + ".xlsx";
             if (!Directory.Exists(Path.GetDirectoryName(path))) Directory.CreateDirectory(Path.GetDirectoryName(path));
             mcWrapper.Worksheet.Workbook.SaveAs(path, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
             return path;
