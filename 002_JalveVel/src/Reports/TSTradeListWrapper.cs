@@ -181,7 +181,7 @@ namespace JalveVel.Reports
 
             // Shift one column right, so the next call writes the next tag beside this one; tagNum
             // keeps the ER_TAG_n_COL names unique within this instance.
-            tagInsertionColumn = tagInsertionColumn[0, 1, 0, 1];
+            tagInsertionColumn = tagInsertionColumn[0, 1, 0, 1].EntireColumn;
             tagNum = tagNum + 1;
             return tagColHeaderCell;
         }
