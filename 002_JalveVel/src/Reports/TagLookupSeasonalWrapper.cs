@@ -21,6 +21,7 @@ namespace JalveVel.Reports {
         /// Static, so the date list loaded by the first instance is shared by every later instance.
         /// </summary>
         private static List<DateTime> _dates;
+        private static List<int> _dateRows;
         private SpreadsheetGear.Advanced.Cells.IValues values;
 
         public TagLookupSeasonalWrapper() {
@@ -36,20 +37,23 @@ namespace JalveVel.Reports {
                            SearchOrder.ByColumns, SearchDirection.Next, false);
             dateDataRange = dateHeaderRange[1, 0,
                         1 + lastDataRow - firstDataRow, 0];
+            dateCol = dateHeaderRange.Column;
         }
 
         /// <summary>
-        /// Only numeric date cells are added, so a row without a date shifts every later position
-        /// off its sheet row.
+        /// Only numeric date cells are added; the sheet row of each is kept at the same position
+        /// in _dateRows.
         /// </summary>
         private List<DateTime> dates {
             get {
                 if (_dates == null) {
                     _dates = new List<DateTime>();
+                    _dateRows = new List<int>();
                     for (int rowIx = firstDataRow; rowIx <= lastDataRow; rowIx++) {
                         if (values[rowIx, dateCol].Type == SpreadsheetGear.Advanced.Cells.ValueType.Number) {
                             DateTime myDate = workbook.NumberToDateTime(System.Convert.ToDouble(values[rowIx, dateCol].Number));
                             _dates.Add(myDate);
+                            _dateRows.Add(rowIx);
                         }
                     }
                 }
@@ -58,8 +62,8 @@ namespace JalveVel.Reports {
         }
 
         public DateTime? NextDate(DateTime date) {
-            // First throws when no date is later than the given one; it never returns null.
-            return dates.First(d => d > date);
+            // Returns null when no date is later than the given one.
+            return dates.Where(d => d > date).Cast<DateTime?>().FirstOrDefault();
         }
 
         public string GetTag(DateTime date, string tagName) {
@@ -70,9 +74,9 @@ namespace JalveVel.Reports {
                 IRange colToFind = headerRowRange.Find(tagName, null, FindLookIn.Values, LookAt.Whole,
                                                          SearchOrder.ByColumns, SearchDirection.Next, false);
                 if (colToFind != null) {
-                    // The found position is mapped back to a sheet row by adding the first data
-                    // row.
-                    SpreadsheetGear.Advanced.Cells.IValue myValue = values[firstDataRow + foundIx, colToFind.Column];
+                    // The found position is mapped back to a sheet row through the stored row
+                    // list.
+                    SpreadsheetGear.Advanced.Cells.IValue myValue = values[_dateRows[foundIx], colToFind.Column];
                     if (myValue.Type == SpreadsheetGear.Advanced.Cells.ValueType.Empty) {
                         result = null;
                     }
