@@ -258,12 +258,15 @@ namespace JalveVel.Reports
 
             SetSetting("UseMarketTimingModel", settings.UseRiskOffRule);
             // MarketTimingScriptName is a script reference, rewritten to embedded form
+            if (settings.RiskOffSettings != null)
+            {
             SetSetting("MarketTimingScriptName", EmbeddedRef(settings.RiskOffSettings.ScriptName));
             SetSetting("MarketTimingSymbol", settings.RiskOffSettings.TriggerSymbol);
             // Excluded symbols are joined with commas; the reader splits on commas and trims, so a
             // comma inside a symbol would split it.
             SetSetting("MarketTimingExcludedSymbols", string.Join(",", settings.RiskOffSettings.ExcludedSymbols));
             SetSetting("MarketTimingReentryMode", settings.RiskOffSettings.ReentryMode.ToString());
+            }
         }
 
 
