@@ -141,7 +141,7 @@ namespace JalveVel.Reports {
 				if (ExcelReportsHelper.TryGetTagRange(worksheet, i + 1, out tagRange)) {
 
 					IRange source = tags[i].Value;
-					IRange target = dataFillRange[rowOffset, tagRange.Column];
+					IRange target = dataFillRange[rowOffset, tagRange.Column - dataFillRange.Column];
 					// PasteType.All copies values together with formats from the multi-factor
 					// report's tag cells.
 					source.Copy(target, PasteType.All, PasteOperation.None, false, false);
