@@ -62,6 +62,7 @@ namespace JalveVel.Reports {
 				ReportProgress((int)(100 * i / inSampleStarts.Count), $"Processing batch Simulation: {i}", 0);
 				// Add TradeSimulationSummary worksheet
 
+				foreach (bool inSample in new[] { true, false }) {
 				IWorkbook tradeSimWorkbook = ExcelReportsHelper.OpenTemplateViaStream(PathResolver.SystemTemplateTradeSimulationBatch);
 				// This local shadows the field of the same name. Reads through
 				// this.templateWrapper still reach the walk-forward template.
@@ -72,8 +73,8 @@ namespace JalveVel.Reports {
 				// Override dates so the batch is limited to this window instead of its own
 				// configured range.
 				templateWrapper.IsOverrideDates = true;
-				templateWrapper.From = inSampleStarts[i];
-				templateWrapper.To = inSampleEnds[i];
+				templateWrapper.From = inSample ? inSampleStarts[i] : outSampleStarts[i];
+				templateWrapper.To = inSample ? inSampleEnds[i] : outSampleEnds[i];
 
 				TSBatchTask tradeSimulationTask = new TSBatchTask(tradeSimWorkbook);
 				tradeSimulationTask.inclusionSymbols = inclusionSymbols;
@@ -82,7 +83,9 @@ namespace JalveVel.Reports {
 				// line.
 				tradeSimulationTask.TaskStart(this.progress); // will start background worker and wait for it to finish
 
-				reportTradeSimBatchResults(tradeSimulationTask.ReportFilename, true, i, inSampleStarts[i], inSampleEnds[i]);
+				reportTradeSimBatchResults(tradeSimulationTask.ReportFilename, inSample, i,
+					inSample ? inSampleStarts[i] : outSampleStarts[i], inSample ? inSampleEnds[i] : outSampleEnds[i]);
+				}
 			}
 
 
@@ -91,7 +94,7 @@ namespace JalveVel.Reports {
 			tsSummaryWorksheetWrapper.RemoveFormatRow();
 
 			// TradeSimulationSummary worksheet 
-			foreach(var newGroup in tsSummaryWorksheetWrapper.GetSummaryReportRecords().GroupBy(record => record.SampleNum)
+			foreach(var newGroup in tsSummaryWorksheetWrapper.GetSummaryReportRecords().GroupBy(record => new { record.SampleNum, record.InSample })
 				.Select(newGroup => newGroup)) { // linq to create groups
 
 				// Create filename array
