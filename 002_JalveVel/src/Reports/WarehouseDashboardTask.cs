@@ -1280,7 +1280,7 @@ namespace JalveVel.Reports
                 }
 
                 int extraColCount = extraFieldNames.Count;
-                int totalCols = headerRow.ColumnCount + extraColCount;
+                int totalCols = leftBaseHeaders.Count + extraColCount + rightBaseHeaders.Count;
 
                 // Build combined header columns: left-base + extras + right-base
                 var headerColDataFrame = new List<int>();
@@ -1379,7 +1379,7 @@ namespace JalveVel.Reports
                         // "Extra Cols" column is deleted. With one, the placeholder column itself
                         // takes the extra field. With n > 1, n-1 columns are inserted right after
                         // it. The total width is therefore always headerRow.ColumnCount - 1 +
-                        // extraColCount, which equals totalCols - 1 only when there are no extras.
+                        // extraColCount, which equals totalCols.
                         if (extraColCount == 0)
                         {
                             withColumnShiftPreservingMerges(screenSheet,
