@@ -974,11 +974,13 @@ namespace JalveVel.UI
 
         private void RecordScanFingerprints(EntriesAndExitsUserControl entriesAndExitsTab)
         {
-            // Both fingerprints are stored, even when no exit scan ran. A later switch to
-            // exit-event mode with an unchanged exit designer then reuses whatever exit events are
-            // present, or rescans when ExitScanInfo has none.
+            // The exit fingerprint is stored only when this run checked the exit scan (exit-event
+            // mode without scripted exit levels), so it always describes the exit events present.
             _lastEntryScanFingerprint = BuildScanFingerprint(entriesAndExitsTab.EventDesignerEntry, entriesAndExitsTab);
-            _lastExitScanFingerprint  = BuildScanFingerprint(entriesAndExitsTab.EventDesignerExit,  entriesAndExitsTab);
+            var strategy = tradeSimModule.TradeSimulationStrategy;
+            if (strategy.TradeSimulationSettings?.ExitType == TradeExitCondition.ExitEvent
+                && strategy.EntryScanInfo?.Events?.ContainsScriptedExitEvents() != true)
+                _lastExitScanFingerprint  = BuildScanFingerprint(entriesAndExitsTab.EventDesignerExit,  entriesAndExitsTab);
         }
 
         /// <summary>
