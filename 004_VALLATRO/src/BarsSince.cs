@@ -24,7 +24,7 @@ namespace VALLATRO
         {
             //The AddParam method adds an input parameter for the end user to control the behavior of the formula. 
             //The first value is the name of the parameter, and the next four are the components required to set it up in the formula framing screen.
-            AddParam("Indi", "Scan.AUBB(20,2", "0", "0", "", FormulaParamType.FUNCTION);
+            AddParam("Indi", "Scan.AUBB(20,2)", "0", "0", "", FormulaParamType.FUNCTION);
         }
 
         /// <summary>
