@@ -57,9 +57,9 @@ namespace VALLATRO
             blueBar.Name = "A2";
             blueBar.SetAttrs("MONOSTOCK,BRUSHBLUE,COLORBLUE");
 
-            // SAR dots appear only on bars where SAR is below the close, and they are drawn in
+            // SAR dots appear only on bars where SAR is above the close, and they are drawn in
             // red.
-            var red = IF((sarFd < C), sarFd, double.NaN);
+            var red = IF((sarFd > C), sarFd, double.NaN);
             red.Name = "A3";
             red.SetAttrs("COLORRED,CIRCLEDOT");
 
