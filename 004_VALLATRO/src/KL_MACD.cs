@@ -44,7 +44,7 @@ namespace VALLATRO
       TRIGGER.Name="SIG";
       TRIGGER.SetAttrs("colorred");
       
-      return new FormulaPackage(new FormulaData[] {MACD},"");
+      return new FormulaPackage(new FormulaData[] {MACD,TRIGGER},"");
     }
 
     public override string LongName
