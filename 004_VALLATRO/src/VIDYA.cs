@@ -32,7 +32,7 @@ namespace VALLATRO
             //The first value is the name of the parameter, and the next four are the components required to set it up in the formula framing screen.
             AddParam("N", "15", "1", "10000", "", FormulaParamType.INTEGER);
             // The default here is written as "0.2".
-            AddParam("alpha", "0.2", "0", "10000", "", FormulaParamType.INTEGER);
+            AddParam("alpha", "0.2", "0", "10000", "", FormulaParamType.DOUBLE);
         }
 
         /// <summary>
