@@ -15,7 +15,7 @@ namespace VALLATRO {
         public VMACD() {
             AddParam("FASTPERIOD","12","1","50","");
             AddParam("SLOWPERIOD","26","20","100","");
-            AddParam("M","9","30","50","");
+            AddParam("M","9","1","50","");
         }
 
         public override FormulaPackage Run(IDataProvider DP) {
