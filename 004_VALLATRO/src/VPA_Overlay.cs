@@ -86,9 +86,9 @@ namespace VALLATRO
 			var clsPosition = (spread) / (closeFactor);
 			clsPosition.Name = "clsPosition";
 
-			// Closing on the low makes the distance zero, so the average spread is used in place
+			// Closing on the low makes the distance zero, so the largest value is used in place
 			// of the ratio.
-			var closePosition = IF(closeFactor == 0, avgSpread, clsPosition);
+			var closePosition = IF(closeFactor == 0, double.MaxValue, clsPosition);
 			closePosition.Name = "closePosition";
 
 			var Vb = (V > volAvg | V > REF(V, 1));
@@ -133,12 +133,12 @@ namespace VALLATRO
 									IF(V < volAvg & V > (volAvg * 0.7), 4, 5))));
 			Volpos.Name = "Volpos";
 
-			// The highest high and lowest low include the current bar, so the close must clear its
-			// own bar's range as well as the four before.
-			var freshGndHi = C > HHV(H, 5);
+			// The highest high and lowest low cover the four bars before the current one, so the
+			// close must clear their range.
+			var freshGndHi = C > REF(HHV(H, 4), 1);
 			freshGndHi.Name = "freshGndHi";
 
-			var freshGndLo = C < LLV(L, 5);
+			var freshGndLo = C < REF(LLV(L, 4), 1);
 			freshGndLo.Name = "freshGndLo";
 
 			// All trend slopes are taken on a 5-bar moving average of the close, not the raw
