@@ -19,9 +19,10 @@ namespace VALLATRO.Scan
             var K = KAMA(C, N, FASTPERIOD, SLOWPERIOD);
             K.Name = "K";
 
-            // Arguments reversed from the cross-up scan, so the event marks KAMA moving from below
-            // to above AMA.
-            var Event = CROSS(K, A);
+
+            // Arguments reversed from the cross-up scan, so the event marks KAMA moving from above
+            // to below AMA.
+            var Event = CROSS(A, K);
             Event.Name = "event";
             return new FormulaPackage(new[] { Event }, "");
         }
