@@ -21,8 +21,8 @@ namespace VALLATRO.Scan
             var K = KAMA(C, N, FASTPERIOD, SLOWPERIOD);
             K.Name = "K";
 
-            // A comes first, so the event marks AMA moving from below to above KAMA.
-            var Event = CROSS(A, K);
+            // K comes first, so the event marks KAMA moving from below to above AMA.
+            var Event = CROSS(K, A);
             Event.Name = "event";
 
             return new FormulaPackage(new[] { Event }, "");
