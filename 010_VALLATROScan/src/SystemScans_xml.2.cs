@@ -48,9 +48,9 @@ public class Force2N13PCAMA3ORBCP :  JalveVel.Edge.Scripting.FormulaBase
         JalveVel.Edge.Scripting.FormulaData SlowCond1 = REF(F13, 1) < 0 & F13 > 0; SlowCond1.Name = "SlowCond1";
         JalveVel.Edge.Scripting.FormulaData Comb = FastCond1 & SlowCond1; Comb.Name = "Comb";
         // Branch one needs the 13-period force index positive, all three SMAs below the close, and
-        // the 2-period crossing up. Branch two needs both force indexes crossing up on the same
+        // the 2-period negative. Branch two needs both force indexes crossing up on the same
         // bar, and it checks only the 22-period SMA.
-        JalveVel.Edge.Scripting.FormulaData Event=  ((SlowCond & Above22 & Above50 & Above200 & FastCond1) | (Comb & Above22)); Event.Name = "Event";  return new  JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData [] { Event},"");
+        JalveVel.Edge.Scripting.FormulaData Event=  ((SlowCond & Above22 & Above50 & Above200 & FastCond) | (Comb & Above22)); Event.Name = "Event";  return new  JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData [] { Event},"");
     }
 
     public override string LongName
