@@ -812,10 +812,9 @@ namespace VALLATRO.Scan
             // of days, despite its name.
             FormulaData DAYSFAST = FormulaBase.COUNT(FormulaBase.CROSS(F2, 0),4) > 0;
             DAYSFAST.Name = "DaysSinceFast";
-            // With a window of 1, only a cross on the current bar counts. So the 13-period cross
-            // must happen on the event bar itself, while the 2-period cross may be up to the
-            // window above earlier.
-            FormulaData DAYSSLOW = FormulaBase.COUNT(FormulaBase.CROSS(F13, 0),1) > 0;
+            // The same window of 4 as above, so the 13-period cross may also have happened on an
+            // earlier bar within that window, like the 2-period cross.
+            FormulaData DAYSSLOW = FormulaBase.COUNT(FormulaBase.CROSS(F13, 0),4) > 0;
             DAYSSLOW.Name = "DaysSinceSlow";
             
             // These are simple moving averages and the comparisons are strict. A close equal to
