@@ -107,14 +107,14 @@ namespace VALLATRO.HK
 		    FormulaData AA11= IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx &Closeup,STOCK,Double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 		    FormulaData AA12= IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		    
-		    // Mode 3 applies the same red/blue/gold split, but against the lower and upper of
-		    // Tenkan and Kijun.
+		    // Mode 3 applies a similar red/blue/gold split against the lower and upper of
+		    // Tenkan and Kijun, with a close equal to the lower counted as gold.
 		    FormulaData AA13= IF(DALDARA==3 & CLOSE < mnTK &Closeup,STOCK,Double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		    FormulaData AA14= IF(DALDARA==3 & CLOSE < mnTK & CloseDn,STOCK,Double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		    FormulaData AA15= IF(DALDARA==3 & CLOSE >= mxTK &Closeup,STOCK,Double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		    FormulaData AA16= IF(DALDARA==3 & CLOSE >= mxTK & CloseDn,STOCK,Double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		    FormulaData AA17= IF(DALDARA==3 & CLOSE > mnTK & CLOSE < mxTK &Closeup,STOCK,Double.NaN);AA17.Name="AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		    FormulaData AA18= IF(DALDARA==3 & CLOSE > mnTK & CLOSE < mxTK & CloseDn,STOCK,Double.NaN);AA18.Name="AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		    FormulaData AA17= IF(DALDARA==3 & CLOSE >= mnTK & CLOSE < mxTK &Closeup,STOCK,Double.NaN);AA17.Name="AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		    FormulaData AA18= IF(DALDARA==3 & CLOSE >= mnTK & CLOSE < mxTK & CloseDn,STOCK,Double.NaN);AA18.Name="AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		    
 		    SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);
 		    SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);
