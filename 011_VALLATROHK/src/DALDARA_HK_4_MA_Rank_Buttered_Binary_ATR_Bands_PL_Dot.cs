@@ -239,8 +239,9 @@ namespace VALLATRO.HK {
 			FormulaData CW4= (FormulaData)Butt15.Clone();
 			CW4.Name="CW4";
 			// This reassigns DD1 to a copy of Butt4 for group D's short set. PLmx, PLmn, Mx3, Mn3
-			// and the fills above were built from the earlier DD1 object. The DD1 placed in the
-			// returned array is this new copy.
+			// and the fills above were built from the earlier DD1 object. That earlier object is
+			// kept as DD1Line and is the one placed in the returned array.
+			FormulaData DD1Line=DD1;
 			DD1= (FormulaData)Butt4.Clone();
 			DD1.Name="DD1";
 			FormulaData DW1= (FormulaData)Butt13.Clone();
@@ -628,7 +629,7 @@ namespace VALLATRO.HK {
 			// The array order sets the drawing order: lines, fills, MID and clouds, then the
 			// bands, then the coloured bars last so they sit on top. Series not listed, including
 			// every ranking series, are computed but not drawn.
-			return new FormulaPackage(new FormulaData[] {  DD,DD1,WD,P34,M34,MID,PL1,PL2,PR1,PR2,UB4,UB3,UB2,UB1,Cen1,LB1,LB2,LB3 ,LB4,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16,AA17,AA18 }, "");
+			return new FormulaPackage(new FormulaData[] {  DD,DD1Line,WD,P34,M34,MID,PL1,PL2,PR1,PR2,UB4,UB3,UB2,UB1,Cen1,LB1,LB2,LB3 ,LB4,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16,AA17,AA18 }, "");
 		}
 		public override string LongName
 		{
