@@ -285,8 +285,9 @@ namespace VALLATRO.HK
             CW4.Name = "CW4";
             // From here on DD1 names a copy of Butt4 and no longer the one-bar-back DD series made
             // earlier. PLmx, PLmn, Mx3, Mn3 and the two grey band fills already hold the earlier
-            // series and do not change. The SETTEXTVISIBLE(DD1) call and the DD1 entry in the
-            // returned package both get this Butt4 copy.
+            // series and do not change. DDPrev keeps the earlier series for the SETTEXTVISIBLE
+            // call and the DD1 entry in the returned package.
+            FormulaData DDPrev = DD1;
             DD1 = (FormulaData)Butt4.Clone();
             DD1.Name = "DD1";
             FormulaData DW1 = (FormulaData)Butt13.Clone();
@@ -706,7 +707,7 @@ namespace VALLATRO.HK
             this.SETTEXTVISIBLE(AZ7, false);
             this.SETTEXTVISIBLE(MD, false);
             this.SETTEXTVISIBLE(DD, false);
-            this.SETTEXTVISIBLE(DD1, false);
+            this.SETTEXTVISIBLE(DDPrev, false);
             this.SETTEXTVISIBLE(WD, false);
             this.SETTEXTVISIBLE(WD_up, false);
             this.SETTEXTVISIBLE(WD_Dn, false);
@@ -733,7 +734,7 @@ WLL,
 WHL2,
 WLL2,
 DD,
-DD1,
+DDPrev,
 FTPriceDayGrayBand_Up,
 FTPriceDayGrayBand_Dn,
 AA1,
