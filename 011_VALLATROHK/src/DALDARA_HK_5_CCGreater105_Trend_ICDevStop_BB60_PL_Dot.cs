@@ -350,7 +350,9 @@ namespace VALLATRO.HK
 			conM6E.Name = "ConM6E";
 			var conM6F = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -6, 0);
 			conM6F.Name = "ConM6F";
-			var m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F;
+			var conM6G = IF((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3), -6, 0);
+			conM6G.Name = "ConM6G";
+			var m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F + conM6G;
 			m6.Name = "M6";
 			var conM7A = IF((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1), -7, 0);
 			conM7A.Name = "ConM7A";
