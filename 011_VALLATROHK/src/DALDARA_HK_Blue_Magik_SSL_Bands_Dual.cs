@@ -29,10 +29,10 @@ namespace VALLATRO.HK
             FormulaData H2 = this.BUTTERWORTHFILTER_2POLE(this.HIGH, this.N2); H2.Name = "H2";
             FormulaData L2 = this.BUTTERWORTHFILTER_2POLE(this.LOW, this.N2); L2.Name = "L2";
 
-            // Trend state is 1 when the close is above the high band, -1 below the low band, and 0
-            // between them.
-            FormulaData HlvA = FormulaBase.IF(this.CLOSE > H1, 1, FormulaBase.IF(this.CLOSE < L1, -1, 0)); HlvA.Name = "HlvA";
-            FormulaData HlvB = FormulaBase.IF(this.CLOSE > H2, 1, FormulaBase.IF(this.CLOSE < L2, -1, 0)); HlvB.Name = "HlvB";
+            // Trend state is 1 when the close is above the high band, -1 below the low band, and
+            // keeps the last breakout between them.
+            FormulaData HlvA = HoldLast(FormulaBase.IF(this.CLOSE > H1, 1, FormulaBase.IF(this.CLOSE < L1, -1, 0))); HlvA.Name = "HlvA";
+            FormulaData HlvB = HoldLast(FormulaBase.IF(this.CLOSE > H2, 1, FormulaBase.IF(this.CLOSE < L2, -1, 0))); HlvB.Name = "HlvB";
 
             // When the state is -1 the up line takes the low band and the down line the high band;
             // for 0 and 1 they swap, so up is above down only while the state is not bearish.
@@ -135,6 +135,14 @@ namespace VALLATRO.HK
 
             }, "");
             return a;
+        }
+
+        // Carries the last nonzero state forward over the bars where the state is 0.
+        private FormulaData HoldLast(FormulaData state)
+        {
+            for (int k = 1; k > 0; k <<= 1)
+                state = FormulaBase.IF(state > 0, state, FormulaBase.IF(state < 0, state, FormulaBase.REF(state, k)));
+            return state;
         }
 
         public override string LongName
