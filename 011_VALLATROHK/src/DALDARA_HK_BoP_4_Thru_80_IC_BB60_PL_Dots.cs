@@ -296,11 +296,11 @@ namespace VALLATRO.HK
             FormulaData CloseDn = (CLOSE < REF(CLOSE, 1));
             CloseDn.Name = "CloseDn";
 
-            FormulaData AA1 = IF(DALDARA == 1 & BARSSINCEWITHRESET(((BSL == 1) & (REF(BSL, 1) != 1)), (BSL == -1 & (REF(BSL, 1) != -1))) & Closeup, STOCK, double.NaN);
+            FormulaData AA1 = IF(DALDARA == 1 & BARSSINCEWITHRESET(((BSL == -1) & (REF(BSL, 1) != -1)), (BSL == 1 & (REF(BSL, 1) != 1))) & Closeup, STOCK, double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 
-            FormulaData AA2 = IF(DALDARA == 1 & BARSSINCEWITHRESET(((BSL == 1) & (REF(BSL, 1) != 1)), (BSL == -1 & (REF(BSL, 1) != -1))) & CloseDn, STOCK, double.NaN);
+            FormulaData AA2 = IF(DALDARA == 1 & BARSSINCEWITHRESET(((BSL == -1) & (REF(BSL, 1) != -1)), (BSL == 1 & (REF(BSL, 1) != 1))) & CloseDn, STOCK, double.NaN);
             AA2.Name = "AA2";
             AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
