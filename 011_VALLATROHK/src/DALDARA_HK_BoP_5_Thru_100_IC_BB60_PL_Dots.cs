@@ -244,10 +244,10 @@ namespace VALLATRO.HK
             // Only DALDARA = 1 enables AA1 to AA4. The two reset conditions fire on the first bar
             // where BSL turns to 1 or to -1, which is the bar where it differs from the previous
             // bar's value.
-            var AA1 = (IF((DALDARA == 1) & BARSSINCEWITHRESET(BSL == 1 & REF(BSL, 1) != 1, BSL == -1 & REF(BSL, 1) != -1) & Closeup, STOCK, double.NaN));
+            var AA1 = (IF((DALDARA == 1) & BARSSINCEWITHRESET(BSL == -1 & REF(BSL, 1) != -1, BSL == 1 & REF(BSL, 1) != 1) & Closeup, STOCK, double.NaN));
             AA1.Name = "AA1";
             AA1.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-            var AA2 = (IF((DALDARA == 1) & BARSSINCEWITHRESET(BSL == 1 & REF(BSL, 1) != 1, BSL == -1 & REF(BSL, 1) != -1) & CloseDn, STOCK, double.NaN));
+            var AA2 = (IF((DALDARA == 1) & BARSSINCEWITHRESET(BSL == -1 & REF(BSL, 1) != -1, BSL == 1 & REF(BSL, 1) != 1) & CloseDn, STOCK, double.NaN));
             AA2.Name = "AA2";
             AA2.SetAttrs(@"width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             var AA3 = (IF((DALDARA == 1) & BARSSINCEWITHRESET(BSL == 1 & REF(BSL, 1) != 1, BSL == -1 & REF(BSL, 1) != -1) & Closeup, STOCK, double.NaN));
