@@ -494,13 +494,13 @@ namespace VALLATRO.HK
 			// This splits the bar's volume by where the open and close sit in the range. Take O
 			// 10, H 12, L 9, C 11: buyvol is ((2)+(2))/2/3 = 0.667 of volume and sellvol is
 			// ((-1)+(-1))/2/3 = -0.333 of volume. Whenever H > L, buyvol minus sellvol equals
-			// VOLUME exactly. A bar with H equal to L divides by zero. If O and C also equal H,
-			// that is 0/0, which gives NaN in double arithmetic.
-			var buyvol = ((HIGH - OPEN) + (CLOSE - LOW))/ 2 / (HIGH - LOW) * VOLUME;
+			// VOLUME exactly. A bar with H equal to L has no range, so its volume is split evenly
+			// between the two sides.
+			var buyvol = IF((HIGH - LOW) == 0, VOLUME / 2, ((HIGH - OPEN) + (CLOSE - LOW))/ 2 / (HIGH - LOW) * VOLUME);
 			buyvol.Name = "buyvol";
 			// sellvol is zero or negative whenever both the open and close lie within the bar's
 			// range. For that reason it is wrapped in ABS before being averaged.
-			var sellvol = ((LOW - OPEN) + (CLOSE - HIGH)) / 2 / (HIGH - LOW) * VOLUME;
+			var sellvol = IF((HIGH - LOW) == 0, VOLUME / -2, ((LOW - OPEN) + (CLOSE - HIGH)) / 2 / (HIGH - LOW) * VOLUME);
 			sellvol.Name = "sellvol";
 			// The twenty EMA pairs run from length 3 to length 60 in steps of 3. Suffix a is 3, b
 			// is 6, and so on up to t at 60.
