@@ -219,11 +219,11 @@ namespace VALLATRO.HK
             PL2.SetAttrs("Brush#80008000");
 
             //  筹码集中
-            FormulaData buyvol = (HIGH-OPEN + CLOSE - LOW)/2 / (HIGH - LOW) * VOLUME;
+            FormulaData buyvol = IF(HIGH - LOW == 0, VOLUME / 2, (HIGH-OPEN + CLOSE - LOW)/2 / (HIGH - LOW) * VOLUME);
             buyvol.Name = "buyvol";
             // sellvol is zero or negative when O and C lie inside [L, H], so the EMAs below take
             // ABS to compare magnitudes.
-            FormulaData  sellvol = (LOW-OPEN+CLOSE-HIGH) /2 / (HIGH-LOW) * VOLUME;
+            FormulaData  sellvol = IF(HIGH - LOW == 0, VOLUME / -2, (LOW-OPEN+CLOSE-HIGH) /2 / (HIGH-LOW) * VOLUME);
             sellvol.Name = "sellvol";
 
             // Twenty buy/sell EMA pairs with periods from 3 to 60 in steps of 3. Suffixes a to t
