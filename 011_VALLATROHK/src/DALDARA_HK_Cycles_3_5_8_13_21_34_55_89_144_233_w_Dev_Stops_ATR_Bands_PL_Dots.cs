@@ -123,26 +123,26 @@ public class DALDARA_HK_Cycles_3_5_8_13_21_34_55_89_144_233_w_Dev_Stops_ATR_Band
     DataProvider = DP;
     // Each Pn is a stochastic-style position of the close within the high-low range of the last n
     // bars, smoothed by a 3-bar EMA, so it runs from 0 to 1. A bar whose range is flat (HHV equals
-    // LLV) divides by zero, and that value carries into the EMA.
-    P0 = EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)),3);
+    // LLV) divides by one instead, so its value is 0 before the EMA.
+    P0 = EMA((C-LLV(L,3))/IF(HHV(H,3)>LLV(L,3),HHV(H,3)-LLV(L,3),(FormulaData)1),3);
     P0.Name = "P0";
-    P1 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3);
+    P1 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3);
     P1.Name = "P1";
-    P2 = EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3);
+    P2 = EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3);
     P2.Name = "P2";
-    P3 = EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3);
+    P3 = EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3);
     P3.Name = "P3";
-    P4 = EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);
+    P4 = EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3);
     P4.Name = "P4";
-    P5 = EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3);
+    P5 = EMA((C-LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3);
     P5.Name = "P5";
-    P6 = EMA((C-LLV(L,55))/(HHV(H,55)-LLV(L,55)),3);
+    P6 = EMA((C-LLV(L,55))/IF(HHV(H,55)>LLV(L,55),HHV(H,55)-LLV(L,55),(FormulaData)1),3);
     P6.Name = "P6";
-    P7 = EMA((C-LLV(L,89))/(HHV(H,89)-LLV(L,89)),3);
+    P7 = EMA((C-LLV(L,89))/IF(HHV(H,89)>LLV(L,89),HHV(H,89)-LLV(L,89),(FormulaData)1),3);
     P7.Name = "P7";
-    P8 = EMA((C-LLV(L,144))/(HHV(H,144)-LLV(L,144)),3);
+    P8 = EMA((C-LLV(L,144))/IF(HHV(H,144)>LLV(L,144),HHV(H,144)-LLV(L,144),(FormulaData)1),3);
     P8.Name = "P8";
-    P9 = EMA((C-LLV(L,233))/(HHV(H,233)-LLV(L,233)),3);
+    P9 = EMA((C-LLV(L,233))/IF(HHV(H,233)>LLV(L,233),HHV(H,233)-LLV(L,233),(FormulaData)1),3);
     P9.Name = "P9";
     // Each An re-applies the same range normalisation to its Pn over the same period, a stochastic
     // of a stochastic, so An also runs from 0 to 1. A Pn that stays flat for the whole window
