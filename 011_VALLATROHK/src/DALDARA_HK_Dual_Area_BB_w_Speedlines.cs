@@ -25,7 +25,7 @@ namespace VALLATRO.HK
             AddParam("N2", "5", "5", "100", "", FormulaParamType.Common);
             AddParam("Displace", "2", "0", "5", "", FormulaParamType.Common);
             //choice Types
-            AddParam("DALDARA", "1", "0", "2", "Complete Signals , Simple Cross , Simple Trend", FormulaParamType.Common);
+            AddParam("DALDARA", "1", "0", "2", "Simple Cross , Complete Signals , Simple Trend", FormulaParamType.Common);
 
         }
         public override FormulaPackage Run(IDataProvider DP)
