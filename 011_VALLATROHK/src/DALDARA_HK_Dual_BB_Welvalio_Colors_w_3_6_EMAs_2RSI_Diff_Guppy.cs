@@ -22,8 +22,8 @@ namespace VALLATRO.HK
             AddParam("Pz", "1", ".8", "3", "");
             AddParam("Pz2", "2", "1.8", "4", "");
             // DALDARA picks the bar colouring. 1 uses the averaged RSI ratio, 2 to 15 use a single
-            // ratio, 15 also drives the EMA state, 16 the N2 band state and 17 the N1 band state.
-            AddParam("DALDARA", "1", "0", "17", "");
+            // ratio, 16 the N2 band state, 17 the N1 band state and 18 the EMA state.
+            AddParam("DALDARA", "1", "0", "18", "");
         }
 
         public override FormulaPackage Run(IDataProvider DP)
@@ -85,7 +85,7 @@ namespace VALLATRO.HK
             A7b.SetAttrs("Width2,ColorGreen");
             // A condition of 1 fills on every bar. The leading hex byte of each brush is its
             // alpha, so the N1 zones (15) are fainter than the N2 zones (35).
-            FormulaData AA1 = FILLRGN(1, HH, A7);
+            FormulaData AA1 = FILLRGN(1, HH2, A7);
             AA1.SetAttrs("ExtendLR,Brush#157FFF00");
             FormulaData AA2 = FILLRGN(1, A3, A7);
             AA2.SetAttrs("ExtendLR,Brush#15FFFF00");
@@ -273,24 +273,24 @@ namespace VALLATRO.HK
             AA16.Name = "AA8";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Modes 15 to 17 colour by price position rather than RSI. Gold marks the neutral
+            // Modes 16 to 18 colour by price position rather than RSI. Gold marks the neutral
             // zone, where the state value is 0.
-            FormulaData AA17 = IF((DALDARA == 15) & Sys1 == -1 & Closeup, STOCK, System.Double.NaN);
+            FormulaData AA17 = IF((DALDARA == 18) & Sys1 == -1 & Closeup, STOCK, System.Double.NaN);
             AA17.Name = "AA9";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-            FormulaData AA18 = IF((DALDARA == 15) & Sys1 == -1 & CloseDn, STOCK, System.Double.NaN);
+            FormulaData AA18 = IF((DALDARA == 18) & Sys1 == -1 & CloseDn, STOCK, System.Double.NaN);
             AA18.Name = "AA10";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA19 = IF((DALDARA == 15) & Sys1 == 1 & Closeup, STOCK, System.Double.NaN);
+            FormulaData AA19 = IF((DALDARA == 18) & Sys1 == 1 & Closeup, STOCK, System.Double.NaN);
             AA19.Name = "AA11";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            FormulaData AA20 = IF((DALDARA == 15) & Sys1 == 1 & CloseDn, STOCK, System.Double.NaN);
+            FormulaData AA20 = IF((DALDARA == 18) & Sys1 == 1 & CloseDn, STOCK, System.Double.NaN);
             AA20.Name = "AA12";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA21 = IF((DALDARA == 15) & Sys1 == 0 & Closeup, STOCK, System.Double.NaN);
+            FormulaData AA21 = IF((DALDARA == 18) & Sys1 == 0 & Closeup, STOCK, System.Double.NaN);
             AA21.Name = "AA13";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF((DALDARA == 15) & Sys1 == 0 & CloseDn, STOCK, System.Double.NaN);
+            FormulaData AA22 = IF((DALDARA == 18) & Sys1 == 0 & CloseDn, STOCK, System.Double.NaN);
             AA22.Name = "AA14";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
