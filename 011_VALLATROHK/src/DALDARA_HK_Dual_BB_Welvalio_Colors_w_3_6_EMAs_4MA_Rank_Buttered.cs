@@ -577,8 +577,9 @@ namespace VALLATRO.HK
 			// Splits the outer wide band into a lower 30%, a middle 40% and an upper 30%. With LL2
 			// 96 and HH2 104, Height is 8, so A3 = 96 + 2.4 = 98.4 and A7 = 96 + 5.6 = 101.6.
 			var Height = HH2 - LL2; Height.Name = "Height";
-			// This reassigns A3 and A7, which were earlier 0/1 flags, to price levels. Every later
-			// use of A3 or A7, including modes 5 and 9 and the fills, reads these price series.
+			// The 0/1 flags are kept as A3Flag and A7Flag for modes 5 and 9. A3 and A7 are then
+			// reassigned to price levels, which the fills and mode 15 read.
+			var A3Flag = A3; var A7Flag = A7;
 			A3 = LL2 + Height * .3; A3.Name = "A3"; A3.SetAttrs("Width2,ColorRed");
 			A7 = LL2 + Height * .7; A7.Name = "A7"; A7.SetAttrs("Width2,ColorGreen");
 
@@ -637,19 +638,18 @@ namespace VALLATRO.HK
 			var AA4 = IF(DALDARA == 1 & A12 == 1 & CloseDn, STOCK, IF(DALDARA == 2 & A11 == 1 & CloseDn, STOCK, double.NaN)); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
 
 			// Modes 3 to 7 colour bars blue or dark red from a single flag; the nested IF selects
-			// it through DALDARA. In mode 5 the test reads A3 as reassigned above, so it compares a
-			// price level with 0 and 1.
-			var AA5 = IF(DALDARA == 3 & A1 == 0 & Closeup, STOCK, IF(DALDARA == 4 & A2 == 0 & Closeup, STOCK, IF(DALDARA == 5 & A3 == 0 & Closeup, STOCK, IF(DALDARA == 6 & A4 == 0 & Closeup, STOCK, IF(DALDARA == 7 & A5 == 0 & Closeup, STOCK, double.NaN))))); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			var AA6 = IF(DALDARA == 3 & A1 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & A3 == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseDn, STOCK, double.NaN))))); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			var AA7 = IF(DALDARA == 3 & A1 == 1 & Closeup, STOCK, IF(DALDARA == 4 & A2 == 1 & Closeup, STOCK, IF(DALDARA == 5 & A3 == 1 & Closeup, STOCK, IF(DALDARA == 6 & A4 == 1 & Closeup, STOCK, IF(DALDARA == 7 & A5 == 1 & Closeup, STOCK, double.NaN))))); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			var AA8 = IF(DALDARA == 3 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A3 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseDn, STOCK, double.NaN))))); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			// it through DALDARA. In mode 5 the test reads the A3Flag rank flag kept above.
+			var AA5 = IF(DALDARA == 3 & A1 == 0 & Closeup, STOCK, IF(DALDARA == 4 & A2 == 0 & Closeup, STOCK, IF(DALDARA == 5 & A3Flag == 0 & Closeup, STOCK, IF(DALDARA == 6 & A4 == 0 & Closeup, STOCK, IF(DALDARA == 7 & A5 == 0 & Closeup, STOCK, double.NaN))))); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+			var AA6 = IF(DALDARA == 3 & A1 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & A3Flag == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseDn, STOCK, double.NaN))))); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+			var AA7 = IF(DALDARA == 3 & A1 == 1 & Closeup, STOCK, IF(DALDARA == 4 & A2 == 1 & Closeup, STOCK, IF(DALDARA == 5 & A3Flag == 1 & Closeup, STOCK, IF(DALDARA == 6 & A4 == 1 & Closeup, STOCK, IF(DALDARA == 7 & A5 == 1 & Closeup, STOCK, double.NaN))))); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			var AA8 = IF(DALDARA == 3 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A3Flag == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseDn, STOCK, double.NaN))))); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Modes 8 to 12 work the same way with A6, A7, A8, A9 and A10. Mode 9 reads the
-			// reassigned A7 price level.
-			var AA9 = IF(DALDARA == 8 & A6 == 0 & Closeup, STOCK, IF(DALDARA == 9 & A7 == 0 & Closeup, STOCK, IF(DALDARA == 10 & A8 == 0 & Closeup, STOCK, IF(DALDARA == 11 & A9 == 0 & Closeup, STOCK, IF(DALDARA == 12 & A10 == 0 & Closeup, STOCK, double.NaN))))); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			var AA10 = IF(DALDARA == 8 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & A7 == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseDn, STOCK, double.NaN))))); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			var AA11 = IF(DALDARA == 8 & A6 == 1 & Closeup, STOCK, IF(DALDARA == 9 & A7 == 1 & Closeup, STOCK, IF(DALDARA == 10 & A8 == 1 & Closeup, STOCK, IF(DALDARA == 11 & A9 == 1 & Closeup, STOCK, IF(DALDARA == 12 & A10 == 1 & Closeup, STOCK, double.NaN))))); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			var AA12 = IF(DALDARA == 8 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A7 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseDn, STOCK, double.NaN))))); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			// A7Flag rank flag kept above.
+			var AA9 = IF(DALDARA == 8 & A6 == 0 & Closeup, STOCK, IF(DALDARA == 9 & A7Flag == 0 & Closeup, STOCK, IF(DALDARA == 10 & A8 == 0 & Closeup, STOCK, IF(DALDARA == 11 & A9 == 0 & Closeup, STOCK, IF(DALDARA == 12 & A10 == 0 & Closeup, STOCK, double.NaN))))); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+			var AA10 = IF(DALDARA == 8 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & A7Flag == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseDn, STOCK, double.NaN))))); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+			var AA11 = IF(DALDARA == 8 & A6 == 1 & Closeup, STOCK, IF(DALDARA == 9 & A7Flag == 1 & Closeup, STOCK, IF(DALDARA == 10 & A8 == 1 & Closeup, STOCK, IF(DALDARA == 11 & A9 == 1 & Closeup, STOCK, IF(DALDARA == 12 & A10 == 1 & Closeup, STOCK, double.NaN))))); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			var AA12 = IF(DALDARA == 8 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A7Flag == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseDn, STOCK, double.NaN))))); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Mode 13: dark red below both EMAs, blue at or above the higher EMA, gold strictly
 			// between them. A close exactly equal to MAmn while below MAmx fits none of the three,
