@@ -228,10 +228,10 @@ namespace VALLATRO.HK {
 			FormulaData FormulaData60 = IF(DALDARA == 2.0 & FormulaData52 > 1.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData60.Name = "AA6";
 			FormulaData60.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData FormulaData61 = IF(DALDARA == 2.0 & FormulaData52 < 1.0 & FormulaData53, STOCK, double.NaN);
+			FormulaData FormulaData61 = IF(DALDARA == 2.0 & FormulaData52 < -1.0 & FormulaData53, STOCK, double.NaN);
 			FormulaData61.Name = "AA7";
 			FormulaData61.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			FormulaData FormulaData62 = IF(DALDARA == 2.0 & FormulaData52 < 1.0 & FormulaData54, STOCK, double.NaN);
+			FormulaData FormulaData62 = IF(DALDARA == 2.0 & FormulaData52 < -1.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData62.Name = "AA8";
 			FormulaData62.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData FormulaData63 = IF(DALDARA == 2.0 & NOT(FormulaData52 > 1.0 | FormulaData52 < -1.0) & FormulaData53, STOCK, double.NaN);
@@ -246,10 +246,10 @@ namespace VALLATRO.HK {
 			FormulaData FormulaData66 = IF(DALDARA == 3.0 & FormulaData52 > 2.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData66.Name = "AA12";
 			FormulaData66.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData FormulaData67 = IF(DALDARA == 3.0 & FormulaData52 < 2.0 & FormulaData53, STOCK, double.NaN);
+			FormulaData FormulaData67 = IF(DALDARA == 3.0 & FormulaData52 < -2.0 & FormulaData53, STOCK, double.NaN);
 			FormulaData67.Name = "AA13";
 			FormulaData67.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			FormulaData FormulaData68 = IF(DALDARA == 3.0 & FormulaData52 < 2.0 & FormulaData54, STOCK, double.NaN);
+			FormulaData FormulaData68 = IF(DALDARA == 3.0 & FormulaData52 < -2.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData68.Name = "AA14";
 			FormulaData68.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData FormulaData69 = IF(DALDARA == 3.0 & NOT(FormulaData52 > 2.0 | FormulaData52 < -2.0) & FormulaData53, STOCK, double.NaN);
@@ -264,10 +264,10 @@ namespace VALLATRO.HK {
 			FormulaData FormulaData72 = IF(DALDARA == 4.0 & FormulaData52 > 3.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData72.Name = "AA18";
 			FormulaData72.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData FormulaData73 = IF(DALDARA == 4.0 & FormulaData52 < 3.0 & FormulaData53, STOCK, double.NaN);
+			FormulaData FormulaData73 = IF(DALDARA == 4.0 & FormulaData52 < -3.0 & FormulaData53, STOCK, double.NaN);
 			FormulaData73.Name = "AA19";
 			FormulaData73.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			FormulaData FormulaData74 = IF(DALDARA == 4.0 & FormulaData52 < 3.0 & FormulaData54, STOCK, double.NaN);
+			FormulaData FormulaData74 = IF(DALDARA == 4.0 & FormulaData52 < -3.0 & FormulaData54, STOCK, double.NaN);
 			FormulaData74.Name = "AA20";
 			FormulaData74.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData FormulaData75 = IF(DALDARA == 4.0 & NOT(FormulaData52 > 3.0 | FormulaData52 < -3.0) & FormulaData53, STOCK, double.NaN);
