@@ -31,9 +31,9 @@ namespace VALLATRO.HK
 			AddParam("Pz", "1", ".8", "3","", FormulaParamType.Discrete);
       AddParam("Pz2", "2", "1.8", "4","", FormulaParamType.Discrete);
       // DALDARA picks the candle colouring mode. 1 uses the trend of TotalDiff, 2 to 15 use one ratio
-      // each (Diff1 to Diff14), 16 uses Sys2 and 17 uses Sys3. 0 matches no AA series, so no
+      // each (Diff1 to Diff14), 16 uses Sys2, 17 uses Sys3 and 18 uses Sys1. 0 matches no AA series, so no
       // candles are coloured.
-      AddParam("DALDARA", "1", "0", "17","", FormulaParamType.Discrete);	
+      AddParam("DALDARA", "1", "0", "18","", FormulaParamType.Discrete);	
 		}
 		
 		public override FormulaPackage Run(IDataProvider DP)
@@ -179,14 +179,14 @@ namespace VALLATRO.HK
 				FormulaData AA6 = IF(DALDARA==2 & Diff1<1  & Closedn,STOCK,IF(DALDARA==3 & Diff2<1  & Closedn,STOCK,IF(DALDARA==4 & Diff3<1  & Closedn,STOCK,IF(DALDARA==5 & Diff4<1  & Closedn,STOCK,IF(DALDARA==6 & Diff5<1  & Closedn,STOCK,IF(DALDARA==7 & Diff6<1  & Closedn,STOCK,IF(DALDARA==8 & Diff7<1  & Closedn,STOCK,IF(DALDARA==9 & Diff8<1  & Closedn,STOCK,IF(DALDARA==10 & Diff9<1 & Closedn,STOCK,IF(DALDARA==11 & Diff10<1& Closedn,STOCK,IF(DALDARA==12 & Diff11<1& Closedn,STOCK,IF(DALDARA==13 & Diff12<1& Closedn,STOCK,IF(DALDARA==14 & Diff13<1& Closedn,STOCK,IF(DALDARA==15 & Diff14<1& Closedn,STOCK,NaN)))))))))))))); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 				FormulaData AA7 = IF(DALDARA==2 & Diff1>=1 & Closeup,STOCK,IF(DALDARA==3 & Diff2>=1 & Closeup,STOCK,IF(DALDARA==4 & Diff3>=1 & Closeup,STOCK,IF(DALDARA==5 & Diff4>=1 & Closeup,STOCK,IF(DALDARA==6 & Diff5>=1 & Closeup,STOCK,IF(DALDARA==7 & Diff6>=1 & Closeup,STOCK,IF(DALDARA==8 & Diff7>=1 & Closeup,STOCK,IF(DALDARA==9 & Diff8>=1 & Closeup,STOCK,IF(DALDARA==10 & Diff9>=1 & Closeup,STOCK,IF(DALDARA==11 & Diff10>=1 & Closeup,STOCK,IF(DALDARA==12 & Diff11>=1 &Closeup,STOCK,IF(DALDARA==13 & Diff12>=1 & Closeup,STOCK,IF(DALDARA==14 & Diff13>=1 & Closeup,STOCK,IF(DALDARA==15 & Diff14>=1 & Closeup,STOCK,NaN)))))))))))))); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 				FormulaData AA8 = IF(DALDARA==2 & Diff1>=1 & Closedn,STOCK,IF(DALDARA==3 & Diff2>=1 & Closedn,STOCK,IF(DALDARA==4 & Diff3>=1 & Closedn,STOCK,IF(DALDARA==5 & Diff4>=1 & Closedn,STOCK,IF(DALDARA==6 & Diff5>=1 & Closedn,STOCK,IF(DALDARA==7 & Diff6>=1 & Closedn,STOCK,IF(DALDARA==8 & Diff7>=1 & Closedn,STOCK,IF(DALDARA==9 & Diff8>=1 & Closedn,STOCK,IF(DALDARA==10 & Diff9>=1 & Closedn,STOCK,IF(DALDARA==11 & Diff10>=1 & Closedn,STOCK,IF(DALDARA==12 & Diff11>=1& Closedn,STOCK,IF(DALDARA==13 & Diff12>=1& Closedn,STOCK,IF(DALDARA==14 & Diff13>=1& Closedn,STOCK,IF(DALDARA==15 & Diff14>=1& Closedn,STOCK,NaN)))))))))))))); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-				// AA9 to AA14 use Sys1 with DALDARA 15. Blue is above both EMAs, dark red is below
+				// AA9 to AA14 use Sys1 with DALDARA 18. Blue is above both EMAs, dark red is below
 				// both and gold is between them.
-				FormulaData AA9 = IF(DALDARA==15 & Sys1==-1 & Closeup,STOCK,NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-				FormulaData AA10= IF(DALDARA==15 & Sys1==-1 & Closedn,STOCK,NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-				FormulaData AA11= IF(DALDARA==15 & Sys1==1 & Closeup,STOCK,NaN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-				FormulaData AA12= IF(DALDARA==15 & Sys1==1 & Closedn,STOCK,NaN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-				FormulaData AA13= IF(DALDARA==15 & Sys1==0 & Closeup,STOCK,NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-				FormulaData AA14= IF(DALDARA==15 & Sys1==0 & Closedn,STOCK,NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+				FormulaData AA9 = IF(DALDARA==18 & Sys1==-1 & Closeup,STOCK,NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+				FormulaData AA10= IF(DALDARA==18 & Sys1==-1 & Closedn,STOCK,NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+				FormulaData AA11= IF(DALDARA==18 & Sys1==1 & Closeup,STOCK,NaN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+				FormulaData AA12= IF(DALDARA==18 & Sys1==1 & Closedn,STOCK,NaN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
+				FormulaData AA13= IF(DALDARA==18 & Sys1==0 & Closeup,STOCK,NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+				FormulaData AA14= IF(DALDARA==18 & Sys1==0 & Closedn,STOCK,NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 				// AA15 to AA20 apply the same colour scheme to Sys2, and AA21 to AA26 apply it to
 				// Sys3.
 				FormulaData AA15= IF(DALDARA==16 & Sys2==-1 & Closeup,STOCK,NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
