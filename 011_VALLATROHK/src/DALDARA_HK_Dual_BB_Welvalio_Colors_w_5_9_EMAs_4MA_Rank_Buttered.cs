@@ -657,6 +657,7 @@ namespace VALLATRO.HK
             // Height is the full outer band width, 2 * PZ2 * STDP. For example, MID 100, deviation
             // 1.5 and PZ2 2 give LL2 97, HH2 103 and Height 6.
             FormulaData Height = HH2 - LL2; Height.Name = "Height";
+            FormulaData A3Flag = A3; FormulaData A7Flag = A7;
             // This is the level 30% of the way up the outer band. With the numbers above it is 97
             // + 6 * 0.3 = 98.8, and the 70% level on the next line is 101.2. These lines split the
             // band into lower, middle and upper zones for shading and for candle rule 15.
@@ -714,23 +715,23 @@ namespace VALLATRO.HK
 
             // DALDARA 3 to 7 select the per-group flags A1 to A5 in turn, with dark red for 0 and blue
             // for 1. Up bars get a white brush, so only the outline shows the colour.
-            FormulaData AA5 = IF(DALDARA == 3 & A1 == 0 & CloseUp, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseUp, STOCK, IF(DALDARA == 5 & A3 == 0 & CloseUp, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseUp, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseUp, STOCK, double.NaN))))); AA5.Name = "AA5";
+            FormulaData AA5 = IF(DALDARA == 3 & A1 == 0 & CloseUp, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseUp, STOCK, IF(DALDARA == 5 & A3Flag == 0 & CloseUp, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseUp, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseUp, STOCK, double.NaN))))); AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-            FormulaData AA6 = IF(DALDARA == 3 & A1 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & A3 == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseDn, STOCK, double.NaN))))); AA6.Name = "AA6";
+            FormulaData AA6 = IF(DALDARA == 3 & A1 == 0 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 0 & CloseDn, STOCK, IF(DALDARA == 5 & A3Flag == 0 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 0 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 0 & CloseDn, STOCK, double.NaN))))); AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA7 = IF(DALDARA == 3 & A1 == 1 & CloseUp, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseUp, STOCK, IF(DALDARA == 5 & A3 == 1 & CloseUp, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseUp, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseUp, STOCK, double.NaN))))); AA7.Name = "AA7";
+            FormulaData AA7 = IF(DALDARA == 3 & A1 == 1 & CloseUp, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseUp, STOCK, IF(DALDARA == 5 & A3Flag == 1 & CloseUp, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseUp, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseUp, STOCK, double.NaN))))); AA7.Name = "AA7";
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            FormulaData AA8 = IF(DALDARA == 3 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A3 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseDn, STOCK, double.NaN))))); AA8.Name = "AA8";
+            FormulaData AA8 = IF(DALDARA == 3 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A3Flag == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A5 == 1 & CloseDn, STOCK, double.NaN))))); AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 8 to 12 continue with A6 to A10 and use the same colour scheme as 3 to 7.
-            FormulaData AA9 = IF(DALDARA == 8 & A6 == 0 & CloseUp, STOCK, IF(DALDARA == 9 & A7 == 0 & CloseUp, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseUp, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseUp, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseUp, STOCK, double.NaN))))); AA9.Name = "AA9";
+            FormulaData AA9 = IF(DALDARA == 8 & A6 == 0 & CloseUp, STOCK, IF(DALDARA == 9 & A7Flag == 0 & CloseUp, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseUp, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseUp, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseUp, STOCK, double.NaN))))); AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-            FormulaData AA10 = IF(DALDARA == 8 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & A7 == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseDn, STOCK, double.NaN))))); AA10.Name = "AA10";
+            FormulaData AA10 = IF(DALDARA == 8 & A6 == 0 & CloseDn, STOCK, IF(DALDARA == 9 & A7Flag == 0 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 0 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 0 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 0 & CloseDn, STOCK, double.NaN))))); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA11 = IF(DALDARA == 8 & A6 == 1 & CloseUp, STOCK, IF(DALDARA == 9 & A7 == 1 & CloseUp, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseUp, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseUp, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseUp, STOCK, double.NaN))))); AA11.Name = "AA11";
+            FormulaData AA11 = IF(DALDARA == 8 & A6 == 1 & CloseUp, STOCK, IF(DALDARA == 9 & A7Flag == 1 & CloseUp, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseUp, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseUp, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseUp, STOCK, double.NaN))))); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            FormulaData AA12 = IF(DALDARA == 8 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A7 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseDn, STOCK, double.NaN))))); AA12.Name = "AA12";
+            FormulaData AA12 = IF(DALDARA == 8 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A7Flag == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A10 == 1 & CloseDn, STOCK, double.NaN))))); AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Rule 13 compares the close with the two fast EMAs: below both is dark red, at or
