@@ -212,8 +212,8 @@ namespace VALLATRO.HK
             FormulaData AA12 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 3 uses the same three zones as mode 2, but measured against the lower and upper
-            // of Tenkan and Kijun.
+            // Mode 3 uses red, blue and gold zones like mode 2, but measured against the lower and
+            // upper of Tenkan and Kijun; a close exactly on the lower line is gold.
             FormulaData AA13 = IF((DALDARA == 3) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -226,10 +226,10 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF((DALDARA == 3) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA17 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            FormulaData AA17 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            FormulaData AA18 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
