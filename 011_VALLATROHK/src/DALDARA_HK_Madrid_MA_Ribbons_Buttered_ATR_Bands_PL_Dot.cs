@@ -30,7 +30,7 @@ namespace VALLATRO.HK
             AddParam("BL", "3", "2", "100", "", FormulaParamType.Standard);
             AddParam("Inc", "3", "2", "100", "", FormulaParamType.Standard);
             AddParam("LB", "0", "0", "100", "", FormulaParamType.Standard);
-            AddParam("DALDARA", "1", "0", "20", "", FormulaParamType.Standard);
+            AddParam("DALDARA", "1", "0", "23", "", FormulaParamType.Standard);
         }
 
         public override FormulaPackage Run(IDataProvider DP)
