@@ -530,7 +530,7 @@ namespace VALLATRO.HK {
 		Res000023.Name = "SenkouA";
 		Res000023.SetAttrs("colorBlue");
 
-		Res000024 = HHV(H,4);
+		Res000024 = HHV(H,52);
 
 		Res000025 = LLV(L,52);
 
