@@ -32,7 +32,7 @@ namespace VALLATRO.HK
 			AddParam( "TenkanPeriod", "9", "0", "100", "", FormulaParamType.DOUBLE );
 			AddParam( "KijunPeriod", "26", "0", "100", "", FormulaParamType.DOUBLE );
 			AddParam( "Chikou_Plt", "0", "0", "1", "", FormulaParamType.DOUBLE );
-			AddParam( "DALDARA", "1", "0", "20", "", FormulaParamType.DOUBLE );
+			AddParam( "DALDARA", "1", "0", "22", "", FormulaParamType.DOUBLE );
 			AddParam( "BBN1", "20", "10", "100", "", FormulaParamType.DOUBLE );
 		}
 
