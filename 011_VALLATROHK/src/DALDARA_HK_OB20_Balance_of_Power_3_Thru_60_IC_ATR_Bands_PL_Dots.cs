@@ -5,7 +5,7 @@ using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {
-    //BBN(60,10,100) P1(1,.8,3) P2(2,1.8,4) TenkanPeriod(9,0,100) KijunPeriod(26,0,100) Chikou_Plt(0,0,1) DALDARA(2,0,21)
+    //BBN(60,10,100) P1(1,.8,3) P2(2,1.8,4) TenkanPeriod(9,0,100) KijunPeriod(26,0,100) Chikou_Plt(0,0,1) DALDARA(2,0,23)
     //Cloud with ATR Bands HK DALDARA0_Balance of Power - 3 thru 60 IC - ATR Bands-PL DOTS
     [UserCategory("HK")]
     public class DALDARA_HK_OB20_Balance_of_Power_3_Thru_60_IC_ATR_Bands_PL_Dots : FormulaBase
@@ -28,7 +28,7 @@ namespace VALLATRO.HK
             AddParam("TenkanPeriod", "9", "0", "100");
             AddParam("KijunPeriod", "26", "0", "100");
             AddParam("Chikou_Plt", "0", "0", "1");
-            AddParam("DALDARA", "2", "0", "21");
+            AddParam("DALDARA", "2", "0", "23");
 
         }
 
