@@ -19,7 +19,7 @@ namespace VALLATRO.HK
             // Chikou_Plt at 0 suppresses the lagging line, and 1 draws it.
             AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Double);
             // DALDARA chooses which bar-colouring rule the AA series follow.
-            AddParam("DALDARA", "2", "0", "21", "", FormulaParamType.Double);
+            AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.Double);
         }
 
         public override FormulaPackage Run(IDataProvider DP)
