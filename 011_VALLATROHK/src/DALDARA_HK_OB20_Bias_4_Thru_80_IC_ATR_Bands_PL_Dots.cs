@@ -27,7 +27,7 @@ namespace VALLATRO.HK
 			// Only 0 hides Chikou; the 0 to 1 range makes it an on/off switch.
 			AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Double);
 			// Selects the bar-colouring rule. DALDARA 0 disables colouring.
-			AddParam("DALDARA", "2", "0", "21", "", FormulaParamType.Double);
+			AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.Double);
 
 			#endregion USER DEFAULTS
 
@@ -444,8 +444,8 @@ namespace VALLATRO.HK
         
         
         // DALDARA 22 colours bars against the 3-bar pivot pair rather than the bias flags. AddParam
-        // caps DALDARA at 21, so this branch and the DALDARA 23 branch fire only if the parameter range is
-        // widened.
+        // allows DALDARA up to 23, so this branch and the DALDARA 23 branch can be selected from the
+        // parameter range.
         FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,
 	    STOCK,
         double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
