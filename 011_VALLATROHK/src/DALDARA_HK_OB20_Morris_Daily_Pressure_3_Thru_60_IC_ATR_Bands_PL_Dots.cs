@@ -192,46 +192,47 @@ namespace VALLATRO.HK
 			// Each A-series flag is a buying-pressure ratio: (H-O + C-L) / (2(H-L)), smoothed by
 			// an EMA, scaled to 0..100 and compared with 50. For example, H=10, L=8, O=8.5, C=9.5
 			// gives (1.5+1.5)/4 = 0.75, which is 75 and sets the flag to 1. A1..A20 differ only in
-			// EMA length, which steps by 3 from 3 to 60.
-			JalveVel.Edge.Scripting.FormulaData A1 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 3d) * 100d >= 50d, 1d, 0d);
+			// EMA length, which steps by 3 from 3 to 60. A bar with no range counts as 0.5.
+			JalveVel.Edge.Scripting.FormulaData Pressure = IF(this.H - this.L == 0d, (JalveVel.Edge.Scripting.FormulaData)0.5, (this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L));
+			JalveVel.Edge.Scripting.FormulaData A1 = IF(EMA(Pressure, 3d) * 100d >= 50d, 1d, 0d);
 			A1.Name = "A1";
-			JalveVel.Edge.Scripting.FormulaData A2 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 6d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A2 = IF(EMA(Pressure, 6d) * 100d >= 50d, 1d, 0d);
 			A2.Name = "A2";
-			JalveVel.Edge.Scripting.FormulaData A3 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 9d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A3 = IF(EMA(Pressure, 9d) * 100d >= 50d, 1d, 0d);
 			A3.Name = "A3";
-			JalveVel.Edge.Scripting.FormulaData A4 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 12d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A4 = IF(EMA(Pressure, 12d) * 100d >= 50d, 1d, 0d);
 			A4.Name = "A4";
-			JalveVel.Edge.Scripting.FormulaData A5 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 15d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A5 = IF(EMA(Pressure, 15d) * 100d >= 50d, 1d, 0d);
 			A5.Name = "A5";
-			JalveVel.Edge.Scripting.FormulaData A6 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 18d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A6 = IF(EMA(Pressure, 18d) * 100d >= 50d, 1d, 0d);
 			A6.Name = "A6";
-			JalveVel.Edge.Scripting.FormulaData A7 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 21d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A7 = IF(EMA(Pressure, 21d) * 100d >= 50d, 1d, 0d);
 			A7.Name = "A7";
-			JalveVel.Edge.Scripting.FormulaData A8 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 24d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A8 = IF(EMA(Pressure, 24d) * 100d >= 50d, 1d, 0d);
 			A8.Name = "A8";
-			JalveVel.Edge.Scripting.FormulaData A9 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 27d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A9 = IF(EMA(Pressure, 27d) * 100d >= 50d, 1d, 0d);
 			A9.Name = "A9";
-			JalveVel.Edge.Scripting.FormulaData A10 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 30d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A10 = IF(EMA(Pressure, 30d) * 100d >= 50d, 1d, 0d);
 			A10.Name = "A10";
-			JalveVel.Edge.Scripting.FormulaData A11 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 33d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A11 = IF(EMA(Pressure, 33d) * 100d >= 50d, 1d, 0d);
 			A11.Name = "A11";
-			JalveVel.Edge.Scripting.FormulaData A12 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 36d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A12 = IF(EMA(Pressure, 36d) * 100d >= 50d, 1d, 0d);
 			A12.Name = "A12";
-			JalveVel.Edge.Scripting.FormulaData A13 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 39d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A13 = IF(EMA(Pressure, 39d) * 100d >= 50d, 1d, 0d);
 			A13.Name = "A13";
-			JalveVel.Edge.Scripting.FormulaData A14 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 42d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A14 = IF(EMA(Pressure, 42d) * 100d >= 50d, 1d, 0d);
 			A14.Name = "A14";
-			JalveVel.Edge.Scripting.FormulaData A15 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 45d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A15 = IF(EMA(Pressure, 45d) * 100d >= 50d, 1d, 0d);
 			A15.Name = "A15";
-			JalveVel.Edge.Scripting.FormulaData A16 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 48d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A16 = IF(EMA(Pressure, 48d) * 100d >= 50d, 1d, 0d);
 			A16.Name = "A16";
-			JalveVel.Edge.Scripting.FormulaData A17 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 51d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A17 = IF(EMA(Pressure, 51d) * 100d >= 50d, 1d, 0d);
 			A17.Name = "A17";
-			JalveVel.Edge.Scripting.FormulaData A18 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 54d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A18 = IF(EMA(Pressure, 54d) * 100d >= 50d, 1d, 0d);
 			A18.Name = "A18";
-			JalveVel.Edge.Scripting.FormulaData A19 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 57d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A19 = IF(EMA(Pressure, 57d) * 100d >= 50d, 1d, 0d);
 			A19.Name = "A19";
-			JalveVel.Edge.Scripting.FormulaData A20 = IF(EMA((this.H - this.O + (this.C - this.L)) / (2d * this.H - 2d * this.L), 60d) * 100d >= 50d, 1d, 0d);
+			JalveVel.Edge.Scripting.FormulaData A20 = IF(EMA(Pressure, 60d) * 100d >= 50d, 1d, 0d);
 			A20.Name = "A20";
 			// Total is the number of EMA lengths whose pressure is at least 50, so it runs from 0
 			// to 20. TotalA is its 5-bar moving average.
