@@ -178,64 +178,65 @@ namespace VALLATRO.HK
             //OB20 
             //--------------------------------------------------------
 
-            var a1 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 3) * 100 >= 50, 1.0, 0.0);
+            var obr = IF(H > L, (H - O + (C - L)) / ((2*H) - (2*L)), 0.5);
+            var a1 = IF(EMA(obr, 3) * 100 >= 50, 1.0, 0.0);
             a1.Name = "A1";
 
-            var a2 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 6) * 100 >= 50, 1.0, 0.0);
+            var a2 = IF(EMA(obr, 6) * 100 >= 50, 1.0, 0.0);
             a2.Name = "A2";
 
-            var a3 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 9) * 100 >= 50, 1.0, 0.0);
+            var a3 = IF(EMA(obr, 9) * 100 >= 50, 1.0, 0.0);
             a3.Name = "A3";
 
-            var a4 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 12) * 100 >= 50, 1.0, 0.0);
+            var a4 = IF(EMA(obr, 12) * 100 >= 50, 1.0, 0.0);
             a4.Name = "A4";
 
-            var a5 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 15) * 100 >= 50, 1.0, 0.0);
+            var a5 = IF(EMA(obr, 15) * 100 >= 50, 1.0, 0.0);
             a5.Name = "A5";
 
-            var a6 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 18) * 100 >= 50, 1.0, 0.0);
+            var a6 = IF(EMA(obr, 18) * 100 >= 50, 1.0, 0.0);
             a6.Name = "A6";
 
-            var a7 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 21) * 100 >= 50, 1.0, 0.0);
+            var a7 = IF(EMA(obr, 21) * 100 >= 50, 1.0, 0.0);
             a7.Name = "A7";
 
-            var a8 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 24) * 100 >= 50, 1.0, 0.0);
+            var a8 = IF(EMA(obr, 24) * 100 >= 50, 1.0, 0.0);
             a8.Name = "A8";
 
-            var a9 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 27) * 100 >= 50, 1.0, 0.0);
+            var a9 = IF(EMA(obr, 27) * 100 >= 50, 1.0, 0.0);
             a9.Name = "A9";
 
-            var a10 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 30) * 100 >= 50, 1.0, 0.0);
+            var a10 = IF(EMA(obr, 30) * 100 >= 50, 1.0, 0.0);
             a10.Name = "A10";
 
-            var a11 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 33) * 100 >= 50, 1.0, 0.0);
+            var a11 = IF(EMA(obr, 33) * 100 >= 50, 1.0, 0.0);
             a11.Name = "A11";
 
-            var a12 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 36) * 100 >= 50, 1.0, 0.0);
+            var a12 = IF(EMA(obr, 36) * 100 >= 50, 1.0, 0.0);
             a12.Name = "A12";
 
-            var a13 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 39) * 100 >= 50, 1.0, 0.0);
+            var a13 = IF(EMA(obr, 39) * 100 >= 50, 1.0, 0.0);
             a13.Name = "A13";
 
-            var a14 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 42) * 100 >= 50, 1.0, 0.0);
+            var a14 = IF(EMA(obr, 42) * 100 >= 50, 1.0, 0.0);
             a14.Name = "A14";
 
-            var a15 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 45) * 100 >= 50, 1.0, 0.0);
+            var a15 = IF(EMA(obr, 45) * 100 >= 50, 1.0, 0.0);
             a15.Name = "A15";
 
-            var a16 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 48) * 100 >= 50, 1.0, 0.0);
+            var a16 = IF(EMA(obr, 48) * 100 >= 50, 1.0, 0.0);
             a16.Name = "A16";
 
-            var a17 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 51) * 100 >= 50, 1.0, 0.0);
+            var a17 = IF(EMA(obr, 51) * 100 >= 50, 1.0, 0.0);
             a17.Name = "A17";
 
-            var a18 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 54) * 100 >= 50, 1.0, 0.0);
+            var a18 = IF(EMA(obr, 54) * 100 >= 50, 1.0, 0.0);
             a18.Name = "A18";
 
-            var a19 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 57) * 100 >= 50, 1.0, 0.0);
+            var a19 = IF(EMA(obr, 57) * 100 >= 50, 1.0, 0.0);
             a19.Name = "A19";
 
-            var a20 = IF(EMA((H - O + (C - L)) / ((2*H) - (2*L)), 60) * 100 >= 50, 1.0, 0.0);
+            var a20 = IF(EMA(obr, 60) * 100 >= 50, 1.0, 0.0);
             a20.Name = "A20";
 
             // Total counts the readings that score 1, so it runs from 0 to 20. Spans grow in steps
