@@ -191,46 +191,49 @@ namespace VALLATRO.HK
 
             // Each A-series reads where the bar closes within its range, averaged over N bars.
             // Example: H=10, L=8, O=8.5, C=9.5 gives (1.5 + 1.5) / 4 = 0.75, so 75 >= 50 and the
-            // flag is 1. The ratio runs from 0 to 1, and 50 is the midpoint.
-            FormulaData A1 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 4) * 100 >= 50, 1, 0);
+            // flag is 1. The ratio runs from 0 to 1, and 50 is the midpoint. A bar with no range
+            // reads as the midpoint.
+            FormulaData CR = IF((H - L) == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L));
+            CR.Name = "CR";
+            FormulaData A1 = IF(EMA(CR, 4) * 100 >= 50, 1, 0);
             A1.Name = "A1";
-            FormulaData A2 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+            FormulaData A2 = IF(EMA(CR, 8) * 100 >= 50, 1, 0);
             A2.Name = "A2";
-            FormulaData A3 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);
+            FormulaData A3 = IF(EMA(CR, 12) * 100 >= 50, 1, 0);
             A3.Name = "A3";
-            FormulaData A4 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+            FormulaData A4 = IF(EMA(CR, 16) * 100 >= 50, 1, 0);
             A4.Name = "A4";
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+            FormulaData A5 = IF(EMA(CR, 20) * 100 >= 50, 1, 0);
             A5.Name = "A5";
-            FormulaData A6 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+            FormulaData A6 = IF(EMA(CR, 24) * 100 >= 50, 1, 0);
             A6.Name = "A6";
-            FormulaData A7 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0);
+            FormulaData A7 = IF(EMA(CR, 28) * 100 >= 50, 1, 0);
             A7.Name = "A7";
-            FormulaData A8 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+            FormulaData A8 = IF(EMA(CR, 32) * 100 >= 50, 1, 0);
             A8.Name = "A8";
-            FormulaData A9 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);
+            FormulaData A9 = IF(EMA(CR, 36) * 100 >= 50, 1, 0);
             A9.Name = "A9";
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+            FormulaData A10 = IF(EMA(CR, 40) * 100 >= 50, 1, 0);
             A10.Name = "A10";
-            FormulaData A11 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 44) * 100 >= 50, 1, 0);
+            FormulaData A11 = IF(EMA(CR, 44) * 100 >= 50, 1, 0);
             A11.Name = "A11";
-            FormulaData A12 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);
+            FormulaData A12 = IF(EMA(CR, 48) * 100 >= 50, 1, 0);
             A12.Name = "A12";
-            FormulaData A13 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 52) * 100 >= 50, 1, 0);
+            FormulaData A13 = IF(EMA(CR, 52) * 100 >= 50, 1, 0);
             A13.Name = "A13";
-            FormulaData A14 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0);
+            FormulaData A14 = IF(EMA(CR, 56) * 100 >= 50, 1, 0);
             A14.Name = "A14";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0);
+            FormulaData A15 = IF(EMA(CR, 60) * 100 >= 50, 1, 0);
             A15.Name = "A15";
-            FormulaData A16 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 64) * 100 >= 50, 1, 0);
+            FormulaData A16 = IF(EMA(CR, 64) * 100 >= 50, 1, 0);
             A16.Name = "A16";
-            FormulaData A17 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 68) * 100 >= 50, 1, 0);
+            FormulaData A17 = IF(EMA(CR, 68) * 100 >= 50, 1, 0);
             A17.Name = "A17";
-            FormulaData A18 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0);
+            FormulaData A18 = IF(EMA(CR, 72) * 100 >= 50, 1, 0);
             A18.Name = "A18";
-            FormulaData A19 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 76) * 100 >= 50, 1, 0);
+            FormulaData A19 = IF(EMA(CR, 76) * 100 >= 50, 1, 0);
             A19.Name = "A19";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0);
+            FormulaData A20 = IF(EMA(CR, 80) * 100 >= 50, 1, 0);
             A20.Name = "A20";
 
 
