@@ -156,48 +156,48 @@ AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.Double);
             // Buying-pressure reading: ((H-O)+(C-L)) over twice the bar range, so a bar gives 0 to
             // 1. For example H=10, L=8, O=8.5, C=9.5 gives (1.5+1.5)/4 = 0.75. The EMA is scaled
             // by 100 and tested against 50, so each A value is 1 when the smoothed pressure is at
-            // least half and 0 otherwise. A bar with H equal to L divides by zero.
-            FormulaData a1 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 4) * 100 >= 50, 1, 0);
+            // least half and 0 otherwise. A bar with H equal to L counts as 0.5.
+            FormulaData a1 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 4) * 100 >= 50, 1, 0);
             a1.Name = "A1";
             // A2 to A20 repeat the A1 test with EMA periods growing by 4, from 8 up to 80. The
             // 4-to-80 span in the class name comes from these periods.
-            FormulaData a2 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+            FormulaData a2 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 8) * 100 >= 50, 1, 0);
             a2.Name = "A2";
-            FormulaData a3 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);
+            FormulaData a3 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0);
             a3.Name = "A3";
-            FormulaData a4 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+            FormulaData a4 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 16) * 100 >= 50, 1, 0);
             a4.Name = "A4";
-            FormulaData a5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+            FormulaData a5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0);
             a5.Name = "A5";
-            FormulaData a6 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+            FormulaData a6 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
             a6.Name = "A6";
-            FormulaData a7 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0);
+            FormulaData a7 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 28) * 100 >= 50, 1, 0);
             a7.Name = "A7";
-            FormulaData a8 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+            FormulaData a8 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 32) * 100 >= 50, 1, 0);
             a8.Name = "A8";
-            FormulaData a9 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);
+            FormulaData a9 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0);
             a9.Name = "A9";
-            FormulaData a10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+            FormulaData a10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
             a10.Name = "A10";
-            FormulaData a11 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 44) * 100 >= 50, 1, 0);
+            FormulaData a11 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 44) * 100 >= 50, 1, 0);
             a11.Name = "A11";
-            FormulaData a12 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);
+            FormulaData a12 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0);
             a12.Name = "A12";
-            FormulaData a13 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 52) * 100 >= 50, 1, 0);
+            FormulaData a13 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 52) * 100 >= 50, 1, 0);
             a13.Name = "A13";
-            FormulaData a14 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0);
+            FormulaData a14 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 56) * 100 >= 50, 1, 0);
             a14.Name = "A14";
-            FormulaData a15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0);
+            FormulaData a15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 60) * 100 >= 50, 1, 0);
             a15.Name = "A15";
-            FormulaData a16 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 64) * 100 >= 50, 1, 0);
+            FormulaData a16 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 64) * 100 >= 50, 1, 0);
             a16.Name = "A16";
-            FormulaData a17 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 68) * 100 >= 50, 1, 0);
+            FormulaData a17 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 68) * 100 >= 50, 1, 0);
             a17.Name = "A17";
-            FormulaData a18 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0);
+            FormulaData a18 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 72) * 100 >= 50, 1, 0);
             a18.Name = "A18";
-            FormulaData a19 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 76) * 100 >= 50, 1, 0);
+            FormulaData a19 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 76) * 100 >= 50, 1, 0);
             a19.Name = "A19";
-            FormulaData a20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0);
+            FormulaData a20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 80) * 100 >= 50, 1, 0);
             a20.Name = "A20";
 
             // Total counts how many of the twenty readings are bullish, so it always lies between
