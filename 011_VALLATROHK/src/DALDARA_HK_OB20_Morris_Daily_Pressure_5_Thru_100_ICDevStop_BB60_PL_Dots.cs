@@ -361,28 +361,30 @@ namespace VALLATRO.HK
             #region "Array of 20 Calculators"
             // The ratio (H-O + C-L) / (2*(H-L)) is averaged by an EMA and tested against one half.
             // For example, H 10, L 8, O 8.5 and C 9.5 give (1.5 + 1.5) / 4 = 0.75, or 75, which
-            // scores 1. A bar whose high equals its low makes the denominator zero. The twenty
+            // scores 1. A bar whose high equals its low would make the denominator zero, so such a
+            // bar takes the neutral ratio of one half. The twenty
             // calculators differ only in EMA length, from 5 to 100 in steps of 5.
-            FormulaData A1 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 5) * 100 >= 50, 1, 0); A1.Name = "A1";
-            FormulaData A2 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A2.Name = "A2";
-            FormulaData A3 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A3.Name = "A3";
-            FormulaData A4 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A4.Name = "A4";
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 25) * 100 >= 50, 1, 0); A5.Name = "A5";
-            FormulaData A6 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A6.Name = "A6";
-            FormulaData A7 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0); A7.Name = "A7";
-            FormulaData A8 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A8.Name = "A8";
-            FormulaData A9 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0); A9.Name = "A9";
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A11 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 55) * 100 >= 50, 1, 0); A11.Name = "A11";
-            FormulaData A12 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A12.Name = "A12";
-            FormulaData A13 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 65) * 100 >= 50, 1, 0); A13.Name = "A13";
-            FormulaData A14 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A14.Name = "A14";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 75) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A16 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0); A16.Name = "A16";
-            FormulaData A17 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 85) * 100 >= 50, 1, 0); A17.Name = "A17";
-            FormulaData A18 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0); A18.Name = "A18";
-            FormulaData A19 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 95) * 100 >= 50, 1, 0); A19.Name = "A19";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData HLR = IF(H > L, (H - O + (C - L)) / (2 * H - 2 * L), 0.5); HLR.Name = "HLR";
+            FormulaData A1 = IF(EMA(HLR, 5) * 100 >= 50, 1, 0); A1.Name = "A1";
+            FormulaData A2 = IF(EMA(HLR, 10) * 100 >= 50, 1, 0); A2.Name = "A2";
+            FormulaData A3 = IF(EMA(HLR, 15) * 100 >= 50, 1, 0); A3.Name = "A3";
+            FormulaData A4 = IF(EMA(HLR, 20) * 100 >= 50, 1, 0); A4.Name = "A4";
+            FormulaData A5 = IF(EMA(HLR, 25) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A6 = IF(EMA(HLR, 30) * 100 >= 50, 1, 0); A6.Name = "A6";
+            FormulaData A7 = IF(EMA(HLR, 35) * 100 >= 50, 1, 0); A7.Name = "A7";
+            FormulaData A8 = IF(EMA(HLR, 40) * 100 >= 50, 1, 0); A8.Name = "A8";
+            FormulaData A9 = IF(EMA(HLR, 45) * 100 >= 50, 1, 0); A9.Name = "A9";
+            FormulaData A10 = IF(EMA(HLR, 50) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A11 = IF(EMA(HLR, 55) * 100 >= 50, 1, 0); A11.Name = "A11";
+            FormulaData A12 = IF(EMA(HLR, 60) * 100 >= 50, 1, 0); A12.Name = "A12";
+            FormulaData A13 = IF(EMA(HLR, 65) * 100 >= 50, 1, 0); A13.Name = "A13";
+            FormulaData A14 = IF(EMA(HLR, 70) * 100 >= 50, 1, 0); A14.Name = "A14";
+            FormulaData A15 = IF(EMA(HLR, 75) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A16 = IF(EMA(HLR, 80) * 100 >= 50, 1, 0); A16.Name = "A16";
+            FormulaData A17 = IF(EMA(HLR, 85) * 100 >= 50, 1, 0); A17.Name = "A17";
+            FormulaData A18 = IF(EMA(HLR, 90) * 100 >= 50, 1, 0); A18.Name = "A18";
+            FormulaData A19 = IF(EMA(HLR, 95) * 100 >= 50, 1, 0); A19.Name = "A19";
+            FormulaData A20 = IF(EMA(HLR, 100) * 100 >= 50, 1, 0); A20.Name = "A20";
 
             // Total is reassigned here. From this point it holds the count of the 20 calculators
             // below, from 0 to 20, and no longer the trend-order score. Val1 to Val7 already took
