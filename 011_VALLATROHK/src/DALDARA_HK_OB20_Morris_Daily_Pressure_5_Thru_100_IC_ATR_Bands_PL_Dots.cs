@@ -106,28 +106,29 @@ namespace VALLATRO.HK
             FormulaData DIV10 = FILLRGN(DD > DD1, DD, DD1); DIV10.SetAttrs("Brush#5000FF00");
             FormulaData DIV11 = FILLRGN(DD < DD1, DD, DD1); DIV11.SetAttrs("Brush#80008000");
             //Morris 
-            FormulaData A1m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 5) * 100 >= 50, 1, 0); A1m.Name = "A1";
+            FormulaData MR = IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), (FormulaData)0.5); MR.Name = "MR";
+            FormulaData A1m = IF(EMA(MR, 5) * 100 >= 50, 1, 0); A1m.Name = "A1";
             // Each flag repeats the score with a period 5 longer, running from 5 to 100 bars. The
             // flag number times 5 gives the period, so A20 uses 100.
-            FormulaData A2m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A2m.Name = "A2";
-            FormulaData A3m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A3m.Name = "A3";
-            FormulaData A4m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A4m.Name = "A4";
-            FormulaData A5m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 25) * 100 >= 50, 1, 0); A5m.Name = "A5";
-            FormulaData A6m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A6m.Name = "A6";
-            FormulaData A7m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0); A7m.Name = "A7";
-            FormulaData A8m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A8m.Name = "A8";
-            FormulaData A9m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0); A9m.Name = "A9";
-            FormulaData A10m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A10m.Name = "A10";
-            FormulaData A11m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 55) * 100 >= 50, 1, 0); A11m.Name = "A11";
-            FormulaData A12m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A12m.Name = "A12";
-            FormulaData A13m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 65) * 100 >= 50, 1, 0); A13m.Name = "A13";
-            FormulaData A14m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A14m.Name = "A14";
-            FormulaData A15m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 75) * 100 >= 50, 1, 0); A15m.Name = "A15";
-            FormulaData A16m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0); A16m.Name = "A16";
-            FormulaData A17m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 85) * 100 >= 50, 1, 0); A17m.Name = "A17";
-            FormulaData A18m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0); A18m.Name = "A18";
-            FormulaData A19m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 95) * 100 >= 50, 1, 0); A19m.Name = "A19";
-            FormulaData A20m = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0); A20m.Name = "A20";
+            FormulaData A2m = IF(EMA(MR, 10) * 100 >= 50, 1, 0); A2m.Name = "A2";
+            FormulaData A3m = IF(EMA(MR, 15) * 100 >= 50, 1, 0); A3m.Name = "A3";
+            FormulaData A4m = IF(EMA(MR, 20) * 100 >= 50, 1, 0); A4m.Name = "A4";
+            FormulaData A5m = IF(EMA(MR, 25) * 100 >= 50, 1, 0); A5m.Name = "A5";
+            FormulaData A6m = IF(EMA(MR, 30) * 100 >= 50, 1, 0); A6m.Name = "A6";
+            FormulaData A7m = IF(EMA(MR, 35) * 100 >= 50, 1, 0); A7m.Name = "A7";
+            FormulaData A8m = IF(EMA(MR, 40) * 100 >= 50, 1, 0); A8m.Name = "A8";
+            FormulaData A9m = IF(EMA(MR, 45) * 100 >= 50, 1, 0); A9m.Name = "A9";
+            FormulaData A10m = IF(EMA(MR, 50) * 100 >= 50, 1, 0); A10m.Name = "A10";
+            FormulaData A11m = IF(EMA(MR, 55) * 100 >= 50, 1, 0); A11m.Name = "A11";
+            FormulaData A12m = IF(EMA(MR, 60) * 100 >= 50, 1, 0); A12m.Name = "A12";
+            FormulaData A13m = IF(EMA(MR, 65) * 100 >= 50, 1, 0); A13m.Name = "A13";
+            FormulaData A14m = IF(EMA(MR, 70) * 100 >= 50, 1, 0); A14m.Name = "A14";
+            FormulaData A15m = IF(EMA(MR, 75) * 100 >= 50, 1, 0); A15m.Name = "A15";
+            FormulaData A16m = IF(EMA(MR, 80) * 100 >= 50, 1, 0); A16m.Name = "A16";
+            FormulaData A17m = IF(EMA(MR, 85) * 100 >= 50, 1, 0); A17m.Name = "A17";
+            FormulaData A18m = IF(EMA(MR, 90) * 100 >= 50, 1, 0); A18m.Name = "A18";
+            FormulaData A19m = IF(EMA(MR, 95) * 100 >= 50, 1, 0); A19m.Name = "A19";
+            FormulaData A20m = IF(EMA(MR, 100) * 100 >= 50, 1, 0); A20m.Name = "A20";
             // Total counts the flags that are set and runs from 0 to 20. DALDARA 1 compares it with
             // the prior bar.
             FormulaData Total = (A1m + A2m + A3m + A4m + A5m + A6m + A7m + A8m + A9m + A10m + A11m + A12m + A13m + A14m + A15m + A16m + A17m + A18m + A19m + A20m);
