@@ -137,45 +137,45 @@ namespace VALLATRO.HK
             // (1.5+1.5)/4 = 0.75, or 75 after scaling. Each A flag is 1 when the EMA of this ratio
             // is at least 50, and the flags differ only in EMA length, from 5 up to 100 in steps
             // of 5.
-            A1 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 5) * 100 >= 50, 1, 0);
+            A1 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 5) * 100 >= 50, 1, 0);
             A1.Name = "A1";
-            A2 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0);
+            A2 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 10) * 100 >= 50, 1, 0);
             A2.Name = "A2";
-            A3 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0);
+            A3 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0);
             A3.Name = "A3";
-            A4 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+            A4 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0);
             A4.Name = "A4";
-            A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 25) * 100 >= 50, 1, 0);
+            A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 25) * 100 >= 50, 1, 0);
             A5.Name = "A5";
-            A6 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0);
+            A6 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0);
             A6.Name = "A6";
-            A7 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0);
+            A7 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 35) * 100 >= 50, 1, 0);
             A7.Name = "A7";
-            A8 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+            A8 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
             A8.Name = "A8";
-            A9 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0);
+            A9 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 45) * 100 >= 50, 1, 0);
             A9.Name = "A9";
-            A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0);
+            A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 50) * 100 >= 50, 1, 0);
             A10.Name = "A10";
-            A11 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 55) * 100 >= 50, 1, 0);
+            A11 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 55) * 100 >= 50, 1, 0);
             A11.Name = "A11";
-            A12 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0);
+            A12 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 60) * 100 >= 50, 1, 0);
             A12.Name = "A12";
-            A13 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 65) * 100 >= 50, 1, 0);
+            A13 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 65) * 100 >= 50, 1, 0);
             A13.Name = "A13";
-            A14 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0);
+            A14 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 70) * 100 >= 50, 1, 0);
             A14.Name = "A14";
-            A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 75) * 100 >= 50, 1, 0);
+            A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 75) * 100 >= 50, 1, 0);
             A15.Name = "A15";
-            A16 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0);
+            A16 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 80) * 100 >= 50, 1, 0);
             A16.Name = "A16";
-            A17 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 85) * 100 >= 50, 1, 0);
+            A17 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 85) * 100 >= 50, 1, 0);
             A17.Name = "A17";
-            A18 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0);
+            A18 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 90) * 100 >= 50, 1, 0);
             A18.Name = "A18";
-            A19 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 95) * 100 >= 50, 1, 0);
+            A19 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 95) * 100 >= 50, 1, 0);
             A19.Name = "A19";
-            A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0);
+            A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 100) * 100 >= 50, 1, 0);
             A20.Name = "A20";
             // Total counts how many of the twenty EMA lengths show pressure at or above 50, so it
             // ranges from 0 to 20. DALDARA mode 1 colours a bar as weak whenever this count falls from
