@@ -552,8 +552,8 @@ namespace VALLATRO.HK
             // PB is the share of the bar's range counted as buying, from 0 to 100. Buying is
             // H-O+C-L when H > O, else C-L. Selling is O-L+H-C when O > L, else H-C. Example:
             // O=10, H=12, L=9, C=11 gives buying 3 and selling 2, so PB = 60. When a bar has
-            // H=L=O=C, both parts are 0 and the division has no finite result.
-            FormulaData PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+            // H=L=O=C, both parts are 0, so the bar counts as an even split and PB = 50.
+            FormulaData PB = IF(H > L, 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))), (FormulaData)50);
             PB.Name = "PB";
 
             // The averaging periods step by 3, from 3 to 60, so PB1..PB20 line up with DL1..DL20
