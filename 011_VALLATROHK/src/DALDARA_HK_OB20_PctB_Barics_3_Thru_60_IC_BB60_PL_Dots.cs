@@ -150,7 +150,7 @@ namespace VALLATRO.HK
             Gray.SetAttrs("Brush#80008000");
 
             // PBarics
-            var PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+            var PB = IF(H > L, 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))), 50.0);
             PB.Name = "PB";
             var PB1 = MA(PB, 3);
             PB1.Name = "PB1";
