@@ -102,8 +102,8 @@ namespace VALLATRO.HK
  // Buying pressure as a percent, from 0 to 100. When H > O the up part adds the open-to-high run
  // to C - L, and the down part adds O - L when O > L. Example: O=10, H=12, L=9, C=11 gives up =
  // 2+2 = 4 and down = 1+1 = 2, so PB = 100*4/6 ≈ 66.7. A bar with H = L = O = C makes the divisor
- // zero.
- FormulaData PB = 100 * (IF((H > O), H - O + C - L, C - L) / (IF((H > O), H - O + C - L, C - L) + IF((O > L), O - L + H - C, H - C))); PB.Name = "PB";;
+ // zero, so PB is set to the neutral 50 there.
+ FormulaData PB = IF(((IF((H > O), H - O + C - L, C - L) + IF((O > L), O - L + H - C, H - C)) == 0), 50, 100 * (IF((H > O), H - O + C - L, C - L) / (IF((H > O), H - O + C - L, C - L) + IF((O > L), O - L + H - C, H - C)))); PB.Name = "PB";;
  FormulaData PB1 = MA(PB, 4); PB1.Name = "PB1";;
  FormulaData PB2 = MA(PB, 8); PB2.Name = "PB2";;
  FormulaData PB3 = MA(PB, 12); PB3.Name = "PB3";;
