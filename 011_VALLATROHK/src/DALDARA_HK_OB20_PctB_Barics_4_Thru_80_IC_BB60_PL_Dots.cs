@@ -144,7 +144,7 @@ namespace VALLATRO.HK
 
 
             // Buy Scripts
-            var PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))); PB.Name = "PB";
+            var PB = IF((IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)) == 0, 50, 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)))); PB.Name = "PB";
             // PB1 to PB20 average PB over 4 to 80 bars in steps of 4. Each A flag below is 1 when
             // its average is at or above 50.
             var PB1 = MA(PB, 4); PB1.Name = "PB1";
