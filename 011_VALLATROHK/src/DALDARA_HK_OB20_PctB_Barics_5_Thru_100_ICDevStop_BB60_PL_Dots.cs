@@ -234,9 +234,9 @@ namespace VALLATRO.HK
             Con1F.Name = "Con1F";
             FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
             Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
             Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
             Con1I.Name = "Con1I";
             FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
             Con1J.Name = "Con1J";
@@ -493,8 +493,8 @@ namespace VALLATRO.HK
             // Buying pressure as a percentage of the bar's range. On an up-open bar (H > O) buying
             // is H-O+C-L; otherwise it is C-L. Selling is O-L+H-C when O > L; otherwise it is H-C.
             // Example: O=10, H=12, L=9, C=11 gives buying 2+2=4, selling 1+1=2, and PB = 100*4/6 ≈
-            // 66.7. A bar with O=H=L=C makes both parts zero and the ratio 0/0.
-            FormulaData PB = 100 * (IF((H > O), H - O + C - L, C - L) / (IF((H > O), H - O + C - L, C - L) + IF((O > L), O - L + H - C, H - C)));
+            // 66.7. A bar with O=H=L=C makes both parts zero, so PB is taken as the neutral 50.
+            FormulaData PB = IF((H - L) == 0, 50, 100 * (IF((H > O), H - O + C - L, C - L) / (IF((H > O), H - O + C - L, C - L) + IF((O > L), O - L + H - C, H - C))));
             PB.Name = "PB";
             FormulaData PB1 = MA(PB, 5);
             PB1.Name = "PB1";
