@@ -322,10 +322,10 @@ namespace VALLATRO.HK
 			var P1g = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1.0, 0.0);
 			P1g.Name = "Con1G";
 			
-			var P1h = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1.0, 0.0);
+			var P1h = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1.0, 0.0);
 			P1h.Name = "Con1H";
 			
-			var P1i = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1.0, 0.0);
+			var P1i = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1.0, 0.0);
 			P1i.Name = "Con1I";
 			
 			var P1j = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1.0, 0.0);
@@ -686,68 +686,70 @@ namespace VALLATRO.HK
 			FULTDD_DN.SetAttrs("Brush#80008000");
 
 			// Buyer share per bar is ((H-O)+(C-L))/(H-L)/2*100. With H 10, L 0, O 4 and C 8 this
-			// is (6+8)/10/2*100 = 70. A bar with H equal to L divides by zero. The share is
+			// is (6+8)/10/2*100 = 70. A bar with H equal to L counts as 50. The share is
 			// averaged over the period and then smoothed twice over 2 bars, and it scores 1 only
 			// when strictly above 50.
-			var A1 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 5), 2), 2) > 50), 1.0, 0.0);
+			var BuyShare = IF(H > L, (H - OPEN + (C - L)) / (H - L) / 2 * 100, 50.0);
+			BuyShare.Name = "BuyShare";
+			var A1 = IF((MA(MA(MA(BuyShare, 5), 2), 2) > 50), 1.0, 0.0);
 			A1.Name = "A1";
 			
 			// A2 to A20 repeat A1 with periods stepping by 5, up to 100 bars for A20.
-			var A2 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 10), 2), 2) > 50), 1.0, 0.0);
+			var A2 = IF((MA(MA(MA(BuyShare, 10), 2), 2) > 50), 1.0, 0.0);
 			A2.Name = "A2";
 			
-			var A3 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 15), 2), 2) > 50), 1.0, 0.0);
+			var A3 = IF((MA(MA(MA(BuyShare, 15), 2), 2) > 50), 1.0, 0.0);
 			A3.Name = "A3";
 			
-			var A4 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 20), 2), 2) > 50), 1.0, 0.0);
+			var A4 = IF((MA(MA(MA(BuyShare, 20), 2), 2) > 50), 1.0, 0.0);
 			A4.Name = "A4";
 			
-			var A5 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 25), 2), 2) > 50), 1.0, 0.0);
+			var A5 = IF((MA(MA(MA(BuyShare, 25), 2), 2) > 50), 1.0, 0.0);
 			A5.Name = "A5";
 			
-			var A6 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 30), 2), 2) > 50), 1.0, 0.0);
+			var A6 = IF((MA(MA(MA(BuyShare, 30), 2), 2) > 50), 1.0, 0.0);
 			A6.Name = "A6";
 			
-			var A7 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 35), 2), 2) > 50), 1.0, 0.0);
+			var A7 = IF((MA(MA(MA(BuyShare, 35), 2), 2) > 50), 1.0, 0.0);
 			A7.Name = "A7";
 			
-			var A8 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 40), 2), 2) > 50), 1.0, 0.0);
+			var A8 = IF((MA(MA(MA(BuyShare, 40), 2), 2) > 50), 1.0, 0.0);
 			A8.Name = "A8";
 			
-			var A9 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 45), 2), 2) > 50), 1.0, 0.0);
+			var A9 = IF((MA(MA(MA(BuyShare, 45), 2), 2) > 50), 1.0, 0.0);
 			A9.Name = "A9";
 			
-			var A10 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 50), 2), 2) > 50), 1.0, 0.0);
+			var A10 = IF((MA(MA(MA(BuyShare, 50), 2), 2) > 50), 1.0, 0.0);
 			A10.Name = "A10";
 			
-			var A11 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 55), 2), 2) > 50), 1.0, 0.0);
+			var A11 = IF((MA(MA(MA(BuyShare, 55), 2), 2) > 50), 1.0, 0.0);
 			A11.Name = "A11";
 			
-			var A12 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 60), 2), 2) > 50), 1.0, 0.0);
+			var A12 = IF((MA(MA(MA(BuyShare, 60), 2), 2) > 50), 1.0, 0.0);
 			A12.Name = "A12";
 			
-			var A13 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 65), 2), 2) > 50), 1.0, 0.0);
+			var A13 = IF((MA(MA(MA(BuyShare, 65), 2), 2) > 50), 1.0, 0.0);
 			A13.Name = "A13";
 			
-			var A14 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 70), 2), 2) > 50), 1.0, 0.0);
+			var A14 = IF((MA(MA(MA(BuyShare, 70), 2), 2) > 50), 1.0, 0.0);
 			A14.Name = "A14";
 			
-			var A15 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 75), 2), 2) > 50), 1.0, 0.0);
+			var A15 = IF((MA(MA(MA(BuyShare, 75), 2), 2) > 50), 1.0, 0.0);
 			A15.Name = "A15";
 			
-			var A16 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 80), 2), 2) > 50), 1.0, 0.0);
+			var A16 = IF((MA(MA(MA(BuyShare, 80), 2), 2) > 50), 1.0, 0.0);
 			A16.Name = "A16";
 			
-			var A17 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 85), 2), 2) > 50), 1.0, 0.0);
+			var A17 = IF((MA(MA(MA(BuyShare, 85), 2), 2) > 50), 1.0, 0.0);
 			A17.Name = "A17";
 			
-			var A18 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 90), 2), 2) > 50), 1.0, 0.0);
+			var A18 = IF((MA(MA(MA(BuyShare, 90), 2), 2) > 50), 1.0, 0.0);
 			A18.Name = "A18";
 			
-			var A19 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 95), 2), 2) > 50), 1.0, 0.0);
+			var A19 = IF((MA(MA(MA(BuyShare, 95), 2), 2) > 50), 1.0, 0.0);
 			A19.Name = "A19";
 			
-			var A20 = IF((MA(MA(MA((H - OPEN + (C - L)) / (H - L) / 2 * 100, 100), 2), 2) > 50), 1.0, 0.0);
+			var A20 = IF((MA(MA(MA(BuyShare, 100), 2), 2) > 50), 1.0, 0.0);
 			A20.Name = "A20";
 			
 			// Total is reassigned here to count how many of the 20 periods have a buyer majority
