@@ -653,11 +653,11 @@ SETTEXTVISIBLE(AA1,false);
    SETTEXTVISIBLE(AA15,false);
    SETTEXTVISIBLE(AA16,false);
 
-// Every series listed here is drawn, so adding or dropping one changes the chart. A11 is listed
-// among the drawn series, and MID, Base, A, TR, PLmx, PLmn, Total, TotalA and the STOCHRSI series
-// are not, so those only feed other calculations.
+// Every series listed here is drawn, so adding or dropping one changes the chart. MID, Base, A,
+// TR, PLmx, PLmn, Total, TotalA, the A flags and the STOCHRSI series are not listed, so those only
+// feed other calculations.
 return new FormulaPackage(UB4,UB3,UB2,UB1,Cen,LB1,LB2,LB3,LB4,TenkanSen,KijunSen,ChikouSpan,
-	SenkouSpanA,SenkouSpanB,ML,MR,MM,M2,MM2,MMM2,DD,DD1,WD,DotBull,DotBear,A11,AA1,AA2,AA3,
+	SenkouSpanA,SenkouSpanB,ML,MR,MM,M2,MM2,MMM2,DD,DD1,WD,DotBull,DotBear,AA1,AA2,AA3,
         AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16,"");
 
 
