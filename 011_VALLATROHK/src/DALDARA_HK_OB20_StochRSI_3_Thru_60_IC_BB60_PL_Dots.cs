@@ -362,7 +362,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(AA16, false);
 			// The order of this array sets the drawing order. The AA series come last so the
 			// coloured bars are drawn over the bands and fills.
-			return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, Rtng, Btng, Rko, Bko, Rtk, Btk, DD, DD1, WD, MO, SH, A11, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+			return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, Rtng, Btng, Rko, Bko, Rtk, Btk, DD, DD1, WD, MO, SH, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
 		}
 		public override string LongName
 		{
