@@ -221,7 +221,7 @@ namespace VALLATRO.HK
       SETTEXTVISIBLE(AA19, false); SETTEXTVISIBLE(AA20, false); SETTEXTVISIBLE(AA21, false); SETTEXTVISIBLE(AA22, false);
       SETTEXTVISIBLE(AA23, false); SETTEXTVISIBLE(AA24, false); SETTEXTVISIBLE(AA25, false); SETTEXTVISIBLE(AA26, false);
 
-    return new FormulaPackage(new FormulaData[]{ UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, AA5, AA6, AA7, AA8, AA9, AA10, DD, DD1, WD, AA10a, AA10b, A11, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26 }, "");
+    return new FormulaPackage(new FormulaData[]{ UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, AA5, AA6, AA7, AA8, AA9, AA10, DD, DD1, WD, AA10a, AA10b, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26 }, "");
     }
 
     public override string LongName { get { return "Clouds"; } }
