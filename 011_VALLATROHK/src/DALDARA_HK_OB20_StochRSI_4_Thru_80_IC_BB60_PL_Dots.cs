@@ -483,7 +483,7 @@ namespace VALLATRO.HK
 
 			return new FormulaPackage(new FormulaData[]{
 
-			MID,					HL,					LL, 			HL2,				LL2,			Tenkan,					Kijun,					Chikou,					SenkouA,				SenkouB,			m_PnLm1,			m_PnMp1,			m_PnMp2,			m_PnLm2,			m_PnRm1,			m_PnRm2,			DD,					DD1,					WD,			m_PnLS,			m_PnLb,			A11,		
+			MID,					HL,					LL, 			HL2,				LL2,			Tenkan,					Kijun,					Chikou,					SenkouA,				SenkouB,			m_PnLm1,			m_PnMp1,			m_PnMp2,			m_PnLm2,			m_PnRm1,			m_PnRm2,			DD,					DD1,					WD,			m_PnLS,			m_PnLb,
 			AA1,			AA2,					AA3,					AA4,					AA5,					AA6,				AA7,				AA8,				AA9,				AA10,				AA11,				AA12,				AA13,				AA14,					AA15,				AA16}, "");
 			
 		}
