@@ -202,8 +202,8 @@ namespace VALLATRO.HK
 			// The numerator is 2*C - TRH - TRL, which runs from -TR to +TR. A zero range is
 			// replaced by 999999 to avoid dividing by zero. That can only happen when C, TRH and
 			// TRL are all equal, so the numerator is 0 and ADV comes out 0. For example, TRH 12,
-			// TRL 10, C 11.5 and V 1000 give 1 / 2000 = 0.0005.
-			FormulaData ADV = (CLOSE - TRL - (TRH - CLOSE)) / (IF(TR==0, 999999, TR) * VOLUME);
+			// TRL 10, C 11.5 and V 1000 give 1 / 2 * 1000 = 500.
+			FormulaData ADV = (CLOSE - TRL - (TRH - CLOSE)) / IF(TR==0, 999999, TR) * VOLUME;
 			ADV.Name = "ADV";
 			
 						
@@ -445,18 +445,18 @@ namespace VALLATRO.HK
 			// DALDARA 22 colours by where the close sits against the pivot band: red when below PLmn,
 			// blue when at or above PLmx, gold when strictly inside. Hollow versus filled again
 			// follows Closeup and CloseDn.
-			AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup, STOCK, NaN);
-			AA5.Name = "AA5";
-			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			AA6 = IF(DALDARA==22 & CLOSE<PLmn & CloseDn, STOCK, NaN);
-			AA6.Name = "AA6";
-			AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-			AA7 = IF(DALDARA==22 & CLOSE>=PLmx & Closeup, STOCK, NaN);
-			AA7.Name = "AA7";
-			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn, STOCK, NaN);
-			AA8.Name = "AA8";
-			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA17 = IF(DALDARA==22 & CLOSE<PLmn & Closeup, STOCK, NaN);
+			AA17.Name = "AA17";
+			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA18 = IF(DALDARA==22 & CLOSE<PLmn & CloseDn, STOCK, NaN);
+			AA18.Name = "AA18";
+			AA18.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA19 = IF(DALDARA==22 & CLOSE>=PLmx & Closeup, STOCK, NaN);
+			AA19.Name = "AA19";
+			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA20 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn, STOCK, NaN);
+			AA20.Name = "AA20";
+			AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
@@ -491,6 +491,10 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA6, false);
 			SETTEXTVISIBLE(AA7, false);
 			SETTEXTVISIBLE(AA8, false);
+			SETTEXTVISIBLE(AA17, false);
+			SETTEXTVISIBLE(AA18, false);
+			SETTEXTVISIBLE(AA19, false);
+			SETTEXTVISIBLE(AA20, false);
 			SETTEXTVISIBLE(AA9, false);
 			SETTEXTVISIBLE(AA10, false);
 			SETTEXTVISIBLE(AA11, false);
@@ -503,8 +507,8 @@ namespace VALLATRO.HK
 // Every plotted line, fill and bar-colour series has to be listed here to appear on the chart.
 // Series that are only named, such as Base, TR and the TMF lines, are intermediates and are not
 // drawn.
-return new  FormulaPackage ( new FormulaData[]   {UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, 	U1, D1, U2, D2, U3, D3, DD, DD1,  WD,  PL1, PL2, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, 																																														
-AA14, AA15, AA16}, "");
+return new  FormulaPackage ( new FormulaData[]   {UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, 	U1, D1, U2, D2, U3, D3, DD, DD1,  WD,  PL1, PL2, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, 																																														
+AA14, AA15, AA16, AA17, AA18, AA19, AA20}, "");
 		}
 		/// <summary>
 		/// Name shown for this formula on the chart.
