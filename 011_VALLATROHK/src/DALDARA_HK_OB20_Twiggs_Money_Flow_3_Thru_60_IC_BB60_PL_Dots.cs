@@ -166,9 +166,8 @@ namespace VALLATRO.HK
 			TR.Name = "TR";
 			// The numerator is the close's position in the true range, from −TR at TRL to +TR at
 			// TRH. With TRH 11, TRL 9 and close 10.5 it is 1.5 − 0.5 = 1. A zero range swaps in
-			// 999999 to avoid dividing by zero. The numerator is then 0 as well, so ADV is 0,
-			// except where VOLUME is 0.
-			FormulaData ADV = (CLOSE - TRL - (TRH - CLOSE) )/(IF((TR == 0), 999999 , TR) * VOLUME);
+			// 999999 to avoid dividing by zero. The numerator is then 0 as well, so ADV is 0.
+			FormulaData ADV = (CLOSE - TRL - (TRH - CLOSE) )/(IF((TR == 0), 999999 , TR)) * VOLUME;
 			ADV.Name = "ADV";
 			
 			// Each TMF line is a weighted average of ADV over its length, divided by the weighted
@@ -393,18 +392,18 @@ namespace VALLATRO.HK
 			// Mode 22 colours by the close against the two short averages: red below both, blue at
 			// or above both, gold strictly between. A close exactly equal to PLmn while PLmn is
 			// below PLmx meets none of the three tests.
-			AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup ,STOCK, NaN);
-			AA5.Name = "AA5";
-			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
-			AA6 = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn ,STOCK, NaN);
-			AA6.Name = "AA6";
-			AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed"); 
-			AA7 = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup ,STOCK, NaN);
-			AA7.Name = "AA7";
-			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
-			AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn ,STOCK, NaN);
-			AA8.Name = "AA8";
-			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
+			FormulaData AA5P = IF((DALDARA == 22) & CLOSE < PLmn & Closeup ,STOCK, NaN);
+			AA5P.Name = "AA5P";
+			AA5P.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
+			FormulaData AA6P = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn ,STOCK, NaN);
+			AA6P.Name = "AA6P";
+			AA6P.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed"); 
+			FormulaData AA7P = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup ,STOCK, NaN);
+			AA7P.Name = "AA7P";
+			AA7P.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
+			FormulaData AA8P = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn ,STOCK, NaN);
+			AA8P.Name = "AA8P";
+			AA8P.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup ,STOCK, NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
@@ -439,6 +438,10 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA6, false);
 			SETTEXTVISIBLE(AA7, false);
 			SETTEXTVISIBLE(AA8, false);
+			SETTEXTVISIBLE(AA5P, false);
+			SETTEXTVISIBLE(AA6P, false);
+			SETTEXTVISIBLE(AA7P, false);
+			SETTEXTVISIBLE(AA8P, false);
 			SETTEXTVISIBLE(AA9, false);
 			SETTEXTVISIBLE(AA10, false);
 			SETTEXTVISIBLE(AA11, false);
@@ -449,7 +452,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA16, false);			
 			// The order of this array is the order the series are handed to the chart. Bar series
 			// are listed after the bands, cloud fills and averages.
-			return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, BLYEL, BRYEL, BLBLU, BRRED, BLCYA, BRMGT, DD, DD1, WD, PLGRN, PLOLV, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+			return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, BLYEL, BRYEL, BLBLU, BRRED, BLCYA, BRMGT, DD, DD1, WD, PLGRN, PLOLV, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA5P, AA6P, AA7P, AA8P, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
 		}	
 
 		
