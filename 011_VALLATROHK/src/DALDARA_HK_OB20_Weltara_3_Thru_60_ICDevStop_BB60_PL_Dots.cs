@@ -150,8 +150,8 @@ namespace VALLATRO.HK
             var Con1e = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1d, 0d); Con1e.Name = "Con1E";
             var Con1f = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1d, 0d); Con1f.Name = "Con1F";
             var Con1g = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1g.Name = "Con1G";
-            var Con1h = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1d, 0d); Con1h.Name = "Con1H";
-            var Con1i = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1i.Name = "Con1I";
+            var Con1h = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1d, 0d); Con1h.Name = "Con1H";
+            var Con1i = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1i.Name = "Con1I";
             var Con1j = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1d, 0d); Con1j.Name = "Con1J";
             var P1 = Con1a + Con1b + Con1c + Con1d + Con1e + Con1f + Con1g + Con1h + Con1i + Con1j; P1.Name = "P1";
 
@@ -312,8 +312,8 @@ namespace VALLATRO.HK
 
             // Close change over the two-bar high-low range, weighted by the two-bar average
             // volume. Example: C 101, prior C 100, range 4, volumes 800 and 1200 give 0.25 * 1000
-            // = 250. A two-bar range of zero makes the denominator zero.
-            var A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2); A.Name = "A";
+            // = 250. A two-bar range of zero gives an A of 0.
+            var A = IF(((HHV(H, 2) - LLV(L, 2)) == 0), 0d, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2)); A.Name = "A";
 
             // Each A(k) is 1 when the EMA of A over 3k bars is at or above zero, so a flat EMA
             // counts as rising. The twenty periods run 3, 6, ..., 60.
