@@ -183,8 +183,8 @@ namespace VALLATRO.HK
                 // Per-bar pressure: the close-to-close change divided by the two-bar high-low
                 // range, times the two-bar average volume. Example: change +1, range 4 and volumes
                 // 1000 and 3000 give 1/4*2000 = 500. If both bars share the same high and low
-                // extremes the divisor is zero.
-                FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2.0f;
+                // extremes the divisor is zero and A is taken as 0.
+                FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2.0f);
                 A.Name = "A";
                 // Each Ai is 1 when the EMA of A over 3*i bars is zero or above, else 0. A1 uses 3
                 // bars and A20 uses 60 bars.
