@@ -93,8 +93,8 @@ namespace VALLATRO.HK
 			// A is the one-bar close change scaled by the two-bar high-low range, times the
 			// average volume of the two bars. Example: close 101 after 100, range 4, volumes 1000
 			// and 3000 gives 0.25 * 2000 = 500. If the two bars share one price, the range is zero
-			// and the division has no finite result.
-			var A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2); A.Name = "A";
+			// and A is taken as 0.
+			var A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2)); A.Name = "A";
 			// Each vote is 1 when that EMA of A is zero or above and 0 otherwise, so a flat
 			// momentum counts as up.
 			var A1 = IF((EMA(A, 3) >= 0), 1, 0); A1.Name = "A1";
