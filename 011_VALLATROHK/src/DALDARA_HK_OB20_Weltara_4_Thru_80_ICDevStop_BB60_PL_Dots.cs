@@ -130,8 +130,8 @@ FormulaData Con1D = IF(SMA3>SMA1 & SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2, 1,0); Con1
 FormulaData Con1E = IF(SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3, 1,0); Con1E.Name =("Con1E");
 FormulaData Con1F = IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2, 1,0); Con1F.Name =("Con1F");
 FormulaData Con1G = IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5, 1,0); Con1G.Name =("Con1G");
-FormulaData Con1H = IF(SMA4>SMA2 & SMA2>SMA4 & SMA1>SMA5 & SMA5>SMA3, 1,0); Con1H.Name =("Con1H");
-FormulaData Con1I = IF(SMA4>SMA2 & SMA2>SMA4 & SMA3>SMA1 & SMA1>SMA5, 1,0); Con1I.Name =("Con1I");
+FormulaData Con1H = IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3, 1,0); Con1H.Name =("Con1H");
+FormulaData Con1I = IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5, 1,0); Con1I.Name =("Con1I");
 FormulaData Con1J = IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5, 1,0); Con1J.Name =("Con1J");
 FormulaData P1 = Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J; P1.Name =("P1");
 FormulaData ConM1A = IF(SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4, -1,0); ConM1A.Name =("ConM1A");
@@ -266,7 +266,7 @@ FormulaData FGRN = FILLRGN((DD>DD1),DD,DD1); FGRN.SetAttrs ("Brush#5000FF00");
 FormulaData FRED = FILLRGN((DD<DD1),DD,DD1); FRED.SetAttrs ("Brush#80008000");
 // A is the close change scaled by the two-bar range and multiplied by the two-bar average volume.
 // Its sign follows the close change.
-FormulaData A = (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; A.Name =("A");
+FormulaData A = IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name =("A");
 // A1 to A20 test the same EMA of A at periods 4, 8, … 80, increasing by 4 each time. Each is 1
 // when that EMA is 0 or above and 0 otherwise.
 FormulaData A1 = IF((EMA(A,4)>=0), 1,0); A1.Name =("A1");
