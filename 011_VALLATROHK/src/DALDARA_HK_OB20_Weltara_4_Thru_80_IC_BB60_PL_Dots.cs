@@ -91,8 +91,8 @@ namespace VALLATRO.HK
 			var UpPL= FILLRGN((DD > DD1), DD, DD1); UpPL.SetAttrs("Brush#5000FF00");
 			var DnPL= FILLRGN((DD < DD1), DD, DD1); DnPL.SetAttrs("Brush#80008000");
 			// The divisor is the high-low range of the last two bars. If both bars are flat, it is
-			// zero, and A becomes infinite or NaN for that bar.
-			var A= (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; A.Name = "A";
+			// zero, and A is set to 0 for that bar.
+			var A= IF(HHV(H,2)-LLV(L,2)==0,0,(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name = "A";
 			// Each vote is 1 when its EMA of A is zero or above. A1 to A20 use periods 4, 8, …,
 			// 80, so Total ranges from 0 to 20.
 			var A1= IF(EMA(A,4)>=0,1,0); A1.Name = "A1";
