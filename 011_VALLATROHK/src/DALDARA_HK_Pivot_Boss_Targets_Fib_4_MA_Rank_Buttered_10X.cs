@@ -120,6 +120,7 @@ namespace VALLATRO.HK
 			FormulaData DD1 = REF(DD,1);
 			DD1.Name = "DD1";
 			DD1.SetAttrs("Width2,ColorDarkGreen");
+			FormulaData DDPrev = DD1;
 			FormulaData WD = REF(MA((H+L+C)/3,15),1);
 			WD.Name = "WD";
 			WD.SetAttrs("Width3,ColorDarkRed");
@@ -598,7 +599,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA43, false);
 			SETTEXTVISIBLE(AA44, false);
 			return new FormulaPackage(new FormulaData[]{PH, PHL, PL, PLH, PC, PP, BP, TP, Rgn1, Rgn2, Rgn3, Rgn4, Rgn5, Rgn6, 
-				DD, DD1, WD, MID, AA1, AA2, 
+				DD, DDPrev, WD, MID, AA1, AA2, 
 				AA21, AA22, AA23, AA24, AA31, AA32, AA33, AA34, AA41, AA42, AA43, AA44}
 				,"");
 		}
