@@ -155,9 +155,9 @@ namespace VALLATRO.HK
             FormulaData DD1 = REF(DD, 1);
             DD1.Name = "DD1";
             DD1.SetAttrs("Width2,ColorDarkGreen");
-            FormulaData WD = REF(MA((H + L + C) / 3, 15), 1);
-            WD.Name = "WD";
-            WD.SetAttrs("Width3,ColorRed");
+            FormulaData PLWD = REF(MA((H + L + C) / 3, 15), 1);
+            PLWD.Name = "WD";
+            PLWD.SetAttrs("Width3,ColorRed");
 
             FormulaData PLmx = MAX(DD, DD1);
             PLmx.Name = "PLmx";
@@ -166,7 +166,7 @@ namespace VALLATRO.HK
 
             SETTEXTVISIBLE(DD, false);
             SETTEXTVISIBLE(DD1, false);
-            SETTEXTVISIBLE(WD, false);
+            SETTEXTVISIBLE(PLWD, false);
 
             FormulaData GreenPL = FILLRGN((DD > DD1), DD, DD1);
             GreenPL.SetAttrs("Brush#5000FF00");
@@ -198,9 +198,9 @@ namespace VALLATRO.HK
             WA.Name = "WA";
             FormulaData WK = (WA - LLV(WA, WLB)) / (HHV(WA, WLB) - LLV(WA, WLB)) * 100;
             WK.Name = "WK";
-            // This reassigns WD, so the 15-bar typical-price line built above is dropped; the
-            // package lists this weekly stochastic line twice and never the earlier one.
-            WD = MA(WK, N1);
+            // This weekly stochastic line is held apart from the 15-bar typical-price line built
+            // above, and the package lists each of them once.
+            FormulaData WD = MA(WK, N1);
             WD.Name = "WD";
             WD.SetAttrs("Width2,ColorBlue");
             FormulaData WDS = MA(WD, N2);
@@ -349,7 +349,7 @@ namespace VALLATRO.HK
                 MID, HL, LL, HL2, LL2, //Bands
                 Tenkan, Kijun, Chikou, SenkouA, SenkouB, //Ichimok Cloud
                 GreenCloud, BeigeCloud, DeepSky, Pink, LightSkyBlue, Old, //Channels
-                DD, DD1, WD, GreenPL, RedPL, //Power Line
+                DD, DD1, PLWD, GreenPL, RedPL, //Power Line
                 D, DS, WD, WDS, //Stochastic Slow  DD
                 AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28 //Painted Candles
                 }, "");
