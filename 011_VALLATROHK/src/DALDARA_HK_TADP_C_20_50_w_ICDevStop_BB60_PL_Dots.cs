@@ -234,9 +234,9 @@ namespace VALLATRO.HK {
 			Con1F.Name="Con1F";
 			FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1G.Name="Con1G";
-			FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+			FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
 			Con1H.Name="Con1H";
-			FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+			FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1I.Name="Con1I";
 			FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
 			Con1J.Name="Con1J";
@@ -639,12 +639,12 @@ namespace VALLATRO.HK {
 			FormulaData AA32 = IF(DALDARA == 3 & Con1 == 0 & Con2 == 0 & CloseDn, STOCK, double.NaN);
 			AA32.Name="AA32";
 			AA32.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// These two series repeat the Con1 == -1 and Con2 == 0 condition used by AA21 and
-			// AA22. Those bars therefore match both pairs of series.
-			FormulaData AA33 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 0 & Closeup, STOCK, double.NaN);
+			// These two series cover Con1 == -1 with Con2 == 1, the mixed case that mirrors
+			// AA29 and AA30.
+			FormulaData AA33 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & Closeup, STOCK, double.NaN);
 			AA33.Name="AA33";
 			AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA34 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 0 & CloseDn, STOCK, double.NaN);
+			FormulaData AA34 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & CloseDn, STOCK, double.NaN);
 			AA34.Name="AA34";
 			AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// In mode 4, bars are coloured against the pivot lines. A close exactly equal to PLmn
