@@ -528,13 +528,13 @@ namespace VALLATRO.HK
 			AA32.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			Series AA33;
-			AA33 = SFB.IF(DALDARA == 3.0 & Con1 == -1.0 & Con2 == 0.0 & Closeup, STOCK, double.NaN);
+			AA33 = SFB.IF(DALDARA == 3.0 & Con1 == -1.0 & Con2 == 1.0 & Closeup, STOCK, double.NaN);
 			AA33.Name = "AA33";
 
 			AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 			Series AA34;
-			AA34 = SFB.IF(DALDARA == 3.0 & Con1 == -1.0 & Con2 == 0.0 & CloseDn, STOCK, double.NaN);
+			AA34 = SFB.IF(DALDARA == 3.0 & Con1 == -1.0 & Con2 == 1.0 & CloseDn, STOCK, double.NaN);
 			AA34.Name = "AA34";
 
 			AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
