@@ -153,7 +153,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA22,false);
 
 			return new FormulaPackage(new FormulaData[]{
-			hh,hl,lh,ll,DCA2,FILL1,FILL2,
+			hh,hl,lh,ll,DCA1,DCA2,DCA3,FILL1,FILL2,
 			MA1,MA2,FILLbull,FILLbear,
 			DD,DD1,WD,
 			FILLgold,FILLurt,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16, AA17, AA18, AA19, AA20, AA21, AA22
