@@ -251,9 +251,9 @@ namespace VALLATRO.HK
 			Con10F.Name = "Con1F";
 			FormulaData Con10G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con10G.Name = "Con1G";
-			FormulaData Con10H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+			FormulaData Con10H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
 			Con10H.Name = "Con1H";
-			FormulaData Con10I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+			FormulaData Con10I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con10I.Name = "Con1I";
 			FormulaData Con10J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
 			Con10J.Name = "Con1J";
@@ -548,7 +548,7 @@ namespace VALLATRO.HK
 
 			// Sell needs a falling TRIX step whose size is above its own 3-bar average. Buy needs
 			// the same condition with a rising step.
-			FormulaData SELL = A - REF(A, 1) < 0 & MA(A - REF(A, 1), 3) < A - REF(A, 1);
+			FormulaData SELL = A - REF(A, 1) < 0 & MA(A - REF(A, 1), 3) > A - REF(A, 1);
 			SELL.Name = "Sell";
 			FormulaData BUY = A - REF(A, 1) > 0 & MA(A - REF(A, 1), 3) < A - REF(A, 1);
 			BUY.Name = "Buy";
