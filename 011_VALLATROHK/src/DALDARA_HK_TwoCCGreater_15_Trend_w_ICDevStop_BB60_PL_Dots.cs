@@ -269,9 +269,9 @@ namespace VALLATRO.HK
 		    Con1F.Name = "Con1F";
 		FormulaData Con1G = IF(((SMA3 > SMA4) & (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5)), 1, 0);
 		    Con1G.Name = "Con1G";
-		FormulaData Con1H = IF(((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA1 > SMA5) & (SMA5 > SMA3)), 1, 0);
+		FormulaData Con1H = IF(((SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3)), 1, 0);
 		    Con1H.Name = "Con1H";
-		FormulaData Con1I = IF(((SMA4 > SMA2) & (SMA2 > SMA4) & (SMA3 > SMA1) & (SMA1 > SMA5)), 1, 0);
+		FormulaData Con1I = IF(((SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5)), 1, 0);
 		    Con1I.Name = "Con1I";
 		FormulaData Con1J = IF(((SMA4 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA2) & (SMA2 > SMA5)), 1, 0);
 		    Con1J.Name = "Con1J";
@@ -579,7 +579,7 @@ namespace VALLATRO.HK
 		FormulaData FillRgn_7 = FILLRGN((DD < DD1), DD, DD1);
 		    FillRgn_7.SetAttrs("Brush#80008000");
 
-		    FormulaData Price = (this.O + this.C) / 2;
+		    FormulaData Price = IF(TYPE1 == 1, this.O, IF(TYPE1 == 2, this.H, IF(TYPE1 == 3, this.L, IF(TYPE1 == 4, this.C, IF(TYPE1 == 5, (this.O + this.C) / 2, IF(TYPE1 == 6, (this.H + this.L) / 2, IF(TYPE1 == 7, (this.H + this.L + this.C) / 3, (this.O + this.H + this.L + this.C) / 4)))))));
 		    Price.Name = "Price";
 
 		   // SUM of a 0/1 test over 2 bars exceeds 1 only when both this bar and the previous one
