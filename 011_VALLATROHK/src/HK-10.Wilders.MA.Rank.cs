@@ -144,8 +144,8 @@ namespace VALLATRO.HK
             var con1e = IF(sma1>sma5 & sma5>sma4 & sma4>sma2 & sma2>sma3 , 1, 0); con1e.Name = "Con1E";
             var con1f = IF(sma1>sma4 & sma4>sma5 & sma5>sma3 & sma3>sma2 , 1, 0); con1f.Name = "Con1F";
             var con1g = IF(sma3>sma4 & sma4>sma2 & sma2>sma1 & sma1>sma5 , 1, 0); con1g.Name = "Con1G";
-            var con1h = IF(sma4>sma2 & sma2>sma4 & sma1>sma5 & sma5>sma3 , 1, 0); con1h.Name = "Con1H";
-            var con1i = IF(sma4>sma2 & sma2>sma4 & sma3>sma1 & sma1>sma5 , 1, 0); con1i.Name = "Con1I";
+            var con1h = IF(sma4>sma2 & sma2>sma1 & sma1>sma5 & sma5>sma3 , 1, 0); con1h.Name = "Con1H";
+            var con1i = IF(sma4>sma2 & sma2>sma3 & sma3>sma1 & sma1>sma5 , 1, 0); con1i.Name = "Con1I";
             var con1j = IF(sma4>sma3 & sma3>sma1 & sma1>sma2 & sma2>sma5 , 1, 0); con1j.Name = "Con1J";
             // The positive levels list 57 conditions, and the negative levels list another 57.
             // That is 114 tests against the 120 possible orderings of five values, so some
@@ -199,7 +199,7 @@ namespace VALLATRO.HK
             var conM6c = IF(sma3>sma4 & sma4>sma5 & sma5>sma2 & sma2>sma1 , -6, 0); conM6c.Name = "ConM6C";
             var conM6d = IF(sma5>sma4 & sma4>sma1 & sma1>sma2 & sma2>sma3 , -6, 0); conM6d.Name = "ConM6D";
             var conM6e = IF(sma4>sma5 & sma5>sma1 & sma1>sma3 & sma3>sma2 , -6, 0); conM6e.Name = "ConM6E";
-            var conM6f = IF(sma4>sma5 & sma5>sma2 & sma2>sma3 & sma3>sma1 , -6, 0); conM6f.Name = "ConM6F";
+            var conM6f = IF(sma4>sma5 & sma5>sma2 & sma2>sma1 & sma1>sma3 , -6, 0); conM6f.Name = "ConM6F";
             var conM6g = IF(sma4>sma3 & sma3>sma5 & sma5>sma1 & sma1>sma2 , -6, 0); conM6g.Name = "ConM6G";
             var M6 = conM6a + conM6b + conM6c + conM6d + conM6e + conM6f + conM6g; M6.Name = "M6";
             var conM7a = IF(sma5>sma3 & sma3>sma2 & sma2>sma4 & sma4>sma1 , -7, 0); conM7a.Name = "ConM7A";
@@ -295,8 +295,8 @@ namespace VALLATRO.HK
             var con1ez = IF(sma1z>sma5z & sma5z>sma4z & sma4z>sma2z & sma2z>sma3z , 10, 0); con1ez.Name = "Con1Ez";
             var con1fz = IF(sma1z>sma4z & sma4z>sma5z & sma5z>sma3z & sma3z>sma2z , 10, 0); con1fz.Name = "Con1Fz";
             var con1gz = IF(sma3z>sma4z & sma4z>sma2z & sma2z>sma1z & sma1z>sma5z , 10, 0); con1gz.Name = "Con1Gz";
-            var con1hz = IF(sma4z>sma2z & sma2z>sma4z & sma1z>sma5z & sma5z>sma3z , 10, 0); con1hz.Name = "Con1Hz";
-            var con1iz = IF(sma4z>sma2z & sma2z>sma4z & sma3z>sma1z & sma1z>sma5z , 10, 0); con1iz.Name = "Con1Iz";
+            var con1hz = IF(sma4z>sma2z & sma2z>sma1z & sma1z>sma5z & sma5z>sma3z , 10, 0); con1hz.Name = "Con1Hz";
+            var con1iz = IF(sma4z>sma2z & sma2z>sma3z & sma3z>sma1z & sma1z>sma5z , 10, 0); con1iz.Name = "Con1Iz";
             var con1jz = IF(sma4z>sma3z & sma3z>sma1z & sma1z>sma2z & sma2z>sma5z , 10, 0); con1jz.Name = "Con1Jz";
             var p1z = con1az + con1bz + con1cz + con1dz + con1ez + con1fz + con1gz + con1hz + con1iz + con1jz; p1z.Name = "P1z";
             var conM1az = IF(sma5z>sma1z & sma1z>sma3z & sma3z>sma2z & sma2z>sma4z , -10, 0); conM1az.Name = "ConM1Az";
@@ -345,7 +345,7 @@ namespace VALLATRO.HK
             var conM6cz = IF(sma3z>sma4z & sma4z>sma5z & sma5z>sma2z & sma2z>sma1z , -60, 0); conM6cz.Name = "ConM6Cz";
             var conM6dz = IF(sma5z>sma4z & sma4z>sma1z & sma1z>sma2z & sma2z>sma3z , -60, 0); conM6dz.Name = "ConM6Dz";
             var conM6ez = IF(sma4z>sma5z & sma5z>sma1z & sma1z>sma3z & sma3z>sma2z , -60, 0); conM6ez.Name = "ConM6Ez";
-            var conM6fz = IF(sma4z>sma5z & sma5z>sma2z & sma2z>sma3z & sma3z>sma1z , -60, 0); conM6fz.Name = "ConM6Fz";
+            var conM6fz = IF(sma4z>sma5z & sma5z>sma2z & sma2z>sma1z & sma1z>sma3z , -60, 0); conM6fz.Name = "ConM6Fz";
             var conM6gz = IF(sma4z>sma3z & sma3z>sma5z & sma5z>sma1z & sma1z>sma2z , -60, 0); conM6gz.Name = "ConM6Gz";
             var M6z = conM6az + conM6bz + conM6cz + conM6dz + conM6ez + conM6fz + conM6gz; M6z.Name = "M6z";
             var conM7az = IF(sma5z>sma3z & sma3z>sma2z & sma2z>sma4z & sma4z>sma1z , -70, 0); conM7az.Name = "ConM7Az";
