@@ -201,9 +201,9 @@ namespace VALLATRO.HK
             FormulaData SMA2 = HULLMA(Price, this.P2); SMA2.Name = "SMA2";
             FormulaData SMA3 = HULLMA(Price, this.P3); SMA3.Name = "SMA3";
             FormulaData SMA4 = HULLMA(Price, this.P4); SMA4.Name = "SMA4";
-            // By C# precedence, the division by 6 applies to the third term alone. For example,
-            // gaps of 2, 3 and 4 give 2 + 6 + 12/6 = 10.
-            FormulaData Spread = (SMA1 - SMA2) + 2 * (SMA2 - SMA3) + 3 * (SMA3 - SMA4) / 6; Spread.Name = "Spread"; Spread.SetAttrs("Width2,ColorBlack");
+            // The division by 6 applies to the whole weighted sum. For example,
+            // gaps of 2, 3 and 4 give (2 + 6 + 12)/6 = 20/6.
+            FormulaData Spread = ((SMA1 - SMA2) + 2 * (SMA2 - SMA3) + 3 * (SMA3 - SMA4)) / 6; Spread.Name = "Spread"; Spread.SetAttrs("Width2,ColorBlack");
             // These bands are computed from this weighted Spread, so they are not comparable with
             // the unweighted version's bands.
             FormulaData UZ = MA(Spread, 30) + 1.3185 * STD(Spread, 30); UZ.Name = "UZ"; UZ.SetAttrs("Width2,ColorViolet");
