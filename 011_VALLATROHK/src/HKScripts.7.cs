@@ -152,9 +152,9 @@ namespace VALLATRO.HK {
 		var SMA2 = MA( Price, P2 ); SMA2.Name = "SMA2";
 		var SMA3 = MA( Price, P3 ); SMA3.Name = "SMA3";
 		var SMA4 = MA( Price, P4 ); SMA4.Name = "SMA4";
-		// The division binds only to the last term, so the weights are 1, 2 and 0.5. With averages
-		// 105, 104, 102 and 101 this gives 1+4+0.5 = 5.5.
-		var Spread = SMA1-SMA2+2*(SMA2-SMA3)+3*(SMA3-SMA4)/6; Spread.Name="Spread"; Spread.SetAttrs("Width2,ColorBlack");
+		// The division applies to the whole sum, so the weights 1, 2 and 3 are normalised by 6. With averages
+		// 105, 104, 102 and 101 this gives (1+4+3)/6 = 8/6.
+		var Spread = (SMA1-SMA2+2*(SMA2-SMA3)+3*(SMA3-SMA4))/6; Spread.Name="Spread"; Spread.SetAttrs("Width2,ColorBlack");
 		var UZ = MA(Spread,30)+1.3185*STD(Spread,30); UZ.Name="UZ";UZ.SetAttrs("Width2,ColorViolet");
 		var LZ = MA(Spread,30)-1.3185*STD(Spread,30); LZ.Name="LZ";LZ.SetAttrs("Width2,ColorViolet");
 		var Plus = FILLRGN((Spread>0),0,Spread); Plus.SetAttrs("Brush#50008000");
