@@ -490,12 +490,11 @@ namespace VALLATRO.HK
 			FormulaData B24 = (FormulaData)Butt15.Clone();
 			B24.Name = "CW4";
 
-			// This assignment replaces the earlier DD1 variable, which held DD one bar back. From
-			// here on, DD1 refers to the period-10 filter. Both the DD group ranking and the DD1
-			// entry in the returned package use this later value. PLmx, PLmn and the DD2/DD3 fills
-			// were built before this line, so they still use the earlier DD1.
-			DD1 = (FormulaData)Butt4.Clone();
-			DD1.Name = "DD1";
+			// B25 holds the period-10 filter used by the DD group ranking. The DD1 variable still
+			// holds DD one bar back, so PLmx, PLmn, the DD2/DD3 fills and the DD1 entry in the
+			// returned package all use that line.
+			FormulaData B25 = (FormulaData)Butt4.Clone();
+			B25.Name = "DD1";
 
 			FormulaData B26 = (FormulaData)Butt13.Clone();
 			B26.Name = "DW1";
@@ -710,10 +709,10 @@ namespace VALLATRO.HK
 			FormulaData CWCondition2 = IF(B24 > B22 & B22 > B20 & B20 > B18, -50, IF(B22 > B24 & B24 > B20 & B20 > B18 | B24 > B20 & B20 > B22 & B22 > B18 | B24 > B22 & B22 > B18 & B18 > B20, -40, IF(B22 > B24 & B24 > B18 & B18 > B20, -30, IF(B20 > B24 & B24 > B22 & B22 > B18 | B22 > B20 & B20 > B24 & B24 > B18 | B24 > B18 & B18 > B22 & B22 > B20 | B24 > B20 & B20 > B18 & B18 > B22, -20, IF(B20 > B22 & B22 > B24 & B24 > B18 | B24 > B18 & B18 > B20 & B20 > B22, -10, 0)))));
 			CWCondition2.Name = "CWCondition2";
 
-			FormulaData DDCondition1 = IF(DD1 > B27 & B27 > B29 & B29 > B31, 5, IF(DD1 > B27 & B27 > B31 & B31 > B29 | DD1 > B29 & B29 > B27 & B27 > B31 | B27 > DD1 & DD1 > B29 & B29 > B31, 4, IF(B27 > DD1 & DD1 > B31 & B31 > B29, 3, IF(DD1 > B29 & B29 > B31 & B31 > B27 | DD1 > B31 & B31 > B27 & B27 > B29 | B27 > B29 & B29 > DD1 & DD1 > B31 | B29 > DD1 & DD1 > B27 & B27 > B31, 2, IF(DD1 > B31 & B31 > B29 & B29 > B27 | B29 > B27 & B27 > DD1 & DD1 > B31, 1, 0)))));
+			FormulaData DDCondition1 = IF(B25 > B27 & B27 > B29 & B29 > B31, 5, IF(B25 > B27 & B27 > B31 & B31 > B29 | B25 > B29 & B29 > B27 & B27 > B31 | B27 > B25 & B25 > B29 & B29 > B31, 4, IF(B27 > B25 & B25 > B31 & B31 > B29, 3, IF(B25 > B29 & B29 > B31 & B31 > B27 | B25 > B31 & B31 > B27 & B27 > B29 | B27 > B29 & B29 > B25 & B25 > B31 | B29 > B25 & B25 > B27 & B27 > B31, 2, IF(B25 > B31 & B31 > B29 & B29 > B27 | B29 > B27 & B27 > B25 & B25 > B31, 1, 0)))));
 			DDCondition1.Name = "DDCondition1";
 
-			FormulaData DDCondition2 = IF(B31 > B29 & B29 > B27 & B27 > DD1, -5, IF(B29 > B31 & B31 > B27 & B27 > DD1 | B31 > B27 & B27 > B29 & B29 > DD1 | B31 > B29 & B29 > DD1 & DD1 > B27, -4, IF(B29 > B31 & B31 > DD1 & DD1 > B27, -3, IF(B27 > B31 & B31 > B29 & B29 > DD1 | B29 > B27 & B27 > B31 & B31 > DD1 | B31 > DD1 & DD1 > B29 & B29 > B27 | B31 > B27 & B27 > DD1 & DD1 > B29, -2, IF(B27 > B29 & B29 > B31 & B31 > DD1 | B31 > DD1 & DD1 > B27 & B27 > B29, -1, 0)))));
+			FormulaData DDCondition2 = IF(B31 > B29 & B29 > B27 & B27 > B25, -5, IF(B29 > B31 & B31 > B27 & B27 > B25 | B31 > B27 & B27 > B29 & B29 > B25 | B31 > B29 & B29 > B25 & B25 > B27, -4, IF(B29 > B31 & B31 > B25 & B25 > B27, -3, IF(B27 > B31 & B31 > B29 & B29 > B25 | B29 > B27 & B27 > B31 & B31 > B25 | B31 > B25 & B25 > B29 & B29 > B27 | B31 > B27 & B27 > B25 & B25 > B29, -2, IF(B27 > B29 & B29 > B31 & B31 > B25 | B31 > B25 & B25 > B27 & B27 > B29, -1, 0)))));
 			DDCondition2.Name = "DDCondition2";
 
 			FormulaData DWCondition1 = IF(B26 > B28 & B28 > B30 & B30 > B32, 50, IF(B26 > B28 & B28 > B32 & B32 > B30 | B26 > B30 & B30 > B28 & B28 > B32 | B28 > B26 & B26 > B30 & B30 > B32, 40, IF(B28 > B26 & B26 > B32 & B32 > B30, 30, IF(B26 > B30 & B30 > B32 & B32 > B28 | B26 > B32 & B32 > B28 & B28 > B30 | B28 > B30 & B30 > B26 & B26 > B32 | B30 > B26 & B26 > B28 & B28 > B32, 20, IF(B26 > B32 & B32 > B30 & B30 > B28 | B30 > B28 & B28 > B26 & B26 > B32, 10, 0)))));
