@@ -45,16 +45,16 @@ namespace VALLATRO.HK
             // give (1.5 + 1.5) / 4 = 0.75. After the EMA, the >= 50 test makes each A series a 0/1
             // flag, and a reading of exactly 50 counts as 1. The EMA lengths run 10 through 100 in
             // steps of 10, so the A suffixes do not match the lengths.
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A5 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Ten 0/1 flags times 10 give a score from 0 to 100 in steps of 10. For example, seven
             // flags set gives 70. Adding or removing a length changes this scale unless the
@@ -128,16 +128,16 @@ namespace VALLATRO.HK
 
             // This is the same ratio and the same ten EMA lengths as the other two scripts. Keep
             // all three in step, or their events will disagree about the same score.
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A5 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // The score only moves in steps of 10, so falling from 60 to 40 crosses 50 in a single
             // bar.
@@ -205,16 +205,16 @@ namespace VALLATRO.HK
 
             // This is the same ratio and the same ten EMA lengths as the other two scripts. Keep
             // all three in step, or their events will disagree about the same score.
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A5 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 10) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 20) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 30) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 40) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 50) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 60) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 70) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 80) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 90) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H > L, ((H - O) + (C - L)) / (2 * H - 2 * L), 0.5), 100) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // The score only moves in steps of 10, so a one-flag change can be enough to cross the
             // short average.
