@@ -152,10 +152,10 @@ namespace VALLATRO.HK
                                     IF(CROSSBELOW(OST, UZ), -2,
                                        IF(CROSSABOVE(OST, Signal), 3,
                                           IF(CROSSBELOW(OST, Signal), -3,
-                                             IF(CROSSABOVE(BearFall, 0.5), -4,
-                                                IF(CROSSABOVE(BearRise, 0.5), 4,
-                                                   IF(CROSSABOVE(BullRise, 0.5), 5,
-                                                      IF(CROSSABOVE(BullFall, 0.5), -5, 0))))))))));
+                                             IF(CROSSABOVE(IF(Con2 & Con4, 1, 0), 0.5), -4,
+                                                IF(CROSSABOVE(IF(Con2 & Con3, 1, 0), 0.5), 4,
+                                                   IF(CROSSABOVE(IF(Con1 & Con3, 1, 0), 0.5), 5,
+                                                      IF(CROSSABOVE(IF(Con1 & Con4, 1, 0), 0.5), -5, 0))))))))));
             ASignals.Name = "ASignals";
 
 
