@@ -324,7 +324,7 @@ namespace VALLATRO.HK
 
             // This variant returns Total alongside Event, unlike the other event formulas, which
             // return Event alone.
-            return new FormulaPackage(new FormulaData[] { Total, Event }, "");
+            return new FormulaPackage(new FormulaData[] { Event, Total }, "");
         }
 
         public override string LongName
