@@ -208,9 +208,9 @@ namespace VALLATRO.HK
 					Con1F.Name = "Con1F";
 			FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, (FormulaData)(1), (FormulaData)(0));
 					Con1G.Name = "Con1G";
-			FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, (FormulaData)(1), (FormulaData)(0));
+			FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, (FormulaData)(1), (FormulaData)(0));
 					Con1H.Name = "Con1H";
-			FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, (FormulaData)(1), (FormulaData)(0));
+			FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, (FormulaData)(1), (FormulaData)(0));
 					Con1I.Name = "Con1I";
 			FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, (FormulaData)(1), (FormulaData)(0));
 					Con1J.Name = "Con1J";
@@ -310,7 +310,7 @@ namespace VALLATRO.HK
 					ConM6D.Name = "ConM6D";
 			FormulaData ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, (FormulaData)(-6), (FormulaData)(0));
 					ConM6E.Name = "ConM6E";
-			FormulaData ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, (FormulaData)(-6), (FormulaData)(0));
+			FormulaData ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, (FormulaData)(-6), (FormulaData)(0));
 					ConM6F.Name = "ConM6F";
 			FormulaData ConM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, (FormulaData)(-6), (FormulaData)(0));
 					ConM6G.Name = "ConM6G";
@@ -487,9 +487,9 @@ namespace VALLATRO.HK
 					Con1Fz.Name = "Con1Fz";
 			FormulaData Con1Gz = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z, (FormulaData)(10), (FormulaData)(0));
 					Con1Gz.Name = "Con1Gz";
-			FormulaData Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA1z > SMA5z & SMA5z > SMA3z, (FormulaData)(10), (FormulaData)(0));
+			FormulaData Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, (FormulaData)(10), (FormulaData)(0));
 					Con1Hz.Name = "Con1Hz";
-			FormulaData Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA3z > SMA1z & SMA1z > SMA5z, (FormulaData)(10), (FormulaData)(0));
+			FormulaData Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, (FormulaData)(10), (FormulaData)(0));
 					Con1Iz.Name = "Con1Iz";
 			FormulaData Con1Jz = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, (FormulaData)(10), (FormulaData)(0));
 					Con1Jz.Name = "Con1Jz";
@@ -587,7 +587,7 @@ namespace VALLATRO.HK
 					ConM6Dz.Name = "ConM6Dz";
 			FormulaData ConM6Ez = IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, (FormulaData)(-60), (FormulaData)(0));
 					ConM6Ez.Name = "ConM6Ez";
-			FormulaData ConM6Fz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, (FormulaData)(-60), (FormulaData)(0));
+			FormulaData ConM6Fz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z, (FormulaData)(-60), (FormulaData)(0));
 					ConM6Fz.Name = "ConM6Fz";
 			FormulaData ConM6Gz = IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, (FormulaData)(-60), (FormulaData)(0));
 					ConM6Gz.Name = "ConM6Gz";
