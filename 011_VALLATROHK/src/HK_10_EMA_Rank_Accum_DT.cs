@@ -150,8 +150,8 @@ namespace VALLATRO.HK {
             FormulaData Con1E = IF((SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3), 1, 0);
             FormulaData Con1F = IF((SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2), 1, 0);
             FormulaData Con1G = IF((SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5), 1, 0);
-            FormulaData Con1H = IF((SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3), 1, 0);
-            FormulaData Con1I = IF((SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5), 1, 0);
+            FormulaData Con1H = IF((SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3), 1, 0);
+            FormulaData Con1I = IF((SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5), 1, 0);
             FormulaData Con1J = IF((SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5), 1, 0);
             Con1A.Name = "Con1A"; Con1B.Name = "Con1B"; Con1C.Name = "Con1C"; Con1D.Name = "Con1D"; Con1E.Name = "Con1E"; Con1F.Name = "Con1F"; Con1G.Name = "Con1G"; Con1H.Name = "Con1H"; Con1I.Name = "Con1I"; Con1J.Name = "Con1J";
             FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name = "P1";
@@ -214,7 +214,7 @@ namespace VALLATRO.HK {
             FormulaData ConM6C = IF((SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1), -6, 0);
             FormulaData ConM6D = IF((SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3), -6, 0);
             FormulaData ConM6E = IF((SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2), -6, 0);
-            FormulaData ConM6F = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1), -6, 0);
+            FormulaData ConM6F = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3), -6, 0);
             FormulaData ConM6G = IF((SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2), -6, 0);
             ConM6A.Name = "ConM6A"; ConM6B.Name = "ConM6B"; ConM6C.Name = "ConM6C"; ConM6D.Name = "ConM6D"; ConM6E.Name = "ConM6E"; ConM6F.Name = "ConM6F"; ConM6G.Name = "ConM6G";
             FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G; M6.Name = "M6";
@@ -334,8 +334,8 @@ namespace VALLATRO.HK {
             FormulaData Con1Ez = IF((SMA1z > SMA5z & SMA5z > SMA4z & SMA4z > SMA2z & SMA2z > SMA3z), 10, 0);
             FormulaData Con1Fz = IF((SMA1z > SMA4z & SMA4z > SMA5z & SMA5z > SMA3z & SMA3z > SMA2z), 10, 0);
             FormulaData Con1Gz = IF((SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z), 10, 0);
-            FormulaData Con1Hz = IF((SMA4z > SMA2z & SMA2z > SMA4z & SMA1z > SMA5z & SMA5z > SMA3z), 10, 0);
-            FormulaData Con1Iz = IF((SMA4z > SMA2z & SMA2z > SMA4z & SMA3z > SMA1z & SMA1z > SMA5z), 10, 0);
+            FormulaData Con1Hz = IF((SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z), 10, 0);
+            FormulaData Con1Iz = IF((SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z), 10, 0);
             FormulaData Con1Jz = IF((SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z), 10, 0);
             Con1Az.Name = "Con1Az"; Con1Bz.Name = "Con1Bz"; Con1Cz.Name = "Con1Cz"; Con1Dz.Name = "Con1Dz"; Con1Ez.Name = "Con1Ez"; Con1Fz.Name = "Con1Fz"; Con1Gz.Name = "Con1Gz"; Con1Hz.Name = "Con1Hz"; Con1Iz.Name = "Con1Iz"; Con1Jz.Name = "Con1Jz";
             FormulaData P1z = Con1Az + Con1Bz + Con1Cz + Con1Dz + Con1Ez + Con1Fz + Con1Gz + Con1Hz + Con1Iz + Con1Jz; P1z.Name = "P1z";
@@ -396,7 +396,7 @@ namespace VALLATRO.HK {
             FormulaData ConM6Cz = IF((SMA3z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z), -60, 0);
             FormulaData ConM6Dz = IF((SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA3z), -60, 0);
             FormulaData ConM6Ez = IF((SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z), -60, 0);
-            FormulaData ConM6Fz = IF((SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z), -60, 0);
+            FormulaData ConM6Fz = IF((SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z), -60, 0);
             FormulaData ConM6Gz = IF((SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z), -60, 0);
             ConM6Az.Name = "ConM6Az"; ConM6Bz.Name = "ConM6Bz"; ConM6Cz.Name = "ConM6Cz"; ConM6Dz.Name = "ConM6Dz"; ConM6Ez.Name = "ConM6Ez"; ConM6Fz.Name = "ConM6Fz"; ConM6Gz.Name = "ConM6Gz";
             FormulaData M6z = ConM6Az + ConM6Bz + ConM6Cz + ConM6Dz + ConM6Ez + ConM6Fz + ConM6Gz; M6z.Name = "M6z";
