@@ -5,7 +5,8 @@ namespace SpreadsheetGear.Windows.Forms
 {
     /// <summary>
     /// Kind of a shape action. A click of a button gives Click (the other click names are the same
-    /// value); a change of a scroll bar gives Scroll (ScrollChanged is the same value).
+    /// value); a change of a scroll bar gives Scroll (ScrollChanged and ShapeAction are the same
+    /// value).
     /// </summary>
     public enum ShapeActionType
     {
@@ -13,9 +14,9 @@ namespace SpreadsheetGear.Windows.Forms
         LeftClick = Click,
         ControlClick = Click,
         MouseClick = Click,
-        ShapeAction = Click,
         Scroll,
-        ScrollChanged = Scroll
+        ScrollChanged = Scroll,
+        ShapeAction = Scroll
     }
 
     public class ShapeActionEventArgs : System.EventArgs
