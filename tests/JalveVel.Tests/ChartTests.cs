@@ -270,6 +270,17 @@ namespace JalveVel.Tests
             Assert.Equal(0.3, Math.Round(chart.Chart.Areas[1].HeightPercent, 3));
         }
 
+        // A layouts file that cannot be read is left as it is, not replaced by the one new layout.
+        [Fact]
+        public void SavingALayoutOverAnUnreadableLayoutsFileKeepsTheFile()
+        {
+            const string partlyWritten = "<Layouts><Layout><Name>Rsi</Name><AreaScripts>MAIN;RSI(14)</AreaScripts>";
+            Directory.CreateDirectory(PathResolver.UserChartLayoutsConfigDir);
+            File.WriteAllText(PathResolver.MyLayoutsXml, partlyWritten);
+            ChartLayoutPicker.SaveLayoutAs(XElement.Parse("<Chart Name=\"Chart 1\"><AreaScripts>MAIN</AreaScripts><Symbol /><ShowAnnotations>true</ShowAnnotations><LinkToTemplateLayout>false</LinkToTemplateLayout><NumBars>100</NumBars></Chart>"), "Mine");
+            Assert.Equal(partlyWritten, File.ReadAllText(PathResolver.MyLayoutsXml));
+        }
+
         [Fact]
         public void ALineThatGivesNoWidthIsDrawnInTheDefaultLineWidthAtOnceAndAfterARestart()
         {
@@ -306,6 +317,24 @@ namespace JalveVel.Tests
 
             Assert.True(thick > thin * 3 / 2, $"{thin} -> {thick}");
             Assert.Equal(thick, again);
+        }
+
+        // A click on a chart of a new multi-chart window is published once.
+        [Fact]
+        public void AClickOnANewMultiChartsChartIsPublishedOnce()
+        {
+            using (var window = new Form())
+            {
+                var charts = new MultipleChartControl { Dock = DockStyle.Fill };
+                window.Controls.Add(charts);
+                window.Show();
+                int published = 0;
+                charts.ChartAreaClicked += (s, e) => published++;
+                BarSeriesChart chart = Assert.Single(charts.GetCharts()).BarSeriesChart;
+                ((EventHandler<SymbolClickedEventArgs>)typeof(BarSeriesChart).GetField("ChartAreaClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chart))
+                    .Invoke(chart, new SymbolClickedEventArgs { Symbol = "AAPL" });
+                Assert.Equal(1, published);
+            }
         }
 
         [Fact]

@@ -208,6 +208,22 @@ namespace JalveVel.Tests
             Assert.Equal("$B$4:$F$4", report.Names["ER_SERIES1"].RefersToRange.Address);
         }
 
+        // A date range picked on a chart fills Chart Statistics with one row a bar: its date, close and change.
+        [Fact]
+        public void ChartStatisticsListsEachBarOfTheChosenRange()
+        {
+            var list = listWithBars(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11, 12, 13, 15, 16 } });
+            using (var view = new SpreadsheetGear.Windows.Forms.WorkbookView { ActiveWorkbook = Factory.GetWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Chart Statistics.xlsx")) })
+            {
+                var behavior = new JalveVel.Controls.ExcelChartStatisticsWorkbookBehavior();
+                behavior.Initialize(view, null);
+                behavior.SetActiveSymbol(new SymbolClickedEventArgs { Symbol = "AAA", Purpose = SymbolClickedEventArgs.SymbolClickedPurpose.ChartEventDateRange,
+                    EntryDate = new DateTime(2024, 1, 2), ExitDate = new DateTime(2024, 1, 4), DataProvider = list.GetDataManager()["AAA"] });
+                IRange rows = view.ActiveWorkbook.Worksheets["Statistics"].Names["ER_DATE_START"].RefersToRange;
+                Assert.Equal("01-02 11|01-03 12|01-04 13", string.Join("|", Enumerable.Range(0, 3).Select(i => DateTime.FromOADate((double)rows[i, 0].Value).ToString("MM-dd") + " " + rows[i, 1].Value)));
+            }
+        }
+
         // One row a day: the symbols counted, advances and declines from the breadth scan, and
         // the template's formulas over them.
         [Fact]

@@ -165,6 +165,21 @@ namespace JalveVel.Tests
             }
         }
 
+        // With no script chosen in the tree, adding to a sub area adds nothing, as adding to the main area.
+        [Fact]
+        public void AddingToASubAreaWithNoScriptChosenLeavesThePreviewChart()
+        {
+            using (var designer = new ChartScriptDesignerForm())
+            {
+                designer.Show();
+                Application.DoEvents();
+                var chart = Find<BarSeriesChartPanels>(designer).Single().BarSeriesChart.BarChartControl.Chart;
+                int areas = chart.Areas.Count;
+                ((DevExpress.XtraBars.BarButtonItem)designer.fseUserControl1.GetType().GetField("btnAddScriptToSubArea", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(designer.fseUserControl1)).PerformClick();
+                Assert.Equal(areas, chart.Areas.Count);
+            }
+        }
+
         static IEnumerable<T> Find<T>(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Find<T>(c)));
     }
 }
