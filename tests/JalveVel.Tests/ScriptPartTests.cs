@@ -62,6 +62,38 @@ namespace JalveVel.Tests
             Assert.Equal((60 + 1400 / 18.0) / 2, outputs["D"][3], 9);
         }
 
+        [Fact]
+        public void VALLATRO_ColorSar_DrawsRedDotsOnlyWhereTheSarIsAboveTheClose()
+        {
+            // Fifteen rising closes, then ten falling: the SAR sits below the closes, then above them.
+            double[] c = Enumerable.Range(0, 15).Select(i => 10.0 + i).Concat(Enumerable.Range(0, 10).Select(i => 22.0 - 2 * i)).ToArray();
+            var dots = Run(new VALLATRO.ColorSar(), Bars(c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c))["A3"];
+            var dotted = Enumerable.Range(0, c.Length).Where(i => !double.IsNaN(dots[i])).ToList();
+            Assert.NotEmpty(dotted);
+            Assert.All(dotted, i => Assert.True(dots[i] > c[i]));
+        }
+
+        [Fact]
+        public void VALLATRO_KL_MACD_DrawsItsSignalLine()
+        {
+            double[] c = Enumerable.Range(0, 50).Select(i => 10.0 + i % 7).ToArray();
+            Assert.Equal(new[] { "MACD", "SIG" }, Run(new VALLATRO.KL_MACD(), Bars(c, c, c)).OutputNames);
+        }
+
+        [Fact]
+        public void VALLATRO_VPA_Overlay_MarksANutWhenTheCloseClearsThePriorFourHighs()
+        {
+            // 99 quiet bars, then a wide bar on rising volume that closes near its low but above the
+            // highs of the four bars before.
+            var dates = Enumerable.Range(0, 100).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
+            double[] h = Enumerable.Repeat(101.0, 99).Concat(new[] { 120.0 }).ToArray();
+            double[] l = Enumerable.Repeat(99.0, 99).Concat(new[] { 102.0 }).ToArray();
+            double[] c = Enumerable.Repeat(100.0, 99).Concat(new[] { 103.0 }).ToArray();
+            double[] v = Enumerable.Repeat(1000.0, 98).Concat(new[] { 1100.0, 1200.0 }).ToArray();
+            var outputs = Run(new VALLATRO.VPA_Overlay(), new MemoryDataProvider(dates, c, h, l, c, v));
+            Assert.Equal(1, outputs["nut"].LASTVALUE);
+        }
+
         [Theory]
         [InlineData(typeof(VALLATRO.Stop.ATR), "SIM_STOPDISTANCE", 16.0 / 3)] // M 2 * ATR 8/3
         [InlineData(typeof(VALLATRO.Stop.ATRTrail), "SIM_TRAILDISTANCE", 8.0)] // M 3 * ATR 8/3
@@ -83,6 +115,24 @@ namespace JalveVel.Tests
             // Bar 6: MID 10.4, STDP 0.8, UPPER 11.2 < 12, while on bar 5 the close equals UPPER (10).
             var outputs = Run(new VALLATRO.Scan.AUBB(), Bars(c, c, c), "N", "5", "P", "1");
             Assert.Equal(new[] { 0.0, 1.0 }, new[] { outputs["Event"][5], outputs["Event"][6] });
+        }
+
+        [Fact]
+        public void Scan_Force2N13PCAMA3ORBCP_FiresWhenTheFastForceTurnsNegativeInAnUptrend()
+        {
+            // 230 closes rising by 1, then one falling by 3: the 2-period force index is negative,
+            // the 13-period one still positive and the close above its 22, 50 and 200 SMAs.
+            double[] c = Enumerable.Range(0, 230).Select(i => 100.0 + i).Concat(new[] { 326.0 }).ToArray();
+            Assert.Equal(1, Run(new VALLATRO.Scan.Force2N13PCAMA3ORBCP(), Bars(c, c, c))["Event"].LASTVALUE);
+        }
+
+        [Fact]
+        public void Scan_Force2And13CPW5_FiresWhenThe13PeriodForceTurnedPositiveTwoBarsBefore()
+        {
+            // An uptrend dips by 5 for three bars, then rises by 5, 5, 1, 1: the 2-period force
+            // index turns positive on the first rise, the 13-period one on the second.
+            double[] c = Enumerable.Range(0, 230).Select(i => 100.0 + i).Concat(new[] { 324.0, 319, 314, 319, 324, 325, 326 }).ToArray();
+            Assert.Equal(1, Run(new VALLATRO.Scan.Force2And13CPW5(), Bars(c, c, c))["Event"].LASTVALUE);
         }
         [Fact]
         public void ND_IS_INDEX_CONSTITUENT_AsksForTheIndexOfItsTextParameter()
