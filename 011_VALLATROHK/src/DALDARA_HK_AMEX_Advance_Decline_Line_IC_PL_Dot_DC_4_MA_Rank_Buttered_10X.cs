@@ -76,7 +76,7 @@ var bearTK=tenkan<kijun;bearTK.Name="BRTK";
 // REF by 26 shows the value from 26 bars ago on the current bar. The cloud is shifted back in the
 // data, not projected forward on the axis.
 var senkouA=REF((tenkan+kijun)/2,26);senkouA.Name="SenkouA";senkouA.SetAttrs("colorBlue");
-var senkouB=REF((HHV(H,4)+LLV(L,52))/2,26);senkouB.Name="SenkouB";senkouB.SetAttrs("Colorred");
+var senkouB=REF((HHV(H,52)+LLV(L,52))/2,26);senkouB.Name="SenkouB";senkouB.SetAttrs("Colorred");
 var minSAB=MIN(senkouA,senkouB);minSAB.Name="MnSAB";
 var maxSAB=MAX(senkouA,senkouB);maxSAB.Name="MxSAB";
 var bullSAB=senkouA>=senkouB;bullSAB.Name="BLSAB";
