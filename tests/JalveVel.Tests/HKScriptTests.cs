@@ -63,6 +63,43 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void BalanceOfPower_TurnUp_ColoursTheBarsGreenNotRed()
+        {
+            // 60 falling bars closing under their open, then 20 rising bars closing over it: the
+            // BOP averages turn up one after another, so Total rises and mode 1 paints green.
+            double[] c = Enumerable.Range(0, 80).Select(i => i < 60 ? 200.0 - i : 140.0 + 2 * (i - 60)).ToArray();
+            double[] o = c.Select((x, i) => i < 60 ? x + 1 : x - 1).ToArray();
+            var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
+            var dp = new MemoryDataProvider(dates, o, c.Select((x, i) => Math.Max(x, o[i]) + 0.5).ToArray(),
+                c.Select((x, i) => Math.Min(x, o[i]) - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_BoP_3_Thru_60_IC_BB60_PL_Dots(),
+                new VALLATRO.HK.DALDARA_HK_BoP_4_Thru_80_IC_BB60_PL_Dots(), new VALLATRO.HK.DALDARA_HK_BoP_5_Thru_100_IC_BB60_PL_Dots() })
+            {
+                Assert.True(script.SetParam("DALDARA", "1"));
+                var bars = script.Execute(dp);
+                Assert.False(double.IsNaN(bars["AA3"].LASTVALUE), script.TypeName); // green, close up
+                Assert.True(double.IsNaN(bars["AA1"].LASTVALUE), script.TypeName);  // dark red, close up
+            }
+        }
+
+        [Fact]
+        public void MorrisPressure_BarWithNoRange_IsStillColoured()
+        {
+            // 30 rising bars, the last a doji with open, high, low and close all equal: its
+            // pressure ratio has no range to divide by, yet the default mode still paints it.
+            var dp = Bars(30, 1);
+            double[] c = Enumerable.Range(0, 30).Select(i => 100.0 + i).ToArray();
+            dp.SetData("HIGH", c.Select((x, i) => i == 29 ? x : x + 0.5).ToArray());
+            dp.SetData("LOW", c.Select((x, i) => i == 29 ? x : x - 0.5).ToArray());
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_3_Thru_60_IC_ATR_Bands_PL_Dots(),
+                new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_ATR_Bands_PL_Dots() })
+            {
+                var bars = script.Execute(dp);
+                Assert.True(new[] { "AA1", "AA2", "AA3", "AA4" }.Any(n => !double.IsNaN(bars[n].LASTVALUE)), script.TypeName);
+            }
+        }
+
+        [Fact]
         public void EveryScript_RunsOn300BarsWithoutThrowing()
         {
             Type[] scripts = typeof(VALLATRO.HK.HK_4_MA_Rank).Assembly.GetTypes()
