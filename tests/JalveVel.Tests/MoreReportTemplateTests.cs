@@ -224,6 +224,23 @@ namespace JalveVel.Tests
             Assert.Equal(new object[] { 2.0, 1.0, 3.0 }, new[] { "M45", "D36", "O47" }.Select(a => count.Cells[a].Value), new RoundedObjects());
         }
 
+        // A template whose sample rows hold values: each report row keeps the date and counts
+        // written to it, only the sample cells' formats are pasted over them.
+        [Fact]
+        public void PctBMigrationRowsKeepTheirOwnDatesAndCountsOverTheTemplatesSampleValues()
+        {
+            var closes = new Dictionary<string, double[]> { ["AAA"] = new double[30], ["BBB"] = new double[30], ["CCC"] = new double[30] };
+            for (int i = 0; i < 30; i++)
+                (closes["AAA"][i], closes["BBB"][i], closes["CCC"][i]) = (10 + i, 50 + i, 500 - i);
+            IWorkbook workbook = template("PctB Migration.xlsx");
+            foreach (string sheet in new[] { "%B Buckets", "Inflow Outflow Buckets" })
+                workbook.Worksheets[sheet].Cells["A2:M2"].Value = 7;
+            var task = new ExcelPctBMigrationTask(workbook) { SymbolList = listWithBars(closes), inclusionSymbols = new HashSet<string>(closes.Keys), InputReportDate = new DateTime(2024, 2, 9) };
+            task.TaskStart(null);
+            IRange last = Factory.GetWorkbook(task.ReportFilename).Worksheets["%B Buckets"].Names["ER_DATA"].RefersToRange;
+            Assert.Equal(new object[] { "2024-02-09", "0", "1", "2" }, new[] { 0, 1, 2, 11 }.Select(c => last[last.RowCount - 1, c].Text));
+        }
+
         // The dashboard's AI Analysis saves its screens as hidden sheets, reached by the analysis
         // sheet's links: one clicked in the Reports Viewer shows its sheet at A1, with its tab.
         [Fact]
@@ -359,7 +376,7 @@ namespace JalveVel.Tests
         }
 
         // One walk forward window (01-01..01-07 in sample): its multi-factor row opens the Monte Carlo
-        // workbook the window's multi-factor summary links to.
+        // workbook the window's in-sample multi-factor summary, the first written, links to.
         [Fact]
         public void TheWalkForwardSummarysMultiFactorRowOpensItsMonteCarloWorkbook()
         {
@@ -370,7 +387,7 @@ namespace JalveVel.Tests
             var before = documents();
             try
             {
-                string mf = Directory.GetFiles(root, "MultiFactorSummary*.xlsx", SearchOption.AllDirectories).Single();
+                string mf = Directory.GetFiles(root, "MultiFactorSummary*.xlsx", SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).First();
                 Assert.Equal(Factory.GetWorkbook(mf).Worksheets["Summary"].Cells["S7"].Hyperlinks[0].Address, openLinked(report, "MultiFactorSummary", "T5"));
             }
             finally

@@ -138,6 +138,19 @@ namespace JalveVel.Tests
             Assert.Equal(before, simulate());
         }
 
+        // A batch sheet without ER_SETTING_HEADER_RANGE but with "Setting Name" in B2 is read by
+        // that column: each column right of it with a Tag is one configuration, the last one too.
+        [Fact]
+        public void ABatchSheetWithoutItsHeaderNameIsReadByItsSettingNameColumn()
+        {
+            IWorksheet sheet = Factory.GetWorkbook().Worksheets[0];
+            sheet.Cells["B2"].Value = "Setting Name";
+            sheet.Cells["B3"].Value = "Tag";
+            sheet.Cells["C3"].Value = "A";
+            sheet.Cells["D3"].Value = "B";
+            Assert.Equal("A,B", string.Join(",", new TSBatchConfigWorksheetWrapper(sheet).GetTradeSimulationSettings().Select(s => s.Tag)));
+        }
+
         // Export Settings to Excel: every setting comes back from the batch as it was, and nothing
         // of the template's sample configuration stays.
         [Fact]

@@ -135,6 +135,23 @@ namespace JalveVel.Tests
             Assert.Equal(fe, (double)post.Cells["J4"].Value, 9);
         }
 
+        // A configuration whose tag holds a dot: its Monte Carlo workbook is named for the whole
+        // tag, as its trade simulation is.
+        [Fact]
+        public void ABatchNamesTheMonteCarloWorkbookOfADottedTagForTheWholeTag()
+        {
+            string file = config(root);
+            IWorkbook configBook = Factory.GetWorkbook(file);
+            IWorksheet settings = configBook.Worksheets["Simulation Settings"];
+            settings.Cells[settings.UsedRange.Cast<IRange>().First(c => c.Text == "Tag").Row, 2].Value = "Rise.2";
+            configBook.SaveAs(file, FileFormat.OpenXMLWorkbook);
+            IWorkbook batch = template("TradeSimulationBatch.xlsx");
+            set(batch, "ER_SETTING_FILE", file, "ER_SETTING_FOLDER", Path.Combine(root, "out"), "ER_SETTING_OVERRIDEDATES", 1,
+                "ER_SETTING_FROM", new DateTime(2024, 1, 1), "ER_SETTING_TO", new DateTime(2024, 1, 4), "ER_SETTING_MC_TRADESPERSIMULATION", 3, "ER_SETTING_MC_NUMBEROFRUNS", 20);
+            new TSBatchTask(batch) { SymbolList = listWithBars(), inclusionSymbols = new HashSet<string> { "AAA" } }.TaskStart(null);
+            Assert.True(File.Exists(Path.Combine(root, "out", "monte-carlo", "MonteCarlo_[Rise.2]_.xlsx")));
+        }
+
         // Each strategy column of the basket is simulated over the template's dates; its scripts
         // are the template's own, which the task registers as a batch does.
         [Fact]
@@ -146,7 +163,8 @@ namespace JalveVel.Tests
         }
 
         // Weekly in-sample windows, each followed by 3 days out of sample, from 01-01 to 01-20: two
-        // windows (01-01..01-07 and 01-11..01-17), each with its one trade of 2/11.
+        // windows (01-01..01-07 and 01-11..01-17), each with its one trade of 2/11, and their
+        // out-of-sample days (01-08..01-10 and 01-18..01-20) without a trade.
         [Fact]
         public void WalkForwardRunsTheBatchAndTheMultiFactorAnalysisOfEachWindow()
         {
@@ -159,8 +177,9 @@ namespace JalveVel.Tests
             task.TaskStart(null);
             IWorksheet summary = Factory.GetWorkbook(task.ReportFilename).Worksheets["MultiFactorSummary"];
             string fe = Math.Round(Math.Pow(13 / 11.0, 3), 3).ToString("0.000");
-            Assert.Equal(new[] { "0 2024-01-01 All Trades 1 " + fe + " ", "0 2024-01-01 Tag Combo 1 1 " + fe + " AAA", "1 2024-01-11 All Trades 1 " + fe + " ", "1 2024-01-11 Tag Combo 1 1 " + fe + " AAA" },
-                Enumerable.Range(3, 5).Select(r => string.Join(" ", new[] { 0, 2, 5, 6, 14, 20 }.Select(c => summary.Cells[r, c].Text))).Where(t => t.Trim().Length > 0));
+            Assert.Equal(new[] { "0 2024-01-01 All Trades 1 " + fe + " ", "0 2024-01-01 Tag Combo 1 1 " + fe + " AAA", "0 2024-01-08 All Trades 0  ", "0 2024-01-08 Tag Combo 1 0  Blank",
+                "1 2024-01-11 All Trades 1 " + fe + " ", "1 2024-01-11 Tag Combo 1 1 " + fe + " AAA", "1 2024-01-18 All Trades 0  ", "1 2024-01-18 Tag Combo 1 0  Blank" },
+                Enumerable.Range(3, 9).Select(r => string.Join(" ", new[] { 0, 2, 5, 6, 14, 20 }.Select(c => summary.Cells[r, c].Text))).Where(t => t.Trim().Length > 0));
         }
 
         // Import To Design of the shipped configuration and of a basket's report (a strategy's column
