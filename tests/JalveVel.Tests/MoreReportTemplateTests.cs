@@ -167,8 +167,17 @@ namespace JalveVel.Tests
             var task = new ExcelGoodBadUglyV2Task(template("Good Bad Ugly V2.xlsx")) { SymbolList = list, ReportDate = new DateTime(2024, 1, 5) };
             task.TaskStart(null);
             IWorksheet histogram = Factory.GetWorkbook(task.ReportFilename).Worksheets["Histogram Data"];
-            Assert.Equal(new object[] { "<= -0.69", -0.69, -0.68 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
+            Assert.Equal(new object[] { "<= -0.69", -0.68, -0.67 }, new[] { "B1", "C2", "D2" }.Select(c => histogram.Cells[c].Value), new RoundedObjects());
             Assert.Equal(3.0, histogram.Cells[2, 1, 2, 5000].Cast<IRange>().Sum(c => c.Value as double? ?? 0));
+        }
+
+        // Every value within the threshold has its bucket: just below zero ([-.01, 0)) and just
+        // under the threshold ((.68, .69]).
+        [Fact]
+        public void GoodBadUglyBucketsValuesNextToZeroAndTheThreshold()
+        {
+            var buckets = ExcelGoodBadUglyCommon.CreateBucketizerRange(0.01, 0.69);
+            Assert.Equal(new object[] { 0.0, -0.68, 0.69 }, new[] { -0.005, -0.685, 0.685 }.Select(v => (object)buckets.AddToBucket(v)?.UpperBound), new RoundedObjects());
         }
 
         // An event where the close is above N + LO - HI (an output of no name, as `Above : C > N;`).

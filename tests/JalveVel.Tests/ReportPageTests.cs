@@ -479,6 +479,20 @@ namespace JalveVel.Tests
             Assert.Equal((true, scrolled), (grid.Focused, -page().AutoScrollPosition.X));
         }
 
+        // A click on a header of a report whose data starts in column B sorts the data by the clicked column.
+        [Fact]
+        public void AClickedHeaderSortsByItsColumnWhenTheDataStartsPastColumnA()
+        {
+            var shown = show(new Dictionary<string, object> { ["B1"] = "Symbol", ["C1"] = "Gain", ["B2"] = "AAA", ["C2"] = 3, ["B3"] = "BBB", ["C3"] = 1, ["B4"] = "CCC", ["C4"] = 2 });
+            shown.Workbook.Names.Add("ER_HEADER_ROW", "=Sheet1!$B$1:$C$1");
+            shown.Workbook.Names.Add("ER_DATA", "=Sheet1!$B$2:$C$4");
+            var c1 = Enumerable.Range(0, 100 * 20).Select(i => new System.Drawing.Point(i % 100 * 5, i / 100 * 5)).First(q => at(shown, q.X, q.Y)?.Address == "$C$1");
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                EditorLayoutFormTests.mouse(canvas(shown), m, MouseButtons.Left, c1.X - canvas(shown).Left, c1.Y - canvas(shown).Top);
+            Application.DoEvents();
+            Assert.Equal("BBB CCC AAA", string.Join(" ", new[] { "B2", "B3", "B4" }.Select(a => shown.Workbook.Worksheets[0].Cells[a].Text)));
+        }
+
         // A middle click on a report's tab closes it while its grid holds the keyboard: the report goes and the one
         // beside it shows, active.
         [Fact]

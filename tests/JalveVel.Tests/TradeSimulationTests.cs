@@ -98,6 +98,26 @@ namespace JalveVel.Tests
             Assert.Equal(-302 / 2000.0, (double)plp[1, 0].Value, 9);
         }
 
+        // The daily equity's comparison follows the symbol's closes past a bar of a day the results
+        // lack (01-06): 01-08 closes at 14 against 10 on 01-01, so 14000 of the 10000 start.
+        [Fact]
+        public void DailyEquityComparisonFollowsClosesPastADayTheResultsLack()
+        {
+            var dm = new HandBars().Add("AAA", ("2024-01-01", 10, 10, 10, 10), ("2024-01-02", 10, 11, 10, 11), ("2024-01-03", 11, 12, 11, 12),
+                ("2024-01-04", 12, 12, 11, 11), ("2024-01-05", 11, 12, 11, 12), ("2024-01-08", 12, 13, 12, 13));
+            var module = new JalveVel.Core.TradeSimulationModule();
+            module.TradeSimulationStrategy.Settings = new TradeSimulationSettings { EntryBarAndPrice = TradeBar.NextOpen, ExitType = TradeExitCondition.BarsFromEntry, HoldPeriod = 2, StartingEquity = 10000 };
+            module.SetResultsNoUpdate(new ScanInfo { Events = events(("2024-01-02", "AAA")) }, null);
+            module.TradeSimulationStrategy.DoExecuteRootStrategy(null, dm);
+            using (var view = new DailyEquityView(module.TradeSummaryStrategy))
+            {
+                view.OverlayData("SPY", new PriceDataCollection(new[] { ("2024-01-01", 10), ("2024-01-02", 11), ("2024-01-03", 12), ("2024-01-06", 13), ("2024-01-08", 14) }
+                    .Select(b => new PriceData { Date = DateTime.Parse(b.Item1), Close = b.Item2 })));
+                var results = module.TradeSummaryStrategy.DailyEquityStrategy.Results;
+                Assert.Equal(14000, (double)results.Rows[results.Rows.Count - 1]["ComparisonSymbolData"], 6);
+            }
+        }
+
         [Fact]
         public void TaskTradeSimulationScansTheEntryScriptAndWritesTheSimulationWorkbook()
         {
