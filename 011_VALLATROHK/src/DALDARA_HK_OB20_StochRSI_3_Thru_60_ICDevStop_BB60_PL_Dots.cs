@@ -238,9 +238,9 @@ namespace VALLATRO.HK
             con1F.Name = "Con1F";
             FormulaData con1G = IF(sma3 > sma4 & sma4 > sma2 & sma2 > sma1 & sma1 > sma5, 1, 0);
             con1G.Name = "Con1G";
-            FormulaData con1H = IF(sma4 > sma2 & sma2 > sma4 & sma1 > sma5 & sma5 > sma3, 1, 0);
+            FormulaData con1H = IF(sma4 > sma2 & sma2 > sma1 & sma1 > sma5 & sma5 > sma3, 1, 0);
             con1H.Name = "Con1H";
-            FormulaData con1I = IF(sma4 > sma2 & sma2 > sma4 & sma3 > sma1 & sma1 > sma5, 1, 0);
+            FormulaData con1I = IF(sma4 > sma2 & sma2 > sma3 & sma3 > sma1 & sma1 > sma5, 1, 0);
             con1I.Name = "Con1I";
             FormulaData con1J = IF(sma4 > sma3 & sma3 > sma1 & sma1 > sma2 & sma2 > sma5, 1, 0);
             con1J.Name = "Con1J";
@@ -721,9 +721,9 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(aa15, false);
             SETTEXTVISIBLE(aa16, false);
             // The package holds the bands, the stop zones and their fills, the pivot lines and
-            // fills, flag A11 and all sixteen bar-colour series.
+            // fills and all sixteen bar-colour series.
             return new FormulaPackage(new FormulaData[] {
-                mid, hl, ll, hl2, ll2, val7, val6, val5, val4, val3, val2, val1, band1, band2, band3, band4, band5, band6, dd, dd1, wd, plUpFill, plDownFill, a11, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
+                mid, hl, ll, hl2, ll2, val7, val6, val5, val4, val3, val2, val1, band1, band2, band3, band4, band5, band6, dd, dd1, wd, plUpFill, plDownFill, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
         }
 
         public override string LongName

@@ -744,7 +744,7 @@ namespace VALLATRO.HK
 
 // RETURN
 
-    return new FormulaPackage(new FormulaData[] {MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,AB1,AB2,AB3,AB4,AB5,AB6,DD,DD1,WD,PL,PL1,A11,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
+    return new FormulaPackage(new FormulaData[] {MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,AB1,AB2,AB3,AB4,AB5,AB6,DD,DD1,WD,PL,PL1,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
   } //end Run   
 
   /// <summary>

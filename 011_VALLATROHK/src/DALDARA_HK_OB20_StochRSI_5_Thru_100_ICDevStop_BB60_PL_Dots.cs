@@ -233,9 +233,9 @@ namespace VALLATRO.HK
 			Con1F.Name = "Con1F";
 			var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1G.Name = "Con1G";
-			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
 			Con1H.Name = "Con1H";
-			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1I.Name = "Con1I";
 			var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
 			Con1J.Name = "Con1J";
@@ -736,7 +736,7 @@ namespace VALLATRO.HK
 			// drawn; the rest are used only as inputs to other calculations.
 			return new FormulaPackage(new FormulaData[]{MID,HL,LL,HL2,LL2,Val7,Val6,Val5,Val4,Val3,Val2,
 			Val1,FG,FH,FI,FJ,FK,FL,DD,DD1,WD,FR,
-			FS,A11, AA1,  AA2,  AA3,  AA4,  AA5,  AA6,  AA7,  AA8,  AA9,  AA10,  AA11,  AA12,  AA13,  AA14,  AA15,  AA16}, "");
+			FS,AA1,  AA2,  AA3,  AA4,  AA5,  AA6,  AA7,  AA8,  AA9,  AA10,  AA11,  AA12,  AA13,  AA14,  AA15,  AA16}, "");
 		}
 		public override string LongName{ get{ return "Clouds";}}
 		public override string Description{ get{ return ""; }}

@@ -381,7 +381,7 @@ namespace VALLATRO.HK {
       SETTEXTVISIBLE(AA15, false);
       SETTEXTVISIBLE(AA16, false);
       // The array order sets which series the package returns.
-      return new FormulaPackage(new FormulaData[] { UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, FILLRGN5, FILLRGN6, FILLRGN7, FILLRGN8, FILLRGN9, FILLRGN10, DD, DD1, WD, FILLRGN43, FILLRGN44, A11, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
+      return new FormulaPackage(new FormulaData[] { UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, FILLRGN5, FILLRGN6, FILLRGN7, FILLRGN8, FILLRGN9, FILLRGN10, DD, DD1, WD, FILLRGN43, FILLRGN44, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16 }, "");
     }
 
     public override string LongName => "Clouds";

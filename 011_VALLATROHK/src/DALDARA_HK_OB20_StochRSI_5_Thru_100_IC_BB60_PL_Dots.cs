@@ -297,9 +297,9 @@ FormulaData TotalA=MA (Total,5 ) ;TotalA.Name ="TotalA";TotalA.SetAttrs ("Width3
  AA16.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold" );
 SETTEXTVISIBLE (AA1,false )  ;SETTEXTVISIBLE (AA2,false )  ;SETTEXTVISIBLE (AA3,false )  ;SETTEXTVISIBLE (AA4,false )  ;SETTEXTVISIBLE (AA5,false )  ;SETTEXTVISIBLE (AA6,false )  ;SETTEXTVISIBLE (AA7,false )  ;SETTEXTVISIBLE (AA8,false )  ;SETTEXTVISIBLE (AA9,false )  ;SETTEXTVISIBLE (AA10,false )  ;SETTEXTVISIBLE (AA11,false )  ;SETTEXTVISIBLE (AA12,false )  ;SETTEXTVISIBLE (AA13,false )  ;SETTEXTVISIBLE (AA14,false )  ;SETTEXTVISIBLE (AA15,false )  ;SETTEXTVISIBLE (AA16,false )  ;	
 
-            // Total, TotalA, the StochRSI series and the band min/max helpers are not in this
-            // list, so only A11 of the votes is output. Only the listed series reach the chart.
-            return new FormulaPackage(new FormulaData[]{MID,HL,LL,HL2,LL2,Tenkan,Kijun,Chikou,SenkouA,SenkouB,FillTkAbove,FillTkBelow,FillCloudUp,FillCloudDn,FillTenkanUp,FillKijunUp,DD,DD1,WD,FPlotmy1,FPlotmy2,A11,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
+            // Total, TotalA, the StochRSI series, the A votes and the band min/max helpers are not
+            // in this list. Only the listed series reach the chart.
+            return new FormulaPackage(new FormulaData[]{MID,HL,LL,HL2,LL2,Tenkan,Kijun,Chikou,SenkouA,SenkouB,FillTkAbove,FillTkBelow,FillCloudUp,FillCloudDn,FillTenkanUp,FillKijunUp,DD,DD1,WD,FPlotmy1,FPlotmy2,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15,AA16}, "");
             
 		}
 			public override string LongName
