@@ -165,16 +165,16 @@ namespace VALLATRO.HK
             FormulaData DD1 = REF(DD, 1);
             DD1.Name = "DD1";
             DD1.SetAttrs("Width2,ColorDarkGreen");
-            FormulaData WD = REF(MA((H + L + C) / 3, 15), 1);
-            WD.Name = "WD";
-            WD.SetAttrs("Width3,ColorRed");
+            FormulaData PLWD = REF(MA((H + L + C) / 3, 15), 1);
+            PLWD.Name = "WD";
+            PLWD.SetAttrs("Width3,ColorRed");
             FormulaData PLmx = MAX(DD, DD1);
             PLmx.Name = "PLmx";
             FormulaData PLmn = MIN(DD, DD1);
             PLmn.Name = "PLmn";
             SETTEXTVISIBLE(DD, false);
             SETTEXTVISIBLE(DD1, false);
-            SETTEXTVISIBLE(WD, false);
+            SETTEXTVISIBLE(PLWD, false);
             FormulaData PL = FILLRGN((DD > DD1), DD, DD1);
             PL.SetAttrs("Brush#5000FF00");
             FormulaData PLDW = FILLRGN((DD < DD1), DD, DD1);
@@ -201,9 +201,9 @@ namespace VALLATRO.HK
             // default. It feeds WD and WDS for DALDARA 3 and 4.
             FormulaData WK = (WA - LLV(WA, WLB)) / (HHV(WA, WLB) - LLV(WA, WLB)) * 100;
             WK.Name = "WK";
-            // WD is rebound here, so every later use of WD means this stochastic average, not the
-            // pivot average built above.
-            WD = MA(WK, N1);
+            // WD is this stochastic average, held apart from the pivot average built above, and
+            // the package lists each of them once.
+            FormulaData WD = MA(WK, N1);
             WD.Name = "WD";
             WD.SetAttrs("Width2,ColorBlue");
             FormulaData WDS = MA(WD, N2);
@@ -336,7 +336,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(AA28, false);
             // Only series listed here are drawn. Named intermediates such as MID, Base, K and the
             // min and max helpers stay off the chart.
-            return new FormulaPackage(new[] { UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, KoudM, KoudW, BLSAB, BRSAB, BLTK, BRTK, DD, DD1, WD, PL, PLDW, D, DS, WD, WDS, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28 }, "");
+            return new FormulaPackage(new[] { UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, KoudM, KoudW, BLSAB, BRSAB, BLTK, BRTK, DD, DD1, PLWD, PL, PLDW, D, DS, WD, WDS, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28 }, "");
         }
 
         public override string LongName

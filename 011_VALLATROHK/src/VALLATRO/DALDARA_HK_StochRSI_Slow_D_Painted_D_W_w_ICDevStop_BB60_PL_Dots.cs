@@ -265,9 +265,9 @@ namespace VALLATRO
                 Con1F.Name = "Con1F";
                 var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
                 Con1G.Name = "Con1G";
-                var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+                var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
                 Con1H.Name = "Con1H";
-                var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+                var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
                 Con1I.Name = "Con1I";
                 var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
                 Con1J.Name = "Con1J";
@@ -477,9 +477,9 @@ namespace VALLATRO
                 DD1.Name = "DD1";
                 DD1.SetAttrs("Width2,ColorDarkGreen");
 
-                var WD = REF(MA((H + L + C) / 3, 15), 1);
-                WD.Name = "WD";
-                WD.SetAttrs("Width3,ColorRed");
+                var PLWD = REF(MA((H + L + C) / 3, 15), 1);
+                PLWD.Name = "WD";
+                PLWD.SetAttrs("Width3,ColorRed");
 
                 // PLmx and PLmn are the upper and lower of DD and DD1 on each bar, and they are
                 // the thresholds for DALDARA mode 5.
@@ -490,7 +490,7 @@ namespace VALLATRO
 
                 SETTEXTVISIBLE(DD, false);
                 SETTEXTVISIBLE(DD1, false);
-                SETTEXTVISIBLE(WD, false);
+                SETTEXTVISIBLE(PLWD, false);
 
                 // The light fill shows only while DD is above DD1 and the dark fill only while it
                 // is below. On bars where they are equal, neither fill shows.
@@ -513,10 +513,10 @@ namespace VALLATRO
                 // default.
                 var WA = RSI((O + C) / 2, WRSN); WA.Name = "WA";
                 var WK = ((WA - LLV(WA, WLB)) / (HHV(WA, WLB) - LLV(WA, WLB))) * 100; WK.Name = "WK";
-                // From here on, WD holds this smoothed long stochastic, and both WD entries in the
-                // returned list refer to it rather than the typical-price average above. N1 and N2
-                // are shared with the short stochastic.
-                WD = MA(WK, N1); WD.Name = "WD"; WD.SetAttrs("Width2,ColorBlue");
+                // WD holds this smoothed long stochastic, apart from the typical-price average
+                // above, and the returned list holds each of them once. N1 and N2 are shared with
+                // the short stochastic.
+                var WD = MA(WK, N1); WD.Name = "WD"; WD.SetAttrs("Width2,ColorBlue");
                 var WDS = MA(WD, N2); WDS.Name = "WDS"; WDS.SetAttrs("Width2,ColorRed");
 
                 /* DALDARA */
@@ -603,7 +603,7 @@ namespace VALLATRO
                     // Plot Output
                     MID, HL, LL, HL2, LL2,
                     Val7, Val6, Val5, Val4, Val3, Val2, Val1, BG1, BG2, BG3, BG4, BG5, BG6,
-                    DD, DD1, WD,
+                    DD, DD1, PLWD,
                     BGRDD1, BGRDD2,
                     D, DS, WD, WDS,
                     AA1, AA2, AA3, AA4,
