@@ -53,12 +53,12 @@ namespace VALLATRO.HK
             // bars with no gap.
             FormulaData TR = TRH - TRL;
             TR.Name = "TR";
-            // ADV places the close within the true range and divides by range times volume.
-            // Example: TRH 12, TRL 10, close 11.5 and volume 1000 give ((1.5) - (0.5)) / (2 *
-            // 1000) = 0.0005. The numerator always lies between -TR and +TR, so ADV * VOLUME stays
+            // ADV places the close within the true range and scales it by volume.
+            // Example: TRH 12, TRL 10, close 11.5 and volume 1000 give ((1.5) - (0.5)) / 2 *
+            // 1000 = 500. The numerator always lies between -TR and +TR, so ADV / VOLUME stays
             // within -1 to +1. When TR is 0, the 999999 keeps the divisor nonzero, and ADV then
             // shrinks toward zero instead of dividing by zero.
-            FormulaData ADV = ((CLOSE - TRL) - (TRH - CLOSE)) / (IF(TR == 0, 999999, TR) * VOLUME);
+            FormulaData ADV = ((CLOSE - TRL) - (TRH - CLOSE)) / IF(TR == 0, 999999, TR) * VOLUME;
             ADV.Name = "ADV";
             // This is the shortest look-back, BL bars. Each TMF is a WMA of ADV divided by a WMA
             // of VOLUME over the same length. When the volume average is exactly 0 the result is
