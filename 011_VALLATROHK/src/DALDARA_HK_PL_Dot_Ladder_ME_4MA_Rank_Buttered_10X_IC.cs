@@ -220,8 +220,9 @@ namespace VALLATRO.HK
         var CW3 = (FormulaData)Butt14.Clone(); CW3.Name = "CW3";
         var CD4 = (FormulaData)Butt6.Clone(); CD4.Name = "CD4";
         var CW4 = (FormulaData)Butt15.Clone(); CW4.Name = "CW4";
-        // This reassigns DD1 to the period-10 filter for the DD rank group. The DD1 placed in the
-        // returned package is therefore this filter copy, not the lagged pivot line.
+        // This reassigns DD1 to the period-10 filter for the DD rank group. DDPrev keeps the
+        // lagged pivot line for the returned package.
+        var DDPrev = DD1;
         DD1 = (FormulaData)Butt4.Clone(); DD1.Name = "DD1";
         var DW1 = (FormulaData)Butt13.Clone(); DW1.Name = "DW1";
         var DD2 = (FormulaData)Butt5.Clone(); DD2.Name = "DD2";
@@ -534,7 +535,7 @@ namespace VALLATRO.HK
         // Only these series are drawn. The ranking, pressure and flag series are intermediate
         // values and are not returned.
         return new FormulaPackage(new FormulaData[] {
-                                    MD, WD, DD, DD1, MagentaMotion, GoldMotion, 
+                                    MD, WD, DD, DDPrev, MagentaMotion, GoldMotion, 
                                     MDp1, MDn1, MDp2, MDn2, MDp3, MDn3, MDp4, MDn4, MDp5, MDn5, MDp6, MDn6, MDp7, MDn7, MDp8, MDn8, MDp9, MDn9, MDp10, MDn10, MDp11, MDn11, MDp12, MDn12, MDp13, MDn13, MDp14, MDn14, MDp15, MDn15, MDp16, MDn16, MDp17, MDn17, MDp18, MDn18, MDp19, MDn19, MDp20, MDn20, Tenkan, Kijun, SenkouA, SenkouB, BlueKumo, RedKumo, GreenKijun, RedKijun, 
                                     AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28
                                  }, ""); 
