@@ -188,9 +188,8 @@ namespace VALLATRO.HK
             FormulaData FL8 = FILLRGN(DD < DD1, DD, DD1);
             FL8.SetAttrs("Brush#80008000"); // Green
 
-            // Price is always (O+C)/2. The Type1 parameter is registered but never read here, so
-            // changing it has no effect on Trend.
-            FormulaData Price = (O+C)/2.0; Price.Name = "Price";
+            // Price is chosen by Type1 as in the Description; the default 5 is (O+C)/2.
+            FormulaData Price = IF(TYPE1 == 1, O, IF(TYPE1 == 2, H, IF(TYPE1 == 3, L, IF(TYPE1 == 4, C, IF(TYPE1 == 5, (O + C) / 2, IF(TYPE1 == 6, (H + L) / 2, IF(TYPE1 == 7, (H + L + C) / 3, (O + H + L + C) / 4))))))); Price.Name = "Price";
 
             // Trend is -1 when the close was below the 15-bar average of Price on both of the last
             // two bars, and +1 when it was above on both. Otherwise it is 0, and -1 is tested

@@ -138,9 +138,8 @@ public class DALDARA_HK_TwoCCGreater_15_Trend_w_IC_BB60_PL_Dots : FormulaBase
         PLU.SetAttrs("Brush#5000FF00");
         FormulaData PLD = FILLRGN(DD < DD1, DD, DD1);
         PLD.SetAttrs("Brush#80008000");
-        // Price is fixed at (O+C)/2, which matches Type1 = 5 in the Description. TYPE1 itself is
-        // not read in Run.
-        FormulaData Price = (O + C) / 2;
+        // Price is chosen by Type1 as in the Description; the default 5 is (O+C)/2.
+        FormulaData Price = IF(TYPE1 == 1, O, IF(TYPE1 == 2, H, IF(TYPE1 == 3, L, IF(TYPE1 == 4, C, IF(TYPE1 == 5, (O + C) / 2, IF(TYPE1 == 6, (H + L) / 2, IF(TYPE1 == 7, (H + L + C) / 3, (O + H + L + C) / 4)))))));
         Price.Name = "Price";
         // Trend is -1 when both of the last two closes sit below the 15-bar average of Price, 1
         // when both sit above it, and 0 otherwise. The below test runs first, so the up test is

@@ -171,9 +171,9 @@ namespace VALLATRO.HK
 			FillG.SetAttrs("Brush#5000FF00");
 			FormulaData FillGD=FILLRGN(DD<DD1,DD,DD1);
 			FillGD.SetAttrs("Brush#80008000");
-			// Price is the open/close midpoint on every bar and is used only for the Trend
-			// average.
-			FormulaData Price=(O+C)/2;
+			// Price is chosen by Type1 as in the Description (the default 5 is the open/close
+			// midpoint) and is used only for the Trend average.
+			FormulaData Price=IF(TYPE1 == 1, O, IF(TYPE1 == 2, H, IF(TYPE1 == 3, L, IF(TYPE1 == 4, C, IF(TYPE1 == 5, (O + C) / 2, IF(TYPE1 == 6, (H + L) / 2, IF(TYPE1 == 7, (H + L + C) / 3, (O + H + L + C) / 4)))))));
 			Price.Name="Price";
 			
 			//Trend Color
