@@ -230,9 +230,9 @@ public class Color_HK_Ichimoku_Rank_w_PL_Dot_D_W_w_Dev_Stop : FormulaBase
 			con1G.Name="Con1G";
 			// This term and the next follow the same pattern: one score when the listed ordering
 			// holds, otherwise 0.
-			FormulaData con1H = (FormulaBase.IF(((((sma4 > sma2) & (sma2 > sma4)) & (sma1 > sma5)) & (sma5 > sma3)),(FormulaData)1,(FormulaData)0));
+			FormulaData con1H = (FormulaBase.IF(((((sma4 > sma2) & (sma2 > sma1)) & (sma1 > sma5)) & (sma5 > sma3)),(FormulaData)1,(FormulaData)0));
 			con1H.Name="Con1H";
-			FormulaData con1I = (FormulaBase.IF(((((sma4 > sma2) & (sma2 > sma4)) & (sma3 > sma1)) & (sma1 > sma5)),(FormulaData)1,(FormulaData)0));
+			FormulaData con1I = (FormulaBase.IF(((((sma4 > sma2) & (sma2 > sma3)) & (sma3 > sma1)) & (sma1 > sma5)),(FormulaData)1,(FormulaData)0));
 			con1I.Name="Con1I";
 			FormulaData con1J = (FormulaBase.IF(((((sma4 > sma3) & (sma3 > sma1)) & (sma1 > sma2)) & (sma2 > sma5)),(FormulaData)1,(FormulaData)0));
 			con1J.Name="Con1J";

@@ -164,8 +164,8 @@ namespace VALLATRO.HK {
       FormulaData Con1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1d, 0d); Con1E.Name="Con1E";
       FormulaData Con1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1d, 0d); Con1F.Name="Con1F";
       FormulaData Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1G.Name="Con1G";
-      FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1d, 0d); Con1H.Name="Con1H";
-      FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1I.Name="Con1I";
+      FormulaData Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1d, 0d); Con1H.Name="Con1H";
+      FormulaData Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1d, 0d); Con1I.Name="Con1I";
       FormulaData Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1d, 0d); Con1J.Name="Con1J";
       
       

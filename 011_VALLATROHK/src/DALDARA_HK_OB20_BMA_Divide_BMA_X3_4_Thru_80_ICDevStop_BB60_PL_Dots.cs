@@ -244,9 +244,9 @@ namespace VALLATRO.HK
             con1F.Name = "Con1F";
             FormulaData con1G = IF(sma3 > sma4 & sma4 > sma2 & sma2 > sma1 & sma1 > sma5, 1d, 0d);
             con1G.Name = "Con1G";
-            FormulaData con1H = IF(sma4 > sma2 & sma2 > sma4 & sma1 > sma5 & sma5 > sma3, 1d, 0d);
+            FormulaData con1H = IF(sma4 > sma2 & sma2 > sma1 & sma1 > sma5 & sma5 > sma3, 1d, 0d);
             con1H.Name = "Con1H";
-            FormulaData con1I = IF(sma4 > sma2 & sma2 > sma4 & sma3 > sma1 & sma1 > sma5, 1d, 0d);
+            FormulaData con1I = IF(sma4 > sma2 & sma2 > sma3 & sma3 > sma1 & sma1 > sma5, 1d, 0d);
             con1I.Name = "Con1I";
             FormulaData con1J = IF(sma4 > sma3 & sma3 > sma1 & sma1 > sma2 & sma2 > sma5, 1d, 0d);
             con1J.Name = "Con1J";

@@ -395,15 +395,12 @@ FormulaData Con1G
 = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);   
 Con1G.Name="Con1G";
 
-// The first and second comparisons here are opposite tests on the same pair, SMA4 > SMA2 and SMA2
-// > SMA4, so both cannot hold at once.
 FormulaData Con1H        
-= IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);   
+= IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);   
 Con1H.Name="Con1H";
 
-// This term has the same pair of opposite comparisons as Con1H.
 FormulaData Con1I        
-= IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);   
+= IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);   
 Con1I.Name="Con1I";
 
 FormulaData Con1J        

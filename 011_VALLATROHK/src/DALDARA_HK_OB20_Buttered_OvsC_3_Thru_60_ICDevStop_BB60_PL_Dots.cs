@@ -304,12 +304,10 @@ namespace VALLATRO.HK {
             var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
             Con1G.Name = "Con1G";
 
-            // This condition contains SMA4 > SMA2 & SMA2 > SMA4, which cannot both hold, so it
-            // contributes 0 on every bar. The same applies to Con1I.
-            var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
             Con1H.Name = "Con1H";
 
-            var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
             Con1I.Name = "Con1I";
 
             var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);

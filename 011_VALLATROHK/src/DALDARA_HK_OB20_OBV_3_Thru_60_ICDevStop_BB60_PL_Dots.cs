@@ -164,8 +164,8 @@ namespace VALLATRO.HK
             FormulaData Con1E = Var("Con1E", IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0));
             FormulaData Con1F = Var("Con1F", IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0));
             FormulaData Con1G = Var("Con1G", IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0));
-            FormulaData Con1H = Var("Con1H", IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0));
-            FormulaData Con1I = Var("Con1I", IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0));
+            FormulaData Con1H = Var("Con1H", IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0));
+            FormulaData Con1I = Var("Con1I", IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0));
             FormulaData Con1J = Var("Con1J", IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0));
             FormulaData P1 = Var("P1", Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J);
             FormulaData ConM1A = Var("ConM1A", IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0));

@@ -271,9 +271,9 @@ namespace VALLATRO.HK
             Con1F.Name = "Con1F";
             FormulaData Con1G = IF(sma3 > sma4 & sma4 > sma2 & sma2 > sma1 & sma1 > sma5, 1, 0);
             Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(sma4 > sma2 & sma2 > sma4 & sma1 > sma5 & sma5 > sma3, 1, 0);
+            FormulaData Con1H = IF(sma4 > sma2 & sma2 > sma1 & sma1 > sma5 & sma5 > sma3, 1, 0);
             Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(sma4 > sma2 & sma2 > sma4 & sma3 > sma1 & sma1 > sma5, 1, 0);
+            FormulaData Con1I = IF(sma4 > sma2 & sma2 > sma3 & sma3 > sma1 & sma1 > sma5, 1, 0);
             Con1I.Name = "Con1I";
             FormulaData Con1J = IF(sma4 > sma3 & sma3 > sma1 & sma1 > sma2 & sma2 > sma5, 1, 0);
             Con1J.Name = "Con1J";

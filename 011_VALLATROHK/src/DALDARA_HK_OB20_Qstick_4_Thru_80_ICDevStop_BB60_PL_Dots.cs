@@ -156,8 +156,8 @@ namespace VALLATRO.HK
             FormulaData CON1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0); CON1E.Name = "Con1E";
             FormulaData CON1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0); CON1F.Name = "Con1F";
             FormulaData CON1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0); CON1G.Name = "Con1G";
-            FormulaData CON1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0); CON1H.Name = "Con1H";
-            FormulaData CON1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0); CON1I.Name = "Con1I";
+            FormulaData CON1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0); CON1H.Name = "Con1H";
+            FormulaData CON1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0); CON1I.Name = "Con1I";
             FormulaData CON1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0); CON1J.Name = "Con1J";
             FormulaData P1 = CON1A + CON1B + CON1C + CON1D + CON1E + CON1F + CON1G + CON1H + CON1I + CON1J; P1.Name = "P1";
             FormulaData CONM1A = IF(SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4, -1, 0); CONM1A.Name = "ConM1A";

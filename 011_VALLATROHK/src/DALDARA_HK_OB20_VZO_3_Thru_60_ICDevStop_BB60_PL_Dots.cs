@@ -174,8 +174,8 @@ var mxTK = MAX(ITenkan, IKijun);mxTK.Name="MxTK";
  var i1e= IF(SMA1>SMA5 & SMA5>SMA4 & SMA4>SMA2 & SMA2>SMA3 , 1,0);i1e.Name="Con1E";
  var i1f= IF(SMA1>SMA4 & SMA4>SMA5 & SMA5>SMA3 & SMA3>SMA2 , 1,0);i1f.Name="Con1F";
  var i1g= IF(SMA3>SMA4 & SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5 , 1,0);i1g.Name="Con1G";
- var i1h= IF(SMA4>SMA2 & SMA2>SMA4 & SMA1>SMA5 & SMA5>SMA3 , 1,0);i1h.Name="Con1H";
- var i1i= IF(SMA4>SMA2 & SMA2>SMA4 & SMA3>SMA1 & SMA1>SMA5 , 1,0);i1i.Name="Con1I";
+ var i1h= IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3 , 1,0);i1h.Name="Con1H";
+ var i1i= IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5 , 1,0);i1i.Name="Con1I";
  var i1j= IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5 , 1,0);i1j.Name="Con1J";
  var i1= i1a+i1b+i1c+i1d+i1e+i1f+i1g+i1h+i1i+i1j;i1.Name="P1";
 

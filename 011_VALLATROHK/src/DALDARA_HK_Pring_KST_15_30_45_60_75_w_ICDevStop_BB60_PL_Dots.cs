@@ -730,10 +730,10 @@ namespace VALLATRO.HK
             IF(((((SMA3 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA5)), 1.0, 0.0);
             Con1G.Name = "Con1G";
             Con1H = //1CI
-            IF(((((SMA4 > SMA2) & (SMA2 > SMA4)) & (SMA1 > SMA5)) & (SMA5 > SMA3)), 1.0, 0.0);
+            IF(((((SMA4 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA3)), 1.0, 0.0);
             Con1H.Name = "Con1H";
             Con1I = //1CI
-            IF(((((SMA4 > SMA2) & (SMA2 > SMA4)) & (SMA3 > SMA1)) & (SMA1 > SMA5)), 1.0, 0.0);
+            IF(((((SMA4 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA5)), 1.0, 0.0);
             Con1I.Name = "Con1I";
             Con1J = //1CI
             IF(((((SMA4 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA5)), 1.0, 0.0);

@@ -238,9 +238,9 @@ namespace VALLATRO.HK
 			p61.Name = "Con1F";
 			FormulaData p62 = IF(sMA3 > sMA4 & sMA4 > sMA2 & sMA2 > sMA & sMA > sMA5, 1.0, 0.0);
 			p62.Name = "Con1G";
-			FormulaData p63 = IF(sMA4 > sMA2 & sMA2 > sMA4 & sMA > sMA5 & sMA5 > sMA3, 1.0, 0.0);
+			FormulaData p63 = IF(sMA4 > sMA2 & sMA2 > sMA & sMA > sMA5 & sMA5 > sMA3, 1.0, 0.0);
 			p63.Name = "Con1H";
-			FormulaData p64 = IF(sMA4 > sMA2 & sMA2 > sMA4 & sMA3 > sMA & sMA > sMA5, 1.0, 0.0);
+			FormulaData p64 = IF(sMA4 > sMA2 & sMA2 > sMA3 & sMA3 > sMA & sMA > sMA5, 1.0, 0.0);
 			p64.Name = "Con1I";
 			FormulaData p65 = IF(sMA4 > sMA3 & sMA3 > sMA & sMA > sMA2 & sMA2 > sMA5, 1.0, 0.0);
 			p65.Name = "Con1J";

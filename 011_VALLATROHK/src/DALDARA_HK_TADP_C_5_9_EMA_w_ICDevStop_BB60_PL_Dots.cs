@@ -225,9 +225,9 @@ namespace VALLATRO.HK
             CON1F.Name = "Con1F";
             JalveVel.Edge.Scripting.FormulaData CON1G = IF((((SMA3 > SMA4) & (SMA4 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA5), 1, 0);
             CON1G.Name = "Con1G";
-            JalveVel.Edge.Scripting.FormulaData CON1H = IF((((SMA4 > SMA2) & (SMA2 > SMA4)) & (SMA1 > SMA5)) & (SMA5 > SMA3), 1, 0);
+            JalveVel.Edge.Scripting.FormulaData CON1H = IF((((SMA4 > SMA2) & (SMA2 > SMA1)) & (SMA1 > SMA5)) & (SMA5 > SMA3), 1, 0);
             CON1H.Name = "Con1H";
-            JalveVel.Edge.Scripting.FormulaData CON1I = IF((((SMA4 > SMA2) & (SMA2 > SMA4)) & (SMA3 > SMA1)) & (SMA1 > SMA5), 1, 0);
+            JalveVel.Edge.Scripting.FormulaData CON1I = IF((((SMA4 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA1)) & (SMA1 > SMA5), 1, 0);
             CON1I.Name = "Con1I";
             JalveVel.Edge.Scripting.FormulaData CON1J = IF((((SMA4 > SMA3) & (SMA3 > SMA1)) & (SMA1 > SMA2)) & (SMA2 > SMA5), 1, 0);
             CON1J.Name = "Con1J";

@@ -438,13 +438,13 @@ namespace VALLATRO.HK
                 1, 0);
             con1G.Name = "Con1G";
             FormulaData con1H = IF(SMA4 > SMA2
-                & SMA2 > SMA4
+                & SMA2 > SMA1
                 & SMA1 > SMA5
                 & SMA5 > SMA3,
                 1, 0);
             con1H.Name = "Con1H";
             FormulaData con1I = IF(SMA4 > SMA2
-                & SMA2 > SMA4
+                & SMA2 > SMA3
                 & SMA3 > SMA1
                 & SMA1 > SMA5,
                 1, 0);

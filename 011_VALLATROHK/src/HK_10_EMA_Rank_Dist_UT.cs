@@ -142,8 +142,8 @@ namespace VALLATRO.HK
             FormulaData Con1E = IF(sma1 > sma5 & sma5 > sma4 & sma4 > sma2 & sma2 > sma3, 1, 0); Con1E.Name = "Con1E";
             FormulaData Con1F = IF(sma1 > sma4 & sma4 > sma5 & sma5 > sma3 & sma3 > sma2, 1, 0); Con1F.Name = "Con1F";
             FormulaData Con1G = IF(sma3 > sma4 & sma4 > sma2 & sma2 > sma1 & sma1 > sma5, 1, 0); Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(sma4 > sma2 & sma2 > sma4 & sma1 > sma5 & sma5 > sma3, 1, 0); Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(sma4 > sma2 & sma2 > sma4 & sma3 > sma1 & sma1 > sma5, 1, 0); Con1I.Name = "Con1I";
+            FormulaData Con1H = IF(sma4 > sma2 & sma2 > sma1 & sma1 > sma5 & sma5 > sma3, 1, 0); Con1H.Name = "Con1H";
+            FormulaData Con1I = IF(sma4 > sma2 & sma2 > sma3 & sma3 > sma1 & sma1 > sma5, 1, 0); Con1I.Name = "Con1I";
             FormulaData Con1J = IF(sma4 > sma3 & sma3 > sma1 & sma1 > sma2 & sma2 > sma5, 1, 0); Con1J.Name = "Con1J";
             FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name = "P1";
 
@@ -305,8 +305,8 @@ namespace VALLATRO.HK
             FormulaData Con1Ez = IF(sma6 > sma10 & sma10 > sma9 & sma9 > sma7 & sma7 > sma8, 10, 0); Con1Ez.Name = "Con1Ez";
             FormulaData Con1Fz = IF(sma6 > sma9 & sma9 > sma10 & sma10 > sma8 & sma8 > sma7, 10, 0); Con1Fz.Name = "Con1Fz";
             FormulaData Con1Gz = IF(sma8 > sma9 & sma9 > sma7 & sma7 > sma6 & sma6 > sma10, 10, 0); Con1Gz.Name = "Con1Gz";
-            FormulaData Con1Hz = IF(sma9 > sma7 & sma7 > sma9 & sma6 > sma10 & sma10 > sma8, 10, 0); Con1Hz.Name = "Con1Hz";
-            FormulaData Con1Iz = IF(sma9 > sma7 & sma7 > sma9 & sma8 > sma6 & sma6 > sma10, 10, 0); Con1Iz.Name = "Con1Iz";
+            FormulaData Con1Hz = IF(sma9 > sma7 & sma7 > sma6 & sma6 > sma10 & sma10 > sma8, 10, 0); Con1Hz.Name = "Con1Hz";
+            FormulaData Con1Iz = IF(sma9 > sma7 & sma7 > sma8 & sma8 > sma6 & sma6 > sma10, 10, 0); Con1Iz.Name = "Con1Iz";
             FormulaData Con1Jz = IF(sma9 > sma8 & sma8 > sma6 & sma6 > sma7 & sma7 > sma10, 10, 0); Con1Jz.Name = "Con1Jz";
             FormulaData P1z = Con1Az + Con1Bz + Con1Cz + Con1Dz + Con1Ez + Con1Fz + Con1Gz + Con1Hz + Con1Iz + Con1Jz; P1z.Name = "P1z";
 

@@ -215,9 +215,9 @@ namespace VALLATRO.HK
 			Con1F.Name = "Con1F";
 			var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1G.Name = "Con1G";
-			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
 			Con1H.Name = "Con1H";
-			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1I.Name = "Con1I";
 			var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
 			Con1J.Name = "Con1J";
@@ -496,9 +496,9 @@ namespace VALLATRO.HK
 			Con1Fz.Name = "Con1Fz";
 			var Con1Gz = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z, 10, 0);
 			Con1Gz.Name = "Con1Gz";
-			var Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
+			var Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
 			Con1Hz.Name = "Con1Hz";
-			var Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
+			var Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
 			Con1Iz.Name = "Con1Iz";
 			var Con1Jz = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, 10, 0);
 			Con1Jz.Name = "Con1Jz";

@@ -217,9 +217,9 @@ namespace VALLATRO.HK
             Z52.Name = "Con1F";
             FormulaData Z53 = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
             Z53.Name = "Con1G";
-            FormulaData Z54 = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            FormulaData Z54 = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
             Z54.Name = "Con1H";
-            FormulaData Z55 = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            FormulaData Z55 = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
             Z55.Name = "Con1I";
             FormulaData Z56 = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
             Z56.Name = "Con1J";
@@ -517,9 +517,9 @@ namespace VALLATRO.HK
             F53.Name = "Con1Fz";
             FormulaData F54 = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z, 10, 0);
             F54.Name = "Con1Gz";
-            FormulaData F55 = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
+            FormulaData F55 = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
             F55.Name = "Con1Hz";
-            FormulaData F56 = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
+            FormulaData F56 = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
             F56.Name = "Con1Iz";
             FormulaData F57 = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, 10, 0);
             F57.Name = "Con1Jz";

@@ -468,13 +468,13 @@ namespace VALLATRO.HK
             Con1G.Name = "Con1G";
 
             FormulaData Con1H = IF(
-                    (SMA4 > SMA2) & (SMA2 > SMA4) & (SMA1 > SMA5) & (SMA5 > SMA3),
+                    (SMA4 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA5) & (SMA5 > SMA3),
                     1, 0
                 );
             Con1H.Name = "Con1H";
 
             FormulaData Con1I = IF(
-                    (SMA4 > SMA2) & (SMA2 > SMA4) & (SMA3 > SMA1) & (SMA1 > SMA5),
+                    (SMA4 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1) & (SMA1 > SMA5),
                     1, 0
                 );
             Con1I.Name = "Con1I";
@@ -1224,13 +1224,13 @@ namespace VALLATRO.HK
             Con1Gz.Name = "Con1Gz";
 
             FormulaData Con1Hz = IF(
-                    (SMA4z > SMA2z) & (SMA2z > SMA4z) & (SMA1z > SMA5z) & (SMA5z > SMA3z),
+                    (SMA4z > SMA2z) & (SMA2z > SMA1z) & (SMA1z > SMA5z) & (SMA5z > SMA3z),
                     10, 0
                 );
             Con1Hz.Name = "Con1Hz";
 
             FormulaData Con1Iz = IF(
-                    (SMA4z > SMA2z) & (SMA2z > SMA4z) & (SMA3z > SMA1z) & (SMA1z > SMA5z),
+                    (SMA4z > SMA2z) & (SMA2z > SMA3z) & (SMA3z > SMA1z) & (SMA1z > SMA5z),
                     10, 0
                 );
             Con1Iz.Name = "Con1Iz";

@@ -235,9 +235,9 @@ namespace VALLATRO.HK
             con1F.Name = "Con1F";
             JalveVel.Edge.Scripting.FormulaData con1G = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma3 > sma4) & (sma4 > sma2)) & ((sma2 > sma1) & (sma1 > sma5)), 1, 0);
             con1G.Name = "Con1G";
-            JalveVel.Edge.Scripting.FormulaData con1H = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma2) & (sma2 > sma4)) & ((sma1 > sma5) & (sma5 > sma3)), 1, 0);
+            JalveVel.Edge.Scripting.FormulaData con1H = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma2) & (sma2 > sma1)) & ((sma1 > sma5) & (sma5 > sma3)), 1, 0);
             con1H.Name = "Con1H";
-            JalveVel.Edge.Scripting.FormulaData con1I = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma2) & (sma2 > sma4)) & ((sma3 > sma1) & (sma1 > sma5)), 1, 0);
+            JalveVel.Edge.Scripting.FormulaData con1I = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma2) & (sma2 > sma3)) & ((sma3 > sma1) & (sma1 > sma5)), 1, 0);
             con1I.Name = "Con1I";
             JalveVel.Edge.Scripting.FormulaData con1J = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma3) & (sma3 > sma1)) & ((sma1 > sma2) & (sma2 > sma5)), 1, 0);
             con1J.Name = "Con1J";
@@ -519,9 +519,9 @@ namespace VALLATRO.HK
             con1Fz.Name = "Con1Fz";
             JalveVel.Edge.Scripting.FormulaData con1Gz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma3z > sma4z) & (sma4z > sma2z)) & ((sma2z > sma1z) & (sma1z > sma5z)), 10, 0);
             con1Gz.Name = "Con1Gz";
-            JalveVel.Edge.Scripting.FormulaData con1Hz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma2z) & (sma2z > sma4z)) & ((sma1z > sma5z) & (sma5z > sma3z)), 10, 0);
+            JalveVel.Edge.Scripting.FormulaData con1Hz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma2z) & (sma2z > sma1z)) & ((sma1z > sma5z) & (sma5z > sma3z)), 10, 0);
             con1Hz.Name = "Con1Hz";
-            JalveVel.Edge.Scripting.FormulaData con1Iz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma2z) & (sma2z > sma4z)) & ((sma3z > sma1z) & (sma1z > sma5z)), 10, 0);
+            JalveVel.Edge.Scripting.FormulaData con1Iz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma2z) & (sma2z > sma3z)) & ((sma3z > sma1z) & (sma1z > sma5z)), 10, 0);
             con1Iz.Name = "Con1Iz";
             JalveVel.Edge.Scripting.FormulaData con1Jz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma3z) & (sma3z > sma1z)) & ((sma1z > sma2z) & (sma2z > sma5z)), 10, 0);
             con1Jz.Name = "Con1Jz";

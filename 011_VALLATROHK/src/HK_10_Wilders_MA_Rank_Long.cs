@@ -224,9 +224,9 @@ namespace VALLATRO.HK
             con1F.Name = "Con1F";
             FormulaData con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
             con1G.Name = "Con1G";
-            FormulaData con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+            FormulaData con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
             con1H.Name = "Con1H";
-            FormulaData con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+            FormulaData con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
             con1I.Name = "Con1I";
             FormulaData con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
             con1J.Name = "Con1J";
@@ -522,9 +522,9 @@ namespace VALLATRO.HK
             Con1Fz.Name = "Con1Fz";
             FormulaData Con1Gz = IF(SMA3z > SMA4z & SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z, 10, 0);
             Con1Gz.Name = "Con1Gz";
-            FormulaData Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
+            FormulaData Con1Hz = IF(SMA4z > SMA2z & SMA2z > SMA1z & SMA1z > SMA5z & SMA5z > SMA3z, 10, 0);
             Con1Hz.Name = "Con1Hz";
-            FormulaData Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA4z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
+            FormulaData Con1Iz = IF(SMA4z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z & SMA1z > SMA5z, 10, 0);
             Con1Iz.Name = "Con1Iz";
             FormulaData Con1Jz = IF(SMA4z > SMA3z & SMA3z > SMA1z & SMA1z > SMA2z & SMA2z > SMA5z, 10, 0);
             Con1Jz.Name = "Con1Jz";

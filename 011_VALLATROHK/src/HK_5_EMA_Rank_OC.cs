@@ -128,8 +128,8 @@ namespace VALLATRO.HK
             FormulaData P1E = IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0); P1E.Name = "Con1E";
             FormulaData P1F = IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0); P1F.Name = "Con1F";
             FormulaData P1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0); P1G.Name = "Con1G";
-            FormulaData P1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0); P1H.Name = "Con1H";
-            FormulaData P1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0); P1I.Name = "Con1I";
+            FormulaData P1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0); P1H.Name = "Con1H";
+            FormulaData P1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0); P1I.Name = "Con1I";
             FormulaData P1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0); P1J.Name = "Con1J";
             FormulaData P1 = P1A + P1B + P1C + P1D + P1E + P1F + P1G + P1H + P1I + P1J; P1.Name = "P1";
 

@@ -131,8 +131,8 @@ namespace VALLATRO.HK
 			FormulaData Con1E = IF(Sma1>Sma5 & Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma3 , (FormulaData)1, (FormulaData)0 ) ; Con1E.Name = "Con1E";
 			FormulaData Con1F = IF(Sma1>Sma4 & Sma4>Sma5 & Sma5>Sma3 & Sma3>Sma2 , (FormulaData)1, (FormulaData)0 ) ; Con1F.Name = "Con1F";
 			FormulaData Con1G = IF(Sma3>Sma4 & Sma4>Sma2 & Sma2>Sma1 & Sma1>Sma5 , (FormulaData)1, (FormulaData)0 ) ; Con1G.Name = "Con1G";
-			FormulaData Con1H = IF(Sma4>Sma2 & Sma2>Sma4 & Sma1>Sma5 & Sma5>Sma3 , (FormulaData)1, (FormulaData)0 ) ; Con1H.Name = "Con1H";
-			FormulaData Con1I = IF(Sma4>Sma2 & Sma2>Sma4 & Sma3>Sma1 & Sma1>Sma5 , (FormulaData)1, (FormulaData)0 ) ; Con1I.Name = "Con1I";
+			FormulaData Con1H = IF(Sma4>Sma2 & Sma2>Sma1 & Sma1>Sma5 & Sma5>Sma3 , (FormulaData)1, (FormulaData)0 ) ; Con1H.Name = "Con1H";
+			FormulaData Con1I = IF(Sma4>Sma2 & Sma2>Sma3 & Sma3>Sma1 & Sma1>Sma5 , (FormulaData)1, (FormulaData)0 ) ; Con1I.Name = "Con1I";
 			FormulaData Con1J = IF(Sma4>Sma3 & Sma3>Sma1 & Sma1>Sma2 & Sma2>Sma5 , (FormulaData)1, (FormulaData)0 ) ; Con1J.Name = "Con1J";
 			FormulaData P1 = Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J; P1.Name = "P1";
 		

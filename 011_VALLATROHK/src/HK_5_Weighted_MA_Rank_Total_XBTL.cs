@@ -146,8 +146,8 @@ namespace VALLATRO.HK
             var Con1E = FormulaBase.IF((SMA1>SMA5)&(SMA5>SMA4)&(SMA4>SMA2)&(SMA2>SMA3), 1.0, 0.0); Con1E.Name="Con1E";
             var Con1F = FormulaBase.IF((SMA1>SMA4)&(SMA4>SMA5)&(SMA5>SMA3)&(SMA3>SMA2), 1.0, 0.0); Con1F.Name="Con1F";
             var Con1G = FormulaBase.IF((SMA3>SMA4)&(SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA5), 1.0, 0.0); Con1G.Name="Con1G";
-            var Con1H = FormulaBase.IF((SMA4>SMA2)&(SMA2>SMA4)&(SMA1>SMA5)&(SMA5>SMA3), 1.0, 0.0); Con1H.Name="Con1H";
-            var Con1I = FormulaBase.IF((SMA4>SMA2)&(SMA2>SMA4)&(SMA3>SMA1)&(SMA1>SMA5), 1.0, 0.0); Con1I.Name="Con1I";
+            var Con1H = FormulaBase.IF((SMA4>SMA2)&(SMA2>SMA1)&(SMA1>SMA5)&(SMA5>SMA3), 1.0, 0.0); Con1H.Name="Con1H";
+            var Con1I = FormulaBase.IF((SMA4>SMA2)&(SMA2>SMA3)&(SMA3>SMA1)&(SMA1>SMA5), 1.0, 0.0); Con1I.Name="Con1I";
             var Con1J = FormulaBase.IF((SMA4>SMA3)&(SMA3>SMA1)&(SMA1>SMA2)&(SMA2>SMA5), 1.0, 0.0); Con1J.Name="Con1J";
             // Positive rungs end here. Orderings not listed in any rung contribute nothing, so
             // bars with those orderings score 0, the same as ties.

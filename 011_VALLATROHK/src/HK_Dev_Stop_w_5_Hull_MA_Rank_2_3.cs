@@ -114,8 +114,8 @@ namespace VALLATRO.HK
             FormulaData CONP1E = IF((SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3), 1.0, 0.0); CONP1E.Name = "Con1E";
             FormulaData CONP1F = IF((SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2), 1.0, 0.0); CONP1F.Name = "Con1F";
             FormulaData CONP1G = IF((SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5), 1.0, 0.0); CONP1G.Name = "Con1G";
-            FormulaData CONP1H = IF((SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3), 1.0, 0.0); CONP1H.Name = "Con1H";
-            FormulaData CONP1I = IF((SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5), 1.0, 0.0); CONP1I.Name = "Con1I";
+            FormulaData CONP1H = IF((SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3), 1.0, 0.0); CONP1H.Name = "Con1H";
+            FormulaData CONP1I = IF((SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5), 1.0, 0.0); CONP1I.Name = "Con1I";
             FormulaData CONP1J = IF((SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5), 1.0, 0.0); CONP1J.Name = "Con1J";
             FormulaData P1 = CONP1A + CONP1B + CONP1C + CONP1D + CONP1E + CONP1F + CONP1G + CONP1H + CONP1I + CONP1J; P1.Name = "P1";
             // Negative groups mirror the positive ones. Orderings led by the longer averages, with

@@ -138,10 +138,8 @@ namespace VALLATRO.HK
             FormulaData Con1E = Named(IF(SMA1 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA3, 1, 0), "Con1E");
             FormulaData Con1F = Named(IF(SMA1 > SMA4 & SMA4 > SMA5 & SMA5 > SMA3 & SMA3 > SMA2, 1, 0), "Con1F");
             FormulaData Con1G = Named(IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0), "Con1G");
-            // Con1H and Con1I both test SMA4 > SMA2 and SMA2 > SMA4, so as written they can never
-            // be true and always contribute 0.
-            FormulaData Con1H = Named(IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0), "Con1H");
-            FormulaData Con1I = Named(IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0), "Con1I");
+            FormulaData Con1H = Named(IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0), "Con1H");
+            FormulaData Con1I = Named(IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0), "Con1I");
             FormulaData Con1J = Named(IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0), "Con1J");
             FormulaData P1 = Named(Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J, "P1");
 

@@ -358,12 +358,12 @@ namespace VALLATRO.HK
 
             , 1, 0);
             Con1G.Name = "Con1G";
-            FormulaData Con1H = IF((SMA4 > SMA2 & SMA2 > SMA4
+            FormulaData Con1H = IF((SMA4 > SMA2 & SMA2 > SMA1
            & SMA1 > SMA5 & SMA5 > SMA3)
 
             , 1, 0);
             Con1H.Name = "Con1H";
-            FormulaData Con1I = IF((SMA4 > SMA2 & SMA2 > SMA4
+            FormulaData Con1I = IF((SMA4 > SMA2 & SMA2 > SMA3
            & SMA3 > SMA1 & SMA1 > SMA5)
 
             , 1, 0);
