@@ -83,20 +83,36 @@ namespace JalveVel.Tests
         }
 
         [Fact]
-        public void MorrisPressure_BarWithNoRange_IsStillColoured()
+        public void PressureScripts_CountABarWithNoRangeAsAnEvenSplit()
         {
-            // 30 rising bars, the last a doji with open, high, low and close all equal: its
-            // pressure ratio has no range to divide by, yet the default mode still paints it.
-            var dp = Bars(30, 1);
-            double[] c = Enumerable.Range(0, 30).Select(i => 100.0 + i).ToArray();
-            dp.SetData("HIGH", c.Select((x, i) => i == 29 ? x : x + 0.5).ToArray());
-            dp.SetData("LOW", c.Select((x, i) => i == 29 ? x : x - 0.5).ToArray());
-            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_3_Thru_60_IC_ATR_Bands_PL_Dots(),
-                new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_ATR_Bands_PL_Dots() })
+            // Bars() opens each bar at its close, midway in its range, so every bar's buying share
+            // is one half. A bar with O = H = L = C counts as one half too, so the painted candles
+            // (AA series) on and after it are the same as without it.
+            var flat = Bars(150, 1);
+            double[] h = (double[])flat["HIGH"].Clone(), l = (double[])flat["LOW"].Clone();
+            h[140] = l[140] = flat["CLOSE"][140];
+            flat.SetData("HIGH", h);
+            flat.SetData("LOW", l);
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_OB20_PctB_Barics_3_Thru_60_IC_BB60_PL_Dots(),
+                new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_BB60_PL_Dots(), new VALLATRO.HK.DALDARA_HK_OB20_Pct_Buyers_5_Thru_100_IC_BB60_PL_Dots(),
+                new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_3_Thru_60_IC_ATR_Bands_PL_Dots(), new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_ATR_Bands_PL_Dots() })
             {
-                var bars = script.Execute(dp);
-                Assert.True(new[] { "AA1", "AA2", "AA3", "AA4" }.Any(n => !double.IsNaN(bars[n].LASTVALUE)), script.TypeName);
+                FormulaPackage plain = script.Execute(Bars(150, 1)), withFlat = script.Execute(flat);
+                for (int i = 0; i < plain.Count; i++)
+                    if (plain[i].Name != null && plain[i].Name.StartsWith("AA"))
+                        for (int bar = 120; bar < 150; bar++)
+                            Assert.True(double.IsNaN(plain[i][bar]) == double.IsNaN(withFlat[i][bar]), script.GetType().Name + " " + plain[i].Name + " bar " + bar);
+                Assert.Contains(plain.Outputs, o => o.Name != null && o.Name.StartsWith("AA") && !double.IsNaN(o[140]));
             }
+        }
+
+        [Fact]
+        public void WeeklyForceIndexEvent_IsTheCrossNotTheTotal()
+        {
+            // On rising prices all three force averages stay positive, so Total is 3 and never
+            // crosses -2.25: the weekly wrapper, which takes the first output, gives the event 0.
+            var weekly = new VALLATRO.HK.HK_3_Force_Index_XAn225_WKLY().Execute(Bars(100, 1));
+            Assert.Equal(0, weekly["Event"].LASTVALUE);
         }
 
         [Fact]
