@@ -174,9 +174,9 @@ namespace VALLATRO.HK
 			
 			A=FML(DP,"TRIX(12,20)[TRIX]"); A.Name= "A";
 			
-			// Sell needs a falling TRIX whose one-bar change is still above its own 3-bar average.
-			// Buy needs a rising TRIX under that same average test.
-			var Sell= A-REF(A,1)<0&MA(A-REF(A,1),3)<A-REF(A,1); Sell.Name= "Sell";
+			// Sell needs a falling TRIX whose one-bar change is below its own 3-bar average.
+			// Buy needs a rising TRIX whose change is above it.
+			var Sell= A-REF(A,1)<0&MA(A-REF(A,1),3)>A-REF(A,1); Sell.Name= "Sell";
 
 			var Buy= A-REF(A,1)>0&MA(A-REF(A,1),3)<A-REF(A,1); Buy.Name= "Buy";
 

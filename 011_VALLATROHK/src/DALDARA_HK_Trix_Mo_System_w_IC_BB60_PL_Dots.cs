@@ -178,10 +178,10 @@ namespace VALLATRO.HK
 			FormulaData A = FML(DP, "TRIX(12,20)[TRIX]");
 			A.Name = "A";
 
-			// A Sell bar has a falling TRIX slope that is still above its own 3-bar average. A Buy
+			// A Sell bar has a falling TRIX slope below its own 3-bar average. A Buy
 			// bar has a rising slope above that average. Both need two earlier TRIX values before
 			// they can be true.
-			FormulaData Sell = (A - REF(A, 1) < 0 & MA(A - REF(A, 1), 3) < A - REF(A, 1));
+			FormulaData Sell = (A - REF(A, 1) < 0 & MA(A - REF(A, 1), 3) > A - REF(A, 1));
 			Sell.Name = "Sell";
 
 			FormulaData Buy = ((A - REF(A, 1) > 0) & MA(A - REF(A, 1), 3) <A - REF(A, 1));

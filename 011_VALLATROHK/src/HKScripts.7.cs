@@ -65,9 +65,9 @@ namespace VALLATRO.HK {
 		// leave Total at 0.
 		var Total = P5+P4+P3+P2+P1+M5+M4+M3+M2+M1; Total.Name="Total";Total.SetAttrs("ColorBlack");
 		var A = FML(DP, "TRIX(x1,x2)[TRIX]"); A.Name="A";
-		// The bar's change in A must be negative and also above its own 3-bar average, meaning the
-		// fall is easing. Buy uses the same rule for a rise.
-		var Sell = (A-REF(A,1)<0 & MA(A-REF(A,1),3)<A-REF(A,1)); Sell.Name ="Sell";
+		// The bar's change in A must be negative and also below its own 3-bar average, meaning the
+		// fall is quickening. Buy uses the mirror rule for a rise.
+		var Sell = (A-REF(A,1)<0 & MA(A-REF(A,1),3)>A-REF(A,1)); Sell.Name ="Sell";
 		var Buy = (A-REF(A,1)>0 & MA(A-REF(A,1),3)<A-REF(A,1)); Buy.Name ="Buy";
 		// D is 1 when Buy fired more recently than Sell, and -1 in the opposite case. It is 0 when
 		// both last fired on the same bar, so neither Long nor Short can be set on such bars.

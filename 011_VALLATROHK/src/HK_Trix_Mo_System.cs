@@ -23,9 +23,9 @@ namespace VALLATRO.HK
 				DataProvider=DP;
 				
              FormulaData A = FML(DP, "TRIX(12,20)[TRIX]"); A.Name ="A";
-			 // A sell fires when the one-bar TRIX change is negative but still above its 3-bar
+			 // A sell fires when the one-bar TRIX change is negative and below its 3-bar
 			 // average.
-			 FormulaData BS = A-REF(A,1)<0 & MA((A-REF(A,1)),3)<A-REF(A,1); BS.Name ="Sell";
+			 FormulaData BS = A-REF(A,1)<0 & MA((A-REF(A,1)),3)>A-REF(A,1); BS.Name ="Sell";
 			 FormulaData BL = A-REF(A,1)>0 & MA(A-REF(A,1),3)<A-REF(A,1); BL.Name ="Buy";
 			 // D is 1 when the buy happened more recently (fewer bars since) and -1 when the sell
 			 // did. It is 0 when both counts are equal.

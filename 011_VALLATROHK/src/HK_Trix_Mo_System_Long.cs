@@ -23,7 +23,7 @@ namespace VALLATRO.HK
 				DataProvider=DP;
 				
              FormulaData A = FML(DP, "TRIX(12,20)[TRIX]"); A.Name ="A";
-			 FormulaData BS = A-REF(A,1)<0 & MA((A-REF(A,1)),3)<A-REF(A,1); BS.Name ="Sell";
+			 FormulaData BS = A-REF(A,1)<0 & MA((A-REF(A,1)),3)>A-REF(A,1); BS.Name ="Sell";
 			 FormulaData BL = A-REF(A,1)>0 & MA(A-REF(A,1),3)<A-REF(A,1); BL.Name ="Buy";
 			 // Same D as the base system, +1, -1 or 0. Keep these lines in step with it.
 			 FormulaData D = IF(BARSSINCE(BL)<BARSSINCE(BS),1,IF(BARSSINCE(BL)>BARSSINCE(BS),-1,0));D.Name="D";D.SetAttrs("Colorstick");
