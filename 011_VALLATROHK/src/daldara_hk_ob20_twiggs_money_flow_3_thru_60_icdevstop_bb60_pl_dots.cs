@@ -714,18 +714,18 @@ namespace VALLATRO.HK {
 			// Mode 22 classes the close against the pair of shifted 3-bar averages. A close
 			// exactly equal to PLmn while PLmn is below PLmx meets none of the three tests and
 			// draws no candle.
-			AA1 = IF((DALDARA == 22 & (CLOSE < PLmn) & Closeup),STOCK,double.NaN);
-				AA1.Name = "AA5";
-				AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			AA2 = IF((DALDARA == 22 & (CLOSE < PLmn) & CloseDn),STOCK,double.NaN);
-				AA2.Name = "AA6";
-				AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-			AA5 = IF((DALDARA == 22 & (CLOSE >= PLmx) & Closeup),STOCK,double.NaN);
-				AA5.Name = "AA7";
-				AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			AA6 = IF((DALDARA == 22 & (CLOSE >= PLmx) & CloseDn),STOCK,double.NaN);
-				AA6.Name = "AA8";
-				AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			var AA17 = IF((DALDARA == 22 & (CLOSE < PLmn) & Closeup),STOCK,double.NaN);
+				AA17.Name = "AA17";
+				AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			var AA18 = IF((DALDARA == 22 & (CLOSE < PLmn) & CloseDn),STOCK,double.NaN);
+				AA18.Name = "AA18";
+				AA18.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			var AA19 = IF((DALDARA == 22 & (CLOSE >= PLmx) & Closeup),STOCK,double.NaN);
+				AA19.Name = "AA19";
+				AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			var AA20 = IF((DALDARA == 22 & (CLOSE >= PLmx) & CloseDn),STOCK,double.NaN);
+				AA20.Name = "AA20";
+				AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			var AA7 = IF((DALDARA == 22 & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup),STOCK,double.NaN);
 				AA7.Name = "AA9";
 				AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
@@ -760,6 +760,10 @@ namespace VALLATRO.HK {
 			SETTEXTVISIBLE( AA2 , false ) ;
 			SETTEXTVISIBLE( AA5 , false ) ;
 			SETTEXTVISIBLE( AA6 , false ) ;
+			SETTEXTVISIBLE( AA17 , false ) ;
+			SETTEXTVISIBLE( AA18 , false ) ;
+			SETTEXTVISIBLE( AA19 , false ) ;
+			SETTEXTVISIBLE( AA20 , false ) ;
 			SETTEXTVISIBLE( AA7 , false ) ;
 			SETTEXTVISIBLE( AA8 , false ) ;
 			SETTEXTVISIBLE( AA11 , false ) ;
@@ -771,7 +775,7 @@ namespace VALLATRO.HK {
 			// The order of this array sets the plotting order, so later series draw over earlier
 			// ones.
 			return new FormulaPackage( new FormulaData [] {
-				BB,BBHigh,BBLow,BBHigh2,BBLow2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,RGN8,RGN7,RGN6,RGN5,RGN3,RGN2,DD,DD1,WD,RGN1,RGN4,AA9,AA10,AA3,AA4,AA1,AA2,AA5,AA6,AA1,AA2,AA5,AA6,AA7,AA8,AA11,AA12,AA13,AA14,AA15,AA16
+				BB,BBHigh,BBLow,BBHigh2,BBLow2,Val7,Val6,Val5,Val4,Val3,Val2,Val1,RGN8,RGN7,RGN6,RGN5,RGN3,RGN2,DD,DD1,WD,RGN1,RGN4,AA9,AA10,AA3,AA4,AA1,AA2,AA5,AA6,AA17,AA18,AA19,AA20,AA7,AA8,AA11,AA12,AA13,AA14,AA15,AA16
 			}, "") ;
 		}
 
