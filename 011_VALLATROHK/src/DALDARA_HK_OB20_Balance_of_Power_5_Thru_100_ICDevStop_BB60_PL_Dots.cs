@@ -46,7 +46,7 @@ namespace VALLATRO.HK
 			AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Double);
 			AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Double);
 			AddParam("Chikou_Plt", "0", "0", "1", "", FormulaParamType.Double);
-			AddParam("DALDARA", "2", "0", "21", "", FormulaParamType.Double);
+			AddParam("DALDARA", "2", "0", "23", "", FormulaParamType.Double);
 
 		}
 		/// <summary>
