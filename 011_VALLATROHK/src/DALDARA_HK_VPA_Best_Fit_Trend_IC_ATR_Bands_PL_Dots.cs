@@ -292,10 +292,10 @@ namespace VALLATRO.HK
 			FormulaData AA6 = IF(DALDARA == 2.0 & BFT > 1.0 & Closeup, STOCK, double.NaN);
 			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA7 = IF(DALDARA == 2.0 & BFT < 1.0 & CloseDn, STOCK, double.NaN);
+			FormulaData AA7 = IF(DALDARA == 2.0 & BFT < -1.0 & CloseDn, STOCK, double.NaN);
 			AA7.Name = "AA7";
 			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			FormulaData AA8 = IF(DALDARA == 2.0 & BFT < 1.0 & Closeup, STOCK, double.NaN);
+			FormulaData AA8 = IF(DALDARA == 2.0 & BFT < -1.0 & Closeup, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA9 = IF(DALDARA == 2.0 & NOT(BFT > 1.0 | BFT < -1.0) & CloseDn, STOCK, double.NaN);
@@ -312,10 +312,10 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF(DALDARA == 3.0 & BFT > 2.0 & Closeup, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA13 = IF(DALDARA == 3.0 & BFT < 2.0 & CloseDn, STOCK, double.NaN);
+			FormulaData AA13 = IF(DALDARA == 3.0 & BFT < -2.0 & CloseDn, STOCK, double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			FormulaData AA14 = IF(DALDARA == 3.0 & BFT < 2.0 & Closeup, STOCK, double.NaN);
+			FormulaData AA14 = IF(DALDARA == 3.0 & BFT < -2.0 & Closeup, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA15 = IF(DALDARA == 3.0 & NOT(BFT > 2.0 | BFT < -2.0) & CloseDn, STOCK, double.NaN);
@@ -333,10 +333,10 @@ namespace VALLATRO.HK
 			FormulaData AA18 = IF(DALDARA == 4.0 & BFT > 3.0 & Closeup, STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA19 = IF(DALDARA == 4.0 & BFT < 3.0 & CloseDn, STOCK, double.NaN);
+			FormulaData AA19 = IF(DALDARA == 4.0 & BFT < -3.0 & CloseDn, STOCK, double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			FormulaData AA20 = IF(DALDARA == 4.0 & BFT < 3.0 & Closeup, STOCK, double.NaN);
+			FormulaData AA20 = IF(DALDARA == 4.0 & BFT < -3.0 & Closeup, STOCK, double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA21 = IF(DALDARA == 4.0 & NOT(BFT > 3.0 | BFT < -3.0) & CloseDn, STOCK, double.NaN);

@@ -244,7 +244,7 @@ namespace VALLATRO.HK
 			CloseDn.Name = "CloseDn";
 			// Each AA series draws the bar only when DALDARA equals its mode and its condition holds,
 			// and it is NaN everywhere else. DALDARA 0 therefore colours no bars. For modes 1 to 4,
-			// the blue/red split is at BFT above or below DALDARA-1.
+			// blue is BFT above DALDARA-1 and red is BFT below -(DALDARA-1).
 			var AA1 = IF((DALDARA == 1.0) & (BFT > 0.0) & (Closeup),this.STOCK,double.NaN);
 			AA1.Name = "AA1";
 			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -263,10 +263,10 @@ namespace VALLATRO.HK
 			var AA6 = IF((DALDARA == 2.0) & (BFT > 1.0) & CloseDn, this.STOCK, double.NaN);
 			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA7 = IF((DALDARA == 2.0) & (BFT < 1.0) & (Closeup),this.STOCK,double.NaN);
+			var AA7 = IF((DALDARA == 2.0) & (BFT < -1.0) & (Closeup),this.STOCK,double.NaN);
 			AA7.Name = "AA7";
 			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			var AA8 = IF((DALDARA == 2.0) & (BFT < 1.0) & CloseDn, this.STOCK, double.NaN);
+			var AA8 = IF((DALDARA == 2.0) & (BFT < -1.0) & CloseDn, this.STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			// Gold marks a score inside ±1, so with BFT never 0 that means -1 or 1.
@@ -282,10 +282,10 @@ namespace VALLATRO.HK
 			var AA12 = IF((DALDARA == 3.0) & (BFT > 2.0) & CloseDn, this.STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA13 = IF((DALDARA == 3.0) & (BFT < 2.0) & (Closeup),this.STOCK,double.NaN);
+			var AA13 = IF((DALDARA == 3.0) & (BFT < -2.0) & (Closeup),this.STOCK,double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			var AA14 = IF((DALDARA == 3.0) & (BFT < 2.0) & CloseDn, this.STOCK, double.NaN);
+			var AA14 = IF((DALDARA == 3.0) & (BFT < -2.0) & CloseDn, this.STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA15 = IF((DALDARA == 3.0) & NOT((BFT > 2.0) | (BFT < -2.0)) & (Closeup),this.STOCK,double.NaN);
@@ -300,10 +300,10 @@ namespace VALLATRO.HK
 			var AA18 = IF((DALDARA == 4.0) & (BFT > 3.0) & CloseDn, this.STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA19 = IF((DALDARA == 4.0) & (BFT < 3.0) & (Closeup),this.STOCK,double.NaN);
+			var AA19 = IF((DALDARA == 4.0) & (BFT < -3.0) & (Closeup),this.STOCK,double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			var AA20 = IF((DALDARA == 4.0) & (BFT < 3.0) & CloseDn, this.STOCK, double.NaN);
+			var AA20 = IF((DALDARA == 4.0) & (BFT < -3.0) & CloseDn, this.STOCK, double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA21 = IF((DALDARA == 4.0) & NOT((BFT > 3.0) | (BFT < -3.0)) & (Closeup),this.STOCK,double.NaN);
