@@ -962,9 +962,9 @@ namespace VALLATRO.HK
 
 
             FormulaData MR1;
-            // Each ratio divides an average of positive flow by a longer average of negative flow,
-            // e.g. averages of 300 and 100 give 3.
-            MR1 = MA(PMF, 3) / MA(NMF, 4);
+            // Each ratio divides an average of positive flow by an average of negative flow over
+            // the same window, e.g. averages of 300 and 100 give 3.
+            MR1 = MA(PMF, 4) / MA(NMF, 4);
             MR1.Name = "MR1";
 						
             FormulaData MFI1;
@@ -975,9 +975,8 @@ namespace VALLATRO.HK
 
 
             FormulaData MR2;
-            // For readings 1 to 10 the positive length is 3k and the negative length 4k, e.g. the
-            // second reading uses 6 and 8 bars.
-            MR2 = MA(PMF, 6) / MA(NMF, 8);
+            // Reading k uses 4k bars for both flows, e.g. the second reading uses 8 bars.
+            MR2 = MA(PMF, 8) / MA(NMF, 8);
             MR2.Name = "MR2";
 						
             FormulaData MFI2;
@@ -986,7 +985,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR3;
-            MR3 = MA(PMF, 9) / MA(NMF, 12);
+            MR3 = MA(PMF, 12) / MA(NMF, 12);
             MR3.Name = "MR3";
 						
             FormulaData MFI3;
@@ -995,7 +994,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR4;
-            MR4 = MA(PMF, 12) / MA(NMF, 16);
+            MR4 = MA(PMF, 16) / MA(NMF, 16);
             MR4.Name = "MR4";
 						
             FormulaData MFI4;
@@ -1004,7 +1003,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR5;
-            MR5 = MA(PMF, 15) / MA(NMF, 20);
+            MR5 = MA(PMF, 20) / MA(NMF, 20);
             MR5.Name = "MR5";
 						
             FormulaData MFI5;
@@ -1013,7 +1012,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR6;
-            MR6 = MA(PMF, 18) / MA(NMF, 24);
+            MR6 = MA(PMF, 24) / MA(NMF, 24);
             MR6.Name = "MR6";
 						
             FormulaData MFI6;
@@ -1022,7 +1021,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR7;
-            MR7 = MA(PMF, 21) / MA(NMF, 28);
+            MR7 = MA(PMF, 28) / MA(NMF, 28);
             MR7.Name = "MR7";
 						
             FormulaData MFI7;
@@ -1031,7 +1030,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR8;
-            MR8 = MA(PMF, 24) / MA(NMF, 32);
+            MR8 = MA(PMF, 32) / MA(NMF, 32);
             MR8.Name = "MR8";
 						
             FormulaData MFI8;
@@ -1040,7 +1039,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR9;
-            MR9 = MA(PMF, 27) / MA(NMF, 36);
+            MR9 = MA(PMF, 36) / MA(NMF, 36);
             MR9.Name = "MR9";
 						
             FormulaData MFI9;
@@ -1049,7 +1048,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR10;
-            MR10 = MA(PMF, 30) / MA(NMF, 40);
+            MR10 = MA(PMF, 40) / MA(NMF, 40);
             MR10.Name = "MR10";
 						
             FormulaData MFI10;
@@ -1058,9 +1057,8 @@ namespace VALLATRO.HK
 
 
             FormulaData MR11;	
-            // Readings 11 to 20 reuse the positive lengths 3 to 30 while the negative length keeps
-            // growing by 4 up to 80.
-            MR11 = MA(PMF, 3) / MA(NMF, 44);
+            // Readings 11 to 20 keep growing by 4 up to 80.
+            MR11 = MA(PMF, 44) / MA(NMF, 44);
             MR11.Name = "MR11";
 						
             FormulaData MFI11;
@@ -1069,7 +1067,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR12;
-            MR12 = MA(PMF, 6) / MA(NMF, 48);
+            MR12 = MA(PMF, 48) / MA(NMF, 48);
             MR12.Name = "MR12";
 						
             FormulaData MFI12;
@@ -1078,7 +1076,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR13;
-            MR13 = MA(PMF, 9) / MA(NMF, 52);
+            MR13 = MA(PMF, 52) / MA(NMF, 52);
             MR13.Name = "MR13";
 						
             FormulaData MFI13;
@@ -1087,7 +1085,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR14;
-            MR14 = MA(PMF, 12) / MA(NMF, 56);
+            MR14 = MA(PMF, 56) / MA(NMF, 56);
             MR14.Name = "MR14";
 						
             FormulaData MFI14;
@@ -1096,7 +1094,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR15;
-            MR15 = MA(PMF, 15) / MA(NMF, 60);
+            MR15 = MA(PMF, 60) / MA(NMF, 60);
             MR15.Name = "MR15";
 						
             FormulaData MFI15;
@@ -1105,7 +1103,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR16;
-            MR16 = MA(PMF, 18) / MA(NMF, 64);
+            MR16 = MA(PMF, 64) / MA(NMF, 64);
             MR16.Name = "MR16";
 						
             FormulaData MFI16;
@@ -1114,7 +1112,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR17;
-            MR17 = MA(PMF, 21) / MA(NMF, 68);
+            MR17 = MA(PMF, 68) / MA(NMF, 68);
             MR17.Name = "MR17";
 						
             FormulaData MFI17;
@@ -1123,7 +1121,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR18;
-            MR18 = MA(PMF, 24) / MA(NMF, 72);
+            MR18 = MA(PMF, 72) / MA(NMF, 72);
             MR18.Name = "MR18";
 						
             FormulaData MFI18;
@@ -1132,7 +1130,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR19;
-            MR19 = MA(PMF, 27) / MA(NMF, 76);
+            MR19 = MA(PMF, 76) / MA(NMF, 76);
             MR19.Name = "MR19";
 						
             FormulaData MFI19;
@@ -1141,7 +1139,7 @@ namespace VALLATRO.HK
 
 
             FormulaData MR20;
-            MR20 = MA(PMF, 30) / MA(NMF, 80);
+            MR20 = MA(PMF, 80) / MA(NMF, 80);
             MR20.Name = "MR20";
 						
             FormulaData MFI20;

@@ -183,90 +183,88 @@ namespace VALLATRO.HK
             var NMF = IF(TP <= LTP, MF, 0);
             NMF.Name = "NMF";
 
-            // Each ratio averages positive flow over a shorter window than negative flow. For MR1
-            // to MR10 the positive window is 3/5 of the negative one (3/5, 6/10 ... 30/50). MR11
-            // to MR20 restart the positive window at 3 while the negative window goes on from 55
-            // to 100. Keep this pairing when a pair is changed.
-            var MR1 = MA(PMF, 3) / MA(NMF, 5);
+            // Each ratio averages positive and negative flow over the same window, 5, 10 ... 50
+            // for MR1 to MR10 and 55 to 100 for MR11 to MR20.
+            var MR1 = MA(PMF, 5) / MA(NMF, 5);
             MR1.Name = "MR1";
             // This maps the ratio onto 0 to 100. MR = 1 gives 100 - 100/2 = 50, MR = 3 gives 75,
             // and MR = 0 gives 0. The ">= 50" test below therefore means the positive average is
             // at least as large as the negative one.
             var MFI1 = 100 - 100 / (1 + MR1);
             MFI1.Name = "MFI1";
-            var MR2 = MA(PMF, 6) / MA(NMF, 10);
+            var MR2 = MA(PMF, 10) / MA(NMF, 10);
             MR2.Name = "MR2";
             var MFI2 = 100 - 100 / (1 + MR2);
             MFI2.Name = "MFI2";
-            var MR3 = MA(PMF, 9) / MA(NMF, 15);
+            var MR3 = MA(PMF, 15) / MA(NMF, 15);
             MR3.Name = "MR3";
             var MFI3 = 100 - 100 / (1 + MR3);
             MFI3.Name = "MFI3";
-            var MR4 = MA(PMF, 12) / MA(NMF, 20);
+            var MR4 = MA(PMF, 20) / MA(NMF, 20);
             MR4.Name = "MR4";
             var MFI4 = 100 - 100 / (1 + MR4);
             MFI4.Name = "MFI4";
-            var MR5 = MA(PMF, 15) / MA(NMF, 25);
+            var MR5 = MA(PMF, 25) / MA(NMF, 25);
             MR5.Name = "MR5";
             var MFI5 = 100 - 100 / (1 + MR5);
             MFI5.Name = "MFI5";
-            var MR6 = MA(PMF, 18) / MA(NMF, 30);
+            var MR6 = MA(PMF, 30) / MA(NMF, 30);
             MR6.Name = "MR6";
             var MFI6 = 100 - 100 / (1 + MR6);
             MFI6.Name = "MFI6";
-            var MR7 = MA(PMF, 21) / MA(NMF, 35);
+            var MR7 = MA(PMF, 35) / MA(NMF, 35);
             MR7.Name = "MR7";
             var MFI7 = 100 - 100 / (1 + MR7);
             MFI7.Name = "MFI7";
-            var MR8 = MA(PMF, 24) / MA(NMF, 40);
+            var MR8 = MA(PMF, 40) / MA(NMF, 40);
             MR8.Name = "MR8";
             var MFI8 = 100 - 100 / (1 + MR8);
             MFI8.Name = "MFI8";
-            var MR9 = MA(PMF, 27) / MA(NMF, 45);
+            var MR9 = MA(PMF, 45) / MA(NMF, 45);
             MR9.Name = "MR9";
             var MFI9 = 100 - 100 / (1 + MR9);
             MFI9.Name = "MFI9";
-            var MR10 = MA(PMF, 30) / MA(NMF, 50);
+            var MR10 = MA(PMF, 50) / MA(NMF, 50);
             MR10.Name = "MR10";
             var MFI10 = 100 - 100 / (1 + MR10);
             MFI10.Name = "MFI10";
-            var MR11 = MA(PMF, 3) / MA(NMF, 55);
+            var MR11 = MA(PMF, 55) / MA(NMF, 55);
             MR11.Name = "MR11";
             var MFI11 = 100 - 100 / (1 + MR11);
             MFI11.Name = "MFI11";
-            var MR12 = MA(PMF, 6) / MA(NMF, 60);
+            var MR12 = MA(PMF, 60) / MA(NMF, 60);
             MR12.Name = "MR12";
             var MFI12 = 100 - 100 / (1 + MR12);
             MFI12.Name = "MFI12";
-            var MR13 = MA(PMF, 9) / MA(NMF, 65);
+            var MR13 = MA(PMF, 65) / MA(NMF, 65);
             MR13.Name = "MR13";
             var MFI13 = 100 - 100 / (1 + MR13);
             MFI13.Name = "MFI13";
-            var MR14 = MA(PMF, 12) / MA(NMF, 70);
+            var MR14 = MA(PMF, 70) / MA(NMF, 70);
             MR14.Name = "MR14";
             var MFI14 = 100 - 100 / (1 + MR14);
             MFI14.Name = "MFI14";
-            var MR15 = MA(PMF, 15) / MA(NMF, 75);
+            var MR15 = MA(PMF, 75) / MA(NMF, 75);
             MR15.Name = "MR15";
             var MFI15 = 100 - 100 / (1 + MR15);
             MFI15.Name = "MFI15";
-            var MR16 = MA(PMF, 18) / MA(NMF, 80);
+            var MR16 = MA(PMF, 80) / MA(NMF, 80);
             MR16.Name = "MR16";
             var MFI16 = 100 - 100 / (1 + MR16);
             MFI16.Name = "MFI16";
-            var MR17 = MA(PMF, 21) / MA(NMF, 85);
+            var MR17 = MA(PMF, 85) / MA(NMF, 85);
             MR17.Name = "MR17";
             var MFI17 = 100 - 100 / (1 + MR17);
             MFI17.Name = "MFI17";
-            var MR18 = MA(PMF, 24) / MA(NMF, 90);
+            var MR18 = MA(PMF, 90) / MA(NMF, 90);
             MR18.Name = "MR18";
             var MFI18 = 100 - 100 / (1 + MR18);
             MFI18.Name = "MFI18";
-            var MR19 = MA(PMF, 27) / MA(NMF, 95);
+            var MR19 = MA(PMF, 95) / MA(NMF, 95);
             MR19.Name = "MR19";
             var MFI19 = 100 - 100 / (1 + MR19);
             MFI19.Name = "MFI19";
-            var MR20 = MA(PMF, 30) / MA(NMF, 100);
+            var MR20 = MA(PMF, 100) / MA(NMF, 100);
             MR20.Name = "MR20";
             var MFI20 = 100 - 100 / (1 + MR20);
             MFI20.Name = "MFI20";

@@ -176,108 +176,107 @@ namespace VALLATRO.HK
             FormulaData NMF = IF((TP <= LTP), MF, 0);
             NMF.Name = "NMF";
 
-            // Each ratio averages positive flow over a shorter window than negative flow, 3
-            // against 5 here. MR1 through MR10 keep a 3:5 ratio, while MR11 to MR20 restart the
-            // positive window at 3 and only the negative one keeps growing. A zero negative
-            // average gives an infinite ratio, and MFI then works out to 100.
-            FormulaData MR1 = MA(PMF, 3) / MA(NMF, 5);
+            // Each ratio averages positive and negative flow over the same window, 5 here, and
+            // the window grows by 5 for each later ratio. A zero negative average gives an
+            // infinite ratio, and MFI then works out to 100.
+            FormulaData MR1 = MA(PMF, 5) / MA(NMF, 5);
             MR1.Name = "MR1";
             // Maps the ratio onto 0..100. For example, MR = 1 gives 100 - 100/2 = 50, which is
             // exactly the vote threshold below.
             FormulaData MFI1 = 100 - 100 / (1 + MR1);
             MFI1.Name = "MFI1";
 
-            FormulaData MR2 = MA(PMF, 6) / MA(NMF, 10);
+            FormulaData MR2 = MA(PMF, 10) / MA(NMF, 10);
             MR2.Name = "MR2";
             FormulaData MFI2 = 100 - 100 / (1 + MR2);
             MFI2.Name = "MFI2";
 
-            FormulaData MR3 = MA(PMF, 9) / MA(NMF, 15);
+            FormulaData MR3 = MA(PMF, 15) / MA(NMF, 15);
             MR3.Name = "MR3";
             FormulaData MFI3 = 100 - 100 / (1 + MR3);
             MFI3.Name = "MFI3";
 
-            FormulaData MR4 = MA(PMF, 12) / MA(NMF, 20);
+            FormulaData MR4 = MA(PMF, 20) / MA(NMF, 20);
             MR4.Name = "MR4";
             FormulaData MFI4 = 100 - 100 / (1 + MR4);
             MFI4.Name = "MFI4";
 
-            FormulaData MR5 = MA(PMF, 15) / MA(NMF, 25);
+            FormulaData MR5 = MA(PMF, 25) / MA(NMF, 25);
             MR5.Name = "MR5";
             FormulaData MFI5 = 100 - 100 / (1 + MR5);
             MFI5.Name = "MFI5";
 
-            FormulaData MR6 = MA(PMF, 18) / MA(NMF, 30);
+            FormulaData MR6 = MA(PMF, 30) / MA(NMF, 30);
             MR6.Name = "MR6";
             FormulaData MFI6 = 100 - 100 / (1 + MR6);
             MFI6.Name = "MFI6";
 
-            FormulaData MR7 = MA(PMF, 21) / MA(NMF, 35);
+            FormulaData MR7 = MA(PMF, 35) / MA(NMF, 35);
             MR7.Name = "MR7";
             FormulaData MFI7 = 100 - 100 / (1 + MR7);
             MFI7.Name = "MFI7";
 
-            FormulaData MR8 = MA(PMF, 24) / MA(NMF, 40);
+            FormulaData MR8 = MA(PMF, 40) / MA(NMF, 40);
             MR8.Name = "MR8";
             FormulaData MFI8 = 100 - 100 / (1 + MR8);
             MFI8.Name = "MFI8";
 
-            FormulaData MR9 = MA(PMF, 27) / MA(NMF, 45);
+            FormulaData MR9 = MA(PMF, 45) / MA(NMF, 45);
             MR9.Name = "MR9";
             FormulaData MFI9 = 100 - 100 / (1 + MR9);
             MFI9.Name = "MFI9";
 
-            FormulaData MR10 = MA(PMF, 30) / MA(NMF, 50);
+            FormulaData MR10 = MA(PMF, 50) / MA(NMF, 50);
             MR10.Name = "MR10";
             FormulaData MFI10 = 100 - 100 / (1 + MR10);
             MFI10.Name = "MFI10";
 
-            FormulaData MR11 = MA(PMF, 3) / MA(NMF, 55);
+            FormulaData MR11 = MA(PMF, 55) / MA(NMF, 55);
             MR11.Name = "MR11";
             FormulaData MFI11 = 100 - 100 / (1 + MR11);
             MFI11.Name = "MFI11";
 
-            FormulaData MR12 = MA(PMF, 6) / MA(NMF, 60);
+            FormulaData MR12 = MA(PMF, 60) / MA(NMF, 60);
             MR12.Name = "MR12";
             FormulaData MFI12 = 100 - 100 / (1 + MR12);
             MFI12.Name = "MFI12";
 
-            FormulaData MR13 = MA(PMF, 9) / MA(NMF, 65);
+            FormulaData MR13 = MA(PMF, 65) / MA(NMF, 65);
             MR13.Name = "MR13";
             FormulaData MFI13 = 100 - 100 / (1 + MR13);
             MFI13.Name = "MFI13";
 
-            FormulaData MR14 = MA(PMF, 12) / MA(NMF, 70);
+            FormulaData MR14 = MA(PMF, 70) / MA(NMF, 70);
             MR14.Name = "MR14";
             FormulaData MFI14 = 100 - 100 / (1 + MR14);
             MFI14.Name = "MFI14";
 
-            FormulaData MR15 = MA(PMF, 15) / MA(NMF, 75);
+            FormulaData MR15 = MA(PMF, 75) / MA(NMF, 75);
             MR15.Name = "MR15";
             FormulaData MFI15 = 100 - 100 / (1 + MR15);
             MFI15.Name = "MFI15";
 
-            FormulaData MR16 = MA(PMF, 18) / MA(NMF, 80);
+            FormulaData MR16 = MA(PMF, 80) / MA(NMF, 80);
             MR16.Name = "MR16";
             FormulaData MFI16 = 100 - 100 / (1 + MR16);
             MFI16.Name = "MFI16";
 
-            FormulaData MR17 = MA(PMF, 21) / MA(NMF, 85);
+            FormulaData MR17 = MA(PMF, 85) / MA(NMF, 85);
             MR17.Name = "MR17";
             FormulaData MFI17 = 100 - 100 / (1 + MR17);
             MFI17.Name = "MFI17";
 
-            FormulaData MR18 = MA(PMF, 24) / MA(NMF, 90);
+            FormulaData MR18 = MA(PMF, 90) / MA(NMF, 90);
             MR18.Name = "MR18";
             FormulaData MFI18 = 100 - 100 / (1 + MR18);
             MFI18.Name = "MFI18";
 
-            FormulaData MR19 = MA(PMF, 27) / MA(NMF, 95);
+            FormulaData MR19 = MA(PMF, 95) / MA(NMF, 95);
             MR19.Name = "MR19";
             FormulaData MFI19 = 100 - 100 / (1 + MR19);
             MFI19.Name = "MFI19";
 
-            FormulaData MR20 = MA(PMF, 30) / MA(NMF, 100);
+            FormulaData MR20 = MA(PMF, 100) / MA(NMF, 100);
             MR20.Name = "MR20";
             FormulaData MFI20 = 100 - 100 / (1 + MR20);
             MFI20.Name = "MFI20";

@@ -33,61 +33,60 @@ namespace VALLATRO.HK
 
 		
 			// Each ratio divides the positive-flow average by the negative-flow average, and the
-			// two use different window lengths. For readings 1 to 10 the positive window is 3n and
-			// the negative window is 4n, giving 3/4, 6/8 and so on up to 30/40.
-			FormulaData  MR1=MA(PMF,3)/MA(NMF,4);MR1.Name="MR1";
+			// two use the same window length. For readings 1 to 10 the window is 4n, giving 4, 8
+			// and so on up to 40.
+			FormulaData  MR1=MA(PMF,4)/MA(NMF,4);MR1.Name="MR1";
 			// This maps the ratio onto 0..100. MR=1 gives 100-100/2=50, and MR=3 gives
 			// 100-100/4=75. If the positive average is 0, then MR=0 and MFI=0.
 			FormulaData MFI1=100-100/(1+MR1);MFI1.Name="MFI1";
-			FormulaData  MR2=MA(PMF,6)/MA(NMF,8);MR2.Name="MR2";
+			FormulaData  MR2=MA(PMF,8)/MA(NMF,8);MR2.Name="MR2";
 			FormulaData MFI2=100-100/(1+MR2);MFI2.Name="MFI2";
 
-			FormulaData  MR3=MA(PMF,9)/MA(NMF,12);MR3.Name="MR3";
+			FormulaData  MR3=MA(PMF,12)/MA(NMF,12);MR3.Name="MR3";
 			FormulaData MFI3=100-100/(1+MR3);MFI3.Name="MFI3";
-			FormulaData  MR4=MA(PMF,12)/MA(NMF,16);MR4.Name="MR4";
+			FormulaData  MR4=MA(PMF,16)/MA(NMF,16);MR4.Name="MR4";
 			FormulaData MFI4=100-100/(1+MR4);MFI4.Name="MFI4";
 
-			FormulaData  MR5=MA(PMF,15)/MA(NMF,20);MR5.Name="MR5";
+			FormulaData  MR5=MA(PMF,20)/MA(NMF,20);MR5.Name="MR5";
 			FormulaData MFI5=100-100/(1+MR5);MFI5.Name="MFI5";
-			FormulaData  MR6=MA(PMF,18)/MA(NMF,24);MR6.Name="MR6";
+			FormulaData  MR6=MA(PMF,24)/MA(NMF,24);MR6.Name="MR6";
 			FormulaData MFI6=100-100/(1+MR6);MFI6.Name="MFI6";
 
-			FormulaData  MR7=MA(PMF,21)/MA(NMF,28);MR7.Name="MR7";
+			FormulaData  MR7=MA(PMF,28)/MA(NMF,28);MR7.Name="MR7";
 			FormulaData MFI7=100-100/(1+MR7);MFI7.Name="MFI7";
-			FormulaData  MR8=MA(PMF,24)/MA(NMF,32);MR8.Name="MR8";
+			FormulaData  MR8=MA(PMF,32)/MA(NMF,32);MR8.Name="MR8";
 			FormulaData MFI8=100-100/(1+MR8);MFI8.Name="MFI8";
 
-			FormulaData  MR9=MA(PMF,27)/MA(NMF,36);MR9.Name="MR9";
+			FormulaData  MR9=MA(PMF,36)/MA(NMF,36);MR9.Name="MR9";
 			FormulaData MFI9=100-100/(1+MR9);MFI9.Name="MFI9";
-			FormulaData  MR10=MA(PMF,30)/MA(NMF,40);MR10.Name="MR10";
+			FormulaData  MR10=MA(PMF,40)/MA(NMF,40);MR10.Name="MR10";
 			FormulaData MFI10=100-100/(1+MR10);MFI10.Name="MFI10";
 
-			// From reading 11 on, the positive windows start again at 3, 6, ..., 30, while the
-			// negative windows keep growing by 4, reaching 44 to 80. Any change to one window
-			// length changes only that reading.
-			FormulaData  MR11=MA(PMF,3)/MA(NMF,44);MR11.Name="MR11";
+			// From reading 11 on, the windows keep growing by 4, reaching 44 to 80. Any change to
+			// one window length changes only that reading.
+			FormulaData  MR11=MA(PMF,44)/MA(NMF,44);MR11.Name="MR11";
 			FormulaData MFI11=100-100/(1+MR11);MFI11.Name="MFI11";
-			FormulaData  MR12=MA(PMF,6)/MA(NMF,48);MR12.Name="MR12";
+			FormulaData  MR12=MA(PMF,48)/MA(NMF,48);MR12.Name="MR12";
 			FormulaData MFI12=100-100/(1+MR12);MFI12.Name="MFI12";
 
-			FormulaData  MR13=MA(PMF,9)/MA(NMF,52);MR13.Name="MR13";
+			FormulaData  MR13=MA(PMF,52)/MA(NMF,52);MR13.Name="MR13";
 			FormulaData MFI13=100-100/(1+MR13);MFI13.Name="MFI13";
-			FormulaData  MR14=MA(PMF,12)/MA(NMF,56);MR14.Name="MR14";
+			FormulaData  MR14=MA(PMF,56)/MA(NMF,56);MR14.Name="MR14";
 			FormulaData MFI14=100-100/(1+MR14);MFI14.Name="MFI14";
 
-			FormulaData  MR15=MA(PMF,15)/MA(NMF,60);MR15.Name="MR15";
+			FormulaData  MR15=MA(PMF,60)/MA(NMF,60);MR15.Name="MR15";
 			FormulaData MFI15=100-100/(1+MR15);MFI15.Name="MFI15";
-			FormulaData  MR16=MA(PMF,18)/MA(NMF,64);MR16.Name="MR16";
+			FormulaData  MR16=MA(PMF,64)/MA(NMF,64);MR16.Name="MR16";
 			FormulaData MFI16=100-100/(1+MR16);MFI16.Name="MFI16";
 
-			FormulaData  MR17=MA(PMF,21)/MA(NMF,68);MR17.Name="MR17";
+			FormulaData  MR17=MA(PMF,68)/MA(NMF,68);MR17.Name="MR17";
 			FormulaData MFI17=100-100/(1+MR17);MFI17.Name="MFI17";
-			FormulaData  MR18=MA(PMF,24)/MA(NMF,72);MR18.Name="MR18";
+			FormulaData  MR18=MA(PMF,72)/MA(NMF,72);MR18.Name="MR18";
 			FormulaData MFI18=100-100/(1+MR18);MFI18.Name="MFI18";
 
-			FormulaData  MR19=MA(PMF,27)/MA(NMF,76);MR19.Name="MR19";
+			FormulaData  MR19=MA(PMF,76)/MA(NMF,76);MR19.Name="MR19";
 			FormulaData MFI19=100-100/(1+MR19);MFI19.Name="MFI19";
-			FormulaData  MR20=MA(PMF,30)/MA(NMF,80);MR20.Name="MR20";
+			FormulaData  MR20=MA(PMF,80)/MA(NMF,80);MR20.Name="MR20";
 			FormulaData MFI20=100-100/(1+MR20);MFI20.Name="MFI20";
 
 
