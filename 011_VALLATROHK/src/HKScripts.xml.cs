@@ -272,9 +272,9 @@ namespace VALLATRO.HK
 			FormulaData Ma4 = WEIGHTEDMA(O, P4);
 			Ma4.Name = "SMA4";
 
-			// Division binds only to the last term, so this is (Ma1-Ma2) + 2*(Ma2-Ma3) +
-			// 0.5*(Ma3-Ma4). With every gap equal to 1 it gives 1 + 2 + 0.5 = 3.5.
-			FormulaData A = Ma1 - Ma2 + 2 * (Ma2 - Ma3) + 3 * (Ma3 - Ma4) / 6;
+			// The division applies to the whole weighted sum, so this is ((Ma1-Ma2) + 2*(Ma2-Ma3) +
+			// 3*(Ma3-Ma4)) / 6. With every gap equal to 1 it gives (1 + 2 + 3)/6 = 1.
+			FormulaData A = (Ma1 - Ma2 + 2 * (Ma2 - Ma3) + 3 * (Ma3 - Ma4)) / 6;
 			A.Name = "Spread";
 			A.SetAttrs("Width2,ColorBlack");
 

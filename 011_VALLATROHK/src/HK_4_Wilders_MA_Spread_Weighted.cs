@@ -33,9 +33,9 @@ namespace VALLATRO.HK
 			var ma2 = WMA(price, P2); ma2.Name = "SMA2";
 			var ma3 = WMA(price, P3); ma3.Name = "SMA3";
 			var ma4 = WMA(price, P4); ma4.Name = "SMA4";
-			// Only the last term is divided by 6, because division binds tighter than addition.
-			// Example: gaps 1, 1, 1 give 1 + 2 + 0.5 = 3.5.
-			var spread = ma1 - ma2 + 2 * (ma2 - ma3) + 3 * (ma3 - ma4) / 6.0f; spread.Name = "Spread"; spread.SetAttrs("Width2,ColorBlack");
+			// The whole weighted sum is divided by 6.
+			// Example: gaps 1, 1, 1 give (1 + 2 + 3)/6 = 1.
+			var spread = (ma1 - ma2 + 2 * (ma2 - ma3) + 3 * (ma3 - ma4)) / 6.0f; spread.Name = "Spread"; spread.SetAttrs("Width2,ColorBlack");
 			var up = MA(spread, 30) + 1.3185 * STD(spread, 30); up.Name = "UZ"; up.SetAttrs("Width2,ColorViolet");
 			var dn = MA(spread, 30) - 1.3185 * STD(spread, 30); dn.Name = "LZ"; dn.SetAttrs("Width2,ColorViolet");
 			var sp1 = FILLRGN(spread > 0, 0f, spread); sp1.SetAttrs("Brush#50008000");
