@@ -65,9 +65,8 @@ namespace VALLATRO.HK
             BearRise.Name = "BearRise";
             BearRise.SetAttrs("Width2,ColorDarkRed");
             
-            // The event fires only when a BullRise bar's data1 goes above 0.5, so a BullRise with
-            // data1 between 0 and 0.5 raises no event.
-            FormulaData Event = CROSSABOVE(BullRise,0.5);
+            // The event fires on the first bar of a BullRise run.
+            FormulaData Event = CROSSABOVE(IF(Con1 & Con3, 1, 0),0.5);
             Event.Name = "Event";
             Event.SetAttrs("Width2,ColorLime");
             
