@@ -39,12 +39,12 @@ namespace VALLATRO.HK
   {
 
    // Minimum period 0 is accepted here; HHV/LLV over zero bars is left to the library.
-   AddParam("TenkanPeriod", "9", "0", "100","",FormulaParamType.Time);
-   AddParam("KijunPeriod", "26", "0", "200", "",FormulaParamType.Time);
-   AddParam("Chikou_Plt","0","0","1","",FormulaParamType.Time);
-   AddParam("BBN","60","20","100","",FormulaParamType.Time);
-   AddParam("P1","1",".8","2","",FormulaParamType.Time);
-   AddParam("P2","2","1.8","3","",FormulaParamType.Time);
+   AddParam("TenkanPeriod", "9", "0", "100","",FormulaParamType.Double);
+   AddParam("KijunPeriod", "26", "0", "200", "",FormulaParamType.Double);
+   AddParam("Chikou_Plt","0","0","1","",FormulaParamType.Double);
+   AddParam("BBN","60","20","100","",FormulaParamType.Double);
+   AddParam("P1","1",".8","2","",FormulaParamType.Double);
+   AddParam("P2","2","1.8","3","",FormulaParamType.Double);
 
   }
 

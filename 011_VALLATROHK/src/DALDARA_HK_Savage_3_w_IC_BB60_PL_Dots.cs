@@ -20,13 +20,13 @@ namespace VALLATRO.HK
             // Each parameter is given as name, default, minimum and maximum. P1 and P2 are band
             // widths in population standard deviations of the close, 1 and 2 by default. DALDARA
             // selects the bar-colouring mode from 0 to 3.
-            AddParam("BBN", "60", "10", "100", "", FormulaParamType.TimeParam);
-            AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.TimeParam);
-            AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.TimeParam);
-            AddParam("Chikou_Plt", "0", "0", "100", "", FormulaParamType.TimeParam);
-            AddParam("P1", "1", ".8", "3", "", FormulaParamType.TimeParam);
-            AddParam("P2", "2", "1.8", "4", "", FormulaParamType.TimeParam);
-            AddParam("DALDARA", "1", "0", "3", "", FormulaParamType.TimeParam);
+            AddParam("BBN", "60", "10", "100", "", FormulaParamType.Double);
+            AddParam("TenkanPeriod", "9", "0", "100", "", FormulaParamType.Double);
+            AddParam("KijunPeriod", "26", "0", "100", "", FormulaParamType.Double);
+            AddParam("Chikou_Plt", "0", "0", "100", "", FormulaParamType.Double);
+            AddParam("P1", "1", ".8", "3", "", FormulaParamType.Double);
+            AddParam("P2", "2", "1.8", "4", "", FormulaParamType.Double);
+            AddParam("DALDARA", "1", "0", "3", "", FormulaParamType.Double);
         }
 
         public override FormulaPackage Run(IDataProvider DP)
