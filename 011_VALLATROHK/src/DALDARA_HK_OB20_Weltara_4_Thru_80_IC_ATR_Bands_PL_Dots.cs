@@ -171,8 +171,8 @@ namespace VALLATRO.HK
 			fillDDDown.SetAttrs("Brush#80008000");
 			// Bar-by-bar money-flow term: close change over the two-bar high-low range, scaled by
 			// half the two-bar volume. With C moving 1 up, a two-bar range of 4 and volumes 100
-			// and 200, it is 1/4*300/2 = 37.5. A flat two-bar range divides by zero.
-			FormulaData cv = ((((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1))) / 2);
+			// and 200, it is 1/4*300/2 = 37.5. A flat two-bar range gives 0.
+			FormulaData cv = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1))) / 2));
 			cv.Name = "A";
 			// Flag is 1 when the 4-bar EMA of the flow is at or above zero. An exactly zero EMA
 			// counts as bullish, and the 19 flags below follow the same rule with periods rising

@@ -499,7 +499,7 @@ namespace VALLATRO.HK {
             // A weights the one-bar close change by where it falls in the two-bar range, then
             // multiplies by the average volume of the two bars. With C 102, previous C 100, a
             // range of 4 and volumes of 1000 and 3000, A is 0.5 * 2000 = 1000.
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2;
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2);
             A.Name = "A";
             // A1 to A20 are 1 when the EMA of A over 5, 10 and so on up to 100 bars is zero or
             // positive, and 0 otherwise.

@@ -214,8 +214,8 @@ namespace VALLATRO.HK
 
 			// Momentum is the close change divided by the two-bar high-low range, weighted by the
 			// mean volume of this bar and the previous one. A two-bar range of zero gives a
-			// division by zero on that bar.
-			FormulaData AccDist = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2);
+			// value of 0 on that bar.
+			FormulaData AccDist = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2));
 			AccDist.Name = "A";
 
 			// Each flag is 1 when the EMA of AccDist is zero or above and 0 otherwise, so Total

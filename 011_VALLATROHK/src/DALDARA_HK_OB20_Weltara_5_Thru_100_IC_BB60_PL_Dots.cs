@@ -139,7 +139,7 @@ namespace VALLATRO.HK
             var PLTColorRedCloud = FILLRGN((DD < DD1), DD, DD1);
             PLTColorRedCloud.SetAttrs("Brush#80008000");
             // Advance Price Confirmation Counter
-            var A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+            var A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
             A.Name = "A";
             // Each A1 to A20 is 1 when its EMA of A is at or above zero; lengths step by 5 from 5
             // to 100, so A(n) uses EMA length 5 * n.

@@ -83,8 +83,8 @@ namespace VALLATRO.HK
             // Per bar, the close-to-close change is divided by the two-bar high-low range and
             // weighted by the mean of this and the prior bar's volume. The sign follows the close
             // change, so a down close gives a negative value. If the two-bar high equals the low,
-            // the divisor is zero.
-            FormulaData A = ((C - REF(C, 1))  / (HHV(H, 2) - LLV(L,2))*(V + REF(V,1))  /2);
+            // the divisor is zero and A is 0.
+            FormulaData A = IF((HHV(H, 2) - LLV(L,2)) == 0, 0, ((C - REF(C, 1))  / (HHV(H, 2) - LLV(L,2))*(V + REF(V,1))  /2));
             A.Name = "A";
 
             // Each of the ten flags is 1 when that EMA of A is at or above zero, otherwise 0. An
@@ -224,7 +224,7 @@ namespace VALLATRO.HK
 
             // The same momentum value as in the other two classes. Keep all three in step if the
             // formula changes, or the signals will stop sharing one score.
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2));
             A.Name = "A";
 
             FormulaData A5 = IF(EMA(A, 10) >= 0, 1, 0);
@@ -352,7 +352,7 @@ namespace VALLATRO.HK
             band11.Name = "band11";
             band11.SetAttrs("Width2,ColorBlack");
 
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2));
             A.Name = "A";
 
             FormulaData A5 = IF(EMA(A, 10) >= 0, 1, 0);

@@ -70,7 +70,7 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // ORACLE Indicator Computation:
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
             // Each flag is 1 when its EMA of A is zero or positive, so a flat average counts as
             // up. The ten periods run from 11 to 110 in steps of 11.
             FormulaData A5 = IF(EMA(A, 11) >= 0, 1, 0); A5.Name = "A5";
@@ -168,7 +168,7 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // ORACLE Indicator Computation:
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
             // A zero EMA sets the flag to 1 here as well, so this score is computed exactly as in
             // the other two variants.
             FormulaData A5 = IF(EMA(A, 11) >= 0, 1, 0); A5.Name = "A5";
@@ -262,7 +262,7 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // ORACLE Indicator Computation:
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
             // The >= 0 test means a score held at 50 needs at least one averaging series to turn
             // negative before this variant can fire.
             FormulaData A5 = IF(EMA(A, 11) >= 0, 1, 0); A5.Name = "A5";

@@ -25,8 +25,8 @@ namespace VALLATRO.HK
 			// then multiplied by the average volume of those two bars. For example, with a close
 			// of 10.5 after 10, a two-bar high of 11 and low of 10, and volumes of 1000 and 3000,
 			// the result is 0.5 / 1 * 4000 / 2 = 1000. The divisor is zero when the two-bar high
-			// equals the two-bar low.
-			A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
+			// equals the two-bar low, and A is then 0.
+			A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2));
 			A.Name = "A";
 			FormulaData A1;
 			// Each An flag is 1 when the EMA of A over 3·n bars is at or above zero, and 0
@@ -541,7 +541,7 @@ namespace VALLATRO.HK
 			// The whole calculation is repeated from here onward, reusing the same variables. The
 			// non-extended fills built above already hold their own results, so reassigning these
 			// variables does not change them.
-			A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
+			A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2));
 			A.Name = "A";
 			A1 = (IF(EMA(A, 3) >= 0, 1, 0));
 			A1.Name = "A1";

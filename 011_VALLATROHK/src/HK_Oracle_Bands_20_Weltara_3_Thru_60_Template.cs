@@ -27,8 +27,8 @@ namespace VALLATRO.HK{
             // A is the close-to-close change divided by the two-bar high-low range, weighted by
             // the average volume of the two bars. For example, a change of 2 over a range of 4
             // with volumes 100 and 300 gives 2 / 4 * 400 / 2 = 100. If the two-bar high equals the
-            // low, the divisor is zero.
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / (FormulaData) 2; //A
+            // low, the divisor is zero and A is 0.
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / (FormulaData) 2); //A
             A.Name = "A";
             // Each flag is 1 when the EMA of A is zero or above and 0 when it is below, so a flat
             // EMA counts as bullish. The periods run from 3 to 60 in steps of 3, giving twenty

@@ -16,9 +16,8 @@ namespace VALLATRO.HK {
 
             // Momentum per bar: the close change divided by the two-bar high-low range, times the
             // mean volume of this bar and the previous one. If the two-bar high equals the two-bar
-            // low the divisor is zero, and the zero check later in this method has to absorb
-            // whatever that yields.
-            var HHLL = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2d;
+            // low the divisor is zero, and A is taken as 0.
+            var HHLL = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2d);
             HHLL.Name = "A";
             
             // Each band is 1 when its EMA is zero or above and 0 otherwise, so an exactly flat

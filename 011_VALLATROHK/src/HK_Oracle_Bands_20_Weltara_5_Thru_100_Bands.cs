@@ -22,7 +22,7 @@ namespace VALLATRO.HK
             // current and previous bar, then multiplied by the mean volume of those two bars.
             // Example: close 10.5 after 10, two-bar high 11 and low 9.5, volumes 1000 and 2000
             // give 0.5 / 1.5 * 1500 = 500.
-            var A = (((C-REF(C,1.0))/(HHV(H,2.0)-LLV(L,2.0)))*((V+REF(V,1.0))/2.0));
+            var A = IF((HHV(H,2.0)-LLV(L,2.0))==0, 0, (((C-REF(C,1.0))/(HHV(H,2.0)-LLV(L,2.0)))*((V+REF(V,1.0))/2.0)));
             A.Name = "A";
             // Each flag is 1 when its EMA of A is zero or above and 0 otherwise, so an exactly
             // zero average is treated as up. The drawing below tests these flags with ==1 and ==0,

@@ -22,8 +22,8 @@ namespace VALLATRO.HK
    
    // Close-to-close change divided by the two-bar high-low range, times the two-bar average
    // volume. Example: C 101, prior C 100, range 4, volumes 1000 and 2000 gives 1/4*1500 = 375. A
-   // zero range (both bars flat at one price) divides by zero.
-   FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1))/2;
+   // zero range (both bars flat at one price) gives 0.
+   FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1))/2);
    A.Name = "A";
 
    // EMA of A with lengths 5, 10, …, 100 reduced to a 1/0 flag; an EMA of exactly zero counts as

@@ -78,9 +78,8 @@ public class HK_Oracle_Bands_Weltara_10_Thru_100 : FormulaBase
 
         // Per-bar volume-weighted momentum: the close-to-close change divided by the two-bar
         // high-low range, times the two-bar average volume. When the high and low of both bars are
-        // equal the divisor is zero, so the platform's handling of division by zero decides what
-        // this series holds on such bars.
-        FormulaData vA = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+        // equal the divisor is zero, so this series holds 0 on such bars.
+        FormulaData vA = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
         vA.Name = "A";
 
         // Each flag is 1 when the EMA of A is zero or above, so a flat zero average counts as

@@ -50,7 +50,7 @@ namespace VALLATRO.HK
 
             // One-bar close change divided by the two-bar high-low range, then multiplied by the
             // average of two volumes. The sign matches the close change.
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
             
             // Each vote is 1 when the EMA of A is at or above zero. Periods run from 10 to 100 in
             // steps of 10.

@@ -36,7 +36,7 @@ namespace VALLATRO.HK
             // A is the one-bar close change divided by the high-low range of the last two bars,
             // times the average volume of those two bars. Its sign comes only from the close
             // change, because the range and the volume are never negative.
-            JalveVel.Edge.Scripting.FormulaData A = (base.C - JalveVel.Edge.Scripting.FormulaBase.REF(base.C, 1)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 2) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 2)) * (base.V + JalveVel.Edge.Scripting.FormulaBase.REF(base.V, 1)) / 2; A.Name = "A";
+            JalveVel.Edge.Scripting.FormulaData A = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 2) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 2)) == 0, 0, (base.C - JalveVel.Edge.Scripting.FormulaBase.REF(base.C, 1)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 2) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 2)) * (base.V + JalveVel.Edge.Scripting.FormulaBase.REF(base.V, 1)) / 2); A.Name = "A";
             // A zero EMA counts as 1 here because the test is >= 0. Each A-flag is therefore
             // always exactly 0 or 1, which the == 1 and == 0 tests below rely on.
             JalveVel.Edge.Scripting.FormulaData A5 = JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.EMA(A, 11) >= 0, 1, 0); A5.Name = "A5";

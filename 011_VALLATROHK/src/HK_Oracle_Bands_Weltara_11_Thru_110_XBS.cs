@@ -72,8 +72,8 @@ namespace VALLATRO.HK
 			fD15.Name = "band11";
 			fD15.SetAttrs("Width2,ColorBlack");
 			// Money flow per bar: close change divided by the two-bar high-low range, times the
-			// two-bar average volume. A bar whose two-bar range is zero divides by zero.
-			FormulaData fD16 = (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2;
+			// two-bar average volume. A bar whose two-bar range is zero gives 0.
+			FormulaData fD16 = IF((HHV(base.H, 2) - LLV(base.L, 2)) == 0, 0, (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2);
 			fD16.Name = "A";
 			// Each vote is 1 when the EMA at that length is at or above zero, so a flat EMA of
 			// exactly 0 counts as positive.

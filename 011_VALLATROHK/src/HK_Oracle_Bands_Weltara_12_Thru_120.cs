@@ -77,7 +77,7 @@ namespace VALLATRO.HK
 
 
             ////////////////////// FORMULA PARAMETERS ////////////////////
-            FORMULA A = (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2;
+            FORMULA A = IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2);
             A.Name ="A";
 
 

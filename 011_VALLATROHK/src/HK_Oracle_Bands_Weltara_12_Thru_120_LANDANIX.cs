@@ -71,8 +71,8 @@ namespace VALLATRO.HK
 			fD15.Name = "band11";
 			fD15.SetAttrs("Width2,ColorBlack");
 			// Close change over the two-bar high-low range, times the mean of two volumes; a zero
-			// two-bar range makes the divisor zero.
-			FormulaData fD16 = (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2;
+			// two-bar range makes the divisor zero, so A is 0.
+			FormulaData fD16 = IF((HHV(base.H, 2) - LLV(base.L, 2)) == 0, 0, (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2);
 			fD16.Name = "A";
 			// A zero EMA counts as a vote because the test is >= 0. The lengths are multiples of
 			// 12, up to 120.

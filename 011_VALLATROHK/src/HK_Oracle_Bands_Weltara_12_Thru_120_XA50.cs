@@ -70,8 +70,8 @@ namespace VALLATRO.HK
 			fD15.Name = "band11";
 			fD15.SetAttrs("Width2,ColorBlack");
 			// Close change over the two-bar high-low range, times the mean of two volumes; equal
-			// highs and lows over two bars make the divisor zero.
-			FormulaData fD16 = (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2;
+			// highs and lows over two bars make the divisor zero, so A is 0.
+			FormulaData fD16 = IF((HHV(base.H, 2) - LLV(base.L, 2)) == 0, 0, (base.C - REF(base.C, 1)) / (HHV(base.H, 2) - LLV(base.L, 2)) * (base.V + REF(base.V, 1)) / 2);
 			fD16.Name = "A";
 			FormulaData fD17 = IF(EMA(fD16, 12) >= 0, 1, 0);
 			fD17.Name = "A5";

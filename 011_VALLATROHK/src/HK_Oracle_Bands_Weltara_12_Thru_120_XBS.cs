@@ -34,7 +34,7 @@ FormulaData band10_var =band9_var-BandWidth_var; band10_var.Name="band10"; band1
 FormulaData band11_var =band10_var-BandWidth_var; band11_var.Name="band11"; band11_var.SetAttrs("Width2,ColorBlack");
 // Close change over the two-bar high-low range, weighted by the mean volume of the two bars. The
 // sign follows the close change.
-FormulaData A_var =(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; A_var.Name="A";
+FormulaData A_var =IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A_var.Name="A";
 // Each flag is 1 when its EMA of A is zero or above. Periods are 12 through 120 in steps of 12.
 FormulaData A5_var =IF((EMA(A_var,12)>=0),1,0); A5_var.Name="A5";
 FormulaData A10_var =IF((EMA(A_var,24)>=0),1,0); A10_var.Name="A10";

@@ -64,9 +64,9 @@ namespace VALLATRO.HK
             band11.SetAttrs("Width2,ColorBlack");
             // Per-bar volume-weighted price change: close change divided by the two-bar high-low
             // range, scaled by the average of this bar's and last bar's volume. If the two-bar
-            // high equals the two-bar low the divisor is zero, so flat bars feed that result into
+            // high equals the two-bar low the divisor is zero, so flat bars feed 0 into
             // every EMA below.
-            FormulaData a = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+            FormulaData a = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
             a.Name = "A";
             // Each flag is 1 when its EMA of A is zero or above, else 0. Zero counts as bullish.
             // Periods step by 13, from 13 up to 130; the aNN names do not match the periods.

@@ -39,7 +39,7 @@ namespace VALLATRO.HK
 				// Close-to-close change divided by the two-bar high–low range, then weighted by
 				// the mean of this bar's and the previous bar's volume. Only the sign of this
 				// value matters below.
-				FormulaData A = (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; A.Name = "A";
+				FormulaData A = IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name = "A";
 				// An EMA of exactly zero counts as non-negative and scores 1. The lengths run from
 				// 3 to 30 in steps of 3, with A5 the shortest and A50 the longest.
 				FormulaData A5 = IF(EMA(A,3) >= 0,1,0); A5.Name = "A5";

@@ -39,7 +39,7 @@ namespace VALLATRO.HK
 			FormulaData band11 =(band10-BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 			// A uses the prior bar's close and volume and a two-bar high and low, so it needs at
 			// least two bars of data.
-			FormulaData A =((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name = "A";
+			FormulaData A =IF((HHV(H,2)-LLV(L,2))==0, 0, ((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2)); A.Name = "A";
 			FormulaData A5 =IF(EMA(A,3) >= 0, 1, 0); A5.Name = "A5";
 			FormulaData A10 =IF(EMA(A,6) >= 0, 1, 0); A10.Name = "A10";
 			FormulaData A15 =IF(EMA(A,9) >= 0, 1, 0); A15.Name = "A15";

@@ -38,7 +38,7 @@ namespace VALLATRO.HK
 			FormulaData band11 =(band10-BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 			// A is the close-to-close change scaled by the two-bar high-low range, then weighted
 			// by the mean volume of this and the prior bar.
-			FormulaData A =((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name = "A";
+			FormulaData A =IF((HHV(H,2)-LLV(L,2))==0, 0, ((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2)); A.Name = "A";
 			// Each flag is 1 when its EMA of A is zero or above, so a flat EMA counts as bullish;
 			// lengths run 3 to 30 in steps of 3.
 			FormulaData A5 =IF(EMA(A,3) >= 0, 1, 0); A5.Name = "A5";

@@ -38,7 +38,7 @@ namespace VALLATRO.HK
 			FormulaData band11 =(band10-BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 			// Price change and volume enter as one product, so a bar with zero volume on both it
 			// and the prior bar yields A of 0.
-			FormulaData A =((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); A.Name = "A";
+			FormulaData A =IF((HHV(H,2)-LLV(L,2))==0, 0, ((C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2)); A.Name = "A";
 			// An EMA of exactly zero sets its flag to 1, so a zero A series keeps Total at 100.
 			FormulaData A5 =IF(EMA(A,3) >= 0, 1, 0); A5.Name = "A5";
 			FormulaData A10 =IF(EMA(A,6) >= 0, 1, 0); A10.Name = "A10";

@@ -73,7 +73,7 @@ namespace VALLATRO.HK{
             // weighted by the mean volume of this bar and the previous one. REF(C,1) here is the
             // previous bar, matching Ref(c,-1) in the summary. Example: a close going from 20 to
             // 21, a two-bar range of 4, and volumes of 1000 and 3000 give 1/4*4000/2 = 500.
-            FormulaData flow=(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; flow.Name="A";
+            FormulaData flow=IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); flow.Name="A";
             // Each term is 1 when its EMA of flow is zero or above, else 0. A flat EMA of exactly
             // zero therefore counts as bullish. The ten periods run from 3 to 30 in steps of 3,
             // matching the class name.
@@ -167,7 +167,7 @@ namespace VALLATRO.HK{
             FormulaData band9=band8-(bandWidth); band9.Name="band9"; band9.SetAttrs("Width2,ColorBlack");
             FormulaData band10=band9-(bandWidth); band10.Name="band10"; band10.SetAttrs("Width2,ColorBlack");
             FormulaData band11=band10-(bandWidth); band11.Name="band11"; band11.SetAttrs("Width2,ColorBlack");
-            FormulaData flow=(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; flow.Name="A";
+            FormulaData flow=IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); flow.Name="A";
             // Here the ten EMA periods run from 4 to 40 in steps of 4, so the score reacts more
             // slowly than in the 3-to-30 variant.
             FormulaData a5=IF(EMA(flow,4)>=0,1,0); a5.Name="A5";
@@ -254,7 +254,7 @@ namespace VALLATRO.HK{
             FormulaData band9=band8-(bandWidth); band9.Name="band9"; band9.SetAttrs("Width2,ColorBlack");
             FormulaData band10=band9-(bandWidth); band10.Name="band10"; band10.SetAttrs("Width2,ColorBlack");
             FormulaData band11=band10-(bandWidth); band11.Name="band11"; band11.SetAttrs("Width2,ColorBlack");
-            FormulaData flow=(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; flow.Name="A";
+            FormulaData flow=IF((HHV(H,2)-LLV(L,2))==0, 0, (C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2); flow.Name="A";
             // The periods are 4 to 40 in steps of 4, the same as in the XA50 variant. Only the
             // crossing rule differs.
             FormulaData a5=IF(EMA(flow,4)>=0,1,0); a5.Name="A5";

@@ -73,7 +73,7 @@ namespace VALLATRO.HK
 
 
             //A:=(C-REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2; 
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
 
             //A5:=IF(EMA(A,4)>=0,1,0);
             FormulaData A5 = IF(EMA(A, 4) >= 0, 1, 0); A5.Name = "A5";

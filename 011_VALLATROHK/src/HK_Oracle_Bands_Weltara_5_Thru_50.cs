@@ -37,7 +37,7 @@ namespace VALLATRO.HK
    // Price change over the previous bar, divided by the high-low range of the last two bars and
    // weighted by the average volume of those two bars. The sign follows the close-to-close change,
    // so only the sign matters for the signals below.
-   FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+   FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
    // Each signal is 1 when the EMA of A is zero or above and 0 otherwise, so a flat EMA counts as
    // rising. The ten signals differ only in period, from 5 to 50 bars in steps of 5.
    FormulaData A5 = IF(EMA(A, 5) >= 0, 1, 0); A5.Name = "A5";

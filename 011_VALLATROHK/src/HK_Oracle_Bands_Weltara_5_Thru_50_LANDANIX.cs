@@ -60,7 +60,7 @@ namespace VALLATRO.HK
 			BAND11.SetAttrs("Width2,ColorBlack");
 			// Price change scaled by the two-bar high-low range, times the mean of two bars'
 			// volume; only its sign matters downstream.
-			FormulaData A = (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2;
+			FormulaData A = IF((HHV (H, 2) - LLV (L, 2)) == 0, 0, (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2);
 			A.Name = "A";
 			// Each length votes 1 when its EMA of A is zero or positive, so a flat EMA counts as
 			// bullish.

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
 		    
 		    // Close change over the two-bar high-low range, scaled by the mean of this bar's and
 		    // the prior bar's volume, so a down close gives a negative value.
-		    FormulaData A = (C - REF(C, 1)) / ( HHV(H, 2) - LLV(L, 2)) * ( V + REF(V, 1)) / 2; A.Name="A";
+		    FormulaData A = IF(( HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / ( HHV(H, 2) - LLV(L, 2)) * ( V + REF(V, 1)) / 2); A.Name="A";
 		    // Each flag is 1 when its EMA is zero or above; here periods run 5 to 50 in steps of
 		    // 5, matching the flag names, unlike the 4-to-40 formulas.
 		    FormulaData A5 = IF(EMA(A,5) >= 0,1,0); A5.Name="A5";

@@ -58,7 +58,7 @@ namespace VALLATRO.HK
 			BAND11.Name = "band11";
 			BAND11.SetAttrs("Width2,ColorBlack");
 			// Sign of A follows the close-to-close change; range and volume only scale it.
-			FormulaData A = (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2;
+			FormulaData A = IF((HHV (H, 2) - LLV (L, 2)) == 0, 0, (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2);
 			A.Name = "A";
 			// A vote of 1 needs the EMA at or above zero, so zero counts on the bullish side.
 			FormulaData A5 = IF (EMA (A, 5) >= 0, 1, 0);

@@ -58,7 +58,7 @@ namespace VALLATRO.HK
 			BAND11.SetAttrs("Width2,ColorBlack");
 			// Close change over the two-bar range, weighted by average volume of the current and
 			// prior bar.
-			FormulaData A = (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2;
+			FormulaData A = IF((HHV (H, 2) - LLV (L, 2)) == 0, 0, (C - REF (C, 1)) / (HHV (H, 2) - LLV (L, 2)) * (V + REF (V, 1)) / (FormulaData) 2);
 			A.Name = "A";
 			// EMA at or above zero votes 1, otherwise 0.
 			FormulaData A5 = IF (EMA (A, 5) >= 0, 1, 0);

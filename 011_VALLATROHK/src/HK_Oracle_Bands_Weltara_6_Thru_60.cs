@@ -80,7 +80,7 @@ namespace VALLATRO.HK
             // Raw score per bar: the one-bar close change divided by the two-bar high-low range,
             // times the average volume of the same two bars. It is positive on an up close and
             // negative on a down close, and it feeds every EMA below.
-            FormulaData A = (C-REF(C,1.0f))/(HHV(H,2.0f)-LLV(L,2.0f))*(V+REF(V,1.0f))/2.0f;
+            FormulaData A = IF((HHV(H,2.0f)-LLV(L,2.0f))==0, 0, (C-REF(C,1.0f))/(HHV(H,2.0f)-LLV(L,2.0f))*(V+REF(V,1.0f))/2.0f);
             A.Name="A";
             
             // Each flag is 1 when the EMA of A is zero or above, else 0, so a flat EMA counts as

@@ -63,7 +63,7 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack");
 			// The close change divided by the two-bar high-low range, weighted by the mean volume
 			// of the two bars. Its sign follows the close change.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
 			A.Name = "A";
 			// A flag is 1 when its average is zero or above, so zero counts toward the score. The
 			// periods run from 6 to 60 in steps of 6.

@@ -63,7 +63,7 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack");
 			// The close-to-close change divided by the two-bar high-low range, times the average
 			// volume of the two bars. Its sign is the sign of the close change.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
 			A.Name = "A";
 			// Each flag is 1 when its average is zero or above, so a zero average counts as
 			// positive. The periods run from 6 to 60 in steps of 6.

@@ -61,7 +61,7 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack");
 			// The close change divided by the two-bar high-low range, times the mean volume of the
 			// current and previous bars. Its sign is the sign of the close change.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
 			A.Name = "A";
 			// Zero counts as non-negative, so a flat average still adds 1. The periods run from 6
 			// to 60 in steps of 6.

@@ -34,9 +34,9 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - bandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // Close-to-close change divided by the two-bar high-low range, weighted by the mean
-            // volume of the same two bars; a bar whose two-bar high equals its low divides by
-            // zero.
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H,2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            // volume of the same two bars; a bar whose two-bar high equals its low gives
+            // 0.
+            FormulaData A = IF((HHV(H,2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H,2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
 
             // Each flag is 1 when its EMA is zero or above, so a flat stretch with A at 0 counts
             // as positive in every length.

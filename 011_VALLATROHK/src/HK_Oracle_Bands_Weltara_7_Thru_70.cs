@@ -37,7 +37,7 @@ namespace VALLATRO.HK {
 			// Per-bar measure: the close-to-close change, divided by the high-low range of the
 			// last two bars, times the mean volume of those two bars. Its sign alone drives every
 			// band colour below.
-			FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2); A.Name = "A"; 
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2)); A.Name = "A"; 
 			// Each flag is 1 when its EMA is zero or above, so a flat reading counts as positive.
 			// Periods step by 7, from 7 for A5 to 70 for A50.
 			FormulaData A5 = IF(EMA(A, 7) >= 0, 1, 0); A5.Name = "A5";

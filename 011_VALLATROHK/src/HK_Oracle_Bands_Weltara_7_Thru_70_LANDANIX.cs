@@ -33,8 +33,8 @@ namespace VALLATRO.HK
             FormulaData band10 = band9 - bandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
             FormulaData band11 = band10 - bandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
-            // Volume-weighted price change per bar; a zero two-bar high-low range divides by zero.
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            // Volume-weighted price change per bar; a zero two-bar high-low range gives 0.
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
 
             FormulaData A5 = IF(EMA(A, 7) >= 0, 1, 0); A5.Name = "A5";
             FormulaData A10 = IF(EMA(A, 14) >= 0, 1, 0); A10.Name = "A10";

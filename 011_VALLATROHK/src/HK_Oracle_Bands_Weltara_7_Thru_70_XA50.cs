@@ -31,9 +31,9 @@ namespace VALLATRO.HK
             FormulaData band10 = band9 - bandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
             FormulaData band11 = band10 - bandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
-            // The two-bar high-low range is zero when both bars share one price, which divides by
-            // zero.
-            FormulaData A = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2; A.Name = "A";
+            // The two-bar high-low range is zero when both bars share one price, and A is then
+            // 0.
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * (V + REF(V, 1)) / 2); A.Name = "A";
 
             // Lengths run 7, 14, ... 70; changing one shifts only its own flag's 10-point share of
             // Total.

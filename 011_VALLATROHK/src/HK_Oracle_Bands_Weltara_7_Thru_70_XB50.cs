@@ -72,8 +72,8 @@ namespace VALLATRO.HK
             FormulaData band10 = band9 - BandWidth; band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // Price change per bar divided by the two-bar high-low range, weighted by the two-bar
-            // average volume. The range is zero when both bars share one flat high and low.
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            // average volume. The range is zero when both bars share one flat high and low, and A is then 0.
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
 
             // Each A term is 1 when its EMA of A is zero or above and 0 otherwise, so a flat EMA
             // counts as a vote for strength.

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // Money-flow term is the close change over the two-bar high-low range, times the mean
             // of this bar's and the prior bar's volume.
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
             // Periods run 7, 14, ... 70 in steps of 7. Each vote is 1 when its EMA is zero or
             // above.
             FormulaData A5 = IF(EMA(A, 7) >= 0, 1, 0); A5.Name = "A5";

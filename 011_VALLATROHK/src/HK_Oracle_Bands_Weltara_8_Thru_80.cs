@@ -43,7 +43,7 @@ namespace VALLATRO.HK
             // Close-to-close change divided by the high-low range of the last two bars, then
             // scaled by the mean volume of those two bars. For example, a change of 2 over a range
             // of 4 with volumes 1000 and 3000 gives 2 / 4 * 4000 / 2 = 1000.
-            var A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))*(V + REF(V, 1)) / 2.0; A.Name = "A";
+            var A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))*(V + REF(V, 1)) / 2.0); A.Name = "A";
 
             // Each flag is 1 when the EMA of A is zero or above and 0 otherwise, so an EMA of
             // exactly zero counts as green. Lengths step by 8 from 8 to 80, and the suffix on the

@@ -54,8 +54,8 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack"); // Width2&
 
 			// Close change scaled by the two-bar high-low range and weighted by the two-bar
-			// average volume; a bar where both highs and lows are equal gives a zero divisor.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+			// average volume; a bar where both highs and lows are equal gives a zero divisor and an A of 0.
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
 			// Each flag is 1 when the smoothed A is zero or above, so a flat reading counts as
 			// strength.
 			FormulaData A5 = IF(EMA(A, 8) >= 0, 1, 0); A5.Name = "A5";

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
             FormulaData band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // Two-bar price change scaled by the two-bar range and the average volume. The sign of
             // A decides each vote below.
-            FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+            FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
             // EMA periods step by 8 from 8 to 80. Longer periods react more slowly, so the total
             // tends to build up gradually after a turn.
             FormulaData A5 = IF(EMA(A, 8) >= 0, 1, 0); A5.Name = "A5";

@@ -54,8 +54,8 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack"); // Width2&
 
 			// A scales the close change by the two-bar range and weights it by average volume;
-			// equal high and low over two bars makes the divisor zero.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+			// equal high and low over two bars makes the divisor zero, and A is then 0.
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
 			// Smoothing lengths run from 8 to 80 in steps of 8, one flag per length; zero counts
 			// as 1.
 			FormulaData A5 = IF(EMA(A, 8) >= 0, 1, 0); A5.Name = "A5";

@@ -54,8 +54,8 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack"); // Width2&
 
 			// Close change over the two-bar range times average volume of the two bars; a zero
-			// range gives a zero divisor.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2; A.Name = "A";
+			// range gives a zero divisor and an A of 0.
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2); A.Name = "A";
 			// A flag is 1 when its smoothed A is at or above zero, so the shortest lengths turn
 			// first after a reversal.
 			FormulaData A5 = IF(EMA(A, 8) >= 0, 1, 0); A5.Name = "A5";

@@ -104,9 +104,8 @@ namespace VALLATRO.HK
             // Per-bar momentum: the close-to-close change divided by the two-bar true range (HHV
             // of H over 2 bars minus LLV of L over 2 bars), weighted by the average of this bar's
             // and the previous bar's volume. If the two-bar high equals the two-bar low, the
-            // divisor is zero, and the result then depends on how the engine handles division by
-            // zero.
-            var A =  (C - REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2;
+            // divisor is zero, and A is taken as 0.
+            var A =  IF((HHV(H,2)-LLV(L,2))==0, 0, (C - REF(C,1))/(HHV(H,2)-LLV(L,2))*(V+REF(V,1))/2);
             A.Name = nameof(A);
 
 

@@ -60,7 +60,7 @@ public class HK_Oracle_Bands_Weltara_9_Thru_90_LANDANIX : FormulaBase
         	band11.SetAttrs("Width2,ColorBlack");
         	// Momentum for one bar: the close-to-close change divided by the two-bar high-low
         	// range, times the average of this bar's and the prior bar's volume.
-        	FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+        	FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
         	A.Name = "A";
         	// A zero EMA counts as 1 because the test is >= 0. The ten lengths are the multiples
         	// of 9 from 9 to 90.

@@ -60,7 +60,7 @@ public class HK_Oracle_Bands_Weltara_9_Thru_90_XA50 : FormulaBase
         	band11.SetAttrs("Width2,ColorBlack");
         	// Price change over one bar, scaled by the two-bar high-low range and the mean volume
         	// of the last two bars. The sign follows the close-to-close change.
-        	FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+        	FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
         	A.Name = "A";
         	// Each A-term is 1 when its EMA of A is zero or above. Lengths run 9, 18, ..., 90 in
         	// steps of 9.

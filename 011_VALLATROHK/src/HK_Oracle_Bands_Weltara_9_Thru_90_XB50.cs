@@ -60,7 +60,7 @@ public class HK_Oracle_Bands_Weltara_9_Thru_90_XB50 : FormulaBase
         	band11.SetAttrs("Width2,ColorBlack");
         	// The sign of A follows the close change. Its size is scaled by the two-bar range and
         	// the two-bar mean volume.
-        	FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+        	FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
         	A.Name = "A";
         	// This gives 1 when the EMA is zero or positive, else 0. Longer lengths react more
         	// slowly to changes in A.

@@ -60,8 +60,8 @@ namespace VALLATRO.HK
 
 
 			// Price change times the average volume of the last two bars, divided by the two-bar
-			// high-low range. That range is zero when both bars share one high and low.
-			FormulaData A = (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2;
+			// high-low range. That range is zero when both bars share one high and low, and A is then 0.
+			FormulaData A = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, (C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2)) * (V + REF(V, 1)) / 2);
 			A.Name = "A";
 
 			// Each flag is 1 when the EMA of A is zero or positive and 0 otherwise. The lengths

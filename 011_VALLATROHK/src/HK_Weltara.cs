@@ -20,7 +20,7 @@ namespace VALLATRO.HK
 
             // Close change over the two-bar range, scaled by the mean volume of the two bars; a
             // change of 1 over a range of 4 with volumes 1000 and 3000 gives 0.25 × 2000 = 500.
-            FormulaData a = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2);
+            FormulaData a = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2));
             a.Name = "A";
 
             FormulaData a1 = EMA(a, N);

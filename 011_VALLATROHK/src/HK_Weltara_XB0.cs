@@ -20,7 +20,7 @@ namespace VALLATRO.HK
 
             // Same raw value as the full oscillator, so the signal agrees with the drawn line for
             // equal N.
-            FormulaData a = ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2);
+            FormulaData a = IF((HHV(H, 2) - LLV(L, 2)) == 0, 0, ((C - REF(C, 1)) / (HHV(H, 2) - LLV(L, 2))) * ((V + REF(V, 1)) / 2));
             a.Name = "A";
 
             FormulaData a1 = EMA(a, N);

@@ -22,8 +22,8 @@ namespace VALLATRO.HK
             // bar's and the previous bar's volume. The expression evaluates left to right as ((C -
             // prev C) / range) * (V + prev V) / 2. Example: C 101, prev C 100, HHV(H,2) 102,
             // LLV(L,2) 99 gives 1/3; volumes 1000 and 2000 average to 1500, so A = 500. The
-            // divisor is zero when both bars share one single price.
-            var A =  ((C- REF(C, 1.0)) / (HHV(H, 2.0) - LLV(L, 2.0)) *(V+REF(V, 1.0))/ (FormulaData)2.0) ; A.Name = "A";
+            // divisor is zero when both bars share one single price, and A is then 0.
+            var A =  IF((HHV(H, 2.0) - LLV(L, 2.0)) == 0, 0, ((C- REF(C, 1.0)) / (HHV(H, 2.0) - LLV(L, 2.0)) *(V+REF(V, 1.0))/ (FormulaData)2.0)) ; A.Name = "A";
             // Each flag is 1 when the EMA of A is non-negative and 0 otherwise, so an EMA of
             // exactly 0 counts as 1. The lengths step by 4, from 4 for A1 up to 80 for A20. The
             // fill conditions further down test for exactly 1.0 and 0.0, so the flags must stay
