@@ -272,26 +272,26 @@ var RGN8 = FILLRGN(DD<DD1,DD,DD1); RGN8.SetAttrs("Brush#80008000"); //Green #008
 // The pressure ratio is (H-O+C-L)/(2H-2L). For example, H=10, L=8, O=8.5, C=9.5 gives (1.5+1.5)/4
 // = 0.75. Times 100 that is 75, at least 50, so A1 is 1. A ratio under 0.5 gives 0. A1 to A20
 // repeat this with EMA periods 4, 8, … 80.
-var A1 = IF( EMA( (H-O+C-L)/(2*H-2*L),4)*100 >=50,1,0);A1.Name="A1";
-var A2 = IF( EMA( (H-O+C-L)/(2*H-2*L),8)*100 >=50,1,0);A2.Name="A2";
-var A3 = IF( EMA( (H-O+C-L)/(2*H-2*L),12)*100 >=50,1,0);A3.Name="A3";
-var A4 = IF( EMA( (H-O+C-L)/(2*H-2*L),16)*100 >=50,1,0);A4.Name="A4";
-var A5 = IF( EMA( (H-O+C-L)/(2*H-2*L),20)*100 >=50,1,0);A5.Name="A5";
-var A6 = IF( EMA( (H-O+C-L)/(2*H-2*L),24)*100 >=50,1,0);A6.Name="A6";
-var A7 = IF( EMA( (H-O+C-L)/(2*H-2*L),28)*100 >=50,1,0);A7.Name="A7";
-var A8 = IF( EMA( (H-O+C-L)/(2*H-2*L),32)*100 >=50,1,0);A8.Name="A8";
-var A9 = IF( EMA( (H-O+C-L)/(2*H-2*L),36)*100 >=50,1,0);A9.Name="A9";
-var A10= IF( EMA( (H-O+C-L)/(2*H-2*L),40)*100 >=50,1,0);A10.Name="A10";
-var A11= IF( EMA( (H-O+C-L)/(2*H-2*L),44)*100 >=50,1,0);A11.Name="A11";
-var A12= IF( EMA( (H-O+C-L)/(2*H-2*L),48)*100 >=50,1,0);A12.Name="A12";
-var A13= IF( EMA( (H-O+C-L)/(2*H-2*L),52)*100 >=50,1,0);A13.Name="A13";
-var A14= IF( EMA( (H-O+C-L)/(2*H-2*L),56)*100 >=50,1,0);A14.Name="A14";
-var A15= IF( EMA( (H-O+C-L)/(2*H-2*L),60)*100 >=50,1,0);A15.Name="A15";
-var A16= IF( EMA( (H-O+C-L)/(2*H-2*L),64)*100 >=50,1,0);A16.Name="A16";
-var A17= IF( EMA( (H-O+C-L)/(2*H-2*L),68)*100 >=50,1,0);A17.Name="A17";
-var A18= IF( EMA( (H-O+C-L)/(2*H-2*L),72)*100 >=50,1,0);A18.Name="A18";
-var A19= IF( EMA( (H-O+C-L)/(2*H-2*L),76)*100 >=50,1,0);A19.Name="A19";
-var A20= IF( EMA( (H-O+C-L)/(2*H-2*L),80)*100 >=50,1,0);A20.Name="A20";
+var A1 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),4)*100 >=50,1,0);A1.Name="A1";
+var A2 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),8)*100 >=50,1,0);A2.Name="A2";
+var A3 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),12)*100 >=50,1,0);A3.Name="A3";
+var A4 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),16)*100 >=50,1,0);A4.Name="A4";
+var A5 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),20)*100 >=50,1,0);A5.Name="A5";
+var A6 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),24)*100 >=50,1,0);A6.Name="A6";
+var A7 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),28)*100 >=50,1,0);A7.Name="A7";
+var A8 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),32)*100 >=50,1,0);A8.Name="A8";
+var A9 = IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),36)*100 >=50,1,0);A9.Name="A9";
+var A10= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),40)*100 >=50,1,0);A10.Name="A10";
+var A11= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),44)*100 >=50,1,0);A11.Name="A11";
+var A12= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),48)*100 >=50,1,0);A12.Name="A12";
+var A13= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),52)*100 >=50,1,0);A13.Name="A13";
+var A14= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),56)*100 >=50,1,0);A14.Name="A14";
+var A15= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),60)*100 >=50,1,0);A15.Name="A15";
+var A16= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),64)*100 >=50,1,0);A16.Name="A16";
+var A17= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),68)*100 >=50,1,0);A17.Name="A17";
+var A18= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),72)*100 >=50,1,0);A18.Name="A18";
+var A19= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),76)*100 >=50,1,0);A19.Name="A19";
+var A20= IF( EMA(IF(H-L==0, 0.5,  (H-O+C-L)/(2*H-2*L)),80)*100 >=50,1,0);A20.Name="A20";
 // This reassigns Total from the ordering score to the pressure count, from 0 to 20. Val1 to Val7
 // were built above, so they keep the score. AA1 to AA4 come below, so under DALDARA 1 they compare the
 // pressure count with its value one bar earlier. Moving any of these lines across this one changes

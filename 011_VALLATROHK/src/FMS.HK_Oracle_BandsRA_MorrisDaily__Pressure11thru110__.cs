@@ -72,29 +72,29 @@ namespace VALLATRO.HK
             band11.SetAttrs("Width2,ColorBlack");
             // The ratio is (H - O + C - L) / (2 * (H - L)). It stays in 0..1 while O and C lie
             // between L and H. For example, H=10, L=8, O=9, C=9.5 gives (1 + 1.5) / 4 = 0.625,
-            // which scales to 62.5. When H equals L the denominator is zero. Each reading is 1
+            // which scales to 62.5. When H equals L the ratio counts as 0.5. Each reading is 1
             // when the EMA of this ratio, times 100, is at least 50, and 0 otherwise.
-            FormulaData a5 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 11) * 100 >= 50, 1, 0);
+            FormulaData a5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 11) * 100 >= 50, 1, 0);
             a5.Name = "A5"; 
             // This repeats the same pressure test with a longer EMA. The ten lengths step by 11,
             // from 11 to 110.
-            FormulaData a10 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 22) * 100 >= 50, 1, 0);
+            FormulaData a10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 22) * 100 >= 50, 1, 0);
             a10.Name = "A10"; 
-            FormulaData a15 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 33) * 100 >= 50, 1, 0);
+            FormulaData a15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 33) * 100 >= 50, 1, 0);
             a15.Name = "A15"; 
-            FormulaData a20 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 44) * 100 >= 50, 1, 0);
+            FormulaData a20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 44) * 100 >= 50, 1, 0);
             a20.Name = "A20"; 
-            FormulaData a25 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 55) * 100 >= 50, 1, 0);
+            FormulaData a25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 55) * 100 >= 50, 1, 0);
             a25.Name = "A25"; 
-            FormulaData a30 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 66) * 100 >= 50, 1, 0);
+            FormulaData a30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 66) * 100 >= 50, 1, 0);
             a30.Name = "A30"; 
-            FormulaData a35 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 77) * 100 >= 50, 1, 0);
+            FormulaData a35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 77) * 100 >= 50, 1, 0);
             a35.Name = "A35"; 
-            FormulaData a40 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 88) * 100 >= 50, 1, 0);
+            FormulaData a40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 88) * 100 >= 50, 1, 0);
             a40.Name = "A40"; 
-            FormulaData a45 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 99) * 100 >= 50, 1, 0);
+            FormulaData a45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 99) * 100 >= 50, 1, 0);
             a45.Name = "A45"; 
-            FormulaData a50 = IF(EMA((H - O + (C - L))/(2 * H - 2 * L), 110) * 100 >= 50, 1, 0);
+            FormulaData a50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2 * H - 2 * L)), 110) * 100 >= 50, 1, 0);
             a50.Name = "A50"; 
             // Each reading is 0 or 1, so the score runs 0..100 in steps of 10. For example, seven
             // lengths at or above 50 give 70.

@@ -29,9 +29,9 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            // Ratio is (H-O + C-L) / 2(H-L); a bar with H == L divides by zero. Example: O=10,
+            // Ratio is (H-O + C-L) / 2(H-L); a bar with H == L counts as 0.5. Example: O=10,
             // H=12, L=9, C=11 gives (2+2)/6, about 66.7 after scaling.
-            FormulaData SD = EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)) , N) * 100;
+            FormulaData SD = EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L)) ), N) * 100;
             SD.Name = "SD";
             SD.SetAttrs("width2,ColorBlack");
 

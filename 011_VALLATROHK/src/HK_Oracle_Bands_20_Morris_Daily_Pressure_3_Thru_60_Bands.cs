@@ -21,29 +21,29 @@ namespace VALLATRO.HK {
 			DataProvider = DP;
 
 			// Step 2.  Main tracks.
-			FormulaData A1  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 3 ) * 100 >= 50, 1, 0);          A1.Name = "A1";
+			FormulaData A1  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 3 ) * 100 >= 50, 1, 0);          A1.Name = "A1";
 			// The periods step by 3 from A1 to A20 (3, 6, ... 60). A1 through A20 map one-to-one
 			// onto the bands below, so adding or removing a period also means adding a band and
 			// shifting the band indices.
-			FormulaData A2  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 6 ) * 100 >= 50, 1, 0);          A2.Name = "A2";
-			FormulaData A3  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 9 ) * 100 >= 50, 1, 0);          A3.Name = "A3";
-			FormulaData A4  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);          A4.Name = "A4";
-			FormulaData A5  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0);          A5.Name = "A5";
-			FormulaData A6  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 18) * 100 >= 50, 1, 0);          A6.Name = "A6";
-			FormulaData A7  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0);          A7.Name = "A7";
-			FormulaData A8  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);          A8.Name = "A8";
-			FormulaData A9  = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 27) * 100 >= 50, 1, 0);          A9.Name = "A9";
-			FormulaData A10 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0);         A10.Name = "A10";
-			FormulaData A11 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 33) * 100 >= 50, 1, 0);         A11.Name = "A11";
-			FormulaData A12 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);         A12.Name = "A12";
-			FormulaData A13 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 39) * 100 >= 50, 1, 0);         A13.Name = "A13";
-			FormulaData A14 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 42) * 100 >= 50, 1, 0);         A14.Name = "A14";
-			FormulaData A15 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0);         A15.Name = "A15";
-			FormulaData A16 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);         A16.Name = "A16";
-			FormulaData A17 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 51) * 100 >= 50, 1, 0);         A17.Name = "A17";
-			FormulaData A18 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 54) * 100 >= 50, 1, 0);         A18.Name = "A18";
-			FormulaData A19 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 57) * 100 >= 50, 1, 0);         A19.Name = "A19";
-			FormulaData A20 = IF( EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0);         A20.Name = "A20";
+			FormulaData A2  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 6 ) * 100 >= 50, 1, 0);          A2.Name = "A2";
+			FormulaData A3  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 9 ) * 100 >= 50, 1, 0);          A3.Name = "A3";
+			FormulaData A4  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0);          A4.Name = "A4";
+			FormulaData A5  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0);          A5.Name = "A5";
+			FormulaData A6  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 18) * 100 >= 50, 1, 0);          A6.Name = "A6";
+			FormulaData A7  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 21) * 100 >= 50, 1, 0);          A7.Name = "A7";
+			FormulaData A8  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);          A8.Name = "A8";
+			FormulaData A9  = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 27) * 100 >= 50, 1, 0);          A9.Name = "A9";
+			FormulaData A10 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0);         A10.Name = "A10";
+			FormulaData A11 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 33) * 100 >= 50, 1, 0);         A11.Name = "A11";
+			FormulaData A12 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0);         A12.Name = "A12";
+			FormulaData A13 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 39) * 100 >= 50, 1, 0);         A13.Name = "A13";
+			FormulaData A14 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 42) * 100 >= 50, 1, 0);         A14.Name = "A14";
+			FormulaData A15 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 45) * 100 >= 50, 1, 0);         A15.Name = "A15";
+			FormulaData A16 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0);         A16.Name = "A16";
+			FormulaData A17 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 51) * 100 >= 50, 1, 0);         A17.Name = "A17";
+			FormulaData A18 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 54) * 100 >= 50, 1, 0);         A18.Name = "A18";
+			FormulaData A19 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 57) * 100 >= 50, 1, 0);         A19.Name = "A19";
+			FormulaData A20 = IF( EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 60) * 100 >= 50, 1, 0);         A20.Name = "A20";
 
 			// Total is the number of bullish periods on each bar, an integer from 0 to 20. Only
 			// the bottom band reads it, through its bar-to-bar comparison.

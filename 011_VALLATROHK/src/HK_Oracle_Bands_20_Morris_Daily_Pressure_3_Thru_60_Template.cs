@@ -28,46 +28,46 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
             // Categroize EMA Indicator Buckets by 3,6,9,12,15,18,21,24,27,30,33,36,39,42,45,48,51,54,57,60
-            FormulaData A1 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 3) * 100.0 >= 50.0, 1.0, 0.0); // 3 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A1 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 3) * 100.0 >= 50.0, 1.0, 0.0); // 3 Day Oracle Bands Morris Daily Pressure 
             A1.Name = "A1";
-            FormulaData A2 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 6) * 100.0 >= 50.0, 1.0, 0.0); // 6 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A2 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 6) * 100.0 >= 50.0, 1.0, 0.0); // 6 Day Oracle Bands Morris Daily Pressure 
             A2.Name = "A2";
-            FormulaData A3 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 9) * 100.0 >= 50.0, 1.0, 0.0); // 9 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A3 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 9) * 100.0 >= 50.0, 1.0, 0.0); // 9 Day Oracle Bands Morris Daily Pressure 
             A3.Name = "A3";
-            FormulaData A4 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 12) * 100.0 >= 50.0, 1.0, 0.0); // 12 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A4 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 12) * 100.0 >= 50.0, 1.0, 0.0); // 12 Day Oracle Bands Morris Daily Pressure 
             A4.Name = "A4";
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 15) * 100.0 >= 50.0, 1.0, 0.0); // 15 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 15) * 100.0 >= 50.0, 1.0, 0.0); // 15 Day Oracle Bands Morris Daily Pressure 
             A5.Name = "A5";
-            FormulaData A6 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 18) * 100.0 >= 50.0, 1.0, 0.0); // 18 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A6 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 18) * 100.0 >= 50.0, 1.0, 0.0); // 18 Day Oracle Bands Morris Daily Pressure 
             A6.Name = "A6";
-            FormulaData A7 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 21) * 100.0 >= 50.0, 1.0, 0.0); // 21 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A7 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 21) * 100.0 >= 50.0, 1.0, 0.0); // 21 Day Oracle Bands Morris Daily Pressure 
             A7.Name = "A7";
-            FormulaData A8 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 24) * 100.0 >= 50.0, 1.0, 0.0); // 24 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A8 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 24) * 100.0 >= 50.0, 1.0, 0.0); // 24 Day Oracle Bands Morris Daily Pressure 
             A8.Name = "A8";
-            FormulaData A9 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 27) * 100.0 >= 50.0, 1.0, 0.0); // 27 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A9 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 27) * 100.0 >= 50.0, 1.0, 0.0); // 27 Day Oracle Bands Morris Daily Pressure 
             A9.Name = "A9";
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 30) * 100.0 >= 50.0, 1.0, 0.0); // 30 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 30) * 100.0 >= 50.0, 1.0, 0.0); // 30 Day Oracle Bands Morris Daily Pressure 
             A10.Name = "A10";
-            FormulaData A11 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 33) * 100.0 >= 50.0, 1.0, 0.0); // 33 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A11 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 33) * 100.0 >= 50.0, 1.0, 0.0); // 33 Day Oracle Bands Morris Daily Pressure 
             A11.Name = "A11";
-            FormulaData A12 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 36) * 100.0 >= 50.0, 1.0, 0.0); // 36 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A12 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 36) * 100.0 >= 50.0, 1.0, 0.0); // 36 Day Oracle Bands Morris Daily Pressure 
             A12.Name = "A12";
-            FormulaData A13 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 39) * 100.0 >= 50.0, 1.0, 0.0); // 39 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A13 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 39) * 100.0 >= 50.0, 1.0, 0.0); // 39 Day Oracle Bands Morris Daily Pressure 
             A13.Name = "A13";
-            FormulaData A14 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 42) * 100.0 >= 50.0, 1.0, 0.0); // 42 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A14 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 42) * 100.0 >= 50.0, 1.0, 0.0); // 42 Day Oracle Bands Morris Daily Pressure 
             A14.Name = "A14";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 45) * 100.0 >= 50.0, 1.0, 0.0); // 45 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 45) * 100.0 >= 50.0, 1.0, 0.0); // 45 Day Oracle Bands Morris Daily Pressure 
             A15.Name = "A15";
-            FormulaData A16 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 48) * 100.0 >= 50.0, 1.0, 0.0); // 48 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A16 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 48) * 100.0 >= 50.0, 1.0, 0.0); // 48 Day Oracle Bands Morris Daily Pressure 
             A16.Name = "A16";
-            FormulaData A17 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 51) * 100.0 >= 50.0, 1.0, 0.0); // 51 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A17 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 51) * 100.0 >= 50.0, 1.0, 0.0); // 51 Day Oracle Bands Morris Daily Pressure 
             A17.Name = "A17";
-            FormulaData A18 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 54) * 100.0 >= 50.0, 1.0, 0.0); // 54 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A18 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 54) * 100.0 >= 50.0, 1.0, 0.0); // 54 Day Oracle Bands Morris Daily Pressure 
             A18.Name = "A18";
-            FormulaData A19 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 57) * 100.0 >= 50.0, 1.0, 0.0); // 57 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A19 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 57) * 100.0 >= 50.0, 1.0, 0.0); // 57 Day Oracle Bands Morris Daily Pressure 
             A19.Name = "A19";
             // A20 is the longest length, so it reacts most slowly to a shift in pressure.
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 60) * 100.0 >= 50.0, 1.0, 0.0); // 60 Day Oracle Bands Morris Daily Pressure 
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 60) * 100.0 >= 50.0, 1.0, 0.0); // 60 Day Oracle Bands Morris Daily Pressure 
             A20.Name = "A20";
 
             // 0 - Total: This assigns the sum of individual classification outputs into a "Total" variable.

@@ -71,28 +71,28 @@ namespace VALLATRO.HK
             band11.SetAttrs("Width2,ColorBlack");
             // Buying-pressure ratio: ((H-O)+(C-L)) / (2*(H-L)). With O and C inside the bar's
             // range it runs from 0 to 1. Example: O=10, H=12, L=9, C=11 gives (2+2)/6 = 0.667, or
-            // 66.7 after *100, so the flag is 1. A bar with H equal to L makes the denominator
-            // zero. Each flag is 1 when the smoothed ratio is at or above 50 and 0 otherwise.
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 10) * 100 >= 50, 1, 0);
+            // 66.7 after *100, so the flag is 1. A bar with H equal to L counts as
+            // 0.5. Each flag is 1 when the smoothed ratio is at or above 50 and 0 otherwise.
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 10) * 100 >= 50, 1, 0);
             A5.Name = "A5";
             // The flag names are half the EMA length: A10 uses 20 bars, up to A50 with 100 bars.
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 20) * 100 >= 50, 1, 0);
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 20) * 100 >= 50, 1, 0);
             A10.Name = "A10";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 30) * 100 >= 50, 1, 0);
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 30) * 100 >= 50, 1, 0);
             A15.Name = "A15";
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 40) * 100 >= 50, 1, 0);
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 40) * 100 >= 50, 1, 0);
             A20.Name = "A20";
-            FormulaData A25 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 50) * 100 >= 50, 1, 0);
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 50) * 100 >= 50, 1, 0);
             A25.Name = "A25";
-            FormulaData A30 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 60) * 100 >= 50, 1, 0);
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 60) * 100 >= 50, 1, 0);
             A30.Name = "A30";
-            FormulaData A35 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 70) * 100 >= 50, 1, 0);
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 70) * 100 >= 50, 1, 0);
             A35.Name = "A35";
-            FormulaData A40 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 80) * 100 >= 50, 1, 0);
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 80) * 100 >= 50, 1, 0);
             A40.Name = "A40";
-            FormulaData A45 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 90) * 100 >= 50, 1, 0);
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 90) * 100 >= 50, 1, 0);
             A45.Name = "A45";
-            FormulaData A50 = IF(EMA(((H - O) + (C - L)) / (((2 * H) - (2 * L))), 100) * 100 >= 50, 1, 0);
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (((2 * H) - (2 * L)))), 100) * 100 >= 50, 1, 0);
             A50.Name = "A50";
             // Each flag is 0 or 1, so the sum is 0..10. Multiplying by 10 gives 0..100, the same
             // scale as the bands. Example: seven lengths at or above 50 give 70.

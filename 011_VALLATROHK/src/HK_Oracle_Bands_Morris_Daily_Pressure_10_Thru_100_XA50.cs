@@ -65,46 +65,46 @@ namespace VALLATRO.HK
 
 
             // Daily pressure is (H - O + C - L) over twice the bar range, then smoothed with an
-            // EMA and scaled by 100. A bar with high equal to low divides by zero.
+            // EMA and scaled by 100. A bar with high equal to low counts as 0.5.
             FormulaData A5 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 10)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 10)*100 >= 50, 1, 0);
             A5.Name = "A5";
             FormulaData A10 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 20)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 20)*100 >= 50, 1, 0);
             A10.Name = "A10";
             FormulaData A15 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 30)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 30)*100 >= 50, 1, 0);
             A15.Name = "A15";
             FormulaData A20 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 40)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 40)*100 >= 50, 1, 0);
             A20.Name = "A20";
             FormulaData A25 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 50)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 50)*100 >= 50, 1, 0);
             A25.Name = "A25";
             FormulaData A30 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 60)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 60)*100 >= 50, 1, 0);
             A30.Name = "A30";
             FormulaData A35 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 70)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 70)*100 >= 50, 1, 0);
             A35.Name = "A35";
             FormulaData A40 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 80)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 80)*100 >= 50, 1, 0);
             A40.Name = "A40";
             FormulaData A45 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 90)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 90)*100 >= 50, 1, 0);
             A45.Name = "A45";
             FormulaData A50 =
                     IF(
-                        EMA((H - O + (C - L))/(2*H - 2*L), 100)*100 >= 50, 1, 0);
+                        EMA(IF(H - L == 0, 0.5, (H - O + (C - L))/(2*H - 2*L)), 100)*100 >= 50, 1, 0);
             A50.Name = "A50";
 
             // Ten flags times 10 keeps the total on a 0 to 100 scale, e.g. six bullish lengths

@@ -81,25 +81,25 @@ namespace VALLATRO.HK {
 
             // Each flag is 1 when the smoothed ratio is at least 0.5 (50 after scaling) and 0
             // otherwise. The lengths step by 11, from 11 up to 110.
-            var A5 = IF(EMA((AO3 / AO4),11) * 100 >= 50,1,0);
+            var A5 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),11) * 100 >= 50,1,0);
                 A5.Name = "A5";
-            var A10 = IF(EMA((AO3 / AO4),22) * 100 >= 50,1,0);
+            var A10 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),22) * 100 >= 50,1,0);
                 A10.Name = "A10";
-            var A15 = IF(EMA((AO3 / AO4),33) * 100 >= 50,1,0);
+            var A15 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),33) * 100 >= 50,1,0);
                 A15.Name = "A15";
-            var A20 = IF(EMA((AO3 / AO4),44) * 100 >= 50,1,0);
+            var A20 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),44) * 100 >= 50,1,0);
                 A20.Name = "A20";
-            var A25 = IF(EMA((AO3 / AO4),55) * 100 >= 50,1,0);
+            var A25 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),55) * 100 >= 50,1,0);
                 A25.Name = "A25";
-            var A30 = IF(EMA((AO3 / AO4),66) * 100 >= 50,1,0);
+            var A30 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),66) * 100 >= 50,1,0);
                 A30.Name = "A30";
-            var A35 = IF(EMA((AO3 / AO4),77) * 100 >= 50,1,0);
+            var A35 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),77) * 100 >= 50,1,0);
                 A35.Name = "A35";
-            var A40 = IF(EMA((AO3 / AO4),88) * 100 >= 50,1,0);
+            var A40 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),88) * 100 >= 50,1,0);
                 A40.Name = "A40";
-            var A45 = IF(EMA((AO3 / AO4),99) * 100 >= 50,1,0);
+            var A45 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),99) * 100 >= 50,1,0);
                 A45.Name = "A45";
-            var A50 = IF(EMA((AO3 / AO4),110) * 100 >= 50,1,0);
+            var A50 = IF(EMA(IF(H - L == 0, 0.5, (AO3 / AO4)),110) * 100 >= 50,1,0);
                 A50.Name = "A50";
 
             // Ten 0/1 flags times 10 give a Total of 0 to 100 in steps of 10.

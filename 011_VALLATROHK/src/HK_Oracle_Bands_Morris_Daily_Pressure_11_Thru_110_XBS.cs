@@ -78,36 +78,36 @@ namespace VALLATRO.HK {
             band11.SetAttrs("Width2,ColorBlack");// color and width of bands can be changed here
 
             // The ratio (H - O + C - L) / (2H - 2L) stays in 0 to 1; a bar with H equal to L
-            // divides by zero. Each A term is 1 when its smoothed pressure is at least 50 percent,
+            // counts as 0.5. Each A term is 1 when its smoothed pressure is at least 50 percent,
             // else 0.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 11) * 100 >= 50, 1, 0);
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 11) * 100 >= 50, 1, 0);
             A5.Name = "A5";
 
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 22) * 100 >= 50, 1, 0);
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 22) * 100 >= 50, 1, 0);
             A10.Name = "A10";
 
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 33) * 100 >= 50, 1, 0);
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 33) * 100 >= 50, 1, 0);
             A15.Name = "A15";
 
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 44) * 100 >= 50, 1, 0);
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 44) * 100 >= 50, 1, 0);
             A20.Name = "A20";
 
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 55) * 100 >= 50, 1, 0);
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 55) * 100 >= 50, 1, 0);
             A25.Name = "A25";
 
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 66) * 100 >= 50, 1, 0);
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 66) * 100 >= 50, 1, 0);
             A30.Name = "A30";
 
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 77) * 100 >= 50, 1, 0);
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 77) * 100 >= 50, 1, 0);
             A35.Name = "A35";
 
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 88) * 100 >= 50, 1, 0);
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 88) * 100 >= 50, 1, 0);
             A40.Name = "A40";
 
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 99) * 100 >= 50, 1, 0);
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 99) * 100 >= 50, 1, 0);
             A45.Name = "A45";
 
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 110) * 100 >= 50, 1, 0);
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 110) * 100 >= 50, 1, 0);
             A50.Name = "A50";
 
             // Ten flags times 10 gives 0 to 100 in steps of 10; for example 6 lengths at or above

@@ -32,17 +32,17 @@ namespace VALLATRO.HK {
             // Per-bar ratio is ((H - O) + (C - L)) / (2 * (H - L)), which falls in 0..1; 1 means
             // the bar opened at its low and closed at its high, 0 means it opened high and closed
             // low. The EMA of it times 100 is compared against 50, so A5 is 1 when buying pressure
-            // averages at least half over 12 bars. A bar with H equal to L divides by zero.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0); A5.Name="A5";
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0); A10.Name="A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0); A15.Name="A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0); A20.Name="A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0); A25.Name="A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0); A30.Name="A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 84) * 100 >= 50, 1, 0); A35.Name="A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 96) * 100 >= 50, 1, 0); A40.Name="A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 108) * 100 >= 50, 1, 0); A45.Name="A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 120) * 100 >= 50, 1, 0); A50.Name="A50";
+            // averages at least half over 12 bars. A bar with H equal to L counts as 0.5.
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0); A5.Name="A5";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0); A10.Name="A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0); A15.Name="A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0); A20.Name="A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 60) * 100 >= 50, 1, 0); A25.Name="A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 72) * 100 >= 50, 1, 0); A30.Name="A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 84) * 100 >= 50, 1, 0); A35.Name="A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 96) * 100 >= 50, 1, 0); A40.Name="A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 108) * 100 >= 50, 1, 0); A45.Name="A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 120) * 100 >= 50, 1, 0); A50.Name="A50";
 
             // Each A flag is 0 or 1, so the sum of ten flags times 10 gives a score from 0 to 100
             // in steps of 10. This matches the 0..100 span of the bands, so Total plots on the

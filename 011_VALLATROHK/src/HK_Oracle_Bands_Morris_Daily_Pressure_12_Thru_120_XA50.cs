@@ -76,36 +76,36 @@ namespace VALLATRO.HK {
             band11.Name = "band11";
             band11.SetAttrs("Width2,ColorBlack");// color and width of bands can be changed here
 
-            // Pressure ratio lies between 0 and 1 and is undefined when H equals L. Each flag is 1
+            // Pressure ratio lies between 0 and 1 and is 0.5 when H equals L. Each flag is 1
             // when 100 times its EMA is at least 50.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0);
             A5.Name = "A5";
 
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
             A10.Name = "A10";
 
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0);
             A15.Name = "A15";
 
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0);
             A20.Name = "A20";
 
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 60) * 100 >= 50, 1, 0);
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 60) * 100 >= 50, 1, 0);
             A25.Name = "A25";
 
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0);
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 72) * 100 >= 50, 1, 0);
             A30.Name = "A30";
 
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 84) * 100 >= 50, 1, 0);
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 84) * 100 >= 50, 1, 0);
             A35.Name = "A35";
 
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 96) * 100 >= 50, 1, 0);
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 96) * 100 >= 50, 1, 0);
             A40.Name = "A40";
 
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 108) * 100 >= 50, 1, 0);
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 108) * 100 >= 50, 1, 0);
             A45.Name = "A45";
 
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 120) * 100 >= 50, 1, 0);
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 120) * 100 >= 50, 1, 0);
             A50.Name = "A50";
 
             // Sum of ten 0/1 flags times 10, so Total takes only 0, 10, ... 100; 5 flags set gives

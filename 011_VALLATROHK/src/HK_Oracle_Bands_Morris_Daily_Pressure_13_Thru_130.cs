@@ -63,26 +63,26 @@ namespace VALLATRO.HK
 
 			// The ratio averages (H - O) and (C - L) over twice the bar range. It runs 0..1 when O
 			// and C lie within [L, H], so times 100 it is compared with the 50% midpoint. A bar
-			// with H equal to L makes the denominator zero.
-			FormulaData A5 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 13) * 100 >= 50, 1, 0);
+			// with H equal to L counts as 0.5.
+			FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 13) * 100 >= 50, 1, 0);
 			A5.Name = "A5";
-			FormulaData A10 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 26) * 100 >= 50, 1, 0);
+			FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 26) * 100 >= 50, 1, 0);
 			A10.Name = "A10";
-			FormulaData A15 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 39) * 100 >= 50, 1, 0);
+			FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 39) * 100 >= 50, 1, 0);
 			A15.Name = "A15";
-			FormulaData A20 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 52) * 100 >= 50, 1, 0);
+			FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 52) * 100 >= 50, 1, 0);
 			A20.Name = "A20";
-			FormulaData A25 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 65) * 100 >= 50, 1, 0);
+			FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 65) * 100 >= 50, 1, 0);
 			A25.Name = "A25";
-			FormulaData A30 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 78) * 100 >= 50, 1, 0);
+			FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 78) * 100 >= 50, 1, 0);
 			A30.Name = "A30";
-			FormulaData A35 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 91) * 100 >= 50, 1, 0);
+			FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 91) * 100 >= 50, 1, 0);
 			A35.Name = "A35";
-			FormulaData A40 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 104) * 100 >= 50, 1, 0);
+			FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 104) * 100 >= 50, 1, 0);
 			A40.Name = "A40";
-			FormulaData A45 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 117) * 100 >= 50, 1, 0);
+			FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 117) * 100 >= 50, 1, 0);
 			A45.Name = "A45";
-			FormulaData A50 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 130) * 100 >= 50, 1, 0);
+			FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 130) * 100 >= 50, 1, 0);
 			A50.Name = "A50";
 
 			// Ten 0/1 flags times 10 give a score from 0 to 100 in steps of 10. For example, seven

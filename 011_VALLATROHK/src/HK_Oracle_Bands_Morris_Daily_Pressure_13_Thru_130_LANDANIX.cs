@@ -69,20 +69,20 @@ namespace VALLATRO.HK
             band11.Name = "band11";
             band11.SetAttrs("Width2,ColorBlack");
             // Daily pressure is (H - O + C - L) / (2 * (H - L)), a 0–1 ratio; a bar whose high
-            // equals its low divides by zero. Each line scores 1 when its smoothed ratio is at
+            // equals its low counts as 0.5. Each line scores 1 when its smoothed ratio is at
             // least 0.5, else 0.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 13) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 13) * 100 >= 50, 1, 0); A5.Name = "A5";
             // Periods step by 13, from 13 up to 130; changing one period only changes which vote
             // this line casts.
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 26) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 39) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 52) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 65) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 78) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 91) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 104) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 117) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 130) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 26) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 39) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 52) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 65) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 78) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 91) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 104) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 117) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 130) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Ten 0/1 votes times 10 keep the total on a 0–100 scale in steps of 10, for example
             // seven votes give 70.

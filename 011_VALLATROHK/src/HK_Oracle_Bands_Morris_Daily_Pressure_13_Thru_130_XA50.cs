@@ -33,16 +33,16 @@ namespace VALLATRO.HK
       FormulaData lbb10 = lbb9-(bandwidth); lbb10.Name = "band11"; lbb10.SetAttrs("Width2,ColorBlack");
 
       // Bar Pressure Formula
-      FormulaData A5 = IF((EMA((H-O+(C-L))/(2*H-2*L),13)*100) >= 50,1,0); A5.Name = "A5";
-      FormulaData A10 = IF((EMA((H-O+(C-L))/(2*H-2*L),26)*100) >= 50,1,0); A10.Name = "A10";
-      FormulaData A15 = IF((EMA((H-O+(C-L))/(2*H-2*L),39)*100) >= 50,1,0); A15.Name = "A15";
-      FormulaData A20 = IF((EMA((H-O+(C-L))/(2*H-2*L),52)*100) >= 50,1,0); A20.Name = "A20";
-      FormulaData A25 = IF((EMA((H-O+(C-L))/(2*H-2*L),65)*100) >= 50,1,0); A25.Name = "A25";
-      FormulaData A30 = IF((EMA((H-O+(C-L))/(2*H-2*L),78)*100) >= 50,1,0); A30.Name = "A30";
-      FormulaData A35 = IF((EMA((H-O+(C-L))/(2*H-2*L),91)*100) >= 50,1,0); A35.Name = "A35";
-      FormulaData A40 = IF((EMA((H-O+(C-L))/(2*H-2*L),104)*100) >= 50,1,0); A40.Name = "A40";
-      FormulaData A45 = IF((EMA((H-O+(C-L))/(2*H-2*L),117)*100) >= 50,1,0); A45.Name = "A45";
-      FormulaData A50 = IF((EMA((H-O+(C-L))/(2*H-2*L),130)*100) >= 50,1,0); A50.Name = "A50";
+      FormulaData A5 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),13)*100) >= 50,1,0); A5.Name = "A5";
+      FormulaData A10 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),26)*100) >= 50,1,0); A10.Name = "A10";
+      FormulaData A15 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),39)*100) >= 50,1,0); A15.Name = "A15";
+      FormulaData A20 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),52)*100) >= 50,1,0); A20.Name = "A20";
+      FormulaData A25 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),65)*100) >= 50,1,0); A25.Name = "A25";
+      FormulaData A30 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),78)*100) >= 50,1,0); A30.Name = "A30";
+      FormulaData A35 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),91)*100) >= 50,1,0); A35.Name = "A35";
+      FormulaData A40 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),104)*100) >= 50,1,0); A40.Name = "A40";
+      FormulaData A45 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),117)*100) >= 50,1,0); A45.Name = "A45";
+      FormulaData A50 = IF((EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),130)*100) >= 50,1,0); A50.Name = "A50";
       // Ten votes times 10 keep Total in 0 to 100, in tens. Total reads 50 when exactly five
       // lengths vote 1.
       FormulaData Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * 10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");

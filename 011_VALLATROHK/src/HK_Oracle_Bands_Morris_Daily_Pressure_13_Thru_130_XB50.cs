@@ -68,19 +68,19 @@ namespace VALLATRO.HK
             band11.Name = "band11";
             band11.SetAttrs("Width2,ColorBlack");
             // Each line votes 1 when the smoothed pressure ratio is at least 0.5; bars with equal
-            // high and low divide by zero.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 13) * 100 >= 50, 1, 0); A5.Name = "A5";
+            // high and low count as 0.5.
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 13) * 100 >= 50, 1, 0); A5.Name = "A5";
             // Periods run from 13 to 130 in steps of 13, so the longest vote needs the most
             // history to settle.
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 26) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 39) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 52) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 65) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 78) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 91) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 104) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 117) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * (L)), 130) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 26) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 39) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 52) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 65) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 78) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 91) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 104) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 117) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * (L))), 130) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Ten votes scaled by 10 put the total in 0–100 in steps of 10, so it can land exactly
             // on 50 with five votes.

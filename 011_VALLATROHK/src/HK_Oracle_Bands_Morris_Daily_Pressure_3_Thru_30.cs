@@ -39,19 +39,19 @@ namespace VALLATRO.HK
 
             // Buying-pressure ratio: (H-O)+(C-L) over twice the bar range, so it falls in 0..1
             // when O and C lie within the bar. Example: H=10, L=8, O=8.5, C=9.5 gives (1.5+1.5)/4
-            // = 0.75, above the 0.5 cut, so the flag is 1. A bar with H equal to L divides by
-            // zero. The same ratio repeats below with EMA lengths 3 to 30 in steps of 3; the
+            // = 0.75, above the 0.5 cut, so the flag is 1. A bar with H equal to L counts as
+            // 0.5. The same ratio repeats below with EMA lengths 3 to 30 in steps of 3; the
             // A-suffix numbers do not match those lengths.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Each flag adds 10, so Total runs 0..100 in steps of 10 and shares the 0..110 scale
             // with the band edges.

@@ -41,16 +41,16 @@ namespace VALLATRO.HK
 
             // Lengths 3 through 30 in steps of 3; the names A5..A50 do not match these lengths.
             // Comparing the EMA times 100 with 50 is the same as comparing the raw ratio with 0.5.
-            var A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
-            var A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
-            var A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
-            var A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
-            var A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
-            var A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
-            var A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
-            var A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
-            var A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
-            var A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
+            var A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
+            var A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
+            var A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
+            var A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
+            var A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
+            var A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
+            var A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
+            var A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
+            var A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
+            var A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Total moves in steps of 10 between 0 and 100, so TotalA, a 3-bar mean of it, can
             // take values off that grid, e.g. (40 + 50 + 60) / 3 = 50 but (40 + 50 + 50) / 3 is

@@ -41,18 +41,18 @@ namespace VALLATRO.HK
             var band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // Each bar's pressure ratio is ((H - O) + (C - L)) / (2 * (H - L)), which lies in 0..1
-            // when O and C lie within the bar's range; a bar with H equal to L divides by zero.
+            // when O and C lie within the bar's range; a bar with H equal to L counts as 0.5.
             // Example: O=10, H=12, L=9, C=11 gives (2 + 2) / 6, about 0.67, or 67 after scaling.
-            var A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
-            var A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
-            var A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
-            var A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
-            var A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
-            var A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
-            var A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
-            var A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
-            var A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
-            var A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
+            var A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 3) * 100 >= 50, 1, 0); A5.Name = "A5";
+            var A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 6) * 100 >= 50, 1, 0); A10.Name = "A10";
+            var A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 9) * 100 >= 50, 1, 0); A15.Name = "A15";
+            var A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0); A20.Name = "A20";
+            var A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0); A25.Name = "A25";
+            var A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 18) * 100 >= 50, 1, 0); A30.Name = "A30";
+            var A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 21) * 100 >= 50, 1, 0); A35.Name = "A35";
+            var A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0); A40.Name = "A40";
+            var A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 27) * 100 >= 50, 1, 0); A45.Name = "A45";
+            var A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Ten flags of 0 or 1 times 10 keep Total on multiples of 10 from 0 to 100, so 50
             // means exactly five of the ten smoothing lengths read 50 or more.

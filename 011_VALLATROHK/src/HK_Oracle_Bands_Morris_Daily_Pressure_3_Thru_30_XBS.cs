@@ -32,17 +32,17 @@ namespace VALLATRO.HK {
             FormulaData band11 = (band10 - BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // Each reading is ((H - O) + (C - L)) / (2 * (H - L)), smoothed by EMA and scored 1
             // when at or above 0.5. Example: O 10, H 12, L 8, C 11 gives (2 + 3) / 8 = 0.625,
-            // which scores 1. A bar with H equal to L makes the divisor zero.
-            FormulaData A5 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 3d)) * 100d >= 50d, 1d, 0d); A5.Name = "A5";
-            FormulaData A10 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 6d)) * 100d >= 50d, 1d, 0d); A10.Name = "A10";
-            FormulaData A15 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 9d)) * 100d >= 50d, 1d, 0d); A15.Name = "A15";
-            FormulaData A20 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 12d)) * 100d >= 50d, 1d, 0d); A20.Name = "A20";
-            FormulaData A25 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 15d)) * 100d >= 50d, 1d, 0d); A25.Name = "A25";
-            FormulaData A30 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 18d)) * 100d >= 50d, 1d, 0d); A30.Name = "A30";
-            FormulaData A35 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 21d)) * 100d >= 50d, 1d, 0d); A35.Name = "A35";
-            FormulaData A40 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 24d)) * 100d >= 50d, 1d, 0d); A40.Name = "A40";
-            FormulaData A45 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 27d)) * 100d >= 50d, 1d, 0d); A45.Name = "A45";
-            FormulaData A50 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 30d)) * 100d >= 50d, 1d, 0d); A50.Name = "A50";
+            // which scores 1. A bar with H equal to L counts as 0.5.
+            FormulaData A5 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 3d)) * 100d >= 50d, 1d, 0d); A5.Name = "A5";
+            FormulaData A10 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 6d)) * 100d >= 50d, 1d, 0d); A10.Name = "A10";
+            FormulaData A15 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 9d)) * 100d >= 50d, 1d, 0d); A15.Name = "A15";
+            FormulaData A20 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 12d)) * 100d >= 50d, 1d, 0d); A20.Name = "A20";
+            FormulaData A25 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 15d)) * 100d >= 50d, 1d, 0d); A25.Name = "A25";
+            FormulaData A30 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 18d)) * 100d >= 50d, 1d, 0d); A30.Name = "A30";
+            FormulaData A35 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 21d)) * 100d >= 50d, 1d, 0d); A35.Name = "A35";
+            FormulaData A40 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 24d)) * 100d >= 50d, 1d, 0d); A40.Name = "A40";
+            FormulaData A45 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 27d)) * 100d >= 50d, 1d, 0d); A45.Name = "A45";
+            FormulaData A50 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 30d)) * 100d >= 50d, 1d, 0d); A50.Name = "A50";
             // Ten 0/1 votes times 10 keep the score on a 0 to 100 scale in steps of 10; seven
             // periods at or above 50 give 70.
             FormulaData total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; total.Name = "Total";

@@ -76,34 +76,34 @@ namespace VALLATRO.HK
 			// its low scores 0. The smoothed score is scaled by 100 and compared with 50, so each
 			// A series holds only 1 or 0. The number in a name does not match its EMA period. A5
 			// uses 4, A10 uses 8, and so on up to A50, which uses 40.
-			FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 4) * 100 >= 50, 1, 0);
+			FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 4) * 100 >= 50, 1, 0);
 			A5.Name = "A5";
 
-			FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+			FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 8) * 100 >= 50, 1, 0);
 			A10.Name = "A10";
 
-			FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);
+			FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0);
 			A15.Name = "A15";
 
-			FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+			FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 16) * 100 >= 50, 1, 0);
 			A20.Name = "A20";
 
-			FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+			FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0);
 			A25.Name = "A25";
 
-			FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+			FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
 			A30.Name = "A30";
 
-			FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0);
+			FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 28) * 100 >= 50, 1, 0);
 			A35.Name = "A35";
 
-			FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+			FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 32) * 100 >= 50, 1, 0);
 			A40.Name = "A40";
 
-			FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);
+			FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0);
 			A45.Name = "A45";
 
-			FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+			FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
 			A50.Name = "A50";
 
 			// Ten flags times 10 keeps Total in 0 to 100 in steps of 10. For example, 7 periods at

@@ -32,17 +32,17 @@ namespace VALLATRO.HK {
             FormulaData band11 = (band10 - BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // Each period's reading is ((H - O) + (C - L)) / (2 * (H - L)) smoothed by EMA, voting
             // 1 at 50% or more. Example: O 5, H 6, L 4, C 4.5 gives (1 + 0.5) / 4 = 0.375, voting
-            // 0. Equal high and low make the divisor zero.
-            FormulaData A5 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 4d)) * 100d >= 50d, 1d, 0d); A5.Name = "A5";
-            FormulaData A10 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 8d)) * 100d >= 50d, 1d, 0d); A10.Name = "A10";
-            FormulaData A15 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 12d)) * 100d >= 50d, 1d, 0d); A15.Name = "A15";
-            FormulaData A20 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 16d)) * 100d >= 50d, 1d, 0d); A20.Name = "A20";
-            FormulaData A25 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 20d)) * 100d >= 50d, 1d, 0d); A25.Name = "A25";
-            FormulaData A30 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 24d)) * 100d >= 50d, 1d, 0d); A30.Name = "A30";
-            FormulaData A35 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 28d)) * 100d >= 50d, 1d, 0d); A35.Name = "A35";
-            FormulaData A40 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 32d)) * 100d >= 50d, 1d, 0d); A40.Name = "A40";
-            FormulaData A45 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 36d)) * 100d >= 50d, 1d, 0d); A45.Name = "A45";
-            FormulaData A50 = IF((EMA((H - O + (C - L)) / (2d * H - (2 * L)), 40d)) * 100d >= 50d, 1d, 0d); A50.Name = "A50";
+            // 0. Equal high and low count as 0.5.
+            FormulaData A5 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 4d)) * 100d >= 50d, 1d, 0d); A5.Name = "A5";
+            FormulaData A10 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 8d)) * 100d >= 50d, 1d, 0d); A10.Name = "A10";
+            FormulaData A15 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 12d)) * 100d >= 50d, 1d, 0d); A15.Name = "A15";
+            FormulaData A20 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 16d)) * 100d >= 50d, 1d, 0d); A20.Name = "A20";
+            FormulaData A25 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 20d)) * 100d >= 50d, 1d, 0d); A25.Name = "A25";
+            FormulaData A30 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 24d)) * 100d >= 50d, 1d, 0d); A30.Name = "A30";
+            FormulaData A35 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 28d)) * 100d >= 50d, 1d, 0d); A35.Name = "A35";
+            FormulaData A40 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 32d)) * 100d >= 50d, 1d, 0d); A40.Name = "A40";
+            FormulaData A45 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 36d)) * 100d >= 50d, 1d, 0d); A45.Name = "A45";
+            FormulaData A50 = IF((EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - (2 * L))), 40d)) * 100d >= 50d, 1d, 0d); A50.Name = "A50";
             // Sum of ten 0/1 votes times 10 keeps the score between 0 and 100.
             FormulaData total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10; total.Name = "Total";
             total.SetAttrs("Width2,ColorBlack");

@@ -78,36 +78,36 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack");
 
 			// The ratio is (H-O)+(C-L) over twice the bar range, so it lies from 0 to 1 while O
-			// and C stay within H and L. A bar with H equal to L makes the divisor zero. Each flag
+			// and C stay within H and L. A bar with H equal to L counts as 0.5. Each flag
 			// is 1 when the EMA is at least 0.5.
-			FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 4) * 100 >= 50, 1, 0);
+			FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 4) * 100 >= 50, 1, 0);
 			A5.Name = "A5";
 
-			FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+			FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 8) * 100 >= 50, 1, 0);
 			A10.Name = "A10";
 
-			FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 12) * 100 >= 50, 1, 0);
+			FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 12) * 100 >= 50, 1, 0);
 			A15.Name = "A15";
 
-			FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+			FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 16) * 100 >= 50, 1, 0);
 			A20.Name = "A20";
 
-			FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+			FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0);
 			A25.Name = "A25";
 
-			FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+			FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
 			A30.Name = "A30";
 
-			FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0);
+			FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 28) * 100 >= 50, 1, 0);
 			A35.Name = "A35";
 
-			FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+			FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 32) * 100 >= 50, 1, 0);
 			A40.Name = "A40";
 
-			FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 36) * 100 >= 50, 1, 0);
+			FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 36) * 100 >= 50, 1, 0);
 			A45.Name = "A45";
 
-			FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+			FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
 			A50.Name = "A50";
 
 			// Ten flags of 0 or 1 times 10 give a score from 0 to 100 in steps of 10, matching the

@@ -77,19 +77,19 @@ namespace VALLATRO.HK
             // The inner ratio is ((H - O) + (C - L)) / (2 * (H - L)). Each part lies between 0 and
             // the bar's range, so the ratio lies between 0 and 1. For example, H=12, L=10, O=10.5,
             // C=11.5 gives (1.5 + 1.5) / 4 = 0.75. After the EMA it is scaled by 100, and 50 or
-            // more sets the flag to 1. A bar with H equal to L makes the denominator zero.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 5) * 100 >= 50, 1, 0); A5.Name = "A5";
+            // more sets the flag to 1. A bar with H equal to L counts as 0.5.
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 5) * 100 >= 50, 1, 0); A5.Name = "A5";
             // A10 through A50 repeat the A5 formula and differ only in EMA length. Each flag is
             // always 0 or 1.
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 25) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 10) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 25) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 35) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 45) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 50) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // This counts how many of the ten flags are 1 and multiplies by 10, so Total runs from
             // 0 to 100 in steps of 10. For example, 7 bullish periods give 70. Adding or removing

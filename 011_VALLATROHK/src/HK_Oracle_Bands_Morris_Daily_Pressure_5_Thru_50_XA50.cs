@@ -77,36 +77,36 @@ namespace VALLATRO.HK
 			band11.SetAttrs("Width2,ColorBlack");
 
 			// The ratio (H-O)+(C-L) over 2(H-L) stays in 0..1 while O and C sit inside the bar. A
-			// flat bar with H equal to L zeroes the divisor. Each flag is 1 when the EMA is at
+			// flat bar with H equal to L counts as 0.5. Each flag is 1 when the EMA is at
 			// least 0.5.
-			FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 5) * 100 >= 50, 1, 0);
+			FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 5) * 100 >= 50, 1, 0);
 			A5.Name = "A5";
 
-			FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 10) * 100 >= 50, 1, 0);
+			FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 10) * 100 >= 50, 1, 0);
 			A10.Name = "A10";
 
-			FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 15) * 100 >= 50, 1, 0);
+			FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 15) * 100 >= 50, 1, 0);
 			A15.Name = "A15";
 
-			FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 20) * 100 >= 50, 1, 0);
+			FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 20) * 100 >= 50, 1, 0);
 			A20.Name = "A20";
 
-			FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 25) * 100 >= 50, 1, 0);
+			FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 25) * 100 >= 50, 1, 0);
 			A25.Name = "A25";
 
-			FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 30) * 100 >= 50, 1, 0);
+			FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 30) * 100 >= 50, 1, 0);
 			A30.Name = "A30";
 
-			FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0);
+			FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 35) * 100 >= 50, 1, 0);
 			A35.Name = "A35";
 
-			FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+			FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
 			A40.Name = "A40";
 
-			FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 45) * 100 >= 50, 1, 0);
+			FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 45) * 100 >= 50, 1, 0);
 			A45.Name = "A45";
 
-			FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 50) * 100 >= 50, 1, 0);
+			FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 50) * 100 >= 50, 1, 0);
 			A50.Name = "A50";
 
 			// The ten flags times 10 give 0 to 100. Because steps are 10, the score is never

@@ -93,46 +93,46 @@ namespace VALLATRO.HK {
       band11.SetAttrs("Width2,ColorBlack");
 
       // A5 := IF( EMA((H-O+(C-L))/(2*H-2*L),5)*100 >= 50 ,1,0)
-      var A5 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 5d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A5 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 5d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       // The ratio is (H-O + C-L) / (2*(H-L)). For example, H=12, O=10, C=11, L=9 gives 4/6 =
-      // 0.667, or 66.7 after scaling. A bar with H equal to L makes the denominator zero. Each A
+      // 0.667, or 66.7 after scaling. A bar with H equal to L counts as 0.5. Each A
       // value is 1 when its EMA of the scaled ratio is at least 50, otherwise 0.
       A5.Name = "A5";
 
       // A10 := IF( EMA((H-O+(C-L))/(2*H-2*L),10)*100 >= 50 ,1,0)
-      var A10 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 10d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A10 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 10d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A10.Name = "A10";
 
       // A15 := IF( EMA((H-O+(C-L))/(2*H-2*L),15)*100 >= 50 ,1,0)
-      var A15 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 15d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A15 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 15d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A15.Name = "A15";
 
       // A20 := IF( EMA((H-O+(C-L))/(2*H-2*L),20)*100 >= 50 ,1,0)
-      var A20 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 20d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A20 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 20d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A20.Name = "A20";
 
       // A25 := IF( EMA((H-O+(C-L))/(2*H-2*L),25)*100 >= 50 ,1,0)
-      var A25 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 25d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A25 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 25d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A25.Name = "A25";
 
       // A30 := IF( EMA((H-O+(C-L))/(2*H-2*L),30)*100 >= 50 ,1,0)
-      var A30 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 30d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A30 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 30d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A30.Name = "A30";
 
       // A35 := IF( EMA((H-O+(C-L))/(2*H-2*L),35)*100 >= 50 ,1,0)
-      var A35 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 35d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A35 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 35d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A35.Name = "A35";
 
       // A40 := IF( EMA((H-O+(C-L))/(2*H-2*L),40)*100 >= 50 ,1,0)
-      var A40 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 40d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A40 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 40d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A40.Name = "A40";
 
       // A45 := IF( EMA((H-O+(C-L))/(2*H-2*L),45)*100 >= 50 ,1,0)
-      var A45 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 45d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A45 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 45d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A45.Name = "A45";
 
       // A50 := IF( EMA((H-O+(C-L))/(2*H-2*L),50)*100 >= 50 ,1,0)
-      var A50 = FormulaBase.IF((FormulaBase.EMA(((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L)), 50d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
+      var A50 = FormulaBase.IF((FormulaBase.EMA(FormulaBase.IF(H - L == 0d, 0.5d, ((H - O) + (C - L)) / (((FormulaData)2 * H) - ((FormulaData)2 * L))), 50d) * (FormulaData)100) >= (FormulaData)50, (FormulaData)1, (FormulaData)0);
       A50.Name = "A50";
 
       // Total := (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50 )*10 {Total.SetAttrs("Width2,ColorBlack");}

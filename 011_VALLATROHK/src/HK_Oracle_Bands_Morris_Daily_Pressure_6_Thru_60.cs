@@ -46,18 +46,18 @@ namespace VALLATRO.HK
             // when O and C sit within the bar's range. For example, with H=10, L=0, O=2 and C=8 it
             // is (8 + 8) / 20 = 0.8, which scaled by 100 is 80 and passes the >= 50 test, giving
             // 1. Each A flag is 1 when the EMA of this ratio is at least half, otherwise 0.
-            FormulaData A5 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 6) * 100 >= 50, 1, 0); A5.Name = "A5";
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 6) * 100 >= 50, 1, 0); A5.Name = "A5";
             // The name suffix is not the EMA length. A5 uses 6, A10 uses 12, and so on in steps of
             // 6 up to A50 with 60.
-            FormulaData A10 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 12) * 100 >= 50, 1, 0); A10.Name = "A10";
-            FormulaData A15 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 18) * 100 >= 50, 1, 0); A15.Name = "A15";
-            FormulaData A20 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 24) * 100 >= 50, 1, 0); A20.Name = "A20";
-            FormulaData A25 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 30) * 100 >= 50, 1, 0); A25.Name = "A25";
-            FormulaData A30 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 36) * 100 >= 50, 1, 0); A30.Name = "A30";
-            FormulaData A35 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 42) * 100 >= 50, 1, 0); A35.Name = "A35";
-            FormulaData A40 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 48) * 100 >= 50, 1, 0); A40.Name = "A40";
-            FormulaData A45 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 54) * 100 >= 50, 1, 0); A45.Name = "A45";
-            FormulaData A50 = IF(EMA(((H - O) + (C - L)) / ((2 * H) - (2 * L)), 60) * 100 >= 50, 1, 0); A50.Name = "A50";
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 12) * 100 >= 50, 1, 0); A10.Name = "A10";
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 18) * 100 >= 50, 1, 0); A15.Name = "A15";
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 24) * 100 >= 50, 1, 0); A20.Name = "A20";
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 30) * 100 >= 50, 1, 0); A25.Name = "A25";
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 36) * 100 >= 50, 1, 0); A30.Name = "A30";
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 42) * 100 >= 50, 1, 0); A35.Name = "A35";
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 48) * 100 >= 50, 1, 0); A40.Name = "A40";
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 54) * 100 >= 50, 1, 0); A45.Name = "A45";
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / ((2 * H) - (2 * L))), 60) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // Ten 0/1 flags times 10 keep Total between 0 and 100 in steps of 10. For example,
             // seven lengths at or above half give 70.

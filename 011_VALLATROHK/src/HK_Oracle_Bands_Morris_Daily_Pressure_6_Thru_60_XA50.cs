@@ -50,26 +50,26 @@ public class HK_Oracle_Bands_Morris_Daily_Pressure_6_Thru_60_XA50 : FormulaBase
         band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
         // Each bar's value is (H-O + C-L) / 2(H-L), the share of the range won by buyers, between
-        // 0 and 1 when O and C lie within the range. A bar with H equal to L divides by zero.
-        FormulaData A5 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 6) * 100 >= 50, 1, 0);
+        // 0 and 1 when O and C lie within the range. A bar with H equal to L counts as 0.5.
+        FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 6) * 100 >= 50, 1, 0);
         A5.Name = "A5";
-        FormulaData A10 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 12) * 100 >= 50, 1, 0);
+        FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 12) * 100 >= 50, 1, 0);
         A10.Name = "A10";
-        FormulaData A15 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 18) * 100 >= 50, 1, 0);
+        FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 18) * 100 >= 50, 1, 0);
         A15.Name = "A15";
-        FormulaData A20 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 24) * 100 >= 50, 1, 0);
+        FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 24) * 100 >= 50, 1, 0);
         A20.Name = "A20";
-        FormulaData A25 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 30) * 100 >= 50, 1, 0);
+        FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 30) * 100 >= 50, 1, 0);
         A25.Name = "A25";
-        FormulaData A30 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 36) * 100 >= 50, 1, 0);
+        FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 36) * 100 >= 50, 1, 0);
         A30.Name = "A30";
-        FormulaData A35 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 42) * 100 >= 50, 1, 0);
+        FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 42) * 100 >= 50, 1, 0);
         A35.Name = "A35";
-        FormulaData A40 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 48) * 100 >= 50, 1, 0);
+        FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 48) * 100 >= 50, 1, 0);
         A40.Name = "A40";
-        FormulaData A45 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 54) * 100 >= 50, 1, 0);
+        FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 54) * 100 >= 50, 1, 0);
         A45.Name = "A45";
-        FormulaData A50 = IF(EMA((H - O + (C - L)) / (2*H - 2*L), 60) * 100 >= 50, 1, 0);
+        FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2*H - 2*L)), 60) * 100 >= 50, 1, 0);
         A50.Name = "A50";
         // Ten flags of 0 or 1 times 10 give a score in steps of 10 from 0 to 100; for example
         // seven smoothed periods at or above half gives 70.

@@ -58,25 +58,25 @@ namespace VALLATRO.HK
 			// by twice the range, which places it between 0 and 1. After scaling by 100, the flag
 			// is 1 when the 7-bar EMA is at or above 50, meaning at least half the range went to
 			// buying. The nine lines below repeat this in steps of 7, up to 70.
-			FormulaData A5 = IF( EMA((H-O+(C-L))/(2*H-2*L),7)*100>=50,1,0);
+			FormulaData A5 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),7)*100>=50,1,0);
 			A5.Name = "A5";
-			FormulaData A10 = IF( EMA((H-O+(C-L))/(2*H-2*L),14)*100>=50,1,0);
+			FormulaData A10 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),14)*100>=50,1,0);
 			A10.Name = "A10";
-			FormulaData A15 = IF( EMA((H-O+(C-L))/(2*H-2*L),21)*100>=50,1,0);
+			FormulaData A15 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),21)*100>=50,1,0);
 			A15.Name = "A15";
-			FormulaData A20 = IF( EMA((H-O+(C-L))/(2*H-2*L),28)*100>=50,1,0);
+			FormulaData A20 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),28)*100>=50,1,0);
 			A20.Name = "A20";
-			FormulaData A25 = IF( EMA((H-O+(C-L))/(2*H-2*L),35)*100>=50,1,0);
+			FormulaData A25 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),35)*100>=50,1,0);
 			A25.Name = "A25";
-			FormulaData A30 = IF( EMA((H-O+(C-L))/(2*H-2*L),42)*100>=50,1,0);
+			FormulaData A30 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),42)*100>=50,1,0);
 			A30.Name = "A30";
-			FormulaData A35 = IF( EMA((H-O+(C-L))/(2*H-2*L),49)*100>=50,1,0);
+			FormulaData A35 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),49)*100>=50,1,0);
 			A35.Name = "A35";
-			FormulaData A40 = IF( EMA((H-O+(C-L))/(2*H-2*L),56)*100>=50,1,0);
+			FormulaData A40 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),56)*100>=50,1,0);
 			A40.Name = "A40";
-			FormulaData A45 = IF( EMA((H-O+(C-L))/(2*H-2*L),63)*100>=50,1,0);
+			FormulaData A45 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),63)*100>=50,1,0);
 			A45.Name = "A45";
-			FormulaData A50 = IF( EMA((H-O+(C-L))/(2*H-2*L),70)*100>=50,1,0);
+			FormulaData A50 = IF( EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),70)*100>=50,1,0);
 			A50.Name = "A50";
 			
 			// Each flag is 0 or 1, so ten flags times 10 keeps Total between 0 and 100. Example:

@@ -40,25 +40,25 @@ namespace VALLATRO.HK {
             var band11 = (band10 - BandWidth); band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 
             // A5 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),7)*100 >= 50,1,0)
-            var A5 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 7) * 100 >= 50, 1, 0); A5.Name = "A5";
+            var A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 7) * 100 >= 50, 1, 0); A5.Name = "A5";
             // A10 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),14)*100 >= 50,1,0)
-            var A10 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 14) * 100 >= 50, 1, 0); A10.Name = "A10";
+            var A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 14) * 100 >= 50, 1, 0); A10.Name = "A10";
             // A15 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),21)*100 >= 50,1,0)
-            var A15 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 21) * 100 >= 50, 1, 0); A15.Name = "A15";
+            var A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 21) * 100 >= 50, 1, 0); A15.Name = "A15";
             // A20 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),28)*100 >= 50,1,0)
-            var A20 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 28) * 100 >= 50, 1, 0); A20.Name = "A20";
+            var A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 28) * 100 >= 50, 1, 0); A20.Name = "A20";
             // A25 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),35)*100 >= 50,1,0)
-            var A25 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 35) * 100 >= 50, 1, 0); A25.Name = "A25";
+            var A25 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 35) * 100 >= 50, 1, 0); A25.Name = "A25";
             // A30 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),42)*100 >= 50,1,0)
-            var A30 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 42) * 100 >= 50, 1, 0); A30.Name = "A30";
+            var A30 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 42) * 100 >= 50, 1, 0); A30.Name = "A30";
             // A35 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),49)*100 >= 50,1,0)
-            var A35 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 49) * 100 >= 50, 1, 0); A35.Name = "A35";
+            var A35 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 49) * 100 >= 50, 1, 0); A35.Name = "A35";
             // A40 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),56)*100 >= 50,1,0)
-            var A40 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0); A40.Name = "A40";
+            var A40 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 56) * 100 >= 50, 1, 0); A40.Name = "A40";
             // A45 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),63)*100 >= 50,1,0)
-            var A45 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 63) * 100 >= 50, 1, 0); A45.Name = "A45";
+            var A45 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 63) * 100 >= 50, 1, 0); A45.Name = "A45";
             // A50 = If(ExpAverage(((High - Open)+(Close-Low))/(2*High-2*Low),70)*100 >= 50,1,0)
-            var A50 = IF(EMA(((H - O) + (C - L)) / (2 * H - 2 * L), 70) * 100 >= 50, 1, 0); A50.Name = "A50";
+            var A50 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L)) / (2 * H - 2 * L)), 70) * 100 >= 50, 1, 0); A50.Name = "A50";
 
             // The score is the count of averages at or above 50, times 10, so it lies between 0
             // and 100. Four flags set gives 40.

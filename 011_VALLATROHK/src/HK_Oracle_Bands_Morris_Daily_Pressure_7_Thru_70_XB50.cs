@@ -37,17 +37,17 @@ namespace VALLATRO.HK
 			// Per bar, (H - O) + (C - L) over twice the range lies in 0..1 when O and C sit inside
 			// L..H. For example, O = L and C = H gives 1. The flag is 1 when the EMA is at or
 			// above one half.
-			var A5 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 7)*100 >= 50, 1, 0); A5.Name = "A5";
+			var A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 7)*100 >= 50, 1, 0); A5.Name = "A5";
 			// The periods run 7, 14 … 70 in steps of 7. The A5…A50 names do not match the periods.
-			var A10 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 14)*100 >= 50, 1, 0); A10.Name = "A10";
-			var A15 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 21)*100 >= 50, 1, 0); A15.Name = "A15";
-			var A20 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 28)*100 >= 50, 1, 0); A20.Name = "A20";
-			var A25 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 35)*100 >= 50, 1, 0); A25.Name = "A25";
-			var A30 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 42)*100 >= 50, 1, 0); A30.Name = "A30";
-			var A35 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 49)*100 >= 50, 1, 0); A35.Name = "A35";
-			var A40 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 56)*100 >= 50, 1, 0); A40.Name = "A40";
-			var A45 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 63)*100 >= 50, 1, 0); A45.Name = "A45";
-			var A50 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 70)*100 >= 50, 1, 0); A50.Name = "A50";
+			var A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 14)*100 >= 50, 1, 0); A10.Name = "A10";
+			var A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 21)*100 >= 50, 1, 0); A15.Name = "A15";
+			var A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 28)*100 >= 50, 1, 0); A20.Name = "A20";
+			var A25 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 35)*100 >= 50, 1, 0); A25.Name = "A25";
+			var A30 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 42)*100 >= 50, 1, 0); A30.Name = "A30";
+			var A35 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 49)*100 >= 50, 1, 0); A35.Name = "A35";
+			var A40 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 56)*100 >= 50, 1, 0); A40.Name = "A40";
+			var A45 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 63)*100 >= 50, 1, 0); A45.Name = "A45";
+			var A50 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 70)*100 >= 50, 1, 0); A50.Name = "A50";
 			// Each flag adds 10, so Total moves in steps of 10 from 0 to 100. For example, six
 			// flags set gives 60.
 			var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50)*10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");

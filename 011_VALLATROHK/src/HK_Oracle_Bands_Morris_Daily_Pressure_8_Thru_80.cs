@@ -70,27 +70,27 @@ namespace VALLATRO.HK
             // its low, over twice the bar's range. With H=12, O=10, C=11, L=8 it is (2+3)/8 =
             // 0.625, which is 62.5 after scaling. The smoothed value at 50 or above sets the flag
             // to 1, so an exact 50 counts as buying pressure.
-            FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+            FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 8) * 100 >= 50, 1, 0);
             A5.Name = "A5";
             // Same test as A5 with an EMA period of 16. The ten flags step by 8, from 8 to 80.
             // They must stay in step with the band each one is drawn in.
-            FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+            FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 16) * 100 >= 50, 1, 0);
             A10.Name = "A10";
-            FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+            FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
             A15.Name = "A15";
-            FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+            FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 32) * 100 >= 50, 1, 0);
             A20.Name = "A20";
-            FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+            FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
             A25.Name = "A25";
-            FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);
+            FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0);
             A30.Name = "A30";
-            FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0);
+            FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 56) * 100 >= 50, 1, 0);
             A35.Name = "A35";
-            FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 64) * 100 >= 50, 1, 0);
+            FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 64) * 100 >= 50, 1, 0);
             A40.Name = "A40";
-            FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0);
+            FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 72) * 100 >= 50, 1, 0);
             A45.Name = "A45";
-            FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0);
+            FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 80) * 100 >= 50, 1, 0);
             A50.Name = "A50";
             // Each flag adds 0 or 1, so Total runs from 0 to 100 in steps of 10. For example,
             // seven of the ten flags set gives 70. That matches the band spacing, so a Total value

@@ -35,16 +35,16 @@ namespace VALLATRO.HK
 			var band11 = band10 - BandWidth; band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
 			// A flag is 1 when the EMA of the per-bar pressure ratio is at least 0.5. The periods
 			// here are 8, 16 … 80, and the A5…A50 names do not follow them.
-			var A5 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 8)*100 >= 50, 1, 0); A5.Name = "A5";
-			var A10 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 16)*100 >= 50, 1, 0); A10.Name = "A10";
-			var A15 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 24)*100 >= 50, 1, 0); A15.Name = "A15";
-			var A20 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 32)*100 >= 50, 1, 0); A20.Name = "A20";
-			var A25 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 40)*100 >= 50, 1, 0); A25.Name = "A25";
-			var A30 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 48)*100 >= 50, 1, 0); A30.Name = "A30";
-			var A35 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 56)*100 >= 50, 1, 0); A35.Name = "A35";
-			var A40 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 64)*100 >= 50, 1, 0); A40.Name = "A40";
-			var A45 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 72)*100 >= 50, 1, 0); A45.Name = "A45";
-			var A50 = IF(EMA(((H - O) + (C - L))/(2*H - 2*L), 80)*100 >= 50, 1, 0); A50.Name = "A50";
+			var A5 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 8)*100 >= 50, 1, 0); A5.Name = "A5";
+			var A10 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 16)*100 >= 50, 1, 0); A10.Name = "A10";
+			var A15 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 24)*100 >= 50, 1, 0); A15.Name = "A15";
+			var A20 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 32)*100 >= 50, 1, 0); A20.Name = "A20";
+			var A25 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 40)*100 >= 50, 1, 0); A25.Name = "A25";
+			var A30 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 48)*100 >= 50, 1, 0); A30.Name = "A30";
+			var A35 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 56)*100 >= 50, 1, 0); A35.Name = "A35";
+			var A40 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 64)*100 >= 50, 1, 0); A40.Name = "A40";
+			var A45 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 72)*100 >= 50, 1, 0); A45.Name = "A45";
+			var A50 = IF(EMA(IF(H - L == 0, 0.5, ((H - O) + (C - L))/(2*H - 2*L)), 80)*100 >= 50, 1, 0); A50.Name = "A50";
 			// Total is 0..100 in steps of 10. For example, seven flags set gives 70.
 			var Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50)*10; Total.Name = "Total"; Total.SetAttrs("Width2,ColorBlack");
 			var TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width2,ColorRed");

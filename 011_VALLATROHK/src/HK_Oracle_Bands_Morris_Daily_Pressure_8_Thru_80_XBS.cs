@@ -171,54 +171,54 @@ public class HK_Oracle_Bands_Morris_Daily_Pressure_8_Thru_80_XBS : FormulaBase
 
         // Each bar's pressure is (H-O + C-L) / (2H - 2L), ranging 0 to 1 while O and C are inside
         // the range. For example, H=10, L=8, O=9, C=9.5 gives 0.625, which scales to 62.5, so the
-        // flag is 1. H equal to L makes the divisor zero.
-        FormulaData A5 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 8) * 100 >= 50, 1, 0);
+        // flag is 1. H equal to L counts as 0.5.
+        FormulaData A5 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 8) * 100 >= 50, 1, 0);
 
         A5.Name = "A5";
 
 
-        FormulaData A10 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 16) * 100 >= 50, 1, 0);
+        FormulaData A10 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 16) * 100 >= 50, 1, 0);
 
         A10.Name = "A10";
 
 
-        FormulaData A15 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 24) * 100 >= 50, 1, 0);
+        FormulaData A15 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 24) * 100 >= 50, 1, 0);
 
         A15.Name = "A15";
 
 
-        FormulaData A20 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 32) * 100 >= 50, 1, 0);
+        FormulaData A20 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 32) * 100 >= 50, 1, 0);
 
         A20.Name = "A20";
 
 
-        FormulaData A25 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 40) * 100 >= 50, 1, 0);
+        FormulaData A25 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 40) * 100 >= 50, 1, 0);
 
         A25.Name = "A25";
 
 
-        FormulaData A30 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 48) * 100 >= 50, 1, 0);
+        FormulaData A30 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 48) * 100 >= 50, 1, 0);
 
         A30.Name = "A30";
 
 
-        FormulaData A35 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 56) * 100 >= 50, 1, 0);
+        FormulaData A35 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 56) * 100 >= 50, 1, 0);
 
         A35.Name = "A35";
 
 
-        FormulaData A40 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 64) * 100 >= 50, 1, 0);
+        FormulaData A40 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 64) * 100 >= 50, 1, 0);
 
         A40.Name = "A40";
 
 
-        FormulaData A45 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 72) * 100 >= 50, 1, 0);
+        FormulaData A45 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 72) * 100 >= 50, 1, 0);
 
         A45.Name = "A45";
 
 
         // The ten EMA lengths go 8 to 80 in steps of 8. Each flag counts an EMA at or above 50.
-        FormulaData A50 = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L), 80) * 100 >= 50, 1, 0);
+        FormulaData A50 = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)), 80) * 100 >= 50, 1, 0);
 
         A50.Name = "A50";
 

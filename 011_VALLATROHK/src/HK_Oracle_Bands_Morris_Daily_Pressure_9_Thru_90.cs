@@ -63,29 +63,29 @@ namespace VALLATRO.HK
             T100.SetAttrs("Width2,ColorBlack");
         // Buying-pressure ratio for each bar: (H-O + C-L) / (2·(H-L)). Each half lies between 0
         // and H-L, so the ratio runs from 0 to 1. For example, O=10, H=12, L=8, C=11 gives (2+3)/8
-        // = 0.625, or 62.5 after ×100. A bar with H equal to L makes the divisor zero. A reading
+        // = 0.625, or 62.5 after ×100. A bar with H equal to L counts as 0.5. A reading
         // of exactly 50 counts as bullish because the test is >=.
-        FormulaData A5=IF(EMA((H-O+(C-L))/(2*H-2*L),9)*100>=50,1,0);
+        FormulaData A5=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),9)*100>=50,1,0);
             A5.Name="A5";
         // This is the same ratio as A5 with twice the EMA length. Each A flag multiplies the
         // length by its step: 9, 18, …, 90.
-        FormulaData A10=IF(EMA((H-O+(C-L))/(2*H-2*L),18)*100>=50,1,0);
+        FormulaData A10=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),18)*100>=50,1,0);
             A10.Name="A10";
-        FormulaData A15=IF(EMA((H-O+(C-L))/(2*H-2*L),27)*100>=50,1,0);
+        FormulaData A15=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),27)*100>=50,1,0);
             A15.Name="A15";
-        FormulaData A20=IF(EMA((H-O+(C-L))/(2*H-2*L),36)*100>=50,1,0);
+        FormulaData A20=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),36)*100>=50,1,0);
             A20.Name="A20";
-        FormulaData A25=IF(EMA((H-O+(C-L))/(2*H-2*L),45)*100>=50,1,0);
+        FormulaData A25=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),45)*100>=50,1,0);
             A25.Name="A25";
-        FormulaData A30=IF(EMA((H-O+(C-L))/(2*H-2*L),54)*100>=50,1,0);
+        FormulaData A30=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),54)*100>=50,1,0);
             A30.Name="A30";
-        FormulaData A35=IF(EMA((H-O+(C-L))/(2*H-2*L),63)*100>=50,1,0);
+        FormulaData A35=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),63)*100>=50,1,0);
             A35.Name="A35";
-        FormulaData A40=IF(EMA((H-O+(C-L))/(2*H-2*L),72)*100>=50,1,0);
+        FormulaData A40=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),72)*100>=50,1,0);
             A40.Name="A40";
-        FormulaData A45=IF(EMA((H-O+(C-L))/(2*H-2*L),81)*100>=50,1,0);
+        FormulaData A45=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),81)*100>=50,1,0);
             A45.Name="A45";
-        FormulaData A50=IF(EMA((H-O+(C-L))/(2*H-2*L),90)*100>=50,1,0);
+        FormulaData A50=IF(EMA(IF(H-L==0, 0.5, (H-O+(C-L))/(2*H-2*L)),90)*100>=50,1,0);
             A50.Name="A50";
         // There are ten 0/1 flags, each times 10, so Total runs from 0 to 100 in steps of 10. That
         // is the same scale as the band lines, so the score line overlays the bands directly.

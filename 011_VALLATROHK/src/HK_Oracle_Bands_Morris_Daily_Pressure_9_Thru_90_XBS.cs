@@ -77,27 +77,27 @@ namespace VALLATRO.HK
 			AS5S.SetAttrs("Width2,ColorBlack");
 			// The ratio averages the close's distance above the low and the open's distance below
 			// the high over the bar's range, so it lies between 0 and 1. A bar with high equal to
-			// low divides by zero.
-			FormulaData AS5T = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),9) *100 >= 50,1,0);
+			// low counts as 0.5.
+			FormulaData AS5T = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),9) *100 >= 50,1,0);
 			AS5T.Name = "A5";
 			// Lengths rise by 9 from 9 to 90; the names A5 to A50 do not match these lengths.
-			FormulaData AS5U = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),18) *100 >= 50,1,0);
+			FormulaData AS5U = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),18) *100 >= 50,1,0);
 			AS5U.Name = "A10";
-			FormulaData AS5V = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),27) *100 >= 50,1,0);
+			FormulaData AS5V = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),27) *100 >= 50,1,0);
 			AS5V.Name = "A15";
-			FormulaData AS5W = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),36) *100 >= 50,1,0);
+			FormulaData AS5W = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),36) *100 >= 50,1,0);
 			AS5W.Name = "A20";
-			FormulaData AS5X = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),45) *100 >= 50,1,0);
+			FormulaData AS5X = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),45) *100 >= 50,1,0);
 			AS5X.Name = "A25";
-			FormulaData AS5Y = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),54) *100 >= 50,1,0);
+			FormulaData AS5Y = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),54) *100 >= 50,1,0);
 			AS5Y.Name = "A30";
-			FormulaData AS5Z = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),63) *100 >= 50,1,0);
+			FormulaData AS5Z = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),63) *100 >= 50,1,0);
 			AS5Z.Name = "A35";
-			FormulaData AS5AA = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),72) *100 >= 50,1,0);
+			FormulaData AS5AA = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),72) *100 >= 50,1,0);
 			AS5AA.Name = "A40";
-			FormulaData AS5AB = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),81) *100 >= 50,1,0);
+			FormulaData AS5AB = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),81) *100 >= 50,1,0);
 			AS5AB.Name = "A45";
-			FormulaData AS5AC = IF(EMA((H - O + (C - L)) / (2 * H - 2 * L),90) *100 >= 50,1,0);
+			FormulaData AS5AC = IF(EMA(IF(H - L == 0, 0.5, (H - O + (C - L)) / (2 * H - 2 * L)),90) *100 >= 50,1,0);
 			AS5AC.Name = "A50";
 			// Ten 0-or-1 flags times 10 give a total of 0, 10, up to 100; each flag adds exactly
 			// 10.

@@ -69,7 +69,7 @@ public class HK_Oracle_Bands_Morris_Daily_Pressure_9_Thru_90_XA50 : FormulaBase
         FormulaData fuFnc30 = 
             IF(
                 EMA(
-                    (H - O + (C - L)) / (2d * H - 2d * L),
+                    IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),
                     9
                 ) * 100d >= 50d,
                 1,
@@ -78,63 +78,63 @@ public class HK_Oracle_Bands_Morris_Daily_Pressure_9_Thru_90_XA50 : FormulaBase
         fuFnc30.Name = "A5";
         FormulaData fuFnc31 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),18) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),18) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc31.Name = "A10";
         FormulaData fuFnc32 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),27) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),27) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc32.Name = "A15";
         FormulaData fuFnc33 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),36) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),36) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc33.Name = "A20";
         FormulaData fuFnc34 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),45) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),45) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc34.Name = "A25";
         FormulaData fuFnc35 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),54) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),54) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc35.Name = "A30";
         FormulaData fuFnc36 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),63) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),63) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc36.Name = "A35";
         FormulaData fuFnc37 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),72) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),72) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc37.Name = "A40";
         FormulaData fuFnc38 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),81) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),81) * 100d >= 50d,
                 1,
                 0
             );
         fuFnc38.Name = "A45";
         FormulaData fuFnc39 = 
             IF(
-                EMA((H - O + (C - L)) / (2d * H - 2d * L),90) * 100d >= 50d,
+                EMA(IF(H - L == 0d, 0.5d, (H - O + (C - L)) / (2d * H - 2d * L)),90) * 100d >= 50d,
                 1,
                 0
             );
