@@ -298,27 +298,27 @@ namespace VALLATRO.HK
 			FormulaData PL_Dn=FILLRGN(DD<DD1,DD,DD1); PL_Dn.SetAttrs("Brush#80008000");
 			
 			//Condition 1.1---------------------------------------------------------------
-			FormulaData A1=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,3),2),2)>50,1,0); A1.Name="A1";
+			FormulaData A1=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),3),2),2)>50,1,0); A1.Name="A1";
 			// A2..A20 repeat A1 with the period rising by 3 each time, from 6 up to 60 bars.
-			FormulaData A2=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,6),2),2)>50,1,0); A2.Name="A2";
-			FormulaData A3=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,9),2),2)>50,1,0); A3.Name="A3";
-			FormulaData A4=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,12),2),2)>50,1,0); A4.Name="A4";
-			FormulaData A5=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,15),2),2)>50,1,0); A5.Name="A5";
-			FormulaData A6=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,18),2),2)>50,1,0); A6.Name="A6";
-			FormulaData A7=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,21),2),2)>50,1,0); A7.Name="A7";
-			FormulaData A8=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,24),2),2)>50,1,0); A8.Name="A8";
-			FormulaData A9=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,27),2),2)>50,1,0); A9.Name="A9";
-			FormulaData A10=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,30),2),2)>50,1,0); A10.Name="A10";
-			FormulaData A11=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,33),2),2)>50,1,0); A11.Name="A11";
-			FormulaData A12=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,36),2),2)>50,1,0); A12.Name="A12";
-			FormulaData A13=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,39),2),2)>50,1,0); A13.Name="A13";
-			FormulaData A14=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,42),2),2)>50,1,0); A14.Name="A14";
-			FormulaData A15=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,45),2),2)>50,1,0); A15.Name="A15";
-			FormulaData A16=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,48),2),2)>50,1,0); A16.Name="A16";
-			FormulaData A17=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,51),2),2)>50,1,0); A17.Name="A17";
-			FormulaData A18=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,54),2),2)>50,1,0); A18.Name="A18";
-			FormulaData A19=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,57),2),2)>50,1,0); A19.Name="A19";
-			FormulaData A20=IF(MA(MA(MA(((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100,60),2),2)>50,1,0); A20.Name="A20";
+			FormulaData A2=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),6),2),2)>50,1,0); A2.Name="A2";
+			FormulaData A3=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),9),2),2)>50,1,0); A3.Name="A3";
+			FormulaData A4=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),12),2),2)>50,1,0); A4.Name="A4";
+			FormulaData A5=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),15),2),2)>50,1,0); A5.Name="A5";
+			FormulaData A6=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),18),2),2)>50,1,0); A6.Name="A6";
+			FormulaData A7=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),21),2),2)>50,1,0); A7.Name="A7";
+			FormulaData A8=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),24),2),2)>50,1,0); A8.Name="A8";
+			FormulaData A9=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),27),2),2)>50,1,0); A9.Name="A9";
+			FormulaData A10=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),30),2),2)>50,1,0); A10.Name="A10";
+			FormulaData A11=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),33),2),2)>50,1,0); A11.Name="A11";
+			FormulaData A12=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),36),2),2)>50,1,0); A12.Name="A12";
+			FormulaData A13=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),39),2),2)>50,1,0); A13.Name="A13";
+			FormulaData A14=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),42),2),2)>50,1,0); A14.Name="A14";
+			FormulaData A15=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),45),2),2)>50,1,0); A15.Name="A15";
+			FormulaData A16=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),48),2),2)>50,1,0); A16.Name="A16";
+			FormulaData A17=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),51),2),2)>50,1,0); A17.Name="A17";
+			FormulaData A18=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),54),2),2)>50,1,0); A18.Name="A18";
+			FormulaData A19=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),57),2),2)>50,1,0); A19.Name="A19";
+			FormulaData A20=IF(MA(MA(MA(IF(HIGH-LOW==0, 50, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100),60),2),2)>50,1,0); A20.Name="A20";
 			
 			// Total now becomes the count of periods with buyers over 50%, 0..20. From here on it
 			// no longer holds the ranking score. TotalA is its 5-bar average.

@@ -206,64 +206,64 @@ namespace VALLATRO.HK
 			
 			// ADVANCING PERCENTAGES
 			//(H-O+(C-L))/(H-L)/2*100
-			FormulaData a1 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 3), 2), 2) > 50,1 , 0);
+			FormulaData a1 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 3), 2), 2) > 50,1 , 0);
 			a1.Name="A1";
 
-			FormulaData a2 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 6), 2), 2) > 50,1 , 0);
+			FormulaData a2 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 6), 2), 2) > 50,1 , 0);
 			a2.Name="A2";
 
-			FormulaData a3 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 9), 2), 2) > 50,1 , 0);
+			FormulaData a3 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 9), 2), 2) > 50,1 , 0);
 			a3.Name="A3";
 
-			FormulaData a4 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12), 2), 2) > 50,1 , 0);
+			FormulaData a4 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12), 2), 2) > 50,1 , 0);
 			a4.Name="A4";
 
-			FormulaData a5 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 15), 2), 2) > 50,1 , 0);
+			FormulaData a5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 15), 2), 2) > 50,1 , 0);
 			a5.Name="A5";
 
-			FormulaData a6 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 18), 2), 2) > 50,1 , 0);
+			FormulaData a6 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 18), 2), 2) > 50,1 , 0);
 			a6.Name="A6";
 			
-			FormulaData a7 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 21), 2), 2) > 50,1 , 0);
+			FormulaData a7 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 21), 2), 2) > 50,1 , 0);
 			a7.Name="A7";
 			
-			FormulaData a8 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24), 2), 2) > 50,1 , 0);
+			FormulaData a8 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24), 2), 2) > 50,1 , 0);
 			a8.Name="A8";
 
-			FormulaData a9 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 27), 2), 2) > 50,1 , 0);
+			FormulaData a9 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 27), 2), 2) > 50,1 , 0);
 			a9.Name="A9";
 
-			FormulaData a10 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30), 2), 2) > 50,1 , 0);
+			FormulaData a10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30), 2), 2) > 50,1 , 0);
 			a10.Name="A10";
 
-			FormulaData a11 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 33), 2), 2) > 50,1 , 0);
+			FormulaData a11 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 33), 2), 2) > 50,1 , 0);
 			a11.Name="A11";
 
-			FormulaData a12 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36), 2), 2) > 50,1 , 0);
+			FormulaData a12 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36), 2), 2) > 50,1 , 0);
 			a12.Name="A12";
 
-			FormulaData a13 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 39), 2), 2) > 50,1 , 0);
+			FormulaData a13 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 39), 2), 2) > 50,1 , 0);
 			a13.Name="A13";
 
-			FormulaData a14 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 42), 2), 2) > 50,1 , 0);
+			FormulaData a14 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 42), 2), 2) > 50,1 , 0);
 			a14.Name="A14";
 			
-			FormulaData a15 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 45), 2), 2) > 50,1 , 0);
+			FormulaData a15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 45), 2), 2) > 50,1 , 0);
 			a15.Name="A15";
 
-			FormulaData a16 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48), 2), 2) > 50,1 , 0);
+			FormulaData a16 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48), 2), 2) > 50,1 , 0);
 			a16.Name="A16";
 			
-			FormulaData a17 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 51), 2), 2) > 50,1 , 0);
+			FormulaData a17 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 51), 2), 2) > 50,1 , 0);
 			a17.Name="A17";
 			
-			FormulaData a18 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 54), 2), 2) > 50,1 , 0);
+			FormulaData a18 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 54), 2), 2) > 50,1 , 0);
 			a18.Name="A18";
 
-			FormulaData a19 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 57), 2), 2) > 50,1 , 0);
+			FormulaData a19 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 57), 2), 2) > 50,1 , 0);
 			a19.Name="A19";
 
-			FormulaData a20 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60), 2), 2) > 50,1 , 0);
+			FormulaData a20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60), 2), 2) > 50,1 , 0);
 			a20.Name="A20";
 			//
 			// End ADVANCING PERCENTAGES

@@ -100,26 +100,26 @@ public class DALDARA_HK_OB20_Pct_Buyers_4_Thru_80_IC_ATR_Bands_PL_Dots : Formula
 		// H=10, L=8, O=9 and C=9.5 this gives (1+1.5)/2/2*100 = 62.5, so the bar leans to buyers.
 		// The result is smoothed by an MA of the lookback, then two MA(2) passes, and the flag is
 		// 1 only above 50. A value of exactly 50 counts as 0.
-		FormulaData A1 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 , 4), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A1.Name="A1";
-		FormulaData A2 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 , 8), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A2.Name="A2";
-		FormulaData A3 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,12), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A3.Name="A3";
-		FormulaData A4 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,16), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A4.Name="A4";
-		FormulaData A5 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,20), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A5.Name="A5";
-		FormulaData A6 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,24), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A6.Name="A6";
-		FormulaData A7 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,28), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A7.Name="A7";
-		FormulaData A8 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,32), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A8.Name="A8";
-		FormulaData A9 =IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,36), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A9.Name="A9";
-		FormulaData A10=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,40), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A10.Name="A10";
-		FormulaData A11=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,44), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A11.Name="A11";
-		FormulaData A12=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,48), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A12.Name="A12";
-		FormulaData A13=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,52), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A13.Name="A13";
-		FormulaData A14=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,56), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A14.Name="A14";
-		FormulaData A15=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,60), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A15.Name="A15";
-		FormulaData A16=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,64), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A16.Name="A16";
-		FormulaData A17=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,68), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A17.Name="A17";
-		FormulaData A18=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,72), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A18.Name="A18";
-		FormulaData A19=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,76), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A19.Name="A19";
-		FormulaData A20=IF( (MA(MA(MA(   (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100 ,80), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A20.Name="A20";
+		FormulaData A1 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) , 4), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A1.Name="A1";
+		FormulaData A2 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) , 8), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A2.Name="A2";
+		FormulaData A3 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,12), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A3.Name="A3";
+		FormulaData A4 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,16), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A4.Name="A4";
+		FormulaData A5 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,20), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A5.Name="A5";
+		FormulaData A6 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,24), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A6.Name="A6";
+		FormulaData A7 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,28), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A7.Name="A7";
+		FormulaData A8 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,32), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A8.Name="A8";
+		FormulaData A9 =IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,36), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A9.Name="A9";
+		FormulaData A10=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,40), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A10.Name="A10";
+		FormulaData A11=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,44), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A11.Name="A11";
+		FormulaData A12=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,48), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A12.Name="A12";
+		FormulaData A13=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,52), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A13.Name="A13";
+		FormulaData A14=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,56), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A14.Name="A14";
+		FormulaData A15=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,60), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A15.Name="A15";
+		FormulaData A16=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,64), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A16.Name="A16";
+		FormulaData A17=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,68), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A17.Name="A17";
+		FormulaData A18=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,72), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A18.Name="A18";
+		FormulaData A19=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,76), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A19.Name="A19";
+		FormulaData A20=IF( (MA(MA(MA(   IF(HIGH-LOW==0, 50, (      HIGH-OPEN+(CLOSE-LOW)  )   /(HIGH-LOW)/(FormulaData)2 *(FormulaData)100) ,80), 2), 2) > (FormulaData)50), (FormulaData)1 ,(FormulaData)0) ;A20.Name="A20";
 		// Total counts how many of the twenty lookbacks, 4 to 80 in steps of 4, have buyers above
 		// 50. Its range is 0 to 20.
 		FormulaData Total = (  A1+ A2+ A3+ A4+ A5+ A6+ A7+ A8+ A9+A10+A11+A12+A13+A14+A15+A16+A17+A18+A19+A20);        Total.Name="Total";  Total.SetAttrs("Width3,ColorBlack");	// a score card.

@@ -134,47 +134,46 @@ namespace VALLATRO.HK
             GREEN2.SetAttrs("Brush#80008000");
 
             // Buyer strength per bar is ((H-O)+(C-L))/(H-L)/2*100, a 0..100 score. Example: O=10,
-            // H=12, L=9, C=11.5 gives (2+2.5)/3/2*100 = 75. A bar with H equal to L divides by
-            // zero, and that value runs through the moving averages.
-            A1 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 4), 2), 2) > 50, 1, 0);
+            // H=12, L=9, C=11.5 gives (2+2.5)/3/2*100 = 75. A bar with H equal to L counts ash, and that value runs through the moving averages.
+            A1 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 4), 2), 2) > 50, 1, 0);
             A1.Name = "A1";
-            A2 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 8), 2), 2) > 50, 1, 0);
+            A2 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 8), 2), 2) > 50, 1, 0);
             A2.Name = "A2";
-            A3 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12), 2), 2) > 50, 1, 0);
+            A3 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12), 2), 2) > 50, 1, 0);
             A3.Name = "A3";
-            A4 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 16), 2), 2) > 50, 1, 0);
+            A4 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 16), 2), 2) > 50, 1, 0);
             A4.Name = "A4";
-            A5 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2) > 50, 1, 0);
+            A5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2) > 50, 1, 0);
             A5.Name = "A5";
-            A6 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24), 2), 2) > 50, 1, 0);
+            A6 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24), 2), 2) > 50, 1, 0);
             A6.Name = "A6";
-            A7 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 28), 2), 2) > 50, 1, 0);
+            A7 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 28), 2), 2) > 50, 1, 0);
             A7.Name = "A7";
-            A8 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 32), 2), 2) > 50, 1, 0);
+            A8 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 32), 2), 2) > 50, 1, 0);
             A8.Name = "A8";
-            A9 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36), 2), 2) > 50, 1, 0);
+            A9 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36), 2), 2) > 50, 1, 0);
             A9.Name = "A9";
-            A10 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2) > 50, 1, 0);
+            A10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2) > 50, 1, 0);
             A10.Name = "A10";
-            A11 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 44), 2), 2) > 50, 1, 0);
+            A11 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 44), 2), 2) > 50, 1, 0);
             A11.Name = "A11";
-            A12 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48), 2), 2) > 50, 1, 0);
+            A12 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48), 2), 2) > 50, 1, 0);
             A12.Name = "A12";
-            A13 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 52), 2), 2) > 50, 1, 0);
+            A13 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 52), 2), 2) > 50, 1, 0);
             A13.Name = "A13";
-            A14 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 56), 2), 2) > 50, 1, 0);
+            A14 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 56), 2), 2) > 50, 1, 0);
             A14.Name = "A14";
-            A15 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60), 2), 2) > 50, 1, 0);
+            A15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60), 2), 2) > 50, 1, 0);
             A15.Name = "A15";
-            A16 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 64), 2), 2) > 50, 1, 0);
+            A16 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 64), 2), 2) > 50, 1, 0);
             A16.Name = "A16";
-            A17 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 68), 2), 2) > 50, 1, 0);
+            A17 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 68), 2), 2) > 50, 1, 0);
             A17.Name = "A17";
-            A18 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 72), 2), 2) > 50, 1, 0);
+            A18 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 72), 2), 2) > 50, 1, 0);
             A18.Name = "A18";
-            A19 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 76), 2), 2) > 50, 1, 0);
+            A19 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 76), 2), 2) > 50, 1, 0);
             A19.Name = "A19";
-            A20 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 80), 2), 2) > 50, 1, 0);
+            A20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 80), 2), 2) > 50, 1, 0);
             A20.Name = "A20";
             // TOTAL counts how many of the twenty lookbacks have smoothed buyer strength above 50,
             // so it ranges from 0 to 20.

@@ -109,26 +109,26 @@ namespace VALLATRO.HK
             //plt dots
 
             ////1-100
-            FormulaData A1   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 5), 2), 2) > 50, 1, 0);                    A1.Name = "A1";
-            FormulaData A2   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 10), 2), 2) > 50, 1, 0);                   A2.Name = "A2";
-            FormulaData A3   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 15), 2), 2) > 50, 1, 0);                   A3.Name = "A3";
-            FormulaData A4   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2) > 50, 1, 0);                   A4.Name = "A4";
-            FormulaData A5   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 25), 2), 2) > 50, 1, 0);                   A5.Name = "A5";
-            FormulaData A6   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 30), 2), 2) > 50, 1, 0);                   A6.Name = "A6";
-            FormulaData A7   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 35), 2), 2) > 50, 1, 0);                   A7.Name = "A7";
-            FormulaData A8   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2) > 50, 1, 0);                   A8.Name = "A8";
-            FormulaData A9   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 45), 2), 2) > 50, 1, 0);                   A9.Name = "A9";
-            FormulaData A10   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 50), 2), 2) > 50, 1, 0);                  A10.Name = "A10";
-            FormulaData A11   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 55), 2), 2) > 50, 1, 0);                  A11.Name = "A11";
-            FormulaData A12   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 60), 2), 2) > 50, 1, 0);                  A12.Name = "A12";
-            FormulaData A13   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 65), 2), 2) > 50, 1, 0);                  A13.Name = "A13";
-            FormulaData A14   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 70), 2), 2) > 50, 1, 0);                  A14.Name = "A14";
-            FormulaData A15   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 75), 2), 2) > 50, 1, 0);                  A15.Name = "A15";
-            FormulaData A16   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 80), 2), 2) > 50, 1, 0);                  A16.Name = "A16";
-            FormulaData A17   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 85), 2), 2) > 50, 1, 0);                  A17.Name = "A17";
-            FormulaData A18   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 90), 2), 2) > 50, 1, 0);                  A18.Name = "A18";
-            FormulaData A19   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 95), 2), 2) > 50, 1, 0);                  A19.Name = "A19";
-            FormulaData A20   = IF(MA(MA(MA((HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100, 100), 2), 2) > 50, 1, 0);                 A20.Name = "A20";
+            FormulaData A1   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 5), 2), 2) > 50, 1, 0);                    A1.Name = "A1";
+            FormulaData A2   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 10), 2), 2) > 50, 1, 0);                   A2.Name = "A2";
+            FormulaData A3   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 15), 2), 2) > 50, 1, 0);                   A3.Name = "A3";
+            FormulaData A4   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2) > 50, 1, 0);                   A4.Name = "A4";
+            FormulaData A5   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 25), 2), 2) > 50, 1, 0);                   A5.Name = "A5";
+            FormulaData A6   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 30), 2), 2) > 50, 1, 0);                   A6.Name = "A6";
+            FormulaData A7   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 35), 2), 2) > 50, 1, 0);                   A7.Name = "A7";
+            FormulaData A8   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2) > 50, 1, 0);                   A8.Name = "A8";
+            FormulaData A9   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 45), 2), 2) > 50, 1, 0);                   A9.Name = "A9";
+            FormulaData A10   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 50), 2), 2) > 50, 1, 0);                  A10.Name = "A10";
+            FormulaData A11   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 55), 2), 2) > 50, 1, 0);                  A11.Name = "A11";
+            FormulaData A12   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 60), 2), 2) > 50, 1, 0);                  A12.Name = "A12";
+            FormulaData A13   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 65), 2), 2) > 50, 1, 0);                  A13.Name = "A13";
+            FormulaData A14   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 70), 2), 2) > 50, 1, 0);                  A14.Name = "A14";
+            FormulaData A15   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 75), 2), 2) > 50, 1, 0);                  A15.Name = "A15";
+            FormulaData A16   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 80), 2), 2) > 50, 1, 0);                  A16.Name = "A16";
+            FormulaData A17   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 85), 2), 2) > 50, 1, 0);                  A17.Name = "A17";
+            FormulaData A18   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 90), 2), 2) > 50, 1, 0);                  A18.Name = "A18";
+            FormulaData A19   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 95), 2), 2) > 50, 1, 0);                  A19.Name = "A19";
+            FormulaData A20   = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE-LOW)) / (HIGH - LOW) / 2 * 100), 100), 2), 2) > 50, 1, 0);                 A20.Name = "A20";
 
             // Total counts how many of the twenty lookbacks show the score above 50, so it runs
             // from 0 to 20.

@@ -21,27 +21,27 @@ namespace VALLATRO.HK
             // HIGH..LOW. For example, HIGH 10, LOW 0, OPEN 2 and CLOSE 9 give (8 + 9) / 10 / 2 *
             // 100 = 85. The reading is averaged over 6 bars and then smoothed twice more over 2
             // bars. Only a result strictly above 50 scores 1, so a reading of exactly 50 scores 0.
-            FormulaData b5 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 6)), 2)), 2) > 50), 1, 0);
+            FormulaData b5 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 6)), 2)), 2) > 50), 1, 0);
             b5.Name = "AB5";
             // The look-back lengths go from 6 to 60 in steps of 6, while the series names run AB5
             // to AB50. Each line differs from its neighbours only in that first MA length.
-            FormulaData b10 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12)), 2)), 2) > 50), 1, 0);
+            FormulaData b10 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12)), 2)), 2) > 50), 1, 0);
             b10.Name = "AB10";
-            FormulaData b15 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 18)), 2)), 2) > 50), 1, 0);
+            FormulaData b15 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 18)), 2)), 2) > 50), 1, 0);
             b15.Name = "AB15";
-            FormulaData b20 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24)), 2)), 2) > 50), 1, 0);
+            FormulaData b20 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24)), 2)), 2) > 50), 1, 0);
             b20.Name = "AB20";
-            FormulaData b25 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30)), 2)), 2) > 50), 1, 0);
+            FormulaData b25 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30)), 2)), 2) > 50), 1, 0);
             b25.Name = "AB25";
-            FormulaData b30 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36)), 2)), 2) > 50), 1, 0);
+            FormulaData b30 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36)), 2)), 2) > 50), 1, 0);
             b30.Name = "AB30";
-            FormulaData b35 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 42)), 2)), 2) > 50), 1, 0);
+            FormulaData b35 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 42)), 2)), 2) > 50), 1, 0);
             b35.Name = "AB35";
-            FormulaData b40 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48)), 2)), 2) > 50), 1, 0);
+            FormulaData b40 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48)), 2)), 2) > 50), 1, 0);
             b40.Name = "AB40";
-            FormulaData b45 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 54)), 2)), 2) > 50), 1, 0);
+            FormulaData b45 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 54)), 2)), 2) > 50), 1, 0);
             b45.Name = "AB45";
-            FormulaData b50 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60)), 2)), 2) > 50), 1, 0);
+            FormulaData b50 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60)), 2)), 2) > 50), 1, 0);
             b50.Name = "AB50";
             // Ten flags of 0 or 1 times 10 give a total of 0..100 in steps of 10. For example, six
             // lengths above half give 60. Adding or dropping a length changes this scale unless
@@ -99,25 +99,25 @@ namespace VALLATRO.HK
 
             // This block must stay identical to the other two classes, or their totals will
             // disagree.
-            FormulaData b5 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 6)), 2)), 2) > 50), 1, 0);
+            FormulaData b5 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 6)), 2)), 2) > 50), 1, 0);
             b5.Name = "AB5";
-            FormulaData b10 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12)), 2)), 2) > 50), 1, 0);
+            FormulaData b10 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12)), 2)), 2) > 50), 1, 0);
             b10.Name = "AB10";
-            FormulaData b15 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 18)), 2)), 2) > 50), 1, 0);
+            FormulaData b15 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 18)), 2)), 2) > 50), 1, 0);
             b15.Name = "AB15";
-            FormulaData b20 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24)), 2)), 2) > 50), 1, 0);
+            FormulaData b20 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24)), 2)), 2) > 50), 1, 0);
             b20.Name = "AB20";
-            FormulaData b25 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30)), 2)), 2) > 50), 1, 0);
+            FormulaData b25 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30)), 2)), 2) > 50), 1, 0);
             b25.Name = "AB25";
-            FormulaData b30 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36)), 2)), 2) > 50), 1, 0);
+            FormulaData b30 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36)), 2)), 2) > 50), 1, 0);
             b30.Name = "AB30";
-            FormulaData b35 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 42)), 2)), 2) > 50), 1, 0);
+            FormulaData b35 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 42)), 2)), 2) > 50), 1, 0);
             b35.Name = "AB35";
-            FormulaData b40 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48)), 2)), 2) > 50), 1, 0);
+            FormulaData b40 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48)), 2)), 2) > 50), 1, 0);
             b40.Name = "AB40";
-            FormulaData b45 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 54)), 2)), 2) > 50), 1, 0);
+            FormulaData b45 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 54)), 2)), 2) > 50), 1, 0);
             b45.Name = "AB45";
-            FormulaData b50 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60)), 2)), 2) > 50), 1, 0);
+            FormulaData b50 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60)), 2)), 2) > 50), 1, 0);
             b50.Name = "AB50";
 
             FormulaData total = (b5 + b10 + b15 + b20 + b25 + b30 + b35 + b40 + b45 + b50) * 10;
@@ -169,25 +169,25 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
          
-            FormulaData b5 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 6)), 2)), 2) > 50), 1, 0);
+            FormulaData b5 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 6)), 2)), 2) > 50), 1, 0);
             b5.Name = "AB5";
-            FormulaData b10 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12)), 2)), 2) > 50), 1, 0);
+            FormulaData b10 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12)), 2)), 2) > 50), 1, 0);
             b10.Name = "AB10";
-            FormulaData b15 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 18)), 2)), 2) > 50), 1, 0);
+            FormulaData b15 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 18)), 2)), 2) > 50), 1, 0);
             b15.Name = "AB15";
-            FormulaData b20 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24)), 2)), 2) > 50), 1, 0);
+            FormulaData b20 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24)), 2)), 2) > 50), 1, 0);
             b20.Name = "AB20";
-            FormulaData b25 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30)), 2)), 2) > 50), 1, 0);
+            FormulaData b25 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30)), 2)), 2) > 50), 1, 0);
             b25.Name = "AB25";
-            FormulaData b30 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36)), 2)), 2) > 50), 1, 0);
+            FormulaData b30 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36)), 2)), 2) > 50), 1, 0);
             b30.Name = "AB30";
-            FormulaData b35 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 42)), 2)), 2) > 50), 1, 0);
+            FormulaData b35 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 42)), 2)), 2) > 50), 1, 0);
             b35.Name = "AB35";
-            FormulaData b40 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48)), 2)), 2) > 50), 1, 0);
+            FormulaData b40 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48)), 2)), 2) > 50), 1, 0);
             b40.Name = "AB40";
-            FormulaData b45 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 54)), 2)), 2) > 50), 1, 0);
+            FormulaData b45 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 54)), 2)), 2) > 50), 1, 0);
             b45.Name = "AB45";
-            FormulaData b50 = IF((MA((MA((MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60)), 2)), 2) > 50), 1, 0);
+            FormulaData b50 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60)), 2)), 2) > 50), 1, 0);
             b50.Name = "AB50";
 
             FormulaData total = (b5 + b10 + b15 + b20 + b25 + b30 + b35 + b40 + b45 + b50) * 10;

@@ -28,67 +28,67 @@ namespace VALLATRO.HK
             // gives (2+2)/3/2*100 = 66.7. The score is averaged over the lookback length, here 3,
             // then smoothed twice more with 2-bar averages. A1 is 1 while the smoothed value is
             // strictly above 50 and 0 otherwise, so exactly 50 counts as 0.
-            FormulaData A1 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 3)), 2)), 2)) > 50), 1, 0);
+            FormulaData A1 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 3)), 2)), 2)) > 50), 1, 0);
 A1.Name = "A1";
 
             // Same formula as A1, with only the first average length changed. The lengths step by
             // 3 from 3 up to 60 across A1..A20, and the inner 2,2 smoothing is kept identical so
             // the rows stay comparable.
-            FormulaData A2 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 6)), 2)), 2)) > 50), 1, 0);
+            FormulaData A2 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 6)), 2)), 2)) > 50), 1, 0);
 A2.Name = "A2";
 
-            FormulaData A3 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 9)), 2)), 2)) > 50), 1, 0);
+            FormulaData A3 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 9)), 2)), 2)) > 50), 1, 0);
 A3.Name = "A3";
 
-            FormulaData A4 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 12)), 2)), 2)) > 50), 1, 0);
+            FormulaData A4 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 12)), 2)), 2)) > 50), 1, 0);
 A4.Name = "A4";
 
-            FormulaData A5 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 15)), 2)), 2)) > 50), 1, 0);
+            FormulaData A5 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 15)), 2)), 2)) > 50), 1, 0);
 A5.Name = "A5";
 
-            FormulaData A6 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 18)), 2)), 2)) > 50), 1, 0);
+            FormulaData A6 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 18)), 2)), 2)) > 50), 1, 0);
 A6.Name = "A6";
 
-            FormulaData A7 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 21)), 2)), 2)) > 50), 1, 0);
+            FormulaData A7 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 21)), 2)), 2)) > 50), 1, 0);
 A7.Name = "A7";
 
-            FormulaData A8 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 24)), 2)), 2)) > 50), 1, 0);
+            FormulaData A8 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 24)), 2)), 2)) > 50), 1, 0);
 A8.Name = "A8";
 
-            FormulaData A9 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 27)), 2)), 2)) > 50), 1, 0);
+            FormulaData A9 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 27)), 2)), 2)) > 50), 1, 0);
 A9.Name = "A9";
 
-            FormulaData A10 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 30)), 2)), 2)) > 50), 1, 0);
+            FormulaData A10 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 30)), 2)), 2)) > 50), 1, 0);
 A10.Name = "A10";
 
-            FormulaData A11 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 33)), 2)), 2)) > 50), 1, 0);
+            FormulaData A11 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 33)), 2)), 2)) > 50), 1, 0);
 A11.Name = "A11";
 
-            FormulaData A12 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 36)), 2)), 2)) > 50), 1, 0);
+            FormulaData A12 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 36)), 2)), 2)) > 50), 1, 0);
 A12.Name = "A12";
 
-            FormulaData A13 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 39)), 2)), 2)) > 50), 1, 0);
+            FormulaData A13 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 39)), 2)), 2)) > 50), 1, 0);
 A13.Name = "A13";
 
-            FormulaData A14 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 42)), 2)), 2)) > 50), 1, 0);
+            FormulaData A14 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 42)), 2)), 2)) > 50), 1, 0);
 A14.Name = "A14";
 
-            FormulaData A15 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 45)), 2)), 2)) > 50), 1, 0);
+            FormulaData A15 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 45)), 2)), 2)) > 50), 1, 0);
 A15.Name = "A15";
 
-            FormulaData A16 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 48)), 2)), 2)) > 50), 1, 0);
+            FormulaData A16 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 48)), 2)), 2)) > 50), 1, 0);
 A16.Name = "A16";
 
-            FormulaData A17 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 51)), 2)), 2)) > 50), 1, 0);
+            FormulaData A17 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 51)), 2)), 2)) > 50), 1, 0);
 A17.Name = "A17";
 
-            FormulaData A18 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 54)), 2)), 2)) > 50), 1, 0);
+            FormulaData A18 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 54)), 2)), 2)) > 50), 1, 0);
 A18.Name = "A18";
 
-            FormulaData A19 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 57)), 2)), 2)) > 50), 1, 0);
+            FormulaData A19 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 57)), 2)), 2)) > 50), 1, 0);
 A19.Name = "A19";
 
-            FormulaData A20 = IF(((MA((MA((MA((((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 60)), 2)), 2)) > 50), 1, 0);
+            FormulaData A20 = IF(((MA((MA((MA(IF(HIGH - LOW == 0, 50, (((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100)), 60)), 2)), 2)) > 50), 1, 0);
 A20.Name = "A20";
 
             // Total counts how many of the twenty lengths currently score above 50, so it is an

@@ -28,29 +28,29 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 			
 			// Plot the values of the indicator. 
-			FormulaData A1 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 4), 2), 2) > 50), 1, 0); A1.Name = "A1";
+			FormulaData A1 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 4), 2), 2) > 50), 1, 0); A1.Name = "A1";
 			// From A2 through A20 the formula is the same as A1. Only the first MA period changes,
 			// rising by 4 from 4 up to 80. All twenty flags must keep one formula so that Total
 			// weights them equally.
-			FormulaData A2 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 8), 2), 2) > 50), 1, 0); A2.Name = "A2";
-			FormulaData A3 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12), 2), 2) > 50), 1, 0); A3.Name = "A3";
-			FormulaData A4 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 16), 2), 2) > 50), 1, 0); A4.Name = "A4";
-			FormulaData A5 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2) > 50), 1, 0); A5.Name = "A5";
-			FormulaData A6 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24), 2), 2) > 50), 1, 0); A6.Name = "A6";
-			FormulaData A7 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 28), 2), 2) > 50), 1, 0); A7.Name = "A7";
-			FormulaData A8 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 32), 2), 2) > 50), 1, 0); A8.Name = "A8";
-			FormulaData A9 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36), 2), 2) > 50), 1, 0); A9.Name = "A9";
-			FormulaData A10 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2) > 50), 1, 0); A10.Name = "A10";
-			FormulaData A11 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 44), 2), 2) > 50), 1, 0); A11.Name = "A11";
-			FormulaData A12 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 48), 2), 2) > 50), 1, 0); A12.Name = "A12";
-			FormulaData A13 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 52), 2), 2) > 50), 1, 0); A13.Name = "A13";
-			FormulaData A14 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 56), 2), 2) > 50), 1, 0); A14.Name = "A14";
-			FormulaData A15 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 60), 2), 2) > 50), 1, 0); A15.Name = "A15";
-			FormulaData A16 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 64), 2), 2) > 50), 1, 0); A16.Name = "A16";
-			FormulaData A17 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 68), 2), 2) > 50), 1, 0); A17.Name = "A17";
-			FormulaData A18 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 72), 2), 2) > 50), 1, 0); A18.Name = "A18";
-			FormulaData A19 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 76), 2), 2) > 50), 1, 0); A19.Name = "A19";
-			FormulaData A20 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 80), 2), 2) > 50), 1, 0); A20.Name = "A20";
+			FormulaData A2 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 8), 2), 2) > 50), 1, 0); A2.Name = "A2";
+			FormulaData A3 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12), 2), 2) > 50), 1, 0); A3.Name = "A3";
+			FormulaData A4 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 16), 2), 2) > 50), 1, 0); A4.Name = "A4";
+			FormulaData A5 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2) > 50), 1, 0); A5.Name = "A5";
+			FormulaData A6 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24), 2), 2) > 50), 1, 0); A6.Name = "A6";
+			FormulaData A7 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 28), 2), 2) > 50), 1, 0); A7.Name = "A7";
+			FormulaData A8 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 32), 2), 2) > 50), 1, 0); A8.Name = "A8";
+			FormulaData A9 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36), 2), 2) > 50), 1, 0); A9.Name = "A9";
+			FormulaData A10 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2) > 50), 1, 0); A10.Name = "A10";
+			FormulaData A11 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 44), 2), 2) > 50), 1, 0); A11.Name = "A11";
+			FormulaData A12 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 48), 2), 2) > 50), 1, 0); A12.Name = "A12";
+			FormulaData A13 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 52), 2), 2) > 50), 1, 0); A13.Name = "A13";
+			FormulaData A14 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 56), 2), 2) > 50), 1, 0); A14.Name = "A14";
+			FormulaData A15 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 60), 2), 2) > 50), 1, 0); A15.Name = "A15";
+			FormulaData A16 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 64), 2), 2) > 50), 1, 0); A16.Name = "A16";
+			FormulaData A17 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 68), 2), 2) > 50), 1, 0); A17.Name = "A17";
+			FormulaData A18 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 72), 2), 2) > 50), 1, 0); A18.Name = "A18";
+			FormulaData A19 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 76), 2), 2) > 50), 1, 0); A19.Name = "A19";
+			FormulaData A20 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 80), 2), 2) > 50), 1, 0); A20.Name = "A20";
 			// There are twenty 0/1 flags and each is weighted 2.5, so Total runs from 0 to 50 in
 			// steps of 2.5. For example, 12 flags up gives 12 * 2.5 = 30. Adding or removing a
 			// lookback changes this range unless the 2.5 weight is changed to match.

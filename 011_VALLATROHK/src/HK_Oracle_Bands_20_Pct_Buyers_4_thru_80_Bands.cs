@@ -18,29 +18,29 @@ DataProvider=DP;
 
 // Body
 
-var A1 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,4),2),2) >  50,1,0); A1.Name = "A1";
+var A1 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),4),2),2) >  50,1,0); A1.Name = "A1";
 // Each step from A1 to A20 adds 4 bars to the first MA length, from 4 up to 80. The two MA(…,2)
 // passes after it are the same for all twenty, so each length setting gets the same extra
 // smoothing.
-var A2 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,8),2),2) >  50,1,0); A2.Name = "A2";
-var A3 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,12),2),2) >  50,1,0); A3.Name = "A3";
-var A4 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,16),2),2) >  50,1,0); A4.Name = "A4";
-var A5 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,20),2),2) >  50,1,0); A5.Name = "A5";
-var A6 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,24),2),2) >  50,1,0); A6.Name = "A6";
-var A7 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,28),2),2) >  50,1,0); A7.Name = "A7";
-var A8 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,32),2),2) >  50,1,0); A8.Name = "A8";
-var A9 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,36),2),2) >  50,1,0); A9.Name = "A9";
-var A10 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,40),2),2) >  50,1,0); A10.Name = "A10";
-var A11 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,44),2),2) >  50,1,0); A11.Name = "A11";
-var A12 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,48),2),2) >  50,1,0); A12.Name = "A12";
-var A13 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,52),2),2) >  50,1,0); A13.Name = "A13";
-var A14 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,56),2),2) >  50,1,0); A14.Name = "A14";
-var A15 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,60),2),2) >  50,1,0); A15.Name = "A15";
-var A16 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,64),2),2) >  50,1,0); A16.Name = "A16";
-var A17 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,68),2),2) >  50,1,0); A17.Name = "A17";
-var A18 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,72),2),2) >  50,1,0); A18.Name = "A18";
-var A19 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,76),2),2) >  50,1,0); A19.Name = "A19";
-var A20 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100,80),2),2) >  50,1,0); A20.Name = "A20";
+var A2 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),8),2),2) >  50,1,0); A2.Name = "A2";
+var A3 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),12),2),2) >  50,1,0); A3.Name = "A3";
+var A4 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),16),2),2) >  50,1,0); A4.Name = "A4";
+var A5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),20),2),2) >  50,1,0); A5.Name = "A5";
+var A6 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),24),2),2) >  50,1,0); A6.Name = "A6";
+var A7 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),28),2),2) >  50,1,0); A7.Name = "A7";
+var A8 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),32),2),2) >  50,1,0); A8.Name = "A8";
+var A9 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),36),2),2) >  50,1,0); A9.Name = "A9";
+var A10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),40),2),2) >  50,1,0); A10.Name = "A10";
+var A11 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),44),2),2) >  50,1,0); A11.Name = "A11";
+var A12 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),48),2),2) >  50,1,0); A12.Name = "A12";
+var A13 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),52),2),2) >  50,1,0); A13.Name = "A13";
+var A14 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),56),2),2) >  50,1,0); A14.Name = "A14";
+var A15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),60),2),2) >  50,1,0); A15.Name = "A15";
+var A16 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),64),2),2) >  50,1,0); A16.Name = "A16";
+var A17 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),68),2),2) >  50,1,0); A17.Name = "A17";
+var A18 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),72),2),2) >  50,1,0); A18.Name = "A18";
+var A19 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),76),2),2) >  50,1,0); A19.Name = "A19";
+var A20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100),80),2),2) >  50,1,0); A20.Name = "A20";
 
 // Total counts how many of the twenty lengths vote for buyers, so it runs from 0 to 20. The
 // summary band compares it with the previous bar.

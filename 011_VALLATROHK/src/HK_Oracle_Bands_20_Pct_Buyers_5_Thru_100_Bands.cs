@@ -27,29 +27,29 @@ namespace VALLATRO.HK
 // Per bar: ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100 gives a 0..100 buying share; e.g.
 // O=10,H=12,L=9,C=11: (2+2)/3/2*100 = 66.7. It is then smoothed by an N-bar MA, then two 2-bar
 // MAs, and A1 is 1 only while the result is strictly above 50, so exactly 50 counts as 0. A bar
-// with HIGH==LOW divides by zero, and its value is whatever the engine makes of that.
-FormulaData A1 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,5),2),2)>50),1,0);A1.Name="A1";
+// with HIGH==LOW counts as 50.
+FormulaData A1 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),5),2),2)>50),1,0);A1.Name="A1";
 // A2..A20 repeat A1 with only the first MA length changed, stepping by 5 from 10 up to 100; the
 // two 2-bar smoothings stay fixed.
-FormulaData A2 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,10),2),2)>50),1,0);A2.Name="A2";
-FormulaData A3 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,15),2),2)>50),1,0);A3.Name="A3";
-FormulaData A4 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,20),2),2)>50),1,0);A4.Name="A4";
-FormulaData A5 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,25),2),2)>50),1,0);A5.Name="A5";
-FormulaData A6 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,30),2),2)>50),1,0);A6.Name="A6";
-FormulaData A7 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,35),2),2)>50),1,0);A7.Name="A7";
-FormulaData A8 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,40),2),2)>50),1,0);A8.Name="A8";
-FormulaData A9 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,45),2),2)>50),1,0);A9.Name="A9";
-FormulaData A10 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,50),2),2)>50),1,0);A10.Name="A10";
-FormulaData A11 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,55),2),2)>50),1,0);A11.Name="A11";
-FormulaData A12 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,60),2),2)>50),1,0);A12.Name="A12";
-FormulaData A13 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,65),2),2)>50),1,0);A13.Name="A13";
-FormulaData A14 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,70),2),2)>50),1,0);A14.Name="A14";
-FormulaData A15 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,75),2),2)>50),1,0);A15.Name="A15";
-FormulaData A16 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,80),2),2)>50),1,0);A16.Name="A16";
-FormulaData A17 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,85),2),2)>50),1,0);A17.Name="A17";
-FormulaData A18 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,90),2),2)>50),1,0);A18.Name="A18";
-FormulaData A19 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,95),2),2)>50),1,0);A19.Name="A19";
-FormulaData A20 = IF((MA(MA(MA((HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100,100),2),2)>50),1,0);A20.Name="A20";
+FormulaData A2 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),10),2),2)>50),1,0);A2.Name="A2";
+FormulaData A3 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),15),2),2)>50),1,0);A3.Name="A3";
+FormulaData A4 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),20),2),2)>50),1,0);A4.Name="A4";
+FormulaData A5 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),25),2),2)>50),1,0);A5.Name="A5";
+FormulaData A6 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),30),2),2)>50),1,0);A6.Name="A6";
+FormulaData A7 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),35),2),2)>50),1,0);A7.Name="A7";
+FormulaData A8 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),40),2),2)>50),1,0);A8.Name="A8";
+FormulaData A9 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),45),2),2)>50),1,0);A9.Name="A9";
+FormulaData A10 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),50),2),2)>50),1,0);A10.Name="A10";
+FormulaData A11 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),55),2),2)>50),1,0);A11.Name="A11";
+FormulaData A12 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),60),2),2)>50),1,0);A12.Name="A12";
+FormulaData A13 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),65),2),2)>50),1,0);A13.Name="A13";
+FormulaData A14 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),70),2),2)>50),1,0);A14.Name="A14";
+FormulaData A15 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),75),2),2)>50),1,0);A15.Name="A15";
+FormulaData A16 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),80),2),2)>50),1,0);A16.Name="A16";
+FormulaData A17 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),85),2),2)>50),1,0);A17.Name="A17";
+FormulaData A18 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),90),2),2)>50),1,0);A18.Name="A18";
+FormulaData A19 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),95),2),2)>50),1,0);A19.Name="A19";
+FormulaData A20 = IF((MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN + (CLOSE-LOW))/(HIGH-LOW)/2*100),100),2),2)>50),1,0);A20.Name="A20";
 
 // Each A is 0 or 1, so Total runs from 0 (no length above half) to 20 (all lengths above half).
 FormulaData Total = A1+A2+A3+A4+A5+A6+A7+A8+A9+A10+A11+A12+A13+A14+A15+A16+A17+A18+A19+A20;

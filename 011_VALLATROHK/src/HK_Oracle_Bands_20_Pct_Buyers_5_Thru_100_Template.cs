@@ -27,47 +27,46 @@ namespace VALLATRO.HK
 // Each bar scores (HIGH-OPEN + CLOSE-LOW)/(HIGH-LOW)/2*100, which is 0 to 100 when OPEN and CLOSE
 // lie within the bar's range. For example, H=10, L=0, O=4, C=8 gives (6+8)/10/2*100 = 70. The
 // score is averaged over N bars, then twice more over 2 bars. The flag is 1 only when the result
-// is strictly above 50, so exactly 50 gives 0. A bar with HIGH equal to LOW makes the divisor
-// zero. A1 through A20 repeat this with N stepping by 5, from 5 to 100.
-var A1 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 5), 2), 2) > 50, 1, 0);
+// is strictly above 50, so exactly 50 gives 0. A bar with HIGH equal to LOW counts ash. A1 through A20 repeat this with N stepping by 5, from 5 to 100.
+var A1 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 5), 2), 2) > 50, 1, 0);
 A1.Name = "A1";
-var A2 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 10), 2), 2) > 50, 1, 0);
+var A2 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 10), 2), 2) > 50, 1, 0);
 A2.Name = "A2";
-var A3 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 15), 2), 2) > 50, 1, 0);
+var A3 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 15), 2), 2) > 50, 1, 0);
 A3.Name = "A3";
-var A4 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 20), 2), 2) > 50, 1, 0);
+var A4 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 20), 2), 2) > 50, 1, 0);
 A4.Name = "A4";
-var A5 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 25), 2), 2) > 50, 1, 0);
+var A5 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 25), 2), 2) > 50, 1, 0);
 A5.Name = "A5";
-var A6 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 30), 2), 2) > 50, 1, 0);
+var A6 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 30), 2), 2) > 50, 1, 0);
 A6.Name = "A6";
-var A7 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 35), 2), 2) > 50, 1, 0);
+var A7 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 35), 2), 2) > 50, 1, 0);
 A7.Name = "A7";
-var A8 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 40), 2), 2) > 50, 1, 0);
+var A8 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 40), 2), 2) > 50, 1, 0);
 A8.Name = "A8";
-var A9 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 45), 2), 2) > 50, 1, 0);
+var A9 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 45), 2), 2) > 50, 1, 0);
 A9.Name = "A9";
-var A10 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 50), 2), 2) > 50, 1, 0);
+var A10 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 50), 2), 2) > 50, 1, 0);
 A10.Name = "A10";
-var A11 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 55), 2), 2) > 50, 1, 0);
+var A11 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 55), 2), 2) > 50, 1, 0);
 A11.Name = "A11";
-var A12 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 60), 2), 2) > 50, 1, 0);
+var A12 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 60), 2), 2) > 50, 1, 0);
 A12.Name = "A12";
-var A13 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 65), 2), 2) > 50, 1, 0);
+var A13 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 65), 2), 2) > 50, 1, 0);
 A13.Name = "A13";
-var A14 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 70), 2), 2) > 50, 1, 0);
+var A14 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 70), 2), 2) > 50, 1, 0);
 A14.Name = "A14";
-var A15 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 75), 2), 2) > 50, 1, 0);
+var A15 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 75), 2), 2) > 50, 1, 0);
 A15.Name = "A15";
-var A16 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 80), 2), 2) > 50, 1, 0);
+var A16 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 80), 2), 2) > 50, 1, 0);
 A16.Name = "A16";
-var A17 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 85), 2), 2) > 50, 1, 0);
+var A17 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 85), 2), 2) > 50, 1, 0);
 A17.Name = "A17";
-var A18 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 90), 2), 2) > 50, 1, 0);
+var A18 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 90), 2), 2) > 50, 1, 0);
 A18.Name = "A18";
-var A19 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 95), 2), 2) > 50, 1, 0);
+var A19 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 95), 2), 2) > 50, 1, 0);
 A19.Name = "A19";
-var A20 = IF( MA( MA( MA( (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100, 100), 2), 2) > 50, 1, 0);
+var A20 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 100), 2), 2) > 50, 1, 0);
 A20.Name = "A20";
 // The 20 flags sum to 0 through 20, and the factor 2.5 maps that onto 0 through 50, not 0 through
 // 100. For example, 12 flags at 1 give 30. If the number of flags changes, this factor must change

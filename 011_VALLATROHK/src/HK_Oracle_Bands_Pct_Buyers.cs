@@ -26,35 +26,35 @@ public class HK_Oracle_Bands_Pct_Buyers : FormulaBase
         // Per-bar buying pressure: ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100. Each term lies
         // between 0 and HIGH-LOW, so the value stays within 0..100. For example, with H=10, L=0,
         // O=2 and C=8, (8+8)/10=1.6, halved is 0.8, which gives 80. On a bar where HIGH equals LOW
-        // the divisor is zero, so that bar's value rests on how FormulaData division treats zero.
-        FormulaData AB5 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 5), 2), 2) > 50, 1, 0);
+        // the divisor is zero, so that bar counts as 50.
+        FormulaData AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 5), 2), 2) > 50, 1, 0);
         AB5.Name = "AB5";
 
-        FormulaData AB10 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 10), 2), 2) > 50, 1, 0);
+        FormulaData AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 10), 2), 2) > 50, 1, 0);
         AB10.Name = "AB10";
 
-        FormulaData AB15 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 15), 2), 2) > 50, 1, 0);
+        FormulaData AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 15), 2), 2) > 50, 1, 0);
         AB15.Name = "AB15";
 
-        FormulaData AB20 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 20), 2), 2) > 50, 1, 0);
+        FormulaData AB20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 20), 2), 2) > 50, 1, 0);
         AB20.Name = "AB20";
 
-        FormulaData AB25 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 25), 2), 2) > 50, 1, 0);
+        FormulaData AB25 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 25), 2), 2) > 50, 1, 0);
         AB25.Name = "AB25";
 
-        FormulaData AB30 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 30), 2), 2) > 50, 1, 0);
+        FormulaData AB30 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 30), 2), 2) > 50, 1, 0);
         AB30.Name = "AB30";
 
-        FormulaData AB35 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 35), 2), 2) > 50, 1, 0);
+        FormulaData AB35 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 35), 2), 2) > 50, 1, 0);
         AB35.Name = "AB35";
 
-        FormulaData AB40 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 40), 2), 2) > 50, 1, 0);
+        FormulaData AB40 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 40), 2), 2) > 50, 1, 0);
         AB40.Name = "AB40";
 
-        FormulaData AB45 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 45), 2), 2) > 50, 1, 0);
+        FormulaData AB45 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 45), 2), 2) > 50, 1, 0);
         AB45.Name = "AB45";
 
-        FormulaData AB50 = IF(MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100, 50), 2), 2) > 50, 1, 0);
+        FormulaData AB50 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2 * 100), 50), 2), 2) > 50, 1, 0);
         AB50.Name = "AB50";
 
         FormulaData width = 11;

@@ -18,39 +18,39 @@ namespace VALLATRO.HK {
         DataProvider = DP;
         // Bar shape as a percent: ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100 stays within 0..100.
         // For example, HIGH 10, LOW 0, OPEN 2, CLOSE 8 gives (8+8)/10/2*100 = 80. A bar with HIGH
-        // equal to LOW makes the divisor zero. The shape is averaged over 3 bars, then over 2 and
+        // equal to LOW counts as 50. The shape is averaged over 3 bars, then over 2 and
         // 2 again. The score is 1 only when the result is strictly above 50, so exactly 50 counts
         // as 0.
-        FormulaData AB5 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,3)),2)),2) > 50),1,0);
+        FormulaData AB5 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),3)),2)),2) > 50),1,0);
         AB5.Name = "AB5";
 
         // Same formula as AB5 with a 6-bar first average. Each later score adds 3 bars to it, up
         // to 30 for AB50.
-        FormulaData AB10 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,6)),2)),2) > 50),1,0);
+        FormulaData AB10 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),6)),2)),2) > 50),1,0);
         AB10.Name = "AB10";
 
-        FormulaData AB15 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,9)),2)),2) > 50),1,0);
+        FormulaData AB15 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),9)),2)),2) > 50),1,0);
         AB15.Name = "AB15";
 
-        FormulaData AB20 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,12)),2)),2) > 50),1,0);
+        FormulaData AB20 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),12)),2)),2) > 50),1,0);
         AB20.Name = "AB20";
 
-        FormulaData AB25 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,15)),2)),2) > 50),1,0);
+        FormulaData AB25 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),15)),2)),2) > 50),1,0);
         AB25.Name = "AB25";
 
-        FormulaData AB30 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,18)),2)),2) > 50),1,0);
+        FormulaData AB30 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),18)),2)),2) > 50),1,0);
         AB30.Name = "AB30";
 
-        FormulaData AB35 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,21)),2)),2) > 50),1,0);
+        FormulaData AB35 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),21)),2)),2) > 50),1,0);
         AB35.Name = "AB35";
 
-        FormulaData AB40 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,24)),2)),2) > 50),1,0);
+        FormulaData AB40 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),24)),2)),2) > 50),1,0);
         AB40.Name = "AB40";
 
-        FormulaData AB45 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,27)),2)),2) > 50),1,0);
+        FormulaData AB45 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),27)),2)),2) > 50),1,0);
         AB45.Name = "AB45";
 
-        FormulaData AB50 = IF((MA((MA((MA(((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100,30)),2)),2) > 50),1,0);
+        FormulaData AB50 = IF((MA((MA((MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN)+(CLOSE - LOW))/(HIGH - LOW)/2 * 100),30)),2)),2) > 50),1,0);
         AB50.Name = "AB50";
 
         // Eleven lines bound the ten strips, one strip per score.

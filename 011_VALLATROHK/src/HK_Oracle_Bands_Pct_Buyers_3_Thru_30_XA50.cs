@@ -29,26 +29,26 @@ namespace VALLATRO.HK
             // The raw value is 0 to 100 when OPEN and CLOSE lie within the bar. HIGH 10, LOW 0,
             // OPEN 4 and CLOSE 8 give (6 + 8) / 10 / 2 * 100 = 70. It is averaged over 3, then 2,
             // then 2 bars, and only a result strictly above 50 scores 1.
-            AB5 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 3 ), 2 ), 2 ) > 50, 1, 0);
+            AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 3 ), 2 ), 2 ) > 50, 1, 0);
             AB5.Name = "AB5";
             // The periods run from 6 to 30 in steps of 3. The name suffixes are not the periods.
-            AB10 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 6 ), 2 ), 2 ) > 50, 1, 0);
+            AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 6 ), 2 ), 2 ) > 50, 1, 0);
             AB10.Name = "AB10";
-            AB15 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 9 ), 2 ), 2 ) > 50, 1, 0);
+            AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 9 ), 2 ), 2 ) > 50, 1, 0);
             AB15.Name = "AB15";
-            AB20 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12 ), 2 ), 2 ) > 50, 1, 0);
+            AB20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12 ), 2 ), 2 ) > 50, 1, 0);
             AB20.Name = "AB20";
-            AB25 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 15 ), 2 ), 2 ) > 50, 1, 0);
+            AB25 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 15 ), 2 ), 2 ) > 50, 1, 0);
             AB25.Name = "AB25";
-            AB30 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 18 ), 2 ), 2 ) > 50, 1, 0);
+            AB30 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 18 ), 2 ), 2 ) > 50, 1, 0);
             AB30.Name = "AB30";
-            AB35 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 21 ), 2 ), 2 ) > 50, 1, 0);
+            AB35 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 21 ), 2 ), 2 ) > 50, 1, 0);
             AB35.Name = "AB35";
-            AB40 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24 ), 2 ), 2 ) > 50, 1, 0);
+            AB40 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24 ), 2 ), 2 ) > 50, 1, 0);
             AB40.Name = "AB40";
-            AB45 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 27 ), 2 ), 2 ) > 50, 1, 0);
+            AB45 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 27 ), 2 ), 2 ) > 50, 1, 0);
             AB45.Name = "AB45";
-            AB50 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30 ), 2 ), 2 ) > 50, 1, 0);
+            AB50 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30 ), 2 ), 2 ) > 50, 1, 0);
             AB50.Name = "AB50";
             // Ten flags of 0 or 1, times 10, give 0 to 100 in steps of 10. Seven windows above 50
             // give 70.

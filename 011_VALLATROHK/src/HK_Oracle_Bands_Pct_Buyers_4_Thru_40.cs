@@ -27,37 +27,37 @@ namespace VALLATRO.HK
             // Buying pressure per bar is ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100. Each part
             // lies between 0 and HIGH-LOW, so the value ranges from 0 to 100. For example, HIGH
             // 10, OPEN 4, CLOSE 9, LOW 2 gives (6+7)/8/2*100 = 81.25. A bar with HIGH equal to LOW
-            // makes the divisor zero.
-            FormulaData AB5 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 4), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+            // counts as 50.
+            FormulaData AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 4), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
             AB5.Name = "AB5";
 
 						// Look-backs rise by 4 per series, from 4 to 40. The AB suffix does not
 						// equal the look-back, so AB50 uses 40.
-						FormulaData AB10 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 8), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 8), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB10.Name = "AB10";
 
-						FormulaData AB15 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 12), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 12), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB15.Name = "AB15";
 
-						FormulaData AB20 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 16), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 16), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB20.Name = "AB20";
 
-						FormulaData AB25 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB25 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB25.Name = "AB25";
 
-						FormulaData AB30 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 24), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB30 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 24), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB30.Name = "AB30";
 
-						FormulaData AB35 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 28), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB35 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 28), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB35.Name = "AB35";
 
-						FormulaData AB40 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 32), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB40 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 32), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB40.Name = "AB40";
 
-						FormulaData AB45 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 36), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB45 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 36), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB45.Name = "AB45";
 
-						FormulaData AB50 = IF(MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
+						FormulaData AB50 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2) > (FormulaData)50, (FormulaData)1, (FormulaData)0);
 						AB50.Name = "AB50";
 
 						FormulaData width = (FormulaData)11;

@@ -18,16 +18,16 @@ namespace VALLATRO.HK
             DataProvider = DP;
 			// Look-backs run 4 to 40 in steps of 4. The AB names (AB5..AB50) do not match those
 			// lengths, so renaming or reordering needs care.
-			FormulaData AB5 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 4.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB5.Name = "AB5";  
-			FormulaData AB10 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 8.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB10.Name = "AB10";  
-			FormulaData AB15 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 12.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB15.Name = "AB15";  
-			FormulaData AB20 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 16.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB20.Name = "AB20";  
-			FormulaData AB25 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 20.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB25.Name = "AB25";  
-			FormulaData AB30 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 24.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB30.Name = "AB30";  
-			FormulaData AB35 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 28.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB35.Name = "AB35";  
-			FormulaData AB40 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 32.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB40.Name = "AB40";  
-			FormulaData AB45 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 36.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB45.Name = "AB45";  
-			FormulaData AB50 = IF(MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100, 40.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB50.Name = "AB50";  
+			FormulaData AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 4.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB5.Name = "AB5";  
+			FormulaData AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 8.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB10.Name = "AB10";  
+			FormulaData AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 12.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB15.Name = "AB15";  
+			FormulaData AB20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 16.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB20.Name = "AB20";  
+			FormulaData AB25 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 20.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB25.Name = "AB25";  
+			FormulaData AB30 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 24.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB30.Name = "AB30";  
+			FormulaData AB35 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 28.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB35.Name = "AB35";  
+			FormulaData AB40 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 32.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB40.Name = "AB40";  
+			FormulaData AB45 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 36.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB45.Name = "AB45";  
+			FormulaData AB50 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 40.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB50.Name = "AB50";  
 			
 			// Every band contributes 10, so Total ranges from 0 (no band above half) to 100 (all
 			// ten above).

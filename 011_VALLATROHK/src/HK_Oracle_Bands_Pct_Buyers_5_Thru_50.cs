@@ -18,39 +18,38 @@ namespace VALLATRO.HK
             // Each AB series is the bar's buying share in percent, (H-O + C-L) / (H-L) / 2 * 100,
             // smoothed by an MA of the look-back length and then by two MA(2) passes, and set to 1
             // when the result is above 50, else 0. Example: O=10, H=12, L=9, C=11.5 gives (2 +
-            // 2.5) / 3 / 2 * 100 = 75. A bar with HIGH equal to LOW divides by zero, so the
-            // per-bar value there depends on how FormulaData handles division by zero.
-            FormulaData AB5 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 5), 2), 2) > 50), 1, 0);
+            // 2.5) / 3 / 2 * 100 = 75. A bar with HIGH equal to LOW counts as 50.
+            FormulaData AB5 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 5), 2), 2) > 50), 1, 0);
             AB5.Name = "AB5";
 
             // Same rule as AB5 with a first MA of 10; only the first MA length changes across the
             // ten series, so a change to the formula has to be made in all ten lines to keep the
             // bands comparable.
-            FormulaData AB10 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 10), 2), 2) > 50), 1, 0);
+            FormulaData AB10 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 10), 2), 2) > 50), 1, 0);
             AB10.Name = "AB10";
 
-            FormulaData AB15 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 15), 2), 2) > 50), 1, 0);
+            FormulaData AB15 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 15), 2), 2) > 50), 1, 0);
             AB15.Name = "AB15";
 
-            FormulaData AB20 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2) > 50), 1, 0);
+            FormulaData AB20 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2) > 50), 1, 0);
             AB20.Name = "AB20";
 
-            FormulaData AB25 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 25), 2), 2) > 50), 1, 0);
+            FormulaData AB25 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 25), 2), 2) > 50), 1, 0);
             AB25.Name = "AB25";
 
-            FormulaData AB30 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30), 2), 2) > 50), 1, 0);
+            FormulaData AB30 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30), 2), 2) > 50), 1, 0);
             AB30.Name = "AB30";
 
-            FormulaData AB35 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 35), 2), 2) > 50), 1, 0);
+            FormulaData AB35 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 35), 2), 2) > 50), 1, 0);
             AB35.Name = "AB35";
 
-            FormulaData AB40 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2) > 50), 1, 0);
+            FormulaData AB40 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2) > 50), 1, 0);
             AB40.Name = "AB40";
 
-            FormulaData AB45 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 45), 2), 2) > 50), 1, 0);
+            FormulaData AB45 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 45), 2), 2) > 50), 1, 0);
             AB45.Name = "AB45";
 
-            FormulaData AB50 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 50), 2), 2) > 50), 1, 0);
+            FormulaData AB50 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 50), 2), 2) > 50), 1, 0);
             AB50.Name = "AB50";
 
             #region // Total, TotalA, Track(s)

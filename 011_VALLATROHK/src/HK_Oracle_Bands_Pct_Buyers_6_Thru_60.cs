@@ -23,20 +23,20 @@ namespace VALLATRO.HK
             // HIGH=10, LOW=0, OPEN=2 and CLOSE=8 give (8+8)/10/2*100 = 80. The share is smoothed
             // over 6 bars and then twice over 2 bars. The flag is 1 only when the result is
             // strictly above 50, so exactly 50 counts as sellers.
-            FormulaData AB5=IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 6),2),2 ) > 50, 1, 0); AB5.Name ="AB5";
+            FormulaData AB5=IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 6),2),2 ) > 50, 1, 0); AB5.Name ="AB5";
             // The same test with a 12-bar first average. The AB suffixes (5..50) do not match the
             // lookbacks (6..60), which step by 6.
-            FormulaData AB10 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 12),2),2 ) > 50, 1, 0); AB10.Name ="AB10";
-            FormulaData AB15 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 18),2),2 ) > 50, 1, 0); AB15.Name ="AB15";
-            FormulaData AB20 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 24),2),2 ) > 50, 1, 0); AB20.Name ="AB20";
-            FormulaData AB25 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 30),2),2 ) > 50, 1, 0); AB25.Name ="AB25";
-            FormulaData AB30 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 36),2),2 ) > 50, 1, 0); AB30.Name ="AB30";
-            FormulaData AB35 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 42),2),2 ) > 50, 1, 0); AB35.Name ="AB35";
-            FormulaData AB40 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 48),2),2 ) > 50, 1, 0); AB40.Name ="AB40";
-            FormulaData AB45 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 54),2),2 ) > 50, 1, 0); AB45.Name ="AB45";
+            FormulaData AB10 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 12),2),2 ) > 50, 1, 0); AB10.Name ="AB10";
+            FormulaData AB15 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 18),2),2 ) > 50, 1, 0); AB15.Name ="AB15";
+            FormulaData AB20 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 24),2),2 ) > 50, 1, 0); AB20.Name ="AB20";
+            FormulaData AB25 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 30),2),2 ) > 50, 1, 0); AB25.Name ="AB25";
+            FormulaData AB30 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 36),2),2 ) > 50, 1, 0); AB30.Name ="AB30";
+            FormulaData AB35 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 42),2),2 ) > 50, 1, 0); AB35.Name ="AB35";
+            FormulaData AB40 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 48),2),2 ) > 50, 1, 0); AB40.Name ="AB40";
+            FormulaData AB45 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 54),2),2 ) > 50, 1, 0); AB45.Name ="AB45";
             // Longest lookback, 60 bars. Each AB series is a 0/1 flag, and Total below relies on
             // that.
-            FormulaData AB50 =IF(MA(MA(MA(((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100, 60),2),2 ) > 50, 1, 0); AB50.Name ="AB50";
+            FormulaData AB50 =IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN ) + (CLOSE - LOW )) / (HIGH - LOW ) / 2 * 100), 60),2),2 ) > 50, 1, 0); AB50.Name ="AB50";
             // 11 levels split the 0..110 range into 10 equal bands, one per lookback. Changing
             // width, lowest or highest moves every band.
             FormulaData width = 11; width.Name ="width";

@@ -19,17 +19,17 @@ namespace VALLATRO.HK
             DataProvider = DP;
             // Per bar, ((HIGH-OPEN)+(CLOSE-LOW))/(HIGH-LOW)/2*100 is a buying-pressure percentage;
             // e.g. O=10, H=12, L=9, C=11.5 gives (2+2.5)/3/2*100 = 75. A bar with HIGH equal to
-            // LOW divides by zero here.
-            var AB5 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 7), 2), 2) > 50, 1, 0); AB5.Name = "AB5";
-            var AB10 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 14), 2), 2) > 50, 1, 0); AB10.Name = "AB10";
-            var AB15 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 21), 2), 2) > 50, 1, 0); AB15.Name = "AB15";
-            var AB20 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 28), 2), 2) > 50, 1, 0); AB20.Name = "AB20";
-            var AB25 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 35), 2), 2) > 50, 1, 0); AB25.Name = "AB25";
-            var AB30 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 42), 2), 2) > 50, 1, 0); AB30.Name = "AB30";
-            var AB35 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 49), 2), 2) > 50, 1, 0); AB35.Name = "AB35";
-            var AB40 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 56), 2), 2) > 50, 1, 0); AB40.Name = "AB40";
-            var AB45 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 63), 2), 2) > 50, 1, 0); AB45.Name = "AB45";
-            var AB50 = IF(MA(MA(MA(((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100, 70), 2), 2) > 50, 1, 0); AB50.Name = "AB50";
+            // LOW counts as 50 here.
+            var AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 7), 2), 2) > 50, 1, 0); AB5.Name = "AB5";
+            var AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 14), 2), 2) > 50, 1, 0); AB10.Name = "AB10";
+            var AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 21), 2), 2) > 50, 1, 0); AB15.Name = "AB15";
+            var AB20 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 28), 2), 2) > 50, 1, 0); AB20.Name = "AB20";
+            var AB25 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 35), 2), 2) > 50, 1, 0); AB25.Name = "AB25";
+            var AB30 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 42), 2), 2) > 50, 1, 0); AB30.Name = "AB30";
+            var AB35 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 49), 2), 2) > 50, 1, 0); AB35.Name = "AB35";
+            var AB40 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 56), 2), 2) > 50, 1, 0); AB40.Name = "AB40";
+            var AB45 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 63), 2), 2) > 50, 1, 0); AB45.Name = "AB45";
+            var AB50 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, ((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW)) / 2) * 100), 70), 2), 2) > 50, 1, 0); AB50.Name = "AB50";
             FormulaData width = 11; width.Name = "width";
             FormulaData lowest = 0; lowest.Name = "lowest";
             FormulaData highest = 110; highest.Name = "highest";

@@ -21,18 +21,18 @@ namespace VALLATRO.HK
 		DataProvider = DP;
 		// Lookback 7 version of the buying-share test. For example, H=10, L=8, O=8.5, C=9.5 gives
 		// 75, which is above 50, so the flag is 1.
-		FormulaData AB5 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,7),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB5.Name = @"AB5";
+		FormulaData AB5 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),7),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB5.Name = @"AB5";
 // The other lookbacks run 14 to 70, in steps of 7. The AB names keep their 5-step numbering
 // regardless.
-FormulaData AB10 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,14),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB10.Name = @"AB10";
-FormulaData AB15 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,21),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB15.Name = @"AB15";
-FormulaData AB20 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,28),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB20.Name = @"AB20";
-FormulaData AB25 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,35),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB25.Name = @"AB25";
-FormulaData AB30 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,42),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB30.Name = @"AB30";
-FormulaData AB35 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,49),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB35.Name = @"AB35";
-FormulaData AB40 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,56),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB40.Name = @"AB40";
-FormulaData AB45 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,63),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB45.Name = @"AB45";
-FormulaData AB50 = IF((MA(MA(MA((HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100,70),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB50.Name = @"AB50";
+FormulaData AB10 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),14),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB10.Name = @"AB10";
+FormulaData AB15 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),21),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB15.Name = @"AB15";
+FormulaData AB20 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),28),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB20.Name = @"AB20";
+FormulaData AB25 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),35),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB25.Name = @"AB25";
+FormulaData AB30 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),42),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB30.Name = @"AB30";
+FormulaData AB35 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),49),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB35.Name = @"AB35";
+FormulaData AB40 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),56),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB40.Name = @"AB40";
+FormulaData AB45 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),63),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB45.Name = @"AB45";
+FormulaData AB50 = IF((MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/((FormulaData)2)*(FormulaData)100),70),2),2)>(FormulaData)50),(FormulaData)1,(FormulaData)0) ; AB50.Name = @"AB50";
 // The number of bullish lookbacks times 10 gives a score from 0 to 100.
 FormulaData Total = (AB5 + AB10 + AB15 + AB20 + AB25 + AB30 + AB35 + AB40 + AB45 + AB50)*(FormulaData)10 ; Total.Name = @"Total"; Total.SetAttrs("width2,ColorBlack");
 // Three-bar average of the score. For example, 40, 50, 90 give 60.

@@ -21,37 +21,37 @@ namespace VALLATRO.HK
             // O=9, C=9.5 gives (1+1.5)/2/2*100 = 62.5. The share is averaged over the look-back
             // length, then smoothed twice more over 2 bars. The flag is 1 only when the result is
             // strictly above 50.
-            var AB5 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 8), 2), 2) > 50), 1, 0);
+            var AB5 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 8), 2), 2) > 50), 1, 0);
             AB5.Name = "AB5";
             
             // Same test as AB5 at length 16. The lengths run 8, 16, ... 80 in steps of 8; the
             // numbers in the names do not match them.
-            var AB10 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 16), 2), 2) > 50), 1, 0);
+            var AB10 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 16), 2), 2) > 50), 1, 0);
             AB10.Name = "AB10";
             
-            var AB15 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 24), 2), 2) > 50), 1, 0);
+            var AB15 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 24), 2), 2) > 50), 1, 0);
             AB15.Name = "AB15";
             
-            var AB20 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 32), 2), 2) > 50), 1, 0);
+            var AB20 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 32), 2), 2) > 50), 1, 0);
             AB20.Name = "AB20";
             
-            var AB25 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 40), 2), 2) > 50), 1, 0);
+            var AB25 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 40), 2), 2) > 50), 1, 0);
             AB25.Name = "AB25";
             
-            var AB30 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 48), 2), 2) > 50), 1, 0);
+            var AB30 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 48), 2), 2) > 50), 1, 0);
             AB30.Name = "AB30";
             
-            var AB35 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 56), 2), 2) > 50), 1, 0);
+            var AB35 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 56), 2), 2) > 50), 1, 0);
             AB35.Name = "AB35";
             
-            var AB40 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 64), 2), 2) > 50), 1, 0);
+            var AB40 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 64), 2), 2) > 50), 1, 0);
             AB40.Name = "AB40";
             
-            var AB45 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 72), 2), 2) > 50), 1, 0);
+            var AB45 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 72), 2), 2) > 50), 1, 0);
             AB45.Name = "AB45";
             
             // Longest length, 80. It drives the topmost band.
-            var AB50 =  IF( ( MA( MA( MA( (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100, 80), 2), 2) > 50), 1, 0);
+            var AB50 =  IF( ( MA( MA( MA( IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) /( HIGH - LOW)/2 * 100), 80), 2), 2) > 50), 1, 0);
             AB50.Name = "AB50";
             
             // Eleven boundary lines enclose the ten bands, one band per flag.

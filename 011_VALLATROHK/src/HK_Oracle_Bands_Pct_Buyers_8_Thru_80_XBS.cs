@@ -23,45 +23,45 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 
 
-			// Buying share per bar (0 to 100, undefined when HIGH equals LOW), smoothed with 8, 2,
+			// Buying share per bar (0 to 100, 50 when HIGH equals LOW), smoothed with 8, 2,
 			// 2 before the half test.
-			FormulaData _1 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,8),2),2)> 50,1,0);
+			FormulaData _1 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),8),2),2)> 50,1,0);
 			_1.Name = "AB5";
 
 
-			FormulaData _2 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,16),2),2)> 50,1,0);
+			FormulaData _2 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),16),2),2)> 50,1,0);
 			_2.Name = "AB10";
 
 
-			FormulaData _3 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,24),2),2)> 50,1,0);
+			FormulaData _3 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),24),2),2)> 50,1,0);
 			_3.Name = "AB15";
 
 
-			FormulaData _4 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,32),2),2)> 50,1,0);
+			FormulaData _4 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),32),2),2)> 50,1,0);
 			_4.Name = "AB20";
 
 
-			FormulaData _5 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,40),2),2)> 50,1,0);
+			FormulaData _5 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),40),2),2)> 50,1,0);
 			_5.Name = "AB25";
 
 
-			FormulaData _6 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,48),2),2)> 50,1,0);
+			FormulaData _6 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),48),2),2)> 50,1,0);
 			_6.Name = "AB30";
 
 
-			FormulaData _7 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,56),2),2)> 50,1,0);
+			FormulaData _7 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),56),2),2)> 50,1,0);
 			_7.Name = "AB35";
 
 
-			FormulaData _8 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,64),2),2)> 50,1,0);
+			FormulaData _8 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),64),2),2)> 50,1,0);
 			_8.Name = "AB40";
 
 
-			FormulaData _9 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,72),2),2)> 50,1,0);
+			FormulaData _9 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),72),2),2)> 50,1,0);
 			_9.Name = "AB45";
 
 
-			FormulaData _10 = IF(MA(MA(MA((HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100,80),2),2)> 50,1,0);
+			FormulaData _10 = IF(MA(MA(MA(IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100),80),2),2)> 50,1,0);
 			_10.Name = "AB50";
 
 

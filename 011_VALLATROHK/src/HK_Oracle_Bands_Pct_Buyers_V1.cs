@@ -19,26 +19,26 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 
 			// Per bar, (H-O)+(C-L) over twice the range gives 0 to 100; e.g. O=10, H=12, L=9, C=11
-			// gives (2+2)/3/2*100 = 66.7. A bar with H equal to L divides by zero.
-			FormulaData AB5 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 5), 2), 2);
+			// gives (2+2)/3/2*100 = 66.7. A bar with H equal to L counts as 50.
+			FormulaData AB5 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 5), 2), 2);
 			AB5.Name = "AB5";
-			FormulaData AB10 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 10), 2), 2);
+			FormulaData AB10 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 10), 2), 2);
 			AB10.Name = "AB10";
-			FormulaData AB15 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 15), 2), 2);
+			FormulaData AB15 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 15), 2), 2);
 			AB15.Name = "AB15";
-			FormulaData AB20 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 20), 2), 2);
+			FormulaData AB20 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 20), 2), 2);
 			AB20.Name = "AB20";
-			FormulaData AB25 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 25), 2), 2);
+			FormulaData AB25 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 25), 2), 2);
 			AB25.Name = "AB25";
-			FormulaData AB30 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 30), 2), 2);
+			FormulaData AB30 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 30), 2), 2);
 			AB30.Name = "AB30";
-			FormulaData AB35 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 35), 2), 2);
+			FormulaData AB35 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 35), 2), 2);
 			AB35.Name = "AB35";
-			FormulaData AB40 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 40), 2), 2);
+			FormulaData AB40 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 40), 2), 2);
 			AB40.Name = "AB40";
-			FormulaData AB45 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 45), 2), 2);
+			FormulaData AB45 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 45), 2), 2);
 			AB45.Name = "AB45";
-			FormulaData AB50 = MA(MA(MA((HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, 50), 2), 2);
+			FormulaData AB50 = MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 50), 2), 2);
 			AB50.Name = "AB50";
 			// Each AB series is already on a 0 to 100 scale, so dividing by 10 keeps Total on that
 			// scale and makes 50 a neutral midpoint.

@@ -23,7 +23,7 @@ namespace VALLATRO.HK
             // Each bar scores (HIGH-OPEN)+(CLOSE-LOW) over twice the range, times 100. Example:
             // H=10, L=8, O=9, C=9.5 gives (1+1.5)/2/2*100 = 62.5. The value then gets three MA
             // passes: N1, 2 and 2.
-            FormulaData BPer = MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, N1), 2), 2);
+            FormulaData BPer = MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), N1), 2), 2);
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
 

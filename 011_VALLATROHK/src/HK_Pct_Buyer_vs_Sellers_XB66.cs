@@ -22,7 +22,7 @@ namespace VALLATRO.HK
 
             // Same bar score as the other Buyer_vs_Sellers variants. Example: H=10, L=8, O=9,
             // C=9.5 gives 62.5 before smoothing by N1, 2 and 2.
-            FormulaData BPer = MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, N1), 2), 2);
+            FormulaData BPer = MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), N1), 2), 2);
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
 

@@ -21,7 +21,7 @@ namespace VALLATRO.HK
 
             // Bar score as in XB50: (HIGH-OPEN)+(CLOSE-LOW) over twice the range, times 100,
             // smoothed by MA passes of N1, 2 and 2.
-            FormulaData BPer = MA(MA(MA(((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100, N1), 2), 2);
+            FormulaData BPer = MA(MA(MA(IF(HIGH - LOW == 0, 50, ((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), N1), 2), 2);
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
 

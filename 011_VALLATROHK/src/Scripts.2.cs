@@ -165,9 +165,9 @@ namespace VALLATRO.HK
             Thirtythree.SetAttrs("ColorGreen");
             // Each bar's score is the average of (high - open) and (close - low) as a share of the
             // bar's range, times 100, so it stays in 0..100. Example: open 10, high 12, low 9,
-            // close 11 gives ((2 + 2) / 3 / 2) * 100 = 66.7. A bar where high equals low divides
-            // by zero, and that value then flows into all three averages.
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            // close 11 gives ((2 + 2) / 3 / 2) * 100 = 66.7. A bar where high equals low counts
+            // as 50, and that value then flows into all three averages.
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("Width2,ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -217,7 +217,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -253,7 +253,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -289,7 +289,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -324,7 +324,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -360,7 +360,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -396,7 +396,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
@@ -432,7 +432,7 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData BPer = ((MA(MA(MA((((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0, N1), 2.0), 2.0)));
+            FormulaData BPer = ((MA(MA(MA(IF(HIGH - LOW == 0, 50.0, (((HIGH - OPEN) + (CLOSE - LOW)) / (HIGH - LOW) / 2.0) * 100.0), N1), 2.0), 2.0)));
             BPer.Name = "BPer";
             BPer.SetAttrs("ColorBlack");
             FormulaData BPerAvg = (MA(BPer, N2));
