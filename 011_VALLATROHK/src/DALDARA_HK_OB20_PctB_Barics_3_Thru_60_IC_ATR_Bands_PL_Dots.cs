@@ -113,8 +113,8 @@ namespace VALLATRO.HK
             FormulaData PL3 = FILLRGN((DD < DD1), DD, DD1); PL3.SetAttrs("Brush#80008000");
 
             //Time Oscilator 
-            FormulaData PB = 100 * (IF(H > O, H - O + C - L, C - L) /
-                   (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+            FormulaData PB = IF(H > L, 100 * (IF(H > O, H - O + C - L, C - L) /
+                   (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))), 50);
             // PB is the share of the bar's range that counts as buying, from 0 to 100. For
             // example, with O=10, H=12, L=9 and C=11, the buying side is (12-10)+(11-9) = 4 and
             // the selling side is (10-9)+(12-11) = 2, so PB = 100*4/6 ≈ 66.7.

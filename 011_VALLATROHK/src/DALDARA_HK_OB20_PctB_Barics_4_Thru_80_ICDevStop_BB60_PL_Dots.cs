@@ -586,8 +586,8 @@ namespace VALLATRO.HK
 			// plus the close-low gap, or only the close-low gap when the high is not above the
 			// open. The down-move is built the same way. For example, O 10, H 12, L 9 and C 11
 			// give an up-move of 4 and a down-move of 2, so PB is 66.7. A flat bar has zero over
-			// zero, which gives NaN.
-			FormulaData PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+			// zero, so it counts as an even split, PB = 50.
+			FormulaData PB = IF(H > L, 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))), 50);
 			PB.Name = "PB";
 			
 			// PB1 to PB20 average PB over windows from 4 to 80 bars, in steps of 4. Bars before

@@ -221,7 +221,7 @@ namespace VALLATRO.HK
             plu.SetAttrs("Brush#80008000");
 
             //PctB Room
-            FormulaData PB = 100 * (IF(H > O, (H - O + C - L), (C - L)) / (IF(H > O, (H - O + C - L), (C - L)) + IF(O > L, (O - L + H - C), (H - C))));
+            FormulaData PB = IF(H > L, 100 * (IF(H > O, (H - O + C - L), (C - L)) / (IF(H > O, (H - O + C - L), (C - L)) + IF(O > L, (O - L + H - C), (H - C)))), 50);
             PB.Name = "PB";
             FormulaData PB1 = MA(PB, 5);
             PB1.Name = "PB1";

@@ -136,7 +136,7 @@ namespace VALLATRO.HK
 			FormulaData RGN_D = FILLRGN(DD < DD1, DD, DD1);
 			RGN_D.SetAttrs("Brush#80008000");
 			// ABC_PCTB_Barics_5_Thru_100
-			FormulaData PB = 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C)));
+			FormulaData PB = IF(H > L, 100 * (IF(H > O, H - O + C - L, C - L) / (IF(H > O, H - O + C - L, C - L) + IF(O > L, O - L + H - C, H - C))), 50);
 			PB.Name = "PB";
 			FormulaData PB1 = MA(PB, 5);
 			PB1.Name = "PB1";

@@ -32,8 +32,8 @@ namespace VALLATRO.HK
       // with O=10, H=12, L=9, C=11: bull = 2 + 2 = 4, bear = 1 + 1 = 2, so pb = 100 * 4 / 6 =
       // 66.7. With L <= O, C <= H every term is non-negative, so pb stays in 0..100 and 50 is the
       // point where bull and bear parts are equal. A bar with H = O = L = C makes the denominator
-      // zero.
-      FormulaData pb = 100 * (IF((H > O),(((H - O) + C) - L),(C - L)) / (IF((H > O),(((H - O) + C) - L),(C - L)) + IF((O > L),(((O - L) + H) - C),(H - C))));
+      // zero, so pb is 50 there.
+      FormulaData pb = IF(H > L, 100 * (IF((H > O),(((H - O) + C) - L),(C - L)) / (IF((H > O),(((H - O) + C) - L),(C - L)) + IF((O > L),(((O - L) + H) - C),(H - C)))), 50);
       pb.Name = "PB";
       // Twenty averages of pb with lookbacks 3, 6, ... 60, so pbN always uses 3 * N bars. Changing
       // the step also changes which bands the chart shows, since each aN below is tied to one of

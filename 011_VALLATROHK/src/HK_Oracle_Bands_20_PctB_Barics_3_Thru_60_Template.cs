@@ -25,7 +25,7 @@ namespace VALLATRO.HK
             // otherwise just H-C. PB is the up share in percent. Every term is non-negative, so PB
             // stays within 0..100 whenever the sum is non-zero. Example: O=10, H=12, L=9, C=11
             // gives up=2+2=4, down=1+1=2, PB=100*4/6≈66.7.
-            FormulaData PB = 100*((IF((H>O),(H-O+C-L),(C-L))/(IF((H>O),(H-O+C-L),(C-L))+IF((O>L),(O-L+H-C),(H-C)))));
+            FormulaData PB = IF(H>L, 100*((IF((H>O),(H-O+C-L),(C-L))/(IF((H>O),(H-O+C-L),(C-L))+IF((O>L),(O-L+H-C),(H-C))))), 50);
             PB.Name = "PB";
             // The twenty averages use lengths 3 to 60 in steps of 3, so PBn averages the last 3*n
             // bars. Longer windows need more history before they carry a full-length value.

@@ -185,9 +185,8 @@ namespace VALLATRO.HK
 			// H−O+C−L when the bar opened below its high, else C−L; the down leg counts O−L+H−C
 			// when it opened above its low, else H−C. Example: O=10, H=12, L=9, C=11 gives up =
 			// 2+2 = 4 and down = 1+1 = 2, so the score is 100×4/6 ≈ 66.7. When H equals L, both
-			// legs are zero and the division is 0/0, so a flat bar yields no finite score, and
-			// every average that includes that bar inherits the result.
-			PB = 100 * IF((H>O), H-O+C-L, C-L) / (IF((H>O), H-O+C-L, C-L)+IF((O>L), O-L+H-C, H-C));
+			// legs are zero and the division would be 0/0, so a flat bar scores the even split, 50.
+			PB = IF(H > L, 100 * IF((H>O), H-O+C-L, C-L) / (IF((H>O), H-O+C-L, C-L)+IF((O>L), O-L+H-C, H-C)), 50);
 			PB.Name = "PB";
 			// The periods go from 4 to 80 in steps of 4, and each A below is tied to the PB with
 			// the same number. Until an average has enough bars, its A and its strip follow

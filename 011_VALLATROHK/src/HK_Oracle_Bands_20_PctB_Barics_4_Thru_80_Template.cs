@@ -25,7 +25,7 @@ namespace VALLATRO.HK
             // is the fall from open to low, if any, plus the high above the close. PB is the up
             // side's share of both. Example: O=10, H=12, L=9, C=11 gives up 2+2=4 and down 1+1=2,
             // so PB = 100*4/6 = 66.7.
-            D PB = 100*(IF(H>O, H-O+C-L, C-L)/(IF(H>O, H-O+C-L, C-L)+IF(O>L, O-L+H-C, H-C)));
+            D PB = IF(H > L, 100*(IF(H>O, H-O+C-L, C-L)/(IF(H>O, H-O+C-L, C-L)+IF(O>L, O-L+H-C, H-C))), 50);
             // PB only feeds the averages; it is not in the returned package.
             PB.Name="PB";
             // 20整数倍周期的%B

@@ -18,8 +18,8 @@ namespace VALLATRO.HK
             // so any change to it must be made in both places. When H > O and O > L, the
             // denominator is 2 * (H - L). Example: O=10, H=12, L=9, C=11 gives 4 / (4 + 2) * 100 ≈
             // 66.7.
-            FormulaData PB = 100 * (IF((H> O), H - O + C - L, C - L) / (IF((H> O), H - O + C - L, C - L) + IF((O>
-                                         L), O - L + H - C, H - C)));
+            FormulaData PB = IF(H > L, 100 * (IF((H> O), H - O + C - L, C - L) / (IF((H> O), H - O + C - L, C - L) + IF((O>
+                                         L), O - L + H - C, H - C))), 50);
             PB.Name = "PB";
             // PB1 to PB20 use periods rising in steps of 5, from 5 to 100. The index k always
             // means a period of 5 * k, and the strip layout further down relies on that ordering.

@@ -23,8 +23,8 @@ namespace VALLATRO.HK
       // the bar dipped below its open, else just H - C. For a normal bar every term is
       // non-negative, so PB stays within 0 to 100. Example: O=10, H=12, L=9, C=11 gives buying
       // 2+2=4 and selling 1+1=2, so PB = 100*4/6 ≈ 66.7. When O, H, L and C are all equal, both
-      // sides are zero and the result is whatever FormulaData division yields for 0/0.
-      FormulaData PB = 100 * (IF((H > O), (H - O + C - L), (C - L)) / (IF((H > O), (H - O + C - L), (C - L)) + IF((O > L), (O - L + H - C), (H - C)))); PB.Name = "PB";
+      // sides are zero and PB is taken as 50.
+      FormulaData PB = IF(H > L, 100 * (IF((H > O), (H - O + C - L), (C - L)) / (IF((H > O), (H - O + C - L), (C - L)) + IF((O > L), (O - L + H - C), (H - C)))), 50); PB.Name = "PB";
       // The twenty averages use lengths 5 to 100 in steps of 5. A length-n average has no full
       // window for its first n-1 bars, so the longer lengths fill in later on the chart.
       FormulaData PB1 = MA(PB, 5); PB1.Name = "PB1";

@@ -23,7 +23,7 @@ namespace VALLATRO.HK
 			FormulaData Q = (IF(H > O, (H - O) + (C - L), (C - L)));
 			// Buying pressure over buying plus selling pressure, scaled 0 to 100, so 50 is
 			// balance. Example: O=10, H=12, L=9, C=11 gives buying 2+2=4, selling 1+1=2, A=66.7.
-			FormulaData A = 100 * (Q / (IF(H > O, (H - O) + (C - L), (C - L)) + IF(O > L, (O - L) + (H - C), (H - C)))); A.Name = "A";
+			FormulaData A = IF(H > L, 100 * (Q / (IF(H > O, (H - O) + (C - L), (C - L)) + IF(O > L, (O - L) + (H - C), (H - C)))), 50); A.Name = "A";
 			// A2 smooths A over N bars and A3 smooths A2 over SN bars, so A3 lags A2 and acts as
 			// its signal line.
 			FormulaData A2 = MA(A, N); A2.Name = "A2"; A2.SetAttrs("ColorGreen");

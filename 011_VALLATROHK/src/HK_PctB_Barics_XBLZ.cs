@@ -23,7 +23,7 @@ namespace VALLATRO.HK
 			FormulaData Q = (IF(H > O, (H - O) + (C - L), (C - L)));
 			// Same 0 to 100 pressure ratio as the charted oscillator; the event file must keep it
 			// identical or events stop matching the chart.
-			FormulaData A = 100 * (Q / (IF(H > O, (H - O) + (C - L), (C - L)) + IF(O > L, (O - L) + (H - C), (H - C)))); A.Name = "A";
+			FormulaData A = IF(H > L, 100 * (Q / (IF(H > O, (H - O) + (C - L), (C - L)) + IF(O > L, (O - L) + (H - C), (H - C)))), 50); A.Name = "A";
 			FormulaData A2 = MA(A, N); A2.Name = "A2"; A2.SetAttrs("ColorGreen");
 			FormulaData A3 = MA(A2, SN); A3.Name = "A3"; A3.SetAttrs("ColorRed");
 
