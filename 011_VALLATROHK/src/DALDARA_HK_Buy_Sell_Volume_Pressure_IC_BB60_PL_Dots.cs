@@ -157,13 +157,13 @@ namespace VALLATRO.HK
 
             // Buy share is the average of (high - open) and (close - low) over the bar's range,
             // times volume. Example: O=10, H=12, L=9, C=11, V=300 gives (2 + 2) / 2 / 3 * 300 =
-            // 200. A bar with HIGH == LOW divides by zero, so its value is not a finite number.
-            FormulaData Buy_Vol = (HIGH - OPEN + (CLOSE - LOW)) / 2 / (HIGH - LOW) * VOLUME;
+            // 200. A bar with HIGH == LOW has no range, so its volume is split evenly.
+            FormulaData Buy_Vol = IF(HIGH - LOW == 0, VOLUME / 2, (HIGH - OPEN + (CLOSE - LOW)) / 2 / (HIGH - LOW) * VOLUME);
             Buy_Vol.Name = "buyvol";
             // Same shape as Buy_Vol but with mirrored terms, so for a normal bar it comes out zero
             // or negative. With the bar above, (-1 + -1) / 2 / 3 * 300 = -100. That is why every
             // sell average below takes ABS first.
-            FormulaData Sell_Vol = (LOW - OPEN + (CLOSE - HIGH)) / 2 / (HIGH - LOW) * VOLUME;
+            FormulaData Sell_Vol = IF(HIGH - LOW == 0, VOLUME / -2, (LOW - OPEN + (CLOSE - HIGH)) / 2 / (HIGH - LOW) * VOLUME);
             Sell_Vol.Name = "sellvol";
             FormulaData BVAa = EMA(Buy_Vol, 3);
             BVAa.Name = "BVAa";

@@ -77,12 +77,12 @@ namespace VALLATRO.HK
 			// Buy share is the average of the up-move from the open (HIGH-OPEN) and the close's
 			// distance above the low (CLOSE-LOW), divided by the bar range. For example, with HIGH
 			// 10, LOW 8, OPEN 9 and CLOSE 9.5, the buy share is (1+1.5)/2/2 = 0.625 of VOLUME.
-			FormulaData _BuyVol=(HIGH-OPEN+(CLOSE-LOW))/2/(HIGH-LOW)*VOLUME;
+			FormulaData _BuyVol=IF(HIGH-LOW==0, VOLUME/2, (HIGH-OPEN+(CLOSE-LOW))/2/(HIGH-LOW)*VOLUME);
 			_BuyVol.Name="buyvol";
 			// Both terms are at most zero whenever LOW ≤ OPEN, CLOSE ≤ HIGH, so sell volume comes
 			// out negative. BuyVol minus SellVol always simplifies to exactly VOLUME. In the same
 			// example, SellVol = (-1-0.5)/2/2 = -0.375 of VOLUME, and 0.625 + 0.375 = 1.
-			FormulaData _SellVol=(LOW-OPEN+(CLOSE-HIGH))/2/(HIGH-LOW)*VOLUME;
+			FormulaData _SellVol=IF(HIGH-LOW==0, VOLUME/-2, (LOW-OPEN+(CLOSE-HIGH))/2/(HIGH-LOW)*VOLUME);
 			_SellVol.Name="sellvol";
 			FormulaData _BVAa=EMA(_BuyVol,LENGTH1);
 			_BVAa.Name="BVAa";

@@ -71,14 +71,14 @@ namespace VALLATRO.HK
 
  // Buy share of the bar is ((high - open) + (close - low)) / 2 divided by the range, times volume,
  // rounded to whole units. Example: open 10, high 12, low 9, close 11 gives (2 + 2) / 2 / 3 =
- // 0.667, so a 900 volume bar yields 600. A bar with high equal to low divides by zero, and that
- // result carries into every average below.
- FormulaData  buyvol  =  ROUND (( HIGH - OPEN + (CLOSE - LOW ) ) / ((FormulaData)2)/ ( HIGH - LOW )*VOLUME ,0);
+ // 0.667, so a 900 volume bar yields 600. A bar with high equal to low has no range, so its
+ // volume is split evenly.
+ FormulaData  buyvol  =  ROUND (IF(HIGH - LOW == 0, VOLUME / 2, ( HIGH - OPEN + (CLOSE - LOW ) ) / ((FormulaData)2)/ ( HIGH - LOW )*VOLUME) ,0);
 buyvol.Name = "buyvol";
  // Sell share uses ((low - open) + (close - high)) / 2 over the range, which is zero or negative
  // whenever open and close lie within the bar. For the same bar it is (-1 + -1) / 2 / 3 * 900 =
  // -300, so buy and sell magnitudes add back to the full volume.
- FormulaData  sellvol  =  ROUND (( LOW - OPEN + (CLOSE - HIGH ) ) / ((FormulaData)2)/ ( HIGH - LOW )*VOLUME ,0);
+ FormulaData  sellvol  =  ROUND (IF(HIGH - LOW == 0, VOLUME / -2, ( LOW - OPEN + (CLOSE - HIGH ) ) / ((FormulaData)2)/ ( HIGH - LOW )*VOLUME) ,0);
 sellvol.Name = "sellvol";
  // Each of the twenty lengths gets its own pair of buy and sell averages. The letter suffix a
  // through t maps to LENGTH1 through LENGTH20 in order, and that mapping must stay aligned in
