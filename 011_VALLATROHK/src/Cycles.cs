@@ -28,11 +28,11 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             // This is the close's position within the 5-bar low..high range, before a 3-bar EMA.
             // For example, with C=12, LLV=10 and HHV=15 it gives 2/5 = 0.4.
-            FormulaData _P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); _P0.Name = "P0";
-            FormulaData _P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); _P1.Name = "P1";
-            FormulaData _P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); _P2.Name = "P2";
-            FormulaData _P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); _P3.Name = "P3";
-            FormulaData _P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); _P4.Name = "P4";
+            FormulaData _P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); _P0.Name = "P0";
+            FormulaData _P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); _P1.Name = "P1";
+            FormulaData _P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); _P2.Name = "P2";
+            FormulaData _P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); _P3.Name = "P3";
+            FormulaData _P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); _P4.Name = "P4";
 
             // This is a second stochastic pass over P with the same length as the first pass, so
             // each A measures where P sits inside its own recent range.
@@ -137,13 +137,13 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
         {
             this.DataProvider = DP;
-            FormulaData _P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); _P0.Name = "P0";
-            FormulaData _P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); _P1.Name = "P1";
+            FormulaData _P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); _P0.Name = "P0";
+            FormulaData _P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); _P1.Name = "P1";
             // These lookbacks double from 5 to 80 instead of stepping by 5. The 80-bar readings
             // need at least that many bars of history before they have values.
-            FormulaData _P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); _P2.Name = "P2";
-            FormulaData _P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3); _P3.Name = "P3";
-            FormulaData _P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3); _P4.Name = "P4";
+            FormulaData _P2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); _P2.Name = "P2";
+            FormulaData _P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3); _P3.Name = "P3";
+            FormulaData _P4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3); _P4.Name = "P4";
 
             FormulaData _A0 = EMA((_P0 - LLV(_P0, 5)) / (HHV(_P0, 5) - LLV(_P0, 5)), 3); _A0.Name = "A0";
             FormulaData _A1 = EMA((_P1 - LLV(_P1, 10)) / (HHV(_P1, 10) - LLV(_P1, 10)), 3); _A1.Name = "A1";

@@ -37,26 +37,26 @@ public class DALDARA_HK_Cycles_3_5_8_13_21_34_55_89_144_233_w_Dev_Stops_BB60_PL_
 	
 		// Each cycle is a stochastic-style position of the close inside its N-bar high-low range,
 		// in 0..1, smoothed by a 3-bar EMA. Example: with low 90, high 110 and close 105 the raw
-		// value is 15/20 = 0.75. When the range is flat (high equals low) the denominator is zero.
-		var Ma3= EMA( (C - LLV( L, 3 ))/( HHV( H, 3 ) - LLV( L, 3 ) ), 3 );
+		// value is 15/20 = 0.75. When the range is flat (high equals low) the denominator is zero, so 1 is used instead.
+		var Ma3= EMA( (C - LLV( L, 3 ))/IF(HHV( H, 3 ) > LLV( L, 3 ), HHV( H, 3 ) - LLV( L, 3 ), (FormulaData)1), 3 );
 		Ma3.Name= "P0";
-		var Ma5= EMA( (C - LLV( L, 5 ))/( HHV( H, 5 ) - LLV( L, 5 ) ), 3 );
+		var Ma5= EMA( (C - LLV( L, 5 ))/IF(HHV( H, 5 ) > LLV( L, 5 ), HHV( H, 5 ) - LLV( L, 5 ), (FormulaData)1), 3 );
 		Ma5.Name= "P1";
-		var Ma8= EMA( (C - LLV( L, 8 ))/( HHV( H, 8 ) - LLV( L, 8 ) ), 3 );
+		var Ma8= EMA( (C - LLV( L, 8 ))/IF(HHV( H, 8 ) > LLV( L, 8 ), HHV( H, 8 ) - LLV( L, 8 ), (FormulaData)1), 3 );
 		Ma8.Name= "P2";
-		var Ma13= EMA( (C - LLV( L, 13 ))/( HHV( H, 13 ) - LLV( L, 13 ) ), 3 );
+		var Ma13= EMA( (C - LLV( L, 13 ))/IF(HHV( H, 13 ) > LLV( L, 13 ), HHV( H, 13 ) - LLV( L, 13 ), (FormulaData)1), 3 );
 		Ma13.Name= "P3";
-		var Ma21= EMA( (C - LLV( L, 21 ))/( HHV( H, 21 ) - LLV( L, 21 ) ), 3 );
+		var Ma21= EMA( (C - LLV( L, 21 ))/IF(HHV( H, 21 ) > LLV( L, 21 ), HHV( H, 21 ) - LLV( L, 21 ), (FormulaData)1), 3 );
 		Ma21.Name= "P4";
-		var Ma34= EMA( (C - LLV( L, 34 ))/( HHV( H, 34 ) - LLV( L, 34 ) ), 3 );
+		var Ma34= EMA( (C - LLV( L, 34 ))/IF(HHV( H, 34 ) > LLV( L, 34 ), HHV( H, 34 ) - LLV( L, 34 ), (FormulaData)1), 3 );
 		Ma34.Name= "P5";
-		var Ma55= EMA( (C - LLV( L, 55 ))/( HHV( H, 55 ) - LLV( L, 55 ) ), 3 );
+		var Ma55= EMA( (C - LLV( L, 55 ))/IF(HHV( H, 55 ) > LLV( L, 55 ), HHV( H, 55 ) - LLV( L, 55 ), (FormulaData)1), 3 );
 		Ma55.Name= "P6";
-		var Ma89= EMA( (C - LLV( L, 89 ))/( HHV( H, 89 ) - LLV( L, 89 ) ), 3 );
+		var Ma89= EMA( (C - LLV( L, 89 ))/IF(HHV( H, 89 ) > LLV( L, 89 ), HHV( H, 89 ) - LLV( L, 89 ), (FormulaData)1), 3 );
 		Ma89.Name= "P7";
-		var Ma144= EMA( (C - LLV( L, 144 ))/( HHV( H, 144 ) - LLV( L, 144 ) ), 3 );
+		var Ma144= EMA( (C - LLV( L, 144 ))/IF(HHV( H, 144 ) > LLV( L, 144 ), HHV( H, 144 ) - LLV( L, 144 ), (FormulaData)1), 3 );
 		Ma144.Name= "P8";
-		var Ma233= EMA( (C - LLV( L, 233 ))/( HHV( H, 233 ) - LLV( L, 233 ) ), 3 );
+		var Ma233= EMA( (C - LLV( L, 233 ))/IF(HHV( H, 233 ) > LLV( L, 233 ), HHV( H, 233 ) - LLV( L, 233 ), (FormulaData)1), 3 );
 		Ma233.Name= "P9";
 		// This second stage re-normalises each first-stage line against its own N-bar range, so
 		// every Mb value is also in 0..1 before the weighting in OST.

@@ -19,12 +19,12 @@ namespace VALLATRO.HK
 
             // Stochastic position of the close inside the 13-bar high/low range, smoothed by a
             // 3-bar EMA. For example, low 10, high 20 and close 15 give 0.5 before smoothing. When
-            // high equals low over the window, the divisor is zero.
-            FormulaData  P0 = (EMA((((C - LLV(L, 13))/(HHV(H,13) - LLV(L,13)))), 3)); P0.Name = "P0";
-            FormulaData  P1 = (EMA((((C - LLV(L, 21))/(HHV(H,21) - LLV(L,21)))), 3)); P1.Name = "P1";
-            FormulaData  P2 = (EMA((((C - LLV(L, 34))/(HHV(H,34) - LLV(L,34)))), 3)); P2.Name = "P2";
-            FormulaData  P3 = (EMA((((C - LLV(L, 55))/(HHV(H,55) - LLV(L,55)))), 3)); P3.Name = "P3";
-            FormulaData  P4 = (EMA((((C - LLV(L, 89))/(HHV(H,89) - LLV(L,89)))), 3)); P4.Name = "P4";
+            // high equals low over the window, the divisor is zero, so 1 is used instead.
+            FormulaData  P0 = (EMA((((C - LLV(L, 13))/IF(HHV(H,13) > LLV(L,13), HHV(H,13) - LLV(L,13), (FormulaData)1))), 3)); P0.Name = "P0";
+            FormulaData  P1 = (EMA((((C - LLV(L, 21))/IF(HHV(H,21) > LLV(L,21), HHV(H,21) - LLV(L,21), (FormulaData)1))), 3)); P1.Name = "P1";
+            FormulaData  P2 = (EMA((((C - LLV(L, 34))/IF(HHV(H,34) > LLV(L,34), HHV(H,34) - LLV(L,34), (FormulaData)1))), 3)); P2.Name = "P2";
+            FormulaData  P3 = (EMA((((C - LLV(L, 55))/IF(HHV(H,55) > LLV(L,55), HHV(H,55) - LLV(L,55), (FormulaData)1))), 3)); P3.Name = "P3";
+            FormulaData  P4 = (EMA((((C - LLV(L, 89))/IF(HHV(H,89) > LLV(L,89), HHV(H,89) - LLV(L,89), (FormulaData)1))), 3)); P4.Name = "P4";
             // Stochastic of the smoothed stochastic over the same cycle length. It is a second
             // normalisation to 0..1, so A0 through A4 can be mixed on one scale.
             FormulaData  A0 = (EMA((((P0 - LLV(P0, 13))/(HHV(P0,13) - LLV(P0,13)))), 3)); A0.Name = "A0";
@@ -91,11 +91,11 @@ namespace VALLATRO.HK
         {
             this.DataProvider = DP;
 
-            FormulaData  P0 = (EMA((((C - LLV(L, 13))/(HHV(H,13) - LLV(L,13)))), 3)); P0.Name = "P0";
-            FormulaData  P1 = (EMA((((C - LLV(L, 21))/(HHV(H,21) - LLV(L,21)))), 3)); P1.Name = "P1";
-            FormulaData  P2 = (EMA((((C - LLV(L, 34))/(HHV(H,34) - LLV(L,34)))), 3)); P2.Name = "P2";
-            FormulaData  P3 = (EMA((((C - LLV(L, 55))/(HHV(H,55) - LLV(L,55)))), 3)); P3.Name = "P3";
-            FormulaData  P4 = (EMA((((C - LLV(L, 89))/(HHV(H,89) - LLV(L,89)))), 3)); P4.Name = "P4";
+            FormulaData  P0 = (EMA((((C - LLV(L, 13))/IF(HHV(H,13) > LLV(L,13), HHV(H,13) - LLV(L,13), (FormulaData)1))), 3)); P0.Name = "P0";
+            FormulaData  P1 = (EMA((((C - LLV(L, 21))/IF(HHV(H,21) > LLV(L,21), HHV(H,21) - LLV(L,21), (FormulaData)1))), 3)); P1.Name = "P1";
+            FormulaData  P2 = (EMA((((C - LLV(L, 34))/IF(HHV(H,34) > LLV(L,34), HHV(H,34) - LLV(L,34), (FormulaData)1))), 3)); P2.Name = "P2";
+            FormulaData  P3 = (EMA((((C - LLV(L, 55))/IF(HHV(H,55) > LLV(L,55), HHV(H,55) - LLV(L,55), (FormulaData)1))), 3)); P3.Name = "P3";
+            FormulaData  P4 = (EMA((((C - LLV(L, 89))/IF(HHV(H,89) > LLV(L,89), HHV(H,89) - LLV(L,89), (FormulaData)1))), 3)); P4.Name = "P4";
             FormulaData  A0 = (EMA((((P0 - LLV(P0, 13))/(HHV(P0,13) - LLV(P0,13)))), 3)); A0.Name = "A0";
             FormulaData  A1 = (EMA((((P1 - LLV(P1, 21))/(HHV(P1,21) - LLV(P1,21)))), 3)); A1.Name = "A1";
             FormulaData  A2 = (EMA((((P2 - LLV(P2, 34))/(HHV(P2,34) - LLV(P2,34)))), 3)); A2.Name = "A2";
@@ -146,11 +146,11 @@ namespace VALLATRO.HK
         {
             this.DataProvider = DP;
 
-            FormulaData  P0 = (EMA((((C - LLV(L, 13))/(HHV(H,13) - LLV(L,13)))), 3)); P0.Name = "P0";
-            FormulaData  P1 = (EMA((((C - LLV(L, 21))/(HHV(H,21) - LLV(L,21)))), 3)); P1.Name = "P1";
-            FormulaData  P2 = (EMA((((C - LLV(L, 34))/(HHV(H,34) - LLV(L,34)))), 3)); P2.Name = "P2";
-            FormulaData  P3 = (EMA((((C - LLV(L, 55))/(HHV(H,55) - LLV(L,55)))), 3)); P3.Name = "P3";
-            FormulaData  P4 = (EMA((((C - LLV(L, 89))/(HHV(H,89) - LLV(L,89)))), 3)); P4.Name = "P4";
+            FormulaData  P0 = (EMA((((C - LLV(L, 13))/IF(HHV(H,13) > LLV(L,13), HHV(H,13) - LLV(L,13), (FormulaData)1))), 3)); P0.Name = "P0";
+            FormulaData  P1 = (EMA((((C - LLV(L, 21))/IF(HHV(H,21) > LLV(L,21), HHV(H,21) - LLV(L,21), (FormulaData)1))), 3)); P1.Name = "P1";
+            FormulaData  P2 = (EMA((((C - LLV(L, 34))/IF(HHV(H,34) > LLV(L,34), HHV(H,34) - LLV(L,34), (FormulaData)1))), 3)); P2.Name = "P2";
+            FormulaData  P3 = (EMA((((C - LLV(L, 55))/IF(HHV(H,55) > LLV(L,55), HHV(H,55) - LLV(L,55), (FormulaData)1))), 3)); P3.Name = "P3";
+            FormulaData  P4 = (EMA((((C - LLV(L, 89))/IF(HHV(H,89) > LLV(L,89), HHV(H,89) - LLV(L,89), (FormulaData)1))), 3)); P4.Name = "P4";
             FormulaData  A0 = (EMA((((P0 - LLV(P0, 13))/(HHV(P0,13) - LLV(P0,13)))), 3)); A0.Name = "A0";
             FormulaData  A1 = (EMA((((P1 - LLV(P1, 21))/(HHV(P1,21) - LLV(P1,21)))), 3)); A1.Name = "A1";
             FormulaData  A2 = (EMA((((P2 - LLV(P2, 34))/(HHV(P2,34) - LLV(P2,34)))), 3)); A2.Name = "A2";

@@ -19,11 +19,11 @@ namespace VALLATRO.HK
             // Each P is a stochastic-style position of the close within the low/high range of the
             // last N bars, then smoothed by a 3-bar EMA. For example, close 12, lowest low 10 and
             // highest high 15 give (12 - 10) / (15 - 10) = 0.4 before smoothing.
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); P4.Name = "P4";
 
             // Each A applies the same normalisation a second time, to P over its own window, so
             // every A reflects where P sits within its recent range rather than where the price
@@ -58,11 +58,11 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); P4.Name = "P4";
 
             FormulaData A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3); A1.Name = "A1";
@@ -109,11 +109,11 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); P4.Name = "P4";
 
             FormulaData A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3); A1.Name = "A1";
@@ -154,11 +154,11 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); P4.Name = "P4";
 
             FormulaData A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3); A1.Name = "A1";

@@ -18,11 +18,11 @@ namespace VALLATRO.HK
             DataProvider = DP;
             // A close between the window's lowest low and highest high puts the raw ratio in 0..1.
             // For example, close 12, low 10 and high 20 give 0.2, before the 3-bar EMA.
-            FormulaData P0 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P4.Name = "P4";
             // The second pass applies the same stochastic to the smoothed P series over the same
             // cycle length, so A also stays in 0..1. The 55-bar line needs both of its 55-bar
             // windows filled before it carries full history.
@@ -78,11 +78,11 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData P0 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P4.Name = "P4";
             FormulaData A0 = EMA((P0 - LLV(P0, 8)) / (HHV(P0, 8) - LLV(P0, 8)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 13)) / (HHV(P1, 13) - LLV(P1, 13)), 3); A1.Name = "A1";
             FormulaData A2 = EMA((P2 - LLV(P2, 21)) / (HHV(P2, 21) - LLV(P2, 21)), 3); A2.Name = "A2";
@@ -120,11 +120,11 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData P0 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P4.Name = "P4";
             FormulaData A0 = EMA((P0 - LLV(P0, 8)) / (HHV(P0, 8) - LLV(P0, 8)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 13)) / (HHV(P1, 13) - LLV(P1, 13)), 3); A1.Name = "A1";
             FormulaData A2 = EMA((P2 - LLV(P2, 21)) / (HHV(P2, 21) - LLV(P2, 21)), 3); A2.Name = "A2";

@@ -24,24 +24,24 @@ namespace VALLATRO.HK
 
             // Each P is a stochastic-style position of C within the high-low range over a
             // Fibonacci length, smoothed by a 3-bar EMA, so it normally lies in 0..1. A flat
-            // range, where HHV equals LLV, makes the divisor zero.
-            var P0 = EMA((C - LLV(L, 3.0)) / (HHV(H, 3.0) - LLV(L, 3.0)), 3.0);
+            // range, where HHV equals LLV, makes the divisor zero, so 1 is used instead.
+            var P0 = EMA((C - LLV(L, 3.0)) / IF(HHV(H, 3.0) > LLV(L, 3.0), HHV(H, 3.0) - LLV(L, 3.0), (FormulaData)1), 3.0);
             P0.Name = "P0";
-		    var P1 = EMA((C - LLV(L, 5.0)) / (HHV(H, 5.0) - LLV(L, 5.0)), 3.0);
+		    var P1 = EMA((C - LLV(L, 5.0)) / IF(HHV(H, 5.0) > LLV(L, 5.0), HHV(H, 5.0) - LLV(L, 5.0), (FormulaData)1), 3.0);
             P1.Name = "P1";
-		    var P2 = EMA((C - LLV(L, 8.0)) / (HHV(H, 8.0) - LLV(L, 8.0)), 3.0);
+		    var P2 = EMA((C - LLV(L, 8.0)) / IF(HHV(H, 8.0) > LLV(L, 8.0), HHV(H, 8.0) - LLV(L, 8.0), (FormulaData)1), 3.0);
             P2.Name = "P2";
-		    var P3 = EMA((C - LLV(L, 13.0)) / (HHV(H, 13.0) - LLV(L, 13.0)), 3.0);
+		    var P3 = EMA((C - LLV(L, 13.0)) / IF(HHV(H, 13.0) > LLV(L, 13.0), HHV(H, 13.0) - LLV(L, 13.0), (FormulaData)1), 3.0);
             P3.Name = "P3";
-		    var P4 = EMA((C - LLV(L, 21.0)) / (HHV(H, 21.0) - LLV(L, 21.0)), 3.0);
+		    var P4 = EMA((C - LLV(L, 21.0)) / IF(HHV(H, 21.0) > LLV(L, 21.0), HHV(H, 21.0) - LLV(L, 21.0), (FormulaData)1), 3.0);
             P4.Name = "P4";
-		    var P5 = EMA((C - LLV(L, 34.0)) / (HHV(H, 34.0) - LLV(L, 34.0)), 3.0);
+		    var P5 = EMA((C - LLV(L, 34.0)) / IF(HHV(H, 34.0) > LLV(L, 34.0), HHV(H, 34.0) - LLV(L, 34.0), (FormulaData)1), 3.0);
             P5.Name = "P5";
-		    var P6 = EMA((C - LLV(L, 55.0)) / (HHV(H, 55.0) - LLV(L, 55.0)), 3.0);
+		    var P6 = EMA((C - LLV(L, 55.0)) / IF(HHV(H, 55.0) > LLV(L, 55.0), HHV(H, 55.0) - LLV(L, 55.0), (FormulaData)1), 3.0);
             P6.Name = "P6";
-		    var P7 = EMA((C - LLV(L, 89.0)) / (HHV(H, 89.0) - LLV(L, 89.0)), 3.0);
+		    var P7 = EMA((C - LLV(L, 89.0)) / IF(HHV(H, 89.0) > LLV(L, 89.0), HHV(H, 89.0) - LLV(L, 89.0), (FormulaData)1), 3.0);
             P7.Name = "P7";
-		    var P8 = EMA((C - LLV(L, 144.0)) / (HHV(H, 144.0) - LLV(L, 144.0)), 3.0);
+		    var P8 = EMA((C - LLV(L, 144.0)) / IF(HHV(H, 144.0) > LLV(L, 144.0), HHV(H, 144.0) - LLV(L, 144.0), (FormulaData)1), 3.0);
             P8.Name = "P8";
 	
             // Each A re-applies the same normalisation to its P over the same length, giving a
@@ -137,23 +137,23 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
 
-            var P0 = EMA((C - LLV(L, 3.0)) / (HHV(H, 3.0) - LLV(L, 3.0)), 3.0);
+            var P0 = EMA((C - LLV(L, 3.0)) / IF(HHV(H, 3.0) > LLV(L, 3.0), HHV(H, 3.0) - LLV(L, 3.0), (FormulaData)1), 3.0);
             P0.Name = "P0";
-		    var P1 = EMA((C - LLV(L, 5.0)) / (HHV(H, 5.0) - LLV(L, 5.0)), 3.0);
+		    var P1 = EMA((C - LLV(L, 5.0)) / IF(HHV(H, 5.0) > LLV(L, 5.0), HHV(H, 5.0) - LLV(L, 5.0), (FormulaData)1), 3.0);
             P1.Name = "P1";
-		    var P2 = EMA((C - LLV(L, 8.0)) / (HHV(H, 8.0) - LLV(L, 8.0)), 3.0);
+		    var P2 = EMA((C - LLV(L, 8.0)) / IF(HHV(H, 8.0) > LLV(L, 8.0), HHV(H, 8.0) - LLV(L, 8.0), (FormulaData)1), 3.0);
             P2.Name = "P2";
-		    var P3 = EMA((C - LLV(L, 13.0)) / (HHV(H, 13.0) - LLV(L, 13.0)), 3.0);
+		    var P3 = EMA((C - LLV(L, 13.0)) / IF(HHV(H, 13.0) > LLV(L, 13.0), HHV(H, 13.0) - LLV(L, 13.0), (FormulaData)1), 3.0);
             P3.Name = "P3";
-		    var P4 = EMA((C - LLV(L, 21.0)) / (HHV(H, 21.0) - LLV(L, 21.0)), 3.0);
+		    var P4 = EMA((C - LLV(L, 21.0)) / IF(HHV(H, 21.0) > LLV(L, 21.0), HHV(H, 21.0) - LLV(L, 21.0), (FormulaData)1), 3.0);
             P4.Name = "P4";
-		    var P5 = EMA((C - LLV(L, 34.0)) / (HHV(H, 34.0) - LLV(L, 34.0)), 3.0);
+		    var P5 = EMA((C - LLV(L, 34.0)) / IF(HHV(H, 34.0) > LLV(L, 34.0), HHV(H, 34.0) - LLV(L, 34.0), (FormulaData)1), 3.0);
             P5.Name = "P5";
-		    var P6 = EMA((C - LLV(L, 55.0)) / (HHV(H, 55.0) - LLV(L, 55.0)), 3.0);
+		    var P6 = EMA((C - LLV(L, 55.0)) / IF(HHV(H, 55.0) > LLV(L, 55.0), HHV(H, 55.0) - LLV(L, 55.0), (FormulaData)1), 3.0);
             P6.Name = "P6";
-		    var P7 = EMA((C - LLV(L, 89.0)) / (HHV(H, 89.0) - LLV(L, 89.0)), 3.0);
+		    var P7 = EMA((C - LLV(L, 89.0)) / IF(HHV(H, 89.0) > LLV(L, 89.0), HHV(H, 89.0) - LLV(L, 89.0), (FormulaData)1), 3.0);
             P7.Name = "P7";
-		    var P8 = EMA((C - LLV(L, 144.0)) / (HHV(H, 144.0) - LLV(L, 144.0)), 3.0);
+		    var P8 = EMA((C - LLV(L, 144.0)) / IF(HHV(H, 144.0) > LLV(L, 144.0), HHV(H, 144.0) - LLV(L, 144.0), (FormulaData)1), 3.0);
             P8.Name = "P8";
 	
             var A0 = EMA((P0 - LLV(P0, 3.0)) / (HHV(P0, 3.0) - LLV(P0, 3.0)), 3.0);

@@ -16,15 +16,15 @@ namespace VALLATRO.HK
 			// Each P series is a stochastic of the close within its own lookback (4, 8, 16, 32 or
 			// 64 bars), smoothed by a 3-bar EMA. A close at the lookback high gives 1 and one at
 			// the low gives 0, so P stays in the range 0 to 1.
-			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) )) ), 3);
+			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), (FormulaData)1)) ), 3);
 			P0.Name = "P0";
-			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) )) ), 3);
+			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), (FormulaData)1)) ), 3);
 			P1.Name = "P1";
-			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) )) ), 3);
+			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), (FormulaData)1)) ), 3);
 			P2.Name = "P2";
-			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) )) ), 3);
+			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), (FormulaData)1)) ), 3);
 			P3.Name = "P3";
-			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) )) ), 3);
+			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), (FormulaData)1)) ), 3);
 			P4.Name = "P4";
 			// The A series applies the same stochastic a second time, this time to the P series
 			// over the same lookback. The result again stays in 0 to 1, and A0 only pairs with P0,
@@ -111,15 +111,15 @@ namespace VALLATRO.HK
 		public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
 		{
 			DataProvider = DP;
-			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) )) ), 3);
+			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), (FormulaData)1)) ), 3);
 			P0.Name = "P0";
-			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) )) ), 3);
+			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), (FormulaData)1)) ), 3);
 			P1.Name = "P1";
-			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) )) ), 3);
+			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), (FormulaData)1)) ), 3);
 			P2.Name = "P2";
-			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) )) ), 3);
+			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), (FormulaData)1)) ), 3);
 			P3.Name = "P3";
-			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) )) ), 3);
+			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), (FormulaData)1)) ), 3);
 			P4.Name = "P4";
 			FormulaData A0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((P0  - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(P0, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4) )) ), 3);
 			A0.Name = "A0";
@@ -192,15 +192,15 @@ namespace VALLATRO.HK
 		public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
 		{
 			DataProvider = DP;
-			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) )) ), 3);
+			FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 4), (FormulaData)1)) ), 3);
 			P0.Name = "P0";
-			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) )) ), 3);
+			FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 8), (FormulaData)1)) ), 3);
 			P1.Name = "P1";
-			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) )) ), 3);
+			FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 16), (FormulaData)1)) ), 3);
 			P2.Name = "P2";
-			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) )) ), 3);
+			FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 32), (FormulaData)1)) ), 3);
 			P3.Name = "P3";
-			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) )) ), 3);
+			FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA((((base.C  - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64) ) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) > JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), JalveVel.Edge.Scripting.FormulaBase.HHV(base.H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(base.L, 64), (FormulaData)1)) ), 3);
 			P4.Name = "P4";
 			FormulaData A0 = JalveVel.Edge.Scripting.FormulaBase.EMA((((P0  - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4) ) / (JalveVel.Edge.Scripting.FormulaBase.HHV(P0, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4) )) ), 3);
 			A0.Name = "A0";

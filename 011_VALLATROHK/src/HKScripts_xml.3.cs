@@ -23,16 +23,16 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 			// Each P line is a stochastic: the close's position inside the high-low range of the
 			// last N bars, from 0 to 1, smoothed by a 3-bar EMA. On a flat stretch where the high
-			// equals the low, the denominator is zero.
-			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / (FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0)), 3.0);
+			// equals the low, the denominator is zero, so 1 is used instead.
+			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 13.0) > FormulaBase.LLV(this.L, 13.0), FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0), (FormulaData)1), 3.0);
 			formulaData.Name = "P0";
-			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / (FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0)), 3.0);
+			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 21.0) > FormulaBase.LLV(this.L, 21.0), FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0), (FormulaData)1), 3.0);
 			formulaData2.Name = "P1";
-			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / (FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0)), 3.0);
+			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 34.0) > FormulaBase.LLV(this.L, 34.0), FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0), (FormulaData)1), 3.0);
 			formulaData3.Name = "P2";
-			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / (FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0)), 3.0);
+			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 55.0) > FormulaBase.LLV(this.L, 55.0), FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0), (FormulaData)1), 3.0);
 			formulaData4.Name = "P3";
-			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / (FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0)), 3.0);
+			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 89.0) > FormulaBase.LLV(this.L, 89.0), FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0), (FormulaData)1), 3.0);
 			formulaData5.Name = "P4";
 			// Each A line runs the stochastic a second time on its own P line, with the same
 			// length. It is still in the 0 to 1 range, and it reacts to turns in P rather than in
@@ -117,15 +117,15 @@ namespace VALLATRO.HK
 		public override FormulaPackage Run(IDataProvider DP)
 		{
 			this.DataProvider = DP;
-			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / (FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0)), 3.0);
+			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 13.0) > FormulaBase.LLV(this.L, 13.0), FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0), (FormulaData)1), 3.0);
 			formulaData.Name = "P0";
-			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / (FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0)), 3.0);
+			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 21.0) > FormulaBase.LLV(this.L, 21.0), FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0), (FormulaData)1), 3.0);
 			formulaData2.Name = "P1";
-			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / (FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0)), 3.0);
+			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 34.0) > FormulaBase.LLV(this.L, 34.0), FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0), (FormulaData)1), 3.0);
 			formulaData3.Name = "P2";
-			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / (FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0)), 3.0);
+			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 55.0) > FormulaBase.LLV(this.L, 55.0), FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0), (FormulaData)1), 3.0);
 			formulaData4.Name = "P3";
-			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / (FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0)), 3.0);
+			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 89.0) > FormulaBase.LLV(this.L, 89.0), FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0), (FormulaData)1), 3.0);
 			formulaData5.Name = "P4";
 			FormulaData formulaData6 = FormulaBase.EMA((formulaData - FormulaBase.LLV(formulaData, 13.0)) / (FormulaBase.HHV(formulaData, 13.0) - FormulaBase.LLV(formulaData, 13.0)), 3.0);
 			formulaData6.Name = "A0";
@@ -193,15 +193,15 @@ namespace VALLATRO.HK
 		public override FormulaPackage Run(IDataProvider DP)
 		{
 			this.DataProvider = DP;
-			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / (FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0)), 3.0);
+			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 13.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 13.0) > FormulaBase.LLV(this.L, 13.0), FormulaBase.HHV(this.H, 13.0) - FormulaBase.LLV(this.L, 13.0), (FormulaData)1), 3.0);
 			formulaData.Name = "P0";
-			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / (FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0)), 3.0);
+			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 21.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 21.0) > FormulaBase.LLV(this.L, 21.0), FormulaBase.HHV(this.H, 21.0) - FormulaBase.LLV(this.L, 21.0), (FormulaData)1), 3.0);
 			formulaData2.Name = "P1";
-			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / (FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0)), 3.0);
+			FormulaData formulaData3 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 34.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 34.0) > FormulaBase.LLV(this.L, 34.0), FormulaBase.HHV(this.H, 34.0) - FormulaBase.LLV(this.L, 34.0), (FormulaData)1), 3.0);
 			formulaData3.Name = "P2";
-			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / (FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0)), 3.0);
+			FormulaData formulaData4 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 55.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 55.0) > FormulaBase.LLV(this.L, 55.0), FormulaBase.HHV(this.H, 55.0) - FormulaBase.LLV(this.L, 55.0), (FormulaData)1), 3.0);
 			formulaData4.Name = "P3";
-			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / (FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0)), 3.0);
+			FormulaData formulaData5 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, 89.0)) / FormulaBase.IF(FormulaBase.HHV(this.H, 89.0) > FormulaBase.LLV(this.L, 89.0), FormulaBase.HHV(this.H, 89.0) - FormulaBase.LLV(this.L, 89.0), (FormulaData)1), 3.0);
 			formulaData5.Name = "P4";
 			FormulaData formulaData6 = FormulaBase.EMA((formulaData - FormulaBase.LLV(formulaData, 13.0)) / (FormulaBase.HHV(formulaData, 13.0) - FormulaBase.LLV(formulaData, 13.0)), 3.0);
 			formulaData6.Name = "A0";

@@ -19,16 +19,16 @@ namespace VALLATRO.HK
 
 			// Each P series is a %K-style stochastic: close placed within the low-high range of
 			// the last N bars (3, 6, 18, 36, 72), then EMA-smoothed over 3. The value falls in
-			// 0..1 before smoothing; a flat range (high equals low) makes the divisor zero.
-			var p100 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			// 0..1 before smoothing; a flat range (high equals low) makes the divisor zero, so 1 is used instead.
+			var p100 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 			p100.Name = "P0";
-			var p200 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+			var p200 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
 			p200.Name = "P1";
-			var p400 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3);
+			var p400 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3);
 			p400.Name = "P2";
-			var p800 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3);
+			var p800 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3);
 			p800.Name = "P3";
-			var p1600 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3);
+			var p1600 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3);
 			p1600.Name = "P4";
 			
 			// Second stochastic pass: each P series is ranged against its own extremes over the
@@ -87,15 +87,15 @@ namespace VALLATRO.HK
         {
 			base.DataProvider = DP;
 
-			var p100 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			var p100 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 			p100.Name = "P0";
-			var p200 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+			var p200 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
 			p200.Name = "P1";
-			var p400 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3);
+			var p400 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3);
 			p400.Name = "P2";
-			var p800 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3);
+			var p800 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3);
 			p800.Name = "P3";
-			var p1600 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3);
+			var p1600 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3);
 			p1600.Name = "P4";
 			
 			var i100 = EMA((p100 - LLV(p100, 3)) / (HHV(p100, 3) - LLV(p100, 3)), 3);
@@ -190,15 +190,15 @@ namespace VALLATRO.HK
         {
 			base.DataProvider = DP;
 
-			var p100 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			var p100 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 			p100.Name = "P0";
-			var p200 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+			var p200 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
 			p200.Name = "P1";
-			var p400 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3);
+			var p400 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3);
 			p400.Name = "P2";
-			var p800 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3);
+			var p800 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3);
 			p800.Name = "P3";
-			var p1600 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3);
+			var p1600 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3);
 			p1600.Name = "P4";
 			
 			var i100 = EMA((p100 - LLV(p100, 3)) / (HHV(p100, 3) - LLV(p100, 3)), 3);
@@ -285,15 +285,15 @@ namespace VALLATRO.HK
         {
 			base.DataProvider = DP;
 
-			var p100 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			var p100 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 			p100.Name = "P0";
-			var p200 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+			var p200 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
 			p200.Name = "P1";
-			var p400 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3);
+			var p400 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3);
 			p400.Name = "P2";
-			var p800 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3);
+			var p800 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3);
 			p800.Name = "P3";
-			var p1600 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3);
+			var p1600 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3);
 			p1600.Name = "P4";
 			
 			var i100 = EMA((p100 - LLV(p100, 3)) / (HHV(p100, 3) - LLV(p100, 3)), 3);

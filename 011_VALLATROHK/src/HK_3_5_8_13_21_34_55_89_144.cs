@@ -24,16 +24,16 @@ namespace VALLATRO.HK
 
             // Each P is where the close sits between the lowest low and highest high of the
             // period, from 0 at the low to 1 at the high, smoothed by a 3-bar EMA. A window where
-            // high equals low divides by zero.
-            FormulaData P0 = EMA(((C - LLV(L, 3.0)) / (HHV(H, 3.0) - LLV(L, 3.0))), 3.0); P0.Name = "P0";
-            FormulaData P1 = EMA(((C - LLV(L, 5.0)) / (HHV(H, 5.0) - LLV(L, 5.0))), 3.0); P1.Name = "P1";
-            FormulaData P2 = EMA(((C - LLV(L, 8.0)) / (HHV(H, 8.0) - LLV(L, 8.0))), 3.0); P2.Name = "P2";
-            FormulaData P3 = EMA(((C - LLV(L, 13.0)) / (HHV(H, 13.0) - LLV(L, 13.0))), 3.0); P3.Name = "P3";
-            FormulaData P4 = EMA(((C - LLV(L, 21.0)) / (HHV(H, 21.0) - LLV(L, 21.0))), 3.0); P4.Name = "P4";
-            FormulaData P5 = EMA(((C - LLV(L, 34.0)) / (HHV(H, 34.0) - LLV(L, 34.0))), 3.0); P5.Name = "P5";
-            FormulaData P6 = EMA(((C - LLV(L, 55.0)) / (HHV(H, 55.0) - LLV(L, 55.0))), 3.0); P6.Name = "P6";
-            FormulaData P7 = EMA(((C - LLV(L, 89.0)) / (HHV(H, 89.0) - LLV(L, 89.0))), 3.0); P7.Name = "P7";
-            FormulaData P8 = EMA(((C - LLV(L, 144.0)) / (HHV(H, 144.0) - LLV(L, 144.0))), 3.0); P8.Name = "P8";
+            // high equals low divides by zero, so 1 is used instead.
+            FormulaData P0 = EMA(((C - LLV(L, 3.0)) / IF(HHV(H, 3.0) > LLV(L, 3.0), HHV(H, 3.0) - LLV(L, 3.0), (FormulaData)1)), 3.0); P0.Name = "P0";
+            FormulaData P1 = EMA(((C - LLV(L, 5.0)) / IF(HHV(H, 5.0) > LLV(L, 5.0), HHV(H, 5.0) - LLV(L, 5.0), (FormulaData)1)), 3.0); P1.Name = "P1";
+            FormulaData P2 = EMA(((C - LLV(L, 8.0)) / IF(HHV(H, 8.0) > LLV(L, 8.0), HHV(H, 8.0) - LLV(L, 8.0), (FormulaData)1)), 3.0); P2.Name = "P2";
+            FormulaData P3 = EMA(((C - LLV(L, 13.0)) / IF(HHV(H, 13.0) > LLV(L, 13.0), HHV(H, 13.0) - LLV(L, 13.0), (FormulaData)1)), 3.0); P3.Name = "P3";
+            FormulaData P4 = EMA(((C - LLV(L, 21.0)) / IF(HHV(H, 21.0) > LLV(L, 21.0), HHV(H, 21.0) - LLV(L, 21.0), (FormulaData)1)), 3.0); P4.Name = "P4";
+            FormulaData P5 = EMA(((C - LLV(L, 34.0)) / IF(HHV(H, 34.0) > LLV(L, 34.0), HHV(H, 34.0) - LLV(L, 34.0), (FormulaData)1)), 3.0); P5.Name = "P5";
+            FormulaData P6 = EMA(((C - LLV(L, 55.0)) / IF(HHV(H, 55.0) > LLV(L, 55.0), HHV(H, 55.0) - LLV(L, 55.0), (FormulaData)1)), 3.0); P6.Name = "P6";
+            FormulaData P7 = EMA(((C - LLV(L, 89.0)) / IF(HHV(H, 89.0) > LLV(L, 89.0), HHV(H, 89.0) - LLV(L, 89.0), (FormulaData)1)), 3.0); P7.Name = "P7";
+            FormulaData P8 = EMA(((C - LLV(L, 144.0)) / IF(HHV(H, 144.0) > LLV(L, 144.0), HHV(H, 144.0) - LLV(L, 144.0), (FormulaData)1)), 3.0); P8.Name = "P8";
 
             // Second pass rescales each smoothed P series against its own high and low over the
             // same period, so a flat P over the window gives a zero range and no defined value.
@@ -91,15 +91,15 @@ namespace VALLATRO.HK
 
             // These steps must match the Value formula exactly, or the event will fire on a
             // different oscillator than the one on the chart.
-            FormulaData P0 = EMA(((C - LLV(L, 3.0)) / (HHV(H, 3.0) - LLV(L, 3.0))), 3.0); P0.Name = "P0";
-            FormulaData P1 = EMA(((C - LLV(L, 5.0)) / (HHV(H, 5.0) - LLV(L, 5.0))), 3.0); P1.Name = "P1";
-            FormulaData P2 = EMA(((C - LLV(L, 8.0)) / (HHV(H, 8.0) - LLV(L, 8.0))), 3.0); P2.Name = "P2";
-            FormulaData P3 = EMA(((C - LLV(L, 13.0)) / (HHV(H, 13.0) - LLV(L, 13.0))), 3.0); P3.Name = "P3";
-            FormulaData P4 = EMA(((C - LLV(L, 21.0)) / (HHV(H, 21.0) - LLV(L, 21.0))), 3.0); P4.Name = "P4";
-            FormulaData P5 = EMA(((C - LLV(L, 34.0)) / (HHV(H, 34.0) - LLV(L, 34.0))), 3.0); P5.Name = "P5";
-            FormulaData P6 = EMA(((C - LLV(L, 55.0)) / (HHV(H, 55.0) - LLV(L, 55.0))), 3.0); P6.Name = "P6";
-            FormulaData P7 = EMA(((C - LLV(L, 89.0)) / (HHV(H, 89.0) - LLV(L, 89.0))), 3.0); P7.Name = "P7";
-            FormulaData P8 = EMA(((C - LLV(L, 144.0)) / (HHV(H, 144.0) - LLV(L, 144.0))), 3.0); P8.Name = "P8";
+            FormulaData P0 = EMA(((C - LLV(L, 3.0)) / IF(HHV(H, 3.0) > LLV(L, 3.0), HHV(H, 3.0) - LLV(L, 3.0), (FormulaData)1)), 3.0); P0.Name = "P0";
+            FormulaData P1 = EMA(((C - LLV(L, 5.0)) / IF(HHV(H, 5.0) > LLV(L, 5.0), HHV(H, 5.0) - LLV(L, 5.0), (FormulaData)1)), 3.0); P1.Name = "P1";
+            FormulaData P2 = EMA(((C - LLV(L, 8.0)) / IF(HHV(H, 8.0) > LLV(L, 8.0), HHV(H, 8.0) - LLV(L, 8.0), (FormulaData)1)), 3.0); P2.Name = "P2";
+            FormulaData P3 = EMA(((C - LLV(L, 13.0)) / IF(HHV(H, 13.0) > LLV(L, 13.0), HHV(H, 13.0) - LLV(L, 13.0), (FormulaData)1)), 3.0); P3.Name = "P3";
+            FormulaData P4 = EMA(((C - LLV(L, 21.0)) / IF(HHV(H, 21.0) > LLV(L, 21.0), HHV(H, 21.0) - LLV(L, 21.0), (FormulaData)1)), 3.0); P4.Name = "P4";
+            FormulaData P5 = EMA(((C - LLV(L, 34.0)) / IF(HHV(H, 34.0) > LLV(L, 34.0), HHV(H, 34.0) - LLV(L, 34.0), (FormulaData)1)), 3.0); P5.Name = "P5";
+            FormulaData P6 = EMA(((C - LLV(L, 55.0)) / IF(HHV(H, 55.0) > LLV(L, 55.0), HHV(H, 55.0) - LLV(L, 55.0), (FormulaData)1)), 3.0); P6.Name = "P6";
+            FormulaData P7 = EMA(((C - LLV(L, 89.0)) / IF(HHV(H, 89.0) > LLV(L, 89.0), HHV(H, 89.0) - LLV(L, 89.0), (FormulaData)1)), 3.0); P7.Name = "P7";
+            FormulaData P8 = EMA(((C - LLV(L, 144.0)) / IF(HHV(H, 144.0) > LLV(L, 144.0), HHV(H, 144.0) - LLV(L, 144.0), (FormulaData)1)), 3.0); P8.Name = "P8";
 
             FormulaData A0 = EMA((((P0 - LLV(P0, 3.0)) / (HHV(P0, 3.0) - LLV(P0, 3.0)))), 3.0); A0.Name = "A0";
             FormulaData A1 = EMA((((P1 - LLV(P1, 5.0)) / (HHV(P1, 5.0) - LLV(P1, 5.0)))), 3.0); A1.Name = "A1";

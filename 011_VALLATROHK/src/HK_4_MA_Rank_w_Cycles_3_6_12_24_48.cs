@@ -137,19 +137,19 @@ namespace VALLATRO.HK
             // This is the position of the close inside the high/low range of the last 3 bars, from
             // 0 at the low to 1 at the high, smoothed by a 3-bar EMA. Z1 to Z4 repeat it over 6,
             // 12, 24 and 48 bars.
-            var Z0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            var Z0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             Z0.Name = "Z0";
 
-            var Z1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+            var Z1 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
             Z1.Name = "Z1";
 
-            var Z2 = EMA((C - LLV(L, 12)) / (HHV(H, 12) - LLV(L, 12)), 3);
+            var Z2 = EMA((C - LLV(L, 12)) / IF(HHV(H, 12) > LLV(L, 12), HHV(H, 12) - LLV(L, 12), (FormulaData)1), 3);
             Z2.Name = "Z2";
 
-            var Z3 = EMA((C - LLV(L, 24)) / (HHV(H, 24) - LLV(L, 24)), 3);
+            var Z3 = EMA((C - LLV(L, 24)) / IF(HHV(H, 24) > LLV(L, 24), HHV(H, 24) - LLV(L, 24), (FormulaData)1), 3);
             Z3.Name = "Z3";
 
-            var Z4 = EMA((C - LLV(L, 48)) / (HHV(H, 48) - LLV(L, 48)), 3);
+            var Z4 = EMA((C - LLV(L, 48)) / IF(HHV(H, 48) > LLV(L, 48), HHV(H, 48) - LLV(L, 48), (FormulaData)1), 3);
             Z4.Name = "Z4";
 
 

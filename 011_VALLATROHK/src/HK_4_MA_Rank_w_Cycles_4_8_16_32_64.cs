@@ -82,11 +82,11 @@ namespace VALLATRO.HK
             FormulaData TOTAL = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1; TOTAL.Name = "Total";TOTAL.SetAttrs("ColorBlack");
 
             // Stochastic %K over 4, 8, 16, 32 and 64 bars, each smoothed by a 3-bar EMA.
-            FormulaData Z0 = EMA((C - LLV(L, 4)) / (HHV(H, 4) - LLV(L, 4)), 3); Z0.Name = "Z0";
-            FormulaData Z1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); Z1.Name = "Z1";
-            FormulaData Z2 = EMA((C - LLV(L, 16)) / (HHV(H, 16) - LLV(L, 16)), 3); Z2.Name = "Z2";
-            FormulaData Z3 = EMA((C - LLV(L, 32)) / (HHV(H, 32) - LLV(L, 32)), 3); Z3.Name = "Z3";
-            FormulaData Z4 = EMA((C - LLV(L, 64)) / (HHV(H, 64) - LLV(L, 64)), 3); Z4.Name = "Z4";
+            FormulaData Z0 = EMA((C - LLV(L, 4)) / IF(HHV(H, 4) > LLV(L, 4), HHV(H, 4) - LLV(L, 4), (FormulaData)1), 3); Z0.Name = "Z0";
+            FormulaData Z1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); Z1.Name = "Z1";
+            FormulaData Z2 = EMA((C - LLV(L, 16)) / IF(HHV(H, 16) > LLV(L, 16), HHV(H, 16) - LLV(L, 16), (FormulaData)1), 3); Z2.Name = "Z2";
+            FormulaData Z3 = EMA((C - LLV(L, 32)) / IF(HHV(H, 32) > LLV(L, 32), HHV(H, 32) - LLV(L, 32), (FormulaData)1), 3); Z3.Name = "Z3";
+            FormulaData Z4 = EMA((C - LLV(L, 64)) / IF(HHV(H, 64) > LLV(L, 64), HHV(H, 64) - LLV(L, 64), (FormulaData)1), 3); Z4.Name = "Z4";
 
             // A second stochastic of each Z over its own cycle length.
             FormulaData A0 = EMA((Z0 - LLV(Z0, 4)) / (HHV(Z0, 4) - LLV(Z0, 4)), 3); A0.Name = "A0";

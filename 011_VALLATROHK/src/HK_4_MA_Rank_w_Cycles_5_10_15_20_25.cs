@@ -115,15 +115,15 @@ namespace VALLATRO.HK
             // Each Z is the close's position within its 5-, 10-, 15-, 20- or 25-bar low/high
             // range, roughly 0..1. A window where the highest high equals the lowest low makes the
             // divisor zero.
-            FormulaData Z0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData Z0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             Z0.Name = "Z0";
-            FormulaData Z1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+            FormulaData Z1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3);
             Z1.Name = "Z1";
-            FormulaData Z2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3);
+            FormulaData Z2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3);
             Z2.Name = "Z2";
-            FormulaData Z3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+            FormulaData Z3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3);
             Z3.Name = "Z3";
-            FormulaData Z4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3);
+            FormulaData Z4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3);
             Z4.Name = "Z4";
             // A second stochastic pass over each Z uses the same window length. A Z that stays
             // flat over its window gives a zero divisor here too.

@@ -105,12 +105,12 @@ namespace VALLATRO.HK
             
             // This is the close's position within the high-low range of the last 5, 10, 20, 40 or
             // 80 bars, from 0 at the low to 1 at the high, smoothed by a 3-bar EMA. A window where
-            // the high equals the low gives a zero divisor.
-            FormulaData Z0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3);Z0.Name = "Z0";
-            FormulaData Z1 = EMA((C-LLV(L,10))/(HHV(H,10)-LLV(L,10)),3);Z1.Name = "Z1";;
-            FormulaData Z2 = EMA((C-LLV(L,20))/(HHV(H,20)-LLV(L,20)),3);Z2.Name = "Z2";;
-            FormulaData Z3 = EMA((C-LLV(L,40))/(HHV(H,40)-LLV(L,40)),3);Z3.Name = "Z3";;
-            FormulaData Z4 = EMA((C-LLV(L,80))/(HHV(H,80)-LLV(L,80)),3);Z4.Name = "Z4";
+            // the high equals the low gives a zero divisor, so 1 is used instead.
+            FormulaData Z0 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3);Z0.Name = "Z0";
+            FormulaData Z1 = EMA((C-LLV(L,10))/IF(HHV(H,10)>LLV(L,10),HHV(H,10)-LLV(L,10),(FormulaData)1),3);Z1.Name = "Z1";;
+            FormulaData Z2 = EMA((C-LLV(L,20))/IF(HHV(H,20)>LLV(L,20),HHV(H,20)-LLV(L,20),(FormulaData)1),3);Z2.Name = "Z2";;
+            FormulaData Z3 = EMA((C-LLV(L,40))/IF(HHV(H,40)>LLV(L,40),HHV(H,40)-LLV(L,40),(FormulaData)1),3);Z3.Name = "Z3";;
+            FormulaData Z4 = EMA((C-LLV(L,80))/IF(HHV(H,80)>LLV(L,80),HHV(H,80)-LLV(L,80),(FormulaData)1),3);Z4.Name = "Z4";
             // Each Z is rescaled against its own range over the same window, so every A also spans
             // 0 to 1.
             FormulaData A0 = EMA((Z0-LLV(Z0,5))/(HHV(Z0,5)-LLV(Z0,5)),3);A0.Name = "A0";

@@ -19,26 +19,26 @@ namespace VALLATRO.HK
 			// Each P is the close's position inside its own n-bar high-low range, from 0 at the
 			// low to 1 at the high, smoothed by a 3-bar EMA. The cycles run from 10 to 200 in
 			// steps of 10.
-			var P0 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P0.Name = "P0";
-			var P1 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P1.Name = "P1";
-			var P2 = EMA((C - LLV(L, 30)) / (HHV(H, 30) - LLV(L, 30)), 3); P2.Name = "P2";
-			var P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3); P3.Name = "P3";
-			var P4 = EMA((C - LLV(L, 50)) / (HHV(H, 50) - LLV(L, 50)), 3); P4.Name = "P4";
-			var P5 = EMA((C - LLV(L, 60)) / (HHV(H, 60) - LLV(L, 60)), 3); P5.Name = "P5";
-			var P6 = EMA((C - LLV(L, 70)) / (HHV(H, 70) - LLV(L, 70)), 3); P6.Name = "P6";
-			var P7 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3); P7.Name = "P7";
-			var P8 = EMA((C - LLV(L, 90)) / (HHV(H, 90) - LLV(L, 90)), 3); P8.Name = "P8";
-			var P9 = EMA((C - LLV(L, 100)) / (HHV(H, 100) - LLV(L, 100)), 3); P9.Name = "P9";
-			var P10 = EMA((C - LLV(L, 110)) / (HHV(H, 110) - LLV(L, 110)), 3); P10.Name = "P10";
-			var P11 = EMA((C - LLV(L, 120)) / (HHV(H, 120) - LLV(L, 120)), 3); P11.Name = "P11";
-			var P12 = EMA((C - LLV(L, 130)) / (HHV(H, 130) - LLV(L, 130)), 3); P12.Name = "P12";
-			var P13 = EMA((C - LLV(L, 140)) / (HHV(H, 140) - LLV(L, 140)), 3); P13.Name = "P13";
-			var P14 = EMA((C - LLV(L, 150)) / (HHV(H, 150) - LLV(L, 150)), 3); P14.Name = "P14";
-			var P15 = EMA((C - LLV(L, 160)) / (HHV(H, 160) - LLV(L, 160)), 3); P15.Name = "P15";
-			var P16 = EMA((C - LLV(L, 170)) / (HHV(H, 170) - LLV(L, 170)), 3); P16.Name = "P16";
-			var P17 = EMA((C - LLV(L, 180)) / (HHV(H, 180) - LLV(L, 180)), 3); P17.Name = "P17";
-			var P18 = EMA((C - LLV(L, 190)) / (HHV(H, 190) - LLV(L, 190)), 3); P18.Name = "P18";
-			var P19 = EMA((C - LLV(L, 200)) / (HHV(H, 200) - LLV(L, 200)), 3); P19.Name = "P19";
+			var P0 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P0.Name = "P0";
+			var P1 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P1.Name = "P1";
+			var P2 = EMA((C - LLV(L, 30)) / IF(HHV(H, 30) > LLV(L, 30), HHV(H, 30) - LLV(L, 30), (FormulaData)1), 3); P2.Name = "P2";
+			var P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3); P3.Name = "P3";
+			var P4 = EMA((C - LLV(L, 50)) / IF(HHV(H, 50) > LLV(L, 50), HHV(H, 50) - LLV(L, 50), (FormulaData)1), 3); P4.Name = "P4";
+			var P5 = EMA((C - LLV(L, 60)) / IF(HHV(H, 60) > LLV(L, 60), HHV(H, 60) - LLV(L, 60), (FormulaData)1), 3); P5.Name = "P5";
+			var P6 = EMA((C - LLV(L, 70)) / IF(HHV(H, 70) > LLV(L, 70), HHV(H, 70) - LLV(L, 70), (FormulaData)1), 3); P6.Name = "P6";
+			var P7 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3); P7.Name = "P7";
+			var P8 = EMA((C - LLV(L, 90)) / IF(HHV(H, 90) > LLV(L, 90), HHV(H, 90) - LLV(L, 90), (FormulaData)1), 3); P8.Name = "P8";
+			var P9 = EMA((C - LLV(L, 100)) / IF(HHV(H, 100) > LLV(L, 100), HHV(H, 100) - LLV(L, 100), (FormulaData)1), 3); P9.Name = "P9";
+			var P10 = EMA((C - LLV(L, 110)) / IF(HHV(H, 110) > LLV(L, 110), HHV(H, 110) - LLV(L, 110), (FormulaData)1), 3); P10.Name = "P10";
+			var P11 = EMA((C - LLV(L, 120)) / IF(HHV(H, 120) > LLV(L, 120), HHV(H, 120) - LLV(L, 120), (FormulaData)1), 3); P11.Name = "P11";
+			var P12 = EMA((C - LLV(L, 130)) / IF(HHV(H, 130) > LLV(L, 130), HHV(H, 130) - LLV(L, 130), (FormulaData)1), 3); P12.Name = "P12";
+			var P13 = EMA((C - LLV(L, 140)) / IF(HHV(H, 140) > LLV(L, 140), HHV(H, 140) - LLV(L, 140), (FormulaData)1), 3); P13.Name = "P13";
+			var P14 = EMA((C - LLV(L, 150)) / IF(HHV(H, 150) > LLV(L, 150), HHV(H, 150) - LLV(L, 150), (FormulaData)1), 3); P14.Name = "P14";
+			var P15 = EMA((C - LLV(L, 160)) / IF(HHV(H, 160) > LLV(L, 160), HHV(H, 160) - LLV(L, 160), (FormulaData)1), 3); P15.Name = "P15";
+			var P16 = EMA((C - LLV(L, 170)) / IF(HHV(H, 170) > LLV(L, 170), HHV(H, 170) - LLV(L, 170), (FormulaData)1), 3); P16.Name = "P16";
+			var P17 = EMA((C - LLV(L, 180)) / IF(HHV(H, 180) > LLV(L, 180), HHV(H, 180) - LLV(L, 180), (FormulaData)1), 3); P17.Name = "P17";
+			var P18 = EMA((C - LLV(L, 190)) / IF(HHV(H, 190) > LLV(L, 190), HHV(H, 190) - LLV(L, 190), (FormulaData)1), 3); P18.Name = "P18";
+			var P19 = EMA((C - LLV(L, 200)) / IF(HHV(H, 200) > LLV(L, 200), HHV(H, 200) - LLV(L, 200), (FormulaData)1), 3); P19.Name = "P19";
 			// Each A rescales its P within the same n-bar window of P's own values, which
 			// stretches it back to the full 0 to 1 span.
 			var A0 = EMA((P0 - LLV(P0, 10)) / (HHV(P0, 10) - LLV(P0, 10)), 3); A0.Name = "A0";

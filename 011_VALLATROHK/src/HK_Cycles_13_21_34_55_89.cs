@@ -16,12 +16,12 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             
             // Each P is where the close sits in its N-bar high-low range, 0 at the low and 1 at
-            // the high, then EMA-smoothed over 3 bars. A bar range of zero divides by zero.
-            FormulaData P0 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P0.Name = "P0"; 
-            FormulaData P1 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3); P4.Name = "P4";
+            // the high, then EMA-smoothed over 3 bars. A bar range of zero divides by zero, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P0.Name = "P0"; 
+            FormulaData P1 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3); P4.Name = "P4";
             // Each A reapplies the same range normalisation to its P over the same length, so
             // every A is also 0..1 before smoothing.
             FormulaData A0 = EMA((P0 - LLV(P0, 13)) / (HHV(P0, 13) - LLV(P0, 13)), 3); A0.Name = "A0";

@@ -16,16 +16,16 @@ public class HK_Cycles_13_21_34_55_89_BearFall : FormulaBase
 	{
 		base.DataProvider = DP;
 		// Stochastic position of close within the 13-bar high-low range, 0 to 1, smoothed by a
-		// 3-bar EMA; a flat range makes the divisor zero.
-		FormulaData p0 = EMA((base.C - LLV(base.L, 13.0)) / (HHV(base.H, 13.0) - LLV(base.L, 13.0)), 3.0);
+		// 3-bar EMA; a flat range makes the divisor zero, so 1 is used instead.
+		FormulaData p0 = EMA((base.C - LLV(base.L, 13.0)) / IF(HHV(base.H, 13.0) > LLV(base.L, 13.0), HHV(base.H, 13.0) - LLV(base.L, 13.0), (FormulaData)1), 3.0);
 		p0.Name = "P0";
-		FormulaData p1 = EMA((base.C - LLV(base.L, 21.0)) / (HHV(base.H, 21.0) - LLV(base.L, 21.0)), 3.0);
+		FormulaData p1 = EMA((base.C - LLV(base.L, 21.0)) / IF(HHV(base.H, 21.0) > LLV(base.L, 21.0), HHV(base.H, 21.0) - LLV(base.L, 21.0), (FormulaData)1), 3.0);
 		p1.Name = "P1";
-		FormulaData p2 = EMA((base.C - LLV(base.L, 34.0)) / (HHV(base.H, 34.0) - LLV(base.L, 34.0)), 3.0);
+		FormulaData p2 = EMA((base.C - LLV(base.L, 34.0)) / IF(HHV(base.H, 34.0) > LLV(base.L, 34.0), HHV(base.H, 34.0) - LLV(base.L, 34.0), (FormulaData)1), 3.0);
 		p2.Name = "P2";
-		FormulaData p3 = EMA((base.C - LLV(base.L, 55.0)) / (HHV(base.H, 55.0) - LLV(base.L, 55.0)), 3.0);
+		FormulaData p3 = EMA((base.C - LLV(base.L, 55.0)) / IF(HHV(base.H, 55.0) > LLV(base.L, 55.0), HHV(base.H, 55.0) - LLV(base.L, 55.0), (FormulaData)1), 3.0);
 		p3.Name = "P3";
-		FormulaData p4 = EMA((base.C - LLV(base.L, 89.0)) / (HHV(base.H, 89.0) - LLV(base.L, 89.0)), 3.0);
+		FormulaData p4 = EMA((base.C - LLV(base.L, 89.0)) / IF(HHV(base.H, 89.0) > LLV(base.L, 89.0), HHV(base.H, 89.0) - LLV(base.L, 89.0), (FormulaData)1), 3.0);
 		p4.Name = "P4";
 		// Second stochastic pass over p0 itself, so a0 measures where p0 sits in its own recent
 		// range, again 0 to 1.

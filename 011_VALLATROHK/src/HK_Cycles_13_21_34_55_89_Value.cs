@@ -20,11 +20,11 @@ namespace VALLATRO.HK
 
             // Position of the close within the 13-bar low-high range, from 0 at the low to 1 at
             // the high, then smoothed by a 3-bar EMA; e.g. close 15, low 10, high 20 gives 0.5.
-            FormulaData P0 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3); P4.Name = "P4";
 
             // Rescales each P line against its own range over the same period, so every A line
             // also lies between 0 and 1.

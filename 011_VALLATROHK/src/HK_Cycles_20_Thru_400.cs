@@ -16,26 +16,26 @@ namespace VALLATRO.HK {
             // Each P is where the close sits in the n-bar high-low range, in 0..1, smoothed by a
             // 3-bar EMA. A flat range makes the divisor zero, so the value is not a finite number
             // for those bars.
-            FormulaData P0  = EMA((C-LLV(L,20))/(HHV(H,20)-LLV(L,20)),3) ; P0.Name = "P0" ;
-            FormulaData P1  = EMA((C-LLV(L,40))/(HHV(H,40)-LLV(L,40)),3) ; P1.Name = "P1" ;
-            FormulaData P2  = EMA((C-LLV(L,60))/(HHV(H,60)-LLV(L,60)),3) ; P2.Name = "P2" ;
-            FormulaData P3  = EMA((C-LLV(L,80))/(HHV(H,80)-LLV(L,80)),3) ; P3.Name = "P3" ;
-            FormulaData P4  = EMA((C-LLV(L,100))/(HHV(H,100)-LLV(L,100)),3) ; P4.Name = "P4" ;
-            FormulaData P5  = EMA((C-LLV(L,120))/(HHV(H,120)-LLV(L,120)),3) ; P5.Name = "P5" ;
-            FormulaData P6  = EMA((C-LLV(L,140))/(HHV(H,140)-LLV(L,140)),3) ; P6.Name = "P6" ;
-            FormulaData P7  = EMA((C-LLV(L,160))/(HHV(H,160)-LLV(L,160)),3) ; P7.Name = "P7" ;
-            FormulaData P8  = EMA((C-LLV(L,180))/(HHV(H,180)-LLV(L,180)),3) ; P8.Name = "P8" ;
-            FormulaData P9  = EMA((C-LLV(L,200))/(HHV(H,200)-LLV(L,200)),3) ; P9.Name = "P9" ;
-            FormulaData P10  = EMA((C-LLV(L,220))/(HHV(H,220)-LLV(L,220)),3) ; P10.Name = "P10" ;
-            FormulaData P11  = EMA((C-LLV(L,240))/(HHV(H,240)-LLV(L,240)),3) ; P11.Name = "P11" ;
-            FormulaData P12  = EMA((C-LLV(L,260))/(HHV(H,260)-LLV(L,260)),3) ; P12.Name = "P12" ;
-            FormulaData P13  = EMA((C-LLV(L,280))/(HHV(H,280)-LLV(L,280)),3) ; P13.Name = "P13" ;
-            FormulaData P14  = EMA((C-LLV(L,300))/(HHV(H,300)-LLV(L,300)),3) ; P14.Name = "P14" ; 
-            FormulaData P15  = EMA((C-LLV(L,320))/(HHV(H,320)-LLV(L,320)),3) ; P15.Name = "P15" ; 
-            FormulaData P16  = EMA((C-LLV(L,340))/(HHV(H,340)-LLV(L,340)),3) ; P16.Name = "P16" ;
-            FormulaData P17  = EMA((C-LLV(L,360))/(HHV(H,360)-LLV(L,360)),3) ; P17.Name = "P17" ;
-            FormulaData P18  = EMA((C-LLV(L,380))/(HHV(H,380)-LLV(L,380)),3) ; P18.Name = "P18" ;
-            FormulaData P19  = EMA((C-LLV(L,400))/(HHV(H,400)-LLV(L,400)),3) ; P19.Name = "P19" ;
+            FormulaData P0  = EMA((C-LLV(L,20))/IF(HHV(H,20)>LLV(L,20),HHV(H,20)-LLV(L,20),(FormulaData)1),3) ; P0.Name = "P0" ;
+            FormulaData P1  = EMA((C-LLV(L,40))/IF(HHV(H,40)>LLV(L,40),HHV(H,40)-LLV(L,40),(FormulaData)1),3) ; P1.Name = "P1" ;
+            FormulaData P2  = EMA((C-LLV(L,60))/IF(HHV(H,60)>LLV(L,60),HHV(H,60)-LLV(L,60),(FormulaData)1),3) ; P2.Name = "P2" ;
+            FormulaData P3  = EMA((C-LLV(L,80))/IF(HHV(H,80)>LLV(L,80),HHV(H,80)-LLV(L,80),(FormulaData)1),3) ; P3.Name = "P3" ;
+            FormulaData P4  = EMA((C-LLV(L,100))/IF(HHV(H,100)>LLV(L,100),HHV(H,100)-LLV(L,100),(FormulaData)1),3) ; P4.Name = "P4" ;
+            FormulaData P5  = EMA((C-LLV(L,120))/IF(HHV(H,120)>LLV(L,120),HHV(H,120)-LLV(L,120),(FormulaData)1),3) ; P5.Name = "P5" ;
+            FormulaData P6  = EMA((C-LLV(L,140))/IF(HHV(H,140)>LLV(L,140),HHV(H,140)-LLV(L,140),(FormulaData)1),3) ; P6.Name = "P6" ;
+            FormulaData P7  = EMA((C-LLV(L,160))/IF(HHV(H,160)>LLV(L,160),HHV(H,160)-LLV(L,160),(FormulaData)1),3) ; P7.Name = "P7" ;
+            FormulaData P8  = EMA((C-LLV(L,180))/IF(HHV(H,180)>LLV(L,180),HHV(H,180)-LLV(L,180),(FormulaData)1),3) ; P8.Name = "P8" ;
+            FormulaData P9  = EMA((C-LLV(L,200))/IF(HHV(H,200)>LLV(L,200),HHV(H,200)-LLV(L,200),(FormulaData)1),3) ; P9.Name = "P9" ;
+            FormulaData P10  = EMA((C-LLV(L,220))/IF(HHV(H,220)>LLV(L,220),HHV(H,220)-LLV(L,220),(FormulaData)1),3) ; P10.Name = "P10" ;
+            FormulaData P11  = EMA((C-LLV(L,240))/IF(HHV(H,240)>LLV(L,240),HHV(H,240)-LLV(L,240),(FormulaData)1),3) ; P11.Name = "P11" ;
+            FormulaData P12  = EMA((C-LLV(L,260))/IF(HHV(H,260)>LLV(L,260),HHV(H,260)-LLV(L,260),(FormulaData)1),3) ; P12.Name = "P12" ;
+            FormulaData P13  = EMA((C-LLV(L,280))/IF(HHV(H,280)>LLV(L,280),HHV(H,280)-LLV(L,280),(FormulaData)1),3) ; P13.Name = "P13" ;
+            FormulaData P14  = EMA((C-LLV(L,300))/IF(HHV(H,300)>LLV(L,300),HHV(H,300)-LLV(L,300),(FormulaData)1),3) ; P14.Name = "P14" ; 
+            FormulaData P15  = EMA((C-LLV(L,320))/IF(HHV(H,320)>LLV(L,320),HHV(H,320)-LLV(L,320),(FormulaData)1),3) ; P15.Name = "P15" ; 
+            FormulaData P16  = EMA((C-LLV(L,340))/IF(HHV(H,340)>LLV(L,340),HHV(H,340)-LLV(L,340),(FormulaData)1),3) ; P16.Name = "P16" ;
+            FormulaData P17  = EMA((C-LLV(L,360))/IF(HHV(H,360)>LLV(L,360),HHV(H,360)-LLV(L,360),(FormulaData)1),3) ; P17.Name = "P17" ;
+            FormulaData P18  = EMA((C-LLV(L,380))/IF(HHV(H,380)>LLV(L,380),HHV(H,380)-LLV(L,380),(FormulaData)1),3) ; P18.Name = "P18" ;
+            FormulaData P19  = EMA((C-LLV(L,400))/IF(HHV(H,400)>LLV(L,400),HHV(H,400)-LLV(L,400),(FormulaData)1),3) ; P19.Name = "P19" ;
             // Restochasticising P over the same n stretches it back to the full 0..1 range, so
             // longer windows are not stuck near their middle. A constant P over n bars again gives
             // a zero divisor.

@@ -14,15 +14,15 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            var p0 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            var p0 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             p0.Name = "P0";
-            var p1 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3);
+            var p1 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3);
             p1.Name = "P1";
-            var p2 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+            var p2 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3);
             p2.Name = "P2";
-            var p3 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3);
+            var p3 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3);
             p3.Name = "P3";
-            var p4 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3);
+            var p4 = EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3);
             p4.Name = "P4";
 
             // Rescales each P within its own range over the same length, so each A also runs 0 to

@@ -27,13 +27,13 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
             //CIRCLE1宏观 MACRO
-            FormulaData P0 =EMA( (C- LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);P0.Name="P0";
+            FormulaData P0 =EMA( (C- LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3);P0.Name="P0";
             // The periods 21, 34, 55, 89 and 144 must match the Value formula, or this event will
             // not line up with the plotted line.
-            FormulaData P1 =EMA( (C- LLV(L,34))/(HHV(H,34)-LLV(L,34)),3);P1.Name="P1";
-            FormulaData P2 =EMA( (C- LLV(L,55))/(HHV(H,55)-LLV(L,55)),3);P2.Name="P2";
-            FormulaData P3 =EMA( (C- LLV(L,89))/(HHV(H,89)-LLV(L,89)),3);P3.Name="P3";
-            FormulaData P4 =EMA( (C- LLV(L,144))/(HHV(H,144)-LLV(L,144)),3);P4.Name="P4";
+            FormulaData P1 =EMA( (C- LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3);P1.Name="P1";
+            FormulaData P2 =EMA( (C- LLV(L,55))/IF(HHV(H,55)>LLV(L,55),HHV(H,55)-LLV(L,55),(FormulaData)1),3);P2.Name="P2";
+            FormulaData P3 =EMA( (C- LLV(L,89))/IF(HHV(H,89)>LLV(L,89),HHV(H,89)-LLV(L,89),(FormulaData)1),3);P3.Name="P3";
+            FormulaData P4 =EMA( (C- LLV(L,144))/IF(HHV(H,144)>LLV(L,144),HHV(H,144)-LLV(L,144),(FormulaData)1),3);P4.Name="P4";
                                                                              //CIRCLE2 微观 MICROTRENDS
             FormulaData A0 =EMA( (P0- LLV(P0,21))/(HHV(P0,21)-LLV(P0,21)),3);A0.Name="A0";
             FormulaData A1 =EMA( (P1- LLV(P1,34))/(HHV(P1,34)-LLV(P1,34)),3);A1.Name="A1";

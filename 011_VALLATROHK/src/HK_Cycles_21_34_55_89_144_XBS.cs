@@ -22,15 +22,15 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
 
             //此指标的计算
-            FormulaData P0 = FormulaBase.EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData P0 = FormulaBase.EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             P0.Name = "P0";
-            FormulaData P1 = FormulaBase.EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3);
+            FormulaData P1 = FormulaBase.EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3);
             P1.Name = "P1";
-            FormulaData P2 = FormulaBase.EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+            FormulaData P2 = FormulaBase.EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3);
             P2.Name = "P2";
-            FormulaData P3 = FormulaBase.EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3);
+            FormulaData P3 = FormulaBase.EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3);
             P3.Name = "P3";
-            FormulaData P4 = FormulaBase.EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3);
+            FormulaData P4 = FormulaBase.EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3);
             P4.Name = "P4";
             FormulaData A0 = FormulaBase.EMA((P0 - LLV(P0, 21)) / (HHV(P0, 21) - LLV(P0, 21)), 3);
             A0.Name = "A0";

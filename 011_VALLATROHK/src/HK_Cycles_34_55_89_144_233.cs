@@ -21,12 +21,12 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             
             // Each P is where the close sits in the range of the last n bars, 0 at the low and 1
-            // at the high, smoothed by a 3-bar EMA. A flat range gives a zero divisor.
-            FormulaData P0 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); ; P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); ; P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3); ; P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3); ; P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 233)) / (HHV(H, 233) - LLV(L, 233)), 3); ; P4.Name = "P4";
+            // at the high, smoothed by a 3-bar EMA. A flat range gives a zero divisor, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); ; P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); ; P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3); ; P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3); ; P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 233)) / IF(HHV(H, 233) > LLV(L, 233), HHV(H, 233) - LLV(L, 233), (FormulaData)1), 3); ; P4.Name = "P4";
             // A second stochastic pass rescales each P within its own n-bar range, so every A also
             // stays in 0..1.
             FormulaData A0 = EMA((P0 - LLV(P0, 34)) / (HHV(P0, 34) - LLV(P0, 34)), 3); ; A0.Name = "A0";

@@ -20,12 +20,12 @@ namespace VALLATRO.HK
 			DataProvider = DP;
             
 // Each ratio puts the close in 0 to 1 within its window; a window where the high equals the low
-// gives a zero divisor.
-FormulaData P0=EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)),3  );P0.Name="P0";
-FormulaData P1=EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3  );P1.Name="P1";
-FormulaData P2=EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3  );P2.Name="P2";
-FormulaData P3=EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3  );P3.Name="P3";
-FormulaData P4=EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3  );P4.Name="P4";
+// gives a zero divisor, so 1 is used instead.
+FormulaData P0=EMA((C-LLV(L,3))/IF(HHV(H,3)>LLV(L,3),HHV(H,3)-LLV(L,3),(FormulaData)1),3  );P0.Name="P0";
+FormulaData P1=EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3  );P1.Name="P1";
+FormulaData P2=EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3  );P2.Name="P2";
+FormulaData P3=EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3  );P3.Name="P3";
+FormulaData P4=EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3  );P4.Name="P4";
 // Rescaling each P against its own range makes every cycle span 0 to 1 before blending.
 FormulaData A0=EMA((P0-LLV(P0,3))/(HHV(P0,3)-LLV(P0,3)),3  );A0.Name="A0";
 FormulaData A1=EMA((P1-LLV(P1,5))/(HHV(P1,5)-LLV(P1,5)),3  );A1.Name="A1";

@@ -42,23 +42,23 @@ namespace VALLATRO.HK
 
             // Each line places the close within the low-high range over N bars (0 at the low, 1 at
             // the high), then smooths it with a 3-bar EMA. Lookbacks run 3 to 144.
-            FormulaData price0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            FormulaData price0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             price0.Name = "P0";
-            FormulaData price1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData price1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             price1.Name = "P1";
-            FormulaData price2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData price2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             price2.Name = "P2";
-            FormulaData price3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            FormulaData price3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             price3.Name = "P3";
-            FormulaData price4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData price4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             price4.Name = "P4";
-            FormulaData price5 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3);
+            FormulaData price5 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3);
             price5.Name = "P5";
-            FormulaData price6 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+            FormulaData price6 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3);
             price6.Name = "P6";
-            FormulaData price7 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3);
+            FormulaData price7 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3);
             price7.Name = "P7";
-            FormulaData price8 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3);
+            FormulaData price8 = EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3);
             price8.Name = "P8";
 
 

@@ -26,46 +26,46 @@ namespace VALLATRO.HK
 DataProvider = DP;
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 // Where of the last 3 bars the close sits, from 0 at the lowest low to 1 at the highest high, then
-// smoothed with a 3-bar EMA; a flat range gives a zero divisor.
-var P0 = EMA(((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3))), 3);
+// smoothed with a 3-bar EMA; a flat range gives a zero divisor, so 1 is used instead.
+var P0 = EMA(((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P0.Name = "P0";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P1 = EMA(((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5))), 3);
+var P1 = EMA(((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P1.Name = "P1";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P2 = EMA(((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8))), 3);
+var P2 = EMA(((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P2.Name = "P2";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P3 = EMA(((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13))), 3);
+var P3 = EMA(((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P3.Name = "P3";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P4 = EMA(((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21))), 3);
+var P4 = EMA(((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P4.Name = "P4";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P5 = EMA(((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34))), 3);
+var P5 = EMA(((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P5.Name = "P5";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P6 = EMA(((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55))), 3);
+var P6 = EMA(((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P6.Name = "P6";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P7 = EMA(((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89))), 3);
+var P7 = EMA(((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P7.Name = "P7";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 // Longer periods need that many bars before the window is full, so P8 and P9 are less settled on
 // short histories.
-var P8 = EMA(((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144))), 3);
+var P8 = EMA(((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P8.Name = "P8";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
-var P9 = EMA(((C - LLV(L, 233)) / (HHV(H, 233) - LLV(L, 233))), 3);
+var P9 = EMA(((C - LLV(L, 233)) / IF(HHV(H, 233) > LLV(L, 233), HHV(H, 233) - LLV(L, 233), (FormulaData)1)), 3);
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"
 P9.Name = "P9";
 #line 1 "FML Script/HK_Cycles_3_5_8_13_21_34_55_89_144_233.fml"

@@ -17,16 +17,16 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 			// Raw stochastic: close's place in the 3-bar high-low range, 0..1, smoothed by a 3-bar
 			// EMA. Longer windows follow the same pattern.
-			FormulaData P0 =EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)),3); P0.Name="P0";
-			FormulaData P1 =EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3); P1.Name="P1";
-			FormulaData P2 =EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3); P2.Name="P2";
-			FormulaData P3 =EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3); P3.Name="P3";
-			FormulaData P4 =EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3); P4.Name="P4";
-			FormulaData P5 =EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3); P5.Name="P5";
-			FormulaData P6 =EMA((C-LLV(L,55))/(HHV(H,55)-LLV(L,55)),3); P6.Name="P6";
-			FormulaData P7 =EMA((C-LLV(L,89))/(HHV(H,89)-LLV(L,89)),3); P7.Name="P7";
-			FormulaData P8 =EMA((C-LLV(L,144))/(HHV(H,144)-LLV(L,144)),3); P8.Name="P8";
-			FormulaData P9 =EMA((C-LLV(L,233))/(HHV(H,233)-LLV(L,233)),3); P9.Name="P9";
+			FormulaData P0 =EMA((C-LLV(L,3))/IF(HHV(H,3)>LLV(L,3),HHV(H,3)-LLV(L,3),(FormulaData)1),3); P0.Name="P0";
+			FormulaData P1 =EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3); P1.Name="P1";
+			FormulaData P2 =EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3); P2.Name="P2";
+			FormulaData P3 =EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3); P3.Name="P3";
+			FormulaData P4 =EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3); P4.Name="P4";
+			FormulaData P5 =EMA((C-LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3); P5.Name="P5";
+			FormulaData P6 =EMA((C-LLV(L,55))/IF(HHV(H,55)>LLV(L,55),HHV(H,55)-LLV(L,55),(FormulaData)1),3); P6.Name="P6";
+			FormulaData P7 =EMA((C-LLV(L,89))/IF(HHV(H,89)>LLV(L,89),HHV(H,89)-LLV(L,89),(FormulaData)1),3); P7.Name="P7";
+			FormulaData P8 =EMA((C-LLV(L,144))/IF(HHV(H,144)>LLV(L,144),HHV(H,144)-LLV(L,144),(FormulaData)1),3); P8.Name="P8";
+			FormulaData P9 =EMA((C-LLV(L,233))/IF(HHV(H,233)>LLV(L,233),HHV(H,233)-LLV(L,233),(FormulaData)1),3); P9.Name="P9";
 			// A second stochastic pass over each P keeps A in 0..1. The 233-bar pair needs about
 			// 466 bars of history to fill.
 			FormulaData A0 =EMA((P0-LLV(P0,3))/(HHV(P0,3)-LLV(P0,3)),3); A0.Name="A0";

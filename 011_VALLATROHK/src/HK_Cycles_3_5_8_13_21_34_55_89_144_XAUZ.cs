@@ -15,15 +15,15 @@ namespace VALLATRO.HK
 			
 			// Each P is a 3-bar EMA of where the close sits in its window's high-low range, from 0
 			// to 1.
-			FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
-			FormulaData P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P1.Name = "P1";
-			FormulaData P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P2.Name = "P2";
-			FormulaData P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P3.Name = "P3";
-			FormulaData P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P4.Name = "P4";
-			FormulaData P5 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P5.Name = "P5";
-			FormulaData P6 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P6.Name = "P6";
-			FormulaData P7 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3); P7.Name = "P7";
-			FormulaData P8 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3); P8.Name = "P8";
+			FormulaData P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3); P0.Name = "P0";
+			FormulaData P1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P1.Name = "P1";
+			FormulaData P2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P2.Name = "P2";
+			FormulaData P3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P3.Name = "P3";
+			FormulaData P4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P4.Name = "P4";
+			FormulaData P5 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P5.Name = "P5";
+			FormulaData P6 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P6.Name = "P6";
+			FormulaData P7 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3); P7.Name = "P7";
+			FormulaData P8 = EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3); P8.Name = "P8";
 			
 			// Each A is a stochastic of its P over the same window, so it also stays between 0 and
 			// 1.

@@ -19,19 +19,19 @@ namespace VALLATRO.HK
 		{
 			base.DataProvider = DP;
 
-			var P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+			var P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 			P0.Name = "P0";
 
-			var P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+			var P1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
 			P1.Name = "P1";
 
-			var P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+			var P2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
 			P2.Name = "P2";
 
-			var P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+			var P3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
 			P3.Name = "P3";
 
-			var P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+			var P4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
 			P4.Name = "P4";
 
 			var A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3);

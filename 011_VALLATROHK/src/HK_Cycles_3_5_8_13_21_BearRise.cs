@@ -27,15 +27,15 @@ namespace VALLATRO.HK
 
             // Each P is where the close sits in the high-low range of the last N bars (0 = at the
             // low, 1 = at the high), smoothed by a 3-bar EMA. N runs 3, 5, 8, 13, 21.
-            FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            FormulaData P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData P1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData P2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            FormulaData P3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData P4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             P4.Name = "P4";
 
             // Each A applies the same range position to its P over the same N. This keeps every

@@ -42,15 +42,15 @@ namespace VALLATRO.HK
 
             // Each line places the close within the low-high range over N bars (0 at the low, 1 at
             // the high), then smooths it with a 3-bar EMA. Lookbacks run 3, 6, 12, 24, 48.
-            FormulaData price0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            FormulaData price0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             price0.Name = "P0";
-            FormulaData price1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+            FormulaData price1 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
             price1.Name = "P1";
-            FormulaData price2 = EMA((C - LLV(L, 12)) / (HHV(H, 12) - LLV(L, 12)), 3);
+            FormulaData price2 = EMA((C - LLV(L, 12)) / IF(HHV(H, 12) > LLV(L, 12), HHV(H, 12) - LLV(L, 12), (FormulaData)1), 3);
             price2.Name = "P2";
-            FormulaData price3 = EMA((C - LLV(L, 24)) / (HHV(H, 24) - LLV(L, 24)), 3);
+            FormulaData price3 = EMA((C - LLV(L, 24)) / IF(HHV(H, 24) > LLV(L, 24), HHV(H, 24) - LLV(L, 24), (FormulaData)1), 3);
             price3.Name = "P3";
-            FormulaData price4 = EMA((C - LLV(L, 48)) / (HHV(H, 48) - LLV(L, 48)), 3);
+            FormulaData price4 = EMA((C - LLV(L, 48)) / IF(HHV(H, 48) > LLV(L, 48), HHV(H, 48) - LLV(L, 48), (FormulaData)1), 3);
             price4.Name = "P4";
 
 

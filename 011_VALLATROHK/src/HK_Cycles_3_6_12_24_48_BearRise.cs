@@ -22,11 +22,11 @@ namespace VALLATRO.HK
 			
 			// Each ratio places the close within the high–low range of the last N bars, giving 0
 			// at the low and 1 at the high. The result is smoothed over 3 bars.
-			FormulaData P0 = EMA((this.C-LLV(this.L,3))/(HHV(this.H,3)-LLV(this.L,3)),3); P0.Name = "P0";
-			FormulaData P1 = EMA((this.C-LLV(this.L,6))/(HHV(this.H,6)-LLV(this.L,6)),3); P1.Name = "P1";
-			FormulaData P2 = EMA((this.C-LLV(this.L,12))/(HHV(this.H,12)-LLV(this.L,12)),3); P2.Name = "P2";
-			FormulaData P3 = EMA((this.C-LLV(this.L,24))/(HHV(this.H,24)-LLV(this.L,24)),3); P3.Name = "P3";
-			FormulaData P4 = EMA((this.C-LLV(this.L,48))/(HHV(this.H,48)-LLV(this.L,48)),3); P4.Name = "P4";
+			FormulaData P0 = EMA((this.C-LLV(this.L,3))/IF(HHV(this.H,3)>LLV(this.L,3),HHV(this.H,3)-LLV(this.L,3),(FormulaData)1),3); P0.Name = "P0";
+			FormulaData P1 = EMA((this.C-LLV(this.L,6))/IF(HHV(this.H,6)>LLV(this.L,6),HHV(this.H,6)-LLV(this.L,6),(FormulaData)1),3); P1.Name = "P1";
+			FormulaData P2 = EMA((this.C-LLV(this.L,12))/IF(HHV(this.H,12)>LLV(this.L,12),HHV(this.H,12)-LLV(this.L,12),(FormulaData)1),3); P2.Name = "P2";
+			FormulaData P3 = EMA((this.C-LLV(this.L,24))/IF(HHV(this.H,24)>LLV(this.L,24),HHV(this.H,24)-LLV(this.L,24),(FormulaData)1),3); P3.Name = "P3";
+			FormulaData P4 = EMA((this.C-LLV(this.L,48))/IF(HHV(this.H,48)>LLV(this.L,48),HHV(this.H,48)-LLV(this.L,48),(FormulaData)1),3); P4.Name = "P4";
 			
 			// This applies the same 0–1 stochastic a second time to each P series, using that
 			// series' own period.

@@ -20,15 +20,15 @@ namespace VALLATRO.HK
             // DataProvider must be set before C, H and L are used in the formulas below.
             this.DataProvider = DP;
             //P0 := EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
-            var P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
+            var P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3); P0.Name = "P0";
             //P1 := EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
-            var P1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3); P1.Name = "P1";
+            var P1 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3); P1.Name = "P1";
             //P2 := EMA((C - LLV(L, 12)) / (HHV(H, 12) - LLV(L, 12)), 3);
-            var P2 = EMA((C - LLV(L, 12)) / (HHV(H, 12) - LLV(L, 12)), 3); P2.Name = "P2";
+            var P2 = EMA((C - LLV(L, 12)) / IF(HHV(H, 12) > LLV(L, 12), HHV(H, 12) - LLV(L, 12), (FormulaData)1), 3); P2.Name = "P2";
             //P3 := EMA((C - LLV(L, 24)) / (HHV(H, 24) - LLV(L, 24)), 3);
-            var P3 = EMA((C - LLV(L, 24)) / (HHV(H, 24) - LLV(L, 24)), 3); P3.Name = "P3";
+            var P3 = EMA((C - LLV(L, 24)) / IF(HHV(H, 24) > LLV(L, 24), HHV(H, 24) - LLV(L, 24), (FormulaData)1), 3); P3.Name = "P3";
             //P4 := EMA((C - LLV(L, 48)) / (HHV(H, 48) - LLV(L, 48)), 3);
-            var P4 = EMA((C - LLV(L, 48)) / (HHV(H, 48) - LLV(L, 48)), 3); P4.Name = "P4";
+            var P4 = EMA((C - LLV(L, 48)) / IF(HHV(H, 48) > LLV(L, 48), HHV(H, 48) - LLV(L, 48), (FormulaData)1), 3); P4.Name = "P4";
             //A0 := EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3);
             var A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
             //A1 := EMA((P1 - LLV(P1, 6)) / (HHV(P1, 6) - LLV(P1, 6)), 3);

@@ -25,16 +25,16 @@ using JalveVel.Edge.Scripting.DataProvider;
 				base.DataProvider = DP;
 
 				// Stochastic-style position of the close in the 3-bar range, 0 for the low and 1
-				// for the high; a flat range makes the divisor zero.
-				FormulaData P0 = EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)), 3);
+				// for the high; a flat range makes the divisor zero, so 1 is used instead.
+				FormulaData P0 = EMA((C-LLV(L,3))/IF(HHV(H,3)>LLV(L,3),HHV(H,3)-LLV(L,3),(FormulaData)1), 3);
 				P0.Name = "P0";
-				FormulaData P1 = EMA((C-LLV(L,6))/(HHV(H,6)-LLV(L,6)), 3);
+				FormulaData P1 = EMA((C-LLV(L,6))/IF(HHV(H,6)>LLV(L,6),HHV(H,6)-LLV(L,6),(FormulaData)1), 3);
 				P1.Name = "P1";
-				FormulaData P2 = EMA((C-LLV(L,12))/(HHV(H,12)-LLV(L,12)), 3);
+				FormulaData P2 = EMA((C-LLV(L,12))/IF(HHV(H,12)>LLV(L,12),HHV(H,12)-LLV(L,12),(FormulaData)1), 3);
 				P2.Name = "P2";
-				FormulaData P3 = EMA((C-LLV(L,24))/(HHV(H,24)-LLV(L,24)), 3);
+				FormulaData P3 = EMA((C-LLV(L,24))/IF(HHV(H,24)>LLV(L,24),HHV(H,24)-LLV(L,24),(FormulaData)1), 3);
 				P3.Name = "P3";
-				FormulaData P4 = EMA((C-LLV(L,48))/(HHV(H,48)-LLV(L,48)), 3);
+				FormulaData P4 = EMA((C-LLV(L,48))/IF(HHV(H,48)>LLV(L,48),HHV(H,48)-LLV(L,48),(FormulaData)1), 3);
 				P4.Name = "P4";
 				// Restochastics P0 over its own window, so each A series again lies roughly
 				// between 0 and 1 before smoothing.

@@ -19,20 +19,20 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
 
             // Raw stochastic over 3 bars: 0 when close is at the 3-bar low, 1 at the 3-bar high,
-            // then smoothed by a 3-bar EMA. A flat window gives a zero divisor.
-            FormulaData P0 = EMA((C-LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            // then smoothed by a 3-bar EMA. A flat window gives a zero divisor, so 1 is used instead.
+            FormulaData P0 = EMA((C-LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
 	        P0.Name="P0";
 
-            FormulaData P1 = EMA((C-LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3);
+            FormulaData P1 = EMA((C-LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3);
 	        P1.Name="P1";
 
-            FormulaData P2 = EMA((C-LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3);
+            FormulaData P2 = EMA((C-LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3);
 	        P2.Name="P2";
 
-            FormulaData P3 = EMA((C-LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3);
+            FormulaData P3 = EMA((C-LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3);
 	        P3.Name="P3";
 
-            FormulaData P4 = EMA((C-LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3);
+            FormulaData P4 = EMA((C-LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3);
 	        P4.Name="P4";
 
             // Second pass re-normalises P0 against its own 3-bar range, so each A series stays

@@ -16,11 +16,11 @@ namespace VALLATRO.HK
         public override FormulaPackage Run(IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3); P4.Name = "P4";
 
             // A-lines rescale each P by its own high-low window, 3 to 72 bars. The longest cycle
             // needs about 144 bars before it is defined.

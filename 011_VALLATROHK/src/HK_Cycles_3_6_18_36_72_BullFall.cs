@@ -13,16 +13,16 @@ public class HK_Cycles_3_6_18_36_72_BullFall : FormulaBase
     public override FormulaPackage Run(IDataProvider DP)
     {
         DataProvider = DP;
-        // A window with a flat high and low makes the divisor zero.
-        FormulaData P0 = EMA(((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3))), 3);
+        // A window with a flat high and low makes the divisor zero, so 1 is used instead.
+        FormulaData P0 = EMA(((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1)), 3);
         P0.Name = "P0";
-        FormulaData P1 = EMA(((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6))), 3);
+        FormulaData P1 = EMA(((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1)), 3);
         P1.Name = "P1";
-        FormulaData P2 = EMA(((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18))), 3);
+        FormulaData P2 = EMA(((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1)), 3);
         P2.Name = "P2";
-        FormulaData P3 = EMA(((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36))), 3);
+        FormulaData P3 = EMA(((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1)), 3);
         P3.Name = "P3";
-        FormulaData P4 = EMA(((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72))), 3);
+        FormulaData P4 = EMA(((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1)), 3);
         P4.Name = "P4";
         FormulaData A0 = EMA(((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3))), 3);
         A0.Name = "A0";

@@ -21,11 +21,11 @@ namespace VALLATRO.HK
 
             // The cycle windows must stay matched between the P and A steps. Changing one in only
             // one step changes what the A series measure.
-            FormulaData P0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 18)) / (HHV(H, 18) - LLV(L, 18)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 36)) / (HHV(H, 36) - LLV(L, 36)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 72)) / (HHV(H, 72) - LLV(L, 72)), 3); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 18)) / IF(HHV(H, 18) > LLV(L, 18), HHV(H, 18) - LLV(L, 18), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 36)) / IF(HHV(H, 36) > LLV(L, 36), HHV(H, 36) - LLV(L, 36), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 72)) / IF(HHV(H, 72) > LLV(L, 72), HHV(H, 72) - LLV(L, 72), (FormulaData)1), 3); P4.Name = "P4";
 
             FormulaData A0 = EMA((P0 - LLV(P0, 3)) / (HHV(P0, 3) - LLV(P0, 3)), 3); A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 6)) / (HHV(P1, 6) - LLV(P1, 6)), 3); A1.Name = "A1";

@@ -26,26 +26,26 @@ namespace VALLATRO.HK
 			// Each P is a stochastic of close within the high/low range of its window, smoothed by
 			// a 3-bar EMA. Windows step by 3 from 3 to 60 bars, giving twenty readings that feed
 			// P0 to P19.
-			FormulaData P0=EMA((C-LLV(L,3))/(HHV(H,3)-LLV(L,3)),3);P0.Name ="P0";
-			FormulaData P1=EMA((C-LLV(L,6))/(HHV(H,6)-LLV(L,6)),3);P1.Name ="P1";
-			FormulaData P2=EMA((C-LLV(L,9))/(HHV(H,9)-LLV(L,9)),3);P2.Name ="P2";
-			FormulaData P3=EMA((C-LLV(L,12))/(HHV(H,12)-LLV(L,12)),3);P3.Name ="P3";
-			FormulaData P4=EMA((C-LLV(L,15))/(HHV(H,15)-LLV(L,15)),3);P4.Name ="P4";
-			FormulaData P5=EMA((C-LLV(L,18))/(HHV(H,18)-LLV(L,18)),3);P5.Name ="P5";
-			FormulaData P6=EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);P6.Name ="P6";
-			FormulaData P7=EMA((C-LLV(L,24))/(HHV(H,24)-LLV(L,24)),3);P7.Name ="P7";
-			FormulaData P8=EMA((C-LLV(L,27))/(HHV(H,27)-LLV(L,27)),3);P8.Name ="P8";
-			FormulaData P9=EMA((C-LLV(L,30))/(HHV(H,30)-LLV(L,30)),3);P9.Name ="P9";
-			FormulaData P10=EMA((C-LLV(L,33))/(HHV(H,33)-LLV(L,33)),3);P10.Name ="P10";
-			FormulaData P11=EMA((C-LLV(L,36))/(HHV(H,36)-LLV(L,36)),3);P11.Name ="P11";
-			FormulaData P12=EMA((C-LLV(L,39))/(HHV(H,39)-LLV(L,39)),3);P12.Name ="P12";
-			FormulaData P13=EMA((C-LLV(L,42))/(HHV(H,42)-LLV(L,42)),3);P13.Name ="P13";
-			FormulaData P14=EMA((C-LLV(L,45))/(HHV(H,45)-LLV(L,45)),3);P14.Name ="P14";
-			FormulaData P15=EMA((C-LLV(L,48))/(HHV(H,48)-LLV(L,48)),3);P15.Name ="P15";
-			FormulaData P16=EMA((C-LLV(L,51))/(HHV(H,51)-LLV(L,51)),3);P16.Name ="P16";
-			FormulaData P17=EMA((C-LLV(L,54))/(HHV(H,54)-LLV(L,54)),3);P17.Name ="P17";
-			FormulaData P18=EMA((C-LLV(L,57))/(HHV(H,57)-LLV(L,57)),3);P18.Name ="P18";
-			FormulaData P19=EMA((C-LLV(L,60))/(HHV(H,60)-LLV(L,60)),3);P19.Name ="P19";
+			FormulaData P0=EMA((C-LLV(L,3))/IF(HHV(H,3)>LLV(L,3),HHV(H,3)-LLV(L,3),(FormulaData)1),3);P0.Name ="P0";
+			FormulaData P1=EMA((C-LLV(L,6))/IF(HHV(H,6)>LLV(L,6),HHV(H,6)-LLV(L,6),(FormulaData)1),3);P1.Name ="P1";
+			FormulaData P2=EMA((C-LLV(L,9))/IF(HHV(H,9)>LLV(L,9),HHV(H,9)-LLV(L,9),(FormulaData)1),3);P2.Name ="P2";
+			FormulaData P3=EMA((C-LLV(L,12))/IF(HHV(H,12)>LLV(L,12),HHV(H,12)-LLV(L,12),(FormulaData)1),3);P3.Name ="P3";
+			FormulaData P4=EMA((C-LLV(L,15))/IF(HHV(H,15)>LLV(L,15),HHV(H,15)-LLV(L,15),(FormulaData)1),3);P4.Name ="P4";
+			FormulaData P5=EMA((C-LLV(L,18))/IF(HHV(H,18)>LLV(L,18),HHV(H,18)-LLV(L,18),(FormulaData)1),3);P5.Name ="P5";
+			FormulaData P6=EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3);P6.Name ="P6";
+			FormulaData P7=EMA((C-LLV(L,24))/IF(HHV(H,24)>LLV(L,24),HHV(H,24)-LLV(L,24),(FormulaData)1),3);P7.Name ="P7";
+			FormulaData P8=EMA((C-LLV(L,27))/IF(HHV(H,27)>LLV(L,27),HHV(H,27)-LLV(L,27),(FormulaData)1),3);P8.Name ="P8";
+			FormulaData P9=EMA((C-LLV(L,30))/IF(HHV(H,30)>LLV(L,30),HHV(H,30)-LLV(L,30),(FormulaData)1),3);P9.Name ="P9";
+			FormulaData P10=EMA((C-LLV(L,33))/IF(HHV(H,33)>LLV(L,33),HHV(H,33)-LLV(L,33),(FormulaData)1),3);P10.Name ="P10";
+			FormulaData P11=EMA((C-LLV(L,36))/IF(HHV(H,36)>LLV(L,36),HHV(H,36)-LLV(L,36),(FormulaData)1),3);P11.Name ="P11";
+			FormulaData P12=EMA((C-LLV(L,39))/IF(HHV(H,39)>LLV(L,39),HHV(H,39)-LLV(L,39),(FormulaData)1),3);P12.Name ="P12";
+			FormulaData P13=EMA((C-LLV(L,42))/IF(HHV(H,42)>LLV(L,42),HHV(H,42)-LLV(L,42),(FormulaData)1),3);P13.Name ="P13";
+			FormulaData P14=EMA((C-LLV(L,45))/IF(HHV(H,45)>LLV(L,45),HHV(H,45)-LLV(L,45),(FormulaData)1),3);P14.Name ="P14";
+			FormulaData P15=EMA((C-LLV(L,48))/IF(HHV(H,48)>LLV(L,48),HHV(H,48)-LLV(L,48),(FormulaData)1),3);P15.Name ="P15";
+			FormulaData P16=EMA((C-LLV(L,51))/IF(HHV(H,51)>LLV(L,51),HHV(H,51)-LLV(L,51),(FormulaData)1),3);P16.Name ="P16";
+			FormulaData P17=EMA((C-LLV(L,54))/IF(HHV(H,54)>LLV(L,54),HHV(H,54)-LLV(L,54),(FormulaData)1),3);P17.Name ="P17";
+			FormulaData P18=EMA((C-LLV(L,57))/IF(HHV(H,57)>LLV(L,57),HHV(H,57)-LLV(L,57),(FormulaData)1),3);P18.Name ="P18";
+			FormulaData P19=EMA((C-LLV(L,60))/IF(HHV(H,60)>LLV(L,60),HHV(H,60)-LLV(L,60),(FormulaData)1),3);P19.Name ="P19";
 			// Each A applies the stochastic step a second time, to its own P over the same window.
 			// It rescales the smoothed reading against its recent range, keeping the result
 			// between 0 and 1.

@@ -19,12 +19,12 @@ namespace VALLATRO.HK
         {
             this.DataProvider = DP;
             // Each P is the close's position in the n-bar high-low range, 0..1, smoothed by a
-            // 3-bar EMA; a flat range gives a zero divisor.
-            FormulaData P0 = EMA((C - LLV(L, 4)) / (HHV(H, 4) - LLV(L, 4)), 3); ; P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); ; P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 16)) / (HHV(H, 16) - LLV(L, 16)), 3); ; P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 32)) / (HHV(H, 32) - LLV(L, 32)), 3); ; P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 64)) / (HHV(H, 64) - LLV(L, 64)), 3); ; P4.Name = "P4";
+            // 3-bar EMA; a flat range gives a zero divisor, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L, 4)) / IF(HHV(H, 4) > LLV(L, 4), HHV(H, 4) - LLV(L, 4), (FormulaData)1), 3); ; P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); ; P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 16)) / IF(HHV(H, 16) > LLV(L, 16), HHV(H, 16) - LLV(L, 16), (FormulaData)1), 3); ; P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 32)) / IF(HHV(H, 32) > LLV(L, 32), HHV(H, 32) - LLV(L, 32), (FormulaData)1), 3); ; P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 64)) / IF(HHV(H, 64) > LLV(L, 64), HHV(H, 64) - LLV(L, 64), (FormulaData)1), 3); ; P4.Name = "P4";
             // Second stochastic pass over each P in its own window keeps the A values in 0..1.
             FormulaData A0 = EMA((P0 - LLV(P0, 4)) / (HHV(P0, 4) - LLV(P0, 4)), 3); ; A0.Name = "A0";
             FormulaData A1 = EMA((P1 - LLV(P1, 8)) / (HHV(P1, 8) - LLV(P1, 8)), 3); ; A1.Name = "A1";

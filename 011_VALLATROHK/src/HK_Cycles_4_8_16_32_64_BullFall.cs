@@ -11,15 +11,15 @@ public class HK_Cycles_4_8_16_32_64_BullFall : JalveVel.Edge.Scripting.FormulaBa
         // Each P value places the close within the low-to-high range of the last N bars and is
         // then smoothed with EMA 3, so P stays within 0 to 1 whenever the range is nonzero. For
         // example, close 105 over a low of 100 and a high of 110 gives 0.5.
-        JalveVel.Edge.Scripting.FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4))), 3);
+        JalveVel.Edge.Scripting.FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P0.Name = "P0";
-        JalveVel.Edge.Scripting.FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8))), 3);
+        JalveVel.Edge.Scripting.FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P1.Name = "P1";
-        JalveVel.Edge.Scripting.FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16))), 3);
+        JalveVel.Edge.Scripting.FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P2.Name = "P2";
-        JalveVel.Edge.Scripting.FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32))), 3);
+        JalveVel.Edge.Scripting.FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P3.Name = "P3";
-        JalveVel.Edge.Scripting.FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64))), 3);
+        JalveVel.Edge.Scripting.FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P4.Name = "P4";
         // Each A value restochastics its own P over the same window, which stretches P back across
         // the full 0 to 1 span. A flat P over the window makes the divisor zero.

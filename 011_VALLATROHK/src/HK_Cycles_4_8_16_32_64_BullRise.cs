@@ -8,15 +8,15 @@ public class HK_Cycles_4_8_16_32_64_BullRise : JalveVel.Edge.Scripting.FormulaBa
     public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
     {
         this.DataProvider = DP;
-        JalveVel.Edge.Scripting.FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4))), 3);
+        JalveVel.Edge.Scripting.FormulaData P0 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 4), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P0.Name = "P0";
-        JalveVel.Edge.Scripting.FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8))), 3);
+        JalveVel.Edge.Scripting.FormulaData P1 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 8) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 8), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P1.Name = "P1";
-        JalveVel.Edge.Scripting.FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16))), 3);
+        JalveVel.Edge.Scripting.FormulaData P2 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 16) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 16), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P2.Name = "P2";
-        JalveVel.Edge.Scripting.FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32))), 3);
+        JalveVel.Edge.Scripting.FormulaData P3 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 32) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 32), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P3.Name = "P3";
-        JalveVel.Edge.Scripting.FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64))), 3);
+        JalveVel.Edge.Scripting.FormulaData P4 = JalveVel.Edge.Scripting.FormulaBase.EMA(((C - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64)) / JalveVel.Edge.Scripting.FormulaBase.IF(JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) > JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64), JalveVel.Edge.Scripting.FormulaBase.HHV(H, 64) - JalveVel.Edge.Scripting.FormulaBase.LLV(L, 64), (JalveVel.Edge.Scripting.FormulaData)1)), 3);
         P4.Name = "P4";
         JalveVel.Edge.Scripting.FormulaData A0 = JalveVel.Edge.Scripting.FormulaBase.EMA(((P0 - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4)) / (JalveVel.Edge.Scripting.FormulaBase.HHV(P0, 4) - JalveVel.Edge.Scripting.FormulaBase.LLV(P0, 4))), 3);
         A0.Name = "A0";

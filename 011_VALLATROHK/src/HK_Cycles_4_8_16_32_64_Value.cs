@@ -18,16 +18,16 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
             // Each P is a stochastic of close within the N-bar low-high range, in 0..1; a flat
-            // range (high equals low over N bars) gives a zero divisor.
-            FormulaData P0 = EMA((C - LLV(L, 4)) / (HHV(H, 4) - LLV(L, 4)), 3);
+            // range (high equals low over N bars) gives a zero divisor, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L, 4)) / IF(HHV(H, 4) > LLV(L, 4), HHV(H, 4) - LLV(L, 4), (FormulaData)1), 3);
             P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData P1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 16)) / (HHV(H, 16) - LLV(L, 16)), 3);
+            FormulaData P2 = EMA((C - LLV(L, 16)) / IF(HHV(H, 16) > LLV(L, 16), HHV(H, 16) - LLV(L, 16), (FormulaData)1), 3);
             P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 32)) / (HHV(H, 32) - LLV(L, 32)), 3);
+            FormulaData P3 = EMA((C - LLV(L, 32)) / IF(HHV(H, 32) > LLV(L, 32), HHV(H, 32) - LLV(L, 32), (FormulaData)1), 3);
             P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 64)) / (HHV(H, 64) - LLV(L, 64)), 3);
+            FormulaData P4 = EMA((C - LLV(L, 64)) / IF(HHV(H, 64) > LLV(L, 64), HHV(H, 64) - LLV(L, 64), (FormulaData)1), 3);
             P4.Name = "P4";
             // Second stochastic pass over P with the same period; it stays in 0..1 and sharpens
             // turns, and a flat P over the window again gives a zero divisor.

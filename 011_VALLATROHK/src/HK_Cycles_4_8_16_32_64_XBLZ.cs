@@ -22,11 +22,11 @@ namespace VALLATRO.HK
             FormulaData Signal, UZ, LZ, Event;
             // Each P stage scales price position within a 4, 8, 16, 32 or 64 bar window to 0..1
             // before the 3-bar EMA. The window doubles at each stage.
-            P0 = EMA((C - LLV(L, 4)) / (HHV(H, 4) - LLV(L, 4)), 3); P0.Name = "P0";
-            P1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P1.Name = "P1";
-            P2 = EMA((C - LLV(L, 16)) / (HHV(H, 16) - LLV(L, 16)), 3); P2.Name = "P2";
-            P3 = EMA((C - LLV(L, 32)) / (HHV(H, 32) - LLV(L, 32)), 3); P3.Name = "P3";
-            P4 = EMA((C - LLV(L, 64)) / (HHV(H, 64) - LLV(L, 64)), 3); P4.Name = "P4";
+            P0 = EMA((C - LLV(L, 4)) / IF(HHV(H, 4) > LLV(L, 4), HHV(H, 4) - LLV(L, 4), (FormulaData)1), 3); P0.Name = "P0";
+            P1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P1.Name = "P1";
+            P2 = EMA((C - LLV(L, 16)) / IF(HHV(H, 16) > LLV(L, 16), HHV(H, 16) - LLV(L, 16), (FormulaData)1), 3); P2.Name = "P2";
+            P3 = EMA((C - LLV(L, 32)) / IF(HHV(H, 32) > LLV(L, 32), HHV(H, 32) - LLV(L, 32), (FormulaData)1), 3); P3.Name = "P3";
+            P4 = EMA((C - LLV(L, 64)) / IF(HHV(H, 64) > LLV(L, 64), HHV(H, 64) - LLV(L, 64), (FormulaData)1), 3); P4.Name = "P4";
             // The second stage rescales each P within its own window of the same length, so every
             // A also stays in 0..1.
             A0 = EMA((P0 - LLV(P0, 4)) / (HHV(P0, 4) - LLV(P0, 4)), 3); A0.Name = "A0";

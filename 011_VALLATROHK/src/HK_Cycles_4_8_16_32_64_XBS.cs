@@ -19,11 +19,11 @@ namespace VALLATRO.HK
             FormulaData Con1, Con2, Con3, Con4;
             FormulaData BullRise, BullFall, BearFall, BearRise;
             FormulaData Signal, UZ, LZ, Event;
-            P0 = EMA((C - LLV(L, 4)) / (HHV(H, 4) - LLV(L, 4)), 3); P0.Name = "P0";
-            P1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P1.Name = "P1";
-            P2 = EMA((C - LLV(L, 16)) / (HHV(H, 16) - LLV(L, 16)), 3); P2.Name = "P2";
-            P3 = EMA((C - LLV(L, 32)) / (HHV(H, 32) - LLV(L, 32)), 3); P3.Name = "P3";
-            P4 = EMA((C - LLV(L, 64)) / (HHV(H, 64) - LLV(L, 64)), 3); P4.Name = "P4";
+            P0 = EMA((C - LLV(L, 4)) / IF(HHV(H, 4) > LLV(L, 4), HHV(H, 4) - LLV(L, 4), (FormulaData)1), 3); P0.Name = "P0";
+            P1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P1.Name = "P1";
+            P2 = EMA((C - LLV(L, 16)) / IF(HHV(H, 16) > LLV(L, 16), HHV(H, 16) - LLV(L, 16), (FormulaData)1), 3); P2.Name = "P2";
+            P3 = EMA((C - LLV(L, 32)) / IF(HHV(H, 32) > LLV(L, 32), HHV(H, 32) - LLV(L, 32), (FormulaData)1), 3); P3.Name = "P3";
+            P4 = EMA((C - LLV(L, 64)) / IF(HHV(H, 64) > LLV(L, 64), HHV(H, 64) - LLV(L, 64), (FormulaData)1), 3); P4.Name = "P4";
             A0 = EMA((P0 - LLV(P0, 4)) / (HHV(P0, 4) - LLV(P0, 4)), 3); A0.Name = "A0";
             A1 = EMA((P1 - LLV(P1, 8)) / (HHV(P1, 8) - LLV(P1, 8)), 3); A1.Name = "A1";
             A2 = EMA((P2 - LLV(P2, 16)) / (HHV(P2, 16) - LLV(P2, 16)), 3); A2.Name = "A2";

@@ -19,45 +19,45 @@ namespace VALLATRO.HK
 			// Each P term is a stochastic position of the close in the high-low range over N bars,
 			// smoothed by a 3-bar EMA; where the high equals the low over the window the divisor
 			// is zero. The twenty lengths step by 4 from 4 to 80.
-			FormulaData P0; P0 = EMA((C - LLV(L,4)) / (HHV( H,4) - LLV(L, 4)) , 3) ; P0.Name = "P0";
+			FormulaData P0; P0 = EMA((C - LLV(L,4)) / IF(HHV( H,4) > LLV(L, 4), HHV( H,4) - LLV(L, 4), (FormulaData)1) , 3) ; P0.Name = "P0";
 
-			FormulaData P1; P1 = EMA((C - LLV(L,8)) / (HHV( H,8) - LLV(L, 8)) , 3) ; P1.Name = "P1";
+			FormulaData P1; P1 = EMA((C - LLV(L,8)) / IF(HHV( H,8) > LLV(L, 8), HHV( H,8) - LLV(L, 8), (FormulaData)1) , 3) ; P1.Name = "P1";
 
-			FormulaData P2; P2 = EMA((C - LLV(L,12)) / (HHV( H,12) - LLV(L, 12)) , 3) ; P2.Name = "P2";
+			FormulaData P2; P2 = EMA((C - LLV(L,12)) / IF(HHV( H,12) > LLV(L, 12), HHV( H,12) - LLV(L, 12), (FormulaData)1) , 3) ; P2.Name = "P2";
 
-			FormulaData P3; P3 = EMA((C - LLV(L,16)) / (HHV( H,16) - LLV(L, 16)) , 3) ; P3.Name = "P3";
+			FormulaData P3; P3 = EMA((C - LLV(L,16)) / IF(HHV( H,16) > LLV(L, 16), HHV( H,16) - LLV(L, 16), (FormulaData)1) , 3) ; P3.Name = "P3";
 
-			FormulaData P4; P4 = EMA((C - LLV(L,20)) / (HHV( H,20) - LLV(L, 20)) , 3) ; P4.Name = "P4";
+			FormulaData P4; P4 = EMA((C - LLV(L,20)) / IF(HHV( H,20) > LLV(L, 20), HHV( H,20) - LLV(L, 20), (FormulaData)1) , 3) ; P4.Name = "P4";
 
-			FormulaData P5; P5 = EMA((C - LLV(L,24)) / (HHV( H,24) - LLV(L, 24)) , 3) ; P5.Name = "P5";
+			FormulaData P5; P5 = EMA((C - LLV(L,24)) / IF(HHV( H,24) > LLV(L, 24), HHV( H,24) - LLV(L, 24), (FormulaData)1) , 3) ; P5.Name = "P5";
 
-			FormulaData P6; P6 = EMA((C - LLV(L,28)) / (HHV( H,28) - LLV(L, 28)) , 3) ; P6.Name = "P6";
+			FormulaData P6; P6 = EMA((C - LLV(L,28)) / IF(HHV( H,28) > LLV(L, 28), HHV( H,28) - LLV(L, 28), (FormulaData)1) , 3) ; P6.Name = "P6";
 
-			FormulaData P7; P7 = EMA((C - LLV(L,32)) / (HHV( H,32) - LLV(L, 32)) , 3) ; P7.Name = "P7";
+			FormulaData P7; P7 = EMA((C - LLV(L,32)) / IF(HHV( H,32) > LLV(L, 32), HHV( H,32) - LLV(L, 32), (FormulaData)1) , 3) ; P7.Name = "P7";
 
-			FormulaData P8; P8 = EMA((C - LLV(L,36)) / (HHV( H,36) - LLV(L, 36)) , 3) ; P8.Name = "P8";
+			FormulaData P8; P8 = EMA((C - LLV(L,36)) / IF(HHV( H,36) > LLV(L, 36), HHV( H,36) - LLV(L, 36), (FormulaData)1) , 3) ; P8.Name = "P8";
 
-			FormulaData P9; P9 = EMA((C - LLV(L,40)) / (HHV( H,40) - LLV(L, 40)) , 3) ; P9.Name = "P9";
+			FormulaData P9; P9 = EMA((C - LLV(L,40)) / IF(HHV( H,40) > LLV(L, 40), HHV( H,40) - LLV(L, 40), (FormulaData)1) , 3) ; P9.Name = "P9";
 
-			FormulaData P10; P10 = EMA((C - LLV(L,44)) / (HHV( H,44) - LLV(L, 44)) , 3) ; P10.Name = "P10";
+			FormulaData P10; P10 = EMA((C - LLV(L,44)) / IF(HHV( H,44) > LLV(L, 44), HHV( H,44) - LLV(L, 44), (FormulaData)1) , 3) ; P10.Name = "P10";
 
-			FormulaData P11; P11 = EMA((C - LLV(L,48)) / (HHV( H,48) - LLV(L, 48)) , 3) ; P11.Name = "P11";
+			FormulaData P11; P11 = EMA((C - LLV(L,48)) / IF(HHV( H,48) > LLV(L, 48), HHV( H,48) - LLV(L, 48), (FormulaData)1) , 3) ; P11.Name = "P11";
 
-			FormulaData P12; P12 = EMA((C - LLV(L,52)) / (HHV( H,52) - LLV(L, 52)) , 3) ; P12.Name = "P12";
+			FormulaData P12; P12 = EMA((C - LLV(L,52)) / IF(HHV( H,52) > LLV(L, 52), HHV( H,52) - LLV(L, 52), (FormulaData)1) , 3) ; P12.Name = "P12";
 
-			FormulaData P13; P13 = EMA((C - LLV(L,56)) / (HHV( H,56) - LLV(L, 56)) , 3) ; P13.Name = "P13";
+			FormulaData P13; P13 = EMA((C - LLV(L,56)) / IF(HHV( H,56) > LLV(L, 56), HHV( H,56) - LLV(L, 56), (FormulaData)1) , 3) ; P13.Name = "P13";
 
-			FormulaData P14; P14 = EMA((C - LLV(L,60)) / (HHV( H,60) - LLV(L, 60)) , 3) ; P14.Name = "P14";
+			FormulaData P14; P14 = EMA((C - LLV(L,60)) / IF(HHV( H,60) > LLV(L, 60), HHV( H,60) - LLV(L, 60), (FormulaData)1) , 3) ; P14.Name = "P14";
 
-			FormulaData P15; P15 = EMA((C - LLV(L,64)) / (HHV( H,64) - LLV(L, 64)) , 3) ; P15.Name = "P15";
+			FormulaData P15; P15 = EMA((C - LLV(L,64)) / IF(HHV( H,64) > LLV(L, 64), HHV( H,64) - LLV(L, 64), (FormulaData)1) , 3) ; P15.Name = "P15";
 
-			FormulaData P16; P16 = EMA((C - LLV(L,68)) / (HHV( H,68) - LLV(L, 68)) , 3) ; P16.Name = "P16";
+			FormulaData P16; P16 = EMA((C - LLV(L,68)) / IF(HHV( H,68) > LLV(L, 68), HHV( H,68) - LLV(L, 68), (FormulaData)1) , 3) ; P16.Name = "P16";
 
-			FormulaData P17; P17 = EMA((C - LLV(L,72)) / (HHV( H,72) - LLV(L, 72)) , 3) ; P17.Name = "P17";
+			FormulaData P17; P17 = EMA((C - LLV(L,72)) / IF(HHV( H,72) > LLV(L, 72), HHV( H,72) - LLV(L, 72), (FormulaData)1) , 3) ; P17.Name = "P17";
 
-			FormulaData P18; P18 = EMA((C - LLV(L,76)) / (HHV( H,76) - LLV(L, 76)) , 3) ; P18.Name = "P18";
+			FormulaData P18; P18 = EMA((C - LLV(L,76)) / IF(HHV( H,76) > LLV(L, 76), HHV( H,76) - LLV(L, 76), (FormulaData)1) , 3) ; P18.Name = "P18";
 
-			FormulaData P19; P19 = EMA((C - LLV(L,80)) / (HHV( H,80) - LLV(L, 80)) , 3) ; P19.Name = "P19";
+			FormulaData P19; P19 = EMA((C - LLV(L,80)) / IF(HHV( H,80) > LLV(L, 80), HHV( H,80) - LLV(L, 80), (FormulaData)1) , 3) ; P19.Name = "P19";
 
 			// Each A term applies the same stochastic again, to its own P series with the same N,
 			// so it reads where P sits within its own recent range.

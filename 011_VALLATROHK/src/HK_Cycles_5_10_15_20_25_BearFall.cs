@@ -13,12 +13,12 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
             // Stochastic of close within the 5-bar range, smoothed by a 3-bar EMA; a flat range
-            // (high equals low) makes the divisor zero.
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); P4.Name = "P4";
+            // (high equals low) makes the divisor zero, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); P4.Name = "P4";
 
             // Second stochastic pass over P0 itself, so A0 is a stochastic of a stochastic, again
             // EMA-smoothed.

@@ -25,12 +25,12 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 			// Each raw value places the close inside the range of the last N lows and highs, so it
 			// runs from 0 at the low to 1 at the high before the 3-bar EMA smooths it. When the
-			// high and low over N are equal, the divisor is zero.
-			var p0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); p0.Name = "P0";
-			var p1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); p1.Name = "P1";
-			var p2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); p2.Name = "P2";
-			var p3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); p3.Name = "P3";
-			var p4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); p4.Name = "P4";
+			// high and low over N are equal, the divisor is zero, so 1 is used instead.
+			var p0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); p0.Name = "P0";
+			var p1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); p1.Name = "P1";
+			var p2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); p2.Name = "P2";
+			var p3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); p3.Name = "P3";
+			var p4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); p4.Name = "P4";
 			// This applies the same range normalisation a second time, to the smoothed series over
 			// its own period. It is a stochastic of a stochastic, again scaled from 0 to 1.
 			var a0 = EMA((p0 - LLV(p0, 5)) / (HHV(p0, 5) - LLV(p0, 5)), 3); a0.Name = "A0";

@@ -23,11 +23,11 @@ namespace VALLATRO.HK
 		public override FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
 		{
 			DataProvider = DP;
-			var p0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3); p0.Name = "P0";
-			var p1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); p1.Name = "P1";
-			var p2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3); p2.Name = "P2";
-			var p3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); p3.Name = "P3";
-			var p4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3); p4.Name = "P4";
+			var p0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3); p0.Name = "P0";
+			var p1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); p1.Name = "P1";
+			var p2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3); p2.Name = "P2";
+			var p3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); p3.Name = "P3";
+			var p4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3); p4.Name = "P4";
 			var a0 = EMA((p0 - LLV(p0, 5)) / (HHV(p0, 5) - LLV(p0, 5)), 3); a0.Name = "A0";
 			var a1 = EMA((p1 - LLV(p1, 10)) / (HHV(p1, 10) - LLV(p1, 10)), 3); a1.Name = "A1";
 			var a2 = EMA((p2 - LLV(p2, 15)) / (HHV(p2, 15) - LLV(p2, 15)), 3); a2.Name = "A2";

@@ -19,11 +19,11 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 		// Stochastic over 5, 10, 15, 20 and 25 bars. The close lies between the lowest low and the
 		// highest high, so each ratio is 0 to 1.
-		JalveVel.Edge.Scripting.FormulaData P0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3); P0.Name="P0";
-JalveVel.Edge.Scripting.FormulaData P1 = EMA((C-LLV(L,10))/(HHV(H,10)-LLV(L,10)),3); P1.Name="P1";
-JalveVel.Edge.Scripting.FormulaData P2 = EMA((C-LLV(L,15))/(HHV(H,15)-LLV(L,15)),3); P2.Name="P2";
-JalveVel.Edge.Scripting.FormulaData P3 = EMA((C-LLV(L,20))/(HHV(H,20)-LLV(L,20)),3); P3.Name="P3";
-JalveVel.Edge.Scripting.FormulaData P4 = EMA((C-LLV(L,25))/(HHV(H,25)-LLV(L,25)),3); P4.Name="P4";
+		JalveVel.Edge.Scripting.FormulaData P0 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(JalveVel.Edge.Scripting.FormulaData)1),3); P0.Name="P0";
+JalveVel.Edge.Scripting.FormulaData P1 = EMA((C-LLV(L,10))/IF(HHV(H,10)>LLV(L,10),HHV(H,10)-LLV(L,10),(JalveVel.Edge.Scripting.FormulaData)1),3); P1.Name="P1";
+JalveVel.Edge.Scripting.FormulaData P2 = EMA((C-LLV(L,15))/IF(HHV(H,15)>LLV(L,15),HHV(H,15)-LLV(L,15),(JalveVel.Edge.Scripting.FormulaData)1),3); P2.Name="P2";
+JalveVel.Edge.Scripting.FormulaData P3 = EMA((C-LLV(L,20))/IF(HHV(H,20)>LLV(L,20),HHV(H,20)-LLV(L,20),(JalveVel.Edge.Scripting.FormulaData)1),3); P3.Name="P3";
+JalveVel.Edge.Scripting.FormulaData P4 = EMA((C-LLV(L,25))/IF(HHV(H,25)>LLV(L,25),HHV(H,25)-LLV(L,25),(JalveVel.Edge.Scripting.FormulaData)1),3); P4.Name="P4";
 // Second stochastic pass over each P's own window, again within 0 to 1 after EMA 3.
 JalveVel.Edge.Scripting.FormulaData A0 = EMA((P0-LLV(P0,5))/(HHV(P0,5)-LLV(P0,5)),3); A0.Name="A0";
 JalveVel.Edge.Scripting.FormulaData A1 = EMA((P1-LLV(P1,10))/(HHV(P1,10)-LLV(P1,10)),3); A1.Name="A1";

@@ -20,16 +20,16 @@ namespace VALLATRO.HK
 		{
 			this.DataProvider = DP;
 			// Stochastic of close within the 5-bar high-low range, smoothed by a 3-bar EMA;
-			// roughly 0 at the range low and 1 at the high. A flat range makes the divisor zero.
-			FormulaData p0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+			// roughly 0 at the range low and 1 at the high. A flat range makes the divisor zero, so 1 is used instead.
+			FormulaData p0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
 			p0.Name = "P0";
-			FormulaData p1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+			FormulaData p1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3);
 			p1.Name = "P1";
-			FormulaData p2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+			FormulaData p2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3);
 			p2.Name = "P2";
-			FormulaData p3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3);
+			FormulaData p3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3);
 			p3.Name = "P3";
-			FormulaData p4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3);
+			FormulaData p4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3);
 			p4.Name = "P4";
 			// Re-applies the same stochastic to P0 itself, so A0 measures where P0 sits within its
 			// own recent range.

@@ -9,15 +9,15 @@ public class HK_Cycles_5_10_20_40_80_XAUZ:FormulaBase
 	public override FormulaPackage Run(IDataProvider DP)
 {
 	// Same oscillator as the Value formula. Only the cross of OST above UZ is returned.
-	DataProvider = DP;var P0 = EMA(( C-LLV(L,5) )/( HHV(H,5)-LLV(L,5) ),3);
+	DataProvider = DP;var P0 = EMA(( C-LLV(L,5) )/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3);
 P0.Name="P0";
-var P1 = EMA(( C-LLV(L,10) )/( HHV(H,10)-LLV(L,10) ),3);
+var P1 = EMA(( C-LLV(L,10) )/IF(HHV(H,10)>LLV(L,10),HHV(H,10)-LLV(L,10),(FormulaData)1),3);
 P1.Name="P1";
-var P2 = EMA(( C-LLV(L,20) )/( HHV(H,20)-LLV(L,20) ),3);
+var P2 = EMA(( C-LLV(L,20) )/IF(HHV(H,20)>LLV(L,20),HHV(H,20)-LLV(L,20),(FormulaData)1),3);
 P2.Name="P2";
-var P3 = EMA(( C-LLV(L,40) )/( HHV(H,40)-LLV(L,40) ),3);
+var P3 = EMA(( C-LLV(L,40) )/IF(HHV(H,40)>LLV(L,40),HHV(H,40)-LLV(L,40),(FormulaData)1),3);
 P3.Name="P3";
-var P4 = EMA(( C-LLV(L,80) )/( HHV(H,80)-LLV(L,80) ),3);
+var P4 = EMA(( C-LLV(L,80) )/IF(HHV(H,80)>LLV(L,80),HHV(H,80)-LLV(L,80),(FormulaData)1),3);
 P4.Name="P4";
 var A0 = EMA(( P0-LLV(P0,5) )/( HHV(P0,5)-LLV(P0,5) ),3);
 A0.Name="A0";

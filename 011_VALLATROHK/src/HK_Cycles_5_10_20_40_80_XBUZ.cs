@@ -15,19 +15,19 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             // Each P is a stochastic over one cycle length, smoothed by a 3-bar EMA; the first
             // bars lack full windows, so early values are unsettled.
-            FormulaData P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             P0.Name = "P0";
 
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3);
             P1.Name = "P1";
 
-            FormulaData P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+            FormulaData P2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3);
             P2.Name = "P2";
 
-            FormulaData P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3);
+            FormulaData P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3);
             P3.Name = "P3";
 
-            FormulaData P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3);
+            FormulaData P4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3);
             P4.Name = "P4";
 
             FormulaData A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3);

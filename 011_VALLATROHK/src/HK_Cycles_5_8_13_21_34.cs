@@ -29,20 +29,20 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
             // Raw stochastic of the close within the 5-bar range, smoothed by a 3-bar EMA. A flat
-            // range (HHV equals LLV) divides by zero.
-            var P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            // range (HHV equals LLV) divides by zero, so 1 is used instead.
+            var P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             P0.Name = "P0";
 
-            var P1 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            var P1 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             P1.Name = "P1";
 
-            var P2 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            var P2 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             P2.Name = "P2";
 
-            var P3 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            var P3 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             P3.Name = "P3";
 
-            var P4 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3);
+            var P4 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3);
             P4.Name = "P4";
 
             // Second stochastic pass, applied to P0 over the same period, so A0 stays between 0

@@ -58,11 +58,11 @@ namespace VALLATRO.HK
             // Shows where the close sits inside the high-low range of the last N bars, from 0 at
             // the low to 1 at the high, then smooths it with a 3-bar EMA. For example, low 10,
             // high 20 and close 17 give 0.7.
-            FormulaData P0 = (EMA((C - LLV(L, 5))/(HHV(H, 5) - LLV(L, 5)), 3)); P0.Name = "P0";
-            FormulaData P1 = (EMA((C - LLV(L, 8))/(HHV(H, 8) - LLV(L, 8)), 3)); P1.Name = "P1";
-            FormulaData P2 = (EMA((C - LLV(L, 13))/(HHV(H, 13) - LLV(L, 13)), 3)); P2.Name = "P2";
-            FormulaData P3 = (EMA((C - LLV(L, 21))/(HHV(H, 21) - LLV(L, 21)), 3)); P3.Name = "P3";
-            FormulaData P4 = (EMA((C - LLV(L, 34))/(HHV(H, 34) - LLV(L, 34)), 3)); P4.Name = "P4";
+            FormulaData P0 = (EMA((C - LLV(L, 5))/IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3)); P0.Name = "P0";
+            FormulaData P1 = (EMA((C - LLV(L, 8))/IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3)); P1.Name = "P1";
+            FormulaData P2 = (EMA((C - LLV(L, 13))/IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3)); P2.Name = "P2";
+            FormulaData P3 = (EMA((C - LLV(L, 21))/IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3)); P3.Name = "P3";
+            FormulaData P4 = (EMA((C - LLV(L, 34))/IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3)); P4.Name = "P4";
             
             // Re-scales each P over its own window, so each A also runs from 0 to 1.
             FormulaData A0 = (EMA((P0 - LLV(P0, 5))/(HHV(P0, 5) - LLV(P0, 5)), 3)); A0.Name = "A0";

@@ -15,19 +15,19 @@ namespace VALLATRO.HK {
 			DataProvider = DP;
 			// Each P line places the close within its cycle's high-low range; the cycles 5, 8, 13,
 			// 21 and 34 match the class name.
-			FormulaData P0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3);
+			FormulaData P0 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3);
                         P0.Name="P0";
 
-			FormulaData P1 = EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3);
+			FormulaData P1 = EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3);
                         P1.Name="P1";
 
-			FormulaData P2 = EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3);
+			FormulaData P2 = EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3);
                         P2.Name="P2";
 
-			FormulaData P3 = EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);
+			FormulaData P3 = EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3);
                         P3.Name="P3";
 
-			FormulaData P4 = EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3);
+			FormulaData P4 = EMA((C-LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3);
                         P4.Name="P4";
 
 			// Each A line restochastics its P series over the same cycle length, so P and A

@@ -37,16 +37,16 @@ namespace VALLATRO.HK
 		{
 			base.DataProvider = DP;
 			// Each P is a %K in 0..1 over a 5, 8, 13, 21 or 34 bar window, smoothed by EMA 3; a
-			// flat window with equal high and low divides by zero.
-			FormulaData P0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3);
+			// flat window with equal high and low divides by zero, so 1 is used instead.
+			FormulaData P0 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3);
 			P0.Name = "P0";
-			FormulaData P1 = EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3);
+			FormulaData P1 = EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3);
 			P1.Name = "P1";
-			FormulaData P2 = EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3);
+			FormulaData P2 = EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3);
 			P2.Name = "P2";
-			FormulaData P3 = EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3);
+			FormulaData P3 = EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3);
 			P3.Name = "P3";
-			FormulaData P4 = EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3);
+			FormulaData P4 = EMA((C-LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3);
 			P4.Name = "P4";
 			// A stochastic of the stochastic, over the same period, so each A also stays in 0..1.
 			FormulaData A0 = EMA((P0-LLV(P0,5))/(HHV(P0,5)-LLV(P0,5)),3); 

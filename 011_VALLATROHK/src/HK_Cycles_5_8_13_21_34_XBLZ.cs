@@ -20,11 +20,11 @@ namespace VALLATRO.HK
 
 			//HK周期共振
 			//5,8,13,21,34
-			var P0 = EMA((C-LLV(L,5))/(HHV(H,5)-LLV(L,5)),3); P0.Name = "P0";
-			var P1 = EMA((C-LLV(L,8))/(HHV(H,8)-LLV(L,8)),3); P1.Name = "P1";
-			var P2 = EMA((C-LLV(L,13))/(HHV(H,13)-LLV(L,13)),3); P2.Name = "P2";
-			var P3 = EMA((C-LLV(L,21))/(HHV(H,21)-LLV(L,21)),3); P3.Name = "P3";
-			var P4 = EMA((C-LLV(L,34))/(HHV(H,34)-LLV(L,34)),3); P4.Name = "P4";
+			var P0 = EMA((C-LLV(L,5))/IF(HHV(H,5)>LLV(L,5),HHV(H,5)-LLV(L,5),(FormulaData)1),3); P0.Name = "P0";
+			var P1 = EMA((C-LLV(L,8))/IF(HHV(H,8)>LLV(L,8),HHV(H,8)-LLV(L,8),(FormulaData)1),3); P1.Name = "P1";
+			var P2 = EMA((C-LLV(L,13))/IF(HHV(H,13)>LLV(L,13),HHV(H,13)-LLV(L,13),(FormulaData)1),3); P2.Name = "P2";
+			var P3 = EMA((C-LLV(L,21))/IF(HHV(H,21)>LLV(L,21),HHV(H,21)-LLV(L,21),(FormulaData)1),3); P3.Name = "P3";
+			var P4 = EMA((C-LLV(L,34))/IF(HHV(H,34)>LLV(L,34),HHV(H,34)-LLV(L,34),(FormulaData)1),3); P4.Name = "P4";
 			// Second pass rescales each smoothed oscillator against its own range over the same
 			// cycle length, so every A series sits in 0–1 before weighting.
 			var A0 = EMA((P0-LLV(P0,5))/(HHV(P0,5)-LLV(P0,5)),3); A0.Name = "A0";

@@ -34,50 +34,50 @@ namespace VALLATRO.HK
 
             // Each P is a raw stochastic, (close - lowest low) / (highest high - lowest low) over
             // the period, smoothed by a 3-bar EMA. When the high and low are equal across the
-            // window the divisor is zero.
-            var P0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            // window the divisor is zero, so 1 is used instead.
+            var P0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             P0.Name = "P0";
-            var P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+            var P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3);
             P1.Name = "P1";
-            var P2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3);
+            var P2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3);
             P2.Name = "P2";
-            var P3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+            var P3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3);
             P3.Name = "P3";
-            var P4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3);
+            var P4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3);
             P4.Name = "P4";
-            var P5 = EMA((C - LLV(L, 30)) / (HHV(H, 30) - LLV(L, 30)), 3);
+            var P5 = EMA((C - LLV(L, 30)) / IF(HHV(H, 30) > LLV(L, 30), HHV(H, 30) - LLV(L, 30), (FormulaData)1), 3);
             P5.Name = "P5";
-            var P6 = EMA((C - LLV(L, 35)) / (HHV(H, 35) - LLV(L, 35)), 3);
+            var P6 = EMA((C - LLV(L, 35)) / IF(HHV(H, 35) > LLV(L, 35), HHV(H, 35) - LLV(L, 35), (FormulaData)1), 3);
             P6.Name = "P6";
-            var P7 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3);
+            var P7 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3);
             P7.Name = "P7";
-            var P8 = EMA((C - LLV(L, 45)) / (HHV(H, 45) - LLV(L, 45)), 3);
+            var P8 = EMA((C - LLV(L, 45)) / IF(HHV(H, 45) > LLV(L, 45), HHV(H, 45) - LLV(L, 45), (FormulaData)1), 3);
             P8.Name = "P8";
-            var P9 = EMA((C - LLV(L, 50)) / (HHV(H, 50) - LLV(L, 50)), 3);
+            var P9 = EMA((C - LLV(L, 50)) / IF(HHV(H, 50) > LLV(L, 50), HHV(H, 50) - LLV(L, 50), (FormulaData)1), 3);
             P9.Name = "P9";
-            var P10 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+            var P10 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3);
             P10.Name = "P10";
-            var P11 = EMA((C - LLV(L, 60)) / (HHV(H, 60) - LLV(L, 60)), 3);
+            var P11 = EMA((C - LLV(L, 60)) / IF(HHV(H, 60) > LLV(L, 60), HHV(H, 60) - LLV(L, 60), (FormulaData)1), 3);
             P11.Name = "P11";
-            var P12 = EMA((C - LLV(L, 65)) / (HHV(H, 65) - LLV(L, 65)), 3);
+            var P12 = EMA((C - LLV(L, 65)) / IF(HHV(H, 65) > LLV(L, 65), HHV(H, 65) - LLV(L, 65), (FormulaData)1), 3);
             P12.Name = "P12";
-            var P13 = EMA((C - LLV(L, 70)) / (HHV(H, 70) - LLV(L, 70)), 3);
+            var P13 = EMA((C - LLV(L, 70)) / IF(HHV(H, 70) > LLV(L, 70), HHV(H, 70) - LLV(L, 70), (FormulaData)1), 3);
             P13.Name = "P13";
-            var P14 = EMA((C - LLV(L, 75)) / (HHV(H, 75) - LLV(L, 75)), 3);
+            var P14 = EMA((C - LLV(L, 75)) / IF(HHV(H, 75) > LLV(L, 75), HHV(H, 75) - LLV(L, 75), (FormulaData)1), 3);
             P14.Name = "P14";
-            var P15 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3);
+            var P15 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3);
             P15.Name = "P15";
-            var P16 = EMA((C - LLV(L, 85)) / (HHV(H, 85) - LLV(L, 85)), 3);
+            var P16 = EMA((C - LLV(L, 85)) / IF(HHV(H, 85) > LLV(L, 85), HHV(H, 85) - LLV(L, 85), (FormulaData)1), 3);
             P16.Name = "P16";
-            var P17 = EMA((C - LLV(L, 90)) / (HHV(H, 90) - LLV(L, 90)), 3);
+            var P17 = EMA((C - LLV(L, 90)) / IF(HHV(H, 90) > LLV(L, 90), HHV(H, 90) - LLV(L, 90), (FormulaData)1), 3);
             P17.Name = "P17";
-            var P18 = EMA((C - LLV(L, 95)) / (HHV(H, 95) - LLV(L, 95)), 3);
+            var P18 = EMA((C - LLV(L, 95)) / IF(HHV(H, 95) > LLV(L, 95), HHV(H, 95) - LLV(L, 95), (FormulaData)1), 3);
             P18.Name = "P18";
-            var P19 = EMA((C - LLV(L, 100)) / (HHV(H, 100) - LLV(L, 100)), 3);
+            var P19 = EMA((C - LLV(L, 100)) / IF(HHV(H, 100) > LLV(L, 100), HHV(H, 100) - LLV(L, 100), (FormulaData)1), 3);
             P19.Name = "P19";
             // Second stochastic pass: each P is re-normalised against its own range over the same
             // period it was built with, then smoothed again with a 3-bar EMA. A flat P over that
-            // window makes the divisor zero.
+            // window makes the divisor zero, so 1 is used instead.
             var A0 = EMA((P0 - LLV(P0, 5)) / (HHV(P0, 5) - LLV(P0, 5)), 3);
             A0.Name = "A0";
             var A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3);

@@ -29,66 +29,66 @@ namespace VALLATRO.HK
             // 3-bar EMA. For example, C = 12, lowest low 10 and highest high 15 give (12 - 10) /
             // (15 - 10) = 0.4. The close lies between the window's low and high, so each raw value
             // is between 0 and 1, and so is the EMA of those values.
-            var p0 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            var p0 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             p0.Name = "P0";
 
             // Same formula as P0 with a 10-bar window. Every later P line adds 5 bars, and the
             // windows must stay in step with the A lines that use them.
-            var p1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3);
+            var p1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3);
             p1.Name = "P1";
 
-            var p2 = EMA((C - LLV(L, 15)) / (HHV(H, 15) - LLV(L, 15)), 3);
+            var p2 = EMA((C - LLV(L, 15)) / IF(HHV(H, 15) > LLV(L, 15), HHV(H, 15) - LLV(L, 15), (FormulaData)1), 3);
             p2.Name = "P2";
 
-            var p3 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3);
+            var p3 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3);
             p3.Name = "P3";
 
-            var p4 = EMA((C - LLV(L, 25)) / (HHV(H, 25) - LLV(L, 25)), 3);
+            var p4 = EMA((C - LLV(L, 25)) / IF(HHV(H, 25) > LLV(L, 25), HHV(H, 25) - LLV(L, 25), (FormulaData)1), 3);
             p4.Name = "P4";
 
-            var p5 = EMA((C - LLV(L, 30)) / (HHV(H, 30) - LLV(L, 30)), 3);
+            var p5 = EMA((C - LLV(L, 30)) / IF(HHV(H, 30) > LLV(L, 30), HHV(H, 30) - LLV(L, 30), (FormulaData)1), 3);
             p5.Name = "P5";
 
-            var p6 = EMA((C - LLV(L, 35)) / (HHV(H, 35) - LLV(L, 35)), 3);
+            var p6 = EMA((C - LLV(L, 35)) / IF(HHV(H, 35) > LLV(L, 35), HHV(H, 35) - LLV(L, 35), (FormulaData)1), 3);
             p6.Name = "P6";
 
-            var p7 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3);
+            var p7 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3);
             p7.Name = "P7";
 
-            var p8 = EMA((C - LLV(L, 45)) / (HHV(H, 45) - LLV(L, 45)), 3);
+            var p8 = EMA((C - LLV(L, 45)) / IF(HHV(H, 45) > LLV(L, 45), HHV(H, 45) - LLV(L, 45), (FormulaData)1), 3);
             p8.Name = "P8";
 
-            var p9 = EMA((C - LLV(L, 50)) / (HHV(H, 50) - LLV(L, 50)), 3);
+            var p9 = EMA((C - LLV(L, 50)) / IF(HHV(H, 50) > LLV(L, 50), HHV(H, 50) - LLV(L, 50), (FormulaData)1), 3);
             p9.Name = "P9";
 
-            var p10 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3);
+            var p10 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3);
             p10.Name = "P10";
 
-            var p11 = EMA((C - LLV(L, 60)) / (HHV(H, 60) - LLV(L, 60)), 3);
+            var p11 = EMA((C - LLV(L, 60)) / IF(HHV(H, 60) > LLV(L, 60), HHV(H, 60) - LLV(L, 60), (FormulaData)1), 3);
             p11.Name = "P11";
 
-            var p12 = EMA((C - LLV(L, 65)) / (HHV(H, 65) - LLV(L, 65)), 3);
+            var p12 = EMA((C - LLV(L, 65)) / IF(HHV(H, 65) > LLV(L, 65), HHV(H, 65) - LLV(L, 65), (FormulaData)1), 3);
             p12.Name = "P12";
 
-            var p13 = EMA((C - LLV(L, 70)) / (HHV(H, 70) - LLV(L, 70)), 3);
+            var p13 = EMA((C - LLV(L, 70)) / IF(HHV(H, 70) > LLV(L, 70), HHV(H, 70) - LLV(L, 70), (FormulaData)1), 3);
             p13.Name = "P13";
 
-            var p14 = EMA((C - LLV(L, 75)) / (HHV(H, 75) - LLV(L, 75)), 3);
+            var p14 = EMA((C - LLV(L, 75)) / IF(HHV(H, 75) > LLV(L, 75), HHV(H, 75) - LLV(L, 75), (FormulaData)1), 3);
             p14.Name = "P14";
 
-            var p15 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3);
+            var p15 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3);
             p15.Name = "P15";
 
-            var p16 = EMA((C - LLV(L, 85)) / (HHV(H, 85) - LLV(L, 85)), 3);
+            var p16 = EMA((C - LLV(L, 85)) / IF(HHV(H, 85) > LLV(L, 85), HHV(H, 85) - LLV(L, 85), (FormulaData)1), 3);
             p16.Name = "P16";
 
-            var p17 = EMA((C - LLV(L, 90)) / (HHV(H, 90) - LLV(L, 90)), 3);
+            var p17 = EMA((C - LLV(L, 90)) / IF(HHV(H, 90) > LLV(L, 90), HHV(H, 90) - LLV(L, 90), (FormulaData)1), 3);
             p17.Name = "P17";
 
-            var p18 = EMA((C - LLV(L, 95)) / (HHV(H, 95) - LLV(L, 95)), 3);
+            var p18 = EMA((C - LLV(L, 95)) / IF(HHV(H, 95) > LLV(L, 95), HHV(H, 95) - LLV(L, 95), (FormulaData)1), 3);
             p18.Name = "P18";
 
-            var p19 = EMA((C - LLV(L, 100)) / (HHV(H, 100) - LLV(L, 100)), 3);
+            var p19 = EMA((C - LLV(L, 100)) / IF(HHV(H, 100) > LLV(L, 100), HHV(H, 100) - LLV(L, 100), (FormulaData)1), 3);
             p19.Name = "P19";
 
             // A second stochastic pass on P0 itself, with the same 5-bar window and 3-bar EMA.

@@ -18,11 +18,11 @@ namespace VALLATRO.HK
 
 			// Each P is the close's position in the low-high range of its window, from 0 to 1,
 			// smoothed by a 3-bar EMA.
-			var P0 = EMA((C - LLV(L, 6)) / (HHV(H, 6) - LLV(L, 6)), 3); P0.Name = "P0";
-			var P1 = EMA((C - LLV(L, 12)) / (HHV(H, 12) - LLV(L, 12)), 3); P1.Name = "P1";
-			var P2 = EMA((C - LLV(L, 24)) / (HHV(H, 24) - LLV(L, 24)), 3); P2.Name = "P2";
-			var P3 = EMA((C - LLV(L, 48)) / (HHV(H, 48) - LLV(L, 48)), 3); P3.Name = "P3";
-			var P4 = EMA((C - LLV(L, 96)) / (HHV(H, 96) - LLV(L, 96)), 3); P4.Name = "P4";
+			var P0 = EMA((C - LLV(L, 6)) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1), 3); P0.Name = "P0";
+			var P1 = EMA((C - LLV(L, 12)) / IF(HHV(H, 12) > LLV(L, 12), HHV(H, 12) - LLV(L, 12), (FormulaData)1), 3); P1.Name = "P1";
+			var P2 = EMA((C - LLV(L, 24)) / IF(HHV(H, 24) > LLV(L, 24), HHV(H, 24) - LLV(L, 24), (FormulaData)1), 3); P2.Name = "P2";
+			var P3 = EMA((C - LLV(L, 48)) / IF(HHV(H, 48) > LLV(L, 48), HHV(H, 48) - LLV(L, 48), (FormulaData)1), 3); P3.Name = "P3";
+			var P4 = EMA((C - LLV(L, 96)) / IF(HHV(H, 96) > LLV(L, 96), HHV(H, 96) - LLV(L, 96), (FormulaData)1), 3); P4.Name = "P4";
 
 			// Each A is the range position of its own P over the same window, so it stays within 0
 			// to 1.

@@ -17,12 +17,12 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
             // Stochastic position of the close within the last 6 bars, 0 at the low and 1 at the
-            // high, then EMA-smoothed over 3 bars; a flat window makes the divisor zero.
-            FormulaData P0 = EMA((C - LLV(L,6))/(HHV(H,6) - LLV(L,6)),3);P0.Name="P0";
-            FormulaData P1 = EMA((C - LLV(L,12))/(HHV(H,12) - LLV(L,12)),3);P1.Name="P1";
-            FormulaData P2 = EMA((C - LLV(L,24))/(HHV(H,24) - LLV(L,24)),3);P2.Name="P2";
-            FormulaData P3 = EMA((C - LLV(L,48))/(HHV(H,48) - LLV(L,48)),3);P3.Name="P3";
-            FormulaData P4 = EMA((C - LLV(L,96))/(HHV(H,96) - LLV(L,96)),3);P4.Name="P4";
+            // high, then EMA-smoothed over 3 bars; a flat window makes the divisor zero, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L,6))/IF(HHV(H,6) > LLV(L,6), HHV(H,6) - LLV(L,6), (FormulaData)1),3);P0.Name="P0";
+            FormulaData P1 = EMA((C - LLV(L,12))/IF(HHV(H,12) > LLV(L,12), HHV(H,12) - LLV(L,12), (FormulaData)1),3);P1.Name="P1";
+            FormulaData P2 = EMA((C - LLV(L,24))/IF(HHV(H,24) > LLV(L,24), HHV(H,24) - LLV(L,24), (FormulaData)1),3);P2.Name="P2";
+            FormulaData P3 = EMA((C - LLV(L,48))/IF(HHV(H,48) > LLV(L,48), HHV(H,48) - LLV(L,48), (FormulaData)1),3);P3.Name="P3";
+            FormulaData P4 = EMA((C - LLV(L,96))/IF(HHV(H,96) > LLV(L,96), HHV(H,96) - LLV(L,96), (FormulaData)1),3);P4.Name="P4";
             // Re-normalises P0 against its own 6-bar range, so A0 also stays between 0 and 1.
             FormulaData A0 = EMA((P0 - LLV(P0,6))/(HHV(P0,6) - LLV(P0,6)),3);A0.Name="A0";
             FormulaData A1 = EMA((P1 - LLV(P1,12))/(HHV(P1,12) - LLV(P1,12)),3);A1.Name="A1";

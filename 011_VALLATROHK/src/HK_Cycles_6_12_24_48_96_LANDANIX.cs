@@ -23,15 +23,15 @@ namespace VALLATRO.HK
             
             // Each cycle window must match the one used in the Value indicator, or the crossings
             // will not match the plotted lines.
-            FormulaData P0 = EMA((C-LLV(L,6)) / (HHV(H,6)-LLV(L,6)),3);
+            FormulaData P0 = EMA((C-LLV(L,6)) / IF(HHV(H,6)>LLV(L,6),HHV(H,6)-LLV(L,6),(FormulaData)1),3);
             P0.Name = "P0";
-            FormulaData P1 = EMA((C-LLV(L,12)) / (HHV(H,12)-LLV(L,12)),3);
+            FormulaData P1 = EMA((C-LLV(L,12)) / IF(HHV(H,12)>LLV(L,12),HHV(H,12)-LLV(L,12),(FormulaData)1),3);
             P1.Name = "P1";
-            FormulaData P2 = EMA((C-LLV(L,24)) / (HHV(H,24)-LLV(L,24)),3);
+            FormulaData P2 = EMA((C-LLV(L,24)) / IF(HHV(H,24)>LLV(L,24),HHV(H,24)-LLV(L,24),(FormulaData)1),3);
             P2.Name = "P2";
-            FormulaData P3 = EMA((C-LLV(L,48)) / (HHV(H,48)-LLV(L,48)),3);
+            FormulaData P3 = EMA((C-LLV(L,48)) / IF(HHV(H,48)>LLV(L,48),HHV(H,48)-LLV(L,48),(FormulaData)1),3);
             P3.Name = "P3";
-            FormulaData P4 = EMA((C-LLV(L,96)) / (HHV(H,96)-LLV(L,96)),3);
+            FormulaData P4 = EMA((C-LLV(L,96)) / IF(HHV(H,96)>LLV(L,96),HHV(H,96)-LLV(L,96),(FormulaData)1),3);
             P4.Name = "P4";
 
             FormulaData A0 = EMA((P0-LLV(P0,6)) / (HHV(P0,6)-LLV(P0,6)),3);

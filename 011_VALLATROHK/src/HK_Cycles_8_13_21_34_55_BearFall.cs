@@ -19,12 +19,12 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 			// Each P is a stochastic of the close within its own 8 to 55 bar high-low range,
 			// smoothed by a 3-bar EMA, so it lies between 0 and 1. If the high equals the low
-			// across the whole window, the divisor is zero.
-			FormulaData P0 = EMA((C - LLV(L,8))/(HHV(H,8) - LLV(L,8)),3); P0.Name="P0";                                                                                                                       
-			FormulaData P1 = EMA((C - LLV(L,13))/(HHV(H,13) - LLV(L,13)),3); P1.Name="P1";                                                                                                                    
-			FormulaData P2 = EMA((C - LLV(L,21))/(HHV(H,21) - LLV(L,21)),3); P2.Name="P2";                                                                                                                    
-			FormulaData P3 = EMA((C - LLV(L,34))/(HHV(H,34) - LLV(L,34)),3); P3.Name="P3";                                                                                                                    
-			FormulaData P4 = EMA((C - LLV(L,55))/(HHV(H,55) - LLV(L,55)),3); P4.Name="P4";                                                                                                                    
+			// across the whole window, the divisor is zero, so 1 is used instead.
+			FormulaData P0 = EMA((C - LLV(L,8))/IF(HHV(H,8) > LLV(L,8), HHV(H,8) - LLV(L,8), (FormulaData)1),3); P0.Name="P0";                                                                                                                       
+			FormulaData P1 = EMA((C - LLV(L,13))/IF(HHV(H,13) > LLV(L,13), HHV(H,13) - LLV(L,13), (FormulaData)1),3); P1.Name="P1";                                                                                                                    
+			FormulaData P2 = EMA((C - LLV(L,21))/IF(HHV(H,21) > LLV(L,21), HHV(H,21) - LLV(L,21), (FormulaData)1),3); P2.Name="P2";                                                                                                                    
+			FormulaData P3 = EMA((C - LLV(L,34))/IF(HHV(H,34) > LLV(L,34), HHV(H,34) - LLV(L,34), (FormulaData)1),3); P3.Name="P3";                                                                                                                    
+			FormulaData P4 = EMA((C - LLV(L,55))/IF(HHV(H,55) > LLV(L,55), HHV(H,55) - LLV(L,55), (FormulaData)1),3); P4.Name="P4";                                                                                                                    
 			// Each A applies the stochastic a second time, to P over the same window length, so
 			// every cycle is rescaled to 0 to 1 within its own recent range.
 			FormulaData A0 = EMA((P0 - LLV(P0,8))/(HHV(P0,8) - LLV(P0,8)),3); A0.Name="A0";                                                                                                                       

@@ -19,11 +19,11 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 			// This part is the same as in the BearFall formula. Keep the copies in step, or the
 			// signals will disagree.
-			FormulaData P0 = EMA((C - LLV(L,8))/(HHV(H,8) - LLV(L,8)),3); P0.Name="P0";                                                                                               
-			FormulaData P1 = EMA((C - LLV(L,13))/(HHV(H,13) - LLV(L,13)),3); P1.Name="P1";                                                                                            
-			FormulaData P2 = EMA((C - LLV(L,21))/(HHV(H,21) - LLV(L,21)),3); P2.Name="P2";                                                                                            
-			FormulaData P3 = EMA((C - LLV(L,34))/(HHV(H,34) - LLV(L,34)),3); P3.Name="P3";                                                                                            
-			FormulaData P4 = EMA((C - LLV(L,55))/(HHV(H,55) - LLV(L,55)),3); P4.Name="P4";                                                                                            
+			FormulaData P0 = EMA((C - LLV(L,8))/IF(HHV(H,8) > LLV(L,8), HHV(H,8) - LLV(L,8), (FormulaData)1),3); P0.Name="P0";                                                                                               
+			FormulaData P1 = EMA((C - LLV(L,13))/IF(HHV(H,13) > LLV(L,13), HHV(H,13) - LLV(L,13), (FormulaData)1),3); P1.Name="P1";                                                                                            
+			FormulaData P2 = EMA((C - LLV(L,21))/IF(HHV(H,21) > LLV(L,21), HHV(H,21) - LLV(L,21), (FormulaData)1),3); P2.Name="P2";                                                                                            
+			FormulaData P3 = EMA((C - LLV(L,34))/IF(HHV(H,34) > LLV(L,34), HHV(H,34) - LLV(L,34), (FormulaData)1),3); P3.Name="P3";                                                                                            
+			FormulaData P4 = EMA((C - LLV(L,55))/IF(HHV(H,55) > LLV(L,55), HHV(H,55) - LLV(L,55), (FormulaData)1),3); P4.Name="P4";                                                                                            
 			FormulaData A0 = EMA((P0 - LLV(P0,8))/(HHV(P0,8) - LLV(P0,8)),3); A0.Name="A0";                                                                                               
 			FormulaData A1 = EMA((P1 - LLV(P1,13))/(HHV(P1,13) - LLV(P1,13)),3); A1.Name="A1";                                                                                            
 			FormulaData A2 = EMA((P2 - LLV(P2,21))/(HHV(P2,21) - LLV(P2,21)),3); A2.Name="A2";                                                                                            

@@ -27,13 +27,13 @@ namespace VALLATRO.HK
 			DataProvider = DP;
 			
             // 计算五周期指标
-            var P0 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3); P0.Name = "P0";
+            var P0 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3); P0.Name = "P0";
             // Each P is where the close sits in the high-low range of its window, so it stays
             // within 0..1 before smoothing; windows 8, 13, 21, 34 and 55 differ only in length.
-            var P1 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3); P1.Name = "P1"; 
-            var P2 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3); P2.Name = "P2";
-            var P3 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3); P3.Name = "P3";
-            var P4 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3); P4.Name = "P4";
+            var P1 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3); P1.Name = "P1"; 
+            var P2 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3); P2.Name = "P2";
+            var P3 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3); P3.Name = "P3";
+            var P4 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3); P4.Name = "P4";
 
             // 二次计算与加权平均
             var A0 = EMA((P0 - LLV(P0, 8)) / (HHV(P0, 8) - LLV(P0, 8)), 3); A0.Name = "A0";

@@ -18,15 +18,15 @@ namespace VALLATRO.HK {
 		public override FormulaPackage Run(IDataProvider DP) {
 			base.DataProvider = DP;
 			
-			FormulaData P0 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 8)) / (FormulaBase.HHV(H, 8) - FormulaBase.LLV(L, 8))), 3));
+			FormulaData P0 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 8)) / FormulaBase.IF(FormulaBase.HHV(H, 8) > FormulaBase.LLV(L, 8), FormulaBase.HHV(H, 8) - FormulaBase.LLV(L, 8), (FormulaData)1)), 3));
 			P0.Name = "P0";
-			FormulaData P1 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 13)) / (FormulaBase.HHV(H, 13) - FormulaBase.LLV(L, 13))), 3));
+			FormulaData P1 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 13)) / FormulaBase.IF(FormulaBase.HHV(H, 13) > FormulaBase.LLV(L, 13), FormulaBase.HHV(H, 13) - FormulaBase.LLV(L, 13), (FormulaData)1)), 3));
 			P1.Name = "P1";
-			FormulaData P2 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 21)) / (FormulaBase.HHV(H, 21) - FormulaBase.LLV(L, 21))), 3));
+			FormulaData P2 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 21)) / FormulaBase.IF(FormulaBase.HHV(H, 21) > FormulaBase.LLV(L, 21), FormulaBase.HHV(H, 21) - FormulaBase.LLV(L, 21), (FormulaData)1)), 3));
 			P2.Name = "P2";
-			FormulaData P3 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 34)) / (FormulaBase.HHV(H, 34) - FormulaBase.LLV(L, 34))), 3));
+			FormulaData P3 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 34)) / FormulaBase.IF(FormulaBase.HHV(H, 34) > FormulaBase.LLV(L, 34), FormulaBase.HHV(H, 34) - FormulaBase.LLV(L, 34), (FormulaData)1)), 3));
 			P3.Name = "P3";
-			FormulaData P4 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 55)) / (FormulaBase.HHV(H, 55) - FormulaBase.LLV(L, 55))), 3));
+			FormulaData P4 = (FormulaBase.EMA(((C - FormulaBase.LLV(L, 55)) / FormulaBase.IF(FormulaBase.HHV(H, 55) > FormulaBase.LLV(L, 55), FormulaBase.HHV(H, 55) - FormulaBase.LLV(L, 55), (FormulaData)1)), 3));
 			P4.Name = "P4";
 			// Each A rescales its P against that P's own range over the same window length, so it
 			// also sits between 0 and 1 before smoothing.

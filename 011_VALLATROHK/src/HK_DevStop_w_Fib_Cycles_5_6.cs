@@ -40,23 +40,23 @@ namespace VALLATRO.HK
 
             // Each P is the close's position in the high-low range of one Fibonacci-length window,
             // smoothed over 3 bars. It runs from 0 at the low to 1 at the high.
-            FormulaData P0 = EMA((C - LLV(L, 3.0)) / (HHV(H, 3.0) - LLV(L, 3.0)), 3);
+            FormulaData P0 = EMA((C - LLV(L, 3.0)) / IF(HHV(H, 3.0) > LLV(L, 3.0), HHV(H, 3.0) - LLV(L, 3.0), (FormulaData)1), 3);
             P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 5.0)) / (HHV(H, 5.0) - LLV(L, 5.0)), 3);
+            FormulaData P1 = EMA((C - LLV(L, 5.0)) / IF(HHV(H, 5.0) > LLV(L, 5.0), HHV(H, 5.0) - LLV(L, 5.0), (FormulaData)1), 3);
             P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 8.0)) / (HHV(H, 8.0) - LLV(L, 8.0)), 3);
+            FormulaData P2 = EMA((C - LLV(L, 8.0)) / IF(HHV(H, 8.0) > LLV(L, 8.0), HHV(H, 8.0) - LLV(L, 8.0), (FormulaData)1), 3);
             P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 13.0)) / (HHV(H, 13.0) - LLV(L, 13.0)), 3);
+            FormulaData P3 = EMA((C - LLV(L, 13.0)) / IF(HHV(H, 13.0) > LLV(L, 13.0), HHV(H, 13.0) - LLV(L, 13.0), (FormulaData)1), 3);
             P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 21.0)) / (HHV(H, 21.0) - LLV(L, 21.0)), 3);
+            FormulaData P4 = EMA((C - LLV(L, 21.0)) / IF(HHV(H, 21.0) > LLV(L, 21.0), HHV(H, 21.0) - LLV(L, 21.0), (FormulaData)1), 3);
             P4.Name = "P4";
-            FormulaData P5 = EMA((C - LLV(L, 34.0)) / (HHV(H, 34.0) - LLV(L, 34.0)), 3);
+            FormulaData P5 = EMA((C - LLV(L, 34.0)) / IF(HHV(H, 34.0) > LLV(L, 34.0), HHV(H, 34.0) - LLV(L, 34.0), (FormulaData)1), 3);
             P5.Name = "P5";
-            FormulaData P6 = EMA((C - LLV(L, 55.0)) / (HHV(H, 55.0) - LLV(L, 55.0)), 3);
+            FormulaData P6 = EMA((C - LLV(L, 55.0)) / IF(HHV(H, 55.0) > LLV(L, 55.0), HHV(H, 55.0) - LLV(L, 55.0), (FormulaData)1), 3);
             P6.Name = "P6";
-            FormulaData P7 = EMA((C - LLV(L, 89.0)) / (HHV(H, 89.0) - LLV(L, 89.0)), 3);
+            FormulaData P7 = EMA((C - LLV(L, 89.0)) / IF(HHV(H, 89.0) > LLV(L, 89.0), HHV(H, 89.0) - LLV(L, 89.0), (FormulaData)1), 3);
             P7.Name = "P7";
-            FormulaData P8 = EMA((C - LLV(L, 144.0)) / (HHV(H, 144.0) - LLV(L, 144.0)), 3);
+            FormulaData P8 = EMA((C - LLV(L, 144.0)) / IF(HHV(H, 144.0) > LLV(L, 144.0), HHV(H, 144.0) - LLV(L, 144.0), (FormulaData)1), 3);
             P8.Name = "P8";
 
             // This repeats the stochastic step on each P over the same window length, which keeps

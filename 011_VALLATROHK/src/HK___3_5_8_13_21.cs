@@ -14,16 +14,16 @@ namespace VALLATRO.HK
             DataProvider = DP;
             // Each period's raw value is a stochastic of close within that period's low-high
             // range, from 0 to 1. For example, close 12, low 10 and high 14 give (12-10)/(14-10) =
-            // 0.5. If high equals low over the window, the denominator is zero.
-            FormulaData XXX0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            // 0.5. If high equals low over the window, the denominator is zero, so 1 is used instead.
+            FormulaData XXX0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             XXX0.Name = "P0";
-            FormulaData XXX1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData XXX1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             XXX1.Name = "P1";
-            FormulaData XXX2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData XXX2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             XXX2.Name = "P2";
-            FormulaData XXX3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            FormulaData XXX3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             XXX3.Name = "P3";
-            FormulaData XXX4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData XXX4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             XXX4.Name = "P4";
             // This is a second stochastic applied to the smoothed first one, using the same
             // period. A flat P0 over the window also makes this denominator zero.
@@ -121,15 +121,15 @@ namespace VALLATRO.HK
         public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData XXX0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            FormulaData XXX0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             XXX0.Name = "P0";
-            FormulaData XXX1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData XXX1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             XXX1.Name = "P1";
-            FormulaData XXX2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData XXX2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             XXX2.Name = "P2";
-            FormulaData XXX3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            FormulaData XXX3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             XXX3.Name = "P3";
-            FormulaData XXX4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData XXX4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             XXX4.Name = "P4";
             FormulaData XXX5 = EMA((XXX0 - LLV(XXX0, 3)) / (HHV(XXX0, 3) - LLV(XXX0, 3)), 3);
             XXX5.Name = "A0";
@@ -213,15 +213,15 @@ namespace VALLATRO.HK
         public override JalveVel.Edge.Scripting.FormulaPackage Run(JalveVel.Edge.Scripting.DataProvider.IDataProvider DP)
         {
             DataProvider = DP;
-            FormulaData XXX0 = EMA((C - LLV(L, 3)) / (HHV(H, 3) - LLV(L, 3)), 3);
+            FormulaData XXX0 = EMA((C - LLV(L, 3)) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (FormulaData)1), 3);
             XXX0.Name = "P0";
-            FormulaData XXX1 = EMA((C - LLV(L, 5)) / (HHV(H, 5) - LLV(L, 5)), 3);
+            FormulaData XXX1 = EMA((C - LLV(L, 5)) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (FormulaData)1), 3);
             XXX1.Name = "P1";
-            FormulaData XXX2 = EMA((C - LLV(L, 8)) / (HHV(H, 8) - LLV(L, 8)), 3);
+            FormulaData XXX2 = EMA((C - LLV(L, 8)) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (FormulaData)1), 3);
             XXX2.Name = "P2";
-            FormulaData XXX3 = EMA((C - LLV(L, 13)) / (HHV(H, 13) - LLV(L, 13)), 3);
+            FormulaData XXX3 = EMA((C - LLV(L, 13)) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (FormulaData)1), 3);
             XXX3.Name = "P3";
-            FormulaData XXX4 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3);
+            FormulaData XXX4 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3);
             XXX4.Name = "P4";
             FormulaData XXX5 = EMA((XXX0 - LLV(XXX0, 3)) / (HHV(XXX0, 3) - LLV(XXX0, 3)), 3);
             XXX5.Name = "A0";

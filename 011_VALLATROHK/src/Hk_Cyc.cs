@@ -13,11 +13,11 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            FormulaData P0 = EMA((C - LLV(L,  5)) / (HHV(H,  5) - LLV(L,  5)), 3); P0.Name = "P0";   // 5日
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";  // 10日
-            FormulaData P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P2.Name = "P2";  // 20日
-            FormulaData P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3); P3.Name = "P3";  // 40日
-            FormulaData P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3); P4.Name = "P4";  // 80日
+            FormulaData P0 = EMA((C - LLV(L,  5)) / IF(HHV(H,  5) > LLV(L,  5), HHV(H,  5) - LLV(L,  5), (FormulaData)1), 3); P0.Name = "P0";   // 5日
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";  // 10日
+            FormulaData P2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P2.Name = "P2";  // 20日
+            FormulaData P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3); P3.Name = "P3";  // 40日
+            FormulaData P4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3); P4.Name = "P4";  // 80日
 
             FormulaData A0 = EMA((P0 - LLV(P0,  5)) / (HHV(P0,  5) - LLV(P0,  5)), 3); A0.Name = "A0"; // 5日
             FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3); A1.Name = "A1";   // 10日
@@ -59,11 +59,11 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            FormulaData P0 = EMA((C - LLV(L,  5)) / (HHV(H,  5) - LLV(L,  5)), 3); P0.Name = "P0";   // 5日
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";  // 10日
-            FormulaData P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P2.Name = "P2";  // 20日
-            FormulaData P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3); P3.Name = "P3";  // 40日
-            FormulaData P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3); P4.Name = "P4";  // 80日
+            FormulaData P0 = EMA((C - LLV(L,  5)) / IF(HHV(H,  5) > LLV(L,  5), HHV(H,  5) - LLV(L,  5), (FormulaData)1), 3); P0.Name = "P0";   // 5日
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";  // 10日
+            FormulaData P2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P2.Name = "P2";  // 20日
+            FormulaData P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3); P3.Name = "P3";  // 40日
+            FormulaData P4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3); P4.Name = "P4";  // 80日
 
             FormulaData A0 = EMA((P0 - LLV(P0,  5)) / (HHV(P0,  5) - LLV(P0,  5)), 3); A0.Name = "A0"; // 5日
             FormulaData A1 = EMA((P1 - LLV(P1, 10)) / (HHV(P1, 10) - LLV(P1, 10)), 3); A1.Name = "A1";   // 10日
@@ -113,12 +113,12 @@ namespace VALLATRO.HK
 
             // Each P is the close's position within the high-low range of its window, with 0 at
             // the low and 1 at the high, smoothed by EMA 3. When the high equals the low over the
-            // whole window, the divisor is zero.
-            FormulaData P0 = EMA((C - LLV(L,  5)) / (HHV(H,  5) - LLV(L,  5)), 3); P0.Name = "P0";   // 5日
-            FormulaData P1 = EMA((C - LLV(L, 10)) / (HHV(H, 10) - LLV(L, 10)), 3); P1.Name = "P1";  // 10日
-            FormulaData P2 = EMA((C - LLV(L, 20)) / (HHV(H, 20) - LLV(L, 20)), 3); P2.Name = "P2";  // 20日
-            FormulaData P3 = EMA((C - LLV(L, 40)) / (HHV(H, 40) - LLV(L, 40)), 3); P3.Name = "P3";  // 40日
-            FormulaData P4 = EMA((C - LLV(L, 80)) / (HHV(H, 80) - LLV(L, 80)), 3); P4.Name = "P4";  // 80日
+            // whole window, the divisor is zero, so 1 is used instead.
+            FormulaData P0 = EMA((C - LLV(L,  5)) / IF(HHV(H,  5) > LLV(L,  5), HHV(H,  5) - LLV(L,  5), (FormulaData)1), 3); P0.Name = "P0";   // 5日
+            FormulaData P1 = EMA((C - LLV(L, 10)) / IF(HHV(H, 10) > LLV(L, 10), HHV(H, 10) - LLV(L, 10), (FormulaData)1), 3); P1.Name = "P1";  // 10日
+            FormulaData P2 = EMA((C - LLV(L, 20)) / IF(HHV(H, 20) > LLV(L, 20), HHV(H, 20) - LLV(L, 20), (FormulaData)1), 3); P2.Name = "P2";  // 20日
+            FormulaData P3 = EMA((C - LLV(L, 40)) / IF(HHV(H, 40) > LLV(L, 40), HHV(H, 40) - LLV(L, 40), (FormulaData)1), 3); P3.Name = "P3";  // 40日
+            FormulaData P4 = EMA((C - LLV(L, 80)) / IF(HHV(H, 80) > LLV(L, 80), HHV(H, 80) - LLV(L, 80), (FormulaData)1), 3); P4.Name = "P4";  // 80日
 
             // The A lines apply the same stochastic a second time, to P over the same window, so
             // each A also falls in 0..1 while P is not flat. When P is flat over the window, the

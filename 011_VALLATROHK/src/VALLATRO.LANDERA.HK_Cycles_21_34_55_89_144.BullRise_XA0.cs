@@ -21,11 +21,11 @@ namespace VALLATRO.HK
 
             // Each P ranks the close within its cycle's high-low range, giving a value from 0 to
             // 1, smoothed by a 3-bar EMA.
-            FormulaData P0 = EMA((C - LLV(L, 21)) / (HHV(H, 21) - LLV(L, 21)), 3.0); P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, 34)) / (HHV(H, 34) - LLV(L, 34)), 3.0); P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, 55)) / (HHV(H, 55) - LLV(L, 55)), 3.0); P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, 89)) / (HHV(H, 89) - LLV(L, 89)), 3.0); P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, 144)) / (HHV(H, 144) - LLV(L, 144)), 3.0); P4.Name = "P4";
+            FormulaData P0 = EMA((C - LLV(L, 21)) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (FormulaData)1), 3.0); P0.Name = "P0";
+            FormulaData P1 = EMA((C - LLV(L, 34)) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (FormulaData)1), 3.0); P1.Name = "P1";
+            FormulaData P2 = EMA((C - LLV(L, 55)) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (FormulaData)1), 3.0); P2.Name = "P2";
+            FormulaData P3 = EMA((C - LLV(L, 89)) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (FormulaData)1), 3.0); P3.Name = "P3";
+            FormulaData P4 = EMA((C - LLV(L, 144)) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (FormulaData)1), 3.0); P4.Name = "P4";
 
             // A ranks P again within the same window, so A also stays between 0 and 1.
             FormulaData A0 = EMA((P0 - LLV(P0, 21)) / (HHV(P0, 21) - LLV(P0, 21)), 3); A0.Name = "A0";
