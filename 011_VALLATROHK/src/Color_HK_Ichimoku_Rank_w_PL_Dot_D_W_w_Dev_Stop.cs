@@ -334,7 +334,9 @@ public class Color_HK_Ichimoku_Rank_w_PL_Dot_D_W_w_Dev_Stop : FormulaBase
 			conM6E.Name="ConM6E";
 			FormulaData conM6F = (FormulaBase.IF(((((sma4 > sma3) & (sma3 > sma5)) & (sma5 > sma1)) & (sma1 > sma2)),(FormulaData)(-6),(FormulaData)0));
 			conM6F.Name="ConM6F";
-			FormulaData m6 = (conM6A + (conM6B + (conM6C + (conM6D + (conM6E + conM6F)))));
+			FormulaData conM6G = (FormulaBase.IF(((((sma4 > sma5) & (sma5 > sma2)) & (sma2 > sma1)) & (sma1 > sma3)),(FormulaData)(-6),(FormulaData)0));
+			conM6G.Name="ConM6G";
+			FormulaData m6 = (conM6A + (conM6B + (conM6C + (conM6D + (conM6E + conM6F + conM6G)))));
 			m6.Name="M6";
 			FormulaData conM7A = (FormulaBase.IF(((((sma5 > sma3) & (sma3 > sma2)) & (sma2 > sma4)) & (sma4 > sma1)),(FormulaData)(-7),(FormulaData)0));
 			conM7A.Name="ConM7A";

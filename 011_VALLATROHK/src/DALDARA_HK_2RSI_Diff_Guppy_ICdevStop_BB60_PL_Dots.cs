@@ -492,7 +492,10 @@ namespace VALLATRO.HK
             FormulaData M6T6_133 = FormulaBase.IF((P4_15 > P3_14) & (P3_14 > P5_16) & (P5_16 > P1_12) & (P1_12 > P2_13), -6, 0);
             M6T6_133.Name = "ConM6F";
 
-            FormulaData M6_134 = M6T1_128 + M6T2_129 + M6T3_130 + M6T4_131 + M6T5_132 + M6T6_133;
+            FormulaData M6T7_133 = FormulaBase.IF((P4_15 > P5_16) & (P5_16 > P2_13) & (P2_13 > P1_12) & (P1_12 > P3_14), -6, 0);
+            M6T7_133.Name = "ConM6G";
+
+            FormulaData M6_134 = M6T1_128 + M6T2_129 + M6T3_130 + M6T4_131 + M6T5_132 + M6T6_133 + M6T7_133;
             M6_134.Name = "M6";
 
             FormulaData M7T1_135 = FormulaBase.IF((P5_16 > P3_14) & (P3_14 > P2_13) & (P2_13 > P4_15) & (P4_15 > P1_12), -7, 0);

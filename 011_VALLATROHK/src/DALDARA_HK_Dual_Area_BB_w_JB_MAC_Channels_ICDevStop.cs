@@ -521,7 +521,10 @@ namespace VALLATRO.HK
             FormulaData ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             ConM6F.Name = "ConM6F";
 
-            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            FormulaData ConM6G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
+            ConM6G.Name = "ConM6G";
+
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
             M6.Name = "M6";
 
             FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
@@ -576,7 +579,7 @@ namespace VALLATRO.HK
             M10.Name = "M10";
 
             // Sums the scores of all listed orderings, so Total stays between -10 and +10. The
-            // lists cover 113 of the 120 possible orders; the other seven, and any bar where two
+            // lists cover 114 of the 120 possible orders; the other six, and any bar where two
             // lines are equal, score 0, since every test uses a strict greater-than.
             FormulaData Total = P10 + P9 + P8 + P7 + P6 + P5 + P4 + P3 + P2 + P1 + M10 + M9 + M8 + M7 + M6 + M5 + M4 + M3 + M2 + M1;
             Total.Name = "Total";

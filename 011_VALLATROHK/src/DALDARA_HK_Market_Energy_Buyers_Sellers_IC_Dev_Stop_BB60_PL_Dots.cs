@@ -247,7 +247,8 @@ namespace VALLATRO.HK
             FormulaData conm6d = IF((sma5 > sma4)&(sma4 > sma1)&(sma1 > sma2)&(sma2 > sma3),(-6),0); conm6d.Name = "ConM6D";
             FormulaData conm6e = IF((sma4 > sma5)&(sma5 > sma1)&(sma1 > sma3)&(sma3 > sma2),(-6),0); conm6e.Name = "ConM6E";
             FormulaData conm6f = IF((sma4 > sma3)&(sma3 > sma5)&(sma5 > sma1)&(sma1 > sma2),(-6),0); conm6f.Name = "ConM6F";
-            FormulaData m6 = conm6a+conm6b+conm6c+conm6d+conm6e+conm6f; m6.Name = "M6";
+            FormulaData conm6g = IF((sma4 > sma5)&(sma5 > sma2)&(sma2 > sma1)&(sma1 > sma3),(-6),0); conm6g.Name = "ConM6G";
+            FormulaData m6 = conm6a+conm6b+conm6c+conm6d+conm6e+conm6f+conm6g; m6.Name = "M6";
 
             FormulaData conm7a = IF((sma5 > sma3)&(sma3 > sma2)&(sma2 > sma4)&(sma4 > sma1),(-7),0); conm7a.Name = "ConM7A";
             FormulaData conm7b = IF((sma5 > sma2)&(sma2 > sma4)&(sma4 > sma3)&(sma3 > sma1),(-7),0); conm7b.Name = "ConM7B";
@@ -271,7 +272,7 @@ namespace VALLATRO.HK
             FormulaData m10 = IF((sma5 > sma4)&(sma4 > sma3)&(sma3 > sma2)&(sma2 > sma1),(-10), 0); m10.Name = "M10";
 
 		    // Since at most one ordering matches, totals is the score of that ordering or 0. There
-		    // are 57 positive and 56 negative orderings, 113 of the 120 possible. The 7 orderings
+		    // are 57 positive and 57 negative orderings, 114 of the 120 possible. The 6 orderings
 		    // left out also score 0, the same as a tie.
 		    FormulaData totals = p10 + p9 + p8 + p7 + p6 + p5 + p4 + p3 + p2 + p1 + m10 + m9 + m8 + m7 + m6 + m5 + m4 + m3 + m2 + m1;
             totals.Name = "Total";

@@ -103,7 +103,7 @@ SMA5.Name = "SMA5";
 // The scoring block below ranks five lines: SMA1 = close, SMA2 = Tenkan, SMA3 = Kijun, SMA4 =
 // SenkouA, SMA5 = SenkouB. Each Con term is one strict ordering of the five, worth a fixed score
 // from +10 to -10.
-FormulaData  P10, P9, Con9A, Con9B, Con9C, Con9D, P8, Con8A, Con8B, Con8C, P7, Con7A, Con7B, Con7C, Con7D, Con7E, Con7F, P6, Con6A, Con6B, Con6C, Con6D, Con6E, Con6F, Con6G, P5, Con5A, Con5B, Con5C, Con5D, Con5E, Con5F, P4, Con4A, Con4B, Con4C, Con4D, P3, Con3A, Con3B, Con3C, Con3D, Con3E, Con3F, Con3G, Con3H, Con3I, Con3J, P2, Con2A, Con2B, Con2C, Con2D, Con2E, Con2F, P1, Con1A, Con1B, Con1C, Con1D, Con1E, Con1F, Con1G, Con1H, Con1I, Con1J, M1, ConM1A, ConM1B, ConM1C, ConM1D, ConM1E, ConM1F, ConM1G, ConM1H, ConM1I, ConM1J, M2, ConM2A, ConM2B, ConM2C, ConM2D, ConM2E, ConM2F, M3, ConM3A, ConM3B, ConM3C, ConM3D, ConM3E, ConM3F, ConM3G, ConM3H, ConM3I, ConM3J, M4, ConM4A, ConM4B, ConM4C, ConM4D, M5, ConM5A, ConM5B, ConM5C, ConM5D, ConM5E, ConM5F, M6, ConM6A, ConM6B, ConM6C, ConM6D, ConM6E, ConM6F, M7, ConM7A, ConM7B, ConM7C, ConM7D, ConM7E, ConM7F, M8, ConM8A, ConM8B, ConM8C, M9, ConM9A, ConM9B, ConM9C, ConM9D, M10, Total;
+FormulaData  P10, P9, Con9A, Con9B, Con9C, Con9D, P8, Con8A, Con8B, Con8C, P7, Con7A, Con7B, Con7C, Con7D, Con7E, Con7F, P6, Con6A, Con6B, Con6C, Con6D, Con6E, Con6F, Con6G, P5, Con5A, Con5B, Con5C, Con5D, Con5E, Con5F, P4, Con4A, Con4B, Con4C, Con4D, P3, Con3A, Con3B, Con3C, Con3D, Con3E, Con3F, Con3G, Con3H, Con3I, Con3J, P2, Con2A, Con2B, Con2C, Con2D, Con2E, Con2F, P1, Con1A, Con1B, Con1C, Con1D, Con1E, Con1F, Con1G, Con1H, Con1I, Con1J, M1, ConM1A, ConM1B, ConM1C, ConM1D, ConM1E, ConM1F, ConM1G, ConM1H, ConM1I, ConM1J, M2, ConM2A, ConM2B, ConM2C, ConM2D, ConM2E, ConM2F, M3, ConM3A, ConM3B, ConM3C, ConM3D, ConM3E, ConM3F, ConM3G, ConM3H, ConM3I, ConM3J, M4, ConM4A, ConM4B, ConM4C, ConM4D, M5, ConM5A, ConM5B, ConM5C, ConM5D, ConM5E, ConM5F, M6, ConM6A, ConM6B, ConM6C, ConM6D, ConM6E, ConM6F, ConM6G, M7, ConM7A, ConM7B, ConM7C, ConM7D, ConM7E, ConM7F, M8, ConM8A, ConM8B, ConM8C, M9, ConM9A, ConM9B, ConM9C, ConM9D, M10, Total;
 
 // +10 is the fully stacked order, close > Tenkan > Kijun > SenkouA > SenkouB. M10 at -10 is the
 // exact reverse.
@@ -335,7 +335,9 @@ ConM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, (-6), 0);
 ConM6E.Name = "ConM6E";
 ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, (-6), 0);
 ConM6F.Name = "ConM6F";
-M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+ConM6G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, (-6), 0);
+ConM6G.Name = "ConM6G";
+M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
 M6.Name = "M6";
 ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, (-7), 0);
 ConM7A.Name = "ConM7A";

@@ -326,7 +326,9 @@ namespace VALLATRO.HK
             R17.Name = "ConM6E";
             R18 = IF(MA4 > MA3 & MA3 > MA5 & MA5 > MA1 & MA1 > MA2, -6, 0);
             R18.Name = "ConM6F";
-            N6 = ((((((R13 + R14) + R15) + R16) + R17) + R18));
+            R19 = IF(MA4 > MA5 & MA5 > MA2 & MA2 > MA1 & MA1 > MA3, -6, 0);
+            R19.Name = "ConM6G";
+            N6 = (((((((R13 + R14) + R15) + R16) + R17) + R18) + R19));
             N6.Name = "M6";
             R20 = IF(MA5 > MA3 & MA3 > MA2 & MA2 > MA4 & MA4 > MA1, -7, 0);
             R20.Name = "ConM7A";

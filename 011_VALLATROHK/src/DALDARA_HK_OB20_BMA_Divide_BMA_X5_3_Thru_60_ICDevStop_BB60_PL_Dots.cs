@@ -727,11 +727,17 @@ namespace VALLATRO.HK {
                                     & (SMA5 > SMA1)) 
                                     & (SMA1 > SMA2)), -6, 0);
             ConM6F.Name = "ConM6F";
-            global::JalveVel.Edge.Scripting.FormulaData M6 = (((((ConM6A + ConM6B) 
+            global::JalveVel.Edge.Scripting.FormulaData ConM6G = @IF(((((SMA4 > SMA5) 
+                                    & (SMA5 > SMA2)) 
+                                    & (SMA2 > SMA1)) 
+                                    & (SMA1 > SMA3)), -6, 0);
+            ConM6G.Name = "ConM6G";
+            global::JalveVel.Edge.Scripting.FormulaData M6 = ((((((ConM6A + ConM6B) 
                                 + ConM6C) 
                                 + ConM6D) 
                                 + ConM6E) 
-                                + ConM6F);
+                                + ConM6F) 
+                                + ConM6G);
             M6.Name = "M6";
             global::JalveVel.Edge.Scripting.FormulaData ConM7A = @IF(((((SMA5 > SMA3) 
                                     & (SMA3 > SMA2)) 

@@ -216,7 +216,8 @@ namespace VALLATRO.HK
             FormulaData fmldd21d = IF(fmldd5 > fmldd4 & fmldd4 > fmldd1 & fmldd1 > fmldd2 & fmldd2 > fmldd3, -6, 0); fmldd21d.Name = "ConM6D";
             FormulaData fmldd21e = IF(fmldd4 > fmldd5 & fmldd5 > fmldd1 & fmldd1 > fmldd3 & fmldd3 > fmldd2, -6, 0); fmldd21e.Name = "ConM6E";
             FormulaData fmldd21f = IF(fmldd4 > fmldd3 & fmldd3 > fmldd5 & fmldd5 > fmldd1 & fmldd1 > fmldd2, -6, 0); fmldd21f.Name = "ConM6F";
-            FormulaData fmldd21 = fmldd21a + fmldd21b + fmldd21c + fmldd21d + fmldd21e + fmldd21f; fmldd21.Name = "M6";
+            FormulaData fmldd21g = IF(fmldd4 > fmldd5 & fmldd5 > fmldd2 & fmldd2 > fmldd1 & fmldd1 > fmldd3, -6, 0); fmldd21g.Name = "ConM6G";
+            FormulaData fmldd21 = fmldd21a + fmldd21b + fmldd21c + fmldd21d + fmldd21e + fmldd21f + fmldd21g; fmldd21.Name = "M6";
             FormulaData fmldd22a = IF(fmldd5 > fmldd3 & fmldd3 > fmldd2 & fmldd2 > fmldd4 & fmldd4 > fmldd1, -7, 0); fmldd22a.Name = "ConM7A";
             FormulaData fmldd22b = IF(fmldd5 > fmldd2 & fmldd2 > fmldd4 & fmldd4 > fmldd3 & fmldd3 > fmldd1, -7, 0); fmldd22b.Name = "ConM7B";
             FormulaData fmldd22c = IF(fmldd3 > fmldd5 & fmldd5 > fmldd4 & fmldd4 > fmldd2 & fmldd2 > fmldd1, -7, 0); fmldd22c.Name = "ConM7C";

@@ -333,7 +333,9 @@ namespace VALLATRO.HK
             ConMe6.Name = "ConM6E";
             var ConMf6 = IF(S3b > S2 & S2 > S3 & S3 > S1 & S1 > S2a, -6, 0);
             ConMf6.Name = "ConM6F";
-            var M6 = ConMa6 + ConMb6 + ConMc6 + ConMd6 + ConMe6 + ConMf6;
+            var ConMg6 = IF(S3b > S3 & S3 > S2a & S2a > S1 & S1 > S2, -6, 0);
+            ConMg6.Name = "ConM6G";
+            var M6 = ConMa6 + ConMb6 + ConMc6 + ConMd6 + ConMe6 + ConMf6 + ConMg6;
             M6.Name = "M6";
             var ConMa7 = IF(S3 > S2 & S2 > S2a & S2a > S3b & S3b > S1, -7, 0);
             ConMa7.Name = "ConM7A";

@@ -251,7 +251,7 @@ namespace VALLATRO.HK
             con1I.Name = "Con1I";
             FormulaData con1J = IF((sma4 > sma3) & (sma3 > sma1) & (sma1 > sma2) & (sma2 > sma5), 1, 0);
             con1J.Name = "Con1J";
-            // The 57 positive and 56 negative orderings listed here do not cover all 120 possible
+            // The 57 positive and 57 negative orderings listed here do not cover all 120 possible
             // rankings. An unlisted ranking, or any tie between two series, scores 0.
             FormulaData p1 = con1A + con1B + con1C + con1D + con1E + con1F + con1G + con1H + con1I + con1J;
             p1.Name = "P1";
@@ -349,7 +349,9 @@ namespace VALLATRO.HK
             conM6E.Name = "ConM6E";
             FormulaData conM6F = IF((sma4 > sma3) & (sma3 > sma5) & (sma5 > sma1) & (sma1 > sma2), -6, 0);
             conM6F.Name = "ConM6F";
-            FormulaData m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F;
+            FormulaData conM6G = IF((sma4 > sma5) & (sma5 > sma2) & (sma2 > sma1) & (sma1 > sma3), -6, 0);
+            conM6G.Name = "ConM6G";
+            FormulaData m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F + conM6G;
             m6.Name = "M6";
             FormulaData conM7A = IF((sma5 > sma3) & (sma3 > sma2) & (sma2 > sma4) & (sma4 > sma1), -7, 0);
             conM7A.Name = "ConM7A";

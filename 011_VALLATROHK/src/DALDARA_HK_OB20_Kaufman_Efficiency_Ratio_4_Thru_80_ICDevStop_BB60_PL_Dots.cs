@@ -278,6 +278,7 @@ namespace VALLATRO.HK
 			FormulaData _119ConM6D;
 			FormulaData _120ConM6E;
 			FormulaData _121ConM6F;
+			FormulaData _121ConM6G;
 			FormulaData _122M6;
 			FormulaData _123ConM7A;
 			FormulaData _124ConM7B;
@@ -897,7 +898,12 @@ namespace VALLATRO.HK
 			  _121ConM6F.Name = "ConM6F";
 			}
 
-			_122M6 = _116ConM6A + _117ConM6B + _118ConM6C + _119ConM6D + _120ConM6E + _121ConM6F;
+			_121ConM6G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
+			{
+			  _121ConM6G.Name = "ConM6G";
+			}
+
+			_122M6 = _116ConM6A + _117ConM6B + _118ConM6C + _119ConM6D + _120ConM6E + _121ConM6F + _121ConM6G;
 			{
 			  _122M6.Name = "M6";
 			}

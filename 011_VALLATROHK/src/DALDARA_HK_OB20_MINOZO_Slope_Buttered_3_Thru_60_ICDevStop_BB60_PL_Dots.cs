@@ -343,7 +343,9 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF(SMA_4 > SMA_3 & SMA_3 > SMA_5 & SMA_5 > SMA_1 & SMA_1 > SMA_2, -6, 0);
             ConM6F.Name = "ConM6F";
-            FormulaData ConM6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            FormulaData ConM6G = IF(SMA_4 > SMA_5 & SMA_5 > SMA_2 & SMA_2 > SMA_1 & SMA_1 > SMA_3, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData ConM6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
             ConM6.Name = "M6";
             FormulaData ConM7A = IF(SMA_5 > SMA_3 & SMA_3 > SMA_2 & SMA_2 > SMA_4 & SMA_4 > SMA_1, -7, 0);
             ConM7A.Name = "ConM7A";

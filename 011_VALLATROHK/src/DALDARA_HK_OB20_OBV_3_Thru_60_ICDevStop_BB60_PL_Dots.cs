@@ -215,7 +215,8 @@ namespace VALLATRO.HK
             FormulaData ConM6D = Var("ConM6D", IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0));
             FormulaData ConM6E = Var("ConM6E", IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0));
             FormulaData ConM6F = Var("ConM6F", IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0));
-            FormulaData M6 = Var("M6", ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F);
+            FormulaData ConM6G = Var("ConM6G", IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0));
+            FormulaData M6 = Var("M6", ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G);
             FormulaData ConM7A = Var("ConM7A", IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0));
             FormulaData ConM7B = Var("ConM7B", IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7, 0));
             FormulaData ConM7C = Var("ConM7C", IF(SMA3 > SMA5 & SMA5 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1, -7, 0));

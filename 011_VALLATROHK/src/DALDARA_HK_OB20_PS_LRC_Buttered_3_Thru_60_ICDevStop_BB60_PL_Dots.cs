@@ -343,7 +343,9 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             ConM6F.Name = "ConM6F";
-            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            FormulaData ConM6G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
             M6.Name = "M6";
             FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
             ConM7A.Name = "ConM7A";
@@ -381,7 +383,7 @@ namespace VALLATRO.HK
             M10.Name = "M10";
             // The Con terms each test one strict ordering of the five lines, so at most one of
             // them can be true on a bar. Total is therefore the single weight of the matched
-            // ordering, not a sum of several. The terms list 57 positive and 56 negative orderings
+            // ordering, not a sum of several. The terms list 57 positive and 57 negative orderings
             // out of the 120 possible. Any other ordering, or any tie between two lines (every
             // test is strict), gives 0. Because 0 counts as "Total >= 0" below, ties and unlisted
             // orderings draw the upper-side bands.

@@ -115,7 +115,7 @@ namespace VALLATRO.HK
             // Alignment score from the relative order of five lines: close, Tenkan, Kijun, SenkouA
             // and SenkouB. Every test uses strict '>', so each test names one full ordering and at
             // most one can hold on a bar. The score runs from +10 (close > Tenkan > Kijun >
-            // SenkouA > SenkouB) down to -10 (the exact reverse). The listed orderings total 113
+            // SenkouA > SenkouB) down to -10 (the exact reverse). The listed orderings total 114
             // of the 120 possible. Any ordering not listed, and any bar where two lines are equal,
             // leaves every term 0, so Total is 0 there.
             FormulaData P10 = IF((((SMA1 > SMA2) & (SMA2 > SMA3)) & (SMA3 > SMA4)) & (SMA4 > SMA5), 10.0, 0.0);
@@ -344,7 +344,9 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF((((SMA4 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA2), -6.0, 0.0);
             ConM6F.Name = "ConM6F";
-            FormulaData M6 = ((((((ConM6A + ConM6B) + ConM6C) + ConM6D) + ConM6E) + ConM6F));
+            FormulaData ConM6G = IF((((SMA4 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA3), -6.0, 0.0);
+            ConM6G.Name = "ConM6G";
+            FormulaData M6 = (((((((ConM6A + ConM6B) + ConM6C) + ConM6D) + ConM6E) + ConM6F) + ConM6G));
             M6.Name = "M6";
             FormulaData ConM7A = IF((((SMA5 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA1), -7.0, 0.0);
             ConM7A.Name = "ConM7A";

@@ -199,7 +199,8 @@ namespace VALLATRO.HK
 			FormulaData ConM6D=IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 & Sma2>Sma3,-6,0); ConM6D.Name="ConM6D";
 			FormulaData ConM6E=IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2,-6,0); ConM6E.Name="ConM6E";
 			FormulaData ConM6F=IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2,-6,0); ConM6F.Name="ConM6F";
-			FormulaData M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F; M6.Name="M6";
+			FormulaData ConM6G=IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma3,-6,0); ConM6G.Name="ConM6G";
+			FormulaData M6=ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G; M6.Name="M6";
 			FormulaData ConM7A=IF(Sma5>Sma3 & Sma3>Sma2 & Sma2>Sma4 & Sma4>Sma1,-7,0); ConM7A.Name="ConM7A";
 			FormulaData ConM7B=IF(Sma5>Sma2 & Sma2>Sma4 & Sma4>Sma3 & Sma3>Sma1,-7,0); ConM7B.Name="ConM7B";
 			FormulaData ConM7C=IF(Sma3>Sma5 & Sma5>Sma4 & Sma4>Sma2 & Sma2>Sma1,-7,0); ConM7C.Name="ConM7C";

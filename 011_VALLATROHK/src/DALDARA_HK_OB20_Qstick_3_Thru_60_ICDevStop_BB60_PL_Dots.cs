@@ -373,7 +373,9 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF(sma4 > sma3 & sma3 > sma5 & sma5 > sma1 & sma1 > sma2, -6, 0);
             ConM6F.Name = "ConM6F";
-            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            FormulaData ConM6G = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma1 & sma1 > sma3, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
             M6.Name = "M6";
             FormulaData ConM7A = IF(sma5 >sma3 & sma3 > sma2 & sma2 > sma4 & sma4 > sma1, -7, 0);
             ConM7A.Name = "ConM7A";

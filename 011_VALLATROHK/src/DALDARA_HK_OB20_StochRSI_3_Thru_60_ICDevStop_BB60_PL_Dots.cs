@@ -340,7 +340,9 @@ namespace VALLATRO.HK
             conM6E.Name = "ConM6E";
             FormulaData conM6F = IF(sma4 > sma3 & sma3 > sma5 & sma5 > sma1 & sma1 > sma2, -6, 0);
             conM6F.Name = "ConM6F";
-            FormulaData m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F;
+            FormulaData conM6G = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma1 & sma1 > sma3, -6, 0);
+            conM6G.Name = "ConM6G";
+            FormulaData m6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F + conM6G;
             m6.Name = "M6";
             FormulaData conM7A = IF(sma5 > sma3 & sma3 > sma2 & sma2 > sma4 & sma4 > sma1, -7, 0);
             conM7A.Name = "ConM7A";

@@ -237,7 +237,8 @@ var mxTK = MAX(ITenkan, IKijun);mxTK.Name="MxTK";
  var im6d= IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3 , -6,0);im6d.Name="ConM6D";
  var im6e= IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2 , -6,0);im6e.Name="ConM6E";
  var im6f= IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2 , -6,0);im6f.Name="ConM6F";
- var im6= im6a+im6b+im6c+im6d+im6e+im6f;im6.Name="M6";
+ var im6g= IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA3 , -6,0);im6g.Name="ConM6G";
+ var im6= im6a+im6b+im6c+im6d+im6e+im6f+im6g;im6.Name="M6";
 
 
  var im7a= IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1 , -7,0);im7a.Name="ConM7A";

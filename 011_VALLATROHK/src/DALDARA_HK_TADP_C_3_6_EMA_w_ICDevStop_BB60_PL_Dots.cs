@@ -340,7 +340,9 @@ namespace VALLATRO.HK
 			p112.Name = "ConM6E";
 			FormulaData p113 = IF(sMA4 > sMA3 & sMA3 > sMA5 & sMA5 > sMA & sMA > sMA2, -6.0, 0.0);
 			p113.Name = "ConM6F";
-			FormulaData p114 = p108 + p109 + p110 + p111 + p112 + p113;
+			FormulaData p113a = IF(sMA4 > sMA5 & sMA5 > sMA2 & sMA2 > sMA & sMA > sMA3, -6.0, 0.0);
+			p113a.Name = "ConM6G";
+			FormulaData p114 = p108 + p109 + p110 + p111 + p112 + p113 + p113a;
 			p114.Name = "M6";
 			FormulaData p115 = IF(sMA5 > sMA3 & sMA3 > sMA2 & sMA2 > sMA4 & sMA4 > sMA, -7.0, 0.0);
 			p115.Name = "ConM7A";

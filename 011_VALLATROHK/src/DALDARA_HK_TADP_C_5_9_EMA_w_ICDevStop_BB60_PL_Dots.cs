@@ -327,7 +327,9 @@ namespace VALLATRO.HK
             CONM6E.Name = "ConM6E";
             JalveVel.Edge.Scripting.FormulaData CONM6F = IF((((SMA4 > SMA3) & (SMA3 > SMA5)) & (SMA5 > SMA1)) & (SMA1 > SMA2), -6, 0);
             CONM6F.Name = "ConM6F";
-            JalveVel.Edge.Scripting.FormulaData M6 = CONM6A + CONM6B + CONM6C + CONM6D + CONM6E + CONM6F;
+            JalveVel.Edge.Scripting.FormulaData CONM6G = IF((((SMA4 > SMA5) & (SMA5 > SMA2)) & (SMA2 > SMA1)) & (SMA1 > SMA3), -6, 0);
+            CONM6G.Name = "ConM6G";
+            JalveVel.Edge.Scripting.FormulaData M6 = CONM6A + CONM6B + CONM6C + CONM6D + CONM6E + CONM6F + CONM6G;
             M6.Name = "M6";
             JalveVel.Edge.Scripting.FormulaData CONM7A = IF((((SMA5 > SMA3) & (SMA3 > SMA2)) & (SMA2 > SMA4)) & (SMA4 > SMA1), -7, 0);
             CONM7A.Name = "ConM7A";

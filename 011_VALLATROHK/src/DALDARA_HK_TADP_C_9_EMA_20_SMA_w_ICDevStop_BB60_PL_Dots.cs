@@ -722,7 +722,13 @@ namespace VALLATRO.HK
                 & SMA1 > SMA2,
                 -6, 0);
             conM6F.Name = "ConM6F";
-            FormulaData M6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F;
+            FormulaData conM6G = IF(SMA4 > SMA5
+                & SMA5 > SMA2
+                & SMA2 > SMA1
+                & SMA1 > SMA3,
+                -6, 0);
+            conM6G.Name = "ConM6G";
+            FormulaData M6 = conM6A + conM6B + conM6C + conM6D + conM6E + conM6F + conM6G;
             M6.Name = "M6";
             FormulaData conM7A = IF(SMA5 > SMA3
                 & SMA3 > SMA2

@@ -342,7 +342,9 @@ namespace VALLATRO.HK
 			C129.Name = "ConM6E";
 			FormulaData C130 = IF(C16 > C15 & C15 > C17 & C17 > C13 & C13 > C14, -6D, 0D);
 			C130.Name = "ConM6F";
-			FormulaData C131 = C125 + C126 + C127 + C128 + C129 + C130;
+			FormulaData C130a = IF(C16 > C17 & C17 > C14 & C14 > C13 & C13 > C15, -6D, 0D);
+			C130a.Name = "ConM6G";
+			FormulaData C131 = C125 + C126 + C127 + C128 + C129 + C130 + C130a;
 			C131.Name = "M6";
 			FormulaData C132 = IF(C17 > C15 & C15 > C14 & C14 > C16 & C16 > C13, -7D, 0D);
 			C132.Name = "ConM7A";

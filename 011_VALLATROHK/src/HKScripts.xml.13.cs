@@ -193,7 +193,8 @@ namespace VALLATRO.HK
             FormulaData ConM6D = IF(S5 > S4 & S4 > S1 & S1 > S2 & S2 > S3, -6, 0); ConM6D.Name = "ConM6D";
             FormulaData ConM6E = IF(S4 > S5 & S5 > S1 & S1 > S3 & S3 > S2, -6, 0); ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF(S4 > S3 & S3 > S5 & S5 > S1 & S1 > S2, -6, 0); ConM6F.Name = "ConM6F";
-            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F; M6.Name = "M6";
+            FormulaData ConM6G = IF(S4 > S5 & S5 > S2 & S2 > S1 & S1 > S3, -6, 0); ConM6G.Name = "ConM6G";
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G; M6.Name = "M6";
             FormulaData ConM7A = IF(S5 > S3 & S3 > S2 & S2 > S4 & S4 > S1, -7, 0); ConM7A.Name = "ConM7A";
             FormulaData ConM7B = IF(S5 > S2 & S2 > S4 & S4 > S3 & S3 > S1, -7, 0); ConM7B.Name = "ConM7B";
             FormulaData ConM7C = IF(S3 > S5 & S5 > S4 & S4 > S2 & S2 > S1, -7, 0); ConM7C.Name = "ConM7C";

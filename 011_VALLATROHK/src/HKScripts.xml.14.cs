@@ -346,7 +346,9 @@ namespace VALLATRO.HK
             _ConM6E.Name = "ConM6E";
             FormulaData _ConM6F = IF(_SMA4 > _SMA3 & _SMA3 > _SMA5 & _SMA5 > _SMA1 & _SMA1 > _SMA2, -6, 0.0);
             _ConM6F.Name = "ConM6F";
-            FormulaData _M6 = _ConM6A + _ConM6B + _ConM6C + _ConM6D + _ConM6E + _ConM6F;
+            FormulaData _ConM6G = IF(_SMA4 > _SMA5 & _SMA5 > _SMA2 & _SMA2 > _SMA1 & _SMA1 > _SMA3, -6, 0.0);
+            _ConM6G.Name = "ConM6G";
+            FormulaData _M6 = _ConM6A + _ConM6B + _ConM6C + _ConM6D + _ConM6E + _ConM6F + _ConM6G;
             _M6.Name = "M6";
             FormulaData _ConM7A = IF(_SMA5 > _SMA3 & _SMA3 > _SMA2 & _SMA2 > _SMA4 & _SMA4 > _SMA1, -7, 0.0);
             _ConM7A.Name = "ConM7A";

@@ -308,7 +308,9 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             ConM6F.Name = "ConM6F";
-            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+            FormulaData ConM6G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
+            ConM6G.Name = "ConM6G";
+            FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
             M6.Name = "M6";
             FormulaData ConM7A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);
             ConM7A.Name = "ConM7A";
@@ -580,7 +582,9 @@ namespace VALLATRO.HK
             ConM6Eb.Name = "ConM6Eb";
             FormulaData ConM6Fb = IF(SMA4b > SMA3b & SMA3b > SMA5b & SMA5b > SMA1b & SMA1b > SMA2b, -60, 0);
             ConM6Fb.Name = "ConM6Fb";
-            FormulaData M6b = ConM6Ab + ConM6Bb + ConM6Cb + ConM6Db + ConM6Eb + ConM6Fb;
+            FormulaData ConM6Gb = IF(SMA4b > SMA5b & SMA5b > SMA2b & SMA2b > SMA1b & SMA1b > SMA3b, -60, 0);
+            ConM6Gb.Name = "ConM6Gb";
+            FormulaData M6b = ConM6Ab + ConM6Bb + ConM6Cb + ConM6Db + ConM6Eb + ConM6Fb + ConM6Gb;
             M6b.Name = "M6b";
             FormulaData ConM7Ab = IF(SMA5b > SMA3b & SMA3b > SMA2b & SMA2b > SMA4b & SMA4b > SMA1b, -70, 0);
             ConM7Ab.Name = "ConM7Ab";

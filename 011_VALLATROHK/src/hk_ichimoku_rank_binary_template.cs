@@ -182,7 +182,8 @@ namespace VALLATRO.HK
             var result_ConM6D = (IF(result_SMA5 > result_SMA4 & result_SMA4 > result_SMA1 & result_SMA1 > result_SMA2 & result_SMA2 > result_SMA3, -6, 0)); result_ConM6D.Name = "ConM6D";
             var result_ConM6E = (IF(result_SMA4 > result_SMA5 & result_SMA5 > result_SMA1 & result_SMA1 > result_SMA3 & result_SMA3 > result_SMA2, -6, 0)); result_ConM6E.Name = "ConM6E";
             var result_ConM6F = (IF(result_SMA4 > result_SMA3 & result_SMA3 > result_SMA5 & result_SMA5 > result_SMA1 & result_SMA1 > result_SMA2, -6, 0)); result_ConM6F.Name = "ConM6F";
-            var result_M6 = (result_ConM6A + result_ConM6B + result_ConM6C + result_ConM6D + result_ConM6E + result_ConM6F); result_M6.Name = "M6";
+            var result_ConM6G = (IF(result_SMA4 > result_SMA5 & result_SMA5 > result_SMA2 & result_SMA2 > result_SMA1 & result_SMA1 > result_SMA3, -6, 0)); result_ConM6G.Name = "ConM6G";
+            var result_M6 = (result_ConM6A + result_ConM6B + result_ConM6C + result_ConM6D + result_ConM6E + result_ConM6F + result_ConM6G); result_M6.Name = "M6";
 
             var result_ConM7A = (IF(result_SMA5 > result_SMA3 & result_SMA3 > result_SMA2 & result_SMA2 > result_SMA4 & result_SMA4 > result_SMA1, -7, 0)); result_ConM7A.Name = "ConM7A";
             var result_ConM7B = (IF(result_SMA5 > result_SMA2 & result_SMA2 > result_SMA4 & result_SMA4 > result_SMA3 & result_SMA3 > result_SMA1, -7, 0)); result_ConM7B.Name = "ConM7B";
