@@ -198,7 +198,7 @@ namespace VALLATRO.HK
             FormulaData ConM6C = IF(sma3 > sma4 & sma4 > sma5 & sma5 > sma2 & sma2 > sma1, -6, 0); ConM6C.Name = "ConM6C";
             FormulaData ConM6D = IF(sma5 > sma4 & sma4 > sma1 & sma1 > sma2 & sma2 > sma3, -6, 0); ConM6D.Name = "ConM6D";
             FormulaData ConM6E = IF(sma4 > sma5 & sma5 > sma1 & sma1 > sma3 & sma3 > sma2, -6, 0); ConM6E.Name = "ConM6E";
-            FormulaData ConM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma3 & sma3 > sma1, -6, 0); ConM6F.Name = "ConM6F";
+            FormulaData ConM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma1 & sma1 > sma3, -6, 0); ConM6F.Name = "ConM6F";
             FormulaData ConM6G = IF(sma4 > sma3 & sma3 > sma5 & sma5 > sma1 & sma1 > sma2, -6, 0); ConM6G.Name = "ConM6G";
             FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G; M6.Name = "M6";
 
@@ -361,7 +361,7 @@ namespace VALLATRO.HK
             FormulaData ConM6Cz = IF(sma8 > sma9 & sma9 > sma10 & sma10 > sma7 & sma7 > sma6, -60, 0); ConM6Cz.Name = "ConM6Cz";
             FormulaData ConM6Dz = IF(sma10 > sma9 & sma9 > sma6 & sma6 > sma7 & sma7 > sma8, -60, 0); ConM6Dz.Name = "ConM6Dz";
             FormulaData ConM6Ez = IF(sma9 > sma10 & sma10 > sma6 & sma6 > sma8 & sma8 > sma7, -60, 0); ConM6Ez.Name = "ConM6Ez";
-            FormulaData ConM6Fz = IF(sma9 > sma10 & sma10 > sma7 & sma7 > sma8 & sma8 > sma6, -60, 0); ConM6Fz.Name = "ConM6Fz";
+            FormulaData ConM6Fz = IF(sma9 > sma10 & sma10 > sma7 & sma7 > sma6 & sma6 > sma8, -60, 0); ConM6Fz.Name = "ConM6Fz";
             FormulaData ConM6Gz = IF(sma9 > sma8 & sma8 > sma10 & sma10 > sma6 & sma6 > sma7, -60, 0); ConM6Gz.Name = "ConM6Gz";
             FormulaData M6z = ConM6Az + ConM6Bz + ConM6Cz + ConM6Dz + ConM6Ez + ConM6Fz + ConM6Gz; M6z.Name = "M6z";
 

@@ -325,7 +325,7 @@ namespace VALLATRO.HK
             X40.Name = "ConM6D";
             FormulaData X41 = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
             X41.Name = "ConM6E";
-            FormulaData X42 = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            FormulaData X42 = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
             X42.Name = "ConM6F";
             FormulaData X43 = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             X43.Name = "ConM6G";
@@ -623,7 +623,7 @@ namespace VALLATRO.HK
             F97.Name = "ConM6Dz";
             FormulaData F98 = IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, -60, 0);
             F98.Name = "ConM6Ez";
-            FormulaData F99 = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, -60, 0);
+            FormulaData F99 = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z, -60, 0);
             F99.Name = "ConM6Fz";
             FormulaData F100 = IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, -60, 0);
             F100.Name = "ConM6Gz";

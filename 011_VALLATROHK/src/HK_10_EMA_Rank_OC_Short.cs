@@ -753,7 +753,7 @@ namespace VALLATRO.HK
             ConM6E.Name = "ConM6E";
 
             FormulaData ConM6F = IF(
-                    (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1),
+                    (SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3),
                     -6, 0
                 );
             ConM6F.Name = "ConM6F";
@@ -1506,7 +1506,7 @@ namespace VALLATRO.HK
             ConM6Ez.Name = "ConM6Ez";
 
             FormulaData ConM6Fz = IF(
-                    (SMA4z > SMA5z) & (SMA5z > SMA2z) & (SMA2z > SMA3z) & (SMA3z > SMA1z),
+                    (SMA4z > SMA5z) & (SMA5z > SMA2z) & (SMA2z > SMA1z) & (SMA1z > SMA3z),
                     -60, 0
                 );
             ConM6Fz.Name = "ConM6Fz";

@@ -309,7 +309,7 @@ public class HK_10_MA_Rank : FormulaBase
         ConM6D.Name ="ConM6D";
         FormulaData ConM6E=IF((F5>F6)&(F6>F2)&(F2>F4)&(F4>F3),-6.0,0.0);
         ConM6E.Name ="ConM6E";
-        FormulaData ConM6F=IF((F5>F6)&(F6>F3)&(F3>F4)&(F4>F2),-6.0,0.0);
+        FormulaData ConM6F=IF((F5>F6)&(F6>F3)&(F3>F2)&(F2>F4),-6.0,0.0);
         ConM6F.Name ="ConM6F";
         FormulaData ConM6G=IF((F5>F4)&(F4>F6)&(F6>F2)&(F2>F3),-6.0,0.0);
         ConM6G.Name ="ConM6G";
@@ -588,7 +588,7 @@ public class HK_10_MA_Rank : FormulaBase
         ConM6Dz.Name ="ConM6Dz";
         FormulaData ConM6Ez=IF((F10>F11)&(F11>F7)&(F7>F9)&(F9>F8),-60.0,0.0);
         ConM6Ez.Name ="ConM6Ez";
-        FormulaData ConM6Fz=IF((F10>F11)&(F11>F8)&(F8>F9)&(F9>F7),-60.0,0.0);
+        FormulaData ConM6Fz=IF((F10>F11)&(F11>F8)&(F8>F7)&(F7>F9),-60.0,0.0);
         ConM6Fz.Name ="ConM6Fz";
         FormulaData ConM6Gz=IF((F10>F9)&(F9>F11)&(F11>F7)&(F7>F8),-60.0,0.0);
         ConM6Gz.Name ="ConM6Gz";

@@ -434,7 +434,7 @@ namespace VALLATRO.HK
 			FormulaData ConM6E = IF((SMA4 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA3) & (SMA3 > SMA2), -6, 0);
 			ConM6E.Name = "ConM6E";
 
-			FormulaData ConM6F = IF((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA1), -6, 0);
+			FormulaData ConM6F = IF((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3), -6, 0);
 			ConM6F.Name = "ConM6F";
 
 			FormulaData ConM6G = IF((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2), -6, 0);
@@ -842,7 +842,7 @@ namespace VALLATRO.HK
 			FormulaData ConM6Ez = IF((SMA4z > SMA5z) & (SMA5z > SMA1z) & (SMA1z > SMA3z) & (SMA3z > SMA2z), -60, 0);
 			ConM6Ez.Name = "ConM6Ez";
 
-			FormulaData ConM6Fz = IF((SMA4z > SMA5z) & (SMA5z > SMA2z) & (SMA2z > SMA3z) & (SMA3z > SMA1z), -60, 0);
+			FormulaData ConM6Fz = IF((SMA4z > SMA5z) & (SMA5z > SMA2z) & (SMA2z > SMA1z) & (SMA1z > SMA3z), -60, 0);
 			ConM6Fz.Name = "ConM6Fz";
 
 			FormulaData ConM6Gz = IF((SMA4z > SMA3z) & (SMA3z > SMA5z) & (SMA5z > SMA1z) & (SMA1z > SMA2z), -60, 0);

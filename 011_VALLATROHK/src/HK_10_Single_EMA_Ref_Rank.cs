@@ -340,7 +340,7 @@ namespace VALLATRO.HK
             conM6D.Name = "ConM6D";
             JalveVel.Edge.Scripting.FormulaData conM6E = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma5) & (sma5 > sma1)) & ((sma1 > sma3) & (sma3 > sma2)), -6, 0);
             conM6E.Name = "ConM6E";
-            JalveVel.Edge.Scripting.FormulaData conM6F = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma5) & (sma5 > sma2)) & ((sma2 > sma3) & (sma3 > sma1)), -6, 0);
+            JalveVel.Edge.Scripting.FormulaData conM6F = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma5) & (sma5 > sma2)) & ((sma2 > sma1) & (sma1 > sma3)), -6, 0);
             conM6F.Name = "ConM6F";
             JalveVel.Edge.Scripting.FormulaData conM6G = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4 > sma3) & (sma3 > sma5)) & ((sma5 > sma1) & (sma1 > sma2)), -6, 0);
             conM6G.Name = "ConM6G";
@@ -619,7 +619,7 @@ namespace VALLATRO.HK
             conM6Dz.Name = "ConM6Dz";
             JalveVel.Edge.Scripting.FormulaData conM6Ez = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma5z) & (sma5z > sma1z)) & ((sma1z > sma3z) & (sma3z > sma2z)), -60, 0);
             conM6Ez.Name = "ConM6Ez";
-            JalveVel.Edge.Scripting.FormulaData conM6Fz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma5z) & (sma5z > sma2z)) & ((sma2z > sma3z) & (sma3z > sma1z)), -60, 0);
+            JalveVel.Edge.Scripting.FormulaData conM6Fz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma5z) & (sma5z > sma2z)) & ((sma2z > sma1z) & (sma1z > sma3z)), -60, 0);
             conM6Fz.Name = "ConM6Fz";
             JalveVel.Edge.Scripting.FormulaData conM6Gz = VALLATRO.HK.HK_10_Single_EMA_Ref_Rank.IF(((sma4z > sma3z) & (sma3z > sma5z)) & ((sma5z > sma1z) & (sma1z > sma2z)), -60, 0);
             conM6Gz.Name = "ConM6Gz";

@@ -331,7 +331,7 @@ namespace VALLATRO.HK
             conM6D.Name = "ConM6D";
             FormulaData conM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
             conM6E.Name = "ConM6E";
-            FormulaData conM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            FormulaData conM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
             conM6F.Name = "ConM6F";
             FormulaData conM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             conM6G.Name = "ConM6G";
@@ -628,7 +628,7 @@ namespace VALLATRO.HK
             conM6Dz.Name = "ConM6Dz";
             FormulaData conM6Ez = IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, -60, 0);
             conM6Ez.Name = "ConM6Ez";
-            FormulaData conM6Fz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, -60, 0);
+            FormulaData conM6Fz = IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z, -60, 0);
             conM6Fz.Name = "ConM6Fz";
             FormulaData conM6Gz = IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, -60, 0);
             conM6Gz.Name = "ConM6Gz";

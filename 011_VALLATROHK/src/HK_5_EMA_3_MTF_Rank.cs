@@ -336,7 +336,7 @@ namespace VALLATRO.HK
                 ConM6D.Name = "ConM6D";
                 FormulaData ConM6E = FormulaBase.IF(DP4>DP5 & DP5>DP1 & DP1>DP3 & DP3>DP2,-6,0);
                 ConM6E.Name = "ConM6E";
-                FormulaData ConM6F = FormulaBase.IF(DP4>DP5 & DP5>DP2 & DP2>DP3 & DP3>DP1,-6,0);
+                FormulaData ConM6F = FormulaBase.IF(DP4>DP5 & DP5>DP2 & DP2>DP1 & DP1>DP3,-6,0);
                 ConM6F.Name = "ConM6F";
                 FormulaData ConM6G = FormulaBase.IF(DP4>DP3 & DP3>DP5 & DP5>DP1 & DP1>DP2,-6,0);
                 ConM6G.Name = "ConM6G";
@@ -612,7 +612,7 @@ namespace VALLATRO.HK
                 ConM6DW.Name = "ConM6DW";
                 FormulaData ConM6EW = FormulaBase.IF(WD4>WD5 & WD5>WD1 & WD1>WD3 & WD3>WD2,-60,0);
                 ConM6EW.Name = "ConM6EW";
-                FormulaData ConM6FW = FormulaBase.IF(WD4>WD5 & WD5>WD2 & WD2>WD3 & WD3>WD1,-60,0);
+                FormulaData ConM6FW = FormulaBase.IF(WD4>WD5 & WD5>WD2 & WD2>WD1 & WD1>WD3,-60,0);
                 ConM6FW.Name = "ConM6FW";
                 FormulaData ConM6GW = FormulaBase.IF(WD4>WD3 & WD3>WD5 & WD5>WD1 & WD1>WD2,-60,0);
                 ConM6GW.Name = "ConM6GW";
@@ -883,7 +883,7 @@ namespace VALLATRO.HK
                 ConM6DM.Name = "ConM6DM";
                 FormulaData ConM6EM = FormulaBase.IF(MP4>MP5 & MP5>MP1 & MP1>MP3 & MP3>MP2,-600,0);
                 ConM6EM.Name = "ConM6EM";
-                FormulaData ConM6FM = FormulaBase.IF(MP4>MP5 & MP5>MP2 & MP2>MP3 & MP3>MP1,-600,0);
+                FormulaData ConM6FM = FormulaBase.IF(MP4>MP5 & MP5>MP2 & MP2>MP1 & MP1>MP3,-600,0);
                 ConM6FM.Name = "ConM6FM";
                 FormulaData ConM6GM = FormulaBase.IF(MP4>MP3 & MP3>MP5 & MP5>MP1 & MP1>MP2,-600,0);
                 ConM6GM.Name = "ConM6GM";

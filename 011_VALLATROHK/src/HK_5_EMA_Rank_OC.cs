@@ -186,7 +186,7 @@ namespace VALLATRO.HK
             FormulaData M6C = IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0); M6C.Name = "ConM6C";
             FormulaData M6D = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0); M6D.Name = "ConM6D";
             FormulaData M6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0); M6E.Name = "ConM6E";
-            FormulaData M6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0); M6F.Name = "ConM6F";
+            FormulaData M6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0); M6F.Name = "ConM6F";
             FormulaData M6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0); M6G.Name = "ConM6G";
             FormulaData M6 = M6A + M6B + M6C + M6D + M6E + M6F + M6G; M6.Name = "M6";
 

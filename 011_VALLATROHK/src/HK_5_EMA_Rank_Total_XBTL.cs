@@ -214,7 +214,7 @@ namespace VALLATRO.HK
             FormulaData ConM6C = FormulaBase.IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6d, 0d); ConM6C.Name="ConM6C";
             FormulaData ConM6D = FormulaBase.IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6d, 0d); ConM6D.Name="ConM6D";
             FormulaData ConM6E = FormulaBase.IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6d, 0d); ConM6E.Name="ConM6E";
-            FormulaData ConM6F = FormulaBase.IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6d, 0d); ConM6F.Name="ConM6F";
+            FormulaData ConM6F = FormulaBase.IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6d, 0d); ConM6F.Name="ConM6F";
             FormulaData ConM6G = FormulaBase.IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6d, 0d); ConM6G.Name="ConM6G";
 
             FormulaData M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G; M6.Name="M6";

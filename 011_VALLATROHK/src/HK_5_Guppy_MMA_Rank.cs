@@ -152,7 +152,7 @@ namespace VALLATRO.HK
           var ConM6C = IF(Ma3>Ma4 &Ma4>Ma5 &Ma5>Ma2 &Ma2>Ma1,-6,0);ConM6C.Name = "ConM6C";
           var ConM6D = IF(Ma5>Ma4 &Ma4>Ma1 &Ma1>Ma2 &Ma2>Ma3,-6,0);ConM6D.Name = "ConM6D";
           var ConM6E = IF(Ma4>Ma5 &Ma5>Ma1 &Ma1>Ma3 &Ma3>Ma2,-6,0);ConM6E.Name = "ConM6E";
-          var ConM6F = IF(Ma4>Ma5 &Ma5>Ma2 &Ma2>Ma3 &Ma3>Ma1,-6,0);ConM6F.Name = "ConM6F";
+          var ConM6F = IF(Ma4>Ma5 &Ma5>Ma2 &Ma2>Ma1 &Ma1>Ma3,-6,0);ConM6F.Name = "ConM6F";
           var ConM6G = IF(Ma4>Ma3 &Ma3>Ma5 &Ma5>Ma1 &Ma1>Ma2,-6,0); ConM6G.Name = "ConM6G";
           var M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G;M6.Name = "M6";
           var ConM7A = IF(Ma5>Ma3 &Ma3>Ma2 &Ma2>Ma4 &Ma4>Ma1,-7,0);ConM7A.Name = "ConM7A";

@@ -288,7 +288,7 @@ namespace VALLATRO.HK {
             FormulaData s_M6e = IF(s_SMA4> s_SMA5 & s_SMA5>s_SMA1 & 
                                 s_SMA1>s_SMA3 & s_SMA3>s_SMA2, -6, 0);s_M6e.Name="ConM6E"; 
             FormulaData s_M6f = IF(s_SMA4> s_SMA5 & s_SMA5>s_SMA2 & 
-                                s_SMA2>s_SMA3 & s_SMA3>s_SMA1, -6, 0);s_M6f.Name="ConM6F";
+                                s_SMA2>s_SMA1 & s_SMA1>s_SMA3, -6, 0);s_M6f.Name="ConM6F";
             FormulaData s_M6g = IF(s_SMA4> s_SMA3 & s_SMA3>s_SMA5 & 
                                 s_SMA5>s_SMA1 & s_SMA1>s_SMA2, -6, 0);s_M6g.Name="ConM6G"; 
             FormulaData s_M6  = s_M6a+s_M6b+s_M6c+s_M6d+s_M6e+s_M6f+s_M6g;s_M6.Name="M6";   

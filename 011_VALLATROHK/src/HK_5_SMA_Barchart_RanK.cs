@@ -290,7 +290,7 @@ namespace VALLATRO.HK
             Min6D.Name = "ConM6D";
             FormulaData Min6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
             Min6E.Name = "ConM6E";
-            FormulaData Min6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            FormulaData Min6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
             Min6F.Name = "ConM6F";
             FormulaData Min6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             Min6G.Name = "ConM6G";

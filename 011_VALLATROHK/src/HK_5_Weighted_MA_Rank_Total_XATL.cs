@@ -189,7 +189,7 @@ namespace VALLATRO.HK
 			FormulaData ConM6C = IF(Sma3>Sma4 & Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma1 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6C.Name = "ConM6C";
 			FormulaData ConM6D = IF(Sma5>Sma4 & Sma4>Sma1 & Sma1>Sma2 & Sma2>Sma3 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6D.Name = "ConM6D";
 			FormulaData ConM6E = IF(Sma4>Sma5 & Sma5>Sma1 & Sma1>Sma3 & Sma3>Sma2 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6E.Name = "ConM6E";
-			FormulaData ConM6F = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma3 & Sma3>Sma1 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6F.Name = "ConM6F";
+			FormulaData ConM6F = IF(Sma4>Sma5 & Sma5>Sma2 & Sma2>Sma1 & Sma1>Sma3 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6F.Name = "ConM6F";
 			FormulaData ConM6G = IF(Sma4>Sma3 & Sma3>Sma5 & Sma5>Sma1 & Sma1>Sma2 , (FormulaData)(-6), (FormulaData)0 ) ; ConM6G.Name = "ConM6G";
 			FormulaData M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G; M6.Name = "M6";
 		

@@ -301,7 +301,7 @@ public class HK_5_Wilders_MA_Rank : FormulaBase
         ConM6D.Name = "ConM6D";
         FormulaData ConM6E = IF(sma4 > sma5 & sma5 > sma1 & sma1 > sma3 & sma3 > sma2, -6, 0);
         ConM6E.Name = "ConM6E";
-        FormulaData ConM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma3 & sma3 > sma1, -6, 0);
+        FormulaData ConM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma1 & sma1 > sma3, -6, 0);
         ConM6F.Name = "ConM6F";
         FormulaData ConM6G = IF(sma4 > sma3 & sma3 > sma5 & sma5 > sma1 & sma1 > sma2, -6, 0);
         ConM6G.Name = "ConM6G";

@@ -319,7 +319,7 @@ namespace VALLATRO.HK
             CONM6D.Name = "ConM6D";
             var CONM6E = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6.0D, 0.0D);
             CONM6E.Name = "ConM6E";
-            var CONM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6.0D, 0.0D);
+            var CONM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6.0D, 0.0D);
             CONM6F.Name = "ConM6F";
             var CONM6G = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6.0D, 0.0D);
             CONM6G.Name = "ConM6G";

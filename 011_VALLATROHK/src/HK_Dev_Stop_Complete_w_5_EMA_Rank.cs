@@ -279,7 +279,7 @@ namespace VALLATRO.HK
             conM6D.Name="ConM6D";
             FormulaData conM6E = IF(sma4 > sma5 & sma5 > sma1 & sma1 > sma3 & sma3 > sma2, -6.0, 0.0);
             conM6E.Name="ConM6E";
-            FormulaData conM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma3 & sma3 > sma1, -6.0, 0.0);
+            FormulaData conM6F = IF(sma4 > sma5 & sma5 > sma2 & sma2 > sma1 & sma1 > sma3, -6.0, 0.0);
             conM6F.Name="ConM6F";
             FormulaData conM6G = IF(sma4 > sma3 & sma3 > sma5 & sma5 > sma1 & sma1 > sma2, -6.0, 0.0);
             conM6G.Name="ConM6G";

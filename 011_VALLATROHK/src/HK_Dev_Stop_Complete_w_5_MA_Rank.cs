@@ -301,7 +301,7 @@ namespace VALLATRO.HK
             DS_min6Down4.Name = "ConM6D";
             FormulaData DS_min6Down5 = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0);
             DS_min6Down5.Name = "ConM6E";
-            FormulaData DS_min6Down6 = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            FormulaData DS_min6Down6 = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
             DS_min6Down6.Name = "ConM6F";
             FormulaData DS_min6Down7 = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
             DS_min6Down7.Name = "ConM6G";

@@ -289,7 +289,7 @@ namespace VALLATRO.HK
 				T123x44x55x4_N6A.Name = "ConM6D";
 				FormulaData T123x44x55x4_N6A1 = IF((SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2), -6, 0);
 				T123x44x55x4_N6A1.Name = "ConM6E";
-				FormulaData T123x44x55x4_N6A2 = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1), -6, 0);
+				FormulaData T123x44x55x4_N6A2 = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3), -6, 0);
 				T123x44x55x4_N6A2.Name = "ConM6F";
 				FormulaData T123x44x55x4_N6A3 = IF((SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2), -6, 0);
 				T123x44x55x4_N6A3.Name = "ConM6G";

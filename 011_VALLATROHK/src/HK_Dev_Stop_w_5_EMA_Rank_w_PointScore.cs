@@ -174,7 +174,7 @@ namespace VALLATRO.HK
             var ConM6C = IF(MA3 > MA4 & MA4 > MA5 & MA5 > MA2 & MA2 > MA1, F(-6), F(0)); ConM6C.Name = "ConM6C";
             var ConM6D = IF(MA5 > MA4 & MA4 > MA1 & MA1 > MA2 & MA2 > MA3, F(-6), F(0)); ConM6D.Name = "ConM6D";
             var ConM6E = IF(MA4 > MA5 & MA5 > MA1 & MA1 > MA3 & MA3 > MA2, F(-6), F(0)); ConM6E.Name = "ConM6E";
-            var ConM6F = IF(MA4 > MA5 & MA5 > MA2 & MA2 > MA3 & MA3 > MA1, F(-6), F(0)); ConM6F.Name = "ConM6F";
+            var ConM6F = IF(MA4 > MA5 & MA5 > MA2 & MA2 > MA1 & MA1 > MA3, F(-6), F(0)); ConM6F.Name = "ConM6F";
             var ConM6G = IF(MA4 > MA3 & MA3 > MA5 & MA5 > MA1 & MA1 > MA2, F(-6), F(0)); ConM6G.Name = "ConM6G";
             var M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G; M6.Name = "M6";
 

@@ -166,7 +166,7 @@ namespace VALLATRO.HK
             FormulaData CONM6C = IF((SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1), -6.0, 0.0); CONM6C.Name = "ConM6C";
             FormulaData CONM6D = IF((SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3), -6.0, 0.0); CONM6D.Name = "ConM6D";
             FormulaData CONM6E = IF((SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2), -6.0, 0.0); CONM6E.Name = "ConM6E";
-            FormulaData CONM6F = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1), -6.0, 0.0); CONM6F.Name = "ConM6F";
+            FormulaData CONM6F = IF((SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3), -6.0, 0.0); CONM6F.Name = "ConM6F";
             FormulaData CONM6G = IF((SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2), -6.0, 0.0); CONM6G.Name = "ConM6G";
             FormulaData M6 = CONM6A + CONM6B + CONM6C + CONM6D + CONM6E + CONM6F + CONM6G; M6.Name = "M6";
             FormulaData CONM7A = IF((SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1), -7.0, 0.0); CONM7A.Name = "ConM7A";

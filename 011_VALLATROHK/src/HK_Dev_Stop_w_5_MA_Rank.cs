@@ -284,7 +284,7 @@ namespace VALLATRO.HK
 			 ConM6D.Name = "ConM6D";
 			 FormulaData ConM6E = IF(SMA4X > SMA5X & SMA5X > SMA1X & SMA1X > SMA3X & SMA3X > SMA2X, -6, 0);
 			 ConM6E.Name = "ConM6E";
-			 FormulaData ConM6F = IF(SMA4X > SMA5X & SMA5X > SMA2X & SMA2X > SMA3X & SMA3X > SMA1X, -6, 0);
+			 FormulaData ConM6F = IF(SMA4X > SMA5X & SMA5X > SMA2X & SMA2X > SMA1X & SMA1X > SMA3X, -6, 0);
 			 ConM6F.Name = "ConM6F";
 			 FormulaData ConM6G = IF(SMA4X > SMA3X & SMA3X > SMA5X & SMA5X > SMA1X & SMA1X > SMA2X, -6, 0);
 			 ConM6G.Name = "ConM6G";

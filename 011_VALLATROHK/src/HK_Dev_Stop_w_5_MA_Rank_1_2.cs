@@ -298,7 +298,7 @@ namespace VALLATRO.HK
 			ConM6D.Name = @"ConM6D";
 			FormulaData ConM6E = FormulaBase.IF( (ma4 >ma5) & (ma5 > ma1 ) &  (ma1 >ma3) & (ma3 > ma2), -6 , 0);
 			ConM6E.Name = @"ConM6E";
-			FormulaData ConM6F = FormulaBase.IF( (ma4 >ma5) & (ma5 > ma2 ) &  (ma2 >ma3) & (ma3 > ma1), -6 , 0);
+			FormulaData ConM6F = FormulaBase.IF( (ma4 >ma5) & (ma5 > ma2 ) &  (ma2 >ma1) & (ma1 > ma3), -6 , 0);
 			ConM6F.Name = @"ConM6F";
 			FormulaData ConM6G = FormulaBase.IF( (ma4 >ma3) & (ma3 > ma5 ) &  (ma5 >ma1) & (ma1 > ma2), -6 , 0);
 			ConM6G.Name = @"ConM6G";

@@ -194,7 +194,7 @@ namespace VALLATRO.HK
             FormulaData ConM6C = Named(IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, -6, 0), "ConM6C");
             FormulaData ConM6D = Named(IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6, 0), "ConM6D");
             FormulaData ConM6E = Named(IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6, 0), "ConM6E");
-            FormulaData ConM6F = Named(IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0), "ConM6F");
+            FormulaData ConM6F = Named(IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0), "ConM6F");
             FormulaData ConM6G = Named(IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0), "ConM6G");
             FormulaData M6 = Named(ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G, "M6");
 

@@ -616,7 +616,7 @@ namespace VALLATRO.HK
 
 
             FormulaData ConM6F;
-            ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, -6, 0);
+            ConM6F = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
             ConM6F.Name = "ConM6F";
 
 

@@ -291,7 +291,7 @@ namespace VALLATRO.HK
             ConM6DData.Name = "ConM6D";
             FormulaData ConM6EData = IF(SMA4Data > SMA5Data & SMA5Data > SMA1Data & SMA1Data > SMA3Data & SMA3Data > SMA2Data, -6, 0);
             ConM6EData.Name = "ConM6E";
-            FormulaData ConM6FData = IF(SMA4Data > SMA5Data & SMA5Data > SMA2Data & SMA2Data > SMA3Data & SMA3Data > SMA1Data, -6, 0);
+            FormulaData ConM6FData = IF(SMA4Data > SMA5Data & SMA5Data > SMA2Data & SMA2Data > SMA1Data & SMA1Data > SMA3Data, -6, 0);
             ConM6FData.Name = "ConM6F";
             FormulaData ConM6GData = IF(SMA4Data > SMA3Data & SMA3Data > SMA5Data & SMA5Data > SMA1Data & SMA1Data > SMA2Data, -6, 0);
             ConM6GData.Name = "ConM6G";

@@ -595,7 +595,7 @@ namespace VALLATRO.HK
             , -6, 0);
             ConM6E.Name = "ConM6E";
             FormulaData ConM6F = IF((SMA4 > SMA5 & SMA5 > SMA2
-           & SMA2 > SMA3 & SMA3 > SMA1)
+           & SMA2 > SMA1 & SMA1 > SMA3)
 
             , -6, 0);
             ConM6F.Name = "ConM6F";

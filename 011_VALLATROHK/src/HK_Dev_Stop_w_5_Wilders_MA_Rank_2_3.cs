@@ -161,7 +161,7 @@ namespace VALLATRO.HK {
             FormulaData ConM6C = IF(V4 > V5 & V5 > V6 & V6 > V3 & V3 > V2, -6, 0); ConM6C.Name = "ConM6C";
             FormulaData ConM6D = IF(V6 > V5 & V5 > V2 & V2 > V3 & V3 > V4, -6, 0); ConM6D.Name = "ConM6D";
             FormulaData ConM6E = IF(V5 > V6 & V6 > V2 & V2 > V4 & V4 > V3, -6, 0); ConM6E.Name = "ConM6E";
-            FormulaData ConM6F = IF(V5 > V6 & V6 > V3 & V3 > V4 & V4 > V2, -6, 0); ConM6F.Name = "ConM6F";
+            FormulaData ConM6F = IF(V5 > V6 & V6 > V3 & V3 > V2 & V2 > V4, -6, 0); ConM6F.Name = "ConM6F";
             FormulaData ConM6G = IF(V5 > V4 & V4 > V6 & V6 > V2 & V2 > V3, -6, 0); ConM6G.Name = "ConM6G";
             FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G; M6.Name = "M6";
             FormulaData ConM7A = IF(V6 > V4 & V4 > V3 & V3 > V5 & V5 > V2, -7, 0); ConM7A.Name = "ConM7A";

@@ -288,7 +288,7 @@ namespace VALLATRO.HK
             _D15.Name = "ConM6D";
             FormulaData _E15 = IF(((_SMA4 > _SMA5) & (_SMA5 > _SMA1) & (_SMA1 > _SMA3) & (_SMA3 > _SMA2)), -6, 0);
             _E15.Name = "ConM6E";
-            FormulaData _F15 = IF(((_SMA4 > _SMA5) & (_SMA5 > _SMA2) & (_SMA2 > _SMA3) & (_SMA3 > _SMA1)), -6, 0);
+            FormulaData _F15 = IF(((_SMA4 > _SMA5) & (_SMA5 > _SMA2) & (_SMA2 > _SMA1) & (_SMA1 > _SMA3)), -6, 0);
             _F15.Name = "ConM6F";
             FormulaData _G15 = IF(((_SMA4 > _SMA3) & (_SMA3 > _SMA5) & (_SMA5 > _SMA1) & (_SMA1 > _SMA2)), -6, 0);
             _G15.Name = "ConM6G";

@@ -193,7 +193,7 @@ namespace VALLATRO.HK {
             FormulaData ConM6C = (FormulaData)IF(SMA3 > SMA4 & SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1, (FormulaData)(-6D), (FormulaData)0D); ConM6C.Name = "ConM6C";
             FormulaData ConM6D = (FormulaData)IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, (FormulaData)(-6D), (FormulaData)0D); ConM6D.Name = "ConM6D";
             FormulaData ConM6E = (FormulaData)IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, (FormulaData)(-6D), (FormulaData)0D); ConM6E.Name = "ConM6E";
-            FormulaData ConM6F = (FormulaData)IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1, (FormulaData)(-6D), (FormulaData)0D); ConM6F.Name = "ConM6F";
+            FormulaData ConM6F = (FormulaData)IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, (FormulaData)(-6D), (FormulaData)0D); ConM6F.Name = "ConM6F";
             FormulaData ConM6G = (FormulaData)IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, (FormulaData)(-6D), (FormulaData)0D); ConM6G.Name = "ConM6G";
             FormulaData M6 = (FormulaData)(ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G); M6.Name = "M6";
             FormulaData ConM7A = (FormulaData)IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, (FormulaData)(-7D), (FormulaData)0D); ConM7A.Name = "ConM7A";
@@ -332,7 +332,7 @@ namespace VALLATRO.HK {
             FormulaData ConM6Cz = (FormulaData)IF(SMA3z > SMA4z & SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z, (FormulaData)(-60D), (FormulaData)0D); ConM6Cz.Name = "ConM6Cz";
             FormulaData ConM6Dz = (FormulaData)IF(SMA5z > SMA4z & SMA4z > SMA1z & SMA1z > SMA2z & SMA2z > SMA3z, (FormulaData)(-60D), (FormulaData)0D); ConM6Dz.Name = "ConM6Dz";
             FormulaData ConM6Ez = (FormulaData)IF(SMA4z > SMA5z & SMA5z > SMA1z & SMA1z > SMA3z & SMA3z > SMA2z, (FormulaData)(-60D), (FormulaData)0D); ConM6Ez.Name = "ConM6Ez";
-            FormulaData ConM6Fz = (FormulaData)IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA3z & SMA3z > SMA1z, (FormulaData)(-60D), (FormulaData)0D); ConM6Fz.Name = "ConM6Fz";
+            FormulaData ConM6Fz = (FormulaData)IF(SMA4z > SMA5z & SMA5z > SMA2z & SMA2z > SMA1z & SMA1z > SMA3z, (FormulaData)(-60D), (FormulaData)0D); ConM6Fz.Name = "ConM6Fz";
             FormulaData ConM6Gz = (FormulaData)IF(SMA4z > SMA3z & SMA3z > SMA5z & SMA5z > SMA1z & SMA1z > SMA2z, (FormulaData)(-60D), (FormulaData)0D); ConM6Gz.Name = "ConM6Gz";
             FormulaData M6z = (FormulaData)(ConM6Az + ConM6Bz + ConM6Cz + ConM6Dz + ConM6Ez + ConM6Fz + ConM6Gz); M6z.Name = "M6z";
             FormulaData ConM7Az = (FormulaData)IF(SMA5z > SMA3z & SMA3z > SMA2z & SMA2z > SMA4z & SMA4z > SMA1z, (FormulaData)(-70D), (FormulaData)0D); ConM7Az.Name = "ConM7Az";

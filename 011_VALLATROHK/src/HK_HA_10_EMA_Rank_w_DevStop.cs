@@ -193,7 +193,7 @@ FormulaData ConM6B = IF(SMA3>SMA5 & SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2, -6, 0);Co
 FormulaData ConM6C = IF(SMA3>SMA4 & SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1, -6, 0);ConM6C.Name = "ConM6C";
 FormulaData ConM6D = IF(SMA5>SMA4 & SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3, -6, 0);ConM6D.Name = "ConM6D";
 FormulaData ConM6E = IF(SMA4>SMA5 & SMA5>SMA1 & SMA1>SMA3 & SMA3>SMA2, -6, 0);ConM6E.Name = "ConM6E";
-FormulaData ConM6F = IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA3 & SMA3>SMA1, -6, 0);ConM6F.Name = "ConM6F";
+FormulaData ConM6F = IF(SMA4>SMA5 & SMA5>SMA2 & SMA2>SMA1 & SMA1>SMA3, -6, 0);ConM6F.Name = "ConM6F";
 FormulaData ConM6G = IF(SMA4>SMA3 & SMA3>SMA5 & SMA5>SMA1 & SMA1>SMA2, -6, 0);ConM6G.Name = "ConM6G";
 FormulaData M6 = ConM6A+ConM6B+ConM6C+ConM6D+ConM6E+ConM6F+ConM6G;M6.Name = "M6";
 FormulaData ConM7A = IF(SMA5>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1, -7, 0);ConM7A.Name = "ConM7A";
@@ -330,7 +330,7 @@ FormulaData ConM6Bz = IF(SMA3z >SMA5z & SMA5z >SMA4z & SMA4z >SMA1z & SMA1z >SMA
 FormulaData ConM6Cz = IF(SMA3z >SMA4z & SMA4z >SMA5z & SMA5z >SMA2z & SMA2z >SMA1z, -60, 0);ConM6Cz.Name = "ConM6Cz";
 FormulaData ConM6Dz = IF(SMA5z >SMA4z & SMA4z >SMA1z & SMA1z >SMA2z & SMA2z >SMA3z, -60, 0);ConM6Dz.Name = "ConM6Dz";
 FormulaData ConM6Ez = IF(SMA4z >SMA5z & SMA5z >SMA1z & SMA1z >SMA3z & SMA3z >SMA2z, -60, 0);ConM6Ez.Name = "ConM6Ez";
-FormulaData ConM6Fz = IF(SMA4z >SMA5z & SMA5z >SMA2z & SMA2z >SMA3z & SMA3z >SMA1z, -60, 0);ConM6Fz.Name = "ConM6Fz";
+FormulaData ConM6Fz = IF(SMA4z >SMA5z & SMA5z >SMA2z & SMA2z >SMA1z & SMA1z >SMA3z, -60, 0);ConM6Fz.Name = "ConM6Fz";
 FormulaData ConM6Gz = IF(SMA4z >SMA3z & SMA3z >SMA5z & SMA5z >SMA1z & SMA1z >SMA2z, -60, 0);ConM6Gz.Name = "ConM6Gz";
 FormulaData M6z = ConM6Az+ConM6Bz+ConM6Cz+ConM6Dz+ConM6Ez+ConM6Fz+ConM6Gz;M6z.Name = "M6z";
 FormulaData ConM7Az = IF(SMA5z >SMA3z & SMA3z >SMA2z & SMA2z >SMA4z & SMA4z >SMA1z, -70, 0);ConM7Az.Name = "ConM7Az";
