@@ -351,7 +351,9 @@ namespace VALLATRO.HK
             AA_6_71.Name = "ConM6E";
             FormulaData AA_6_72 = IF(AA_4 > AA_3 & AA_3 > AA_5 & AA_5 > AA_1 & AA_1 > AA_2, -6, 0);
             AA_6_72.Name = "ConM6F";
-            FormulaData AA6_15 = AA_6_67 + AA_6_68 + AA_6_69 + AA_6_70 + AA_6_71 + AA_6_72;
+            FormulaData AA_6_72b = IF(AA_4 > AA_5 & AA_5 > AA_2 & AA_2 > AA_1 & AA_1 > AA_3, -6, 0);
+            AA_6_72b.Name = "ConM6G";
+            FormulaData AA6_15 = AA_6_67 + AA_6_68 + AA_6_69 + AA_6_70 + AA_6_71 + AA_6_72 + AA_6_72b;
             AA6_15.Name = "M6";
             FormulaData AA_6_73 = IF(AA_5 > AA_3 & AA_3 > AA_2 & AA_2 > AA_4 & AA_4 > AA_1, -7, 0);
             AA_6_73.Name = "ConM7A";

@@ -475,7 +475,10 @@ namespace VALLATRO.HK
 			var PM6f = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6.0, 0.0);
 			PM6f.Name = "ConM6F";
 			
-			var M6 = PM6a + PM6b + PM6c + PM6d + PM6e + PM6f;
+			var PM6g = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6.0, 0.0);
+			PM6g.Name = "ConM6G";
+			
+			var M6 = PM6a + PM6b + PM6c + PM6d + PM6e + PM6f + PM6g;
 			M6.Name = "M6";
 			
 			var PM7a = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7.0, 0.0);

@@ -207,7 +207,8 @@ namespace VALLATRO.HK
             var ConM6d = IF(SMA5 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -6d, 0d); ConM6d.Name = "ConM6D";
             var ConM6e = IF(SMA4 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -6d, 0d); ConM6e.Name = "ConM6E";
             var ConM6f = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6d, 0d); ConM6f.Name = "ConM6F";
-            var M6 = ConM6a + ConM6b + ConM6c + ConM6d + ConM6e + ConM6f; M6.Name = "M6";
+            var ConM6g = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6d, 0d); ConM6g.Name = "ConM6G";
+            var M6 = ConM6a + ConM6b + ConM6c + ConM6d + ConM6e + ConM6f + ConM6g; M6.Name = "M6";
 
             var ConM7a = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7d, 0d); ConM7a.Name = "ConM7A";
             var ConM7b = IF(SMA5 > SMA2 & SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -7d, 0d); ConM7b.Name = "ConM7B";

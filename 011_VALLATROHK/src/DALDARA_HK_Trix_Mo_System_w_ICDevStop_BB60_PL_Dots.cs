@@ -360,7 +360,9 @@ namespace VALLATRO.HK
 			Con16E.Name = "ConM6E";
 			FormulaData Con16F = IF(SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA1 & SMA1 > SMA2, -6, 0);
 			Con16F.Name = "ConM6F";
-			FormulaData M6 = Con16A + Con16B + Con16C + Con16D + Con16E + Con16F;
+			FormulaData Con16G = IF(SMA4 > SMA5 & SMA5 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -6, 0);
+			Con16G.Name = "ConM6G";
+			FormulaData M6 = Con16A + Con16B + Con16C + Con16D + Con16E + Con16F + Con16G;
 			M6.Name = "M6";
 
 			FormulaData Con17A = IF(SMA5 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -7, 0);

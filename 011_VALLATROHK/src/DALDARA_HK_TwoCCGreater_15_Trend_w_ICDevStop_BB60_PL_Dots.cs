@@ -377,7 +377,9 @@ namespace VALLATRO.HK
 		    ConM6E.Name = "ConM6E";
 		FormulaData ConM6F = IF(((SMA4 > SMA3) & (SMA3 > SMA5) & (SMA5 > SMA1) & (SMA1 > SMA2)), -6, 0);
 		    ConM6F.Name = "ConM6F";
-		FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F;
+		FormulaData ConM6G = IF(((SMA4 > SMA5) & (SMA5 > SMA2) & (SMA2 > SMA1) & (SMA1 > SMA3)), -6, 0);
+		    ConM6G.Name = "ConM6G";
+		FormulaData M6 = ConM6A + ConM6B + ConM6C + ConM6D + ConM6E + ConM6F + ConM6G;
 		    M6.Name = "M6";
 
 		FormulaData ConM7A = IF(((SMA5 > SMA3) & (SMA3 > SMA2) & (SMA2 > SMA4) & (SMA4 > SMA1)), -7, 0);
