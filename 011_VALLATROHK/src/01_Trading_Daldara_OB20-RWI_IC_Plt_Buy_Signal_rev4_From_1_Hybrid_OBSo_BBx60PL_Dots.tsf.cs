@@ -370,20 +370,20 @@ namespace VALLATRO.HK
                      IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,
                      IF(DALDARA==21 & A20==1 & CloseDn,STOCK,double.NaN)))))))))))))))))))));  AA4.Name="AA4";    AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
     // In mode 22 the bar is coloured red below the ribbon, blue at or above its upper edge, and
-    // gold strictly inside it.
+    // gold inside it (or on PLmn).
     FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK ,double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
     FormulaData AA6 = IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK ,double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
     FormulaData AA7 = IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK ,double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
     FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK ,double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK ,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK ,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+    FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK ,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+    FormulaData AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK ,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
     // Mode 23 applies the same three-way split against the lower and upper of Tenkan and Kijun.
     FormulaData AA11 = IF(DALDARA==23 & CLOSE<MNTK & Closeup,STOCK ,double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
     FormulaData AA12 = IF(DALDARA==23 & CLOSE<MNTK & CloseDn,STOCK ,double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
     FormulaData AA13 = IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK ,double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
     FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK ,double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    FormulaData AA15 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MxTK & Closeup,STOCK ,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA16 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MxTK & CloseDn,STOCK ,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+    FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MxTK & Closeup,STOCK ,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+    FormulaData AA16 = IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MxTK & CloseDn,STOCK ,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);SETTEXTVISIBLE(AA11,false);SETTEXTVISIBLE(AA12,false);SETTEXTVISIBLE(AA13,false);SETTEXTVISIBLE(AA14,false);SETTEXTVISIBLE(AA15,false);SETTEXTVISIBLE(AA16,false);
 	  // Only the listed series are returned and drawn. The ranking, RWI and intermediate series
 	  // are used only in the calculations above.

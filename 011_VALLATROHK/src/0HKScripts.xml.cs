@@ -629,10 +629,10 @@ namespace VALLATRO.HK
             FormulaData AA12 = IF(DALDARA==2 & CLOSE>=PLmx & CloseDn, STOCK,  Double.NaN );
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA13 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK,  Double.NaN );
+            FormulaData AA13 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK,  Double.NaN );
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK,  Double.NaN );
+            FormulaData AA14 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK,  Double.NaN );
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // DALDARA = 3
@@ -648,10 +648,10 @@ namespace VALLATRO.HK
             FormulaData AA18 = IF(DALDARA==3 & CLOSE>=MxTK & CloseDn, STOCK,  Double.NaN );
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             AA18.Name = "AA18";
-            FormulaData AA19 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK,  Double.NaN );
+            FormulaData AA19 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK,  Double.NaN );
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             AA19.Name = "AA19";
-            FormulaData AA20 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK,  Double.NaN );
+            FormulaData AA20 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK,  Double.NaN );
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             AA20.Name = "AA20";
 

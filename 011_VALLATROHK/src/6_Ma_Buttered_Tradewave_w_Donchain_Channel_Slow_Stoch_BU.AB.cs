@@ -183,22 +183,22 @@ namespace VALLATRO.HK
         var bar2 = IF(DALDARA == 1 & CLOSE < mn1 & closeDn, STOCK, double.NaN); bar2.Name = "AA2"; bar2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var bar3 = IF(DALDARA == 1 & CLOSE >= mx1 & closeUp, STOCK, double.NaN); bar3.Name = "AA3"; bar3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var bar4 = IF(DALDARA == 1 & CLOSE >= mx1 & closeDn, STOCK, double.NaN); bar4.Name = "AA4"; bar4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-        // The band test uses a strict > against mn1, so a close exactly equal to mn1 is left out
-        // of all six rule-1 bars. Rules 2 and 3 behave the same way against mn2 and mn3.
-        var bar5 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE > mn1 & closeUp, STOCK, double.NaN); bar5.Name = "AA5"; bar5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var bar6 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE > mn1 & closeDn, STOCK, double.NaN); bar6.Name = "AA6"; bar6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        // A close exactly on mn1, below mx1, is gold. Rules 2 and 3 behave the same way against
+        // mn2 and mn3.
+        var bar5 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE >= mn1 & closeUp, STOCK, double.NaN); bar5.Name = "AA5"; bar5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var bar6 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE >= mn1 & closeDn, STOCK, double.NaN); bar6.Name = "AA6"; bar6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         var bar7 = IF(DALDARA == 2 & CLOSE < mn2 & closeUp, STOCK, double.NaN); bar7.Name = "AA7"; bar7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var bar8 = IF(DALDARA == 2 & CLOSE < mn2 & closeDn, STOCK, double.NaN); bar8.Name = "AA8"; bar8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var bar9 = IF(DALDARA == 2 & CLOSE >= mx2 & closeUp, STOCK, double.NaN); bar9.Name = "AA9"; bar9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var bar10 = IF(DALDARA == 2 & CLOSE >= mx2 & closeDn, STOCK, double.NaN); bar10.Name = "AA10"; bar10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-        var bar11 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE > mn2 & closeUp, STOCK, double.NaN); bar11.Name = "AA11"; bar11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var bar12 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE > mn2 & closeDn, STOCK, double.NaN); bar12.Name = "AA12"; bar12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var bar11 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE >= mn2 & closeUp, STOCK, double.NaN); bar11.Name = "AA11"; bar11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var bar12 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE >= mn2 & closeDn, STOCK, double.NaN); bar12.Name = "AA12"; bar12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         var bar13 = IF(DALDARA == 3 & CLOSE < mn3 & closeUp, STOCK, double.NaN); bar13.Name = "AA13"; bar13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var bar14 = IF(DALDARA == 3 & CLOSE < mn3 & closeDn, STOCK, double.NaN); bar14.Name = "AA14"; bar14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var bar15 = IF(DALDARA == 3 & CLOSE >= mx3 & closeUp, STOCK, double.NaN); bar15.Name = "AA15"; bar15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var bar16 = IF(DALDARA == 3 & CLOSE >= mx3 & closeDn, STOCK, double.NaN); bar16.Name = "AA16"; bar16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-        var bar17 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE > mn3 & closeUp, STOCK, double.NaN); bar17.Name = "AA17"; bar17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var bar18 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE > mn3 & closeDn, STOCK, double.NaN); bar18.Name = "AA18"; bar18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var bar17 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE >= mn3 & closeUp, STOCK, double.NaN); bar17.Name = "AA17"; bar17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var bar18 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE >= mn3 & closeDn, STOCK, double.NaN); bar18.Name = "AA18"; bar18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         // Rules 4 and 5 compare the double-smoothed stochastic lines, D against DS and WD against
         // WDS, rather than price against smoothed lines. These rules have no Gold state.
         var bar19 = IF(DALDARA == 4 & stochD < stochDS & closeUp, STOCK, double.NaN); bar19.Name = "AA19"; bar19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");

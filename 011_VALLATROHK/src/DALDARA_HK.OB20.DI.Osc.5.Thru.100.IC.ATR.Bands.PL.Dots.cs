@@ -484,8 +484,7 @@ FormulaData DIOsc10 =   PDI(HIGH, LOW, CLOSE, 50) - MDI(HIGH, LOW, CLOSE, 50);
 					AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 					// DALDARA 22 splits the close against the DD pivot pair as below PLmn, at or above
-					// PLmx, or strictly between. A close exactly equal to PLmn while PLmn < PLmx
-					// matches none of the three, and that bar stays uncoloured.
+					// PLmx, or between (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 					FormulaData AA5 =	IF(DALDARA==22 & CLOSE < PLmn & Closeup, STOCK, NaN);
 					AA5.Name = "AA5";
 					AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -502,17 +501,16 @@ FormulaData DIOsc10 =   PDI(HIGH, LOW, CLOSE, 50) - MDI(HIGH, LOW, CLOSE, 50);
 					AA8.Name = "AA8";
 					AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-					FormulaData AA9 =	IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+					FormulaData AA9 =	IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
 					AA9.Name = "AA9";
 					AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 						
-					FormulaData AA10 =	IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+					FormulaData AA10 =	IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
 					AA10.Name = "AA10";
 					AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 					
 					// DALDARA 23 uses the same three-way split against the Tenkan/Kijun pair. A close
-					// equal to MnTK below MxTK matches none of them, and when Tenkan equals Kijun
-					// only the >= MxTK case can hold.
+					// exactly on MnTK, below MxTK, is gold.
 					FormulaData AA11 =	IF(DALDARA==23 & CLOSE < MnTK & Closeup, STOCK, NaN);
 					AA11.Name = "AA11";
 					AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -529,11 +527,11 @@ FormulaData DIOsc10 =   PDI(HIGH, LOW, CLOSE, 50) - MDI(HIGH, LOW, CLOSE, 50);
 					AA14.Name = "AA14";
 					AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-					FormulaData AA15 =	IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+					FormulaData AA15 =	IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
 					AA15.Name = "AA15";
 					AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-					FormulaData AA16 =	IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+					FormulaData AA16 =	IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
 					AA16.Name = "AA16";
 					AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

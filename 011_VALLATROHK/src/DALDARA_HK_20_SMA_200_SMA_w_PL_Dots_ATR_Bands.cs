@@ -240,7 +240,7 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             // Mode 3 compares the close with the pair of pivot averages. Below both is dark red,
-            // at or above both is blue, and strictly between them is gold.
+            // at or above both is blue, and between them (or on PLmn) is gold.
             FormulaData AA17 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup , STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -253,10 +253,10 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn , STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 uses the same three-way split as mode 3, but against the Tenkan and Kijun
@@ -273,10 +273,10 @@ namespace VALLATRO.HK
             FormulaData AA26 = IF(DALDARA == 4 & CLOSE >= MxTK & CloseDn , STOCK, double.NaN);
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA27 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
+            FormulaData AA27 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
+            FormulaData AA28 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

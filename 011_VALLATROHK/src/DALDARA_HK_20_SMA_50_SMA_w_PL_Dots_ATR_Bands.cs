@@ -259,8 +259,8 @@ namespace VALLATRO.HK
 			var AA16 = IF(DALDARA == 2.0 & BearP == -3.0 & CloseDn, STOCK, double.NaN);
 			AA16.Name = (System.String)"AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			// In mode 3, CLOSE equal to PLmn is matched by no condition, unless PLmn equals PLmx,
-			// in which case the >= PLmx branch takes it. Mode 4 treats MnTK the same way.
+			// In mode 3, a close exactly on PLmn, below PLmx, is gold. Mode 4 treats MnTK the
+			// same way.
 			var AA17 = IF(DALDARA == 3.0 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			AA17.Name = (System.String)"AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -273,10 +273,10 @@ namespace VALLATRO.HK
 			var AA20 = IF(DALDARA == 3.0 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA20.Name = (System.String)"AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA21 = IF(DALDARA == 3.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			var AA21 = IF(DALDARA == 3.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA21.Name = (System.String)"AA21";
 			AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA22 = IF(DALDARA == 3.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			var AA22 = IF(DALDARA == 3.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA22.Name = (System.String)"AA22";
 			AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			var AA23 = IF(DALDARA == 4.0 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -291,10 +291,10 @@ namespace VALLATRO.HK
 			var AA26 = IF(DALDARA == 4.0 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			AA26.Name = (System.String)"AA26";
 			AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA27 = IF(DALDARA == 4.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			var AA27 = IF(DALDARA == 4.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA27.Name = (System.String)"AA27";
 			AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA28 = IF(DALDARA == 4.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			var AA28 = IF(DALDARA == 4.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA28.Name = (System.String)"AA28";
 			AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -699,8 +699,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
 
-            // In mode 2, a close exactly equal to PLmn matches none of AA5 to AA10, so that bar is
-            // not coloured. Mode 3 behaves the same way at MnTK.
+            // In mode 2, a close exactly on PLmn, below PLmx, is gold. Mode 3 behaves the same way
+            // at MnTK.
             var AA5 = IF(DALDARA == 2&CLOSE< PLmn & Closeup, STOCK, double.NaN);
 
             AA5.Name = "AA5";
@@ -736,7 +736,7 @@ namespace VALLATRO.HK
 
             // When DD equals DD1, PLmn equals PLmx, so this middle range is empty and only the red
             // or blue bars can show.
-            var AA9 = IF(DALDARA == 2&CLOSE> PLmn &CLOSE< PLmx & Closeup, STOCK, double.NaN);
+            var AA9 = IF(DALDARA == 2&CLOSE>= PLmn &CLOSE< PLmx & Closeup, STOCK, double.NaN);
 
             AA9.Name = "AA9";
 
@@ -746,7 +746,7 @@ namespace VALLATRO.HK
 
 
 
-            var AA10 = IF(DALDARA == 2&CLOSE> PLmn & CLOSE< PLmx &CloseDn, STOCK, double.NaN);
+            var AA10 = IF(DALDARA == 2&CLOSE>= PLmn & CLOSE< PLmx &CloseDn, STOCK, double.NaN);
 
             AA10.Name = "AA10";
 
@@ -786,7 +786,7 @@ namespace VALLATRO.HK
 
 
 
-            var AA15 = IF(DALDARA == 3 &CLOSE> MnTK & CLOSE< MxTK & Closeup, STOCK, double.NaN);
+            var AA15 = IF(DALDARA == 3 &CLOSE>= MnTK & CLOSE< MxTK & Closeup, STOCK, double.NaN);
 
             AA15.Name = "AA15";
 
@@ -796,7 +796,7 @@ namespace VALLATRO.HK
 
 
 
-            var AA16 = IF(DALDARA == 3 &CLOSE> MnTK & CLOSE< MxTK & CloseDn, STOCK, double.NaN);
+            var AA16 = IF(DALDARA == 3 &CLOSE>= MnTK & CLOSE< MxTK & CloseDn, STOCK, double.NaN);
 
             AA16.Name = "AA16";
 

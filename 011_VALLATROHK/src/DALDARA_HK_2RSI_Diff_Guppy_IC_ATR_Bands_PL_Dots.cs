@@ -331,9 +331,8 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            // DALDARA 16 compares the close with the band between DD and DD1. A close equal to PLmn
-            // while below PLmx matches none of AA9, AA11 or AA13, so that bar stays uncoloured;
-            // the same holds for MnTK under DALDARA 17.
+            // DALDARA 16 compares the close with the band between DD and DD1. A close exactly on
+            // PLmn, below PLmx, is gold; the same holds for MnTK under DALDARA 17.
             FormulaData AA9 = IF(DALDARA==16 &  CLOSE < PLmn & Closeup,STOCK,double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -350,11 +349,11 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            FormulaData AA13 = IF(DALDARA==16 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+            FormulaData AA13 = IF(DALDARA==16 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA14= IF(DALDARA==16 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+            FormulaData AA14= IF(DALDARA==16 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -375,11 +374,11 @@ namespace VALLATRO.HK
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            FormulaData AA19 = IF(DALDARA==17 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+            FormulaData AA19 = IF(DALDARA==17 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA20= IF(DALDARA==17 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+            FormulaData AA20= IF(DALDARA==17 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -209,23 +209,23 @@ namespace VALLATRO.HK
 
 
             // Mode 16 colours by the close's position against the DD/DD1 strip. Red is below, blue
-            // is at or above the top, and gold is strictly inside. A close exactly equal to PLmn
-            // while still below PLmx matches none of the six cases and is not drawn.
+            // is at or above the top, and gold is inside (or on PLmn). A close exactly on PLmn,
+            // below PLmx, is gold.
             FormulaData AA9 = IF((DALDARA == 16) & (CLOSE < PLmn) & (Closeup), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA10 = IF((DALDARA == 16) & (CLOSE < PLmn) & (CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA11 = IF((DALDARA == 16) & (CLOSE >= PLmx) & (Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA12 = IF((DALDARA == 16) & (CLOSE >= PLmx) & (CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA13 = IF((DALDARA == 16) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF((DALDARA == 16) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA13 = IF((DALDARA == 16) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA14 = IF((DALDARA == 16) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 17 applies the same three-zone rule to the range between Tenkan and Kijun. A
-            // close exactly at MnTK while below MxTK likewise matches no case.
+            // close exactly on MnTK, below MxTK, is gold.
             FormulaData AA15 = IF((DALDARA == 17) & (CLOSE < MnTK) & (Closeup), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA16 = IF((DALDARA == 17) & (CLOSE < MnTK) & (CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA17 = IF((DALDARA == 17) & (CLOSE >= MxTK) & (Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA18 = IF((DALDARA == 17) & (CLOSE >= MxTK) & (CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA19 = IF((DALDARA == 17) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF((DALDARA == 17) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA19 = IF((DALDARA == 17) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA20 = IF((DALDARA == 17) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Series text is hidden so the coloured bars do not add value labels to the chart.
             SETTEXTVISIBLE(AA1, false);

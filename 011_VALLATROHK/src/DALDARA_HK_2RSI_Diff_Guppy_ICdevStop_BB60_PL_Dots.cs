@@ -1070,17 +1070,16 @@ namespace VALLATRO.HK
             CrossTotalDiff_Dn2_306.Name = "AA12";
             CrossTotalDiff_Dn2_306.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The gold test uses strict bounds on both sides, so a close exactly equal to PLmn is
-            // not gold.
+            // A close exactly on PLmn, below PLmx, is gold.
             FormulaData GoldUp_Up_308 = FormulaBase.IF(
-                (DALDARA == 16) & (this.CLOSE > PLmn_214) & (this.CLOSE < PLmx_212) & Closeup_222,
+                (DALDARA == 16) & (this.CLOSE >= PLmn_214) & (this.CLOSE < PLmx_212) & Closeup_222,
                 base.STOCK, double.NaN);
             GoldUp_Up_308.Name = "AA13";
             GoldUp_Up_308.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
             FormulaData GoldUp_Dn_310 = FormulaBase.IF(
-                (DALDARA == 16) & (this.CLOSE > PLmn_214) & (this.CLOSE < PLmx_212) & CloseDn_223,
+                (DALDARA == 16) & (this.CLOSE >= PLmn_214) & (this.CLOSE < PLmx_212) & CloseDn_223,
                 base.STOCK, double.NaN);
             GoldUp_Dn_310.Name = "AA14";
             GoldUp_Dn_310.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -1116,16 +1115,16 @@ namespace VALLATRO.HK
             ZigZagUP_Dn_316.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // Again, the strict bounds mean a close exactly equal to MnTK is not gold.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData GoldDown_Up_317 = FormulaBase.IF(
-                (DALDARA == 17) & (this.CLOSE > MINTK_29) & (this.CLOSE < MAXTK_28) & Closeup_222,
+                (DALDARA == 17) & (this.CLOSE >= MINTK_29) & (this.CLOSE < MAXTK_28) & Closeup_222,
                 base.STOCK, double.NaN);
             GoldDown_Up_317.Name = "AA19";
             GoldDown_Up_317.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
             FormulaData GoldDown_Dn_319 = FormulaBase.IF(
-                (DALDARA == 17) & (this.CLOSE > MINTK_29) & (this.CLOSE < MAXTK_28) & CloseDn_223,
+                (DALDARA == 17) & (this.CLOSE >= MINTK_29) & (this.CLOSE < MAXTK_28) & CloseDn_223,
                 base.STOCK, double.NaN);
             GoldDown_Dn_319.Name = "AA20";
             GoldDown_Dn_319.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -110,23 +110,22 @@ namespace VALLATRO.HK{
             var AA7 = IF(DALDARA==2 & CLOSE>=A2 & Closeup,STOCK,double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8 = IF(DALDARA==2 & CLOSE>=A2 & CloseDn,STOCK,double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // In the band modes, a close exactly equal to the lower bound matches no condition and
-            // gets no coloured bar. A close equal to the upper bound is coloured blue, and gold is
-            // only for closes strictly inside the band.
+            // A close exactly on Mn, below Mx, is gold. A close equal to the upper bound is
+            // coloured blue, and gold is for closes inside the band or on Mn.
             var AA9 = IF(DALDARA==3 & CLOSE<Mn & Closeup,STOCK,double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             var AA10 = IF(DALDARA==3 & CLOSE<Mn & CloseDn,STOCK,double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             var AA11 = IF(DALDARA==3 & CLOSE>=Mx & Closeup,STOCK,double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA12 = IF(DALDARA==3 & CLOSE>=Mx & CloseDn,STOCK,double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA13 = IF(DALDARA==3 & CLOSE>Mn & CLOSE<Mx & Closeup,STOCK,double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF(DALDARA==3 & CLOSE>Mn & CLOSE<Mx & CloseDn,STOCK,double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA13 = IF(DALDARA==3 & CLOSE>=Mn & CLOSE<Mx & Closeup,STOCK,double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA14 = IF(DALDARA==3 & CLOSE>=Mn & CLOSE<Mx & CloseDn,STOCK,double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Same rules as the band mode, applied to the Tenkan/Kijun bounds.
             var AA15 = IF(DALDARA==4 & CLOSE<MnTK & Closeup,STOCK,double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             var AA16 = IF(DALDARA==4 & CLOSE<MnTK & CloseDn,STOCK,double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             var AA17 = IF(DALDARA==4 & CLOSE>=MxTK & Closeup,STOCK,double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA18 = IF(DALDARA==4 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA19 = IF(DALDARA==4 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA20 = IF(DALDARA==4 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA19 = IF(DALDARA==4 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA20 = IF(DALDARA==4 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             // Same rules again, applied to the cloud bounds.
@@ -134,8 +133,8 @@ namespace VALLATRO.HK{
             var AA22 = IF(DALDARA==5 & CLOSE<MnSAB & CloseDn,STOCK,double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             var AA23 = IF(DALDARA==5 & CLOSE>=MxSAB & Closeup,STOCK,double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA24 = IF(DALDARA==5 & CLOSE>=MxSAB & CloseDn,STOCK,double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA25 = IF(DALDARA==5 & CLOSE>MnSAB & CLOSE<MxSAB & Closeup,STOCK,double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA26 = IF(DALDARA==5 & CLOSE>MnSAB & CLOSE<MxSAB & CloseDn,STOCK,double.NaN); AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA25 = IF(DALDARA==5 & CLOSE>=MnSAB & CLOSE<MxSAB & Closeup,STOCK,double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA26 = IF(DALDARA==5 & CLOSE>=MnSAB & CLOSE<MxSAB & CloseDn,STOCK,double.NaN); AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
 
             SETTEXTVISIBLE(AA1, false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);

@@ -94,8 +94,7 @@ namespace VALLATRO.HK
             FormulaData CloseDn = CLOSE < REF(CLOSE, 1);
             CloseDn.Name = "CloseDn";
             // With DALDARA 1 a bar is painted only when exactly one of the AA1-AA6 conditions holds; a
-            // close exactly equal to Mn, or equal to Mx with Mn below it, matches none and stays
-            // unpainted.
+            // close exactly on Mn, below Mx, is gold.
             FormulaData AA1 = IF((((DALDARA == 1) & (CLOSE >= Mx)) & Closeup), STOCK, double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -108,10 +107,10 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF((((DALDARA == 1) & (CLOSE < Mn)) & CloseDn), STOCK, double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA5 = IF((((((DALDARA == 1) & (CLOSE > Mn)) & (CLOSE < Mx)) & Closeup)), STOCK, double.NaN);
+            FormulaData AA5 = IF((((((DALDARA == 1) & (CLOSE >= Mn)) & (CLOSE < Mx)) & Closeup)), STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF((((((DALDARA == 1) & (CLOSE > Mn)) & (CLOSE < Mx)) & CloseDn)), STOCK, double.NaN);
+            FormulaData AA6 = IF((((((DALDARA == 1) & (CLOSE >= Mn)) & (CLOSE < Mx)) & CloseDn)), STOCK, double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // With DALDARA 2 colour follows threeCC; DALDARA values other than 1 or 2, e.g. 0 or 1.5,

@@ -151,8 +151,7 @@ FormulaData AA5 = IF(((DALDARA==1)&(Sys==0)&AB),STOCK,JalveVel.Edge.Scripting.Fo
 AA5.Name = "AA5";  AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
 FormulaData AA6 = IF(((DALDARA==1)&(Sys==0)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA6.Name = "AA6";  AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
-// The three DALDARA 2 states use <, >= and a strict range, so a close exactly equal to PLmn while PLmn
-// is below PLmx matches none of them and that bar gets no colour.
+// A close exactly on PLmn, below PLmx, is gold.
 FormulaData AA7 = IF(((DALDARA==2)&(CLOSE<PLmn)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA7.Name = "AA7";  AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
 FormulaData AA8 = IF(((DALDARA==2)&(CLOSE<PLmn)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
@@ -161,12 +160,11 @@ FormulaData AA9 = IF(((DALDARA==2)&(CLOSE>=PLmx)&AB),STOCK,JalveVel.Edge.Scripti
 AA9.Name = "AA9";  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 FormulaData AA10 = IF(((DALDARA==2)&(CLOSE>=PLmx)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA10.Name = "AA10";  AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-FormulaData AA11 = IF(((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
+FormulaData AA11 = IF(((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA11.Name = "AA11";  AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-FormulaData AA12 = IF(((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
+FormulaData AA12 = IF(((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA12.Name = "AA12";  AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
-// This follows the same split as DALDARA 2: a close exactly on MnTK while Tenkan and Kijun differ gets
-// no colour.
+// A close exactly on MnTK, below MxTK, is gold.
 FormulaData AA13 = IF(((DALDARA==3)&(CLOSE<MnTK)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA13.Name = "AA13";  AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
 FormulaData AA14 = IF(((DALDARA==3)&(CLOSE<MnTK)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
@@ -175,9 +173,9 @@ FormulaData AA15 = IF(((DALDARA==3)&(CLOSE>=MxTK)&AB),STOCK,JalveVel.Edge.Script
 AA15.Name = "AA15";  AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 FormulaData AA16 = IF(((DALDARA==3)&(CLOSE>=MxTK)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA16.Name = "AA16";  AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-FormulaData AA17 = IF(((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
+FormulaData AA17 = IF(((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&AB),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA17.Name = "AA17";  AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-FormulaData AA18 = IF(((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
+FormulaData AA18 = IF(((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&AC),STOCK,JalveVel.Edge.Scripting.FormulaData.NaN); 
 AA18.Name = "AA18";  AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 SETTEXTVISIBLE((AA1),false); 
 SETTEXTVISIBLE((AA2),false); 

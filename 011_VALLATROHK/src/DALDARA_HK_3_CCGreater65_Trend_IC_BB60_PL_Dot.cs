@@ -99,13 +99,13 @@ namespace VALLATRO.HK
 		    FormulaData AA5=IF(DALDARA==1 &Sys==0 &Closeup,STOCK,Double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 		    FormulaData AA6=IF(DALDARA==1 &Sys==0 &CloseDn,STOCK,Double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		    // In mode 2 a close below PLmn is red and a close at or above PLmx is blue. A close
-		    // strictly between them is gold.
+		    // between them (or on PLmn) is gold.
 		    FormulaData AA7=IF(DALDARA==2 & CLOSE < PLmn &Closeup,STOCK,Double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		    FormulaData AA8=IF(DALDARA==2 & CLOSE < PLmn & CloseDn,STOCK,Double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		    FormulaData AA9= IF(DALDARA==2 & CLOSE >= PLmx &Closeup,STOCK,Double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		    FormulaData AA10= IF(DALDARA==2 & CLOSE >= PLmx & CloseDn,STOCK,Double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		    FormulaData AA11= IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx &Closeup,STOCK,Double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		    FormulaData AA12= IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		    FormulaData AA11= IF(DALDARA==2 & CLOSE >= PLmn & CLOSE < PLmx &Closeup,STOCK,Double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		    FormulaData AA12= IF(DALDARA==2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		    
 		    // Mode 3 applies a similar red/blue/gold split against the lower and upper of
 		    // Tenkan and Kijun, with a close equal to the lower counted as gold.

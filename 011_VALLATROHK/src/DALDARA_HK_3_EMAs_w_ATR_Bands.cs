@@ -96,18 +96,18 @@ namespace VALLATRO.HK
 		    // or down; bars match at most one, and NaN leaves a bar undrawn.
 		    FormulaData  AA1 = IF(DALDARA==1 & CLOSE<Mn & Closeup,STOCK,double.NaN);AA1.Name="AA1"; AA1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 		    FormulaData  AA2 = IF(DALDARA==1 & CLOSE<Mn & CloseDn,STOCK,double.NaN);AA2.Name="AA2"; AA2.SetAttrs("width3,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");		
-		    // A close exactly on Mx counts as above. A close exactly on Mn, with Mn below Mx,
-		    // falls in no bucket and stays uncoloured.
+		    // A close exactly on Mx counts as above. A close exactly on Mn, below Mx, is
+		    // gold.
 		    FormulaData  AA3 = IF(DALDARA==1 & CLOSE>=Mx & Closeup,STOCK,double.NaN);AA3.Name="AA3"; AA3.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 		    FormulaData  AA4 = IF(DALDARA==1 & CLOSE>=Mx & CloseDn,STOCK,double.NaN);AA4.Name="AA4"; AA4.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
-		    FormulaData  AA5 = IF(DALDARA==1 & CLOSE<Mx & CLOSE>Mn & Closeup,STOCK,double.NaN);AA5.Name="AA5";  AA5.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold"); 
-		    FormulaData  AA6 = IF(DALDARA==1 & CLOSE<Mx & CLOSE>Mn & CloseDn,STOCK,double.NaN);AA6.Name="AA6"; AA6.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
+		    FormulaData  AA5 = IF(DALDARA==1 & CLOSE<Mx & CLOSE>=Mn & Closeup,STOCK,double.NaN);AA5.Name="AA5";  AA5.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold"); 
+		    FormulaData  AA6 = IF(DALDARA==1 & CLOSE<Mx & CLOSE>=Mn & CloseDn,STOCK,double.NaN);AA6.Name="AA6"; AA6.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 		    FormulaData  AA7 = IF(DALDARA==2 & CLOSE<Mn2 & Closeup,STOCK,double.NaN);AA7.Name="AA7"; AA7.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed"); 
 		    FormulaData  AA8 = IF(DALDARA==2 & CLOSE<Mn2 & CloseDn,STOCK,double.NaN);AA8.Name="AA8"; AA8.SetAttrs("width3,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");		
 		    FormulaData  AA9 = IF(DALDARA==2 & CLOSE>=Mx2 & Closeup,STOCK,double.NaN);AA9.Name="AA9"; AA9.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 		    FormulaData  AA10 = IF(DALDARA==2 & CLOSE>=Mx2 & CloseDn,STOCK,double.NaN);AA10.Name="AA10"; AA10.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");  
-		    FormulaData  AA11 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>Mn2 & Closeup,STOCK,double.NaN);AA11.Name="AA11";  AA11.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold"); 
-		    FormulaData  AA12 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>Mn2 & CloseDn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
+		    FormulaData  AA11 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>=Mn2 & Closeup,STOCK,double.NaN);AA11.Name="AA11";  AA11.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold"); 
+		    FormulaData  AA12 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>=Mn2 & CloseDn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
 		    SETTEXTVISIBLE(AA1,false);
 		    SETTEXTVISIBLE(AA2,false);

@@ -623,9 +623,8 @@ namespace VALLATRO.HK
             FormulaData AA12=IF(DALDARA==8 & A6==1 & CloseDn,STOCK,IF(DALDARA==9 & A7==1 & CloseDn,STOCK,IF(DALDARA==10 & A8==1 & CloseDn,STOCK,IF(DALDARA==11 & A9==1 & CloseDn,STOCK,IF(DALDARA==12 & A10==1 & CloseDn,STOCK,double.NaN)))));
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Mode 13 splits on the band between PLmn and PLmx. A close exactly equal to PLmn,
-            // while PLmn is below PLmx, matches none of AA13 to AA18, so that bar is left
-            // uncoloured.
+            // Mode 13 splits on the band between PLmn and PLmx. A close exactly on PLmn, below
+            // PLmx, is gold.
             FormulaData AA13=IF(DALDARA==13 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -638,17 +637,16 @@ namespace VALLATRO.HK
             FormulaData AA16=IF(DALDARA==13 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The strict bounds on both ends exclude closes that touch either line. A close equal
-            // to PLmx is handled by AA15 and AA16 instead.
-            FormulaData AA17=IF(DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+            // The gold test includes PLmn and excludes PLmx. A close equal to PLmx is handled by
+            // AA15 and AA16 instead.
+            FormulaData AA17=IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18=IF(DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+            FormulaData AA18=IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 14 uses the same three-way split, with the lower and upper of Tenkan and Kijun
-            // as the edges. A close exactly on MnTK, while MnTK is below MxTK, again gets no
-            // colour.
+            // as the edges. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA19=IF(DALDARA==14 & CLOSE<MnTK & Closeup,STOCK,double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -661,10 +659,10 @@ namespace VALLATRO.HK
             FormulaData AA22=IF(DALDARA==14 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA23=IF(DALDARA==14 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+            FormulaData AA23=IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA24=IF(DALDARA==14 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+            FormulaData AA24=IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -734,8 +734,7 @@ namespace VALLATRO.HK
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 13 colours a bar by where its close sits against the PL dot envelope. A close
-            // equal to PLmn while still below PLmx matches none of the three cases, so that bar is
-            // not drawn.
+            // exactly on PLmn, below PLmx, is gold.
             FormulaData AA13 = IF(DALDARA == 13 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -748,15 +747,15 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF(DALDARA == 13 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA17 = IF(DALDARA == 13 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA17 = IF(DALDARA == 13 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF(DALDARA == 13 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA18 = IF(DALDARA == 13 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 14 applies the same three-way split against the Tenkan/Kijun span. A close
-            // equal to MnTK while below MxTK is not drawn.
+            // exactly on MnTK, below MxTK, is gold.
             FormulaData AA19 = IF(DALDARA == 14 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -769,10 +768,10 @@ namespace VALLATRO.HK
             FormulaData AA22 = IF(DALDARA == 14 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA23 = IF(DALDARA == 14 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA23 = IF(DALDARA == 14 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA24 = IF(DALDARA == 14 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA24 = IF(DALDARA == 14 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

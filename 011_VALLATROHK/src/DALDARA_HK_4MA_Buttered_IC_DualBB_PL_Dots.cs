@@ -541,19 +541,18 @@ namespace VALLATRO.HK
 			FormulaData AA14=FormulaBase.IF(DALDARA==13 & CLOSE<PLmn & CloseDn,STOCK,(double)Double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData AA15=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & Closeup,STOCK,(double)Double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA16=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & CloseDn,STOCK,(double)Double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// Both bounds are strict here. A close equal to PLmn, or one that lands exactly on
-			// PLmx when PLmn equals PLmx, matches none of AA13 to AA18, so no bar is drawn for it.
-			FormulaData AA17=FormulaBase.IF(DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,(double)Double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18=FormulaBase.IF(DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,(double)Double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA17=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,(double)Double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA18=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,(double)Double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 14 does the same thing against the lower and higher of Tenkan and Kijun. A
-			// close equal to MnTK when MnTK is less than MxTK likewise matches no series.
+			// close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA19=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & Closeup,STOCK,(double)Double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA20=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & CloseDn,STOCK,(double)Double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA21=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & Closeup,STOCK,(double)Double.NaN); AA21.Name="AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA22=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & CloseDn,STOCK,(double)Double.NaN); AA22.Name="AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA23=FormulaBase.IF(DALDARA==14 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,(double)Double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA24=FormulaBase.IF(DALDARA==14 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,(double)Double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA23=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,(double)Double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA24=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,(double)Double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

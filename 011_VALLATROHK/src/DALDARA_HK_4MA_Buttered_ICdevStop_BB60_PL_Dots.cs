@@ -595,23 +595,23 @@ namespace VALLATRO.HK {
       FormulaData AA12 = IF((DALDARA == 8d) & A6 == 1d & CloseDn, STOCK, IF((DALDARA == 9d) & A7 == 1d & CloseDn, STOCK, IF((DALDARA == 10d) & A8 == 1d & CloseDn, STOCK, IF((DALDARA == 11d) & A9 == 1d & CloseDn, STOCK, IF((DALDARA == 12d) & A10 == 1d & CloseDn, STOCK, double.NaN))))); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
       
       // In DALDARA 13, a close below the lower of DD and DD1R is red, a close at or above the higher
-      // one is blue, and a close strictly between them is gold. A close exactly equal to PLmn,
-      // while PLmn is below PLmx, meets none of the three tests and gets no coloured bar.
+      // one is blue, and a close between them (or on PLmn) is gold. A close exactly on PLmn, below
+      // PLmx, is gold.
       FormulaData AA13 = IF((DALDARA == 13d) & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
       FormulaData AA14 = IF((DALDARA == 13d) & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
       FormulaData AA15 = IF((DALDARA == 13d) & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
       FormulaData AA16 = IF((DALDARA == 13d) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA17 = IF((DALDARA == 13d) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA18 = IF((DALDARA == 13d) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+      FormulaData AA17 = IF((DALDARA == 13d) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+      FormulaData AA18 = IF((DALDARA == 13d) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       
       // DALDARA 14 uses the same three-way split against the lower and higher of Tenkan and Kijun. A
-      // close exactly on MnTK, while MnTK is below MxTK, is not drawn.
+      // close exactly on MnTK, below MxTK, is gold.
       FormulaData AA19 = IF((DALDARA == 14d) & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
       FormulaData AA20 = IF((DALDARA == 14d) & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
       FormulaData AA21 = IF((DALDARA == 14d) & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA21.Name="AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
       FormulaData AA22 = IF((DALDARA == 14d) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA22.Name="AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA23 = IF((DALDARA == 14d) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA24 = IF((DALDARA == 14d) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+      FormulaData AA23 = IF((DALDARA == 14d) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+      FormulaData AA24 = IF((DALDARA == 14d) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       
       SETTEXTVISIBLE(AA1, false);
       SETTEXTVISIBLE(AA2, false);     

@@ -360,13 +360,13 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// Strict bounds leave a close exactly equal to PLmn unpainted in mode 2. A close equal
-			// to PLmx takes the AA7/AA8 branch.
-			FormulaData AA9 = IF(DALDARA == 2.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold in mode 2. A close equal to PLmx takes
+			// the AA7/AA8 branch.
+			FormulaData AA9 = IF(DALDARA == 2.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF(DALDARA == 2.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA10 = IF(DALDARA == 2.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -387,13 +387,13 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// As in mode 2, a close equal to MnTK matches no branch. When Tenkan equals Kijun, the
-			// gold branches cannot match.
-			FormulaData AA15 = IF(DALDARA == 3.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			// As in mode 2, a close exactly on MnTK, below MxTK, is gold. When Tenkan equals
+			// Kijun, the gold branches cannot match.
+			FormulaData AA15 = IF(DALDARA == 3.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF(DALDARA == 3.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA16 = IF(DALDARA == 3.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -226,12 +226,12 @@ namespace VALLATRO.HK
             var AA8 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Both bounds here are strict, while AA5-AA8 use < PLmn and >= PLmx. A close exactly
-            // equal to PLmn fails every test, so that bar gets no colour in mode 2.
-            var AA9 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+            // The lower bound here is inclusive and the upper strict, while AA5-AA8 use < PLmn
+            // and >= PLmx. A close exactly on PLmn, below PLmx, is gold in mode 2.
+            var AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+            var AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA11 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, Double.NaN);
@@ -246,12 +246,11 @@ namespace VALLATRO.HK
             var AA14 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to MnTK is excluded here as well as from AA11/AA12, so such a
-            // bar is left uncoloured in mode 3.
-            var AA15 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+            // A close exactly on MnTK, below MxTK, is gold in mode 3.
+            var AA15 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+            var AA16 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
             

@@ -258,14 +258,12 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The gold test is strict on both sides. A close exactly equal to PLmn, or equal to
-            // PLmx when it is also below PLmx, matches none of AA5 to AA10. This happens, for
-            // example, when DD equals DD1.
-            FormulaData AA9 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA9 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -287,11 +285,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

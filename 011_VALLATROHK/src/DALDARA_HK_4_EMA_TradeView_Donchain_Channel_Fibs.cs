@@ -104,19 +104,18 @@ FormulaData CXDN=CLOSE<REF(CLOSE,1);								CXDN.Name="CloseDn";
 //APC模式1設立
 FormulaData AA1=IF((FormulaData)(DALDARA==1) & CLOSE<MN1 & CXUP ,STOCK,double.NaN);		AA1.Name="AA1";		AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 FormulaData AA2=IF((FormulaData)(DALDARA==1) & CLOSE<MN1 & CXDN ,STOCK,double.NaN);		AA2.Name="AA2";		AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-// Above the pair uses >= but between uses strict > MN and < MX, so a close exactly equal to MN1
-// matches none of the three and is left uncoloured.
+// A close exactly on MN1 or MN, below the upper line, is gold.
 FormulaData AA3=IF((FormulaData)(DALDARA==1) & CLOSE>=MX1 & CXUP,STOCK,double.NaN);		AA3.Name="AA3";		AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA4=IF((FormulaData)(DALDARA==1) & CLOSE>=MX1 & CXDN,STOCK,double.NaN);		AA4.Name="AA4";		AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-FormulaData AA5=IF((FormulaData)(DALDARA==1) & CLOSE<MX1 & CLOSE>MN1 & CXUP,STOCK,double.NaN);		AA5.Name="AA5";		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA6=IF((FormulaData)(DALDARA==1) & CLOSE<MX1 & CLOSE>MN1 & CXDN,STOCK,double.NaN);		AA6.Name="AA6";		AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+FormulaData AA5=IF((FormulaData)(DALDARA==1) & CLOSE<MX1 & CLOSE>=MN1 & CXUP,STOCK,double.NaN);		AA5.Name="AA5";		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData AA6=IF((FormulaData)(DALDARA==1) & CLOSE<MX1 & CLOSE>=MN1 & CXDN,STOCK,double.NaN);		AA6.Name="AA6";		AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 //APC模式2設立
 FormulaData AA7=IF((FormulaData)(DALDARA==2) & CLOSE<MN2 & CXUP ,STOCK,double.NaN);		AA7.Name="AA7";		AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 FormulaData AA8=IF((FormulaData)(DALDARA==2) & CLOSE<MN2 & CXDN ,STOCK,double.NaN);		AA8.Name="AA8";		AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 FormulaData AA9=IF((FormulaData)(DALDARA==2) & CLOSE>=MX2 & CXUP,STOCK,double.NaN);		AA9.Name="AA9";		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA10=IF((FormulaData)(DALDARA==2) & CLOSE>=MX2 & CXDN,STOCK,double.NaN);		AA10.Name="AA10";	AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-FormulaData AA11=IF((FormulaData)(DALDARA==2) & CLOSE<MX2 & CLOSE>MN2 & CXUP,STOCK,double.NaN); 	AA11.Name="AA11";	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA12=IF((FormulaData)(DALDARA==2) & CLOSE<MX2 & CLOSE>MN2 & CXDN,STOCK,double.NaN);		AA12.Name="AA12";	AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+FormulaData AA11=IF((FormulaData)(DALDARA==2) & CLOSE<MX2 & CLOSE>=MN2 & CXUP,STOCK,double.NaN); 	AA11.Name="AA11";	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData AA12=IF((FormulaData)(DALDARA==2) & CLOSE<MX2 & CLOSE>=MN2 & CXDN,STOCK,double.NaN);		AA12.Name="AA12";	AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 //除去AA文本
 SETTEXTVISIBLE(AA1,false);

@@ -137,8 +137,8 @@ namespace VALLATRO.HK
 
             //Retracement Area///////////////////////////////////////////////////////////////
             //a5 Stock Section:
-            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             /////////////////////////////////////////////////////////////////////////////////
             //Snake 2!!!!////////////////////////////////////////////////////////////////////
             ////////////////////////////////////////////////////////////////////////////////
@@ -158,8 +158,8 @@ namespace VALLATRO.HK
 						
             //Retracement Area///////////////////////////////////////////////////////////////
             //a5 Stock Section:
-            FormulaData AA11 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA11 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA12 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // This hides the value labels for the bar-colouring series.
             SETTEXTVISIBLE(AA1, false);

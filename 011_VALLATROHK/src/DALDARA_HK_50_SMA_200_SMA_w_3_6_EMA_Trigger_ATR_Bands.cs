@@ -307,8 +307,8 @@ namespace VALLATRO.HK
 			;
 			a_16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			// Rule 3 applies the same three zones to the lines of the 3- and 6-bar EMAs. Below the
-			// lower line is red, at or above the upper line is blue, and strictly between them is
-			// gold.
+			// lower line is red, at or above the upper line is blue, and between them (or on the
+			// lower line) is gold.
 			FormulaData a_17 = FormulaBase.IF((FormulaData)(DALDARA == 3D) & (CLOSE) < (pLmn_) & closeup_,STOCK,(FormulaData)double.NaN);
 			a_17.Name = "AA17"
 			;
@@ -325,16 +325,16 @@ namespace VALLATRO.HK
 			a_20.Name = "AA20"
 			;
 			a_20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData a_21 = FormulaBase.IF((FormulaData)(DALDARA == 3D) & (CLOSE) > (pLmn_) & (CLOSE) < (pLmx_) & closeup_,STOCK,(FormulaData)double.NaN);
+			FormulaData a_21 = FormulaBase.IF((FormulaData)(DALDARA == 3D) & (CLOSE) >= (pLmn_) & (CLOSE) < (pLmx_) & closeup_,STOCK,(FormulaData)double.NaN);
 			a_21.Name = "AA21"
 			;
 			a_21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData a_22 = FormulaBase.IF((FormulaData)(DALDARA == 3D) & (CLOSE) > (pLmn_) & (CLOSE) < (pLmx_) & closeDn_,STOCK,(FormulaData)double.NaN);
+			FormulaData a_22 = FormulaBase.IF((FormulaData)(DALDARA == 3D) & (CLOSE) >= (pLmn_) & (CLOSE) < (pLmx_) & closeDn_,STOCK,(FormulaData)double.NaN);
 			a_22.Name = "AA22"
 			;
 			a_22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Under rule 4, a close below both Tenkan and Kijun is coloured red, and a close at or
-			// above both is coloured blue. A close strictly between them is coloured gold.
+			// above both is coloured blue. A close between them (or on mnTK_) is coloured gold.
 			FormulaData a_23 = FormulaBase.IF((FormulaData)(DALDARA == 4D) & (CLOSE) < (mnTK_) & closeup_,STOCK,(FormulaData)double.NaN);
 			a_23.Name = "AA23"
 			;
@@ -351,11 +351,11 @@ namespace VALLATRO.HK
 			a_26.Name = "AA26"
 			;
 			a_26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData a_27 = FormulaBase.IF((FormulaData)(DALDARA == 4D) & (CLOSE) > (mnTK_) & (CLOSE) < (mxTK_) & closeup_,STOCK,(FormulaData)double.NaN);
+			FormulaData a_27 = FormulaBase.IF((FormulaData)(DALDARA == 4D) & (CLOSE) >= (mnTK_) & (CLOSE) < (mxTK_) & closeup_,STOCK,(FormulaData)double.NaN);
 			a_27.Name = "AA27"
 			;
 			a_27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData a_28 = FormulaBase.IF((FormulaData)(DALDARA == 4D) & (CLOSE) > (mnTK_) & (CLOSE) < (mxTK_) & closeDn_,STOCK,(FormulaData)double.NaN);
+			FormulaData a_28 = FormulaBase.IF((FormulaData)(DALDARA == 4D) & (CLOSE) >= (mnTK_) & (CLOSE) < (mxTK_) & closeDn_,STOCK,(FormulaData)double.NaN);
 			a_28.Name = "AA28"
 			;
 			a_28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

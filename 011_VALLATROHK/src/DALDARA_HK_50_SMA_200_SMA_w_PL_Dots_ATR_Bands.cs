@@ -268,8 +268,8 @@ namespace VALLATRO.HK
             FormulaData _fBB2TD_S_BEARP = IF(DALDARA == 2 & _sBearishP == -3 & _mCd, STOCK, double.NaN);
             _fBB2TD_S_BEARP.Name = "AA16";
             _fBB2TD_S_BEARP.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // Mode 3 ranks the close against the two DD lines. A close exactly equal to PLmn is
-            // neither below it nor strictly between, so it gets no mode 3 colour.
+            // Mode 3 ranks the close against the two DD lines. A close exactly on PLmn, below
+            // PLmx, is gold.
             FormulaData _fBB1_S_LB1 = IF(DALDARA == 3 & CLOSE < _sMnPLmnP & _mCu, STOCK, double.NaN);
             _fBB1_S_LB1.Name = "AA17";
             _fBB1_S_LB1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -282,14 +282,14 @@ namespace VALLATRO.HK
             FormulaData _fBB2_S_UB1 = IF(DALDARA == 3 & CLOSE >= _sMxPLmxP & _mCd, STOCK, double.NaN);
             _fBB2_S_UB1.Name = "AA20";
             _fBB2_S_UB1.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _fBB1_MID = IF(DALDARA == 3 & CLOSE > _sMnPLmnP & CLOSE < _sMxPLmxP & _mCu, STOCK, double.NaN);
+            FormulaData _fBB1_MID = IF(DALDARA == 3 & CLOSE >= _sMnPLmnP & CLOSE < _sMxPLmxP & _mCu, STOCK, double.NaN);
             _fBB1_MID.Name = "AA21";
             _fBB1_MID.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _fBB2_MID = IF(DALDARA == 3 & CLOSE > _sMnPLmnP & CLOSE < _sMxPLmxP & _mCd, STOCK, double.NaN);
+            FormulaData _fBB2_MID = IF(DALDARA == 3 & CLOSE >= _sMnPLmnP & CLOSE < _sMxPLmxP & _mCd, STOCK, double.NaN);
             _fBB2_MID.Name = "AA22";
             _fBB2_MID.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 uses the same three-way split against the Tenkan and Kijun lines. A close
-            // exactly on the lower of the two matches none of the three series.
+            // exactly on _sMINTENKAN_KIJUN, below _sMAXTENKAN_KIJUN, is gold.
             FormulaData _fBB1_S_LB3 = IF(DALDARA == 4 & CLOSE < _sMINTENKAN_KIJUN & _mCu, STOCK, double.NaN);
             _fBB1_S_LB3.Name = "AA23";
             _fBB1_S_LB3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -302,10 +302,10 @@ namespace VALLATRO.HK
             FormulaData _fBB2_S_UB3 = IF(DALDARA == 4 & CLOSE >= _sMAXTENKAN_KIJUN & _mCd, STOCK, double.NaN);
             _fBB2_S_UB3.Name = "AA26";
             _fBB2_S_UB3.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _fBB1_MID2 = IF(DALDARA == 4 & CLOSE > _sMINTENKAN_KIJUN & CLOSE < _sMAXTENKAN_KIJUN & _mCu, STOCK, double.NaN);
+            FormulaData _fBB1_MID2 = IF(DALDARA == 4 & CLOSE >= _sMINTENKAN_KIJUN & CLOSE < _sMAXTENKAN_KIJUN & _mCu, STOCK, double.NaN);
             _fBB1_MID2.Name = "AA27";
             _fBB1_MID2.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _fBB2_MID2 = IF(DALDARA == 4 & CLOSE > _sMINTENKAN_KIJUN & CLOSE < _sMAXTENKAN_KIJUN & _mCd, STOCK, double.NaN);
+            FormulaData _fBB2_MID2 = IF(DALDARA == 4 & CLOSE >= _sMINTENKAN_KIJUN & CLOSE < _sMAXTENKAN_KIJUN & _mCd, STOCK, double.NaN);
             _fBB2_MID2.Name = "AA28";
             _fBB2_MID2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(_fBB1TD_S_BULL, false);

@@ -205,22 +205,22 @@ namespace VALLATRO.HK
 			FormulaData AA5 = IF(DALDARA == 1 & Sys == 0 & Closeup, STOCK, NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			FormulaData AA6 = IF(DALDARA == 1 & Sys == 0 & CloseDn, STOCK, NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-			// Below PLmn is red, at or above PLmx is blue, and strictly between is gold. A close
-			// exactly equal to PLmn while PLmn < PLmx matches none of the three, so that bar stays
-			// uncoloured. The same holds for MnTK in the DALDARA 3 group.
+			// Below PLmn is red, at or above PLmx is blue, and between (or on PLmn) is gold. A
+			// close exactly on PLmn, below PLmx, is gold. The same holds for MnTK in the DALDARA 3
+			// group.
 			FormulaData AA7 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, STOCK, NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA8 = IF(DALDARA == 2 & CLOSE < PLmn & CloseDn, STOCK, NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData AA9 = IF(DALDARA == 2 & CLOSE >= PLmx & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA10 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA11 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA12 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA11 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			FormulaData AA13 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA14 = IF(DALDARA == 3 & CLOSE < MnTK & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData AA15 = IF(DALDARA == 3 & CLOSE >= MxTK & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA16 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA17 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA17 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			SETTEXTVISIBLE(AA1, false);

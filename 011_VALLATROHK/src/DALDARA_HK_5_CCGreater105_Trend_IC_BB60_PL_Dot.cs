@@ -175,10 +175,10 @@ namespace VALLATRO.HK {
       var AA10 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
       AA10.Name = "AA10";
       AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      var AA11 = IF(DALDARA == 2 & (CLOSE > PLmn & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+      var AA11 = IF(DALDARA == 2 & (CLOSE >= PLmn & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
       AA11.Name = "AA11";
       AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA12 = IF(DALDARA == 2 & (CLOSE > PLmn & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+      var AA12 = IF(DALDARA == 2 & (CLOSE >= PLmn & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
       AA12.Name = "AA12";
       AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       // This group compares the close with the lower and higher of Tenkan and Kijun.
@@ -194,10 +194,10 @@ namespace VALLATRO.HK {
       var AA16 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
       AA16.Name = "AA16";
       AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      var AA17 = IF(DALDARA == 3 & (CLOSE > MnTK & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+      var AA17 = IF(DALDARA == 3 & (CLOSE >= MnTK & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
       AA17.Name = "AA17";
       AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA18 = IF(DALDARA == 3 & (CLOSE > MnTK & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+      var AA18 = IF(DALDARA == 3 & (CLOSE >= MnTK & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
       AA18.Name = "AA18";
       AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       SETTEXTVISIBLE(AA1, false);

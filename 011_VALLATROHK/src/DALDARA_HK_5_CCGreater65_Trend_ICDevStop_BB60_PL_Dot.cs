@@ -346,9 +346,9 @@ namespace VALLATRO.HK
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA10 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA11 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
+            var AA11 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA12 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
+            var AA12 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // MnTK and MxTK bracket Tenkan and Kijun, so this mode colours the close against the
             // pair regardless of which line is on top.
@@ -360,9 +360,9 @@ namespace VALLATRO.HK
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA16 = IF((DALDARA == 3) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA17 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA17.Name = "AA17";
+            var AA17 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA18 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA18.Name = "AA18";
+            var AA18 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

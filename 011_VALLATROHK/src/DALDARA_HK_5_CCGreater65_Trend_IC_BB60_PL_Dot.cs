@@ -185,12 +185,11 @@ namespace VALLATRO.HK
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// Strict comparisons on both sides mean a close exactly equal to PLmn matches none of
-			// the three pivot cases and that bar gets no colour.
-			FormulaData AA11 = IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA11 = IF(DALDARA==2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA12 = IF(DALDARA==2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+			FormulaData AA12 = IF(DALDARA==2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
@@ -208,11 +207,11 @@ namespace VALLATRO.HK
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// The same gap applies here: a close exactly equal to MnTK is left uncoloured.
-			FormulaData AA17 = IF(DALDARA==3 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+			// A close exactly on MnTK, below MxTK, is gold.
+			FormulaData AA17 = IF(DALDARA==3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
 			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18 = IF(DALDARA==3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+			FormulaData AA18 = IF(DALDARA==3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

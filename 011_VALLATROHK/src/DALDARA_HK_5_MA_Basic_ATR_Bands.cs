@@ -168,8 +168,8 @@ namespace VALLATRO.HK
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
             // Rule 3 uses Mx and Mn, so a close must be above both M1 and M2 for blue, or below
-            // both for dark red. A close strictly between them is gold. A close exactly equal to
-            // Mn while below Mx matches none of these, so that bar takes no colour.
+            // both for dark red. A close between them (or on Mn) is gold. A close exactly on Mn,
+            // below Mx, is gold.
             FormulaData aa9 = IF((DALDARA == 3) & CLOSE >= Mx & closeup, STOCK, double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -182,10 +182,10 @@ namespace VALLATRO.HK
             FormulaData aa12 = IF((DALDARA == 3) & CLOSE < Mn & close_dn, STOCK, double.NaN);
             aa12.Name = "AA12";
             aa12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData aa13 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE > Mn & closeup, STOCK, double.NaN);
+            FormulaData aa13 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE >= Mn & closeup, STOCK, double.NaN);
             aa13.Name = "AA13";
             aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa14 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE > Mn & close_dn, STOCK, double.NaN);
+            FormulaData aa14 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE >= Mn & close_dn, STOCK, double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -266,13 +266,12 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            // A close exactly equal to Mx or Mn meets none of the mode 3 conditions, so that bar
-            // is not drawn by any AA series.
-            FormulaData AA13 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE > Mn) & (Closeup), STOCK, double.NaN);
+            // A close exactly on Mn, below Mx, is gold.
+            FormulaData AA13 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE >= Mn) & (Closeup), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA14 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE > Mn) & (CloseDn), STOCK, double.NaN);
+            FormulaData AA14 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE >= Mn) & (CloseDn), STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

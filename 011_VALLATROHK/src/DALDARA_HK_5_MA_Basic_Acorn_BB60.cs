@@ -88,10 +88,9 @@ AA09 = IF(DALDARA == 3 & CLOSE >= Mx & Closeup,STOCK,double.NaN);       AA09.Nam
 AA10 = IF(DALDARA == 3 & CLOSE >= Mx & CloseDn,STOCK,double.NaN);       AA10.Name= "AA10" ; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 AA11 = IF(DALDARA == 3 & CLOSE < Mn & Closeup,STOCK,double.NaN);   AA11.Name= "AA11" ; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 AA12 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn,STOCK,double.NaN);  AA12.Name= "AA12" ; AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-// In mode 3 a close exactly on Mx or Mn when they differ matches no series and that bar goes
-// uncoloured.
-AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & Closeup,STOCK,double.NaN);       AA13.Name= "AA13" ; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn,STOCK,double.NaN);       AA14.Name= "AA14" ; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+// In mode 3 a close exactly on Mn, below Mx, is gold.
+AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup,STOCK,double.NaN);       AA13.Name= "AA13" ; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn,STOCK,double.NaN);       AA14.Name= "AA14" ; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 AA15 = IF(DALDARA == 4 & M1 >= M2 & Closeup,STOCK,double.NaN);     AA15.Name= "AA15" ; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA16 = IF(DALDARA == 4 & M1 >= M2 & CloseDn,STOCK,double.NaN);     AA16.Name= "AA16" ; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 AA17 = IF(DALDARA == 4 & M1 < M2 & Closeup,STOCK,double.NaN); AA17.Name= "AA17" ; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");

@@ -176,7 +176,7 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
             // In mode 3 the close is measured against both fast averages. It is blue at or above
-            // the upper one, red below the lower one, and gold strictly between them.
+            // the upper one, red below the lower one, and gold between them (or on Mn).
             var AA9 = IF(DALDARA == 3 & CLOSE >= Mx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -193,11 +193,11 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            var AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & Closeup, STOCK, double.NaN);
+            var AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn, STOCK, double.NaN);
+            var AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

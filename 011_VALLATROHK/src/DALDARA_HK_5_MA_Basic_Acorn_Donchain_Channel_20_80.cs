@@ -155,7 +155,7 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             // Mode 3 compares the close with both fast averages. Above the higher one is blue,
-            // below the lower one is dark red, and strictly between them is gold.
+            // below the lower one is dark red, and between them (or on Mn) is gold.
             var AA9 = IF(DALDARA == 3 & CLOSE >= My & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -168,10 +168,10 @@ namespace VALLATRO.HK
             var AA12 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn, STOCK, Double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            var AA13 = IF(DALDARA == 3 & CLOSE < My & CLOSE > Mn & Closeup, STOCK, Double.NaN);
+            var AA13 = IF(DALDARA == 3 & CLOSE < My & CLOSE >= Mn & Closeup, STOCK, Double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF(DALDARA == 3 & CLOSE < My & CLOSE > Mn & CloseDn, STOCK, Double.NaN);
+            var AA14 = IF(DALDARA == 3 & CLOSE < My & CLOSE >= Mn & CloseDn, STOCK, Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 ignores the close's position and colours by whether the 5 EMA is at or above

@@ -148,8 +148,8 @@ namespace VALLATRO.HK
             var AA8 = IF((DALDARA == 2) & (CLOSE < M2) & CloseDn, STOCK, Double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // In mode 3, a close equal to Mx counts as above. A close equal to Mn while below Mx
-            // matches none of AA9 to AA14, so that bar is left uncoloured.
+            // In mode 3, a close equal to Mx counts as above. A close exactly on Mn, below Mx,
+            // is gold.
             var AA9 = IF((DALDARA == 3) & (CLOSE >= Mx) & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -162,11 +162,10 @@ namespace VALLATRO.HK
             var AA12 = IF((DALDARA == 3) & (CLOSE < Mn) & CloseDn, STOCK, Double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // This is the gold case, with the close strictly between the two fast EMAs.
-            var AA13 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE > Mn) & Closeup, STOCK, Double.NaN);
+            var AA13 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE >= Mn) & Closeup, STOCK, Double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE > Mn) & CloseDn, STOCK, Double.NaN);
+            var AA14 = IF((DALDARA == 3) & (CLOSE < Mx) & (CLOSE >= Mn) & CloseDn, STOCK, Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 ignores price position and colours bars by whether the 5 EMA is at or above

@@ -175,7 +175,7 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
             // Mode 3 colours blue at or above both fast averages, red below both, and gold
-            // strictly between them.
+            // between them (or on Mn).
             var AA9 = IF(DALDARA == 3 & CLOSE >= Mx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -192,11 +192,11 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            var AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & Closeup, STOCK, double.NaN);
+            var AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn, STOCK, double.NaN);
+            var AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -180,8 +180,8 @@ namespace VALLATRO.HK
 			FormulaData AA10 = IF( (DALDARA == 3) & (CLOSE >= Mx) & (CloseDn),STOCK,double.NaN);
 			FormulaData AA11 = IF( (DALDARA == 3) & (CLOSE < Mn) & (Closeup),STOCK,double.NaN);
 			FormulaData AA12 = IF( (DALDARA == 3) & (CLOSE < Mn) & (CloseDn),STOCK,double.NaN);
-			FormulaData AA13 = IF( (DALDARA == 3) & (CLOSE < Mx) & (CLOSE >Mn) & (Closeup),STOCK,double.NaN);
-			FormulaData AA14 = IF( (DALDARA == 3) & (CLOSE < Mx) & (CLOSE >Mn) & (CloseDn),STOCK,double.NaN);
+			FormulaData AA13 = IF( (DALDARA == 3) & (CLOSE < Mx) & (CLOSE >=Mn) & (Closeup),STOCK,double.NaN);
+			FormulaData AA14 = IF( (DALDARA == 3) & (CLOSE < Mx) & (CLOSE >=Mn) & (CloseDn),STOCK,double.NaN);
 			AA9.Name="AA9";			
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			AA10.Name="AA10";	

@@ -206,11 +206,11 @@ namespace VALLATRO.HK
             C4.Name = "AA12";
             C4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            FormulaData C5 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE > m7 & Closeup, STOCK, double.NaN);
+            FormulaData C5 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE >= m7 & Closeup, STOCK, double.NaN);
             C5.Name = "AA13";
             C5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData C6 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE > m7 & CloseDn, STOCK, double.NaN);
+            FormulaData C6 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE >= m7 & CloseDn, STOCK, double.NaN);
             C6.Name = "AA14";
             C6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

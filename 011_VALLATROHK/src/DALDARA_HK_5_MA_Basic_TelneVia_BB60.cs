@@ -80,13 +80,14 @@ AA05 = IF(DALDARA == 2 & CLOSE >= M2 & Closeup,STOCK,double.NaN);       AA05.Nam
 AA06 = IF(DALDARA == 2 & CLOSE >= M2 & CloseDn,STOCK,double.NaN);       AA06.Name= "AA6" ; AA06.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 AA07 = IF(DALDARA == 2 & CLOSE < M2 & Closeup,STOCK,double.NaN);   AA07.Name= "AA7" ; AA07.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 AA08 = IF(DALDARA == 2 & CLOSE < M2 & CloseDn,STOCK,double.NaN);  AA08.Name= "AA8" ; AA08.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-// Mode 3 splits bars into above Mx, below Mn, or strictly between them (gold).
+// Mode 3 splits bars into above Mx, below Mn, or between them (or on Mn)
+// (gold).
 AA09 = IF(DALDARA == 3 & CLOSE >= Mx & Closeup,STOCK,double.NaN);       AA09.Name= "AA9" ; AA09.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA10 = IF(DALDARA == 3 & CLOSE >= Mx & CloseDn,STOCK,double.NaN);       AA10.Name= "AA10" ; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 AA11 = IF(DALDARA == 3 & CLOSE < Mn & Closeup,STOCK,double.NaN);   AA11.Name= "AA11" ; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 AA12 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn,STOCK,double.NaN);  AA12.Name= "AA12" ; AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & Closeup,STOCK,double.NaN);       AA13.Name= "AA13" ; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn,STOCK,double.NaN);       AA14.Name= "AA14" ; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup,STOCK,double.NaN);       AA13.Name= "AA13" ; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn,STOCK,double.NaN);       AA14.Name= "AA14" ; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Mode 4 colours by whether M1 is at or above M2, ignoring where the close sits.
 AA15 = IF(DALDARA == 4 & M1 >= M2 & Closeup,STOCK,double.NaN);     AA15.Name= "AA15" ; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA16 = IF(DALDARA == 4 & M1 >= M2 & CloseDn,STOCK,double.NaN);     AA16.Name= "AA16" ; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");

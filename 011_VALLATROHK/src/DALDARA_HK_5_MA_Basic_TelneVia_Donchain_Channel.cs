@@ -150,10 +150,10 @@ namespace VALLATRO.HK
             FormulaData AA12 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & Closeup, STOCK, double.NaN);
+            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn, STOCK, double.NaN);
+            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -158,12 +158,11 @@ namespace VALLATRO.HK
             aa12.Name = "AA12";
             aa12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             // Mode 3 leaves a gap between Mn and Mx: a close inside the M1/M2 band is gold. A
-            // close exactly equal to Mx or Mn matches none of aa9–aa14 when M1 differs from M2, so
-            // that bar gets no colour in this mode.
-            FormulaData aa13 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE > Mn & Closeup, STOCK, Double.NaN);
+            // close exactly on Mn, below Mx, is gold.
+            FormulaData aa13 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE >= Mn & Closeup, STOCK, Double.NaN);
             aa13.Name = "AA13";
             aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa14 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE > Mn & CloseDn, STOCK, Double.NaN);
+            FormulaData aa14 = IF((DALDARA == 3) & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, Double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData aa15 = IF((DALDARA == 4) & M1 >= M2 & Closeup, STOCK, Double.NaN);

@@ -335,14 +335,13 @@ namespace VALLATRO.HK
             candleup2.Name = "AA4";
             candleup2.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // The middle test uses strict inequalities on both sides, so a close exactly equal to
-            // mn1 falls in none of the three zones and that bar gets no recoloured candle. A close
-            // equal to mx1 goes to the up group because that test uses >=.
-            FormulaData candlemid1 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE > mn1 & closeup, STOCK, double.NaN);
+            // A close exactly on mn1, below mx1, is gold. A close equal to mx1 goes to the up
+            // group because that test uses >=.
+            FormulaData candlemid1 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE >= mn1 & closeup, STOCK, double.NaN);
             candlemid1.Name = "AA5";
             candlemid1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData candlemid2 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE > mn1 & closedn, STOCK, double.NaN);
+            FormulaData candlemid2 = IF(DALDARA == 1 & CLOSE < mx1 & CLOSE >= mn1 & closedn, STOCK, double.NaN);
             candlemid2.Name = "AA6";
             candlemid2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -362,11 +361,11 @@ namespace VALLATRO.HK
             candle2up2.Name = "AA10";
             candle2up2.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData candle2mid1 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE > mn2 & closeup, STOCK, double.NaN);
+            FormulaData candle2mid1 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE >= mn2 & closeup, STOCK, double.NaN);
             candle2mid1.Name = "AA11";
             candle2mid1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData candle2mid2 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE > mn2 & closedn, STOCK, double.NaN);
+            FormulaData candle2mid2 = IF(DALDARA == 2 & CLOSE < mx2 & CLOSE >= mn2 & closedn, STOCK, double.NaN);
             candle2mid2.Name = "AA12";
             candle2mid2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -386,11 +385,11 @@ namespace VALLATRO.HK
             candle3up2.Name = "AA16";
             candle3up2.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData candle3mid1 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE > mn3 & closeup, STOCK, double.NaN);
+            FormulaData candle3mid1 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE >= mn3 & closeup, STOCK, double.NaN);
             candle3mid1.Name = "AA17";
             candle3mid1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData candle3mid2 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE > mn3 & closedn, STOCK, double.NaN);
+            FormulaData candle3mid2 = IF(DALDARA == 3 & CLOSE < mx3 & CLOSE >= mn3 & closedn, STOCK, double.NaN);
             candle3mid2.Name = "AA18";
             candle3mid2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             

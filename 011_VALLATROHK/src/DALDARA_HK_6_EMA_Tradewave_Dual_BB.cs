@@ -249,10 +249,9 @@ namespace VALLATRO.HK
 
             // DALDARA picks which EMA pair colours the bars: 1 uses EM1/EM2, 2 uses EM3/EM4, 3 uses
             // EM5/EM6. At 0, or any value that is not exactly 1, 2 or 3, every AA series stays NaN
-            // and no coloured bars are drawn. Each pair has six cases: below Mn, at or above Mx,
-            // or strictly between, each split by Closeup and CloseDn. A close exactly equal to Mn
-            // while Mn < Mx fits none of the three, so that bar gets no colour. A close equal to
-            // Mx counts as above.
+            // and no coloured bars are drawn. Each pair has six cases: below Mn, at or above Mx, or
+            // between (or on Mn), each split by Closeup and CloseDn. A close exactly on Mn, below
+            // Mx, is gold. A close equal to Mx counts as above.
             var AA1 = IF(DALDARA == 1 & CLOSE < Mn1 & Closeup, STOCK, double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -265,10 +264,10 @@ namespace VALLATRO.HK
             var AA4 = IF(DALDARA == 1 & CLOSE >= Mx1 & CloseDn, STOCK, double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            var AA5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN);
+            var AA5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN);
+            var AA6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA7 = IF(DALDARA == 2 & CLOSE < Mn2 & Closeup, STOCK, double.NaN);
@@ -283,10 +282,10 @@ namespace VALLATRO.HK
             var AA10 = IF(DALDARA == 2 & CLOSE >= Mx2 & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            var AA11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN);
+            var AA11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN);
+            var AA12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA13 = IF(DALDARA == 3 & CLOSE < Mn3 & Closeup, STOCK, double.NaN);
@@ -301,10 +300,10 @@ namespace VALLATRO.HK
             var AA16 = IF(DALDARA == 3 & CLOSE >= Mx3 & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            var AA17 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE > Mn3 & Closeup, STOCK, double.NaN);
+            var AA17 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE >= Mn3 & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA18 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE > Mn3 & CloseDn, STOCK, double.NaN);
+            var AA18 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE >= Mn3 & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -161,30 +161,28 @@ namespace VALLATRO.HK
             FormulaData closeDn= CLOSE<REF(CLOSE,1); closeDn.Name="CloseDn";
 
             // Each DALDARA block draws price bars only when DALDARA equals its number, so DALDARA = 0 or any
-            // other value draws no recoloured bars. Within a block, a close exactly equal to the
-            // lower average (mn) matches none of the three zones, since the gold zone needs a
-            // close strictly above mn; a close equal to the upper average (mx) falls in the blue
-            // zone.
+            // other value draws no recoloured bars. A close exactly on mn, below mx, is gold; a close equal
+            // to the upper average (mx) falls in the blue zone.
             FormulaData aa1= IF(DALDARA==1 & CLOSE<mn1 & closeup, STOCK, double.NaN); aa1.Name="AA1"; aa1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData aa2= IF(DALDARA==1 & CLOSE<mn1 & closeDn, STOCK, double.NaN); aa2.Name="AA2"; aa2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData aa3= IF(DALDARA==1 & CLOSE>=mx1 & closeup, STOCK, double.NaN); aa3.Name="AA3";aa3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData aa4= IF(DALDARA==1 & CLOSE>=mx1 & closeDn, STOCK, double.NaN); aa4.Name="AA4";aa4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData aa5= IF(DALDARA==1 & CLOSE<mx1 & CLOSE>mn1 & closeup, STOCK, double.NaN); aa5.Name="AA5";aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa6= IF(DALDARA==1 & CLOSE<mx1 & CLOSE>mn1 & closeDn, STOCK, double.NaN); aa6.Name="AA6";aa6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData aa5= IF(DALDARA==1 & CLOSE<mx1 & CLOSE>=mn1 & closeup, STOCK, double.NaN); aa5.Name="AA5";aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData aa6= IF(DALDARA==1 & CLOSE<mx1 & CLOSE>=mn1 & closeDn, STOCK, double.NaN); aa6.Name="AA6";aa6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
             FormulaData aa7= IF(DALDARA==2 & CLOSE<mn2 & closeup, STOCK, double.NaN); aa7.Name="AA7";aa7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData aa8= IF(DALDARA==2 & CLOSE<mn2 & closeDn, STOCK, double.NaN); aa8.Name="AA8";aa8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData aa9= IF(DALDARA==2 & CLOSE>=mx2 & closeup, STOCK, double.NaN); aa9.Name="AA9";aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData aa10= IF(DALDARA==2 & CLOSE>=mx2 & closeDn, STOCK, double.NaN); aa10.Name="AA10";aa10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData aa11= IF(DALDARA==2 & CLOSE<mx2 & CLOSE>mn2 & closeup, STOCK, double.NaN); aa11.Name="AA11";aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa12= IF(DALDARA==2 & CLOSE<mx2 & CLOSE>mn2 & closeDn, STOCK, double.NaN); aa12.Name="AA12";aa12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData aa11= IF(DALDARA==2 & CLOSE<mx2 & CLOSE>=mn2 & closeup, STOCK, double.NaN); aa11.Name="AA11";aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData aa12= IF(DALDARA==2 & CLOSE<mx2 & CLOSE>=mn2 & closeDn, STOCK, double.NaN); aa12.Name="AA12";aa12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData aa13= IF(DALDARA==3 & CLOSE<mn3 & closeup, STOCK, double.NaN); aa13.Name="AA13";aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData aa14= IF(DALDARA==3 & CLOSE<mn3 & closeDn, STOCK, double.NaN); aa14.Name="AA14";aa14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData aa15= IF(DALDARA==3 & CLOSE>=mx3 & closeup, STOCK, double.NaN); aa15.Name="AA15";aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData aa16= IF(DALDARA==3 & CLOSE>=mx3 & closeDn, STOCK, double.NaN); aa16.Name="AA16";aa16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData aa17= IF(DALDARA==3 & CLOSE<mx3 & CLOSE>mn3 & closeup, STOCK, double.NaN); aa17.Name="AA17";aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa18= IF(DALDARA==3 & CLOSE<mx3 & CLOSE>mn3 & closeDn, STOCK, double.NaN); aa18.Name="AA18";aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData aa17= IF(DALDARA==3 & CLOSE<mx3 & CLOSE>=mn3 & closeup, STOCK, double.NaN); aa17.Name="AA17";aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData aa18= IF(DALDARA==3 & CLOSE<mx3 & CLOSE>=mn3 & closeDn, STOCK, double.NaN); aa18.Name="AA18";aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(aa1, false);
             SETTEXTVISIBLE(aa2, false);

@@ -244,8 +244,8 @@ namespace VALLATRO.HK
 			FormulaData CloseDn = CLOSE < REF(CLOSE, 1);
 			CloseDn.Name = "CloseDn";
 
-			// Bar colouring for pair 1 (EM1/EM2). A close exactly equal to Mn1 satisfies none of
-			// AA1–AA6, so that bar gets no override; likewise for pairs 2 and 3 below.
+			// Bar colouring for pair 1 (EM1/EM2). A close exactly on Mn1, below Mx1, is gold;
+			// likewise for pairs 2 and 3 below.
 			FormulaData AA1 = IF(DALDARA == 1 & CLOSE < Mn1 & Closeup, STOCK, double.NaN);
 			AA1.Name = "AA1";
 			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -258,10 +258,10 @@ namespace VALLATRO.HK
 			FormulaData AA4 = IF(DALDARA == 1 & CLOSE >= Mx1 & CloseDn, STOCK, double.NaN);
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN);
+			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN);
+			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN);
 			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -277,10 +277,10 @@ namespace VALLATRO.HK
 			FormulaData AA10 = IF(DALDARA == 2 & CLOSE >= Mx2 & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			FormulaData AA11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN);
+			FormulaData AA11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN);
+			FormulaData AA12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -296,10 +296,10 @@ namespace VALLATRO.HK
 			FormulaData AA16 = IF(DALDARA == 3 & CLOSE >= Mx3 & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			FormulaData AA17 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE > Mn3 & Closeup, STOCK, double.NaN);
+			FormulaData AA17 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE >= Mn3 & Closeup, STOCK, double.NaN);
 			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE > Mn3 & CloseDn, STOCK, double.NaN);
+			FormulaData AA18 = IF(DALDARA == 3 & CLOSE < Mx3 & CLOSE >= Mn3 & CloseDn, STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -311,14 +311,12 @@ namespace VALLATRO.HK {
 			BLK_Blue2.Name = "AA4";
 			BLK_Blue2.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-			// A close exactly equal to Mn1 meets neither the below-Mn1 test nor the
-			// strictly-between test, so that bar gets no coloured series. The same holds for Mn2
-			// and Mn3 below.
-			FormulaData BLK_Gold_Wht = IF(DALDARA==1 & CLOSE<Mx1 & CLOSE>Mn1 &Closeup, STOCK,double.NaN);
+			// A close exactly on Mn1, below Mx1, is gold. The same holds for Mn2 and Mn3 below.
+			FormulaData BLK_Gold_Wht = IF(DALDARA==1 & CLOSE<Mx1 & CLOSE>=Mn1 &Closeup, STOCK,double.NaN);
 			BLK_Gold_Wht.Name = "AA5";
 			BLK_Gold_Wht.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData BLK_Gold_Wht2 = IF(DALDARA==1 & CLOSE<Mx1 & CLOSE>Mn1 &CloseDn, STOCK,double.NaN);
+			FormulaData BLK_Gold_Wht2 = IF(DALDARA==1 & CLOSE<Mx1 & CLOSE>=Mn1 &CloseDn, STOCK,double.NaN);
 			BLK_Gold_Wht2.Name = "AA6";
 			BLK_Gold_Wht2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -341,11 +339,11 @@ namespace VALLATRO.HK {
 			BLK_Wht_Blue2.Name = "AA10";
 			BLK_Wht_Blue2.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-			FormulaData BLK_Wht_Gold = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>Mn2 & Closeup, STOCK,double.NaN);
+			FormulaData BLK_Wht_Gold = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>=Mn2 & Closeup, STOCK,double.NaN);
 			BLK_Wht_Gold.Name = "AA11";
 			BLK_Wht_Gold.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData BLK_Wht_Gold2 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>Mn2 & CloseDn, STOCK,double.NaN);
+			FormulaData BLK_Wht_Gold2 = IF(DALDARA==2 & CLOSE<Mx2 & CLOSE>=Mn2 & CloseDn, STOCK,double.NaN);
 			BLK_Wht_Gold2.Name = "AA12";
 			BLK_Wht_Gold2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -365,11 +363,11 @@ namespace VALLATRO.HK {
 			BLK_Wht_Blue4.Name = "AA16";
 			BLK_Wht_Blue4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-			FormulaData BLK_Gold_Wht3 = IF(DALDARA==3 & CLOSE<Mx3 & CLOSE>Mn3 & Closeup, STOCK,double.NaN);
+			FormulaData BLK_Gold_Wht3 = IF(DALDARA==3 & CLOSE<Mx3 & CLOSE>=Mn3 & Closeup, STOCK,double.NaN);
 			BLK_Gold_Wht3.Name = "AA17";
 			BLK_Gold_Wht3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData BLK_Gold_Wht4 = IF(DALDARA==3 & CLOSE<Mx3 & CLOSE>Mn3 & CloseDn, STOCK,double.NaN);
+			FormulaData BLK_Gold_Wht4 = IF(DALDARA==3 & CLOSE<Mx3 & CLOSE>=Mn3 & CloseDn, STOCK,double.NaN);
 			BLK_Gold_Wht4.Name = "AA18";
 			BLK_Gold_Wht4.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -636,22 +636,21 @@ namespace VALLATRO.HK
             FormulaData AA2 = IF(((DALDARA == 1) & (CLOSE < EM8) & CloseDn), STOCK, double.NaN); AA2.Name = "AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData AA3 = IF(((DALDARA == 1) & (CLOSE >= EM7) & Closeup), STOCK, double.NaN); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA4 = IF(((DALDARA == 1) & (CLOSE >= EM7) & CloseDn), STOCK, double.NaN); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            // The gold test is strict on both ends. A close exactly equal to EM8 while below EM7
-            // matches no series, and that bar keeps no recolor.
-            FormulaData AA5 = IF(((DALDARA == 1) & (CLOSE < EM7) & (CLOSE > EM8) & Closeup), STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF(((DALDARA == 1) & (CLOSE < EM7) & (CLOSE > EM8) & CloseDn), STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close exactly on EM8, below EM7, is gold, and that bar keeps no recolor.
+            FormulaData AA5 = IF(((DALDARA == 1) & (CLOSE < EM7) & (CLOSE >= EM8) & Closeup), STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA6 = IF(((DALDARA == 1) & (CLOSE < EM7) & (CLOSE >= EM8) & CloseDn), STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA7 = IF(((DALDARA == 2) & (CLOSE < EM10) & Closeup), STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA8 = IF(((DALDARA == 2) & (CLOSE < EM10) & CloseDn), STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData AA9 = IF(((DALDARA == 2) & (CLOSE >= EM9) & Closeup), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA10 = IF(((DALDARA == 2) & (CLOSE >= EM9) & CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");            
-            FormulaData AA11 = IF(((DALDARA == 2) & (CLOSE < EM9) & (CLOSE > EM10) & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF(((DALDARA == 2) & (CLOSE < EM9) & (CLOSE > EM10) & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA11 = IF(((DALDARA == 2) & (CLOSE < EM9) & (CLOSE >= EM10) & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA12 = IF(((DALDARA == 2) & (CLOSE < EM9) & (CLOSE >= EM10) & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA13 = IF(((DALDARA == 3) & (CLOSE < EM12) & Closeup), STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA14 = IF(((DALDARA == 3) & (CLOSE < EM12) & CloseDn), STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData AA15 = IF(((DALDARA == 3) & (CLOSE >= EM11) & Closeup), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA16 = IF(((DALDARA == 3) & (CLOSE >= EM11) & CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA17 = IF(((DALDARA == 3) & (CLOSE < EM11) & (CLOSE > EM12) & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF(((DALDARA == 3) & (CLOSE < EM11) & (CLOSE > EM12) & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");                        
+            FormulaData AA17 = IF(((DALDARA == 3) & (CLOSE < EM11) & (CLOSE >= EM12) & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA18 = IF(((DALDARA == 3) & (CLOSE < EM11) & (CLOSE >= EM12) & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");                        
             // Under DALDARA 4, the bar is dark red when STRSI is below Signal and blue when it is at
             // or above Signal. Equal values count as blue.
             FormulaData AA19 = IF(((DALDARA == 4) & (STRSI < Signal) & Closeup), STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");

@@ -576,9 +576,9 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF((DALDARA == 1) & CLOSE >= Mx1 & CloseDn, STOCK, double.NaN); AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN); AA5.Name = "AA5";
+            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN); AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN); AA6.Name = "AA6";
+            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN); AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData AA7 = IF((DALDARA == 2) & CLOSE < Mn2 & Closeup, STOCK, double.NaN); AA7.Name = "AA7";
@@ -591,9 +591,9 @@ namespace VALLATRO.HK
             FormulaData AA10 = IF((DALDARA == 2) & CLOSE >= Mx2 & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA11 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
+            FormulaData AA11 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
+            FormulaData AA12 = IF((DALDARA == 2) & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData AA13 = IF((DALDARA == 3) & CLOSE < Mn3 & Closeup, STOCK, double.NaN); AA13.Name = "AA13";
@@ -606,9 +606,9 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF((DALDARA == 3) & CLOSE >= Mx3 & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA17 = IF((DALDARA == 3) & CLOSE < Mx3 & CLOSE > Mn3 & Closeup, STOCK, double.NaN); AA17.Name = "AA17";
+            FormulaData AA17 = IF((DALDARA == 3) & CLOSE < Mx3 & CLOSE >= Mn3 & Closeup, STOCK, double.NaN); AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF((DALDARA == 3) & CLOSE < Mx3 & CLOSE > Mn3 & CloseDn, STOCK, double.NaN); AA18.Name = "AA18";
+            FormulaData AA18 = IF((DALDARA == 3) & CLOSE < Mx3 & CLOSE >= Mn3 & CloseDn, STOCK, double.NaN); AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 4 has only two states, so there is no gold middle case. D equal to DS counts as

@@ -268,12 +268,12 @@ namespace VALLATRO.HK
                 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
                 // Declare a new variable named AA5
-                var AA5 = IF(DALDARA==1 & CLOSE < MX1 & CLOSE >MN1 & Closeup, STOCK, double.NaN);
+                var AA5 = IF(DALDARA==1 & CLOSE < MX1 & CLOSE >=MN1 & Closeup, STOCK, double.NaN);
                 AA5.Name = "AA5";
                 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
                 // Declare a new variable named AA6
-                var AA6 = IF(DALDARA==1 & CLOSE < MX1 & CLOSE >MN1 & CloseDn, STOCK, double.NaN);
+                var AA6 = IF(DALDARA==1 & CLOSE < MX1 & CLOSE >=MN1 & CloseDn, STOCK, double.NaN);
                 AA6.Name = "AA6";
                 AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -298,12 +298,12 @@ namespace VALLATRO.HK
                 AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
                 // Declare a new variable named AA11
-                var AA11 = IF(DALDARA==2 & CLOSE < MX2 & CLOSE >MN2 & Closeup, STOCK, double.NaN);
+                var AA11 = IF(DALDARA==2 & CLOSE < MX2 & CLOSE >=MN2 & Closeup, STOCK, double.NaN);
                 AA11.Name = "AA11";
                 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
                 // Declare a new variable named AA12
-                var AA12 = IF(DALDARA==2 & CLOSE < MX2 & CLOSE >MN2 & CloseDn, STOCK, double.NaN);
+                var AA12 = IF(DALDARA==2 & CLOSE < MX2 & CLOSE >=MN2 & CloseDn, STOCK, double.NaN);
                 AA12.Name = "AA12";
                 AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -328,12 +328,12 @@ namespace VALLATRO.HK
                 AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
                 // Declare a new variable named AA17
-                var AA17 = IF(DALDARA==3 & CLOSE < MX3 & CLOSE >MN3 & Closeup, STOCK, double.NaN);
+                var AA17 = IF(DALDARA==3 & CLOSE < MX3 & CLOSE >=MN3 & Closeup, STOCK, double.NaN);
                 AA17.Name = "AA17";
                 AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
                 // Declare a new variable named AA18
-                var AA18 = IF(DALDARA==3 & CLOSE < MX3 & CLOSE >MN3 & CloseDn, STOCK, double.NaN);
+                var AA18 = IF(DALDARA==3 & CLOSE < MX3 & CLOSE >=MN3 & CloseDn, STOCK, double.NaN);
                 AA18.Name = "AA18";
                 AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

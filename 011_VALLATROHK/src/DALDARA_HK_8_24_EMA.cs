@@ -243,10 +243,10 @@ FormulaData aa10 = IF(DALDARA==2 & CLOSE>=PLmx & CloseDn,STOCK,ND);
           aa10.Name="AA10";
           aa10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData aa11 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,ND);
+FormulaData aa11 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,ND);
           aa11.Name="AA11";
           aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData aa12 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,ND);
+FormulaData aa12 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,ND);
           aa12.Name="AA12";
           aa12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
           
@@ -266,10 +266,10 @@ FormulaData aa16 = IF(DALDARA==3 & CLOSE>=MxTK & CloseDn,STOCK,ND);
           aa16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-FormulaData aa17 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,ND);
+FormulaData aa17 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,ND);
           aa17.Name="AA17";
           aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData aa18 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,ND);
+FormulaData aa18 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,ND);
           aa18.Name="AA18";
           aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

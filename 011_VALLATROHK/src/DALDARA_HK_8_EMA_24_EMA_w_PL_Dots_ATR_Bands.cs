@@ -287,13 +287,12 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The strict comparisons leave a gap. A close exactly equal to PLmn, with PLmn below
-            // PLmx, matches none of AA17 to AA22 and stays uncoloured. When DD equals DD1, a close
-            // at that value is caught by CLOSE >= PLmx instead.
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, a close at that
+            // value is caught by CLOSE >= PLmx instead.
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -309,12 +308,12 @@ namespace VALLATRO.HK
             FormulaData AA26 = IF(DALDARA == 4 & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN);
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The same gap applies here. A close exactly at MnTK, below MxTK, is not coloured
-            // under scheme 4.
-            FormulaData AA27 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+            // The same rule applies here. A close exactly on MnTK, below MxTK, is gold under
+            // scheme 4.
+            FormulaData AA27 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+            FormulaData AA28 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

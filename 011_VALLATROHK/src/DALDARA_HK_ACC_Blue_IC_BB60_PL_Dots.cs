@@ -142,8 +142,7 @@ namespace VALLATRO.HK
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			
 			// Mode 2 colours against the PLmn..PLmx band: red below it, blue at or above its top,
-			// gold strictly inside. A close exactly equal to PLmn while below PLmx meets none of
-			// these tests and stays uncoloured.
+			// gold inside (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA9=IF((DALDARA==2)&(CLOSE<PLmn)&Closeup,STOCK,double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -156,16 +155,16 @@ namespace VALLATRO.HK
 			FormulaData AA12=IF((DALDARA==2)&(CLOSE>=PLmx)&CloseDn,STOCK,double.NaN);
 			AA12.Name="AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA13=IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup,STOCK,double.NaN);
+			FormulaData AA13=IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup,STOCK,double.NaN);
 			AA13.Name="AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA14=IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,double.NaN);
+			FormulaData AA14=IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,double.NaN);
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			// Mode 3 applies the same three-way split to the Tenkan/Kijun band MnTK..MxTK, with
-			// the same gap when a close equals MnTK. DALDARA values other than 1, 2 or 3 colour no
-			// bars.
+			// the same rule when a close equals MnTK. DALDARA values other than 1, 2 or 3 colour
+			// no bars.
 			FormulaData AA15=IF((DALDARA==3)&(CLOSE<MnTK)&Closeup,STOCK,double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -178,10 +177,10 @@ namespace VALLATRO.HK
 			FormulaData AA18=IF((DALDARA==3)&(CLOSE>=MxTK)&CloseDn,STOCK,double.NaN);
 			AA18.Name="AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA19=IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&Closeup,STOCK,double.NaN);
+			FormulaData AA19=IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&Closeup,STOCK,double.NaN);
 			AA19.Name="AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA20=IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&CloseDn,STOCK,double.NaN);
+			FormulaData AA20=IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&CloseDn,STOCK,double.NaN);
 			AA20.Name="AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

@@ -789,8 +789,8 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-            // With DALDARA 2 a close exactly equal to PLmn matches none of the three cases and is left
-            // unpainted; a close equal to PLmx falls into the upper (blue) case.
+            // With DALDARA 2 a close exactly on PLmn, below PLmx, is gold; a close equal to PLmx falls
+            // into the upper (blue) case.
             FormulaData AA9 = IF((DALDARA == 2) & CLOSE < PLmn & Closeup, this.STOCK, NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -807,16 +807,15 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA13 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, this.STOCK, NaN);
+            FormulaData AA13 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, this.STOCK, NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA14 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, this.STOCK, NaN);
+            FormulaData AA14 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, this.STOCK, NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // DALDARA 3 follows the same rule against the lower and upper of Tenkan and Kijun: a close
-            // equal to Mn is unpainted, and a close equal to Mx is painted blue.
+            // A close exactly on Mn, below Mx, is gold, and a close equal to Mx is painted blue.
             FormulaData AA15 = IF((DALDARA == 3) & CLOSE < Mn & Closeup, this.STOCK, NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -833,11 +832,11 @@ namespace VALLATRO.HK
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA19 = IF((DALDARA == 3) & CLOSE > Mn & CLOSE < Mx & Closeup, this.STOCK, NaN);
+            FormulaData AA19 = IF((DALDARA == 3) & CLOSE >= Mn & CLOSE < Mx & Closeup, this.STOCK, NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA20 = IF((DALDARA == 3) & CLOSE > Mn & CLOSE < Mx & CloseDn, this.STOCK, NaN);
+            FormulaData AA20 = IF((DALDARA == 3) & CLOSE >= Mn & CLOSE < Mx & CloseDn, this.STOCK, NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

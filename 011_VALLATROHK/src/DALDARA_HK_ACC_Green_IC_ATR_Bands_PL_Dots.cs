@@ -227,9 +227,9 @@ namespace VALLATRO.HK
             FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA13 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA13.Name = "AA13";
+            FormulaData AA13 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA14.Name = "AA14";
+            FormulaData AA14 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             //****************
             FormulaData AA15 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
@@ -242,9 +242,9 @@ namespace VALLATRO.HK
             FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA19.Name = "AA19";
+            FormulaData AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA20.Name = "AA20";
+            FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             //****************
             SETTEXTVISIBLE(AA1, false);

@@ -573,8 +573,7 @@ namespace VALLATRO.HK
             var AA8 = IF((DALDARA == 1) & (BearRise == 1d) & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            // The below-pivot test is strict. A close exactly equal to PLmn while PLmn is below
-            // PLmx meets none of AA9 to AA14, so that bar stays uncolored.
+            // The below-pivot test is strict. A close exactly on PLmn, below PLmx, is gold.
             var AA9 = IF((DALDARA == 2) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -587,14 +586,14 @@ namespace VALLATRO.HK
             var AA12 = IF((DALDARA == 2) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA13 = IF((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
+            var AA13 = IF((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
+            var AA14 = IF((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Scheme 3 uses the same three-way split against MnTK and MxTK. A close equal to MnTK,
-            // when MnTK is below MxTK, likewise stays uncolored.
+            // Scheme 3 uses the same three-way split against MnTK and MxTK. A close exactly on
+            // MnTK, below MxTK, is gold.
             var AA15 = IF((DALDARA == 3) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -607,10 +606,10 @@ namespace VALLATRO.HK
             var AA18 = IF((DALDARA == 3) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA19 = IF((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
+            var AA19 = IF((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA20 = IF((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
+            var AA20 = IF((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -218,7 +218,8 @@ namespace VALLATRO.HK {
 			FormulaData AA8 = IF(DALDARA == 1 & BearRise == 1 & CloseDn,STOCK,double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-			// Mode 2 splits close into below PLmn, at or above PLmx, and strictly between the two.
+			// Mode 2 splits close into below PLmn, at or above PLmx, and between the two (or on
+			// PLmn).
 			FormulaData AA9 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup,STOCK,double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -231,13 +232,12 @@ namespace VALLATRO.HK {
 			FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn,STOCK,double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// A close exactly equal to PLmn, with PLmn below PLmx, matches none of AA9 to AA14 and
-			// keeps its default colour. When PLmn equals PLmx, such a close falls into AA11 or
-			// AA12.
-			FormulaData AA13 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, such a close
+			// falls into AA11 or AA12.
+			FormulaData AA13 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA14 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+			FormulaData AA14 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData AA15 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup,STOCK,double.NaN);
@@ -252,12 +252,12 @@ namespace VALLATRO.HK {
 			FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn,STOCK,double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The same boundary rule as mode 2 applies here. A close exactly equal to MnTK, with
-			// MnTK below MxTK, gets no colour.
-			FormulaData AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+			// The same boundary rule as mode 2 applies here. A close exactly on MnTK, below
+			// MxTK, is gold.
+			FormulaData AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA20 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+			FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1,false);

@@ -318,8 +318,8 @@ namespace VALLATRO.HK
             FormulaData _tJ = IF(((FormulaData)(DALDARA == 1) & (Var4 == 1)) & CloseDn, STOCK, (FormulaData)double.NaN);
             _tJ.Name = "AA8";
             _tJ.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            // In mode 2 the bands are split at PLmn and PLmx. A close exactly equal to PLmn
-            // matches none of AA9 to AA14. When DD equals DD1, the middle band is empty.
+            // In mode 2 the bands are split at PLmn and PLmx. A close exactly on PLmn,
+            // below PLmx, is gold. When DD equals DD1, the middle band is empty.
             FormulaData _tK = IF(((FormulaData)(DALDARA == 2) & (CLOSE < PLmn)) & Closeup, STOCK, (FormulaData)double.NaN);
             _tK.Name = "AA9";
             _tK.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -332,14 +332,14 @@ namespace VALLATRO.HK
             FormulaData _tN = IF(((FormulaData)(DALDARA == 2) & (CLOSE >= PLmx)) & CloseDn, STOCK, (FormulaData)double.NaN);
             _tN.Name = "AA12";
             _tN.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _tO = IF((((FormulaData)(DALDARA == 2) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & Closeup, STOCK, (FormulaData)double.NaN);
+            FormulaData _tO = IF((((FormulaData)(DALDARA == 2) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & Closeup, STOCK, (FormulaData)double.NaN);
             _tO.Name = "AA13";
             _tO.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _tP = IF((((FormulaData)(DALDARA == 2) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData _tP = IF((((FormulaData)(DALDARA == 2) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & CloseDn, STOCK, (FormulaData)double.NaN);
             _tP.Name = "AA14";
             _tP.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 3 uses the same split against the Tenkan/Kijun pair. A close exactly equal to
-            // MnTK is left unpainted.
+            // Mode 3 uses the same split against the Tenkan/Kijun pair. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData _tQ = IF(((FormulaData)(DALDARA == 3) & (CLOSE < MnTK)) & Closeup, STOCK, (FormulaData)double.NaN);
             _tQ.Name = "AA15";
             _tQ.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -352,10 +352,10 @@ namespace VALLATRO.HK
             FormulaData _tT = IF(((FormulaData)(DALDARA == 3) & (CLOSE >= MxTK)) & CloseDn, STOCK, (FormulaData)double.NaN);
             _tT.Name = "AA18";
             _tT.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _tU = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & Closeup, STOCK, (FormulaData)double.NaN);
+            FormulaData _tU = IF((((FormulaData)(DALDARA == 3) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & Closeup, STOCK, (FormulaData)double.NaN);
             _tU.Name = "AA19";
             _tU.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _tV = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData _tV = IF((((FormulaData)(DALDARA == 3) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & CloseDn, STOCK, (FormulaData)double.NaN);
             _tV.Name = "AA20";
             _tV.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             AA1 = _tC;

@@ -251,9 +251,9 @@ namespace VALLATRO.HK {
                             & ((Data1 >= Data2) & CloseDn)), this.STOCK, double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            // The DALDARA = 2 states are below PLmn (red), at or above PLmx (blue), or strictly
-            // between them (gold). When close equals PLmn exactly, no state matches and the bar is
-            // not recoloured. The same happens when PLmn equals PLmx and close is below it.
+            // The DALDARA = 2 states are below PLmn (red), at or above PLmx (blue), or between
+            // them (or on PLmn) (gold). A close exactly on PLmn, below PLmx, is gold. The same
+            // happens when PLmn equals PLmx and close is below it.
             FormulaData AA5 = FormulaBase.IF(((this.DALDARA == 2)
                             & ((this.CLOSE < PLmn) & Closeup)), this.STOCK, double.NaN);
             AA5.Name = "AA5";
@@ -271,17 +271,17 @@ namespace VALLATRO.HK {
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA9 = FormulaBase.IF(((this.DALDARA == 2)
-                            & ((this.CLOSE > PLmn)
+                            & ((this.CLOSE >= PLmn)
                             & ((this.CLOSE < PLmx) & Closeup))), this.STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA10 = FormulaBase.IF(((this.DALDARA == 2)
-                            & ((this.CLOSE > PLmn)
+                            & ((this.CLOSE >= PLmn)
                             & ((this.CLOSE < PLmx) & CloseDn))), this.STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA = 3 follows the same layout as line 218, using MnTK and MxTK from Tenkan and
-            // Kijun. When close equals MnTK exactly, the bar is left uncoloured.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = FormulaBase.IF(((this.DALDARA == 3)
                             & ((this.CLOSE < MnTK) & Closeup)), this.STOCK, double.NaN);
             AA11.Name = "AA11";
@@ -299,12 +299,12 @@ namespace VALLATRO.HK {
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA15 = FormulaBase.IF(((this.DALDARA == 3)
-                            & ((this.CLOSE > MnTK)
+                            & ((this.CLOSE >= MnTK)
                             & ((this.CLOSE < MxTK) & Closeup))), this.STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA16 = FormulaBase.IF(((this.DALDARA == 3)
-                            & ((this.CLOSE > MnTK)
+                            & ((this.CLOSE >= MnTK)
                             & ((this.CLOSE < MxTK) & CloseDn))), this.STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

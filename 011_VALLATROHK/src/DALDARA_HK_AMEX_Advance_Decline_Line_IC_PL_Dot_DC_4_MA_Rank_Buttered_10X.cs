@@ -348,22 +348,21 @@ var aa10=IF(DALDARA==8 & a6==0 & closeDn,STOCK,IF(DALDARA==9 & a7==0 & closeDn,S
 var aa11=IF(DALDARA==8 & a6==1 & closeUp,STOCK,IF(DALDARA==9 & a7==1 & closeUp,STOCK,IF(DALDARA==10 & a8==1 & closeUp,STOCK,IF(DALDARA==11 & a9==1 & closeUp,STOCK,IF(DALDARA==12 & a10==1 & closeUp,STOCK,double.NaN)))));aa11.Name="AA11";aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var aa12=IF(DALDARA==8 & a6==1 & closeDn,STOCK,IF(DALDARA==9 & a7==1 & closeDn,STOCK,IF(DALDARA==10 & a8==1 & closeDn,STOCK,IF(DALDARA==11 & a9==1 & closeDn,STOCK,IF(DALDARA==12 & a10==1 & closeDn,STOCK,double.NaN)))));aa12.Name="AA12";aa12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // Mode 13 places the close against the pivot pair: below PLmn is dark red, at or above PLmx is
-// blue, and strictly between is gold. A close exactly equal to PLmn while below PLmx matches none
-// of the three.
+// blue, and between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
 var aa13=IF(DALDARA==13 & CLOSE<pivotMin & closeUp,STOCK,double.NaN);aa13.Name="AA13";aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 var aa14=IF(DALDARA==13 & CLOSE<pivotMin & closeDn,STOCK,double.NaN);aa14.Name="AA14";aa14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 var aa15=IF(DALDARA==13 & CLOSE>=pivotMax & closeUp,STOCK,double.NaN);aa15.Name="AA15";aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var aa16=IF(DALDARA==13 & CLOSE>=pivotMax & closeDn,STOCK,double.NaN);aa16.Name="AA16";aa16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var aa17=IF(DALDARA==13 & CLOSE>pivotMin & CLOSE<pivotMax & closeUp,STOCK,double.NaN);aa17.Name="AA17";aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var aa18=IF(DALDARA==13 & CLOSE>pivotMin & CLOSE<pivotMax & closeDn,STOCK,double.NaN);aa18.Name="AA18";aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+var aa17=IF(DALDARA==13 & CLOSE>=pivotMin & CLOSE<pivotMax & closeUp,STOCK,double.NaN);aa17.Name="AA17";aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+var aa18=IF(DALDARA==13 & CLOSE>=pivotMin & CLOSE<pivotMax & closeDn,STOCK,double.NaN);aa18.Name="AA18";aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Mode 14 applies the same three-band rule to the Tenkan/Kijun pair, with the same unmatched case
 // at exactly MnTK.
 var aa19=IF(DALDARA==14 & CLOSE<minTK & closeUp,STOCK,double.NaN);aa19.Name="AA19";aa19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 var aa20=IF(DALDARA==14 & CLOSE<minTK & closeDn,STOCK,double.NaN);aa20.Name="AA20";aa20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 var aa21=IF(DALDARA==14 & CLOSE>=maxTK & closeUp,STOCK,double.NaN);aa21.Name="AA21";aa21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var aa22=IF(DALDARA==14 & CLOSE>=maxTK & closeDn,STOCK,double.NaN);aa22.Name="AA22";aa22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var aa23=IF(DALDARA==14 & CLOSE>minTK & CLOSE<maxTK & closeUp,STOCK,double.NaN);aa23.Name="AA23";aa23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var aa24=IF(DALDARA==14 & CLOSE>minTK & CLOSE<maxTK & closeDn,STOCK,double.NaN);aa24.Name="AA24";aa24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+var aa23=IF(DALDARA==14 & CLOSE>=minTK & CLOSE<maxTK & closeUp,STOCK,double.NaN);aa23.Name="AA23";aa23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+var aa24=IF(DALDARA==14 & CLOSE>=minTK & CLOSE<maxTK & closeDn,STOCK,double.NaN);aa24.Name="AA24";aa24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Mode 15 compares ADL with its N1 average. Equality counts as blue.
 var aa25=IF(DALDARA==15 & adl<adla & closeUp,STOCK,double.NaN);aa25.Name="AA25";aa25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 var aa26=IF(DALDARA==15 & adl<adla & closeDn,STOCK,double.NaN);aa26.Name="AA26";aa26.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");

@@ -164,8 +164,7 @@ AA8.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
 
 
-// A close equal to PLmn falls in neither the below nor the between series, so that bar is left
-// uncoloured in mode 3; mode 4 does the same at MnTK.
+// A close exactly on PLmn, below PLmx, is gold in mode 3; mode 4 does the same at MnTK.
 var AA9= IF(DALDARA==3 & CLOSE < PLmn & Closeup,STOCK,Double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -183,11 +182,11 @@ AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-var AA13= IF(DALDARA==3 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN);
+var AA13= IF(DALDARA==3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN);
 AA13.Name = "AA13";
 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var AA14= IF(DALDARA==3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);
+var AA14= IF(DALDARA==3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -209,11 +208,11 @@ AA18.Name = "AA18";
 AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-var AA19= IF(DALDARA==4 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN);
+var AA19= IF(DALDARA==4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN);
 AA19.Name = "AA19";
 AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var AA20= IF(DALDARA==4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN);
+var AA20= IF(DALDARA==4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN);
 AA20.Name = "AA20";
 AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -216,8 +216,8 @@ namespace VALLATRO.HK
             AA2.Name = "AA2";
             AA2.SetAttrs("width3,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            // The ">=" here and the strict comparisons in the gold pair mean a close exactly equal
-            // to MIN matches none of the six conditions.
+            // With the ">=" here and ">= MIN" in the gold pair, a close exactly equal to MIN,
+            // below MAX, is gold.
             FormulaData AA3 = IF(DALDARA == 1 & CLOSE >= MAX1 & Closeup, STOCK, double.NaN);
             AA3.Name = "AA3";
             AA3.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -226,11 +226,11 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MAX1 & CLOSE > MIN1 & Closeup, STOCK, double.NaN);
+            FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MAX1 & CLOSE >= MIN1 & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MAX1 & CLOSE > MIN1 & CloseDn, STOCK, double.NaN);
+            FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MAX1 & CLOSE >= MIN1 & CloseDn, STOCK, double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -252,11 +252,11 @@ namespace VALLATRO.HK
             AA10.Name = "AA10";
             AA10.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA11 = IF(DALDARA == 2 & CLOSE < MAX2 & CLOSE > MIN2 & Closeup, STOCK, double.NaN);
+            FormulaData AA11 = IF(DALDARA == 2 & CLOSE < MAX2 & CLOSE >= MIN2 & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA12 = IF(DALDARA == 2 & CLOSE < MAX2 & CLOSE > MIN2 & CloseDn, STOCK, double.NaN);
+            FormulaData AA12 = IF(DALDARA == 2 & CLOSE < MAX2 & CLOSE >= MIN2 & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -278,11 +278,11 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA17 = IF(DALDARA == 3 & CLOSE < MAX3 & CLOSE > MIN3 & Closeup, STOCK, double.NaN);
+            FormulaData AA17 = IF(DALDARA == 3 & CLOSE < MAX3 & CLOSE >= MIN3 & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA18 = IF(DALDARA == 3 & CLOSE < MAX3 & CLOSE > MIN3 & CloseDn, STOCK, double.NaN);
+            FormulaData AA18 = IF(DALDARA == 3 & CLOSE < MAX3 & CLOSE >= MIN3 & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -182,9 +182,9 @@ namespace VALLATRO.HK
             AA19.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);AA20.Name = "AA20";
             AA20.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);AA21.Name = "AA21";
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);AA21.Name = "AA21";
             AA21.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);AA22.Name = "AA22";
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);AA22.Name = "AA22";
             AA22.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

@@ -156,23 +156,22 @@ namespace VALLATRO.HK
             var L4 = IF((DALDARA == 1) & SYSTEM == 1 & CloseDn, STOCK, new FormulaData(double.NaN)); L4.Name = "AA4"; L4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
             var L5 = IF((DALDARA == 1) & SYSTEM == 0 & Closeup, STOCK, new FormulaData(double.NaN)); L5.Name = "AA5"; L5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             var L6 = IF((DALDARA == 1) & SYSTEM == 0 & CloseDn, STOCK, new FormulaData(double.NaN)); L6.Name = "AA6"; L6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // In DALDARA mode 2 a close exactly equal to PLmn matches none of the three pivot blocks,
-            // because the strict comparisons exclude it. When LINE1 equals LINE2, PLmn equals
+            // A close exactly on PLmn, below PLmx, is gold. When LINE1 equals LINE2, PLmn equals
             // PLmx, and a close at that value is caught by the ">= PLmx" blocks.
             var L7 = IF((DALDARA == 2) & CLOSE < PLmn & Closeup, STOCK, new FormulaData(double.NaN)); L7.Name = "AA7"; L7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var L8 = IF((DALDARA == 2) & CLOSE < PLmn & CloseDn, STOCK, new FormulaData(double.NaN)); L8.Name = "AA8"; L8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var L9 = IF((DALDARA == 2) & CLOSE >= PLmx & Closeup, STOCK, new FormulaData(double.NaN)); L9.Name = "AA9"; L9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var L10 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDn, STOCK, new FormulaData(double.NaN)); L10.Name = "AA10"; L10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var L11 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, new FormulaData(double.NaN)); L11.Name = "AA11"; L11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var L12 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, new FormulaData(double.NaN)); L12.Name = "AA12"; L12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA mode 3 has the same boundary rule as mode 2. A close equal to MnTK is left
-            // uncoloured unless Tenkan equals Kijun.
+            var L11 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, new FormulaData(double.NaN)); L11.Name = "AA11"; L11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var L12 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, new FormulaData(double.NaN)); L12.Name = "AA12"; L12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // DALDARA mode 3 has the same boundary rule as mode 2. A close exactly on MnTK,
+            // below MxTK, is gold.
             var L13 = IF((DALDARA == 3) & CLOSE < MnTK & Closeup, STOCK, new FormulaData(double.NaN)); L13.Name = "AA13"; L13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var L14 = IF((DALDARA == 3) & CLOSE < MnTK & CloseDn, STOCK, new FormulaData(double.NaN)); L14.Name = "AA14"; L14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var L15 = IF((DALDARA == 3) & CLOSE >= MxTK & Closeup, STOCK, new FormulaData(double.NaN)); L15.Name = "AA15"; L15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var L16 = IF((DALDARA == 3) & CLOSE >= MxTK & CloseDn, STOCK, new FormulaData(double.NaN)); L16.Name = "AA16"; L16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var L17 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, new FormulaData(double.NaN)); L17.Name = "AA17"; L17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var L18 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, new FormulaData(double.NaN)); L18.Name = "AA18"; L18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var L17 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, new FormulaData(double.NaN)); L17.Name = "AA17"; L17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var L18 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, new FormulaData(double.NaN)); L18.Name = "AA18"; L18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Every signal series has its value label hidden so that the coloured bars alone carry
             // the signal.

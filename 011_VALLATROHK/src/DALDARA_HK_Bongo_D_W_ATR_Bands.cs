@@ -256,12 +256,12 @@ namespace VALLATRO.HK
    AA10.Name = "AA10";
    AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
    // AA11:=IF($DALDARA=2 AND $C>$PLmn AND $C<$PLmx AND $Closeup,OHLCPlt(),NA());
-   FormulaData AA11 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup ,
+   FormulaData AA11 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup ,
     STOCK, double.NaN);
    AA11.Name = "AA11";
    AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
    // AA12:=IF($DALDARA=2 AND $C>$PLmn AND $C<$PLmx AND $CloseDn,OHLCPlt(),NA());
-   FormulaData AA12 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn ,
+   FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn ,
     STOCK, double.NaN);
    AA12.Name = "AA12";
    AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -286,12 +286,12 @@ namespace VALLATRO.HK
    AA16.Name = "AA16";
    AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
    // AA17:=IF($DALDARA=3 AND $C>$MnTK AND $C<$MxTK AND $Closeup,OHLCPlt(),NA());
-   FormulaData AA17 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK &
+   FormulaData AA17 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK &
     Closeup , STOCK, double.NaN);
    AA17.Name = "AA17";
    AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
    // AA18:=IF($DALDARA=3 AND $C>$MnTK AND $C<$MxTK AND $CloseDn,OHLCPlt(),NA());
-   FormulaData AA18 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK &
+   FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK &
     CloseDn , STOCK, double.NaN);
    AA18.Name = "AA18";
     AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

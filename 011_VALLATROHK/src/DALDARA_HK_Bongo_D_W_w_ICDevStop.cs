@@ -921,16 +921,15 @@ namespace VALLATRO.HK
                             & CloseDn)), STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The condition uses a strict > against Pchnmn, so a close exactly equal to Pchnmn
-            // falls into none of AA7 to AA12 and that bar is not recoloured.
+            // A close exactly on Pchnmn, below Pchnmx, is gold.
             JalveVel.Edge.Scripting.FormulaData AA11 = IF(((DALDARA == 2) 
-                            & ((CLOSE > Pchnmn) 
+                            & ((CLOSE >= Pchnmn) 
                             & ((CLOSE < Pchnmx) 
                             & Closeup))), STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             JalveVel.Edge.Scripting.FormulaData AA12 = IF(((DALDARA == 2) 
-                            & ((CLOSE > Pchnmn) 
+                            & ((CLOSE >= Pchnmn) 
                             & ((CLOSE < Pchnmx) 
                             & CloseDn))), STOCK, double.NaN);
             AA12.Name = "AA12";
@@ -955,16 +954,15 @@ namespace VALLATRO.HK
                             & CloseDn)), STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to MnTK matches none of AA13 to AA18, because AA13 and AA14
-            // need < and this pair needs >.
+            // A close exactly on MnTK, below MxTK, is gold.
             JalveVel.Edge.Scripting.FormulaData AA17 = IF(((DALDARA == 3) 
-                            & ((CLOSE > MnTK) 
+                            & ((CLOSE >= MnTK) 
                             & ((CLOSE < MxTK) 
                             & Closeup))), STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             JalveVel.Edge.Scripting.FormulaData AA18 = IF(((DALDARA == 3) 
-                            & ((CLOSE > MnTK) 
+                            & ((CLOSE >= MnTK) 
                             & ((CLOSE < MxTK) 
                             & CloseDn))), STOCK, double.NaN);
             AA18.Name = "AA18";

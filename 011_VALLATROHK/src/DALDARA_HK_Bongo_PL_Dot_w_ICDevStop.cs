@@ -316,8 +316,8 @@ namespace VALLATRO.HK
             var AA10 = IF((DALDARA == 2 & CLOSE >= PLmx & CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             //Dot Zone Closeup = WHITE, Closedn = GOLD!!!
-            var AA11 = IF((DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA12 = IF((DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA11 = IF((DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA12 = IF((DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             //Below Tenkan/Kijun Closeup = White, Closedn = Red
             var AA13 = IF((DALDARA == 3 & CLOSE < MnTK & Closeup), STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -328,8 +328,8 @@ namespace VALLATRO.HK
             var AA16 = IF((DALDARA == 3 & CLOSE >= MxTK & CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             //Between the 2 Closeup = White, Closedn = Gold
-            var AA17 = IF((DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA18 = IF((DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA17 = IF((DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA18 = IF((DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false); SETTEXTVISIBLE(AA2, false); SETTEXTVISIBLE(AA3, false); SETTEXTVISIBLE(AA4, false);
             SETTEXTVISIBLE(AA5, false); SETTEXTVISIBLE(AA6, false); SETTEXTVISIBLE(AA7, false); SETTEXTVISIBLE(AA8, false);

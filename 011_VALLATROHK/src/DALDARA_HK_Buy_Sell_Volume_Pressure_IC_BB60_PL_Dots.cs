@@ -337,8 +337,7 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours by where the close sits against the band between PLmn and PLmx. A
-            // close exactly equal to PLmn matches none of AA9 to AA14, because the middle band
-            // uses a strict > and the lower test a strict <.
+            // close exactly on PLmn, below PLmx, is gold.
             FormulaData AA9 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -351,15 +350,15 @@ namespace VALLATRO.HK
             FormulaData AA12 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA13 = IF(DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            FormulaData AA13 = IF(DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            FormulaData AA14 = IF(DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // DALDARA 23 applies the DALDARA 22 rule to the Tenkan/Kijun pair. A close equal to MnTK, as
-            // when Tenkan equals Kijun and the close sits on it, is left uncoloured.
+            // DALDARA 23 applies the DALDARA 22 rule to the Tenkan/Kijun pair. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData AA15 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -372,10 +371,10 @@ namespace VALLATRO.HK
             FormulaData AA18 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA19 = IF(DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            FormulaData AA19 = IF(DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF(DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            FormulaData AA20 = IF(DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -287,12 +287,11 @@ namespace VALLATRO.HK
         AA12.Name="AA12";
         AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-        // A close exactly equal to PLmn matches none of the three DALDARA 2 cases, because the middle
-        // case uses a strict > and the lower case uses a strict <.
-        var AA13 = IF(DALDARA == 2 & CLOSE >PLmn & CLOSE <PLmx & Closeup, STOCK,double.NaN);
+        // A close exactly on PLmn, below PLmx, is gold.
+        var AA13 = IF(DALDARA == 2 & CLOSE >=PLmn & CLOSE <PLmx & Closeup, STOCK,double.NaN);
         AA13.Name="AA13";
         AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA14 = IF(DALDARA == 2 & CLOSE >PLmn & CLOSE <PLmx & CloseDn, STOCK,double.NaN);
+        var AA14 = IF(DALDARA == 2 & CLOSE >=PLmn & CLOSE <PLmx & CloseDn, STOCK,double.NaN);
         AA14.Name="AA14";
         AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -312,11 +311,12 @@ namespace VALLATRO.HK
         AA18.Name="AA18";
         AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-        // As in DALDARA 2, a close exactly on MnTK is left uncoloured.
-        var AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE <MxTK & Closeup, STOCK,double.NaN);
+        // As in DALDARA 2, a close exactly on MnTK, below MxTK, is
+        // gold.
+        var AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE <MxTK & Closeup, STOCK,double.NaN);
         AA19.Name="AA19";
         AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA20 = IF(DALDARA == 3 & CLOSE >MnTK & CLOSE <MxTK & CloseDn, STOCK,double.NaN);
+        var AA20 = IF(DALDARA == 3 & CLOSE >=MnTK & CLOSE <MxTK & CloseDn, STOCK,double.NaN);
         AA20.Name="AA20";
         AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

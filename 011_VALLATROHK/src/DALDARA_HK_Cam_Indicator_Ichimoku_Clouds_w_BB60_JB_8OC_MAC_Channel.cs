@@ -253,13 +253,13 @@ namespace VALLATRO.HK
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// A close exactly equal to PLmn fails both "< PLmn" and "> PLmn", so that bar stays
-			// uncoloured in mode 2; the same gap appears at MnTK in mode 3.
-			FormulaData AA13 = IF ( DALDARA ==2 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, NaN);
+			// A close exactly on PLmn, below PLmx, is gold in mode 2; the same rule appears at
+			// MnTK in mode 3.
+			FormulaData AA13 = IF ( DALDARA ==2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA14 = IF ( DALDARA ==2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, NaN);
+			FormulaData AA14 = IF ( DALDARA ==2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -279,11 +279,11 @@ namespace VALLATRO.HK
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA19 = IF ( DALDARA ==3 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, NaN);
+			FormulaData AA19 = IF ( DALDARA ==3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA20 = IF ( DALDARA ==3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, NaN);
+			FormulaData AA20 = IF ( DALDARA ==3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

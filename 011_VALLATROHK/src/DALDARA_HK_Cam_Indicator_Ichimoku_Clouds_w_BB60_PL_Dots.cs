@@ -145,23 +145,22 @@ namespace VALLATRO.HK
             var AA6 = IF((DALDARA == 1) & CAM_PB == 1 & CloseDn, STOCK, NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA7 = IF((DALDARA == 1) & CAM_CT == 1 & Closeup, STOCK, NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8 = IF((DALDARA == 1) & CAM_CT == 1 & CloseDn, STOCK, NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // In mode 2, a close exactly equal to PLmn while PLmn is below PLmx matches none of
-            // the three zones and stays uncoloured. When DD equals DD1 the band is zero-width, and
-            // any close at or above it takes the blue zone.
+            // In mode 2, a close exactly on PLmn, below PLmx, is gold. When DD equals DD1 the band
+            // is zero-width, and any close at or above it takes the blue zone.
             var AA9 = IF((DALDARA == 2) & CLOSE < PLmn & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA10 = IF((DALDARA == 2) & CLOSE < PLmn & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA11 = IF((DALDARA == 2) & CLOSE >= PLmx & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA12 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA13 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA13 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA14 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // Mode 3 has the same exact-equality gap at MnTK as mode 2 has at PLmn.
+            // A close exactly on PLmn or MnTK, below the upper line, is gold.
             var AA15 = IF((DALDARA == 3) & CLOSE < MnTK & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA16 = IF((DALDARA == 3) & CLOSE < MnTK & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA17 = IF((DALDARA == 3) & CLOSE >= MxTK & Closeup, STOCK, NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA18 = IF((DALDARA == 3) & CLOSE >= MxTK & CloseDn, STOCK, NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA19 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA20 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA19 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA20 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

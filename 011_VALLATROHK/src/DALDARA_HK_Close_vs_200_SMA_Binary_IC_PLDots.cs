@@ -346,8 +346,8 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 places the close against the pivot-dot range: below PLmn is red, at or above
-			// PLmx is blue, and strictly inside is gold. A close exactly equal to PLmn meets none
-			// of the three tests.
+			// PLmx is blue, and inside (or on PLmn) is gold. A close exactly on PLmn, below PLmx,
+			// is gold.
 			FormulaData AA5 = IF((DALDARA == 22 & CLOSE < min & Closeup), STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -360,14 +360,14 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= max & CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(DALDARA == 22 & CLOSE > min & CLOSE < max & Closeup, STOCK, double.NaN);
+			FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= min & CLOSE < max & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(DALDARA == 22 & CLOSE > min & CLOSE < max & CloseDn, STOCK, double.NaN);
+			FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= min & CLOSE < max & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 applies the same three-way split against MnTK and MxTK, the lower and higher
-			// of Tenkan and Kijun. A close equal to MnTK matches none of the tests.
+			// of Tenkan and Kijun. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF(DALDARA == 23 & CLOSE < mntk & Closeup, STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -380,10 +380,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= mxtk & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(DALDARA == 23 & CLOSE > mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
+			FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(DALDARA == 23 & CLOSE > mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
+			FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

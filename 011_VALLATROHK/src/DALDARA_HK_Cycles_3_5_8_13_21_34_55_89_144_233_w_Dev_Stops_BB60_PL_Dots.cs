@@ -262,13 +262,12 @@ public class DALDARA_HK_Cycles_3_5_8_13_21_34_55_89_144_233_w_Dev_Stops_BB60_PL_
 		var AA8= IF((DALDARA == 2 & CLOSE >= PLmx ) & CloseDn, STOCK, double.NaN);
 		AA8.Name= "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		// The gold middle zone uses strict comparisons on both sides. A close exactly equal to
-		// PLmn (or, in mode 3, MnTK) matches neither the red test nor the gold test, so that bar
-		// gets no colour. A close equal to the upper line is coloured blue.
-		var AA9= IF((DALDARA == 2 & (CLOSE > PLmn & CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
+		// A close exactly on PLmn or MnTK, below the upper line, is gold in mode 3. A close
+		// equal to the upper line is coloured blue.
+		var AA9= IF((DALDARA == 2 & (CLOSE >= PLmn & CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
 		AA9.Name= "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA10= IF((DALDARA == 2 & (CLOSE > PLmn & CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
+		var AA10= IF((DALDARA == 2 & (CLOSE >= PLmn & CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
 		AA10.Name= "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		var AA11= IF((DALDARA == 3 & CLOSE < MnTK ) & Closeup, STOCK, double.NaN);
@@ -283,10 +282,10 @@ public class DALDARA_HK_Cycles_3_5_8_13_21_34_55_89_144_233_w_Dev_Stops_BB60_PL_
 		var AA14= IF((DALDARA == 3 & CLOSE >= MxTK ) & CloseDn, STOCK, double.NaN);
 		AA14.Name= "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		var AA15= IF((DALDARA == 3 & (CLOSE > MnTK & CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
+		var AA15= IF((DALDARA == 3 & (CLOSE >= MnTK & CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
 		AA15.Name= "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA16= IF((DALDARA == 3 & (CLOSE > MnTK & CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
+		var AA16= IF((DALDARA == 3 & (CLOSE >= MnTK & CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
 		AA16.Name= "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		SETTEXTVISIBLE( AA1, false );

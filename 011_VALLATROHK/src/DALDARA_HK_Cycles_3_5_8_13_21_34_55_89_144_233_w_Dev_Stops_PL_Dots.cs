@@ -249,12 +249,11 @@ namespace VALLATRO.HK
 	var AA8 = IF(DALDARA==2 & CLOSE>=PLmx & CloseDn, STOCK, double.NaN);
 	AA8.Name="AA8";
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	// Strict comparisons here mean a close exactly on PLmn is coloured by no series, while one
-	// exactly on PLmx is blue.
-	var AA9 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
+	// A close exactly on PLmn, below PLmx, is gold, while one exactly on PLmx is blue.
+	var AA9 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
 	AA9.Name="AA9";
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA10 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+	var AA10 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
 	AA10.Name="AA10";
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	var AA11 = IF(DALDARA==3 & CLOSE<MnTK & Closeup, STOCK, double.NaN);
@@ -269,10 +268,10 @@ namespace VALLATRO.HK
 	var AA14 = IF(DALDARA==3 & CLOSE>=MxTK & CloseDn, STOCK, double.NaN);
 	AA14.Name="AA14";
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var AA15 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
+	var AA15 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
 	AA15.Name="AA15";
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA16 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
+	var AA16 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
 	AA16.Name="AA16";
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		SETTEXTVISIBLE(AA1,false);

@@ -143,10 +143,9 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF(DALDARA == 4 & CLOSE < SLMn & CloseDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData AA21 = IF(DALDARA == 4 & CLOSE >= SLMx & Closeup, STOCK, double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA22 = IF(DALDARA == 4 & CLOSE >= SLMx & CloseDn, STOCK, double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            // Strict comparisons here leave a close exactly equal to SLMn uncovered by any DALDARA 4
-            // group, so that bar gets no colour.
-            FormulaData AA23 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE > SLMn & Closeup, STOCK, double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA24 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE > SLMn & CloseDn, STOCK, double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close exactly on SLMn, below SLMx, is gold.
+            FormulaData AA23 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE >= SLMn & Closeup, STOCK, double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA24 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE >= SLMn & CloseDn, STOCK, double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);
             SETTEXTVISIBLE(AA3, false);

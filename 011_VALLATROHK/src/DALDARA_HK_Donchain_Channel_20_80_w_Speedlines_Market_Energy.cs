@@ -601,8 +601,8 @@ namespace VALLATRO.HK
             AA40.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA mode 11 ignores the pressure percentages. A close below the lower speed line is
-            // dark red, a close at or above the upper one is blue, and a close strictly between
-            // them is gold.
+            // dark red, a close at or above the upper one is blue, and a close between them (or on
+            // SLMn) is gold.
             FormulaData AA41 = IF((DALDARA == 11) & (CLOSE < SLMn) & Closeup, STOCK, double.NaN);
             AA41.Name = "AA41";
             AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -619,13 +619,12 @@ namespace VALLATRO.HK
             AA44.Name = "AA44";
             AA44.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // A close exactly equal to SLMn while below SLMx meets none of the three mode 11
-            // conditions, so that bar is not coloured.
-            FormulaData AA45 = IF((DALDARA == 11) & (CLOSE < SLMx) & (CLOSE > SLMn) & Closeup, STOCK, double.NaN);
+            // A close exactly on SLMn, below SLMx, is gold.
+            FormulaData AA45 = IF((DALDARA == 11) & (CLOSE < SLMx) & (CLOSE >= SLMn) & Closeup, STOCK, double.NaN);
             AA45.Name = "AA45";
             AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA46 = IF((DALDARA == 11) & (CLOSE < SLMx) & (CLOSE > SLMn) & CloseDn, STOCK, double.NaN);
+            FormulaData AA46 = IF((DALDARA == 11) & (CLOSE < SLMx) & (CLOSE >= SLMn) & CloseDn, STOCK, double.NaN);
             AA46.Name = "AA46";
             AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -254,12 +254,11 @@ namespace VALLATRO.HK
              FormulaData AA22 = IF((FormulaData)(DALDARA == 4)&CLOSE >= SLMx&CloseDn, STOCK, double.NaN);  
              AA22.Name = "AA22";  
              AA22.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");  
-             // Both comparisons here are strict, so a close exactly equal to SLMn matches none of
-             // the DALDARA 4 series. That bar stays undrawn unless SLMn equals SLMx.
-             FormulaData AA23 = IF((FormulaData)(DALDARA == 4)&CLOSE < SLMx&CLOSE > SLMn&Closeup, STOCK, double.NaN);  
+             // A close exactly on SLMn, below SLMx, is gold.
+             FormulaData AA23 = IF((FormulaData)(DALDARA == 4)&CLOSE < SLMx&CLOSE >= SLMn&Closeup, STOCK, double.NaN);  
              AA23.Name = "AA23";  
              AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");  
-             FormulaData AA24 = IF((FormulaData)(DALDARA == 4)&CLOSE < SLMx&CLOSE > SLMn&CloseDn, STOCK, double.NaN);  
+             FormulaData AA24 = IF((FormulaData)(DALDARA == 4)&CLOSE < SLMx&CLOSE >= SLMn&CloseDn, STOCK, double.NaN);  
              AA24.Name = "AA24";  
              AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");  
                

@@ -447,7 +447,7 @@ namespace VALLATRO.HK
 
             // Mode 13 ignores the ordering scores. It colours bars by where the close sits against
             // the MA1/MA2 pair: below the lower one (DarkRed), at or above the upper one (Blue),
-            // or strictly between them (Gold).
+            // or between them (or on mn) (Gold).
             var aa13 = IF(DALDARA == 13 & this.CLOSE < mn & closeup, STOCK, double.NaN); aa13.Name = "AA13";
             aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 
@@ -460,12 +460,12 @@ namespace VALLATRO.HK
             var aa16 = IF(DALDARA == 13 & this.CLOSE >= mx & closeDn, STOCK, double.NaN); aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Both bounds are strict here, while AA15/AA16 use >= mx. A close exactly equal to mx
-            // therefore belongs to the Blue series.
-            var aa17 = IF(DALDARA == 13 & this.CLOSE > mn & CLOSE < mx & closeup, STOCK, double.NaN); aa17.Name = "AA17";
+            // The lower bound here is inclusive and the upper strict, while AA15/AA16 use >= mx.
+            // A close exactly equal to mx therefore belongs to the Blue series.
+            var aa17 = IF(DALDARA == 13 & this.CLOSE >= mn & CLOSE < mx & closeup, STOCK, double.NaN); aa17.Name = "AA17";
             aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var aa18 = IF(DALDARA == 13 & this.CLOSE > mn & CLOSE < mx & closeDn, STOCK, double.NaN); aa18.Name = "AA18";
+            var aa18 = IF(DALDARA == 13 & this.CLOSE >= mn & CLOSE < mx & closeDn, STOCK, double.NaN); aa18.Name = "AA18";
             aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             this.SETTEXTVISIBLE(aa1, false);

@@ -666,23 +666,22 @@ namespace VALLATRO.HK
         FormulaBase.IF(DALDARA==11 & a9 ==1 & closedn,  STOCK,  FormulaBase.IF(DALDARA==12 & a10 ==1 & closedn,  STOCK,   double.NaN)))));  aa12.Name="AA12"; aa12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
         // Mode 13 compares the close with the pivot zone: red below PLmn, blue at or above PLmx,
-        // gold strictly between the two. A close exactly equal to PLmn while below PLmx falls into
-        // none of these cases and is left uncoloured.
+        // gold between the two (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
         FormulaData aa13 =  FormulaBase.IF (DALDARA==13 & CLOSE<PLmn & closeup,  STOCK,  double.NaN);  aa13.Name="AA13"; aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         FormulaData aa14 =  FormulaBase.IF (DALDARA==13 & CLOSE<PLmn & closedn,  STOCK,  double.NaN);  aa14.Name="AA14"; aa14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         FormulaData aa15 =  FormulaBase.IF (DALDARA==13 & CLOSE>=PLmx & closeup,  STOCK,  double.NaN);  aa15.Name="AA15"; aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData aa16 =  FormulaBase.IF (DALDARA==13 & CLOSE>=PLmx & closedn,  STOCK,  double.NaN);  aa16.Name="AA16"; aa16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        FormulaData aa17 =  FormulaBase.IF (DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & closeup,  STOCK,  double.NaN);  aa17.Name="AA17"; aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData aa18 =  FormulaBase.IF (DALDARA==13 & CLOSE>PLmn & CLOSE<PLmx & closedn,  STOCK,  double.NaN);  aa18.Name="AA18"; aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        FormulaData aa17 =  FormulaBase.IF (DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & closeup,  STOCK,  double.NaN);  aa17.Name="AA17"; aa17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData aa18 =  FormulaBase.IF (DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & closedn,  STOCK,  double.NaN);  aa18.Name="AA18"; aa18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         // Mode 14 applies the same three-zone scheme using the lower and upper of Tenkan and
-        // Kijun. A close exactly equal to MnTK while below MxTK is left uncoloured.
+        // Kijun. A close exactly on MnTK, below MxTK, is gold.
         FormulaData aa19 =  FormulaBase.IF (DALDARA==14 & CLOSE<mnTK & closeup,  STOCK,  double.NaN);  aa19.Name="AA19"; aa19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         FormulaData aa20 =  FormulaBase.IF (DALDARA==14 & CLOSE<mnTK & closedn,  STOCK,  double.NaN);  aa20.Name="AA20"; aa20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         FormulaData aa21 =  FormulaBase.IF (DALDARA==14 & CLOSE>=mxTK & closeup,  STOCK,  double.NaN);  aa21.Name="AA21"; aa21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData aa22 =  FormulaBase.IF (DALDARA==14 & CLOSE>=mxTK & closedn,  STOCK,  double.NaN);  aa22.Name="AA22"; aa22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        FormulaData aa23 =  FormulaBase.IF (DALDARA==14 & CLOSE>mnTK & CLOSE<mxTK & closeup,  STOCK,  double.NaN);  aa23.Name="AA23"; aa23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData aa24 =  FormulaBase.IF (DALDARA==14 & CLOSE>mnTK & CLOSE<mxTK & closedn,  STOCK,  double.NaN);  aa24.Name="AA24"; aa24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        FormulaData aa23 =  FormulaBase.IF (DALDARA==14 & CLOSE>=mnTK & CLOSE<mxTK & closeup,  STOCK,  double.NaN);  aa23.Name="AA23"; aa23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData aa24 =  FormulaBase.IF (DALDARA==14 & CLOSE>=mnTK & CLOSE<mxTK & closedn,  STOCK,  double.NaN);  aa24.Name="AA24"; aa24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         // Hides the labels of the colour overlays, which would otherwise repeat price values for
         // every mode.

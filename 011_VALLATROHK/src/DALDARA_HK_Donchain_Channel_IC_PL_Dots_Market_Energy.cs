@@ -482,8 +482,8 @@ namespace VALLATRO.HK
     varAA40.Name = "AA40";
     varAA40.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
     // Mode 11 colours by the short pivot average. It is red below the lower of DD and DD1, blue at
-    // or above the higher, and gold strictly between. A close exactly equal to PLmn while below
-    // PLmx matches none of the three and is left uncoloured.
+    // or above the higher, and gold between (or on the lower line). A close exactly on PLmn, below
+    // PLmx, is gold.
     var varAA41 = IF((DALDARA == 11) & (CLOSE < varPLmn) & varCloseup, STOCK, NoneValue); 
     varAA41.Name = "AA41";
     varAA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -496,14 +496,14 @@ namespace VALLATRO.HK
     var varAA44 = IF((DALDARA == 11) & (CLOSE >= varPLmx) & varCloseDn, STOCK, NoneValue); 
     varAA44.Name = "AA44";
     varAA44.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-    var varAA45 = IF((DALDARA == 11) & (CLOSE < varPLmx) & (CLOSE > varPLmn) & varCloseup, STOCK, NoneValue); 
+    var varAA45 = IF((DALDARA == 11) & (CLOSE < varPLmx) & (CLOSE >= varPLmn) & varCloseup, STOCK, NoneValue); 
     varAA45.Name = "AA45";
     varAA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    var varAA46 = IF((DALDARA == 11) & (CLOSE < varPLmx) & (CLOSE > varPLmn) & varCloseDn, STOCK, NoneValue); 
+    var varAA46 = IF((DALDARA == 11) & (CLOSE < varPLmx) & (CLOSE >= varPLmn) & varCloseDn, STOCK, NoneValue); 
     varAA46.Name = "AA46";
     varAA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
     // Mode 12 uses the same three-way split against the lower and higher of Tenkan and Kijun. A
-    // close exactly on MnTK while below MxTK is left uncoloured.
+    // close exactly on MnTK, below MxTK, is gold.
     var varAA47 = IF((DALDARA == 12) & (CLOSE < varMnTK) & varCloseup, STOCK, NoneValue); 
     varAA47.Name = "AA47";
     varAA47.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -516,10 +516,10 @@ namespace VALLATRO.HK
     var varAA50 = IF((DALDARA == 12) & (CLOSE >= varMxTK) & varCloseDn, STOCK, NoneValue); 
     varAA50.Name = "AA50";
     varAA50.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    var varAA51 = IF((DALDARA == 12) & (CLOSE > varMnTK) & (CLOSE < varMxTK) & varCloseup, STOCK, NoneValue); 
+    var varAA51 = IF((DALDARA == 12) & (CLOSE >= varMnTK) & (CLOSE < varMxTK) & varCloseup, STOCK, NoneValue); 
     varAA51.Name = "AA51";
     varAA51.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    var varAA52 = IF((DALDARA == 12) & (CLOSE > varMnTK) & (CLOSE < varMxTK) & varCloseDn, STOCK, NoneValue); 
+    var varAA52 = IF((DALDARA == 12) & (CLOSE >= varMnTK) & (CLOSE < varMxTK) & varCloseDn, STOCK, NoneValue); 
     varAA52.Name = "AA52";
     varAA52.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
     SETTEXTVISIBLE(varAA1, false);

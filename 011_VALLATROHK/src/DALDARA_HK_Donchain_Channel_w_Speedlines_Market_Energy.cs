@@ -458,8 +458,8 @@ namespace VALLATRO.HK
             res136.Name = @"AA40";
             res136.SetAttrs( @"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 11 ignores the pressure values. A close below SLMn is red, a close at or above
-			// SLMx is blue, and a close strictly between them is gold. A close exactly equal to
-			// SLMn falls in none of these groups and is left uncoloured.
+			// SLMx is blue, and a close between them (or on the lower line) is gold. A close
+			// exactly on SLMn, below SLMx, is gold.
 			FormulaData DALDARA_11 = IF((DALDARA == 11) & (CLOSE < res32) & res95, STOCK, double.NaN);
             DALDARA_11.Name = @"AA41";
             DALDARA_11.SetAttrs( @"width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -472,10 +472,10 @@ namespace VALLATRO.HK
 			FormulaData res139 = IF((DALDARA == 11) & (CLOSE >= res31) & res96, STOCK, double.NaN);
             res139.Name = @"AA44";
             res139.SetAttrs( @"width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			FormulaData res140 = IF((DALDARA == 11) & (CLOSE < res31) & (CLOSE > res32) & res95, STOCK, double.NaN);
+			FormulaData res140 = IF((DALDARA == 11) & (CLOSE < res31) & (CLOSE >= res32) & res95, STOCK, double.NaN);
             res140.Name = @"AA45";
             res140.SetAttrs( @"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData res141 = IF((DALDARA == 11) & (CLOSE < res31) & (CLOSE > res32) & res96, STOCK, double.NaN);
+			FormulaData res141 = IF((DALDARA == 11) & (CLOSE < res31) & (CLOSE >= res32) & res96, STOCK, double.NaN);
             res141.Name = @"AA46";
             res141.SetAttrs( @"width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -140,12 +140,12 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // Both bounds here are strict. A close equal to SLMn while below SLMx matches none of
-            // AA1–AA6, and a close equal to SLMx falls to AA3/AA4.
-            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < SLMx & CLOSE > SLMn & Closeup, STOCK, double.NaN);
+            // A close exactly on SLMn, below SLMx, is gold, and a close equal to SLMx falls to
+            // AA3/AA4.
+            FormulaData AA5 = IF((DALDARA == 1) & CLOSE < SLMx & CLOSE >= SLMn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < SLMx & CLOSE > SLMn & CloseDn, STOCK, double.NaN);
+            FormulaData AA6 = IF((DALDARA == 1) & CLOSE < SLMx & CLOSE >= SLMn & CloseDn, STOCK, double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             //Single BB only

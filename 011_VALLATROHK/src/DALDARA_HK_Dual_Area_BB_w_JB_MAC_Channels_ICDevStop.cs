@@ -901,7 +901,7 @@ namespace VALLATRO.HK
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // In DALDARA 4, a close below both smoothed lines is red and a close at or above both is
-            // blue. A close strictly between them is gold.
+            // blue. A close between them (or on SLMn) is gold.
             FormulaData AA19 = IF(DALDARA == 4 & CLOSE < SLMn & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -918,11 +918,11 @@ namespace VALLATRO.HK
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA23 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE > SLMn & Closeup, STOCK, double.NaN);
+            FormulaData AA23 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE >= SLMn & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA24 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE > SLMn & CloseDn, STOCK, double.NaN);
+            FormulaData AA24 = IF(DALDARA == 4 & CLOSE < SLMx & CLOSE >= SLMn & CloseDn, STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

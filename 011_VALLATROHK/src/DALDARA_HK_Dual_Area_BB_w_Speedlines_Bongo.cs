@@ -106,10 +106,9 @@ namespace VALLATRO.HK
 		FormulaData AA8 = IF(DALDARA == 2 & CLOSE < SLMn & CloseDn, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 		FormulaData AA9 = IF(DALDARA == 2 & CLOSE >= SLMx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		FormulaData AA10 = IF(DALDARA == 2 & CLOSE >= SLMx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-		// The strict comparisons leave a close exactly equal to SLMn drawing no mode 2 candle, and
-		// likewise when SL1 equals SL2.
-		FormulaData AA11 = IF(DALDARA == 2 & CLOSE < SLMx & CLOSE > SLMn & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA12 = IF(DALDARA == 2 & CLOSE < SLMx & CLOSE > SLMn & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		// A close exactly equal to SLMn, below SLMx, draws a gold mode 2 candle.
+		FormulaData AA11 = IF(DALDARA == 2 & CLOSE < SLMx & CLOSE >= SLMn & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		FormulaData AA12 = IF(DALDARA == 2 & CLOSE < SLMx & CLOSE >= SLMn & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		
         // Mode 3 colours by the close against the short band's middle line only; DALDARA 0 draws no
         // coloured candles.

@@ -534,8 +534,7 @@ public override FormulaPackage Run(IDataProvider DP)
             CloseDn.Name = "CloseDn";
 
             // Under DALDARA 1 the six cases split the close into below SLMn, at or above SLMx, and
-            // strictly between the two. A close exactly equal to SLMn while below SLMx matches
-            // none of them, so that candle is not repainted.
+            // between the two (or on SLMn). A close exactly on SLMn, below SLMx, is gold.
             FormulaData AA1 = IF(DALDARA == 1 & CLOSE < SLMn & Closeup, STOCK, double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -548,10 +547,10 @@ public override FormulaPackage Run(IDataProvider DP)
             FormulaData AA4 = IF(DALDARA == 1 & CLOSE >= SLMx & CloseDn, STOCK, double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA5 = IF(DALDARA == 1 & CLOSE < SLMx & CLOSE > SLMn & Closeup, STOCK, double.NaN);
+            FormulaData AA5 = IF(DALDARA == 1 & CLOSE < SLMx & CLOSE >= SLMn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6 = IF(DALDARA == 1 & CLOSE < SLMx & CLOSE > SLMn & CloseDn, STOCK, double.NaN);
+            FormulaData AA6 = IF(DALDARA == 1 & CLOSE < SLMx & CLOSE >= SLMn & CloseDn, STOCK, double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Under DALDARA 2, MID1 splits the close into below and at-or-above, so every bar with a

@@ -324,8 +324,7 @@ namespace VALLATRO.HK
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
 
             // Mode 22 compares close with the speed-line envelope: red below H2, blue at or above
-            // H1, gold strictly between. A close exactly equal to H2 while H1 is higher matches
-            // none of the three tests and stays unpainted.
+            // H1, gold between (or on H2). A close exactly on H2, below H1, is gold.
             FormulaData AA13 = IF((FormulaData)(DALDARA == 22) & CLOSE < H2 & Closeup, STOCK);
             AA13.Name="AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -338,10 +337,10 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF((FormulaData)(DALDARA == 22) & CLOSE >= H1 & CloseDn, STOCK);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA17 = IF((FormulaData)(DALDARA == 22) & CLOSE < H1 & CLOSE > H2 & Closeup, STOCK);
+            FormulaData AA17 = IF((FormulaData)(DALDARA == 22) & CLOSE < H1 & CLOSE >= H2 & Closeup, STOCK);
             AA17.Name="AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF((FormulaData)(DALDARA == 22) & CLOSE < H1 & CLOSE > H2 & CloseDn, STOCK);
+            FormulaData AA18 = IF((FormulaData)(DALDARA == 22) & CLOSE < H1 & CLOSE >= H2 & CloseDn, STOCK);
             AA18.Name="AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

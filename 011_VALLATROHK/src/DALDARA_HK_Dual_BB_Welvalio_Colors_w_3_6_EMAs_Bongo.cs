@@ -481,7 +481,7 @@ namespace VALLATRO.HK
 
             FormulaData AA25 = IF((DALDARA == 5) & (CLOSE < PLmn) & (Closeup), STOCK, double.NaN);
 
-            // Row E uses strict inequalities for the Gold band. Bars are placed in this row only
+            // Row E uses >= PLmn and < PLmx for the Gold band. Bars are placed in this row only
             // by comparing the close with PLmn and PLmx.
             AA25.Name = "AA25";
             AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -501,12 +501,12 @@ namespace VALLATRO.HK
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA29 = IF((DALDARA == 5) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
+            FormulaData AA29 = IF((DALDARA == 5) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
 
             AA29.Name = "AA29";
             AA29.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA30 = IF((DALDARA == 5) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
+            FormulaData AA30 = IF((DALDARA == 5) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
 
             AA30.Name = "AA30";
             AA30.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -535,12 +535,12 @@ namespace VALLATRO.HK
             AA34.Name = "AA34";
             AA34.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA35 = IF((DALDARA == 6) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
+            FormulaData AA35 = IF((DALDARA == 6) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
 
             AA35.Name = "AA35";
             AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA36 = IF((DALDARA == 6) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
+            FormulaData AA36 = IF((DALDARA == 6) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
 
             AA36.Name = "AA36";
             AA36.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

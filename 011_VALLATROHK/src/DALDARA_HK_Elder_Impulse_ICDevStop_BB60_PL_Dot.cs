@@ -695,21 +695,19 @@ namespace VALLATRO.HK
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			// The gold test uses strict bounds. A close exactly equal to PLmn, below PLmx, matches
-			// none of AA7 to AA12 and gets no overlay.
-			FormulaData AA11 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA11 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-			FormulaData AA12 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			// The cloud scheme tests the close against the lower and upper of Tenkan and Kijun, in
-			// the same way as the pivot scheme. A close equal to MnTK below MxTK likewise gets no
-			// overlay.
+			// the same way as the pivot scheme. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA13 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -729,11 +727,11 @@ namespace VALLATRO.HK
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData AA17 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			FormulaData AA17 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA18 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -129,17 +129,17 @@ namespace VALLATRO.HK
 			 FormulaData AA8=IF(DALDARA==2d & CLOSE<PLmn & ADn,STOCK,double.NaN);AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			 FormulaData AA9=IF(DALDARA==2d & CLOSE>=PLmx & AUp,STOCK,double.NaN);AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			 FormulaData AA10=IF(DALDARA==2d & CLOSE>=PLmx & ADn,STOCK,double.NaN);AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			 // A close exactly equal to PLmn matches none of AA7 to AA12, so that bar gets no
-			 // coloured candle. AA17 and AA18 have the same gap at MnTK.
-			 FormulaData AA11=IF(DALDARA==2d & CLOSE>PLmn & CLOSE<PLmx & AUp,STOCK,double.NaN);AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			 FormulaData AA12=IF(DALDARA==2d & CLOSE>PLmn & CLOSE<PLmx & ADn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			 // A close exactly on PLmn, below PLmx, is gold. AA17 and AA18 have the same rule
+			 // at MnTK.
+			 FormulaData AA11=IF(DALDARA==2d & CLOSE>=PLmn & CLOSE<PLmx & AUp,STOCK,double.NaN);AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			 FormulaData AA12=IF(DALDARA==2d & CLOSE>=PLmn & CLOSE<PLmx & ADn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			 //Tenkan/Kijun brush
 			 FormulaData AA13=IF(DALDARA==3d & CLOSE<MnTK & AUp,STOCK,double.NaN);AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			 FormulaData AA14=IF(DALDARA==3d & CLOSE<MnTK & ADn,STOCK,double.NaN);AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			 FormulaData AA15=IF(DALDARA==3d & CLOSE>=MxTK & AUp,STOCK,double.NaN);AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			 FormulaData AA16=IF(DALDARA==3d & CLOSE>=MxTK & ADn,STOCK,double.NaN);AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			 FormulaData AA17=IF(DALDARA==3d & CLOSE>MnTK & CLOSE<MxTK & AUp,STOCK,double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			 FormulaData AA18=IF(DALDARA==3d & CLOSE>MnTK & CLOSE<MxTK & ADn,STOCK,double.NaN);AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			 FormulaData AA17=IF(DALDARA==3d & CLOSE>=MnTK & CLOSE<MxTK & AUp,STOCK,double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			 FormulaData AA18=IF(DALDARA==3d & CLOSE>=MnTK & CLOSE<MxTK & ADn,STOCK,double.NaN);AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			 SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);
 			 SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);
 			 SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);SETTEXTVISIBLE(AA11,false);SETTEXTVISIBLE(AA12,false);

@@ -193,7 +193,7 @@ namespace VALLATRO.HK
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 2 treats a close below the lower pivot line as red and a close at or above the
-            // upper line as blue. A close strictly between the two lines is gold.
+            // upper line as blue. A close between the two lines (or on PLmn) is gold.
             FormulaData AA7 = IF((DALDARA == 2) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             AA7.Name = "AA7";
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -206,10 +206,10 @@ namespace VALLATRO.HK
             FormulaData AA10 = IF((DALDARA == 2) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA11 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            FormulaData AA11 = IF((DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            FormulaData AA12 = IF((DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 3 uses red, blue and gold zones like mode 2, but measured against the lower and

@@ -222,12 +222,12 @@ namespace VALLATRO.HK
 			FormulaData AA16 = IF(DALDARA == 4 & CLOSE >= PLmx & CloseDn, STOCK, NaN);
 			AA16.Name = "AA16";	AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	
-			// Strict bounds on both sides. A close exactly equal to PLmn matches none of the DALDARA 4
-			// rows and is left uncolored, while a close equal to PLmx goes to the blue rows.
-			FormulaData AA17 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+			// A close exactly on PLmn, below PLmx, is gold, while a close equal to PLmx goes to the
+			// blue rows.
+			FormulaData AA17 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
 			AA17.Name = "AA17";	AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 	
-			FormulaData AA18 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+			FormulaData AA18 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
 			AA18.Name = "AA18";	AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	
 			FormulaData AA19 = IF(DALDARA == 5 & CLOSE < WD & Closeup, STOCK, NaN);

@@ -140,14 +140,13 @@ var a62 = IF(a59x > MAX(a57x, a58x), 1, 0); a62.Name = "Sys3"; a62.SetAttrs("Wid
         var a75 = IF(DALDARA == 3 & a62 == 0 & a63, STOCK, double.NaN); a75.Name = "AA11"; a75.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
         var a76 = IF(DALDARA == 3 & a62 == 0 & a64, STOCK, double.NaN); a76.Name = "AA12"; a76.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
         
-        // In mode 4 a close exactly on PLmn, or on PLmn when PLmn equals PLmx but above neither
-        // test, matches none of the three ranges, so that bar is left uncoloured.
+        // In mode 4 a close exactly on PLmn, below PLmx, is gold.
         var a77 = IF(DALDARA == 4 & CLOSE < PLmn & a63, STOCK, double.NaN); a77.Name = "AA13"; a77.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var a78 = IF(DALDARA == 4 & CLOSE < PLmn & a64, STOCK, double.NaN); a78.Name = "AA14"; a78.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var a79 = IF(DALDARA == 4 & CLOSE >= PLmx & a63, STOCK, double.NaN); a79.Name = "AA15"; a79.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var a80 = IF(DALDARA == 4 & CLOSE >= PLmx & a64, STOCK, double.NaN); a80.Name = "AA16"; a80.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var a81 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & a63, STOCK, double.NaN); a81.Name = "AA17"; a81.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var a82 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & a64, STOCK, double.NaN); a82.Name = "AA18"; a82.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var a81 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & a63, STOCK, double.NaN); a81.Name = "AA17"; a81.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var a82 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & a64, STOCK, double.NaN); a82.Name = "AA18"; a82.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
         var a83 = IF(DALDARA == 5 & CLOSE < a53 & a63, STOCK, double.NaN); a83.Name = "AA19"; a83.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var a84 = IF(DALDARA == 5 & CLOSE < a53 & a64, STOCK, double.NaN); a84.Name = "AA20"; a84.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
@@ -155,13 +154,13 @@ var a62 = IF(a59x > MAX(a57x, a58x), 1, 0); a62.Name = "Sys3"; a62.SetAttrs("Wid
         var a86 = IF(DALDARA == 5 & CLOSE >= a53 & a64, STOCK, double.NaN); a86.Name = "AA22"; a86.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         
         // Mode 6 compares the close with the lower and upper of Tenkan and Kijun. As in mode 4, a
-        // close exactly equal to the lower value is left uncoloured.
+        // close exactly on a35, below a36, is gold.
         var a87 = IF(DALDARA == 6 & CLOSE < a35 & a63, STOCK, double.NaN); a87.Name = "AA23"; a87.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var a88 = IF(DALDARA == 6 & CLOSE < a35 & a64, STOCK, double.NaN); a88.Name = "AA24"; a88.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var a89 = IF(DALDARA == 6 & CLOSE >= a36 & a63, STOCK, double.NaN); a89.Name = "AA25"; a89.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var a90 = IF(DALDARA == 6 & CLOSE >= a36 & a64, STOCK, double.NaN); a90.Name = "AA26"; a90.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var a91 = IF(DALDARA == 6 & CLOSE > a35 & CLOSE < a36 & a63, STOCK, double.NaN); a91.Name = "AA27"; a91.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var a92 = IF(DALDARA == 6 & CLOSE > a35 & CLOSE < a36 & a64, STOCK, double.NaN); a92.Name = "AA28"; a92.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var a91 = IF(DALDARA == 6 & CLOSE >= a35 & CLOSE < a36 & a63, STOCK, double.NaN); a91.Name = "AA27"; a91.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var a92 = IF(DALDARA == 6 & CLOSE >= a35 & CLOSE < a36 & a64, STOCK, double.NaN); a92.Name = "AA28"; a92.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
         SETTEXTVISIBLE(a65,false);
         SETTEXTVISIBLE(a66,false);

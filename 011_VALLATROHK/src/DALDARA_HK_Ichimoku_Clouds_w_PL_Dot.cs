@@ -264,13 +264,12 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The gold pair covers closes strictly inside the band; a close exactly on PLmn
-            // matches no series and stays uncoloured.
-            FormulaData AA9 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // ; a close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -291,13 +290,13 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Likewise a close exactly on the Tenkan/Kijun minimum matches none of the DALDARA 3
-            // series.
-            FormulaData AA15 = IF(DALDARA == 3 & CLOSE > mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
+            // Likewise a close exactly on the Tenkan/Kijun minimum, below the maximum, is gold
+            // in DALDARA 3.
+            FormulaData AA15 = IF(DALDARA == 3 & CLOSE >= mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA == 3 & CLOSE > mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 3 & CLOSE >= mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -236,12 +236,12 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2"+ "," + "MONOSTOCK" + "," + "BRUSHBlue" + "," + "COLORBlue");
             FormulaData
-                AA13 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+                AA13 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2"+ "," + "MONOSTOCK" + "," + "BRUSHWhite"+ "," + "COLORGold");
 
             FormulaData
-                AA14 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+                AA14 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2" + "," + "MONOSTOCK" + "," + "BRUSHGold" + "," + "COLORGold");
 
@@ -266,12 +266,12 @@ namespace VALLATRO.HK
             AA18.SetAttrs("width2" + "," + "MONOSTOCK" + "," + "BRUSHBlue" + "," + "COLORBlue");
 
             FormulaData
-                AA19 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+                AA19 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2"+ "," + "MONOSTOCK" + "," + "BRUSHWhite"+ "," + "COLORGold");
 
             FormulaData
-                AA20 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+                AA20 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2" + "," + "MONOSTOCK" + "," + "BRUSHGold" + "," + "COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -572,23 +572,22 @@ namespace VALLATRO.HK
 		double.NaN
 		))))))))))))))))))));AA12.Name = "AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
 		// Mode 22 sorts the close against the DD/DD1 band into below, at or above the top, and
-		// strictly inside. A close exactly equal to PLmn while PLmn is below PLmx falls into none
-		// of the three and is not recoloured.
+		// inside (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 		FormulaData AA13 = IF((DALDARA ==22)& CLOSE<PLmn & Closeup, STOCK, double.NaN) ; AA13.Name = "AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		FormulaData AA14 = IF((DALDARA ==22)& CLOSE<PLmn & CloseDn, STOCK, double.NaN) ; AA14.Name = "AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		FormulaData AA15 = IF((DALDARA ==22)& CLOSE>=PLmx & Closeup, STOCK, double.NaN) ; AA15.Name = "AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		FormulaData AA16 = IF((DALDARA ==22)& CLOSE>=PLmx & CloseDn, STOCK, double.NaN) ; AA16.Name = "AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA17 = IF((DALDARA ==22)& CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN) ; AA17.Name = "AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA18 = IF((DALDARA ==22)& CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN) ; AA18.Name = "AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		FormulaData AA17 = IF((DALDARA ==22)& CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN) ; AA17.Name = "AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		FormulaData AA18 = IF((DALDARA ==22)& CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN) ; AA18.Name = "AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 		// Mode 23 uses the same three zones as mode 22, measured against the Tenkan/Kijun band,
-		// and shares the same gap at an exact lower-edge close.
+		// and shares the same rule at an exact lower-edge close.
 		FormulaData AA19 = IF((DALDARA ==23)& CLOSE<MnTK & Closeup, STOCK, double.NaN) ; AA19.Name = "AA19";AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		FormulaData AA20 = IF((DALDARA ==23)& CLOSE<MnTK & CloseDn, STOCK, double.NaN) ; AA20.Name = "AA20";AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		FormulaData AA21 = IF((DALDARA ==23)& CLOSE>=MxTK & Closeup, STOCK, double.NaN) ; AA21.Name = "AA21";AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		FormulaData AA22 = IF((DALDARA ==23)& CLOSE>=MxTK & CloseDn, STOCK, double.NaN) ; AA22.Name = "AA22";AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA23 = IF((DALDARA ==23)& CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN) ; AA23.Name = "AA23";AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA24 = IF((DALDARA ==23)& CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN) ; AA24.Name = "AA24";AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");	
+		FormulaData AA23 = IF((DALDARA ==23)& CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN) ; AA23.Name = "AA23";AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		FormulaData AA24 = IF((DALDARA ==23)& CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN) ; AA24.Name = "AA24";AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");	
 		// Turns off the value labels for the bar overlays. The other drawn series have theirs
 		// turned off above.
 		SETTEXTVISIBLE(AA1,false);	SETTEXTVISIBLE(AA2,false); SETTEXTVISIBLE(AA3,false); SETTEXTVISIBLE(AA4,false);	

@@ -414,7 +414,7 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";                                                                                                                AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
 
             // Mode 22 sorts the close into three groups: red below PLmn, blue at or above PLmx,
-            // gold strictly between the two.
+            // gold between the two (or on PLmn).
             FormulaData AA13 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";                                                 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA14 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
@@ -423,9 +423,9 @@ namespace VALLATRO.HK
             AA15.Name = "AA15";                                                 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA16 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";                                                 AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA17 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA17 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";                                                 AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA18 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";                                                 AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 applies the same three-way split against MnTK and MxTK, the lower and upper
             // of Tenkan and Kijun.
@@ -437,9 +437,9 @@ namespace VALLATRO.HK
             AA21.Name = "AA21";                                                 AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA22 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";                                                 AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA23 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA23 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";                                                 AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA24 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA24 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA24.Name = "AA24";                                                 AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // The coloured-bar series carry price data through STOCK, so their values are hidden

@@ -642,8 +642,7 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
             // Mode 22 places the close below, at or above, or inside the DD/DD1 envelope. A close
-            // exactly equal to PLmn while PLmn is below PLmx meets none of the three tests and
-            // gets no colour.
+            // exactly on PLmn, below PLmx, is gold.
             var AA13 = IF(((DALDARA == 22) & CLOSE < PLMN & CLOSEUP), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -658,14 +657,14 @@ namespace VALLATRO.HK
             var AA16 = IF(((DALDARA == 22) & CLOSE >= PLMX & CLOSEDN), STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA17 = IF(((DALDARA == 22) & CLOSE > PLMN & CLOSE < PLMX & CLOSEUP), STOCK, double.NaN);
+            var AA17 = IF(((DALDARA == 22) & CLOSE >= PLMN & CLOSE < PLMX & CLOSEUP), STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA18 = IF(((DALDARA == 22) & CLOSE > PLMN & CLOSE < PLMX & CLOSEDN), STOCK, double.NaN);
+            var AA18 = IF(((DALDARA == 22) & CLOSE >= PLMN & CLOSE < PLMX & CLOSEDN), STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same three-way split against the Tenkan/Kijun channel. A close
-            // exactly on MnTK inside a channel of non-zero width gets no colour.
+            // exactly on MnTK, below MxTK, is gold.
             var AA19 = IF(((DALDARA == 23) & CLOSE < MNTK & CLOSEUP), STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -680,10 +679,10 @@ namespace VALLATRO.HK
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Inside-channel bars are gold. The white brush marks up closes and the filled brush
             // marks down closes, as in the other pairs.
-            var AA23 = IF(((DALDARA == 23) & CLOSE > MNTK & CLOSE < MXTK & CLOSEUP), STOCK, double.NaN);
+            var AA23 = IF(((DALDARA == 23) & CLOSE >= MNTK & CLOSE < MXTK & CLOSEUP), STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA24 = IF(((DALDARA == 23) & CLOSE > MNTK & CLOSE < MXTK & CLOSEDN), STOCK, double.NaN);
+            var AA24 = IF(((DALDARA == 23) & CLOSE >= MNTK & CLOSE < MXTK & CLOSEDN), STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

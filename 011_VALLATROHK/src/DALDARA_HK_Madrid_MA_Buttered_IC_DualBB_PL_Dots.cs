@@ -838,11 +838,11 @@ namespace VALLATRO.HK
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Between PL
-            FormulaData AA17 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA17 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-    FormulaData AA18 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+    FormulaData AA18 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -864,11 +864,11 @@ namespace VALLATRO.HK
 
 
             // Needs MnTK < MxTK, so this never fires on bars where Tenkan equals Kijun.
-            FormulaData AA23 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA23 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-    FormulaData AA24 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+    FormulaData AA24 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -403,9 +403,8 @@ namespace VALLATRO.HK
 			AA4.Name="AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 11 colours bars by where the close sits against the pivot envelope PLmn/PLmx.
-			// Below PLmn gives red (AA5/AA6), at or above PLmx gives blue (AA7/AA8), and strictly
-			// between gives gold (AA9/AA10). A close exactly equal to PLmn while PLmn < PLmx
-			// passes none of the three tests, and that bar gets no colour.
+			// Below PLmn gives red (AA5/AA6), at or above PLmx gives blue (AA7/AA8), and between
+			// (or on PLmn) gives gold (AA9/AA10). A close exactly on PLmn, below PLmx, is gold.
 			JalveVel.Edge.Scripting.FormulaData AA5=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) < (PLmn) & Closeup , base.STOCK , double.NaN);
 			AA5.Name="AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -418,12 +417,12 @@ namespace VALLATRO.HK
 			JalveVel.Edge.Scripting.FormulaData AA8=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) >= (PLmx) & CloseDn , base.STOCK , double.NaN);
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The strict > and < bounds mean that when DD equals DD1 (so PLmn == PLmx) no close
-			// can fall between them, and only the red or blue cases apply.
-			JalveVel.Edge.Scripting.FormulaData AA9=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) > (PLmn) & (base.CLOSE) < (PLmx) & Closeup , base.STOCK , double.NaN);
+			// The >= and < bounds mean that when DD equals DD1 (so PLmn == PLmx) no close can
+			// fall between them, and only the red or blue cases apply.
+			JalveVel.Edge.Scripting.FormulaData AA9=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) >= (PLmn) & (base.CLOSE) < (PLmx) & Closeup , base.STOCK , double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			JalveVel.Edge.Scripting.FormulaData AA10=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) > (PLmn) & (base.CLOSE) < (PLmx) & CloseDn , base.STOCK , double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA10=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 11 & (base.CLOSE) >= (PLmn) & (base.CLOSE) < (PLmx) & CloseDn , base.STOCK , double.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 12 uses the same red/blue/gold scheme as DALDARA 11, with MnTK/MxTK (the lower and
@@ -440,10 +439,10 @@ namespace VALLATRO.HK
 			JalveVel.Edge.Scripting.FormulaData AA14=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 12 & (base.CLOSE) >= (MxTK) & CloseDn , base.STOCK , double.NaN);
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			JalveVel.Edge.Scripting.FormulaData AA15=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 12 & (base.CLOSE) > (MnTK) & (base.CLOSE) < (MxTK) & Closeup , base.STOCK , double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA15=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 12 & (base.CLOSE) >= (MnTK) & (base.CLOSE) < (MxTK) & Closeup , base.STOCK , double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			JalveVel.Edge.Scripting.FormulaData AA16=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 12 & (base.CLOSE) > (MnTK) & (base.CLOSE) < (MxTK) & CloseDn , base.STOCK , double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA16=JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 12 & (base.CLOSE) >= (MnTK) & (base.CLOSE) < (MxTK) & CloseDn , base.STOCK , double.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			base.SETTEXTVISIBLE(AA1,false);

@@ -325,9 +325,8 @@ namespace VALLATRO.HK
             AA3.Name="AA3";AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");                    
             FormulaData AA4 = IF(DALDARA == 1 & BuyPCT1 >= SellPCT1 & CloseDn, STOCK, IF(DALDARA == 2 & BuyPCT2 >= SellPCT2 & CloseDn, STOCK, IF(DALDARA == 3 & BuyPCT3 >= SellPCT3 & CloseDn, STOCK, IF(DALDARA == 4 & BuyPCT4 >= SellPCT4 & CloseDn, STOCK, IF(DALDARA == 5 & BuyPCT5 >= SellPCT5 & CloseDn, STOCK, IF(DALDARA == 6 & BuyPCT6 >= SellPCT6 & CloseDn, STOCK, IF(DALDARA == 7 & BuyPCT7 >= SellPCT7 & CloseDn, STOCK, IF(DALDARA == 8 & BuyPCT8 >= SellPCT8 & CloseDn, STOCK, IF(DALDARA == 9 & BuyPCT9 >= SellPCT9 & CloseDn, STOCK, IF(DALDARA == 10 & BuyPCT10 >= SellPCT10 & CloseDn, STOCK, double.NaN))))))))));
             AA4.Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // DALDARA 11 compares the close with the band between DD and DD1. A close exactly equal to
-            // PLmn matches neither this test nor the in-band tests, which use a strict >, so such
-            // a bar gets no colour from these series.
+            // DALDARA 11 compares the close with the band between DD and DD1. A close exactly on PLmn,
+            // below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 11 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA6 = IF(DALDARA == 11 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
@@ -336,15 +335,14 @@ namespace VALLATRO.HK
             AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF(DALDARA == 11 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); 
             AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The in-band tests are strict on both sides. When DD equals DD1, PLmn equals PLmx, so
-            // no close can fall strictly between them and only the below and at-or-above series
-            // can draw.
-            FormulaData AA9 = IF(DALDARA == 11 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
+            // When DD equals DD1, PLmn equals PLmx, so no close can fall strictly between them and
+            // only the below and at-or-above series can draw.
+            FormulaData AA9 = IF(DALDARA == 11 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
             AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA == 11 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 11 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 12 repeats the DALDARA 11 scheme against MnTK/MxTK, the lower and upper of Tenkan
-            // and Kijun. The same edge holds here: a close exactly at MnTK is left uncoloured.
+            // and Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA == 12 & CLOSE < MnTK & Closeup, STOCK, double.NaN); 
             AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA12 = IF(DALDARA == 12 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); 
@@ -353,9 +351,9 @@ namespace VALLATRO.HK
             AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF(DALDARA == 12 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); 
             AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(DALDARA == 12 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
+            FormulaData AA15 = IF(DALDARA == 12 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
             AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA == 12 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
+            FormulaData AA16 = IF(DALDARA == 12 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
             AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);
             SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);

@@ -515,9 +515,8 @@ namespace VALLATRO.HK
 		    aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 		    // DALDARA 11 colours bars by the close against the two DD lines: below both is red, at or
-		    // above the higher is blue, strictly between is gold. A close exactly equal to the
-		    // lower line, while below the upper one, matches none of these series and is left
-		    // unmarked.
+		    // above the higher is blue, between (or on plmn) is gold. A close exactly on plmn, below
+		    // plmx, is gold.
 		    FormulaData aa5 = IF((DALDARA == 11) & (CLOSE < plmn) & closeup, STOCK, double.NaN); aa5.Name = "AA5";
 		    aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 
@@ -530,10 +529,10 @@ namespace VALLATRO.HK
 		    FormulaData aa8 = IF((DALDARA == 11) & (CLOSE >= plmx) & closedn, STOCK, double.NaN); aa8.Name = "AA8";
 		    aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		    FormulaData aa9 = IF((DALDARA == 11) & (CLOSE > plmn) & (CLOSE < plmx) & closeup, STOCK, double.NaN); aa9.Name = "AA9";
+		    FormulaData aa9 = IF((DALDARA == 11) & (CLOSE >= plmn) & (CLOSE < plmx) & closeup, STOCK, double.NaN); aa9.Name = "AA9";
 		    aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 		
-		    FormulaData aa10 = IF((DALDARA == 11) & (CLOSE > plmn) & (CLOSE < plmx) & closedn, STOCK, double.NaN); aa10.Name = "AA10";
+		    FormulaData aa10 = IF((DALDARA == 11) & (CLOSE >= plmn) & (CLOSE < plmx) & closedn, STOCK, double.NaN); aa10.Name = "AA10";
 		    aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 		    // DALDARA 12 applies the same red, blue and gold scheme against the Tenkan/Kijun zone. A
@@ -551,10 +550,10 @@ namespace VALLATRO.HK
 		    FormulaData aa14 = IF((DALDARA == 12) & (CLOSE >= mxtk) & closedn, STOCK, double.NaN); aa14.Name = "AA14";
 		    aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		    FormulaData aa15 = IF((DALDARA == 12) & (CLOSE > mntk) & (CLOSE < mxtk) & closeup, STOCK, double.NaN); aa15.Name = "AA15";
+		    FormulaData aa15 = IF((DALDARA == 12) & (CLOSE >= mntk) & (CLOSE < mxtk) & closeup, STOCK, double.NaN); aa15.Name = "AA15";
 		    aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 		
-		    FormulaData aa16 = IF((DALDARA == 12) & (CLOSE > mntk) & (CLOSE < mxtk) & closedn, STOCK, double.NaN); aa16.Name = "AA16";
+		    FormulaData aa16 = IF((DALDARA == 12) & (CLOSE >= mntk) & (CLOSE < mxtk) & closedn, STOCK, double.NaN); aa16.Name = "AA16";
 		    aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 		    // Hides the marker values from the value text; the candles are still painted.

@@ -303,8 +303,8 @@ namespace VALLATRO.HK
 
 
 			// DALDARA 11 colours bars against the DD/DD1 envelope: below PLmn is dark red, at or above
-			// PLmx is blue, and strictly between them is gold. A close equal to PLmn while PLmn <
-			// PLmx matches none of the three, so that bar is not coloured.
+			// PLmx is blue, and between them (or on PLmn) is gold. A close exactly on PLmn, below
+			// PLmx, is gold.
 			FormulaData AALU1 = IF(DALDARA==11 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
 			AALU1.Name="AA5"; AALU1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 
@@ -319,11 +319,11 @@ namespace VALLATRO.HK
 			AAHD1.Name="AA8";AAHD1.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData AAU1 = IF(DALDARA==11 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+			FormulaData AAU1 = IF(DALDARA==11 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
 			AAU1.Name="AA9";AAU1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-			FormulaData AAU1D = IF(DALDARA==11 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+			FormulaData AAU1D = IF(DALDARA==11 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
 			AAU1D.Name="AA10"; AAU1D.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
@@ -345,11 +345,11 @@ namespace VALLATRO.HK
 			AAHD2.Name="AA14";AAHD2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData AAU2 = IF(DALDARA==12 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+			FormulaData AAU2 = IF(DALDARA==12 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
 			AAU2.Name="AA15";AAU2.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-			FormulaData AAU2D = IF(DALDARA==12 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+			FormulaData AAU2D = IF(DALDARA==12 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
 			AAU2D.Name="AA16"; AAU2D.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
                         SETTEXTVISIBLE(AALU,false);

@@ -179,9 +179,8 @@ FormulaData AA3 = IF(DALDARA==1 & up>=down & Closeup,STOCK,IF(DALDARA==2 & upa>=
  AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA4 = IF(DALDARA==1 & up>=down & CloseDn,STOCK,IF(DALDARA==2 & upa>=downa & CloseDn,STOCK,IF(DALDARA==3 & upb>=downb & CloseDn,STOCK,IF(DALDARA==4 & upc>=downc & CloseDn,STOCK,IF(DALDARA==5 & upd>=downd & CloseDn,STOCK,IF(DALDARA==6 & upe>=downe & CloseDn,STOCK,IF(DALDARA==7 & upf>=downf & CloseDn,STOCK,IF(DALDARA==8 & upg>=downg & CloseDn,STOCK,IF(DALDARA==9 & uph>=downh & CloseDn,STOCK,IF(DALDARA==10 & upi>=downi & CloseDn,STOCK,double.NaN)))))))))); AA4.Name = "AA4"; 
  AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// In mode 11 a close exactly equal to PLmn, while PLmn is below PLmx, matches none of AA5 to AA10,
-// so that bar gets no colour. When DD equals DD1, the gold band is empty and a close at that value
-// goes to AA7 or AA8.
+// In mode 11 a close exactly on PLmn, below PLmx, is gold. When DD equals DD1, the gold band is
+// empty and a close at that value goes to AA7 or AA8.
 FormulaData AA5 = IF(DALDARA==11 & CLOSE<PLmn & Closeup,STOCK,double.NaN); AA5.Name = "AA5";
  AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 FormulaData AA6 = IF(DALDARA==11 & CLOSE<PLmn & CloseDn,STOCK,double.NaN); AA6.Name = "AA6";
@@ -190,11 +189,11 @@ FormulaData AA7 = IF(DALDARA==11 & CLOSE>=PLmx & Closeup,STOCK,double.NaN); AA7.
  AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8 = IF(DALDARA==11 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN); AA8.Name = "AA8";
  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA9 = IF(DALDARA==11 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name = "AA9";
+FormulaData AA9 = IF(DALDARA==11 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name = "AA9";
  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10 = IF(DALDARA==11 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name = "AA10";
+FormulaData AA10 = IF(DALDARA==11 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name = "AA10";
  AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-// Mode 12 has the same gap: a close exactly on MnTK below MxTK is drawn by none of AA11 to AA16.
+// A close exactly on MnTK, below MxTK, is gold.
 FormulaData AA11 = IF(DALDARA==12 & CLOSE<MnTK & Closeup,STOCK,double.NaN); AA11.Name = "AA11";
  AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 FormulaData AA12 = IF(DALDARA==12 & CLOSE<MnTK & CloseDn,STOCK,double.NaN); AA12.Name = "AA12";
@@ -203,9 +202,9 @@ FormulaData AA13 = IF(DALDARA==12 & CLOSE>=MxTK & Closeup,STOCK,double.NaN); AA1
  AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14 = IF(DALDARA==12 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN); AA14.Name = "AA14";
  AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15 = IF(DALDARA==12 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name = "AA15";
+FormulaData AA15 = IF(DALDARA==12 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name = "AA15";
  AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16 = IF(DALDARA==12 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name = "AA16";
+FormulaData AA16 = IF(DALDARA==12 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name = "AA16";
  AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1,false);
 SETTEXTVISIBLE(AA2,false);

@@ -332,10 +332,10 @@ namespace VALLATRO.HK
             var AA8 = IF((DALDARA == 11) & (CLOSE >= PLmx) & CloseDn, STOCK, Double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF((DALDARA == 11) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, Double.NaN);
+            var AA9 = IF((DALDARA == 11) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF((DALDARA == 11) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, Double.NaN);
+            var AA10 = IF((DALDARA == 11) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
@@ -352,10 +352,10 @@ namespace VALLATRO.HK
             var AA14 = IF((DALDARA == 12) & (CLOSE >= MxTK & CloseDn), STOCK, Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF((DALDARA == 12) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN);
+            var AA15 = IF((DALDARA == 12) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF((DALDARA == 12) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN);
+            var AA16 = IF((DALDARA == 12) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -391,9 +391,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours against the DD/DD1 pivot range. Below PLmn is red, at or above PLmx
-            // is blue, and strictly inside is gold. A close exactly equal to PLmn while below PLmx
-            // matches none of AA5 to AA10 and is left uncoloured. So is every close when DD equals
-            // DD1, if it is not at or above that value.
+            // is blue, and inside (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+            // gold. So is every close when DD equals DD1, if it is not at or above that value.
             FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup, STOCK, Double.NaN);
             AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -410,11 +409,11 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, Double.NaN);
+            FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, Double.NaN);
+            FormulaData AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -436,11 +435,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, Double.NaN);
+            FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, Double.NaN);
             AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, Double.NaN);
+            FormulaData AA16 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

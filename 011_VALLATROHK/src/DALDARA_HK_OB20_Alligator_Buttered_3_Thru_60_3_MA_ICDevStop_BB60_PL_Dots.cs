@@ -634,14 +634,14 @@ AddParam("DALDARA", "1", "0", "22", "", FormulaParamType.Default);
 			var AA10 = IF((DALDARA==21)&(CLOSE>=MAX(DD,DD1))&(CLOSEDN),STOCK,NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA11 = IF((DALDARA==21)&(CLOSE>PLmn)&(CLOSE<MAX(DD,DD1))&(CLOSEUP),STOCK,NaN);
+			var AA11 = IF((DALDARA==21)&(CLOSE>=PLmn)&(CLOSE<MAX(DD,DD1))&(CLOSEUP),STOCK,NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA12 = IF((DALDARA==21)&(CLOSE>PLmn)&(CLOSE<MAX(DD,DD1))&(CLOSEDN),STOCK,NaN);
+			var AA12 = IF((DALDARA==21)&(CLOSE>=PLmn)&(CLOSE<MAX(DD,DD1))&(CLOSEDN),STOCK,NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// DALDARA 22 colours the bars against the Tenkan/Kijun pair. A close equal to MNTK when
-			// the two lines differ falls in none of AA13 to AA18.
+			// DALDARA 22 colours the bars against the Tenkan/Kijun pair. A close exactly on MNTK,
+			// below MXTK, is gold.
 			var AA13 = IF((DALDARA==22)&(CLOSE<MNTK)&(CLOSEUP),STOCK,NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -654,10 +654,10 @@ AddParam("DALDARA", "1", "0", "22", "", FormulaParamType.Default);
 			var AA16 = IF((DALDARA==22)&(CLOSE>=MXTK)&(CLOSEDN),STOCK,NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA17 = IF((DALDARA==22)&(CLOSE>MNTK)&(CLOSE<MXTK)&(CLOSEUP),STOCK,NaN);
+			var AA17 = IF((DALDARA==22)&(CLOSE>=MNTK)&(CLOSE<MXTK)&(CLOSEUP),STOCK,NaN);
 			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA18 = IF((DALDARA==22)&(CLOSE>MNTK)&(CLOSE<MXTK)&(CLOSEDN),STOCK,NaN);
+			var AA18 = IF((DALDARA==22)&(CLOSE>=MNTK)&(CLOSE<MXTK)&(CLOSEDN),STOCK,NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1,false);

@@ -308,15 +308,15 @@ namespace VALLATRO.HK
 						
 							
 			// DALDARA 21 colours bars against the pivot ribbon instead of the filters. Below PLmn is
-			// red, at or above PLmx is blue, and strictly between the two is gold. When DD equals
-			// DD1, PLmn equals PLmx, so a close matching them takes the blue branch and no gold
-			// bar is drawn.
+			// red, at or above PLmx is blue, and between the two (or on PLmn) is gold. When DD
+			// equals DD1, PLmn equals PLmx, so a close matching them takes the blue branch and no
+			// gold bar is drawn.
 			FormulaData AA7=IF(DALDARA == 21 & CLOSE <  PLmn  & Closeup ,STOCK,double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA8=IF(DALDARA == 21 & CLOSE <  PLmn  & CloseDn ,STOCK,double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA9=IF(DALDARA == 21 & CLOSE >= PLmx  & Closeup ,STOCK,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA10=IF(DALDARA == 21 & CLOSE>= PLmx  & CloseDn ,STOCK,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA11=IF(DALDARA == 21 & CLOSE > PLmn  & CLOSE < PLmx  & Closeup ,STOCK,double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA12=IF(DALDARA == 21 & CLOSE > PLmn  & CLOSE < PLmx  & CloseDn ,STOCK,double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA11=IF(DALDARA == 21 & CLOSE >= PLmn  & CLOSE < PLmx  & Closeup ,STOCK,double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA12=IF(DALDARA == 21 & CLOSE >= PLmn  & CLOSE < PLmx  & CloseDn ,STOCK,double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 22 uses the same three-way split against Tenkan and Kijun through MnTK and MxTK.
 			// DALDARA 0, the lowest value the parameter allows, matches no branch, so no bar is
 			// coloured.
@@ -324,8 +324,8 @@ namespace VALLATRO.HK
 			FormulaData AA14=IF(DALDARA == 22 & CLOSE <  MnTK  & CloseDn ,STOCK,double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA15=IF(DALDARA == 22 & CLOSE >= MxTK  & Closeup ,STOCK,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA16=IF(DALDARA == 22 & CLOSE >= MxTK  & CloseDn ,STOCK,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA17=IF(DALDARA == 22 & CLOSE > MnTK   & CLOSE <  MxTK  & Closeup ,STOCK,double.NaN);AA17.Name="AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18=IF(DALDARA == 22 & CLOSE > MnTK   & CLOSE <  MxTK  & CloseDn ,STOCK,double.NaN);AA18.Name="AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA17=IF(DALDARA == 22 & CLOSE >= MnTK   & CLOSE <  MxTK  & Closeup ,STOCK,double.NaN);AA17.Name="AA17";AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA18=IF(DALDARA == 22 & CLOSE >= MnTK   & CLOSE <  MxTK  & CloseDn ,STOCK,double.NaN);AA18.Name="AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);
 			SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false);

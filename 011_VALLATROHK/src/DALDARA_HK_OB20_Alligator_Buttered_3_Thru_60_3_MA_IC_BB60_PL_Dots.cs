@@ -506,16 +506,15 @@ namespace VALLATRO.HK
             _AA10.Name = "AA10";
             _AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Under DALDARA 21, a close exactly equal to PLmn while PLmn is below PLmx fails every
-            // test in AA7 to AA12, so that bar gets no colour from these series. Example: PLmn 10
-            // and PLmx 12; a close of 9.5 is red, 11 is gold, 12 or above is blue, and exactly 10
-            // matches none. When DD equals DD1 the two limits meet, and a close on them counts as
-            // at or above PLmx.
-            FormulaData _AA11 = IF(DALDARA == 21 & CLOSE > _PLmn & CLOSE < _PLmx & _Closeup, STOCK, double.NaN);            // 'Gray'
+            // Under DALDARA 21, a close exactly on PLmn, below PLmx, is gold. Example: PLmn 10 and
+            // PLmx 12; a close of 9.5 is red, 11 is gold, 12 or above is blue, and exactly 10 is
+            // gold. When DD equals DD1 the two limits meet, and a close on them counts as at or
+            // above PLmx.
+            FormulaData _AA11 = IF(DALDARA == 21 & CLOSE >= _PLmn & CLOSE < _PLmx & _Closeup, STOCK, double.NaN);            // 'Gray'
             _AA11.Name = "AA11";
             _AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData _AA12 = IF(DALDARA == 21 & CLOSE > _PLmn & CLOSE < _PLmx & _CloseDn, STOCK, double.NaN);            // 'Gray'
+            FormulaData _AA12 = IF(DALDARA == 21 & CLOSE >= _PLmn & CLOSE < _PLmx & _CloseDn, STOCK, double.NaN);            // 'Gray'
             _AA12.Name = "AA12";
             _AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -538,13 +537,12 @@ namespace VALLATRO.HK
             _AA16.Name = "AA16";
             _AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The same gap applies here: under DALDARA 22, a close exactly on MnTK while Tenkan and
-            // Kijun differ matches none of AA13 to AA18.
-            FormulaData _AA17 = IF(DALDARA == 22 & CLOSE > _MnTK & CLOSE < _MxTK & _Closeup, STOCK, double.NaN);            // 'Gray'
+            // A close exactly on MnTK, below MxTK, is gold under DALDARA 22.
+            FormulaData _AA17 = IF(DALDARA == 22 & CLOSE >= _MnTK & CLOSE < _MxTK & _Closeup, STOCK, double.NaN);            // 'Gray'
             _AA17.Name = "AA17";
             _AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData _AA18 = IF(DALDARA == 22 & CLOSE > _MnTK & CLOSE < _MxTK & _CloseDn, STOCK, double.NaN);            // 'Gray'
+            FormulaData _AA18 = IF(DALDARA == 22 & CLOSE >= _MnTK & CLOSE < _MxTK & _CloseDn, STOCK, double.NaN);            // 'Gray'
             _AA18.Name = "AA18";
             _AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -132,23 +132,23 @@
 					var AA8 = IF(DALDARA == 1 & CP2a == 1 & AA12,STOCK, IF(DALDARA == 2 & CP2b == 1 & AA12,STOCK, IF(DALDARA == 3 & CP2c == 1 & AA12,STOCK, IF(DALDARA == 4 & CP2d == 1 & AA12,STOCK, IF(DALDARA == 5 & CP2e == 1 & AA12,STOCK, IF(DALDARA == 6 & CP2f == 1 & AA12,STOCK, IF(DALDARA == 7 & CP2g == 1 & AA12,STOCK, IF(DALDARA == 8 & CP2h == 1 & AA12,STOCK, IF(DALDARA == 9 & CP2i == 1 & AA12,STOCK, IF(DALDARA == 10 & CP2j == 1 & AA12,STOCK, IF(DALDARA == 11 & CP2k == 1 & AA12,STOCK, IF(DALDARA == 12 & CP2l == 1 & AA12,STOCK, IF(DALDARA == 13 & CP2m == 1 & AA12,STOCK, IF(DALDARA == 14 & CP2n == 1 & AA12,STOCK, IF(DALDARA == 15 & CP2o == 1 & AA12,STOCK, IF(DALDARA == 16 & CP2p == 1 & AA12,STOCK, IF(DALDARA == 17 & CP2q == 1 & AA12,STOCK, IF(DALDARA == 18 & CP2r == 1 & AA12,STOCK, IF(DALDARA == 19 & CP2s == 1 & AA12,STOCK, IF(DALDARA == 20 & CP2t == 1 & AA12,STOCK, NaN))))))))))))))))))));AA8.Name = "AA6";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 					// DALDARA 21 compares the close with the two short averages DD and DD1 instead of
 					// the filter lines. Below PLmn paints red, at or above PLmx paints blue, and
-					// strictly between paints gold.
+					// between (or on PLmn) paints gold.
 					var AAA1 = IF(DALDARA == 21 & CLOSE < PLmn & AA,STOCK, NaN) ; AAA1.Name = "AA7";AAA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 					var AAA2 = IF(DALDARA == 21 & CLOSE < PLmn & AA12,STOCK, NaN) ; AAA2.Name = "AA8";AAA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 					var AAA3 = IF(DALDARA == 21 & CLOSE >= PLmx & AA,STOCK, NaN) ; AAA3.Name = "AA9";AAA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 					var AAA4 = IF(DALDARA == 21 & CLOSE >= PLmx & AA12,STOCK, NaN) ; AAA4.Name = "AA10";AAA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-					// When the close equals PLmn exactly, no DALDARA 21 series matches, so that bar is
-					// not recoloured. The same gap exists for MnTK under DALDARA 22.
-					var AAA5 = IF(DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & AA,STOCK, NaN) ; AAA5.Name = "AA11";AAA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-					var AAA6 = IF(DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & AA12,STOCK, NaN) ; AAA6.Name = "AA12";AAA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+					// A close exactly on PLmn, below PLmx, is gold. The same rule exists for MnTK
+					// under DALDARA 22.
+					var AAA5 = IF(DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & AA,STOCK, NaN) ; AAA5.Name = "AA11";AAA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+					var AAA6 = IF(DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & AA12,STOCK, NaN) ; AAA6.Name = "AA12";AAA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 					// DALDARA 22 uses the same three-way split against the lower and upper of Tenkan
 					// and Kijun.
 					var AAA7 = IF(DALDARA == 22 & CLOSE < MnTK & AA,STOCK, NaN) ; AAA7.Name = "AA13";AAA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 					var AAA8 = IF(DALDARA == 22 & CLOSE < MnTK & AA12,STOCK, NaN) ; AAA8.Name = "AA14";AAA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 					var AAA9 = IF(DALDARA == 22 & CLOSE >= MxTK & AA,STOCK, NaN) ; AAA9.Name = "AA15";AAA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 					var AAA10 = IF(DALDARA == 22 & CLOSE >= MxTK & AA12,STOCK, NaN) ; AAA10.Name = "AA16";AAA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-					var AAA11 = IF(DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & AA,STOCK, NaN) ; AAA11.Name = "AA17";AAA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-					var AAA12 = IF(DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & AA12,STOCK, NaN) ; AAA12.Name = "AA18";AAA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+					var AAA11 = IF(DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & AA,STOCK, NaN) ; AAA11.Name = "AA17";AAA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+					var AAA12 = IF(DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & AA12,STOCK, NaN) ; AAA12.Name = "AA18";AAA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 					SETTEXTVISIBLE(AA1, false);
 					SETTEXTVISIBLE(AA3, false);
 					SETTEXTVISIBLE(AA5, false);

@@ -726,11 +726,11 @@ FormulaData AA10 = IF((DALDARA == 21) & CLOSE >= PLmx & CloseDn, STOCK, Double.N
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA11 = IF((DALDARA == 21) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+FormulaData AA11 = IF((DALDARA == 21) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA12 = IF((DALDARA == 21) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+FormulaData AA12 = IF((DALDARA == 21) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
 AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -751,11 +751,11 @@ FormulaData AA16 = IF((DALDARA == 22) & CLOSE >= MxTK & CloseDn, STOCK, Double.N
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA17 = IF((DALDARA == 22) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+FormulaData AA17 = IF((DALDARA == 22) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
 AA17.Name = "AA17";
 AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA18 = IF((DALDARA == 22) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+FormulaData AA18 = IF((DALDARA == 22) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
 AA18.Name = "AA18";
 AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

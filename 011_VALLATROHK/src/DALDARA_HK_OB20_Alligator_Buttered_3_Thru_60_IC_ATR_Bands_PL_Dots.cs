@@ -338,16 +338,15 @@ namespace VALLATRO.HK
             AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 21 colours bars against the short pivot band PLmn..PLmx instead of a filter
-            // pair. A close exactly equal to PLmn when PLmn is below PLmx matches none of AA7, AA9
-            // or AA11, so that bar is left uncoloured.
+            // pair. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA7 = IF((DALDARA == 21 & CLOSE < PLmn & Closeup), STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA8 = IF((DALDARA == 21 & CLOSE < PLmn & CloseDn), STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
             FormulaData AA9 = IF((DALDARA == 21 & CLOSE >= PLmx & Closeup), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA10 = IF((DALDARA == 21 & CLOSE >= PLmx & CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA11 = IF((DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF((DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA11 = IF((DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA12 = IF((DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 22 colours bars against the Tenkan/Kijun span in the same way. A close exactly
             // on MnTK when MnTK is below MxTK falls into no group.
@@ -357,8 +356,8 @@ namespace VALLATRO.HK
             FormulaData AA15 = IF((DALDARA == 22 & CLOSE >= MxTK & Closeup), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA16 = IF((DALDARA == 22 & CLOSE >= MxTK & CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA17 = IF((DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF((DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA17 = IF((DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA18 = IF((DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             SETTEXTVISIBLE(AA1, false);

@@ -367,18 +367,17 @@ public class DALDARA_HK_OB20_Alligator_Buttered_3_Thru_60_IC_BB60_PL_Dots : Form
         AA10.Name = "AA10";
         AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-    // Both bounds of the middle test are strict. A close exactly at PLmn while PLmn < PLmx fails
-    // all three tests, so none of AA7 to AA12 colours that bar.
-    FormulaData AA11 = IF(((((((DALDARA) == (21)) & ((CLOSE) > (PLmn))) & ((CLOSE) < (PLmx))) & Closeup)),STOCK, double.NaN); 
+    // A close exactly on PLmn, below PLmx, is gold.
+    FormulaData AA11 = IF(((((((DALDARA) == (21)) & ((CLOSE) >= (PLmn))) & ((CLOSE) < (PLmx))) & Closeup)),STOCK, double.NaN); 
         AA11.Name = "AA11";
         AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-    FormulaData AA12 = IF(((((((DALDARA) == (21)) & ((CLOSE) > (PLmn))) & ((CLOSE) < (PLmx))) & CloseDn)),STOCK, double.NaN); 
+    FormulaData AA12 = IF(((((((DALDARA) == (21)) & ((CLOSE) >= (PLmn))) & ((CLOSE) < (PLmx))) & CloseDn)),STOCK, double.NaN); 
         AA12.Name = "AA12";
         AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-    // Mode 22 applies the same three-way split against MnTK/MxTK, with the same strict bounds on
-    // the middle test.
+    // Mode 22 applies the same three-way split against MnTK/MxTK, with the same bounds on the
+    // middle test.
     FormulaData AA13 = IF((((((DALDARA) == (22)) & ((CLOSE) < (MnTK))) & Closeup)),STOCK, double.NaN); 
         AA13.Name = "AA13";
         AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -395,12 +394,12 @@ public class DALDARA_HK_OB20_Alligator_Buttered_3_Thru_60_IC_BB60_PL_Dots : Form
         AA16.Name = "AA16";
         AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-    // A close exactly equal to MnTK while MnTK < MxTK is not coloured by any of AA13 to AA18.
-    FormulaData AA17 = IF(((((((DALDARA) == (22)) & ((CLOSE) > (MnTK))) & ((CLOSE) < (MxTK))) & Closeup)),STOCK, double.NaN); 
+    // A close exactly on MnTK, below MxTK, is gold.
+    FormulaData AA17 = IF(((((((DALDARA) == (22)) & ((CLOSE) >= (MnTK))) & ((CLOSE) < (MxTK))) & Closeup)),STOCK, double.NaN); 
         AA17.Name = "AA17";
         AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-    FormulaData AA18 = IF(((((((DALDARA) == (22)) & ((CLOSE) > (MnTK))) & ((CLOSE) < (MxTK))) & CloseDn)),STOCK, double.NaN); 
+    FormulaData AA18 = IF(((((((DALDARA) == (22)) & ((CLOSE) >= (MnTK))) & ((CLOSE) < (MxTK))) & CloseDn)),STOCK, double.NaN); 
         AA18.Name = "AA18";
         AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         SETTEXTVISIBLE(AA1, false);

@@ -604,9 +604,8 @@ namespace VALLATRO.HK
 				DALDARA==20 & A19== 1 & CloseDn,STOCK,IF(
 				DALDARA==21 & A20== 1 & CloseDn,STOCK,NaN)))))))))))))))))))));AA4.Name="AA4";
 				AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");	
-	// DALDARA 22 splits close into three zones against the min and max of DD/DD1. When PLmn is below
-	// PLmx, a close exactly at PLmn matches none of AA5 to AA10, because those conditions use <,
-	// >= and >.
+	// DALDARA 22 splits close into three zones against the min and max of DD/DD1. A close exactly on
+	// PLmn, below PLmx, is gold.
 	FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,NaN);
 				     AA5.Name="AA5"; 
  				     AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");	              
@@ -617,10 +616,10 @@ namespace VALLATRO.HK
 				     AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");	
 	FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,NaN);AA8.Name="AA8";
 				     AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");			 
-	FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,NaN);
+	FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,NaN);
 				     AA9.Name="AA9"; 
 				     AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");	
-	FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,NaN);
+	FormulaData AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,NaN);
 				     AA10.Name="AA10";
 				     AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	// DALDARA 23 uses the same three-zone split, but against MNTK and MXTK. When Tenkan equals Kijun,
@@ -637,10 +636,10 @@ namespace VALLATRO.HK
 	FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MXTK & CloseDn,STOCK,NaN);
 				     AA14.Name="AA14";
  				     AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");				 
-	FormulaData AA15 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MXTK & Closeup,STOCK,NaN);
+	FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MXTK & Closeup,STOCK,NaN);
 	                             AA15.Name="AA15"; 
 				     AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");	
-	FormulaData AA16 = IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MXTK & CloseDn,STOCK,NaN);
+	FormulaData AA16 = IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MXTK & CloseDn,STOCK,NaN);
 	                             AA16.Name="AA16";
 	                             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	

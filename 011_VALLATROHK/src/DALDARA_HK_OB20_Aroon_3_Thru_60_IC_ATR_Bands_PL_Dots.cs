@@ -395,7 +395,7 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours bars against the pivot channel. Below PLmn is red, at or above PLmx
-            // is blue, and strictly between the two is gold.
+            // is blue, and between the two (or on PLmn) is gold.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -412,11 +412,11 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -438,11 +438,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > _MnTK & CLOSE < _MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= _MnTK & CLOSE < _MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > _MnTK & CLOSE < _MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= _MnTK & CLOSE < _MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -232,7 +232,7 @@ public class DALDARA_HK_OB20_Aroon_3_Thru_60_IC_BB60_PL_Dots : FormulaBase
 		AA4.Name = "AA4";
 		AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Closes below both DD values are red, and closes at or above the higher one are blue.
-			// Closes strictly between the two are gold in AA9 and AA10.
+			// Closes between the two (or on PLmn) are gold in AA9 and AA10.
 			FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, NaN);
 		AA5.Name = "AA5";
 		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -245,10 +245,10 @@ public class DALDARA_HK_OB20_Aroon_3_Thru_60_IC_BB60_PL_Dots : FormulaBase
 			FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, NaN);
 		AA8.Name = "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+			FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
 		AA9.Name = "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+			FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
 		AA10.Name = "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// This is the same three-zone rule as DALDARA 22, measured against the lower and higher of
@@ -265,10 +265,10 @@ public class DALDARA_HK_OB20_Aroon_3_Thru_60_IC_BB60_PL_Dots : FormulaBase
 			FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, NaN);
 		AA14.Name = "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+			FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
 		AA15.Name = "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+			FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
 		AA16.Name = "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

@@ -236,8 +236,7 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 22 compares the close against the band formed by DD and its one-bar lag. A close
-			// exactly equal to PLmn, or equal to PLmn when PLmn == PLmx, falls through every
-			// branch of AA5..AA10 and leaves the bar uncoloured.
+			// exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF((((DALDARA == 22) & (CLOSE < PLmn)) & Closeup), STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -250,16 +249,15 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF((((DALDARA == 22) & (CLOSE >= PLmx)) & CloseDn), STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// Strict inequalities on both ends; the edges are owned by AA5/AA6 (below PLmn) and
-			// AA7/AA8 (at or above PLmx).
-			FormulaData AA9 = IF(((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
+			// ; the edges are owned by AA5/AA6 (below PLmn) and AA7/AA8 (at or above PLmx).
+			FormulaData AA9 = IF(((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
+			FormulaData AA10 = IF(((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 repeats the DALDARA 22 scheme using the Tenkan/Kijun band in place of DD/DD1,
-			// with the same gap at a close exactly equal to mnTK.
+			// with the same rule at a close exactly equal to mnTK.
 			FormulaData AA11 = IF((((DALDARA == 23) & (CLOSE < mnTK)) & Closeup), STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -272,10 +270,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF((((DALDARA == 23) & (CLOSE >= mxTK)) & CloseDn), STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(((((DALDARA == 23) & (CLOSE > mnTK)) & (CLOSE < mxTK)) & Closeup), STOCK, double.NaN);
+			FormulaData AA15 = IF(((((DALDARA == 23) & (CLOSE >= mnTK)) & (CLOSE < mxTK)) & Closeup), STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(((((DALDARA == 23) & (CLOSE > mnTK)) & (CLOSE < mxTK)) & CloseDn), STOCK, double.NaN);
+			FormulaData AA16 = IF(((((DALDARA == 23) & (CLOSE >= mnTK)) & (CLOSE < mxTK)) & CloseDn), STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			base.SETTEXTVISIBLE(AA1, false);

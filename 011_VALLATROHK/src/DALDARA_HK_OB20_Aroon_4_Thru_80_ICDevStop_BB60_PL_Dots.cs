@@ -583,9 +583,7 @@ namespace VALLATRO.HK
                AA4.Name = "AA4";
                AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
                // DALDARA 22 colours bars by where the close sits against the pivot lines DD and DD1. A
-               // close exactly on PLmn falls in none of AA5, AA7 or AA9, so that bar is left
-               // uncoloured. The same holds when DD equals DD1 and the close is above them, since
-               // AA9 needs a strict gap.
+               // close exactly on PLmn, below PLmx, is gold.
                FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup, STOCK, NaN);
                AA5.Name = "AA5";
                AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -598,18 +596,17 @@ namespace VALLATRO.HK
                FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn, STOCK, NaN);
                AA8.Name = "AA8";
                AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-               // This needs PLmn < close < PLmx strictly. A close equal to PLmx is already caught
-               // by AA7 and AA8.
-               FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, NaN);
+               // This needs PLmn <= close < PLmx. A close equal to PLmx is already caught by AA7
+               // and AA8.
+               FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, NaN);
                AA9.Name = "AA9";
                AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-               FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, NaN);
+               FormulaData AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, NaN);
                AA10.Name = "AA10";
                AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-               // DALDARA 23 uses the smaller and larger of Tenkan and Kijun. A close equal to MnTK
-               // matches none of AA11, AA13 or AA15, and the same gap opens when Tenkan equals
-               // Kijun.
+               // DALDARA 23 uses the smaller and larger of Tenkan and Kijun. A close exactly on
+               // MnTK, below MxTK, is gold.
                FormulaData AA11 = IF(DALDARA==23 & CLOSE<MnTK & Closeup, STOCK, NaN);
                AA11.Name = "AA11";
                AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -622,10 +619,10 @@ namespace VALLATRO.HK
                FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn, STOCK, NaN);
                AA14.Name = "AA14";
                AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-               FormulaData AA15 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, NaN);
+               FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, NaN);
                AA15.Name = "AA15";
                AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-               FormulaData AA16 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, NaN);
+               FormulaData AA16 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, NaN);
                AA16.Name = "AA16";
                AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

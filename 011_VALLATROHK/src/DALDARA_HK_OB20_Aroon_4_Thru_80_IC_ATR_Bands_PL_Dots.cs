@@ -331,8 +331,7 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Under DALDARA 22 the six series split price into below PLmn, at or above PLmx, and
-            // strictly between the two. A close exactly equal to PLmn while PLmx is higher matches
-            // none of the three, so that bar is left uncoloured.
+            // between the two (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData aa5 = IF((DALDARA == 22) & CLOSE < plmn & closeup, STOCK, double.NaN);
             aa5.Name = "AA5";
             aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -345,14 +344,14 @@ namespace VALLATRO.HK
             FormulaData aa8 = IF((DALDARA == 22) & CLOSE >= plmx & closeDn, STOCK, double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa9 = IF((DALDARA == 22) & CLOSE > plmn & CLOSE < plmx & closeup, STOCK, double.NaN);
+            FormulaData aa9 = IF((DALDARA == 22) & CLOSE >= plmn & CLOSE < plmx & closeup, STOCK, double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF((DALDARA == 22) & CLOSE > plmn & CLOSE < plmx & closeDn, STOCK, double.NaN);
+            FormulaData aa10 = IF((DALDARA == 22) & CLOSE >= plmn & CLOSE < plmx & closeDn, STOCK, double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 repeats the DALDARA 22 layout with MnTK and MxTK in place of the pivot bounds,
-            // and has the same boundary gap at MnTK.
+            // and a close exactly on MnTK, below MxTK, is gold.
             FormulaData aa11 = IF((DALDARA == 23) & CLOSE < mntk & closeup, STOCK, double.NaN);
             aa11.Name = "AA11";
             aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -365,10 +364,10 @@ namespace VALLATRO.HK
             FormulaData aa14 = IF((DALDARA == 23) & CLOSE >= mxtk & closeDn, STOCK, double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF((DALDARA == 23) & CLOSE > mntk & CLOSE < mxtk & closeup, STOCK, double.NaN);
+            FormulaData aa15 = IF((DALDARA == 23) & CLOSE >= mntk & CLOSE < mxtk & closeup, STOCK, double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF((DALDARA == 23) & CLOSE > mntk & CLOSE < mxtk & closeDn, STOCK, double.NaN);
+            FormulaData aa16 = IF((DALDARA == 23) & CLOSE >= mntk & CLOSE < mxtk & closeDn, STOCK, double.NaN);
             aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(aa1, false);

@@ -243,7 +243,7 @@ namespace VALLATRO.HK
             WYV2UP.Name = "AA4";
             WYV2UP.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Under DALDARA 22, bars are coloured by where the close sits against the DD/DD1 band:
-            // below PLmn, at or above PLmx, or strictly inside.
+            // below PLmn, at or above PLmx, or inside (or on PLmn).
             var WYPLUP = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             WYPLUP.Name = "AA5";
             WYPLUP.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -256,12 +256,11 @@ namespace VALLATRO.HK
             var WYPHDN = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             WYPHDN.Name = "AA8";
             WYPHDN.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Both bounds are strict here, so a close exactly on PLmn is in none of the three DALDARA
-            // 22 groups.
-            var WYPMUP = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            var WYPMUP = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             WYPMUP.Name = "AA9";
             WYPMUP.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var WYPMDN = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            var WYPMDN = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             WYPMDN.Name = "AA10";
             WYPMDN.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 applies the same three-way test against the Tenkan/Kijun band, MnTK to MxTK,
@@ -278,11 +277,11 @@ namespace VALLATRO.HK
             var WYCHDN = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             WYCHDN.Name = "AA14";
             WYCHDN.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // As with DALDARA 22, a close exactly equal to MnTK matches none of the DALDARA 23 groups.
-            var WYCMUP = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            // As with DALDARA 22, a close exactly on MnTK, below MxTK, is gold.
+            var WYCMUP = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             WYCMUP.Name = "AA15";
             WYCMUP.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var WYCMDN = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            var WYCMDN = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             WYCMDN.Name = "AA16";
             WYCMDN.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             this.SETTEXTVISIBLE(WYA1UP, false);

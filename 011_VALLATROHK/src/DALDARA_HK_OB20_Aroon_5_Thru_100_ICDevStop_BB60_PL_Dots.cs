@@ -1330,7 +1330,7 @@ namespace VALLATRO.HK {
                     "BRUSHBlue," +
                     "COLORBlue");
             // DALDARA 22 colours bars by the close against the DD/DD1 cloud. A close below PLmn is
-            // red, a close at or above PLmx is blue, and a close strictly inside the cloud is
+            // red, a close at or above PLmx is blue, and a close inside the cloud (or on PLmn) is
             // gold. A white brush marks an up close and a filled brush a down close.
             FormulaData AA5 = IF((((DALDARA == 22) 
                         & (CLOSE < PLmn)) 
@@ -1365,7 +1365,7 @@ namespace VALLATRO.HK {
                     "BRUSHBlue," +
                     "COLORBlue");
             FormulaData AA9 = IF(((((DALDARA == 22) 
-                        & (CLOSE > PLmn)) 
+                        & (CLOSE >= PLmn)) 
                         & (CLOSE < PLmx)) 
                         & Closeup), STOCK, double.NaN);
             AA9.Name = "AA9";
@@ -1374,7 +1374,7 @@ namespace VALLATRO.HK {
                     "BRUSHWhite," +
                     "COLORGold");
             FormulaData AA10 = IF(((((DALDARA == 22) 
-                        & (CLOSE > PLmn)) 
+                        & (CLOSE >= PLmn)) 
                         & (CLOSE < PLmx)) 
                         & CloseDn), STOCK, double.NaN);
             AA10.Name = "AA10";
@@ -1417,7 +1417,7 @@ namespace VALLATRO.HK {
                     "BRUSHBlue," +
                     "COLORBlue");
             FormulaData AA15 = IF(((((DALDARA == 23) 
-                        & (CLOSE > MnTK)) 
+                        & (CLOSE >= MnTK)) 
                         & (CLOSE < MxTK)) 
                         & Closeup), STOCK, double.NaN);
             AA15.Name = "AA15";
@@ -1426,7 +1426,7 @@ namespace VALLATRO.HK {
                     "BRUSHWhite," +
                     "COLORGold");
             FormulaData AA16 = IF(((((DALDARA == 23) 
-                        & (CLOSE > MnTK)) 
+                        & (CLOSE >= MnTK)) 
                         & (CLOSE < MxTK)) 
                         & CloseDn), STOCK, double.NaN);
             AA16.Name = "AA16";

@@ -259,7 +259,7 @@ public class DALDARA_HK_OB20_Aroon_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
 
 
 		// In mode 22 the close is compared with the min and max of DD and DD1. A close exactly
-		// equal to PLmn while below PLmx matches none of AA5..AA10, so that bar is not coloured.
+		// on PLmn, below PLmx, is gold.
 		var AA5=IF(DALDARA==22&CLOSE<PLmn&Closeup,STOCK,NaN); AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
 		var AA6=IF(DALDARA==22&CLOSE<PLmn&CloseDn,STOCK,NaN); AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
@@ -267,12 +267,12 @@ public class DALDARA_HK_OB20_Aroon_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
 
 		var AA8=IF(DALDARA==22&CLOSE>=PLmx&CloseDn,STOCK,NaN); AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		var AA9=IF(DALDARA==22&CLOSE>PLmn&CLOSE<PLmx&Closeup,STOCK,NaN); AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA10=IF(DALDARA==22&CLOSE>PLmn&CLOSE<PLmx&CloseDn,STOCK,NaN); AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		var AA9=IF(DALDARA==22&CLOSE>=PLmn&CLOSE<PLmx&Closeup,STOCK,NaN); AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		var AA10=IF(DALDARA==22&CLOSE>=PLmn&CLOSE<PLmx&CloseDn,STOCK,NaN); AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 		// Mode 23 applies the same three-zone rule as mode 22, using the Tenkan/Kijun min and max
-		// instead of DD/DD1. A close exactly equal to MnTK while below MxTK is left uncoloured.
+		// instead of DD/DD1. A close exactly on MnTK, below MxTK, is gold.
 		var AA11=IF(DALDARA==23&CLOSE<MnTK&Closeup,STOCK,NaN); AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
 		var AA12=IF(DALDARA==23&CLOSE<MnTK&CloseDn,STOCK,NaN); AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
@@ -280,9 +280,9 @@ public class DALDARA_HK_OB20_Aroon_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
 		var AA13=IF(DALDARA==23&CLOSE>=MxTK&Closeup,STOCK,NaN); AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 
 		var AA14=IF(DALDARA==23&CLOSE>=MxTK&CloseDn,STOCK,NaN); AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		var AA15=IF(DALDARA==23&CLOSE>MnTK&CLOSE<MxTK&Closeup,STOCK,NaN); AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		var AA15=IF(DALDARA==23&CLOSE>=MnTK&CLOSE<MxTK&Closeup,STOCK,NaN); AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-		var AA16=IF(DALDARA==23&CLOSE>MnTK&CLOSE<MxTK&CloseDn,STOCK,NaN); AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		var AA16=IF(DALDARA==23&CLOSE>=MnTK&CLOSE<MxTK&CloseDn,STOCK,NaN); AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 		SETTEXTVISIBLE(AA1,false);
 		SETTEXTVISIBLE(AA2,false);

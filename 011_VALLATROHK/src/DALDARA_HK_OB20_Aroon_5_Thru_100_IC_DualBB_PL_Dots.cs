@@ -565,8 +565,8 @@ namespace VALLATRO.HK
 
 
             // Mode 22 colours by where the close sits against the pivot pair DD/DD1, and mode 23
-            // does the same against Tenkan/Kijun. A close exactly equal to PLmn (or MnTK) matches
-            // none of the three bands and is left unpainted.
+            // does the same against Tenkan/Kijun. A close exactly on PLmn or MnTK, below the
+            // upper line, is gold.
             FormulaData AA5=IF(DALDARA==22 & CLOSE <PLmn & Closeup,STOCK,double.NaN);
             AA5.Name="AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -584,11 +584,11 @@ namespace VALLATRO.HK
             AA8.Name="AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9=IF(DALDARA==22 & CLOSE >PLmn &CLOSE<PLmx  & Closeup,STOCK,double.NaN);
+            FormulaData AA9=IF(DALDARA==22 & CLOSE >=PLmn &CLOSE<PLmx  & Closeup,STOCK,double.NaN);
             AA9.Name="AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10=IF(DALDARA==22 & CLOSE >PLmn & CLOSE<PLmx &CloseDn,STOCK,double.NaN);
+            FormulaData AA10=IF(DALDARA==22 & CLOSE >=PLmn & CLOSE<PLmx &CloseDn,STOCK,double.NaN);
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -608,11 +608,11 @@ namespace VALLATRO.HK
             AA14.Name="AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15=IF(DALDARA==23 & CLOSE >MnTK &CLOSE<MxTK  & Closeup,STOCK,double.NaN);
+            FormulaData AA15=IF(DALDARA==23 & CLOSE >=MnTK &CLOSE<MxTK  & Closeup,STOCK,double.NaN);
             AA15.Name="AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16=IF(DALDARA==23 & CLOSE >MnTK & CLOSE<MxTK &CloseDn,STOCK,double.NaN);
+            FormulaData AA16=IF(DALDARA==23 & CLOSE >=MnTK & CLOSE<MxTK &CloseDn,STOCK,double.NaN);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

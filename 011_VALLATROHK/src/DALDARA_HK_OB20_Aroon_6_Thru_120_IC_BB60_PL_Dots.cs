@@ -207,7 +207,7 @@ FormulaData AA4 = IF((DALDARA == 1) & Total >= REF(Total,(1)) & CloseDn,STOCK,IF
 AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // Mode 22 colours bars by the close against the band between DD and DD1: below it, at or above its
-// top, or strictly inside it.
+// top, or inside it (or on PLmn).
 FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup,STOCK,double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -220,12 +220,12 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn,STOCK,double.NaN);
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// Strict > and < leave a close exactly equal to PLmn unpainted in mode 22, since AA5 and AA6 also
-// need CLOSE < PLmn; a close equal to PLmx goes to AA7 or AA8 through >=.
-FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+// A close exactly on PLmn, below PLmx, is gold in mode 22; a close equal to PLmx goes to AA7 or
+// AA8 through >=.
+FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Mode 23 applies the same three-way test against the band between Tenkan and Kijun.
@@ -241,11 +241,11 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn,STOCK,double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// Same gap as mode 22: a close exactly on MnTK matches none of AA11 to AA16.
-FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+// A close exactly on MnTK, below MxTK, is gold.
+FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1,false);

@@ -167,12 +167,10 @@ public override  FormulaPackage Run(IDataProvider DP)
 	aa7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 	var aa8 = IF(DALDARA == 22 & CLOSE >= plMx & closeDn, STOCK, double.NaN); aa8.Name = "AA8"; 
 	aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	// A close exactly equal to plMn, or equal to plMx while below it on the other side, matches
-	// none of aa5 to aa10. The strict ">" here leaves those bars uncoloured in mode 22. The same
-	// gap applies to mnTK in mode 23.
-	var aa9 = IF(DALDARA == 22 & CLOSE > plMn & CLOSE < plMx & closeUp, STOCK, double.NaN); aa9.Name = "AA9"; 
+	// A close exactly on plMn, below plMx, is gold. The same rule applies to mnTK in mode 23.
+	var aa9 = IF(DALDARA == 22 & CLOSE >= plMn & CLOSE < plMx & closeUp, STOCK, double.NaN); aa9.Name = "AA9"; 
 	aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var aa10 = IF(DALDARA == 22 & CLOSE > plMn & CLOSE < plMx & closeDn, STOCK, double.NaN); aa10.Name = "AA10"; 
+	var aa10 = IF(DALDARA == 22 & CLOSE >= plMn & CLOSE < plMx & closeDn, STOCK, double.NaN); aa10.Name = "AA10"; 
 	aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	var aa11 = IF(DALDARA == 23 & CLOSE < mnTK & closeUp, STOCK, double.NaN); aa11.Name = "AA11"; 
 	aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -182,9 +180,9 @@ public override  FormulaPackage Run(IDataProvider DP)
 	aa13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 	var aa14 = IF(DALDARA == 23 & CLOSE >= mxTK & closeDn, STOCK, double.NaN); aa14.Name = "AA14"; 
 	aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var aa15 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN); aa15.Name = "AA15"; 
+	var aa15 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN); aa15.Name = "AA15"; 
 	aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var aa16 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN); aa16.Name = "AA16"; 
+	var aa16 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN); aa16.Name = "AA16"; 
 	aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
    SETTEXTVISIBLE(aa1, false);
    SETTEXTVISIBLE(aa2, false);

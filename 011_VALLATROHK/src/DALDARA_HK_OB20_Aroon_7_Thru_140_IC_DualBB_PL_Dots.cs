@@ -162,18 +162,18 @@ namespace VALLATRO.HK
         FormulaData AA6 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE < PLmn & CloseDn, this.STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         FormulaData AA7 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE >= PLmx & Closeup, this.STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData AA8 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE >= PLmx & CloseDn, this.STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        // The strict > and < leave a close equal to PLmn unpainted in mode 22. A close equal to
-        // PLmx falls to AA7 or AA8 through their >= test.
-        FormulaData AA9 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA10 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        // A close exactly on PLmn, below PLmx, is gold in mode 22. A close equal to PLmx falls
+        // to AA7 or AA8 through their >= test.
+        FormulaData AA9 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData AA10 = FormulaBase.IF((DALDARA == 22d) & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         FormulaData AA11 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE < MnTK & Closeup, this.STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
         FormulaData AA12 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE < MnTK & CloseDn, this.STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         FormulaData AA13 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE >= MxTK & Closeup, this.STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData AA14 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE >= MxTK & CloseDn, this.STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        // Mode 23 uses the same banding against the Tenkan/Kijun bounds. A close exactly on MnTK
-        // gets no bar.
-        FormulaData AA15 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA16 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        // Mode 23 uses the same banding against the Tenkan/Kijun bounds. A close exactly on
+        // MnTK, below MxTK, is gold.
+        FormulaData AA15 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData AA16 = FormulaBase.IF((DALDARA == 23d) & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         this.SETTEXTVISIBLE(AA1, false);
         this.SETTEXTVISIBLE(AA2, false);
         this.SETTEXTVISIBLE(AA3, false);

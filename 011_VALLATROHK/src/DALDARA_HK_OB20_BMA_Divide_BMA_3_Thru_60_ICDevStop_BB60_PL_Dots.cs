@@ -634,9 +634,9 @@ AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA4 = IF(DALDARA == 1 & Total >= REF(Total,1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & A12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & A14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & A16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & A18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
 AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// The channel rule: below PLmn is red, at or above PLmx is blue, and strictly between them is
-// gold. A close exactly on PLmn while PLmn < PLmx matches none of AA5 to AA10. When DD equals DD1
-// a close either sits below PLmn or is at or above PLmx, so the gold series never fires.
+// The channel rule: below PLmn is red, at or above PLmx is blue, and between them (or on PLmn) is
+// gold. A close exactly on PLmn, below PLmx, is gold. When DD equals DD1 a close either sits
+// below PLmn or is at or above PLmx, so the gold series never fires.
 AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -649,10 +649,10 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // The same three-way split as the channel rule, but against the lower and upper of Tenkan and
@@ -669,10 +669,10 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1,false);

@@ -430,9 +430,9 @@ namespace VALLATRO.HK
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 
 			// DALDARA 22 colours by where the close sits against the pivot ribbon: below PLmn is red,
-			// at or above PLmx is blue, and strictly inside is gold. A close exactly equal to PLmn
-			// while PLmn is below PLmx meets none of these tests and stays uncoloured. When DD
-			// equals DD1, any close at or above the ribbon goes to AA7 or AA8.
+			// at or above PLmx is blue, and inside (or on PLmn) is gold. A close exactly on PLmn,
+			// below PLmx, is gold. When DD equals DD1, any close at or above the ribbon goes to AA7
+			// or AA8.
 			FormulaData AA5 = IF( (DALDARA == 22) &  CLOSE < PLmn & Closeup,  STOCK, double.NaN );      // Enhanced..Colours
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -449,11 +449,11 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
  
-			FormulaData AA9 = IF( (DALDARA == 22) &  CLOSE > PLmn & CLOSE < PLmx & Closeup,  STOCK, double.NaN );    // Enhanced..Colours
+			FormulaData AA9 = IF( (DALDARA == 22) &  CLOSE >= PLmn & CLOSE < PLmx & Closeup,  STOCK, double.NaN );    // Enhanced..Colours
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF( (DALDARA == 22) &  CLOSE > PLmn & CLOSE < PLmx & CloseDn,  STOCK, double.NaN );     // Enhanced..Colours
+			FormulaData AA10 = IF( (DALDARA == 22) &  CLOSE >= PLmn & CLOSE < PLmx & CloseDn,  STOCK, double.NaN );     // Enhanced..Colours
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -477,11 +477,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
  
-			FormulaData AA15 = IF( (DALDARA == 23) &  CLOSE > MnTK & CLOSE < MxTK & Closeup,  STOCK, double.NaN );     
+			FormulaData AA15 = IF( (DALDARA == 23) &  CLOSE >= MnTK & CLOSE < MxTK & Closeup,  STOCK, double.NaN );     
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF( (DALDARA == 23) &  CLOSE > MnTK & CLOSE < MxTK & CloseDn,  STOCK, double.NaN );     
+			FormulaData AA16 = IF( (DALDARA == 23) &  CLOSE >= MnTK & CLOSE < MxTK & CloseDn,  STOCK, double.NaN );     
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -205,15 +205,14 @@ namespace VALLATRO.HK
 			FormulaData AA3 = IF(DALDARA==1 & Total >= REF(Total,1) & Closeup, STOCK, IF(DALDARA==2 & DALDARA1 == 1 & Closeup, STOCK, IF(DALDARA==3 & DALDARA2 == 1 & Closeup, STOCK, IF(DALDARA==4 & DALDARA3 == 1 & Closeup, STOCK, IF(DALDARA==5 & DALDARA4 == 1 & Closeup, STOCK, IF(DALDARA==6 & DALDARA5 == 1 & Closeup, STOCK, IF(DALDARA==7 & DALDARA6 == 1 & Closeup, STOCK, IF(DALDARA==8 & DALDARA7 == 1 & Closeup, STOCK, IF(DALDARA==9 & DALDARA8 == 1 & Closeup, STOCK, IF(DALDARA==10 & DALDARA9 == 1 & Closeup, STOCK, IF(DALDARA==11 & DALDARA10 == 1 & Closeup, STOCK, IF(DALDARA==12 & DALDARA11 == 1 & Closeup, STOCK, IF(DALDARA==13 & DALDARA12 == 1 & Closeup, STOCK, IF(DALDARA==14 & DALDARA13 == 1 & Closeup, STOCK, IF(DALDARA==15 & DALDARA14 == 1 & Closeup, STOCK, IF(DALDARA==16 & DALDARA15 == 1 & Closeup, STOCK, IF(DALDARA==17 & DALDARA16 == 1 & Closeup, STOCK, IF(DALDARA==18 & DALDARA17 == 1 & Closeup, STOCK, IF(DALDARA==19 & DALDARA18 == 1 & Closeup, STOCK, IF(DALDARA==20 & DALDARA19 == 1 & Closeup, STOCK, IF(DALDARA==21 & DALDARA20 == 1 & Closeup, STOCK,Double.NaN))))))))))))))))))))); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA4 = IF(DALDARA==1 & Total >= REF(Total,1) & CloseDn, STOCK, IF(DALDARA==2 & DALDARA1 == 1 & CloseDn, STOCK, IF(DALDARA==3 & DALDARA2 == 1 & CloseDn, STOCK, IF(DALDARA==4 & DALDARA3 == 1 & CloseDn, STOCK, IF(DALDARA==5 & DALDARA4 == 1 & CloseDn, STOCK, IF(DALDARA==6 & DALDARA5 == 1 & CloseDn, STOCK, IF(DALDARA==7 & DALDARA6 == 1 & CloseDn, STOCK, IF(DALDARA==8 & DALDARA7 == 1 & CloseDn, STOCK, IF(DALDARA==9 & DALDARA8 == 1 & CloseDn, STOCK, IF(DALDARA==10 & DALDARA9 == 1 & CloseDn, STOCK, IF(DALDARA==11 & DALDARA10 == 1 & CloseDn, STOCK, IF(DALDARA==12 & DALDARA11 == 1 & CloseDn, STOCK, IF(DALDARA==13 & DALDARA12 == 1 & CloseDn, STOCK, IF(DALDARA==14 & DALDARA13 == 1 & CloseDn, STOCK, IF(DALDARA==15 & DALDARA14 == 1 & CloseDn, STOCK, IF(DALDARA==16 & DALDARA15 == 1 & CloseDn, STOCK, IF(DALDARA==17 & DALDARA16 == 1 & CloseDn, STOCK, IF(DALDARA==18 & DALDARA17 == 1 & CloseDn, STOCK, IF(DALDARA==19 & DALDARA18 == 1 & CloseDn, STOCK, IF(DALDARA==20 & DALDARA19 == 1 & CloseDn, STOCK, IF(DALDARA==21 & DALDARA20 == 1 & CloseDn, STOCK,Double.NaN))))))))))))))))))))); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 22 colours dots by where the close sits relative to the DD/DD1 band. A close
-			// exactly equal to PLmn matches none of AA5 to AA10, because the tests are <, >= and
-			// strict >. With PLmn 10 and PLmx 12, a close of 10 draws nothing, while a close of 12
-			// draws blue.
+			// exactly on PLmn, below PLmx, is gold. With PLmn 10 and PLmx 12, a close of 10 draws
+			// gold, while a close of 12 draws blue.
 			FormulaData AA5 = IF(DALDARA==22 & CLOSE < PLmn & Closeup, STOCK,Double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA6 = IF(DALDARA==22 & CLOSE < PLmn & CloseDn, STOCK,Double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA7 = IF(DALDARA==22 & CLOSE >= PLmx & Closeup, STOCK,Double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8 = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK,Double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK,Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK,Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK,Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK,Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 applies the same three zones to the Tenkan/Kijun band. When Tenkan equals
 			// Kijun, MnTK equals MxTK, so the gold zone can never match. DALDARA 0 matches no rule at
 			// all, and then no dots are drawn.
@@ -221,8 +220,8 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF(DALDARA==23 & CLOSE < MnTK & CloseDn, STOCK,Double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA13 = IF(DALDARA==23 & CLOSE >= MxTK & Closeup, STOCK,Double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA14 = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn, STOCK,Double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK,Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK,Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK,Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK,Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			
 			SETTEXTVISIBLE(AA1, false); //PlotAdjustment//

@@ -1191,7 +1191,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	DALDARA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	// Mode 22 compares the close with the pivot bounds. A close below PLmn is red, a close at or
-	// above PLmx is blue, and a close strictly between them is gold.
+	// above PLmx is blue, and a close between them (or on PLmn) is gold.
 	FormulaData DALDARA5=IF(		(FormulaData)(DALDARA==22) 
 							& CLOSE<PLmn
 							& Closeup
@@ -1210,8 +1210,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA6.Name="AA6";	
 	      DALDARA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-	// Since PLmx is at least PLmn, a close exactly on PLmn that is below PLmx matches none of the
-	// mode 22 tests, and that bar is left uncoloured.
+	// A close exactly on PLmn, below PLmx, is gold.
 	FormulaData DALDARA7=IF(		(FormulaData)(DALDARA==22) 
 	 						& CLOSE>=PLmx
 							& Closeup	
@@ -1231,7 +1230,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	FormulaData DALDARA9=IF(		(FormulaData)(DALDARA==22) 
-	 						& CLOSE>PLmn
+	 						& CLOSE>=PLmn
 							& CLOSE<PLmx
 							& Closeup
 							,STOCK
@@ -1241,7 +1240,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 	FormulaData DALDARA10=IF(		(FormulaData)(DALDARA==22) 
-	 						& CLOSE>PLmn
+	 						& CLOSE>=PLmn
 							& CLOSE<PLmx
 							& CloseDn
 							,STOCK
@@ -1251,7 +1250,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 	// Mode 23 uses the same three-way split against the Tenkan/Kijun channel. A close exactly
-	// equal to mnTK that is below mxTK is also left uncoloured.
+	// on mnTK, below mxTK, is gold.
 	FormulaData DALDARA11=IF(		(FormulaData)(DALDARA==23) 
 	 						& CLOSE<mnTK
 							& Closeup
@@ -1289,7 +1288,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	FormulaData DALDARA15=IF(		    (FormulaData)(DALDARA==23) 
-	 						& CLOSE>mnTK
+	 						& CLOSE>=mnTK
 							& CLOSE<mxTK
 							& Closeup
 							,STOCK
@@ -1299,7 +1298,7 @@ FormulaData RTTL1=REF(TTL1,1);
 	      DALDARA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 	FormulaData DALDARA16=IF(		    (FormulaData)(DALDARA==23) 
-	 						& CLOSE>mnTK
+	 						& CLOSE>=mnTK
 							& CLOSE<mxTK
 							& CloseDn
 							,STOCK

@@ -256,13 +256,13 @@ namespace VALLATRO.HK
 			FormulaData SMASK_18 =
 				IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn , STOCK , NaN); SMASK_18.Name="AA8";
 			SMASK_18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// Strict on both sides; when DD equals DD1, PLmn equals PLmx and this band is empty.
+			// ; when DD equals DD1, PLmn equals PLmx and this band is empty.
 			FormulaData SMASK_19 =
-				IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , NaN); SMASK_19.Name="AA9";
+				IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK , NaN); SMASK_19.Name="AA9";
 			SMASK_19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 			FormulaData SMASK_20 =
-				IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK , NaN); SMASK_20.Name="AA10";
+				IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK , NaN); SMASK_20.Name="AA10";
 			SMASK_20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData SMASK_21 =
 				IF(DALDARA == 23 & CLOSE < MinTK & Closeup , STOCK , NaN); SMASK_21.Name="AA11";
@@ -277,11 +277,11 @@ namespace VALLATRO.HK
 				IF(DALDARA == 23 & CLOSE >= MaxTK & CloseDn, STOCK , NaN); SMASK_24.Name="AA14";
 			SMASK_24.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData SMASK_25 =
-				IF(DALDARA == 23 & CLOSE > MinTK & CLOSE < MaxTK & Closeup , STOCK , NaN); SMASK_25.Name="AA15";
+				IF(DALDARA == 23 & CLOSE >= MinTK & CLOSE < MaxTK & Closeup , STOCK , NaN); SMASK_25.Name="AA15";
 			SMASK_25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 			FormulaData SMASK_26 =
-				IF(DALDARA == 23 & CLOSE > MinTK & CLOSE < MaxTK & CloseDn, STOCK , NaN); SMASK_26.Name="AA16";
+				IF(DALDARA == 23 & CLOSE >= MinTK & CLOSE < MaxTK & CloseDn, STOCK , NaN); SMASK_26.Name="AA16";
 			SMASK_26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			SETTEXTVISIBLE(SMASK_11,false);

@@ -299,8 +299,7 @@ namespace VALLATRO.HK
 			AA3.Name = "AA4";
 			AA3.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 22 colours bars by the close against the band between the two lagged pivot
-			// averages. A close exactly equal to PLmn when PLmn < PLmx matches none of the three
-			// tests and stays unpainted.
+			// averages. A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA4 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
 			AA4.Name = "AA5";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -315,14 +314,14 @@ namespace VALLATRO.HK
 			FormulaData AA7 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN);
 			AA7.Name = "AA8";
 			AA7.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA8 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+			FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
 			AA8.Name = "AA9";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+			FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
 			AA9.Name = "AA10";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// DALDARA 23 repeats the DALDARA 22 scheme against the Tenkan/Kijun band, with the same gap at
-			// a close equal to MnTK.
+			// DALDARA 23 repeats the DALDARA 22 scheme against the Tenkan/Kijun band, with the same rule
+			// at a close equal to MnTK.
 			FormulaData AA10 = IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,double.NaN);
 			AA10.Name = "AA11";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -335,10 +334,10 @@ namespace VALLATRO.HK
 			FormulaData AA13 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN);
 			AA13.Name = "AA14";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA14 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+			FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
 			AA14.Name = "AA15";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA15 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+			FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
 			AA15.Name = "AA16";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA,false);

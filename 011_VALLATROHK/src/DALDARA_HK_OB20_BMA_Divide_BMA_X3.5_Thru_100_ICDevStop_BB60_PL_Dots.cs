@@ -730,8 +730,7 @@ namespace VALLATRO.HK
 			AA4.Name="AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 colours by the pivot pair: red below PLmn, blue at or above PLmx, and gold
-			// strictly between them. A close exactly equal to PLmn while below PLmx matches none
-			// of these and is left uncoloured.
+			// between them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 			var AA5 = IF((DALDARA==22 & CLOSE < PLmn & Closeup) , STOCK, double.NaN);
 			AA5.Name="AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -744,10 +743,10 @@ namespace VALLATRO.HK
 			var AA8 = IF((DALDARA==22 & CLOSE >= PLmx & CloseDn) , STOCK, double.NaN);
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA9 = IF((DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup) , STOCK, double.NaN);
+			var AA9 = IF((DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup) , STOCK, double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 = IF((DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn) , STOCK, double.NaN);
+			var AA10 = IF((DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn) , STOCK, double.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 applies the same three-way split to the Tenkan/Kijun channel using MnTK and
@@ -764,10 +763,10 @@ namespace VALLATRO.HK
 			var AA14 = IF((DALDARA==23 & CLOSE >= MxTK & CloseDn) , STOCK, double.NaN);
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 = IF((DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup) , STOCK, double.NaN);
+			var AA15 = IF((DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup) , STOCK, double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF((DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn) , STOCK, double.NaN);
+			var AA16 = IF((DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn) , STOCK, double.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Hiding the text keeps the many overlapping series from crowding the value labels.

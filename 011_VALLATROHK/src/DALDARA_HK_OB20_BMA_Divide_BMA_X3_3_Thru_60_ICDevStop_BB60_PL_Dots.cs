@@ -806,8 +806,7 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 22 places the close against the two-bar pivot range PLmn..PLmx. A close exactly
-            // equal to PLmn while PLmn is below PLmx matches none of AA5 to AA10 and stays
-            // unpainted.
+            // on PLmn, below PLmx, is gold.
             AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -824,11 +823,11 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -850,11 +849,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

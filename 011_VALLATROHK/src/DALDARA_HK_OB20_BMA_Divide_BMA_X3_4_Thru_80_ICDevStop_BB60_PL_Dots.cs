@@ -650,8 +650,7 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars by where the close sits against the range of DD and DD1. A close
-            // exactly equal to PLmn while PLmn is below PLmx matches none of AA5 to AA10, so that
-            // bar stays uncoloured.
+            // exactly on PLmn, below PLmx, is gold.
             FormulaData aa5 = IF((DALDARA == 22d) & CLOSE < plMn & closeUp, STOCK, double.NaN);
             aa5.Name = "AA5";
             aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -664,14 +663,14 @@ namespace VALLATRO.HK
             FormulaData aa8 = IF((DALDARA == 22d) & CLOSE >= plMx & closeDn, STOCK, double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa9 = IF((DALDARA == 22d) & CLOSE > plMn & CLOSE < plMx & closeUp, STOCK, double.NaN);
+            FormulaData aa9 = IF((DALDARA == 22d) & CLOSE >= plMn & CLOSE < plMx & closeUp, STOCK, double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF((DALDARA == 22d) & CLOSE > plMn & CLOSE < plMx & closeDn, STOCK, double.NaN);
+            FormulaData aa10 = IF((DALDARA == 22d) & CLOSE >= plMn & CLOSE < plMx & closeDn, STOCK, double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 repeats the DALDARA 22 rule, using the range between Tenkan and Kijun instead. A
-            // close exactly on MnTK, while Tenkan and Kijun differ, is likewise left uncoloured.
+            // close exactly on MnTK, below MxTK, is gold.
             FormulaData aa11 = IF((DALDARA == 23d) & CLOSE < mnTK & closeUp, STOCK, double.NaN);
             aa11.Name = "AA11";
             aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -684,10 +683,10 @@ namespace VALLATRO.HK
             FormulaData aa14 = IF((DALDARA == 23d) & CLOSE >= mxTK & closeDn, STOCK, double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF((DALDARA == 23d) & CLOSE > mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
+            FormulaData aa15 = IF((DALDARA == 23d) & CLOSE >= mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF((DALDARA == 23d) & CLOSE > mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
+            FormulaData aa16 = IF((DALDARA == 23d) & CLOSE >= mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
             aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // All bar colour series hide their value text. Only one DALDARA rule can produce values on

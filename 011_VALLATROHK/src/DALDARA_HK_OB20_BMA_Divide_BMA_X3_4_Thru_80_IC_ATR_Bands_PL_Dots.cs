@@ -388,8 +388,8 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X3_4_Thru_80_IC_ATR_Bands_PL_Dots : 
 		AA4.Name = "AA4";
 		AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 		// DALDARA 22 colours by where the close sits against the DD/DD1 envelope. Red is below, blue
-		// is at or above the top, gold is strictly inside. A close exactly equal to PLmn while
-		// below PLmx matches none of AA5 to AA10.
+		// is at or above the top, gold is inside (or on PLmn). A close exactly on PLmn, below PLmx,
+		// is gold.
 		var AA5 =  IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK, double.NaN);
 		AA5.Name = "AA5";
 		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -402,14 +402,14 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X3_4_Thru_80_IC_ATR_Bands_PL_Dots : 
 		var AA8 =  IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK, double.NaN);
 		AA8.Name = "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		var AA9 =  IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK, double.NaN);
+		var AA9 =  IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK, double.NaN);
 		AA9.Name = "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA10 =  IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK, double.NaN);
+		var AA10 =  IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK, double.NaN);
 		AA10.Name = "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-		// DALDARA 23 applies the same three-zone rule to the Tenkan/Kijun pair. A close equal to MnTK
-		// while below MxTK stays uncoloured.
+		// DALDARA 23 applies the same three-zone rule to the Tenkan/Kijun pair. A close exactly on
+		// MnTK, below MxTK, is gold.
 		var AA11 =  IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK, double.NaN);
 		AA11.Name = "AA11";
 		AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -422,10 +422,10 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X3_4_Thru_80_IC_ATR_Bands_PL_Dots : 
 		var AA14 =  IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK, double.NaN);
 		AA14.Name = "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		var AA15 =  IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK, double.NaN);
+		var AA15 =  IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK, double.NaN);
 		AA15.Name = "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA16 =  IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK, double.NaN);
+		var AA16 =  IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK, double.NaN);
 		AA16.Name = "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		SETTEXTVISIBLE(AA1,false);

@@ -217,22 +217,22 @@ namespace VALLATRO.HK
             _AA4.Name = "AA4";
             _AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 compares the close against the band formed by the latest two 3-bar averages.
-            // A close exactly equal to PLmn matches neither AA5 nor AA9, so that bar gets no
-            // colour in this mode. A close equal to PLmx falls in AA7 or AA8.
+            // A close exactly on PLmn, below PLmx, is gold. A close equal to PLmx falls in AA7 or
+            // AA8.
             FormulaData _AA5 = IF(DALDARA == 22 & CLOSE < _PLmn & _Closeup, STOCK, double.NaN); _AA5.Name = "AA5"; _AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData _AA6 = IF(DALDARA == 22 & CLOSE < _PLmn & _CloseDn, STOCK, double.NaN); _AA6.Name = "AA6"; _AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData _AA7 = IF(DALDARA == 22 & CLOSE >= _PLmx & _Closeup, STOCK, double.NaN); _AA7.Name = "AA7"; _AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData _AA8 = IF(DALDARA == 22 & CLOSE >= _PLmx & _CloseDn, STOCK, double.NaN); _AA8.Name = "AA8"; _AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _AA9 = IF(DALDARA == 22 & CLOSE > _PLmn & CLOSE < _PLmx & _Closeup, STOCK, double.NaN); _AA9.Name = "AA9"; _AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _AA10 = IF(DALDARA == 22 & CLOSE > _PLmn & CLOSE < _PLmx & _CloseDn, STOCK, double.NaN); _AA10.Name = "AA10"; _AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 23 does the same against the Tenkan/Kijun band. A close equal to MnTK is
-            // likewise left uncoloured, because of the strict > and <.
+            FormulaData _AA9 = IF(DALDARA == 22 & CLOSE >= _PLmn & CLOSE < _PLmx & _Closeup, STOCK, double.NaN); _AA9.Name = "AA9"; _AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData _AA10 = IF(DALDARA == 22 & CLOSE >= _PLmn & CLOSE < _PLmx & _CloseDn, STOCK, double.NaN); _AA10.Name = "AA10"; _AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // Mode 23 does the same against the Tenkan/Kijun band. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData _AA11 = IF(DALDARA == 23 & CLOSE < _MnTK & _Closeup, STOCK, double.NaN); _AA11.Name = "AA11"; _AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData _AA12 = IF(DALDARA == 23 & CLOSE < _MnTK & _CloseDn, STOCK, double.NaN); _AA12.Name = "AA12"; _AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData _AA13 = IF(DALDARA == 23 & CLOSE >= _MxTK & _Closeup, STOCK, double.NaN); _AA13.Name = "AA13"; _AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData _AA14 = IF(DALDARA == 23 & CLOSE >= _MxTK & _CloseDn, STOCK, double.NaN); _AA14.Name = "AA14"; _AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _AA15 = IF(DALDARA == 23 & CLOSE > _MnTK & CLOSE < _MxTK & _Closeup, STOCK, double.NaN); _AA15.Name = "AA15"; _AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _AA16 = IF(DALDARA == 23 & CLOSE > _MnTK & CLOSE < _MxTK & _CloseDn, STOCK, double.NaN); _AA16.Name = "AA16"; _AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData _AA15 = IF(DALDARA == 23 & CLOSE >= _MnTK & CLOSE < _MxTK & _Closeup, STOCK, double.NaN); _AA15.Name = "AA15"; _AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData _AA16 = IF(DALDARA == 23 & CLOSE >= _MnTK & CLOSE < _MxTK & _CloseDn, STOCK, double.NaN); _AA16.Name = "AA16"; _AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(_AA1, false);
             SETTEXTVISIBLE(_AA2, false);
             SETTEXTVISIBLE(_AA3, false);

@@ -164,9 +164,7 @@ AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA4=IF((DALDARA==1)&(Total>=REF(Total,1))&(CloseDn),STOCK,IF((DALDARA==2)&(A1==1)&(CloseDn),STOCK,IF((DALDARA==3)&(A2==1)&(CloseDn),STOCK,IF((DALDARA==4)&(A3==1)&(CloseDn),STOCK,IF((DALDARA==5)&(A4==1)&(CloseDn),STOCK,IF((DALDARA==6)&(A5==1)&(CloseDn),STOCK,IF((DALDARA==7)&(A6==1)&(CloseDn),STOCK,IF((DALDARA==8)&(A7==1)&(CloseDn),STOCK,IF((DALDARA==9)&(A8==1)&(CloseDn),STOCK,IF((DALDARA==10)&(A9==1)&(CloseDn),STOCK,IF((DALDARA==11)&(A10==1)&(CloseDn),STOCK,IF((DALDARA==12)&(A11==1)&(CloseDn),STOCK,IF((DALDARA==13)&(A12==1)&(CloseDn),STOCK,IF((DALDARA==14)&(A13==1)&(CloseDn),STOCK,IF((DALDARA==15)&(A14==1)&(CloseDn),STOCK,IF((DALDARA==16)&(A15==1)&(CloseDn),STOCK,IF((DALDARA==17)&(A16==1)&(CloseDn),STOCK,IF((DALDARA==18)&(A17==1)&(CloseDn),STOCK,IF((DALDARA==19)&(A18==1)&(CloseDn),STOCK,IF((DALDARA==20)&(A19==1)&(CloseDn),STOCK,IF((DALDARA==21)&(A20==1)&(CloseDn),STOCK,NULL)))))))))))))))))))));AA4.Name="AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// Mode 22 colours against the pivot band. A close exactly equal to PLmn matches none of AA5 to
-// AA10, and when PLmn equals PLmx only the above and below cases can match. So some bars get no
-// colour in this mode.
+// Mode 22 colours against the pivot band. A close exactly on PLmn, below PLmx, is gold.
 FormulaData AA5=IF((DALDARA==22)&(CLOSE<PLmn)&(Closeup),STOCK,NULL);AA5.Name="AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -179,10 +177,10 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8=IF((DALDARA==22)&(CLOSE>=PLmx)&(CloseDn),STOCK,NULL);AA8.Name="AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA9=IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(Closeup),STOCK,NULL); AA9.Name="AA9";
+FormulaData AA9=IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(Closeup),STOCK,NULL); AA9.Name="AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA10= IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(CloseDn),STOCK,NULL); AA10.Name="AA10";
+FormulaData AA10= IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(CloseDn),STOCK,NULL); AA10.Name="AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 // Mode 23 uses the Tenkan/Kijun band, not the Senkou cloud. The same gaps at exact equality with
@@ -199,10 +197,10 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14=IF((DALDARA==23)&(CLOSE>=Cloud_TOP)&(CloseDn),STOCK,NULL);AA14.Name="AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA15=IF((DALDARA==23)&(CLOSE>Cloud_Bottom)&(CLOSE<Cloud_TOP)&(Closeup),STOCK,NULL); AA15.Name="AA15";
+FormulaData AA15=IF((DALDARA==23)&(CLOSE>=Cloud_Bottom)&(CLOSE<Cloud_TOP)&(Closeup),STOCK,NULL); AA15.Name="AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA16= IF((DALDARA==23)&(CLOSE>Cloud_Bottom)&(CLOSE<Cloud_TOP)&(CloseDn),STOCK,NULL); AA16.Name="AA16";
+FormulaData AA16= IF((DALDARA==23)&(CLOSE>=Cloud_Bottom)&(CLOSE<Cloud_TOP)&(CloseDn),STOCK,NULL); AA16.Name="AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);SETTEXTVISIBLE(AA11,false);SETTEXTVISIBLE(AA12,false);SETTEXTVISIBLE(AA13,false);SETTEXTVISIBLE(AA14,false);SETTEXTVISIBLE(AA15,false);SETTEXTVISIBLE(AA16,false);

@@ -647,12 +647,12 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X4_3_Thru_60_ICDevStop_BB60_PL_Dots 
 
 
 		// NEXT COND BAR----------------
-		FormulaData Con99UpW8 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx  & UPDN , STOCK, double.NaN); Con99UpW8.Name = "AA9";
+		FormulaData Con99UpW8 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx  & UPDN , STOCK, double.NaN); Con99UpW8.Name = "AA9";
         Con99UpW8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
 		// NEXT COND BAR----------------
-		FormulaData Con99UpW9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & DNUP , STOCK, double.NaN); Con99UpW9.Name = "AA10";
+		FormulaData Con99UpW9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & DNUP , STOCK, double.NaN); Con99UpW9.Name = "AA10";
         Con99UpW9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
@@ -676,12 +676,12 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X4_3_Thru_60_ICDevStop_BB60_PL_Dots 
         Con99UpW13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 		// NEXT COND BAR----------------
-		FormulaData Con99UpW14 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & UPDN , STOCK, double.NaN); Con99UpW14.Name = "AA15";
+		FormulaData Con99UpW14 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & UPDN , STOCK, double.NaN); Con99UpW14.Name = "AA15";
         Con99UpW14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
 		// NEXT COND BAR----------------
-		FormulaData Con99UpW15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & DNUP , STOCK, double.NaN); Con99UpW15.Name = "AA16";
+		FormulaData Con99UpW15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & DNUP , STOCK, double.NaN); Con99UpW15.Name = "AA16";
         Con99UpW15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 		SETTEXTVISIBLE( Con99Up,false);

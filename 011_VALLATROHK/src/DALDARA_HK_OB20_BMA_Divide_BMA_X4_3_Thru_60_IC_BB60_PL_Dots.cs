@@ -450,13 +450,13 @@ namespace VALLATRO.HK
 	AA8.Name="AA8";
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	// Strict bounds here: a close exactly equal to MNCL matches none of AA5, AA7 or AA9 and is
-	// left undrawn, while a close equal to MXCL goes to the blue series.
-	FormulaData AA9=IF(DALDARA==22 & CLOSE>MNCL & CLOSE<MXCL & CLSU, STOCK, DNA);
+	// A close exactly on MNCL, below MXCL, is gold, while a close equal to MXCL goes to the
+	// blue series.
+	FormulaData AA9=IF(DALDARA==22 & CLOSE>=MNCL & CLOSE<MXCL & CLSU, STOCK, DNA);
 	AA9.Name="AA9";
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 	
-	FormulaData AA10=IF(DALDARA==22 & CLOSE>MNCL & CLOSE<MXCL & CLSD, STOCK, DNA);
+	FormulaData AA10=IF(DALDARA==22 & CLOSE>=MNCL & CLOSE<MXCL & CLSD, STOCK, DNA);
 	AA10.Name="AA10";
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -477,13 +477,13 @@ namespace VALLATRO.HK
 	AA14.Name="AA14";
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	// As with AA9, a close exactly on MNTK falls through every DALDARA 23 series; when Tenkan equals
-	// Kijun the band is empty and only the red or blue series can match.
-	FormulaData AA15=IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MXTK & CLSU, STOCK, DNA);
+	// A close exactly on MNTK, below MXTK, is gold; when Tenkan equals Kijun the band is empty and
+	// only the red or blue series can match.
+	FormulaData AA15=IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MXTK & CLSU, STOCK, DNA);
 	AA15.Name="AA15";
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 	
-	FormulaData AA16=IF(DALDARA==23 & CLOSE>MNTK & CLOSE<MXTK & CLSD, STOCK, DNA);
+	FormulaData AA16=IF(DALDARA==23 & CLOSE>=MNTK & CLOSE<MXTK & CLSD, STOCK, DNA);
 	AA16.Name="AA16";
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -406,7 +406,7 @@ FormulaData AA4 = IF ((DALDARA == 1) & (Total >= REF(Total, 1)) & CloseDn, STOCK
 	AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 
 // DALDARA 22 rule. Close below the lower of DD and DD1 is red, close at or above the higher is blue,
-// and close strictly between them is gold.
+// and close between them (or on PLmn) is gold.
 FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, Double.NaN); //Red
 	AA5.Name = "AA5";
 	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
@@ -421,10 +421,10 @@ FormulaData AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, Double.Na
 	AA8.Name = "AA8";
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 //--------------------------------------
-FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); //Gold
+FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); //Gold
 	AA9.Name = "AA9";
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); //Gold
+FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); //Gold
 	AA10.Name = "AA10";
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 //--------------------------------------------------------------------------------
@@ -442,10 +442,10 @@ FormulaData AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, Double.N
 	AA14.Name = "AA14";
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 //--------------------------------------
-FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN); //Gold
+FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN); //Gold
 	AA15.Name = "AA15";
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); //Gold
+FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); //Gold
 	AA16.Name = "AA16";
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -259,14 +259,14 @@ namespace VALLATRO.HK
             FormulaData UA8 = IF( DALDARA == 22 & CLOSE >= UD22 & UAD2, STOCK,double.NaN);
             UA8.Name = "AA8";UA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData UA9 = IF( DALDARA == 22 & CLOSE > UD23 & CLOSE < UD22 & UAD1, STOCK,double.NaN);
+            FormulaData UA9 = IF( DALDARA == 22 & CLOSE >= UD23 & CLOSE < UD22 & UAD1, STOCK,double.NaN);
             UA9.Name = "AA9";UA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData U10 = IF( DALDARA == 22 & CLOSE > UD23 & CLOSE < UD22 & UAD2, STOCK,double.NaN);
+            FormulaData U10 = IF( DALDARA == 22 & CLOSE >= UD23 & CLOSE < UD22 & UAD2, STOCK,double.NaN);
             U10.Name = "AA10";U10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 uses the same three bands as DALDARA 22, but against the lower and upper of
-            // Tenkan and Kijun. A close exactly equal to MnTK is not coloured.
+            // Tenkan and Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData U11 = IF( DALDARA == 23 & CLOSE < UC4 & UAD1, STOCK,double.NaN);
             U11.Name = "AA11";U11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -279,10 +279,10 @@ namespace VALLATRO.HK
             FormulaData U14 = IF( DALDARA == 23 & CLOSE >= UC5 & UAD2, STOCK,double.NaN);
             U14.Name = "AA14";U14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData U15 = IF( DALDARA == 23 & CLOSE > UC4 & CLOSE < UC5 & UAD1, STOCK,double.NaN);
+            FormulaData U15 = IF( DALDARA == 23 & CLOSE >= UC4 & CLOSE < UC5 & UAD1, STOCK,double.NaN);
             U15.Name = "AA15";U15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData U16 = IF( DALDARA == 23 & CLOSE > UC4 & CLOSE < UC5 & UAD2, STOCK,double.NaN);
+            FormulaData U16 = IF( DALDARA == 23 & CLOSE >= UC4 & CLOSE < UC5 & UAD2, STOCK,double.NaN);
             U16.Name = "AA16";U16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(UA1,false);

@@ -214,23 +214,22 @@ namespace VALLATRO.HK
                         IF(DALDARA == 16 & A15 == 1 & CloseDn , STOCK,IF(DALDARA == 17 & A16 == 1 & CloseDn , STOCK,IF(DALDARA == 18 & A17 == 1 & CloseDn , STOCK,IF(DALDARA == 19 & A18 == 1 & CloseDn , STOCK,
                         IF(DALDARA == 20 & A19 == 1 & CloseDn , STOCK,IF(DALDARA == 21 & A20 == 1 & CloseDn , STOCK, double.NaN)))))))))))))))))))));AA4.Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         // Mode DALDARA 22 places the close against the band between DD and DD1. The below and above
-        // tests use < PLmn and >= PLmx, while the middle test is strictly between. A close exactly
-        // equal to PLmn, when PLmn < PLmx, matches none of AA5..AA10 and stays uncoloured.
+        // tests use < PLmn and >= PLmx. A close exactly on PLmn, below PLmx, is gold.
         var AA5= IF(DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK, double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
         var AA6= IF(DALDARA == 22 & CLOSE < PLmn & CloseDn , STOCK, double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         var AA7= IF(DALDARA == 22 & CLOSE >= PLmx & Closeup , STOCK, double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var AA8= IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn , STOCK, double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA9= IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA10= IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-        // Mode DALDARA 23 repeats the DALDARA 22 split against the Tenkan/Kijun range. It has the same gap
-        // at a close exactly equal to MnTK. When Tenkan == Kijun, a close equal to both counts as
+        var AA9= IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA10= IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        // Mode DALDARA 23 repeats the DALDARA 22 split against the Tenkan/Kijun range. It has the same
+        // rule at a close exactly equal to MnTK. When Tenkan == Kijun, a close equal to both counts as
         // above.
         var AA11= IF(DALDARA == 23 & CLOSE < MnTK & Closeup , STOCK, double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
         var AA12= IF(DALDARA == 23 & CLOSE < MnTK & CloseDn , STOCK, double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         var AA13= IF(DALDARA == 23 & CLOSE >= MxTK & Closeup , STOCK, double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var AA14= IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn , STOCK, double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA15= IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA16= IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var AA15= IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA16= IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         SETTEXTVISIBLE(AA1,false);
         SETTEXTVISIBLE(AA2,false);
         SETTEXTVISIBLE(AA3,false);

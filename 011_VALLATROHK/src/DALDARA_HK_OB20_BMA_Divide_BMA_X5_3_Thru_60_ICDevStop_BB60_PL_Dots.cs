@@ -1416,9 +1416,8 @@ namespace VALLATRO.HK {
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 colours by where the close sits against the two price lines C0 and C1. It
-            // uses three zones: below PLmn, at or above PLmx, and strictly between them. A close
-            // exactly equal to PLmn while PLmn is below PLmx fits none of the three tests, so that
-            // bar is left uncoloured.
+            // uses three zones: below PLmn, at or above PLmx, and between them (or on PLmn). A
+            // close exactly on PLmn, below PLmx, is gold.
             global::JalveVel.Edge.Scripting.FormulaData AA5 = @IF((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 22)) 
                                 & (this.CLOSE < PLmn)) 
                                 & Closeup), this.STOCK, global::System.Double.NaN);
@@ -1440,21 +1439,20 @@ namespace VALLATRO.HK {
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             global::JalveVel.Edge.Scripting.FormulaData AA9 = @IF(((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 22)) 
-                                & (this.CLOSE > PLmn)) 
+                                & (this.CLOSE >= PLmn)) 
                                 & (this.CLOSE < PLmx)) 
                                 & Closeup), this.STOCK, global::System.Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             global::JalveVel.Edge.Scripting.FormulaData AA10 = @IF(((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 22)) 
-                                & (this.CLOSE > PLmn)) 
+                                & (this.CLOSE >= PLmn)) 
                                 & (this.CLOSE < PLmx)) 
                                 & CloseDn), this.STOCK, global::System.Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same three-zone rule against the Tenkan/Kijun range, MnTK to MxTK.
-            // The same gap applies: a close exactly equal to MnTK, when MnTK is below MxTK, is not
-            // coloured. When Tenkan equals Kijun, the middle zone is empty and every close falls
-            // into one of the outer zones.
+            // A close exactly on MnTK, below MxTK, is gold. When Tenkan equals Kijun, the middle
+            // zone is empty and every close falls into one of the outer zones.
             global::JalveVel.Edge.Scripting.FormulaData AA11 = @IF((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 23)) 
                                 & (this.CLOSE < MnTK)) 
                                 & Closeup), this.STOCK, global::System.Double.NaN);
@@ -1476,13 +1474,13 @@ namespace VALLATRO.HK {
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             global::JalveVel.Edge.Scripting.FormulaData AA15 = @IF(((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 23)) 
-                                & (this.CLOSE > MnTK)) 
+                                & (this.CLOSE >= MnTK)) 
                                 & (this.CLOSE < MxTK)) 
                                 & Closeup), this.STOCK, global::System.Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             global::JalveVel.Edge.Scripting.FormulaData AA16 = @IF(((((global::JalveVel.Edge.Scripting.FormulaData)((DALDARA == 23)) 
-                                & (this.CLOSE > MnTK)) 
+                                & (this.CLOSE >= MnTK)) 
                                 & (this.CLOSE < MxTK)) 
                                 & CloseDn), this.STOCK, global::System.Double.NaN);
             AA16.Name = "AA16";

@@ -896,7 +896,8 @@ namespace VALLATRO.HK
 		SETTEXTVISIBLE(AA4,false);
 				
 			// DALDARA 22 colours by where the close sits against the last two lagged three-bar
-			// averages: below both in red, at or above both in blue, strictly between in gold.
+			// averages: below both in red, at or above both in blue, between (or on PLmn) in
+			// gold.
 			FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 				AA5.Name = "AA5";
 				AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -913,19 +914,17 @@ namespace VALLATRO.HK
 				AA8.Name = "AA8";
 				AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				
-			// Both tests are strict. A close exactly equal to PLmn, when PLmn is below PLmx,
-			// matches none of AA5..AA10 and is left uncoloured.
-			FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 				AA9.Name = "AA9";
 				AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 				
-			FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 				AA10.Name = "AA10";
 				AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// DALDARA 23 uses the same three-way split against the lower and higher of Tenkan and
-			// Kijun. A close exactly at MnTK, when the two lines differ, is likewise left
-			// uncoloured.
+			// Kijun. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
 				AA11.Name = "AA11";
 				AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -942,11 +941,11 @@ namespace VALLATRO.HK
 				AA14.Name = "AA14";
 				AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				
-			FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 				AA15.Name = "AA15";
 				AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 				
-			FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 				AA16.Name = "AA16";
 				AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -305,23 +305,22 @@ namespace VALLATRO.HK
             AA28.Name = "AA4"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 22 compares the close with the band between the 3-bar average and its previous
-            // value. Bars below PLmn or at or above PLmx get red or blue; a close exactly equal to
-            // PLmn matches none of the six tests and is left uncoloured.
+            // value. Bars below PLmn or at or above PLmx get red or blue; a close exactly on PLmn,
+            // below PLmx, is gold.
             FormulaData AA29 = (IF((DALDARA == 22) & (CLOSE < PLmn) & AA23, STOCK, double.NaN)); AA29.Name = "AA5"; AA29.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA30 = (IF((DALDARA == 22) & (CLOSE < PLmn) & AA24, STOCK, double.NaN)); AA30.Name = "AA6"; AA30.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA31 = (IF((DALDARA == 22) & (CLOSE >= PLmx) & AA23, STOCK, double.NaN)); AA31.Name = "AA7"; AA31.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA32 = (IF((DALDARA == 22) & (CLOSE >= PLmx) & AA24, STOCK, double.NaN)); AA32.Name = "AA8"; AA32.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA33 = (IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & AA23, STOCK, double.NaN)); AA33.Name = "AA9"; AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA34 = (IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & AA24, STOCK, double.NaN)); AA34.Name = "AA10"; AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 23 does the same against the Tenkan/Kijun band. A close exactly on MnTK is
-            // uncoloured, and when Tenkan equals Kijun only the below and at-or-above tests can
-            // hold.
+            FormulaData AA33 = (IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & AA23, STOCK, double.NaN)); AA33.Name = "AA9"; AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA34 = (IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & AA24, STOCK, double.NaN)); AA34.Name = "AA10"; AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // Mode 23 does the same against the Tenkan/Kijun band. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData AA35 = (IF((DALDARA == 23) & (CLOSE < MnTK) & AA23, STOCK, double.NaN)); AA35.Name = "AA11"; AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA36 = (IF((DALDARA == 23) & (CLOSE < MnTK) & AA24, STOCK, double.NaN)); AA36.Name = "AA12"; AA36.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA37 = (IF((DALDARA == 23) & (CLOSE >= MxTK) & AA23, STOCK, double.NaN)); AA37.Name = "AA13"; AA37.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA38 = (IF((DALDARA == 23) & (CLOSE >= MxTK) & AA24, STOCK, double.NaN)); AA38.Name = "AA14"; AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA39 = (IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & AA23, STOCK, double.NaN)); AA39.Name = "AA15"; AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA40 = (IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & AA24, STOCK, double.NaN)); AA40.Name = "AA16"; AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA39 = (IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & AA23, STOCK, double.NaN)); AA39.Name = "AA15"; AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA40 = (IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & AA24, STOCK, double.NaN)); AA40.Name = "AA16"; AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             SETTEXTVISIBLE(AA25, false);

@@ -299,22 +299,21 @@ public double DALDARA;
 			IF((DALDARA==21)&(A20==1)&(CloseDn),STOCK,double.NaN)))))))))))))))))))));AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// DALDARA 22 compares the close with the band between the last two pivot points. A close
-			// exactly equal to PLmn matches none of AA5, AA7 or AA9, so that bar is left
-			// uncoloured. The same gap exists at MnTK for DALDARA 23.
+			// exactly on PLmn, below PLmx, is gold. The same rule exists at MnTK for DALDARA 23.
 			FormulaData AA5 = IF((DALDARA==22)&(CLOSE<PLmn)&(CloseUp), STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA6= IF((DALDARA==22)&(CLOSE<PLmn)&(CloseDn), STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA7= IF((DALDARA==22)&(CLOSE>=PLmx)&(CloseUp), STOCK, double.NaN); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8= IF((DALDARA==22)&(CLOSE>=PLmx)&(CloseDn), STOCK, double.NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9= IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(CloseUp), STOCK, double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10= IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(CloseDn), STOCK, double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA9= IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(CloseUp), STOCK, double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA10= IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(CloseDn), STOCK, double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			FormulaData AA11 = IF((DALDARA==23)&(CLOSE<MnTK)&(CloseUp), STOCK, double.NaN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA12= IF((DALDARA==23)&(CLOSE<MnTK)&(CloseDn), STOCK, double.NaN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA13= IF((DALDARA==23)&(CLOSE>=MxTK)&(CloseUp), STOCK, double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA14= IF((DALDARA==23)&(CLOSE>=MxTK)&(CloseDn), STOCK, double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15= IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&(CloseUp), STOCK, double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16= IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&(CloseDn), STOCK, double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA15= IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(CloseUp), STOCK, double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA16= IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(CloseDn), STOCK, double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 //DALDARA
 			SETTEXTVISIBLE(AA1, false);

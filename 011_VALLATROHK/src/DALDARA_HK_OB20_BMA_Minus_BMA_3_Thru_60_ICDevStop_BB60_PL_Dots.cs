@@ -836,7 +836,7 @@ namespace VALLATRO.HK {
         AA4.Name = "AA4";
         AA4.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         // For DALDARA 22, a close below the ribbon colours the bar red, at or above its top colours it
-        // blue, and strictly inside colours it gold. When DD equals DD1 the two edges coincide,
+        // blue, and inside (or on PLmn) colours it gold. When DD equals DD1 the two edges coincide,
         // and a close at that value counts as at or above the top.
         global::JalveVel.Edge.Scripting.FormulaData AA5 = IF((((this.DALDARA == 22.0) & (this.CLOSE < PLmn)) & Closeup), this.STOCK, double.NaN);
         AA5.Name = "AA5";
@@ -850,10 +850,10 @@ namespace VALLATRO.HK {
         global::JalveVel.Edge.Scripting.FormulaData AA8 = IF((((this.DALDARA == 22.0) & (this.CLOSE >= PLmx)) & CloseDn), this.STOCK, double.NaN);
         AA8.Name = "AA8";
         AA8.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        global::JalveVel.Edge.Scripting.FormulaData AA9 = IF((((this.DALDARA == 22.0) & (this.CLOSE > PLmn)) & (this.CLOSE < PLmx)) & Closeup, this.STOCK, double.NaN);
+        global::JalveVel.Edge.Scripting.FormulaData AA9 = IF((((this.DALDARA == 22.0) & (this.CLOSE >= PLmn)) & (this.CLOSE < PLmx)) & Closeup, this.STOCK, double.NaN);
         AA9.Name = "AA9";
         AA9.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        global::JalveVel.Edge.Scripting.FormulaData AA10 = IF((((this.DALDARA == 22.0) & (this.CLOSE > PLmn)) & (this.CLOSE < PLmx)) & CloseDn, this.STOCK, double.NaN);
+        global::JalveVel.Edge.Scripting.FormulaData AA10 = IF((((this.DALDARA == 22.0) & (this.CLOSE >= PLmn)) & (this.CLOSE < PLmx)) & CloseDn, this.STOCK, double.NaN);
         AA10.Name = "AA10";
         AA10.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
         // DALDARA 23 applies the same three zones, using the lower and higher of Tenkan and Kijun
@@ -870,10 +870,10 @@ namespace VALLATRO.HK {
         global::JalveVel.Edge.Scripting.FormulaData AA14 = IF((((this.DALDARA == 23.0) & (this.CLOSE >= MxTK)) & CloseDn), this.STOCK, double.NaN);
         AA14.Name = "AA14";
         AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        global::JalveVel.Edge.Scripting.FormulaData AA15 = IF((((this.DALDARA == 23.0) & (this.CLOSE > MnTK)) & (this.CLOSE < MxTK)) & Closeup, this.STOCK, double.NaN);
+        global::JalveVel.Edge.Scripting.FormulaData AA15 = IF((((this.DALDARA == 23.0) & (this.CLOSE >= MnTK)) & (this.CLOSE < MxTK)) & Closeup, this.STOCK, double.NaN);
         AA15.Name = "AA15";
         AA15.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        global::JalveVel.Edge.Scripting.FormulaData AA16 = IF((((this.DALDARA == 23.0) & (this.CLOSE > MnTK)) & (this.CLOSE < MxTK)) & CloseDn, this.STOCK, double.NaN);
+        global::JalveVel.Edge.Scripting.FormulaData AA16 = IF((((this.DALDARA == 23.0) & (this.CLOSE >= MnTK)) & (this.CLOSE < MxTK)) & CloseDn, this.STOCK, double.NaN);
         AA16.Name = "AA16";
         AA16.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
         this.SETTEXTVISIBLE(AA1, false);

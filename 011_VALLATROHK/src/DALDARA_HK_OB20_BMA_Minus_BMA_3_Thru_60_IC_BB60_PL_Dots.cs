@@ -478,9 +478,7 @@ namespace VALLATRO.HK
 
 
             // DALDARA 22 colours bars against the band between DD and DD1 (PLmn to PLmx) instead of
-            // the filter votes. A close exactly equal to PLmn matches none of the three DALDARA 22
-            // tests, since below uses < PLmn and the middle uses > PLmn; such bars are left
-            // uncoloured.
+            // the filter votes. A close exactly on PLmn, below PLmx, is gold.
             FormulaData FD_89 = IF(DALDARA == 22 & CLOSE < FD_29 & FD_83, STOCK, double.NaN);
             FD_89.Name = "AA5";
             FD_89.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -499,16 +497,16 @@ namespace VALLATRO.HK
 
             // The middle band needs PLmn < CLOSE < PLmx, so when DD equals DD1 the band is empty
             // and only the red or blue series can fire.
-            FormulaData FD_93 = IF(DALDARA == 22 & CLOSE > FD_29 & CLOSE < FD_28 & FD_83, STOCK, double.NaN);
+            FormulaData FD_93 = IF(DALDARA == 22 & CLOSE >= FD_29 & CLOSE < FD_28 & FD_83, STOCK, double.NaN);
             FD_93.Name = "AA9";
             FD_93.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData FD_94 = IF(DALDARA == 22 & CLOSE > FD_29 & CLOSE < FD_28 & FD_84, STOCK, double.NaN);
+            FormulaData FD_94 = IF(DALDARA == 22 & CLOSE >= FD_29 & CLOSE < FD_28 & FD_84, STOCK, double.NaN);
             FD_94.Name = "AA10";
             FD_94.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 uses the Tenkan/Kijun band (MnTK to MxTK) the same way DALDARA 22 uses the DD
-            // band, with the same gap at a close equal to MnTK.
+            // band, with the same rule at a close equal to MnTK.
             FormulaData FD_95 = IF(DALDARA == 23 & CLOSE < FD_9 & FD_83, STOCK, double.NaN);
             FD_95.Name = "AA11";
             FD_95.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -525,11 +523,11 @@ namespace VALLATRO.HK
             FD_98.Name = "AA14";
             FD_98.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData FD_99 = IF(DALDARA == 23 & CLOSE > FD_9 & CLOSE < FD_10 & FD_83, STOCK, double.NaN);
+            FormulaData FD_99 = IF(DALDARA == 23 & CLOSE >= FD_9 & CLOSE < FD_10 & FD_83, STOCK, double.NaN);
             FD_99.Name = "AA15";
             FD_99.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData FD_100 = IF(DALDARA == 23 & CLOSE > FD_9 & CLOSE < FD_10 & FD_84, STOCK, double.NaN);
+            FormulaData FD_100 = IF(DALDARA == 23 & CLOSE >= FD_9 & CLOSE < FD_10 & FD_84, STOCK, double.NaN);
             FD_100.Name = "AA16";
             FD_100.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -378,9 +378,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
             // Mode 22 colours each bar against the band between the last two 3-bar averages. A
-            // close below both is red, a close at or above both is blue, and a close strictly
-            // between them is gold. A close exactly equal to PLmn while PLmn is below PLmx matches
-            // none of these series.
+            // close below both is red, a close at or above both is blue, and a close between them
+            // (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & CloseUp, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -397,11 +396,11 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN);
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
@@ -423,11 +422,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTk & CLOSE < MxTk & CloseUp, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTk & CLOSE < MxTk & CloseUp, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTk & CLOSE < MxTk & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTk & CLOSE < MxTk & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

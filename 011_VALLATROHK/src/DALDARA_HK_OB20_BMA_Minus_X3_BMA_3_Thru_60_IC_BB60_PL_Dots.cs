@@ -261,8 +261,8 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Mode 22 colours each bar against the band between DD and DD1: red below it, blue at
-			// or above its top, gold strictly inside it. White fill means the close rose or held,
-			// and solid fill means it fell.
+			// or above its top, gold inside it (or on PLmn). White fill means the close rose or
+			// held, and solid fill means it fell.
 			var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			AA5.Name = "AA5";  AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
@@ -271,9 +271,9 @@ namespace VALLATRO.HK
 			AA7.Name = "AA7";  AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 23 applies the same red, blue and gold scheme against the Tenkan/Kijun band
@@ -286,9 +286,9 @@ namespace VALLATRO.HK
 			AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1, false);

@@ -409,8 +409,7 @@ namespace VALLATRO.HK {
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData AA5;
 			// DALDARA 22 colours by the close against the DD/DD1 pair: red below PLmn, blue at or
-			// above PLmx, gold strictly between. A close exactly equal to PLmn while PLmn is below
-			// PLmx matches none of AA5 to AA10 and stays uncoloured.
+			// above PLmx, gold between (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 			AA5= IF((DALDARA==22)&(CLOSE<PLmn)&Closeup,STOCK,Single.NaN);
 			AA5.Name="AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -427,16 +426,16 @@ namespace VALLATRO.HK {
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData AA9;
-			AA9= IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup,STOCK, Single.NaN);
+			AA9= IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup,STOCK, Single.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			FormulaData AA10;
-			AA10= IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn,STOCK, Single.NaN);
+			AA10= IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn,STOCK, Single.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData AA11;
 			// DALDARA 23 applies the same three-way split against the Tenkan/Kijun pair. A close
-			// exactly at MnTK while MnTK is below MxTK matches none of AA11 to AA16.
+			// exactly on MnTK, below MxTK, is gold.
 			AA11= IF((DALDARA==23)&(CLOSE<MnTK)&Closeup,STOCK, Single.NaN);
 			AA11.Name="AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -453,11 +452,11 @@ namespace VALLATRO.HK {
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData AA15;
-			AA15= IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&Closeup,STOCK, Single.NaN);
+			AA15= IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&Closeup,STOCK, Single.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			FormulaData AA16;
-			AA16= IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&CloseDn,STOCK, Single.NaN);
+			AA16= IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&CloseDn,STOCK, Single.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1,false);

@@ -286,13 +286,12 @@ namespace VALLATRO.HK
 			var CC16 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			CC16.Name = "AA8";
 			CC16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// Both bounds are strict, so a close exactly equal to PLmn falls into none of CC13 to
-			// CC18 and that bar gets no colour. A close equal to PLmx goes to CC15 or CC16 through
-			// the >= test.
-			var CC17 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold. A close equal to PLmx goes to CC15 or
+			// CC16 through the >= test.
+			var CC17 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			CC17.Name = "AA9";
 			CC17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var CC18 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			var CC18 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			CC18.Name = "AA10";
 			CC18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			var CC19 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -307,12 +306,12 @@ namespace VALLATRO.HK
 			var CC22 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			CC22.Name = "AA14";
 			CC22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-			// This works like mode 22 but against MnTK and MxTK: a close exactly at MnTK is left
-			// uncoloured. When Tenkan equals Kijun the gold band is empty.
-			var CC23 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			// A close exactly on MnTK, below MxTK, is gold. When Tenkan equals Kijun the gold
+			// band is empty.
+			var CC23 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			CC23.Name = "AA15";
 			CC23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			var CC24 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			var CC24 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			CC24.Name = "AA16";
 			CC24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			SETTEXTVISIBLE(CC8, false);

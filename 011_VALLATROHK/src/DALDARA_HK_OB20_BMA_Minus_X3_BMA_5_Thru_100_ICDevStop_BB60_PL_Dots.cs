@@ -673,7 +673,7 @@ var AA4 = IF((DALDARA == 1) & Total >= REF(Total,1) & CloseDn,STOCK,IF((DALDARA 
 	AA4.Name = "AA4";
 	AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // DALDARA 22 places the close against the DD/DD1 band: below it is red, at or above its top is blue,
-// and strictly inside it is gold.
+// and inside it (or on PLmn) is gold.
 var AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup,STOCK,Double.NaN);
 	AA5.Name = "AA5";
 	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -686,10 +686,10 @@ var AA7 = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup,STOCK,Double.NaN);
 var AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn,STOCK,Double.NaN);
 	AA8.Name = "AA8";
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN);
+var AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN);
 	AA9.Name = "AA9";
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);
+var AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN);
 	AA10.Name = "AA10";
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // DALDARA 23 applies the same red/blue/gold rule to the band between Tenkan and Kijun.
@@ -705,10 +705,10 @@ var AA13 = IF((DALDARA == 23) & CLOSE >= MxTK & Closeup,STOCK,Double.NaN);
 var AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn,STOCK,Double.NaN);
 	AA14.Name = "AA14";
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN);
+var AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN);
 	AA15.Name = "AA15";
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN);
+var AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN);
 	AA16.Name = "AA16";
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	

@@ -290,14 +290,13 @@ namespace VALLATRO.HK
             Candle3.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Under DALDARA 22 the three price zones use strict and non-strict bounds: below PLmn, at
-            // or above PLmx, or strictly between. A close exactly equal to PLmn while PLmn is
-            // below PLmx matches none of the six series, and that bar is not drawn by them.
+            // or above PLmx, or between (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData Candle4 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, NaN); Candle4.Name = "AA5"; Candle4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData Candle5 = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn, STOCK, NaN); Candle5.Name = "AA6"; Candle5.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData Candle6 = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup, STOCK, NaN); Candle6.Name = "AA7"; Candle6.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData Candle7 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, NaN); Candle7.Name = "AA8"; Candle7.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData Candle8 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); Candle8.Name = "AA9"; Candle8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData Candle9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); Candle9.Name = "AA10"; Candle9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData Candle8 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN); Candle8.Name = "AA9"; Candle8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData Candle9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN); Candle9.Name = "AA10"; Candle9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 applies the same three zones to the Tenkan/Kijun band. Red is below both
             // lines, blue is at or above both, and gold is between them. The same boundary case
@@ -306,8 +305,8 @@ namespace VALLATRO.HK
             FormulaData Candle11 = IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, NaN); Candle11.Name = "AA12"; Candle11.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData Candle12 = IF((DALDARA == 23) & CLOSE >= MxTK & Closeup, STOCK, NaN); Candle12.Name = "AA13"; Candle12.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData Candle13 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, NaN); Candle13.Name = "AA14"; Candle13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData Candle14 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); Candle14.Name = "AA15"; Candle14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData Candle15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); Candle15.Name = "AA16"; Candle15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData Candle14 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN); Candle14.Name = "AA15"; Candle14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData Candle15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN); Candle15.Name = "AA16"; Candle15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             // The candle series are drawn as candles only, with their values hidden from the text

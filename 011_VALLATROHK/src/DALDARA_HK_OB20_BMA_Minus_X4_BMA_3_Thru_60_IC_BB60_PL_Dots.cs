@@ -285,9 +285,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colors bars against the band between DD and DD1. A close at or above the
-            // upper line counts as above, and a close below the lower line counts as below. The
-            // middle case is strict on both sides, so a close exactly equal to PLmn, while still
-            // under PLmx, gets no color from any AA series.
+            // upper line counts as above, and a close below the lower line counts as below. A
+            // close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22.0 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -300,14 +299,13 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA == 22.0 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF(DALDARA == 22.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF(DALDARA == 22.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA == 22.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA 23 uses the same three-way split against Tenkan and Kijun, with the same
-            // boundary rule: a close equal to MnTK but under MxTK gets no color.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA == 23.0 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -320,10 +318,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(DALDARA == 23.0 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(DALDARA == 23.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA == 23.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             base.SETTEXTVISIBLE(AA1, false);

@@ -306,10 +306,10 @@ namespace VALLATRO.HK
 		  FormulaData AA18 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 		  AA18.Name = "AA8";
 		  AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		  FormulaData AA19 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+		  FormulaData AA19 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 		  AA19.Name = "AA9";
 		  AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		  FormulaData AA20 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+		  FormulaData AA20 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 		  AA20.Name = "AA10";
 		  AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		  FormulaData AA21 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -324,10 +324,10 @@ namespace VALLATRO.HK
 		  FormulaData AA24 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 		  AA24.Name = "AA14";
 		  AA24.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		  FormulaData AA25 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+		  FormulaData AA25 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 		  AA25.Name = "AA15";
 		  AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		  FormulaData AA26 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+		  FormulaData AA26 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 		  AA26.Name = "AA16";
 		  AA26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -242,22 +242,21 @@ namespace VALLATRO.HK
 			var AA4=IF((DALDARA==1 & Total >= REF(Total,1) & CLOSEDN),STOCK,IF((DALDARA==2 & B1==1 & CLOSEDN),STOCK,IF((DALDARA==3 & B2==1 & CLOSEDN),STOCK,IF((DALDARA==4 & B3==1 & CLOSEDN),STOCK,IF((DALDARA==5 & B4==1 & CLOSEDN),STOCK,IF((DALDARA==6 & B5==1 & CLOSEDN),STOCK,IF((DALDARA==7 & B6==1 & CLOSEDN),STOCK,IF((DALDARA==8 & B7==1 & CLOSEDN),STOCK,IF((DALDARA==9 & B8==1 & CLOSEDN),STOCK,IF((DALDARA==10 & B9==1 & CLOSEDN),STOCK,IF((DALDARA==11 & B10==1 & CLOSEDN),STOCK,IF((DALDARA==12 & B11==1 & CLOSEDN),STOCK,IF((DALDARA==13 & B12==1 & CLOSEDN),STOCK,IF((DALDARA==14 & B13==1 & CLOSEDN),STOCK,IF((DALDARA==15 & B14==1 & CLOSEDN),STOCK,IF((DALDARA==16 & B15==1 & CLOSEDN),STOCK,IF((DALDARA==17 & B16==1 & CLOSEDN),STOCK,IF((DALDARA==18 & B17==1 & CLOSEDN),STOCK,IF((DALDARA==19 & B18==1 & CLOSEDN),STOCK,IF((DALDARA==20 & B19==1 & CLOSEDN),STOCK,IF((DALDARA==21 & B20==1 & CLOSEDN),STOCK,double.NaN)))))))))))))))))))));AA4.Name = "AA4" ;AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// DALDARA=22 colours by where the close sits in the PL channel: below PLmn, at or above
-			// PLmx, or strictly between. A close equal to PLmn while PLmn < PLmx matches none of
-			// the three.
+			// PLmx, or between (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 			var AA5=IF((DALDARA==22 & CLOSE<PLmn & CLOSEUP),STOCK,double.NaN);AA5.Name = "AA5" ;AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA6=IF((DALDARA==22 & CLOSE<PLmn & CLOSEDN),STOCK,double.NaN);AA6.Name = "AA6" ;AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA7=IF((DALDARA==22 & CLOSE>=PLmx & CLOSEUP),STOCK,double.NaN);AA7.Name = "AA7" ;AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA8=IF((DALDARA==22 & CLOSE>=PLmx & CLOSEDN),STOCK,double.NaN);AA8.Name = "AA8" ;AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA9=IF((DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CLOSEUP),STOCK,double.NaN);AA9.Name = "AA9" ;AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10=IF((DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CLOSEDN),STOCK,double.NaN);AA10.Name = "AA10" ;AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			var AA9=IF((DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CLOSEUP),STOCK,double.NaN);AA9.Name = "AA9" ;AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA10=IF((DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CLOSEDN),STOCK,double.NaN);AA10.Name = "AA10" ;AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// DALDARA=23 applies the same three-way split against the Tenkan/Kijun pair.
 			var AA11=IF((DALDARA==23 & CLOSE<MnTK & CLOSEUP),STOCK,double.NaN);AA11.Name = "AA11" ;AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA12=IF((DALDARA==23 & CLOSE<MnTK & CLOSEDN),STOCK,double.NaN);AA12.Name = "AA12" ; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA13=IF((DALDARA==23 & CLOSE>=MxTK & CLOSEUP),STOCK,double.NaN);AA13.Name = "AA13" ; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA14=IF((DALDARA==23 & CLOSE>=MxTK & CLOSEDN),STOCK,double.NaN);AA14.Name = "AA14" ;AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15=IF((DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CLOSEUP),STOCK,double.NaN);AA15.Name = "AA15" ;AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16=IF((DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CLOSEDN),STOCK,double.NaN);AA16.Name = "AA16" ;AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			var AA15=IF((DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CLOSEUP),STOCK,double.NaN);AA15.Name = "AA15" ;AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA16=IF((DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CLOSEDN),STOCK,double.NaN);AA16.Name = "AA16" ;AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			
 			SETTEXTVISIBLE(AA1,false);

@@ -422,23 +422,23 @@ namespace VALLATRO.HK
 				IF(DALDARA==21 & A20==1 & CloseDn,STOCK,double.NaN)))))))))))))))))))));AA4.Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Mode 22 compares the close with the higher and lower of DD and DD1. A close exactly
-			// equal to PLmn, when PLmn is below PLmx, matches none of AA5..AA10 and stays
-			// unpainted. When PLmn equals PLmx, a close at that level falls into AA7/AA8.
+			// on PLmn, below PLmx, is gold. When PLmn equals PLmx, a close at that level falls
+			// into AA7/AA8.
 			FormulaData AA5=new FormulaData(); AA5=IF(DALDARA==22 & CLOSE < PLmn & Closeup,STOCK,double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA6=new FormulaData(); AA6=IF(DALDARA==22 & CLOSE < PLmn & CloseDn,STOCK,double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA7=new FormulaData(); AA7=IF(DALDARA==22 & CLOSE >= PLmx & Closeup,STOCK,double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8=new FormulaData(); AA8=IF(DALDARA==22 & CLOSE >= PLmx & CloseDn,STOCK,double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9=new FormulaData(); AA9=IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10=new FormulaData(); AA10=IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA9=new FormulaData(); AA9=IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA10=new FormulaData(); AA10=IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 23 uses the Tenkan/Kijun pair in the same way as mode 22 uses PLmn/PLmx, with
-			// the same gap at a close exactly equal to MnTK.
+			// the same rule at a close exactly equal to MnTK.
 			FormulaData AA11=new FormulaData(); AA11=IF(DALDARA==23 & CLOSE < MnTK & Closeup,STOCK,double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA12=new FormulaData(); AA12=IF(DALDARA==23 & CLOSE < MnTK & CloseDn,STOCK,double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA13=new FormulaData(); AA13=IF(DALDARA==23 & CLOSE >= MxTK & Closeup,STOCK,double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA14=new FormulaData(); AA14=IF(DALDARA==23 & CLOSE >= MxTK & CloseDn,STOCK,double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15=new FormulaData(); AA15=IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16=new FormulaData(); AA16=IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA15=new FormulaData(); AA15=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA16=new FormulaData(); AA16=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);
 			SETTEXTVISIBLE(AA4,false);

@@ -309,22 +309,21 @@ namespace VALLATRO.HK
 							 IF((DALDARA==20)&A19==1&CloseDn,STOCK,
 							 IF((DALDARA==21)&A20==1&CloseDn,STOCK,double.NaN))))))))))))))))))))); AA4.Name= "AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			// DALDARA 22 colours bars by close against the band between DD and the bar before it. A
-			// close exactly equal to PLmn matches none of AA5, AA9 or AA10 and stays uncoloured,
-			// while a close equal to PLmx falls into AA7 or AA8.
+			// close exactly on PLmn, below PLmx, is gold, while a close equal to PLmx falls into
+			// AA7 or AA8.
 			FormulaData AA5=IF((DALDARA==22)&CLOSE < PLmn & Closeup,STOCK,double.NaN); AA5.Name= "AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA6=IF((DALDARA==22)&CLOSE < PLmn & CloseDn,STOCK,double.NaN); AA6.Name= "AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA7=IF((DALDARA==22)&CLOSE >= PLmx & Closeup,STOCK,double.NaN); AA7.Name= "AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8=IF((DALDARA==22)&CLOSE >= PLmx & CloseDn,STOCK,double.NaN); AA8.Name= "AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9=IF((DALDARA==22)&CLOSE>PLmn& CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name= "AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10=IF((DALDARA==22)&CLOSE>PLmn& CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name= "AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");		
-			// DALDARA 23 applies the same three-zone split against the band between Tenkan and Kijun,
-			// with the same edge rule: a close equal to MnTK is left uncoloured.
+			FormulaData AA9=IF((DALDARA==22)&CLOSE>=PLmn& CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name= "AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA10=IF((DALDARA==22)&CLOSE>=PLmn& CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name= "AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");		
+			// A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11=IF((DALDARA==23)&CLOSE < MnTK & Closeup,STOCK,double.NaN); AA11.Name= "AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA12=IF((DALDARA==23)&CLOSE < MnTK & CloseDn,STOCK,double.NaN); AA12.Name= "AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA13=IF((DALDARA==23)&CLOSE >= MxTK & Closeup,STOCK,double.NaN); AA13.Name= "AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA14=IF((DALDARA==23)&CLOSE >= MxTK & CloseDn,STOCK,double.NaN); AA14.Name= "AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15=IF((DALDARA==23)&CLOSE>MnTK& CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name= "AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16=IF((DALDARA==23)&CLOSE>MnTK& CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name= "AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");						
+			FormulaData AA15=IF((DALDARA==23)&CLOSE>=MnTK& CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name= "AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA16=IF((DALDARA==23)&CLOSE>=MnTK& CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name= "AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");						
 			
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

@@ -307,11 +307,11 @@ namespace VALLATRO.HK
             Intest4GG.Name = "AA8";
             Intest4GG.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData Intest4OB = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & UP, STOCK, Double.NaN);
+            FormulaData Intest4OB = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & UP, STOCK, Double.NaN);
             Intest4OB.Name = "AA9";
             Intest4OB.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData Intest4OO = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & DN, STOCK, Double.NaN);
+            FormulaData Intest4OO = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & DN, STOCK, Double.NaN);
             Intest4OO.Name = "AA10";
             Intest4OO.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -332,11 +332,11 @@ namespace VALLATRO.HK
             Intest5GG.Name = "AA14";
             Intest5GG.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData Intest5OB = IF(DALDARA == 23 & CLOSE > MAN & CLOSE < MAXTK & UP, STOCK, Double.NaN);
+            FormulaData Intest5OB = IF(DALDARA == 23 & CLOSE >= MAN & CLOSE < MAXTK & UP, STOCK, Double.NaN);
             Intest5OB.Name = "AA15";
             Intest5OB.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData Intest5OO = IF(DALDARA == 23 & CLOSE > MAN & CLOSE < MAXTK & DN, STOCK, Double.NaN);
+            FormulaData Intest5OO = IF(DALDARA == 23 & CLOSE >= MAN & CLOSE < MAXTK & DN, STOCK, Double.NaN);
             Intest5OO.Name = "AA16";
             Intest5OO.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -607,7 +607,7 @@ namespace VALLATRO.HK {
 			AA4.Name = "AA4";
 			AA4.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// In DALDARA 22, closes below PLmn are red and closes at or above PLmx are blue. Closes
-			// strictly between them are gold.
+			// between them (or on PLmn) are gold.
 			FormulaData AA5 = IF ((FormulaData)(DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -620,11 +620,11 @@ namespace VALLATRO.HK {
 			FormulaData AA8 = IF ((FormulaData)(DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// A close exactly equal to PLmn fails every DALDARA 22 test, so those bars get no colour.
-			FormulaData AA9 = IF ((FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA9 = IF ((FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF ((FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA10 = IF ((FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 applies the same three zones using the lower and higher of Tenkan and Kijun.
@@ -640,11 +640,11 @@ namespace VALLATRO.HK {
 			FormulaData AA14 = IF ((FormulaData)(DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// A close exactly equal to MnTK is left uncoloured, just as in DALDARA 22.
-			FormulaData AA15 = IF ((FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			// A close exactly on MnTK, below MxTK, is gold in DALDARA 22.
+			FormulaData AA15 = IF ((FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF ((FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA16 = IF ((FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

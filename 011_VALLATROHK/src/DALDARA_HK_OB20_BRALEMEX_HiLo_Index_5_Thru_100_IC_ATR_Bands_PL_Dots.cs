@@ -310,7 +310,7 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs( "width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
 			// Mode 22 colours bars by where the close sits against the DD/DD1 band: below PLmn is
-			// red, at or above PLmx is blue, and strictly between is gold.
+			// red, at or above PLmx is blue, and between (or on PLmn) is gold.
 			FormulaData AA5 = IF( ( DALDARA == 22 ) & ( ( CLOSE < PLmn ) & ( Closeup ) ), STOCK, double.NaN );
 			AA5.Name = "AA5";
 			AA5.SetAttrs( "width2,MONOSTOCK,BRUSHWhite,COLORRed" );
@@ -323,12 +323,11 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF( ( DALDARA == 22 ) & ( ( CLOSE >= PLmx ) & ( CloseDn ) ), STOCK, double.NaN );
 			AA8.Name = "AA8";
 			AA8.SetAttrs( "width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-			// Both bounds are strict here. When PLmn < PLmx, a close exactly on PLmn matches none
-			// of AA5 to AA10.
-			FormulaData AA9 = IF( ( DALDARA == 22 ) & ( ( CLOSE > PLmn ) & ( ( CLOSE < PLmx ) & ( Closeup ) ) ), STOCK, double.NaN );
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA9 = IF( ( DALDARA == 22 ) & ( ( CLOSE >= PLmn ) & ( ( CLOSE < PLmx ) & ( Closeup ) ) ), STOCK, double.NaN );
 			AA9.Name = "AA9";
 			AA9.SetAttrs( "width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-			FormulaData AA10 = IF( ( DALDARA == 22 ) & ( ( CLOSE > PLmn ) & ( ( CLOSE < PLmx ) & ( CloseDn ) ) ), STOCK, double.NaN );
+			FormulaData AA10 = IF( ( DALDARA == 22 ) & ( ( CLOSE >= PLmn ) & ( ( CLOSE < PLmx ) & ( CloseDn ) ) ), STOCK, double.NaN );
 			AA10.Name = "AA10";
 			AA10.SetAttrs( "width2,MONOSTOCK,BRUSHGold,COLORGold" );
 			// Mode 23 applies the same three-zone rule to the band between Tenkan and Kijun.
@@ -344,12 +343,11 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF( ( DALDARA == 23 ) & ( ( CLOSE >= MxTK ) & ( CloseDn ) ), STOCK, double.NaN );
 			AA14.Name = "AA14";
 			AA14.SetAttrs( "width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-			// Both bounds are strict here. When MnTK < MxTK, a close exactly on MnTK matches none
-			// of AA11 to AA16.
-			FormulaData AA15 = IF( ( DALDARA == 23 ) & ( ( CLOSE > MnTK ) & ( ( CLOSE < MxTK ) & ( Closeup ) ) ), STOCK, double.NaN );
+			// A close exactly on MnTK, below MxTK, is gold.
+			FormulaData AA15 = IF( ( DALDARA == 23 ) & ( ( CLOSE >= MnTK ) & ( ( CLOSE < MxTK ) & ( Closeup ) ) ), STOCK, double.NaN );
 			AA15.Name = "AA15";
 			AA15.SetAttrs( "width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-			FormulaData AA16 = IF( ( DALDARA == 23 ) & ( ( CLOSE > MnTK ) & ( ( CLOSE < MxTK ) & ( CloseDn ) ) ), STOCK, double.NaN );
+			FormulaData AA16 = IF( ( DALDARA == 23 ) & ( ( CLOSE >= MnTK ) & ( ( CLOSE < MxTK ) & ( CloseDn ) ) ), STOCK, double.NaN );
 			AA16.Name = "AA16";
 			AA16.SetAttrs( "width2,MONOSTOCK,BRUSHGold,COLORGold" );
 			// Value labels are hidden for every bar-colouring series, so they add no entries to

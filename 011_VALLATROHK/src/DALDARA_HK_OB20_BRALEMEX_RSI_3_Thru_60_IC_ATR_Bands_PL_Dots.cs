@@ -233,12 +233,10 @@ FormulaData AA7t=IF(DALDARA == 22 & CLOSE >= PLmxt & Closeupt, STOCK, double.NaN
 AA7t.Name = "AA7"; AA7t.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8t=IF(DALDARA == 22 & CLOSE >= PLmxt & CloseDnt, STOCK, double.NaN);
 AA8t.Name = "AA8"; AA8t.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// Closes exactly equal to PLmn fall through every DALDARA 22 branch and keep the default bar colour.
-// The upper bound uses >= but the lower uses <, so a close on PLmn is not matched. DALDARA 23 behaves
-// the same way with MnTK.
-FormulaData AA9t=IF(DALDARA == 22 & CLOSE > PLmnt & CLOSE < PLmxt & Closeupt, STOCK, double.NaN);
+// A close exactly on PLmn, below PLmx, is gold. DALDARA 23 behaves the same way with MnTK.
+FormulaData AA9t=IF(DALDARA == 22 & CLOSE >= PLmnt & CLOSE < PLmxt & Closeupt, STOCK, double.NaN);
 AA9t.Name = "AA9"; AA9t.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10t=IF(DALDARA == 22 & CLOSE > PLmnt & CLOSE < PLmxt & CloseDnt, STOCK, double.NaN);
+FormulaData AA10t=IF(DALDARA == 22 & CLOSE >= PLmnt & CLOSE < PLmxt & CloseDnt, STOCK, double.NaN);
 AA10t.Name = "AA10"; AA10t.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 FormulaData AA11t=IF(DALDARA == 23 & CLOSE < MinTKt & Closeupt, STOCK, double.NaN);
 AA11t.Name = "AA11"; AA11t.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -248,9 +246,9 @@ FormulaData AA13t=IF(DALDARA == 23 & CLOSE >= MxTKt & Closeupt, STOCK, double.Na
 AA13t.Name = "AA13"; AA13t.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14t=IF(DALDARA == 23 & CLOSE >= MxTKt & CloseDnt, STOCK, double.NaN);
 AA14t.Name = "AA14"; AA14t.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15t=IF(DALDARA == 23 & CLOSE > MinTKt & CLOSE < MxTKt & Closeupt, STOCK, double.NaN);
+FormulaData AA15t=IF(DALDARA == 23 & CLOSE >= MinTKt & CLOSE < MxTKt & Closeupt, STOCK, double.NaN);
 AA15t.Name = "AA15"; AA15t.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16t=IF(DALDARA == 23 & CLOSE > MinTKt & CLOSE < MxTKt & CloseDnt, STOCK, double.NaN);
+FormulaData AA16t=IF(DALDARA == 23 & CLOSE >= MinTKt & CLOSE < MxTKt & CloseDnt, STOCK, double.NaN);
 AA16t.Name = "AA16"; AA16t.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1t, false);
 SETTEXTVISIBLE(AA2t, false);

@@ -788,8 +788,7 @@ var D1D=IF(DALDARA==1 & Total >= REF(Total,1) & CloseDn, STOCK,
 D1D.Name="AA4";
 D1D.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// With DALDARA 22, a close exactly equal to PLmn while PLmn is below PLmx passes none of the six
-// tests, so that bar gets no colour.
+// With DALDARA 22, a close exactly on PLmn, below PLmx, is gold.
 var RGN1B=IF(DALDARA==22 & CLOSE< PLmn &  Closeup, STOCK,double.NaN);
 RGN1B.Name="AA5";
 RGN1B.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -802,15 +801,15 @@ RGN1BC.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var RGN1BD=IF(DALDARA==22 & CLOSE>= PLmx &  CloseDn, STOCK,double.NaN);
 RGN1BD.Name="AA8";
 RGN1BD.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var RGN1BE=IF(DALDARA==22 & CLOSE> PLmn & CLOSE< PLmx &  Closeup, STOCK,double.NaN);
+var RGN1BE=IF(DALDARA==22 & CLOSE>= PLmn & CLOSE< PLmx &  Closeup, STOCK,double.NaN);
 RGN1BE.Name="AA9";
 RGN1BE.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var RGN1BF=IF(DALDARA==22 & CLOSE> PLmn & CLOSE< PLmx &  CloseDn, STOCK,double.NaN);
+var RGN1BF=IF(DALDARA==22 & CLOSE>= PLmn & CLOSE< PLmx &  CloseDn, STOCK,double.NaN);
 RGN1BF.Name="AA10";
 RGN1BF.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-// With DALDARA 23, the same gap applies when the close exactly equals MnTK while Tenkan and Kijun
-// differ.
+// With DALDARA 23, the same rule applies when the close exactly equals MnTK while Tenkan and
+// Kijun differ.
 var RGN1C=IF(DALDARA==23 & CLOSE< MnTK &  Closeup, STOCK,double.NaN);
 RGN1C.Name="AA11";
 RGN1C.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -823,10 +822,10 @@ RGN1CD.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var RGN1CE=IF(DALDARA==23 & CLOSE >= MxTK &  CloseDn, STOCK,double.NaN);
 RGN1CE.Name="AA14";
 RGN1CE.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var RGN1CF=IF(DALDARA==23 & CLOSE > MnTK & CLOSE< MxTK &  Closeup, STOCK,double.NaN);
+var RGN1CF=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE< MxTK &  Closeup, STOCK,double.NaN);
 RGN1CF.Name="AA15";
 RGN1CF.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var RGN1CG=IF(DALDARA==23 & CLOSE > MnTK & CLOSE< MxTK &  CloseDn, STOCK,double.NaN);
+var RGN1CG=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE< MxTK &  CloseDn, STOCK,double.NaN);
 RGN1CG.Name="AA16";
 RGN1CG.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

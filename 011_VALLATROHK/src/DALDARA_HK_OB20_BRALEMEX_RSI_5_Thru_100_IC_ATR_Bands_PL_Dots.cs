@@ -645,8 +645,8 @@ namespace VALLATRO.HK
                 AA23.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             }
             // Mode 22 places the close against the band between DD and its one-bar-older copy.
-            // Below the lower line is red, at or above the upper line is blue, and strictly inside
-            // is gold. A white brush marks an up close and a solid brush marks a down close.
+            // Below the lower line is red, at or above the upper line is blue, and inside (or on
+            // PLmn) is gold. A white brush marks an up close and a solid brush marks a down close.
             FormulaData AA25 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, (FormulaData)Double.NaN);
             {
                 AA25.Name = "AA5";
@@ -667,12 +667,12 @@ namespace VALLATRO.HK
                 AA31.Name = "AA8";
                 AA31.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             }
-            FormulaData AA33 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)Double.NaN);
+            FormulaData AA33 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)Double.NaN);
             {
                 AA33.Name = "AA9";
                 AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             }
-            FormulaData AA35 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)Double.NaN);
+            FormulaData AA35 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)Double.NaN);
             {
                 AA35.Name = "AA10";
                 AA35.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -700,12 +700,12 @@ FormulaData AA43 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, (FormulaDa
     AA43.Name = "AA14";
     AA43.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 }
-FormulaData AA45 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, (FormulaData)Double.NaN);
+FormulaData AA45 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, (FormulaData)Double.NaN);
 {
     AA45.Name = "AA15";
     AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 }
-FormulaData AA47 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, (FormulaData)Double.NaN);
+FormulaData AA47 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, (FormulaData)Double.NaN);
 {
     AA47.Name = "AA16";
     AA47.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -275,10 +275,10 @@ namespace VALLATRO.HK
             FormulaData AA7 = IF((DALDARA == 22 & CLOSE >= PLmx & Closeup), STOCK, Double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF((DALDARA == 22 & CLOSE >= PLmx & CloseDn), STOCK, Double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Strict bounds on both sides, so a close equal to PLmx goes to AA7 or AA8 rather than
+            // The upper bound is strict, so a close equal to PLmx goes to AA7 or AA8 rather than
             // here.
-            FormulaData AA9 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup), STOCK, Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn), STOCK, Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA9 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup), STOCK, Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn), STOCK, Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             /***************************************************/
             FormulaData AA11 = IF((DALDARA == 23 & CLOSE < MnTK & Closeup), STOCK, Double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -287,8 +287,8 @@ namespace VALLATRO.HK
             FormulaData AA13 = IF((DALDARA == 23 & CLOSE >= MxTK & Closeup), STOCK, Double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF((DALDARA == 23 & CLOSE >= MxTK & CloseDn), STOCK, Double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup), STOCK, Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn), STOCK, Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA15 = IF((DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup), STOCK, Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF((DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn), STOCK, Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Hide all TEXT
             SETTEXTVISIBLE(AA1, false);

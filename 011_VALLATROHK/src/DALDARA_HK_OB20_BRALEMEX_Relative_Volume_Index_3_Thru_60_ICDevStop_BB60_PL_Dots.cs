@@ -872,8 +872,8 @@ namespace VALLATRO.HK
 			RL11.Name = ("AA4");
 			RL11.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 colours by where the close sits against PLmn and PLmx. It is red below, blue
-			// at or above the top and gold strictly between. A close exactly equal to PLmn matches
-			// none of these and keeps the default bar.
+			// at or above the top and gold between (or on PLmn). A close exactly on PLmn, below
+			// PLmx, is gold.
 			FormulaData RL2 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, base.STOCK, double.NaN);
 			RL2.Name = ("AA5");
 			RL2.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -886,15 +886,15 @@ namespace VALLATRO.HK
 			FormulaData RL31 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, base.STOCK, double.NaN);
 			RL31.Name = ("AA8");
 			RL31.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData RL4 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, base.STOCK, double.NaN);
+			FormulaData RL4 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, base.STOCK, double.NaN);
 			RL4.Name = ("AA9");
 			RL4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData RL41 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, base.STOCK, double.NaN);
+			FormulaData RL41 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, base.STOCK, double.NaN);
 			RL41.Name = ("AA10");
 			RL41.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 23 applies the same three-way split against the lower and upper of Tenkan and
-			// Kijun. A close equal to MnTK is again left uncoloured.
+			// Kijun. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData RL5 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, base.STOCK, double.NaN);
 			RL5.Name = ("AA11");
 			RL5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -907,10 +907,10 @@ namespace VALLATRO.HK
 			FormulaData RL61 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, base.STOCK, double.NaN);
 			RL61.Name = ("AA14");
 			RL61.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData RL7 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, base.STOCK, double.NaN);
+			FormulaData RL7 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, base.STOCK, double.NaN);
 			RL7.Name = ("AA15");
 			RL7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData RL71 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, base.STOCK, double.NaN);
+			FormulaData RL71 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, base.STOCK, double.NaN);
 			RL71.Name = ("AA16");
 			RL71.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

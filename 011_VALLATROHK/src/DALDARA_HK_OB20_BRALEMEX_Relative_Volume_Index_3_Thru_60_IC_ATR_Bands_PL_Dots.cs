@@ -284,8 +284,8 @@ namespace VALLATRO.HK
 		AA4.Name="AA4";
 		AA4.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 		// Setting 22 compares the close with the band between DD and the bar before it. The lower
-		// test is strict and the upper test is inclusive. A close equal to PLmn falls in none of
-		// AA5 to AA10 and stays uncoloured, because AA9 and AA10 also need CLOSE > PLmn.
+		// test is strict and the upper test is inclusive. A close exactly on PLmn, below PLmx, is
+		// gold.
 		FormulaData AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,new FormulaData(Single.NaN));
 		AA5.Name="AA5";
 		AA5.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -298,14 +298,14 @@ namespace VALLATRO.HK
 		FormulaData AA8=IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,new FormulaData(Single.NaN));
 		AA8.Name="AA8";
 		AA8.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,new FormulaData(Single.NaN));
+		FormulaData AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,new FormulaData(Single.NaN));
 		AA9.Name="AA9";
 		AA9.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,new FormulaData(Single.NaN));
+		FormulaData AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,new FormulaData(Single.NaN));
 		AA10.Name="AA10";
 		AA10.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
 		// Setting 23 applies the same three-zone rule with the Tenkan and Kijun lines as the band.
-		// A close equal to MnTK is again left uncoloured.
+		// A close exactly on MnTK, below MxTK, is gold.
 		FormulaData AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,new FormulaData(Single.NaN));
 		AA11.Name="AA11";
 		AA11.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -318,10 +318,10 @@ namespace VALLATRO.HK
 		FormulaData AA14=IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,new FormulaData(Single.NaN));
 		AA14.Name="AA14";
 		AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,new FormulaData(Single.NaN));
+		FormulaData AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,new FormulaData(Single.NaN));
 		AA15.Name="AA15";
 		AA15.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,new FormulaData(Single.NaN));
+		FormulaData AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,new FormulaData(Single.NaN));
 		AA16.Name="AA16";
 		AA16.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
 		this.SETTEXTVISIBLE(AA1,false);

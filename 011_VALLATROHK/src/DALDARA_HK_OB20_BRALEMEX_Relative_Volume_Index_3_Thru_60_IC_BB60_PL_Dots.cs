@@ -265,18 +265,18 @@ namespace VALLATRO.HK
 			AA6=IF(DALDARA==22 & CLOSE<PLmn & BBDN, STOCK, NaN);AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			AA7=IF(DALDARA==22 & CLOSE>=PLmx & BBUP, STOCK, NaN);AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			AA8=IF(DALDARA==22 & CLOSE>=PLmx & BBDN, STOCK, NaN);AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The strict bounds leave a close exactly at PLmn unpainted when PLmn is below PLmx.
-			// When PLdd equals PLdd1, this band is empty and only the other two cases apply.
-			AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & BBUP, STOCK, NaN);AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & BBDN, STOCK, NaN);AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// A close exactly on PLmn, below PLmx, is gold. When PLdd equals PLdd1, this band is
+			// empty and only the other two cases apply.
+			AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & BBUP, STOCK, NaN);AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & BBDN, STOCK, NaN);AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			AA11=IF(DALDARA==23 & CLOSE<MnTK & BBUP, STOCK, NaN);AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			AA12=IF(DALDARA==23 & CLOSE<MnTK & BBDN, STOCK, NaN);AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			AA13=IF(DALDARA==23 & CLOSE>=MxTK & BBUP, STOCK, NaN);AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			AA14=IF(DALDARA==23 & CLOSE>=MxTK & BBDN, STOCK, NaN);AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// The same boundary rule as for the PL bands applies here, with MnTK and MxTK as the
 			// edges.
-			AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & BBUP, STOCK, NaN);AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & BBDN, STOCK, NaN);AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & BBUP, STOCK, NaN);AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & BBDN, STOCK, NaN);AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			SETTEXTVISIBLE(AA1, false);
 			SETTEXTVISIBLE(AA2, false);

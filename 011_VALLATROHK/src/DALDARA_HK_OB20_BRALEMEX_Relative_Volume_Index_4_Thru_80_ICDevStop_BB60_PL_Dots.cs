@@ -350,24 +350,22 @@ namespace VALLATRO.HK
             // complement of AA2, or some bars would go uncoloured or be coloured twice.
             FormulaData AADaldaraA = IF(((DALDARA == 1) & (Total_4 >= REF(Total_4, 1)) & CloseDn), STOCK, IF(((DALDARA == 2) & (A1 == 1) & CloseDn), STOCK, IF(((DALDARA == 3) & (A2 == 1) & CloseDn), STOCK, IF(((DALDARA == 4) & (A3 == 1) & CloseDn), STOCK, IF(((DALDARA == 5) & (A4 == 1) & CloseDn), STOCK, IF(((DALDARA == 6) & (A5 == 1) & CloseDn), STOCK, IF(((DALDARA == 7) & (A6 == 1) & CloseDn), STOCK, IF(((DALDARA == 8) & (A7 == 1) & CloseDn), STOCK, IF(((DALDARA == 9) & (A8 == 1) & CloseDn), STOCK, IF(((DALDARA == 10) & (A9 == 1) & CloseDn), STOCK, IF(((DALDARA == 11) & (A10 == 1) & CloseDn), STOCK, IF(((DALDARA == 12) & (A11 == 1) & CloseDn), STOCK, IF(((DALDARA == 13) & (A12 == 1) & CloseDn), STOCK, IF(((DALDARA == 14) & (A13 == 1) & CloseDn), STOCK, IF(((DALDARA == 15) & (A14 == 1) & CloseDn), STOCK, IF(((DALDARA == 16) & (A15 == 1) & CloseDn), STOCK, IF(((DALDARA == 17) & (A16 == 1) & CloseDn), STOCK, IF(((DALDARA == 18) & (A17 == 1) & CloseDn), STOCK, IF(((DALDARA == 19) & (A18 == 1) & CloseDn), STOCK, IF(((DALDARA == 20) & (A19 == 1) & CloseDn), STOCK, IF(((DALDARA == 21) & (A20 == 1) & CloseDn), STOCK, double.NaN))))))))))))))))))))); AADaldaraA.Name = "AA4"; AADaldaraA.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 sorts the close against the DD pair: below PLmn, at or above PLmx, or
-            // strictly between them. A close exactly equal to PLmn while PLmn < PLmx matches none
-            // of the three, so that bar stays uncoloured in this mode.
+            // between them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData AABB = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN); AABB.Name = "AA5"; AABB.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AABBA = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AABBA.Name = "AA6"; AABBA.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AABR = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AABR.Name = "AA7"; AABR.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AABRA = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AABRA.Name = "AA8"; AABRA.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AAKT = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AAKT.Name = "AA9"; AAKT.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AAKTA = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AAKTA.Name = "AA10"; AAKTA.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AAKT = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AAKT.Name = "AA9"; AAKT.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AAKTA = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AAKTA.Name = "AA10"; AAKTA.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
             // Mode 23 uses the same three zones with the Tenkan/Kijun pair in place of the DD
-            // pair. When the close equals MnTK and Tenkan differs from Kijun, no series draws that
-            // bar.
+            // pair. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA3BB = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA3BB.Name = "AA11"; AA3BB.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA3BBA = IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA3BBA.Name = "AA12"; AA3BBA.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA3BR = IF((DALDARA == 23) & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA3BR.Name = "AA13"; AA3BR.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA3BRA = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA3BRA.Name = "AA14"; AA3BRA.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA3KT = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA3KT.Name = "AA15"; AA3KT.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA3KTA = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA3KTA.Name = "AA16"; AA3KTA.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA3KT = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA3KT.Name = "AA15"; AA3KT.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA3KTA = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA3KTA.Name = "AA16"; AA3KTA.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // The colour series only replace bar colours, so their value labels are hidden.
             SETTEXTVISIBLE(AANone, false); SETTEXTVISIBLE(AANoneA, false); SETTEXTVISIBLE(AADaldara, false); SETTEXTVISIBLE(AADaldaraA, false); SETTEXTVISIBLE(AABB, false); SETTEXTVISIBLE(AABBA, false); SETTEXTVISIBLE(AABR, false); SETTEXTVISIBLE(AABRA, false); SETTEXTVISIBLE(AAKT, false); SETTEXTVISIBLE(AAKTA, false); SETTEXTVISIBLE(AA3BB, false); SETTEXTVISIBLE(AA3BBA, false); SETTEXTVISIBLE(AA3BR, false); SETTEXTVISIBLE(AA3BRA, false); SETTEXTVISIBLE(AA3KT, false); SETTEXTVISIBLE(AA3KTA, false);

@@ -396,9 +396,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // In mode 22 the close is tested against the band between DD and DD1. A close equal to
-            // PLmn is neither below it nor strictly inside the band, so when PLmn is less than
-            // PLmx such a bar gets no colour from AA5 to AA10.
+            // In mode 22 the close is tested against the band between DD and DD1. A close exactly
+            // on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, Double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -415,19 +414,17 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Strict inequalities on both sides mean that when DD equals DD1 the band has zero
-            // width and this gold case cannot fire; the close then falls only into AA5 to AA8.
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+            // The strict < PLmx means that when DD equals DD1 the band has zero width and this
+            // gold case cannot fire; the close then falls only into AA5 to AA8.
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // Mode 23 repeats the mode 22 layout with MnTK and MxTK in place of PLmn and PLmx, so
-            // a close equal to MnTK is left uncoloured for the same reason when MnTK is less than
-            // MxTK.
+            // A close exactly on PLmn or MnTK, below the upper line, is gold.
             FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, Double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -444,11 +441,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -976,9 +976,8 @@ namespace VALLATRO.HK {
 					& CloseDn,STOCK, double.NaN))))))))))))))))))))); 
             AA4.Name="AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // For DALDARA 22, a close below PLmn is red, at or above PLmx is blue, and strictly
-            // between them is gold. A close exactly on PLmn while PLmn is below PLmx matches none
-            // of the three and keeps its normal colour.
+            // For DALDARA 22, a close below PLmn is red, at or above PLmx is blue, and between
+            // them (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5  =  IF(  (FormulaData)(DALDARA==22) & CLOSE<PLmn & Closeup,STOCK, double.NaN); 
             AA5.Name="AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -991,14 +990,14 @@ namespace VALLATRO.HK {
             FormulaData AA8  =  IF(  (FormulaData)(DALDARA==22) & CLOSE>=PLmx & CloseDn,STOCK, double.NaN); 
             AA8.Name="AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9  =  IF(  (FormulaData)(DALDARA==22) & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK, double.NaN); 
+            FormulaData AA9  =  IF(  (FormulaData)(DALDARA==22) & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK, double.NaN); 
             AA9.Name="AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10  =  IF(  (FormulaData)(DALDARA==22) & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK, double.NaN); 
+            FormulaData AA10  =  IF(  (FormulaData)(DALDARA==22) & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK, double.NaN); 
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 repeats the pivot-line scheme against MnTK and MxTK, with the same boundary
-            // rules: < MnTK is red, >= MxTK is blue, and strictly between is gold.
+            // rules: < MnTK is red, >= MxTK is blue, and between (or on MnTK) is gold.
             FormulaData AA11  =  IF(  (FormulaData)(DALDARA==23) & CLOSE<MnTK & Closeup,STOCK, double.NaN); 
             AA11.Name="AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1011,10 +1010,10 @@ namespace VALLATRO.HK {
             FormulaData AA14  =  IF(  (FormulaData)(DALDARA==23) & CLOSE>=MxTK & CloseDn,STOCK, double.NaN); 
             AA14.Name="AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15  =  IF(  (FormulaData)(DALDARA==23) & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK, double.NaN); 
+            FormulaData AA15  =  IF(  (FormulaData)(DALDARA==23) & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK, double.NaN); 
             AA15.Name="AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16  =  IF(  (FormulaData)(DALDARA==23) & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK, double.NaN); 
+            FormulaData AA16  =  IF(  (FormulaData)(DALDARA==23) & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK, double.NaN); 
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(  AA1 , false); 

@@ -282,9 +282,8 @@ namespace VALLATRO.HK
             AA4.Name="AA4"; 
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars against the short pivot pair DD and DD1. A close below both
-            // lines is red, at or above both is blue, and strictly between them is gold. When the
-            // close equals PLmn exactly and PLmn is below PLmx, none of AA5 to AA10 holds, and the
-            // bar stays uncoloured.
+            // lines is red, at or above both is blue, and between them (or on PLmn) is gold. A
+            // close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA==22 & CLOSE < PLmn & CloseUp, STOCK, double.NaN); 
             AA5.Name="AA5"; 
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -297,15 +296,14 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); 
             AA8.Name="AA8"; 
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN); 
+            FormulaData AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN); 
             AA9.Name="AA9"; 
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
+            FormulaData AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
             AA10.Name="AA10"; 
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 applies the same red, blue and gold split against Tenkan and Kijun. A close
-            // equal to MnTK while Tenkan differs from Kijun falls into no case, so that bar is
-            // left uncoloured.
+            // exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA==23 & CLOSE < MnTK & CloseUp, STOCK, double.NaN); 
             AA11.Name="AA11"; 
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -318,10 +316,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); 
             AA14.Name="AA14"; 
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseUp, STOCK, double.NaN); 
+            FormulaData AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp, STOCK, double.NaN); 
             AA15.Name="AA15"; 
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
+            FormulaData AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
             AA16.Name="AA16"; 
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false); SETTEXTVISIBLE(AA2, false); SETTEXTVISIBLE(AA3, false); SETTEXTVISIBLE(AA4, false); 

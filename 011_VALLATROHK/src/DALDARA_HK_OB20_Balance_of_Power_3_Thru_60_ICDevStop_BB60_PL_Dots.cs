@@ -333,7 +333,7 @@ public class DALDARA_HK_OB20_Balance_of_Power_3_Thru_60_ICDevStop_BB60_PL_Dots :
             var AA4 = IF((DALDARA == 1) & Total >= REF(Total, 1) & CloseDn, STOCK, IF((DALDARA == 2) & A1 == 1 & CloseDn, STOCK, IF((DALDARA == 3) & A2 == 1 & CloseDn, STOCK, IF((DALDARA == 4) & A3 == 1 & CloseDn, STOCK, IF((DALDARA == 5) & A4 == 1 & CloseDn, STOCK, IF((DALDARA == 6) & A5 == 1 & CloseDn, STOCK, IF((DALDARA == 7) & A6 == 1 & CloseDn, STOCK, IF((DALDARA == 8) & A7 == 1 & CloseDn, STOCK, IF((DALDARA == 9) & A8 == 1 & CloseDn, STOCK, IF((DALDARA == 10) & A9 == 1 & CloseDn, STOCK, IF((DALDARA == 11) & A10 == 1 & CloseDn, STOCK, IF((DALDARA == 12) & A11 == 1 & CloseDn, STOCK, IF((DALDARA == 13) & A12 == 1 & CloseDn, STOCK, IF((DALDARA == 14) & A13 == 1 & CloseDn, STOCK, IF((DALDARA == 15) & A14 == 1 & CloseDn, STOCK, IF((DALDARA == 16) & A15 == 1 & CloseDn, STOCK, IF((DALDARA == 17) & A16 == 1 & CloseDn, STOCK, IF((DALDARA == 18) & A17 == 1 & CloseDn, STOCK, IF((DALDARA == 19) & A18 == 1 & CloseDn, STOCK, IF((DALDARA == 20) & A19 == 1 & CloseDn, STOCK, IF((DALDARA == 21) & A20 == 1 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 places the close against the pivot pair. Below PLmn is red, at or above PLmx
-            // is blue, and strictly between them is gold.
+            // is blue, and between them (or on PLmn) is gold.
             var AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA6 = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA6.Name = "AA6";
@@ -342,14 +342,14 @@ public class DALDARA_HK_OB20_Balance_of_Power_3_Thru_60_ICDevStop_BB60_PL_Dots :
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to PLmn matches none of AA5..AA10 and is left uncoloured. When
-            // DD equals DD1, the gold case cannot occur.
-            var AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, the gold case
+            // cannot occur.
+            var AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
+            var AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same layout against the lower and higher of Tenkan and Kijun. A
-            // close exactly at MnTK is likewise left uncoloured.
+            // close exactly on MnTK, below MxTK, is gold.
             var AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA12 = IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA12.Name = "AA12";
@@ -358,9 +358,9 @@ public class DALDARA_HK_OB20_Balance_of_Power_3_Thru_60_ICDevStop_BB60_PL_Dots :
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
+            var AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
+            var AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

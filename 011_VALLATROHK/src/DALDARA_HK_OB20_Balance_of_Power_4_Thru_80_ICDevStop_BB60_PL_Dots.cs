@@ -571,9 +571,8 @@ namespace VALLATRO.HK {
             var AA4=IF(DALDARA==1 & Total>=REF(Total,1) & CloseDn,STOCK,IF(DALDARA==2 & A1==1 & CloseDn,STOCK,IF(DALDARA==3 & A2==1 & CloseDn,STOCK,IF(DALDARA==4 & A3==1 & CloseDn,STOCK,IF(DALDARA==5 & A4==1 & CloseDn,STOCK,IF(DALDARA==6 & A5==1 & CloseDn,STOCK,IF(DALDARA==7 & A6==1 & CloseDn,STOCK,IF(DALDARA==8 & A7==1 & CloseDn,STOCK,IF(DALDARA==9 & A8==1 & CloseDn,STOCK,IF(DALDARA==10 & A9==1 & CloseDn,STOCK,IF(DALDARA==11 & A10==1 & CloseDn,STOCK,IF(DALDARA==12 & A11==1 & CloseDn,STOCK,IF(DALDARA==13 & A12==1 & CloseDn,STOCK,IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,IF(DALDARA==21 & A20==1 & CloseDn,STOCK,Double.NaN)))))))))))))))))))));
             AA4.Name="AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // DALDARA 22 colours bars against the band between DD and DD1. A close exactly equal to
-            // PLmn, and lower than PLmx, fails all three tests on this mode and is left
-            // uncoloured.
+            // DALDARA 22 colours bars against the band between DD and DD1. A close exactly on PLmn,
+            // below PLmx, is gold.
             var AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,Double.NaN);
             AA5.Name="AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -586,14 +585,14 @@ namespace VALLATRO.HK {
             var AA8=IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,Double.NaN);
             AA8.Name="AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
+            var AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
             AA9.Name="AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
+            var AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three-way split as mode 22, but against Tenkan and Kijun. A
-            // close equal to MnTK, and lower than MxTK, is likewise left uncoloured.
+            // close exactly on MnTK, below MxTK, is gold.
             var AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,Double.NaN);
             AA11.Name="AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -606,10 +605,10 @@ namespace VALLATRO.HK {
             var AA14=IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,Double.NaN);
             AA14.Name="AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
+            var AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
             AA15.Name="AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
+            var AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -281,15 +281,15 @@ namespace VALLATRO.HK
      	AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	    	// For DALDARA 22, bars below both pivot lines are red, bars at or above the higher line
-	    	// are blue, and bars strictly between the lines are gold.
+	    	// are blue, and bars between the lines (or on PLmn) are gold.
 	    	FormulaData AA5 = IF( (DALDARA ==22)& CLOSE < PLmn & Closeup,STOCK,Double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             	FormulaData AA6 = IF( (DALDARA ==22)& CLOSE < PLmn & CloseDn,STOCK,Double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
      		FormulaData AA7 = IF( (DALDARA ==22)& CLOSE >= PLmx & Closeup,STOCK,Double.NaN); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             	FormulaData AA8 = IF( (DALDARA ==22)& CLOSE >= PLmx & CloseDn,STOCK,Double.NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	    	FormulaData AA9 = IF( (DALDARA ==22)& CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            	FormulaData AA10 = IF( (DALDARA ==22)& CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+	    	FormulaData AA9 = IF( (DALDARA ==22)& CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,Double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            	FormulaData AA10 = IF( (DALDARA ==22)& CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,Double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 	    	// DALDARA 23 applies the same red, blue and gold scheme, using the lower and upper of
 	    	// Tenkan and Kijun instead of the pivot lines.
@@ -299,8 +299,8 @@ namespace VALLATRO.HK
      		FormulaData AA13 = IF( (DALDARA ==23)& CLOSE >= MxTK & Closeup,STOCK,Double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             	FormulaData AA14 = IF( (DALDARA ==23)& CLOSE >= MxTK & CloseDn,STOCK,Double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	    	FormulaData AA15 = IF( (DALDARA ==23)& CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            	FormulaData AA16 = IF( (DALDARA ==23)& CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+	    	FormulaData AA15 = IF( (DALDARA ==23)& CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,Double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            	FormulaData AA16 = IF( (DALDARA ==23)& CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,Double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
     		SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

@@ -670,10 +670,9 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// Mode 22 colours by where the close sits against PLmn and PLmx. A close exactly equal
-			// to PLmn while PLmn is below PLmx matches none of AA5 to AA10, so that bar is left
-			// uncoloured. When PLmn equals PLmx and the close equals them, the >= test places it
-			// in AA7 or AA8.
+			// Mode 22 colours by where the close sits against PLmn and PLmx. A close exactly on
+			// PLmn, below PLmx, is gold. When PLmn equals PLmx and the close equals them, the >=
+			// test places it in AA7 or AA8.
 			FormulaData	AA5=IF(DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK , NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -686,10 +685,10 @@ namespace VALLATRO.HK
 			FormulaData AA8=IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn , STOCK , NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9=IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , NaN);
+			FormulaData AA9=IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK , NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10=IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , NaN);
+			FormulaData AA10=IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK , NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -707,10 +706,10 @@ namespace VALLATRO.HK
 			FormulaData AA14=IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn , STOCK , NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15=IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK , NaN);
+			FormulaData AA15=IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK , NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16=IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK , NaN);
+			FormulaData AA16=IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK , NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

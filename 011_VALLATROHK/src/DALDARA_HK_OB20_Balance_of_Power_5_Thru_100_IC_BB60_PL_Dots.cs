@@ -258,12 +258,12 @@ namespace VALLATRO.HK
             FormulaData AA8 = (IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN));
             AA8.Name  = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); // Width=2, MONOSTOCK=True, BRUSH=Blue, COLOR=Blue
-            // Both bounds are strict here, while AA7 and AA8 use ">=" on PLmx. A close equal to
-            // PLmx therefore goes to AA7 or AA8, not to this band.
-            FormulaData AA9 = (IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN));
+            // The upper bound is strict here, while AA7 and AA8 use ">=" on PLmx. A close equal
+            // to PLmx therefore goes to AA7 or AA8, not to this band.
+            FormulaData AA9 = (IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN));
             AA9.Name  = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); // Width=2, MONOSTOCK=True, BRUSH=White, COLOR=Gold
-            FormulaData AA10 = (IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN));
+            FormulaData AA10 = (IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN));
             AA10.Name  = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); // Width=2, MONOSTOCK=True, BRUSH=Gold, COLOR=Gold
             // DALDARA 23 applies the same three-way split as DALDARA 22, using the Tenkan/Kijun pair (MnTK
@@ -280,10 +280,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = (IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN));
             AA14.Name  = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); // Width=2, MONOSTOCK=True, BRUSH=Blue, COLOR=Blue
-            FormulaData AA15 = (IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN));
+            FormulaData AA15 = (IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN));
             AA15.Name  = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); // Width=2, MONOSTOCK=True, BRUSH=White, COLOR=Gold
-            FormulaData AA16 = (IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN));
+            FormulaData AA16 = (IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN));
             AA16.Name  = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); // Width=2, MONOSTOCK=True, BRUSH=Gold, COLOR=Gold
             SETTEXTVISIBLE(AA1, false);

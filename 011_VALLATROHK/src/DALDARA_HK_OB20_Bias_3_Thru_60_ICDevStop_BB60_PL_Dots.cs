@@ -1103,8 +1103,7 @@ namespace VALLATRO.HK
 				AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			};
 			// DALDARA 22 places the close against the DD/DD1 channel: below PLmn, at or above PLmx, or
-			// strictly between. A close exactly equal to PLmn while PLmn is below PLmx matches
-			// none of AA5 to AA10.
+			// between (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & (Closeup), STOCK, double.NaN);
 			{
 				AA5.Name = "AA5";
@@ -1125,18 +1124,18 @@ namespace VALLATRO.HK
 				AA8.Name = "AA8";
 				AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			};
-			FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
+			FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
 			{
 				AA9.Name = "AA9";
 				AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			};
-			FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
+			FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
 			{
 				AA10.Name = "AA10";
 				AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			};
-			// DALDARA 23 applies the same three-way split against the Tenkan/Kijun channel. The same
-			// equality gap applies at MnTK.
+			// DALDARA 23 applies the same three-way split against the Tenkan/Kijun channel. A close
+			// exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF((DALDARA == 23) & (CLOSE < MnTK) & (Closeup), STOCK, double.NaN);
 			{
 				AA11.Name = "AA11";
@@ -1157,12 +1156,12 @@ namespace VALLATRO.HK
 				AA14.Name = "AA14";
 				AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			};
-			FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
+			FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
 			{
 				AA15.Name = "AA15";
 				AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			};
-			FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
+			FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
 			{
 				AA16.Name = "AA16";
 				AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

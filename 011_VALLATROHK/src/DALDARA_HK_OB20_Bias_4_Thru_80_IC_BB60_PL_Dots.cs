@@ -314,13 +314,13 @@ FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn, STOCK, double.NaN);
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// A close exactly equal to PLmn, while still below PLmx, matches none of AA5..AA10, so that bar
-// gets no colour. When DD equals DD1, PLmn equals PLmx and a close at that value falls to AA7/AA8.
-FormulaData AA9 = IF(DALDARA == 22 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
+// A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, PLmn equals PLmx and a close
+// at that value falls to AA7/AA8.
+FormulaData AA9 = IF(DALDARA == 22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA10 = IF(DALDARA == 22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+FormulaData AA10 = IF(DALDARA == 22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -340,12 +340,12 @@ FormulaData AA14 = IF(DALDARA == 23 & CLOSE>=MxTK & CloseDn, STOCK, double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// The same gap applies to this rule: a close exactly at MnTK and below MxTK is left uncoloured.
-FormulaData AA15 = IF(DALDARA==23 & (CLOSE>MnTK) & (CLOSE<MxTK) & Closeup, STOCK, double.NaN);
+// A close exactly on MnTK, below MxTK, is gold.
+FormulaData AA15 = IF(DALDARA==23 & (CLOSE>=MnTK) & (CLOSE<MxTK) & Closeup, STOCK, double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA16 = IF(DALDARA==23 & (CLOSE>MnTK) & (CLOSE<MxTK) & CloseDn, STOCK, double.NaN);
+FormulaData AA16 = IF(DALDARA==23 & (CLOSE>=MnTK) & (CLOSE<MxTK) & CloseDn, STOCK, double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -654,8 +654,7 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars against the pivot ribbon: below PLmn red, at or above PLmx blue,
-            // strictly inside gold. A close exactly equal to PLmn while below PLmx matches none of
-            // these and stays uncoloured.
+            // inside (or on PLmn) gold. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22d & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -668,14 +667,14 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA == 22d & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three zones, with the min and max of Tenkan and Kijun as edges.
-            // Here too, a close exactly on MnTK while below MxTK is left uncoloured.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA == 23d & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -688,10 +687,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(DALDARA == 23d & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(DALDARA == 23d & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23d & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA == 23d & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23d & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

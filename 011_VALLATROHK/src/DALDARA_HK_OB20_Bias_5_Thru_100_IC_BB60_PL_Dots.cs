@@ -163,23 +163,22 @@ namespace VALLATRO.HK
             var AA4=IF(DALDARA==1 & Total>=REF(Total,1) &  CloseDn,STOCK ,IF(DALDARA==2 & A1==1 & CloseDn,STOCK ,IF(DALDARA==3 & A2==1 & CloseDn,STOCK ,IF(DALDARA==4 & A3==1 & CloseDn,STOCK ,IF(DALDARA==5 & A4==1 & CloseDn,STOCK ,IF(DALDARA==6 & A5==1 & CloseDn,STOCK ,IF(DALDARA==7 & A6==1 & CloseDn,STOCK ,IF(DALDARA==8 & A7==1 & CloseDn,STOCK ,IF(DALDARA==9 & A8==1 & CloseDn,STOCK ,IF(DALDARA==10 & A9==1 & CloseDn,STOCK ,IF(DALDARA==11 & A10==1 & CloseDn,STOCK ,IF(DALDARA==12 & A11==1 & CloseDn,STOCK ,IF(DALDARA==13 & A12==1 & CloseDn,STOCK ,IF(DALDARA==14 & A13==1 & CloseDn,STOCK ,IF(DALDARA==15 & A14==1 & CloseDn,STOCK ,IF(DALDARA==16 & A15==1 & CloseDn,STOCK ,IF(DALDARA==17 & A16==1 & CloseDn,STOCK ,IF(DALDARA==18 & A17==1 & CloseDn,STOCK ,IF(DALDARA==19 & A18==1 & CloseDn,STOCK ,IF(DALDARA==20 & A19==1 & CloseDn,STOCK ,IF(DALDARA==21 & A20==1 & CloseDn,STOCK , double.NaN )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  )  ) ; AA4 .Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours against the band between DD and its one-bar lag. A close exactly
-            // equal to PLmn fails both C<PLmn and C>PLmn, so it gets no colour unless it also
-            // reaches PLmx.
+            // on PLmn, below PLmx, is gold.
             var AA5=IF(DALDARA==22 & C<PLmn & Closeup,STOCK,double.NaN) ; AA5 .Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA6=IF(DALDARA==22 & C<PLmn & CloseDn,STOCK,double.NaN) ; AA6 .Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA7=IF(DALDARA==22 & C>=PLmx & Closeup,STOCK,double.NaN); AA7 .Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8=IF(DALDARA==22 & C>=PLmx & CloseDn,STOCK,double.NaN); AA8 .Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9=IF(DALDARA==22 & C>PLmn & C<PLmx & Closeup,STOCK,double.NaN) ; AA9 .Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10=IF(DALDARA==22 & C>PLmn & C<PLmx & CloseDn,STOCK,double.NaN); AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA9=IF(DALDARA==22 & C>=PLmn & C<PLmx & Closeup,STOCK,double.NaN) ; AA9 .Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA10=IF(DALDARA==22 & C>=PLmn & C<PLmx & CloseDn,STOCK,double.NaN); AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // DALDARA 23 uses the same three-zone split against Tenkan and Kijun. A close equal to
-            // MnTK while below MxTK is left uncoloured, as with the DALDARA 22 rule.
+            // DALDARA 23 uses the same three-zone split against Tenkan and Kijun. A close exactly
+            // on MnTK, below MxTK, is gold.
             var AA11=IF(DALDARA==23 & C<MnTK & Closeup,STOCK,double.NaN) ; AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA12=IF(DALDARA==23 & C<MnTK  & CloseDn,STOCK,double.NaN); AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA13=IF(DALDARA==23 & C>=MxTK & Closeup,STOCK,double.NaN); AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA14=IF(DALDARA==23 & C>=MxTK & CloseDn,STOCK,double.NaN); AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15=IF(DALDARA==23 & C>MnTK & C<MxTK & Closeup,STOCK,double.NaN) ; AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16=IF(DALDARA==23 & C>MnTK & C<MxTK & CloseDn,STOCK,double.NaN); AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA15=IF(DALDARA==23 & C>=MnTK & C<MxTK & Closeup,STOCK,double.NaN) ; AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA16=IF(DALDARA==23 & C>=MnTK & C<MxTK & CloseDn,STOCK,double.NaN); AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);
             SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);

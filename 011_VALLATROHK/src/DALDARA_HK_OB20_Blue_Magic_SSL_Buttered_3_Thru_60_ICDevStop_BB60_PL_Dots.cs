@@ -767,8 +767,7 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & line1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & line2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & line3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & line4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & line5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & line6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & line7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & line8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & line9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & line10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & line11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & line12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & line13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & line14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & line15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & line16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & line17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & line18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & line19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & line20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to PLmn, when PLmn is below PLmx, matches none of AA5..AA10,
-            // so that bar stays uncoloured.
+            // A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -781,15 +780,15 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The strict bounds exclude a close that lies exactly on either pivot line.
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn is included and one exactly on PLmx is not.
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // The same three-zone split as DALDARA 22, but against the lower and upper of Tenkan and
-            // Kijun. A close exactly equal to MnTK, when MnTK is below MxTK, is not coloured.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -802,10 +801,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -240,23 +240,22 @@ var AA2 = IF(DALDARA == 1 & Total<REF(Total,1) & CloseDn, STOCK, IF(DALDARA == 2
 var AA3 = IF(DALDARA == 1 & Total>=REF(Total,1) & Closeup, STOCK, IF(DALDARA == 2 & A1 == 1 & Closeup, STOCK, IF(DALDARA == 3 & A2 == 1 & Closeup, STOCK,IF(DALDARA == 4 & A3 == 1 & Closeup, STOCK,IF(DALDARA == 5 & A4 == 1 & Closeup,STOCK, IF(DALDARA == 6 & A5 == 1 & Closeup, STOCK,IF(DALDARA == 7 & A6 == 1 & Closeup, STOCK,IF(DALDARA == 8 & A7 == 1 & Closeup, STOCK,IF(DALDARA == 9 & A8 == 1 & Closeup, STOCK, IF(DALDARA == 10 & A9==1 & Closeup, STOCK,IF(DALDARA == 11 & A10==1 & Closeup, STOCK,IF(DALDARA == 12 & A11==1 & Closeup, STOCK,IF(DALDARA == 13 & A12==1 & Closeup, STOCK,IF(DALDARA == 14 & A13==1 & Closeup, STOCK, IF(DALDARA == 15 & A14==1 & Closeup, STOCK,IF(DALDARA == 16 & A15==1 & Closeup, STOCK,IF(DALDARA == 17 & A16==1 & Closeup, STOCK,IF(DALDARA == 18 & A17==1 & Closeup, STOCK, IF(DALDARA == 19 & A18==1 & Closeup, STOCK, IF(DALDARA == 20 & A19==1 & Closeup, STOCK, IF(DALDARA == 21 & A20==1 & Closeup, STOCK, double.NaN)))))))))))))))))))));AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue" );
 var AA4 = IF(DALDARA == 1 & Total>=REF(Total,1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & A2 == 1 & CloseDn, STOCK,IF(DALDARA == 4 & A3 == 1 & CloseDn, STOCK,IF(DALDARA == 5 & A4 == 1 & CloseDn,STOCK, IF(DALDARA == 6 & A5 == 1 & CloseDn, STOCK,IF(DALDARA == 7 & A6 == 1 & CloseDn, STOCK,IF(DALDARA == 8 & A7 == 1 & CloseDn, STOCK,IF(DALDARA == 9 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A9==1 & CloseDn, STOCK,IF(DALDARA == 11 & A10==1 & CloseDn, STOCK,IF(DALDARA == 12 & A11==1 & CloseDn, STOCK,IF(DALDARA == 13 & A12==1 & CloseDn, STOCK,IF(DALDARA == 14 & A13==1 & CloseDn, STOCK, IF(DALDARA == 15 & A14==1 & CloseDn, STOCK,IF(DALDARA == 16 & A15==1 & CloseDn, STOCK,IF(DALDARA == 17 & A16==1 & CloseDn, STOCK,IF(DALDARA == 18 & A17==1 & CloseDn, STOCK, IF(DALDARA == 19 & A18==1 & CloseDn, STOCK, IF(DALDARA == 20 & A19==1 & CloseDn, STOCK, IF(DALDARA == 21 & A20==1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
 // DALDARA 22 colours bars against the band formed by BLUEMAGIC and its one-bar lag. A close below PLmn
-// is red and a close at or above PLmx is blue. A close strictly between the two is gold. A close
-// exactly equal to PLmn while below PLmx falls in none of the three sets, so that bar is not
-// drawn.
+// is red and a close at or above PLmx is blue. A close between the two (or on PLmn) is gold. A close
+// exactly on PLmn, below PLmx, is gold.
 var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed" );
 var AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed" );
 var AA7= IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue" );
 var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold" );
+var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
+var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold" );
 // DALDARA 23 follows the same red, blue and gold scheme as DALDARA 22, but measures the close against the
 // Tenkan/Kijun band (MnTK, MxTK) instead of the short averages.
 var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed" );
 var AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed" );
 var AA13= IF(DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue" );
 var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold" );
+var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
+var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold" );
 SETTEXTVISIBLE(AA1,false); SETTEXTVISIBLE(AA2,false); SETTEXTVISIBLE(AA3,false); SETTEXTVISIBLE(AA4,false); SETTEXTVISIBLE(AA5,false); SETTEXTVISIBLE(AA6,false); SETTEXTVISIBLE(AA7,false); SETTEXTVISIBLE(AA8,false);SETTEXTVISIBLE(AA9,false); SETTEXTVISIBLE(AA10,false); SETTEXTVISIBLE(AA11,false); SETTEXTVISIBLE(AA12,false); SETTEXTVISIBLE(AA13,false); SETTEXTVISIBLE(AA14,false); SETTEXTVISIBLE(AA15,false); SETTEXTVISIBLE(AA16,false);
 
 			// The order of this array is the order the plots are returned in. Helper series such

@@ -425,9 +425,7 @@ namespace VALLATRO.HK
 			AA1fp.Name = "AA4";
 			AA1fp.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// For DALDARA 22 the close is compared with the DD/DD1 pair. Below the lower one is red
-			// and at or above the upper one is blue. Strictly between them is gold. A close
-			// exactly equal to PLmn when PLmn < PLmx matches none of the three series, because one
-			// test uses < and the other uses >.
+			// and at or above the upper one is blue. A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA1gq = IF(DALDARA == 22d & CLOSE < PLmnz & Closeupck, STOCK, double.NaN);
 			AA1gq.Name = "AA5";
 			AA1gq.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -440,15 +438,14 @@ namespace VALLATRO.HK
 			FormulaData AA1it = IF(DALDARA == 22d & CLOSE >= PLmxy & CloseDncl, STOCK, double.NaN);
 			AA1it.Name = "AA8";
 			AA1it.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA1ju = IF(DALDARA == 22d & CLOSE > PLmnz & CLOSE < PLmxy & Closeupck, STOCK, double.NaN);
+			FormulaData AA1ju = IF(DALDARA == 22d & CLOSE >= PLmnz & CLOSE < PLmxy & Closeupck, STOCK, double.NaN);
 			AA1ju.Name = "AA9";
 			AA1ju.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA1kv = IF(DALDARA == 22d & CLOSE > PLmnz & CLOSE < PLmxy & CloseDncl, STOCK, double.NaN);
+			FormulaData AA1kv = IF(DALDARA == 22d & CLOSE >= PLmnz & CLOSE < PLmxy & CloseDncl, STOCK, double.NaN);
 			AA1kv.Name = "AA10";
 			AA1kv.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// DALDARA 23 repeats the DALDARA 22 scheme against the lower and upper of Tenkan and Kijun. It
-			// carries the same gap: a close exactly equal to MnTK when it is below MxTK gets no
-			// colour.
+			// DALDARA 23 repeats the DALDARA 22 scheme against the lower and upper of Tenkan and Kijun. A
+			// close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA1lw = IF(DALDARA == 23d & CLOSE < MnTKi & Closeupck, STOCK, double.NaN);
 			AA1lw.Name = "AA11";
 			AA1lw.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -461,10 +458,10 @@ namespace VALLATRO.HK
 			FormulaData AA1oz = IF(DALDARA == 23d & CLOSE >= MxTKj & CloseDncl, STOCK, double.NaN);
 			AA1oz.Name = "AA14";
 			AA1oz.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA1pA = IF(DALDARA == 23d & CLOSE > MnTKi & CLOSE < MxTKj & Closeupck, STOCK, double.NaN);
+			FormulaData AA1pA = IF(DALDARA == 23d & CLOSE >= MnTKi & CLOSE < MxTKj & Closeupck, STOCK, double.NaN);
 			AA1pA.Name = "AA15";
 			AA1pA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA1qr = IF(DALDARA == 23d & CLOSE > MnTKi & CLOSE < MxTKj & CloseDncl, STOCK, double.NaN);
+			FormulaData AA1qr = IF(DALDARA == 23d & CLOSE >= MnTKi & CLOSE < MxTKj & CloseDncl, STOCK, double.NaN);
 			AA1qr.Name = "AA16";
 			AA1qr.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1cm, false);

@@ -797,8 +797,8 @@ AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA4 = IF ((DALDARA == 1) & Total >= REF (Total, 1) & CloseDN, STOCK, IF ((DALDARA == 2) & Aa1 == 1 & CloseDN, STOCK, IF ((DALDARA == 3) & Aa2 == 1 & CloseDN, STOCK, IF ((DALDARA == 4) & Aa3 == 1 & CloseDN, STOCK, IF ((DALDARA == 5) & Aa4 == 1 & CloseDN, STOCK, IF ((DALDARA == 6) & Aa5 == 1 & CloseDN, STOCK, IF ((DALDARA == 7) & Aa6 == 1 & CloseDN, STOCK, IF ((DALDARA == 8) & Aa7 == 1 & CloseDN, STOCK, IF ((DALDARA == 9) & Aa8 == 1 & CloseDN, STOCK, IF ((DALDARA == 10) & Aa9 == 1 & CloseDN, STOCK, IF ((DALDARA == 11) & Aa10 == 1 & CloseDN, STOCK, IF ((DALDARA == 12) & Aa11 == 1 & CloseDN, STOCK, IF ((DALDARA == 13) & Aa12 == 1 & CloseDN, STOCK, IF ((DALDARA == 14) & Aa13 == 1 & CloseDN, STOCK, IF ((DALDARA == 15) & Aa14 == 1 & CloseDN, STOCK, IF ((DALDARA == 16) & Aa15 == 1 & CloseDN, STOCK, IF ((DALDARA == 17) & Aa16 == 1 & CloseDN, STOCK, IF ((DALDARA == 18) & Aa17 == 1 & CloseDN, STOCK, IF ((DALDARA == 19) & Aa18 == 1 & CloseDN, STOCK, IF ((DALDARA == 20) & Aa19 == 1 & CloseDN, STOCK, IF ((DALDARA == 21) & Aa20 == 1 & CloseDN, STOCK, NaN)))))))))))))))))))));
 AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// Mode 22 colours red below PLmn, blue at or above PLmx, and gold strictly between them. A close
-// exactly equal to PLmn while PLmn is below PLmx matches none of these, and that bar is not drawn.
+// Mode 22 colours red below PLmn, blue at or above PLmx, and gold between them (or on PLmn). A
+// close exactly on PLmn, below PLmx, is gold.
 FormulaData AA5 = IF ((DALDARA == 22) & CLOSE < QLn & CloseUP, STOCK, NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -811,10 +811,10 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8 = IF ((DALDARA == 22) &  CLOSE >= QLmax & CloseDN, STOCK, NaN);
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA9 = IF ((DALDARA == 22) & CLOSE > QLn & CLOSE < QLmax & CloseUP, STOCK, NaN);
+FormulaData AA9 = IF ((DALDARA == 22) & CLOSE >= QLn & CLOSE < QLmax & CloseUP, STOCK, NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10 = IF ((DALDARA == 22) & CLOSE > QLn & CLOSE < QLmax & CloseDN, STOCK, NaN);
+FormulaData AA10 = IF ((DALDARA == 22) & CLOSE >= QLn & CLOSE < QLmax & CloseDN, STOCK, NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -832,10 +832,10 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14 = IF ((DALDARA == 23) &  CLOSE >= MxTK & CloseDN, STOCK, NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15 = IF ((DALDARA == 23) &  CLOSE > MnTK & CLOSE < MxTK & CloseUP, STOCK, NaN);
+FormulaData AA15 = IF ((DALDARA == 23) &  CLOSE >= MnTK & CLOSE < MxTK & CloseUP, STOCK, NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16 = IF ((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDN, STOCK, NaN);
+FormulaData AA16 = IF ((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDN, STOCK, NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -259,10 +259,10 @@ FormulaData APEA=IF((FormulaData)(DALDARA==22) & CLOSE<mn_PLsn & Ticku,STOCK,dou
 FormulaData APEW=IF((FormulaData)(DALDARA==22) & CLOSE<mn_PLsn & Tickd,STOCK,double.NaN);APEW.Name="AA6";APEW.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 FormulaData APAA=IF((FormulaData)(DALDARA==22) & CLOSE>=mx_PLsj & Ticku,STOCK,double.NaN);APAA.Name="AA7";APAA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData APAW=IF((FormulaData)(DALDARA==22) & CLOSE>=mx_PLsj & Tickd,STOCK,double.NaN);APAW.Name="AA8";APAW.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// The strict > and < here leave out a close exactly equal to PLmn when the band has width. When
-// PLmn equals PLmx, a close on that value is drawn blue by AA7/AA8.
-FormulaData APYA=IF((FormulaData)(DALDARA==22) & CLOSE>mn_PLsn & CLOSE<mx_PLsj & Ticku,STOCK,double.NaN);APYA.Name="AA9";APYA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData APYW=IF((FormulaData)(DALDARA==22) & CLOSE>mn_PLsn & CLOSE<mx_PLsj & Tickd,STOCK,double.NaN);APYW.Name="AA10";APYW.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+// The >= and < here take in a close exactly equal to PLmn when the band has width. When PLmn
+// equals PLmx, a close on that value is drawn blue by AA7/AA8.
+FormulaData APYA=IF((FormulaData)(DALDARA==22) & CLOSE>=mn_PLsn & CLOSE<mx_PLsj & Ticku,STOCK,double.NaN);APYA.Name="AA9";APYA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData APYW=IF((FormulaData)(DALDARA==22) & CLOSE>=mn_PLsn & CLOSE<mx_PLsj & Tickd,STOCK,double.NaN);APYW.Name="AA10";APYW.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 // Mode 23 repeats the mode-22 split using the Tenkan/Kijun band (MnTK/MxTK) in place of the pivot
 // band.
@@ -270,8 +270,8 @@ FormulaData APEjA=IF((FormulaData)(DALDARA==23) & CLOSE<mn_ijkj & Ticku,STOCK,do
 FormulaData APEjW=IF((FormulaData)(DALDARA==23) & CLOSE<mn_ijkj & Tickd,STOCK,double.NaN);APEjW.Name="AA12";APEjW.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 FormulaData APAjA=IF((FormulaData)(DALDARA==23) & CLOSE>=mx_ijkj & Ticku,STOCK,double.NaN);APAjA.Name="AA13";APAjA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData APAjW=IF((FormulaData)(DALDARA==23) & CLOSE>=mx_ijkj & Tickd,STOCK,double.NaN);APAjW.Name="AA14";APAjW.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData APYjA=IF((FormulaData)(DALDARA==23) & CLOSE>mn_ijkj & CLOSE<mx_ijkj & Ticku,STOCK,double.NaN);APYjA.Name="AA15";APYjA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData APYjW=IF((FormulaData)(DALDARA==23) & CLOSE>mn_ijkj & CLOSE<mx_ijkj & Tickd,STOCK,double.NaN);APYjW.Name="AA16";APYjW.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+FormulaData APYjA=IF((FormulaData)(DALDARA==23) & CLOSE>=mn_ijkj & CLOSE<mx_ijkj & Ticku,STOCK,double.NaN);APYjA.Name="AA15";APYjA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+FormulaData APYjW=IF((FormulaData)(DALDARA==23) & CLOSE>=mn_ijkj & CLOSE<mx_ijkj & Tickd,STOCK,double.NaN);APYjW.Name="AA16";APYjW.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 SETTEXTVISIBLE(APuA, false);

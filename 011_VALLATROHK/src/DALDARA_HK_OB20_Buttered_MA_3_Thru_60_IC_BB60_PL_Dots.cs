@@ -210,23 +210,22 @@ namespace VALLATRO.HK
             FormulaData FD_DALDARA_SW = IF((DALDARA == 1) & (Total >= REF(Total, 1)) & Closeup, STOCK, IF((DALDARA == 2) & (A1 == 1) & Closeup, STOCK, IF((DALDARA == 3) & (A2 == 1) & Closeup, STOCK, IF((DALDARA == 4) & (A3 == 1) & Closeup, STOCK, IF((DALDARA == 5) & (A4 == 1) & Closeup, STOCK, IF((DALDARA == 6) & (A5 == 1) & Closeup, STOCK, IF((DALDARA == 7) & (A6 == 1) & Closeup, STOCK, IF((DALDARA == 8) & (A7 == 1) & Closeup, STOCK, IF((DALDARA == 9) & (A8 == 1) & Closeup, STOCK, IF((DALDARA == 10) & (A9 == 1) & Closeup, STOCK, IF((DALDARA == 11) & (A10 == 1) & Closeup, STOCK, IF((DALDARA == 12) & (A11 == 1) & Closeup, STOCK, IF((DALDARA == 13) & (A12 == 1) & Closeup, STOCK, IF((DALDARA == 14) & (A13 == 1) & Closeup, STOCK, IF((DALDARA == 15) & (A14 == 1) & Closeup, STOCK, IF((DALDARA == 16) & (A15 == 1) & Closeup, STOCK, IF((DALDARA == 17) & (A16 == 1) & Closeup, STOCK, IF((DALDARA == 18) & (A17 == 1) & Closeup, STOCK, IF((DALDARA == 19) & (A18 == 1) & Closeup, STOCK, IF((DALDARA == 20) & (A19 == 1) & Closeup, STOCK, IF((DALDARA == 21) & (A20 == 1) & Closeup, STOCK, double.NaN)))))))))))))))))))));
             FormulaData FD_DALDARA_SB = IF((DALDARA == 1) & (Total >= REF(Total, 1)) & CloseDn, STOCK, IF((DALDARA == 2) & (A1 == 1) & CloseDn, STOCK, IF((DALDARA == 3) & (A2 == 1) & CloseDn, STOCK, IF((DALDARA == 4) & (A3 == 1) & CloseDn, STOCK, IF((DALDARA == 5) & (A4 == 1) & CloseDn, STOCK, IF((DALDARA == 6) & (A5 == 1) & CloseDn, STOCK, IF((DALDARA == 7) & (A6 == 1) & CloseDn, STOCK, IF((DALDARA == 8) & (A7 == 1) & CloseDn, STOCK, IF((DALDARA == 9) & (A8 == 1) & CloseDn, STOCK, IF((DALDARA == 10) & (A9 == 1) & CloseDn, STOCK, IF((DALDARA == 11) & (A10 == 1) & CloseDn, STOCK, IF((DALDARA == 12) & (A11 == 1) & CloseDn, STOCK, IF((DALDARA == 13) & (A12 == 1) & CloseDn, STOCK, IF((DALDARA == 14) & (A13 == 1) & CloseDn, STOCK, IF((DALDARA == 15) & (A14 == 1) & CloseDn, STOCK, IF((DALDARA == 16) & (A15 == 1) & CloseDn, STOCK, IF((DALDARA == 17) & (A16 == 1) & CloseDn, STOCK, IF((DALDARA == 18) & (A17 == 1) & CloseDn, STOCK, IF((DALDARA == 19) & (A18 == 1) & CloseDn, STOCK, IF((DALDARA == 20) & (A19 == 1) & CloseDn, STOCK, IF((DALDARA == 21) & (A20 == 1) & CloseDn, STOCK, double.NaN)))))))))))))))))))));
             // DALDARA 22 sorts bars against the DD/DD1 band. A close below PLmn gives RB or BR, and a
-            // close at or above PLmx gives SW or SB. A close strictly inside the band gives RW or
-            // RY. A close exactly equal to PLmn while below PLmx matches none of the six, so that
-            // bar stays uncoloured.
+            // close at or above PLmx gives SW or SB. A close inside the band (or on PLmn) gives RW or
+            // RY. A close exactly on PLmn, below PLmx, is gold.
             FormulaData FD_PL_RB = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             FormulaData FD_PL_BR = IF((DALDARA == 22) & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
             FormulaData FD_PL_SW = IF((DALDARA == 22) & CLOSE >= PLmx & Closeup, STOCK, double.NaN);
             FormulaData FD_PL_SB = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
-            FormulaData FD_PL_RW = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
-            FormulaData FD_PL_RY = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData FD_PL_RW = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData FD_PL_RY = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             // DALDARA 23 uses the same three-way split as DALDARA 22, but against the Tenkan/Kijun band
-            // from MnTK to MxTK. The same gap applies when the close equals MnTK exactly.
+            // from MnTK to MxTK. The same rule applies when the close equals MnTK exactly.
             FormulaData FD_K_RB = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             FormulaData FD_K_BR = IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, double.NaN);
             FormulaData FD_K_SW = IF((DALDARA == 23) & CLOSE >= MxTK & Closeup, STOCK, double.NaN);
             FormulaData FD_K_SB = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
-            FormulaData FD_K_RW = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
-            FormulaData FD_K_RY = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData FD_K_RW = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData FD_K_RY = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             // The names AA1 to AA16 are the identifiers the host shows. Which MONOSTOCK series
             // colours a bar depends only on which one is non-NaN on that bar.
             FormulaData DALDARA_RB = FD_DALDARA_RB; DALDARA_RB.Name = "AA1"; DALDARA_RB.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");

@@ -498,18 +498,17 @@ namespace VALLATRO.HK
             AA8i0.Name ="AA8";
             AA8i0.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
             
-            // Both bounds are strict here. A close exactly equal to PLmn, while PLmn is below
-            // PLmx, therefore meets none of AA5 to AA10 and gets no marker.
-            FormulaData AA9i0 = IF( DALDARA == 22 & CLOSE > PLmni0 & CLOSE < PLmxi0 & Closeupi0 , STOCK, Double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA9i0 = IF( DALDARA == 22 & CLOSE >= PLmni0 & CLOSE < PLmxi0 & Closeupi0 , STOCK, Double.NaN);
             AA9i0.Name ="AA9";
             AA9i0.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
             
-			FormulaData AA10i0 = IF( DALDARA == 22 & CLOSE > PLmni0 & CLOSE < PLmxi0 & CloseDni0 , STOCK, Double.NaN);
+			FormulaData AA10i0 = IF( DALDARA == 22 & CLOSE >= PLmni0 & CLOSE < PLmxi0 & CloseDni0 , STOCK, Double.NaN);
             AA10i0.Name ="AA10";
             AA10i0.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
             
             // Mode 23 uses the same three-way split as mode 22, but against the lower and upper of
-            // Tenkan and Kijun. The same strict-bound edge applies when the close equals MnTK.
+            // Tenkan and Kijun. A close equal to MnTK, below MxTK, is gold here too.
             FormulaData AA11i0 = IF( DALDARA == 23 & CLOSE < MnTki0 & Closeupi0 , STOCK, Double.NaN);
             AA11i0.Name ="AA11";
             AA11i0.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
@@ -526,11 +525,11 @@ namespace VALLATRO.HK
             AA14i0.Name ="AA14";
             AA14i0.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
             
-            FormulaData AA15i0 = IF( DALDARA == 23 & CLOSE > MnTki0 & CLOSE < MxTki0 & Closeupi0 , STOCK, Double.NaN);
+            FormulaData AA15i0 = IF( DALDARA == 23 & CLOSE >= MnTki0 & CLOSE < MxTki0 & Closeupi0 , STOCK, Double.NaN);
             AA15i0.Name ="AA15";
             AA15i0.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
             
-			FormulaData AA16i0 = IF( DALDARA == 23 & CLOSE > MnTki0 & CLOSE < MxTki0 & CloseDni0 , STOCK, Double.NaN);
+			FormulaData AA16i0 = IF( DALDARA == 23 & CLOSE >= MnTki0 & CLOSE < MxTki0 & CloseDni0 , STOCK, Double.NaN);
             AA16i0.Name ="AA16";
             AA16i0.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 

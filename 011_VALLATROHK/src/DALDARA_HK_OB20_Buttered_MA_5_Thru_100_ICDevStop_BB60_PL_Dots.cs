@@ -1338,8 +1338,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 colours bars by the close against the DD/DD1 ribbon. Below PLmn is red, at
-            // or above PLmx is blue, and strictly inside is gold. A close exactly equal to PLmn,
-            // with PLmn below PLmx, matches none of these, so that bar is left uncoloured.
+            // or above PLmx is blue, and inside (or on PLmn) is gold. A close exactly on PLmn,
+            // below PLmx, is gold.
             FormulaData AA5 = IF((((this.DALDARA == 22) 
                                 & (this.CLOSE < PLmn)) 
                                 & Closeup), this.STOCK, double.NaN);
@@ -1360,22 +1360,22 @@ namespace VALLATRO.HK
                                 & closedown), this.STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Both inequalities are strict, so when DD equals DD1 the inside band is empty. Only
-            // the red or blue rules can then apply.
+            // The upper inequality is strict, so when DD equals DD1 the inside band is empty.
+            // Only the red or blue rules can then apply.
             FormulaData AA9 = IF((((this.DALDARA == 22) 
-                                & ((this.CLOSE > PLmn) 
+                                & ((this.CLOSE >= PLmn) 
                                 & (this.CLOSE < PLmx))) 
                                 & Closeup), this.STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA10 = IF((((this.DALDARA == 22) 
-                                & ((this.CLOSE > PLmn) 
+                                & ((this.CLOSE >= PLmn) 
                                 & (this.CLOSE < PLmx))) 
                                 & closedown), this.STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 applies the same three-zone rule against MnTK and MxTK, the lower and upper
-            // of Tenkan and Kijun. A close exactly on MnTK is likewise left uncoloured.
+            // of Tenkan and Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF((((this.DALDARA == 23) 
                                 & (this.CLOSE < MnTK)) 
                                 & Closeup), this.STOCK, double.NaN);
@@ -1397,13 +1397,13 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA15 = IF((((this.DALDARA == 23) 
-                                & ((this.CLOSE > MnTK) 
+                                & ((this.CLOSE >= MnTK) 
                                 & (this.CLOSE < MxTK))) 
                                 & Closeup), this.STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA16 = IF((((this.DALDARA == 23) 
-                                & ((this.CLOSE > MnTK) 
+                                & ((this.CLOSE >= MnTK) 
                                 & (this.CLOSE < MxTK))) 
                                 & closedown), this.STOCK, double.NaN);
             AA16.Name = "AA16";

@@ -421,8 +421,7 @@ namespace VALLATRO.HK
             AAAC.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 22 sorts each bar by its close against the band between the two dot lines, PLmn
-            // and PLmx. A close exactly equal to PLmn, while PLmx is higher, is caught by none of
-            // the three rules, so that bar stays unpainted.
+            // and PLmx. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AAAD = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AAAD.Name = "AA5";
             AAAD.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -439,18 +438,18 @@ namespace VALLATRO.HK
             AAAEE.Name = "AA8";
             AAAEE.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The test is strict at both ends. When PLT equals PLT1, PLmn and PLmx are the same
-            // value and no close can lie between them.
-            FormulaData AAAF = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // When PLT equals PLT1, PLmn and PLmx are the same value and no close can lie
+            // between them.
+            FormulaData AAAF = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AAAF.Name = "AA9";
             AAAF.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AAAFF = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AAAFF = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AAAFF.Name = "AA10";
             AAAFF.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 23 uses the same three-way split against the Tenkan and Kijun pair. A close
-            // exactly at mintk is left unpainted for the same reason as in mode 22.
+            // exactly on mintk, below maxtk, is gold in mode 22.
             FormulaData AAAG = IF((DALDARA == 23) & CLOSE < mintk & Closeup, STOCK, double.NaN);
             AAAG.Name = "AA11";
             AAAG.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -467,11 +466,11 @@ namespace VALLATRO.HK
             AAAHH.Name = "AA14";
             AAAHH.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AAAI = IF((DALDARA == 23) & CLOSE > mintk & CLOSE < maxtk & Closeup, STOCK, double.NaN);
+            FormulaData AAAI = IF((DALDARA == 23) & CLOSE >= mintk & CLOSE < maxtk & Closeup, STOCK, double.NaN);
             AAAI.Name = "AA15";
             AAAI.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AAAII = IF((DALDARA == 23) & CLOSE > mintk & CLOSE < maxtk & CloseDn, STOCK, double.NaN);
+            FormulaData AAAII = IF((DALDARA == 23) & CLOSE >= mintk & CLOSE < maxtk & CloseDn, STOCK, double.NaN);
             AAAII.Name = "AA16";
             AAAII.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -332,8 +332,7 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 compares the close with the band between the two short pivot averages. A
-			// close exactly equal to PLmn matches none of AA5, AA6, AA9 or AA10, because one uses
-			// < PLmn and the others use > PLmn, so such a bar is left uncoloured.
+			// close exactly on PLmn, below PLmx, is gold.
 			var AA5 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -346,14 +345,14 @@ namespace VALLATRO.HK
 			var AA8 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA9 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
+			var AA9 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
+			var AA10 = IF((Calcs.FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 repeats the mode 22 scheme against the Tenkan/Kijun band instead of the
-			// pivot band. A close exactly equal to MnTK is not coloured here either.
+			// pivot band. A close exactly on MnTK, below MxTK, is gold.
 			var AA11 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -366,10 +365,10 @@ namespace VALLATRO.HK
 			var AA14 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
+			var AA15 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, (Calcs.FormulaData)double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
+			var AA16 = IF((Calcs.FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, (Calcs.FormulaData)double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

@@ -306,8 +306,7 @@ namespace VALLATRO.HK {
 	AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	// DALDARA 22 colours by where the close sits against the two short-average lines DD and DD1. A
-	// close exactly equal to PLmn, or to PLmx, does not meet the middle test below, so such a bar
-	// is painted by none of AA5 to AA10 unless it also meets the >= PLmx test.
+	// close exactly on PLmn, below PLmx, is gold.
 	FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & Closeup, STOCK, Double.NaN);
 	AA5.Name = "AA5";
 	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -324,17 +323,17 @@ namespace VALLATRO.HK {
 	AA8.Name = "AA8";
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	// Strict bounds on both sides; when DD equals DD1 this band is empty.
-	FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, Double.NaN);
+	// ; when DD equals DD1 this band is empty.
+	FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, Double.NaN);
 	AA9.Name = "AA9";
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-	FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, Double.NaN);
+	FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, Double.NaN);
 	AA10.Name = "AA10";
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 	// DALDARA 23 applies the same three-zone colouring against the Tenkan/Kijun pair instead of the
-	// short averages, with the same gap at a close equal to MnTK.
+	// short averages, with the same rule at a close equal to MnTK.
 	FormulaData AA11 = IF((DALDARA == 23) & (CLOSE < MnTK) & Closeup, STOCK, Double.NaN);
 	AA11.Name = "AA11";
 	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -351,11 +350,11 @@ namespace VALLATRO.HK {
 	AA14.Name = "AA14";
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN);
+	FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN);
 	AA15.Name = "AA15";
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-	FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN);
+	FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN);
 	AA16.Name = "AA16";
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	this.SETTEXTVISIBLE(AA1,false);

@@ -587,7 +587,7 @@ namespace VALLATRO.HK
               AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
               // DALDARA 22 compares the close with the range between the two short typical-price
               // averages DD and DD1. Below PLmn draws red, at or above PLmx draws blue, and
-              // strictly between them draws gold.
+              // between them (or on PLmn) draws gold.
               var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, NaN);
               AA5.Name = "AA5";
               AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -600,10 +600,10 @@ namespace VALLATRO.HK
               var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, NaN);
               AA8.Name = "AA8";
               AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-              var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+              var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
               AA9.Name = "AA9";
               AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-              var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+              var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
               AA10.Name = "AA10";
               AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
               // DALDARA 23 does the same against the lower and higher of Tenkan and Kijun.
@@ -619,10 +619,10 @@ namespace VALLATRO.HK
               var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, NaN);
               AA14.Name = "AA14";
               AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-              var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+              var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
               AA15.Name = "AA15";
               AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-              var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+              var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
               AA16.Name = "AA16";
               AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
               SETTEXTVISIBLE(AA1,false);

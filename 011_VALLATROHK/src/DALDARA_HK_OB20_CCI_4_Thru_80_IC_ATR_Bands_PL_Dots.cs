@@ -135,9 +135,8 @@ namespace VALLATRO.HK
                 TC93.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData TC94=IF((FormulaData)(DALDARA==1)&TC88>=REF(TC88,1)&TC90,STOCK,IF((FormulaData)(DALDARA==2)&TC68==1&TC90,STOCK,IF((FormulaData)(DALDARA==3)&TC69==1&TC90,STOCK,IF((FormulaData)(DALDARA==4)&TC70==1&TC90,STOCK,IF((FormulaData)(DALDARA==5)&TC71==1&TC90,STOCK,IF((FormulaData)(DALDARA==6)&TC72==1&TC90,STOCK,IF((FormulaData)(DALDARA==7)&TC73==1&TC90,STOCK,IF((FormulaData)(DALDARA==8)&TC74==1&TC90,STOCK,IF((FormulaData)(DALDARA==9)&TC75==1&TC90,STOCK,IF((FormulaData)(DALDARA==10)&TC76==1&TC90,STOCK,IF((FormulaData)(DALDARA==11)&TC77==1&TC90,STOCK,IF((FormulaData)(DALDARA==12)&TC78==1&TC90,STOCK,IF((FormulaData)(DALDARA==13)&TC79==1&TC90,STOCK,IF((FormulaData)(DALDARA==14)&TC80==1&TC90,STOCK,IF((FormulaData)(DALDARA==15)&TC81==1&TC90,STOCK,IF((FormulaData)(DALDARA==16)&TC82==1&TC90,STOCK,IF((FormulaData)(DALDARA==17)&TC83==1&TC90,STOCK,IF((FormulaData)(DALDARA==18)&TC84==1&TC90,STOCK,IF((FormulaData)(DALDARA==19)&TC85==1&TC90,STOCK,IF((FormulaData)(DALDARA==20)&TC86==1&TC90,STOCK,IF((FormulaData)(DALDARA==21)&TC87==1&TC90,STOCK,double.NaN))))))))))))))))))))); TC94.Name="AA4";
                 TC94.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // DALDARA 22 colours bars against the pivot pair DD/DD1. When the close sits exactly on
-            // PLmn or below PLmx without being above PLmn, no AA5..AA10 series matches, so that
-            // bar is left uncoloured.
+            // DALDARA 22 colours bars against the pivot pair DD/DD1. A close exactly on PLmn, below
+            // PLmx, is gold.
             FormulaData TC95=IF((FormulaData)(DALDARA==22)&CLOSE<TC64&TC89,STOCK,double.NaN); TC95.Name="AA5";
                 TC95.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData TC96=IF((FormulaData)(DALDARA==22)&CLOSE<TC64&TC90,STOCK,double.NaN); TC96.Name="AA6";
@@ -146,9 +145,9 @@ namespace VALLATRO.HK
                 TC97.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData TC98=IF((FormulaData)(DALDARA==22)&CLOSE>=TC63&TC90,STOCK,double.NaN); TC98.Name="AA8";
                 TC98.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData TC99=IF((FormulaData)(DALDARA==22)&CLOSE>TC64&CLOSE<TC63&TC89,STOCK,double.NaN); TC99.Name="AA9";
+            FormulaData TC99=IF((FormulaData)(DALDARA==22)&CLOSE>=TC64&CLOSE<TC63&TC89,STOCK,double.NaN); TC99.Name="AA9";
                 TC99.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData TC100=IF((FormulaData)(DALDARA==22)&CLOSE>TC64&CLOSE<TC63&TC90,STOCK,double.NaN); TC100.Name="AA10";
+            FormulaData TC100=IF((FormulaData)(DALDARA==22)&CLOSE>=TC64&CLOSE<TC63&TC90,STOCK,double.NaN); TC100.Name="AA10";
                 TC100.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three-way split against the Tenkan/Kijun pair, with MnTK and
             // MxTK as the edges. A close exactly equal to MnTK is not caught by any of AA11..AA16.
@@ -160,9 +159,9 @@ namespace VALLATRO.HK
                 TC103.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData TC104=IF((FormulaData)(DALDARA==23)&CLOSE>=TC49&TC90,STOCK,double.NaN); TC104.Name="AA14";
                 TC104.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData TC105=IF((FormulaData)(DALDARA==23)&CLOSE>TC48&CLOSE<TC49&TC89,STOCK,double.NaN); TC105.Name="AA15";
+            FormulaData TC105=IF((FormulaData)(DALDARA==23)&CLOSE>=TC48&CLOSE<TC49&TC89,STOCK,double.NaN); TC105.Name="AA15";
                 TC105.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData TC106=IF((FormulaData)(DALDARA==23)&CLOSE>TC48&CLOSE<TC49&TC90,STOCK,double.NaN); TC106.Name="AA16";
+            FormulaData TC106=IF((FormulaData)(DALDARA==23)&CLOSE>=TC48&CLOSE<TC49&TC90,STOCK,double.NaN); TC106.Name="AA16";
                 TC106.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(TC97,false);
             SETTEXTVISIBLE(TC98,false);

@@ -149,22 +149,22 @@ namespace VALLATRO.HK
             FormulaData AA3 = IF((DALDARA==1) & TOTAL>=REF(TOTAL,1) & CLOSEUP, STOCK, IF((DALDARA==2) & V1==1 & CLOSEUP, STOCK, IF((DALDARA==3) & V2==1 & CLOSEUP, STOCK, IF((DALDARA==4) & V3==1 & CLOSEUP, STOCK, IF((DALDARA==5) & V4==1 & CLOSEUP, STOCK, IF((DALDARA==6) & V5==1 & CLOSEUP, STOCK, IF((DALDARA==7) & V6==1 & CLOSEUP, STOCK, IF((DALDARA==8) & V7==1 & CLOSEUP, STOCK, IF((DALDARA==9) & V8==1 & CLOSEUP, STOCK, IF((DALDARA==10) & V9==1 & CLOSEUP, STOCK, IF((DALDARA==11) & V10==1 & CLOSEUP, STOCK, IF((DALDARA==12) & V11==1 & CLOSEUP, STOCK, IF((DALDARA==13) & V12==1 & CLOSEUP, STOCK, IF((DALDARA==14) & V13==1 & CLOSEUP, STOCK, IF((DALDARA==15) & V14==1 & CLOSEUP, STOCK, IF((DALDARA==16) & V15==1 & CLOSEUP, STOCK, IF((DALDARA==17) & V16==1 & CLOSEUP, STOCK, IF((DALDARA==18) & V17==1 & CLOSEUP, STOCK, IF((DALDARA==19) & V18==1 & CLOSEUP, STOCK, IF((DALDARA==20) & V19==1 & CLOSEUP, STOCK, IF((DALDARA==21) & V20==1 & CLOSEUP, STOCK, double.NaN)))))))))))))))))))));AA3.Name="AA3";AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA4 = IF((DALDARA==1) & TOTAL>=REF(TOTAL,1) & CLOSEDN, STOCK, IF((DALDARA==2) & V1==1 & CLOSEDN, STOCK, IF((DALDARA==3) & V2==1 & CLOSEDN, STOCK, IF((DALDARA==4) & V3==1 & CLOSEDN, STOCK, IF((DALDARA==5) & V4==1 & CLOSEDN, STOCK, IF((DALDARA==6) & V5==1 & CLOSEDN, STOCK, IF((DALDARA==7) & V6==1 & CLOSEDN, STOCK, IF((DALDARA==8) & V7==1 & CLOSEDN, STOCK, IF((DALDARA==9) & V8==1 & CLOSEDN, STOCK, IF((DALDARA==10) & V9==1 & CLOSEDN, STOCK, IF((DALDARA==11) & V10==1 & CLOSEDN, STOCK, IF((DALDARA==12) & V11==1 & CLOSEDN, STOCK, IF((DALDARA==13) & V12==1 & CLOSEDN, STOCK, IF((DALDARA==14) & V13==1 & CLOSEDN, STOCK, IF((DALDARA==15) & V14==1 & CLOSEDN, STOCK, IF((DALDARA==16) & V15==1 & CLOSEDN, STOCK, IF((DALDARA==17) & V16==1 & CLOSEDN, STOCK, IF((DALDARA==18) & V17==1 & CLOSEDN, STOCK, IF((DALDARA==19) & V18==1 & CLOSEDN, STOCK, IF((DALDARA==20) & V19==1 & CLOSEDN, STOCK, IF((DALDARA==21) & V20==1 & CLOSEDN, STOCK, double.NaN)))))))))))))))))))));AA4.Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars against the DD/DD1 ribbon. Red means below it, blue means at or
-            // above its top, and gold means strictly inside it. A close exactly equal to PLMN when
-            // PLMN is below PLMX matches none of the three rules, so that bar gets no colour.
+            // above its top, and gold means inside it (or on PLMN). A close exactly on PLMN, below
+            // PLMX, is gold.
             FormulaData AA5 = IF((DALDARA==22) & CLOSE<PLMN & CLOSEUP, STOCK, double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA6 = IF((DALDARA==22) & CLOSE<PLMN & CLOSEDN, STOCK, double.NaN);AA6.Name="AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA7 = IF((DALDARA==22) & CLOSE>=PLMX & CLOSEUP, STOCK, double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF((DALDARA==22) & CLOSE>=PLMX & CLOSEDN, STOCK, double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF((DALDARA==22) & CLOSE>PLMN & CLOSE<PLMX & CLOSEUP, STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA==22) & CLOSE>PLMN & CLOSE<PLMX & CLOSEDN, STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA9 = IF((DALDARA==22) & CLOSE>=PLMN & CLOSE<PLMX & CLOSEUP, STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF((DALDARA==22) & CLOSE>=PLMN & CLOSE<PLMX & CLOSEDN, STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 applies the same three-zone test against the Tenkan/Kijun band, MNTK to MXTK.
-            // A close exactly on MNTK gets no colour when the two lines differ.
+            // A close exactly on MNTK, below MXTK, is gold.
             FormulaData AA11 = IF((DALDARA==23) & CLOSE<MNTK & CLOSEUP, STOCK, double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA12 = IF((DALDARA==23) & CLOSE<MNTK & CLOSEDN, STOCK, double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA13 = IF((DALDARA==23) & CLOSE>=MXTK & CLOSEUP, STOCK, double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF((DALDARA==23) & CLOSE>=MXTK & CLOSEDN, STOCK, double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((DALDARA==23) & CLOSE>MNTK & CLOSE<MXTK & CLOSEUP, STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA==23) & CLOSE>MNTK & CLOSE<MXTK & CLOSEDN, STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA15 = IF((DALDARA==23) & CLOSE>=MNTK & CLOSE<MXTK & CLOSEUP, STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF((DALDARA==23) & CLOSE>=MNTK & CLOSE<MXTK & CLOSEDN, STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

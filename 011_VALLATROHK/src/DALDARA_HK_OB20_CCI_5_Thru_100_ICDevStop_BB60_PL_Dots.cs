@@ -747,8 +747,8 @@ IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Mode 22 compares the close with the band from PLmn to PLmx: below it is red, at or
-			// above PLmx is blue, and strictly inside is gold. A close exactly equal to PLmn,
-			// while below PLmx, matches none of AA5 to AA10 and draws no candle.
+			// above PLmx is blue, and inside (or on PLmn) is gold. A close exactly on PLmn,
+			// below PLmx, is gold.
 			FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, // Profit Line stocks
 			STOCK, double.NaN);
 			AA5.Name = "AA5";
@@ -770,18 +770,18 @@ IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, 
+			FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, 
 			STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,
+			FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,
 			STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 23 applies the same three-way split to the band between Tenkan and Kijun. A
-			// close exactly on MnTK, below MxTK, draws no candle.
+			// close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup,    // Baseline channel stocks
 			STOCK, double.NaN);
 			AA11.Name = "AA11";
@@ -802,12 +802,12 @@ IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup,
+			FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,
 			STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,
+			FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,
 			STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -325,8 +325,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Modes 22 and 23 classify the close against a band. Below the low edge and at or
-            // above the high edge are tested with < and >=. The middle test uses strict > and <,
-            // so a close exactly equal to the low edge gets none of these colours.
+            // above the high edge are tested with < and >=. The middle test uses >= and <, so a
+            // close exactly equal to the low edge is gold.
             AA5 = IF(DALDARA == 22d & CLOSE < PLmn & CLOSEUP, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -339,10 +339,10 @@ namespace VALLATRO.HK
             AA8 = IF(DALDARA == 22d & CLOSE >= PLmx & CLOSEDN, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA9 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & CLOSEUP, STOCK, double.NaN);
+            AA9 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & CLOSEUP, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & CLOSEDN, STOCK, double.NaN);
+            AA10 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & CLOSEDN, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Same three-zone scheme as mode 22, but the band is the Tenkan/Kijun pair instead of
@@ -359,10 +359,10 @@ namespace VALLATRO.HK
             AA14 = IF(DALDARA == 23d & CLOSE >= MXtk & CLOSEDN, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15 = IF(DALDARA == 23d & CLOSE > MNtk & CLOSE < MXtk & CLOSEUP, STOCK, double.NaN);
+            AA15 = IF(DALDARA == 23d & CLOSE >= MNtk & CLOSE < MXtk & CLOSEUP, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16 = IF(DALDARA == 23d & CLOSE > MNtk & CLOSE < MXtk & CLOSEDN, STOCK, double.NaN);
+            AA16 = IF(DALDARA == 23d & CLOSE >= MNtk & CLOSE < MXtk & CLOSEDN, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -577,7 +577,7 @@ public class DALDARA_HK_OB20_CMO_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
     AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
     // Rule 22 colours each bar by where the close sits against the DD/DD1 channel: below it red,
-    // at or above its top blue, strictly inside gold.
+    // at or above its top blue, inside (or on PLmn) gold.
     FormulaData AA5 = IF((DALDARA == 22) & (this.CLOSE < PLmn) & Closeup, this.STOCK, double.NaN); AA5.Name = "AA5";
     AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
     FormulaData AA6 = IF((DALDARA == 22) & (this.CLOSE < PLmn) & CloseDn, this.STOCK, double.NaN); AA6.Name = "AA6";
@@ -586,9 +586,9 @@ public class DALDARA_HK_OB20_CMO_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
     AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
     FormulaData AA8 = IF((DALDARA == 22) & (this.CLOSE >= PLmx) & CloseDn, this.STOCK, double.NaN); AA8.Name = "AA8";
     AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    FormulaData AA9 = IF((DALDARA == 22) & ((this.CLOSE > PLmn) & (this.CLOSE < PLmx)) & Closeup, this.STOCK, double.NaN); AA9.Name = "AA9";
+    FormulaData AA9 = IF((DALDARA == 22) & ((this.CLOSE >= PLmn) & (this.CLOSE < PLmx)) & Closeup, this.STOCK, double.NaN); AA9.Name = "AA9";
     AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA10 = IF((DALDARA == 22) & ((this.CLOSE > PLmn) & (this.CLOSE < PLmx)) & CloseDn, this.STOCK, double.NaN); AA10.Name = "AA10";
+    FormulaData AA10 = IF((DALDARA == 22) & ((this.CLOSE >= PLmn) & (this.CLOSE < PLmx)) & CloseDn, this.STOCK, double.NaN); AA10.Name = "AA10";
     AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
     // Rule 23 applies the same three-way split to the band between Tenkan and Kijun.
@@ -601,9 +601,9 @@ public class DALDARA_HK_OB20_CMO_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
     FormulaData AA14 = IF((DALDARA == 23) & (this.CLOSE >= MxTK) & CloseDn, this.STOCK, double.NaN); AA14.Name = "AA14";
     AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-    FormulaData AA15 = IF((DALDARA == 23) & ((this.CLOSE > MnTK) & (this.CLOSE < MxTK)) & Closeup, this.STOCK, double.NaN); AA15.Name = "AA15";
+    FormulaData AA15 = IF((DALDARA == 23) & ((this.CLOSE >= MnTK) & (this.CLOSE < MxTK)) & Closeup, this.STOCK, double.NaN); AA15.Name = "AA15";
     AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA16 = IF((DALDARA == 23) & ((this.CLOSE > MnTK) & (this.CLOSE < MxTK)) & CloseDn, this.STOCK, double.NaN); AA16.Name = "AA16";
+    FormulaData AA16 = IF((DALDARA == 23) & ((this.CLOSE >= MnTK) & (this.CLOSE < MxTK)) & CloseDn, this.STOCK, double.NaN); AA16.Name = "AA16";
     AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
     // Hiding the text labels keeps the many bar series from each printing a value label.

@@ -517,10 +517,10 @@ namespace VALLATRO.HK{
       var AA8=IF(DALDARA == 22 & CLOSE>=PLmx & CloseDn,STOCK,NULL);
       AA8.Name = "AA8";
       AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");        
-      var AA9=IF(DALDARA == 22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,NULL);
+      var AA9=IF(DALDARA == 22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,NULL);
       AA9.Name = "AA9";
       AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA10=IF(DALDARA == 22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,NULL);
+      var AA10=IF(DALDARA == 22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,NULL);
       AA10.Name = "AA10";
       AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 //************
@@ -536,10 +536,10 @@ namespace VALLATRO.HK{
       var AA14=IF(DALDARA == 23 & CLOSE>=MxTK & CloseDn,STOCK,NULL);
       AA14.Name = "AA14";
       AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");        
-      var AA15=IF(DALDARA == 23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,NULL);
+      var AA15=IF(DALDARA == 23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,NULL);
       AA15.Name = "AA15";
       AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA16=IF(DALDARA == 23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,NULL);
+      var AA16=IF(DALDARA == 23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,NULL);
       AA16.Name = "AA16";
       AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

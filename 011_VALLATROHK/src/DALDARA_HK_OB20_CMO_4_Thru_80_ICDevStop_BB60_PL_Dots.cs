@@ -964,9 +964,7 @@ namespace VALLATRO.HK
             Dotslight2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
 			
             // DALDARA 22 places the close against the space between DD and DD1. A close exactly equal
-            // to PLmx falls in the upper group. A close equal to PLmn that is below PLmx matches
-            // no group and gets no marker, and the same holds when PLmn equals PLmx and the close
-            // equals both.
+            // to PLmx falls in the upper group. A close equal to PLmn that is below PLmx is gold.
             FormulaData Kumotop = IF((DALDARA==22) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             Kumotop.Name = "AA5";
             Kumotop.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -983,11 +981,11 @@ namespace VALLATRO.HK
             Kumobot2.Name = "AA8";
             Kumobot2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-            FormulaData Kumose = IF((DALDARA==22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            FormulaData Kumose = IF((DALDARA==22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             Kumose.Name = "AA9";
             Kumose.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-            FormulaData Kumose2 = IF((DALDARA==22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            FormulaData Kumose2 = IF((DALDARA==22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             Kumose2.Name = "AA10";
             Kumose2.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -1009,11 +1007,11 @@ namespace VALLATRO.HK
             Kumobot4.Name = "AA14";
             Kumobot4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-            FormulaData Kumose3 = IF((DALDARA==23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            FormulaData Kumose3 = IF((DALDARA==23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             Kumose3.Name = "AA15";
             Kumose3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-            FormulaData Kumose4 = IF((DALDARA==23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            FormulaData Kumose4 = IF((DALDARA==23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             Kumose4.Name = "AA16";
             Kumose4.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

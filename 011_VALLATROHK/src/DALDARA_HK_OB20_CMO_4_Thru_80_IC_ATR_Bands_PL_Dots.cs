@@ -402,8 +402,8 @@ FormulaData AA4 = IF(DALDARA==1 & Total>=REF(Total,1) & CloseDn,STOCK,IF(DALDARA
 AA4.Name="AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// DALDARA 22 colours against the band between DD and DD1. A close equal to PLmn falls in none of AA5,
-// AA7 or AA9, so no bar is drawn for it. A close equal to PLmx goes to AA7.
+// DALDARA 22 colours against the band between DD and DD1. A close exactly on PLmn, below PLmx, is
+// gold. A close equal to PLmx goes to AA7.
 FormulaData AA5 = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,double.NaN); AA5.Name="AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -418,15 +418,15 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN); AA8.Name="AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name="AA9";
+FormulaData AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name="AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-FormulaData AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name="AA10";
+FormulaData AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name="AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-// DALDARA 23 applies the same three-zone split against Tenkan and Kijun. A close exactly on MnTK gets
-// no bar.
+// DALDARA 23 applies the same three-zone split against Tenkan and Kijun. A close exactly on MnTK,
+// below MxTK, is gold.
 FormulaData AA11 = IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,double.NaN); AA11.Name="AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -441,11 +441,11 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN); AA14.Name="AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA15 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name="AA15";
+FormulaData AA15 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name="AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-FormulaData AA16 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name="AA16";
+FormulaData AA16 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name="AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 

@@ -665,9 +665,8 @@ namespace VALLATRO.HK
 
 
             // Mode 22 compares the close with the short ribbon (DD against DD1). A close exactly
-            // equal to PLmn is neither below it nor strictly inside the band. So if PLmn is below
-            // PLmx, that bar gets no colour in mode 22. When DD equals DD1, any close is either
-            // below PLmn or at or above PLmx.
+            // on PLmn, below PLmx, is gold. When DD equals DD1, any close is either below PLmn or
+            // at or above PLmx.
             FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -690,22 +689,22 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // The inside band uses strict bounds on both sides, while AA7/AA8 take CLOSE >= PLmx.
-            // A close equal to PLmx therefore goes to the blue bars and not the gold ones.
-            FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx &
+            // The inside band uses >= PLmn and < PLmx, while AA7/AA8 take CLOSE >= PLmx. A close
+            // equal to PLmx therefore goes to the blue bars and not the gold ones.
+            FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx &
                 Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-            FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx &
+            FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx &
                 CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
-            // Mode 23 repeats the mode 22 bands against the Tenkan/Kijun pair. It has the same
-            // gap: a close exactly equal to MnTK, with MnTK below MxTK, is left uncoloured.
+            // Mode 23 repeats the mode 22 bands against the Tenkan/Kijun pair. A close exactly
+            // on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -726,13 +725,13 @@ namespace VALLATRO.HK
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup,
+            FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup,
                 STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-            FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn,
+            FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,
                 STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -975,8 +975,7 @@ namespace VALLATRO.HK
         AA4.Name = "AA4";
         AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         // DALDARA 22 places the close against the pivot band: below PLmn is red, at or above PLmx is
-        // blue, and strictly inside is gold. When PLmn < PLmx, a close exactly equal to PLmn
-        // matches none of the three tests and the bar is left uncoloured.
+        // blue, and inside (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
         AA5 = IF(DALDARA==22 & CLOSE < PLmn & Closeup, STOCK,double.NaN);
         AA5.Name = "AA5";
         AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -989,14 +988,14 @@ namespace VALLATRO.HK
         AA8 = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
         AA8.Name = "AA8";
         AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+        AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
         AA9.Name = "AA9";
         AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+        AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
         AA10.Name = "AA10";
         AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         // DALDARA 23 applies the same three-way split against the lower and higher of Tenkan and
-        // Kijun. A close exactly on MnTK while MnTK < MxTK is likewise left uncoloured.
+        // Kijun. A close exactly on MnTK, below MxTK, is gold.
         AA11 = IF(DALDARA==23 & CLOSE < MnTK & Closeup, STOCK,double.NaN);
         AA11.Name = "AA11";
         AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1009,10 +1008,10 @@ namespace VALLATRO.HK
         AA14 = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn, STOCK,double.NaN);
         AA14.Name = "AA14";
         AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK,double.NaN);
+        AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK,double.NaN);
         AA15.Name = "AA15";
         AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK,double.NaN);
+        AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK,double.NaN);
         AA16.Name = "AA16";
         AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         SETTEXTVISIBLE(AA1, false);

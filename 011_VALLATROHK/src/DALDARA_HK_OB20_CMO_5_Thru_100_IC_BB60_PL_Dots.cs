@@ -478,8 +478,7 @@ namespace VALLATRO.HK
 
             // Mode 22 colours by position against the short pivot pair. Red means the close is
             // below the lower of DD and DD1, blue means at or above the higher one, and gold means
-            // strictly between. A close exactly equal to PLmn meets none of the three tests and
-            // stays unpainted.
+            // between (or on the lower line). A close exactly on PLmn, below PLmx, is gold.
             FormulaData FD122556 = IF(DALDARA == 22 & CLOSE < FD172 & FD371225, STOCK, double.NaN);
             FD122556.Name = "AA5";
             FD122556.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -496,17 +495,17 @@ namespace VALLATRO.HK
             FD122559.Name = "AA8";
             FD122559.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData FD1225510 = IF(DALDARA == 22 & CLOSE > FD172 & CLOSE < FD171 & FD371225, STOCK, double.NaN);
+            FormulaData FD1225510 = IF(DALDARA == 22 & CLOSE >= FD172 & CLOSE < FD171 & FD371225, STOCK, double.NaN);
             FD1225510.Name = "AA9";
             FD1225510.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData FD1225511 = IF(DALDARA == 22 & CLOSE > FD172 & CLOSE < FD171 & FD371235, STOCK, double.NaN);
+            FormulaData FD1225511 = IF(DALDARA == 22 & CLOSE >= FD172 & CLOSE < FD171 & FD371235, STOCK, double.NaN);
             FD1225511.Name = "AA10";
             FD1225511.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 23 uses the same three-zone rule against MnTK and MxTK, the lower and higher of
-            // Tenkan and Kijun, and not against the Senkou lines. A close exactly on MnTK is left
-            // unpainted, as in mode 22.
+            // Tenkan and Kijun, and not against the Senkou lines. A close exactly on MnTK, below
+            // MxTK, is gold in mode 22.
             FormulaData FD1225512 = IF(DALDARA == 23 & CLOSE < FD101 & FD371225, STOCK, double.NaN);
             FD1225512.Name = "AA11";
             FD1225512.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -523,11 +522,11 @@ namespace VALLATRO.HK
             FD1225515.Name = "AA14";
             FD1225515.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData FD1225516 = IF(DALDARA == 23 & CLOSE > FD101 & CLOSE < FD102 & FD371225, STOCK, double.NaN);
+            FormulaData FD1225516 = IF(DALDARA == 23 & CLOSE >= FD101 & CLOSE < FD102 & FD371225, STOCK, double.NaN);
             FD1225516.Name = "AA15";
             FD1225516.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData FD1225517 = IF(DALDARA == 23 & CLOSE > FD101 & CLOSE < FD102 & FD371235, STOCK, double.NaN);
+            FormulaData FD1225517 = IF(DALDARA == 23 & CLOSE >= FD101 & CLOSE < FD102 & FD371235, STOCK, double.NaN);
             FD1225517.Name = "AA16";
             FD1225517.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Hides all painted-bar series from the label text.

@@ -953,8 +953,8 @@ namespace VALLATRO.HK {
 				AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				FormulaData AA5;
 				// For DALDARA 22 the bar colour depends on where the close sits against the pivot
-				// band. A close below PLmn is red, at or above PLmx is blue, and strictly inside
-				// the band is gold.
+				// band. A close below PLmn is red, at or above PLmx is blue, and inside the band
+				// (or on PLmn) is gold.
 				AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
 				AA5.Name = "AA5";
 				AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -971,11 +971,11 @@ namespace VALLATRO.HK {
 				AA8.Name = "AA8";
 				AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				FormulaData AA9;
-				AA9 = IF((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
+				AA9 = IF((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN);
 				AA9.Name = "AA9";
 				AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 				FormulaData AA10;
-				AA10 = IF((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
+				AA10 = IF((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & CloseDn, STOCK, double.NaN);
 				AA10.Name = "AA10";
 				AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 				FormulaData AA11;
@@ -997,11 +997,11 @@ namespace VALLATRO.HK {
 				AA14.Name = "AA14";
 				AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				FormulaData AA15;
-				AA15 = IF((((DALDARA == 23) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
+				AA15 = IF((((DALDARA == 23) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & Closeup, STOCK, double.NaN);
 				AA15.Name = "AA15";
 				AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 				FormulaData AA16;
-				AA16 = IF((((DALDARA == 23) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
+				AA16 = IF((((DALDARA == 23) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & CloseDn, STOCK, double.NaN);
 				AA16.Name = "AA16";
 				AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 				SETTEXTVISIBLE(AA1, false);

@@ -470,11 +470,11 @@ A10.SetAttrs("Brush#80008000");
        DALDARA0_41179_Point.Name = "AA8";
        DALDARA0_41179_Point.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // Close > PLmn & Close < PLmx (Neutral Zone)       
-       FormulaData DALDARA0_41180_Point = IF(DALDARA==22&CLOSE > A8 &CLOSE < A7&DALDARA0_41170_Point, STOCK, NaN);
+       FormulaData DALDARA0_41180_Point = IF(DALDARA==22&CLOSE >= A8 &CLOSE < A7&DALDARA0_41170_Point, STOCK, NaN);
        DALDARA0_41180_Point.Name = "AA9"; 
        DALDARA0_41180_Point.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 // Close > PLmn & Close < PLmx (Neutral Zone)       
-       FormulaData DALDARA0_41181_Point = IF(DALDARA==22&CLOSE > A8 &CLOSE < A7&DALDARA0_41171_Point, STOCK, NaN);
+       FormulaData DALDARA0_41181_Point = IF(DALDARA==22&CLOSE >= A8 &CLOSE < A7&DALDARA0_41171_Point, STOCK, NaN);
        DALDARA0_41181_Point.Name = "AA10";
        DALDARA0_41181_Point.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Close < MIN(Tenkan,Kijun) & Close >= Close[1]       
@@ -494,11 +494,11 @@ A10.SetAttrs("Brush#80008000");
        DALDARA0_41185_Point.Name = "AA14";
        DALDARA0_41185_Point.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // Close between Tenkan and Kijun & Close >= Close[1]       
-       FormulaData DALDARA0_41186_Point = IF(DALDARA==23&CLOSE > MIN(Tenkan,Kijun)&CLOSE < MAX(Tenkan,Kijun)&DALDARA0_41170_Point, STOCK, NaN);
+       FormulaData DALDARA0_41186_Point = IF(DALDARA==23&CLOSE >= MIN(Tenkan,Kijun)&CLOSE < MAX(Tenkan,Kijun)&DALDARA0_41170_Point, STOCK, NaN);
        DALDARA0_41186_Point.Name = "AA15";
        DALDARA0_41186_Point.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 // Close between Tenkan and Kijun & Close < Close[1]       
-       FormulaData DALDARA0_41187_Point = IF(DALDARA==23&CLOSE > MIN(Tenkan,Kijun)&CLOSE < MAX(Tenkan,Kijun)&DALDARA0_41171_Point, STOCK, NaN);
+       FormulaData DALDARA0_41187_Point = IF(DALDARA==23&CLOSE >= MIN(Tenkan,Kijun)&CLOSE < MAX(Tenkan,Kijun)&DALDARA0_41171_Point, STOCK, NaN);
        DALDARA0_41187_Point.Name = "AA16";
        DALDARA0_41187_Point.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // -------- Muted text display for Chaikin Money Flow ----------

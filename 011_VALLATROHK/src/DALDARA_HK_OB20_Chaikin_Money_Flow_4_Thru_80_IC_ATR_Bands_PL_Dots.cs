@@ -338,9 +338,9 @@ namespace VALLATRO.HK
             cm.Name = "AA4";
             cm.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 switches colouring to the pivot lines. Closes below PLmn are red, closes at
-            // or above PLmx are blue, and closes strictly between the two are gold. Hollow (white
-            // brush) bars are up-closes and filled bars are down-closes. Every other DALDARA value
-            // makes AA5 to AA10 NaN.
+            // or above PLmx are blue, and closes between the two (or on PLmn) are gold. Hollow
+            // (white brush) bars are up-closes and filled bars are down-closes. Every other DALDARA
+            // value makes AA5 to AA10 NaN.
             JalveVel.Edge.Scripting.FormulaData cn = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < an) & ch), this.STOCK, double.NaN);
             cn.Name = "AA5";
             cn.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -353,12 +353,12 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData cq = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= am) & ci), this.STOCK, double.NaN);
             cq.Name = "AA8";
             cq.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The gold zone needs the close strictly above PLmn and strictly below PLmx. When DD
+            // The gold zone needs the close at or above PLmn and strictly below PLmx. When DD
             // equals DD1, PLmn equals PLmx, and no close can fall in this zone.
-            JalveVel.Edge.Scripting.FormulaData cr = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE > an) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < am) & ch), this.STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData cr = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= an) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < am) & ch), this.STOCK, double.NaN);
             cr.Name = "AA9";
             cr.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            JalveVel.Edge.Scripting.FormulaData cs = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE > an) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < am) & ci), this.STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData cs = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 22.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= an) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < am) & ci), this.STOCK, double.NaN);
             cs.Name = "AA10";
             cs.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same red, blue and gold scheme as DALDARA 22. Here the bands are MnTK
@@ -375,10 +375,10 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData cw = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 23.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= y) & ci), this.STOCK, double.NaN);
             cw.Name = "AA14";
             cw.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            JalveVel.Edge.Scripting.FormulaData cx = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 23.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE > x) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < y) & ch), this.STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData cx = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 23.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= x) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < y) & ch), this.STOCK, double.NaN);
             cx.Name = "AA15";
             cx.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            JalveVel.Edge.Scripting.FormulaData cy = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 23.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE > x) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < y) & ci), this.STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData cy = JalveVel.Edge.Scripting.FormulaBase.IF((JalveVel.Edge.Scripting.FormulaData)((JalveVel.Edge.Scripting.FormulaData)(this.DALDARA == 23.0) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE >= x) & (JalveVel.Edge.Scripting.FormulaData)(this.CLOSE < y) & ci), this.STOCK, double.NaN);
             cy.Name = "AA16";
             cy.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             this.SETTEXTVISIBLE(cj, false);

@@ -522,7 +522,7 @@ namespace VALLATRO.HK
 			AA4.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHBlue"+","+"COLORBlue");
 			
 			// Mode 22 colours candles against the pivot pair. Red marks a close below PLmn, blue
-			// marks a close at or above PLmx, and gold marks a close strictly between them.
+			// marks a close at or above PLmx, and gold marks a close between them (or on PLmn).
 			var AA5=IF(DALDARA==22 & CLOSE < PLmn & Closeup,STOCK,(FormulaData)Double.NaN);
 
 			AA5.Name= "AA5";
@@ -543,12 +543,12 @@ namespace VALLATRO.HK
 			AA8.Name= "AA8";
 			AA8.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHBlue"+","+"COLORBlue");
 			
-			var AA9=IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,(FormulaData)Double.NaN);
+			var AA9=IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,(FormulaData)Double.NaN);
 
 			AA9.Name= "AA9";
 			AA9.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHWhite"+","+"COLORGold");
 			
-			var AA10=IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,(FormulaData)Double.NaN);
+			var AA10=IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,(FormulaData)Double.NaN);
 
 			AA10.Name= "AA10";
 			AA10.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHGold"+","+"COLORGold");
@@ -575,12 +575,12 @@ namespace VALLATRO.HK
 			AA14.Name= "AA14";
 			AA14.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHBlue"+","+"COLORBlue");
 			
-			var AA15=IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,(FormulaData)Double.NaN);
+			var AA15=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,(FormulaData)Double.NaN);
 
 			AA15.Name= "AA15";
 			AA15.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHWhite"+","+"COLORGold");
 			
-			var AA16=IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,(FormulaData)Double.NaN);
+			var AA16=IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,(FormulaData)Double.NaN);
 
 			AA16.Name= "AA16";
 			AA16.SetAttrs("width2"+","+"MONOSTOCK"+","+"BRUSHGold"+","+"COLORGold");

@@ -419,7 +419,7 @@ namespace VALLATRO.HK
         	FormulaData fml14D = IF(DALDARA == 1 & fmldd >= REF(fmldd, 1) & fml13cd, STOCK, IF(DALDARA == 2 & fmltr1a == 1 & fml13cd, STOCK, IF(DALDARA == 3 & fmltr2a == 1 & fml13cd, STOCK, IF(DALDARA == 4 & fmltr3a == 1 & fml13cd, STOCK, IF(DALDARA == 5 & fmltr4a == 1 & fml13cd, STOCK, IF(DALDARA == 6 & fmltr5a == 1 & fml13cd, STOCK, IF(DALDARA == 7 & fmltr6a == 1 & fml13cd, STOCK, IF(DALDARA == 8 & fmltr7a == 1 & fml13cd, STOCK, IF(DALDARA == 9 & fmltr8a == 1 & fml13cd, STOCK, IF(DALDARA == 10 & fmltr9a == 1 & fml13cd, STOCK, IF(DALDARA == 11 & fmltr10a == 1 & fml13cd, STOCK, IF(DALDARA == 12 & fmltr11a == 1 & fml13cd, STOCK, IF(DALDARA == 13 & fmltr12a == 1 & fml13cd, STOCK, IF(DALDARA == 14 & fmltr13a == 1 & fml13cd, STOCK, IF(DALDARA == 15 & fmltr14a == 1 & fml13cd, STOCK, IF(DALDARA == 16 & fmltr15a == 1 & fml13cd, STOCK, IF(DALDARA == 17 & fmltr16a == 1 & fml13cd, STOCK, IF(DALDARA == 18 & fmltr17a == 1 & fml13cd, STOCK, IF(DALDARA == 19 & fmltr18a == 1 & fml13cd, STOCK, IF(DALDARA == 20 & fmltr19a == 1 & fml13cd, STOCK, IF(DALDARA == 21 & fmltr20a == 1 & fml13cd, STOCK, double.NaN)))))))))))))))))))));
             fml14D.Name = "AA4"; fml14D.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 splits the bars by the close: below PLmn is red, at or above PLmx is blue,
-            // and strictly between is gold. A close exactly equal to PLmn matches none of these.
+            // and between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
             FormulaData fml14E = IF(DALDARA == 22 & CLOSE < fmldd4_5 & fml13cu, STOCK, double.NaN);
             fml14E.Name = "AA5"; fml14E.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData fml14F = IF(DALDARA == 22 & CLOSE < fmldd4_5 & fml13cd, STOCK, double.NaN);
@@ -428,12 +428,12 @@ namespace VALLATRO.HK
             fml14G.Name = "AA7"; fml14G.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData fml14H = IF(DALDARA == 22 & CLOSE >= fmldd4_4 & fml13cd, STOCK, double.NaN);
             fml14H.Name = "AA8"; fml14H.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData fml14I = IF(DALDARA == 22 & CLOSE > fmldd4_5 & CLOSE < fmldd4_4 & fml13cu, STOCK, double.NaN);
+            FormulaData fml14I = IF(DALDARA == 22 & CLOSE >= fmldd4_5 & CLOSE < fmldd4_4 & fml13cu, STOCK, double.NaN);
             fml14I.Name = "AA9"; fml14I.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        	FormulaData fml14J = IF(DALDARA == 22 & CLOSE > fmldd4_5 & CLOSE < fmldd4_4 & fml13cd, STOCK, double.NaN);
+        	FormulaData fml14J = IF(DALDARA == 22 & CLOSE >= fmldd4_5 & CLOSE < fmldd4_4 & fml13cd, STOCK, double.NaN);
             fml14J.Name = "AA10"; fml14J.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same three-way split against the lower and higher of Tenkan and
-            // Kijun. A close exactly equal to MnTK gets no colour.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData fml14K = IF(DALDARA == 23 & CLOSE < fml11 & fml13cu, STOCK, double.NaN);
             fml14K.Name = "AA11"; fml14K.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData fml14L = IF(DALDARA == 23 & CLOSE < fml11 & fml13cd, STOCK, double.NaN);
@@ -442,9 +442,9 @@ namespace VALLATRO.HK
             fml14M.Name = "AA13"; fml14M.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData fml14N = IF(DALDARA == 23 & CLOSE >= fml12 & fml13cd, STOCK, double.NaN);
             fml14N.Name = "AA14"; fml14N.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData fml14O = IF(DALDARA == 23 & CLOSE > fml11 & CLOSE < fml12 & fml13cu, STOCK, double.NaN);
+            FormulaData fml14O = IF(DALDARA == 23 & CLOSE >= fml11 & CLOSE < fml12 & fml13cu, STOCK, double.NaN);
             fml14O.Name = "AA15"; fml14O.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData fml14P = IF(DALDARA == 23 & CLOSE > fml11 & CLOSE < fml12 & fml13cd, STOCK, double.NaN);
+            FormulaData fml14P = IF(DALDARA == 23 & CLOSE >= fml11 & CLOSE < fml12 & fml13cd, STOCK, double.NaN);
             fml14P.Name = "AA16"; fml14P.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 

@@ -270,8 +270,7 @@ namespace VALLATRO.HK
             __AA4.Name = "AA4";
             __AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars by where the close sits against the band between the two lagged
-            // three-bar averages. A close exactly equal to PLmn matches none of AA5 to AA10, so
-            // that bar is left unpainted.
+            // three-bar averages. A close exactly on PLmn, below PLmx, is gold.
             var __AA5 = FormulaBase.IF((DALDARA == 22) & (CLOSE < __PLmn) & __Closeup, STOCK, double.NaN);
             __AA5.Name = "AA5";
             __AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -284,16 +283,16 @@ namespace VALLATRO.HK
             var __AA8 = FormulaBase.IF((DALDARA == 22) & (CLOSE >= __PLmx) & __CloseDn, STOCK, double.NaN);
             __AA8.Name = "AA8";
             __AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Strict inequalities on both sides: a close equal to PLmn falls in no pivot series,
-            // while a close equal to PLmx is already taken by AA7 and AA8.
-            var __AA9 = FormulaBase.IF((DALDARA == 22) & (CLOSE > __PLmn) & (CLOSE < __PLmx) & __Closeup, STOCK, double.NaN);
+            // A close equal to PLmn is gold here, while a close equal to PLmx is already taken
+            // by AA7 and AA8.
+            var __AA9 = FormulaBase.IF((DALDARA == 22) & (CLOSE >= __PLmn) & (CLOSE < __PLmx) & __Closeup, STOCK, double.NaN);
             __AA9.Name = "AA9";
             __AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var __AA10 = FormulaBase.IF((DALDARA == 22) & (CLOSE > __PLmn) & (CLOSE < __PLmx) & __CloseDn, STOCK, double.NaN);
+            var __AA10 = FormulaBase.IF((DALDARA == 22) & (CLOSE >= __PLmn) & (CLOSE < __PLmx) & __CloseDn, STOCK, double.NaN);
             __AA10.Name = "AA10";
             __AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA 23 repeats the pivot colouring against the Tenkan/Kijun band, and a close equal
-            // to MnTK is likewise left unpainted.
+            // DALDARA 23 repeats the pivot colouring against the Tenkan/Kijun band, and a close
+            // exactly on MnTK, below MxTK, is gold.
             var __AA11 = FormulaBase.IF((DALDARA == 23) & (CLOSE < __MnTK) & __Closeup, STOCK, double.NaN);
             __AA11.Name = "AA11";
             __AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -306,10 +305,10 @@ namespace VALLATRO.HK
             var __AA14 = FormulaBase.IF((DALDARA == 23) & (CLOSE >= __MxTK) & __CloseDn, STOCK, double.NaN);
             __AA14.Name = "AA14";
             __AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var __AA15 = FormulaBase.IF((DALDARA == 23) & (CLOSE > __MnTK) & (CLOSE < __MxTK) & __Closeup, STOCK, double.NaN);
+            var __AA15 = FormulaBase.IF((DALDARA == 23) & (CLOSE >= __MnTK) & (CLOSE < __MxTK) & __Closeup, STOCK, double.NaN);
             __AA15.Name = "AA15";
             __AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var __AA16 = FormulaBase.IF((DALDARA == 23) & (CLOSE > __MnTK) & (CLOSE < __MxTK) & __CloseDn, STOCK, double.NaN);
+            var __AA16 = FormulaBase.IF((DALDARA == 23) & (CLOSE >= __MnTK) & (CLOSE < __MxTK) & __CloseDn, STOCK, double.NaN);
             __AA16.Name = "AA16";
             __AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             base.SETTEXTVISIBLE(__AA1, false);

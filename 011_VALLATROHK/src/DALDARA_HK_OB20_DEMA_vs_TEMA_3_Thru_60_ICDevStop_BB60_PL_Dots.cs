@@ -744,9 +744,8 @@ namespace VALLATRO.HK
             double.NaN))))))))))))))))))))) ; AA4.Name = "AA4" ; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue") ; 
 
             // Mode 22 splits bars by where the close sits against the larger and smaller of the
-            // two three-bar pivot lines. A close exactly equal to PLmn matches neither below nor
-            // between, so that bar gets no colour in this mode. When PLmn equals PLmx, a close at
-            // that value falls in the above group.
+            // two three-bar pivot lines. A close exactly on PLmn, below PLmx, is gold. When PLmn
+            // equals PLmx, a close at that value falls in the above group.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN) ; AA5.Name = "AA5" ; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed") ; 
 
             FormulaData AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN) ; AA6.Name = "AA6" ; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed") ; 
@@ -755,12 +754,12 @@ namespace VALLATRO.HK
 
             FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN) ; AA8.Name = "AA8" ; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue") ; 
 
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN) ; AA9.Name = "AA9" ; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold") ; 
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN) ; AA9.Name = "AA9" ; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold") ; 
 
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN) ; AA10.Name = "AA10" ; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold") ; 
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN) ; AA10.Name = "AA10" ; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold") ; 
 
             // Mode 23 uses the same three-way split against the larger and smaller of Tenkan and
-            // Kijun. A close exactly equal to MnTK, with MnTK below MxTK, is left uncoloured.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN) ; AA11.Name = "AA11" ; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed") ; 
 
             FormulaData AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, double.NaN) ; AA12.Name = "AA12" ; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed") ; 
@@ -769,9 +768,9 @@ namespace VALLATRO.HK
 
             FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN) ; AA14.Name = "AA14" ; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue") ; 
 
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN) ; AA15.Name = "AA15" ; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold") ; 
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN) ; AA15.Name = "AA15" ; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold") ; 
 
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN) ; AA16.Name = "AA16" ; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold") ; 
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN) ; AA16.Name = "AA16" ; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold") ; 
 
             SETTEXTVISIBLE(AA1, false);
 

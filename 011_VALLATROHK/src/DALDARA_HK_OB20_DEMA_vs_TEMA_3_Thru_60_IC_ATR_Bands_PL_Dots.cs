@@ -583,9 +583,8 @@ namespace VALLATRO.HK
             xAA4.Name = "AA4";
             xAA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // DALDARA 22 colours against the pivot range PLmn..PLmx. A close exactly equal to PLmn
-            // satisfies none of AA5, AA7 or AA9, because the first uses < and the middle band uses
-            // strict >, so that bar stays unpainted. A close equal to PLmx falls into AA7/AA8.
+            // DALDARA 22 colours against the pivot range PLmn..PLmx. A close exactly on PLmn,
+            // below PLmx, is gold. A close equal to PLmx falls into AA7/AA8.
             FormulaData xAA5 = IF((DALDARA == 22) & CLOSE < PLmn & xClose, STOCK, double.NaN);
             xAA5.Name = "AA5";
             xAA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -602,17 +601,16 @@ namespace VALLATRO.HK
             xAA8.Name = "AA8";
             xAA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData xAA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & xClose, STOCK, double.NaN);
+            FormulaData xAA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & xClose, STOCK, double.NaN);
             xAA9.Name = "AA9";
             xAA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData xAA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & xCloseD, STOCK, double.NaN);
+            FormulaData xAA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & xCloseD, STOCK, double.NaN);
             xAA10.Name = "AA10";
             xAA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // DALDARA 23 uses the Tenkan/Kijun range with the same boundary rule as DALDARA 22: a close
-            // equal to MnTK is not painted. When Tenkan equals Kijun, MnTK equals MxTK, so the
-            // middle gold band is empty.
+            // A close exactly on MnTK, below MxTK, is gold. When Tenkan equals Kijun, MnTK equals MxTK,
+            // so the middle gold band is empty.
             FormulaData xAA11 = IF((DALDARA == 23) & CLOSE < MnTK & xClose, STOCK, double.NaN);
             xAA11.Name = "AA11";
             xAA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -629,11 +627,11 @@ namespace VALLATRO.HK
             xAA14.Name = "AA14";
             xAA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData xAA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & xClose, STOCK, double.NaN);
+            FormulaData xAA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & xClose, STOCK, double.NaN);
             xAA15.Name = "AA15";
             xAA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData xAA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & xCloseD, STOCK, double.NaN);
+            FormulaData xAA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & xCloseD, STOCK, double.NaN);
             xAA16.Name = "AA16";
             xAA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -520,10 +520,9 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 compares the close with the envelope of DD and its one-bar-lagged copy.
             // Below the lower line the bar is red, at or above the upper line it is blue, and
-            // strictly between the two it is gold. A close exactly equal to C2 while below C1
-            // matches none of the three tests, so that bar is left uncoloured. When DD equals DD1,
-            // C1 and C2 coincide, the gold band is empty, and a close equal to C1 takes the blue
-            // branch.
+            // between the two (or on the lower line) it is gold. A close exactly on C2, below C1,
+            // is gold. When DD equals DD1, C1 and C2 coincide, the gold band is empty, and a close
+            // equal to C1 takes the blue branch.
             AA5 = IF(DALDARA == 22 & CLOSE < C2 & Closeup, STOCK, NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -536,15 +535,14 @@ namespace VALLATRO.HK
             AA8 = IF(DALDARA == 22 & CLOSE >= C1 & CloseDn, STOCK, NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA9 = IF(DALDARA == 22 & CLOSE > C2 & CLOSE < C1 & Closeup, STOCK, NaN);
+            AA9 = IF(DALDARA == 22 & CLOSE >= C2 & CLOSE < C1 & Closeup, STOCK, NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10 = IF(DALDARA == 22 & CLOSE > C2 & CLOSE < C1 & CloseDn, STOCK, NaN);
+            AA10 = IF(DALDARA == 22 & CLOSE >= C2 & CLOSE < C1 & CloseDn, STOCK, NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 applies the same three-zone rule to the Tenkan/Kijun envelope, with BL as
-            // the lower line and BR as the upper. A close exactly on BL while below BR is left
-            // uncoloured.
+            // the lower line and BR as the upper. A close exactly on BL, below BR, is gold.
             AA11 = IF(DALDARA == 23 & CLOSE < BL & Closeup, STOCK, NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -557,10 +555,10 @@ namespace VALLATRO.HK
             AA14 = IF(DALDARA == 23 & CLOSE >= BR & CloseDn, STOCK, NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15 = IF(DALDARA == 23 & CLOSE > BL & CLOSE < BR & Closeup, STOCK, NaN);
+            AA15 = IF(DALDARA == 23 & CLOSE >= BL & CLOSE < BR & Closeup, STOCK, NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16 = IF(DALDARA == 23 & CLOSE > BL & CLOSE < BR & CloseDn, STOCK, NaN);
+            AA16 = IF(DALDARA == 23 & CLOSE >= BL & CLOSE < BR & CloseDn, STOCK, NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

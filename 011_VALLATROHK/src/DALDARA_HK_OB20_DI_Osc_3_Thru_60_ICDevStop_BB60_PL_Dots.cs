@@ -678,8 +678,7 @@ namespace VALLATRO.HK
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
 			// DALDARA 22 colours bars by where the close sits against the band between DD and DD1. A
-			// close exactly equal to PLmn meets none of AA5, AA7 or AA9, so that bar is left
-			// undrawn.
+			// close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF((DALDARA == 22 & CLOSE < PLmn & Closeup), STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -696,13 +695,12 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// The inside case is strict on both ends. A close equal to PLmx is taken by AA7 or AA8
-			// through their >=, not by this series.
-			FormulaData AA9 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN);
+			// A close equal to PLmx is taken by AA7 or AA8 through their >=, not by this series.
+			FormulaData AA9 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA10 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
+			FormulaData AA10 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
@@ -725,11 +723,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA15 = IF((DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN);
+			FormulaData AA15 = IF((DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA16 = IF((DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
+			FormulaData AA16 = IF((DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

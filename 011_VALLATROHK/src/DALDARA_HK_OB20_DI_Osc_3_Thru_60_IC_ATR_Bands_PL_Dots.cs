@@ -297,14 +297,12 @@ namespace VALLATRO.HK {
             var AA8 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = ("AA8");
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The in-between band uses strict > and <, while the red test uses < PLmn and the blue
-            // test uses >= PLmx. A close exactly equal to PLmn matches none of AA5..AA10, and
-            // neither does any bar where PLmn equals PLmx; such bars get no colour in this mode.
-            // The same holds for MnTK and MxTK in AA11..AA16.
-            var AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // , while the red test uses < PLmn and the blue test uses >= PLmx. A close exactly on
+            // PLmn, below PLmx, is gold. The same holds for MnTK and MxTK in AA11..AA16.
+            var AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = ("AA9");
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            var AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = ("AA10");
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -319,10 +317,10 @@ namespace VALLATRO.HK {
             var AA14 = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = ("AA14");
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            var AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = ("AA15");
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            var AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = ("AA16");
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

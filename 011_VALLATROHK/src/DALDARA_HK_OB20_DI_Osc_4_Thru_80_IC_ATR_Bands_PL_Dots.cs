@@ -312,9 +312,8 @@ FormulaData AA4 = IF(DALDARA == 1 & Total >=REF(Total,1) & CloseDn, STOCK, IF(DA
 		AA4.Name="AA4"; 
 		AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// Mode 22 colours against the band between the 3-bar average and its prior value. If the close
-// equals PLmn exactly while PLmn is below PLmx, none of AA5 to AA10 matches and the bar stays
-// uncoloured.
+// Mode 22 colours against the band between the 3-bar average and its prior value. A close
+// exactly on PLmn, below PLmx, is gold.
 FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name="AA5"; 
 		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -327,14 +326,14 @@ FormulaData AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN)
 FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name="AA8"; 
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name="AA9"; 
+FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name="AA9"; 
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name="AA10"; 
+FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name="AA10"; 
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 // Mode 23 uses the same three zones, set between Tenkan and Kijun instead. A close exactly on
-// MnTK, below a higher MxTK, is also left uncoloured.
+// MnTK, below MxTK, is gold.
 FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name="AA11"; 
 		AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -349,10 +348,10 @@ FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name="AA15"; 
+FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name="AA15"; 
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name="AA16"; 
+FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name="AA16"; 
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
   

@@ -382,13 +382,12 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Between the two trend lines is gold. A close exactly equal to the lower line meets
-            // neither this test nor the red one and stays uncoloured.
-            FormulaData AA9 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx) & Closeup, STOCK,
+            // Between the two trend lines is gold. A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA9 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx) & Closeup, STOCK,
                 double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx) & CloseDn, STOCK,
+            FormulaData AA10 = IF((DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx) & CloseDn, STOCK,
                 double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -407,13 +406,12 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MXTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly on the lower of Tenkan/Kijun is neither below it nor strictly
-            // between, so that bar stays uncoloured.
-            FormulaData AA15 = IF((DALDARA == 23 & CLOSE > MNTK & CLOSE < MXTK) & Closeup, STOCK,
+            // A close exactly on MNTK, below MXTK, is gold.
+            FormulaData AA15 = IF((DALDARA == 23 & CLOSE >= MNTK & CLOSE < MXTK) & Closeup, STOCK,
                 double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 23 & CLOSE > MNTK & CLOSE < MXTK) & CloseDn, STOCK,
+            FormulaData AA16 = IF((DALDARA == 23 & CLOSE >= MNTK & CLOSE < MXTK) & CloseDn, STOCK,
                 double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

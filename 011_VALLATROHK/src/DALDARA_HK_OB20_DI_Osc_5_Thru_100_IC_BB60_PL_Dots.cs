@@ -254,7 +254,7 @@ public class DALDARA_HK_OB20_DI_Osc_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
         AA4.Name="AA4";
         AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         // Mode 22 compares the close with the pivot band bounded by PLmn and PLmx. It is red below
-        // the band, blue at or above the top and gold strictly inside.
+        // the band, blue at or above the top and gold inside (or on PLmn).
         var AA5=IF((DALDARA==22)&CLOSE<PLmn&Closeup,STOCK,Double.NaN);
         AA5.Name="AA5";
         AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -267,10 +267,10 @@ public class DALDARA_HK_OB20_DI_Osc_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
         var AA8=IF((DALDARA==22)&CLOSE>=PLmx&CloseDn,STOCK,Double.NaN);
         AA8.Name="AA8";
         AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA9=IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&Closeup,STOCK,Double.NaN);
+        var AA9=IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&Closeup,STOCK,Double.NaN);
         AA9.Name="AA9";
         AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA10=IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&CloseDn,STOCK,Double.NaN);
+        var AA10=IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&CloseDn,STOCK,Double.NaN);
         AA10.Name="AA10";
         AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
@@ -288,10 +288,10 @@ public class DALDARA_HK_OB20_DI_Osc_5_Thru_100_IC_BB60_PL_Dots : FormulaBase
         var AA14=IF((DALDARA==23)&CLOSE>=MxTK&CloseDn,STOCK,Double.NaN);
         AA14.Name="AA14";
         AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA15=IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&Closeup,STOCK,Double.NaN);
+        var AA15=IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&Closeup,STOCK,Double.NaN);
         AA15.Name="AA15";
         AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA16=IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&CloseDn,STOCK,Double.NaN);
+        var AA16=IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&CloseDn,STOCK,Double.NaN);
         AA16.Name="AA16";
         AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -852,7 +852,7 @@ namespace VALLATRO.HK
 			Ass06.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 	
 			// PLmn and PLmx are the lower and upper of the last two DD values. The three DALDARA == 22
-			// pairs paint below the ribbon red, at or above it blue, and strictly inside it gold.
+			// pairs paint below the ribbon red, at or above it blue, and inside it (or on PLmn) gold.
 			var Ass07 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN); 
 			Ass07.Name = "AA5"; 
 			Ass07.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
@@ -869,16 +869,16 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8"; 
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			
-			var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
+			var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
 			AA9.Name = "AA9"; 
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
 			
-			var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
+			var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
 			AA10.Name = "AA10"; 
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			
 			// MnTK and MxTK are the lower and upper of Tenkan and Kijun. A close at or above both
-			// is blue, below both is red, and strictly between them is gold.
+			// is blue, below both is red, and between them (or on MnTK) is gold.
 			var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN); 
 			AA11.Name = "AA11"; 
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
@@ -895,11 +895,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14"; 
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			
-			var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
+			var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
 			AA15.Name = "AA15"; 
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
 
-			var AA16 = IF(DALDARA ==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
+			var AA16 = IF(DALDARA ==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
 			AA16.Name = "AA16"; 
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 

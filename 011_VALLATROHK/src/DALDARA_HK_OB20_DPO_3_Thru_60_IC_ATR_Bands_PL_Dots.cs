@@ -278,8 +278,7 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours bars by where the close sits against the two-bar pivot range, PLmn
-            // and PLmx. A close exactly equal to PLmn matches none of AA5 to AA10, so that bar is
-            // left uncoloured.
+            // and PLmx. A close exactly on PLmn, below PLmx, is gold.
             var AA5 = IF((DALDARA == 22) & ((CLOSE < PLmn) & Closeup), STOCK, double.NaN); AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -292,16 +291,15 @@ namespace VALLATRO.HK
             var AA8 = IF((DALDARA == 22) & ((CLOSE >= PLmx) & Closedn), STOCK, double.NaN); AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Strict bounds on both sides put a close inside the pivot range in gold. A close at
-            // PLmx falls to AA7 or AA8 instead.
-            var AA9 = IF((DALDARA == 22) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
+            // A close at PLmx falls to AA7 or AA8 instead.
+            var AA9 = IF((DALDARA == 22) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA10 = IF((DALDARA == 22) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & Closedn, STOCK, double.NaN); AA10.Name = "AA10";
+            var AA10 = IF((DALDARA == 22) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & Closedn, STOCK, double.NaN); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 applies the same three-way split against the Tenkan/Kijun range, MnTK and
-            // MxTK. A close exactly at MnTK is again left uncoloured.
+            // MxTK. A close exactly on MnTK, below MxTK, is gold.
             var AA11 = IF((DALDARA == 23) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -314,10 +312,10 @@ namespace VALLATRO.HK
             var AA14 = IF((DALDARA == 23) & (CLOSE >= MxTK) & Closedn, STOCK, double.NaN); AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
+            var AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closedn, STOCK, double.NaN); AA16.Name = "AA16";
+            var AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closedn, STOCK, double.NaN); AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);

@@ -706,8 +706,7 @@ FormulaData AA4 = IF ((DALDARA == 1) & (Total >= REF(Total,1))& CloseDn ,STOCK, 
 AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // DALDARA 22 colours by the close against the two lagged three-bar typical-price averages. A close
-// exactly equal to PLmn, when PLmn is below PLmx, meets none of the three conditions and gets no
-// coloured bar.
+// exactly on PLmn, below PLmx, is gold.
 FormulaData AA5 = IF ((DALDARA == 22) & (CLOSE < PLmn) & Closeup ,STOCK, Double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -720,15 +719,15 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA8 = IF ((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn ,STOCK, Double.NaN);
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA9 = IF ((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup,STOCK, Double.NaN);
+FormulaData AA9 = IF ((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup,STOCK, Double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10 = IF ((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn,STOCK, Double.NaN);
+FormulaData AA10 = IF ((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn,STOCK, Double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-// DALDARA 23 uses the lower and higher of Tenkan and Kijun. A close exactly equal to MnTK, when MnTK
-// is below MxTK, fits no branch and is left uncoloured.
+// DALDARA 23 uses the lower and higher of Tenkan and Kijun. A close exactly on MnTK, below MxTK, is
+// gold.
 FormulaData AA11 = IF ((DALDARA == 23) & (CLOSE < MnTK ) & Closeup,STOCK, Double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -741,10 +740,10 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 FormulaData AA14 = IF ((DALDARA == 23) & (CLOSE >= MxTK ) & CloseDn,STOCK, Double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15 = IF ((DALDARA == 23) & (CLOSE > MnTK ) & (CLOSE < MxTK ) & Closeup,STOCK, Double.NaN);
+FormulaData AA15 = IF ((DALDARA == 23) & (CLOSE >= MnTK ) & (CLOSE < MxTK ) & Closeup,STOCK, Double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16 = IF ((DALDARA == 23) & (CLOSE > MnTK ) & (CLOSE < MxTK ) & CloseDn,STOCK, Double.NaN);
+FormulaData AA16 = IF ((DALDARA == 23) & (CLOSE >= MnTK ) & (CLOSE < MxTK ) & CloseDn,STOCK, Double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(AA1, false);

@@ -310,7 +310,7 @@ namespace VALLATRO.HK
 
 
             // Mode 22 colours bars against the band between DD and DD1. Below PLmn is red, at or
-            // above PLmx is blue, and strictly inside the band is gold.
+            // above PLmx is blue, and inside the band (or on PLmn) is gold.
             FormulaData AA5 = IF((DALDARA == 22) & CLOSE<PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -323,10 +323,10 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF((DALDARA == 22) & CLOSE>=PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF((DALDARA == 22) & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF((DALDARA == 22) & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 22) & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF((DALDARA == 22) & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -344,10 +344,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF((DALDARA == 23) & CLOSE>=MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((DALDARA == 23) & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF((DALDARA == 23) & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 23) & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF((DALDARA == 23) & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");          
      

@@ -448,14 +448,13 @@ AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-// The gold band uses strict bounds. A close exactly on PLmn, while PLmn is below PLmx, matches
-// none of AA5 to AA10 and gets no marker.
-FormulaData AA9= IF((DALDARA==22) & CLOSE > PLmn &  CLOSE < PLmx &  Closeup , STOCK,  NaN);
+// A close exactly on PLmn, below PLmx, is gold.
+FormulaData AA9= IF((DALDARA==22) & CLOSE >= PLmn &  CLOSE < PLmx &  Closeup , STOCK,  NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-FormulaData AA10= IF((DALDARA==22) & CLOSE > PLmn &  CLOSE < PLmx &  CloseDn , STOCK,  NaN);
+FormulaData AA10= IF((DALDARA==22) & CLOSE >= PLmn &  CLOSE < PLmx &  CloseDn , STOCK,  NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -482,12 +481,12 @@ AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-FormulaData AA15= IF((DALDARA==23) &  CLOSE > MnTK &  CLOSE < MxTK &  Closeup , STOCK,  NaN);
+FormulaData AA15= IF((DALDARA==23) &  CLOSE >= MnTK &  CLOSE < MxTK &  Closeup , STOCK,  NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-FormulaData AA16= IF((DALDARA==23) &  CLOSE > MnTK &  CLOSE < MxTK &  CloseDn , STOCK,  NaN);
+FormulaData AA16= IF((DALDARA==23) &  CLOSE >= MnTK &  CLOSE < MxTK &  CloseDn , STOCK,  NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

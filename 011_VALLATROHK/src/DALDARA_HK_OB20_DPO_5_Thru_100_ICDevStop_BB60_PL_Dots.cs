@@ -618,8 +618,8 @@ namespace VALLATRO.HK
             U4.Name = "AA4";
             U4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 compares the close with the three-bar ribbon. Below PLmn is weak (red), at or
-            // above PLmx is strong (blue), and strictly between the two is gold. A close exactly
-            // equal to PLmn, when PLmn is less than PLmx, matches none of the three tests.
+            // above PLmx is strong (blue), and between the two (or on PLmn) is gold. A close exactly
+            // on PLmn, below PLmx, is gold.
             var U5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             U5.Name = "AA5";
             U5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -632,10 +632,10 @@ namespace VALLATRO.HK
             var U7 = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             U7.Name = "AA8";
             U7.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var U8 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            var U8 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             U8.Name = "AA9";
             U8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var U9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            var U9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             U9.Name = "AA10";
             U9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three zones, taken against the lower (MnTK) and upper (MxTK) of
@@ -652,10 +652,10 @@ namespace VALLATRO.HK
             var U13 = IF((DALDARA == 23) & CLOSE >= VL & CloseDn, STOCK, double.NaN);
             U13.Name = "AA14";
             U13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var U14 = IF((DALDARA == 23) & CLOSE > ILa & CLOSE < VL & Closeup, STOCK, double.NaN);
+            var U14 = IF((DALDARA == 23) & CLOSE >= ILa & CLOSE < VL & Closeup, STOCK, double.NaN);
             U14.Name = "AA15";
             U14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var U15 = IF((DALDARA == 23) & CLOSE > ILa & CLOSE < VL & CloseDn, STOCK, double.NaN);
+            var U15 = IF((DALDARA == 23) & CLOSE >= ILa & CLOSE < VL & CloseDn, STOCK, double.NaN);
             U15.Name = "AA16";
             U15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(U1, false);

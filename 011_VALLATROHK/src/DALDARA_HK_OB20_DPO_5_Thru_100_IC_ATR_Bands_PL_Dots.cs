@@ -362,7 +362,7 @@ AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 // DALDARA 22 colours the bar by where the close sits against the pivot band PLmn to PLmx. A close
-// exactly equal to PLmn matches none of AA5 to AA10, so that bar is left unpainted.
+// exactly on PLmn, below PLmx, is gold.
 FormulaData AA5 = IF ((DALDARA == 22) & CLOSE<PLmn & (Closeup), STOCK, double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -379,16 +379,16 @@ FormulaData AA8 = IF ((DALDARA == 22) & CLOSE>=PLmx & ( CloseDn), STOCK, double.
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA9 = IF ((DALDARA == 22) & CLOSE>PLmn & CLOSE<PLmx & ( Closeup), STOCK, double.NaN);
+FormulaData AA9 = IF ((DALDARA == 22) & CLOSE>=PLmn & CLOSE<PLmx & ( Closeup), STOCK, double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA10 = IF ((DALDARA == 22) & CLOSE>PLmn & CLOSE<PLmx & ( CloseDn), STOCK, double.NaN);
+FormulaData AA10 = IF ((DALDARA == 22) & CLOSE>=PLmn & CLOSE<PLmx & ( CloseDn), STOCK, double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-// DALDARA 23 applies the same zone rule against the Tenkan/Kijun band MnTK to MxTK. A close exactly at
-// MnTK is likewise left unpainted.
+// DALDARA 23 applies the same zone rule against the Tenkan/Kijun band MnTK to MxTK. A close exactly on
+// MnTK, below MxTK, is gold.
 FormulaData AA11 = IF ((DALDARA == 23) & CLOSE<MnTK & ( Closeup), STOCK, double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -405,11 +405,11 @@ FormulaData AA14 = IF ((DALDARA == 23) & CLOSE>=MxTK & ( CloseDn), STOCK, double
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA15 = IF ((DALDARA == 23) & CLOSE>MnTK & CLOSE<MxTK & ( Closeup), STOCK, double.NaN);
+FormulaData AA15 = IF ((DALDARA == 23) & CLOSE>=MnTK & CLOSE<MxTK & ( Closeup), STOCK, double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA16 = IF ((DALDARA == 23) & CLOSE>MnTK & CLOSE<MxTK & ( CloseDn), STOCK, double.NaN);
+FormulaData AA16 = IF ((DALDARA == 23) & CLOSE>=MnTK & CLOSE<MxTK & ( CloseDn), STOCK, double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");    
 

@@ -399,9 +399,8 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// DALDARA 22 places the close against the band between DD and DD1. A close exactly equal
-			// to PLmn while PLmx is higher satisfies none of AA5 to AA10, so that bar keeps its
-			// default look.
+			// DALDARA 22 places the close against the band between DD and DD1. A close exactly on
+			// PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF(DALDARA == 22 & this.CLOSE < PLmn & Closeup, this.STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -418,16 +417,16 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN);
+			FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN);
+			FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
-			// DALDARA 23 does the same against the Tenkan/Kijun band. A close exactly on MnTK, with
-			// MnTK below MxTK, is drawn by none of AA11 to AA16.
+			// DALDARA 23 does the same against the Tenkan/Kijun band. A close exactly on MnTK,
+			// below MxTK, is gold.
 			FormulaData AA11 = IF(DALDARA == 23 & this.CLOSE < MnTK & Closeup, this.STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -444,11 +443,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
+			FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
+			FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

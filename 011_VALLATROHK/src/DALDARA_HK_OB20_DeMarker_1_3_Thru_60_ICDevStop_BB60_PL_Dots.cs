@@ -925,9 +925,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 compares the close to the pivot range. Below PLmn is red, at or above PLmx
-            // is blue, and strictly inside is gold. A close exactly equal to PLmn while PLmn is
-            // below PLmx matches none of the three, so that bar is left unpainted. When PLmn
-            // equals PLmx, a close at that value goes to the blue series.
+            // is blue, and inside (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+            // gold. When PLmn equals PLmx, a close at that value goes to the blue series.
             AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, NULL);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -940,14 +939,14 @@ namespace VALLATRO.HK
             AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, NULL);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NULL);
+            AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NULL);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NULL);
+            AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NULL);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 23 repeats the mode 22 split against MnTK and MxTK instead, with the same gap
-            // at a close equal to MnTK.
+            // Mode 23 repeats the mode 22 split against MnTK and MxTK instead, with the same
+            // rule at a close equal to MnTK.
             AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, NULL);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -960,10 +959,10 @@ namespace VALLATRO.HK
             AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, NULL);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NULL);
+            AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NULL);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NULL);
+            AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NULL);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             this.SETTEXTVISIBLE(AA1, false);

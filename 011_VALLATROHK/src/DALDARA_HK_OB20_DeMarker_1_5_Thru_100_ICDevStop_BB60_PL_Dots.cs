@@ -437,9 +437,8 @@ namespace VALLATRO.HK
 		AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
     
     
-    // Mode 22 colours bars by the close's position against the DD band. A close exactly on PLmn
-    // paints none of AA5..AA10, because the gold test needs a strict > PLmn and the red test needs
-    // < PLmn.
+    // Mode 22 colours bars by the close's position against the DD band. A close exactly on PLmn,
+    // below PLmx, is gold.
     var AA5 = IF( DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK, double.NaN); 
     AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
     
@@ -456,10 +455,10 @@ namespace VALLATRO.HK
     
     //GOLD 
     
-    var AA9 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , double.NaN); 
+    var AA9 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK , double.NaN); 
     		AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
     		
-    var AA10 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , double.NaN); 
+    var AA10 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK , double.NaN); 
     		AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
     		
     //RED
@@ -480,10 +479,10 @@ namespace VALLATRO.HK
     						
     //GOLD
     
-    var AA15 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK &  Closeup, STOCK , double.NaN);
+    var AA15 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK &  Closeup, STOCK , double.NaN);
     						AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
     						
-    var AA16 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK , double.NaN);
+    var AA16 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK , double.NaN);
     						AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 SETTEXTVISIBLE(AA1,false);

@@ -1659,8 +1659,7 @@ AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
 // DALDARA 22 compares the close with the two-bar envelope of DD. Below PLmn is red, at or above PLmx
-// is blue, and strictly between the two is gold. A close exactly equal to PLmn while still below
-// PLmx matches none of these tests and is left unpainted.
+// is blue, and between the two (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
 FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup
       , STOCK, Double.NaN);
 
@@ -1697,7 +1696,7 @@ AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
 
-FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup
+FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup
       , STOCK, Double.NaN);
 
 AA9.Name = "AA9";
@@ -1706,7 +1705,7 @@ AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
 
-FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn
+FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn
       , STOCK, Double.NaN);
 
 AA10.Name = "AA10";
@@ -1716,7 +1715,7 @@ AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 // DALDARA 23 applies the same three zones to the lower and higher of Tenkan and Kijun. A close exactly
-// on MnTK, while below MxTK, is likewise left unpainted.
+// on MnTK, below MxTK, is gold.
 FormulaData AA11 = IF((DALDARA == 23) & CLOSE < MnTK & Closeup
       , STOCK, Double.NaN);
 
@@ -1753,7 +1752,7 @@ AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
 
-FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup
+FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup
       , STOCK, Double.NaN);
 
 AA15.Name = "AA15";
@@ -1762,7 +1761,7 @@ AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
 
-FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn
+FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn
       , STOCK, Double.NaN);
 
 AA16.Name = "AA16";

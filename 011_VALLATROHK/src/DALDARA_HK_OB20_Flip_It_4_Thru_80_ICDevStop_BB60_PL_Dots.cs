@@ -1260,8 +1260,8 @@ namespace VALLATRO.HK
           AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         }
         // Mode 22 compares the close with PLmn/PLmx: below the pair is red, at or above the upper
-        // one is blue, and strictly between is gold. A close exactly equal to PLmn while PLmn <
-        // PLmx lands in none of the three and is not coloured.
+        // one is blue, and between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+        // gold.
         FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
         {
           AA5.Name = "AA5";
@@ -1282,19 +1282,18 @@ namespace VALLATRO.HK
           AA8.Name = "AA8";
           AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         }
-        FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+        FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
         {
           AA9.Name = "AA9";
           AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
         }
-        FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+        FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
         {
           AA10.Name = "AA10";
           AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         }
         // Mode 23 applies the same three-way split against the lower and upper of Tenkan/Kijun. A
-        // close exactly on MnTK while MnTK < MxTK is likewise left uncoloured. With DALDARA 0 no bar
-        // series is drawn.
+        // close exactly on MnTK, below MxTK, is gold. With DALDARA 0 no bar series is drawn.
         FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
         {
           AA11.Name = "AA11";
@@ -1315,12 +1314,12 @@ namespace VALLATRO.HK
           AA14.Name = "AA14";
           AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         }
-        FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+        FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
         {
           AA15.Name = "AA15";
           AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
         }
-        FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+        FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
         {
           AA16.Name = "AA16";
           AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -365,20 +365,19 @@ namespace VALLATRO.HK
             aa6.Name = "AA6";
             aa6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             // A close at or above PLmx is blue. When DD equals DD1 the two edges coincide, so a
-            // close equal to them lands here. When the edges differ, a close exactly equal to PLmn
-            // matches none of the mode-22 series.
+            // close equal to them lands here. A close exactly on PLmn, below PLmx, is gold.
             FormulaData aa7 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE >= plMax) & closeUp, base.STOCK, (FormulaData) double.NaN);
             aa7.Name = "AA7";
             aa7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData aa8 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE >= plMax) & closeDown, base.STOCK, (FormulaData) double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The strictly-between zone is gold. The same zone rules apply to mode 23 below with
-            // MnTK and MxTK in place of PLmn and PLmx.
-            FormulaData aa9 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE > plMin) & (base.CLOSE < plMax) & closeUp, base.STOCK, (FormulaData) double.NaN);
+            // The same zone rules apply to mode 23 below with MnTK and MxTK in place of PLmn and
+            // PLmx.
+            FormulaData aa9 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE >= plMin) & (base.CLOSE < plMax) & closeUp, base.STOCK, (FormulaData) double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE > plMin) & (base.CLOSE < plMax) & closeDown, base.STOCK, (FormulaData) double.NaN);
+            FormulaData aa10 = IF((FormulaData)(this.DALDARA == 22.0) & (base.CLOSE >= plMin) & (base.CLOSE < plMax) & closeDown, base.STOCK, (FormulaData) double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23: the close is compared with the lower and upper of Tenkan and Kijun, giving
@@ -395,10 +394,10 @@ namespace VALLATRO.HK
             FormulaData aa14 = IF((FormulaData)(this.DALDARA == 23.0) & (base.CLOSE >= mxTK) & closeDown, base.STOCK, (FormulaData) double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF((FormulaData)(this.DALDARA == 23.0) & (base.CLOSE > mnTK) & (base.CLOSE < mxTK) & closeUp, base.STOCK, (FormulaData) double.NaN);
+            FormulaData aa15 = IF((FormulaData)(this.DALDARA == 23.0) & (base.CLOSE >= mnTK) & (base.CLOSE < mxTK) & closeUp, base.STOCK, (FormulaData) double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF((FormulaData)(this.DALDARA == 23.0) & (base.CLOSE > mnTK) & (base.CLOSE < mxTK) & closeDown, base.STOCK, (FormulaData) double.NaN);
+            FormulaData aa16 = IF((FormulaData)(this.DALDARA == 23.0) & (base.CLOSE >= mnTK) & (base.CLOSE < mxTK) & closeDown, base.STOCK, (FormulaData) double.NaN);
             aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Hides the value labels of the colouring series. Each holds either the bar or NaN, so

@@ -420,8 +420,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Ribbon test: close below both DD and DD1 gives red dots, at or above both gives
-            // blue, strictly between gives gold. A close exactly equal to PLmn while below PLmx
-            // matches none of the three and draws no dot.
+            // blue, between (or on PLmn) gives gold. A close exactly on PLmn, below PLmx, is
+            // gold.
             AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -434,10 +434,10 @@ namespace VALLATRO.HK
             AA8 = IF((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Cross Close and Cloud
@@ -453,10 +453,10 @@ namespace VALLATRO.HK
             AA14 = IF((DALDARA == 23) & (CLOSE >= Mxtk) & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15 = IF((DALDARA == 23) & (CLOSE > Mntk) & (CLOSE < Mxtk) & Closeup, STOCK, double.NaN);
+            AA15 = IF((DALDARA == 23) & (CLOSE >= Mntk) & (CLOSE < Mxtk) & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16 = IF((DALDARA == 23) & (CLOSE > Mntk) & (CLOSE < Mxtk) & CloseDn, STOCK, double.NaN);
+            AA16 = IF((DALDARA == 23) & (CLOSE >= Mntk) & (CLOSE < Mxtk) & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -509,8 +509,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 places the close against the band between today's and yesterday's short
-            // average (PLmn..PLmx). Below the band is red, at or above PLmx is blue, and strictly
-            // inside is gold.
+            // average (PLmn..PLmx). Below the band is red, at or above PLmx is blue, and inside
+            // (or on PLmn) is gold.
             AA5 = ((IF((DALDARA == 22) & (C < PLmn) & (Closeup), STOCK, double.NaN)));
             AA5.Name = "AA5";
             AA5.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -523,11 +523,12 @@ namespace VALLATRO.HK
             AA8 = ((IF((DALDARA == 22) & (C >= PLmx) & (CloseDn), STOCK, double.NaN)));
             AA8.Name = "AA8";
             AA8.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The bounds are strict here, unlike the >= used in AA7 and AA8.
-            AA9 = ((IF((DALDARA == 22) & (C > PLmn) & (C < PLmx) & (Closeup), STOCK, double.NaN)));
+            // The upper bound is strict here, unlike the >= used in AA7 and
+            // AA8.
+            AA9 = ((IF((DALDARA == 22) & (C >= PLmn) & (C < PLmx) & (Closeup), STOCK, double.NaN)));
             AA9.Name = "AA9";
             AA9.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10 = ((IF((DALDARA == 22) & (C > PLmn) & (C < PLmx) & (CloseDn), STOCK, double.NaN)));
+            AA10 = ((IF((DALDARA == 22) & (C >= PLmn) & (C < PLmx) & (CloseDn), STOCK, double.NaN)));
             AA10.Name = "AA10";
             AA10.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 applies the same three-way split, but against the Tenkan/Kijun pair instead
@@ -544,10 +545,10 @@ namespace VALLATRO.HK
             AA14 = ((IF((DALDARA == 23) & (C >= MxTK) & (CloseDn), STOCK, double.NaN)));
             AA14.Name = "AA14";
             AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15 = ((IF((DALDARA == 23) & (C > MnTK) & (C < MxTK) & (Closeup), STOCK, double.NaN)));
+            AA15 = ((IF((DALDARA == 23) & (C >= MnTK) & (C < MxTK) & (Closeup), STOCK, double.NaN)));
             AA15.Name = "AA15";
             AA15.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16 = ((IF((DALDARA == 23) & (C > MnTK) & (C < MxTK) & (CloseDn), STOCK, double.NaN)));
+            AA16 = ((IF((DALDARA == 23) & (C >= MnTK) & (C < MxTK) & (CloseDn), STOCK, double.NaN)));
             AA16.Name = "AA16";
             AA16.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

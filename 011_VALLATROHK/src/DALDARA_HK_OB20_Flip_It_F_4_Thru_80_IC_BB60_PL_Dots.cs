@@ -468,9 +468,8 @@ namespace VALLATRO.HK
 			AA4=IF(DALDARA==1 & TOTAL>=REF(TOTAL,1) & CLOSEDN,STOCK,IF(DALDARA==2 & A1==1 & CLOSEDN,STOCK,IF(DALDARA==3 & A2==1 & CLOSEDN,STOCK,IF(DALDARA==4 & A3==1 & CLOSEDN,STOCK,IF(DALDARA==5 & A4==1 & CLOSEDN,STOCK,IF(DALDARA==6 & A5==1 & CLOSEDN,STOCK,IF(DALDARA==7 & A6==1 & CLOSEDN,STOCK,IF(DALDARA==8 & A7==1 & CLOSEDN,STOCK,IF(DALDARA==9 & A8==1 & CLOSEDN,STOCK,IF(DALDARA==10 & A9==1 & CLOSEDN,STOCK,IF(DALDARA==11 & A10==1 & CLOSEDN,STOCK,IF(DALDARA==12 & A11==1 & CLOSEDN,STOCK,IF(DALDARA==13 & A12==1 & CLOSEDN,STOCK,IF(DALDARA==14 & A13==1 & CLOSEDN,STOCK,IF(DALDARA==15 & A14==1 & CLOSEDN,STOCK,IF(DALDARA==16 & A15==1 & CLOSEDN,STOCK,IF(DALDARA==17 & A16==1 & CLOSEDN,STOCK,IF(DALDARA==18 & A17==1 & CLOSEDN,STOCK,IF(DALDARA==19 & A18==1 & CLOSEDN,STOCK,IF(DALDARA==20 & A19==1 & CLOSEDN,STOCK,IF(DALDARA==21 & A20==1 & CLOSEDN,STOCK,double.NaN)))))))))))))))))))));
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			AA4.Name="AA4";
-			// Mode 22 classifies the close against the band between the two short averages. The
-			// middle case uses strict inequalities on both sides, so a close exactly equal to PLMN
-			// matches none of AA5..AA10 when PLMN is below PLMX.
+			// Mode 22 classifies the close against the band between the two short averages. A
+			// close exactly on PLMN, below PLMX, is gold.
 			AA5=IF(DALDARA==22 & CLOSE<PLMN & CLOSEUP,STOCK,double.NaN);
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			AA5.Name="AA5";
@@ -483,14 +482,14 @@ namespace VALLATRO.HK
 			AA8=IF(DALDARA==22 & CLOSE>=PLMX & CLOSEDN,STOCK,double.NaN);
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			AA8.Name="AA8";
-			AA9=IF(DALDARA==22 & CLOSE>PLMN & CLOSE<PLMX & CLOSEUP,STOCK,double.NaN);
+			AA9=IF(DALDARA==22 & CLOSE>=PLMN & CLOSE<PLMX & CLOSEUP,STOCK,double.NaN);
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			AA9.Name="AA9";
-			AA10=IF(DALDARA==22 & CLOSE>PLMN & CLOSE<PLMX & CLOSEDN,STOCK,double.NaN);
+			AA10=IF(DALDARA==22 & CLOSE>=PLMN & CLOSE<PLMX & CLOSEDN,STOCK,double.NaN);
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			AA10.Name="AA10";
-			// Mode 23 does the same against the Tenkan/Kijun pair. A close equal to MnTK, while
-			// MnTK is below MxTK, is left uncoloured.
+			// Mode 23 does the same against the Tenkan/Kijun pair. A close exactly on MnTK,
+			// below MxTK, is gold.
 			AA11=IF(DALDARA==23 & CLOSE<MnTK & CLOSEUP,STOCK,double.NaN);
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			AA11.Name="AA11";
@@ -503,10 +502,10 @@ namespace VALLATRO.HK
 			AA14=IF(DALDARA==23 & CLOSE>=MxTK & CLOSEDN,STOCK,double.NaN);
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			AA14.Name="AA14";
-			AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CLOSEUP,STOCK,double.NaN);
+			AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CLOSEUP,STOCK,double.NaN);
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			AA15.Name="AA15";
-			AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CLOSEDN,STOCK,double.NaN);
+			AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CLOSEDN,STOCK,double.NaN);
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			AA16.Name="AA16";
 			SETTEXTVISIBLE(AA1,false);

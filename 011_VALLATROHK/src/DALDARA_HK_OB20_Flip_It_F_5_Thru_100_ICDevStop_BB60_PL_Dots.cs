@@ -962,7 +962,7 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars against the DD/DD1 pair. Below PLmn is red, at or above PLmx is
-            // blue, and strictly between them is gold.
+            // blue, and between them (or on PLmn) is gold.
             FormulaData aa5 = IF(
             ((DALDARA == 22) & (CLOSE < plMin) & closeUp),
             STOCK,
@@ -987,16 +987,16 @@ namespace VALLATRO.HK
             double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to PLmn matches none of AA5..AA10 and is left uncoloured. When
-            // DD equals DD1, the gold case is empty.
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, the gold case is
+            // empty.
             FormulaData aa9 = IF(
-            ((DALDARA == 22) & (CLOSE > plMin) & (CLOSE < plMax) & closeUp),
+            ((DALDARA == 22) & (CLOSE >= plMin) & (CLOSE < plMax) & closeUp),
             STOCK,
             double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData aa10 = IF(
-            ((DALDARA == 22) & (CLOSE > plMin) & (CLOSE < plMax) & closeDn),
+            ((DALDARA == 22) & (CLOSE >= plMin) & (CLOSE < plMax) & closeDn),
             STOCK,
             double.NaN);
             aa10.Name = "AA10";
@@ -1027,16 +1027,15 @@ namespace VALLATRO.HK
             double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to MnTK is left uncoloured, and when Tenkan equals Kijun no
-            // bar is gold.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData aa15 = IF(
-            ((DALDARA == 23) & (CLOSE > mnTK) & (CLOSE < mxTK) & closeUp),
+            ((DALDARA == 23) & (CLOSE >= mnTK) & (CLOSE < mxTK) & closeUp),
             STOCK,
             double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData aa16 = IF(
-            ((DALDARA == 23) & (CLOSE > mnTK) & (CLOSE < mxTK) & closeDn),
+            ((DALDARA == 23) & (CLOSE >= mnTK) & (CLOSE < mxTK) & closeDn),
             STOCK,
             double.NaN);
             aa16.Name = "AA16";

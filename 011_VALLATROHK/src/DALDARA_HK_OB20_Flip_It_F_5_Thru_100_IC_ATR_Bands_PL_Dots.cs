@@ -368,8 +368,8 @@ namespace VALLATRO.HK
 			DAF.Name="AA4";
 			DAF.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 22 tests the close against the pivot lines. Below PLmn is red, at or above PLmx
-			// is blue, and strictly between is gold. A close exactly equal to PLmn matches none of
-			// the three.
+			// is blue, and between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+			// gold.
 			FormulaData DAG=IF(((DALDARA)==(22)) & (CLOSE< DX) & (DAA),STOCK,double.NaN);
 			DAG.Name="AA5";
 			DAG.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -382,15 +382,14 @@ namespace VALLATRO.HK
 			FormulaData DAJ=IF(((DALDARA)==(22)) & (CLOSE>= DW) & (DAB),STOCK,double.NaN);
 			DAJ.Name="AA8";
 			DAJ.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData DAK=IF(((DALDARA)==(22)) & (CLOSE>DX) & (CLOSE<DW) & (DAA),STOCK,double.NaN);
+			FormulaData DAK=IF(((DALDARA)==(22)) & (CLOSE>=DX) & (CLOSE<DW) & (DAA),STOCK,double.NaN);
 			DAK.Name="AA9";
 			DAK.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData DAL=IF(((DALDARA)==(22)) & (CLOSE>DX) & (CLOSE<DW) & (DAB),STOCK,double.NaN);
+			FormulaData DAL=IF(((DALDARA)==(22)) & (CLOSE>=DX) & (CLOSE<DW) & (DAB),STOCK,double.NaN);
 			DAL.Name="AA10";
 			DAL.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 applies the same red, blue and gold split against the lower and upper of
-			// tenkan and kijun. A close exactly equal to MnTK is not painted by any of these
-			// series.
+			// tenkan and kijun. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData DAM=IF(((DALDARA)==(23)) & (CLOSE< DD) & (DAA),STOCK,double.NaN);
 			DAM.Name="AA11";
 			DAM.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -403,10 +402,10 @@ namespace VALLATRO.HK
 			FormulaData DAP=IF(((DALDARA)==(23)) & (CLOSE>= DE) & (DAB),STOCK,double.NaN);
 			DAP.Name="AA14";
 			DAP.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData DAQ=IF(((DALDARA)==(23)) & (CLOSE>DD) & (CLOSE<DE) & (DAA),STOCK,double.NaN);
+			FormulaData DAQ=IF(((DALDARA)==(23)) & (CLOSE>=DD) & (CLOSE<DE) & (DAA),STOCK,double.NaN);
 			DAQ.Name="AA15";
 			DAQ.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData DAR=IF(((DALDARA)==(23)) & (CLOSE>DD) & (CLOSE<DE) & (DAB),STOCK,double.NaN);
+			FormulaData DAR=IF(((DALDARA)==(23)) & (CLOSE>=DD) & (CLOSE<DE) & (DAB),STOCK,double.NaN);
 			DAR.Name="AA16";
 			DAR.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(DAC, false);

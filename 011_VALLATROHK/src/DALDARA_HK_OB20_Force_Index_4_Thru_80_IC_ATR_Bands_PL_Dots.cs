@@ -184,7 +184,7 @@ namespace VALLATRO.HK
 
 
 			// With DALDARA 22 the close is judged against the band between DD and DD1. Below the lower
-			// edge is painted red, at or above the upper edge blue, and strictly inside gold.
+			// edge is painted red, at or above the upper edge blue, and inside (or on PLmn) gold.
 			FormulaData AA5 = IF(((DALDARA == 22) & (CLOSE < PLmn) & Closeup), STOCK, Double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
 
@@ -197,10 +197,10 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn), STOCK, Double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup), STOCK, Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup), STOCK, Double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-			FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, Double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			// With DALDARA 23 the close is judged the same way against the band between Tenkan and
@@ -217,10 +217,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF(((DALDARA == 23) & (CLOSE >= MxTK) & CloseDn), STOCK, Double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup), STOCK, Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup), STOCK, Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-			FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// The bar-colouring series have their value labels hidden, so only the recoloured bars
 			// show.
 			SETTEXTVISIBLE(AA1, false);

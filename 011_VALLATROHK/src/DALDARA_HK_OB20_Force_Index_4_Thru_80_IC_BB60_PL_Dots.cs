@@ -320,8 +320,7 @@ namespace VALLATRO.HK {
             AA4_L.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 splits close against the band between DD and its one-bar lag. A close exactly
-            // equal to PLmn, but below PLmx, matches neither the below test (strict) nor the
-            // inside test (strict), so that bar gets no colour.
+            // on PLmn, below PLmx, is gold.
             var AA5_L = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, 
                 Double.NaN);
             AA5_L.Name = "AA5";
@@ -338,19 +337,19 @@ namespace VALLATRO.HK {
                 Double.NaN);
             AA8_L.Name = "AA8";
             AA8_L.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Both bounds are strict, so a close equal to PLmn or PLmx never counts as inside. A
-            // close equal to PLmx is caught by AA7 and AA8 instead.
-            var AA9_L = IF(DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) &Closeup, STOCK,
+            // The lower bound is inclusive, so a close equal to PLmn counts as inside, but one
+            // equal to PLmx does not. A close equal to PLmx is caught by AA7 and AA8 instead.
+            var AA9_L = IF(DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) &Closeup, STOCK,
                 Double.NaN);
             AA9_L.Name = "AA9";
             AA9_L.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10_L = IF(DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) & CloseDn, STOCK,
+            var AA10_L = IF(DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) & CloseDn, STOCK,
                 Double.NaN);
             AA10_L.Name = "AA10";
             AA10_L.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
            
             // DALDARA 23 runs the same three-way split as DALDARA 22 against MnTK and MxTK. A close
-            // exactly equal to MnTK, but below MxTK, again matches none of the series.
+            // exactly on MnTK, below MxTK, is gold.
             var AA11_L = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK,
                 Double.NaN);
             AA11_L.Name = "AA11";
@@ -367,11 +366,11 @@ namespace VALLATRO.HK {
                 Double.NaN);
             AA14_L.Name = "AA14";
             AA14_L.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15_L = IF(DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) &Closeup, STOCK,
+            var AA15_L = IF(DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) &Closeup, STOCK,
                 Double.NaN);
             AA15_L.Name = "AA15";
             AA15_L.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16_L = IF(DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) & CloseDn, STOCK,
+            var AA16_L = IF(DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) & CloseDn, STOCK,
                 Double.NaN);
             AA16_L.Name = "AA16";          
             AA16_L.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -690,8 +690,8 @@ R274.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var R275 = IF(DALDARA==1 & R151>=REF(R151,1) & R271,STOCK,IF(DALDARA==2 & R249==1 & R271,STOCK,IF(DALDARA==3 & R250==1 & R271,STOCK,IF(DALDARA==4 & R251==1 & R271,STOCK,IF(DALDARA==5 & R252==1 & R271,STOCK,IF(DALDARA==6 & R253==1 & R271,STOCK,IF(DALDARA==7 & R254==1 & R271,STOCK,IF(DALDARA==8 & R255==1 & R271,STOCK,IF(DALDARA==9 & R256==1 & R271,STOCK,IF(DALDARA==10 & R257==1 & R271,STOCK,IF(DALDARA==11 & R258==1 & R271,STOCK,IF(DALDARA==12 & R259==1 & R271,STOCK,IF(DALDARA==13 & R260==1 & R271,STOCK,IF(DALDARA==14 & R261==1 & R271,STOCK,IF(DALDARA==15 & R262==1 & R271,STOCK,IF(DALDARA==16 & R263==1 & R271,STOCK,IF(DALDARA==17 & R264==1 & R271,STOCK,IF(DALDARA==18 & R265==1 & R271,STOCK,IF(DALDARA==19 & R266==1 & R271,STOCK,IF(DALDARA==20 & R267==1 & R271,STOCK,IF(DALDARA==21 & R268==1 & R271,STOCK,double.NaN)))))))))))))))))))));
 R275.Name = "AA4";
 R275.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// DALDARA 22 colours bars red below the DD/DD1 range, blue at or above its top, and gold strictly
-// inside it.
+// DALDARA 22 colours bars red below the DD/DD1 range, blue at or above its top, and gold inside
+// it (or on the lower line).
 var R276 = IF(DALDARA==22 & C<R186 & R270,STOCK,double.NaN);
 R276.Name = "AA5";
 R276.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -704,10 +704,10 @@ R278.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var R279 = IF(DALDARA==22 & C>=R185 & R271,STOCK,double.NaN);
 R279.Name = "AA8";
 R279.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var R280 = IF(DALDARA==22 & C>R186 & C<R185 & R270,STOCK,double.NaN);
+var R280 = IF(DALDARA==22 & C>=R186 & C<R185 & R270,STOCK,double.NaN);
 R280.Name = "AA9";
 R280.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var R281 = IF(DALDARA==22 & C>R186 & C<R185 & R271,STOCK,double.NaN);
+var R281 = IF(DALDARA==22 & C>=R186 & C<R185 & R271,STOCK,double.NaN);
 R281.Name = "AA10";
 R281.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // DALDARA 23 applies the same three-way rule to the Tenkan/Kijun range.
@@ -723,10 +723,10 @@ R284.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var R285 = IF(DALDARA==23 & C>=R14 & R271,STOCK,double.NaN);
 R285.Name = "AA14";
 R285.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-var R286 = IF(DALDARA==23 & C>R9 & C<R14 & R270,STOCK,double.NaN);
+var R286 = IF(DALDARA==23 & C>=R9 & C<R14 & R270,STOCK,double.NaN);
 R286.Name = "AA15";
 R286.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var R287 = IF(DALDARA==23 & C>R9 & C<R14 & R271,STOCK,double.NaN);
+var R287 = IF(DALDARA==23 & C>=R9 & C<R14 & R271,STOCK,double.NaN);
 R287.Name = "AA16";
 R287.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE(R272,false);

@@ -585,8 +585,8 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours bars by close against the pivot band: red below PLmn, blue at or
-            // above PLmx, gold strictly between. A close equal to PLmn while PLmn is below PLmx
-            // meets none of the three tests, and that bar is left unpainted.
+            // above PLmx, gold between (or on PLmn). A close exactly on PLmn, below PLmx, is
+            // gold.
             FormulaData aa5 = IF(this.DALDARA == 22.0 & base.CLOSE < PLmn & closeup,
                 base.STOCK,
                 double.NaN);
@@ -607,21 +607,19 @@ namespace VALLATRO.HK
                 double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Strict on both sides. When DD equals DD1 the band has no width, and no bar can be
-            // gold.
-            FormulaData aa9 = IF(this.DALDARA == 22.0 & base.CLOSE > PLmn & base.CLOSE < PLmx & closeup,
+            // When DD equals DD1 the band has no width, and no bar can be gold.
+            FormulaData aa9 = IF(this.DALDARA == 22.0 & base.CLOSE >= PLmn & base.CLOSE < PLmx & closeup,
                 base.STOCK,
                 double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF(this.DALDARA == 22.0 & base.CLOSE > PLmn & base.CLOSE < PLmx & closedn,
+            FormulaData aa10 = IF(this.DALDARA == 22.0 & base.CLOSE >= PLmn & base.CLOSE < PLmx & closedn,
                 base.STOCK,
                 double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three-way split against the lower and upper of Tenkan/Kijun.
-            // The same equality edge case applies: a close equal to mntk below mxtk is left
-            // unpainted.
+            // A close exactly on mntk, below mxtk, is gold.
             FormulaData aa11 = IF(this.DALDARA == 23.0 & base.CLOSE < mntk & closeup,
                 base.STOCK,
                 double.NaN);
@@ -642,12 +640,12 @@ namespace VALLATRO.HK
                 double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF(this.DALDARA == 23.0 & base.CLOSE > mntk & base.CLOSE < mxtk & closeup,
+            FormulaData aa15 = IF(this.DALDARA == 23.0 & base.CLOSE >= mntk & base.CLOSE < mxtk & closeup,
                 base.STOCK,
                 double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF(this.DALDARA == 23.0 & base.CLOSE > mntk & base.CLOSE < mxtk & closedn,
+            FormulaData aa16 = IF(this.DALDARA == 23.0 & base.CLOSE >= mntk & base.CLOSE < mxtk & closedn,
                 base.STOCK,
                 double.NaN);
             aa16.Name = "AA16";

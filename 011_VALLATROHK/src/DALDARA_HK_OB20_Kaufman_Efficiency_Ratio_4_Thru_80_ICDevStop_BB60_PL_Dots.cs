@@ -1861,8 +1861,7 @@ namespace VALLATRO.HK
 
 
 			// DALDARA 22 colours bars against the channel formed by the current and previous 3-bar
-			// pivot averages. Closes exactly equal to PLmn fall in none of the three bands, so
-			// those bars stay uncoloured.
+			// pivot averages. A close exactly on PLmn, below PLmx, is gold.
 			AA5 = IF(DALDARA ==22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			{
 			  AA5.Name = "AA5";
@@ -1889,20 +1888,20 @@ namespace VALLATRO.HK
 			  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			}
 
-			AA9 = IF(DALDARA ==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			AA9 = IF(DALDARA ==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			{
 			  AA9.Name = "AA9";
 			  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			}
 
-			AA10 = IF(DALDARA ==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			AA10 = IF(DALDARA ==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			{
 			  AA10.Name = "AA10";
 			  AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			}
 
 			// DALDARA 23 uses the same three-band scheme, with Tenkan and Kijun as the channel edges.
-			// A close exactly on MinTK is left uncoloured.
+			// A close exactly on MinTK, below MaxTK, is gold.
 			AA11 = IF(DALDARA ==23 & CLOSE < MinTK & Closeup, STOCK, double.NaN);
 			{
 			  AA11.Name = "AA11";
@@ -1927,13 +1926,13 @@ namespace VALLATRO.HK
 			  AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			}
 
-			AA15 = IF(DALDARA ==23 & CLOSE > MinTK & CLOSE < MaxTK & Closeup, STOCK, double.NaN);
+			AA15 = IF(DALDARA ==23 & CLOSE >= MinTK & CLOSE < MaxTK & Closeup, STOCK, double.NaN);
 			{
 			  AA15.Name = "AA15";
 			  AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			}
 
-			AA16 = IF(DALDARA ==23 & CLOSE > MinTK & CLOSE < MaxTK & CloseDn, STOCK, double.NaN);
+			AA16 = IF(DALDARA ==23 & CLOSE >= MinTK & CLOSE < MaxTK & CloseDn, STOCK, double.NaN);
 			{
 			  AA16.Name = "AA16";
 			  AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

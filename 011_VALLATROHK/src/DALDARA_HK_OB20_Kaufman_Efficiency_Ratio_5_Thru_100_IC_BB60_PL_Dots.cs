@@ -528,12 +528,12 @@ namespace VALLATRO.HK
 		FormulaData AA8=IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK , Double.NaN);
 		AA8.Name = "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		// Gold is for a close strictly between the pivots. A close exactly equal to PLmn matches
-		// none of AA5 to AA10, and that bar is not coloured.
-		FormulaData AA9=IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK , Double.NaN);
+		// Gold is for a close between the pivots (or on PLmn). A close exactly on PLmn, below
+		// PLmx, is gold.
+		FormulaData AA9=IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK , Double.NaN);
 		AA9.Name = "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA10=IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK , Double.NaN);
+		FormulaData AA10=IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK , Double.NaN);
 		AA10.Name = "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		// DALDARA 23 uses the same three-band test against Tenkan and Kijun instead of the pivot pair.
@@ -549,11 +549,11 @@ namespace VALLATRO.HK
 		FormulaData AA14=IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK , Double.NaN);
 		AA14.Name = "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		// A close exactly on MnTK falls through all of AA11 to AA16 and goes uncoloured.
-		FormulaData AA15=IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK , Double.NaN);
+		// A close exactly on MnTK, below MxTK, is gold.
+		FormulaData AA15=IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK , Double.NaN);
 		AA15.Name = "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA16=IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK , Double.NaN);
+		FormulaData AA16=IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK , Double.NaN);
 		AA16.Name = "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		

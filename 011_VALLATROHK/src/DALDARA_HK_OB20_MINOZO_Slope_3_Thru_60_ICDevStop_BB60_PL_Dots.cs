@@ -358,22 +358,22 @@ namespace VALLATRO.HK {
             var AA3 = IF(DALDARA == 1 & Total >= REF(Total, 1) & Closeup, STOCK, IF(DALDARA == 2 & Sc1 == 1 & Closeup, STOCK, IF(DALDARA == 3 & Sc2 == 1 & Closeup, STOCK, IF(DALDARA == 4 & Sc3 == 1 & Closeup, STOCK, IF(DALDARA == 5 & Sc4 == 1 & Closeup, STOCK, IF(DALDARA == 6 & Sc5 == 1 & Closeup, STOCK, IF(DALDARA == 7 & Sc6 == 1 & Closeup, STOCK, IF(DALDARA == 8 & Sc7 == 1 & Closeup, STOCK, IF(DALDARA == 9 & Sc8 == 1 & Closeup, STOCK, IF(DALDARA == 10 & Sc9 == 1 & Closeup, STOCK, IF(DALDARA == 11 & Sc10 == 1 & Closeup, STOCK, IF(DALDARA == 12 & Sc11 == 1 & Closeup, STOCK, IF(DALDARA == 13 & Sc12 == 1 & Closeup, STOCK, IF(DALDARA == 14 & Sc13 == 1 & Closeup, STOCK, IF(DALDARA == 15 & Sc14 == 1 & Closeup, STOCK, IF(DALDARA == 16 & Sc15 == 1 & Closeup, STOCK, IF(DALDARA == 17 & Sc16 == 1 & Closeup, STOCK, IF(DALDARA == 18 & Sc17 == 1 & Closeup, STOCK, IF(DALDARA == 19 & Sc18 == 1 & Closeup, STOCK, IF(DALDARA == 20 & Sc19 == 1 & Closeup, STOCK, IF(DALDARA == 21 & Sc20 == 1 & Closeup, STOCK, double.NaN))))))))))))))))))))); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & Sc1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & Sc2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & Sc3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & Sc4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & Sc5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & Sc6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & Sc7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & Sc8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & Sc9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & Sc10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & Sc11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & Sc12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & Sc13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & Sc14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & Sc15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & Sc16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & Sc17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & Sc18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & Sc19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & Sc20 == 1 & CloseDn, STOCK, double.NaN))))))))))))))))))))); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 paints by where the close sits against the last two 3-bar pivot values. A
-            // close exactly equal to PLmn matches none of the three bands, so that bar is not
-            // painted. A close at or above PLmx counts as above the band.
+            // close exactly on PLmn, below PLmx, is gold. A close at or above PLmx counts as above
+            // the band.
             var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA6 = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA 23 does the same against Tenkan and Kijun. A close equal to MnTK is left
-            // unpainted. When Tenkan equals Kijun, the middle band is empty.
+            var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // DALDARA 23 does the same against Tenkan and Kijun. A close exactly on MnTK,
+            // below MxTK, is gold. When Tenkan equals Kijun, the middle band is empty.
             var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA12 = IF(DALDARA == 23 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA13 = IF(DALDARA == 23 & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);
             SETTEXTVISIBLE(AA3, false);

@@ -247,8 +247,8 @@ namespace VALLATRO.HK
 
 
             // DALDARA 22 colours bars by where the close sits against the DD/DD1 band. Below PLmn is
-            // red, at or above PLmx is blue, and strictly between the two is gold. A close exactly
-            // equal to PLmn matches none of the three tests, so that bar gets no overlay.
+            // red, at or above PLmx is blue, and between the two (or on PLmn) is gold. A close
+            // exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -261,15 +261,15 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
+            FormulaData AA9 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
+            FormulaData AA10 = IF((FormulaData)(DALDARA == 22.0f) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             // DALDARA 23 applies the same three-zone scheme as DALDARA 22, with MnTK/MxTK (the
-            // Tenkan/Kijun envelope) as the band. A close equal to MnTK is likewise left undrawn.
+            // Tenkan/Kijun envelope) as the band. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -282,10 +282,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
+            FormulaData AA15 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
+            FormulaData AA16 = IF((FormulaData)(DALDARA == 23.0f) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 

@@ -809,8 +809,8 @@ namespace VALLATRO.HK
 			AA414.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
 			// Mode 22 compares the close with the pivot lines. Below PLmn is red, at or above PLmx
-			// is blue, and strictly between is gold. A close exactly equal to PLmn, while PLmn is
-			// below PLmx, matches none of these and is left uncoloured.
+			// is blue, and between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+			// gold.
 			FormulaData AA215			= IF((DALDARA==22) & CLOSE<PLmn &  PA4, STOCK, NaN);
 			AA215.Name="AA5";
 			AA215.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -823,15 +823,15 @@ namespace VALLATRO.HK
 			FormulaData AA418			= IF((DALDARA==22) & CLOSE>=PLmx & PB4, STOCK, NaN);
 			AA418.Name="AA8";
 			AA418.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA219			= IF((DALDARA==22) & CLOSE>PLmn & CLOSE<PLmx &  PA4, STOCK, NaN);
+			FormulaData AA219			= IF((DALDARA==22) & CLOSE>=PLmn & CLOSE<PLmx &  PA4, STOCK, NaN);
 			AA219.Name="AA9";
 			AA219.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA2110			= IF((DALDARA==22) & CLOSE>PLmn & CLOSE<PLmx & PB4, STOCK, NaN);
+			FormulaData AA2110			= IF((DALDARA==22) & CLOSE>=PLmn & CLOSE<PLmx & PB4, STOCK, NaN);
 			AA2110.Name="AA10";
 			AA2110.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			// Mode 23 applies the same three-way split to the Tenkan/Kijun channel. It has the
-			// same gap for a close exactly equal to MnTK.
+			// same rule for a close exactly equal to MnTK.
 			FormulaData AA221			= IF((DALDARA==23) & CLOSE<Mintk &  PA4, STOCK, NaN);
 			AA221.Name="AA11";
 			AA221.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -844,10 +844,10 @@ namespace VALLATRO.HK
 			FormulaData AA424			= IF((DALDARA==23) & CLOSE>=Maxtk & PB4, STOCK, NaN);
 			AA424.Name="AA14";
 			AA424.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA225			= IF((DALDARA==23) & CLOSE>Mintk & CLOSE<Maxtk &  PA4, STOCK, NaN);
+			FormulaData AA225			= IF((DALDARA==23) & CLOSE>=Mintk & CLOSE<Maxtk &  PA4, STOCK, NaN);
 			AA225.Name="AA15";
 			AA225.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA2210			= IF((DALDARA==23) & CLOSE>Mintk & CLOSE<Maxtk & PB4, STOCK, NaN);
+			FormulaData AA2210			= IF((DALDARA==23) & CLOSE>=Mintk & CLOSE<Maxtk & PB4, STOCK, NaN);
 			AA2210.Name="AA16";
 			AA2210.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

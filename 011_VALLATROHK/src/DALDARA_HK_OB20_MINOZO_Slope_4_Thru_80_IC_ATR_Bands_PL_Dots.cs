@@ -370,8 +370,7 @@ FormulaData  AA4 = IF(DALDARA == 1 & (Total)>=REF((Total),1) & CloseDn,STOCK,
 	AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 // DALDARA 22 places the close against the band between DD and its one-bar delay. Ties at PLmn match
-// none of AA5, AA7 or AA9, because those use <, >= and a strict band. Such a bar keeps its default
-// colour.
+// AA9, which uses >= PLmn.
 FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup,STOCK,double.NaN); 
 	AA5.Name="AA5"; 
 	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -384,15 +383,15 @@ FormulaData AA7 = IF(DALDARA == 22 & CLOSE >= PLmx & Closeup,STOCK,double.NaN);
 FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn,STOCK,double.NaN); 
 	AA8.Name="AA8"; 
 	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN); 
+FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN); 
 	AA9.Name="AA9"; 
 	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN); 
+FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN); 
 	AA10.Name="AA10"; 
 	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 // DALDARA 23 applies the same three-zone rule as DALDARA 22, but against the Tenkan/Kijun pair. A close
-// exactly equal to MnTK, while below MxTK, is left uncoloured.
+// exactly on MnTK, below MxTK, is gold.
 FormulaData AA11 = IF(DALDARA == 23 & CLOSE <MnTK & Closeup,STOCK,double.NaN); 
 	AA11.Name="AA11"; 
 	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -405,10 +404,10 @@ FormulaData AA13 = IF(DALDARA == 23 & CLOSE >=MxTK & Closeup,STOCK,double.NaN);
 FormulaData AA14 = IF(DALDARA == 23 & CLOSE >=MxTK & CloseDn,STOCK,double.NaN); 
 	AA14.Name="AA14"; 
 	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15 = IF(DALDARA == 23 & CLOSE >MnTK & CLOSE <MxTK & Closeup,STOCK,double.NaN); 
+FormulaData AA15 = IF(DALDARA == 23 & CLOSE >=MnTK & CLOSE <MxTK & Closeup,STOCK,double.NaN); 
 	AA15.Name="AA15"; 
 	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16 = IF(DALDARA == 23 & CLOSE >MnTK & CLOSE <MxTK & CloseDn,STOCK,double.NaN); 
+FormulaData AA16 = IF(DALDARA == 23 & CLOSE >=MnTK & CLOSE <MxTK & CloseDn,STOCK,double.NaN); 
 	AA16.Name="AA16"; 
 	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -175,24 +175,24 @@ namespace VALLATRO.HK
             // Rising case with the close down. It keeps the same DALDARA-to-flag offset as AA1, so all
             // four chains must be edited together.
             FormulaData R215 = IF(((DALDARA == 1d) & (R207 >= REF(R207, 1d)) & R211), STOCK, IF(((DALDARA == 2d) & (R187 == 1d) & R211), STOCK, IF(((DALDARA == 3d) & (R188 == 1d) & R211), STOCK, IF(((DALDARA == 4d) & (R189 == 1d) & R211), STOCK, IF(((DALDARA == 5d) & (R190 == 1d) & R211), STOCK, IF(((DALDARA == 6d) & (R191 == 1d) & R211), STOCK, IF(((DALDARA == 7d) & (R192 == 1d) & R211), STOCK, IF(((DALDARA == 8d) & (R193 == 1d) & R211), STOCK, IF(((DALDARA == 9d) & (R194 == 1d) & R211), STOCK, IF(((DALDARA == 10d) & (R195 == 1d) & R211), STOCK, IF(((DALDARA == 11d) & (R196 == 1d) & R211), STOCK, IF(((DALDARA == 12d) & (R197 == 1d) & R211), STOCK, IF(((DALDARA == 13d) & (R198 == 1d) & R211), STOCK, IF(((DALDARA == 14d) & (R199 == 1d) & R211), STOCK, IF(((DALDARA == 15d) & (R200 == 1d) & R211), STOCK, IF(((DALDARA == 16d) & (R201 == 1d) & R211), STOCK, IF(((DALDARA == 17d) & (R202 == 1d) & R211), STOCK, IF(((DALDARA == 18d) & (R203 == 1d) & R211), STOCK, IF(((DALDARA == 19d) & (R204 == 1d) & R211), STOCK, IF(((DALDARA == 20d) & (R205 == 1d) & R211), STOCK, IF(((DALDARA == 21d) & (R206 == 1d) & R211), STOCK, double.NaN))))))))))))))))))))); R215.Name = "AA4"; R215.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // DALDARA 22 colours bars against the DD/DD1 pair. All the tests are strict at PLmn, so a
-            // close exactly equal to PLmn matches none of AA5 to AA10 and stays uncoloured.
+            // DALDARA 22 colours bars against the DD/DD1 pair. A close exactly on PLmn, below PLmx,
+            // is gold.
             FormulaData R216 = IF(((DALDARA == 22d) & (CLOSE < R144) & R209), STOCK, double.NaN); R216.Name = "AA5"; R216.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData R217 = IF(((DALDARA == 22d) & (CLOSE < R144) & R211), STOCK, double.NaN); R217.Name = "AA6"; R217.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData R218 = IF(((DALDARA == 22d) & (CLOSE >= R143) & R209), STOCK, double.NaN); R218.Name = "AA7"; R218.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData R219 = IF(((DALDARA == 22d) & (CLOSE >= R143) & R211), STOCK, double.NaN); R219.Name = "AA8"; R219.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // This is the between-band case. If DD equals DD1, PLmn equals PLmx and no close can
             // be strictly between them. Such a bar is caught only by the >= PLmx branch.
-            FormulaData R220 = IF(((DALDARA == 22d) & ((CLOSE > R144) & (CLOSE < R143)) & R209), STOCK, double.NaN); R220.Name = "AA9"; R220.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData R221 = IF(((DALDARA == 22d) & ((CLOSE > R144) & (CLOSE < R143)) & R211), STOCK, double.NaN); R221.Name = "AA10"; R221.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData R220 = IF(((DALDARA == 22d) & ((CLOSE >= R144) & (CLOSE < R143)) & R209), STOCK, double.NaN); R220.Name = "AA9"; R220.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData R221 = IF(((DALDARA == 22d) & ((CLOSE >= R144) & (CLOSE < R143)) & R211), STOCK, double.NaN); R221.Name = "AA10"; R221.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 repeats the DALDARA 22 scheme using MnTK and MxTK, the lower and upper of Tenkan
-            // and Kijun. It has the same gap when a close equals MnTK exactly.
+            // and Kijun. It has the same rule when a close equals MnTK exactly.
             FormulaData R222 = IF(((DALDARA == 23d) & (CLOSE < R120) & R209), STOCK, double.NaN); R222.Name = "AA11"; R222.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData R223 = IF(((DALDARA == 23d) & (CLOSE < R120) & R211), STOCK, double.NaN); R223.Name = "AA12"; R223.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData R224 = IF(((DALDARA == 23d) & (CLOSE >= R121) & R209), STOCK, double.NaN); R224.Name = "AA13"; R224.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData R225 = IF(((DALDARA == 23d) & (CLOSE >= R121) & R211), STOCK, double.NaN); R225.Name = "AA14"; R225.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData R226 = IF(((DALDARA == 23d) & ((CLOSE > R120) & (CLOSE < R121)) & R209), STOCK, double.NaN); R226.Name = "AA15"; R226.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData R227 = IF(((DALDARA == 23d) & ((CLOSE > R120) & (CLOSE < R121)) & R211), STOCK, double.NaN); R227.Name = "AA16"; R227.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData R226 = IF(((DALDARA == 23d) & ((CLOSE >= R120) & (CLOSE < R121)) & R209), STOCK, double.NaN); R226.Name = "AA15"; R226.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData R227 = IF(((DALDARA == 23d) & ((CLOSE >= R120) & (CLOSE < R121)) & R211), STOCK, double.NaN); R227.Name = "AA16"; R227.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(R212, false); SETTEXTVISIBLE(R213, false); SETTEXTVISIBLE(R214, false); SETTEXTVISIBLE(R215, false); SETTEXTVISIBLE(R216, false); SETTEXTVISIBLE(R217, false); SETTEXTVISIBLE(R218, false); SETTEXTVISIBLE(R219, false); SETTEXTVISIBLE(R220, false); SETTEXTVISIBLE(R221, false); SETTEXTVISIBLE(R222, false); SETTEXTVISIBLE(R223, false); SETTEXTVISIBLE(R224, false); SETTEXTVISIBLE(R225, false); SETTEXTVISIBLE(R226, false); SETTEXTVISIBLE(R227, false);
             // Array order sets what is drawn. MnTK, MxTK, PLmx, PLmn, the EMAs, the slopes, the
             // flags and Total are left out. They only feed the conditions above, so they are not

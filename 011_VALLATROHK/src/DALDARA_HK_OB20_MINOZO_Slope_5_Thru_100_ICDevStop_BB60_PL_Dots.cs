@@ -996,7 +996,7 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_ICDevStop_BB60_PL_Dots : Fo
 
 
 		// DALDARA 22 colours against the DD/DD1 channel: red when the close is below both lines, blue
-		// at or above the upper line, gold strictly between them. Within each colour the hollow
+		// at or above the upper line, gold between them (or on PLmn). Within each colour the hollow
 		// style marks Closeup and the filled style marks CloseDn.
 		FormulaData AA5 = IF(((DALDARA == 22) & (CLOSE < PLmn) & Closeup), STOCK, double.NaN);
 		AA5.Name = "AA5";
@@ -1014,11 +1014,11 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_ICDevStop_BB60_PL_Dots : Fo
 		AA8.Name = "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE > PLmn) & CLOSE < PLmx & Closeup), STOCK, double.NaN);
+		FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & CLOSE < PLmx & Closeup), STOCK, double.NaN);
 		AA9.Name = "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-		FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE > PLmn) & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
+		FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
 		AA10.Name = "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -1041,11 +1041,11 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_ICDevStop_BB60_PL_Dots : Fo
 		AA14.Name = "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE > MnTK) & CLOSE < MxTK & Closeup), STOCK, double.NaN);
+		FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & CLOSE < MxTK & Closeup), STOCK, double.NaN);
 		AA15.Name = "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-		FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE > MnTK) & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
+		FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
 		AA16.Name = "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -440,8 +440,8 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_IC_ATR_Bands_PL_Dots : Form
 	   calc77.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	   // Modes 22 and 23 colour bars by position instead of slope; the AA1 to AA4 chains end in
-	   // NaN for these modes, so they draw nothing then. A close exactly equal to the lower line
-	   // falls in none of the three zones and is left uncoloured.
+	   // NaN for these modes, so they draw nothing then. A close exactly on inc8, below inc7, is
+	   // gold.
 	   FormulaData calc78 = IF(DALDARA == 22 & CLOSE < inc8 & calc72, STOCK, Double.NaN);
 	   calc78.Name = "AA5";
 	   calc78.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -458,18 +458,17 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_IC_ATR_Bands_PL_Dots : Form
 	   calc81.Name = "AA8";
 	   calc81.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	   // The gold zone uses strict bounds, so a close equal to the lower line is not coloured here
-	   // or in the red series.
-	   FormulaData calc82 = IF(DALDARA == 22 & CLOSE > inc8 & CLOSE < inc7 & calc72, STOCK, Double.NaN);
+	   // A close exactly on inc8, below inc7, is gold.
+	   FormulaData calc82 = IF(DALDARA == 22 & CLOSE >= inc8 & CLOSE < inc7 & calc72, STOCK, Double.NaN);
 	   calc82.Name = "AA9";
 	   calc82.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-	   FormulaData calc83 = IF(DALDARA == 22 & CLOSE > inc8 & CLOSE < inc7 & calc73, STOCK, Double.NaN);
+	   FormulaData calc83 = IF(DALDARA == 22 & CLOSE >= inc8 & CLOSE < inc7 & calc73, STOCK, Double.NaN);
 	   calc83.Name = "AA10";
 	   calc83.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-	   // Mode 23 measures the close against the lower and upper of Tenkan and Kijun; a close equal
-	   // to the lower line is left uncoloured for the same reason as in mode 22.
+	   // Mode 23 measures the close against the lower and upper of Tenkan and Kijun; a close
+	   // exactly on inc2, below inc3, is gold in mode 22.
 	   FormulaData calc84 = IF(DALDARA == 23 & CLOSE < inc2 & calc72, STOCK, Double.NaN);
 	   calc84.Name = "AA11";
 	   calc84.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -486,11 +485,11 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_IC_ATR_Bands_PL_Dots : Form
 	   calc87.Name = "AA14";
 	   calc87.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-	   FormulaData calc88 = IF(DALDARA == 23 & CLOSE > inc2 & CLOSE < inc3 & calc72, STOCK, Double.NaN);
+	   FormulaData calc88 = IF(DALDARA == 23 & CLOSE >= inc2 & CLOSE < inc3 & calc72, STOCK, Double.NaN);
 	   calc88.Name = "AA15";
 	   calc88.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-	   FormulaData calc89 = IF(DALDARA == 23 & CLOSE > inc2 & CLOSE < inc3 & calc73, STOCK, Double.NaN);
+	   FormulaData calc89 = IF(DALDARA == 23 & CLOSE >= inc2 & CLOSE < inc3 & calc73, STOCK, Double.NaN);
 	   calc89.Name = "AA16";
 	   calc89.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -393,8 +393,7 @@ public override FormulaPackage Run(IDataProvider DP)
             aa4.Name="AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours by position against the PL dot band PLmn to PLmx. A close exactly
-            // equal to PLmn, or equal to both when DD equals DD1, matches none of the below,
-            // inside or above tests, so that bar keeps its default colour.
+            // on PLmn, below PLmx, is gold.
             FormulaData aa5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             aa5.Name="AA5";
             aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -407,15 +406,14 @@ public override FormulaPackage Run(IDataProvider DP)
             FormulaData aa8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             aa8.Name="AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData aa9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             aa9.Name="AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData aa10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             aa10.Name="AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA 23 uses the same three-zone scheme against Tenkan and Kijun. A close equal to
-            // the lower line and below the upper one paints nothing, because the inside test is
-            // strict on both ends.
+            // DALDARA 23 uses the same three-zone scheme against Tenkan and Kijun. A close exactly
+            // on MIN(Tenkan,Kijun), below MAX(Tenkan,Kijun), is gold.
             FormulaData aa11 = IF(DALDARA == 23 & CLOSE < MIN(Tenkan, Kijun) & Closeup, STOCK, double.NaN);
             aa11.Name="AA11";
             aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -428,10 +426,10 @@ public override FormulaPackage Run(IDataProvider DP)
             FormulaData aa14 = IF(DALDARA == 23 & CLOSE >= MAX(Tenkan, Kijun) & CloseDn, STOCK, double.NaN);
             aa14.Name="AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF(DALDARA == 23 & CLOSE > MIN(Tenkan, Kijun) & CLOSE < MAX(Tenkan, Kijun) & Closeup, STOCK, double.NaN);
+            FormulaData aa15 = IF(DALDARA == 23 & CLOSE >= MIN(Tenkan, Kijun) & CLOSE < MAX(Tenkan, Kijun) & Closeup, STOCK, double.NaN);
             aa15.Name="AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF(DALDARA == 23 & CLOSE > MIN(Tenkan, Kijun) & CLOSE < MAX(Tenkan, Kijun) & CloseDn, STOCK, double.NaN);
+            FormulaData aa16 = IF(DALDARA == 23 & CLOSE >= MIN(Tenkan, Kijun) & CLOSE < MAX(Tenkan, Kijun) & CloseDn, STOCK, double.NaN);
             aa16.Name="AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(aa1,false);            

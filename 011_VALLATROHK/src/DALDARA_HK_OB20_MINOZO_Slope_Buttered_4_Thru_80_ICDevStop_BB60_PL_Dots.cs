@@ -669,9 +669,8 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF((DALDARA == 1) & (TOTAL >= REF(TOTAL, 1)) & (CloseDn), STOCK, IF((DALDARA == 2) & (A1 == 1) & (CloseDn), STOCK, IF((DALDARA == 3) & (A2 == 1) & (CloseDn), STOCK, IF((DALDARA == 4) & (A3 == 1) & (CloseDn), STOCK, IF((DALDARA == 5) & (A4 == 1) & (CloseDn), STOCK, IF((DALDARA == 6) & (A5 == 1) & (CloseDn), STOCK, IF((DALDARA == 7) & (A6 == 1) & (CloseDn), STOCK, IF((DALDARA == 8) & (A7 == 1) & (CloseDn), STOCK, IF((DALDARA == 9) & (A8 == 1) & (CloseDn), STOCK, IF((DALDARA == 10) & (A9 == 1) & (CloseDn), STOCK, IF((DALDARA == 11) & (A10 == 1) & (CloseDn), STOCK, IF((DALDARA == 12) & (A11 == 1) & (CloseDn), STOCK, IF((DALDARA == 13) & (A12 == 1) & (CloseDn), STOCK, IF((DALDARA == 14) & (A13 == 1) & (CloseDn), STOCK, IF((DALDARA == 15) & (A14 == 1) & (CloseDn), STOCK, IF((DALDARA == 16) & (A15 == 1) & (CloseDn), STOCK, IF((DALDARA == 17) & (A16 == 1) & (CloseDn), STOCK, IF((DALDARA == 18) & (A17 == 1) & (CloseDn), STOCK, IF((DALDARA == 19) & (A18 == 1) & (CloseDn), STOCK, IF((DALDARA == 20) & (A19 == 1) & (CloseDn), STOCK, IF((DALDARA == 21) & (A20 == 1) & (CloseDn), STOCK, double.NaN)))))))))))))))))))));
             AA4.Name="AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Mode 22 colours by price against PLmn and PLmx. A close exactly equal to PLmn falls
-            // in neither the red rule nor the gold one, because both use a strict test there, so
-            // that bar is left uncoloured.
+            // Mode 22 colours by price against PLmn and PLmx. A close exactly on PLmn, below
+            // PLmx, is gold.
             FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLMN) & (Closeup), STOCK, double.NaN);
             AA5.Name="AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -684,14 +683,14 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF((DALDARA == 22) & (CLOSE >= PLMX) & (CloseDn), STOCK, double.NaN);
             AA8.Name="AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLMN) & (CLOSE < PLMX) & (Closeup), STOCK, double.NaN);
+            FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLMN) & (CLOSE < PLMX) & (Closeup), STOCK, double.NaN);
             AA9.Name="AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLMN) & (CLOSE < PLMX) & (CloseDn), STOCK, double.NaN);
+            FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLMN) & (CLOSE < PLMX) & (CloseDn), STOCK, double.NaN);
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 applies the same three-way split against the Tenkan and Kijun pair. A close
-            // exactly at MnTK is likewise left uncoloured.
+            // exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF((DALDARA == 23) & (CLOSE < MNTK) & (Closeup), STOCK, double.NaN);
             AA11.Name="AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -704,10 +703,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF((DALDARA == 23) & (CLOSE >= MXTK) & (CloseDn), STOCK, double.NaN);
             AA14.Name="AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MNTK) & (CLOSE < MXTK) & (Closeup), STOCK, double.NaN);
+            FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MNTK) & (CLOSE < MXTK) & (Closeup), STOCK, double.NaN);
             AA15.Name="AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MNTK) & (CLOSE < MXTK) & (CloseDn), STOCK, double.NaN);
+            FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MNTK) & (CLOSE < MXTK) & (CloseDn), STOCK, double.NaN);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -399,9 +399,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");  //FULL BLUE
 
             // DALDARA 22 colours bars against the pivot pair PLmn and PLmx. Red means the close is
-            // below PLmn, blue means it is at or above PLmx, and gold means it is strictly between
-            // them. A close exactly equal to PLmn, while still under PLmx, meets none of the three
-            // tests and is not coloured.
+            // below PLmn, blue means it is at or above PLmx, and gold means it is between them (or
+            // on PLmn). A close exactly on PLmn, below PLmx, is gold.
             var AA5 = IF((DALDARA == 22.000) & (CLOSE <  PLmn) & (CLOSEUP), STOCK, double.NaN);
 
             AA5.Name = "AA5";
@@ -426,22 +425,22 @@ namespace VALLATRO.HK
 
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
              
-            var AA9 = IF((DALDARA == 22.000) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CLOSEUP), STOCK, double.NaN);
+            var AA9 = IF((DALDARA == 22.000) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CLOSEUP), STOCK, double.NaN);
 
             AA9.Name = "AA9";
 
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
              
-            var AA10 = IF((DALDARA == 22.000) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CLOSEDN), STOCK, double.NaN);
+            var AA10 = IF((DALDARA == 22.000) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CLOSEDN), STOCK, double.NaN);
 
             AA10.Name = "AA10";
 
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
              
             // DALDARA 23 uses the same red, blue and gold scheme against the lower (MnTK) and upper
-            // (MxTK) of Tenkan and Kijun. A close equal to MnTK, while below MxTK, is not
-            // coloured. DALDARA 0, or any value outside 1 to 23, colours no bars at all, because every
-            // test compares DALDARA for exact equality.
+            // (MxTK) of Tenkan and Kijun. A close exactly on MnTK, below MxTK, is gold. DALDARA 0, or
+            // any value outside 1 to 23, colours no bars at all, because every test compares DALDARA
+            // for exact equality.
             var AA11 = IF((DALDARA == 23.000) & (CLOSE < MnTK) & (CLOSEUP), STOCK, double.NaN);
 
             AA11.Name = "AA11";
@@ -466,13 +465,13 @@ namespace VALLATRO.HK
 
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
              
-            var AA15 = IF((DALDARA == 23.000) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CLOSEUP), STOCK, double.NaN);
+            var AA15 = IF((DALDARA == 23.000) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CLOSEUP), STOCK, double.NaN);
 
             AA15.Name = "AA15";
 
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
              
-            var AA16 = IF((DALDARA == 23.000) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CLOSEDN), STOCK, double.NaN);
+            var AA16 = IF((DALDARA == 23.000) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CLOSEDN), STOCK, double.NaN);
 
             AA16.Name = "AA16";
 

@@ -708,9 +708,8 @@ namespace VALLATRO.HK
 
 
 
-            // In mode 22, the bar is red below PLmn, blue at or above PLmx, and gold strictly
-            // between them. A close exactly equal to PLmn, while below PLmx, meets none of the
-            // tests and is left uncoloured.
+            // In mode 22, the bar is red below PLmn, blue at or above PLmx, and gold between
+            // them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA == 22 & CLOSE < XPLmin & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -728,11 +727,11 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Gold needs PLmn < CLOSE < PLmx, so it never appears on a bar where DD equals DD1.
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > XPLmin & CLOSE < XPLmax & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= XPLmin & CLOSE < XPLmax & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > XPLmin & CLOSE < XPLmax & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= XPLmin & CLOSE < XPLmax & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -740,7 +739,7 @@ namespace VALLATRO.HK
 
 
             // Mode 23 repeats the mode 22 scheme against Mn and Mx, the lower and upper of Tenkan
-            // and Kijun. A close equal to Mn while below Mx is left uncoloured.
+            // and Kijun. A close exactly on Mn, below Mx, is gold.
             FormulaData AA11 = IF(DALDARA == 23 & CLOSE < Mn & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -757,11 +756,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > Mn & CLOSE < Mx & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= Mn & CLOSE < Mx & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -421,8 +421,8 @@ namespace VALLATRO.HK
 		AA4.Name = "AA4";
 		AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 		// DALDARA 22 colours by where the close sits against the pivot band [PLmn, PLmx]. Below the
-		// band is red, at or above the top is blue, strictly inside is gold. A close exactly equal
-		// to PLmn matches none of AA5 to AA10, so that bar gets no colour.
+		// band is red, at or above the top is blue, inside (or on PLmn) is gold. A close exactly on
+		// PLmn, below PLmx, is gold.
 		FormulaData AA5 = IF( ( DALDARA  == 22) & CLOSE < PLmn & Closeup , STOCK , Double.NaN );
 		AA5.Name = "AA5";
 		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -435,14 +435,14 @@ namespace VALLATRO.HK
 		FormulaData AA8 = IF( ( DALDARA  == 22) & CLOSE >= PLmx & CloseDn , STOCK , Double.NaN );
 		AA8.Name = "AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA9 = IF( ( DALDARA  == 22) & CLOSE> PLmn & CLOSE < PLmx & Closeup , STOCK , Double.NaN );
+		FormulaData AA9 = IF( ( DALDARA  == 22) & CLOSE>= PLmn & CLOSE < PLmx & Closeup , STOCK , Double.NaN );
 		AA9.Name = "AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA10 = IF( ( DALDARA  == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , Double.NaN );
+		FormulaData AA10 = IF( ( DALDARA  == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK , Double.NaN );
 		AA10.Name = "AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		// DALDARA 23 uses the same three-zone rule as DALDARA 22, but against the band between Tenkan and
-		// Kijun. A close exactly equal to MnTK matches none of AA11 to AA16.
+		// Kijun. A close exactly on MnTK, below MxTK, is gold.
 		FormulaData AA11 = IF( ( DALDARA  == 23) & CLOSE < MnTK & Closeup  , STOCK , Double.NaN );
 		AA11.Name = "AA11";
 		AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -455,10 +455,10 @@ namespace VALLATRO.HK
 		FormulaData AA14 = IF( ( DALDARA  == 23) & CLOSE >= MxTK & CloseDn , STOCK , Double.NaN );
 		AA14.Name = "AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA15 = IF( ( DALDARA  == 23) & CLOSE> MnTK & CLOSE < MxTK & Closeup , STOCK , Double.NaN );
+		FormulaData AA15 = IF( ( DALDARA  == 23) & CLOSE>= MnTK & CLOSE < MxTK & Closeup , STOCK , Double.NaN );
 		AA15.Name = "AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA16 = IF( ( DALDARA  == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK , Double.NaN );
+		FormulaData AA16 = IF( ( DALDARA  == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK , Double.NaN );
 		AA16.Name = "AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

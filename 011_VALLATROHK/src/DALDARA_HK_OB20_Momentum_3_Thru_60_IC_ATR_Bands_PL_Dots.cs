@@ -453,8 +453,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colors bars against the band between DD and DD1. A close below the lower line
-            // is red, a close at or above the upper line is blue, and a close strictly between
-            // them is gold.
+            // is red, a close at or above the upper line is blue, and a close between them (or on
+            // PLmn) is gold.
             FormulaData AA5 = IF(DALDARA == 22 & this.CLOSE < PLmn & Closeup, this.STOCK, double.NaN);
 
             AA5.Name = "AA5";
@@ -479,15 +479,14 @@ namespace VALLATRO.HK
 
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Both bounds here are strict. A close exactly equal to PLmn, while below PLmx,
-            // matches none of AA5 to AA10.
-            FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup, this.STOCK, double.NaN);
 
             AA9.Name = "AA9";
 
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN);
+            FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn, this.STOCK, double.NaN);
 
             AA10.Name = "AA10";
 
@@ -519,13 +518,13 @@ namespace VALLATRO.HK
 
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
+            FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
 
             AA15.Name = "AA15";
 
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
+            FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
 
             AA16.Name = "AA16";
 

@@ -421,8 +421,7 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF((((DALDARA == 1) & (Total >= REF(Total, 1))) & CloseDn), STOCK, IF((((DALDARA == 2) & (A1 == 1)) & CloseDn), STOCK, IF((((DALDARA == 3) & (A2 == 1)) & CloseDn), STOCK, IF((((DALDARA == 4) & (A3 == 1)) & CloseDn), STOCK, IF((((DALDARA == 5) & (A4 == 1)) & CloseDn), STOCK, IF((((DALDARA == 6) & (A5 == 1)) & CloseDn), STOCK, IF((((DALDARA == 7) & (A6 == 1)) & CloseDn), STOCK, IF((((DALDARA == 8) & (A7 == 1)) & CloseDn), STOCK, IF((((DALDARA == 9) & (A8 == 1)) & CloseDn), STOCK, IF((((DALDARA == 10) & (A9 == 1)) & CloseDn), STOCK, IF((((DALDARA == 11) & (A10 == 1)) & CloseDn), STOCK, IF((((DALDARA == 12) & (A11 == 1)) & CloseDn), STOCK, IF((((DALDARA == 13) & (A12 == 1)) & CloseDn), STOCK, IF((((DALDARA == 14) & (A13 == 1)) & CloseDn), STOCK, IF((((DALDARA == 15) & (A14 == 1)) & CloseDn), STOCK, IF((((DALDARA == 16) & (A15 == 1)) & CloseDn), STOCK, IF((((DALDARA == 17) & (A16 == 1)) & CloseDn), STOCK, IF((((DALDARA == 18) & (A17 == 1)) & CloseDn), STOCK, IF((((DALDARA == 19) & (A18 == 1)) & CloseDn), STOCK, IF((((DALDARA == 20) & (A19 == 1)) & CloseDn), STOCK, IF((((DALDARA == 21) & (A20 == 1)) & CloseDn), STOCK, double.NaN))))))))))))))))))))); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 22 colours a bar red below the ribbon, blue at or above its top and gold inside
-            // it. A close exactly equal to PLmn (when PLmn is below PLmx) matches none of AA5 to
-            // AA10 and keeps the default bar look.
+            // it. A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF((((DALDARA == 22) & (CLOSE < PLmn)) & Closeup), STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
             FormulaData AA6 = IF((((DALDARA == 22) & (CLOSE < PLmn)) & CloseDn), STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
@@ -431,13 +430,13 @@ namespace VALLATRO.HK
 
             FormulaData AA8 = IF((((DALDARA == 22) & (CLOSE >= PLmx)) & CloseDn), STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF(((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA9 = IF(((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF(((((DALDARA == 22) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA10 = IF(((((DALDARA == 22) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 23 repeats the mode 22 colouring against the Tenkan/Kijun pair: red below the
-            // lower of the two, blue at or above the higher and gold between. A close equal to
-            // MnTK, with MnTK below MxTK, is left uncoloured.
+            // lower of the two, blue at or above the higher and gold between. A close exactly on
+            // MnTK, below MxTK, is gold.
             FormulaData AA11 = IF((((DALDARA == 23) & (CLOSE < MnTK)) & Closeup), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
             FormulaData AA12 = IF((((DALDARA == 23) & (CLOSE < MnTK)) & CloseDn), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
@@ -446,9 +445,9 @@ namespace VALLATRO.HK
 
             FormulaData AA14 = IF((((DALDARA == 23) & (CLOSE >= MxTK)) & CloseDn), STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(((((DALDARA == 23) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA15 = IF(((((DALDARA == 23) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF(((((DALDARA == 23) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA16 = IF(((((DALDARA == 23) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

@@ -345,8 +345,7 @@ namespace VALLATRO.HK
 
 
             // DALDARA 22 colours against the 3-bar lines: below PLmn is bearish, at or above PLmx is
-            // bullish, strictly between is gold. A close exactly equal to PLmn while PLmn < PLmx
-            // matches none of the three cases, so that bar gets no colour.
+            // bullish, between (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
             var AA5 = IF(DALDARA==22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -367,18 +366,18 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            var AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN );
+            var AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN );
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-            var AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN );
+            var AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN );
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             // DALDARA 23 applies the same three-way test against the lower and upper of Tenkan and
-            // Kijun; a close equal to MnTK, when MnTK < MxTK, also stays uncoloured.
+            // Kijun; a close exactly on MnTK, below MxTK, is gold.
             var AA11 = IF(DALDARA==23 & CLOSE < MnTK & Closeup, STOCK, double.NaN );
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -399,12 +398,12 @@ namespace VALLATRO.HK
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            var AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN );
+            var AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN );
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
-            var AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN );
+            var AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN );
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

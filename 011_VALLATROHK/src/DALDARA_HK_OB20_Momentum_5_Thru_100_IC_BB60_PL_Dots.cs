@@ -306,9 +306,8 @@ namespace VALLATRO.HK
           O4.Name="AA4";
           O4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-          // DALDARA 22 colours bars against the band between DD and DD1. A close exactly equal to PLmn
-          // matches none of AA5 to AA10, because the outer test is strict and the middle test
-          // needs CLOSE>PLmn, so that bar keeps its default look.
+          // DALDARA 22 colours bars against the band between DD and DD1. A close exactly on PLmn,
+          // below PLmx, is gold.
           FormulaData O5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
           O5.Name="AA5";
           O5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -325,16 +324,16 @@ namespace VALLATRO.HK
           O8.Name="AA8";
           O8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-          FormulaData O9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+          FormulaData O9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
           O9.Name="AA9";
           O9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-          FormulaData O10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+          FormulaData O10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
           O10.Name="AA10";
           O10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-          // DALDARA 23 uses the Tenkan/Kijun pair instead. As with DALDARA 22, a close exactly on MnTK
-          // falls through all six series.
+          // DALDARA 23 uses the Tenkan/Kijun pair instead. As with DALDARA 22, a close exactly on
+          // MnTK, below MxTK, is gold.
           FormulaData O11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,double.NaN);
           O11.Name="AA11";
           O11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -351,11 +350,11 @@ namespace VALLATRO.HK
           O14.Name="AA14";
           O14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-          FormulaData O15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+          FormulaData O15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
           O15.Name="AA15";
           O15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-          FormulaData O16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+          FormulaData O16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
           O16.Name="AA16";
           O16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

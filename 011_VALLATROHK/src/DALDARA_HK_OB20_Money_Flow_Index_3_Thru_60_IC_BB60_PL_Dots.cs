@@ -301,8 +301,8 @@ namespace VALLATRO.HK
 			ccc.Name = "AA4";
 			ccc.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 splits bars by where the close sits against the two-bar pivot band
-			// PLmn..PLmx. At or above PLmx is blue, below PLmn is red, and strictly inside the
-			// band is gold.
+			// PLmn..PLmx. At or above PLmx is blue, below PLmn is red, and inside the band (or
+			// on PLmn) is gold.
 			var aaa5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK, double.NaN);
 			aaa5.Name = "AA5";
 			aaa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -315,10 +315,10 @@ namespace VALLATRO.HK
 			var aaa53= IF(DALDARA == 22 & CLOSE >= PLmx  & CloseDn , STOCK, double.NaN);
 			aaa53.Name = "AA8";
 			aaa53.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var aaa54 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup  , STOCK, double.NaN);
+			var aaa54 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup  , STOCK, double.NaN);
 			aaa54.Name = "AA9";
 			aaa54.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var aaa56 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn  , STOCK, double.NaN);
+			var aaa56 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn  , STOCK, double.NaN);
 			aaa56.Name = "AA10";
 			aaa56.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 makes the same three-way split, but against the Tenkan/Kijun band
@@ -335,10 +335,10 @@ namespace VALLATRO.HK
 			var bbbb10 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			bbbb10.Name = "AA14";
 			bbbb10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var cccc = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
+			var cccc = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
 			cccc.Name = "AA15";
 			cccc.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var cccc1 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
+			var cccc1 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
 			cccc1.Name = "AA16";
 			cccc1.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(aaaa, false);

@@ -1481,7 +1481,7 @@ namespace VALLATRO.HK
 		
             FormulaData AA5;
             // DALDARA 22 colours red a close below both ribbon lines, blue a close at or above the
-            // upper one and gold a close strictly between them.
+            // upper one and gold a close between them (or on PLmn).
             AA5 = IF(((DALDARA == 22) & (CLOSE < PLmn) & Closeup), STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1506,22 +1506,21 @@ namespace VALLATRO.HK
 			
 			
             FormulaData AA9;
-            // A close exactly on PLmn while PLmn is below PLmx meets none of the three DALDARA 22
-            // tests and is left uncoloured.
-            AA9 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            AA9 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
             FormulaData AA10;
-            AA10 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
+            AA10 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             FormulaData AA11;
             // DALDARA 23 applies the same three-way split with the lower and higher of Tenkan and
-            // Kijun, and a close exactly on MnTK below MxTK is likewise left uncoloured.
+            // Kijun, and a close exactly on MnTK, below MxTK, is gold.
             AA11 = IF(((DALDARA == 23) & (CLOSE < MnTK) & Closeup), STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1546,13 +1545,13 @@ namespace VALLATRO.HK
 			
 			
             FormulaData AA15;
-            AA15 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup), STOCK, double.NaN);
+            AA15 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup), STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 
             FormulaData AA16;
-            AA16 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, double.NaN);
+            AA16 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -648,7 +648,7 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// For DALDARA 22 the close is compared with the higher and lower of DD and its one-bar
-			// lag. Below both is red, at or above both is blue, and strictly between is gold.
+			// lag. Below both is red, at or above both is blue, and between (or on PLmn) is gold.
 			FormulaData AA5 = IF( DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK , NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -661,10 +661,10 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF( DALDARA == 22 & CLOSE >= PLmx & CloseDn , STOCK , NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , NaN);
+			FormulaData AA9 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK , NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , NaN);
+			FormulaData AA10 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK , NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 applies the same three-way split to the lower and higher of Tenkan and Kijun.
@@ -680,10 +680,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF( DALDARA == 23 & CLOSE >= MxTK & CloseDn , STOCK , NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK , NaN);
+			FormulaData AA15 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK , NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK , NaN);
+			FormulaData AA16 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK , NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1 , false);

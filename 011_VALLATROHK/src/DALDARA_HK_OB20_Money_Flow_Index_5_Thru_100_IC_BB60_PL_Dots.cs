@@ -365,9 +365,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // DALDARA 22 colours by the pivot range PLmn..PLmx. A close exactly equal to PLmn matches
-            // none of AA5, AA7 or AA9, so that bar stays unpainted. With DD equal to DD1, a close
-            // at that value lands in AA7 or AA8 only.
+            // DALDARA 22 colours by the pivot range PLmn..PLmx. A close exactly on PLmn, below PLmx,
+            // is gold. With DD equal to DD1, a close at that value lands in AA7 or AA8 only.
             FormulaData AA5 = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -381,15 +380,15 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // DALDARA 23 uses the same split against the Tenkan/Kijun range MNTK..MXTK. A close equal
-            // to MNTK is likewise left unpainted.
+            // DALDARA 23 uses the same split against the Tenkan/Kijun range MNTK..MXTK. A close
+            // exactly on MNTK, below MXTK, is gold.
             FormulaData AA11 = IF((DALDARA == 23) & CLOSE < MNTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -403,10 +402,10 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((DALDARA == 23) & CLOSE > MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF((DALDARA == 23) & CLOSE >= MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 23) & CLOSE > MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF((DALDARA == 23) & CLOSE >= MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

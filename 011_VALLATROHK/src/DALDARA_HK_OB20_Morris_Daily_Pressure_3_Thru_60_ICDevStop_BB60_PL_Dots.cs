@@ -670,8 +670,7 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 places the close against the band between DD and DD1. A close exactly equal
-            // to PLmx counts as above. A close exactly equal to PLmn matches none of aa5 to aa10,
-            // so that bar is left uncoloured.
+            // to PLmx counts as above. A close exactly on PLmn, below PLmx, is gold.
             FormulaData aa5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             aa5.Name = "AA5";
             aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -684,14 +683,14 @@ namespace VALLATRO.HK
             FormulaData aa8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData aa9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData aa10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // DALDARA 23 uses the same three zones against Tenkan and Kijun. A close equal to MnTK is
-            // left uncoloured, and a close equal to MxTK counts as above.
+            // DALDARA 23 uses the same three zones against Tenkan and Kijun. A close exactly on MnTK,
+            // below MxTK, is gold, and a close equal to MxTK counts as above.
             FormulaData aa11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             aa11.Name = "AA11";
             aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -704,10 +703,10 @@ namespace VALLATRO.HK
             FormulaData aa14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData aa15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData aa16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(aa1, false);

@@ -405,8 +405,7 @@ namespace VALLATRO.HK
             FormulaData AA4 = Var("AA4", IF((DALDARA == 1.0) & Total >= REF(Total, 1) & CloseDn, STOCK, IF((DALDARA == 2.0) & A1 == 1.0 & CloseDn, STOCK, IF((DALDARA == 3.0) & A2 == 1.0 & CloseDn, STOCK, IF((DALDARA == 4.0) & A3 == 1.0 & CloseDn, STOCK, IF((DALDARA == 5.0) & A4 == 1.0 & CloseDn, STOCK, IF((DALDARA == 6.0) & A5 == 1.0 & CloseDn, STOCK, IF((DALDARA == 7.0) & A6 == 1.0 & CloseDn, STOCK, IF((DALDARA == 8.0) & A7 == 1.0 & CloseDn, STOCK, IF((DALDARA == 9.0) & A8 == 1.0 & CloseDn, STOCK, IF((DALDARA == 10.0) & A9 == 1.0 & CloseDn, STOCK, IF((DALDARA == 11.0) & A10 == 1.0 & CloseDn, STOCK, IF((DALDARA == 12.0) & A11 == 1.0 & CloseDn, STOCK, IF((DALDARA == 13.0) & A12 == 1.0 & CloseDn, STOCK, IF((DALDARA == 14.0) & A13 == 1.0 & CloseDn, STOCK, IF((DALDARA == 15.0) & A14 == 1.0 & CloseDn, STOCK, IF((DALDARA == 16.0) & A15 == 1.0 & CloseDn, STOCK, IF((DALDARA == 17.0) & A16 == 1.0 & CloseDn, STOCK, IF((DALDARA == 18.0) & A17 == 1.0 & CloseDn, STOCK, IF((DALDARA == 19.0) & A18 == 1.0 & CloseDn, STOCK, IF((DALDARA == 20.0) & A19 == 1.0 & CloseDn, STOCK, IF((DALDARA == 21.0) & A20 == 1.0 & CloseDn, STOCK, double.NaN))))))))))))))))))))));
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours red below the lower pivot line, blue at or above the upper one, and
-            // gold strictly between them. A close equal to PLmn while PLmx is higher meets no case
-            // and is left uncoloured.
+            // gold between them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = Var("AA5", IF((DALDARA == 22.0) & CLOSE < PLmn & Closeup, STOCK, double.NaN));
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA6 = Var("AA6", IF((DALDARA == 22.0) & CLOSE < PLmn & CloseDn, STOCK, double.NaN));
@@ -415,9 +414,9 @@ namespace VALLATRO.HK
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = Var("AA8", IF((DALDARA == 22.0) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN));
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = Var("AA9", IF((DALDARA == 22.0) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN));
+            FormulaData AA9 = Var("AA9", IF((DALDARA == 22.0) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN));
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = Var("AA10", IF((DALDARA == 22.0) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN));
+            FormulaData AA10 = Var("AA10", IF((DALDARA == 22.0) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN));
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 follows the same three-zone scheme, with the lower and upper of Tenkan and
             // Kijun as the bounds.
@@ -429,9 +428,9 @@ namespace VALLATRO.HK
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = Var("AA14", IF((DALDARA == 23.0) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN));
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = Var("AA15", IF((DALDARA == 23.0) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN));
+            FormulaData AA15 = Var("AA15", IF((DALDARA == 23.0) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN));
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = Var("AA16", IF((DALDARA == 23.0) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN));
+            FormulaData AA16 = Var("AA16", IF((DALDARA == 23.0) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN));
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);

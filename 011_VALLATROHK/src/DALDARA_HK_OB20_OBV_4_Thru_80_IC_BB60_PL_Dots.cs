@@ -297,8 +297,8 @@ namespace VALLATRO.HK
 			fLine76.Name = "AA4";
 			fLine76.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Rule 22 places the close against the two short averages: below PLmn is red, at or
-			// above PLmx is blue, strictly between them is gold. A close exactly equal to PLmn
-			// meets none of the three tests, and that bar is not painted.
+			// above PLmx is blue, between them (or on PLmn) is gold. A close exactly on PLmn,
+			// below PLmx, is gold.
 			FormulaData fLine77 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE < fLine25 & fLine71, this.STOCK, double.NaN);
 			fLine77.Name = "AA5";
 			fLine77.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -311,15 +311,14 @@ namespace VALLATRO.HK
 			FormulaData fLine80 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE >= fLine24 & fLine72, this.STOCK, double.NaN);
 			fLine80.Name = "AA8";
 			fLine80.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData fLine81 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE > fLine25 & this.CLOSE < fLine24 & fLine71, this.STOCK, double.NaN);
+			FormulaData fLine81 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE >= fLine25 & this.CLOSE < fLine24 & fLine71, this.STOCK, double.NaN);
 			fLine81.Name = "AA9";
 			fLine81.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData fLine82 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE > fLine25 & this.CLOSE < fLine24 & fLine72, this.STOCK, double.NaN);
+			FormulaData fLine82 = FormulaBase.IF(this.DALDARA == 22.0 & this.CLOSE >= fLine25 & this.CLOSE < fLine24 & fLine72, this.STOCK, double.NaN);
 			fLine82.Name = "AA10";
 			fLine82.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Rule 23 makes the same three-way split against the Tenkan/Kijun pair (MnTK, MxTK),
-			// not against the shifted cloud edges. A close equal to MnTK is likewise left
-			// unpainted.
+			// not against the shifted cloud edges. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData fLine83 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE < fLine9 & fLine71, this.STOCK, double.NaN);
 			fLine83.Name = "AA11";
 			fLine83.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -332,10 +331,10 @@ namespace VALLATRO.HK
 			FormulaData fLine86 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE >= fLine10 & fLine72, this.STOCK, double.NaN);
 			fLine86.Name = "AA14";
 			fLine86.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData fLine87 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE > fLine9 & this.CLOSE < fLine10 & fLine71, this.STOCK, double.NaN);
+			FormulaData fLine87 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE >= fLine9 & this.CLOSE < fLine10 & fLine71, this.STOCK, double.NaN);
 			fLine87.Name = "AA15";
 			fLine87.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData fLine88 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE > fLine9 & this.CLOSE < fLine10 & fLine72, this.STOCK, double.NaN);
+			FormulaData fLine88 = FormulaBase.IF(this.DALDARA == 23.0 & this.CLOSE >= fLine9 & this.CLOSE < fLine10 & fLine72, this.STOCK, double.NaN);
 			fLine88.Name = "AA16";
 			fLine88.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Hides the value labels for all sixteen bar-colouring series.

@@ -299,13 +299,13 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF((DALDARA==22)&CLOSE>=PLmx&CLOSEDN, STOCK, (FormulaData)System.Double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The strict bounds leave out a close equal to PLmn when PLmn is below PLmx. When DD
-			// equals DD1, PLmn and PLmx are the same, so a close at that value falls under AA7 or
-			// AA8 rather than here.
-			FormulaData AA9 = IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&CLOSEUP, STOCK, (FormulaData)System.Double.NaN);
+			// A close equal to PLmn is gold when PLmn is below PLmx. When DD equals DD1, PLmn and
+			// PLmx are the same, so a close at that value falls under AA7 or AA8 rather than
+			// here.
+			FormulaData AA9 = IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&CLOSEUP, STOCK, (FormulaData)System.Double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&CLOSEDN, STOCK, (FormulaData)System.Double.NaN);
+			FormulaData AA10 = IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&CLOSEDN, STOCK, (FormulaData)System.Double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData AA11 = IF((DALDARA==23)&CLOSE<MnTK&CLOSEUP, STOCK, (FormulaData)System.Double.NaN);
@@ -322,10 +322,10 @@ namespace VALLATRO.HK
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// As with AA9, a close equal to MnTK is drawn only when Tenkan equals Kijun, and then
 			// by AA13 or AA14.
-			FormulaData AA15 = IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&CLOSEUP, STOCK, (FormulaData)System.Double.NaN);
+			FormulaData AA15 = IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&CLOSEUP, STOCK, (FormulaData)System.Double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&CLOSEDN, STOCK, (FormulaData)System.Double.NaN);
+			FormulaData AA16 = IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&CLOSEDN, STOCK, (FormulaData)System.Double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

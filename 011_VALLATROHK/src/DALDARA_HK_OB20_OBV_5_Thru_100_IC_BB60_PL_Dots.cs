@@ -432,7 +432,7 @@ namespace VALLATRO.HK
                 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
                 // Mode 22 colours bars by close against the pivot range: red below PLmn, blue at
-                // or above PLmx, gold strictly between.
+                // or above PLmx, gold between (or on PLmn).
                 FormulaData AA5 = IF (DALDARA == 22 & CLOSE < PLmn & CloseUp,STOCK,double.NaN);
                 AA5.Name = "AA5";
                 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -449,14 +449,13 @@ namespace VALLATRO.HK
                 AA8.Name = "AA8";
                 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-                // The strict bounds mean a close exactly equal to PLmn, while PLmn is below PLmx,
-                // matches none of AA5 to AA10 and draws no coloured bar. When PLmn equals PLmx,
-                // the middle band is empty.
-                FormulaData AA9 = IF (DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseUp ,STOCK,double.NaN);
+                // A close exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, the middle
+                // band is empty.
+                FormulaData AA9 = IF (DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseUp ,STOCK,double.NaN);
                 AA9.Name = "AA9";
                 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-                FormulaData AA10 = IF (DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+                FormulaData AA10 = IF (DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
                 AA10.Name = "AA10";
                 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -478,13 +477,12 @@ namespace VALLATRO.HK
                 AA14.Name = "AA14";
                 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-                // The same strict bounds apply here. A close equal to MnTK, while MnTK is below
-                // MxTK, gets no colour in mode 23.
-                FormulaData AA15 = IF (DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseUp ,STOCK,double.NaN);
+                // A close exactly on MnTK, below MxTK, is gold in mode 23.
+                FormulaData AA15 = IF (DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp ,STOCK,double.NaN);
                 AA15.Name = "AA15";
                 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-                FormulaData AA16 = IF (DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+                FormulaData AA16 = IF (DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
                 AA16.Name = "AA16";
                 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
                 // Hides the labels of the bar-colour series so that the sixteen NaN-heavy series

@@ -1030,20 +1030,19 @@ namespace VALLATRO.HK
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The gold test is strict on both sides. A close exactly equal to PLmn, when PLmn is
-            // below PLmx, matches none of AA7 to AA12, and that bar is left uncoloured.
-            var AA11 = IF((DALDARA == 21) & CLOSE > PLmn & CLOSE < PLmx &
+            // A close exactly on PLmn, below PLmx, is gold.
+            var AA11 = IF((DALDARA == 21) & CLOSE >= PLmn & CLOSE < PLmx &
                       Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA12 = IF((DALDARA == 21) & CLOSE > PLmn & CLOSE < PLmx &
+            var AA12 = IF((DALDARA == 21) & CLOSE >= PLmn & CLOSE < PLmx &
                       CloseDn, STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 22 follows the same scheme against the lower and upper of Tenkan and Kijun. A
-            // close exactly at MnTK, when MnTK is below MxTK, likewise gets no colour.
+            // close exactly on MnTK, below MxTK, is gold.
             var AA13 = IF((DALDARA == 22) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1060,11 +1059,11 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA17 = IF((DALDARA == 22) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            var AA17 = IF((DALDARA == 22) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA18 = IF((DALDARA == 22) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            var AA18 = IF((DALDARA == 22) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

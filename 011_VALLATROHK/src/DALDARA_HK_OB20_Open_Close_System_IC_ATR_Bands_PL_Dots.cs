@@ -575,8 +575,7 @@ AA6.Name = "AA6";
 AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 // DALDARA 21 compares the close with the two pivot lines DD and DD1 instead of the filtered pairs. A
-// close exactly equal to PLmn falls into none of AA7, AA9 or AA11, so that candle is left without
-// a colour overlay.
+// close exactly on PLmn, below PLmx, is gold.
 var AA7 = IF( DALDARA == 21 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 AA7.Name = "AA7";
 AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -593,16 +592,16 @@ var AA10 = IF( DALDARA == 21 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-var AA11 = IF( DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+var AA11 = IF( DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var AA12 = IF( DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+var AA12 = IF( DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-// DALDARA 22 does the same test against Tenkan and Kijun. A close equal to MnTK while MnTK is below
-// MxTK matches none of AA13 to AA18.
+// DALDARA 22 does the same test against Tenkan and Kijun. A close exactly on MnTK, below MxTK, is
+// gold.
 var AA13 = IF( DALDARA == 22 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
 AA13.Name = "AA13";
 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -619,11 +618,11 @@ var AA16 = IF( DALDARA == 22 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-var AA17 = IF( DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+var AA17 = IF( DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 AA17.Name = "AA17";
 AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var AA18 = IF( DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+var AA18 = IF( DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 AA18.Name = "AA18";
 AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 #endregion			  

@@ -393,10 +393,10 @@ namespace VALLATRO.HK
             FormulaData AA10 = IF(DALDARA == 21 & CLOSE >= PLmx & CloseDn,STOCK,double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA11 = IF(DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+            FormulaData AA11 = IF(DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA12 = IF(DALDARA == 21 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+            FormulaData AA12 = IF(DALDARA == 21 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 22 uses the same three-zone test against the Tenkan/Kijun pair (MnTK..MxTK).
@@ -412,10 +412,10 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF(DALDARA == 22 & CLOSE >= MxTK & CloseDn,STOCK,double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA17 = IF(DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+            FormulaData AA17 = IF(DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF(DALDARA == 22 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+            FormulaData AA18 = IF(DALDARA == 22 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

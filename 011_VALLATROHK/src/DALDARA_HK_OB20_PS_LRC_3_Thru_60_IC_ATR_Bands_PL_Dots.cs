@@ -199,23 +199,23 @@ namespace VALLATRO.HK
             FormulaData AA4 = IF(((DALDARA==1.0)&(Total>=REF(Total,1.0))&(CloseDn)), STOCK, IF(((DALDARA==2.0)&(A1==1.0)&(CloseDn)), STOCK, IF(((DALDARA==3.0)&(A2==1.0)&(CloseDn)), STOCK, IF(((DALDARA==4.0)&(A3==1.0)&(CloseDn)), STOCK, IF(((DALDARA==5.0)&(A4==1.0)&(CloseDn)), STOCK, IF(((DALDARA==6.0)&(A5==1.0)&(CloseDn)), STOCK, IF(((DALDARA==7.0)&(A6==1.0)&(CloseDn)), STOCK, IF(((DALDARA==8.0)&(A7==1.0)&(CloseDn)), STOCK, IF(((DALDARA==9.0)&(A8==1.0)&(CloseDn)), STOCK, IF(((DALDARA==10.0)&(A9==1.0)&(CloseDn)), STOCK, IF(((DALDARA==11.0)&(A10==1.0)&(CloseDn)), STOCK, IF(((DALDARA==12.0)&(A11==1.0)&(CloseDn)), STOCK, IF(((DALDARA==13.0)&(A12==1.0)&(CloseDn)), STOCK, IF(((DALDARA==14.0)&(A13==1.0)&(CloseDn)), STOCK, IF(((DALDARA==15.0)&(A14==1.0)&(CloseDn)), STOCK, IF(((DALDARA==16.0)&(A15==1.0)&(CloseDn)), STOCK, IF(((DALDARA==17.0)&(A16==1.0)&(CloseDn)), STOCK, IF(((DALDARA==18.0)&(A17==1.0)&(CloseDn)), STOCK, IF(((DALDARA==19.0)&(A18==1.0)&(CloseDn)), STOCK, IF(((DALDARA==20.0)&(A19==1.0)&(CloseDn)), STOCK, IF(((DALDARA==21.0)&(A20==1.0)&(CloseDn)), STOCK, double.NaN)))))))))))))))))))));  AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 positions the close against the three-bar PL pair. Below PLmn is red, at or
-            // above PLmx is blue, and strictly between is gold. A close exactly equal to PLmn
-            // while below PLmx matches none of the three and is not coloured.
+            // above PLmx is blue, and between (or on PLmn) is gold. A close exactly on PLmn, below
+            // PLmx, is gold.
             FormulaData AA5 = IF(((DALDARA==22.0)&(CLOSE<PLmn)&(Closeup)), STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA6 = IF(((DALDARA==22.0)&(CLOSE<PLmn)&(CloseDn)), STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA7 = IF(((DALDARA==22.0)&(CLOSE>=PLmx)&(Closeup)), STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF(((DALDARA==22.0)&(CLOSE>=PLmx)&(CloseDn)), STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF(((DALDARA==22.0)&(CLOSE>PLmn)&(CLOSE<PLmx)&(Closeup)), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(((DALDARA==22.0)&(CLOSE>PLmn)&(CLOSE<PLmx)&(CloseDn)), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA9 = IF(((DALDARA==22.0)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(Closeup)), STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF(((DALDARA==22.0)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(CloseDn)), STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 applies the same three-zone rule against the lower and upper of Tenkan and
-            // Kijun. A close exactly equal to MnTK while below MxTK is left uncoloured.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(((DALDARA==23.0)&(CLOSE<MnTK)&(Closeup)), STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA12 = IF(((DALDARA==23.0)&(CLOSE<MnTK)&(CloseDn)), STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA13 = IF(((DALDARA==23.0)&(CLOSE>=MxTK)&(Closeup)), STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF(((DALDARA==23.0)&(CLOSE>=MxTK)&(CloseDn)), STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF(((DALDARA==23.0)&(CLOSE>MnTK)&(CLOSE<MxTK)&(Closeup)), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(((DALDARA==23.0)&(CLOSE>MnTK)&(CLOSE<MxTK)&(CloseDn)), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA15 = IF(((DALDARA==23.0)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(Closeup)), STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF(((DALDARA==23.0)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(CloseDn)), STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1,false);
             SETTEXTVISIBLE(AA2,false);

@@ -272,19 +272,18 @@ namespace VALLATRO.HK
             FormulaData AA6 = IF(DALDARA == 22 & CLOSE < plmn & CloseDn, STOCK, NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA7 = IF(DALDARA == 22 & CLOSE >= plmx & Closeup, STOCK, NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= plmx & CloseDn, STOCK, NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The three pivot groups test below plmn, at or above plmx, and strictly between the
-            // two. A close exactly equal to plmn while plmn < plmx matches none of them, and that
-            // bar stays uncoloured.
-            FormulaData AA9 = IF(DALDARA == 22 & CLOSE > plmn & CLOSE < plmx & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA == 22 & CLOSE > plmn & CLOSE < plmx & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // The three pivot groups test below plmn, at or above plmx, and between the two (or
+            // on plmn). A close exactly on plmn, below plmx, is gold.
+            FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= plmn & CLOSE < plmx & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= plmn & CLOSE < plmx & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA11 = IF(DALDARA == 23 & CLOSE < mnTK & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA12 = IF(DALDARA == 23 & CLOSE < mnTK & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA13 = IF(DALDARA == 23 & CLOSE >= mxTK & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= mxTK & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The same split is applied to the Tenkan/Kijun pair. A close equal to mnTK while mnTK
-            // < mxTK matches none of the three groups.
-            FormulaData AA15 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // The same split is applied to the Tenkan/Kijun pair. A close exactly on mnTK, below
+            // mxTK, is gold.
+            FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, FALSE); SETTEXTVISIBLE(AA2, FALSE); SETTEXTVISIBLE(AA3, FALSE); SETTEXTVISIBLE(AA4, FALSE); SETTEXTVISIBLE(AA5, FALSE);
             SETTEXTVISIBLE(AA6, FALSE); SETTEXTVISIBLE(AA7, FALSE); SETTEXTVISIBLE(AA8, FALSE); SETTEXTVISIBLE(AA9, FALSE); SETTEXTVISIBLE(AA10, FALSE);
             SETTEXTVISIBLE(AA11, FALSE); SETTEXTVISIBLE(AA12, FALSE); SETTEXTVISIBLE(AA13, FALSE); SETTEXTVISIBLE(AA14, FALSE); SETTEXTVISIBLE(AA15, FALSE);

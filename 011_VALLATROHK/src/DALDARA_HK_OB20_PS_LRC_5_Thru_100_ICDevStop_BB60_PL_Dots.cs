@@ -759,12 +759,12 @@ namespace VALLATRO.HK
 			var AA8 =IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The strict > PLmn means a close exactly on PLmn matches none of AA5 to AA10, unless
-			// PLmn equals PLmx. The same holds for MnTK and MxTK in AA11 to AA16.
-			var AA9 =IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+			// A close exactly on PLmn, below PLmx, is gold. The same holds for MnTK and MxTK in
+			// AA11 to AA16.
+			var AA9 =IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 =IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+			var AA10 =IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Cloud mode. The same three-way split as the pivot-line mode, using MnTK and MxTK
@@ -781,10 +781,10 @@ namespace VALLATRO.HK
 			var AA14 =IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 =IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+			var AA15 =IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 =IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+			var AA16 =IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

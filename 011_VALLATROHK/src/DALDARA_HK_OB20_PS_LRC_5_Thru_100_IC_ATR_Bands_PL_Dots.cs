@@ -417,9 +417,9 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 paints bars against the band between PL and its one-bar lag plx. A close
-			// below the band is red, a close at or above the top is blue, and a close strictly
-			// inside is gold. The white brush marks up closes and the solid brush marks down
-			// closes.
+			// below the band is red, a close at or above the top is blue, and a close inside
+			// (or on PLmn) is gold. The white brush marks up closes and the solid brush marks
+			// down closes.
 			FormulaData AA5 = IF((FormulaData)(DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, Double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -432,10 +432,10 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF((FormulaData)(DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF((FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+			FormulaData AA9 = IF((FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF((FormulaData)(DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+			FormulaData AA10 = IF((FormulaData)(DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 uses the same scheme as mode 22, but against the band between Tenkan and
@@ -452,10 +452,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF((FormulaData)(DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN); 
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF((FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+			FormulaData AA15 = IF((FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF((FormulaData)(DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+			FormulaData AA16 = IF((FormulaData)(DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			base.SETTEXTVISIBLE(AA1, false);

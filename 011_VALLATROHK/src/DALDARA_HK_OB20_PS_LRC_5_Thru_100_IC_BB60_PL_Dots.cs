@@ -454,9 +454,8 @@ namespace VALLATRO.HK
 			AA4.Name="AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-		// DALDARA 22 colours against the dots band. A close equal to PLmn matches none of AA5 to AA10
-		// (< and > are strict), so that bar is left uncoloured; a close equal to PLmx counts as
-		// above.
+		// DALDARA 22 colours against the dots band. A close exactly on PLmn, below PLmx, is gold; a
+		// close equal to PLmx counts as above.
 		FormulaData AA5 = IF((DALDARA==22)&(CLOSE<PLmn)&(Closeup),STOCK,double.NaN);
 		AA5.Name="AA5";
 		AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -469,15 +468,15 @@ namespace VALLATRO.HK
 		FormulaData AA8 = IF((DALDARA==22)&(CLOSE>=PLmx)&(CloseDn),STOCK,double.NaN);
 		AA8.Name="AA8";
 		AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA9 = IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(Closeup),STOCK,double.NaN);
+		FormulaData AA9 = IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(Closeup),STOCK,double.NaN);
 		AA9.Name="AA9";
 		AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA10 = IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&(CloseDn),STOCK,double.NaN);
+		FormulaData AA10 = IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&(CloseDn),STOCK,double.NaN);
 		AA10.Name="AA10";
 		AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		
-		// DALDARA 23 does the same against the Tenkan/Kijun band, with the same gap at a close equal
-		// to MnTK.
+		// DALDARA 23 does the same against the Tenkan/Kijun band, with the same rule at a close
+		// equal to MnTK.
 		FormulaData AA11 = IF((DALDARA==23)&(CLOSE<MnTK)&(Closeup),STOCK,double.NaN);
 		AA11.Name="AA11";
 		AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -490,10 +489,10 @@ namespace VALLATRO.HK
 		FormulaData AA14 = IF((DALDARA==23)&(CLOSE>=MxTK)&(CloseDn),STOCK,double.NaN);
 		AA14.Name="AA14";
 		AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		FormulaData AA15 = IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&(Closeup),STOCK,double.NaN);
+		FormulaData AA15 = IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(Closeup),STOCK,double.NaN);
 		AA15.Name="AA15";
 		AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA16 = IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&(CloseDn),STOCK,double.NaN);
+		FormulaData AA16 = IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&(CloseDn),STOCK,double.NaN);
 		AA16.Name="AA16";
 		AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		

@@ -263,8 +263,7 @@ namespace VALLATRO.HK
 	        FormulaData   AA4      = IF(DALDARA == 1 & Total >= REF(Total,1) & CloseDn,STOCK,IF(DALDARA == 2 & A1==1 & CloseDn,STOCK,IF(DALDARA == 3 & A2==1 & CloseDn, STOCK,IF(DALDARA == 4 & A3==1 & CloseDn, STOCK,IF(DALDARA == 5 & A4==1 & CloseDn, STOCK,IF(DALDARA == 6 & A5==1 & CloseDn, STOCK,IF(DALDARA == 7 & A6==1 & CloseDn, STOCK,IF(DALDARA == 8 & A7==1 & CloseDn, STOCK, IF(DALDARA == 9 & A8==1 & CloseDn, STOCK, IF(DALDARA == 10 & A9==1 & CloseDn, STOCK,IF(DALDARA == 11 & A10==1 & CloseDn,STOCK,IF(DALDARA == 12 & A11==1 & CloseDn, STOCK, IF(DALDARA == 13 & A12==1 & CloseDn, STOCK, IF(DALDARA == 14 & A13==1 & CloseDn, STOCK,IF(DALDARA == 15 & A14==1 & CloseDn, STOCK, IF(DALDARA == 16 & A15==1 & CloseDn,STOCK, IF(DALDARA == 17 & A16==1 & CloseDn, STOCK,IF(DALDARA == 18 & A17==1 & CloseDn, STOCK, IF(DALDARA == 19 & A18==1 & CloseDn, STOCK,IF(DALDARA == 20 & A19==1 & CloseDn, STOCK,IF(DALDARA == 21 & A20==1 & CloseDn, STOCK, NAN)))))))))))))))))))));AA4.Name    = "AA4";
 	        AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 	        // In mode 22, the close is placed against the band PLmn..PLmx of the two latest DD
-	        // values. A close exactly equal to PLmn, while below PLmx, matches none of AA5, AA7 or
-	        // AA9 and gets no colour.
+	        // values. A close exactly on PLmn, below PLmx, is gold.
 	        FormulaData   AA5      = IF(DALDARA == 22 & CLOSE < PLmn & Closeup,STOCK, NAN);  AA5.Name    = "AA5";
 	        AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 	        FormulaData   AA6      = IF(DALDARA == 22 & CLOSE < PLmn & CloseDn,STOCK, NAN); AA6.Name    = "AA6";
@@ -273,9 +272,9 @@ namespace VALLATRO.HK
 	        AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 	        FormulaData   AA8      = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn,STOCK,NAN);  AA8.Name    = "AA8";
 	        AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-	        FormulaData   AA9      = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK, NAN); AA9.Name    = "AA9";
+	        FormulaData   AA9      = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK, NAN); AA9.Name    = "AA9";
 	        AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			FormulaData   AA10      = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK, NAN); AA10.Name   = "AA10";
+			FormulaData   AA10      = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK, NAN); AA10.Name   = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 uses the Tenkan/Kijun band MnTK..MxTK instead of PLmn..PLmx, with the same
 			// three zones and the same white-fill-on-up-close rule.
@@ -287,9 +286,9 @@ namespace VALLATRO.HK
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");	
 			FormulaData   AA14      = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn,STOCK,NAN);AA14.Name    = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-			FormulaData   AA15      = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,NAN); AA15.Name    = "AA15";
+			FormulaData   AA15      = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,NAN); AA15.Name    = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData   AA16      = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,NAN); AA16.Name    = "AA16";
+			FormulaData   AA16      = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,NAN); AA16.Name    = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 
 			

@@ -350,7 +350,7 @@ namespace VALLATRO.HK
             VarAA4.Name = "AA4"; VarAA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Mode 22 colours by where the close sits against the two DD values. Red means the
             // close is below both, blue means it is at or above both, and gold means it is
-            // strictly between them.
+            // between them (or on the lower line).
             var VarAA5 = IF(DALDARA == 22d & CLOSE < VarPLmn & VarCloseup, STOCK, double.NaN);
             VarAA5.Name = "AA5"; VarAA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var VarAA6 = IF(DALDARA == 22d & CLOSE < VarPLmn & VarCloseDn, STOCK, double.NaN);
@@ -359,11 +359,10 @@ namespace VALLATRO.HK
             VarAA7.Name = "AA7"; VarAA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var VarAA8 = IF(DALDARA == 22d & CLOSE >= VarPLmx & VarCloseDn, STOCK, double.NaN);
             VarAA8.Name = "AA8"; VarAA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Closes equal to PLmn fall in no bucket, because the low side uses < and the middle
-            // uses >. Such bars are left uncoloured in mode 22. Mode 23 has the same gap at MnTK.
-            var VarAA9 = IF(DALDARA == 22d & CLOSE > VarPLmn & CLOSE < VarPLmx & VarCloseup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold. Mode 23 has the same rule at MnTK.
+            var VarAA9 = IF(DALDARA == 22d & CLOSE >= VarPLmn & CLOSE < VarPLmx & VarCloseup, STOCK, double.NaN);
             VarAA9.Name = "AA9"; VarAA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var VarAA10 = IF(DALDARA == 22d & CLOSE > VarPLmn & CLOSE < VarPLmx & VarCloseDn, STOCK, double.NaN);
+            var VarAA10 = IF(DALDARA == 22d & CLOSE >= VarPLmn & CLOSE < VarPLmx & VarCloseDn, STOCK, double.NaN);
             VarAA10.Name = "AA10"; VarAA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same red, blue and gold buckets, but against the lower and upper of
             // Tenkan and Kijun.
@@ -375,9 +374,9 @@ namespace VALLATRO.HK
             VarAA13.Name = "AA13"; VarAA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var VarAA14 = IF(DALDARA == 23d & CLOSE >= VarMxTK & VarCloseDn, STOCK, double.NaN);
             VarAA14.Name = "AA14"; VarAA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var VarAA15 = IF(DALDARA == 23d & CLOSE > VarMnTK & CLOSE < VarMxTK & VarCloseup, STOCK, double.NaN);
+            var VarAA15 = IF(DALDARA == 23d & CLOSE >= VarMnTK & CLOSE < VarMxTK & VarCloseup, STOCK, double.NaN);
             VarAA15.Name = "AA15"; VarAA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var VarAA16 = IF(DALDARA == 23d & CLOSE > VarMnTK & CLOSE < VarMxTK & VarCloseDn, STOCK, double.NaN);
+            var VarAA16 = IF(DALDARA == 23d & CLOSE >= VarMnTK & CLOSE < VarMxTK & VarCloseDn, STOCK, double.NaN);
             VarAA16.Name = "AA16"; VarAA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(VarAA1, false);

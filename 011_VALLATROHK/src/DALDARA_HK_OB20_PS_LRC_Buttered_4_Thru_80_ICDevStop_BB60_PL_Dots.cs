@@ -574,9 +574,9 @@ namespace VALLATRO.HK
                             IF(DALDARA==21 & A20==1              & CloseDn,    STOCK, double.NaN)))))))))))))))))))));
                                AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
               // Mode 22 compares the close with the envelope of DD and DD1. Below PLmn paints red,
-              // at or above PLmx paints blue, and strictly between them paints gold. A close
-              // exactly equal to PLmn falls in none of these tests, so no bar is painted there.
-              // The same holds when PLmn equals PLmx and the close is just under them.
+              // at or above PLmx paints blue, and between them (or on PLmn) paints gold. A close
+              // exactly on PLmn, below PLmx, is gold. The same holds when PLmn equals PLmx and the
+              // close is just under them.
               var AA5     = IF(DALDARA==22 & CLOSE < PLmn & CloseUp,           STOCK,
                                                                            double.NaN);
                                AA5.Name = "AA5";  AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -589,14 +589,14 @@ namespace VALLATRO.HK
               var AA8     = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn,          STOCK, 
                                                                            double.NaN);
                                AA8.Name = "AA8";  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-              var AA9     = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseUp,STOCK, 
+              var AA9     = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseUp,STOCK, 
                                                                            double.NaN); 
                                AA9.Name = "AA9";  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-              var AA10    = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK, 
+              var AA10    = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK, 
                                                                            double.NaN); 
                                AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");  
               // Mode 23 uses the same three-way split against the lower and upper of Tenkan and
-              // Kijun. A close exactly equal to MnTK is left unpainted.
+              // Kijun. A close exactly on MnTK, below MxTK, is gold.
               var AA11    = IF(DALDARA==23 & CLOSE < MnTK & CloseUp,           STOCK, 
                                                                            double.NaN);  
                                AA11.Name = "AA11";  AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -609,10 +609,10 @@ namespace VALLATRO.HK
               var AA14    = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn,          STOCK, 
                                                                            double.NaN);
                                AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-              var AA15    = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseUp,STOCK, 
+              var AA15    = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp,STOCK, 
                                                                            double.NaN); 
                                AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-              var AA16    = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK, 
+              var AA16    = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK, 
                                                                            double.NaN);
                                AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");   
               

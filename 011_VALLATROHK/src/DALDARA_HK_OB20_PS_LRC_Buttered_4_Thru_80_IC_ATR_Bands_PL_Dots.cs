@@ -547,17 +547,17 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA9 = IF((DALDARA == 22) & CLOSE >  PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
+			FormulaData AA9 = IF((DALDARA == 22) & CLOSE >=  PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF( (DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn  , STOCK, double.NaN); 
+			FormulaData AA10 = IF( (DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn  , STOCK, double.NaN); 
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			// DALDARA 23 applies the same red, blue and gold scheme against the lower and upper of
-			// Tenkan and Kijun. A close exactly on MnTK below MxTK stays unpainted.
+			// Tenkan and Kijun. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF( (DALDARA == 23)   &  CLOSE < MnTK & Closeup, STOCK, double.NaN); 
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -574,11 +574,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA15 = IF((DALDARA == 23)  & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
+			FormulaData AA15 = IF((DALDARA == 23)  & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF( (DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
+			FormulaData AA16 = IF( (DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

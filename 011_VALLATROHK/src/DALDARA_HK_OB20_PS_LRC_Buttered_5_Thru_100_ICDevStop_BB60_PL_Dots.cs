@@ -712,7 +712,8 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours by where the close sits against the DD/DD1 envelope: red below PLmn,
-            // blue at or above PLmx, and gold strictly between. A white body marks a rising close.
+            // blue at or above PLmx, and gold between (or on PLmn). A white body marks a rising
+            // close.
             FormulaData AA5 = IF(((DALDARA == 22.0) & CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -725,10 +726,10 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(((DALDARA == 22.0) & CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9 = IF((((DALDARA == 22.0) & CLOSE > PLmn) & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            FormulaData AA9 = IF((((DALDARA == 22.0) & CLOSE >= PLmn) & CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((((DALDARA == 22.0) & CLOSE > PLmn) & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            FormulaData AA10 = IF((((DALDARA == 22.0) & CLOSE >= PLmn) & CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 applies the same red/blue/gold rule against the lower and upper of Tenkan and
@@ -745,10 +746,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF(((DALDARA == 23.0) & CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((((DALDARA == 23.0) & CLOSE > MnTK) & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            FormulaData AA15 = IF((((DALDARA == 23.0) & CLOSE >= MnTK) & CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((((DALDARA == 23.0) & CLOSE > MnTK) & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            FormulaData AA16 = IF((((DALDARA == 23.0) & CLOSE >= MnTK) & CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -695,9 +695,8 @@ namespace VALLATRO.HK
 				double.NaN)))))))))))))))))))));
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// A close exactly equal to PLmn while PLmx is higher matches none of AA5 to AA10, so
-			// that bar is left uncoloured. When PLmn equals PLmx, a close at that value falls
-			// under AA7 or AA8.
+			// A close exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, a close at
+			// that value falls under AA7 or AA8.
 			FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -710,10 +709,10 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// The same boundary rule holds for mode 23, with mntk and mxtk taking the place of the
@@ -730,10 +729,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= mxtk & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(DALDARA == 23 & CLOSE > mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
+			FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= mntk & CLOSE < mxtk & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(DALDARA == 23 & CLOSE > mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
+			FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= mntk & CLOSE < mxtk & CloseDn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

@@ -715,7 +715,7 @@ namespace VALLATRO.HK
 	        AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 	        // Mode 22 compares the close with the pivot band: below VFill is red, at or above
-	        // HFill is blue, and strictly inside the band is gold.
+	        // HFill is blue, and inside the band (or on VFill) is gold.
 	        var AA5 = IF(DALDARA == 22 & CLOSE < VFill & Closeup, STOCK, double.NaN);
 	        AA5.Name = "AA5";
 	        AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -728,10 +728,10 @@ namespace VALLATRO.HK
 	        var AA8 = IF(DALDARA == 22 & CLOSE >= HFill & CloseDn, STOCK, double.NaN);
 	        AA8.Name = "AA8";
 	        AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	        var AA9 = IF(DALDARA == 22 & CLOSE > VFill & CLOSE < HFill & Closeup, STOCK, double.NaN);
+	        var AA9 = IF(DALDARA == 22 & CLOSE >= VFill & CLOSE < HFill & Closeup, STOCK, double.NaN);
 	        AA9.Name = "AA9";
 	        AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	        var AA10 = IF(DALDARA == 22 & CLOSE > VFill & CLOSE < HFill & CloseDn, STOCK, double.NaN);
+	        var AA10 = IF(DALDARA == 22 & CLOSE >= VFill & CLOSE < HFill & CloseDn, STOCK, double.NaN);
 	        AA10.Name = "AA10";
 	        AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	
@@ -748,10 +748,10 @@ namespace VALLATRO.HK
   	       	var AA14 = IF(DALDARA ==23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
   	       	AA14.Name="AA14";
   	       	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-  	       	var AA15 = IF(DALDARA ==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+  	       	var AA15 = IF(DALDARA ==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
   	       	AA15.Name="AA15";
   	       	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-  	       	var AA16 = IF(DALDARA ==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+  	       	var AA16 = IF(DALDARA ==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
   	       	AA16.Name="AA16";
   	       	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

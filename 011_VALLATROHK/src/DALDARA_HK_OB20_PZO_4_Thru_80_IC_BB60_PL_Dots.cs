@@ -257,8 +257,8 @@ public class DALDARA_HK_OB20_PZO_4_Thru_80_IC_BB60_PL_Dots : JalveVel.Edge.Scrip
         AA4.Name = "AA4";
         AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-        // DALDARA 22 colours by where the close sits against the pivot band. A close exactly equal to
-        // PLmn falls into none of AA5 to AA10, so that bar keeps no colour.
+        // DALDARA 22 colours by where the close sits against the pivot band. A close exactly on PLmn,
+        // below PLmx, is gold.
         JalveVel.Edge.Scripting.FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
         AA5.Name = "AA5";
         AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -271,15 +271,15 @@ public class DALDARA_HK_OB20_PZO_4_Thru_80_IC_BB60_PL_Dots : JalveVel.Edge.Scrip
         JalveVel.Edge.Scripting.FormulaData AA8 = IF((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
         AA8.Name = "AA8";
         AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        JalveVel.Edge.Scripting.FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+        JalveVel.Edge.Scripting.FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
         AA9.Name = "AA9";
         AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        JalveVel.Edge.Scripting.FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+        JalveVel.Edge.Scripting.FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
         AA10.Name = "AA10";
         AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-        // DALDARA 23 uses the Tenkan/Kijun range the same way; a close exactly on MnTK gets no colour.
-        // When Tenkan equals Kijun, MnTK equals MxTK, so only the below and at-or-above cases can
-        // fire.
+        // DALDARA 23 uses the Tenkan/Kijun range the same way; a close exactly on MnTK, below MxTK, is
+        // gold. When Tenkan equals Kijun, MnTK equals MxTK, so only the below and at-or-above cases
+        // can fire.
         JalveVel.Edge.Scripting.FormulaData AA11 = IF((DALDARA == 23) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN);
         AA11.Name = "AA11";
         AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -292,10 +292,10 @@ public class DALDARA_HK_OB20_PZO_4_Thru_80_IC_BB60_PL_Dots : JalveVel.Edge.Scrip
         JalveVel.Edge.Scripting.FormulaData AA14 = IF((DALDARA == 23) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
         AA14.Name = "AA14";
         AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        JalveVel.Edge.Scripting.FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+        JalveVel.Edge.Scripting.FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
         AA15.Name = "AA15";
         AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        JalveVel.Edge.Scripting.FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+        JalveVel.Edge.Scripting.FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
         AA16.Name = "AA16";
         AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

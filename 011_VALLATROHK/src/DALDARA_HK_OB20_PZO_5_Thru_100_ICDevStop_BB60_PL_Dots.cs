@@ -689,7 +689,7 @@ FormulaBase.IF((DALDARA==21 & A20==1 & CloseDn),STOCK,(double.NaN)
     AA4.Name="AA4";
     AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 // DALDARA 22: a close below both short-average values is red, a close at or above both is blue, and a
-// close strictly inside is gold. White brush marks up bars.
+// close inside (or on PLmn) is gold. White brush marks up bars.
 FormulaData AA5=FormulaBase.IF((DALDARA==22 & CLOSE<PLmn & Closeup),STOCK,(double.NaN));
     AA5.Name="AA5";
     AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -702,16 +702,15 @@ FormulaData AA7=FormulaBase.IF((DALDARA==22 & CLOSE>=PLmx & Closeup),STOCK,(doub
 FormulaData AA8=FormulaBase.IF((DALDARA==22 & CLOSE>=PLmx & CloseDn),STOCK,(double.NaN));
     AA8.Name="AA8";
     AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// A close exactly at PLmn while PLmn < PLmx meets none of the three DALDARA 22 tests and gets no
-// colour from these series.
-FormulaData AA9=FormulaBase.IF((DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup),STOCK,(double.NaN));
+// A close exactly on PLmn, below PLmx, is gold.
+FormulaData AA9=FormulaBase.IF((DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup),STOCK,(double.NaN));
     AA9.Name="AA9";
     AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA10=FormulaBase.IF((DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn),STOCK,(double.NaN));
+FormulaData AA10=FormulaBase.IF((DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn),STOCK,(double.NaN));
     AA10.Name="AA10";
     AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // DALDARA 23 applies the same three-way split against MnTK and MxTK instead of PLmn and PLmx. A close
-// equal to MnTK, when below MxTK, is not coloured.
+// exactly on MnTK, below MxTK, is gold.
 FormulaData AA11=FormulaBase.IF((DALDARA==23 & CLOSE<MnTK & Closeup),STOCK,(double.NaN));
     AA11.Name="AA11";
     AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -724,10 +723,10 @@ FormulaData AA13=FormulaBase.IF((DALDARA==23 & CLOSE>=MxTK & Closeup),STOCK,(dou
 FormulaData AA14=FormulaBase.IF((DALDARA==23 & CLOSE>=MxTK & CloseDn),STOCK,(double.NaN));
     AA14.Name="AA14";
     AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA15=FormulaBase.IF((DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup),STOCK,(double.NaN));
+FormulaData AA15=FormulaBase.IF((DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup),STOCK,(double.NaN));
     AA15.Name="AA15";
     AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA16=FormulaBase.IF((DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn),STOCK,(double.NaN));
+FormulaData AA16=FormulaBase.IF((DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn),STOCK,(double.NaN));
     AA16.Name="AA16";
     AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 SETTEXTVISIBLE( AA1,false);

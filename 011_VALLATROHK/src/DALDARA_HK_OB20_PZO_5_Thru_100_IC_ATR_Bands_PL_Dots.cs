@@ -261,12 +261,11 @@ public class DALDARA_HK_OB20_PZO_5_Thru_100_IC_ATR_Bands_PL_Dots : FormulaBase
 		AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		var AA8 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn, STOCK, double.NaN);
 		AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		// The strict inequalities leave out a close exactly equal to PLmn, which AA5 to AA8 also
-		// skip, so such a bar is left uncoloured. When DD equals DD1, PLmn equals PLmx and only
-		// the below and at-or-above cases can match.
-		var AA9 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
+		// A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, PLmn equals PLmx and
+		// only the below and at-or-above cases can match.
+		var AA9 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
 		AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA10 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+		var AA10 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
 		AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		var AA11 = IF(DALDARA==23 & CLOSE<MnTK & Closeup, STOCK, double.NaN);
 		AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -276,11 +275,10 @@ public class DALDARA_HK_OB20_PZO_5_Thru_100_IC_ATR_Bands_PL_Dots : FormulaBase
 		AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		var AA14 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn, STOCK, double.NaN);
 		AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-		// This carries the same gap as the pivot set: a close exactly on MnTK, when MnTK is below
-		// MxTK, falls in none of AA11 to AA16.
-		var AA15 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
+		// A close exactly on MnTK, below MxTK, is gold.
+		var AA15 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
 		AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var AA16 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
+		var AA16 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
 		AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		SETTEXTVISIBLE(AA1, false);
 		SETTEXTVISIBLE(AA2, false);

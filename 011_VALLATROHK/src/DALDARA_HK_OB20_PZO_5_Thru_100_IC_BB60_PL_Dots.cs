@@ -435,7 +435,7 @@ namespace VALLATRO.HK
 			_aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// DALDARA 22 colours by where the close sits against the two DD readings: below both is
-			// red, at or above the higher is blue, and strictly between is gold.
+			// red, at or above the higher is blue, and between (or on the lower line) is gold.
 			FormulaData _aa5 = IF((DALDARA == 22) & CLOSE < _plmn & _closeup, STOCK, double.NaN);
 			_aa5.Name = "AA5";
 			_aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -452,11 +452,11 @@ namespace VALLATRO.HK
 			_aa8.Name = "AA8";
 			_aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData _aa9 = IF((DALDARA == 22) & CLOSE > _plmn & CLOSE < _plmx & _closeup, STOCK, double.NaN);
+			FormulaData _aa9 = IF((DALDARA == 22) & CLOSE >= _plmn & CLOSE < _plmx & _closeup, STOCK, double.NaN);
 			_aa9.Name = "AA9";
 			_aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData _aa10 = IF((DALDARA == 22) & CLOSE > _plmn & CLOSE < _plmx & _closeDn, STOCK, double.NaN);
+			FormulaData _aa10 = IF((DALDARA == 22) & CLOSE >= _plmn & CLOSE < _plmx & _closeDn, STOCK, double.NaN);
 			_aa10.Name = "AA10";
 			_aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -477,11 +477,11 @@ namespace VALLATRO.HK
 			_aa14.Name = "AA14";
 			_aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData _aa15 = IF((DALDARA == 23) & CLOSE > _mnTk & CLOSE < _mxTk & _closeup, STOCK, double.NaN);
+			FormulaData _aa15 = IF((DALDARA == 23) & CLOSE >= _mnTk & CLOSE < _mxTk & _closeup, STOCK, double.NaN);
 			_aa15.Name = "AA15";
 			_aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData _aa16 = IF((DALDARA == 23) & CLOSE > _mnTk & CLOSE < _mxTk & _closeDn, STOCK, double.NaN);
+			FormulaData _aa16 = IF((DALDARA == 23) & CLOSE >= _mnTk & CLOSE < _mxTk & _closeDn, STOCK, double.NaN);
 			_aa16.Name = "AA16";
 			_aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

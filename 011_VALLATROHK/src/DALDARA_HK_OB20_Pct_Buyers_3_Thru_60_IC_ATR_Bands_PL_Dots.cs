@@ -324,11 +324,11 @@ namespace VALLATRO.HK
 			aa8.Name="AA8";
 			aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData aa9 = IF(DALDARA == 22 & CLOSE > plmn & CLOSE < plmx & Closeup, STOCK,Double.NaN);
+			FormulaData aa9 = IF(DALDARA == 22 & CLOSE >= plmn & CLOSE < plmx & Closeup, STOCK,Double.NaN);
 			aa9.Name="AA9";
 			aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData aa10 = IF(DALDARA == 22 & CLOSE > plmn & CLOSE < plmx & CloseDn, STOCK,Double.NaN);
+			FormulaData aa10 = IF(DALDARA == 22 & CLOSE >= plmn & CLOSE < plmx & CloseDn, STOCK,Double.NaN);
 			aa10.Name="AA10";
 			aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -349,11 +349,11 @@ namespace VALLATRO.HK
 			aa14.Name="AA14";
 			aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData aa15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK,Double.NaN);
+			FormulaData aa15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK,Double.NaN);
 			aa15.Name="AA15";
 			aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData aa16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK,Double.NaN);
+			FormulaData aa16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK,Double.NaN);
 			aa16.Name="AA16";
 			aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

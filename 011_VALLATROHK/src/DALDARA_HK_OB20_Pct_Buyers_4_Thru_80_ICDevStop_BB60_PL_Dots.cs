@@ -653,9 +653,8 @@ namespace VALLATRO.HK
                 IF((DALDARA == 21) & A20 == 1 & CloseDn ,STOCK, double.NaN)))))))))))))))))))));
             ICD4.Name  = "AA4";
             ICD4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Mode 22 colours a bar red below PLmn, blue at or above PLmx and gold strictly
-            // between them. A close exactly equal to PLmn but below PLmx matches none of the
-            // three, so that bar stays uncoloured.
+            // Mode 22 colours a bar red below PLmn, blue at or above PLmx and gold between
+            // them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData ICD5 =IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             ICD5.Name  ="AA5";
             ICD5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -668,14 +667,14 @@ namespace VALLATRO.HK
             FormulaData ICD8 =IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             ICD8.Name  ="AA8";
             ICD8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData ICD9 =IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData ICD9 =IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             ICD9.Name  ="AA9";
             ICD9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData ICD10 =IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData ICD10 =IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             ICD10.Name  ="AA10";
             ICD10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Mode 23 uses the same three-way split against MnTK and MxTK. A close equal to MnTK
-            // but below MxTK is likewise left uncoloured.
+            // Mode 23 uses the same three-way split against MnTK and MxTK. A close exactly on
+            // MnTK, below MxTK, is gold.
             FormulaData ICD11 =IF((DALDARA == 23) & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             ICD11.Name  ="AA11";
             ICD11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -688,10 +687,10 @@ namespace VALLATRO.HK
             FormulaData ICD14 =IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             ICD14.Name  ="AA14";
             ICD14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData ICD15 =IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData ICD15 =IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             ICD15.Name  ="AA15";
             ICD15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData ICD16 =IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData ICD16 =IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             ICD16.Name  ="AA16";
             ICD16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Hiding the value text keeps the chart legend free of the stop series.

@@ -142,16 +142,16 @@ public class DALDARA_HK_OB20_Pct_Buyers_4_Thru_80_IC_ATR_Bands_PL_Dots : Formula
         FormulaData AA6  = IF(DALDARA == 22 &  CLOSE <  PLmn & CloseDn , STOCK, Double.NaN);         AA6.Name="AA6";  AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         FormulaData AA7  = IF(DALDARA == 22 &  CLOSE >= PLmx &  Closeup , STOCK, Double.NaN);		AA7.Name="AA7";  AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData AA8  = IF(DALDARA == 22 &  CLOSE >= PLmx & CloseDn , STOCK, Double.NaN);		AA8.Name="AA8";  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        FormulaData AA9  = IF(DALDARA == 22 &  CLOSE >  PLmn &  CLOSE < PLmx &  Closeup , STOCK, Double.NaN);	AA9.Name="AA9";  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA10 = IF(DALDARA == 22 &  CLOSE >  PLmn &  CLOSE < PLmx & CloseDn , STOCK, Double.NaN);	AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        FormulaData AA9  = IF(DALDARA == 22 &  CLOSE >=  PLmn &  CLOSE < PLmx &  Closeup , STOCK, Double.NaN);	AA9.Name="AA9";  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData AA10 = IF(DALDARA == 22 &  CLOSE >=  PLmn &  CLOSE < PLmx & CloseDn , STOCK, Double.NaN);	AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         // DALDARA 23 uses the same three-way split, but against the Tenkan/Kijun band. A close exactly
-        // at A20_MnTK, while it is still below A20_MxTK, is left uncoloured in the same way.
+        // on A20_MnTK, below A20_MxTK, is gold.
         FormulaData AA11 = IF(DALDARA == 23 &  CLOSE < A20_MnTK &  Closeup , STOCK, Double.NaN);			AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
         FormulaData AA12 = IF(DALDARA == 23 &  CLOSE < A20_MnTK & CloseDn , STOCK, Double.NaN);			AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
         FormulaData AA13 = IF(DALDARA == 23 &  CLOSE >= A20_MxTK &  Closeup , STOCK, Double.NaN);		AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         FormulaData AA14 = IF(DALDARA == 23 &  CLOSE >= A20_MxTK & CloseDn , STOCK, Double.NaN);		AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        FormulaData AA15 = IF(DALDARA == 23 &  CLOSE > A20_MnTK &  CLOSE < A20_MxTK &  Closeup , STOCK, Double.NaN);	AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA16 = IF(DALDARA == 23 &  CLOSE > A20_MnTK &  CLOSE < A20_MxTK & CloseDn , STOCK, Double.NaN);	AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        FormulaData AA15 = IF(DALDARA == 23 &  CLOSE >= A20_MnTK &  CLOSE < A20_MxTK &  Closeup , STOCK, Double.NaN);	AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        FormulaData AA16 = IF(DALDARA == 23 &  CLOSE >= A20_MnTK &  CLOSE < A20_MxTK & CloseDn , STOCK, Double.NaN);	AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         SETTEXTVISIBLE(AA1,false);SETTEXTVISIBLE(AA2,false);SETTEXTVISIBLE(AA3,false);SETTEXTVISIBLE(AA4,false);SETTEXTVISIBLE(AA5,false);SETTEXTVISIBLE(AA6,false);SETTEXTVISIBLE(AA7,false);SETTEXTVISIBLE(AA8,false);
         SETTEXTVISIBLE(AA9,false);SETTEXTVISIBLE(AA10,false);SETTEXTVISIBLE(AA11,false);SETTEXTVISIBLE(AA12,false);SETTEXTVISIBLE(AA13,false);SETTEXTVISIBLE(AA14,false);SETTEXTVISIBLE(AA15,false);SETTEXTVISIBLE(AA16,false);

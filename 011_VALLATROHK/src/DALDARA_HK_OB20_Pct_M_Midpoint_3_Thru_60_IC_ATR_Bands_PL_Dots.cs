@@ -453,13 +453,13 @@ namespace VALLATRO.HK
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// The close must lie strictly between PLmn and PLmx. When DD equals DD1, or the close
-			// equals PLmn, none of AA5 to AA10 matches and the bar stays uncoloured.
-			FormulaData AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
+			// The close must lie between PLmn and PLmx (or on PLmn). A close exactly on PLmn,
+			// below PLmx, is gold.
+			FormulaData AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
+			FormulaData AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -480,12 +480,12 @@ namespace VALLATRO.HK
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// The DALDARA 23 bands use the same bounds as DALDARA 22, but against the Tenkan/Kijun
-			// envelope. A close exactly at MnTK while MnTK is below MxTK matches no rule.
-			FormulaData AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
+			// envelope. A close exactly on MnTK, below MxTK, is gold.
+			FormulaData AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
+			FormulaData AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

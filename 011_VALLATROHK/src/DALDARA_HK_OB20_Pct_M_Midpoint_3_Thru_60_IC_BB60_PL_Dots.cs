@@ -286,10 +286,9 @@ namespace VALLATRO.HK
             var AA4 = IF(DALDARA == 1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA == 2 & A1 == 1 & CloseDn, STOCK, IF(DALDARA == 3 & A2 == 1 & CloseDn, STOCK, IF(DALDARA == 4 & A3 == 1 & CloseDn, STOCK, IF(DALDARA == 5 & A4 == 1 & CloseDn, STOCK, IF(DALDARA == 6 & A5 == 1 & CloseDn, STOCK, IF(DALDARA == 7 & A6 == 1 & CloseDn, STOCK, IF(DALDARA == 8 & A7 == 1 & CloseDn, STOCK, IF(DALDARA == 9 & A8 == 1 & CloseDn, STOCK, IF(DALDARA == 10 & A9 == 1 & CloseDn, STOCK, IF(DALDARA == 11 & A10 == 1 & CloseDn, STOCK, IF(DALDARA == 12 & A11 == 1 & CloseDn, STOCK, IF(DALDARA == 13 & A12 == 1 & CloseDn, STOCK, IF(DALDARA == 14 & A13 == 1 & CloseDn, STOCK, IF(DALDARA == 15 & A14 == 1 & CloseDn, STOCK, IF(DALDARA == 16 & A15 == 1 & CloseDn, STOCK, IF(DALDARA == 17 & A16 == 1 & CloseDn, STOCK, IF(DALDARA == 18 & A17 == 1 & CloseDn, STOCK, IF(DALDARA == 19 & A18 == 1 & CloseDn, STOCK, IF(DALDARA == 20 & A19 == 1 & CloseDn, STOCK, IF(DALDARA == 21 & A20 == 1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Mode 22 compares the close with the 3-bar ribbon (CMA and DD1). A close equal to
-            // MNP, or equal to MXP when the two lines differ, fails the "<" and ">" tests, so the
-            // bar may get no colour. When CMA equals DD1, a close at that level goes to AA7 or AA8
-            // through ">=".
+            // Mode 22 compares the close with the 3-bar ribbon (CMA and DD1). A close exactly on
+            // MNP, below MXP, is gold. When CMA equals DD1, a close at that level goes to AA7 or
+            // AA8 through ">=".
             var AA5 = IF(DALDARA == 22 & CLOSE < MNP & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -302,14 +301,14 @@ namespace VALLATRO.HK
             var AA8 = IF(DALDARA == 22 & CLOSE >= MXP & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF(DALDARA == 22 & CLOSE > MNP & CLOSE < MXP & Closeup, STOCK, double.NaN);
+            var AA9 = IF(DALDARA == 22 & CLOSE >= MNP & CLOSE < MXP & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 22 & CLOSE > MNP & CLOSE < MXP & CloseDn, STOCK, double.NaN);
+            var AA10 = IF(DALDARA == 22 & CLOSE >= MNP & CLOSE < MXP & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 uses the same three-way split against the Tenkan/Kijun band. A close exactly
-            // on MNTK is not covered unless MNTK equals MXTK.
+            // on MNTK, below MXTK, is gold.
             var AA11 = IF(DALDARA == 23 & CLOSE < MNTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -322,10 +321,10 @@ namespace VALLATRO.HK
             var AA14 = IF(DALDARA == 23 & CLOSE >= MXTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 23 & CLOSE > MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
+            var AA15 = IF(DALDARA == 23 & CLOSE >= MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 23 & CLOSE > MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
+            var AA16 = IF(DALDARA == 23 & CLOSE >= MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

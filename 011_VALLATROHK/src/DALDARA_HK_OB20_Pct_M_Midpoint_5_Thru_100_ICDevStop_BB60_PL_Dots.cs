@@ -888,9 +888,8 @@ namespace VALLATRO.HK {
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 						// Mode 22 colours bars by where the close sits against PLmn and PLmx. A
-						// close exactly equal to PLmn, while PLmn is below PLmx, matches none of
-						// AA5 to AA10 and is not drawn. When PLmn equals PLmx, a close at that
-						// value falls into AA7 or AA8.
+						// close exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, a
+						// close at that value falls into AA7 or AA8.
 						var AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
 			AA5.Name="AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -907,19 +906,19 @@ namespace VALLATRO.HK {
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-						// Strictly between the two bounds, so the gold bars never overlap the red
-						// or blue ones.
-						var AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+						// Between the two bounds (or on PLmn), so the gold bars never overlap the
+						// red or blue ones.
+						var AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-						var AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+						var AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 						// Mode 23 repeats the mode-22 layout against the lower and higher of
-						// Tenkan and Kijun. It has the same gap when the close equals MnTK and
-						// MnTK is below MxTK.
+						// Tenkan and Kijun. It has the same rule when the close equals MnTK
+						// and MnTK is below MxTK.
 						var AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,double.NaN);
 			AA11.Name="AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -936,11 +935,11 @@ namespace VALLATRO.HK {
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-						var AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+						var AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-						var AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+						var AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

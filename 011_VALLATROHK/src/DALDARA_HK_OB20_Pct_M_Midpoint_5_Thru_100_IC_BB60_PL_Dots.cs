@@ -359,8 +359,8 @@ AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-  // Mode 22 colours by the close against the DD/DD1 pair. A close exactly equal to PLmn falls into
-  // none of AA5 to AA10, so that bar is not drawn.
+  // Mode 22 colours by the close against the DD/DD1 pair. A close exactly on PLmn, below PLmx, is
+  // gold.
   FormulaData AA5 = IF(DALDARA==22 & CLOSE < PLmn & Closeup,STOCK,double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -377,16 +377,16 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA8.Name = "AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-  FormulaData AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+  FormulaData AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-  FormulaData AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+  FormulaData AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-  // Mode 23 uses the same three zones against Tenkan/Kijun. A close equal to MnTK is likewise left
-  // undrawn.
+  // Mode 23 uses the same three zones against Tenkan/Kijun. A close exactly on MnTK, below MxTK,
+  // is gold.
   FormulaData AA11 = IF(DALDARA==23 & CLOSE < MnTK & Closeup,STOCK,double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -403,11 +403,11 @@ AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-  FormulaData AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+  FormulaData AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-  FormulaData AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+  FormulaData AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -245,8 +245,7 @@ namespace VALLATRO.HK
 			P157.Name = "AA4";
 			P157.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA 22 colours bars against the pivot band between DD and DD1 (PLmn..PLmx). A close
-			// exactly equal to PLmn while PLmn < PLmx matches none of AA5, AA7 or AA9, because AA9
-			// uses strict > and AA5 uses strict <.
+			// exactly on PLmn, below PLmx, is gold.
 			FormulaData P158 = IF((DALDARA == 22) & (CLOSE < P128) & P152, STOCK, double.NaN);
 			P158.Name = "AA5";
 			P158.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -259,15 +258,14 @@ namespace VALLATRO.HK
 			FormulaData P161 = IF((DALDARA == 22) & (CLOSE >= P127) & P153, STOCK, double.NaN);
 			P161.Name = "AA8";
 			P161.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData P162 = IF((DALDARA == 22) & (CLOSE > P128) & (CLOSE < P127) & P152, STOCK, double.NaN);
+			FormulaData P162 = IF((DALDARA == 22) & (CLOSE >= P128) & (CLOSE < P127) & P152, STOCK, double.NaN);
 			P162.Name = "AA9";
 			P162.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData P163 = IF((DALDARA == 22) & (CLOSE > P128) & (CLOSE < P127) & P153, STOCK, double.NaN);
+			FormulaData P163 = IF((DALDARA == 22) & (CLOSE >= P128) & (CLOSE < P127) & P153, STOCK, double.NaN);
 			P163.Name = "AA10";
 			P163.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 applies the same three-way split as DALDARA 22, but the band is the Tenkan/Kijun
-			// range MnTK..MxTK. The same gap applies, so a close equal to MnTK is left uncoloured
-			// unless it also reaches MxTK.
+			// range MnTK..MxTK. A close exactly on MnTK, below MxTK, is gold.
 			FormulaData P164 = IF((DALDARA == 23) & (CLOSE < P108) & P152, STOCK, double.NaN);
 			P164.Name = "AA11";
 			P164.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -280,10 +278,10 @@ namespace VALLATRO.HK
 			FormulaData P167 = IF((DALDARA == 23) & (CLOSE >= P109) & P153, STOCK, double.NaN);
 			P167.Name = "AA14";
 			P167.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData P168 = IF((DALDARA == 23) & (CLOSE > P108) & (CLOSE < P109) & P152, STOCK, double.NaN);
+			FormulaData P168 = IF((DALDARA == 23) & (CLOSE >= P108) & (CLOSE < P109) & P152, STOCK, double.NaN);
 			P168.Name = "AA15";
 			P168.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData P169 = IF((DALDARA == 23) & (CLOSE > P108) & (CLOSE < P109) & P153, STOCK, double.NaN);
+			FormulaData P169 = IF((DALDARA == 23) & (CLOSE >= P108) & (CLOSE < P109) & P153, STOCK, double.NaN);
 			P169.Name = "AA16";
 			P169.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(P154, false);

@@ -267,9 +267,8 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // DALDARA 22 compares the close with the band between DD and DD1. A close exactly equal to
-            // PLmn, with PLmn below PLmx, matches neither this nor the gold rule below, so that
-            // bar gets no colour.
+            // DALDARA 22 compares the close with the band between DD and DD1. A close exactly on PLmn,
+            // below PLmx, is gold.
             FormulaData AA5 = IF((DALDARA == 22 & CLOSE < PLmn & Closeup), STOCK, FormulaData.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -288,12 +287,13 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";  
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");  
 
-            // Gold marks a close strictly inside the DD/DD1 band.
-            FormulaData AA9 = IF((DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) & Closeup), STOCK, FormulaData.NaN);
+            // Gold marks a close inside the DD/DD1 band (or on
+            // PLmn).
+            FormulaData AA9 = IF((DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) & Closeup), STOCK, FormulaData.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = IF((DALDARA == 22 & (CLOSE > PLmn & CLOSE < PLmx) & CloseDn), STOCK, FormulaData.NaN);
+            FormulaData AA10 = IF((DALDARA == 22 & (CLOSE >= PLmn & CLOSE < PLmx) & CloseDn), STOCK, FormulaData.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -303,8 +303,8 @@ namespace VALLATRO.HK
 
 
             // DALDARA 23 applies the same three-way split against the Tenkan/Kijun range (MnTK to
-            // MxTK) instead of the DD band, with the same boundary rule: equal to MnTK gets no
-            // colour and equal to MxTK is blue.
+            // MxTK) instead of the DD band, with the same boundary rule: equal to MnTK is gold
+            // and equal to MxTK is blue.
             FormulaData AA11 = IF((DALDARA == 23 & CLOSE < MnTK & Closeup), STOCK, FormulaData.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -321,11 +321,11 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) & Closeup), STOCK, FormulaData.NaN);
+            FormulaData AA15 = IF((DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) & Closeup), STOCK, FormulaData.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = IF((DALDARA == 23 & (CLOSE > MnTK & CLOSE < MxTK) & CloseDn), STOCK, FormulaData.NaN);
+            FormulaData AA16 = IF((DALDARA == 23 & (CLOSE >= MnTK & CLOSE < MxTK) & CloseDn), STOCK, FormulaData.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -139,17 +139,16 @@ namespace VALLATRO.HK
             // the middle band is empty.
             var AA7 = IF(DALDARA == 22 & CLOSE >= plMx & CloseUp, STOCK, (Double.NaN)); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA8 = IF(DALDARA == 22 & CLOSE >= plMx & CloseDn, STOCK, (Double.NaN)); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Strict comparisons leave a gap: a close exactly equal to plMn is in none of AA5,
-            // AA6, AA9 or AA10, so that bar is not drawn in mode 22. The same gap applies to mnTK
-            // in mode 23.
-            var AA9 = IF(DALDARA == 22 & CLOSE > plMn & CLOSE < plMx & CloseUp, STOCK, (Double.NaN)); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 22 & CLOSE > plMn & CLOSE < plMx & CloseDn, STOCK, (Double.NaN)); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close exactly on plMn, below plMx, is gold in mode 22. The same rule applies to
+            // mnTK in mode 23.
+            var AA9 = IF(DALDARA == 22 & CLOSE >= plMn & CLOSE < plMx & CloseUp, STOCK, (Double.NaN)); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA10 = IF(DALDARA == 22 & CLOSE >= plMn & CLOSE < plMx & CloseDn, STOCK, (Double.NaN)); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA11 = IF(DALDARA == 23 & CLOSE < mnTK & CloseUp, STOCK, (Double.NaN)); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA12 = IF(DALDARA == 23 & CLOSE < mnTK & CloseDn, STOCK, (Double.NaN)); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             var AA13 = IF(DALDARA == 23 & CLOSE >= mxTK & CloseUp, STOCK, (Double.NaN)); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA14 = IF(DALDARA == 23 & CLOSE >= mxTK & CloseDn, STOCK, (Double.NaN)); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & CloseUp, STOCK, (Double.NaN)); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & CloseDn, STOCK, (Double.NaN)); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA15 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & CloseUp, STOCK, (Double.NaN)); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA16 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & CloseDn, STOCK, (Double.NaN)); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);
             SETTEXTVISIBLE(AA3, false);

@@ -683,9 +683,8 @@ FormulaData AA6 = IF(DALDARA==22 & CLOSE < PLmn & CloseDn, STOCK,NaN);
 AA6.Name="AA6";
 AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-// At DALDARA 22 a close exactly equal to PLmn falls into none of AA5-AA10, because the low side is a
-// strict less-than and the middle uses a strict greater-than. A close equal to PLmx goes to AA7 or
-// AA8. When PLmn equals PLmx, that close also goes to AA7 or AA8.
+// A close exactly on PLmn, below PLmx, is gold. A close equal to PLmx goes to AA7 or AA8. When PLmn
+// equals PLmx, that close also goes to AA7 or AA8.
 FormulaData AA7 = IF(DALDARA==22 & CLOSE >= PLmx & Closeup, STOCK,NaN);
 AA7.Name="AA7";
 AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -694,11 +693,11 @@ FormulaData AA8 = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK,NaN);
 AA8.Name="AA8";
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK,NaN);
+FormulaData AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK,NaN);
 AA9.Name="AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK,NaN);
+FormulaData AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK,NaN);
 AA10.Name="AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -710,8 +709,7 @@ FormulaData AA12 = IF(DALDARA==23 & CLOSE < MnTK & CloseDn, STOCK,NaN);
 AA12.Name="AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-// At DALDARA 23 a close equal to MnTK falls into none of AA11-AA16. A close equal to MxTK counts as
-// above the band.
+// A close exactly on MnTK, below MxTK, is gold. A close equal to MxTK counts as above the band.
 FormulaData AA13 = IF(DALDARA==23 & CLOSE >= MxTK & Closeup, STOCK,NaN);
 AA13.Name="AA13";
 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -720,11 +718,11 @@ FormulaData AA14 = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn, STOCK,NaN);
 AA14.Name="AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK,NaN);
+FormulaData AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK,NaN);
 AA15.Name="AA15";
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-FormulaData AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK,NaN);
+FormulaData AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK,NaN);
 AA16.Name="AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

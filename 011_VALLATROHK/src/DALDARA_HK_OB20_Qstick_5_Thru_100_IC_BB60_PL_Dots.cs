@@ -449,15 +449,14 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             FormulaData AA9;
-            // The checks are strict on both sides. A close exactly equal to PLmn, when PLmn <
-            // PLmx, matches none of AA5 to AA10 and stays unpainted. When DD equals DD1 the band
-            // has no width, and every close falls into AA5 to AA8 instead.
-            AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1 the band has no
+            // width, and every close falls into AA5 to AA8 instead.
+            AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
             FormulaData AA10;
-            AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -482,14 +481,14 @@ namespace VALLATRO.HK
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             FormulaData AA15;
-            // The same strict in-between test as AA9, here against the Tenkan/Kijun range. A close
-            // equal to MnTK, when MnTK < MxTK, is left unpainted.
-            AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            // The same in-between test as AA9, here against the Tenkan/Kijun range. A close
+            // exactly on MnTK, below MxTK, is gold.
+            AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
             FormulaData AA16;
-            AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -603,9 +603,8 @@ namespace VALLATRO.HK
             var AA4 = IF(DALDARA == 1d & Total >= REF(Total, 1d) & CloseDn, STOCK, IF(DALDARA == 2d & A1 == 1d & CloseDn, STOCK, IF(DALDARA == 3d & A2 == 1d & CloseDn, STOCK, IF(DALDARA == 4d & A3 == 1d & CloseDn, STOCK, IF(DALDARA == 5d & A4 == 1d & CloseDn, STOCK, IF(DALDARA == 6d & A5 == 1d & CloseDn, STOCK, IF(DALDARA == 7d & A6 == 1d & CloseDn, STOCK, IF(DALDARA == 8d & A7 == 1d & CloseDn, STOCK, IF(DALDARA == 9d & A8 == 1d & CloseDn, STOCK, IF(DALDARA == 10d & A9 == 1d & CloseDn, STOCK, IF(DALDARA == 11d & A10 == 1d & CloseDn, STOCK, IF(DALDARA == 12d & A11 == 1d & CloseDn, STOCK, IF(DALDARA == 13d & A12 == 1d & CloseDn, STOCK, IF(DALDARA == 14d & A13 == 1d & CloseDn, STOCK, IF(DALDARA == 15d & A14 == 1d & CloseDn, STOCK, IF(DALDARA == 16d & A15 == 1d & CloseDn, STOCK, IF(DALDARA == 17d & A16 == 1d & CloseDn, STOCK, IF(DALDARA == 18d & A17 == 1d & CloseDn, STOCK, IF(DALDARA == 19d & A18 == 1d & CloseDn, STOCK, IF(DALDARA == 20d & A19 == 1d & CloseDn, STOCK, IF(DALDARA == 21d & A20 == 1d & CloseDn, STOCK, double.NaN)))))))))))))))))))));
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Mode 22 splits the close against the channel between DD and the previous DD. When
-            // CLOSE is exactly equal to PLmn and below PLmx, none of AA5..AA10 matches, because
-            // the low test is strict on both sides. That bar is left uncoloured.
+            // Mode 22 splits the close against the channel between DD and the previous DD. A
+            // close exactly on PLmn, below PLmx, is gold.
             var AA5 = IF(DALDARA == 22d & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -618,14 +617,14 @@ namespace VALLATRO.HK
             var AA8 = IF(DALDARA == 22d & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            var AA9 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 22d & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            var AA10 = IF(DALDARA == 22d & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 works the same way against min/max of Tenkan and Kijun. A close exactly
-            // equal to MnTK, while below MxTK, is likewise left uncoloured.
+            // on MnTK, below MxTK, is gold.
             var AA11 = IF(DALDARA == 23d & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -638,10 +637,10 @@ namespace VALLATRO.HK
             var AA14 = IF(DALDARA == 23d & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 23d & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            var AA15 = IF(DALDARA == 23d & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 23d & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            var AA16 = IF(DALDARA == 23d & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

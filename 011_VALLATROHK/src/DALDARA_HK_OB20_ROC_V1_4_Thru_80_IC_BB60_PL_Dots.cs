@@ -180,24 +180,22 @@ namespace VALLATRO.HK
 			// would be left unpainted or painted twice.
 			var AA4 = IF(DALDARA==1 & Total >= REF(Total, 1) & CloseDn, STOCK, IF(DALDARA==2 & A1==1 & CloseDn, STOCK, IF(DALDARA==3 & A2==1 & CloseDn, STOCK, IF(DALDARA==4 & A3==1 & CloseDn, STOCK, IF(DALDARA==5 & A4==1 & CloseDn, STOCK, IF(DALDARA==6 & A5==1 & CloseDn, STOCK, IF(DALDARA==7 & A6==1 & CloseDn, STOCK, IF(DALDARA==8 & A7==1 & CloseDn, STOCK, IF(DALDARA==9 & A8==1 & CloseDn, STOCK, IF(DALDARA==10 & A9==1 & CloseDn, STOCK, IF(DALDARA==11 & A10==1 & CloseDn, STOCK, IF(DALDARA==12 & A11==1 & CloseDn, STOCK, IF(DALDARA==13 & A12==1 & CloseDn, STOCK, IF(DALDARA==14 & A13==1 & CloseDn, STOCK, IF(DALDARA==15 & A14==1 & CloseDn, STOCK, IF(DALDARA==16 & A15==1 & CloseDn, STOCK, IF(DALDARA==17 & A16==1 & CloseDn, STOCK, IF(DALDARA==18 & A17==1 & CloseDn, STOCK, IF(DALDARA==19 & A18==1 & CloseDn, STOCK, IF(DALDARA==20 & A19==1 & CloseDn, STOCK, IF(DALDARA==21 & A20==1 & CloseDn, STOCK, double.NaN)))))))))))))))))))));AA4.Name="AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// For DALDARA 22 the close is compared with the band between the two-bar pivot lines PLT
-			// and DD1. A close exactly equal to PLmn matches none of AA5 to AA10, because the
-			// lower test is strict and the middle test needs CLOSE > PLmn, so that bar gets no
-			// colour.
+			// and DD1. A close exactly on PLmn, below PLmx, is gold.
 			var AA5 = IF(DALDARA==22 & CLOSE < PLmn & Closeup , STOCK, double.NaN);AA5.Name="AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA6 = IF(DALDARA==22 & CLOSE < PLmn & CloseDn , STOCK, double.NaN);AA6.Name= "AA6";AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA7 = IF(DALDARA==22 & CLOSE >= PLmx & Closeup , STOCK, double.NaN);AA7.Name="AA7";AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA8 = IF(DALDARA==22 & CLOSE >= PLmx & CloseDn , STOCK, double.NaN);AA8.Name="AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA9 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 = IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			var AA9 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);AA9.Name="AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA10 = IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);AA10.Name="AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// For DALDARA 23 the same three-zone rule applies to the band between Tenkan and Kijun. A
-			// close exactly equal to MnTK also gets no colour.
+			// close exactly on MnTK, below MxTK, is gold.
 			var AA11 = IF(DALDARA==23 & CLOSE < MnTK & Closeup , STOCK, double.NaN);AA11.Name="AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA12 = IF(DALDARA==23 & CLOSE < MnTK & CloseDn , STOCK, double.NaN);AA12.Name="AA12";AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA13 = IF(DALDARA==23 & CLOSE >= MxTK & Closeup , STOCK, double.NaN);AA13.Name="AA13";AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA14 = IF(DALDARA==23 & CLOSE >= MxTK & CloseDn , STOCK, double.NaN);AA14.Name="AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF(DALDARA==23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			var AA15 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);AA15.Name="AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA16 = IF(DALDARA==23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);AA16.Name="AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1, false);
 			SETTEXTVISIBLE(AA2, false);

@@ -520,7 +520,7 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
 			// DALDARA 22 colours by where the close sits against the pivot zone: below PLmn is red, at
-			// or above PLmx is blue, and strictly inside is gold.
+			// or above PLmx is blue, and inside (or on PLmn) is gold.
 			JalveVel.Edge.Scripting.FormulaData AA5 = IF((DALDARA==22) & (CLOSE < PLmn) & (Closeup),STOCK,double.NaN);
 			AA5.Name = "AA5";AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			
@@ -533,15 +533,14 @@ namespace VALLATRO.HK
 			JalveVel.Edge.Scripting.FormulaData AA8 = IF((DALDARA==22) & (CLOSE >= PLmx) & (CloseDn),STOCK,double.NaN);
 			AA8.Name = "AA8";AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// The inside test is strict on both edges. A close exactly equal to PLmn, while below
-			// PLmx, matches none of the three DALDARA 22 conditions and leaves the bar uncoloured.
-			JalveVel.Edge.Scripting.FormulaData AA9 = IF((DALDARA==22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup),STOCK,double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			JalveVel.Edge.Scripting.FormulaData AA9 = IF((DALDARA==22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup),STOCK,double.NaN);
 			AA9.Name = "AA9";AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			JalveVel.Edge.Scripting.FormulaData AA10 = IF((DALDARA==22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn),STOCK,double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA10 = IF((DALDARA==22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn),STOCK,double.NaN);
 			AA10.Name = "AA10";AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// DALDARA 23 uses the same three buckets against the lower and higher of Tenkan and Kijun.
-			// A close exactly on MnTK below MxTK is likewise left uncoloured.
+			// A close exactly on MnTK, below MxTK, is gold.
 			JalveVel.Edge.Scripting.FormulaData AA11 = IF((DALDARA==23) & (CLOSE < MnTK) & (Closeup),STOCK,double.NaN);
 			AA11.Name = "AA11";AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			
@@ -555,10 +554,10 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
 			// When Tenkan equals Kijun, MnTK equals MxTK and the gold bucket cannot match.
-			JalveVel.Edge.Scripting.FormulaData AA15 = IF((DALDARA==23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup),STOCK,double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA15 = IF((DALDARA==23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup),STOCK,double.NaN);
 			AA15.Name = "AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			JalveVel.Edge.Scripting.FormulaData AA16 = IF((DALDARA==23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn),STOCK,double.NaN);
+			JalveVel.Edge.Scripting.FormulaData AA16 = IF((DALDARA==23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn),STOCK,double.NaN);
 			AA16.Name = "AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	
 			SETTEXTVISIBLE(AA1, false);SETTEXTVISIBLE(AA2, false);

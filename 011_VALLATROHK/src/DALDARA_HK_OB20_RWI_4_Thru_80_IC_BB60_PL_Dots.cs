@@ -586,13 +586,13 @@ namespace VALLATRO.HK
                 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             }
             //up
-            var AA9 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+            var AA9 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
             {
                 AA9.Name = "AA9";
                 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             }
             //down
-            var AA10 = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+            var AA10 = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
             {
                 AA10.Name = "AA10";
                 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -623,13 +623,13 @@ namespace VALLATRO.HK
                 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             }
             //up
-            var AA15 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+            var AA15 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
             {
                 AA15.Name = "AA15";
                 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             }
             //down
-            var AA16 = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+            var AA16 = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
             {
                 AA16.Name = "AA16";
                 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -911,8 +911,7 @@ namespace VALLATRO.HK
 				  AA4.Name="AA4";
 				  AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				// With DALDARA 22 the close is compared against the two-bar pivot envelope. A close
-				// equal to PLmn satisfies none of the three strict or mixed tests unless it also
-				// equals PLmx, so that bar stays unpainted. A close equal to PLmx paints blue.
+				// exactly on PLmn, below PLmx, is gold. A close equal to PLmx paints blue.
 				FormulaData AA5= IF(DALDARA==22 & CLOSE <PLmn & Closeup, STOCK, double.NaN);
 				  AA5.Name="AA5";
 				  AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -925,14 +924,14 @@ namespace VALLATRO.HK
 				FormulaData AA8= IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 				  AA8.Name="AA8";
 				  AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-				FormulaData AA9= IF(DALDARA==22 & CLOSE >PLmn &  CLOSE <PLmx & Closeup, STOCK, double.NaN);
+				FormulaData AA9= IF(DALDARA==22 & CLOSE >=PLmn &  CLOSE <PLmx & Closeup, STOCK, double.NaN);
 				  AA9.Name="AA9";
 				  AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-				FormulaData AA10= IF(DALDARA==22 & CLOSE >PLmn &  CLOSE <PLmx & CloseDn, STOCK, double.NaN);
+				FormulaData AA10= IF(DALDARA==22 & CLOSE >=PLmn &  CLOSE <PLmx & CloseDn, STOCK, double.NaN);
 				  AA10.Name="AA10";
 				  AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 				// With DALDARA 23 the same three zones use the lower and upper of Tenkan and Kijun. A
-				// close equal to MnTK and below MxTK paints nothing.
+				// close exactly on MnTK, below MxTK, is gold.
 				FormulaData AA11= IF(DALDARA==23 & CLOSE <MnTK & Closeup, STOCK, double.NaN);
 				  AA11.Name="AA11";
 				  AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -945,10 +944,10 @@ namespace VALLATRO.HK
 				FormulaData AA14= IF(DALDARA==23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 				  AA14.Name="AA14";
 				  AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-				FormulaData AA15= IF(DALDARA==23 & CLOSE >MnTK &  CLOSE <MxTK & Closeup, STOCK, double.NaN);
+				FormulaData AA15= IF(DALDARA==23 & CLOSE >=MnTK &  CLOSE <MxTK & Closeup, STOCK, double.NaN);
 				  AA15.Name="AA15";
 				  AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-				FormulaData AA16= IF(DALDARA==23 & CLOSE >MnTK &  CLOSE <MxTK & CloseDn, STOCK, double.NaN);
+				FormulaData AA16= IF(DALDARA==23 & CLOSE >=MnTK &  CLOSE <MxTK & CloseDn, STOCK, double.NaN);
 				  AA16.Name="AA16";
 				  AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -640,8 +640,8 @@ namespace VALLATRO.HK
 
 
             // Mode 22 places the close against the band between the last two short pivot averages.
-            // Below PLmn is red, at or above PLmx is blue, and strictly between is gold. Example:
-            // PLmn 99 and PLmx 101 give red at 98, gold at 100 and blue at 101.
+            // Below PLmn is red, at or above PLmx is blue, and between (or on PLmn) is gold.
+            // Example: PLmn 99 and PLmx 101 give red at 98, gold at 100 and blue at 101.
             var AA5_1 = IF(
             DALDARA == 22 & CLOSE < PLmn_1 & Closeup_1, STOCK, double.NaN);
             AA5_1.Name = "AA5";
@@ -666,12 +666,12 @@ namespace VALLATRO.HK
 
 
             var AA9_1 = IF(
-            DALDARA == 22 & CLOSE > PLmn_1 & CLOSE < PLmx_1 & Closeup_1, STOCK, double.NaN);
+            DALDARA == 22 & CLOSE >= PLmn_1 & CLOSE < PLmx_1 & Closeup_1, STOCK, double.NaN);
             AA9_1.Name = "AA9";
             AA9_1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
             var AA10_1 = IF(
-            DALDARA == 22 & CLOSE > PLmn_1 & CLOSE < PLmx_1 & CloseDn_1, STOCK, double.NaN);
+            DALDARA == 22 & CLOSE >= PLmn_1 & CLOSE < PLmx_1 & CloseDn_1, STOCK, double.NaN);
             AA10_1.Name = "AA10";
             AA10_1.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -702,12 +702,12 @@ namespace VALLATRO.HK
 
 
             var AA15_1 = IF(
-            DALDARA == 23 & CLOSE > MnTK_1 & CLOSE < MxTK_1 & Closeup_1, STOCK, double.NaN);
+            DALDARA == 23 & CLOSE >= MnTK_1 & CLOSE < MxTK_1 & Closeup_1, STOCK, double.NaN);
             AA15_1.Name = "AA15";
             AA15_1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
             var AA16_1 = IF(
-            DALDARA == 23 & CLOSE > MnTK_1 & CLOSE < MxTK_1 & CloseDn_1, STOCK, double.NaN);
+            DALDARA == 23 & CLOSE >= MnTK_1 & CLOSE < MxTK_1 & CloseDn_1, STOCK, double.NaN);
             AA16_1.Name = "AA16";
             AA16_1.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -230,8 +230,8 @@ FormulaData	 AA4	= IF((DALDARA==1 & Total>=REF(Total,1)&  CloseDn),STOCK,
 ))))))))))))))))))));
 AA4.Name = "AA4";  AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// DALDARA 22 colours by where the close sits against the pivot pair DD and DD1. A close equal to PLmn
-// matches none of AA5 to AA10, since AA5 and AA6 need below and AA9 and AA10 need strictly above.
+// DALDARA 22 colours by where the close sits against the pivot pair DD and DD1. A close exactly on
+// PLmn, below PLmx, is gold.
 FormulaData	 AA5	= IF((DALDARA==22& CLOSE< PLmn&  Closeup),STOCK,NaN);
 
 	AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -245,14 +245,14 @@ FormulaData	 AA8	= IF((DALDARA==22& CLOSE>=PLmx& CloseDn),STOCK,NaN);
 
 	AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData	 AA9	= IF((DALDARA==22& CLOSE> PLmn& CLOSE< PLmx&  Closeup),STOCK,NaN);
+FormulaData	 AA9	= IF((DALDARA==22& CLOSE>= PLmn& CLOSE< PLmx&  Closeup),STOCK,NaN);
 
 	AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData	 AA10	= IF((DALDARA==22& CLOSE> PLmn& CLOSE< PLmx& CloseDn),STOCK,NaN);
+FormulaData	 AA10	= IF((DALDARA==22& CLOSE>= PLmn& CLOSE< PLmx& CloseDn),STOCK,NaN);
 
 	AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-// DALDARA 23 applies the same three-way split against the Tenkan/Kijun pair, with the same gap when
-// the close equals MnTK.
+// DALDARA 23 applies the same three-way split against the Tenkan/Kijun pair, with the same rule
+// when the close equals MnTK.
 FormulaData	 AA11	= IF((DALDARA==23& CLOSE< MnTK&  Closeup),STOCK,NaN);
 
 	AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -266,10 +266,10 @@ FormulaData	 AA14	= IF((DALDARA==23& CLOSE>=MxTK& CloseDn),STOCK,NaN);
 
 	AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-FormulaData	 AA15	= IF((DALDARA==23& CLOSE> MnTK& CLOSE< MxTK&  Closeup),STOCK,NaN);
+FormulaData	 AA15	= IF((DALDARA==23& CLOSE>= MnTK& CLOSE< MxTK&  Closeup),STOCK,NaN);
 
 	AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData	 AA16	= IF((DALDARA==23& CLOSE> MnTK& CLOSE< MxTK& CloseDn),STOCK,NaN);
+FormulaData	 AA16	= IF((DALDARA==23& CLOSE>= MnTK& CLOSE< MxTK& CloseDn),STOCK,NaN);
 
 	AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -344,10 +344,10 @@ namespace VALLATRO.HK
                             AA4.Name = "AA4";
                             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-                    // Rule 22 colours bars against the band between the last two pivot values.
-                    // Below the lower value is red, at or above the upper value is blue, and
-                    // strictly between is gold. When DALDARA is 0 or outside 1..23, every AA series is
-                    // NaN and no bar is recoloured.
+                    // Rule 22 colours bars against the band between the last two pivot values. Below
+                    // the lower value is red, at or above the upper value is blue, and between (or on
+                    // PLmn) is gold. When DALDARA is 0 or outside 1..23, every AA series is NaN and no
+                    // bar is recoloured.
                     FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & (CloseUp), STOCK, double.NaN);
                         AA5.Name = "AA5";
                         AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -364,11 +364,11 @@ namespace VALLATRO.HK
                         AA8.Name = "AA8";
                         AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-                    FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseUp), STOCK, double.NaN);
+                    FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseUp), STOCK, double.NaN);
                         AA9.Name = "AA9";
                         AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-                    FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
+                    FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
                         AA10.Name = "AA10";
                         AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -390,11 +390,11 @@ namespace VALLATRO.HK
                         AA14.Name = "AA14";
                         AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-                    FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseUp), STOCK, double.NaN);
+                    FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseUp), STOCK, double.NaN);
                         AA15.Name = "AA15";
                         AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-                    FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
+                    FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
                         AA16.Name = "AA16";
                         AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

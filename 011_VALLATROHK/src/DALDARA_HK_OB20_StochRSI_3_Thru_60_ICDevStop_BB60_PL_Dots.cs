@@ -665,9 +665,8 @@ namespace VALLATRO.HK
             aa4.Name = "AA4";
             aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // Rule 22 compares the close with the pivot channel. Below PLmn paints red, at or
-            // above PLmx paints blue, and strictly between them paints gold. A close exactly equal
-            // to PLmn while PLmn is below PLmx matches none of the three, so that bar is left
-            // unpainted.
+            // above PLmx paints blue, and between them (or on PLmn) paints gold. A close exactly
+            // on PLmn, below PLmx, is gold.
             FormulaData aa5 = IF(DALDARA == 22 & CLOSE < plMin & closeUp, STOCK, double.NaN);
             aa5.Name = "AA5";
             aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -680,14 +679,15 @@ namespace VALLATRO.HK
             FormulaData aa8 = IF(DALDARA == 22 & CLOSE >= plMax & closeDown, STOCK, double.NaN);
             aa8.Name = "AA8";
             aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa9 = IF(DALDARA == 22 & CLOSE > plMin & CLOSE < plMax & closeUp, STOCK, double.NaN);
+            FormulaData aa9 = IF(DALDARA == 22 & CLOSE >= plMin & CLOSE < plMax & closeUp, STOCK, double.NaN);
             aa9.Name = "AA9";
             aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa10 = IF(DALDARA == 22 & CLOSE > plMin & CLOSE < plMax & closeDown, STOCK, double.NaN);
+            FormulaData aa10 = IF(DALDARA == 22 & CLOSE >= plMin & CLOSE < plMax & closeDown, STOCK, double.NaN);
             aa10.Name = "AA10";
             aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Rule 23 applies the same three-way test against the lower and higher of tenkan and
-            // kijun. It has the same gap when the close equals MnTK while tenkan and kijun differ.
+            // kijun. It has the same rule when the close equals MnTK while tenkan and kijun
+            // differ.
             FormulaData aa11 = IF(DALDARA == 23 & CLOSE < mnTK & closeUp, STOCK, double.NaN);
             aa11.Name = "AA11";
             aa11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -700,10 +700,10 @@ namespace VALLATRO.HK
             FormulaData aa14 = IF(DALDARA == 23 & CLOSE >= mxTK & closeDown, STOCK, double.NaN);
             aa14.Name = "AA14";
             aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData aa15 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
+            FormulaData aa15 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
             aa15.Name = "AA15";
             aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData aa16 = IF(DALDARA == 23 & CLOSE > mnTK & CLOSE < mxTK & closeDown, STOCK, double.NaN);
+            FormulaData aa16 = IF(DALDARA == 23 & CLOSE >= mnTK & CLOSE < mxTK & closeDown, STOCK, double.NaN);
             aa16.Name = "AA16";
             aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(aa1, false);

@@ -685,8 +685,8 @@ namespace VALLATRO.HK
     AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
     // DALDARA 22 colours against the two dot lines. A close below both is red, at or above the higher
-    // one is blue, and strictly between them is gold. A close exactly equal to the lower line
-    // matches none of these and leaves the bar uncoloured.
+    // one is blue, and between them (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+    // gold.
     FormulaData AA5=IF(DALDARA==22 & CLOSE<PLmn & Closeup , STOCK , double.NaN);
     AA5.Name="AA5";
     AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -699,15 +699,15 @@ namespace VALLATRO.HK
     FormulaData AA8=IF(DALDARA==22 & CLOSE>=PLmx & CloseDn , STOCK , double.NaN);
     AA8.Name="AA8";
     AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    FormulaData AA9=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup , STOCK , double.NaN);
+    FormulaData AA9=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup , STOCK , double.NaN);
     AA9.Name="AA9";
     AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA10=IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+    FormulaData AA10=IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
     AA10.Name="AA10";
     AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
     // DALDARA 23 applies the same red, blue and gold split using the lower and higher of Tenkan and
-    // Kijun. A close equal to the lower line is left uncoloured here too.
+    // Kijun. A close exactly on MnTK, below MxTK, is gold.
     FormulaData AA11=IF(DALDARA==23 & CLOSE<MnTK & Closeup , STOCK , double.NaN);
     AA11.Name="AA11";
     AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -720,10 +720,10 @@ namespace VALLATRO.HK
     FormulaData AA14=IF(DALDARA==23 & CLOSE>=MxTK & CloseDn , STOCK , double.NaN);
     AA14.Name="AA14";
     AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-    FormulaData AA15=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup , STOCK , double.NaN);
+    FormulaData AA15=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup , STOCK , double.NaN);
     AA15.Name="AA15";
     AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-    FormulaData AA16=IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & CloseDn  , STOCK , double.NaN);
+    FormulaData AA16=IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn  , STOCK , double.NaN);
     AA16.Name="AA16";
     AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

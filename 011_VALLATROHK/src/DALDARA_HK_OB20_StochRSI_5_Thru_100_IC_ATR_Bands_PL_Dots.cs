@@ -324,8 +324,8 @@ namespace VALLATRO.HK {
       AA4.Name = "AA4";
       AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
       // Rule 22 splits bars by the close against the DD/DD1 band: below PLmn is red, at or above
-      // PLmx is blue, and strictly inside is gold. A close exactly equal to PLmn, while PLmn is
-      // below PLmx, matches none of AA5 to AA10 and leaves the bar uncoloured.
+      // PLmx is blue, and inside (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is
+      // gold.
       FormulaData AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
       AA5.Name = "AA5";
       AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -338,14 +338,14 @@ namespace VALLATRO.HK {
       FormulaData AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
       AA8.Name = "AA8";
       AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+      FormulaData AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
       AA9.Name = "AA9";
       AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+      FormulaData AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
       AA10.Name = "AA10";
       AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-      // Rule 23 applies the same three-way split using MnTK and MxTK. A close exactly at MnTK,
-      // while it is below MxTK, likewise leaves the bar uncoloured.
+      // Rule 23 applies the same three-way split using MnTK and MxTK. A close exactly on MnTK,
+      // below MxTK, is gold.
       FormulaData AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
       AA11.Name = "AA11";
       AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -358,10 +358,10 @@ namespace VALLATRO.HK {
       FormulaData AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
       AA14.Name = "AA14";
       AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+      FormulaData AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
       AA15.Name = "AA15";
       AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+      FormulaData AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
       AA16.Name = "AA16";
       AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       SETTEXTVISIBLE(AA1, false);

@@ -274,15 +274,15 @@ FormulaData TotalA=MA (Total,5 ) ;TotalA.Name ="TotalA";TotalA.SetAttrs ("Width3
  AA7.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORBlue" );
 		FormulaData AA8 =IF ( (FormulaData)(DALDARA ==22) & CLOSE >= PLmx & closedn,STOCK, double.NaN) ;AA8.Name ="AA8";
  AA8.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-		// The middle case uses strict > PLmn, while the low case uses < PLmn. A close exactly
-		// equal to PLmn (with PLmn below PLmx) matches none of AA5 to AA10 and is left uncoloured.
-		FormulaData AA9 =IF ( (FormulaData)(DALDARA ==22) & CLOSE > PLmn & CLOSE < PLmx & closeup,STOCK, double.NaN) ;AA9.Name ="AA9";
+		// The middle case uses >= PLmn, while the low case uses < PLmn. A close exactly on PLmn,
+		// below PLmx, is gold.
+		FormulaData AA9 =IF ( (FormulaData)(DALDARA ==22) & CLOSE >= PLmn & CLOSE < PLmx & closeup,STOCK, double.NaN) ;AA9.Name ="AA9";
  AA9.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-		FormulaData AA10 =IF ( (FormulaData)(DALDARA ==22) & CLOSE > PLmn & CLOSE < PLmx & closedn,STOCK, double.NaN) ;AA10.Name ="AA10";
+		FormulaData AA10 =IF ( (FormulaData)(DALDARA ==22) & CLOSE >= PLmn & CLOSE < PLmx & closedn,STOCK, double.NaN) ;AA10.Name ="AA10";
  AA10.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold" );
 
-		// Mode 23 does the same test against the Tenkan/Kijun pair. A close exactly on MnTK, when
-		// MnTK is below MxTK, is also left uncoloured.
+		// Mode 23 does the same test against the Tenkan/Kijun pair. A close exactly on MnTK,
+		// below MxTK, is gold.
 		FormulaData AA11 =IF ( (FormulaData)(DALDARA ==23) & CLOSE < MnTK & closeup,STOCK, double.NaN) ;AA11.Name ="AA11";
  AA11.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORRed" );
 		FormulaData AA12 =IF ( (FormulaData)(DALDARA ==23) & CLOSE < MnTK & closedn,STOCK, double.NaN) ;AA12.Name ="AA12";
@@ -291,9 +291,9 @@ FormulaData TotalA=MA (Total,5 ) ;TotalA.Name ="TotalA";TotalA.SetAttrs ("Width3
  AA13.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORBlue" );
 		FormulaData AA14 =IF ( (FormulaData)(DALDARA ==23) & CLOSE >= MxTK & closedn,STOCK, double.NaN) ;AA14.Name ="AA14";
  AA14.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue" );
-		FormulaData AA15 =IF ( (FormulaData)(DALDARA ==23) & CLOSE > MnTK & CLOSE < MxTK & closeup,STOCK, double.NaN) ;AA15.Name ="AA15";
+		FormulaData AA15 =IF ( (FormulaData)(DALDARA ==23) & CLOSE >= MnTK & CLOSE < MxTK & closeup,STOCK, double.NaN) ;AA15.Name ="AA15";
  AA15.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold" );
-		FormulaData AA16 =IF ( (FormulaData)(DALDARA ==23) & CLOSE > MnTK & CLOSE < MxTK & closedn,STOCK, double.NaN) ;AA16.Name ="AA16";
+		FormulaData AA16 =IF ( (FormulaData)(DALDARA ==23) & CLOSE >= MnTK & CLOSE < MxTK & closedn,STOCK, double.NaN) ;AA16.Name ="AA16";
  AA16.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold" );
 SETTEXTVISIBLE (AA1,false )  ;SETTEXTVISIBLE (AA2,false )  ;SETTEXTVISIBLE (AA3,false )  ;SETTEXTVISIBLE (AA4,false )  ;SETTEXTVISIBLE (AA5,false )  ;SETTEXTVISIBLE (AA6,false )  ;SETTEXTVISIBLE (AA7,false )  ;SETTEXTVISIBLE (AA8,false )  ;SETTEXTVISIBLE (AA9,false )  ;SETTEXTVISIBLE (AA10,false )  ;SETTEXTVISIBLE (AA11,false )  ;SETTEXTVISIBLE (AA12,false )  ;SETTEXTVISIBLE (AA13,false )  ;SETTEXTVISIBLE (AA14,false )  ;SETTEXTVISIBLE (AA15,false )  ;SETTEXTVISIBLE (AA16,false )  ;	
 

@@ -382,9 +382,8 @@ namespace VALLATRO.HK
             Double.NaN))))))))))))))))))))); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours bars against the pivot band PLMn..PLMx: below the band, at or above
-            // its top, or strictly inside it. A close exactly equal to PLMn while still below PLMx
-            // falls into none of the three tests and stays uncoloured. The same holds for DALDARA 23
-            // at MnTK.
+            // its top, or inside it (or on PLMn). A close exactly on PLMn, below PLMx, is gold. The
+            // same holds for DALDARA 23 at MnTK.
             AA5 = IF(DALDARA == 22 & CLOSE < PLMn & CloseUp, STOCK, Double.NaN); AA5.Name = "AA5"; 
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -397,10 +396,10 @@ namespace VALLATRO.HK
             AA8 = IF(DALDARA == 22 & CLOSE >= PLMx & CloseDn, STOCK, Double.NaN); AA8.Name = "AA8"; 
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA9 = IF(DALDARA == 22 & CLOSE > PLMn & CLOSE < PLMx & CloseUp, STOCK, Double.NaN); AA9.Name = "AA9"; 
+            AA9 = IF(DALDARA == 22 & CLOSE >= PLMn & CLOSE < PLMx & CloseUp, STOCK, Double.NaN); AA9.Name = "AA9"; 
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA10 = IF(DALDARA == 22 & CLOSE > PLMn & CLOSE < PLMx & CloseDn, STOCK, Double.NaN); AA10.Name = "AA10"; 
+            AA10 = IF(DALDARA == 22 & CLOSE >= PLMn & CLOSE < PLMx & CloseDn, STOCK, Double.NaN); AA10.Name = "AA10"; 
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 uses the same three zones as DALDARA 22, but measured against the Tenkan/Kijun
@@ -417,10 +416,10 @@ namespace VALLATRO.HK
             AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN); AA14.Name = "AA14"; 
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseUp, STOCK, Double.NaN); AA15.Name = "AA15"; 
+            AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp, STOCK, Double.NaN); AA15.Name = "AA15"; 
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); AA16.Name = "AA16"; 
+            AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); AA16.Name = "AA16"; 
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);

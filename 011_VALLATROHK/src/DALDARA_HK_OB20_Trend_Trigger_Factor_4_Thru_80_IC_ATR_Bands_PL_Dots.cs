@@ -370,8 +370,7 @@ public override FormulaPackage Run(IDataProvider DP)
 	t127.Name="AA4";
 	t127.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	// DALDARA 22 colours bars against the band between DD and DD1. Below PLmn is red, at or above PLmx
-	// is blue, and strictly between them is gold. When the close equals PLmn exactly and DD
-	// differs from DD1, none of the three series matches, so the bar is not drawn.
+	// is blue, and between them (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
 	var t128=((IF((DALDARA == 22) & (CLOSE < t37) & t122, STOCK, double.NaN)));
 	t128.Name="AA5";
 	t128.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -384,14 +383,14 @@ public override FormulaPackage Run(IDataProvider DP)
 	var t131=((IF((DALDARA == 22) & (CLOSE >= t36) & t123, STOCK, double.NaN)));
 	t131.Name="AA8";
 	t131.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t132=((IF((DALDARA == 22) & (CLOSE > t37) & (CLOSE < t36) & t122, STOCK, double.NaN)));
+	var t132=((IF((DALDARA == 22) & (CLOSE >= t37) & (CLOSE < t36) & t122, STOCK, double.NaN)));
 	t132.Name="AA9";
 	t132.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t133=((IF((DALDARA == 22) & (CLOSE > t37) & (CLOSE < t36) & t123, STOCK, double.NaN)));
+	var t133=((IF((DALDARA == 22) & (CLOSE >= t37) & (CLOSE < t36) & t123, STOCK, double.NaN)));
 	t133.Name="AA10";
 	t133.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	// DALDARA 23 applies the same three-way colouring against MnTK and MxTK, the band between Tenkan
-	// and Kijun, with the same gap when the close equals MnTK.
+	// and Kijun, with the same rule when the close equals MnTK.
 	var t134=((IF((DALDARA == 23) & (CLOSE < t17) & t122, STOCK, double.NaN)));
 	t134.Name="AA11";
 	t134.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -404,10 +403,10 @@ public override FormulaPackage Run(IDataProvider DP)
 	var t137=((IF((DALDARA == 23) & (CLOSE >= t18) & t123, STOCK, double.NaN)));
 	t137.Name="AA14";
 	t137.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t138=((IF((DALDARA == 23) & (CLOSE > t17) & (CLOSE < t18) & t122, STOCK, double.NaN)));
+	var t138=((IF((DALDARA == 23) & (CLOSE >= t17) & (CLOSE < t18) & t122, STOCK, double.NaN)));
 	t138.Name="AA15";
 	t138.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t139=((IF((DALDARA == 23) & (CLOSE > t17) & (CLOSE < t18) & t123, STOCK, double.NaN)));
+	var t139=((IF((DALDARA == 23) & (CLOSE >= t17) & (CLOSE < t18) & t123, STOCK, double.NaN)));
 	t139.Name="AA16";
 	t139.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	SETTEXTVISIBLE(t124, false);

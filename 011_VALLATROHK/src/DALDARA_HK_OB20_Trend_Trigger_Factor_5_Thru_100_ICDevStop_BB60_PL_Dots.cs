@@ -755,14 +755,13 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(DALDARA == 22 & this.CLOSE >= PLmx & dn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & up, STOCK, double.NaN);
+			FormulaData AA9 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & up, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE > PLmn & this.CLOSE < PLmx & dn, STOCK, double.NaN);
+			FormulaData AA10 = IF(DALDARA == 22 & this.CLOSE >= PLmn & this.CLOSE < PLmx & dn, STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// Mode 23 follows the same rule with Tenkan and Kijun as the edges, including the
-			// unpainted bar when close equals MnTK and MnTK is below MxTK.
+			// A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF(DALDARA == 23 & this.CLOSE < MnTK & up, STOCK, double.NaN);
 			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -775,10 +774,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF(DALDARA == 23 & this.CLOSE >= MxTK & dn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & up, STOCK, double.NaN);
+			FormulaData AA15 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & up, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE > MnTK & this.CLOSE < MxTK & dn, STOCK, double.NaN);
+			FormulaData AA16 = IF(DALDARA == 23 & this.CLOSE >= MnTK & this.CLOSE < MxTK & dn, STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

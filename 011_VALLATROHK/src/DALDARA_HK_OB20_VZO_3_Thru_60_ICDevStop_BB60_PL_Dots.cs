@@ -425,17 +425,17 @@ var CloseDn=CLOSE<REF(CLOSE,1); CloseDn.Name="CloseDn";   // Declare bar close i
   var plt5= IF(DALDARA==1 & Total >= REF(Total,1) & CloseDn, STOCK, IF(DALDARA==2 & VZO1a==1 & CloseDn , STOCK, IF(DALDARA==3 & VZO2a==1 & CloseDn , STOCK, IF(DALDARA==4 & VZO3a==1 & CloseDn , STOCK, IF(DALDARA==5 & VZO4a==1 & CloseDn , STOCK, IF(DALDARA==6 & VZO5a==1 & CloseDn , STOCK, IF(DALDARA==7 & VZO6a==1 & CloseDn , STOCK, IF(DALDARA==8 & VZO7a==1 & CloseDn , STOCK, IF(DALDARA==9 & VZO8a==1 & CloseDn , STOCK, IF(DALDARA==10 & VZO9a==1 & CloseDn , STOCK, IF(DALDARA==11 & VZO10a==1 & CloseDn , STOCK, IF(DALDARA==12 & VZO11a==1 & CloseDn , STOCK, IF(DALDARA==13 & VZO12a==1 & CloseDn , STOCK, IF(DALDARA==14 & VZO13a==1 & CloseDn , STOCK, IF(DALDARA==15 & VZO14a==1 & CloseDn , STOCK, IF(DALDARA==16 & VZO15a==1 & CloseDn , STOCK, IF(DALDARA==17 & VZO16a==1 & CloseDn , STOCK, IF(DALDARA==18 & VZO17a==1 & CloseDn , STOCK, IF(DALDARA==19 & VZO18a==1 & CloseDn , STOCK, IF(DALDARA==20 & VZO19a==1 & CloseDn , STOCK, IF(DALDARA==21 & VZO20a==1 & CloseDn , STOCK,double.NaN ))))) ))))) ))))) ))))) );plt5.Name="AA4"; plt5.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
   // With DALDARA 22, bars are coloured by the close's position against the DD/DD1 ribbon: below PLmn
-  // is red, at or above PLmx is blue, and strictly between is gold.
+  // is red, at or above PLmx is blue, and between (or on PLmn) is gold.
   var plt6= IF(DALDARA==22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);plt6.Name="AA5";plt6.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
   var plt7= IF(DALDARA==22 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);plt7.Name="AA6";plt7.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
   var plt8= IF(DALDARA==22 & CLOSE >= PLmx & Closeup, STOCK, double.NaN);plt8.Name="AA7";plt8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
   var plt9= IF(DALDARA==22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);plt9.Name="AA8";plt9.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
- // A close exactly equal to PLmn, while PLmn is below PLmx, meets none of the three ranges and
- // gets no colour from these series. When DD equals DD1, a close at that value counts as above.
- var pltA= IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);pltA.Name="AA9";pltA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
- var pltB= IF(DALDARA==22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);pltB.Name="AA10";pltB.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+ // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, a close at that value
+ // counts as above.
+ var pltA= IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);pltA.Name="AA9";pltA.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+ var pltB= IF(DALDARA==22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);pltB.Name="AA10";pltB.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
   // DALDARA 23 applies the same three-way split to the band between Tenkan and Kijun (mnTK/mxTK), with
@@ -446,8 +446,8 @@ var CloseDn=CLOSE<REF(CLOSE,1); CloseDn.Name="CloseDn";   // Declare bar close i
   var pltE= IF(DALDARA==23 & CLOSE >= mxTK & Closeup, STOCK, double.NaN);pltE.Name="AA13";pltE.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
   var pltF= IF(DALDARA==23 & CLOSE >= mxTK & CloseDn, STOCK, double.NaN);pltF.Name="AA14";pltF.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
- var pltG= IF(DALDARA==23 & CLOSE > mnTK & CLOSE < mxTK & Closeup, STOCK, double.NaN);pltG.Name="AA15";pltG.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
- var pltH= IF(DALDARA==23 & CLOSE > mnTK & CLOSE < mxTK & CloseDn, STOCK, double.NaN);pltH.Name="AA16";pltH.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+ var pltG= IF(DALDARA==23 & CLOSE >= mnTK & CLOSE < mxTK & Closeup, STOCK, double.NaN);pltG.Name="AA15";pltG.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+ var pltH= IF(DALDARA==23 & CLOSE >= mnTK & CLOSE < mxTK & CloseDn, STOCK, double.NaN);pltH.Name="AA16";pltH.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 

@@ -289,19 +289,18 @@ namespace VALLATRO.HK
             FormulaData AA6=IF((DALDARA==22)&(CLOSE<PLmn)&CloseDn, STOCK, NaN);
             AA6.Name="AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            // With DALDARA=22, a close equal to PLmx is coloured as above, but a close equal to PLmn
-            // falls in none of AA5 to AA10 and is left uncoloured. The same gap applies to MnTK in
-            // the DALDARA=23 rule.
+            // A close exactly on PLmn, below PLmx, is gold. The same rule applies to MnTK in the
+            // DALDARA=23 rule.
             FormulaData AA7=IF((DALDARA==22)&(CLOSE>=PLmx)&Closeup, STOCK, NaN);
             AA7.Name="AA7";
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8=IF((DALDARA==22)&(CLOSE>=PLmx)&CloseDn, STOCK, NaN);
             AA8.Name="AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA9=IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup, STOCK, NaN);
+            FormulaData AA9=IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup, STOCK, NaN);
             AA9.Name="AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10=IF((DALDARA==22)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn, STOCK, NaN);
+            FormulaData AA10=IF((DALDARA==22)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn, STOCK, NaN);
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA11=IF((DALDARA==23)&(CLOSE<MnTK)&Closeup, STOCK, NaN);
@@ -316,10 +315,10 @@ namespace VALLATRO.HK
             FormulaData AA14=IF((DALDARA==23)&(CLOSE>=MxTK)&CloseDn, STOCK, NaN);
             AA14.Name="AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15=IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&Closeup, STOCK, NaN);
+            FormulaData AA15=IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&Closeup, STOCK, NaN);
             AA15.Name="AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16=IF((DALDARA==23)&(CLOSE>MnTK)&(CLOSE<MxTK)&CloseDn, STOCK, NaN);
+            FormulaData AA16=IF((DALDARA==23)&(CLOSE>=MnTK)&(CLOSE<MxTK)&CloseDn, STOCK, NaN);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             this.SETTEXTVISIBLE(AA1, false);

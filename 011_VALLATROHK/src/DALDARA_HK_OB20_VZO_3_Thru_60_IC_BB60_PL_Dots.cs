@@ -151,18 +151,17 @@ namespace VALLATRO.HK {
 			var AA6 = IF(((DALDARA == 22) & CLOSE < PLmn) & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA7 = IF(((DALDARA == 22) & CLOSE >= PLmx) & Closeup, STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA8 = IF(((DALDARA == 22) & CLOSE >= PLmx) & CloseDn, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// This uses strict bounds on both sides. A close exactly equal to PLmn falls in none
-			// of AA5 to AA10, so that candle is not drawn in mode 22.
-			var AA9 = IF((((DALDARA == 22) & CLOSE > PLmn) & CLOSE < PLmx) & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA10 = IF((((DALDARA == 22) & CLOSE > PLmn) & CLOSE < PLmx) & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// A close exactly on PLmn, below PLmx, is gold in mode 22.
+			var AA9 = IF((((DALDARA == 22) & CLOSE >= PLmn) & CLOSE < PLmx) & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA10 = IF((((DALDARA == 22) & CLOSE >= PLmn) & CLOSE < PLmx) & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			var AA11 = IF(((DALDARA == 23) & CLOSE < MnTK) & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA12 = IF(((DALDARA == 23) & CLOSE < MnTK) & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA13 = IF(((DALDARA == 23) & CLOSE >= MxTK) & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA14 = IF(((DALDARA == 23) & CLOSE >= MxTK) & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The same gap as in mode 22 applies here. A close equal to MnTK matches none of AA11
-			// to AA16.
-			var AA15 = IF((((DALDARA == 23) & CLOSE > MnTK) & CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF((((DALDARA == 23) & CLOSE > MnTK) & CLOSE < MxTK) & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			// The same rule as in mode 22 applies here. A close exactly on MnTK, below MxTK, is
+			// gold.
+			var AA15 = IF((((DALDARA == 23) & CLOSE >= MnTK) & CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			var AA16 = IF((((DALDARA == 23) & CLOSE >= MnTK) & CLOSE < MxTK) & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false); SETTEXTVISIBLE(AA2, false); SETTEXTVISIBLE(AA3, false); SETTEXTVISIBLE(AA4, false);
 			SETTEXTVISIBLE(AA5, false); SETTEXTVISIBLE(AA6, false); SETTEXTVISIBLE(AA7, false); SETTEXTVISIBLE(AA8, false);
 			SETTEXTVISIBLE(AA9, false); SETTEXTVISIBLE(AA10, false); SETTEXTVISIBLE(AA11, false); SETTEXTVISIBLE(AA12, false);

@@ -625,8 +625,8 @@ namespace VALLATRO.HK
             marker4.Name = "AA4";
             marker4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 splits the close into three zones around the two pivot values. A close
-            // exactly equal to PLmn while below PLmx matches none of the three zones and gets no
-            // marker. When PLmn equals PLmx, a close equal to them falls under the >= PLmx rule.
+            // exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, a close equal to them
+            // falls under the >= PLmx rule.
             FormulaData marker5 = IF(((FormulaData)(DALDARA == 22) & (CLOSE < pivotMin)) & closeUp, STOCK, Double.NaN);
             marker5.Name = "AA5";
             marker5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -641,10 +641,10 @@ namespace VALLATRO.HK
             FormulaData marker8 = IF(((FormulaData)(DALDARA == 22) & (CLOSE >= pivotMax)) & closeDown, STOCK, Double.NaN);
             marker8.Name = "AA8";
             marker8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData marker9 = IF((((FormulaData)(DALDARA == 22) & (CLOSE > pivotMin)) & (CLOSE < pivotMax)) & closeUp, STOCK, Double.NaN);
+            FormulaData marker9 = IF((((FormulaData)(DALDARA == 22) & (CLOSE >= pivotMin)) & (CLOSE < pivotMax)) & closeUp, STOCK, Double.NaN);
             marker9.Name = "AA9";
             marker9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData marker10 = IF((((FormulaData)(DALDARA == 22) & (CLOSE > pivotMin)) & (CLOSE < pivotMax)) & closeDown, STOCK, Double.NaN);
+            FormulaData marker10 = IF((((FormulaData)(DALDARA == 22) & (CLOSE >= pivotMin)) & (CLOSE < pivotMax)) & closeDown, STOCK, Double.NaN);
             marker10.Name = "AA10";
             marker10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 uses the same three zones as DALDARA 22, with the lower and upper of Tenkan and
@@ -662,10 +662,10 @@ namespace VALLATRO.HK
             FormulaData marker14 = IF(((FormulaData)(DALDARA == 23) & (CLOSE >= maxTenkanKijun)) & closeDown, STOCK, Double.NaN);
             marker14.Name = "AA14";
             marker14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData marker15 = IF((((FormulaData)(DALDARA == 23) & (CLOSE > minTenkanKijun)) & (CLOSE < maxTenkanKijun)) & closeUp, STOCK, Double.NaN);
+            FormulaData marker15 = IF((((FormulaData)(DALDARA == 23) & (CLOSE >= minTenkanKijun)) & (CLOSE < maxTenkanKijun)) & closeUp, STOCK, Double.NaN);
             marker15.Name = "AA15";
             marker15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData marker16 = IF((((FormulaData)(DALDARA == 23) & (CLOSE > minTenkanKijun)) & (CLOSE < maxTenkanKijun)) & closeDown, STOCK, Double.NaN);
+            FormulaData marker16 = IF((((FormulaData)(DALDARA == 23) & (CLOSE >= minTenkanKijun)) & (CLOSE < maxTenkanKijun)) & closeDown, STOCK, Double.NaN);
             marker16.Name = "AA16";
             marker16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(marker1, false);

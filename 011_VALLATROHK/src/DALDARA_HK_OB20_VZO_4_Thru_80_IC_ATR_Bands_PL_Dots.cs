@@ -377,13 +377,13 @@ namespace VALLATRO.HK
             DALDARA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // The bounds are strict, so a close exactly equal to PLmn matches none of AA5..AA10,
-            // while a close equal to PLmx goes to the blue AA7/AA8 branch.
-            FormulaData DALDARA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold, while a close equal to PLmx goes to
+            // the blue AA7/AA8 branch.
+            FormulaData DALDARA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             DALDARA9.Name = "AA9";
             DALDARA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData DALDARA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData DALDARA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             DALDARA10.Name = "AA10";
             DALDARA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -405,13 +405,12 @@ namespace VALLATRO.HK
             DALDARA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // As with mode 22, a close equal to MnTK is left unpainted, and when Tenkan equals
-            // Kijun the gold band is empty.
-            FormulaData DALDARA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            // As with mode 22, a close exactly on MnTK, below MxTK, is gold.
+            FormulaData DALDARA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             DALDARA15.Name = "AA15";
             DALDARA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData DALDARA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData DALDARA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             DALDARA16.Name = "AA16";
             DALDARA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             

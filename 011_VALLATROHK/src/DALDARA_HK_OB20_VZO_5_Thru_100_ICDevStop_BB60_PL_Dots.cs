@@ -454,28 +454,28 @@ namespace VALLATRO.HK
 						
 						
 						
-				// Mode 22 colours price against the DD/DD1 envelope. A close exactly equal to PLmn
-				// matches none of AA5..AA10 and is left uncoloured. When DD equals DD1, a close at
-				// that value falls to the blue branch because of >=.
+				// Mode 22 colours price against the DD/DD1 envelope. A close exactly on PLmn,
+				// below PLmx, is gold. When DD equals DD1, a close at that value falls to the blue
+				// branch because of >=.
 				FormulaData AA5= IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 				FormulaData AA6= IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK,NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 				
 				FormulaData AA7= IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK,NaN); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 				FormulaData AA8= IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				
-				FormulaData AA9= IF(DALDARA==22 & CLOSE>PLmn &  CLOSE<PLmx & Closeup,STOCK,NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-				FormulaData AA10= IF(DALDARA==22 & CLOSE>PLmn &  CLOSE<PLmx & CloseDn,STOCK,NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+				FormulaData AA9= IF(DALDARA==22 & CLOSE>=PLmn &  CLOSE<PLmx & Closeup,STOCK,NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+				FormulaData AA10= IF(DALDARA==22 & CLOSE>=PLmn &  CLOSE<PLmx & CloseDn,STOCK,NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 				// Mode 23 uses the same rule against the Tenkan/Kijun envelope. A close exactly on
-				// MnTK is left uncoloured.
+				// MnTK, below MxTK, is gold.
 				FormulaData AA11= IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,NaN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 				FormulaData AA12= IF(DALDARA==23 & CLOSE<MnTK & CloseDn,STOCK,NaN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 				
 				FormulaData AA13= IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK,NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 				FormulaData AA14= IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 				
-				FormulaData AA15= IF(DALDARA==23 & CLOSE>MnTK &  CLOSE<MxTK & Closeup,STOCK,NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-				FormulaData AA16= IF(DALDARA==23 & CLOSE>MnTK &  CLOSE<MxTK & CloseDn,STOCK,NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+				FormulaData AA15= IF(DALDARA==23 & CLOSE>=MnTK &  CLOSE<MxTK & Closeup,STOCK,NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+				FormulaData AA16= IF(DALDARA==23 & CLOSE>=MnTK &  CLOSE<MxTK & CloseDn,STOCK,NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 				
 			SETTEXTVISIBLE(AA1, false);SETTEXTVISIBLE(AA2, false);SETTEXTVISIBLE(AA3, false);SETTEXTVISIBLE(AA4, false);SETTEXTVISIBLE(AA5, false);SETTEXTVISIBLE(AA6, false);SETTEXTVISIBLE(AA7, false);SETTEXTVISIBLE(AA8, false);

@@ -291,7 +291,7 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             // DALDARA 22 colours by the close against the pivot pair DD and DD1. A close exactly on
-            // PLmn that is still below PLmx matches none of AA5 to AA10.
+            // PLmn, below PLmx, is gold.
             FormulaData AA5 = IF((FormulaData)(DALDARA == 22.0) & this.CLOSE < PLmn & Closeup, this.STOCK, (FormulaData)double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -304,11 +304,11 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF((FormulaData)(DALDARA == 22.0) & this.CLOSE >= PLmx & CloseDn, this.STOCK, (FormulaData)double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Strict bounds on both sides, so a close equal to PLmx goes to AA7 or AA8 instead.
-            FormulaData AA9 = IF((FormulaData)(DALDARA == 22.0) & (this.CLOSE > PLmn & this.CLOSE < PLmx) & Closeup, this.STOCK, (FormulaData)double.NaN);
+            // The upper bound is strict, so a close equal to PLmx goes to AA7 or AA8 instead.
+            FormulaData AA9 = IF((FormulaData)(DALDARA == 22.0) & (this.CLOSE >= PLmn & this.CLOSE < PLmx) & Closeup, this.STOCK, (FormulaData)double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((FormulaData)(DALDARA == 22.0) & (this.CLOSE > PLmn & this.CLOSE < PLmx) & CloseDn, this.STOCK, (FormulaData)double.NaN);
+            FormulaData AA10 = IF((FormulaData)(DALDARA == 22.0) & (this.CLOSE >= PLmn & this.CLOSE < PLmx) & CloseDn, this.STOCK, (FormulaData)double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 23 applies the same three-zone split against the Tenkan/Kijun pair, using MnTK
@@ -325,10 +325,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF((FormulaData)(DALDARA == 23.0) & this.CLOSE >= MxTK & CloseDn, this.STOCK, (FormulaData)double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((FormulaData)(DALDARA == 23.0) & (this.CLOSE > MnTK & this.CLOSE < MxTK) & Closeup, this.STOCK, (FormulaData)double.NaN);
+            FormulaData AA15 = IF((FormulaData)(DALDARA == 23.0) & (this.CLOSE >= MnTK & this.CLOSE < MxTK) & Closeup, this.STOCK, (FormulaData)double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((FormulaData)(DALDARA == 23.0) & (this.CLOSE > MnTK & this.CLOSE < MxTK) & CloseDn, this.STOCK, (FormulaData)double.NaN);
+            FormulaData AA16 = IF((FormulaData)(DALDARA == 23.0) & (this.CLOSE >= MnTK & this.CLOSE < MxTK) & CloseDn, this.STOCK, (FormulaData)double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

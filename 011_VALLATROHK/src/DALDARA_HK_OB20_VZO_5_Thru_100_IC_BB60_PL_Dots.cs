@@ -358,7 +358,7 @@ namespace VALLATRO.HK {
 	 AA4 .Name="AA4";
 	 AA4.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	// Mode 22 classifies the close against the band between DD and DD1. The close can fall below
-	// PLmn, at or above PLmx, or strictly between them.
+	// PLmn, at or above PLmx, or between them (or on PLmn).
 	var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, NaN);
 	 AA5 .Name="AA5";
 	 AA5.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -371,14 +371,14 @@ namespace VALLATRO.HK {
 	var AA8 = IF(DALDARA == 22 &  CLOSE >= PLmx & CloseDn, STOCK,  NaN);
 	 AA8 .Name="AA8";
 	 AA8.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, NaN);
+	var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, NaN);
 	 AA9 .Name="AA9";
 	 AA9.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, NaN);
+	var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, NaN);
 	 AA10 .Name="AA10";
 	 AA10.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	// Mode 23 classifies the close against the band between Tenkan and Kijun. The close can fall
-	// below MnTK, at or above MxTK, or strictly between them.
+	// below MnTK, at or above MxTK, or between them (or on MnTK).
 	var AA11 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, NaN);
 	 AA11 .Name="AA11";
 	 AA11.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -391,10 +391,10 @@ namespace VALLATRO.HK {
 	var AA14 = IF(DALDARA == 23 &  CLOSE >= MxTK & CloseDn, STOCK,  NaN);
 	 AA14 .Name="AA14";
 	 AA14.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, NaN);
+	var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, NaN);
 	 AA15 .Name="AA15";
 	 AA15.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, NaN);
+	var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, NaN);
 	 AA16 .Name="AA16";
 	 AA16.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	 #endregion

@@ -1020,8 +1020,8 @@ SD.Name = "SD";
   AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
   // Mode 22 colours bars against the pivot pair DD and DD1. Red means below both, blue means at or
-  // above the higher, and gold means strictly between them. A close exactly equal to PLmn while
-  // PLmn is below PLmx matches none of the three tests, so that bar keeps its default look.
+  // above the higher, and gold means between them (or on PLmn). A close exactly on PLmn, below
+  // PLmx, is gold.
   FormulaData AA5 = IF( DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK,double.NaN);
   AA5.Name = "AA5";
   AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1038,16 +1038,16 @@ SD.Name = "SD";
   AA8.Name = "AA8";
   AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-  FormulaData AA9 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK,double.NaN);
+  FormulaData AA9 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK,double.NaN);
   AA9.Name = "AA9";
   AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-  FormulaData AA10 = IF( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK,double.NaN);
+  FormulaData AA10 = IF( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK,double.NaN);
   AA10.Name = "AA10";
   AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
   // Mode 23 applies the same red, blue and gold scheme against Tenkan and Kijun. A close equal to
-  // the lower line, while the two lines differ, is left uncoloured.
+  // the lower line, while the two lines differ, is gold.
   FormulaData AA11 = IF( DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK,double.NaN);
   AA11.Name = "AA11";
   AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1064,11 +1064,11 @@ SD.Name = "SD";
   AA14.Name = "AA14";
   AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-  FormulaData AA15 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK,double.NaN);
+  FormulaData AA15 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK,double.NaN);
   AA15.Name = "AA15";
   AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-  FormulaData AA16 = IF( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK,double.NaN);
+  FormulaData AA16 = IF( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK,double.NaN);
   AA16.Name = "AA16";
   AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -579,7 +579,7 @@ namespace VALLATRO.HK
 			PARAM_COLOR_AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
 			// For DALDARA 22, a close below PLmn is red, a close at or above PLmx is blue, and a close
-			// strictly between the two is gold.
+			// between the two (or on PLmn) is gold.
 			FormulaData  PARAM_COLOR_AA5=IF((DALDARA==22)&CLOSE<PLmn&Closeup,STOCK,NaN);
 			PARAM_COLOR_AA5.Name = "AA5";
 			PARAM_COLOR_AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -596,11 +596,11 @@ namespace VALLATRO.HK
 			PARAM_COLOR_AA8.Name =   "AA8";
 			PARAM_COLOR_AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData  PARAM_COLOR_AA9=IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&Closeup,STOCK,NaN);
+			FormulaData  PARAM_COLOR_AA9=IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&Closeup,STOCK,NaN);
 			PARAM_COLOR_AA9.Name =   "AA9";
 			PARAM_COLOR_AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData  PARAM_COLOR_AA10=IF((DALDARA==22)&CLOSE>PLmn&CLOSE<PLmx&CloseDn,STOCK,NaN);
+			FormulaData  PARAM_COLOR_AA10=IF((DALDARA==22)&CLOSE>=PLmn&CLOSE<PLmx&CloseDn,STOCK,NaN);
 			PARAM_COLOR_AA10.Name =  "AA10";
 			PARAM_COLOR_AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
@@ -621,11 +621,11 @@ namespace VALLATRO.HK
 			PARAM_COLOR_AA14.Name =  "AA14";
 			PARAM_COLOR_AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData  PARAM_COLOR_AA15=IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&Closeup,STOCK,NaN);
+			FormulaData  PARAM_COLOR_AA15=IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&Closeup,STOCK,NaN);
 			PARAM_COLOR_AA15.Name =  "AA15";
 			PARAM_COLOR_AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData  PARAM_COLOR_AA16=IF((DALDARA==23)&CLOSE>MnTK&CLOSE<MxTK&CloseDn,STOCK,NaN);
+			FormulaData  PARAM_COLOR_AA16=IF((DALDARA==23)&CLOSE>=MnTK&CLOSE<MxTK&CloseDn,STOCK,NaN);
 			PARAM_COLOR_AA16.Name = "AA16";
 			PARAM_COLOR_AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

@@ -1110,9 +1110,8 @@ namespace VALLATRO.HK
             
 
 			// DALDARA 22 colours bars against the band between DD and its prior value. A close below
-			// both is red, at or above both is blue, and strictly between them is gold. A close
-			// exactly equal to PLmn while below PLmx matches none of AA5 to AA10, so that bar
-			// keeps its default look.
+			// both is red, at or above both is blue, and between them (or on PLmn) is gold. A close
+			// exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & (Closeup),STOCK,NaN);
 			AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1133,17 +1132,17 @@ namespace VALLATRO.HK
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
 
-			FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup),STOCK,NaN);
+			FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup),STOCK,NaN);
 			AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
 
-			FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn),STOCK,NaN);
+			FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn),STOCK,NaN);
 			AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// DALDARA 23 uses the same three-zone rule, with Tenkan and Kijun as the zone edges. A
-			// close equal to MNTK but below MXTK is again left uncoloured.
+			// close exactly on MNTK, below MXTK, is gold.
 			FormulaData AA11 = IF((DALDARA == 23) & (CLOSE < MNTK) & (Closeup),STOCK,NaN);
 			AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1160,11 +1159,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MNTK) & (CLOSE < MXTK) & (Closeup),STOCK,NaN);
+			FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MNTK) & (CLOSE < MXTK) & (Closeup),STOCK,NaN);
 			AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MNTK) & (CLOSE < MXTK) & (CloseDn),STOCK,NaN);
+			FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MNTK) & (CLOSE < MXTK) & (CloseDn),STOCK,NaN);
 			AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

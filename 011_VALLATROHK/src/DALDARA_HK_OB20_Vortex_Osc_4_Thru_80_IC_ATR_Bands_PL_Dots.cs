@@ -515,7 +515,7 @@ namespace VALLATRO.HK
 
 
             // DALDARA 22 colours bars red below the pivot band, blue at or above its top, and gold
-            // strictly inside it. The up or down close again chooses a hollow or a solid bar.
+            // inside it (or on PLmn). The up or down close again chooses a hollow or a solid bar.
             var AA5x = IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, Double.NaN);
             AA5x.Name = "AA5"; AA5x.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -527,10 +527,10 @@ namespace VALLATRO.HK
             var AA8x = IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN);
             AA8x.Name = "AA8"; AA8x.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA9x = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
+            var AA9x = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN);
             AA9x.Name = "AA9"; AA9x.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA10x = IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
+            var AA10x = IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN);
             AA10x.Name = "AA10"; AA10x.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 applies the same red, blue and gold split against the Tenkan/Kijun range
@@ -547,10 +547,10 @@ namespace VALLATRO.HK
             var AA14x = IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN);
             AA14x.Name = "AA14"; AA14x.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA15x = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
+            var AA15x = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN);
             AA15x.Name = "AA15"; AA15x.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA16x = IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
+            var AA16x = IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN);
             AA16x.Name = "AA16"; AA16x.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Hiding the text for the colouring series keeps their values out of the chart's label

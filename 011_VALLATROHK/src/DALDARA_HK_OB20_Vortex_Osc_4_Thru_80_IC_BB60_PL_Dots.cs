@@ -523,8 +523,8 @@ FormulaData MID = REF ( MA ( ( H + L + C ) / 3 , BBN ) , 1 ) ;
     
    AA4.Name = "AA4";
    AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-   // The DALDARA 22 test puts the close below the ribbon, above or on its top, or strictly inside it,
-   // each split by close direction.
+   // The DALDARA 22 test puts the close below the ribbon, above or on its top, or inside it (or on
+   // PLmn), each split by close direction.
    FormulaData AA5 = IF ( DALDARA == 22 & CLOSE < PLmn & Closeup , STOCK , double.NaN) ;
    
    AA5.Name = "AA5";
@@ -541,11 +541,11 @@ FormulaData MID = REF ( MA ( ( H + L + C ) / 3 , BBN ) , 1 ) ;
    
    AA8.Name = "AA8";
    AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-   FormulaData AA9 = IF ( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK , double.NaN) ;
+   FormulaData AA9 = IF ( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK , double.NaN) ;
    
    AA9.Name = "AA9";
    AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-   FormulaData AA10 = IF ( DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK , double.NaN) ;
+   FormulaData AA10 = IF ( DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK , double.NaN) ;
    
    AA10.Name = "AA10";
    AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -567,11 +567,11 @@ FormulaData MID = REF ( MA ( ( H + L + C ) / 3 , BBN ) , 1 ) ;
    
    AA14.Name = "AA14";
    AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-   FormulaData AA15 = IF ( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK , double.NaN) ;
+   FormulaData AA15 = IF ( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK , double.NaN) ;
    
    AA15.Name = "AA15";
    AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-   FormulaData AA16 = IF ( DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK , double.NaN) ;
+   FormulaData AA16 = IF ( DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK , double.NaN) ;
    
    AA16.Name = "AA16";
    AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

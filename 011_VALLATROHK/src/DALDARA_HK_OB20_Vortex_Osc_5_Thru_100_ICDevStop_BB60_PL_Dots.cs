@@ -1609,8 +1609,8 @@ FormulaData TB3 = IF(DALDARA == 1 & Total >= REF(Total,1) & CloseDn , STOCK, IF(
 	
 	TB3.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	
-// DALDARA 22 colours by the pivot band between DD and DD1. A close equal to PLmn fails both this test
-// and the strict test in TB8, so that bar is not drawn by any DALDARA 22 series.
+// DALDARA 22 colours by the pivot band between DD and DD1. A close exactly on PLmn, below PLmx, is
+// gold.
 FormulaData TB4 = IF(DALDARA==22 & CLOSE < PLmn & Closeup , STOCK, double.NaN);
 
 	TB4.Name="AA5";
@@ -1635,20 +1635,19 @@ FormulaData TB7 = IF(DALDARA ==22& CLOSE>= PLmx & CloseDn , STOCK, double.NaN);
 	
 	TB7.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	
-FormulaData TB8 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);
+FormulaData TB8 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup , STOCK, double.NaN);
 
 	TB8.Name="AA9";
 	
 	TB8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 	
-FormulaData TB9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);
+FormulaData TB9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn , STOCK, double.NaN);
 
 	TB9.Name="AA10";
 	
 	TB9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	
-// DALDARA 23 uses the Tenkan/Kijun band the same way. A close exactly on MnTK matches none of TB10,
-// TB11, TB14 or TB15.
+// DALDARA 23 uses the Tenkan/Kijun band the same way. A close exactly on MnTK, below MxTK, is gold.
 FormulaData TB10 = IF(DALDARA ==23& CLOSE < MnTK & Closeup , STOCK, double.NaN);
 
 	TB10.Name="AA11";
@@ -1673,13 +1672,13 @@ FormulaData TB13 = IF(DALDARA ==23& CLOSE>= MxTK & CloseDn , STOCK, double.NaN);
 	
 	TB13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	
-FormulaData TB14 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
+FormulaData TB14 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup , STOCK, double.NaN);
 
 	TB14.Name="AA15";
 	
 	TB14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 	
-FormulaData TB15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
+FormulaData TB15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn , STOCK, double.NaN);
 
 	TB15.Name="AA16";
 	

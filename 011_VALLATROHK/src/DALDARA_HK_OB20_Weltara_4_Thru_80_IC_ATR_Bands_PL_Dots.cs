@@ -261,12 +261,12 @@ namespace VALLATRO.HK
 			FormulaData aa8 = IF((DALDARA == 22.0) & (CLOSE >= plMx) & closeDn, STOCK, (FormulaData)double.NaN);
 			aa8.Name = "AA8";
 			aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The strict > and < leave a close exactly equal to plMn, while plMn is below plMx, in
-			// none of aa5 to aa10. The same gap applies to mnTK in aa11 to aa16.
-			FormulaData aa9 = IF((DALDARA == 22.0) & (CLOSE > plMn) & (CLOSE < plMx) & closeUp, STOCK, (FormulaData)double.NaN);
+			// A close exactly on plMn, below plMx, is gold. The same rule applies to mnTK in aa11
+			// to aa16.
+			FormulaData aa9 = IF((DALDARA == 22.0) & (CLOSE >= plMn) & (CLOSE < plMx) & closeUp, STOCK, (FormulaData)double.NaN);
 			aa9.Name = "AA9";
 			aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aa10 = IF((DALDARA == 22.0) & (CLOSE > plMn) & (CLOSE < plMx) & closeDn, STOCK, (FormulaData)double.NaN);
+			FormulaData aa10 = IF((DALDARA == 22.0) & (CLOSE >= plMn) & (CLOSE < plMx) & closeDn, STOCK, (FormulaData)double.NaN);
 			aa10.Name = "AA10";
 			aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData aa11 = IF((DALDARA == 23.0) & (CLOSE < mnTK) & closeUp, STOCK, (FormulaData)double.NaN);
@@ -281,10 +281,10 @@ namespace VALLATRO.HK
 			FormulaData aa14 = IF((DALDARA == 23.0) & (CLOSE >= mxTK) & closeDn, STOCK, (FormulaData)double.NaN);
 			aa14.Name = "AA14";
 			aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData aa15 = IF((DALDARA == 23.0) & (CLOSE > mnTK) & (CLOSE < mxTK) & closeUp, STOCK, (FormulaData)double.NaN);
+			FormulaData aa15 = IF((DALDARA == 23.0) & (CLOSE >= mnTK) & (CLOSE < mxTK) & closeUp, STOCK, (FormulaData)double.NaN);
 			aa15.Name = "AA15";
 			aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aa16 = IF((DALDARA == 23.0) & (CLOSE > mnTK) & (CLOSE < mxTK) & closeDn, STOCK, (FormulaData)double.NaN);
+			FormulaData aa16 = IF((DALDARA == 23.0) & (CLOSE >= mnTK) & (CLOSE < mxTK) & closeDn, STOCK, (FormulaData)double.NaN);
 			aa16.Name = "AA16";
 			aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(aa1, false);

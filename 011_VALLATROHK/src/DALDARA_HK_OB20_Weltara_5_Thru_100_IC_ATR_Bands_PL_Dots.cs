@@ -333,13 +333,12 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// The strict bounds leave out a close exactly equal to PLmn, so such a bar takes no
-			// colour from AA5 to AA10 when PLmn and PLmx differ.
-			FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA9 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
+			FormulaData AA10 = IF(((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -359,13 +358,12 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// A close exactly on MnTK matches none of AA11 to AA16 unless it also reaches MxTK, so
-			// that bar keeps its default look.
-			FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup), STOCK, double.NaN);
+			// A close exactly on MnTK, below MxTK, is gold.
+			FormulaData AA15 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup), STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, double.NaN);
+			FormulaData AA16 = IF(((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn), STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

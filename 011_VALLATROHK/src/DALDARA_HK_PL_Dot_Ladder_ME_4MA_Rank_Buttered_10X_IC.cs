@@ -488,22 +488,22 @@ namespace VALLATRO.HK
         var AA15 = IF(DALDARA == 18.0 & A6 == 1.0 & Closeup, STOCK, IF(DALDARA == 19.0 & A7 == 1.0 & Closeup, STOCK, IF(DALDARA == 20.0 & A8 == 1.0 & Closeup, STOCK, IF(DALDARA == 21.0 & A9 == 1.0 & Closeup, STOCK, IF(DALDARA == 22.0 & A10 == 1.0 & Closeup, STOCK, Double.NaN))))); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var AA16 = IF(DALDARA == 18.0 & A6 == 1.0 & CloseDn, STOCK, IF(DALDARA == 19.0 & A7 == 1.0 & CloseDn, STOCK, IF(DALDARA == 20.0 & A8 == 1.0 & CloseDn, STOCK, IF(DALDARA == 21.0 & A9 == 1.0 & CloseDn, STOCK, IF(DALDARA == 22.0 & A10 == 1.0 & CloseDn, STOCK, Double.NaN))))); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         // DALDARA 23 compares the close with the lagged pivot band PLmn/PLmx. Below the band is dark
-        // red, at or above the top is blue, and strictly inside is gold. A close exactly on PLmn
-        // while PLmx is higher meets none of these and draws no bar.
+        // red, at or above the top is blue, and inside (or on PLmn) is gold. A close exactly on
+        // PLmn, below PLmx, is gold.
         var AA17 = IF(DALDARA == 23.0 & CLOSE < PLmn & Closeup, STOCK, Double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var AA18 = IF(DALDARA == 23.0 & CLOSE < PLmn & CloseDn, STOCK, Double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var AA19 = IF(DALDARA == 23.0 & CLOSE >= PLmx & Closeup, STOCK, Double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var AA20 = IF(DALDARA == 23.0 & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA21 = IF(DALDARA == 23.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA22 = IF(DALDARA == 23.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var AA21 = IF(DALDARA == 23.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA22 = IF(DALDARA == 23.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         // DALDARA 24 applies the same three-way split to the close against the lower and upper of
         // Tenkan and Kijun.
         var AA23 = IF(DALDARA == 24.0 & CLOSE < MnTK & Closeup, STOCK, Double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var AA24 = IF(DALDARA == 24.0 & CLOSE < MnTK & CloseDn, STOCK, Double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var AA25 = IF(DALDARA == 24.0 & CLOSE >= MxTK & Closeup, STOCK, Double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var AA26 = IF(DALDARA == 24.0 & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN); AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var AA27 = IF(DALDARA == 24.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN); AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var AA28 = IF(DALDARA == 24.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var AA27 = IF(DALDARA == 24.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, Double.NaN); AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA28 = IF(DALDARA == 24.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, Double.NaN); AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         SETTEXTVISIBLE(AA1, false);
         SETTEXTVISIBLE(AA2, false);
         SETTEXTVISIBLE(AA3, false);

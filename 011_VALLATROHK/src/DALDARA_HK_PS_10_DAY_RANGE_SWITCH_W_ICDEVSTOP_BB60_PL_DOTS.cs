@@ -525,28 +525,27 @@ namespace VALLATRO.HK
             FormulaData AA3 = IF((DALDARA == 1) & (Long10 == 1) & Closeup, STOCK, NaN); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA4 = IF((DALDARA == 1) & (Long10 == 1) & CloseDn, STOCK, NaN); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // Mode 2 splits bars into three groups: below PLmn, at or above PLmx, and strictly
-            // between the two. A close exactly equal to PLmn while still below PLmx matches none
-            // of the three groups.
+            // Mode 2 splits bars into three groups: below PLmn, at or above PLmx, and between
+            // the two (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF((DALDARA == 2) & (CLOSE < PLmn) & Closeup, STOCK, NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA6 = IF((DALDARA == 2) & (CLOSE < PLmn) & CloseDn, STOCK, NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
             FormulaData AA7 = IF((DALDARA == 2) & (CLOSE >= PLmx) & Closeup, STOCK, NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA8 = IF((DALDARA == 2) & (CLOSE >= PLmx) & CloseDn, STOCK, NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA9 = IF((DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA10 = IF((DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // Mode 3 uses the same three-way split against MnTK and MxTK. A close exactly equal to
-            // MnTK while still below MxTK is left uncoloured.
+            // Mode 3 uses the same three-way split against MnTK and MxTK. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData AA11 = IF((DALDARA == 3) & (CLOSE < MnTK) & Closeup, STOCK, NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA12 = IF((DALDARA == 3) & (CLOSE < MnTK) & CloseDn, STOCK, NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
             FormulaData AA13 = IF((DALDARA == 3) & (CLOSE >= MxTK) & Closeup, STOCK, NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA14 = IF((DALDARA == 3) & (CLOSE >= MxTK) & CloseDn, STOCK, NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA15 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA16 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

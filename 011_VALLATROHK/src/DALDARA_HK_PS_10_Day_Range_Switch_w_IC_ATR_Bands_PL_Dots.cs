@@ -240,8 +240,7 @@ namespace VALLATRO.HK
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // In mode 2 a close exactly equal to PLmn matches neither this row nor AA9/AA10, whose
-            // tests are strictly greater than PLmn. Such a bar is not painted.
+            // In mode 2 a close exactly on PLmn, below PLmx, is gold.
             FormulaData AA5 = IF(DALDARA==2 & CLOSE<PLmn & Closeup,STOCK,Double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -256,15 +255,14 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
+            FormulaData AA9 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
+            FormulaData AA10 = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // Mode 3 has the same boundary behaviour with MnTK: a close equal to MnTK is painted
-            // by no series.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData AA11 = IF(DALDARA==3 & CLOSE<MnTK & Closeup,STOCK,Double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -279,10 +277,10 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
+            FormulaData AA15 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
+            FormulaData AA16 = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -321,22 +321,21 @@ namespace VALLATRO.HK
             FormulaData AA6=IF((FormulaData)(DALDARA==1) & BearFall==1 & CloseDn, STOCK, double.NaN); AA6.Name = @"AA6"; AA6.SetAttrs(@"width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
             FormulaData AA7=IF((FormulaData)(DALDARA==1) & BearRise==1 & Closeup, STOCK, double.NaN); AA7.Name = @"AA7"; AA7.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA8=IF((FormulaData)(DALDARA==1) & BearRise==1 & CloseDn, STOCK, double.NaN); AA8.Name = @"AA8"; AA8.SetAttrs(@"width2,MONOSTOCK,BRUSHRed,COLORRed");
-            // Close exactly at PLmn matches none of the three zones while PLmn is below PLmx, so
-            // that bar keeps its normal look. When DD equals DD1, the >= test below takes it.
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, the >= test
+            // below takes it.
             FormulaData AA9=IF((FormulaData)(DALDARA==2) & CLOSE<PLmn & Closeup, STOCK, double.NaN); AA9.Name = @"AA9"; AA9.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA10=IF((FormulaData)(DALDARA==2) & CLOSE<PLmn & CloseDn, STOCK, double.NaN); AA10.Name = @"AA10"; AA10.SetAttrs(@"width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA11=IF((FormulaData)(DALDARA==2) & CLOSE>=PLmx & Closeup, STOCK, double.NaN); AA11.Name = @"AA11"; AA11.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA12=IF((FormulaData)(DALDARA==2) & CLOSE>=PLmx & CloseDn, STOCK, double.NaN); AA12.Name = @"AA12"; AA12.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA13=IF((FormulaData)(DALDARA==2) & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN); AA13.Name = @"AA13"; AA13.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14=IF((FormulaData)(DALDARA==2) & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN); AA14.Name = @"AA14"; AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // Zone edges work as in DALDARA 2: close exactly at MnTK is uncoloured unless Tenkan
-            // equals Kijun.
+            FormulaData AA13=IF((FormulaData)(DALDARA==2) & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN); AA13.Name = @"AA13"; AA13.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA14=IF((FormulaData)(DALDARA==2) & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN); AA14.Name = @"AA14"; AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close exactly on MnTK, below MxTK, is gold in DALDARA 2.
             FormulaData AA15=IF((FormulaData)(DALDARA==3) & CLOSE<MnTK & Closeup, STOCK, double.NaN); AA15.Name = @"AA15"; AA15.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA16=IF((FormulaData)(DALDARA==3) & CLOSE<MnTK & CloseDn, STOCK, double.NaN); AA16.Name = @"AA16"; AA16.SetAttrs(@"width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA17=IF((FormulaData)(DALDARA==3) & CLOSE>=MxTK & Closeup, STOCK, double.NaN); AA17.Name = @"AA17"; AA17.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA18=IF((FormulaData)(DALDARA==3) & CLOSE>=MxTK & CloseDn, STOCK, double.NaN); AA18.Name = @"AA18"; AA18.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA19=IF((FormulaData)(DALDARA==3) & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN); AA19.Name = @"AA19"; AA19.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20=IF((FormulaData)(DALDARA==3) & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN); AA20.Name = @"AA20"; AA20.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA19=IF((FormulaData)(DALDARA==3) & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN); AA19.Name = @"AA19"; AA19.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA20=IF((FormulaData)(DALDARA==3) & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN); AA20.Name = @"AA20"; AA20.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);
             SETTEXTVISIBLE(AA3, false);

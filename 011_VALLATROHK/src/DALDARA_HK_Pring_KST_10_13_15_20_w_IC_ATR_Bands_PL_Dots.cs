@@ -207,16 +207,15 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF((DALDARA==2 & CLOSE>=PLmx & CloseDn), STOCK,ParseData(double.NaN));
 			AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			
-			// Both bounds are strict. A close exactly equal to PLmn while PLmn is below PLmx
-			// matches none of AA9–AA14, and the bar is left uncoloured.
-			FormulaData AA13 = IF((DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup), STOCK,ParseData(double.NaN));
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA13 = IF((DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup), STOCK,ParseData(double.NaN));
 			AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			FormulaData AA14 = IF((DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn), STOCK,ParseData(double.NaN));
+			FormulaData AA14 = IF((DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn), STOCK,ParseData(double.NaN));
 			AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			
 			
-			// Mode 3 uses the same split against the Tenkan/Kijun range. A close exactly equal to
-			// MnTK while MnTK is below MxTK gets no colour.
+			// Mode 3 uses the same split against the Tenkan/Kijun range. A close exactly on MnTK,
+			// below MxTK, is gold.
 			FormulaData AA15 = IF((DALDARA==3 & CLOSE<MnTK & Closeup), STOCK,ParseData(double.NaN));
 			AA15.Name = "AA15";AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
 			FormulaData AA16 = IF((DALDARA==3 & CLOSE<MnTK & CloseDn), STOCK,ParseData(double.NaN));
@@ -226,9 +225,9 @@ namespace VALLATRO.HK
 			FormulaData AA18 = IF((DALDARA==3 & CLOSE>=MxTK & CloseDn), STOCK,ParseData(double.NaN));
 			AA18.Name = "AA18";AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
 			
-			FormulaData AA19 = IF((DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup), STOCK,ParseData(double.NaN));
+			FormulaData AA19 = IF((DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup), STOCK,ParseData(double.NaN));
 			AA19.Name = "AA19";AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			FormulaData AA20 = IF((DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn), STOCK,ParseData(double.NaN));
+			FormulaData AA20 = IF((DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn), STOCK,ParseData(double.NaN));
 			AA20.Name = "AA20";AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			
 			SETTEXTVISIBLE(AA1,FALSE);

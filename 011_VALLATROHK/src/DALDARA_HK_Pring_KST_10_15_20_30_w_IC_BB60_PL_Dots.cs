@@ -279,8 +279,8 @@ namespace VALLATRO.HK
             _AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
             // DALDARA 2 compares the close with the lower and upper of the two short lines DD and DD1.
-            // A close below the lower line is red, at or above the upper line is blue, and
-            // strictly between them is gold.
+            // A close below the lower line is red, at or above the upper line is blue, and between
+            // them (or on the lower line) is gold.
             var _AA9=IF(DALDARA==2&CLOSE<HBANDmn &Closeup,STOCK,double.NaN);
             _AA9.Name="AA9";
             _AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -298,14 +298,13 @@ namespace VALLATRO.HK
             _AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // A close exactly equal to HBANDmn fails every DALDARA 2 test, because below is strict and
-            // between is strict too, so that bar gets no dot. The same holds for MinTK under DALDARA
-            // 3.
-            var _AA13=IF(DALDARA==2&CLOSE>HBANDmn &CLOSE<HBANDmx &Closeup,STOCK,double.NaN);
+            // A close exactly on HBANDmn, below HBANDmx, is gold. The same holds for MinTK under
+            // DALDARA 3.
+            var _AA13=IF(DALDARA==2&CLOSE>=HBANDmn &CLOSE<HBANDmx &Closeup,STOCK,double.NaN);
             _AA13.Name="AA13";
             _AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var _AA14=IF(DALDARA==2&CLOSE>HBANDmn &CLOSE<HBANDmx &CloseDn,STOCK,double.NaN);
+            var _AA14=IF(DALDARA==2&CLOSE>=HBANDmn &CLOSE<HBANDmx &CloseDn,STOCK,double.NaN);
             _AA14.Name="AA14";
             _AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -327,11 +326,11 @@ namespace VALLATRO.HK
             _AA18.Name="AA18";
             _AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var _AA19=IF(DALDARA==3&CLOSE>MinTK & CLOSE<MaxTK & Closeup,STOCK,double.NaN);
+            var _AA19=IF(DALDARA==3&CLOSE>=MinTK & CLOSE<MaxTK & Closeup,STOCK,double.NaN);
             _AA19.Name="AA19";
             _AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var _AA20=IF(DALDARA==3&CLOSE>MinTK & CLOSE<MaxTK & CloseDn,STOCK,double.NaN);
+            var _AA20=IF(DALDARA==3&CLOSE>=MinTK & CLOSE<MaxTK & CloseDn,STOCK,double.NaN);
             _AA20.Name="AA20";
             _AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -406,11 +405,11 @@ namespace VALLATRO.HK
             _AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            _AA13=IF(DALDARA==2&CLOSE>HBANDmn &CLOSE<HBANDmx &Closeup,STOCK,double.NaN);
+            _AA13=IF(DALDARA==2&CLOSE>=HBANDmn &CLOSE<HBANDmx &Closeup,STOCK,double.NaN);
             _AA13.Name="AA13";
             _AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            _AA14=IF(DALDARA==2&CLOSE>HBANDmn &CLOSE<HBANDmx &CloseDn,STOCK,double.NaN);
+            _AA14=IF(DALDARA==2&CLOSE>=HBANDmn &CLOSE<HBANDmx &CloseDn,STOCK,double.NaN);
             _AA14.Name="AA14";
             _AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -432,11 +431,11 @@ namespace VALLATRO.HK
             _AA18.Name="AA18";
             _AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            _AA19=IF(DALDARA==3&CLOSE>MinTK & CLOSE<MaxTK & Closeup,STOCK,double.NaN);
+            _AA19=IF(DALDARA==3&CLOSE>=MinTK & CLOSE<MaxTK & Closeup,STOCK,double.NaN);
             _AA19.Name="AA19";
             _AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            _AA20=IF(DALDARA==3&CLOSE>MinTK & CLOSE<MaxTK & CloseDn,STOCK,double.NaN);
+            _AA20=IF(DALDARA==3&CLOSE>=MinTK & CLOSE<MaxTK & CloseDn,STOCK,double.NaN);
             _AA20.Name="AA20";
             _AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -1147,14 +1147,14 @@ namespace VALLATRO.HK
             AA12 = IF((((DALDARA == 2.0) & (CLOSE >= PLmx)) & (CloseDn)), STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs(@"width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The caution zone is strictly between the two lines. When DD equals DD1 the zone is
-            // empty and only the below or at-or-above marks can appear.
+            // When DD equals DD1 the zone is empty and only the below or at-or-above marks can
+            // appear.
             AA13 = //Caution zone of Pring line
-            IF(((((DALDARA == 2.0) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & (Closeup)), STOCK, double.NaN);
+            IF(((((DALDARA == 2.0) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & (Closeup)), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
             AA14 = //Caution zone of Pring line
-            IF(((((DALDARA == 2.0) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & (CloseDn)), STOCK, double.NaN);
+            IF(((((DALDARA == 2.0) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & (CloseDn)), STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 3 repeats the mode-2 layout against MnTK and MxTK. A close equal to MnTK is
@@ -1178,10 +1178,10 @@ namespace VALLATRO.HK
             // When Tenkan equals Kijun, MnTK equals MxTK and this inside-zone case can never be
             // true.
             AA19 = //Caution zone of Ichimoku cloud. Better to buy at the lower limit
-            IF(((((DALDARA == 3.0) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & (Closeup)), STOCK, double.NaN);
+            IF(((((DALDARA == 3.0) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & (Closeup)), STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs(@"width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA20 = IF(((((DALDARA == 3.0) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & (CloseDn)), STOCK, double.NaN);
+            AA20 = IF(((((DALDARA == 3.0) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & (CloseDn)), STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs(@"width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

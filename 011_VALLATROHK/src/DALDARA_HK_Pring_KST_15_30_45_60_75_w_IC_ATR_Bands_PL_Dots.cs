@@ -243,13 +243,11 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDN,STOCK ,(FormulaData)Double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHBlue" + ',' + "COLORBlue" + "");
-			// Strict comparisons on both sides leave a close exactly equal to PLmn (and below
-			// PLmx) out of every mode 2 case, so such a bar is not recoloured; the same applies to
-			// MnTK in mode 3.
-			FormulaData AA13 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseUP,STOCK ,(FormulaData)Double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold; the same applies to MnTK in mode 3.
+			FormulaData AA13 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseUP,STOCK ,(FormulaData)Double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHWhite" + ',' + "COLORGold" + "");
-			FormulaData AA14 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDN,STOCK ,(FormulaData)Double.NaN);
+			FormulaData AA14 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDN,STOCK ,(FormulaData)Double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHGold" + ',' + "COLORGold" + "");
 			FormulaData AA15 = IF((DALDARA == 3) & CLOSE < MnTK & CloseUP,STOCK ,(FormulaData)Double.NaN);
@@ -264,10 +262,10 @@ namespace VALLATRO.HK
 			FormulaData AA18 = IF((DALDARA == 3) & CLOSE >= MxTK & CloseDN,STOCK ,(FormulaData)Double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHBlue" + ',' + "COLORBlue" + "");
-			FormulaData AA19 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseUP,STOCK ,(FormulaData)Double.NaN);
+			FormulaData AA19 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseUP,STOCK ,(FormulaData)Double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHWhite" + ',' + "COLORGold" + "");
-			FormulaData AA20 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDN,STOCK ,(FormulaData)Double.NaN);
+			FormulaData AA20 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDN,STOCK ,(FormulaData)Double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2" + ',' +"MONOSTOCK" + ',' +"BRUSHGold" + ',' + "COLORGold" + "");
 			SETTEXTVISIBLE(AA1 , false);

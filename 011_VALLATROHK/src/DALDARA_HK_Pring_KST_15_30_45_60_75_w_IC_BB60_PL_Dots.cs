@@ -231,13 +231,12 @@ namespace VALLATRO.HK
             var AA12 = IF(((DALDARA == 2) & (this.CLOSE >= PLmx) & CloseDn), this.STOCK, double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly equal to PLmn, or exactly equal to PLmx when that is above PLmn,
-            // matches none of AA9 to AA14 and is left uncoloured. When DD equals DD1 the "inside"
-            // test cannot hold, so every bar is red or blue.
-            var AA13 = IF(((DALDARA == 2) & (this.CLOSE > PLmn) & (this.CLOSE < PLmx) & Closeup), this.STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1 the "inside" test
+            // cannot hold, so every bar is red or blue.
+            var AA13 = IF(((DALDARA == 2) & (this.CLOSE >= PLmn) & (this.CLOSE < PLmx) & Closeup), this.STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA14 = IF(((DALDARA == 2) & (this.CLOSE > PLmn) & (this.CLOSE < PLmx) & CloseDn), this.STOCK, double.NaN);
+            var AA14 = IF(((DALDARA == 2) & (this.CLOSE >= PLmn) & (this.CLOSE < PLmx) & CloseDn), this.STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA15 = IF(((DALDARA == 3) & (this.CLOSE < MnTK) & Closeup), this.STOCK, double.NaN);
@@ -252,12 +251,12 @@ namespace VALLATRO.HK
             var AA18 = IF(((DALDARA == 3) & (this.CLOSE >= MxTK) & CloseDn), this.STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // As in mode 2, a close exactly on MnTK, or on MxTK when the two differ, gets no
-            // colour. When Tenkan equals Kijun the bar is red or blue only.
-            var AA19 = IF(((DALDARA == 3) & (this.CLOSE > MnTK) & (this.CLOSE < MxTK) & Closeup), this.STOCK, double.NaN);
+            // As in mode 2, a close exactly on MnTK, below MxTK, is gold. When Tenkan equals
+            // Kijun the bar is red or blue only.
+            var AA19 = IF(((DALDARA == 3) & (this.CLOSE >= MnTK) & (this.CLOSE < MxTK) & Closeup), this.STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA20 = IF(((DALDARA == 3) & (this.CLOSE > MnTK) & (this.CLOSE < MxTK) & CloseDn), this.STOCK, double.NaN);
+            var AA20 = IF(((DALDARA == 3) & (this.CLOSE >= MnTK) & (this.CLOSE < MxTK) & CloseDn), this.STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -333,19 +333,19 @@ var		  AA9=IF(	DALDARA==2 &CLOSE<PLmn &Closeup, STOCK,double.NaN);   AA9.Name="A
 var		 AA10=IF(	DALDARA==2 &CLOSE<PLmn &CloseDn, STOCK,double.NaN);  AA10.Name="AA10";	AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed"); 
 var		 AA11=IF(	DALDARA==2 &CLOSE>=PLmx &Closeup, STOCK,double.NaN);  AA11.Name="AA11";	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 var		 AA12=IF(	DALDARA==2 &CLOSE>=PLmx &CloseDn, STOCK,double.NaN);  AA12.Name="AA12";	AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-// The strict bounds leave a close exactly equal to PLmn uncoloured when PLmn is below PLmx. When
-// the two edges are equal, the DALDARA==2 colouring shows only the at-or-above case.
-var		 AA13=IF(	DALDARA==2 &CLOSE>PLmn &CLOSE<PLmx &Closeup, STOCK,double.NaN);AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-var 	AA14=IF(	DALDARA==2 &CLOSE>PLmn &CLOSE<PLmx &CloseDn, STOCK,double.NaN);AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
+// A close exactly on PLmn, below PLmx, is gold. When the two edges are equal, the DALDARA==2
+// colouring shows only the at-or-above case.
+var		 AA13=IF(	DALDARA==2 &CLOSE>=PLmn &CLOSE<PLmx &Closeup, STOCK,double.NaN);AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
+var 	AA14=IF(	DALDARA==2 &CLOSE>=PLmn &CLOSE<PLmx &CloseDn, STOCK,double.NaN);AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 
-// The Tenkan/Kijun zone uses the same edge rules as the pivot band. A close equal to MINTK, with
-// MINTK below MAXTK, gets no colour.
+// The Tenkan/Kijun zone uses the same edge rules as the pivot band. A close exactly on MINTK,
+// below MAXTK, is gold.
 var		 AA15=IF(	DALDARA==3 &CLOSE<MINTK &Closeup, STOCK,double.NaN);  AA15.Name="AA15";	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
 var		 AA16=IF(	DALDARA==3 &CLOSE<MINTK &CloseDn, STOCK,double.NaN);  AA16.Name="AA16";	AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed"); 
 var		 AA17=IF(	DALDARA==3 &CLOSE>=MAXTK &Closeup, STOCK,double.NaN);  AA17.Name="AA17";	AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); 
 var		 AA18=IF(	DALDARA==3 &CLOSE>=MAXTK &CloseDn, STOCK,double.NaN); AA18.Name="AA18";	AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-var		 AA19=IF(	DALDARA==3 &CLOSE>MINTK  &CLOSE<MAXTK &Closeup, STOCK,double.NaN);  AA19.Name="AA19";	AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-var		 AA20=IF(	DALDARA==3 &CLOSE>MINTK  &CLOSE<MAXTK &CloseDn, STOCK,double.NaN); AA20.Name="AA20";	AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
+var		 AA19=IF(	DALDARA==3 &CLOSE>=MINTK  &CLOSE<MAXTK &Closeup, STOCK,double.NaN);  AA19.Name="AA19";	AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
+var		 AA20=IF(	DALDARA==3 &CLOSE>=MINTK  &CLOSE<MAXTK &CloseDn, STOCK,double.NaN); AA20.Name="AA20";	AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 
 		// Hiding the labels of the colour series keeps 20 NaN-heavy values out of the chart's text
 		// display.

@@ -240,8 +240,8 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF((DALDARA==1)&(BearRise==1)&CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-			// A close exactly equal to PLmn, while PLmn < PLmx, matches none of the DALDARA 2 ranges
-			// and is not drawn. When PLmx equals PLmn, closes at or above it fall under AA11/AA12.
+			// A close exactly on PLmn, below PLmx, is gold. When PLmx equals PLmn, closes at or
+			// above it fall under AA11/AA12.
 			FormulaData AA9 = IF((DALDARA==2)&(CLOSE<PLmn)&Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -254,14 +254,14 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF((DALDARA==2)&(CLOSE>=PLmx)&CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA13 = IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup, STOCK, double.NaN);
+			FormulaData AA13 = IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup, STOCK, double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA14 = IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn, STOCK, double.NaN);
+			FormulaData AA14 = IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// The DALDARA 3 ranges use the same boundaries as DALDARA 2. A close exactly equal to MnTK,
-			// while MnTK < MxTK, is left uncoloured.
+			// The DALDARA 3 ranges use the same boundaries as DALDARA 2. A close exactly on MnTK, below
+			// MxTK, is gold.
 			FormulaData AA15 = IF((DALDARA==3)&(CLOSE<MnTK)&Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -274,10 +274,10 @@ namespace VALLATRO.HK
 			FormulaData AA18 = IF((DALDARA==3)&(CLOSE>=MxTK)&CloseDn, STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA19 = IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&Closeup, STOCK, double.NaN);
+			FormulaData AA19 = IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&Closeup, STOCK, double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA20 = IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&CloseDn, STOCK, double.NaN);
+			FormulaData AA20 = IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&CloseDn, STOCK, double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

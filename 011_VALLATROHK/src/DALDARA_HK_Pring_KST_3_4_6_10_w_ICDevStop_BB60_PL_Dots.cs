@@ -527,15 +527,15 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF(DALDARA == 2 & CLOSE < PLmn & CloseDn, STOCK, Double.NaN); AA16.Name = "AA10"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA17 = IF(DALDARA == 2 & CLOSE >= PLmx & Closeup, STOCK, Double.NaN); AA17.Name = "AA11"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA18 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, Double.NaN); AA18.Name = "AA12"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA19 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); AA19.Name = "AA13"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); AA20.Name = "AA14"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA19 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, Double.NaN); AA19.Name = "AA13"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA20 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, Double.NaN); AA20.Name = "AA14"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             //========
             FormulaData AA21 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, Double.NaN); AA21.Name = "AA15"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA22 = IF(DALDARA == 3 & CLOSE < MnTK & CloseDn, STOCK, Double.NaN); AA22.Name = "AA16"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA23 = IF(DALDARA == 3 & CLOSE >= MxTK & Closeup, STOCK, Double.NaN); AA23.Name = "AA17"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA24 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, Double.NaN); AA24.Name = "AA18"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA25 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN); AA25.Name = "AA19"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA26 = IF((DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN); AA26.Name = "AA20"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA25 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, Double.NaN); AA25.Name = "AA19"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA26 = IF((DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, Double.NaN); AA26.Name = "AA20"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA7, false); SETTEXTVISIBLE(AA8, false); SETTEXTVISIBLE(AA9, false); SETTEXTVISIBLE(AA10, false);
             SETTEXTVISIBLE(AA11, false); SETTEXTVISIBLE(AA12, false); SETTEXTVISIBLE(AA13, false); SETTEXTVISIBLE(AA14, false);
             SETTEXTVISIBLE(AA15, false); SETTEXTVISIBLE(AA16, false); SETTEXTVISIBLE(AA17, false); SETTEXTVISIBLE(AA18, false);

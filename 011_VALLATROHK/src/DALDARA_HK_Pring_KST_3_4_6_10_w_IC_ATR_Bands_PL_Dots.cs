@@ -142,19 +142,17 @@ var AA9  = IF((DALDARA==2) & (CLOSE <  PLmn)                  & (Closeup), STOCK
 var AA10 = IF((DALDARA==2) & (CLOSE <  PLmn)                  & (CloseDn), STOCK, NAN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 var AA11 = IF((DALDARA==2) & (CLOSE >= PLmx)                  & (Closeup), STOCK, NAN); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var AA12 = IF((DALDARA==2) & (CLOSE >= PLmx)                  & (CloseDn), STOCK, NAN); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// A close exactly equal to PLmn is neither below PLmn nor above it, so it matches none of the mode
-// 2 rules unless it also reaches PLmx.
-var AA13 = IF((DALDARA==2) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, NAN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var AA14 = IF((DALDARA==2) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, NAN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+// A close exactly on PLmn, below PLmx, is gold.
+var AA13 = IF((DALDARA==2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, NAN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+var AA14 = IF((DALDARA==2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, NAN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 //=============================================================
 var AA15 = IF((DALDARA==3) & (CLOSE < MnTK)                   & (Closeup), STOCK, NAN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 var AA16 = IF((DALDARA==3) & (CLOSE < MnTK)                   & (CloseDn), STOCK, NAN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 var AA17 = IF((DALDARA==3) & (CLOSE >= MxTK)                  & (Closeup), STOCK, NAN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 var AA18 = IF((DALDARA==3) & (CLOSE >= MxTK)                  & (CloseDn), STOCK, NAN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-// A close exactly equal to MnTK falls through the same way in mode 3, unless Tenkan equals Kijun,
-// in which case the MxTK rule catches it.
-var AA19 = IF((DALDARA==3) & (CLOSE > MnTK)&(CLOSE < MxTK)    & (Closeup), STOCK, NAN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-var AA20 = IF((DALDARA==3) & (CLOSE > MnTK)&(CLOSE < MxTK)    & (CloseDn), STOCK, NAN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+// A close exactly on MnTK, below MxTK, is gold in mode 3.
+var AA19 = IF((DALDARA==3) & (CLOSE >= MnTK)&(CLOSE < MxTK)    & (Closeup), STOCK, NAN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+var AA20 = IF((DALDARA==3) & (CLOSE >= MnTK)&(CLOSE < MxTK)    & (CloseDn), STOCK, NAN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 SETTEXTVISIBLE(AA1, false);
 SETTEXTVISIBLE(AA2, false);

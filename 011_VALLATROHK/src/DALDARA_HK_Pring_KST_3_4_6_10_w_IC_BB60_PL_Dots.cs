@@ -261,13 +261,12 @@ var  AA12 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn,STOCK,double.NaN);
 AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-// Strict comparisons on both sides mean a close exactly equal to PLmn fits none of AA9 to AA14
-// unless it also equals or exceeds PLmx.
-var  AA13 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
+// A close exactly on PLmn, below PLmx, is gold.
+var  AA13 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup,STOCK,double.NaN);
 AA13.Name = "AA13";
 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var  AA14 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
+var  AA14 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn,STOCK,double.NaN);
 AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -288,11 +287,11 @@ var  AA18 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn,STOCK,double.NaN);
   AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 // As in mode 2, a close exactly equal to MnTK that is below MxTK falls into no mode 3 case.
-var  AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
+var  AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup,STOCK,double.NaN);
   AA19.Name = "AA19";
   AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-var  AA20 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
+var  AA20 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn,STOCK,double.NaN);
   AA20.Name = "AA20";
   AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -228,11 +228,10 @@ namespace VALLATRO.HK
 			AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA12 = IF((DALDARA == 2) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// The middle zone uses strict bounds on both sides. A close exactly equal to PLmn
-			// while below PLmx matches none of the three DALDARA 2 tests.
-			var AA13 = IF(((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold.
+			var AA13 = IF(((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
 			AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA14 = IF(((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
+			var AA14 = IF(((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
 			AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			var AA15 = IF((DALDARA == 3) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -243,9 +242,9 @@ namespace VALLATRO.HK
 			var AA18 = IF((DALDARA == 3) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
 			AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// The same three-zone split as DALDARA 2, using MnTK and MxTK in place of PLmn and PLmx.
-			var AA19 = IF(((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
+			var AA19 = IF(((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
 			AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA20 = IF(((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
+			var AA20 = IF(((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
 			AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			this.SETTEXTVISIBLE(AA1, false);
 			this.SETTEXTVISIBLE(AA2, false);

@@ -218,8 +218,8 @@ namespace VALLATRO.HK
       var AA8 = IF((((DALDARA == 1) & (BearRISE == 1)) & CloseDN), STOCK, double.NaN);
       AA8.Name = "AA8";
       AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-      // Mode 2 places the close against the DD/DD1 pair. A close equal to PLmn when PLmn is below
-      // PLmx falls in no branch, so that bar gets no colour.
+      // Mode 2 places the close against the DD/DD1 pair. A close exactly on PLmn, below PLmx, is
+      // gold.
       var AA9 = IF(((DALDARA == 2) & (CLOSE < PLmn) & Closeup), STOCK, double.NaN);
       AA9.Name = "AA9";
       AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -232,12 +232,12 @@ namespace VALLATRO.HK
       var AA12 = IF(((DALDARA == 2) & (CLOSE >= PLmx) & CloseDN), STOCK, double.NaN);
       AA12.Name = "AA12";
       AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      // The middle zone uses strict comparisons on both sides, so it excludes closes equal to
-      // either line.
-      var AA13 = IF((((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx))) & Closeup), STOCK, double.NaN);
+      // The middle zone includes a close equal to the lower line and excludes one equal to
+      // the upper line.
+      var AA13 = IF((((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx))) & Closeup), STOCK, double.NaN);
       AA13.Name = "AA13";
       AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA14 = IF((((DALDARA == 2) & ((CLOSE > PLmn) & (CLOSE < PLmx))) & CloseDN), STOCK, double.NaN);
+      var AA14 = IF((((DALDARA == 2) & ((CLOSE >= PLmn) & (CLOSE < PLmx))) & CloseDN), STOCK, double.NaN);
       AA14.Name = "AA14";
       AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       // Mode 3 uses the same rules as mode 2, but against the Tenkan/Kijun minimum and maximum.
@@ -253,10 +253,10 @@ namespace VALLATRO.HK
       var AA18 = IF(((DALDARA == 3) & (CLOSE >= MxTK) & CloseDN), STOCK, double.NaN);
       AA18.Name = "AA18";
       AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      var AA19 = IF((((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK))) & Closeup), STOCK, double.NaN);
+      var AA19 = IF((((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK))) & Closeup), STOCK, double.NaN);
       AA19.Name = "AA19";
       AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      var AA20 = IF((((DALDARA == 3) & ((CLOSE > MnTK) & (CLOSE < MxTK))) & CloseDN), STOCK, double.NaN);
+      var AA20 = IF((((DALDARA == 3) & ((CLOSE >= MnTK) & (CLOSE < MxTK))) & CloseDN), STOCK, double.NaN);
       AA20.Name = "AA20";
       AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       SETTEXTVISIBLE(AA1, false);

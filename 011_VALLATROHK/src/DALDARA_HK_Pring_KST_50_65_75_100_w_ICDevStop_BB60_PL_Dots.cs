@@ -600,8 +600,8 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			
-			// In mode 2, a close exactly equal to PLmn, when PLmn is below PLmx, fails all three
-			// position tests, so that bar stays uncoloured. A close equal to PLmx counts as above.
+			// In mode 2, a close exactly on PLmn, below PLmx, is gold. A close equal to PLmx
+			// counts as above.
 			var AA9 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, STOCK, double.NaN); // AA9 := IIf(DALDARA == 2 AND Close < PLmn AND Closeup == 1, MONOSTOCK, !0);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -614,14 +614,14 @@ namespace VALLATRO.HK
 			var AA12 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA13 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			var AA13 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA14 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			var AA14 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 3 follows the same rule against the Tenkan/Kijun pair. A close exactly on MnTK,
-			// when MnTK is below MxTK, gets no colour.
+			// below MxTK, is gold.
 			var AA15 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -634,10 +634,10 @@ namespace VALLATRO.HK
 			var AA18 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			var AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA20 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			var AA20 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

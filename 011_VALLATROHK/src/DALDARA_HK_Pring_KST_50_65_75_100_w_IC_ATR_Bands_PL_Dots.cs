@@ -310,10 +310,9 @@ namespace VALLATRO.HK
                             & CloseDn), STOCK, double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            // Below PLmn is red, at or above PLmx is blue, and strictly between is gold. A close
-            // exactly equal to PLmn while PLmn is below PLmx matches none of these and stays
-            // uncoloured. When DD equals DD1 the two bounds are equal, and a close at that value
-            // counts as blue.
+            // Below PLmn is red, at or above PLmx is blue, and between (or on PLmn) is gold. A
+            // close exactly on PLmn, below PLmx, is gold. When DD equals DD1 the two bounds are
+            // equal, and a close at that value counts as blue.
             FormulaData AA9 = FormulaBase.IF((((DALDARA == 2) 
                             & (CLOSE < PLmn)) 
                             & Closeup), STOCK, double.NaN);
@@ -335,13 +334,13 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA13 = FormulaBase.IF(((((DALDARA == 2) 
-                            & (CLOSE > PLmn)) 
+                            & (CLOSE >= PLmn)) 
                             & (CLOSE < PLmx)) 
                             & Closeup), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA14 = FormulaBase.IF(((((DALDARA == 2) 
-                            & (CLOSE > PLmn)) 
+                            & (CLOSE >= PLmn)) 
                             & (CLOSE < PLmx)) 
                             & CloseDn), STOCK, double.NaN);
             AA14.Name = "AA14";
@@ -369,13 +368,13 @@ namespace VALLATRO.HK
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA19 = FormulaBase.IF(((((DALDARA == 3) 
-                            & (CLOSE > MnTK)) 
+                            & (CLOSE >= MnTK)) 
                             & (CLOSE < MxTK)) 
                             & Closeup), STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData AA20 = FormulaBase.IF(((((DALDARA == 3) 
-                            & (CLOSE > MnTK)) 
+                            & (CLOSE >= MnTK)) 
                             & (CLOSE < MxTK)) 
                             & CloseDn), STOCK, double.NaN);
             AA20.Name = "AA20";

@@ -754,14 +754,12 @@ namespace VALLATRO.HK
             _AA20 = IF(((DALDARA == 2) & (CLOSE >= _PLmx) & _CloseDn), STOCK, double.NaN);
             _AA20.Name = "AA12"; _AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData _AA21;
-            // Both comparisons are strict, so a close exactly equal to PLmn (with PLmn < PLmx)
-            // matches none of the DALDARA=2 cases and stays unpainted. A close equal to PLmx is caught
-            // by the >= case above. The DALDARA=3 cases on line 721 follow the same rule for
-            // MnTK/MxTK.
-            _AA21 = IF((((DALDARA == 2) & (CLOSE > _PLmn) & (CLOSE < _PLmx)) & _Closeup), STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold. A close equal to PLmx is caught by the >=
+            // case above. The DALDARA=3 cases on line 721 follow the same rule for MnTK/MxTK.
+            _AA21 = IF((((DALDARA == 2) & (CLOSE >= _PLmn) & (CLOSE < _PLmx)) & _Closeup), STOCK, double.NaN);
             _AA21.Name = "AA13"; _AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData _AA22;
-            _AA22 = IF((((DALDARA == 2) & (CLOSE > _PLmn) & (CLOSE < _PLmx)) & _CloseDn), STOCK, double.NaN);
+            _AA22 = IF((((DALDARA == 2) & (CLOSE >= _PLmn) & (CLOSE < _PLmx)) & _CloseDn), STOCK, double.NaN);
             _AA22.Name = "AA14"; _AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData _AA23;
             _AA23 = IF(((DALDARA == 3) & (CLOSE < _MnTK) & _Closeup), STOCK, double.NaN);
@@ -776,10 +774,10 @@ namespace VALLATRO.HK
             _AA26 = IF(((DALDARA == 3) & (CLOSE >= _MxTK) & _CloseDn), STOCK, double.NaN);
             _AA26.Name = "AA18"; _AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData _AA27;
-            _AA27 = IF((((DALDARA == 3) & (CLOSE > _MnTK) & (CLOSE < _MxTK)) & _Closeup), STOCK, double.NaN);
+            _AA27 = IF((((DALDARA == 3) & (CLOSE >= _MnTK) & (CLOSE < _MxTK)) & _Closeup), STOCK, double.NaN);
             _AA27.Name = "AA19"; _AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData _AA28;
-            _AA28 = IF((((DALDARA == 3) & (CLOSE > _MnTK) & (CLOSE < _MxTK)) & _CloseDn), STOCK, double.NaN);
+            _AA28 = IF((((DALDARA == 3) & (CLOSE >= _MnTK) & (CLOSE < _MxTK)) & _CloseDn), STOCK, double.NaN);
             _AA28.Name = "AA20"; _AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(_AA9, false);
             SETTEXTVISIBLE(_AA10, false);

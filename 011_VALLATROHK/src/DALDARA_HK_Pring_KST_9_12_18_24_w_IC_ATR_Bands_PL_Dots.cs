@@ -190,7 +190,7 @@ AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
             // Mode 2 splits on the two-bar DD range: below PLmn red, at or above PLmx blue,
-            // strictly between gold.
+            // between (or on PLmn) gold.
             FormulaData AA9 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, STOCK, double.NaN); 
             AA9.Name = "AA9";
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -203,12 +203,11 @@ AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); 
             AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly at PLmn with PLmn below PLmx fails all three mode-2 tests and is
-            // left uncoloured.
-            FormulaData AA13 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
+            // A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA13 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); 
             AA13.Name = "AA13";
 AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
+            FormulaData AA14 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); 
             AA14.Name = "AA14";
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -225,12 +224,11 @@ AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); 
             AA18.Name = "AA18";
 AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // A close exactly at MnTK with MnTK below MxTK fails all three mode-3 tests and is
-            // left uncoloured.
-            FormulaData AA19 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
+            // A close exactly on MnTK, below MxTK, is gold.
+            FormulaData AA19 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); 
             AA19.Name = "AA19";
 AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
+            FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); 
             AA20.Name = "AA20";
 AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -302,8 +302,8 @@ public
 
 
 
-			// The bearish test uses < and the neutral test uses a strict > on PLmn. A close
-			// exactly equal to PLmn, when it is below PLmx, fits no branch and is left uncoloured.
+			// The bearish test uses < and the neutral test uses >= on PLmn. A close exactly on
+			// PLmn, below PLmx, is gold.
 			FormulaData NSD = IF(DALDARA==2 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
 			NSD.Name ="AA9";
 			NSD.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -324,18 +324,17 @@ public
 
 
 
-			FormulaData NND = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+			FormulaData NND = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
 			NND.Name ="AA13";
 			NND.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData NNU = IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+			FormulaData NNU = IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
 			NNU.Name ="AA14";
 			NNU.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
 			    
-			// The same gap exists here: a close exactly at MnTK, when it is below MxTK, gets no
-			// colour.
+			// A close exactly on MnTK, below MxTK, is gold.
 			FormulaData KSD = IF(DALDARA==3 & CLOSE<MnTK & Closeup,STOCK,double.NaN);
 			KSD.Name ="AA15";
 			KSD.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -355,11 +354,11 @@ public
 			KBU.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-			FormulaData KND = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+			FormulaData KND = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
 			KND.Name ="AA19";
 			KND.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData KNU = IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+			FormulaData KNU = IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
 			KNU.Name ="AA20";
 			KNU.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -586,8 +586,7 @@ namespace VALLATRO.HK
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHlime,Colorlime");
 
             // In mode 3, red means the close is below the band, blue means at or above its top,
-            // and gold means strictly inside. A close exactly equal to PLmn, or inside a band
-            // where DD equals DD1, matches none of these.
+            // and gold means inside (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
             var AA13 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -604,16 +603,16 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA17 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            var AA17 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA18 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            var AA18 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 4 follows the same red/blue/gold rule against the lower and upper of Tenkan and
-            // Kijun. A close equal to MnTK is not recoloured.
+            // Kijun. A close exactly on MnTK, below MxTK, is gold.
             var AA19 = IF(DALDARA == 4 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -630,11 +629,11 @@ namespace VALLATRO.HK
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            var AA23 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            var AA23 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            var AA24 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            var AA24 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

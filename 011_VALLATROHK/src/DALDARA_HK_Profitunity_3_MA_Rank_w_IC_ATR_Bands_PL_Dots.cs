@@ -284,7 +284,7 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHlime,Colorlime");
             // In DALDARA 3, a close below PLmn is red, a close at or above PLmx is blue, and a close
-            // strictly between the two is gold.
+            // between the two (or on PLmn) is gold.
             FormulaData AA13 = IF((((DALDARA == 3.0) & (CLOSE < PLmn)) & Closeup), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -297,10 +297,10 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF((((DALDARA == 3.0) & (CLOSE >= PLmx)) & CloseDn), STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA17 = IF(((((DALDARA == 3.0) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
+            FormulaData AA17 = IF(((((DALDARA == 3.0) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & Closeup), STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA18 = IF(((((DALDARA == 3.0) & (CLOSE > PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
+            FormulaData AA18 = IF(((((DALDARA == 3.0) & (CLOSE >= PLmn)) & (CLOSE < PLmx)) & CloseDn), STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 4 applies the same three-way split as DALDARA 3, using the Tenkan/Kijun minimum and
@@ -317,10 +317,10 @@ namespace VALLATRO.HK
             FormulaData AA22 = IF((((DALDARA == 4.0) & (CLOSE >= MxTK)) & CloseDn), STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA23 = IF(((((DALDARA == 4.0) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
+            FormulaData AA23 = IF(((((DALDARA == 4.0) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA24 = IF(((((DALDARA == 4.0) & (CLOSE > MnTK)) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
+            FormulaData AA24 = IF(((((DALDARA == 4.0) & (CLOSE >= MnTK)) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -282,13 +282,12 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            // The middle zone uses strict comparisons on both sides, unlike the >= used for the
-            // upper zone.
-            FormulaData AA17 = IF((DALDARA == 3) & (CLOSE > PLMIN) & (CLOSE < PLMAX) & closeUp, STOCK, double.NaN);
+            // The middle zone uses >= on the lower line and a strict < on the upper one.
+            FormulaData AA17 = IF((DALDARA == 3) & (CLOSE >= PLMIN) & (CLOSE < PLMAX) & closeUp, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA18 = IF((DALDARA == 3) & (CLOSE > PLMIN) & (CLOSE < PLMAX) & closeDn, STOCK, double.NaN);
+            FormulaData AA18 = IF((DALDARA == 3) & (CLOSE >= PLMIN) & (CLOSE < PLMAX) & closeDn, STOCK, double.NaN);
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -310,11 +309,11 @@ namespace VALLATRO.HK
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            FormulaData AA23 = IF((DALDARA == 4) & (CLOSE > Minu) & (CLOSE < Maxi) & closeUp, STOCK, double.NaN);
+            FormulaData AA23 = IF((DALDARA == 4) & (CLOSE >= Minu) & (CLOSE < Maxi) & closeUp, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA24 = IF((DALDARA == 4) & (CLOSE > Minu) & (CLOSE < Maxi) & closeDn, STOCK, double.NaN);
+            FormulaData AA24 = IF((DALDARA == 4) & (CLOSE >= Minu) & (CLOSE < Maxi) & closeDn, STOCK, double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

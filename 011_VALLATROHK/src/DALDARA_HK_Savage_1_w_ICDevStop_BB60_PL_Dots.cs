@@ -597,8 +597,7 @@ namespace VALLATRO.HK
             var AA4 = IF(DALDARA == 1 & Bull >= Bear & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            // In mode 2, a close exactly equal to PLmn matches none of AA5 to AA10, so that bar
-            // keeps its default drawing.
+            // In mode 2, a close exactly on PLmn, below PLmx, is gold.
             var AA5 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -611,14 +610,14 @@ namespace VALLATRO.HK
             var AA8 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // In mode 3, a close exactly on MnTK is likewise left uncoloured. When Tenkan equals
-            // Kijun the neutral zone is empty.
+            // In mode 3, a close exactly on MnTK, below MxTK, is gold. When Tenkan equals Kijun
+            // the neutral zone is empty.
             var AA11 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -631,10 +630,10 @@ namespace VALLATRO.HK
             var AA14 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA15 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA16 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

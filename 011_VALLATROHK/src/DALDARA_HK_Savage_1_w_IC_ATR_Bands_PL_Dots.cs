@@ -300,13 +300,12 @@ namespace VALLATRO.HK
       AA8.Name = "AA8";
       AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-      // The middle case uses strict comparisons on both sides, so a close equal to PLmn is
-      // coloured by neither AA5/AA6 nor AA9/AA10.
-      FormulaData AA9 = IF(DALDARA == 2 & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, Double.NaN);
+      // A close exactly on PLmn, below PLmx, is gold.
+      FormulaData AA9 = IF(DALDARA == 2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, Double.NaN);
       AA9.Name = "AA9";
       AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-      FormulaData AA10 = IF(DALDARA == 2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, Double.NaN);
+      FormulaData AA10 = IF(DALDARA == 2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, Double.NaN);
       AA10.Name = "AA10";
       AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -328,11 +327,11 @@ namespace VALLATRO.HK
 
       // A close between MnTK and MxTK is drawn in gold. When Tenkan equals Kijun, MnTK and MxTK
       // are equal and this range is empty.
-      FormulaData AA15 = IF(DALDARA == 3 & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, Double.NaN);
+      FormulaData AA15 = IF(DALDARA == 3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, Double.NaN);
       AA15.Name = "AA15";
       AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-      FormulaData AA16 = IF(DALDARA == 3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, Double.NaN);
+      FormulaData AA16 = IF(DALDARA == 3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, Double.NaN);
       AA16.Name = "AA16";
       AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -606,8 +606,8 @@ namespace VALLATRO.HK
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 			
-			// Mode 2 colours bars against the pivot pair. A close exactly equal to PLmn matches
-			// none of AA5..AA10, so that bar is not drawn in this mode.
+			// Mode 2 colours bars against the pivot pair. A close exactly on PLmn, below PLmx,
+			// is gold.
 			FormulaData AA5 = IF(((FormulaData)(DALDARA == 2) & (CLOSE < PLmn) & Closeup), STOCK, double.NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -624,17 +624,17 @@ namespace VALLATRO.HK
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			// The strict bounds leave a close equal to PLmn uncoloured. When DD equals DD1, the
-			// middle range is empty.
-			FormulaData AA9 = IF(((FormulaData)(DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, the middle
+			// range is empty.
+			FormulaData AA9 = IF(((FormulaData)(DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup), STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA10 = IF(((FormulaData)(DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
+			FormulaData AA10 = IF(((FormulaData)(DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn), STOCK, double.NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
-			// Mode 3 uses the Tenkan/Kijun range. A close equal to MnTK is left uncoloured, as in
+			// Mode 3 uses the Tenkan/Kijun range. A close exactly on MnTK, below MxTK, is gold in
 			// mode 2.
 			FormulaData AA11 = IF(((FormulaData)(DALDARA == 3) & (CLOSE < MnTK) & Closeup), STOCK, double.NaN);
 			AA11.Name = "AA11";
@@ -652,11 +652,11 @@ namespace VALLATRO.HK
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA15 = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
+			FormulaData AA15 = IF((((FormulaData)(DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK)) & Closeup), STOCK, double.NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF((((FormulaData)(DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
+			FormulaData AA16 = IF((((FormulaData)(DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK)) & CloseDn), STOCK, double.NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

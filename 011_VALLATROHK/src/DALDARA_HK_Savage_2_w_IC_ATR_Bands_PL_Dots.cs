@@ -226,8 +226,7 @@ namespace VALLATRO.HK
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 			
 			// With DALDARA = 2, bars colour by where the close sits relative to the two pivot lines,
-			// DD and DD1. A close exactly equal to PLmn, or equal to both lines, matches none of
-			// AA5..AA10 and stays uncoloured.
+			// DD and DD1. A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5=IF((DALDARA==2)&(CLOSE<PLmn)&Closeup,STOCK,Double.NaN);
 			AA5.Name="AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -240,15 +239,15 @@ namespace VALLATRO.HK
 			FormulaData AA8=IF((DALDARA==2)&(CLOSE>=PLmx)&CloseDn,STOCK,Double.NaN);
 			AA8.Name="AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9=IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup,STOCK,Double.NaN);
+			FormulaData AA9=IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup,STOCK,Double.NaN);
 			AA9.Name="AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");			
-			FormulaData AA10=IF((DALDARA==2)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,Double.NaN);
+			FormulaData AA10=IF((DALDARA==2)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,Double.NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
-			// With DALDARA = 3, the same bands use Tenkan and Kijun instead. A close exactly on MnTK
-			// while below MxTK gets no colour.
+			// With DALDARA = 3, the same bands use Tenkan and Kijun instead. A close exactly on
+			// MnTK, below MxTK, is gold.
 			FormulaData AA11=IF((DALDARA==3)&(CLOSE<MnTK)&Closeup,STOCK,Double.NaN);
 			AA11.Name="AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -261,10 +260,10 @@ namespace VALLATRO.HK
 			FormulaData AA14=IF((DALDARA==3)&(CLOSE>=MxTK)&CloseDn,STOCK,Double.NaN);
 			AA14.Name="AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15=IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&Closeup,STOCK,Double.NaN);
+			FormulaData AA15=IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&Closeup,STOCK,Double.NaN);
 			AA15.Name="AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");			
-			FormulaData AA16=IF((DALDARA==3)&(CLOSE>MnTK)&(CLOSE<MxTK)&CloseDn,STOCK,Double.NaN);
+			FormulaData AA16=IF((DALDARA==3)&(CLOSE>=MnTK)&(CLOSE<MxTK)&CloseDn,STOCK,Double.NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

@@ -205,8 +205,7 @@ namespace VALLATRO.HK
 			FormulaData AA4 = IF((DALDARA == 1) & Bull >= Bear & CloseDn, STOCK, NaN);
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue"); 
-			// A close exactly equal to PLmn while PLmn is below PLmx matches none of the six
-			// mode-2 tests, so that bar gets no colour.
+			// A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF((DALDARA == 2) & CLOSE < PLmn & Closeup, STOCK, NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed"); 
@@ -219,10 +218,10 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF((DALDARA == 2) & CLOSE >= PLmx & CloseDn, STOCK, NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-			FormulaData AA9 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+			FormulaData AA9 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			FormulaData AA10 = IF((DALDARA == 2) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+			FormulaData AA10 = IF((DALDARA == 2) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
 			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			// Likewise, a close exactly equal to MnTK below MxTK gets no mode-3 colour.
@@ -238,10 +237,10 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF((DALDARA == 3) & CLOSE >= MxTK & CloseDn, STOCK, NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); 
-			FormulaData AA15 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+			FormulaData AA15 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
 			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); 
-			FormulaData AA16 = IF((DALDARA == 3) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+			FormulaData AA16 = IF((DALDARA == 3) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 			SETTEXTVISIBLE(AA1,false);

@@ -302,8 +302,8 @@ namespace VALLATRO.HK
             or22.Name = "AA4";
             or22.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // For DALDARA 2, a close below PLmn, at or above PLmx, or strictly between them selects
-            // red, blue or gold. A close exactly equal to PLmn matches none of these.
+            // For DALDARA 2, a close below PLmn, at or above PLmx, or between them (or on PLmn)
+            // selects red, blue or gold. A close exactly on PLmn, below PLmx, is gold.
             FormulaData or31 = IF((DALDARA == 2) & (CLOSE < MIDC1mn) & oClsUp, STOCK, double.NaN);
             or31.Name = "AA5";
             or31.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -320,18 +320,18 @@ namespace VALLATRO.HK
             or42.Name = "AA8";
             or42.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData or51 = IF((DALDARA == 2) & (CLOSE > MIDC1mn) & (CLOSE < MIDC1mx) & oClsUp, STOCK, double.NaN);
+            FormulaData or51 = IF((DALDARA == 2) & (CLOSE >= MIDC1mn) & (CLOSE < MIDC1mx) & oClsUp, STOCK, double.NaN);
             or51.Name = "AA9";
             or51.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData or52 = IF((DALDARA == 2) & (CLOSE > MIDC1mn) & (CLOSE < MIDC1mx) & oclsDn, STOCK, double.NaN);
+            FormulaData or52 = IF((DALDARA == 2) & (CLOSE >= MIDC1mn) & (CLOSE < MIDC1mx) & oclsDn, STOCK, double.NaN);
 
             or52.Name = "AA10";
             or52.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
-            // For DALDARA 3 the same three-way split uses MnTK/MxTK. A close exactly equal to MnTK
-            // stays uncoloured.
+            // For DALDARA 3 the same three-way split uses MnTK/MxTK. A close exactly on MnTK,
+            // below MxTK, is gold.
             FormulaData or61 = IF((DALDARA == 3) & (CLOSE < ITenkan) & oClsUp, STOCK, double.NaN);
 
             or61.Name = "AA11";
@@ -352,12 +352,12 @@ namespace VALLATRO.HK
             or72.Name = "AA14";
             or72.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData or81 = IF((DALDARA == 3) & (CLOSE > ITenkan) & (CLOSE < ITenkanUpper) & oClsUp, STOCK, double.NaN);
+            FormulaData or81 = IF((DALDARA == 3) & (CLOSE >= ITenkan) & (CLOSE < ITenkanUpper) & oClsUp, STOCK, double.NaN);
 
             or81.Name = "AA15";
             or81.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData or82 = IF((DALDARA == 3) & (CLOSE > ITenkan) & (CLOSE < ITenkanUpper) & oclsDn, STOCK, double.NaN);
+            FormulaData or82 = IF((DALDARA == 3) & (CLOSE >= ITenkan) & (CLOSE < ITenkanUpper) & oclsDn, STOCK, double.NaN);
 
             or82.Name = "AA16";
 			or82.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -206,9 +206,9 @@ namespace VALLATRO.HK
             Monobar7.Name = "AA7"; Monobar7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData Monobar8 = IF((DALDARA == 2) & (CLOSE >= PLMax) & CloseDn, STOCK, (FormulaData)double.NaN);
             Monobar8.Name = "AA8"; Monobar8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData Monobar9 = IF((DALDARA == 2) & (CLOSE > PLMin) & (CLOSE < PLMax) & Closeup, STOCK, (FormulaData)double.NaN);
+            FormulaData Monobar9 = IF((DALDARA == 2) & (CLOSE >= PLMin) & (CLOSE < PLMax) & Closeup, STOCK, (FormulaData)double.NaN);
             Monobar9.Name = "AA9"; Monobar9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData Monobar10 = IF((DALDARA == 2) & (CLOSE > PLMin) & (CLOSE < PLMax) & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData Monobar10 = IF((DALDARA == 2) & (CLOSE >= PLMin) & (CLOSE < PLMax) & CloseDn, STOCK, (FormulaData)double.NaN);
             Monobar10.Name = "AA10"; Monobar10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 3 uses the same split as mode 2, but against the lower and higher of Tenkan and
             // Kijun.
@@ -220,9 +220,9 @@ namespace VALLATRO.HK
             Monobar13.Name = "AA13"; Monobar13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData Monobar14 = IF((DALDARA == 3) & (CLOSE >= TKMax) & CloseDn, STOCK, (FormulaData)double.NaN);
             Monobar14.Name = "AA14"; Monobar14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData Monobar15 = IF((DALDARA == 3) & (CLOSE > TKMin) & (CLOSE < TKMax) & Closeup, STOCK, (FormulaData)double.NaN);
+            FormulaData Monobar15 = IF((DALDARA == 3) & (CLOSE >= TKMin) & (CLOSE < TKMax) & Closeup, STOCK, (FormulaData)double.NaN);
             Monobar15.Name = "AA15"; Monobar15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData Monobar16 = IF((DALDARA == 3) & (CLOSE > TKMin) & (CLOSE < TKMax) & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData Monobar16 = IF((DALDARA == 3) & (CLOSE >= TKMin) & (CLOSE < TKMax) & CloseDn, STOCK, (FormulaData)double.NaN);
             Monobar16.Name = "AA16"; Monobar16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(Monobar1, false);

@@ -117,13 +117,12 @@ namespace VALLATRO.HK
             var Out4 = IF(DALDARA == 1 & CLOSE < SLMin & CloseDn1, STOCK, double.NaN); 
             Out4.Name = "AA4";
             Out4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // The strict comparisons leave a gap: a close exactly equal to SLMin, when SLMin is
-            // below SLMax, matches none of the six conditions, so that bar gets no colour. When
-            // the two lines are equal, a close at that value falls into the ">= SLMax" branch.
-            var Out5 = IF(DALDARA == 1 & CLOSE > SLMin & CLOSE < SLMax & CloseUP1, STOCK, double.NaN); 
+            // A close exactly on SLMin, below SLMax, is gold. When the two lines are equal, a
+            // close at that value falls into the ">= SLMax" branch.
+            var Out5 = IF(DALDARA == 1 & CLOSE >= SLMin & CLOSE < SLMax & CloseUP1, STOCK, double.NaN); 
             Out5.Name = "AA5";
             Out5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var Out6 = IF(DALDARA == 1 & CLOSE > SLMin & CLOSE < SLMax & CloseDn1, STOCK, double.NaN); 
+            var Out6 = IF(DALDARA == 1 & CLOSE >= SLMin & CLOSE < SLMax & CloseDn1, STOCK, double.NaN); 
             Out6.Name = "AA6";
             Out6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var Out7 = IF(DALDARA == 2 & CLOSE >= SLMax1 & CloseUP1, STOCK, double.NaN); 
@@ -138,10 +137,10 @@ namespace VALLATRO.HK
             var Out10 = IF(DALDARA == 2 & CLOSE < SLMin1 & CloseDn1, STOCK, double.NaN); 
             Out10.Name = "AA10";
             Out10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            var Out11 = IF(DALDARA == 2 & CLOSE > SLMin1 & CLOSE < SLMax1 & CloseUP1, STOCK, double.NaN); 
+            var Out11 = IF(DALDARA == 2 & CLOSE >= SLMin1 & CLOSE < SLMax1 & CloseUP1, STOCK, double.NaN); 
             Out11.Name = "AA11";
             Out11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var Out12 = IF(DALDARA == 2 & CLOSE > SLMin1 & CLOSE < SLMax1 & CloseDn1, STOCK, double.NaN); 
+            var Out12 = IF(DALDARA == 2 & CLOSE >= SLMin1 & CLOSE < SLMax1 & CloseDn1, STOCK, double.NaN); 
             Out12.Name = "AA12";
             Out12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var Out13 = IF(DALDARA == 3 & CLOSE >= SLMax2 & CloseUP1, STOCK, double.NaN); 
@@ -156,10 +155,10 @@ namespace VALLATRO.HK
             var Out16 = IF(DALDARA == 3 & CLOSE < SLMin2 & CloseDn1, STOCK, double.NaN); 
             Out16.Name = "AA16";
             Out16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            var Out17 = IF(DALDARA == 3 & CLOSE > SLMin2 & CLOSE < SLMax2 & CloseUP1, STOCK, double.NaN); 
+            var Out17 = IF(DALDARA == 3 & CLOSE >= SLMin2 & CLOSE < SLMax2 & CloseUP1, STOCK, double.NaN); 
             Out17.Name = "AA17";
             Out17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var Out18 = IF(DALDARA == 3 & CLOSE > SLMin2 & CLOSE < SLMax2 & CloseDn1, STOCK, double.NaN); 
+            var Out18 = IF(DALDARA == 3 & CLOSE >= SLMin2 & CLOSE < SLMax2 & CloseDn1, STOCK, double.NaN); 
             Out18.Name = "AA18";
             Out18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // The bar colouring series are hidden from the text readout. They are NaN on most

@@ -262,14 +262,12 @@ AA4.Name = "AA4";
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
                 
         
-// The middle zone uses strict bounds on both sides while the lower zone uses strict <, so a close
-// exactly equal to the pair's lower line matches none of the six conditions and is left
-// uncoloured.
-FormulaData AA5 = IF(DALDARA==1 & CLOSE > wslmin & CLOSE < wslmax & Close_Up, STOCK , double.NaN);
+// A close exactly on wslmin, below wslmax, is gold.
+FormulaData AA5 = IF(DALDARA==1 & CLOSE >= wslmin & CLOSE < wslmax & Close_Up, STOCK , double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
                        
-FormulaData AA6 = IF(DALDARA==1 & CLOSE > wslmin & CLOSE < wslmax & Close_Dn, STOCK , double.NaN);
+FormulaData AA6 = IF(DALDARA==1 & CLOSE >= wslmin & CLOSE < wslmax & Close_Dn, STOCK , double.NaN);
 AA6.Name = "AA6";
 AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");                
    
@@ -293,11 +291,11 @@ AA10.Name = "AA10";
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
                 
         
-FormulaData AA11 = IF(DALDARA==2 & CLOSE > wslmin2 & CLOSE < wslmax2 & Close_Up, STOCK , double.NaN);
+FormulaData AA11 = IF(DALDARA==2 & CLOSE >= wslmin2 & CLOSE < wslmax2 & Close_Up, STOCK , double.NaN);
 AA11.Name = "AA11";
 AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
                        
-FormulaData AA12 = IF(DALDARA==2 & CLOSE > wslmin2 & CLOSE < wslmax2 & Close_Dn, STOCK , double.NaN);
+FormulaData AA12 = IF(DALDARA==2 & CLOSE >= wslmin2 & CLOSE < wslmax2 & Close_Dn, STOCK , double.NaN);
 AA12.Name = "AA12";
 AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
 
@@ -321,11 +319,11 @@ AA16.Name = "AA16";
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
                 
         
-FormulaData AA17 = IF(DALDARA==3 & CLOSE > wslmin3 & CLOSE < wslmax3 & Close_Up, STOCK , double.NaN);
+FormulaData AA17 = IF(DALDARA==3 & CLOSE >= wslmin3 & CLOSE < wslmax3 & Close_Up, STOCK , double.NaN);
 AA17.Name = "AA17";
 AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
                        
-FormulaData AA18 = IF(DALDARA==3 & CLOSE > wslmin3 & CLOSE < wslmax3 & Close_Dn, STOCK , double.NaN);
+FormulaData AA18 = IF(DALDARA==3 & CLOSE >= wslmin3 & CLOSE < wslmax3 & Close_Dn, STOCK , double.NaN);
 AA18.Name = "AA18";
 AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -267,7 +267,7 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
             // For DALDARA 5, red marks a close below both pivot lines, blue marks a close at or above
-            // both, and gold marks a close strictly between them.
+            // both, and gold marks a close between them (or on PLmn).
             FormulaData AA17 = IF(DALDARA == 5 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -280,10 +280,10 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF(DALDARA == 5 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA21 = IF(DALDARA == 5 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData AA21 = IF(DALDARA == 5 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 5 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData AA22 = IF(DALDARA == 5 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 6 applies the same three-way split against Tenkan and Kijun through MnTK and
@@ -300,10 +300,10 @@ namespace VALLATRO.HK
             FormulaData AA26 = IF(DALDARA == 6 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA27 = IF(DALDARA == 6 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData AA27 = IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF(DALDARA == 6 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData AA28 = IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1, false);

@@ -347,14 +347,13 @@ namespace VALLATRO.HK
 			FormulaData AA8=IF((DALDARA==2)&(SD>=50)&CloseDn,STOCK,double.NaN); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 			
 			// Mode 3 compares close with the two-bar channel: under PLmn red, at or over PLmx
-			// blue, strictly between gold; a close exactly at PLmn while PLmn is below PLmx
-			// matches none.
+			// blue, between (or on PLmn) gold; a close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA9=IF((DALDARA==3)&(CLOSE<PLmn)&Closeup,STOCK,double.NaN); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA10=IF((DALDARA==3)&(CLOSE<PLmn)&CloseDn,STOCK,double.NaN); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA11=IF((DALDARA==3)&(CLOSE>=PLmx)&Closeup,STOCK,double.NaN);AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA12=IF((DALDARA==3)&(CLOSE>=PLmx)&CloseDn,STOCK,double.NaN);AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA13=IF((DALDARA==3)&(CLOSE>PLmn)&(CLOSE<PLmx)&Closeup,STOCK,double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA14=IF((DALDARA==3)&(CLOSE>PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA13=IF((DALDARA==3)&(CLOSE>=PLmn)&(CLOSE<PLmx)&Closeup,STOCK,double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA14=IF((DALDARA==3)&(CLOSE>=PLmn)&(CLOSE<PLmx)&CloseDn,STOCK,double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			// Mode 4 uses the lower and higher of Tenkan and Kijun the same way; when they are
 			// equal a close at that value goes to blue only.
@@ -362,8 +361,8 @@ namespace VALLATRO.HK
 			FormulaData AA16=IF((DALDARA==4)&(CLOSE<MNTK)&CloseDn,STOCK,double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			FormulaData AA17=IF((DALDARA==4)&(CLOSE>=MXTK)&Closeup,STOCK,double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA18=IF((DALDARA==4)&(CLOSE>=MXTK)&CloseDn,STOCK,double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA19=IF((DALDARA==4)&(CLOSE>MNTK)&(CLOSE<MXTK)&Closeup,STOCK,double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA20=IF((DALDARA==4)&(CLOSE>MNTK)&(CLOSE<MXTK)&CloseDn,STOCK,double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA19=IF((DALDARA==4)&(CLOSE>=MNTK)&(CLOSE<MXTK)&Closeup,STOCK,double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA20=IF((DALDARA==4)&(CLOSE>=MNTK)&(CLOSE<MXTK)&CloseDn,STOCK,double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

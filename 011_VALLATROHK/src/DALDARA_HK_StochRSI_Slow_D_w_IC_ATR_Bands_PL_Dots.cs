@@ -166,20 +166,19 @@ namespace VALLATRO.HK
             FormulaData AA10 = IF((DALDARA == 3) & CLOSE < PLmx & closeDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA11 = IF((DALDARA == 3) & CLOSE >= PLmn & closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA12 = IF((DALDARA == 3) & CLOSE >= PLmn & closeDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // This gold case covers a close strictly between the lower and upper dot lines. A
-            // close equal to the lower line matches no DALDARA 3 rule, and a close at or above the
-            // upper line also takes the blue rules.
-            FormulaData AA13 = IF((DALDARA == 3) & CLOSE > PLmx & CLOSE < PLmn & closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF((DALDARA == 3) & CLOSE > PLmx & CLOSE < PLmn & closeDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // This gold case covers a close between the lower and upper dot lines, or on the lower
+            // one. A close at or above the upper line takes the blue rules.
+            FormulaData AA13 = IF((DALDARA == 3) & CLOSE >= PLmx & CLOSE < PLmn & closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA14 = IF((DALDARA == 3) & CLOSE >= PLmx & CLOSE < PLmn & closeDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData AA15 = IF((DALDARA == 4) & CLOSE < MnTK & closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA16 = IF((DALDARA == 4) & CLOSE < MnTK & closeDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA17 = IF((DALDARA == 4) & CLOSE >= MxTK & closeup, STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA18 = IF((DALDARA == 4) & CLOSE >= MxTK & closeDn, STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Gold marks a close strictly inside the Tenkan/Kijun span. A close equal to MnTK
-            // falls in none of the DALDARA 4 rules, while a close equal to MxTK takes the blue rules.
-            FormulaData AA19 = IF((DALDARA == 4) & CLOSE > MnTK & CLOSE < MxTK & closeup, STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA20 = IF((DALDARA == 4) & CLOSE > MnTK & CLOSE < MxTK & closeDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // Gold marks a close inside the Tenkan/Kijun span (or on MnTK). A close exactly on MnTK,
+            // below MxTK, is gold, while a close equal to MxTK takes the blue rules.
+            FormulaData AA19 = IF((DALDARA == 4) & CLOSE >= MnTK & CLOSE < MxTK & closeup, STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA20 = IF((DALDARA == 4) & CLOSE >= MnTK & CLOSE < MxTK & closeDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

@@ -246,9 +246,8 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // Mode 3 compares the close with the previous two DD values. If the close equals PLHG
-            // exactly, it meets neither the red nor the gold condition, so that bar gets no
-            // colour.
+            // Mode 3 compares the close with the previous two DD values. A close exactly on PLHG,
+            // below PLHB, is gold.
             AA9 = IF((DALDARA == 3) & (CLOSE < PLHG) & (CLPOSITIVE), STOCK, double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -265,16 +264,16 @@ namespace VALLATRO.HK
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA13 = IF((DALDARA == 3) & (CLOSE > PLHG) & (CLOSE < PLHB) & (CLPOSITIVE), STOCK, double.NaN);
+            AA13 = IF((DALDARA == 3) & (CLOSE >= PLHG) & (CLOSE < PLHB) & (CLPOSITIVE), STOCK, double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA14 = IF((DALDARA == 3) & (CLOSE > PLHG) & (CLOSE < PLHB) & (CLNEGATIVE), STOCK, double.NaN);
+            AA14 = IF((DALDARA == 3) & (CLOSE >= PLHG) & (CLOSE < PLHB) & (CLNEGATIVE), STOCK, double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-            // Mode 4 works like mode 3 but uses the TENKAN/KIJUN pair. A close equal to SBMINUS is
-            // left uncoloured.
+            // Mode 4 works like mode 3 but uses the TENKAN/KIJUN pair. A close exactly on SBMINUS,
+            // below SBPLUS, is gold.
             AA15 = IF((DALDARA == 4) & (CLOSE < SBMINUS) & (CLPOSITIVE), STOCK, double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -291,11 +290,11 @@ namespace VALLATRO.HK
             AA18.Name = "AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            AA19 = IF((DALDARA == 4) & (CLOSE > SBMINUS) & (CLOSE < SBPLUS) & (CLPOSITIVE), STOCK, double.NaN);
+            AA19 = IF((DALDARA == 4) & (CLOSE >= SBMINUS) & (CLOSE < SBPLUS) & (CLPOSITIVE), STOCK, double.NaN);
             AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            AA20 = IF((DALDARA == 4) & (CLOSE > SBMINUS) & (CLOSE < SBPLUS) & (CLNEGATIVE), STOCK, double.NaN);
+            AA20 = IF((DALDARA == 4) & (CLOSE >= SBMINUS) & (CLOSE < SBPLUS) & (CLNEGATIVE), STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

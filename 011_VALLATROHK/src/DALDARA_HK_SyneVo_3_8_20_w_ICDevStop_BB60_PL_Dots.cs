@@ -592,9 +592,8 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF((DALDARA==2) & BearP==-3 & Closedn,STOCK,double.NaN) ;
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // Mode 3 tests below PLmn, at or above PLmx, and strictly between the two. A close
-            // exactly equal to PLmn while PLmn is below PLmx meets none of these, so that bar
-            // keeps its default colour.
+            // Mode 3 tests below PLmn, at or above PLmx, and between the two (or on PLmn). A
+            // close exactly on PLmn, below PLmx, is gold.
             FormulaData AA17 = IF((DALDARA==3) & CLOSE<PLmn & Closeup,STOCK,double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -607,14 +606,14 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF((DALDARA==3) & CLOSE>=PLmx & Closedn,STOCK,double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA21 = IF((DALDARA==3) & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+            FormulaData AA21 = IF((DALDARA==3) & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF((DALDARA==3) & CLOSE>PLmn & CLOSE<PLmx & Closedn,STOCK,double.NaN) ;
+            FormulaData AA22 = IF((DALDARA==3) & CLOSE>=PLmn & CLOSE<PLmx & Closedn,STOCK,double.NaN) ;
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); 
             // Mode 4 follows the same pattern with the Tenkan/Kijun minimum and maximum. A close
-            // equal to MnTK while MnTK is below MxTK is left uncoloured.
+            // exactly on MnTK, below MxTK, is gold.
             FormulaData AA23 = IF((DALDARA==4) & CLOSE<MnTK & Closeup,STOCK,double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -627,10 +626,10 @@ namespace VALLATRO.HK
             FormulaData AA26 = IF((DALDARA==4) & CLOSE>=MxTK & Closedn,STOCK,double.NaN) ;
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA27 = IF((DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+            FormulaData AA27 = IF((DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF((DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & Closedn,STOCK,double.NaN) ;
+            FormulaData AA28 = IF((DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & Closedn,STOCK,double.NaN) ;
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             SETTEXTVISIBLE(AA1,false);

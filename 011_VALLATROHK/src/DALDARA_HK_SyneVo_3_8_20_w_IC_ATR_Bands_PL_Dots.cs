@@ -156,17 +156,16 @@ namespace VALLATRO.HK
             var AA15 = IF(DALDARA == 2 & BearP == -3 & CloseUp ,STOCK,Double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             var AA16 = IF(DALDARA == 2 & BearP == -3 & CloseDn ,STOCK,Double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            // In schemes 3 and 4, a close exactly equal to the lower edge (PLmn or MnTK) meets
-            // none of the three strict or >= tests. That bar is left uncoloured, unless the edges
-            // are equal, in which case the >= upper test catches it.
+            // In schemes 3 and 4, a close exactly equal to the lower edge (PLmn or MnTK) is gold,
+            // unless the edges are equal, in which case the >= upper test catches it.
             var AA17 = IF(DALDARA == 3 & CLOSE < PLmn & CloseUp ,STOCK,Double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA18 = IF(DALDARA == 3 & CLOSE < PLmn & CloseDn ,STOCK,Double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             
             var AA19 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseUp ,STOCK,Double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA20 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn ,STOCK,Double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            var AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx  & CloseUp ,STOCK,Double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx  & CloseDn ,STOCK,Double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx  & CloseUp ,STOCK,Double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx  & CloseDn ,STOCK,Double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             var AA23 = IF(DALDARA == 4 & CLOSE < MnTK  & CloseUp ,STOCK,Double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             var AA24 = IF(DALDARA == 4 & CLOSE < MnTK  & CloseDn ,STOCK,Double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
@@ -174,8 +173,8 @@ namespace VALLATRO.HK
             var AA25 = IF(DALDARA == 4 & CLOSE >= MxTK  & CloseUp ,STOCK,Double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             var AA26 = IF(DALDARA == 4 & CLOSE >= MxTK  & CloseDn ,STOCK,Double.NaN); AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            var AA27 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseUp ,STOCK,Double.NaN); AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA28 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn ,STOCK,Double.NaN); AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            var AA27 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp ,STOCK,Double.NaN); AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            var AA28 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn ,STOCK,Double.NaN); AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Hiding the text keeps the many bar-colour series from adding value labels to the
             // chart.

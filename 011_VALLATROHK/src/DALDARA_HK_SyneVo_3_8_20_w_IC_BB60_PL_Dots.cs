@@ -297,9 +297,8 @@ namespace VALLATRO.HK
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            // Mode 3 compares the close with the PL lines. If the close equals PLmn while PLmn is
-            // below PLmx, it matches none of the three conditions and the bar is not painted. If
-            // PLmn equals PLmx, a close at that level falls into the blue case.
+            // Mode 3 compares the close with the PL lines. A close exactly on PLmn, below PLmx,
+            // is gold. If PLmn equals PLmx, a close at that level falls into the blue case.
             FormulaData AA17 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup, STOCK, NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -316,11 +315,11 @@ namespace VALLATRO.HK
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -342,11 +341,11 @@ namespace VALLATRO.HK
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA27 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
+            FormulaData AA27 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA28 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
+            FormulaData AA28 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -176,8 +176,8 @@ namespace VALLATRO.HK
 
 
             // Mode 3 places the close against the MA1/MA2 band. Below the band is dark red, at or
-            // above the top is blue, and strictly inside is gold. A close exactly equal to mn1
-            // matches none of the three while the band is open, so that bar is left uncoloured.
+            // above the top is blue, and inside (or on mn1) is gold. A close exactly on mn1,
+            // below mx1, is gold.
             FormulaData AA17 = IF(DALDARA == 3 & CLOSE < mn1 & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -192,15 +192,15 @@ namespace VALLATRO.HK
             AA20.Name = "AA20";
             AA20.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE < mx1 & CLOSE > mn1 & Closeup, STOCK, double.NaN);
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE < mx1 & CLOSE >= mn1 & Closeup, STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE < mx1 & CLOSE > mn1 & CloseDn, STOCK, double.NaN);
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE < mx1 & CLOSE >= mn1 & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 4 uses the same three-way split, but against the MA2/MA3 band, and has the same
-            // gap at a close equal to mn2.
+            // rule at a close equal to mn2.
             FormulaData AA23 = IF(DALDARA == 4 & CLOSE < mn2 & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -215,10 +215,10 @@ namespace VALLATRO.HK
             AA26.Name = "AA26";
             AA26.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA27 = IF(DALDARA == 4 & CLOSE < mx2 & CLOSE > mn2 & Closeup, STOCK, double.NaN);
+            FormulaData AA27 = IF(DALDARA == 4 & CLOSE < mx2 & CLOSE >= mn2 & Closeup, STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF(DALDARA == 4 & CLOSE < mx2 & CLOSE > mn2 & CloseDn, STOCK, double.NaN);
+            FormulaData AA28 = IF(DALDARA == 4 & CLOSE < mx2 & CLOSE >= mn2 & CloseDn, STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 

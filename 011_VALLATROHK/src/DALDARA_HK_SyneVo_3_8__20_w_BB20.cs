@@ -193,8 +193,8 @@ Closeup.Name="Closeup";
 
 
             // Mode 3 places the close against the MA1/MA2 envelope: below Mn1 is dark red, at or
-            // above Mx1 is blue, and strictly between them is gold. A close exactly equal to Mn1
-            // while Mn1 is below Mx1 matches none of the three.
+            // above Mx1 is blue, and between them (or on Mn1) is gold. A close exactly on Mn1,
+            // below Mx1, is gold.
             FormulaData AA17=FormulaBase.IF(DALDARA==3 & CLOSE<Mn1 & Closeup,STOCK,double.NaN);
             AA17.Name="AA17";
             AA17.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -207,10 +207,10 @@ Closeup.Name="Closeup";
             FormulaData AA20=FormulaBase.IF(DALDARA==3 & CLOSE>=Mx1 & CloseDn,STOCK,double.NaN);
             AA20.Name="AA20";
             AA20.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA21=FormulaBase.IF(DALDARA==3 & CLOSE<Mx1 & CLOSE>Mn1 & Closeup,STOCK,double.NaN);
+            FormulaData AA21=FormulaBase.IF(DALDARA==3 & CLOSE<Mx1 & CLOSE>=Mn1 & Closeup,STOCK,double.NaN);
             AA21.Name="AA21";
             AA21.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22=FormulaBase.IF(DALDARA==3 & CLOSE<Mx1 & CLOSE>Mn1 & CloseDn,STOCK,double.NaN);
+            FormulaData AA22=FormulaBase.IF(DALDARA==3 & CLOSE<Mx1 & CLOSE>=Mn1 & CloseDn,STOCK,double.NaN);
             AA22.Name="AA22";
             AA22.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -228,10 +228,10 @@ Closeup.Name="Closeup";
             FormulaData AA26=FormulaBase.IF(DALDARA==4 & CLOSE>=Mx2 & CloseDn,STOCK,double.NaN);
             AA26.Name="AA26";
             AA26.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            FormulaData AA27=FormulaBase.IF(DALDARA==4 & CLOSE<Mx2 & CLOSE>Mn2 & Closeup,STOCK,double.NaN);
+            FormulaData AA27=FormulaBase.IF(DALDARA==4 & CLOSE<Mx2 & CLOSE>=Mn2 & Closeup,STOCK,double.NaN);
             AA27.Name="AA27";
             AA27.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28=FormulaBase.IF(DALDARA==4 & CLOSE<Mx2 & CLOSE>Mn2 & CloseDn,STOCK,double.NaN);
+            FormulaData AA28=FormulaBase.IF(DALDARA==4 & CLOSE<Mx2 & CLOSE>=Mn2 & CloseDn,STOCK,double.NaN);
             AA28.Name="AA28";
             AA28.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -585,8 +585,8 @@ namespace VALLATRO.HK
 			FormulaData aA16 = IF((FormulaData)(DALDARA == 2.0) & bearP == -3.0 & closeDn, STOCK, double.NaN);
 			aA16.Name = "AA16";
 			aA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			// Mode 3 compares the close with the DD/DD1 pair. A close exactly equal to PLmn fails
-			// both the below test and the between test, so it gets no colour.
+			// Mode 3 compares the close with the DD/DD1 pair. A close exactly on PLmn, below
+			// PLmx, is gold.
 			FormulaData aA17 = IF((FormulaData)(DALDARA == 3.0) & CLOSE < plmn & closeup, STOCK, double.NaN);
 			aA17.Name = "AA17";
 			aA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -599,14 +599,14 @@ namespace VALLATRO.HK
 			FormulaData aA20 = IF((FormulaData)(DALDARA == 3.0) & CLOSE >= plmx & closeDn, STOCK, double.NaN);
 			aA20.Name = "AA20";
 			aA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData aA21 = IF((FormulaData)(DALDARA == 3.0) & CLOSE > plmn & CLOSE < plmx & closeup, STOCK, double.NaN);
+			FormulaData aA21 = IF((FormulaData)(DALDARA == 3.0) & CLOSE >= plmn & CLOSE < plmx & closeup, STOCK, double.NaN);
 			aA21.Name = "AA21";
 			aA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aA22 = IF((FormulaData)(DALDARA == 3.0) & CLOSE > plmn & CLOSE < plmx & closeDn, STOCK, double.NaN);
+			FormulaData aA22 = IF((FormulaData)(DALDARA == 3.0) & CLOSE >= plmn & CLOSE < plmx & closeDn, STOCK, double.NaN);
 			aA22.Name = "AA22";
 			aA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// Mode 4 applies the same three-way split against the Tenkan/Kijun pair. A close equal
-			// to MnTK is likewise left uncoloured.
+			// Mode 4 applies the same three-way split against the Tenkan/Kijun pair. A close
+			// exactly on MnTK, below MxTK, is gold.
 			FormulaData aA23 = IF((FormulaData)(DALDARA == 4.0) & CLOSE < mnTK & closeup, STOCK, double.NaN);
 			aA23.Name = "AA23";
 			aA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -619,10 +619,10 @@ namespace VALLATRO.HK
 			FormulaData aA26 = IF((FormulaData)(DALDARA == 4.0) & CLOSE >= mxTK & closeDn, STOCK, double.NaN);
 			aA26.Name = "AA26";
 			aA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData aA27 = IF((FormulaData)(DALDARA == 4.0) & CLOSE > mnTK & CLOSE < mxTK & closeup, STOCK, double.NaN);
+			FormulaData aA27 = IF((FormulaData)(DALDARA == 4.0) & CLOSE >= mnTK & CLOSE < mxTK & closeup, STOCK, double.NaN);
 			aA27.Name = "AA27";
 			aA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aA28 = IF((FormulaData)(DALDARA == 4.0) & CLOSE > mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
+			FormulaData aA28 = IF((FormulaData)(DALDARA == 4.0) & CLOSE >= mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
 			aA28.Name = "AA28";
 			aA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(aA, false);

@@ -626,8 +626,7 @@ namespace VALLATRO.HK
             var AA34 = IF((DALDARA == 3) & (Con1 == -1) & (Con2 == 1) & CloseDn, STOCK, double.NaN);
             AA34.Name = "AA34";
             AA34.SetAttrs("width2,MONOSTOCK,BRUSHMagenta,COLORMagenta");
-            // In mode 4 the tests are strict, so a close exactly equal to PLmn matches none of
-            // AA35 to AA40.
+            // In mode 4 a close exactly on PLmn, below PLmx, is gold.
             var AA35 = IF((DALDARA == 4) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN);
             AA35.Name = "AA35";
             AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -640,14 +639,14 @@ namespace VALLATRO.HK
             var AA38 = IF((DALDARA == 4) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN);
             AA38.Name = "AA38";
             AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA39 = IF((DALDARA == 4) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            var AA39 = IF((DALDARA == 4) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA39.Name = "AA39";
             AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA40 = IF((DALDARA == 4) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            var AA40 = IF((DALDARA == 4) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA40.Name = "AA40";
             AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 5 compares close with the Tenkan/Kijun band, MnTK to MxTK, and not with the
-            // cloud spans. A close exactly on MnTK matches none of AA41 to AA46.
+            // cloud spans. A close exactly on MnTK, below MxTK, is gold.
             var AA41 = IF((DALDARA == 5) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN);
             AA41.Name = "AA41";
             AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -660,10 +659,10 @@ namespace VALLATRO.HK
             var AA44 = IF((DALDARA == 5) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN);
             AA44.Name = "AA44";
             AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA45 = IF((DALDARA == 5) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            var AA45 = IF((DALDARA == 5) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             AA45.Name = "AA45";
             AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA46 = IF((DALDARA == 5) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            var AA46 = IF((DALDARA == 5) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             AA46.Name = "AA46";
             AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 6 colours by the sign of TotalIC, and a score of 0 counts as bullish.

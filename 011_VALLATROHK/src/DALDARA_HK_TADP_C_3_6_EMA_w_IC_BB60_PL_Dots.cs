@@ -225,9 +225,8 @@ namespace VALLATRO.HK
 			FormulaData AA34 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & CloseDn, STOCK, double.NaN); AA34.Name = "AA34";
 			AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-			// Scheme 4 compares close with the DD/DD1 range. A close exactly equal to PLmn, while
-			// below PLmx, satisfies none of the three tests and is not drawn; when DD equals DD1
-			// the middle band is empty.
+			// Scheme 4 compares close with the DD/DD1 range. A close exactly on PLmn, below PLmx,
+			// is gold; when DD equals DD1 the middle band is empty.
 			FormulaData AA35 = IF(DALDARA == 4 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA35.Name = "AA35";
 			AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA36 = IF(DALDARA == 4 & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA36.Name = "AA36";
@@ -236,13 +235,12 @@ namespace VALLATRO.HK
 			AA37.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA38 = IF(DALDARA == 4 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA38.Name = "AA38";
 			AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA39 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA39.Name = "AA39";
+			FormulaData AA39 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA39.Name = "AA39";
 			AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA40 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA40.Name = "AA40";
+			FormulaData AA40 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA40.Name = "AA40";
 			AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-			// Scheme 5 does the same against the Tenkan/Kijun range, so a close exactly on MnTK
-			// below MxTK also goes undrawn.
+			// A close exactly on MnTK, below MxTK, is gold.
 			FormulaData AA41 = IF(DALDARA == 5 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA41.Name = "AA41";
 			AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA42 = IF(DALDARA == 5 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA42.Name = "AA42";
@@ -251,9 +249,9 @@ namespace VALLATRO.HK
 			AA43.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA44 = IF(DALDARA == 5 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA44.Name = "AA44";
 			AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA45 = IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA45.Name = "AA45";
+			FormulaData AA45 = IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA45.Name = "AA45";
 			AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA46 = IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA46.Name = "AA46";
+			FormulaData AA46 = IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA46.Name = "AA46";
 			AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1, false);

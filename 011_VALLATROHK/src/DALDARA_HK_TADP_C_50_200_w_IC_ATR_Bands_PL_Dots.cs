@@ -1349,8 +1349,8 @@ namespace VALLATRO.HK
             AA34 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & CloseDn, STOCK, double.NaN);
             AA34.Name = "AA34";
             AA34.SetAttrs("width2,MONOSTOCK,BRUSHMagenta,COLORMagenta");
-            // In DALDARA 4, bars are coloured by pivot position alone. The middle band uses strict
-            // bounds, so a close exactly on PLmn matches none of these series.
+            // In DALDARA 4, bars are coloured by pivot position alone. A close exactly on PLmn,
+            // below PLmx, is gold.
             AA35 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             AA35.Name = "AA35";
             AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1363,14 +1363,14 @@ namespace VALLATRO.HK
             AA38 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             AA38.Name = "AA38";
             AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA39 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            AA39 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             AA39.Name = "AA39";
             AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA40 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            AA40 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             AA40.Name = "AA40";
             AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // In DALDARA 5, bars are coloured against the Tenkan/Kijun pair. Below MnTK is red, at or
-            // above MxTK is blue, and strictly between them is gold.
+            // above MxTK is blue, and between them (or on MnTK) is gold.
             AA41 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
             AA41.Name = "AA41";
             AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1383,10 +1383,10 @@ namespace VALLATRO.HK
             AA44 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             AA44.Name = "AA44";
             AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA45 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            AA45 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             AA45.Name = "AA45";
             AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA46 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            AA46 = JalveVel.Edge.Scripting.FormulaBase.IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             AA46.Name = "AA46";
             AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // In DALDARA 6, bars are coloured by the sign of the Ichimoku ordering score. A score of 0

@@ -216,11 +216,10 @@ namespace VALLATRO.HK
             AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA20 = IF((DALDARA == 3 & CLOSE >= PLmx & CloseDn), STOCK, double.NaN);
             AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The middle tests are strict on both sides. A close exactly on PLmn, or equal to
-            // PLmx, is caught by the outer tests or by none, not by these.
-            FormulaData AA21 = IF((DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold.
+            FormulaData AA21 = IF((DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup), STOCK, double.NaN);
             AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF((DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
+            FormulaData AA22 = IF((DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn), STOCK, double.NaN);
             AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA=4 uses the same three-way split, but against the Tenkan/Kijun pair.
@@ -232,9 +231,9 @@ namespace VALLATRO.HK
             AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA26 = IF((DALDARA == 4 & CLOSE >= MxTK & CloseDn), STOCK, double.NaN);
             AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA27 = IF((DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN);
+            FormulaData AA27 = IF((DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup), STOCK, double.NaN);
             AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF((DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
+            FormulaData AA28 = IF((DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn), STOCK, double.NaN);
             AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1, false);

@@ -319,8 +319,8 @@ namespace VALLATRO.HK
 			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-			// In scheme 3, a close exactly at PLmx counts as above. A close exactly at PLmn, while
-			// below PLmx, matches none of the three tests and is left uncoloured.
+			// In scheme 3, a close exactly at PLmx counts as above. A close exactly on PLmn, below
+			// PLmx, is gold.
 			FormulaData AA17 = IF((FormulaData)(DALDARA == 3) & (CLOSE < PLmn) & (Closeup), STOCK, (FormulaData)double.NaN);
 			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -337,16 +337,16 @@ namespace VALLATRO.HK
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA21 = IF((FormulaData)(DALDARA == 3) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, (FormulaData)double.NaN);
+			FormulaData AA21 = IF((FormulaData)(DALDARA == 3) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, (FormulaData)double.NaN);
 			AA21.Name = "AA21";
 			AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA22 = IF((FormulaData)(DALDARA == 3) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, (FormulaData)double.NaN);
+			FormulaData AA22 = IF((FormulaData)(DALDARA == 3) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, (FormulaData)double.NaN);
 			AA22.Name = "AA22";
 			AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-			// Scheme 4 applies the same boundary rules to the Tenkan/Kijun pair. A close equal to
-			// MnTK while below MxTK is not coloured.
+			// Scheme 4 applies the same boundary rules to the Tenkan/Kijun pair. A close exactly
+			// on MnTK, below MxTK, is gold.
 			FormulaData AA23 = IF((FormulaData)(DALDARA == 4) & (CLOSE < MnTK) & (Closeup), STOCK, (FormulaData)double.NaN);
 			AA23.Name = "AA23";
 			AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -363,11 +363,11 @@ namespace VALLATRO.HK
 			AA26.Name = "AA26";
 			AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			FormulaData AA27 = IF((FormulaData)(DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, (FormulaData)double.NaN);
+			FormulaData AA27 = IF((FormulaData)(DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, (FormulaData)double.NaN);
 			AA27.Name = "AA27";
 			AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA28 = IF((FormulaData)(DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, (FormulaData)double.NaN);
+			FormulaData AA28 = IF((FormulaData)(DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, (FormulaData)double.NaN);
 			AA28.Name = "AA28";
 			AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

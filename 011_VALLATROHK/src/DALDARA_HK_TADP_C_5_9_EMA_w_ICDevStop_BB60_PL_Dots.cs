@@ -579,9 +579,8 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData AA16 = IF(((DALDARA == 2) & (BEARP == -3)) & CLOSEDN, STOCK, double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // DALDARA 3 splits close into three cases: below PLMNN, at or above PLMXN, or strictly
-            // between the two. A close exactly equal to PLMNN but below PLMXN falls in none of
-            // them and is not painted.
+            // DALDARA 3 splits close into three cases: below PLMNN, at or above PLMXN, or between
+            // the two (or on PLMNN). A close exactly on PLMNN, below PLMXN, is gold.
             JalveVel.Edge.Scripting.FormulaData AA17 = IF(((DALDARA == 3) & (CLOSE < PLMNN)) & CLOSEUP, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -594,14 +593,14 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData AA20 = IF(((DALDARA == 3) & (CLOSE >= PLMXN)) & CLOSEDN, STOCK, double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            JalveVel.Edge.Scripting.FormulaData AA21 = IF((((DALDARA == 3) & (CLOSE > PLMNN)) & (CLOSE < PLMXN)) & CLOSEUP, STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData AA21 = IF((((DALDARA == 3) & (CLOSE >= PLMNN)) & (CLOSE < PLMXN)) & CLOSEUP, STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            JalveVel.Edge.Scripting.FormulaData AA22 = IF((((DALDARA == 3) & (CLOSE > PLMNN)) & (CLOSE < PLMXN)) & CLOSEDN, STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData AA22 = IF((((DALDARA == 3) & (CLOSE >= PLMNN)) & (CLOSE < PLMXN)) & CLOSEDN, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 4 uses the same three-way split against the Tenkan/Kijun minimum and maximum. A
-            // close exactly equal to MNTK but below MXTK is not painted.
+            // close exactly on MNTK, below MXTK, is gold.
             JalveVel.Edge.Scripting.FormulaData AA23 = IF(((DALDARA == 4) & (CLOSE < MNTK)) & CLOSEUP, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -614,10 +613,10 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData AA26 = IF(((DALDARA == 4) & (CLOSE >= MXTK)) & CLOSEDN, STOCK, double.NaN);
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            JalveVel.Edge.Scripting.FormulaData AA27 = IF((((DALDARA == 4) & (CLOSE > MNTK)) & (CLOSE < MXTK)) & CLOSEUP, STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData AA27 = IF((((DALDARA == 4) & (CLOSE >= MNTK)) & (CLOSE < MXTK)) & CLOSEUP, STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            JalveVel.Edge.Scripting.FormulaData AA28 = IF((((DALDARA == 4) & (CLOSE > MNTK)) & (CLOSE < MXTK)) & CLOSEDN, STOCK, double.NaN);
+            JalveVel.Edge.Scripting.FormulaData AA28 = IF((((DALDARA == 4) & (CLOSE >= MNTK)) & (CLOSE < MXTK)) & CLOSEDN, STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Hiding the text keeps these many colouring series from adding labels to the chart.

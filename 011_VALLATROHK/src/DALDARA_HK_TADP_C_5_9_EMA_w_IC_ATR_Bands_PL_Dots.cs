@@ -320,22 +320,21 @@ namespace VALLATRO.HK
             FormulaData AA32 = IF(DALDARA == 3 & Con1 == 0 & Con2 == 0 & CloseDn, STOCK, FormulaData.NaN); AA32.Name = "AA32"; AA32.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA33 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & Closeup, STOCK, FormulaData.NaN); AA33.Name = "AA33"; AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORMagenta");
             FormulaData AA34 = IF(DALDARA == 3 & Con1 == -1 & Con2 == 1 & CloseDn, STOCK, FormulaData.NaN); AA34.Name = "AA34"; AA34.SetAttrs("width2,MONOSTOCK,BRUSHMagenta,COLORMagenta");
-            // Mode 4 leaves a close exactly equal to PLmn uncoloured, because no line here tests
-            // that case. Mode 5 does the same for a close equal to MnTK on line 285.
+            // A close exactly on PLmn, below PLmx, is gold. Mode 5 does the same for a close
+            // equal to MnTK on line 285.
             FormulaData AA35 = IF(DALDARA == 4 & CLOSE < PLmn & Closeup, STOCK, FormulaData.NaN); AA35.Name = "AA35"; AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA36 = IF(DALDARA == 4 & CLOSE < PLmn & CloseDn, STOCK, FormulaData.NaN); AA36.Name = "AA36"; AA36.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA37 = IF(DALDARA == 4 & CLOSE >= PLmx & Closeup, STOCK, FormulaData.NaN); AA37.Name = "AA37"; AA37.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA38 = IF(DALDARA == 4 & CLOSE >= PLmx & CloseDn, STOCK, FormulaData.NaN); AA38.Name = "AA38"; AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Strict bounds on both sides. A close equal to PLmx is already handled by the >=
-            // tests above.
-            FormulaData AA39 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, FormulaData.NaN); AA39.Name = "AA39"; AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA40 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, FormulaData.NaN); AA40.Name = "AA40"; AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close equal to PLmx is already handled by the >= tests above.
+            FormulaData AA39 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, FormulaData.NaN); AA39.Name = "AA39"; AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA40 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, FormulaData.NaN); AA40.Name = "AA40"; AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData AA41 = IF(DALDARA == 5 & CLOSE < MnTK & Closeup, STOCK, FormulaData.NaN); AA41.Name = "AA41"; AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             FormulaData AA42 = IF(DALDARA == 5 & CLOSE < MnTK & CloseDn, STOCK, FormulaData.NaN); AA42.Name = "AA42"; AA42.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             FormulaData AA43 = IF(DALDARA == 5 & CLOSE >= MxTK & Closeup, STOCK, FormulaData.NaN); AA43.Name = "AA43"; AA43.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA44 = IF(DALDARA == 5 & CLOSE >= MxTK & CloseDn, STOCK, FormulaData.NaN); AA44.Name = "AA44"; AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA45 = IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, FormulaData.NaN); AA45.Name = "AA45"; AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA46 = IF(DALDARA == 5 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, FormulaData.NaN); AA46.Name = "AA46"; AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA45 = IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, FormulaData.NaN); AA45.Name = "AA45"; AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA46 = IF(DALDARA == 5 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, FormulaData.NaN); AA46.Name = "AA46"; AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 6 treats TotalIC of 0 as bullish. That includes ties and any ordering no Con
             // line covers.
             FormulaData AA47 = IF(DALDARA == 6 & TotalIC >= 0 & Closeup, STOCK, FormulaData.NaN); AA47.Name = "AA47"; AA47.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");

@@ -652,9 +652,8 @@ namespace VALLATRO.HK
             FormulaData AA16 = IF(DALDARA == 2 & BearP == (-3) & CloseDn, STOCK, (FormulaData)double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // Mode 3 places the close against the DD/DD1 pair. A close equal to PLmn while PLmn is
-            // below PLmx matches none of the three tests. When DD equals DD1, a close at that
-            // value counts as above (blue).
+            // Mode 3 places the close against the DD/DD1 pair. A close exactly on PLmn, below
+            // PLmx, is gold. When DD equals DD1, a close at that value counts as above (blue).
             FormulaData AA17 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup, STOCK, (FormulaData)double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -667,12 +666,12 @@ namespace VALLATRO.HK
             FormulaData AA20 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn, STOCK, (FormulaData)double.NaN);
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // In mode 3, the middle case needs the close strictly between PLmn and PLmx, so it
-            // never shows when DD equals DD1.
-            FormulaData AA21 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)double.NaN);
+            // In mode 3, the middle case needs the close at or above PLmn and below PLmx, so
+            // it never shows when DD equals DD1.
+            FormulaData AA21 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA22 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData AA22 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 uses the same three-way split as mode 3, against the Tenkan–Kijun bounds,
@@ -689,10 +688,10 @@ namespace VALLATRO.HK
             FormulaData AA26 = IF(DALDARA == 4 & CLOSE >= MaxTK & CloseDn, STOCK, (FormulaData)double.NaN);
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA27 = IF(DALDARA == 4 & CLOSE > MinTK & CLOSE < MaxTK & Closeup, STOCK, (FormulaData)double.NaN);
+            FormulaData AA27 = IF(DALDARA == 4 & CLOSE >= MinTK & CLOSE < MaxTK & Closeup, STOCK, (FormulaData)double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA28 = IF(DALDARA == 4 & CLOSE > MinTK & CLOSE < MaxTK & CloseDn, STOCK, (FormulaData)double.NaN);
+            FormulaData AA28 = IF(DALDARA == 4 & CLOSE >= MinTK & CLOSE < MaxTK & CloseDn, STOCK, (FormulaData)double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

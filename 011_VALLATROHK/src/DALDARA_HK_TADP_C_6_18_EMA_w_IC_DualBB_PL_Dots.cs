@@ -298,13 +298,13 @@ namespace VALLATRO.HK
             AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The strict bounds leave a close exactly on PLmn unpainted, while a close exactly on
-            // PLmx is caught by AA19/AA20.
-            FormulaData AA21 = IF((DALDARA == 3) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
+            // A close exactly on PLmn, below PLmx, is gold, while a close exactly on PLmx is
+            // caught by AA19/AA20.
+            FormulaData AA21 = IF((DALDARA == 3) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA22 = IF((DALDARA == 3) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
+            FormulaData AA22 = IF((DALDARA == 3) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -325,13 +325,12 @@ namespace VALLATRO.HK
             AA26.Name = "AA26";
             AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Same bound rules as scheme 3: a close equal to MnTK gets no colour, one equal to
-            // MxTK paints blue.
-            FormulaData AA27 = IF((DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
+            // A close exactly on MnTK, below MxTK, is gold.
+            FormulaData AA27 = IF((DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA28 = IF((DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
+            FormulaData AA28 = IF((DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -1060,9 +1060,8 @@ namespace VALLATRO.HK
                 & closedn, STOCK, double.NaN);
             Bear_DnUp.Name = "AA16";
             Bear_DnUp.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // Mode 3 uses the two lagged 3-bar averages. A close exactly equal to PLmn matches
-            // none of the three cases, because below and between are both strict, and that bar is
-            // not coloured.
+            // Mode 3 uses the two lagged 3-bar averages. A close exactly on PLmn, below PLmx, is
+            // gold.
             FormulaData BelowMxTK_UpUp = IF(DALDARA == 3
                 & CLOSE < PLmn
                 & closeup, STOCK, double.NaN);
@@ -1084,19 +1083,19 @@ namespace VALLATRO.HK
             AboveMxTK_DnUp.Name = "AA20";
             AboveMxTK_DnUp.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData Bowtie_UpUp = IF(DALDARA == 3
-                & CLOSE > PLmn
+                & CLOSE >= PLmn
                 & CLOSE < PLmx
                 & closeup, STOCK, double.NaN);
             Bowtie_UpUp.Name = "AA21";
             Bowtie_UpUp.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData Bowtie_DnUp = IF(DALDARA == 3
-                & CLOSE > PLmn
+                & CLOSE >= PLmn
                 & CLOSE < PLmx
                 & closedn, STOCK, double.NaN);
             Bowtie_DnUp.Name = "AA22";
             Bowtie_DnUp.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 uses MnTK/MxTK, the Tenkan/Kijun pair, not the Senkou spans. A close exactly
-            // equal to MnTK is left uncoloured.
+            // on MnTK, below MxTK, is gold.
             FormulaData BelowKumo_UpUp = IF(DALDARA == 4
                 & CLOSE < MnTK
                 & closeup, STOCK, double.NaN);
@@ -1118,13 +1117,13 @@ namespace VALLATRO.HK
             AboveKumo_DnUp.Name = "AA26";
             AboveKumo_DnUp.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData Kumo_UpUp = IF(DALDARA == 4
-                & CLOSE > MnTK
+                & CLOSE >= MnTK
                 & CLOSE < MxTK
                 & closeup, STOCK, double.NaN);
             Kumo_UpUp.Name = "AA27";
             Kumo_UpUp.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             FormulaData Kumo_DnUp = IF(DALDARA == 4
-                & CLOSE > MnTK
+                & CLOSE >= MnTK
                 & CLOSE < MxTK
                 & closedn, STOCK, double.NaN);
             Kumo_DnUp.Name = "AA28";

@@ -212,8 +212,7 @@ namespace VALLATRO.HK {
             var PartDPa=IF(DALDARA==2.0&BearP==-3&closedn, STOCK, double.NaN);
             PartDPa.Name="AA16";
             PartDPa.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // In mode 3, a close exactly on PLmn while PLmn is below PLmx satisfies none of the
-            // three zones, so that bar is not coloured.
+            // In mode 3, a close exactly on PLmn, below PLmx, is gold.
             var PartACh=IF(DALDARA==3.0&CLOSE<LK&closeup, STOCK, double.NaN);
             PartACh.Name="AA17";
             PartACh.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -226,16 +225,16 @@ namespace VALLATRO.HK {
             var PartCCl=IF(DALDARA==3.0&CLOSE>=LN&closedn, STOCK, double.NaN);
             PartCCl.Name="AA20";
             PartCCl.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // The strict > and < here keep the gold zone separate from the red and blue zones
+            // The >= and < here keep the gold zone separate from the red and blue zones
             // above.
-            var PartAChl=IF(DALDARA==3.0&CLOSE>LK&CLOSE<LN&closeup, STOCK, double.NaN);
+            var PartAChl=IF(DALDARA==3.0&CLOSE>=LK&CLOSE<LN&closeup, STOCK, double.NaN);
             PartAChl.Name="AA21";
             PartAChl.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var PartCChl=IF(DALDARA==3.0&CLOSE>LK&CLOSE<LN&closedn, STOCK, double.NaN);
+            var PartCChl=IF(DALDARA==3.0&CLOSE>=LK&CLOSE<LN&closedn, STOCK, double.NaN);
             PartCChl.Name="AA22";
             PartCChl.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 4 uses the lower and upper of Tenkan/Kijun in the same way. A close exactly on
-            // the lower line, when the lines differ, gets no colour.
+            // lntk, below lxtk, is gold.
             var PartALC=IF(DALDARA==4.0&CLOSE<lntk&closeup, STOCK, double.NaN);
             PartALC.Name="AA23";
             PartALC.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -248,10 +247,10 @@ namespace VALLATRO.HK {
             var PartCLLC=IF(DALDARA==4.0&CLOSE>=lxtk&closedn, STOCK, double.NaN);
             PartCLLC.Name="AA26";
             PartCLLC.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var PartAMLC=IF(DALDARA==4.0&CLOSE>lntk&CLOSE<lxtk&closeup, STOCK, double.NaN);
+            var PartAMLC=IF(DALDARA==4.0&CLOSE>=lntk&CLOSE<lxtk&closeup, STOCK, double.NaN);
             PartAMLC.Name="AA27";
             PartAMLC.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var PartCMLC=IF(DALDARA==4.0&CLOSE>lntk&CLOSE<lxtk&closedn, STOCK, double.NaN);
+            var PartCMLC=IF(DALDARA==4.0&CLOSE>=lntk&CLOSE<lxtk&closedn, STOCK, double.NaN);
             PartCMLC.Name="AA28";
             PartCMLC.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
           this.SETTEXTVISIBLE(PartAPla, false);

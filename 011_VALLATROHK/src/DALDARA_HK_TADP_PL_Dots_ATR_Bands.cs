@@ -146,16 +146,15 @@ public class DALDARA_HK_TADP_PL_Dots_ATR_Bands : FormulaBase
         var CloseDn = CLOSE < REF(CLOSE, 1); CloseDn.Name = "CloseDn";
 
         // In modes 1 and 2, each bar is classed as below the envelope, at or above its top, or
-        // strictly inside it. A close exactly equal to the lower edge matches none of the three,
-        // so no bar is drawn for it. Within each class, a white body means the close went up and a
-        // filled body means it went down.
+        // inside it (or on Mn1). A close exactly on Mn1, below Mx1, is gold. Within each class, a
+        // white body means the close went up and a filled body means it went down.
         var tr1 = IF(DALDARA == 1 & CLOSE < Mn1 & Closeup, STOCK, double.NaN); tr1.Name = "AA1"; tr1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var tr2 = IF(DALDARA == 1 & CLOSE < Mn1 & CloseDn, STOCK, double.NaN); tr2.Name = "AA2"; tr2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
         var tr3 = IF(DALDARA == 1 & CLOSE >= Mx1 & Closeup, STOCK, double.NaN); tr3.Name = "AA3"; tr3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");//tr3->rise,aprice>max
         var tr4 = IF(DALDARA == 1 & CLOSE >= Mx1 & CloseDn, STOCK, double.NaN); tr4.Name = "AA4"; tr4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-        var tr5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN); tr5.Name = "AA5"; tr5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var tr6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN); tr6.Name = "AA6"; tr6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var tr5 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN); tr5.Name = "AA5"; tr5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var tr6 = IF(DALDARA == 1 & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN); tr6.Name = "AA6"; tr6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         // Mode 2 repeats the mode 1 rules against the M3/M4 envelope.
         var tr7 = IF(DALDARA == 2 & CLOSE < Mn2 & Closeup, STOCK, double.NaN); tr7.Name = "AA7"; tr7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -163,8 +162,8 @@ public class DALDARA_HK_TADP_PL_Dots_ATR_Bands : FormulaBase
 
         var tr9 = IF(DALDARA == 2 & CLOSE >= Mx2 & Closeup, STOCK, double.NaN); tr9.Name = "AA9"; tr9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
         var tr10 = IF(DALDARA == 2 & CLOSE >= Mx2 & CloseDn, STOCK, double.NaN); tr10.Name = "AA10"; tr10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-        var tr11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN); tr11.Name = "AA11"; tr11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var tr12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN); tr12.Name = "AA12"; tr12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var tr11 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN); tr11.Name = "AA11"; tr11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var tr12 = IF(DALDARA == 2 & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN); tr12.Name = "AA12"; tr12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         // Modes 3 and 4 share one series per score value. The outer IF handles Total and the inner
         // IF handles Totalb. Since DALDARA holds a single value, at most one branch can ever apply. A

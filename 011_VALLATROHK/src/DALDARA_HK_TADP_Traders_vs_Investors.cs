@@ -243,12 +243,11 @@ namespace VALLATRO.HK
             var AA4=IF(DALDARA==1 & CLOSE >= mx1 & CloseDn, STOCK, double.NaN);
             AA4.Name="AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            // Both bounds are strict. A close exactly equal to mn1 but below mx1 matches none of
-            // AA1 to AA6, so that bar is not recoloured.
-            var AA5=IF(DALDARA==1 & CLOSE < mx1 & CLOSE > mn1 & Closeup, STOCK, double.NaN);
+            // A close exactly on mn1, below mx1, is gold.
+            var AA5=IF(DALDARA==1 & CLOSE < mx1 & CLOSE >= mn1 & Closeup, STOCK, double.NaN);
             AA5.Name="AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA6=IF(DALDARA==1 & CLOSE < mx1 & CLOSE > mn1 & CloseDn, STOCK, double.NaN);
+            var AA6=IF(DALDARA==1 & CLOSE < mx1 & CLOSE >= mn1 & CloseDn, STOCK, double.NaN);
             AA6.Name="AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             var AA7=IF(DALDARA==2 & CLOSE < mn2 & Closeup, STOCK, double.NaN);
@@ -263,10 +262,10 @@ namespace VALLATRO.HK
             var AA10=IF(DALDARA==2 & CLOSE >= mx2 & CloseDn, STOCK, double.NaN);
             AA10.Name="AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-            var AA11=IF(DALDARA==2 & CLOSE < mx2 & CLOSE > mn2 & Closeup, STOCK, double.NaN);
+            var AA11=IF(DALDARA==2 & CLOSE < mx2 & CLOSE >= mn2 & Closeup, STOCK, double.NaN);
             AA11.Name="AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA12=IF(DALDARA==2 & CLOSE < mx2 & CLOSE > mn2 & CloseDn, STOCK, double.NaN);
+            var AA12=IF(DALDARA==2 & CLOSE < mx2 & CLOSE >= mn2 & CloseDn, STOCK, double.NaN);
             AA12.Name="AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 3 reads the short score Total and DALDARA 4 the long score Totalb, so one series per

@@ -1111,9 +1111,9 @@ namespace VALLATRO.HK {
 			
 			AA44.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 			
-			// Mode 12 colours red below PLmn, blue at or above PLmx, and gold strictly between
-			// them. A close exactly equal to PLmn falls in none of these when PLmn is below PLmx.
-			// When DD equals DD1 the channel collapses, and any close at or above it is blue.
+			// Mode 12 colours red below PLmn, blue at or above PLmx, and gold between them (or on
+			// PLmn). A close exactly on PLmn, below PLmx, is gold. When DD equals DD1 the channel
+			// collapses, and any close at or above it is blue.
 			FormulaData AA45 = IF(( DALDARA == 12 ) & this.CLOSE < PLmn & Closeup,this.STOCK,double.NaN);
 			AA45.Name="AA45";
 			
@@ -1134,12 +1134,12 @@ namespace VALLATRO.HK {
 			
 			AA48.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA49 = IF(( DALDARA == 12 ) & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup,this.STOCK,double.NaN);
+			FormulaData AA49 = IF(( DALDARA == 12 ) & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup,this.STOCK,double.NaN);
 			AA49.Name="AA49";
 			
 			AA49.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA50 = IF(( DALDARA == 12 ) & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn,this.STOCK,double.NaN);
+			FormulaData AA50 = IF(( DALDARA == 12 ) & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn,this.STOCK,double.NaN);
 			AA50.Name="AA50";
 			
 			AA50.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -1166,12 +1166,12 @@ namespace VALLATRO.HK {
 			
 			AA54.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			
-			FormulaData AA55 = IF(( DALDARA == 13 ) & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup,this.STOCK,double.NaN);
+			FormulaData AA55 = IF(( DALDARA == 13 ) & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup,this.STOCK,double.NaN);
 			AA55.Name="AA55";
 			
 			AA55.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			
-			FormulaData AA56 = IF(( DALDARA == 13 ) & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn,this.STOCK,double.NaN);
+			FormulaData AA56 = IF(( DALDARA == 13 ) & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn,this.STOCK,double.NaN);
 			AA56.Name="AA56";
 			
 			AA56.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

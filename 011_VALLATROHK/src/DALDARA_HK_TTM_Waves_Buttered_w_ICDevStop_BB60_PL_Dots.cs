@@ -641,11 +641,11 @@ namespace VALLATRO.HK
             var AA16 = IF(DALDARA == 3 & this.CLOSE >= PLmx & CloseDn, this.STOCK, double.NaN);
             AA16.Name="AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA17 = IF(DALDARA == 3 & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup, 
+            var AA17 = IF(DALDARA == 3 & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup, 
             	this.STOCK, double.NaN);
             AA17.Name="AA17";
             AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA18 = IF(DALDARA == 3 & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn, 
+            var AA18 = IF(DALDARA == 3 & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn, 
             	this.STOCK, double.NaN);
             AA18.Name="AA18";
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
@@ -662,10 +662,10 @@ namespace VALLATRO.HK
             var AA22 = IF(DALDARA == 4 & this.CLOSE >= MxTK & CloseDn, this.STOCK, double.NaN);
             AA22.Name="AA22";
             AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA23 = IF(DALDARA == 4 & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
+            var AA23 = IF(DALDARA == 4 & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup, this.STOCK, double.NaN);
             AA23.Name="AA23";
             AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA24 = IF(DALDARA == 4 & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
+            var AA24 = IF(DALDARA == 4 & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn, this.STOCK, double.NaN);
             AA24.Name="AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -272,12 +272,11 @@ namespace VALLATRO.HK
 	        FormulaData _AA16 = IF((FormulaData)(DALDARA==3) & CLOSE>=PLmx & CloseDn, STOCK, double.NaN);
 	        _AA16.Name = "AA16";
 	        _AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	        // The strict bounds leave a close exactly equal to PLmn unpainted in mode 3, since it
-	        // is neither below PLmn nor at or above PLmx.
-	        FormulaData _AA17 = IF((FormulaData)(DALDARA==3) & CLOSE>PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
+	        // A close exactly on PLmn, below PLmx, is gold in mode 3.
+	        FormulaData _AA17 = IF((FormulaData)(DALDARA==3) & CLOSE>=PLmn & CLOSE<PLmx & Closeup, STOCK, double.NaN);
 	        _AA17.Name = "AA17";
 	        _AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	        FormulaData _AA18 = IF((FormulaData)(DALDARA==3) & CLOSE>PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
+	        FormulaData _AA18 = IF((FormulaData)(DALDARA==3) & CLOSE>=PLmn & CLOSE<PLmx & CloseDn, STOCK, double.NaN);
 	        _AA18.Name = "AA18";
 	        _AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		
@@ -293,11 +292,11 @@ namespace VALLATRO.HK
 	        FormulaData _AA22 = IF((FormulaData)(DALDARA==4) & CLOSE>=MxTK & CloseDn, STOCK, double.NaN);
 	        _AA22.Name = "AA22";
 	        _AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	        // As in mode 3, a close equal to MnTK falls into no series and stays unpainted.
-	        FormulaData _AA23 = IF((FormulaData)(DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
+	        // As in mode 3, a close exactly on MnTK, below MxTK, is gold.
+	        FormulaData _AA23 = IF((FormulaData)(DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & Closeup, STOCK, double.NaN);
 	        _AA23.Name = "AA23";
 	        _AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	        FormulaData _AA24 = IF((FormulaData)(DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
+	        FormulaData _AA24 = IF((FormulaData)(DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & CloseDn, STOCK, double.NaN);
 	        _AA24.Name = "AA24";
 	        _AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -273,9 +273,8 @@ namespace VALLATRO.HK
                                    AA14.Name = "AA14";
                                    AA14.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed"); // BearWeak
 
-	// The >= here and the strict > on the gold rows leave no gap: a close equal to PLmx is blue. A
-	// close exactly equal to PLmn, while below PLmx, matches no row and stays uncoloured. Mode 4
-	// handles MnTK the same way.
+	// The >= here and the strict < on the gold rows leave no gap: a close equal to PLmx is blue. A
+	// close exactly on PLmn, below PLmx, is gold. Mode 4 handles MnTK the same way.
 	var AA15  = IF((FormulaData)(DALDARA==3) & CLOSE>= PLmx & Closeup,  STOCK, double.NaN);  
                                    AA15.Name = "AA15";
                                    AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue"); // BullWeak
@@ -283,10 +282,10 @@ namespace VALLATRO.HK
                                     AA16.Name = "AA16";
                                     AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); // BullWeak
 
-	var AA17  = IF((FormulaData)(DALDARA==3) & CLOSE>PLmn & CLOSE< PLmx & Closeup,  STOCK, double.NaN);  
+	var AA17  = IF((FormulaData)(DALDARA==3) & CLOSE>=PLmn & CLOSE< PLmx & Closeup,  STOCK, double.NaN);  
                                     AA17.Name = "AA17";
                                     AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA18  = IF((FormulaData)(DALDARA==3) & CLOSE>PLmn & CLOSE< PLmx & CloseDn,  STOCK, double.NaN);  
+	var AA18  = IF((FormulaData)(DALDARA==3) & CLOSE>=PLmn & CLOSE< PLmx & CloseDn,  STOCK, double.NaN);  
                                     AA18.Name = "AA18";
                                     AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -306,10 +305,10 @@ namespace VALLATRO.HK
                                     AA22.Name = "AA22";
                                     AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue"); // BullWeak
 
-	var AA23  = IF((FormulaData)(DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & Closeup,  STOCK, double.NaN);  
+	var AA23  = IF((FormulaData)(DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & Closeup,  STOCK, double.NaN);  
                                     AA23.Name = "AA23";
                                     AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var AA24  = IF((FormulaData)(DALDARA==4) & CLOSE>MnTK & CLOSE<MxTK & CloseDn,  STOCK, double.NaN);  
+	var AA24  = IF((FormulaData)(DALDARA==4) & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,  STOCK, double.NaN);  
                                     AA24.Name = "AA24";
                                     AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
    

@@ -167,10 +167,10 @@ namespace VALLATRO.HK
 	FormulaData AA4 = IF(DALDARA==1 & CLOSE < Mn & CloseDn,STOCK,r.NaN);
 	AA4.Name = "AA4";
 	AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-	FormulaData AA5 = IF(DALDARA==1 & CLOSE < Mx & CLOSE > Mn & Closeup,STOCK,r.NaN);
+	FormulaData AA5 = IF(DALDARA==1 & CLOSE < Mx & CLOSE >= Mn & Closeup,STOCK,r.NaN);
 	AA5.Name = "AA5";
 	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	FormulaData AA6 = IF(DALDARA==1 & CLOSE < Mx & CLOSE > Mn & CloseDn,STOCK,r.NaN);
+	FormulaData AA6 = IF(DALDARA==1 & CLOSE < Mx & CLOSE >= Mn & CloseDn,STOCK,r.NaN);
 	AA6.Name = "AA6";
 	AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	SETTEXTVISIBLE(AA1, false);

@@ -316,9 +316,7 @@ namespace VALLATRO.HK
 			AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA4 = IF(this.DALDARA==1.0 & Long>=Short & CloseDn,STOCK,double.NaN); AA4.Name=@"AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			// A close exactly equal to PLmn while below PLmx matches none of the three scheme-2
-			// conditions, because the bands use < for below, >= for above and strict bounds for
-			// between.
+			// A close exactly on PLmn, below PLmx, is gold.
 			FormulaData AA5 = IF(this.DALDARA==2.0 & CLOSE<PLmn & Closeup,STOCK,double.NaN); AA5.Name=@"AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA6 = IF(this.DALDARA==2.0 & CLOSE<PLmn & CloseDn,STOCK,double.NaN); AA6.Name=@"AA6";
@@ -327,12 +325,12 @@ namespace VALLATRO.HK
 			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8 = IF(this.DALDARA==2.0 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN); AA8.Name=@"AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA9 = IF(this.DALDARA==2.0 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name=@"AA9";
+			FormulaData AA9 = IF(this.DALDARA==2.0 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); AA9.Name=@"AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA10 = IF(this.DALDARA==2.0 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name=@"AA10";
+			FormulaData AA10 = IF(this.DALDARA==2.0 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN); AA10.Name=@"AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Scheme 3 uses the lower and higher of Tenkan and Kijun the same way, and a close
-			// exactly equal to MnTK below MxTK likewise draws nothing.
+			// exactly on MnTK, below MxTK, is gold.
 			FormulaData AA11 = IF(this.DALDARA==3.0 & CLOSE<MnTK & Closeup,STOCK,double.NaN); AA11.Name=@"AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			FormulaData AA12 = IF(this.DALDARA==3.0 & CLOSE<MnTK & CloseDn,STOCK,double.NaN); AA12.Name=@"AA12";
@@ -341,9 +339,9 @@ namespace VALLATRO.HK
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA14 = IF(this.DALDARA==3.0 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN); AA14.Name=@"AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA15 = IF(this.DALDARA==3.0 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name=@"AA15";
+			FormulaData AA15 = IF(this.DALDARA==3.0 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); AA15.Name=@"AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA16 = IF(this.DALDARA==3.0 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name=@"AA16";
+			FormulaData AA16 = IF(this.DALDARA==3.0 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN); AA16.Name=@"AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

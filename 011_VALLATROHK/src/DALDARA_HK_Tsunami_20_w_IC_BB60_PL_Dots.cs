@@ -185,12 +185,12 @@ namespace VALLATRO.HK
 			global::JalveVel.Edge.Scripting.FormulaData AAWhitePLLong2 = IF(DALDARA == 2.0 & base.CLOSE >= PLmx & CloseDn, base.STOCK, double.NaN);
 			AAWhitePLLong2.Name = "AA8";
 			AAWhitePLLong2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			// A close exactly equal to PLmn falls in none of the mode 2 series, and a bar where
-			// PLmn equals PLmx is coloured only if it closes at or above PLmx.
-			global::JalveVel.Edge.Scripting.FormulaData AAGoldGoldUp = IF(DALDARA == 2.0 & base.CLOSE > PLmn & base.CLOSE < PLmx & CloseUp, base.STOCK, double.NaN);
+			// A close exactly on PLmn, below PLmx, is gold, and a bar where PLmn equals PLmx is
+			// coloured only if it closes at or above PLmx.
+			global::JalveVel.Edge.Scripting.FormulaData AAGoldGoldUp = IF(DALDARA == 2.0 & base.CLOSE >= PLmn & base.CLOSE < PLmx & CloseUp, base.STOCK, double.NaN);
 			AAGoldGoldUp.Name = "AA9";
 			AAGoldGoldUp.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			global::JalveVel.Edge.Scripting.FormulaData AAGoldGoldDn = IF(DALDARA == 2.0 & base.CLOSE > PLmn & base.CLOSE < PLmx & CloseDn, base.STOCK, double.NaN);
+			global::JalveVel.Edge.Scripting.FormulaData AAGoldGoldDn = IF(DALDARA == 2.0 & base.CLOSE >= PLmn & base.CLOSE < PLmx & CloseDn, base.STOCK, double.NaN);
 			AAGoldGoldDn.Name = "AA10";
 			AAGoldGoldDn.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			global::JalveVel.Edge.Scripting.FormulaData AAWhiteTSShort = IF(DALDARA == 3.0 & base.CLOSE < MnTK & CloseUp, base.STOCK, double.NaN);
@@ -207,10 +207,10 @@ namespace VALLATRO.HK
 			AAWhiteTSLong2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 3 uses the same layout with the Tenkan/Kijun minimum and maximum in place of
 			// the pivot pair.
-			global::JalveVel.Edge.Scripting.FormulaData AAGoldTSUp = IF(DALDARA == 3.0 & base.CLOSE > MnTK & base.CLOSE < MxTK & CloseUp, base.STOCK, double.NaN);
+			global::JalveVel.Edge.Scripting.FormulaData AAGoldTSUp = IF(DALDARA == 3.0 & base.CLOSE >= MnTK & base.CLOSE < MxTK & CloseUp, base.STOCK, double.NaN);
 			AAGoldTSUp.Name = "AA15";
 			AAGoldTSUp.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			global::JalveVel.Edge.Scripting.FormulaData AAGoldTSDn = IF(DALDARA == 3.0 & base.CLOSE > MnTK & base.CLOSE < MxTK & CloseDn, base.STOCK, double.NaN);
+			global::JalveVel.Edge.Scripting.FormulaData AAGoldTSDn = IF(DALDARA == 3.0 & base.CLOSE >= MnTK & base.CLOSE < MxTK & CloseDn, base.STOCK, double.NaN);
 			AAGoldTSDn.Name = "AA16";
 			AAGoldTSDn.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			base.SETTEXTVISIBLE(AAWhiteShort, false);

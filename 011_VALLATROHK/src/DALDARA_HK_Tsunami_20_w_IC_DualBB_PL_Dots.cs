@@ -274,14 +274,13 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // Both bounds here are strict, so a close exactly on PLmn matches none of AA5 to AA10
-            // when PLmn is below PLmx. When DD equals DD1, PLmn equals PLmx, and a close on that
-            // value is coloured blue by AA7 or AA8.
-            FormulaData AA9 = ( IF( (DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup,STOCK,NaN )   );
+            // A close exactly on PLmn, below PLmx, is gold. When DD equals DD1, PLmn equals PLmx,
+            // and a close on that value is coloured blue by AA7 or AA8.
+            FormulaData AA9 = ( IF( (DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup,STOCK,NaN )   );
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10 = ( IF( (DALDARA == 2) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn,STOCK,NaN )   );
+            FormulaData AA10 = ( IF( (DALDARA == 2) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn,STOCK,NaN )   );
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -301,12 +300,12 @@ namespace VALLATRO.HK
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // A close exactly on MnTK with MnTK below MxTK matches none of AA11 to AA16 in mode 3.
-            FormulaData AA15 = ( IF( (DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup,STOCK,NaN )   );
+            // A close exactly on MnTK, below MxTK, is gold in mode 3.
+            FormulaData AA15 = ( IF( (DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup,STOCK,NaN )   );
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16 = ( IF( (DALDARA == 3) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn,STOCK,NaN )   );
+            FormulaData AA16 = ( IF( (DALDARA == 3) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn,STOCK,NaN )   );
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

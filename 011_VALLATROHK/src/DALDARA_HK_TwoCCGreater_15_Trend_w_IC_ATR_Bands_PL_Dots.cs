@@ -225,11 +225,11 @@ namespace VALLATRO.HK
             
             FormulaData AA10 = IF(DALDARA == 2.0 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            // A close exactly equal to PLmn fails every DALDARA 2 test, so that bar gets no colour in
-            // this mode. The same holds for a close equal to MnTK in DALDARA 3.
-            FormulaData AA11 = IF(DALDARA == 2.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            // A close exactly on PLmn, below PLmx, is gold. The same holds for a close equal to MnTK
+            // in DALDARA 3.
+            FormulaData AA11 = IF(DALDARA == 2.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA12 = IF(DALDARA == 2.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA12 = IF(DALDARA == 2.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
             FormulaData AA13 = IF(DALDARA == 3.0 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             
@@ -239,9 +239,9 @@ namespace VALLATRO.HK
             
             FormulaData AA16 = IF(DALDARA == 3.0 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             
-            FormulaData AA17 = IF(DALDARA == 3.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA17 = IF(DALDARA == 3.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
             
-            FormulaData AA18 = IF(DALDARA == 3.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA18 = IF(DALDARA == 3.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

@@ -185,12 +185,12 @@ public class DALDARA_HK_TwoCCGreater_15_Trend_w_IC_BB60_PL_Dots : FormulaBase
         FormulaData AA10 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
         AA10.Name = "AA10";
         AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        // These tests use strict bounds, so a close exactly equal to PLmn is left uncoloured in
-        // DALDARA mode 2. A close equal to PLmx falls under the >= test above instead.
-        FormulaData AA11 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+        // A close exactly on PLmn, below PLmx, is gold. A close equal to PLmx falls under the
+        // >= test above instead.
+        FormulaData AA11 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
         AA11.Name = "AA11";
         AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA12 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+        FormulaData AA12 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
         AA12.Name = "AA12";
         AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         FormulaData AA13 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -205,11 +205,11 @@ public class DALDARA_HK_TwoCCGreater_15_Trend_w_IC_BB60_PL_Dots : FormulaBase
         FormulaData AA16 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
         AA16.Name = "AA16";
         AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        // As in mode 2, a close exactly on MnTK matches none of the DALDARA 3 series.
-        FormulaData AA17 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+        // As in mode 2, a close exactly on MnTK, below MxTK, is gold.
+        FormulaData AA17 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
         AA17.Name = "AA17";
         AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        FormulaData AA18 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+        FormulaData AA18 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
         AA18.Name = "AA18";
         AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         SETTEXTVISIBLE(AA1, false);

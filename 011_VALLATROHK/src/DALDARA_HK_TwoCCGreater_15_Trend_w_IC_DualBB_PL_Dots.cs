@@ -219,10 +219,10 @@ namespace VALLATRO.HK
 			FormulaData AA10=IF(DALDARA==2 & CLOSE>=PLmx & CloseDn,STOCK,NaN);
 			AA10.Name="AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA11=IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,NaN);
+			FormulaData AA11=IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,NaN);
 			AA11.Name="AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA12=IF(DALDARA==2 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,NaN);
+			FormulaData AA12=IF(DALDARA==2 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,NaN);
 			AA12.Name="AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			
@@ -238,10 +238,10 @@ namespace VALLATRO.HK
 			FormulaData AA16=IF(DALDARA==3 & CLOSE>=MxTK & CloseDn,STOCK,NaN);
 			AA16.Name="AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA17=IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,NaN);
+			FormulaData AA17=IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,NaN);
 			AA17.Name="AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18=IF(DALDARA==3 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,NaN);
+			FormulaData AA18=IF(DALDARA==3 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,NaN);
 			AA18.Name="AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

@@ -636,8 +636,7 @@ namespace VALLATRO.HK
 			C223.Name = "AA22";
 			C223.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 5 compares the close with the short pivot pair: below PLmn is red, at or above
-			// PLmx blue, strictly between gold. A close exactly equal to PLmn, or equal when PLmn
-			// equals PLmx, matches none of the three and draws no coloured bar.
+			// PLmx blue, between (or on PLmn) gold. A close exactly on PLmn, below PLmx, is gold.
 			FormulaData C224 = IF(DALDARA == 5 & CLOSE < C184 & C200, STOCK, double.NaN);
 			C224.Name = "AA23";
 			C224.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -650,14 +649,14 @@ namespace VALLATRO.HK
 			FormulaData C227 = IF(DALDARA == 5 & CLOSE >= C183 & C201, STOCK, double.NaN);
 			C227.Name = "AA26";
 			C227.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData C228 = IF(DALDARA == 5 & CLOSE > C184 & CLOSE < C183 & C200, STOCK, double.NaN);
+			FormulaData C228 = IF(DALDARA == 5 & CLOSE >= C184 & CLOSE < C183 & C200, STOCK, double.NaN);
 			C228.Name = "AA27";
 			C228.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData C229 = IF(DALDARA == 5 & CLOSE > C184 & CLOSE < C183 & C201, STOCK, double.NaN);
+			FormulaData C229 = IF(DALDARA == 5 & CLOSE >= C184 & CLOSE < C183 & C201, STOCK, double.NaN);
 			C229.Name = "AA28";
 			C229.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 6 uses the same three-way split against the lower and upper of Tenkan and
-			// Kijun, with the same gap at a close equal to the lower line.
+			// Kijun, with the same rule at a close equal to the lower line.
 			FormulaData C230 = IF(DALDARA == 6 & CLOSE < C9 & C200, STOCK, double.NaN);
 			C230.Name = "AA29";
 			C230.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -670,10 +669,10 @@ namespace VALLATRO.HK
 			FormulaData C233 = IF(DALDARA == 6 & CLOSE >= C10 & C201, STOCK, double.NaN);
 			C233.Name = "AA32";
 			C233.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData C234 = IF(DALDARA == 6 & CLOSE > C9 & CLOSE < C10 & C200, STOCK, double.NaN);
+			FormulaData C234 = IF(DALDARA == 6 & CLOSE >= C9 & CLOSE < C10 & C200, STOCK, double.NaN);
 			C234.Name = "AA33";
 			C234.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData C235 = IF(DALDARA == 6 & CLOSE > C9 & CLOSE < C10 & C201, STOCK, double.NaN);
+			FormulaData C235 = IF(DALDARA == 6 & CLOSE >= C9 & CLOSE < C10 & C201, STOCK, double.NaN);
 			C235.Name = "AA34";
 			C235.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Hiding the labels keeps the many overlay series from crowding the value text on the

@@ -346,8 +346,7 @@ namespace VALLATRO.HK
 			AA22.Name = "AA22";
 			AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
-			// A close exactly equal to PLmn while below PLmx matches none of the three mode 5
-			// conditions, so that bar is not painted. Mode 6 has the same edge at MnTK.
+			// A close exactly on PLmn, below PLmx, is gold. Mode 6 has the same edge at MnTK.
 			FormulaData AA23 = IF(DALDARA == 5.0 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
 			AA23.Name = "AA23";
 			AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -360,10 +359,10 @@ namespace VALLATRO.HK
 			FormulaData AA26 = IF(DALDARA == 5.0 & CLOSE >= PLmx & Closeup, STOCK, double.NaN);
 			AA26.Name = "AA26";
 			AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA27 = IF(DALDARA == 5.0 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA27 = IF(DALDARA == 5.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA27.Name = "AA27";
 			AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA28 = IF(DALDARA == 5.0 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			FormulaData AA28 = IF(DALDARA == 5.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA28.Name = "AA28";
 			AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -379,10 +378,10 @@ namespace VALLATRO.HK
 			FormulaData AA32 = IF(DALDARA == 6.0 & CLOSE >= MxTK & Closeup, STOCK, double.NaN);
 			AA32.Name = "AA32";
 			AA32.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA33 = IF(DALDARA == 6.0 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA33 = IF(DALDARA == 6.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA33.Name = "AA33";
 			AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA34 = IF(DALDARA == 6.0 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			FormulaData AA34 = IF(DALDARA == 6.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA34.Name = "AA34";
 			AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

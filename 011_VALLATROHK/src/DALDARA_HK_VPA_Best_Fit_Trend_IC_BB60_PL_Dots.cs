@@ -274,23 +274,21 @@ namespace VALLATRO.HK
 			var AA21=IF(DALDARA == 4 & NOT(BFT >3 | BFT <-3) & CloseUp, STOCK, double.NaN);
 			var AA22=IF(DALDARA == 4 & NOT(BFT >3 | BFT <-3) & CloseDn, STOCK, double.NaN);
 
-			// A close exactly equal to PLmn fails both the "below" test and the "inside" test, so
-			// that bar is drawn by no series.
+			// A close exactly on PLmn, below PLmx, is gold.
 			var AA23=IF(DALDARA == 5 & CLOSE < PLmn & CloseUp, STOCK, double.NaN);/*ONLY!!! SHOW BELOW MIN OF PL DESC, Anti*/
 			var AA24=IF(DALDARA == 5 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
 			var AA25=IF(DALDARA == 5 & CLOSE >= PLmx & CloseUp,STOCK, double.NaN);/*ONLY!!! SHOW ABOVE MAX OF PL DESC, Dots*/
 			var AA26=IF(DALDARA == 5 & CLOSE >= PLmx & CloseDn,STOCK, double.NaN);
-			var AA27=IF(DALDARA == 5 & CLOSE > PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN);	/*ONLY!!! SHOW INSIDE OF PL DESC (unclean Dots) */
-			var AA28=IF(DALDARA == 5 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			var AA27=IF(DALDARA == 5 & CLOSE >= PLmn & CLOSE < PLmx & CloseUp, STOCK, double.NaN);	/*ONLY!!! SHOW INSIDE OF PL DESC (unclean Dots) */
+			var AA28=IF(DALDARA == 5 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 
-			// This has the same gap as mode 5. A close equal to MnTK is left undrawn, and when
-			// Tenkan equals Kijun only the ">= MxTK" case can match.
+			// This has the same rule as mode 5. A close exactly on MnTK, below MxTK, is gold.
 			var AA29=IF(DALDARA == 6 & CLOSE < MnTK & CloseUp, STOCK, double.NaN);/*ONLY!!! SHOW BELOW MIN of TENKAN Kijun, */
 			var AA30=IF(DALDARA == 6 & CLOSE < MnTK & CloseDn, STOCK, double.NaN);
 			var AA31=IF(DALDARA == 6 & CLOSE >= MxTK & CloseUp,STOCK, double.NaN);/*ONLY!!! SHOW ABOVE MAX OF TENKAN Kijun, */
 			var AA32=IF(DALDARA == 6 & CLOSE >= MxTK & CloseDn,STOCK, double.NaN);
-			var AA33=IF(DALDARA == 6 & CLOSE > MnTK & CLOSE < MxTK & CloseUp, STOCK, double.NaN);	/*ONLY!!! SHOW INSIDE OF TENKAN Kijun, */
-			var AA34=IF(DALDARA == 6 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			var AA33=IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & CloseUp, STOCK, double.NaN);	/*ONLY!!! SHOW INSIDE OF TENKAN Kijun, */
+			var AA34=IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 
 			AA1.Name="AA1";
 			AA2.Name="AA2";

@@ -313,7 +313,7 @@ namespace VALLATRO.HK
 			AA22.Name = "AA22";
 			AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 5 colours by where the close sits against the DD/DD1 range: below PLmn is red,
-			// at or above PLmx is blue, and strictly between them is gold.
+			// at or above PLmx is blue, and between them (or on PLmn) is gold.
 			var AA23 = IF((DALDARA == 5.0) & (this.CLOSE < PLmn) & (Closeup),this.STOCK,double.NaN);
 			AA23.Name = "AA23";
 			AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -326,10 +326,10 @@ namespace VALLATRO.HK
 			var AA26 = IF((DALDARA == 5.0) & (this.CLOSE >= PLmx) & CloseDn, this.STOCK, double.NaN);
 			AA26.Name = "AA26";
 			AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA27 = IF((DALDARA == 5.0) & (this.CLOSE > PLmn) & (this.CLOSE < PLmx) & (Closeup),this.STOCK,double.NaN);
+			var AA27 = IF((DALDARA == 5.0) & (this.CLOSE >= PLmn) & (this.CLOSE < PLmx) & (Closeup),this.STOCK,double.NaN);
 			AA27.Name = "AA27";
 			AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA28 = IF((DALDARA == 5.0) & (this.CLOSE > PLmn) & (this.CLOSE < PLmx) & CloseDn, this.STOCK, double.NaN);
+			var AA28 = IF((DALDARA == 5.0) & (this.CLOSE >= PLmn) & (this.CLOSE < PLmx) & CloseDn, this.STOCK, double.NaN);
 			AA28.Name = "AA28";
 			AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 6 applies the same three-way rule as mode 5 against the Tenkan/Kijun range,
@@ -346,10 +346,10 @@ namespace VALLATRO.HK
 			var AA32 = IF((DALDARA == 6.0) & (this.CLOSE >= MxTK) & CloseDn, this.STOCK, double.NaN);
 			AA32.Name = "AA32";
 			AA32.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA33 = IF((DALDARA == 6.0) & (this.CLOSE > MnTK) & (this.CLOSE < MxTK) & (Closeup),this.STOCK,double.NaN);
+			var AA33 = IF((DALDARA == 6.0) & (this.CLOSE >= MnTK) & (this.CLOSE < MxTK) & (Closeup),this.STOCK,double.NaN);
 			AA33.Name = "AA33";
 			AA33.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA34 = IF((DALDARA == 6.0) & (this.CLOSE > MnTK) & (this.CLOSE < MxTK) & CloseDn, this.STOCK, double.NaN);
+			var AA34 = IF((DALDARA == 6.0) & (this.CLOSE >= MnTK) & (this.CLOSE < MxTK) & CloseDn, this.STOCK, double.NaN);
 			AA34.Name = "AA34";
 			AA34.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			

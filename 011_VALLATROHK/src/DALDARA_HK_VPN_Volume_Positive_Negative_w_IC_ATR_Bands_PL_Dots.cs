@@ -230,9 +230,8 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(DALDARA == 2 & VPN >= 0 & CloseDn, STOCK, double.NaN);
 			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
-			// In mode 3, a close exactly equal to PLmn, or between the lines when DD equals DD1,
-			// matches none of the six conditions and the bar stays uncoloured. Mode 4 has the same
-			// gaps at MnTK and MxTK.
+			// In mode 3, a close exactly on PLmn, below PLmx, is gold. Mode 4 has the same gaps at
+			// MnTK and MxTK.
 			FormulaData AA9 = IF(DALDARA == 3 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -245,10 +244,10 @@ namespace VALLATRO.HK
 			FormulaData AA12 = IF(DALDARA == 3 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
 			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA13 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+			FormulaData AA13 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA14 = IF(DALDARA == 3 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+			FormulaData AA14 = IF(DALDARA == 3 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			FormulaData AA15 = IF(DALDARA == 4 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -263,10 +262,10 @@ namespace VALLATRO.HK
 			FormulaData AA18 = IF(DALDARA == 4 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
 			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA19 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+			FormulaData AA19 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA20 = IF(DALDARA == 4 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+			FormulaData AA20 = IF(DALDARA == 4 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1, false);

@@ -200,12 +200,12 @@ namespace VALLATRO.HK {
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            // Gold marks a close strictly inside the zone, while red and blue mark closes below or
-            // above it.
-            FormulaData AA13 = IF((FormulaData)(DALDARA == 3) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)double.NaN); AA13.Name = "AA13";
+            // Gold marks a close inside the zone (or on PLmn), while red and blue mark closes
+            // below or above it.
+            FormulaData AA13 = IF((FormulaData)(DALDARA == 3) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)double.NaN); AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA14 = IF((FormulaData)(DALDARA == 3) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)double.NaN); AA14.Name = "AA14";
+            FormulaData AA14 = IF((FormulaData)(DALDARA == 3) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)double.NaN); AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 
@@ -225,10 +225,10 @@ namespace VALLATRO.HK {
             AA18.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-            FormulaData AA19 = IF((FormulaData)(DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, (FormulaData)double.NaN); AA19.Name = "AA19";
+            FormulaData AA19 = IF((FormulaData)(DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, (FormulaData)double.NaN); AA19.Name = "AA19";
             AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA20 = IF((FormulaData)(DALDARA == 4) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, (FormulaData)double.NaN); AA20.Name = "AA20";
+            FormulaData AA20 = IF((FormulaData)(DALDARA == 4) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, (FormulaData)double.NaN); AA20.Name = "AA20";
             AA20.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 

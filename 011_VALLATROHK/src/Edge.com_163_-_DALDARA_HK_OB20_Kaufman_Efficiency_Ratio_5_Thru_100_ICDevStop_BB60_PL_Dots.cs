@@ -573,8 +573,8 @@ namespace VALLATRO.HK
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// DALDARA 22 compares the close with the band between DD and DD1. Below the lower line
-			// gives red, at or above the upper line gives blue, strictly inside gives gold. The
-			// fill (white or solid) follows closeup/closeDn.
+			// gives red, at or above the upper line gives blue, inside (or on PLmn) gives gold.
+			// The fill (white or solid) follows closeup/closeDn.
 			FormulaData AA5 = IF(DALDARA == 22 & C < PLmn & closeup, STOCK, double.NaN); AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -587,12 +587,11 @@ namespace VALLATRO.HK
 			FormulaData AA8 = IF(DALDARA == 22 & C >= PLmx & closeDn, STOCK, double.NaN); AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// Strict bounds on both sides. A close exactly at PLmn that is still below PLmx meets
-			// none of the three DALDARA 22 conditions, so that bar gets no dot.
-			FormulaData AA9 = IF(DALDARA == 22 & C > PLmn & C < PLmx & closeup, STOCK, double.NaN); AA9.Name = "AA9";
+			// A close exactly on PLmn, below PLmx, is gold.
+			FormulaData AA9 = IF(DALDARA == 22 & C >= PLmn & C < PLmx & closeup, STOCK, double.NaN); AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA10 = IF(DALDARA == 22 & C > PLmn & C < PLmx & closeDn, STOCK, double.NaN); AA10.Name = "AA10";
+			FormulaData AA10 = IF(DALDARA == 22 & C >= PLmn & C < PLmx & closeDn, STOCK, double.NaN); AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// DALDARA 23 uses the same red, blue and gold layout as DALDARA 22, but around the band
@@ -609,12 +608,11 @@ namespace VALLATRO.HK
 			FormulaData AA14 = IF(DALDARA == 23 & C >= mxTK & closeDn, STOCK, double.NaN); AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-			// Strict bounds here too. A close exactly equal to mnTK while below mxTK gets no DALDARA
-			// 23 dot.
-			FormulaData AA15 = IF(DALDARA == 23 & C > mnTK & C < mxTK & closeup, STOCK, double.NaN); AA15.Name = "AA15";
+			// A close exactly equal to mnTK while below mxTK gets no DALDARA 23 dot.
+			FormulaData AA15 = IF(DALDARA == 23 & C >= mnTK & C < mxTK & closeup, STOCK, double.NaN); AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA16 = IF(DALDARA == 23 & C > mnTK & C < mxTK & closeDn, STOCK, double.NaN); AA16.Name = "AA16";
+			FormulaData AA16 = IF(DALDARA == 23 & C >= mnTK & C < mxTK & closeDn, STOCK, double.NaN); AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1, false);

@@ -224,8 +224,8 @@ namespace VALLATRO.HK
 
 
             // Mode 3 sorts each close against the band between MA1 and MA2. Below Mn1 gives dark
-            // red, at or above Mx1 gives blue, and strictly between them gives gold. A close
-            // exactly equal to Mn1 matches none of the three and keeps its default bar.
+            // red, at or above Mx1 gives blue, and between them (or on Mn1) gives gold. A close
+            // exactly on Mn1, below Mx1, is gold.
             FormulaData AA17 = IF(DALDARA==3 & CLOSE < Mn1 & Closeup, STOCK, double.NaN);
             AA17.Name = "AA17";
             AA17.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -242,17 +242,17 @@ namespace VALLATRO.HK
             AA20.Name = "AA20";
             AA20.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA21 = IF(DALDARA==3 & CLOSE < Mx1 & CLOSE > Mn1 & Closeup, STOCK, double.NaN);
+            FormulaData AA21 = IF(DALDARA==3 & CLOSE < Mx1 & CLOSE >= Mn1 & Closeup, STOCK, double.NaN);
             AA21.Name = "AA21";
             AA21.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA22 = IF(DALDARA==3 & CLOSE < Mx1 & CLOSE > Mn1 & CloseDn, STOCK, double.NaN);
+            FormulaData AA22 = IF(DALDARA==3 & CLOSE < Mx1 & CLOSE >= Mn1 & CloseDn, STOCK, double.NaN);
             AA22.Name = "AA22";
             AA22.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
 
             // Mode 4 uses the same three-way split as mode 3 against the band between MA2 and MA3,
-            // with the same gap when a close exactly equals Mn2.
+            // with the same rule when a close exactly equals Mn2.
             FormulaData AA23 = IF(DALDARA==4 & CLOSE < Mn2 & Closeup, STOCK, double.NaN);
             AA23.Name = "AA23";
             AA23.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -269,11 +269,11 @@ namespace VALLATRO.HK
             AA26.Name = "AA26";
             AA26.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA27 = IF(DALDARA==4 & CLOSE < Mx2 & CLOSE > Mn2 & Closeup, STOCK, double.NaN);
+            FormulaData AA27 = IF(DALDARA==4 & CLOSE < Mx2 & CLOSE >= Mn2 & Closeup, STOCK, double.NaN);
             AA27.Name = "AA27";
             AA27.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA28 = IF(DALDARA==4 & CLOSE < Mx2 & CLOSE > Mn2 & CloseDn, STOCK, double.NaN);
+            FormulaData AA28 = IF(DALDARA==4 & CLOSE < Mx2 & CLOSE >= Mn2 & CloseDn, STOCK, double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 

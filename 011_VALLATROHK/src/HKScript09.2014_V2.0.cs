@@ -158,20 +158,20 @@ namespace VALLATRO.HK
 		var BTOP_X2 = IF(DALDARA==1 & Total>=REF(Total,1)&CloseDn,STOCK,IF(DALDARA==2 & A1==1 & CloseDn,STOCK,IF(DALDARA==3 & A2==1 & CloseDn,STOCK,IF(DALDARA==4 & A3==1 & CloseDn,STOCK,IF(DALDARA==5 & A4==1 & CloseDn,STOCK,IF(DALDARA==6 & A5==1 & CloseDn,STOCK,IF(DALDARA==7 & A6==1 & CloseDn,STOCK,IF(DALDARA==8 & A7==1 & CloseDn,STOCK,IF(DALDARA==9 & A8==1 & CloseDn,STOCK,IF(DALDARA==10 & A9==1 & CloseDn,STOCK,IF(DALDARA==11 & A10==1 & CloseDn,STOCK,IF(DALDARA==12 & A11==1 & CloseDn,STOCK,IF(DALDARA==13 & A12==1 & CloseDn,STOCK,IF(DALDARA==14 & A13==1 & CloseDn,STOCK,IF(DALDARA==15 & A14==1 & CloseDn,STOCK,IF(DALDARA==16 & A15==1 & CloseDn,STOCK,IF(DALDARA==17 & A16==1 & CloseDn,STOCK,IF(DALDARA==18 & A17==1 & CloseDn,STOCK,IF(DALDARA==19 & A18==1 & CloseDn,STOCK,IF(DALDARA==20 & A19==1 & CloseDn,STOCK,IF(DALDARA==21 & A20==1 & CloseDn,STOCK,double.NaN)))))))))))))))))))));
 		BTOP_X2.Name = "AA4"; 																			BTOP_X2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");	
 		// DALDARA 22 colours bars against the band between DD and DD1. Below it the bar is red, at or
-		// above the upper edge it is blue, and strictly inside it is gold.
+		// above the upper edge it is blue, and inside it (or on PLmn) is gold.
 		var NTBADUP_X = IF(DALDARA==22 & CLOSE<PLmn & Closeup,STOCK,double.NaN); 						    NTBADUP_X.Name = "AA5";		NTBADUP_X.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		var NTBADUP_X1 = IF(DALDARA==22 & CLOSE<PLmn & CloseDn,STOCK,double.NaN); 						     NTBADUP_X1.Name = "AA6";		NTBADUP_X1.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		var NTBADWN_X = IF(DALDARA==22 & CLOSE>=PLmx & Closeup,STOCK,double.NaN); 						    NTBADWN_X.Name = "AA7";		NTBADWN_X.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		var NTBADWN_X1 = IF(DALDARA==22 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN); 						     NTBADWN_X1.Name = "AA8"; 		NTBADWN_X1.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");	
-		var NTBA_X = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); 				NTBA_X.Name = "AA9";		NTBA_X.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var NTBA_X1 = IF(DALDARA==22 & CLOSE>PLmn & CLOSE<PLmx &CloseDn,STOCK,double.NaN);				NTBA_X1.Name = "AA10"; 		NTBA_X1.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");							
+		var NTBA_X = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN); 				NTBA_X.Name = "AA9";		NTBA_X.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		var NTBA_X1 = IF(DALDARA==22 & CLOSE>=PLmn & CLOSE<PLmx &CloseDn,STOCK,double.NaN);				NTBA_X1.Name = "AA10"; 		NTBA_X1.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");							
 		// DALDARA 23 uses the same layout as DALDARA 22, but against the band between Tenkan and Kijun.
 		var NTBCA_X = IF(DALDARA==23 & CLOSE<MnTK & Closeup,STOCK,double.NaN); 							     NTBCA_X.Name = "AA11";		NTBCA_X.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 		var NTBCA_X1 = IF(DALDARA==23 & CLOSE<MnTK & CloseDn,STOCK,double.NaN); 							NTBCA_X1.Name = "AA12";		NTBCA_X1.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 		var NTBCA_X2 = IF(DALDARA==23 & CLOSE>=MxTK & Closeup,STOCK,double.NaN); 						    NTBCA_X2.Name = "AA13";		NTBCA_X2.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 		var NTBCA_X3 = IF(DALDARA==23 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN);							NTBCA_X3.Name = "AA14"; 	NTBCA_X3.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");	
-		var NTBCA_X4 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); 				NTBCA_X4.Name = "AA15";		NTBCA_X4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		var NTBCA_X5 = IF(DALDARA==23 & CLOSE>MnTK & CLOSE<MxTK &CloseDn,STOCK,double.NaN);				NTBCA_X5.Name = "AA16"; 	NTBCA_X5.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");										
+		var NTBCA_X4 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN); 				NTBCA_X4.Name = "AA15";		NTBCA_X4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		var NTBCA_X5 = IF(DALDARA==23 & CLOSE>=MnTK & CLOSE<MxTK &CloseDn,STOCK,double.NaN);				NTBCA_X5.Name = "AA16"; 	NTBCA_X5.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");										
 			
 			
 		SETTEXTVISIBLE(ATOP_X1,false);

@@ -133,10 +133,9 @@ namespace VALLATRO.HK
             FormulaData AA2_1 = IF((FormulaData)(DALDARA == 1) & CLOSE >= MaxMA & CloseUp, STOCK, double.NaN); AA2_1.Name = "AA3"; AA2_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA2_2 = IF((FormulaData)(DALDARA == 1) & CLOSE >= MaxMA & CloseDn, STOCK, double.NaN); AA2_2.Name = "AA4"; AA2_2.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            // Strict > MinMA and < MaxMA here, while the other bands use < MinMA and >= MaxMA, so
-            // a close exactly equal to MinMA falls in no band and that bar is not coloured.
-            FormulaData AA3_1 = IF((FormulaData)(DALDARA == 1) & CLOSE < MaxMA & CLOSE > MinMA & CloseUp, STOCK, double.NaN); AA3_1.Name = "AA5"; AA3_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA3_2 = IF((FormulaData)(DALDARA == 1) & CLOSE < MaxMA & CLOSE > MinMA & CloseDn, STOCK, double.NaN); AA3_2.Name = "AA6"; AA3_2.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
+            // Here >= MinMA and < MaxMA, so a close exactly on MinMA, below MaxMA, is gold.
+            FormulaData AA3_1 = IF((FormulaData)(DALDARA == 1) & CLOSE < MaxMA & CLOSE >= MinMA & CloseUp, STOCK, double.NaN); AA3_1.Name = "AA5"; AA3_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA3_2 = IF((FormulaData)(DALDARA == 1) & CLOSE < MaxMA & CLOSE >= MinMA & CloseDn, STOCK, double.NaN); AA3_2.Name = "AA6"; AA3_2.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData AA4_1 = IF((FormulaData)(DALDARA == 2) & CLOSE < MinMA2 & CloseUp, STOCK, double.NaN); AA4_1.Name = "AA7"; AA4_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA4_2 = IF((FormulaData)(DALDARA == 2) & CLOSE < MinMA2 & CloseDn, STOCK, double.NaN); AA4_2.Name = "AA8"; AA4_2.SetAttrs("width3,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
@@ -144,8 +143,8 @@ namespace VALLATRO.HK
             FormulaData AA5_1 = IF((FormulaData)(DALDARA == 2) & CLOSE >= MaxMA2 & CloseUp, STOCK, double.NaN); AA5_1.Name = "AA9"; AA5_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA5_2 = IF((FormulaData)(DALDARA == 2) & CLOSE >= MaxMA2 & CloseDn, STOCK, double.NaN); AA5_2.Name = "AA10"; AA5_2.SetAttrs("width3,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-            FormulaData AA6_1 = IF((FormulaData)(DALDARA == 2) & CLOSE < MaxMA2 & CLOSE > MinMA2 & CloseUp, STOCK, double.NaN); AA6_1.Name = "AA11"; AA6_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA6_2 = IF((FormulaData)(DALDARA == 2) & CLOSE < MaxMA2 & CLOSE > MinMA2 & CloseDn, STOCK, double.NaN); AA6_2.Name = "AA12"; AA6_2.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA6_1 = IF((FormulaData)(DALDARA == 2) & CLOSE < MaxMA2 & CLOSE >= MinMA2 & CloseUp, STOCK, double.NaN); AA6_1.Name = "AA11"; AA6_1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA6_2 = IF((FormulaData)(DALDARA == 2) & CLOSE < MaxMA2 & CLOSE >= MinMA2 & CloseDn, STOCK, double.NaN); AA6_2.Name = "AA12"; AA6_2.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1_1, false);
             SETTEXTVISIBLE(AA1_2, false);

@@ -645,8 +645,7 @@ namespace VALLATRO.HK
 			_AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // DALDARA 22 colours each bar by where the close sits against the pair DD and DD1. A close
-            // exactly equal to PLmn matches none of AA5 to AA10, because the middle test uses
-            // strict bounds.
+            // exactly on PLmn, below PLmx, is gold.
             FormulaData _AA5 = IF(DALDARA == 22 & CLOSE < _PLmn_4 & Closeup_30, STOCK, double.NaN);
             _AA5.Name = "AA5";
 			_AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -659,15 +658,15 @@ namespace VALLATRO.HK
             FormulaData _AA8 = IF(DALDARA == 22 & CLOSE >= _PLmx_3 & CloseDn_31, STOCK, double.NaN);
             _AA8.Name = "AA8";
 			_AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _AA9 = IF(DALDARA == 22 & CLOSE > _PLmn_4 & CLOSE < _PLmx_3 & Closeup_30, STOCK, double.NaN);
+            FormulaData _AA9 = IF(DALDARA == 22 & CLOSE >= _PLmn_4 & CLOSE < _PLmx_3 & Closeup_30, STOCK, double.NaN);
             _AA9.Name = "AA9";
 			_AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _AA10 = IF(DALDARA == 22 & CLOSE > _PLmn_4 & CLOSE < _PLmx_3 & CloseDn_31, STOCK, double.NaN);
+            FormulaData _AA10 = IF(DALDARA == 22 & CLOSE >= _PLmn_4 & CLOSE < _PLmx_3 & CloseDn_31, STOCK, double.NaN);
             _AA10.Name = "AA10";
 			_AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // DALDARA 23 applies the same three-way split to Tenkan and Kijun, through MnTK and MxTK.
-            // A close equal to MnTK is left unpainted.
+            // A close exactly on MnTK, below MxTK, is gold.
             FormulaData _AA11 = IF(DALDARA == 23 & CLOSE < _MnTK_14 & Closeup_30, STOCK, double.NaN);
             _AA11.Name = "AA11";
 			_AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -680,10 +679,10 @@ namespace VALLATRO.HK
             FormulaData _AA14 = IF(DALDARA == 23 & CLOSE >= _MxTK_15 & CloseDn_31, STOCK, double.NaN);
             _AA14.Name = "AA14";
 			_AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData _AA15 = IF(DALDARA == 23 & CLOSE > _MnTK_14 & CLOSE < _MxTK_15 & Closeup_30, STOCK, double.NaN);
+            FormulaData _AA15 = IF(DALDARA == 23 & CLOSE >= _MnTK_14 & CLOSE < _MxTK_15 & Closeup_30, STOCK, double.NaN);
             _AA15.Name = "AA15";
 			_AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData _AA16 = IF(DALDARA == 23 & CLOSE > _MnTK_14 & CLOSE < _MxTK_15 & CloseDn_31, STOCK, double.NaN);
+            FormulaData _AA16 = IF(DALDARA == 23 & CLOSE >= _MnTK_14 & CLOSE < _MxTK_15 & CloseDn_31, STOCK, double.NaN);
             _AA16.Name = "AA16";
 			_AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -637,8 +637,8 @@ namespace VALLATRO.HK
       AA4.Name = "AA4";
       AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
       // When DALDARA is 22, a close below both DD and DD1 paints red, a close at or above both paints
-      // blue, and a close strictly between them paints gold. The hollow or filled body follows the
-      // up/down close.
+      // blue, and a close between them (or on PLmn) paints gold. The hollow or filled body follows
+      // the up/down close.
       FormulaData AA5 = IF((DALDARA == 22) & (CLOSE < PLmn) & (Closeup), STOCK, double.NaN);
       AA5.Name = "AA5";
       AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -651,10 +651,10 @@ namespace VALLATRO.HK
       FormulaData AA8 = IF((DALDARA == 22) & (CLOSE >= PLmx) & (CloseDn), STOCK, double.NaN);
       AA8.Name = "AA8";
       AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA9 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
+      FormulaData AA9 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (Closeup), STOCK, double.NaN);
       AA9.Name = "AA9";
       AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA10 = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
+      FormulaData AA10 = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & (CloseDn), STOCK, double.NaN);
       AA10.Name = "AA10";
       AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       // This is the same three-way split for DALDARA 23, with MnTK and MxTK taken from Tenkan and
@@ -671,10 +671,10 @@ namespace VALLATRO.HK
       FormulaData AA14 = IF((DALDARA == 23) & (CLOSE >= MxTK) & (CloseDn), STOCK, double.NaN);
       AA14.Name = "AA14";
       AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-      FormulaData AA15 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
+      FormulaData AA15 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (Closeup), STOCK, double.NaN);
       AA15.Name = "AA15";
       AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-      FormulaData AA16 = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
+      FormulaData AA16 = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & (CloseDn), STOCK, double.NaN);
       AA16.Name = "AA16";
       AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
       SETTEXTVISIBLE(AA1, false);

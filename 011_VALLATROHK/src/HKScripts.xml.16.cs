@@ -364,9 +364,9 @@ AA4 = IF((DALDARA == 1) & Total >= REF(Total,1) & CloseDn,this.STOCK,IF((DALDARA
 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 FormulaData AA5;
 // DALDARA 22 colours bars against the pivot channel made from DD and DD1. There are three zones: below
-// PLmn, at or above PLmx, and strictly between them. A close that equals PLmn while PLmn is below
-// PLmx falls in no zone and is left uncoloured. When DD equals DD1, PLmn equals PLmx, so the
-// middle zone is empty and those bars fall only into the below or at-or-above zones.
+// PLmn, at or above PLmx, and between them (or on PLmn). A close exactly on PLmn, below PLmx, is gold.
+// When DD equals DD1, PLmn equals PLmx, so the middle zone is empty and those bars fall only into the
+// below or at-or-above zones.
 AA5 = IF((DALDARA == 22) & this.CLOSE < PLmn & Closeup,this.STOCK,double.NaN); AA5.Name = "AA5";
 #line 49 ""
 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -383,11 +383,11 @@ AA8 = IF((DALDARA == 22) & this.CLOSE >= PLmx & CloseDn,this.STOCK,double.NaN); 
 #line 52 ""
 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 FormulaData AA9;
-AA9 = IF((DALDARA == 22) & this.CLOSE > PLmn & this.CLOSE < PLmx & Closeup,this.STOCK,double.NaN); AA9.Name = "AA9";
+AA9 = IF((DALDARA == 22) & this.CLOSE >= PLmn & this.CLOSE < PLmx & Closeup,this.STOCK,double.NaN); AA9.Name = "AA9";
 #line 53 ""
 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 FormulaData AA10;
-AA10 = IF((DALDARA == 22) & this.CLOSE > PLmn & this.CLOSE < PLmx & CloseDn,this.STOCK,double.NaN); AA10.Name = "AA10";
+AA10 = IF((DALDARA == 22) & this.CLOSE >= PLmn & this.CLOSE < PLmx & CloseDn,this.STOCK,double.NaN); AA10.Name = "AA10";
 #line 54 ""
 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 FormulaData AA11;
@@ -409,11 +409,11 @@ AA14 = IF((DALDARA == 23) & this.CLOSE >= MxTK & CloseDn,this.STOCK,double.NaN);
 #line 58 ""
 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 FormulaData AA15;
-AA15 = IF((DALDARA == 23) & this.CLOSE > MnTK & this.CLOSE < MxTK & Closeup,this.STOCK,double.NaN); AA15.Name = "AA15";
+AA15 = IF((DALDARA == 23) & this.CLOSE >= MnTK & this.CLOSE < MxTK & Closeup,this.STOCK,double.NaN); AA15.Name = "AA15";
 #line 59 ""
 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 FormulaData AA16;
-AA16 = IF((DALDARA == 23) & this.CLOSE > MnTK & this.CLOSE < MxTK & CloseDn,this.STOCK,double.NaN); AA16.Name = "AA16";
+AA16 = IF((DALDARA == 23) & this.CLOSE >= MnTK & this.CLOSE < MxTK & CloseDn,this.STOCK,double.NaN); AA16.Name = "AA16";
 #line 60 ""
 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 #line 61 ""

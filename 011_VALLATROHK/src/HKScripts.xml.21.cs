@@ -315,8 +315,7 @@ namespace VALLATRO.HK
             STOCK_2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // Mode 22 grades the close against the band between DD and DD1. A close exactly on
-            // PLmn falls in none of the three branches, so that bar keeps its default colour; the
-            // same gap applies to MnTK in mode 23.
+            // PLmn, below PLmx, is gold; the same rule applies to MnTK in mode 23.
             FormulaData STOCK_4 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
             STOCK_4.Name = "AA5";
             STOCK_4.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -329,10 +328,10 @@ namespace VALLATRO.HK
             FormulaData STOCK_7 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
             STOCK_7.Name = "AA8";
             STOCK_7.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData STOCK_8 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+            FormulaData STOCK_8 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
             STOCK_8.Name = "AA9";
             STOCK_8.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData STOCK_9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+            FormulaData STOCK_9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
             STOCK_9.Name = "AA10";
             STOCK_9.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             FormulaData STOCK_10 = IF(DALDARA == 23 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
@@ -347,10 +346,10 @@ namespace VALLATRO.HK
             FormulaData STOCK_13 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
             STOCK_13.Name = "AA14";
             STOCK_13.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData STOCK_14 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+            FormulaData STOCK_14 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
             STOCK_14.Name = "AA15";
             STOCK_14.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData STOCK_15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+            FormulaData STOCK_15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
             STOCK_15.Name = "AA16";
             STOCK_15.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

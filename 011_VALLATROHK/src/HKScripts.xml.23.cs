@@ -271,9 +271,8 @@ namespace VALLATRO.HK
             var AA24 = IF((DALDARA == 4 & BSys == 0 & CloseDn),  this.STOCK,  double.NaN);
             AA24.Name = "AA24";
             AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // System 5 splits at PLmn and PLmx using a strict > and < for the gold middle zone, so
-            // a close exactly equal to PLmn gets no colour series (when PLmn < PLmx) or is
-            // gold-free; when DD equals DD1, PLmn equals PLmx and the middle zone can never match.
+            // A close exactly on PLmn, below PLmx, is gold; when DD equals DD1, PLmn equals PLmx
+            // and the middle zone can never match.
             var AA25 = IF((DALDARA == 5 & this.CLOSE < PLmn & Closeup),  this.STOCK,  double.NaN);
             AA25.Name = "AA25";
             AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -286,14 +285,14 @@ namespace VALLATRO.HK
             var AA28 = IF((DALDARA == 5 & this.CLOSE >= PLmx & CloseDn),  this.STOCK,  double.NaN);
             AA28.Name = "AA28";
             AA28.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA29 = IF((DALDARA == 5 & (this.CLOSE > PLmn & this.CLOSE < PLmx) & Closeup),  this.STOCK,  double.NaN);
+            var AA29 = IF((DALDARA == 5 & (this.CLOSE >= PLmn & this.CLOSE < PLmx) & Closeup),  this.STOCK,  double.NaN);
             AA29.Name = "AA29";
             AA29.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA30 = IF((DALDARA == 5 & (this.CLOSE > PLmn & this.CLOSE < PLmx) & CloseDn),  this.STOCK,  double.NaN);
+            var AA30 = IF((DALDARA == 5 & (this.CLOSE >= PLmn & this.CLOSE < PLmx) & CloseDn),  this.STOCK,  double.NaN);
             AA30.Name = "AA30";
             AA30.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-            // System 6 follows the same split as system 5: a close exactly equal to MnTK lies in
-            // no colour series, while a close equal to MxTK counts as blue because of the >=.
+            // A close exactly on MnTK, below MxTK, is gold, while a close equal to MxTK counts
+            // as blue because of the >=.
             var AA31 = IF((DALDARA == 6 & this.CLOSE < MnTK & Closeup),  this.STOCK,  double.NaN);
             AA31.Name = "AA31";
             AA31.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -306,10 +305,10 @@ namespace VALLATRO.HK
             var AA34 = IF((DALDARA == 6 & this.CLOSE >= MxTK & CloseDn),  this.STOCK,  double.NaN);
             AA34.Name = "AA34";
             AA34.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA35 = IF((DALDARA == 6 & (this.CLOSE > MnTK & this.CLOSE < MxTK) & Closeup),  this.STOCK,  double.NaN);
+            var AA35 = IF((DALDARA == 6 & (this.CLOSE >= MnTK & this.CLOSE < MxTK) & Closeup),  this.STOCK,  double.NaN);
             AA35.Name = "AA35";
             AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA36 = IF((DALDARA == 6 & (this.CLOSE > MnTK & this.CLOSE < MxTK) & CloseDn),  this.STOCK,  double.NaN);
+            var AA36 = IF((DALDARA == 6 & (this.CLOSE >= MnTK & this.CLOSE < MxTK) & CloseDn),  this.STOCK,  double.NaN);
             AA36.Name = "AA36";
             AA36.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             this.SETTEXTVISIBLE(AA1,  false);

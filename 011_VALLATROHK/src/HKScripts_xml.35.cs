@@ -340,15 +340,14 @@ namespace VALLATRO.HK
 
 
             // Mode 3 compares the close with the higher and lower of M1 and M2: at or above both
-            // is blue, below both is dark red, strictly between is gold.
+            // is blue, below both is dark red, between (or on Mn) is gold.
             FormulaData AA9 = IF(DALDARA == 3 & CLOSE >= Mx & CloseUp, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA10 = IF(DALDARA == 3 & CLOSE >= Mx & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA11 = IF(DALDARA == 3 & CLOSE < Mn & CloseUp, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA12 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            // A close equal to Mn while below Mx fails both the < Mn and > Mn tests, so that bar
-            // is drawn by no mode 3 series.
-            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseUp, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // A close exactly on Mn, below Mx, is gold.
+            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseUp, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             // Mode 4 ignores the close's position and colours by whether M1 is at or above M2,
             // with direction still taken from the close against the previous close.

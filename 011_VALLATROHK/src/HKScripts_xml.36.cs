@@ -110,14 +110,13 @@ namespace VALLATRO.HK
 			FormulaData CloseDn = CLOSE < REF(CLOSE,1); CloseDn.Name="CloseDn";
 			// The six painted-bar series split each bar by where its close sits relative to both
 			// filters and by its direction. With DALDARA 0 they are all NaN and the bars are not
-			// recoloured. When the two filters differ, a close exactly equal to Mn matches none of
-			// the six.
+			// recoloured. A close exactly on Mn, below Mx, is gold.
 			FormulaData AA1 = IF(DALDARA == 1 & CLOSE >= Mx & Closeup, STOCK, double.NaN); AA1.Name="AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA2= IF(DALDARA == 1 & CLOSE >= Mx & CloseDn, STOCK, double.NaN); AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			FormulaData AA3 = IF(DALDARA == 1 & CLOSE < Mn & Closeup, STOCK, double.NaN); AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA4 = IF(DALDARA == 1 & CLOSE < Mn & CloseDn, STOCK, double.NaN); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			FormulaData AA5 = IF(DALDARA == 1 & CLOSE > Mn & CLOSE < Mx & Closeup, STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA6 = IF(DALDARA == 1 & CLOSE > Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA5 = IF(DALDARA == 1 & CLOSE >= Mn & CLOSE < Mx & Closeup, STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA6 = IF(DALDARA == 1 & CLOSE >= Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);
 			SETTEXTVISIBLE(AA3,false);
@@ -185,8 +184,8 @@ namespace VALLATRO.HK
 		FormulaData AA2= IF(DALDARA == 1 & CLOSE >= Mx & CloseDn, STOCK, double.NaN); AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 		FormulaData AA3 = IF(DALDARA == 1 & CLOSE < Mn & Closeup, STOCK, double.NaN); AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 		FormulaData AA4 = IF(DALDARA == 1 & CLOSE < Mn & CloseDn, STOCK, double.NaN); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-		FormulaData AA5 = IF(DALDARA == 1 & CLOSE > Mn & CLOSE < Mx & Closeup, STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-		FormulaData AA6 = IF(DALDARA == 1 & CLOSE > Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+		FormulaData AA5 = IF(DALDARA == 1 & CLOSE >= Mn & CLOSE < Mx & Closeup, STOCK, double.NaN); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+		FormulaData AA6 = IF(DALDARA == 1 & CLOSE >= Mn & CLOSE < Mx & CloseDn, STOCK, double.NaN); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 		SETTEXTVISIBLE(AA1,false);
 		SETTEXTVISIBLE(AA2,false);
 		SETTEXTVISIBLE(AA3,false);

@@ -214,7 +214,7 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
             // DALDARA 5 compares the close against the cloud edges. It is below MnSAB in AA5/AA6, at
-            // or above MxSAB in AA7/AA8, and strictly between the two in AA9/AA10. Each pair is
+            // or above MxSAB in AA7/AA8, and between the two (or on MnSAB) in AA9/AA10. Each pair is
             // split by Closeup and CloseDn.
             FormulaData AA5 = IF((DALDARA == 5) & (CLOSE < MnSAB) & Closeup, STOCK, Double.NaN);
             AA5.Name = "AA5";
@@ -231,10 +231,10 @@ namespace VALLATRO.HK
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA9 = IF((DALDARA == 5) & (CLOSE > MnSAB) & (CLOSE < MxSAB) & Closeup, STOCK, Double.NaN);
+            FormulaData AA9 = IF((DALDARA == 5) & (CLOSE >= MnSAB) & (CLOSE < MxSAB) & Closeup, STOCK, Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA10 = IF((DALDARA == 5) & (CLOSE > MnSAB) & (CLOSE < MxSAB) & CloseDn, STOCK, Double.NaN);
+            FormulaData AA10 = IF((DALDARA == 5) & (CLOSE >= MnSAB) & (CLOSE < MxSAB) & CloseDn, STOCK, Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // DALDARA 6 repeats the DALDARA 5 layout, but against the lower and upper of Tenkan and Kijun
@@ -251,10 +251,10 @@ namespace VALLATRO.HK
             FormulaData AA14 = IF((DALDARA == 6) & (CLOSE >= MxTKAB) & CloseDn, STOCK, Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            FormulaData AA15 = IF((DALDARA == 6) & (CLOSE > MnTKAB) & (CLOSE < MxTKAB) & Closeup, STOCK, Double.NaN);
+            FormulaData AA15 = IF((DALDARA == 6) & (CLOSE >= MnTKAB) & (CLOSE < MxTKAB) & Closeup, STOCK, Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA16 = IF((DALDARA == 6) & (CLOSE > MnTKAB) & (CLOSE < MxTKAB) & CloseDn, STOCK, Double.NaN);
+            FormulaData AA16 = IF((DALDARA == 6) & (CLOSE >= MnTKAB) & (CLOSE < MxTKAB) & CloseDn, STOCK, Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

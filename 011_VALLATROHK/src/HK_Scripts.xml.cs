@@ -622,9 +622,8 @@ namespace VALLATRO.HK
                 AA4.Name = "AA4";
                 AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
                 // In mode 2, the close is compared with the DD/DD1 pair. Below PLmn paints red, at
-                // or above PLmx paints blue, and strictly between the two paints gold. A close
-                // exactly equal to PLmn but below PLmx matches none of these, so no coloured bar
-                // is drawn for it.
+                // or above PLmx paints blue, and between the two (or on PLmn) paints gold. A close
+                // exactly on PLmn, below PLmx, is gold.
                 var AA5 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
                 AA5.Name = "AA5";
                 AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -637,16 +636,16 @@ namespace VALLATRO.HK
                 var AA8 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
                 AA8.Name = "AA8";
                 AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-                var AA9 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK,
+                var AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK,
                         double.NaN);
                 AA9.Name = "AA9";
                 AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-                var AA10 = IF(DALDARA == 2 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK,
+                var AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK,
                         double.NaN);
                 AA10.Name = "AA10";
                 AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
                 // Mode 3 applies the same three-way split to the Tenkan/Kijun pair, using MnTK and
-                // MxTK. A close exactly on MnTK, while below MxTK, is likewise left uncoloured.
+                // MxTK. A close exactly on MnTK, below MxTK, is gold.
                 var AA11 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK,
                         double.NaN);
                 AA11.Name = "AA11";
@@ -663,11 +662,11 @@ namespace VALLATRO.HK
                         double.NaN);
                 AA14.Name = "AA14";
                 AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-                var AA15 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK &
+                var AA15 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK &
                         Closeup, STOCK, double.NaN);
                 AA15.Name = "AA15";
                 AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-                var AA16 = IF(DALDARA == 3 & CLOSE > MnTK & CLOSE < MxTK &
+                var AA16 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK &
                         CloseDn, STOCK, double.NaN);
                 AA16.Name = "AA16";
                 AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");

@@ -107,14 +107,14 @@ namespace VALLATRO.HK
             FormulaData AA8 = IF(DALDARA == 2 & CLOSE < M2 & dnstk, STOCK, double.NaN); AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
             // Mode 3 compares against both fast averages: above the higher of M1 and M2 is blue,
-            // below the lower is dark red, and strictly between them is gold. A close exactly
-            // equal to Mn matches none of these six and draws no coloured bar.
+            // below the lower is dark red, and between them (or on Mn) is gold. A close exactly
+            // on Mn, below Mx, is gold.
             FormulaData AA9 = IF(DALDARA == 3 & CLOSE >= Mx & upstk, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA10 = IF(DALDARA == 3 & CLOSE >= Mx & dnstk, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
             FormulaData AA11 = IF(DALDARA == 3 & CLOSE < Mn & upstk, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
             FormulaData AA12 = IF(DALDARA == 3 & CLOSE < Mn & dnstk, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & upstk, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE > Mn & dnstk, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            FormulaData AA13 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & upstk, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            FormulaData AA14 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & dnstk, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             FormulaData AA15 = IF(DALDARA == 4 & M1 >= M2 & upstk, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             FormulaData AA16 = IF(DALDARA == 4 & M1 >= M2 & dnstk, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");

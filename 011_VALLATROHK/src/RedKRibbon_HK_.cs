@@ -489,8 +489,7 @@ namespace VALLATRO.HK
             CloseDn.Name = "CloseDn";
 
             // Only one of the six bar series is non-NaN on a given bar, so each bar is drawn once
-            // in one style. A close exactly equal to MN while below MX matches none of them, so
-            // that bar is not recoloured.
+            // in one style. A close exactly on MN, below MX, is gold.
             var AA1 = IF((DALDARA == 1) & CLOSE < MN & Closeup, STOCK, Double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width3,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -509,11 +508,11 @@ namespace VALLATRO.HK
 
             // Both in-between cases use the same gold brush, so the close direction does not
             // change the colour inside the zone.
-            var AA5 = IF((DALDARA == 1) & CLOSE < MX & CLOSE > MN & Closeup, STOCK, Double.NaN);
+            var AA5 = IF((DALDARA == 1) & CLOSE < MX & CLOSE >= MN & Closeup, STOCK, Double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 
-            var AA6 = IF((DALDARA == 1) & CLOSE < MX & CLOSE > MN & CloseDn, STOCK, Double.NaN);
+            var AA6 = IF((DALDARA == 1) & CLOSE < MX & CLOSE >= MN & CloseDn, STOCK, Double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width3,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -476,7 +476,7 @@ namespace VALLATRO.HK
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
             // PLmn and PLmx are taken from DD before its bar shift is reapplied. A close exactly
-            // equal to PLmn matches none of AA5, AA6, AA9 or AA10, so that bar gets no colour.
+            // on PLmn, below PLmx, is gold.
             FormulaData AA5=IF((DALDARA == 22) & CLOSE < PLmn & Closeup, STOCK, double.NaN);    AA5.Name= "AA5";          
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -489,12 +489,12 @@ namespace VALLATRO.HK
             FormulaData AA8=IF((DALDARA == 22) & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);   AA8.Name= "AA8";          
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            // The middle case uses strict bounds on both sides, while the upper case includes
-            // PLmx. A close at PLmx therefore shows blue, not gold.
-            FormulaData AA9=IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);    AA9.Name= "AA9";          
+            // , while the upper case includes PLmx. A close at PLmx therefore shows blue, not
+            // gold.
+            FormulaData AA9=IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);    AA9.Name= "AA9";          
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA10=IF((DALDARA == 22) & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);       AA10.Name= "AA10";          
+            FormulaData AA10=IF((DALDARA == 22) & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);       AA10.Name= "AA10";          
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             //====CLOUD
@@ -505,18 +505,18 @@ namespace VALLATRO.HK
             FormulaData AA12=IF((DALDARA == 23) & CLOSE < MnTK & CloseDn, STOCK, double.NaN);    AA12.Name= "AA12";          
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-            // These follow the same rules as AA5 to AA10, using MnTK and MxTK. A close equal to
-            // MnTK gets no colour.
+            // These follow the same rules as AA5 to AA10, using MnTK and MxTK. A close exactly
+            // on MnTK, below MxTK, is gold.
             FormulaData AA13=IF((DALDARA == 23) & CLOSE >= MxTK & Closeup, STOCK, double.NaN);   AA13.Name= "AA13";          
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 
             FormulaData AA14=IF((DALDARA == 23) & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);   AA14.Name= "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData AA15=IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);       AA15.Name= "AA15";
+            FormulaData AA15=IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);       AA15.Name= "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData AA16=IF((DALDARA == 23) & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);       AA16.Name= "AA16";
+            FormulaData AA16=IF((DALDARA == 23) & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);       AA16.Name= "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
             SETTEXTVISIBLE(AA1,false);

@@ -388,9 +388,9 @@ namespace VALLATRO.HK
 
 
 
-			// Mode 3 has a neutral zone: a close strictly between Mn and Mx is gold. A close
-			// exactly equal to Mn falls into none of the mode 3 series and is left uncoloured.
-			FormulaData AA13 = IF((DALDARA==3) & (CLOSE < Mx) & (CLOSE > Mn) & Closeup, STOCK, double.NaN);
+			// Mode 3 has a neutral zone: a close between Mn and Mx (or on Mn) is gold. A close
+			// exactly on Mn, below Mx, is gold.
+			FormulaData AA13 = IF((DALDARA==3) & (CLOSE < Mx) & (CLOSE >= Mn) & Closeup, STOCK, double.NaN);
 
 			AA13.Name="AA13";
 
@@ -398,7 +398,7 @@ namespace VALLATRO.HK
 
 
 
-			FormulaData AA14 = IF((DALDARA==3) & (CLOSE < Mx) & (CLOSE > Mn) & CloseDn, STOCK, double.NaN);
+			FormulaData AA14 = IF((DALDARA==3) & (CLOSE < Mx) & (CLOSE >= Mn) & CloseDn, STOCK, double.NaN);
 
 			AA14.Name="AA14";
 

@@ -715,19 +715,18 @@ namespace VALLATRO.HK {
             // Reaching PLmx counts as above, because the test is >=.
             AA7               = IF((DALDARA == 22) & (CLOSE >= PLmx) & Closeup, STOCK, double.NaN); AA7.Name   = "AA7";      AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             AA8               = IF((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN); AA8.Name   = "AA8";      AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            // Only a close strictly between the two pivot values paints gold. A close exactly
-            // equal to PLmn, with PLmn below PLmx, matches none of the mode 22 tests and stays
-            // unpainted.
-            AA9               = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA10              = IF((DALDARA == 22) & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            // Only a close between the two pivot values (or on PLmn) paints gold. A close
+            // exactly on PLmn, below PLmx, is gold.
+            AA9               = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            AA10              = IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // Mode 23 repeats the mode 22 layout using MnTK and MxTK. Equality with MnTK likewise
             // paints nothing unless MnTK equals MxTK.
             AA11              = IF((DALDARA == 23) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN); AA11.Name  = "AA11";     AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
             AA12              = IF((DALDARA == 23) & (CLOSE < MnTK) & CloseDn, STOCK, double.NaN); AA12.Name  = "AA12";     AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
             AA13              = IF((DALDARA == 23) & (CLOSE >= MxTK) & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
             AA14              = IF((DALDARA == 23) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            AA15              = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            AA16              = IF((DALDARA == 23) & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+            AA15              = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+            AA16              = IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // The text labels of the sixteen colouring series are hidden.
             SETTEXTVISIBLE(AA1, false);
             SETTEXTVISIBLE(AA2, false);

@@ -338,7 +338,7 @@ public class DALDARA_HK_OB20_DEMA_vs_TEMA_5_Thru_100_IC_BB60_PL_Dots : FormulaBa
         AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
         // Mode 22 colors against the pivot lines. Red means below PLmn, blue means at or above
-        // PLmx, gold means strictly between.
+        // PLmx, gold means between (or on PLmn).
         var AA5 = IF(DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
         AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
@@ -351,13 +351,12 @@ public class DALDARA_HK_OB20_DEMA_vs_TEMA_5_Thru_100_IC_BB60_PL_Dots : FormulaBa
         var AA8 = IF(DALDARA == 22 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
         AA8.Name = "AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-        // Both bounds are strict. When PLmn < PLmx, a close exactly equal to PLmn matches none of
-        // AA5 to AA10 and is left uncolored. When PLmn equals PLmx, a close at that value goes to
-        // AA7 or AA8.
-        var AA9 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+        // A close exactly on PLmn, below PLmx, is gold. When PLmn equals PLmx, a close at that
+        // value goes to AA7 or AA8.
+        var AA9 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
         AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-        var AA10 = IF(DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+        var AA10 = IF(DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
         AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         // Mode 23 uses the same red, blue and gold scheme as mode 22, but against MnTK and MxTK.
@@ -372,12 +371,11 @@ public class DALDARA_HK_OB20_DEMA_vs_TEMA_5_Thru_100_IC_BB60_PL_Dots : FormulaBa
 
         var AA14 = IF(DALDARA == 23 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
         AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        // Strict bounds again, so a close equal to MnTK, with Tenkan and Kijun apart, gets no
-        // color in mode 23.
-        var AA15 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+        // A close exactly on MnTK, below MxTK, is gold in mode 23.
+        var AA15 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
         AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-        var AA16 = IF(DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+        var AA16 = IF(DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
         AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
         SETTEXTVISIBLE(AA1, false);

@@ -391,9 +391,8 @@ namespace VALLATRO.HK
 			aa4.Name = "AA4";
 			aa4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 places the close against the DD/DD1 band. Below the lower line is red, at or
-			// above the upper line is blue, and strictly between is gold. A close exactly equal to
-			// plMin matches none of the three, and if the lines are equal a close on them goes to
-			// the blue case.
+			// above the upper line is blue, and between (or on the lower line) is gold. A close
+			// exactly on plMin, below plMax, is gold.
 			FormulaData aa5 = IF(DALDARA == 22d & CLOSE < plMin & closeUp, STOCK, double.NaN);
 			aa5.Name = "AA5";
 			aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -406,10 +405,10 @@ namespace VALLATRO.HK
 			FormulaData aa8 = IF(DALDARA == 22d & CLOSE >= plMax & closeDn, STOCK, double.NaN);
 			aa8.Name = "AA8";
 			aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData aa9 = IF(DALDARA == 22d & CLOSE > plMin & CLOSE < plMax & closeUp, STOCK, double.NaN);
+			FormulaData aa9 = IF(DALDARA == 22d & CLOSE >= plMin & CLOSE < plMax & closeUp, STOCK, double.NaN);
 			aa9.Name = "AA9";
 			aa9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aa10 = IF(DALDARA == 22d & CLOSE > plMin & CLOSE < plMax & closeDn, STOCK, double.NaN);
+			FormulaData aa10 = IF(DALDARA == 22d & CLOSE >= plMin & CLOSE < plMax & closeDn, STOCK, double.NaN);
 			aa10.Name = "AA10";
 			aa10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// Mode 23 uses the same three-way split against the Tenkan/Kijun band, with the same
@@ -426,10 +425,10 @@ namespace VALLATRO.HK
 			FormulaData aa14 = IF(DALDARA == 23d & CLOSE >= mxTK & closeDn, STOCK, double.NaN);
 			aa14.Name = "AA14";
 			aa14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData aa15 = IF(DALDARA == 23d & CLOSE > mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
+			FormulaData aa15 = IF(DALDARA == 23d & CLOSE >= mnTK & CLOSE < mxTK & closeUp, STOCK, double.NaN);
 			aa15.Name = "AA15";
 			aa15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData aa16 = IF(DALDARA == 23d & CLOSE > mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
+			FormulaData aa16 = IF(DALDARA == 23d & CLOSE >= mnTK & CLOSE < mxTK & closeDn, STOCK, double.NaN);
 			aa16.Name = "AA16";
 			aa16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			// The coloured bar series are drawn without value text. Most hold NaN on bars outside

@@ -714,8 +714,7 @@ namespace VALLATRO.HK {
 				AA6.Name = "AA8";
 				AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// Mode 22 classes the close against the pair of shifted 3-bar averages. A close
-			// exactly equal to PLmn while PLmn is below PLmx meets none of the three tests and
-			// draws no candle.
+			// exactly on PLmn, below PLmx, is gold.
 			var AA17 = IF((DALDARA == 22 & (CLOSE < PLmn) & Closeup),STOCK,double.NaN);
 				AA17.Name = "AA17";
 				AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -728,14 +727,14 @@ namespace VALLATRO.HK {
 			var AA20 = IF((DALDARA == 22 & (CLOSE >= PLmx) & CloseDn),STOCK,double.NaN);
 				AA20.Name = "AA20";
 				AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA7 = IF((DALDARA == 22 & (CLOSE > PLmn) & (CLOSE < PLmx) & Closeup),STOCK,double.NaN);
+			var AA7 = IF((DALDARA == 22 & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup),STOCK,double.NaN);
 				AA7.Name = "AA9";
 				AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA8 = IF((DALDARA == 22 & (CLOSE > PLmn) & (CLOSE < PLmx) & CloseDn),STOCK,double.NaN);
+			var AA8 = IF((DALDARA == 22 & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn),STOCK,double.NaN);
 				AA8.Name = "AA10";
 				AA8.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-			// Mode 23 does the same against Tenkan and Kijun. A close exactly at MnTK, with MnTK
-			// below MxTK, draws no candle.
+			// Mode 23 does the same against Tenkan and Kijun. A close exactly on MnTK, below
+			// MxTK, is gold.
 			var AA11 = IF((DALDARA == 23 & (CLOSE < MnTK) & Closeup),STOCK,double.NaN);
 				AA11.Name = "AA11";
 				AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -748,10 +747,10 @@ namespace VALLATRO.HK {
 			var AA14 = IF((DALDARA == 23 & (CLOSE >= MxTK) & CloseDn),STOCK,double.NaN);
 				AA14.Name = "AA14";
 				AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			var AA15 = IF((DALDARA == 23 & (CLOSE > MnTK) & (CLOSE < MxTK) & Closeup),STOCK,double.NaN);
+			var AA15 = IF((DALDARA == 23 & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup),STOCK,double.NaN);
 				AA15.Name = "AA15";
 				AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			var AA16 = IF((DALDARA == 23 & (CLOSE > MnTK) & (CLOSE < MxTK) & CloseDn),STOCK,double.NaN);
+			var AA16 = IF((DALDARA == 23 & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn),STOCK,double.NaN);
 				AA16.Name = "AA16";
 				AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			SETTEXTVISIBLE( AA9 , false ) ;

@@ -230,9 +230,8 @@ namespace VALLATRO
 			CloseDn.Name = "CloseDn";
 
 			// The six AA series split bars by zone and direction. The zones are below MN, at or
-			// above MX, and strictly between them, and each is split into up or down. A close
-			// exactly equal to MN, with MN below MX, matches none of the zones, so that bar is not
-			// recoloured. DALDARA set to 0 turns all six series off.
+			// above MX, and between them (or on MN), and each is split into up or down. A close
+			// exactly on MN, below MX, is gold. DALDARA set to 0 turns all six series off.
 			FormulaData AA1 = IF(DALDARA == 1 & CLOSE < MN & Closeup, STOCK, NaN);
 			AA1.Name = "AA1";
 			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
@@ -251,11 +250,11 @@ namespace VALLATRO
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MX & CLOSE > MN & Closeup, STOCK, NaN);
+			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MX & CLOSE >= MN & Closeup, STOCK, NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MX & CLOSE > MN & CloseDn, STOCK, NaN);
+			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MX & CLOSE >= MN & CloseDn, STOCK, NaN);
 			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -577,11 +576,11 @@ namespace VALLATRO
 			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
 
-			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MX & CLOSE > MN & Closeup, STOCK, NaN);
+			FormulaData AA5 = IF(DALDARA == 1 & CLOSE < MX & CLOSE >= MN & Closeup, STOCK, NaN);
 			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MX & CLOSE > MN & CloseDn, STOCK, NaN);
+			FormulaData AA6 = IF(DALDARA == 1 & CLOSE < MX & CLOSE >= MN & CloseDn, STOCK, NaN);
 			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

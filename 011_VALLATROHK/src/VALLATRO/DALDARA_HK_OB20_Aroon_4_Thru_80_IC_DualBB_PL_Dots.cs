@@ -478,9 +478,8 @@ AA4.Name = "AA4";
 AA4.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 FormulaData AA5;
-// A close exactly equal to PLmn matches none of AA5 to AA10, so that bar gets no colouring in mode
-// 22. The same holds in mode 23 for a close equal to MnTK. A close equal to PLmx or MxTK counts as
-// above.
+// A close exactly on PLmn, below PLmx, is gold in mode 22. The same holds in mode 23 for a close
+// equal to MnTK. A close equal to PLmx or MxTK counts as above.
 AA5 = IF (DALDARA == 22 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
 AA5.Name = "AA5";
 AA5.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -501,12 +500,12 @@ AA8.Name = "AA8";
 AA8.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 FormulaData AA9;
-AA9 = IF (DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+AA9 = IF (DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
 AA9.Name = "AA9";
 AA9.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 FormulaData AA10;
-AA10 = IF (DALDARA == 22 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+AA10 = IF (DALDARA == 22 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
 AA10.Name = "AA10";
 AA10.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
@@ -531,12 +530,12 @@ AA14.Name = "AA14";
 AA14.SetAttrs ("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 FormulaData AA15;
-AA15 = IF (DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
+AA15 = IF (DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
 AA15.Name = "AA15";
 AA15.SetAttrs ("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
 FormulaData AA16;
-AA16 = IF (DALDARA == 23 & CLOSE > MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
+AA16 = IF (DALDARA == 23 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
 AA16.Name = "AA16";
 AA16.SetAttrs ("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

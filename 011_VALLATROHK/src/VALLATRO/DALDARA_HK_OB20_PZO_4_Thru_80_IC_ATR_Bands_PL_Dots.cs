@@ -301,8 +301,8 @@ namespace VALLATRO
                 FormulaData F88 = IF(DALDARA == 1 & F81 >= REF(F81, 1) & F84, STOCK, IF(DALDARA == 2 & F61 == 1 & F84, STOCK, IF(DALDARA == 3 & F62 == 1 & F84, STOCK, IF(DALDARA == 4 & F63 == 1 & F84, STOCK, IF(DALDARA == 5 & F64 == 1 & F84, STOCK, IF(DALDARA == 6 & F65 == 1 & F84, STOCK, IF(DALDARA == 7 & F66 == 1 & F84, STOCK, IF(DALDARA == 8 & F67 == 1 & F84, STOCK, IF(DALDARA == 9 & F68 == 1 & F84, STOCK, IF(DALDARA == 10 & F69 == 1 & F84, STOCK, IF(DALDARA == 11 & F70 == 1 & F84, STOCK, IF(DALDARA == 12 & F71 == 1 & F84, STOCK, IF(DALDARA == 13 & F72 == 1 & F84, STOCK, IF(DALDARA == 14 & F73 == 1 & F84, STOCK, IF(DALDARA == 15 & F74 == 1 & F84, STOCK, IF(DALDARA == 16 & F75 == 1 & F84, STOCK, IF(DALDARA == 17 & F76 == 1 & F84, STOCK, IF(DALDARA == 18 & F77 == 1 & F84, STOCK, IF(DALDARA == 19 & F78 == 1 & F84, STOCK, IF(DALDARA == 20 & F79 == 1 & F84, STOCK, IF(DALDARA == 21 & F80 == 1 & F84, STOCK, double.NaN)))))))))))))))))))));
                 F88.Name = "AA4";
                 F88.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-                // DALDARA 22 colours bars by the close against the DD/DD1 span. A close exactly equal
-                // to PLmn matches none of the three conditions and is left uncoloured.
+                // DALDARA 22 colours bars by the close against the DD/DD1 span. A close exactly on
+                // PLmn, below PLmx, is gold.
                 FormulaData F89 = IF(DALDARA == 22 & CLOSE < F37 & F83, STOCK, double.NaN);
                 F89.Name = "AA5";
                 F89.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -315,14 +315,14 @@ namespace VALLATRO
                 FormulaData F92 = IF(DALDARA == 22 & CLOSE >= F36 & F84, STOCK, double.NaN);
                 F92.Name = "AA8";
                 F92.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-                FormulaData F93 = IF(DALDARA == 22 & CLOSE > F37 & CLOSE < F36 & F83, STOCK, double.NaN);
+                FormulaData F93 = IF(DALDARA == 22 & CLOSE >= F37 & CLOSE < F36 & F83, STOCK, double.NaN);
                 F93.Name = "AA9";
                 F93.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-                FormulaData F94 = IF(DALDARA == 22 & CLOSE > F37 & CLOSE < F36 & F84, STOCK, double.NaN);
+                FormulaData F94 = IF(DALDARA == 22 & CLOSE >= F37 & CLOSE < F36 & F84, STOCK, double.NaN);
                 F94.Name = "AA10";
                 F94.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
                 // DALDARA 23 applies the same three-way test against MnTK and MxTK, the Tenkan/Kijun
-                // range. A close exactly equal to MnTK is left uncoloured.
+                // range. A close exactly on MnTK, below MxTK, is gold.
                 FormulaData F95 = IF(DALDARA == 23 & CLOSE < F17 & F83, STOCK, double.NaN);
                 F95.Name = "AA11";
                 F95.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -335,10 +335,10 @@ namespace VALLATRO
                 FormulaData F98 = IF(DALDARA == 23 & CLOSE >= F18 & F84, STOCK, double.NaN);
                 F98.Name = "AA14";
                 F98.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-                FormulaData F99 = IF(DALDARA == 23 & CLOSE > F17 & CLOSE < F18 & F83, STOCK, double.NaN);
+                FormulaData F99 = IF(DALDARA == 23 & CLOSE >= F17 & CLOSE < F18 & F83, STOCK, double.NaN);
                 F99.Name = "AA15";
                 F99.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-                FormulaData F100 = IF(DALDARA == 23 & CLOSE > F17 & CLOSE < F18 & F84, STOCK, double.NaN);
+                FormulaData F100 = IF(DALDARA == 23 & CLOSE >= F17 & CLOSE < F18 & F84, STOCK, double.NaN);
                 F100.Name = "AA16";
                 F100.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
                 // END PZO Total

@@ -736,8 +736,8 @@ FormulaData AA33=IF(DALDARA==3 & Con1==-1 & Con2==1 & Closeup,STOCK,double.NaN);
 FormulaData AA34=IF(DALDARA==3 & Con1==-1 & Con2==1 & CloseDn,STOCK,double.NaN);
  AA34.Name="AA34";
  AA34.SetAttrs("width2,MONOSTOCK,BRUSHMagenta,COLORMagenta");
-// Mode 4 uses < PLmn, >= PLmx and a strict interval between them. A close exactly equal to PLmn
-// while below PLmx matches none of the three, so that bar stays uncoloured.
+// Mode 4 uses < PLmn, >= PLmx and >= PLmn with < PLmx between them. A close exactly on PLmn,
+// below PLmx, is gold.
 FormulaData AA35=IF(DALDARA==4 & CLOSE<PLmn & Closeup,STOCK,double.NaN);
  AA35.Name="AA35";
  AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -750,14 +750,14 @@ FormulaData AA37=IF(DALDARA==4 & CLOSE>=PLmx & Closeup,STOCK,double.NaN);
 FormulaData AA38=IF(DALDARA==4 & CLOSE>=PLmx & CloseDn,STOCK,double.NaN);
  AA38.Name="AA38";
  AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA39=IF(DALDARA==4 & CLOSE>PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
+FormulaData AA39=IF(DALDARA==4 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,double.NaN);
  AA39.Name="AA39";
  AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA40=IF(DALDARA==4 & CLOSE>PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
+FormulaData AA40=IF(DALDARA==4 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,double.NaN);
  AA40.Name="AA40";
  AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-// Mode 5 applies the same three-way test against the Tenkan/Kijun range. A close exactly equal to
-// MnTK while below MxTK is uncoloured.
+// Mode 5 applies the same three-way test against the Tenkan/Kijun range. A close exactly on MnTK,
+// below MxTK, is gold.
 FormulaData AA41=IF(DALDARA==5 & CLOSE<MnTK  & Closeup,STOCK,double.NaN);
  AA41.Name="AA41";
  AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -770,10 +770,10 @@ FormulaData AA43=IF(DALDARA==5 & CLOSE>=MxTK & Closeup,STOCK,double.NaN);
 FormulaData AA44=IF(DALDARA==5 & CLOSE>=MxTK & CloseDn,STOCK,double.NaN);
  AA44.Name="AA44";
  AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-FormulaData AA45=IF(DALDARA==5 & CLOSE>MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
+FormulaData AA45=IF(DALDARA==5 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,double.NaN);
  AA45.Name="AA45";
  AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-FormulaData AA46=IF(DALDARA==5 & CLOSE>MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
+FormulaData AA46=IF(DALDARA==5 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,double.NaN);
  AA46.Name="AA46";
  AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 // Mode 6 colours by the sign of TotalIC. A score of 0, which includes every tie, counts as

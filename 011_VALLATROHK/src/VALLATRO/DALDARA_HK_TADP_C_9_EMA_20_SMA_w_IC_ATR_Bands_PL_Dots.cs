@@ -1070,7 +1070,7 @@ namespace VALLATRO
                 AA34.SetAttrs("width2,MONOSTOCK,BRUSHMagenta,COLORMagenta");
  
                 // View 4 uses the pivot corridor alone. It uses the same bounds as Con1: below
-                // PLmn, at or above PLmx, and strictly in between.
+                // PLmn, at or above PLmx, and in between (or on PLmn).
                 AA35 = IF(DALDARA == 4 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
                 AA35.Name = "AA35";
                 AA35.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1087,16 +1087,16 @@ namespace VALLATRO
                 AA38.Name = "AA38";
                 AA38.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
  
-                AA39 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
+                AA39 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
                 AA39.Name = "AA39";
                 AA39.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold"); //gold
  
-                AA40 = IF(DALDARA == 4 & CLOSE > PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
+                AA40 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
                 AA40.Name = "AA40";
                 AA40.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); //gold
  
                 // View 5 places the close against the Tenkan/Kijun pair: below MnTK, at or above
-                // MxTK, and strictly in between.
+                // MxTK, and in between (or on MnTK).
                 AA41 = IF(DALDARA == 5 & CLOSE < MNTK & Closeup, STOCK, double.NaN);
                 AA41.Name = "AA41";
                 AA41.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
@@ -1113,11 +1113,11 @@ namespace VALLATRO
                 AA44.Name = "AA44";
                 AA44.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
  
-                AA45 = IF(DALDARA == 5 & CLOSE > MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
+                AA45 = IF(DALDARA == 5 & CLOSE >= MNTK & CLOSE < MXTK & Closeup, STOCK, double.NaN);
                 AA45.Name = "AA45";
                 AA45.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
   
-                AA46 = IF(DALDARA == 5 & CLOSE > MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
+                AA46 = IF(DALDARA == 5 & CLOSE >= MNTK & CLOSE < MXTK & CloseDn, STOCK, double.NaN);
                 AA46.Name = "AA46";
                 AA46.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
  
