@@ -63,6 +63,8 @@ namespace JalveVel.Reports {
 				// Add TradeSimulationSummary worksheet
 
 				foreach (bool inSample in new[] { true, false }) {
+				DateTime windowFrom = inSample ? inSampleStarts[i] : outSampleStarts[i];
+				DateTime windowTo = inSample ? inSampleEnds[i] : outSampleEnds[i];
 				IWorkbook tradeSimWorkbook = ExcelReportsHelper.OpenTemplateViaStream(PathResolver.SystemTemplateTradeSimulationBatch);
 				// This local shadows the field of the same name. Reads through
 				// this.templateWrapper still reach the walk-forward template.
@@ -73,8 +75,8 @@ namespace JalveVel.Reports {
 				// Override dates so the batch is limited to this window instead of its own
 				// configured range.
 				templateWrapper.IsOverrideDates = true;
-				templateWrapper.From = inSample ? inSampleStarts[i] : outSampleStarts[i];
-				templateWrapper.To = inSample ? inSampleEnds[i] : outSampleEnds[i];
+				templateWrapper.From = windowFrom;
+				templateWrapper.To = windowTo;
 
 				TSBatchTask tradeSimulationTask = new TSBatchTask(tradeSimWorkbook);
 				tradeSimulationTask.inclusionSymbols = inclusionSymbols;
@@ -83,8 +85,7 @@ namespace JalveVel.Reports {
 				// line.
 				tradeSimulationTask.TaskStart(this.progress); // will start background worker and wait for it to finish
 
-				reportTradeSimBatchResults(tradeSimulationTask.ReportFilename, inSample, i,
-					inSample ? inSampleStarts[i] : outSampleStarts[i], inSample ? inSampleEnds[i] : outSampleEnds[i]);
+				reportTradeSimBatchResults(tradeSimulationTask.ReportFilename, inSample, i, windowFrom, windowTo);
 				}
 			}
 
