@@ -58,15 +58,15 @@ namespace JalveVel.Controls
                 // new symbol's rows; if the symbol is absent, the ER_SERIES names keep their
                 // previous target.
                 SetDateRangeName(rankWorksheet, "ER_DATE1");
-                SetSeriesRangeName(rankWorksheet, symbol, "ER_SERIES1");
+                bool rankHasSymbol = SetSeriesRangeName(rankWorksheet, symbol, "ER_SERIES1");
                 SetDateRangeName(dataWorksheet, "ER_DATE2");
-                SetSeriesRangeName(dataWorksheet, symbol, "ER_SERIES2");
+                bool dataHasSymbol = SetSeriesRangeName(dataWorksheet, symbol, "ER_SERIES2");
                 IChart chart = chartWorksheet.Shapes[0].Chart;
                 DataManagerBase manager = SymbolListManager.Instance.CurrentSymbolListViewNode?.SymbolList?.GetDataManager();
                 Edge.BarSeries barSeries = manager?.GetBarSeries(symbol);
                 // Without a bar series from the current symbol list's data manager, the names are
                 // updated but the chart is left unchanged.
-                if (barSeries != null && HasSymbolRow(rankWorksheet, symbol) && HasSymbolRow(dataWorksheet, symbol))
+                if (barSeries != null && rankHasSymbol && dataHasSymbol)
                 {
                     string symbolName = barSeries.Name;
                     chart.ChartTitle.Text = string.Format("{0}, {1}", symbol, symbolName);
@@ -97,19 +97,10 @@ namespace JalveVel.Controls
             }
         }
 
-        private static bool HasSymbolRow(IWorksheet worksheet, string symbol)
-        {
-            IRange column = ExcelReportsHelper.GetWorksheetSymbolColRange(worksheet);
-            IRange fill = ExcelReportsHelper.GetDataFillRange(worksheet);
-            if (column == null || fill == null)
-            {
-                return false;
-            }
-            IRange range = column[fill.Row, 0, fill.Row + fill.RowCount - 1, 0];
-            return range != null && range.Find(symbol, null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false) != null;
-        }
-
-        public static void SetSeriesRangeName(IWorksheet worksheet, string symbol, string name)
+        /// <summary>
+        /// Tells whether the symbol has a row, whose range then became the named series.
+        /// </summary>
+        public static bool SetSeriesRangeName(IWorksheet worksheet, string symbol, string name)
         {
             IRange column = ExcelReportsHelper.GetWorksheetSymbolColRange(worksheet);
             IRange fill = ExcelReportsHelper.GetDataFillRange(worksheet);
@@ -129,9 +120,11 @@ namespace JalveVel.Controls
                         // The absolute address includes the sheet name, so the workbook-level name
                         // resolves from any sheet.
                         worksheet.Workbook.Names.Add(name, "=" + dataRange.GetAddress(true, true, ReferenceStyle.A1, true, null));
+                        return true;
                     }
                 }
             }
+            return false;
         }
 
         public static void SetDateRangeName(IWorksheet worksheet, string name)
