@@ -299,12 +299,14 @@ namespace JalveVel.UI
 
             // Step 3: If exit-event mode is selected, ensure an exit scan exists.
             // Scripted stop/target levels are part of the entry result, not an exit scan.
+            bool exitScanChecked = false;
             if (settings.ExitType == TradeExitCondition.ExitEvent)
             {
                 // When the entry events already carry scripted exit levels, the exit scan is
                 // skipped entirely, even if exit selectors are configured.
                 bool scriptConfiguredLevels = tradeSimModule.TradeSimulationStrategy.EntryScanInfo?
                     .Events?.ContainsScriptedExitEvents() == true;
+                exitScanChecked = !scriptConfiguredLevels;
 
                 // NeedsExitScan is evaluated only when the entry result has no scripted levels, so
                 // no exit fingerprint is built otherwise.
@@ -403,7 +405,7 @@ namespace JalveVel.UI
             }
 
             // Record fingerprints now so a subsequent run with the same criteria skips the scan step.
-            RecordScanFingerprints(entriesAndExitsTab);
+            RecordScanFingerprints(entriesAndExitsTab, exitScanChecked);
 
             Stopwatch watch = Stopwatch.StartNew();
             try
@@ -972,14 +974,12 @@ namespace JalveVel.UI
             return current != _lastExitScanFingerprint;
         }
 
-        private void RecordScanFingerprints(EntriesAndExitsUserControl entriesAndExitsTab)
+        private void RecordScanFingerprints(EntriesAndExitsUserControl entriesAndExitsTab, bool exitScanChecked)
         {
             // The exit fingerprint is stored only when this run checked the exit scan (exit-event
             // mode without scripted exit levels), so it always describes the exit events present.
             _lastEntryScanFingerprint = BuildScanFingerprint(entriesAndExitsTab.EventDesignerEntry, entriesAndExitsTab);
-            var strategy = tradeSimModule.TradeSimulationStrategy;
-            if (strategy.TradeSimulationSettings?.ExitType == TradeExitCondition.ExitEvent
-                && strategy.EntryScanInfo?.Events?.ContainsScriptedExitEvents() != true)
+            if (exitScanChecked)
                 _lastExitScanFingerprint  = BuildScanFingerprint(entriesAndExitsTab.EventDesignerExit,  entriesAndExitsTab);
         }
 
