@@ -19,7 +19,6 @@ namespace VALLATRO.Scan
             var K = KAMA(C, N, FASTPERIOD, SLOWPERIOD);
             K.Name = "K";
 
-
             // Arguments reversed from the cross-up scan, so the event marks KAMA moving from above
             // to below AMA.
             var Event = CROSS(A, K);
