@@ -313,7 +313,7 @@ namespace JalveVel.Tests
         static System.Drawing.Point inCell(WorkbookViewerUserControl shown, string address)
         {
             var grid = canvas(shown);
-            var p = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(q => at(shown, q.X, q.Y)?.Address == address);
+            var p = Enumerable.Range(0, 500).SelectMany(x => Enumerable.Range(0, 100).Select(y => new System.Drawing.Point(x, y))).First(q => at(shown, q.X, q.Y)?.Address == address);
             return new System.Drawing.Point(p.X - grid.Left, p.Y - grid.Top);
         }
 
@@ -486,9 +486,9 @@ namespace JalveVel.Tests
             var shown = show(new Dictionary<string, object> { ["B1"] = "Symbol", ["C1"] = "Gain", ["B2"] = "AAA", ["C2"] = 3, ["B3"] = "BBB", ["C3"] = 1, ["B4"] = "CCC", ["C4"] = 2 });
             shown.Workbook.Names.Add("ER_HEADER_ROW", "=Sheet1!$B$1:$C$1");
             shown.Workbook.Names.Add("ER_DATA", "=Sheet1!$B$2:$C$4");
-            var c1 = Enumerable.Range(0, 100 * 20).Select(i => new System.Drawing.Point(i % 100 * 5, i / 100 * 5)).First(q => at(shown, q.X, q.Y)?.Address == "$C$1");
+            var c1 = inCell(shown, "$C$1");
             foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
-                EditorLayoutFormTests.mouse(canvas(shown), m, MouseButtons.Left, c1.X - canvas(shown).Left, c1.Y - canvas(shown).Top);
+                EditorLayoutFormTests.mouse(canvas(shown), m, MouseButtons.Left, c1.X, c1.Y);
             Application.DoEvents();
             Assert.Equal("BBB CCC AAA", string.Join(" ", new[] { "B2", "B3", "B4" }.Select(a => shown.Workbook.Worksheets[0].Cells[a].Text)));
         }
