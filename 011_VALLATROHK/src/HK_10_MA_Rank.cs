@@ -205,9 +205,9 @@ public class HK_10_MA_Rank : FormulaBase
         Con1F.Name ="Con1F";
         FormulaData Con1G=IF((F4>F5)&(F5>F3)&(F3>F2)&(F2>F6),1.0,0.0);
         Con1G.Name ="Con1G";
-        FormulaData Con1H=IF((F5>F3)&(F3>F5)&(F2>F6)&(F6>F4),1.0,0.0);
+        FormulaData Con1H=IF((F5>F3)&(F3>F2)&(F2>F6)&(F6>F4),1.0,0.0);
         Con1H.Name ="Con1H";
-        FormulaData Con1I=IF((F5>F3)&(F3>F5)&(F4>F2)&(F2>F6),1.0,0.0);
+        FormulaData Con1I=IF((F5>F3)&(F3>F4)&(F4>F2)&(F2>F6),1.0,0.0);
         Con1I.Name ="Con1I";
         FormulaData Con1J=IF((F5>F4)&(F4>F2)&(F2>F3)&(F3>F6),1.0,0.0);
         Con1J.Name ="Con1J";
@@ -487,9 +487,9 @@ public class HK_10_MA_Rank : FormulaBase
         Con1Fz.Name ="Con1Fz";
         FormulaData Con1Gz=IF((F9>F10)&(F10>F8)&(F8>F7)&(F7>F11),10.0,0.0);
         Con1Gz.Name ="Con1Gz";
-        FormulaData Con1Hz=IF((F10>F8)&(F8>F10)&(F7>F11)&(F11>F9),10.0,0.0);
+        FormulaData Con1Hz=IF((F10>F8)&(F8>F7)&(F7>F11)&(F11>F9),10.0,0.0);
         Con1Hz.Name ="Con1Hz";
-        FormulaData Con1Iz=IF((F10>F8)&(F8>F10)&(F9>F7)&(F7>F11),10.0,0.0);
+        FormulaData Con1Iz=IF((F10>F8)&(F8>F9)&(F9>F7)&(F7>F11),10.0,0.0);
         Con1Iz.Name ="Con1Iz";
         FormulaData Con1Jz=IF((F10>F9)&(F9>F7)&(F7>F8)&(F8>F11),10.0,0.0);
         Con1Jz.Name ="Con1Jz";
