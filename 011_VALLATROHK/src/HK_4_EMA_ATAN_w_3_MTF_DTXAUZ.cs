@@ -135,9 +135,9 @@ namespace VALLATRO.HK
 			FormulaData LZ = MA( DT , 34.000) - 1.3185 * STD(  DT , 34.000);
 			LZ.Name="LZ";
 			LZ.SetAttrs("width2,ColorBlack");
-			// The signal fires on the bar where DT moves from below LZ to above it, which is a
-			// turn up out of the low band.
-			FormulaData Event = CROSSABOVE( DT , LZ );
+			// The signal fires on the bar where DT moves from below UZ to above it, which is a
+			// break up through the upper band.
+			FormulaData Event = CROSSABOVE( DT , UZ );
 			Event.Name="Event";
 			Event.SetAttrs("width2,ColorBlack");
 			// Only Event is returned, so the other series computed here are never plotted by this
