@@ -67,7 +67,7 @@ namespace VALLATRO.HK
             M4.SetAttrs("Width2,PointDot,ColorRed");
             var M3 = IF(SMA3 > SMA4 & SMA4 > SMA1 & SMA1 > SMA2, -3, 0); M3.Name = "M3";
             M3.SetAttrs("Width2,PointDot,ColorRed");
-            var ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA3, -2, 0); ConM2A.Name = "ConM2A";
+            var ConM2A = IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0); ConM2A.Name = "ConM2A";
             var ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0); ConM2B.Name = "ConM2B";
             var ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0); ConM2C.Name = "ConM2C";
             var ConM2D = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3, -2, 0); ConM2D.Name = "ConM2D";
