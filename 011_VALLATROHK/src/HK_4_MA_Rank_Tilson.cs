@@ -99,15 +99,15 @@ namespace VALLATRO.HK //Name spaces can be declared
 
             FormulaData e1d = EMA(A1, 15);
             e1d.Name = "e1d";
-            FormulaData e2d = EMA(e1c, 15);
+            FormulaData e2d = EMA(e1d, 15);
             e2d.Name = "e2d";
-            FormulaData e3d = EMA(e2c, 15);
+            FormulaData e3d = EMA(e2d, 15);
             e3d.Name = "e3d";
-            FormulaData e4d = EMA(e3c, 15);
+            FormulaData e4d = EMA(e3d, 15);
             e4d.Name = "e4d";
-            FormulaData e5d = EMA(e4c, 15);
+            FormulaData e5d = EMA(e4d, 15);
             e5d.Name = "e5d";
-            FormulaData e6d = EMA(e5c, 15);
+            FormulaData e6d = EMA(e5d, 15);
             e6d.Name = "e6d";
 
 
@@ -116,15 +116,15 @@ namespace VALLATRO.HK //Name spaces can be declared
 
             FormulaData e1e = EMA(A1, 25);
             e1e.Name = "e1e";
-            FormulaData e2e = EMA(e1c, 25);
+            FormulaData e2e = EMA(e1e, 25);
             e2e.Name = "e2e";
-            FormulaData e3e = EMA(e2c, 25);
+            FormulaData e3e = EMA(e2e, 25);
             e3e.Name = "e3e";
-            FormulaData e4e = EMA(e3c, 25);
+            FormulaData e4e = EMA(e3e, 25);
             e4e.Name = "e4e";
-            FormulaData e5e = EMA(e4c, 25);
+            FormulaData e5e = EMA(e4e, 25);
             e5e.Name = "e5e";
-            FormulaData e6e = EMA(e5c, 25);
+            FormulaData e6e = EMA(e5e, 25);
             e6e.Name = "e6e";
 
 
@@ -133,15 +133,15 @@ namespace VALLATRO.HK //Name spaces can be declared
 
             FormulaData e1f = EMA(A1, 40);
             e1f.Name = "e1f";
-            FormulaData e2f = EMA(e1c, 40);
+            FormulaData e2f = EMA(e1f, 40);
             e2f.Name = "e2f";
-            FormulaData e3f = EMA(e2c, 40);
+            FormulaData e3f = EMA(e2f, 40);
             e3f.Name = "e3f";
-            FormulaData e4f = EMA(e3c, 40);
+            FormulaData e4f = EMA(e3f, 40);
             e4f.Name = "e4f";
-            FormulaData e5f = EMA(e4c, 40);
+            FormulaData e5f = EMA(e4f, 40);
             e5f.Name = "e5f";
-            FormulaData e6f = EMA(e5c, 40);
+            FormulaData e6f = EMA(e5f, 40);
             e6f.Name = "e6f";
 
 
@@ -151,15 +151,15 @@ namespace VALLATRO.HK //Name spaces can be declared
 
             FormulaData e1g = EMA(A1, 65);
             e1g.Name = "e1g";
-            FormulaData e2g = EMA(e1c, 65);
+            FormulaData e2g = EMA(e1g, 65);
             e2g.Name = "e2g";
-            FormulaData e3g = EMA(e2c, 65);
+            FormulaData e3g = EMA(e2g, 65);
             e3g.Name = "e3g";
-            FormulaData e4g = EMA(e3c, 65);
+            FormulaData e4g = EMA(e3g, 65);
             e4g.Name = "e4g";
-            FormulaData e5g = EMA(e4c, 65);
+            FormulaData e5g = EMA(e4g, 65);
             e5g.Name = "e5g";
-            FormulaData e6g = EMA(e5c, 65);
+            FormulaData e6g = EMA(e5g, 65);
             e6g.Name = "e6g";
 
 
