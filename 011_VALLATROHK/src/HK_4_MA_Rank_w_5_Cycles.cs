@@ -57,7 +57,7 @@ namespace VALLATRO.HK
             FormulaData M4=ConM4A+ConM4B+ConM4C;M4.Name="M4";M4.SetAttrs("Width2,PointDot,ColorRed");
             FormulaData M3=IF(SMA3>SMA4 & SMA4>SMA1 & SMA1>SMA2,-3,0);M3.Name="M3";M3.SetAttrs("Width2,PointDot,ColorRed");
             FormulaData ConM2A=IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1,-2,0);ConM2A.Name="ConM2A";
-            FormulaData ConM2B=IF(SMA3>SMA1 & SMA1>SMA4 & SMA4>SMA2,-2,0);ConM2B.Name="ConM2B";
+            FormulaData ConM2B=IF(SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA1,-2,0);ConM2B.Name="ConM2B";
             FormulaData ConM2C=IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2,-2,0);ConM2C.Name="ConM2C";
             FormulaData ConM2D=IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3,-2,0);ConM2D.Name="ConM2D";
             FormulaData M2=ConM2A+ConM2B+ConM2C+ConM2D;M2.Name="M2";M2.SetAttrs("Width2,PointDot,ColorRed");
