@@ -136,8 +136,8 @@ namespace VALLATRO.HK
 			FormulaData ConM2B = IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0);
 			ConM2B.Name = "ConM2B";
 
-			//Bearish Condition 2c (SMA4 > SMA1 > SMA2 > SMA3)
-			FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -2, 0);
+			//Bearish Condition 2c (SMA4 > SMA1 > SMA3 > SMA2)
+			FormulaData ConM2C = IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0);
 			ConM2C.Name = "ConM2C";
 
 			//Bearish Condition 2d (SMA4 > SMA2 > SMA1 > SMA3)
