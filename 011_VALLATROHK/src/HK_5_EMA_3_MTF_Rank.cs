@@ -232,9 +232,9 @@ namespace VALLATRO.HK
                 Con1F.Name = "Con1F";
                 FormulaData Con1G = FormulaBase.IF(DP3>DP4 & DP4>DP2 & DP2>DP1 & DP1>DP5,1,0);
                 Con1G.Name = "Con1G";
-                FormulaData Con1H = FormulaBase.IF(DP4>DP2 & DP2>DP4 & DP1>DP5 & DP5>DP3,1,0);
+                FormulaData Con1H = FormulaBase.IF(DP4>DP2 & DP2>DP1 & DP1>DP5 & DP5>DP3,1,0);
                 Con1H.Name = "Con1H";
-                FormulaData Con1I = FormulaBase.IF(DP4>DP2 & DP2>DP4 & DP3>DP1 & DP1>DP5,1,0);
+                FormulaData Con1I = FormulaBase.IF(DP4>DP2 & DP2>DP3 & DP3>DP1 & DP1>DP5,1,0);
                 Con1I.Name = "Con1I";
                 FormulaData Con1J = FormulaBase.IF(DP4>DP3 & DP3>DP1 & DP1>DP2 & DP2>DP5,1,0);
                 Con1J.Name = "Con1J";
@@ -512,9 +512,9 @@ namespace VALLATRO.HK
                 Con1FW.Name = "Con1FW";
                 FormulaData Con1GW = FormulaBase.IF(WD3>WD4 & WD4>WD2 & WD2>WD1 & WD1>WD5,10,0);
                 Con1GW.Name = "Con1GW";
-                FormulaData Con1HW = FormulaBase.IF(WD4>WD2 & WD2>WD4 & WD1>WD5 & WD5>WD3,10,0);
+                FormulaData Con1HW = FormulaBase.IF(WD4>WD2 & WD2>WD1 & WD1>WD5 & WD5>WD3,10,0);
                 Con1HW.Name = "Con1HW";
-                FormulaData Con1IW = FormulaBase.IF(WD4>WD2 & WD2>WD4 & WD3>WD1 & WD1>WD5,10,0);
+                FormulaData Con1IW = FormulaBase.IF(WD4>WD2 & WD2>WD3 & WD3>WD1 & WD1>WD5,10,0);
                 Con1IW.Name = "Con1IW";
                 FormulaData Con1JW = FormulaBase.IF(WD4>WD3 & WD3>WD1 & WD1>WD2 & WD2>WD5,10,0);
                 Con1JW.Name = "Con1JW";
@@ -783,9 +783,9 @@ namespace VALLATRO.HK
                 Con1FM.Name = "Con1FM";
                 FormulaData Con1GM = FormulaBase.IF(MP3>MP4 & MP4>MP2 & MP2>MP1 & MP1>MP5,100,0);
                 Con1GM.Name = "Con1GM";
-                FormulaData Con1HM = FormulaBase.IF(MP4>MP2 & MP2>MP4 & MP1>MP5 & MP5>MP3,100,0);
+                FormulaData Con1HM = FormulaBase.IF(MP4>MP2 & MP2>MP1 & MP1>MP5 & MP5>MP3,100,0);
                 Con1HM.Name = "Con1HM";
-                FormulaData Con1IM = FormulaBase.IF(MP4>MP2 & MP2>MP4 & MP3>MP1 & MP1>MP5,100,0);
+                FormulaData Con1IM = FormulaBase.IF(MP4>MP2 & MP2>MP3 & MP3>MP1 & MP1>MP5,100,0);
                 Con1IM.Name = "Con1IM";
                 FormulaData Con1JM = FormulaBase.IF(MP4>MP3 & MP3>MP1 & MP1>MP2 & MP2>MP5,100,0);
                 Con1JM.Name = "Con1JM";
