@@ -28,8 +28,8 @@ namespace VALLATRO.HK
             // issues divides by zero.
             FormulaData RANA = (ADF - ADG) / (ADF + ADG);
             RANA.Name = "RANA";
-            // SUM without a period runs from the first loaded bar.
-            FormulaData ADL = SUM(EMA(RANA, 19) - EMA(RANA, 39));
+            // The oscillator is the difference of the two EMAs of the ratio.
+            FormulaData ADL = EMA(RANA, 19) - EMA(RANA, 39);
             ADL.Name = "ADL";
             ADL.SetAttrs("Width2,ColorBlack");
             FormulaData ADLA = MA(ADL, N1);
