@@ -77,27 +77,27 @@ namespace VALLATRO.HK
             FormulaData Alpha1 = ((SUM(PctChg1,BL)) - (Beta1*(SUM(PctChg1Idx,BL)))) / BL; Alpha1.Name = "Alpha1"; Alpha1.SetAttrs("width2,ColorGreen");
             // Each later alpha repeats the pattern with a longer window, using the Beta of the
             // same index.
-            FormulaData Alpha2 = ((SUM(PctChg1,BL + 1*INC)) - (Beta2*(SUM(PctChg1Idx,BL + 1*INC)))) / BL + (1*INC); Alpha2.Name = "Alpha2"; Alpha2.SetAttrs("Width2,ColorRed");
-            FormulaData Alpha3 = ((SUM(PctChg1,BL + 2*INC)) - (Beta3*(SUM(PctChg1Idx,BL + 2*INC)))) / BL + (2*INC); Alpha3.Name = "Alpha3"; Alpha3.SetAttrs("Width2,ColorCyan");
-            FormulaData Alpha4 = ((SUM(PctChg1,BL + 3*INC)) - (Beta4*(SUM(PctChg1Idx,BL + 3*INC)))) / BL + (3*INC); Alpha4.Name = "Alpha4"; Alpha4.SetAttrs("width2,ColorBlue");
-            FormulaData Alpha5 = ((SUM(PctChg1,BL + 4*INC)) - (Beta5*(SUM(PctChg1Idx,BL + 4*INC)))) / BL + (4*INC); Alpha5.Name = "Alpha5"; Alpha5.SetAttrs("Width2,ColorBlack");
-            FormulaData Alpha6 = ((SUM(PctChg1,BL + 5*INC)) - (Beta6*(SUM(PctChg1Idx,BL + 5*INC)))) / BL + (5*INC); Alpha6.Name = "Alpha6"; Alpha6.SetAttrs("width2,ColorGreen");
-            FormulaData Alpha7 = ((SUM(PctChg1,BL + 6*INC)) - (Beta7*(SUM(PctChg1Idx,BL + 6*INC)))) / BL + (6*INC); Alpha7.Name = "Alpha7"; Alpha7.SetAttrs("Width2,ColorRed");
-            FormulaData Alpha8 = ((SUM(PctChg1,BL + 7*INC)) - (Beta8*(SUM(PctChg1Idx,BL + 7*INC)))) / BL + (7*INC); Alpha8.Name = "Alpha8"; Alpha8.SetAttrs("Width2,ColorCyan");
-            FormulaData Alpha9 = ((SUM(PctChg1,BL + 8*INC)) - (Beta9*(SUM(PctChg1Idx,BL + 8*INC)))) / BL + (8*INC); Alpha9.Name = "Alpha9"; Alpha9.SetAttrs("width2,ColorBlue");
-            FormulaData Alpha10 = ((SUM(PctChg1,BL + 9*INC)) - (Beta10*(SUM(PctChg1Idx,BL + 9*INC)))) / BL + (9*INC); Alpha10.Name = "Alpha10"; Alpha10.SetAttrs("Width2,ColorBlack");
-            FormulaData Alpha11 = ((SUM(PctChg1,BL + 10*INC)) - (Beta11*(SUM(PctChg1Idx,BL + 10*INC)))) / BL + (10*INC); Alpha11.Name = "Alpha11"; Alpha11.SetAttrs("width2,ColorGreen");
-            FormulaData Alpha12 = ((SUM(PctChg1,BL + 11*INC)) - (Beta12*(SUM(PctChg1Idx,BL + 11*INC)))) / BL + (11*INC); Alpha12.Name = "Alpha12"; Alpha12.SetAttrs("Width2,ColorRed");
-            FormulaData Alpha13 = ((SUM(PctChg1,BL + 12*INC)) - (Beta13*(SUM(PctChg1Idx,BL + 12*INC)))) / BL + (12*INC); Alpha13.Name = "Alpha13"; Alpha13.SetAttrs("Width2,ColorCyan");
-            FormulaData Alpha14 = ((SUM(PctChg1,BL + 13*INC)) - (Beta14*(SUM(PctChg1Idx,BL + 13*INC)))) / BL + (13*INC); Alpha14.Name = "Alpha14"; Alpha14.SetAttrs("width2,ColorBlue");
-            FormulaData Alpha15 = ((SUM(PctChg1,BL + 14*INC)) - (Beta15*(SUM(PctChg1Idx,BL + 14*INC)))) / BL + (14*INC); Alpha15.Name = "Alpha15"; Alpha15.SetAttrs("Width2,ColorBlack");
-            FormulaData Alpha16 = ((SUM(PctChg1,BL + 15*INC)) - (Beta16*(SUM(PctChg1Idx,BL + 15*INC)))) / BL + (15*INC); Alpha16.Name = "Alpha16"; Alpha16.SetAttrs("width2,ColorGreen");
-            FormulaData Alpha17 = ((SUM(PctChg1,BL + 16*INC)) - (Beta17*(SUM(PctChg1Idx,BL + 16*INC)))) / BL + (16*INC); Alpha17.Name = "Alpha17"; Alpha17.SetAttrs("Width2,ColorRed");
-            FormulaData Alpha18 = ((SUM(PctChg1,BL + 17*INC)) - (Beta18*(SUM(PctChg1Idx,BL + 17*INC)))) / BL + (17*INC); Alpha18.Name = "Alpha18"; Alpha18.SetAttrs("Width2,ColorCyan");
-            FormulaData Alpha19 = ((SUM(PctChg1,BL + 18*INC)) - (Beta19*(SUM(PctChg1Idx,BL + 18*INC)))) / BL + (18*INC); Alpha19.Name = "Alpha19"; Alpha19.SetAttrs("width2,ColorBlue");
-            FormulaData Alpha20 = ((SUM(PctChg1,BL + 19*INC)) - (Beta20*(SUM(PctChg1Idx,BL + 19*INC)))) / BL + (19*INC); Alpha20.Name = "Alpha20"; Alpha20.SetAttrs("Width2,ColorBlack");
-            FormulaData Alpha21 = ((SUM(PctChg1,BL + 20*INC)) - (Beta21*(SUM(PctChg1Idx,BL + 20*INC)))) / BL + (20*INC); Alpha21.Name = "Alpha21"; Alpha21.SetAttrs("width2,ColorGreen");
-            FormulaData Alpha22 = ((SUM(PctChg1,BL + 21*INC)) - (Beta22*(SUM(PctChg1Idx,BL + 21*INC)))) / BL + (21*INC); Alpha22.Name = "Alpha22"; Alpha22.SetAttrs("Width2,ColorRed");
+            FormulaData Alpha2 = ((SUM(PctChg1,BL + 1*INC)) - (Beta2*(SUM(PctChg1Idx,BL + 1*INC)))) / (BL + (1*INC)); Alpha2.Name = "Alpha2"; Alpha2.SetAttrs("Width2,ColorRed");
+            FormulaData Alpha3 = ((SUM(PctChg1,BL + 2*INC)) - (Beta3*(SUM(PctChg1Idx,BL + 2*INC)))) / (BL + (2*INC)); Alpha3.Name = "Alpha3"; Alpha3.SetAttrs("Width2,ColorCyan");
+            FormulaData Alpha4 = ((SUM(PctChg1,BL + 3*INC)) - (Beta4*(SUM(PctChg1Idx,BL + 3*INC)))) / (BL + (3*INC)); Alpha4.Name = "Alpha4"; Alpha4.SetAttrs("width2,ColorBlue");
+            FormulaData Alpha5 = ((SUM(PctChg1,BL + 4*INC)) - (Beta5*(SUM(PctChg1Idx,BL + 4*INC)))) / (BL + (4*INC)); Alpha5.Name = "Alpha5"; Alpha5.SetAttrs("Width2,ColorBlack");
+            FormulaData Alpha6 = ((SUM(PctChg1,BL + 5*INC)) - (Beta6*(SUM(PctChg1Idx,BL + 5*INC)))) / (BL + (5*INC)); Alpha6.Name = "Alpha6"; Alpha6.SetAttrs("width2,ColorGreen");
+            FormulaData Alpha7 = ((SUM(PctChg1,BL + 6*INC)) - (Beta7*(SUM(PctChg1Idx,BL + 6*INC)))) / (BL + (6*INC)); Alpha7.Name = "Alpha7"; Alpha7.SetAttrs("Width2,ColorRed");
+            FormulaData Alpha8 = ((SUM(PctChg1,BL + 7*INC)) - (Beta8*(SUM(PctChg1Idx,BL + 7*INC)))) / (BL + (7*INC)); Alpha8.Name = "Alpha8"; Alpha8.SetAttrs("Width2,ColorCyan");
+            FormulaData Alpha9 = ((SUM(PctChg1,BL + 8*INC)) - (Beta9*(SUM(PctChg1Idx,BL + 8*INC)))) / (BL + (8*INC)); Alpha9.Name = "Alpha9"; Alpha9.SetAttrs("width2,ColorBlue");
+            FormulaData Alpha10 = ((SUM(PctChg1,BL + 9*INC)) - (Beta10*(SUM(PctChg1Idx,BL + 9*INC)))) / (BL + (9*INC)); Alpha10.Name = "Alpha10"; Alpha10.SetAttrs("Width2,ColorBlack");
+            FormulaData Alpha11 = ((SUM(PctChg1,BL + 10*INC)) - (Beta11*(SUM(PctChg1Idx,BL + 10*INC)))) / (BL + (10*INC)); Alpha11.Name = "Alpha11"; Alpha11.SetAttrs("width2,ColorGreen");
+            FormulaData Alpha12 = ((SUM(PctChg1,BL + 11*INC)) - (Beta12*(SUM(PctChg1Idx,BL + 11*INC)))) / (BL + (11*INC)); Alpha12.Name = "Alpha12"; Alpha12.SetAttrs("Width2,ColorRed");
+            FormulaData Alpha13 = ((SUM(PctChg1,BL + 12*INC)) - (Beta13*(SUM(PctChg1Idx,BL + 12*INC)))) / (BL + (12*INC)); Alpha13.Name = "Alpha13"; Alpha13.SetAttrs("Width2,ColorCyan");
+            FormulaData Alpha14 = ((SUM(PctChg1,BL + 13*INC)) - (Beta14*(SUM(PctChg1Idx,BL + 13*INC)))) / (BL + (13*INC)); Alpha14.Name = "Alpha14"; Alpha14.SetAttrs("width2,ColorBlue");
+            FormulaData Alpha15 = ((SUM(PctChg1,BL + 14*INC)) - (Beta15*(SUM(PctChg1Idx,BL + 14*INC)))) / (BL + (14*INC)); Alpha15.Name = "Alpha15"; Alpha15.SetAttrs("Width2,ColorBlack");
+            FormulaData Alpha16 = ((SUM(PctChg1,BL + 15*INC)) - (Beta16*(SUM(PctChg1Idx,BL + 15*INC)))) / (BL + (15*INC)); Alpha16.Name = "Alpha16"; Alpha16.SetAttrs("width2,ColorGreen");
+            FormulaData Alpha17 = ((SUM(PctChg1,BL + 16*INC)) - (Beta17*(SUM(PctChg1Idx,BL + 16*INC)))) / (BL + (16*INC)); Alpha17.Name = "Alpha17"; Alpha17.SetAttrs("Width2,ColorRed");
+            FormulaData Alpha18 = ((SUM(PctChg1,BL + 17*INC)) - (Beta18*(SUM(PctChg1Idx,BL + 17*INC)))) / (BL + (17*INC)); Alpha18.Name = "Alpha18"; Alpha18.SetAttrs("Width2,ColorCyan");
+            FormulaData Alpha19 = ((SUM(PctChg1,BL + 18*INC)) - (Beta19*(SUM(PctChg1Idx,BL + 18*INC)))) / (BL + (18*INC)); Alpha19.Name = "Alpha19"; Alpha19.SetAttrs("width2,ColorBlue");
+            FormulaData Alpha20 = ((SUM(PctChg1,BL + 19*INC)) - (Beta20*(SUM(PctChg1Idx,BL + 19*INC)))) / (BL + (19*INC)); Alpha20.Name = "Alpha20"; Alpha20.SetAttrs("Width2,ColorBlack");
+            FormulaData Alpha21 = ((SUM(PctChg1,BL + 20*INC)) - (Beta21*(SUM(PctChg1Idx,BL + 20*INC)))) / (BL + (20*INC)); Alpha21.Name = "Alpha21"; Alpha21.SetAttrs("width2,ColorGreen");
+            FormulaData Alpha22 = ((SUM(PctChg1,BL + 21*INC)) - (Beta22*(SUM(PctChg1Idx,BL + 21*INC)))) / (BL + (21*INC)); Alpha22.Name = "Alpha22"; Alpha22.SetAttrs("Width2,ColorRed");
 
             // Each D/W group takes four alphas. The D picks are consecutive indices (1,2,3,4) and
             // the W picks are spread out (6,8,11,13). Each following letter group (B to J) shifts
