@@ -24,9 +24,9 @@ namespace VALLATRO.HK
 
          // B is 50 when the close equals the midpoint of the N-bar high and low as it stood N2
          // bars ago, and rises above 50 when price is higher. Example: close 110 against midpoint
-         // 100 gives LOG(2.1)*50, about 16.1 added to nothing else, so the base-10 log keeps it in
-         // a narrow band near 50 only when the ratio is near 1.
-         FormulaData B = LOG(C / (REF((HHV(this.H, N) + LLV(L, N)) / 2, N2)) + 1) * 50; B.Name = "B"; B.SetAttrs("Width2,ColorBlack");
+         // 100 gives (LOG(1.1)+1)*50, about 54.8 (LOG is the natural log), so it stays in
+         // a narrow band near 50 when the ratio is near 1.
+         FormulaData B = (LOG(C / (REF((HHV(this.H, N) + LLV(L, N)) / 2, N2))) + 1) * 50; B.Name = "B"; B.SetAttrs("Width2,ColorBlack");
          FormulaData SIGNAL = MA(B, SIG); SIGNAL.Name = "Signal"; SIGNAL.SetAttrs("Width2,ColorBlue");
 
          // Con1 and Con2 split every bar at 50, with exactly 50 counted as bull.
