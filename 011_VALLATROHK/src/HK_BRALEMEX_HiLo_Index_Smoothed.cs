@@ -27,7 +27,7 @@ namespace VALLATRO.HK
 
          // Same B as the unsmoothed index; here it is only an input and is not returned for
          // plotting.
-         FormulaData B = LOG(C / (REF((HHV(this.H, N) + LLV(L, N)) / 2, N2)) + 1) * 50; B.Name = "B"; B.SetAttrs("Width2,ColorBlack");
+         FormulaData B = (LOG(C / (REF((HHV(this.H, N) + LLV(L, N)) / 2, N2))) + 1) * 50; B.Name = "B"; B.SetAttrs("Width2,ColorBlack");
          FormulaData SIGNAL = MA(B, SIG); SIGNAL.Name = "Signal"; SIGNAL.SetAttrs("Width2,ColorBlack");
          // SMN smooths the signal a second time, and SMOOTHED takes the role that SIGNAL has in
          // the unsmoothed index.
