@@ -44,9 +44,9 @@ namespace VALLATRO.HK
 			FormulaData LowerZone = MA(B, 34d) - (FormulaData)1.3185 * STD(B, 34d);
 			LowerZone.Name = "LowerZone";
 			LowerZone.SetAttrs("width2,colorBlack");
-			// Only this series is returned. It flags the bar where B falls through a constant zero
-			// line.
-			FormulaData Event = CROSSBELOW(B, (FormulaData)0d);
+			// Only this series is returned. It flags the bar where B falls through 1, that is where
+			// the percent difference of A1 over A2 falls through zero.
+			FormulaData Event = CROSSBELOW(B, (FormulaData)1d);
 			Event.Name = "Event";
 			Event.SetAttrs("width2,ColorRed");
 			return new FormulaPackage(new FormulaData[1]
