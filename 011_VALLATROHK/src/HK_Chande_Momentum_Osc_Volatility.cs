@@ -32,15 +32,15 @@ namespace VALLATRO.HK
 			FormulaData momd = IF(C < REF(C,1),REF(C,1)-C,0);momd.Name=@"momd";
 			// Each oscillator lies in -100..100; with up sum 6 and down sum 2 it gives
 			// 100*(6-2)/(6+2) = 50, then two 2-bar averages smooth it.
-			FormulaData a1 = MA(MA(100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / (SUM(momu, PER1) + SUM(momd, PER1))), 2), 2);a1.Name=@"A1";
-			FormulaData a2 = MA(MA(100 * ((SUM(momu, PER2) - SUM(momd, PER2)) / (SUM(momu, PER2) + SUM(momd, PER2))), 2), 2);a2.Name=@"A2";
-			FormulaData a3 = MA(MA(100 * ((SUM(momu, PER3) - SUM(momd, PER3)) / (SUM(momu, PER3) + SUM(momd, PER3))), 2), 2);a3.Name=@"A3";
+			FormulaData a1 = MA(MA(100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / IF((SUM(momu, PER1) + SUM(momd, PER1)) > 0, SUM(momu, PER1) + SUM(momd, PER1), 1)), 2), 2);a1.Name=@"A1";
+			FormulaData a2 = MA(MA(100 * ((SUM(momu, PER2) - SUM(momd, PER2)) / IF((SUM(momu, PER2) + SUM(momd, PER2)) > 0, SUM(momu, PER2) + SUM(momd, PER2), 1)), 2), 2);a2.Name=@"A2";
+			FormulaData a3 = MA(MA(100 * ((SUM(momu, PER3) - SUM(momd, PER3)) / IF((SUM(momu, PER3) + SUM(momd, PER3)) > 0, SUM(momu, PER3) + SUM(momd, PER3), 1)), 2), 2);a3.Name=@"A3";
 			FormulaData k1 = STD(a1, PER1);k1.Name=@"K1";
 			FormulaData k2 = STD(a2, PER2);k2.Name=@"K2";
 			FormulaData k3 = STD(a3, PER3);k3.Name=@"K3";
 			// Standard deviations act as weights, so a more volatile period pulls B harder;
 			// weights 1, 2, 1 on 40, 20, 0 give 80/4 = 20.
-			FormulaData B = ((k1 * a1) + (k2 * a2) + (k3 * a3)) / (k1 + k2 + k3);B.Name=@"B";
+			FormulaData B = IF(k1 + k2 + k3 > 0, ((k1 * a1) + (k2 * a2) + (k3 * a3)) / (k1 + k2 + k3), (a1 + a2 + a3) / 3);B.Name=@"B";
 			FormulaData Signal = MA(B, SPER);Signal.Name=@"Signal";Signal.SetAttrs(@"ColorBlue");
 			FormulaData Con1 = B >= 0;Con1.Name=@"Con1";
 			FormulaData Con2 = B < 0;Con2.Name=@"Con2";
