@@ -32,12 +32,12 @@ namespace VALLATRO.HK
 			FormulaData momu = IF(C > REF(C,1),C -REF(C,1),0);momu.Name=@"momu";
 			FormulaData momd = IF(C < REF(C,1),REF(C,1)-C,0);momd.Name=@"momd";
 			// Each term lies in -100..100 before smoothing; a flat close over the whole window
-			// leaves both sums zero and the ratio divides by zero.
-			FormulaData a1 = MA(MA(100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / (SUM(momu, PER1) + SUM(momd, PER1))), 2), 2);a1.Name=@"A1";
-			FormulaData a2 = MA(MA(100 * ((SUM(momu, PER2) - SUM(momd, PER2)) / (SUM(momu, PER2) + SUM(momd, PER2))), 2), 2);a2.Name=@"A2";
-			FormulaData a3 = MA(MA(100 * ((SUM(momu, PER3) - SUM(momd, PER3)) / (SUM(momu, PER3) + SUM(momd, PER3))), 2), 2);a3.Name=@"A3";
-			FormulaData a4 = MA(MA(100 * ((SUM(momu, PER4) - SUM(momd, PER4)) / (SUM(momu, PER4) + SUM(momd, PER4))), 2), 2);a4.Name=@"A4";
-			FormulaData a5 = MA(MA(100 * ((SUM(momu, PER5) - SUM(momd, PER5)) / (SUM(momu, PER5) + SUM(momd, PER5))), 2), 2);a5.Name=@"A5";
+			// leaves both sums zero and the term is taken as zero.
+			FormulaData a1 = MA(MA(IF(SUM(momu, PER1) + SUM(momd, PER1) > 0, 100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / (SUM(momu, PER1) + SUM(momd, PER1))), 0), 2), 2);a1.Name=@"A1";
+			FormulaData a2 = MA(MA(IF(SUM(momu, PER2) + SUM(momd, PER2) > 0, 100 * ((SUM(momu, PER2) - SUM(momd, PER2)) / (SUM(momu, PER2) + SUM(momd, PER2))), 0), 2), 2);a2.Name=@"A2";
+			FormulaData a3 = MA(MA(IF(SUM(momu, PER3) + SUM(momd, PER3) > 0, 100 * ((SUM(momu, PER3) - SUM(momd, PER3)) / (SUM(momu, PER3) + SUM(momd, PER3))), 0), 2), 2);a3.Name=@"A3";
+			FormulaData a4 = MA(MA(IF(SUM(momu, PER4) + SUM(momd, PER4) > 0, 100 * ((SUM(momu, PER4) - SUM(momd, PER4)) / (SUM(momu, PER4) + SUM(momd, PER4))), 0), 2), 2);a4.Name=@"A4";
+			FormulaData a5 = MA(MA(IF(SUM(momu, PER5) + SUM(momd, PER5) > 0, 100 * ((SUM(momu, PER5) - SUM(momd, PER5)) / (SUM(momu, PER5) + SUM(momd, PER5))), 0), 2), 2);a5.Name=@"A5";
 			FormulaData k1 = STD(a1, PER1);k1.Name=@"K1";
 			FormulaData k2 = STD(a2, PER2);k2.Name=@"K2";
 			FormulaData k3 = STD(a3, PER3);k3.Name=@"K3";
@@ -45,7 +45,7 @@ namespace VALLATRO.HK
 			FormulaData k5 = STD(a5, PER5);k5.Name=@"K5";
 			// Each weight is that period's own standard deviation, so the five terms share one
 			// denominator; weights 1,1,1,1,4 on 10,10,10,10,60 give 280/8 = 35.
-			FormulaData B = ((k1 * a1) + (k2 * a2) + (k3 * a3) + (k4 * a4) + (k5 * a5))/ (k1 + k2 + k3 + k4 + k5);B.Name=@"B";
+			FormulaData B = IF(k1 + k2 + k3 + k4 + k5 > 0, ((k1 * a1) + (k2 * a2) + (k3 * a3) + (k4 * a4) + (k5 * a5))/ (k1 + k2 + k3 + k4 + k5), (a1 + a2 + a3 + a4 + a5) / 5);B.Name=@"B";
 			FormulaData Signal = MA(B, SPER);Signal.Name=@"Signal";Signal.SetAttrs(@"ColorBlue");
 			FormulaData Con1 = B >= 0;Con1.Name=@"Con1";
 			FormulaData Con2 = B < 0;Con2.Name=@"Con2";
