@@ -526,53 +526,53 @@ namespace VALLATRO.HK
           // precedence. A cross of the lower band (1) hides a mid or upper cross on the same bar,
           // and any band cross hides the cross of the prior bar's value (+4/-4). Bars with no
           // cross give 0.
-          FormulaData ASignals = IF(CROSSABOVE(ConvicA,LZA),1,(IF(CROSSABOVE(ConvicA,MidA),2,(IF(CROSSABOVE(ConvicA,UZA),3,(IF(CROSSABOVE(ConvicA,REF(ConvicA,1)),4, (IF(CROSSBELOW(ConvicA,REF(ConvicA,1)),-4,(IF(CROSSBELOW(ConvicA,UZA),-3, (IF(CROSSBELOW(ConvicA,MidA),-2,(IF(CROSSBELOW(ConvicA,LZA),-1,0)))))))))))))));
+          FormulaData ASignals = IF(CROSSABOVE(ConvicA,LZA),1,(IF(CROSSABOVE(ConvicA,MidA),2,(IF(CROSSABOVE(ConvicA,UZA),3,(IF(CROSSABOVE(ConvicA,REF(ConvicA,1)),4, (IF(CROSSBELOW(ConvicA,UZA),-3, (IF(CROSSBELOW(ConvicA,MidA),-2,(IF(CROSSBELOW(ConvicA,LZA),-1,(IF(CROSSBELOW(ConvicA,REF(ConvicA,1)),-4,0)))))))))))))));
 
           ASignals.Name = "ASignals";
 
           // Same precedence chain as ASignals, applied to ConvicB and its bands. The C through L
           // signals below follow the same pattern.
-          FormulaData BSignals = IF(CROSSABOVE(ConvicB,LZB),1,(IF(CROSSABOVE(ConvicB,MidB),2,(IF(CROSSABOVE(ConvicB,UZB),3,(IF(CROSSABOVE(ConvicB,REF(ConvicB,1)),4, (IF(CROSSBELOW(ConvicB,REF(ConvicB,1)),-4,(IF(CROSSBELOW(ConvicB,UZB),-3, (IF(CROSSBELOW(ConvicB,MidB),-2,(IF(CROSSBELOW(ConvicB,LZB),-1,0)))))))))))))));
+          FormulaData BSignals = IF(CROSSABOVE(ConvicB,LZB),1,(IF(CROSSABOVE(ConvicB,MidB),2,(IF(CROSSABOVE(ConvicB,UZB),3,(IF(CROSSABOVE(ConvicB,REF(ConvicB,1)),4, (IF(CROSSBELOW(ConvicB,UZB),-3, (IF(CROSSBELOW(ConvicB,MidB),-2,(IF(CROSSBELOW(ConvicB,LZB),-1,(IF(CROSSBELOW(ConvicB,REF(ConvicB,1)),-4,0)))))))))))))));
 
           BSignals.Name = "BSignals";
 
-          FormulaData CSignals = IF(CROSSABOVE(ConvicC,LZC),1,(IF(CROSSABOVE(ConvicC,MidC),2,(IF(CROSSABOVE(ConvicC,UZC),3,(IF(CROSSABOVE(ConvicC,REF(ConvicC,1)),4, (IF(CROSSBELOW(ConvicC,REF(ConvicC,1)),-4,(IF(CROSSBELOW(ConvicC,UZC),-3, (IF(CROSSBELOW(ConvicC,MidC),-2,(IF(CROSSBELOW(ConvicC,LZC),-1,0)))))))))))))));
+          FormulaData CSignals = IF(CROSSABOVE(ConvicC,LZC),1,(IF(CROSSABOVE(ConvicC,MidC),2,(IF(CROSSABOVE(ConvicC,UZC),3,(IF(CROSSABOVE(ConvicC,REF(ConvicC,1)),4, (IF(CROSSBELOW(ConvicC,UZC),-3, (IF(CROSSBELOW(ConvicC,MidC),-2,(IF(CROSSBELOW(ConvicC,LZC),-1,(IF(CROSSBELOW(ConvicC,REF(ConvicC,1)),-4,0)))))))))))))));
 
           CSignals.Name = "CSignals";
 
-          FormulaData DSignals = IF(CROSSABOVE(ConvicD,LZD),1,(IF(CROSSABOVE(ConvicD,MidD),2,(IF(CROSSABOVE(ConvicD,UZD),3,(IF(CROSSABOVE(ConvicD,REF(ConvicD,1)),4, (IF(CROSSBELOW(ConvicD,REF(ConvicD,1)),-4,(IF(CROSSBELOW(ConvicD,UZD),-3, (IF(CROSSBELOW(ConvicD,MidD),-2,(IF(CROSSBELOW(ConvicD,LZD),-1,0)))))))))))))));
+          FormulaData DSignals = IF(CROSSABOVE(ConvicD,LZD),1,(IF(CROSSABOVE(ConvicD,MidD),2,(IF(CROSSABOVE(ConvicD,UZD),3,(IF(CROSSABOVE(ConvicD,REF(ConvicD,1)),4, (IF(CROSSBELOW(ConvicD,UZD),-3, (IF(CROSSBELOW(ConvicD,MidD),-2,(IF(CROSSBELOW(ConvicD,LZD),-1,(IF(CROSSBELOW(ConvicD,REF(ConvicD,1)),-4,0)))))))))))))));
 
           DSignals.Name = "DSignals";
 
-          FormulaData ESignals = IF(CROSSABOVE(ConvicE,LZE),1,(IF(CROSSABOVE(ConvicE,MidE),2,(IF(CROSSABOVE(ConvicE,UZE),3,(IF(CROSSABOVE(ConvicE,REF(ConvicE,1)),4, (IF(CROSSBELOW(ConvicE,REF(ConvicE,1)),-4,(IF(CROSSBELOW(ConvicE,UZE),-3, (IF(CROSSBELOW(ConvicE,MidE),-2,(IF(CROSSBELOW(ConvicE,LZE),-1,0)))))))))))))));
+          FormulaData ESignals = IF(CROSSABOVE(ConvicE,LZE),1,(IF(CROSSABOVE(ConvicE,MidE),2,(IF(CROSSABOVE(ConvicE,UZE),3,(IF(CROSSABOVE(ConvicE,REF(ConvicE,1)),4, (IF(CROSSBELOW(ConvicE,UZE),-3, (IF(CROSSBELOW(ConvicE,MidE),-2,(IF(CROSSBELOW(ConvicE,LZE),-1,(IF(CROSSBELOW(ConvicE,REF(ConvicE,1)),-4,0)))))))))))))));
 
           ESignals.Name = "ESignals";
 
-          FormulaData FSignals = IF(CROSSABOVE(ConvicF,LZF),1,(IF(CROSSABOVE(ConvicF,MidF),2,(IF(CROSSABOVE(ConvicF,UZF),3,(IF(CROSSABOVE(ConvicF,REF(ConvicF,1)),4, (IF(CROSSBELOW(ConvicF,REF(ConvicF,1)),-4,(IF(CROSSBELOW(ConvicF,UZF),-3, (IF(CROSSBELOW(ConvicF,MidF),-2,(IF(CROSSBELOW(ConvicF,LZF),-1,0)))))))))))))));
+          FormulaData FSignals = IF(CROSSABOVE(ConvicF,LZF),1,(IF(CROSSABOVE(ConvicF,MidF),2,(IF(CROSSABOVE(ConvicF,UZF),3,(IF(CROSSABOVE(ConvicF,REF(ConvicF,1)),4, (IF(CROSSBELOW(ConvicF,UZF),-3, (IF(CROSSBELOW(ConvicF,MidF),-2,(IF(CROSSBELOW(ConvicF,LZF),-1,(IF(CROSSBELOW(ConvicF,REF(ConvicF,1)),-4,0)))))))))))))));
 
           FSignals.Name = "FSignals";
 
-          FormulaData GSignals = IF(CROSSABOVE(ConvicG,LZG),1,(IF(CROSSABOVE(ConvicG,MidG),2,(IF(CROSSABOVE(ConvicG,UZG),3,(IF(CROSSABOVE(ConvicG,REF(ConvicG,1)),4, (IF(CROSSBELOW(ConvicG,REF(ConvicG,1)),-4,(IF(CROSSBELOW(ConvicG,UZG),-3, (IF(CROSSBELOW(ConvicG,MidG),-2,(IF(CROSSBELOW(ConvicG,LZG),-1,0)))))))))))))));
+          FormulaData GSignals = IF(CROSSABOVE(ConvicG,LZG),1,(IF(CROSSABOVE(ConvicG,MidG),2,(IF(CROSSABOVE(ConvicG,UZG),3,(IF(CROSSABOVE(ConvicG,REF(ConvicG,1)),4, (IF(CROSSBELOW(ConvicG,UZG),-3, (IF(CROSSBELOW(ConvicG,MidG),-2,(IF(CROSSBELOW(ConvicG,LZG),-1,(IF(CROSSBELOW(ConvicG,REF(ConvicG,1)),-4,0)))))))))))))));
 
           GSignals.Name = "GSignals";
 
-          FormulaData HSignals = IF(CROSSABOVE(ConvicH,LZH),1,(IF(CROSSABOVE(ConvicH,MidH),2,(IF(CROSSABOVE(ConvicH,UZH),3,(IF(CROSSABOVE(ConvicH,REF(ConvicH,1)),4, (IF(CROSSBELOW(ConvicH,REF(ConvicH,1)),-4,(IF(CROSSBELOW(ConvicH,UZH),-3, (IF(CROSSBELOW(ConvicH,MidH),-2,(IF(CROSSBELOW(ConvicH,LZH),-1,0)))))))))))))));
+          FormulaData HSignals = IF(CROSSABOVE(ConvicH,LZH),1,(IF(CROSSABOVE(ConvicH,MidH),2,(IF(CROSSABOVE(ConvicH,UZH),3,(IF(CROSSABOVE(ConvicH,REF(ConvicH,1)),4, (IF(CROSSBELOW(ConvicH,UZH),-3, (IF(CROSSBELOW(ConvicH,MidH),-2,(IF(CROSSBELOW(ConvicH,LZH),-1,(IF(CROSSBELOW(ConvicH,REF(ConvicH,1)),-4,0)))))))))))))));
 
           HSignals.Name = "HSignals";
 
-          FormulaData ISignals = IF(CROSSABOVE(ConvicI,LZI),1,(IF(CROSSABOVE(ConvicI,MidI),2,(IF(CROSSABOVE(ConvicI,UZI),3,(IF(CROSSABOVE(ConvicI,REF(ConvicI,1)),4, (IF(CROSSBELOW(ConvicI,REF(ConvicI,1)),-4,(IF(CROSSBELOW(ConvicI,UZI),-3, (IF(CROSSBELOW(ConvicI,MidI),-2,(IF(CROSSBELOW(ConvicI,LZI),-1,0)))))))))))))));
+          FormulaData ISignals = IF(CROSSABOVE(ConvicI,LZI),1,(IF(CROSSABOVE(ConvicI,MidI),2,(IF(CROSSABOVE(ConvicI,UZI),3,(IF(CROSSABOVE(ConvicI,REF(ConvicI,1)),4, (IF(CROSSBELOW(ConvicI,UZI),-3, (IF(CROSSBELOW(ConvicI,MidI),-2,(IF(CROSSBELOW(ConvicI,LZI),-1,(IF(CROSSBELOW(ConvicI,REF(ConvicI,1)),-4,0)))))))))))))));
 
           ISignals.Name = "ISignals";
 
-          FormulaData JSignals = IF(CROSSABOVE(ConvicJ,LZJ),1,(IF(CROSSABOVE(ConvicJ,MidJ),2,(IF(CROSSABOVE(ConvicJ,UZJ),3,(IF(CROSSABOVE(ConvicJ,REF(ConvicJ,1)),4, (IF(CROSSBELOW(ConvicJ,REF(ConvicJ,1)),-4,(IF(CROSSBELOW(ConvicJ,UZJ),-3, (IF(CROSSBELOW(ConvicJ,MidJ),-2,(IF(CROSSBELOW(ConvicJ,LZJ),-1,0)))))))))))))));
+          FormulaData JSignals = IF(CROSSABOVE(ConvicJ,LZJ),1,(IF(CROSSABOVE(ConvicJ,MidJ),2,(IF(CROSSABOVE(ConvicJ,UZJ),3,(IF(CROSSABOVE(ConvicJ,REF(ConvicJ,1)),4, (IF(CROSSBELOW(ConvicJ,UZJ),-3, (IF(CROSSBELOW(ConvicJ,MidJ),-2,(IF(CROSSBELOW(ConvicJ,LZJ),-1,(IF(CROSSBELOW(ConvicJ,REF(ConvicJ,1)),-4,0)))))))))))))));
 
           JSignals.Name = "JSignals";
 
-          FormulaData KSignals = IF(CROSSABOVE(ConvicK,LZK),1,(IF(CROSSABOVE(ConvicK,MidK),2,(IF(CROSSABOVE(ConvicK,UZK),3,(IF(CROSSABOVE(ConvicK,REF(ConvicK,1)),4, (IF(CROSSBELOW(ConvicK,REF(ConvicK,1)),-4,(IF(CROSSBELOW(ConvicK,UZK),-3, (IF(CROSSBELOW(ConvicK,MidK),-2,(IF(CROSSBELOW(ConvicK,LZK),-1,0)))))))))))))));
+          FormulaData KSignals = IF(CROSSABOVE(ConvicK,LZK),1,(IF(CROSSABOVE(ConvicK,MidK),2,(IF(CROSSABOVE(ConvicK,UZK),3,(IF(CROSSABOVE(ConvicK,REF(ConvicK,1)),4, (IF(CROSSBELOW(ConvicK,UZK),-3, (IF(CROSSBELOW(ConvicK,MidK),-2,(IF(CROSSBELOW(ConvicK,LZK),-1,(IF(CROSSBELOW(ConvicK,REF(ConvicK,1)),-4,0)))))))))))))));
 
           KSignals.Name = "KSignals";
 
-          FormulaData LSignals = IF(CROSSABOVE(ConvicL,LZL),1,(IF(CROSSABOVE(ConvicL,MidL),2,(IF(CROSSABOVE(ConvicL,UZL),3,(IF(CROSSABOVE(ConvicL,REF(ConvicL,1)),4, (IF(CROSSBELOW(ConvicL,REF(ConvicL,1)),-4,(IF(CROSSBELOW(ConvicL,UZL),-3, (IF(CROSSBELOW(ConvicL,MidL),-2,(IF(CROSSBELOW(ConvicL,LZL),-1,0)))))))))))))));
+          FormulaData LSignals = IF(CROSSABOVE(ConvicL,LZL),1,(IF(CROSSABOVE(ConvicL,MidL),2,(IF(CROSSABOVE(ConvicL,UZL),3,(IF(CROSSABOVE(ConvicL,REF(ConvicL,1)),4, (IF(CROSSBELOW(ConvicL,UZL),-3, (IF(CROSSBELOW(ConvicL,MidL),-2,(IF(CROSSBELOW(ConvicL,LZL),-1,(IF(CROSSBELOW(ConvicL,REF(ConvicL,1)),-4,0)))))))))))))));
 
           LSignals.Name = "LSignals";
 
