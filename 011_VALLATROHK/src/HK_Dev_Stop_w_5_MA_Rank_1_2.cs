@@ -196,9 +196,9 @@ namespace VALLATRO.HK
 			Con1F.Name = @"Con1F";
 			FormulaData Con1G = FormulaBase.IF( (ma3 >ma4) & (ma4 > ma2 ) &  (ma2 >ma1) & (ma1 > ma5), 1 , 0);
 			Con1G.Name = @"Con1G";
-			FormulaData Con1H = FormulaBase.IF( (ma4 >ma2) & (ma2 > ma4 ) &  (ma1 >ma5) & (ma5 > ma3), 1 , 0);
+			FormulaData Con1H = FormulaBase.IF( (ma4 >ma2) & (ma2 > ma1 ) &  (ma1 >ma5) & (ma5 > ma3), 1 , 0);
 			Con1H.Name = @"Con1H";
-			FormulaData Con1I = FormulaBase.IF( (ma4 >ma2) & (ma2 > ma4 ) &  (ma3 >ma1) & (ma1 > ma5), 1 , 0);
+			FormulaData Con1I = FormulaBase.IF( (ma4 >ma2) & (ma2 > ma3 ) &  (ma3 >ma1) & (ma1 > ma5), 1 , 0);
 			Con1I.Name = @"Con1I";
 			FormulaData Con1J = FormulaBase.IF( (ma4 >ma3) & (ma3 > ma1 ) &  (ma1 >ma2) & (ma2 > ma5), 1 , 0);
 			Con1J.Name = @"Con1J";
