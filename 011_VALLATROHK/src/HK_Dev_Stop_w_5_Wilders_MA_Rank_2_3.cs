@@ -111,8 +111,8 @@ namespace VALLATRO.HK {
             FormulaData Con1E = IF(V2 > V6 & V6 > V5 & V5 > V3 & V3 > V4, 1, 0); Con1E.Name = "Con1E";
             FormulaData Con1F = IF(V2 > V5 & V5 > V6 & V6 > V4 & V4 > V3, 1, 0); Con1F.Name = "Con1F";
             FormulaData Con1G = IF(V4 > V5 & V5 > V3 & V3 > V2 & V2 > V6, 1, 0); Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(V5 > V3 & V3 > V5 & V2 > V6 & V6 > V4, 1, 0); Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(V5 > V3 & V3 > V5 & V4 > V2 & V2 > V6, 1, 0); Con1I.Name = "Con1I";
+            FormulaData Con1H = IF(V5 > V3 & V3 > V2 & V2 > V6 & V6 > V4, 1, 0); Con1H.Name = "Con1H";
+            FormulaData Con1I = IF(V5 > V3 & V3 > V4 & V4 > V2 & V2 > V6, 1, 0); Con1I.Name = "Con1I";
             FormulaData Con1J = IF(V5 > V4 & V4 > V2 & V2 > V3 & V3 > V6, 1, 0); Con1J.Name = "Con1J";
             FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name = "P1";
             FormulaData ConM1A = IF(V6 > V2 & V2 > V4 & V4 > V3 & V3 > V5, -1, 0); ConM1A.Name = "ConM1A";
