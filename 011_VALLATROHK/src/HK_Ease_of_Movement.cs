@@ -21,7 +21,7 @@ namespace VALLATRO.HK
 			
 			// The whole expression is smoothed by a single EMA of period N, and only that smoothed
 			// result is plotted.
-			FormulaData _A = EMA((H+L)/2-REF((H+L)/2,1)/(V/(H-L)),N);
+			FormulaData _A = EMA(((H+L)/2-REF((H+L)/2,1))/(V/(H-L)),N);
 			_A.Name = "A";
 			_A.SetAttrs("ColorBlue");
 			
