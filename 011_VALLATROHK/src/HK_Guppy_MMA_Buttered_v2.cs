@@ -100,9 +100,9 @@ namespace VALLATRO.HK
             FILLRGN_3.SetAttrs("Brush#1500FFFF");
             FormulaData FILLRGN_4 = FILLRGN((Cyan_Ball_6 < Cyan_Ball_10), Cyan_Ball_6, Cyan_Ball_10);
             FILLRGN_4.SetAttrs("Brush#15FF00FF");
-            FormulaData FILLRGN_5 = FILLRGN((Cyan_Ball_7 > Cyan_Ball_10), Cyan_Ball_7, Cyan_Ball_8);
+            FormulaData FILLRGN_5 = FILLRGN((Cyan_Ball_7 > Cyan_Ball_10), Cyan_Ball_7, Cyan_Ball_10);
             FILLRGN_5.SetAttrs("Brush#1500FFFF");
-            FormulaData FILLRGN_6 = FILLRGN((Cyan_Ball_7 < Cyan_Ball_8), Cyan_Ball_7, Cyan_Ball_10);
+            FormulaData FILLRGN_6 = FILLRGN((Cyan_Ball_7 < Cyan_Ball_10), Cyan_Ball_7, Cyan_Ball_10);
             FILLRGN_6.SetAttrs("Brush#15FF00FF");
             FormulaData FILLRGN_7 = FILLRGN((Cyan_Ball_8 > Cyan_Ball_10), Cyan_Ball_8, Cyan_Ball_10);
             FILLRGN_7.SetAttrs("Brush#1500FFFF");
