@@ -60,9 +60,9 @@ namespace VALLATRO.HK
             BRSAB.Name = "BRSAB";
 
             // Conditions are tested in order: -2 when Tenkan/Kijun are wholly below the cloud, 2
-            // when wholly above. Otherwise m<q almost always holds, so 1 covers most overlaps and
-            // -1 or 0 are reached only when m equals q.
-            var ICS = IF(n < p, -2, IF(m > q, 2, IF(m < q, 1, IF(n > p, -1, 0))));
+            // when wholly above. Otherwise 1 when the range extends above the cloud, -1 when it
+            // extends below the cloud, and 0 when it lies within the cloud.
+            var ICS = IF(n < p, -2, IF(m > q, 2, IF(n > q, 1, IF(m < p, -1, 0))));
             ICS.Name = "ICS";
             ICS.SetAttrs("width2,ColorBlue");
 
@@ -80,10 +80,9 @@ namespace VALLATRO.HK
             var neg = FILLRGN(ICS <= -1, ICS, -1);
             neg.SetAttrs("Brush#308B008B");
 
-            // Returns 0.5 whenever the close is at or above the lower Tenkan/Kijun line. -0.5
-            // therefore applies only to closes below both lines, and the 0 branch is reached only
-            // through NaN comparisons.
-            var CXTK = IF(CLOSE >= m, 0.5, IF(CLOSE < n, -0.5, 0));
+            // Returns 0.5 when the close is at or above the upper Tenkan/Kijun line, -0.5 when it
+            // is below the lower line, and 0 when it lies between the two lines.
+            var CXTK = IF(CLOSE >= n, 0.5, IF(CLOSE < m, -0.5, 0));
             CXTK.Name = "CXTK";
             CXTK.SetAttrs("width2,ColorBlack");
 
