@@ -20,7 +20,7 @@ namespace VALLATRO.HK
 			FormulaData RK4 = STD(YS1, 5); RK4.Name = "rk4";
 			// Distance of the price from its own 5-bar EMA, in units of its 5-bar standard
 			// deviation, scaled by 200. A price one deviation above the average gives 200.
-			FormulaData RK5 = (YS1 - RK3) * 200 / RK4; RK5.Name = "rk5";
+			FormulaData RK5 = IF(RK4 <= 0, 0, (YS1 - RK3) * 200 / RK4); RK5.Name = "rk5";
 			FormulaData RK6 = EMA(RK5, 5); RK6.Name = "rk6";
 
 			// UP is the smoothed score and DOWN smooths UP once more at the same length, so UP >=
@@ -32,7 +32,7 @@ namespace VALLATRO.HK
 			// blocks A to I.
 			FormulaData RK3A = EMA(YS1, 10); RK3A.Name = "rk3a";
 			FormulaData RK4A = STD(YS1, 10); RK4A.Name = "rk4a";
-			FormulaData RK5A = (YS1 - RK3A) * 200 / RK4A; RK5A.Name = "rk5a";
+			FormulaData RK5A = IF(RK4A <= 0, 0, (YS1 - RK3A) * 200 / RK4A); RK5A.Name = "rk5a";
 			FormulaData RK6A = EMA(RK5A, 10); RK6A.Name = "rk6a";
 
 			FormulaData UPA = EMA(RK6A, 10); UPA.Name = "upa";
@@ -40,7 +40,7 @@ namespace VALLATRO.HK
 
 			FormulaData RK3B = EMA(YS1, 15); RK3B.Name = "rk3b";
 			FormulaData RK4B = STD(YS1, 15); RK4B.Name = "rk4b";
-			FormulaData RK5B = (YS1 - RK3B) * 200 / RK4B; RK5B.Name = "rk5b";
+			FormulaData RK5B = IF(RK4B <= 0, 0, (YS1 - RK3B) * 200 / RK4B); RK5B.Name = "rk5b";
 			FormulaData RK6B = EMA(RK5B, 15); RK6B.Name = "rk6b";
 
 			FormulaData UPB = EMA(RK6B, 15); UPB.Name = "upb";
@@ -48,7 +48,7 @@ namespace VALLATRO.HK
 
 			FormulaData RK3C = EMA(YS1, 20); RK3C.Name = "rk3c";
 			FormulaData RK4C = STD(YS1, 20); RK4C.Name = "rk4c";
-			FormulaData RK5C = (YS1 - RK3C) * 200 / RK4C; RK5C.Name = "rk5c";
+			FormulaData RK5C = IF(RK4C <= 0, 0, (YS1 - RK3C) * 200 / RK4C); RK5C.Name = "rk5c";
 			FormulaData RK6C = EMA(RK5C, 20); RK6C.Name = "rk6c";
 
 			FormulaData UPC = EMA(RK6C, 20); UPC.Name = "upc";
@@ -56,7 +56,7 @@ namespace VALLATRO.HK
 
 			FormulaData RK3D = EMA(YS1, 25); RK3D.Name = "rk3d";
 			FormulaData RK4D = STD(YS1, 25); RK4D.Name = "rk4d";
-			FormulaData RK5D = (YS1 - RK3D) * 200 / RK4D; RK5D.Name = "rk5d";
+			FormulaData RK5D = IF(RK4D <= 0, 0, (YS1 - RK3D) * 200 / RK4D); RK5D.Name = "rk5d";
 			FormulaData RK6D = EMA(RK5D, 25); RK6D.Name = "rk6d";
 
 			FormulaData UPD = EMA(RK6D, 25); UPD.Name = "upd";
@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			
 			FormulaData RK3E = EMA(YS1, 30); RK3E.Name = "rk3e";
 			FormulaData RK4E = STD(YS1, 30); RK4E.Name = "rk4e";
-			FormulaData RK5E = (YS1 - RK3E) * 200 / RK4E; RK5E.Name = "rk5e";
+			FormulaData RK5E = IF(RK4E <= 0, 0, (YS1 - RK3E) * 200 / RK4E); RK5E.Name = "rk5e";
 			FormulaData RK6E = EMA(RK5E, 30); RK6E.Name = "rk6e";
 
 			FormulaData UPE = EMA(RK6E, 30); UPE.Name = "upe";
@@ -72,7 +72,7 @@ namespace VALLATRO.HK
 			
 			FormulaData RK3F = EMA(YS1, 35); RK3F.Name = "rk3f";
 			FormulaData RK4F = STD(YS1, 35); RK4F.Name = "rk4f";
-			FormulaData RK5F = (YS1 - RK3F) * 200 / RK4F; RK5F.Name = "rk5f";
+			FormulaData RK5F = IF(RK4F <= 0, 0, (YS1 - RK3F) * 200 / RK4F); RK5F.Name = "rk5f";
 			FormulaData RK6F = EMA(RK5F, 35); RK6F.Name = "rk6f";
 
 			FormulaData UPF = EMA(RK6F, 35); UPF.Name = "upf";
@@ -80,7 +80,7 @@ namespace VALLATRO.HK
 			
 			FormulaData RK3G = EMA(YS1, 40); RK3G.Name = "rk3g";
 			FormulaData RK4G = STD(YS1, 40); RK4G.Name = "rk4g";
-			FormulaData RK5G = (YS1 - RK3G) * 200 / RK4G; RK5G.Name = "rk5g";
+			FormulaData RK5G = IF(RK4G <= 0, 0, (YS1 - RK3G) * 200 / RK4G); RK5G.Name = "rk5g";
 			FormulaData RK6G = EMA(RK5G, 40); RK6G.Name = "rk6g";
 
 			FormulaData UPG = EMA(RK6G, 40); UPG.Name = "upg";
@@ -88,7 +88,7 @@ namespace VALLATRO.HK
 			
 			FormulaData RK3H = EMA(YS1, 45); RK3H.Name = "rk3h";
 			FormulaData RK4H = STD(YS1, 45); RK4H.Name = "rk4h";
-			FormulaData RK5H = (YS1 - RK3H) * 200 / RK4H; RK5H.Name = "rk5h";
+			FormulaData RK5H = IF(RK4H <= 0, 0, (YS1 - RK3H) * 200 / RK4H); RK5H.Name = "rk5h";
 			FormulaData RK6H = EMA(RK5H, 45); RK6H.Name = "rk6h";
 
 			FormulaData UPH = EMA(RK6H, 45); UPH.Name = "uph";
@@ -96,7 +96,7 @@ namespace VALLATRO.HK
 			
 			FormulaData RK3I = EMA(YS1, 50); RK3I.Name = "rk3i";
 			FormulaData RK4I = STD(YS1, 50); RK4I.Name = "rk4i";
-			FormulaData RK5I = (YS1 - RK3I) * 200 / RK4I; RK5I.Name = "rk5i";
+			FormulaData RK5I = IF(RK4I <= 0, 0, (YS1 - RK3I) * 200 / RK4I); RK5I.Name = "rk5i";
 			FormulaData RK6I = EMA(RK5I, 50); RK6I.Name = "rk6i";
 
 			FormulaData UPI = EMA(RK6I, 50); UPI.Name = "upi";
