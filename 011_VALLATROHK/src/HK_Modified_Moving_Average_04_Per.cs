@@ -21,7 +21,7 @@ namespace VALLATRO.HK
             A.Name = "A";
             FormulaData TN = SMA(A, 4);
             TN.Name = "TN";
-            FormulaData S1 = (1 * A) + (0 * REF(A, 1)) + (0 * REF(A, -2)) + (-1 * REF(A, 3));
+            FormulaData S1 = (1 * A) + (0 * REF(A, 1)) + (0 * REF(A, 2)) + (-1 * REF(A, 3));
             S1.Name = "s1";
             // Dividing 6 by 20 adds 0.3 of S1 to the four-bar SMA. For example, an S1 of 3 adds
             // 0.9.
