@@ -28,8 +28,8 @@ namespace VALLATRO.HK
             // divides by zero.
             FormulaData RANA = (ADF - ADG) / (ADF + ADG);
             RANA.Name = "RANA";
-            // Unbounded SUM, so the plotted level shifts with the first loaded bar.
-            FormulaData ADL = SUM(EMA(RANA, 19) - EMA(RANA, 39));
+            // Difference of the two ratio EMAs, plotted without accumulation.
+            FormulaData ADL = EMA(RANA, 19) - EMA(RANA, 39);
             ADL.Name = "ADL";
             ADL.SetAttrs("Width2,ColorBlack");
             FormulaData ADLA = MA(ADL, N1);
