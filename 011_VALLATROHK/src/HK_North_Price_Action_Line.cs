@@ -24,9 +24,9 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            // SUM without a period accumulates over all bars; a bar with H == L divides by zero.
+            // SUM without a period accumulates over all bars; a bar with H == L adds zero.
             // Example: O=10, C=11, H=12, L=9 adds 1/3.
-            FormulaData B = SUM((C - O) / (H - L));
+            FormulaData B = SUM(IF(H > L, (C - O) / (H - L), 0));
             B.Name = "B";
             B.SetAttrs("Width2,ColorBlack");
 
