@@ -16,8 +16,8 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
 
             // Running sum of each bar's close-open move as a share of its range. Example: O=10,
-            // C=12, H=13, L=9 adds 0.5. A bar with H equal to L divides by zero.
-            FormulaData B = FormulaBase.SUM((C - O) / (H - L));
+            // C=12, H=13, L=9 adds 0.5. A bar with H equal to L adds 0.
+            FormulaData B = FormulaBase.SUM(FormulaBase.IF(H > L, (C - O) / (H - L), 0));
             B.Name = "B";
             B.SetAttrs("Width2,ColorBlack");
             FormulaData A = FormulaBase.EMA(B, 8);
