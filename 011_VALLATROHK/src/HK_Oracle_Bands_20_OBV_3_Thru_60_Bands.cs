@@ -496,11 +496,11 @@ OBV.SetAttrs("Width2");
         c___________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_11 = FILLRGN((A9 == (0)), track1_AR9, track2_AR9);
         c_11.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR8 = IF((A8 == (1)), band12, band13)
+    track1_AR8 = IF((A8 == (1)), band13, band14)
     ;
     track1_AR8.Name = "track1_AR8";
     track1_AR8.SetAttrs("width2,ColorBlack");
-    track2_AR8 = IF((A8 == (1)), band13, band12)
+    track2_AR8 = IF((A8 == (1)), band14, band13)
     ;
     track2_AR8.Name = "track2_AR8";
     track2_AR8.SetAttrs("width2,ColorBlack");
@@ -508,11 +508,11 @@ OBV.SetAttrs("Width2");
         c____________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_12 = FILLRGN((A8 == (0)), track1_AR8, track2_AR8);
         c_12.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR7 = IF((A7 == (1)), band13, band14)
+    track1_AR7 = IF((A7 == (1)), band14, band15)
     ;
     track1_AR7.Name = "track1_AR7";
     track1_AR7.SetAttrs("width2,ColorBlack");
-    track2_AR7 = IF((A7 == (1)), band14, band13)
+    track2_AR7 = IF((A7 == (1)), band15, band14)
     ;
     track2_AR7.Name = "track2_AR7";
     track2_AR7.SetAttrs("width2,ColorBlack");
@@ -520,11 +520,11 @@ OBV.SetAttrs("Width2");
         c_____________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_13 = FILLRGN((A7 == (0)), track1_AR7, track2_AR7);
         c_13.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR6 = IF((A6 == (1)), band14, band15)
+    track1_AR6 = IF((A6 == (1)), band15, band16)
     ;
     track1_AR6.Name = "track1_AR6";
     track1_AR6.SetAttrs("width2,ColorBlack");
-    track2_AR6 = IF((A6 == (1)), band15, band14)
+    track2_AR6 = IF((A6 == (1)), band16, band15)
     ;
     track2_AR6.Name = "track2_AR6";
     track2_AR6.SetAttrs("width2,ColorBlack");
@@ -532,11 +532,11 @@ OBV.SetAttrs("Width2");
         c______________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_14 = FILLRGN((A6 == (0)), track1_AR6, track2_AR6);
         c_14.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR5 = IF((A5 == (1)), band15, band16)
+    track1_AR5 = IF((A5 == (1)), band16, band17)
     ;
     track1_AR5.Name = "track1_AR5";
     track1_AR5.SetAttrs("width2,ColorBlack");
-    track2_AR5 = IF((A5 == (1)), band16, band15)
+    track2_AR5 = IF((A5 == (1)), band17, band16)
     ;
     track2_AR5.Name = "track2_AR5";
     track2_AR5.SetAttrs("width2,ColorBlack");
@@ -544,11 +544,11 @@ OBV.SetAttrs("Width2");
         c_______________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_15 = FILLRGN((A5 == (0)), track1_AR5, track2_AR5);
         c_15.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR4 = IF((A4 == (1)), band16, band17)
+    track1_AR4 = IF((A4 == (1)), band17, band18)
     ;
     track1_AR4.Name = "track1_AR4";
     track1_AR4.SetAttrs("width2,ColorBlack");
-    track2_AR4 = IF((A4 == (1)), band17, band16)
+    track2_AR4 = IF((A4 == (1)), band18, band17)
     ;
     track2_AR4.Name = "track2_AR4";
     track2_AR4.SetAttrs("width2,ColorBlack");
@@ -556,11 +556,11 @@ OBV.SetAttrs("Width2");
         c________________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_16 = FILLRGN((A4 == (0)), track1_AR4, track2_AR4);
         c_16.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR3 = IF((A3 == (1)), band17, band18)
+    track1_AR3 = IF((A3 == (1)), band18, band19)
     ;
     track1_AR3.Name = "track1_AR3";
     track1_AR3.SetAttrs("width2,ColorBlack");
-    track2_AR3 = IF((A3 == (1)), band18, band17)
+    track2_AR3 = IF((A3 == (1)), band19, band18)
     ;
     track2_AR3.Name = "track2_AR3";
     track2_AR3.SetAttrs("width2,ColorBlack");
@@ -568,11 +568,11 @@ OBV.SetAttrs("Width2");
         c_________________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_17 = FILLRGN((A3 == (0)), track1_AR3, track2_AR3);
         c_17.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR2 = IF((A2 == (1)), band18, band19)
+    track1_AR2 = IF((A2 == (1)), band19, band20)
     ;
     track1_AR2.Name = "track1_AR2";
     track1_AR2.SetAttrs("width2,ColorBlack");
-    track2_AR2 = IF((A2 == (1)), band19, band18)
+    track2_AR2 = IF((A2 == (1)), band20, band19)
     ;
     track2_AR2.Name = "track2_AR2";
     track2_AR2.SetAttrs("width2,ColorBlack");
@@ -580,11 +580,11 @@ OBV.SetAttrs("Width2");
         c__________________.SetAttrs("ExtendLR,Brush#FF00FFFF");
         FormulaData c_18 = FILLRGN((A2 == (0)), track1_AR2, track2_AR2);
         c_18.SetAttrs("ExtendLR,Brush#FFFF00FF");
-    track1_AR1 = IF((A1 == (1)), band19, band20)
+    track1_AR1 = IF((A1 == (1)), band20, band21)
     ;
     track1_AR1.Name = "track1_AR1";
     track1_AR1.SetAttrs("width2,ColorBlack");
-    track2_AR1 = IF((A1 == (1)), band20, band19)
+    track2_AR1 = IF((A1 == (1)), band21, band20)
     ;
     track2_AR1.Name = "track2_AR1";
     track2_AR1.SetAttrs("width2,ColorBlack");
@@ -596,11 +596,11 @@ OBV.SetAttrs("Width2");
     // bar's total, so a count that is unchanged counts as rising. On the first bar REF(total, 1)
     // has no earlier value, and how that row is coloured there depends on how the platform handles
     // the comparison.
-    track1_AR0 = IF((total >= REF(total, 1)), band20, band21)
+    track1_AR0 = IF((total >= REF(total, 1)), band21, band22)
     ;
     track1_AR0.Name = "track1_AR0";
     track1_AR0.SetAttrs("width2,ColorBlack");
-    track2_AR0 = IF((total >= REF(total, 1)), band21, band20)
+    track2_AR0 = IF((total >= REF(total, 1)), band22, band21)
     ;
     track2_AR0.Name = "track2_AR0";
     track2_AR0.SetAttrs("width2,ColorBlack");
