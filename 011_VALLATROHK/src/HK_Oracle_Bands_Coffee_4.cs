@@ -117,9 +117,9 @@ namespace VALLATRO.HK
             //========================================================================
 
             //............................................... Start A5 channel
-            FormulaData track1_AR5 = IF(A5 == 1, band1, band2);
+            FormulaData track1_AR5 = IF(A5 == 1, highest, band1);
             track1_AR5.Name = "track1_AR5";
-            FormulaData track2_AR5 = IF(A5 == 1, band2, band1);
+            FormulaData track2_AR5 = IF(A5 == 1, band1, highest);
             track2_AR5.Name = "track2_AR5";
 
             // The two tracks swap which band is upper and which is lower depending on A5. Both
