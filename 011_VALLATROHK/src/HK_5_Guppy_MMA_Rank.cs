@@ -99,8 +99,8 @@ namespace VALLATRO.HK
           var Con1E = IF(Ma1>Ma5 &Ma5>Ma4 &Ma4>Ma2 &Ma2>Ma3,1,0);Con1E.Name = "Con1E";
           var Con1F = IF(Ma1>Ma4 &Ma4>Ma5 &Ma5>Ma3 &Ma3>Ma2,1,0);Con1F.Name = "Con1F";
           var Con1G = IF(Ma3>Ma4 &Ma4>Ma2 &Ma2>Ma1 &Ma1> Ma5,1,0);Con1G.Name = "Con1G";
-          var Con1H = IF(Ma4>Ma2 &Ma2>Ma4 &Ma1>Ma5 &Ma5>Ma3,1,0);Con1H.Name = "Con1H";
-          var Con1I = IF(Ma4>Ma2 &Ma2>Ma4 &Ma3>Ma1 &Ma1>Ma5,1,0);Con1I.Name = "Con1I";
+          var Con1H = IF(Ma4>Ma2 &Ma2>Ma1 &Ma1>Ma5 &Ma5>Ma3,1,0);Con1H.Name = "Con1H";
+          var Con1I = IF(Ma4>Ma2 &Ma2>Ma3 &Ma3>Ma1 &Ma1>Ma5,1,0);Con1I.Name = "Con1I";
           var Con1J = IF(Ma4>Ma3 &Ma3>Ma1 &Ma1>Ma2 &Ma2>Ma5,1,0);Con1J.Name = "Con1J";
           var P1 = Con1A+Con1B+Con1C+Con1D+Con1E+Con1F+Con1G+Con1H+Con1I+Con1J;P1.Name = "P1";
           // The negative levels follow the same pattern with scores of -1 to -10. Ma5 tends to sit

@@ -480,9 +480,9 @@ namespace VALLATRO.HK
             Con1Fb.Name = "Con1Fb";
             FormulaData Con1Gb = IF(SMA3b > SMA4b & SMA4b > SMA2b & SMA2b > SMA1b & SMA1b > SMA5b, 10, 0);
             Con1Gb.Name = "Con1Gb";
-            FormulaData Con1Hb = IF(SMA4b > SMA2b & SMA2b > SMA4b & SMA1b > SMA5b & SMA5b > SMA3b, 10, 0);
+            FormulaData Con1Hb = IF(SMA4b > SMA2b & SMA2b > SMA1b & SMA1b > SMA5b & SMA5b > SMA3b, 10, 0);
             Con1Hb.Name = "Con1Hb";
-            FormulaData Con1Ib = IF(SMA4b > SMA2b & SMA2b > SMA4b & SMA3b > SMA1b & SMA1b > SMA5b, 10, 0);
+            FormulaData Con1Ib = IF(SMA4b > SMA2b & SMA2b > SMA3b & SMA3b > SMA1b & SMA1b > SMA5b, 10, 0);
             Con1Ib.Name = "Con1Ib";
             FormulaData Con1Jb = IF(SMA4b > SMA3b & SMA3b > SMA1b & SMA1b > SMA2b & SMA2b > SMA5b, 10, 0);
             Con1Jb.Name = "Con1Jb";
