@@ -339,10 +339,10 @@ namespace VALLATRO.HK
             FormulaData P1T7_82 = FormulaBase.IF((P3_14 > P4_15) & (P4_15 > P2_13) & (P2_13 > P1_12) & (P1_12 > P5_16), 1, 0);
             P1T7_82.Name = "Con1G";
 
-            FormulaData P1T8_83 = FormulaBase.IF((P4_15 > P2_13) & (P2_13 > P4_15) & (P1_12 > P5_16) & (P5_16 > P3_14), 1, 0);
+            FormulaData P1T8_83 = FormulaBase.IF((P4_15 > P2_13) & (P2_13 > P1_12) & (P1_12 > P5_16) & (P5_16 > P3_14), 1, 0);
             P1T8_83.Name = "Con1H";
 
-            FormulaData P1T9_84 = FormulaBase.IF((P4_15 > P2_13) & (P2_13 > P4_15) & (P3_14 > P1_12) & (P1_12 > P5_16), 1, 0);
+            FormulaData P1T9_84 = FormulaBase.IF((P4_15 > P2_13) & (P2_13 > P3_14) & (P3_14 > P1_12) & (P1_12 > P5_16), 1, 0);
             P1T9_84.Name = "Con1I";
 
             FormulaData P1T10_85 = FormulaBase.IF((P4_15 > P3_14) & (P3_14 > P1_12) & (P1_12 > P2_13) & (P2_13 > P5_16), 1, 0);

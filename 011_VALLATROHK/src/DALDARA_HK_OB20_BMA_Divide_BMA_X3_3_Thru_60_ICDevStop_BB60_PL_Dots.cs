@@ -224,9 +224,9 @@ namespace VALLATRO.HK
             M6.Name = "Con1F";
             M7 = IF(MA3 > MA4 & MA4 > MA2 & MA2 > MA1 & MA1 > MA5, 1, 0);
             M7.Name = "Con1G";
-            M8 = IF(MA4 > MA2 & MA2 > MA4 & MA1 > MA5 & MA5 > MA3, 1, 0);
+            M8 = IF(MA4 > MA2 & MA2 > MA1 & MA1 > MA5 & MA5 > MA3, 1, 0);
             M8.Name = "Con1H";
-            M9 = IF(MA4 > MA2 & MA2 > MA4 & MA3 > MA1 & MA1 > MA5, 1, 0);
+            M9 = IF(MA4 > MA2 & MA2 > MA3 & MA3 > MA1 & MA1 > MA5, 1, 0);
             M9.Name = "Con1I";
             M10 = IF(MA4 > MA3 & MA3 > MA1 & MA1 > MA2 & MA2 > MA5, 1, 0);
             M10.Name = "Con1J";

@@ -231,9 +231,9 @@ namespace VALLATRO.HK
             Con1f.Name = "Con1F";
             var Con1g = IF(S2 > S3b & S3b > S2a & S2a > S1 & S1 > S3, 1, 0);
             Con1g.Name = "Con1G";
-            var Con1h = IF(S3b > S2a & S2a > S3b & S1 > S3 & S3 > S2, 1, 0);
+            var Con1h = IF(S3b > S2a & S2a > S1 & S1 > S3 & S3 > S2, 1, 0);
             Con1h.Name = "Con1H";
-            var Con1i = IF(S3b > S2a & S2a > S3b & S2 > S1 & S1 > S3, 1, 0);
+            var Con1i = IF(S3b > S2a & S2a > S2 & S2 > S1 & S1 > S3, 1, 0);
             Con1i.Name = "Con1I";
             var Con1j = IF(S3b > S2 & S2 > S1 & S1 > S2a & S2a > S3, 1, 0);
             Con1j.Name = "Con1J";

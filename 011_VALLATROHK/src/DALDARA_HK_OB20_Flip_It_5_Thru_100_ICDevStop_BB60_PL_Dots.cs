@@ -253,9 +253,9 @@ namespace VALLATRO.HK
 			Con1F.Name = "Con1F";
 			var Con1G = IF(SMA3 > SMA4 & SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1G.Name = "Con1G";
-			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
+			var Con1H = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 1, 0);
 			Con1H.Name = "Con1H";
-			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA4 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
+			var Con1I = IF(SMA4 > SMA2 & SMA2 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 1, 0);
 			Con1I.Name = "Con1I";
 			var Con1J = IF(SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA2 & SMA2 > SMA5, 1, 0);
 			Con1J.Name = "Con1J";

@@ -241,9 +241,9 @@ namespace VALLATRO.HK
             Con1F.Name = "Con1F";
             FormulaData Con1G = IF(SMA_3 > SMA_4 & SMA_4 > SMA_2 & SMA_2 > SMA_1 & SMA_1 > SMA_5, 1, 0);
             Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(SMA_4 > SMA_2 & SMA_2 > SMA_4 & SMA_1 > SMA_5 & SMA_5 > SMA_3, 1, 0);
+            FormulaData Con1H = IF(SMA_4 > SMA_2 & SMA_2 > SMA_1 & SMA_1 > SMA_5 & SMA_5 > SMA_3, 1, 0);
             Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(SMA_4 > SMA_2 & SMA_2 > SMA_4 & SMA_3 > SMA_1 & SMA_1 > SMA_5, 1, 0);
+            FormulaData Con1I = IF(SMA_4 > SMA_2 & SMA_2 > SMA_3 & SMA_3 > SMA_1 & SMA_1 > SMA_5, 1, 0);
             Con1I.Name = "Con1I";
             FormulaData Con1J = IF(SMA_4 > SMA_3 & SMA_3 > SMA_1 & SMA_1 > SMA_2 & SMA_2 > SMA_5, 1, 0);
             Con1J.Name = "Con1J";

@@ -240,9 +240,9 @@ namespace VALLATRO.HK
 			C78.Name = "Con1F";
 			FormulaData C79 = IF(C15 > C16 & C16 > C14 & C14 > C13 & C13 > C17, 1D, 0D);
 			C79.Name = "Con1G";
-			FormulaData C80 = IF(C16 > C14 & C14 > C16 & C13 > C17 & C17 > C15, 1D, 0D);
+			FormulaData C80 = IF(C16 > C14 & C14 > C13 & C13 > C17 & C17 > C15, 1D, 0D);
 			C80.Name = "Con1H";
-			FormulaData C81 = IF(C16 > C14 & C14 > C16 & C15 > C13 & C13 > C17, 1D, 0D);
+			FormulaData C81 = IF(C16 > C14 & C14 > C15 & C15 > C13 & C13 > C17, 1D, 0D);
 			C81.Name = "Con1I";
 			FormulaData C82 = IF(C16 > C15 & C15 > C13 & C13 > C14 & C14 > C17, 1D, 0D);
 			C82.Name = "Con1J";

@@ -142,8 +142,8 @@ namespace VALLATRO.HK
             FormulaData Con1E = IF(S1 > S5 & S5 > S4 & S4 > S2 & S2 > S3, 00001, 0); Con1E.Name = "Con1E";
             FormulaData Con1F = IF(S1 > S4 & S4 > S5 & S5 > S3 & S3 > S2, 00001, 0); Con1F.Name = "Con1F";
             FormulaData Con1G = IF(S3 > S4 & S4 > S2 & S2 > S1 & S1 > S5, 00001, 0); Con1G.Name = "Con1G";
-            FormulaData Con1H = IF(S4 > S2 & S2 > S4 & S1 > S5 & S5 > S3, 00001, 0); Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(S4 > S2 & S2 > S4 & S3 > S1 & S1 > S5, 00001, 0); Con1I.Name = "Con1I";
+            FormulaData Con1H = IF(S4 > S2 & S2 > S1 & S1 > S5 & S5 > S3, 00001, 0); Con1H.Name = "Con1H";
+            FormulaData Con1I = IF(S4 > S2 & S2 > S3 & S3 > S1 & S1 > S5, 00001, 0); Con1I.Name = "Con1I";
             FormulaData Con1J = IF(S4 > S3 & S3 > S1 & S1 > S2 & S2 > S5, 00001, 0); Con1J.Name = "Con1J";
             FormulaData P1 = Con1A + Con1B + Con1C + Con1D + Con1E + Con1F + Con1G + Con1H + Con1I + Con1J; P1.Name = "P1";
             FormulaData ConM1A = IF(S5 > S1 & S1 > S3 & S3 > S2 & S2 > S4, -1, 0); ConM1A.Name = "ConM1A";

@@ -244,9 +244,9 @@ namespace VALLATRO.HK
             _Con1F.Name = "Con1F";
             FormulaData _Con1G = IF(_SMA3 > _SMA4 & _SMA4 > _SMA2 & _SMA2 > _SMA1 & _SMA1 > _SMA5, 1, 0.0);
             _Con1G.Name = "Con1G";
-            FormulaData _Con1H = IF(_SMA4 > _SMA2 & _SMA2 > _SMA4 & _SMA1 > _SMA5 & _SMA5 > _SMA3, 1, 0.0);
+            FormulaData _Con1H = IF(_SMA4 > _SMA2 & _SMA2 > _SMA1 & _SMA1 > _SMA5 & _SMA5 > _SMA3, 1, 0.0);
             _Con1H.Name = "Con1H";
-            FormulaData _Con1I = IF(_SMA4 > _SMA2 & _SMA2 > _SMA4 & _SMA3 > _SMA1 & _SMA1 > _SMA5, 1, 0.0);
+            FormulaData _Con1I = IF(_SMA4 > _SMA2 & _SMA2 > _SMA3 & _SMA3 > _SMA1 & _SMA1 > _SMA5, 1, 0.0);
             _Con1I.Name = "Con1I";
             FormulaData _Con1J = IF(_SMA4 > _SMA3 & _SMA3 > _SMA1 & _SMA1 > _SMA2 & _SMA2 > _SMA5, 1, 0.0);
             _Con1J.Name = "Con1J";

@@ -529,9 +529,9 @@ namespace VALLATRO.HK
 			Con1Fz.Name = "Con1Fz";
 			FormulaData Con1Gz = IF((z1SMA3 > z1SMA4) & (z1SMA4 > z1SMA2) & (z1SMA2 > z1SMA1) & (z1SMA1 > z1SMA5), 10.0, 0.0);
 			Con1Gz.Name = "Con1Gz";
-			FormulaData Con1Hz = IF((z1SMA4 > z1SMA2) & (z1SMA2 > z1SMA4) & (z1SMA1 > z1SMA5) & (z1SMA5 > z1SMA3), 10.0, 0.0);
+			FormulaData Con1Hz = IF((z1SMA4 > z1SMA2) & (z1SMA2 > z1SMA1) & (z1SMA1 > z1SMA5) & (z1SMA5 > z1SMA3), 10.0, 0.0);
 			Con1Hz.Name = "Con1Hz";
-			FormulaData Con1Iz = IF((z1SMA4 > z1SMA2) & (z1SMA2 > z1SMA4) & (z1SMA3 > z1SMA1) & (z1SMA1 > z1SMA5), 10.0, 0.0);
+			FormulaData Con1Iz = IF((z1SMA4 > z1SMA2) & (z1SMA2 > z1SMA3) & (z1SMA3 > z1SMA1) & (z1SMA1 > z1SMA5), 10.0, 0.0);
 			Con1Iz.Name = "Con1Iz";
 			FormulaData Con1Jz = IF((z1SMA4 > z1SMA3) & (z1SMA3 > z1SMA1) & (z1SMA1 > z1SMA2) & (z1SMA2 > z1SMA5), 10.0, 0.0);
 			Con1Jz.Name = "Con1Jz";

@@ -182,9 +182,9 @@ namespace VALLATRO.HK
 			 Con1F.Name = "Con1F";
 			 FormulaData Con1G = IF(SMA3X > SMA4X & SMA4X > SMA2X & SMA2X > SMA1X & SMA1X > SMA5X, 1, 0);
 			 Con1G.Name = "Con1G";
-			 FormulaData Con1H = IF(SMA4X > SMA2X & SMA2X > SMA4X & SMA1X > SMA5X & SMA5X > SMA3X, 1, 0);
+			 FormulaData Con1H = IF(SMA4X > SMA2X & SMA2X > SMA1X & SMA1X > SMA5X & SMA5X > SMA3X, 1, 0);
 			 Con1H.Name = "Con1H";
-			 FormulaData Con1I = IF(SMA4X > SMA2X & SMA2X > SMA4X & SMA3X > SMA1X & SMA1X > SMA5X, 1, 0);
+			 FormulaData Con1I = IF(SMA4X > SMA2X & SMA2X > SMA3X & SMA3X > SMA1X & SMA1X > SMA5X, 1, 0);
 			 Con1I.Name = "Con1I";
 			 FormulaData Con1J = IF(SMA4X > SMA3X & SMA3X > SMA1X & SMA1X > SMA2X & SMA2X > SMA5X, 1, 0);
 			 Con1J.Name = "Con1J";
