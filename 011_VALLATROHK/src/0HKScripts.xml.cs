@@ -210,9 +210,9 @@ namespace VALLATRO.HK
             Con3G.Name = "Con3G";
             FormulaData Con3H = IF(SMA2>SMA4 & SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA5,3,0);
             Con3H.Name = "Con3H";
-            FormulaData Con3I = IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA5 & SMA5>SMA2,3,0);
+            FormulaData Con3I = IF(SMA4>SMA1 & SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA5,3,0);
             Con3I.Name = "Con3I";
-            FormulaData Con3J = IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5,3,0);
+            FormulaData Con3J = IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA3 & SMA3>SMA5,3,0);
             Con3J.Name = "Con3J";
             FormulaData P3 = Con3A+Con3B+Con3C+Con3D+Con3E+Con3F+Con3G+Con3H+Con3I+Con3J;
             P3.Name = "P3";
@@ -248,7 +248,7 @@ namespace VALLATRO.HK
             Con1G.Name = "Con1G";
             FormulaData Con1H = IF(SMA4>SMA2 & SMA2>SMA1 & SMA1>SMA5 & SMA5>SMA3,1,0);
             Con1H.Name = "Con1H";
-            FormulaData Con1I = IF(SMA4>SMA2 & SMA2>SMA4 & SMA3>SMA1 & SMA1>SMA5,1,0);
+            FormulaData Con1I = IF(SMA4>SMA2 & SMA2>SMA3 & SMA3>SMA1 & SMA1>SMA5,1,0);
             Con1I.Name = "Con1I";
             FormulaData Con1J = IF(SMA4>SMA3 & SMA3>SMA1 & SMA1>SMA2 & SMA2>SMA5,1,0);
             Con1J.Name = "Con1J";

@@ -217,7 +217,7 @@ namespace VALLATRO.HK
             AA_6_12.Name = "Con3H";
             FormulaData AA_6_13 = IF(AA_4 > AA_1 & AA_1 > AA_3 & AA_3 > AA_2 & AA_2 > AA_5, 3, 0);
             AA_6_13.Name = "Con3I";
-            FormulaData AA_6_14 = IF(AA_4 > AA_2 & AA_2 > AA_3 & AA_3 > AA_1 & AA_1 > AA_5, 3, 0);
+            FormulaData AA_6_14 = IF(AA_4 > AA_2 & AA_2 > AA_1 & AA_1 > AA_3 & AA_3 > AA_5, 3, 0);
             AA_6_14.Name = "Con3J";
             FormulaData AA6_7 = AA_6_5 + AA_6_6 + AA_6_7 + AA_6_8 + AA_6_9 + AA_6_10 + AA_6_11 + AA_6_12 + AA_6_13 + AA_6_14;
             AA6_7.Name = "P3";
@@ -249,9 +249,9 @@ namespace VALLATRO.HK
             AA_6_26.Name = "Con1F";
             FormulaData AA_6_27 = IF(AA_3 > AA_4 & AA_4 > AA_2 & AA_2 > AA_1 & AA_1 > AA_5, 1, 0);
             AA_6_27.Name = "Con1G";
-            FormulaData AA_6_28 = IF(AA_4 > AA_2 & AA_2 > AA_4 & AA_1 > AA_5 & AA_5 > AA_3, 1, 0);
+            FormulaData AA_6_28 = IF(AA_4 > AA_2 & AA_2 > AA_1 & AA_1 > AA_5 & AA_5 > AA_3, 1, 0);
             AA_6_28.Name = "Con1H";
-            FormulaData AA_6_29 = IF(AA_4 > AA_2 & AA_2 > AA_4 & AA_3 > AA_1 & AA_1 > AA_5, 1, 0);
+            FormulaData AA_6_29 = IF(AA_4 > AA_2 & AA_2 > AA_3 & AA_3 > AA_1 & AA_1 > AA_5, 1, 0);
             AA_6_29.Name = "Con1I";
             FormulaData AA_6_30 = IF(AA_4 > AA_3 & AA_3 > AA_1 & AA_1 > AA_2 & AA_2 > AA_5, 1, 0);
             AA_6_30.Name = "Con1J";

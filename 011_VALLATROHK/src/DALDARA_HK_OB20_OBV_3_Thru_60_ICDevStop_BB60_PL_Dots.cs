@@ -147,7 +147,7 @@ namespace VALLATRO.HK
             FormulaData Con3F = Var("Con3F", IF(SMA1 > SMA4 & SMA4 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0));
             FormulaData Con3G = Var("Con3G", IF(SMA2 > SMA4 & SMA4 > SMA1 & SMA1 > SMA5 & SMA5 > SMA3, 3, 0));
             FormulaData Con3H = Var("Con3H", IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1 & SMA1 > SMA5, 3, 0));
-            FormulaData Con3I = Var("Con3I", IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5 & SMA5 > SMA2, 3, 0));
+            FormulaData Con3I = Var("Con3I", IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA5, 3, 0));
             FormulaData Con3J = Var("Con3J", IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0));
             FormulaData P3 = Var("P3", Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J);
             FormulaData Con2A = Var("Con2A", IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4, 2, 0));
