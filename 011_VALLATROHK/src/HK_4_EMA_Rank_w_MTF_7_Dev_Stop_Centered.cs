@@ -95,7 +95,7 @@ namespace VALLATRO.HK
     DM3.Name = "DM3";
     FormulaData DM2C1 = IF(D2 > D4 & D4 > D3 & D3 > D1,-2,0);
     DM2C1.Name = "DM2C1";
-    FormulaData DM2C2 = IF(D3 > D1 & D1 > D4 & D4 > D2,-2,0);
+    FormulaData DM2C2 = IF(D3 > D2 & D2 > D4 & D4 > D1,-2,0);
     DM2C2.Name = "DM2C2";
     FormulaData DM2C3 = IF(D4 > D1 & D1 > D3 & D3 > D2,-2,0);
     DM2C3.Name = "DM2C3";
@@ -156,7 +156,7 @@ namespace VALLATRO.HK
     WM3.Name = "WM3";
     FormulaData WM2C1 = IF(W2 > W4 & W4 > W3 & W3 > W1,-20,0);
     WM2C1.Name = "WM2C1";
-    FormulaData WM2C2 = IF(W3 > W1 & W1 > W4 & W4 > W2,-20,0);
+    FormulaData WM2C2 = IF(W3 > W2 & W2 > W4 & W4 > W1,-20,0);
     WM2C2.Name = "WM2C2";
     FormulaData WM2C3 = IF(W4 > W1 & W1 > W3 & W3 > W2,-20,0);
     WM2C3.Name = "WM2C3";

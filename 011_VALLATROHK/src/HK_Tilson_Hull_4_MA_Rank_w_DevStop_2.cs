@@ -256,12 +256,12 @@ namespace VALLATRO.HK
             var ConM2A = FormulaBase.IF(SMA2 > SMA4 & SMA4 > SMA3 & SMA3 > SMA1, -2, 0);
             ConM2A.Name = "ConM2A";
 
-            // EdgeScript: ConM2B:=IF(SMA3 >SMA1  AND SMA1>SMA4 AND SMA4>SMA2,-2,0);
-            var ConM2B = FormulaBase.IF(SMA3 > SMA1 & SMA1 > SMA4 & SMA4 > SMA2, -2, 0);
+            // EdgeScript: ConM2B:=IF(SMA3 >SMA2  AND SMA2>SMA4 AND SMA4>SMA1,-2,0);
+            var ConM2B = FormulaBase.IF(SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA1, -2, 0);
             ConM2B.Name = "ConM2B";
 
-            // EdgeScript: ConM2C:=IF(SMA4 >SMA1  AND SMA1>SMA2 AND SMA2>SMA3,-2,0);
-            var ConM2C = FormulaBase.IF(SMA4 > SMA1 & SMA1 > SMA2 & SMA2 > SMA3, -2, 0);
+            // EdgeScript: ConM2C:=IF(SMA4 >SMA1  AND SMA1>SMA3 AND SMA3>SMA2,-2,0);
+            var ConM2C = FormulaBase.IF(SMA4 > SMA1 & SMA1 > SMA3 & SMA3 > SMA2, -2, 0);
             ConM2C.Name = "ConM2C";
 
             // EdgeScript: ConM2D:=IF(SMA4 >SMA2  AND SMA2>SMA1 AND SMA1>SMA3,-2,0);
