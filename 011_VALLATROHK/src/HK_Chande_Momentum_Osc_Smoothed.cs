@@ -21,7 +21,7 @@ namespace VALLATRO.HK
             // The oscillator is 100 × (gains − losses) / (gains + losses) over PER1 bars, so it
             // lies between −100 and 100. For example, gains of 30 and losses of 10 give 100 × 20 /
             // 40 = 50. It is then smoothed by two 2-bar averages.
-            FormulaData B = MA(MA(100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / (SUM(momu, PER1) + SUM(momd, PER1))), 2), 2); B.Name = "B";
+            FormulaData B = MA(MA(IF(SUM(momu, PER1) + SUM(momd, PER1) > 0, 100 * ((SUM(momu, PER1) - SUM(momd, PER1)) / (SUM(momu, PER1) + SUM(momd, PER1))), 0), 2), 2); B.Name = "B";
             FormulaData Signal = MA(B, 5); Signal.Name = "Signal"; Signal.SetAttrs("ColorBlue");
             // Con1 and Con2 together cover every value of B, so exactly one of them is true on
             // each bar.

@@ -396,8 +396,8 @@ namespace VALLATRO.HK
             // Mup and Mdn are never below A1 and A2, so small moves are raised to the 100-bar
             // deviation before summing. The ratio stays in -100..100 and is then smoothed twice
             // with a two-bar MA.
-            FormulaData B = MA(MA(100 *
-                                  ((SUM(Mup, PER1) - SUM(Mdn, PER1)) / (SUM(Mup, PER1) + SUM(Mdn, PER1))), 2), 2);
+            FormulaData B = MA(MA(IF(SUM(Mup, PER1) + SUM(Mdn, PER1) > 0, 100 *
+                                  ((SUM(Mup, PER1) - SUM(Mdn, PER1)) / (SUM(Mup, PER1) + SUM(Mdn, PER1))), 0), 2), 2);
             B.Name = "B";
             FormulaData Signal = MA(B, 5);
             Signal.Name = "Signal";
