@@ -163,9 +163,9 @@ namespace VALLATRO.HK
             var RK4 = STD(YS1, 5);
             RK4.Name = "rk4";
             // Scales the distance of YS1 from its 5-bar EMA by its 5-bar deviation, times 200. On
-            // a bar where the last five YS1 values are all equal RK4 is zero, so this divides by
-            // zero and the result flows into RK6, UP and DOWN.
-            var RK5 = ((YS1 - RK3) * (FormulaData)(200.0)) / RK4;
+            // a bar where the last five YS1 values are all equal RK4 is zero, and the score is
+            // taken as 0.
+            var RK5 = IF(RK4 <= 0, 0, ((YS1 - RK3) * (FormulaData)(200.0)) / RK4);
             RK5.Name = "rk5";
             var RK6 = EMA(RK5, 5);
             RK6.Name = "rk6";
@@ -181,7 +181,7 @@ namespace VALLATRO.HK
             RK3a.Name = "rk3a";
             var RK4a = STD(YS1, 10);
             RK4a.Name = "rk4a";
-            var RK5a = ((YS1 - RK3a) * (FormulaData)(200.0)) / RK4a;
+            var RK5a = IF(RK4a <= 0, 0, ((YS1 - RK3a) * (FormulaData)(200.0)) / RK4a);
             RK5a.Name = "rk5a";
             var RK6a = EMA(RK5a, 10);
             RK6a.Name = "rk6a";
@@ -194,7 +194,7 @@ namespace VALLATRO.HK
             RK3b.Name = "rk3b";
             var RK4b = STD(YS1, 15);
             RK4b.Name = "rk4b";
-            var RK5b = ((YS1 - RK3b) * (FormulaData)(200.0)) / RK4b;
+            var RK5b = IF(RK4b <= 0, 0, ((YS1 - RK3b) * (FormulaData)(200.0)) / RK4b);
             RK5b.Name = "rk5b";
             var RK6b = EMA(RK5b, 15);
             RK6b.Name = "rk6b";
@@ -207,7 +207,7 @@ namespace VALLATRO.HK
             RK3c.Name = "rk3c";
             var RK4c = STD(YS1, 20);
             RK4c.Name = "rk4c";
-            var RK5c = ((YS1 - RK3c) * (FormulaData)(200.0)) / RK4c;
+            var RK5c = IF(RK4c <= 0, 0, ((YS1 - RK3c) * (FormulaData)(200.0)) / RK4c);
             RK5c.Name = "rk5c";
             var RK6c = EMA(RK5c, 20);
             RK6c.Name = "rk6c";
@@ -220,7 +220,7 @@ namespace VALLATRO.HK
             RK3d.Name = "rk3d";
             var RK4d = STD(YS1, 25);
             RK4d.Name = "rk4d";
-            var RK5d = ((YS1 - RK3d) * (FormulaData)(200.0)) / RK4d;
+            var RK5d = IF(RK4d <= 0, 0, ((YS1 - RK3d) * (FormulaData)(200.0)) / RK4d);
             RK5d.Name = "rk5d";
             var RK6d = EMA(RK5d, 25);
             RK6d.Name = "rk6d";
@@ -233,7 +233,7 @@ namespace VALLATRO.HK
             RK3e.Name = "rk3e";
             var RK4e = STD(YS1, 30);
             RK4e.Name = "rk4e";
-            var RK5e = ((YS1 - RK3e) * (FormulaData)(200.0)) / RK4e;
+            var RK5e = IF(RK4e <= 0, 0, ((YS1 - RK3e) * (FormulaData)(200.0)) / RK4e);
             RK5e.Name = "rk5e";
             var RK6e = EMA(RK5e, 30);
             RK6e.Name = "rk6e";
@@ -246,7 +246,7 @@ namespace VALLATRO.HK
             RK3f.Name = "rk3f";
             var RK4f = STD(YS1, 35);
             RK4f.Name = "rk4f";
-            var RK5f = ((YS1 - RK3f) * (FormulaData)(200.0)) / RK4f;
+            var RK5f = IF(RK4f <= 0, 0, ((YS1 - RK3f) * (FormulaData)(200.0)) / RK4f);
             RK5f.Name = "rk5f";
             var RK6f = EMA(RK5f, 35);
             RK6f.Name = "rk6f";
@@ -259,7 +259,7 @@ namespace VALLATRO.HK
             RK3g.Name = "rk3g";
             var RK4g = STD(YS1, 40);
             RK4g.Name = "rk4g";
-            var RK5g = ((YS1 - RK3g) * (FormulaData)(200.0)) / RK4g;
+            var RK5g = IF(RK4g <= 0, 0, ((YS1 - RK3g) * (FormulaData)(200.0)) / RK4g);
             RK5g.Name = "rk5g";
             var RK6g = EMA(RK5g, 40);
             RK6g.Name = "rk6g";
@@ -272,7 +272,7 @@ namespace VALLATRO.HK
             RK3h.Name = "rk3h";
             var RK4h = STD(YS1, 45);
             RK4h.Name = "rk4h";
-            var RK5h = ((YS1 - RK3h) * (FormulaData)(200.0)) / RK4h;
+            var RK5h = IF(RK4h <= 0, 0, ((YS1 - RK3h) * (FormulaData)(200.0)) / RK4h);
             RK5h.Name = "rk5h";
             var RK6h = EMA(RK5h, 45);
             RK6h.Name = "rk6h";
@@ -285,7 +285,7 @@ namespace VALLATRO.HK
             RK3i.Name = "rk3i";
             var RK4i = STD(YS1, 50);
             RK4i.Name = "rk4i";
-            var RK5i = ((YS1 - RK3i) * (FormulaData)(200.0)) / RK4i;
+            var RK5i = IF(RK4i <= 0, 0, ((YS1 - RK3i) * (FormulaData)(200.0)) / RK4i);
             RK5i.Name = "rk5i";
             var RK6i = EMA(RK5i, 50);
             RK6i.Name = "rk6i";

@@ -24,8 +24,8 @@ namespace VALLATRO.HK
 			rk4	  = STD(ys1,3); rk4.Name = "rk4";
 			// Oscillator is the distance from the EMA in units of standard deviation, times 200.
 			// For example, ys1=10.5, EMA=10, STD=0.5 gives 0.5*200/0.5 = 200. When STD is zero
-			// (flat prices over the window) the divisor is zero.
-			rk5	  = (ys1-rk3)*200/rk4;  rk5.Name = "rk5";
+			// (flat prices over the window) the score is taken as 0.
+			rk5	  = IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);  rk5.Name = "rk5";
 			rk6	  = EMA(rk5,3); rk6.Name = "rk6";
 			// up is the oscillator smoothed twice more, and down is up smoothed once again, so
 			// down acts as the signal line. All smoothing uses the same period as the base EMA and
@@ -38,63 +38,63 @@ namespace VALLATRO.HK
 			// names distinct.
 			rk3		= EMA(ys1,6);		rk3.Name = "rk3a";
 			rk4		= STD(ys1,6);		rk4.Name = "rk4a";
-			rk5		= (ys1-rk3)*200/rk4;	rk5.Name = "rk5a";
+			rk5		= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5a";
 			rk6		= EMA(rk5,6);		rk6.Name = "rk6a";
 			FormulaData upa	= EMA(rk6,6);		upa.Name = "upa";
 			FormulaData downa	= EMA(upa,6);		downa.Name = "downa";
 
 			rk3		= EMA(ys1,9);		rk3.Name = "rk3b";
 			rk4		= STD(ys1,9);		rk4.Name = "rk4b";
-			rk5		= (ys1-rk3)*200/rk4;	rk5.Name = "rk5b";
+			rk5		= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5b";
 			rk6		= EMA(rk5,9);		rk6.Name = "rk6b";
 			FormulaData upb	= EMA(rk6,9);		upb.Name = "upb";
 			FormulaData downb	= EMA(upb,9);		downb.Name = "downb";
 
 			rk3				= EMA(ys1,12);		rk3.Name = "rk3c";
 			rk4				= STD(ys1,12);		rk4.Name = "rk4c";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5c";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5c";
 			rk6				= EMA(rk5,12);		rk6.Name = "rk6c";
 			FormulaData upc	= EMA(rk6,12);	upc.Name = "upc";
 			FormulaData downc	= EMA(upc,12);	downc.Name = "downc";
 
 			rk3				= EMA(ys1,15);		rk3.Name = "rk3d";
 			rk4				= STD(ys1,15);		rk4.Name = "rk4d";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5d";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5d";
 			rk6				= EMA(rk5,15);		rk6.Name = "rk6d";
 			FormulaData upd	= EMA(rk6,15);	upd.Name = "upd";
 			FormulaData downd	= EMA(upd,15);	downd.Name = "downd";
 
 			rk3				= EMA(ys1,18);		rk3.Name = "rk3e";
 			rk4				= STD(ys1,18);		rk4.Name = "rk4e";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5e";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5e";
 			rk6				= EMA(rk5,18);		rk6.Name = "rk6e";
 			FormulaData upe	= EMA(rk6,18);	upe.Name = "upe";
 			FormulaData downe	= EMA(upe,18);	downe.Name = "downe";
 
 			rk3				= EMA(ys1,21);		rk3.Name = "rk3f";
 			rk4				= STD(ys1,21);		rk4.Name = "rk4f";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5f";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5f";
 			rk6				= EMA(rk5,21);		rk6.Name = "rk6f";
 			FormulaData upf	= EMA(rk6,21);	upf.Name = "upf";
 			FormulaData downf	= EMA(upf,21);	downf.Name = "downf";
 
 			rk3				= EMA(ys1,24);		rk3.Name = "rk3g";
 			rk4				= STD(ys1,24);		rk4.Name = "rk4g";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5g";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5g";
 			rk6				= EMA(rk5,24);		rk6.Name = "rk6g";
 			FormulaData upg	= EMA(rk6,24);	upg.Name = "upg";
 			FormulaData downg	= EMA(upg,24);	downg.Name = "downg";
 
 			rk3				= EMA(ys1,27);		rk3.Name = "rk3h";
 			rk4				= STD(ys1,27);		rk4.Name = "rk4h";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5h";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5h";
 			rk6				= EMA(rk5,27);		rk6.Name = "rk6h";
 			FormulaData uph	= EMA(rk6,27);	uph.Name = "uph";
 			FormulaData downh	= EMA(uph,27);	downh.Name = "downh";
 
 			rk3				= EMA(ys1,30);		rk3.Name = "rk3i";
 			rk4				= STD(ys1,30);		rk4.Name = "rk4i";
-			rk5				= (ys1-rk3)*200/rk4;	rk5.Name = "rk5i";
+			rk5				= IF(rk4 <= 0, 0, (ys1-rk3)*200/rk4);	rk5.Name = "rk5i";
 			rk6				= EMA(rk5,30);		rk6.Name = "rk6i";
 			FormulaData upi	= EMA(rk6,30);	upi.Name = "upi";
 			FormulaData downi	= EMA(upi,30);	downi.Name = "downi";
