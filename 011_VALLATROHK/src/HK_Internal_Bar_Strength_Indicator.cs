@@ -22,8 +22,8 @@ namespace VALLATRO.HK
 			
 			
 			// Close position within the bar's range: 0 at the low, 100 at the high. A bar with
-			// high equal to low divides by zero.
-			FormulaData A = (C - L) / (H - L) * 100; A.SetAttrs("Width2,ColorTeal"); A.Name = "A";
+			// high equal to low counts as the midpoint, 50.
+			FormulaData A = IF(H > L, (C - L) / (H - L) * 100, 50); A.SetAttrs("Width2,ColorTeal"); A.Name = "A";
 			FormulaData AS = MA(A, N); AS.SetAttrs("Width2,ColorBlue"); AS.Name = "AS";
 			// AS shifted one bar, so AS above AS1 means the average is rising.
 			FormulaData AS1 = REF(AS, 1); AS1.SetAttrs("Width2,ColorBlack"); AS1.Name = "AS1";

@@ -26,7 +26,7 @@ namespace VALLATRO.HK
             // Where the close sits in the bar's range, from -1 at the low to +1 at the high,
             // weighted by volume. For example, H 10, L 8 and C 9.5 give (1.5 - 0.5) / 2 = 0.5 of
             // that bar's volume.
-            FormulaData A = EMA((C - L - (H - C)) / (H - L) * V, N1); A.Name = "A"; A.SetAttrs("colorStick");
+            FormulaData A = EMA(IF(H > L, (C - L - (H - C)) / (H - L), 0) * V, N1); A.Name = "A"; A.SetAttrs("colorStick");
             return new FormulaPackage(new FormulaData[]{A}, "");
         }
 

@@ -289,10 +289,10 @@ namespace VALLATRO.HK
 			_2.Name = "SP";
 			// Buying pressure as a share of range, halved so BP and SP shares add to 1, is
 			// weighted by average volume and smoothed by MA(A) and then two MA(2) passes. A bar
-			// with H equal to L has no defined share.
-			FormulaData _3 = MA(MA(MA((_1 / (H - L)) / (FormulaData) 2 * (SUM(V, A) / (FormulaData) A), A), 2), 2);
+			// with H equal to L counts as an even split.
+			FormulaData _3 = MA(MA(MA(IF(H > L, _1 / (H - L), 1) / (FormulaData) 2 * (SUM(V, A) / (FormulaData) A), A), 2), 2);
 			_3.Name = "BPA";
-			FormulaData _4 = MA(MA(MA((_2 / (H - L)) / (FormulaData) 2 * (SUM(V, A) / (FormulaData) A), A), 2), 2);
+			FormulaData _4 = MA(MA(MA(IF(H > L, _2 / (H - L), 1) / (FormulaData) 2 * (SUM(V, A) / (FormulaData) A), A), 2), 2);
 			_4.Name = "SPA";
 			// A tie counts as buying, so the signal is 1 whenever BPA is not below SPA.
 			FormulaData _5 = IF((_3 >= _4), (FormulaData) 1, (FormulaData) 0);
