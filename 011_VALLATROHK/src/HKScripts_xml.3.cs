@@ -284,9 +284,9 @@ namespace VALLATRO.HK
 		public override FormulaPackage Run(IDataProvider DP)
 		{
 			this.DataProvider = DP;
-			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, this.N1)) / (FormulaBase.HHV(this.H, this.N1) - FormulaBase.LLV(this.L, this.N1)), 3.0);
+			FormulaData formulaData = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, this.N1)) / FormulaBase.IF(FormulaBase.HHV(this.H, this.N1) > FormulaBase.LLV(this.L, this.N1), FormulaBase.HHV(this.H, this.N1) - FormulaBase.LLV(this.L, this.N1), (FormulaData)1), 3.0);
 			formulaData.Name = "P0";
-			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, this.N2)) / (FormulaBase.HHV(this.H, this.N2) - FormulaBase.LLV(this.L, this.N2)), 3.0);
+			FormulaData formulaData2 = FormulaBase.EMA((this.C - FormulaBase.LLV(this.L, this.N2)) / FormulaBase.IF(FormulaBase.HHV(this.H, this.N2) > FormulaBase.LLV(this.L, this.N2), FormulaBase.HHV(this.H, this.N2) - FormulaBase.LLV(this.L, this.N2), (FormulaData)1), 3.0);
 			formulaData2.Name = "P1";
 			// Unlike the event classes, A0 and A1 are scaled to 0 to 100 here, one at a time.
 			FormulaData formulaData3 = FormulaBase.EMA((formulaData - FormulaBase.LLV(formulaData, this.N1)) / (FormulaBase.HHV(formulaData, this.N1) - FormulaBase.LLV(formulaData, this.N1)), 3.0) * 100.0;

@@ -209,13 +209,13 @@ namespace VALLATRO.HK
 
             // Position of the close within the CY-bar high/low range, 0 at the low and 1 at the
             // high, then smoothed over 3 bars. A window whose high equals its low makes the
-            // divisor zero.
+            // divisor zero, so 1 is used instead.
             FormulaData
-                Z0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1)), 3),
-                Z1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2)), 3),
-                Z2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3)), 3),
-                Z3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4)), 3),
-                Z4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5)), 3);
+                Z0 = EMA((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1), 3),
+                Z1 = EMA((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1), 3),
+                Z2 = EMA((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1), 3),
+                Z3 = EMA((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1), 3),
+                Z4 = EMA((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1), 3);
             Z0.Name = "Z0";
             Z1.Name = "Z1";
             Z2.Name = "Z2";

@@ -355,34 +355,34 @@ namespace VALLATRO.HK
             // Each P is a 3-period EMA of a stochastic-style position of the close within the
             // high-low range of its cycle length. This gives 0 at the cycle low and 1 at the cycle
             // high. For example, close 105 in a range from 100 to 110 gives 0.5.
-            FormulaData P0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1))
+            FormulaData P0 = EMA((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1)
                         , 3d);
             P0.Name = "P0";
-            FormulaData P1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2))
+            FormulaData P1 = EMA((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1)
                         , 3d);
             P1.Name = "P1";
-            FormulaData P2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3))
+            FormulaData P2 = EMA((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1)
                         , 3d);
             P2.Name = "P2";
-            FormulaData P3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4))
+            FormulaData P3 = EMA((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1)
                         , 3d);
             P3.Name = "P3";
-            FormulaData P4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5))
+            FormulaData P4 = EMA((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1)
                         , 3d);
             P4.Name = "P4";
-            FormulaData P5 = EMA((C - LLV(L, CY6)) / (HHV(H, CY6) - LLV(L, CY6))
+            FormulaData P5 = EMA((C - LLV(L, CY6)) / IF(HHV(H, CY6) > LLV(L, CY6), HHV(H, CY6) - LLV(L, CY6), (FormulaData)1)
                         , 3d);
             P5.Name = "P5";
-            FormulaData P6 = EMA((C - LLV(L, CY7)) / (HHV(H, CY7) - LLV(L, CY7))
+            FormulaData P6 = EMA((C - LLV(L, CY7)) / IF(HHV(H, CY7) > LLV(L, CY7), HHV(H, CY7) - LLV(L, CY7), (FormulaData)1)
                         , 3d);
             P6.Name = "P6";
-            FormulaData P7 = EMA((C - LLV(L, CY8)) / (HHV(H, CY8) - LLV(L, CY8))
+            FormulaData P7 = EMA((C - LLV(L, CY8)) / IF(HHV(H, CY8) > LLV(L, CY8), HHV(H, CY8) - LLV(L, CY8), (FormulaData)1)
                         , 3d);
             P7.Name = "P7";
-            FormulaData P8 = EMA((C - LLV(L, CY9)) / (HHV(H, CY9) - LLV(L, CY9))
+            FormulaData P8 = EMA((C - LLV(L, CY9)) / IF(HHV(H, CY9) > LLV(L, CY9), HHV(H, CY9) - LLV(L, CY9), (FormulaData)1)
                         , 3d);
             P8.Name = "P8";
-            FormulaData P9 = EMA((C - LLV(L, CY10)) / (HHV(H, CY10) - LLV(L, CY10))
+            FormulaData P9 = EMA((C - LLV(L, CY10)) / IF(HHV(H, CY10) > LLV(L, CY10), HHV(H, CY10) - LLV(L, CY10), (FormulaData)1)
                         , 3d);
             P9.Name = "P9";
             // Each A applies the same range normalisation a second time, to its own P over the

@@ -202,26 +202,26 @@ namespace VALLATRO.HK {
 			TRank.SetAttrs("width2,ColorBlack");
 			// This is a stochastic-style position of the close within the CY-bar high/low range,
 			// roughly 0..1, smoothed by a 3-bar EMA. When the window is flat, HHV equals LLV and
-			// the divisor is zero.
-			FormulaData P0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1)), 3);
+			// the divisor is zero, so 1 is used instead.
+			FormulaData P0 = EMA((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1), 3);
 			P0.Name = "P0";
-			FormulaData P1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2)), 3);
+			FormulaData P1 = EMA((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1), 3);
 			P1.Name = "P1";
-			FormulaData P2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3)), 3);
+			FormulaData P2 = EMA((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1), 3);
 			P2.Name = "P2";
-			FormulaData P3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4)), 3);
+			FormulaData P3 = EMA((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1), 3);
 			P3.Name = "P3";
-			FormulaData P4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5)), 3);
+			FormulaData P4 = EMA((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1), 3);
 			P4.Name = "P4";
-			FormulaData P5 = EMA((C - LLV(L, CY6)) / (HHV(H, CY6) - LLV(L, CY6)), 3);
+			FormulaData P5 = EMA((C - LLV(L, CY6)) / IF(HHV(H, CY6) > LLV(L, CY6), HHV(H, CY6) - LLV(L, CY6), (FormulaData)1), 3);
 			P5.Name = "P5";
-			FormulaData P6 = EMA((C - LLV(L, CY7)) / (HHV(H, CY7) - LLV(L, CY7)), 3);
+			FormulaData P6 = EMA((C - LLV(L, CY7)) / IF(HHV(H, CY7) > LLV(L, CY7), HHV(H, CY7) - LLV(L, CY7), (FormulaData)1), 3);
 			P6.Name = "P6";
-			FormulaData P7 = EMA((C - LLV(L, CY8)) / (HHV(H, CY8) - LLV(L, CY8)), 3);
+			FormulaData P7 = EMA((C - LLV(L, CY8)) / IF(HHV(H, CY8) > LLV(L, CY8), HHV(H, CY8) - LLV(L, CY8), (FormulaData)1), 3);
 			P7.Name = "P7";
-			FormulaData P8 = EMA((C - LLV(L, CY9)) / (HHV(H, CY9) - LLV(L, CY9)), 3);
+			FormulaData P8 = EMA((C - LLV(L, CY9)) / IF(HHV(H, CY9) > LLV(L, CY9), HHV(H, CY9) - LLV(L, CY9), (FormulaData)1), 3);
 			P8.Name = "P8";
-			FormulaData P9 = EMA((C - LLV(L, CY10)) / (HHV(H, CY10) - LLV(L, CY10)), 3);
+			FormulaData P9 = EMA((C - LLV(L, CY10)) / IF(HHV(H, CY10) > LLV(L, CY10), HHV(H, CY10) - LLV(L, CY10), (FormulaData)1), 3);
 			P9.Name = "P9";
 			// Each A applies the same stochastic a second time to its own P series over the same
 			// window. This spreads A back across about 0..1 even when P stays in a narrow band.

@@ -137,11 +137,11 @@ namespace VALLATRO.HK
 
             // This is a stochastic-style position of the close within the CY-bar low/high range,
             // normally 0..1, then smoothed by a 3-bar EMA.
-            var Z0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1)), 3); Z0.Name = "Z0";
-            var Z1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2)), 3); Z1.Name = "Z1";
-            var Z2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3)), 3); Z2.Name = "Z2";
-            var Z3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4)), 3); Z3.Name = "Z3";
-            var Z4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5)), 3); Z4.Name = "Z4";
+            var Z0 = EMA((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1), 3); Z0.Name = "Z0";
+            var Z1 = EMA((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1), 3); Z1.Name = "Z1";
+            var Z2 = EMA((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1), 3); Z2.Name = "Z2";
+            var Z3 = EMA((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1), 3); Z3.Name = "Z3";
+            var Z4 = EMA((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1), 3); Z4.Name = "Z4";
 
             // A second stochastic pass runs over Z using the same window. It gives Z's position
             // within its own recent range, again about 0..1.

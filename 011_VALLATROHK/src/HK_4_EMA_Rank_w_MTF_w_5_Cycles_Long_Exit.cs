@@ -193,15 +193,15 @@ namespace VALLATRO.HK
 			// This is a stochastic over CY bars, giving where the close sits in the high-low
 			// range, 0 at the low and 1 at the high. Z0..Z4 use CY1..CY5, and all are smoothed by
 			// a 3-bar EMA.
-			FormulaData Z0 = EMA((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1)), 3);
+			FormulaData Z0 = EMA((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1), 3);
 			Z0.Name = "Z0";
-			FormulaData Z1 = EMA((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2)), 3);
+			FormulaData Z1 = EMA((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1), 3);
 			Z1.Name = "Z1";
-			FormulaData Z2 = EMA((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3)), 3);
+			FormulaData Z2 = EMA((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1), 3);
 			Z2.Name = "Z2";
-			FormulaData Z3 = EMA((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4)), 3);
+			FormulaData Z3 = EMA((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1), 3);
 			Z3.Name = "Z3";
-			FormulaData Z4 = EMA((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5)), 3);
+			FormulaData Z4 = EMA((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1), 3);
 			Z4.Name = "Z4";
 			// The same scaling is applied again to each Z over its own cycle length, so each A
 			// also falls in 0..1.

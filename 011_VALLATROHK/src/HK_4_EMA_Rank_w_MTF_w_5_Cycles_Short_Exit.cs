@@ -196,16 +196,16 @@ namespace VALLATRO.HK
 			TRank.SetAttrs(@"width2,ColorBlack");
 			// This is a stochastic position of the close within the low-high range over CY1 bars,
 			// smoothed by EMA 3. It runs 0..1 while the range is nonzero. Over a flat window the
-			// denominator is zero.
-			FormulaData Z0 = EMA(((C - LLV(L, CY1)) / (HHV(H, CY1) - LLV(L, CY1))), 3);
+			// denominator is 1 instead.
+			FormulaData Z0 = EMA(((C - LLV(L, CY1)) / IF(HHV(H, CY1) > LLV(L, CY1), HHV(H, CY1) - LLV(L, CY1), (FormulaData)1)), 3);
 			Z0.Name = @"Z0";
-			FormulaData Z1 = EMA(((C - LLV(L, CY2)) / (HHV(H, CY2) - LLV(L, CY2))), 3);
+			FormulaData Z1 = EMA(((C - LLV(L, CY2)) / IF(HHV(H, CY2) > LLV(L, CY2), HHV(H, CY2) - LLV(L, CY2), (FormulaData)1)), 3);
 			Z1.Name = @"Z1";
-			FormulaData Z2 = EMA(((C - LLV(L, CY3)) / (HHV(H, CY3) - LLV(L, CY3))), 3);
+			FormulaData Z2 = EMA(((C - LLV(L, CY3)) / IF(HHV(H, CY3) > LLV(L, CY3), HHV(H, CY3) - LLV(L, CY3), (FormulaData)1)), 3);
 			Z2.Name = @"Z2";
-			FormulaData Z3 = EMA(((C - LLV(L, CY4)) / (HHV(H, CY4) - LLV(L, CY4))), 3);
+			FormulaData Z3 = EMA(((C - LLV(L, CY4)) / IF(HHV(H, CY4) > LLV(L, CY4), HHV(H, CY4) - LLV(L, CY4), (FormulaData)1)), 3);
 			Z3.Name = @"Z3";
-			FormulaData Z4 = EMA(((C - LLV(L, CY5)) / (HHV(H, CY5) - LLV(L, CY5))), 3);
+			FormulaData Z4 = EMA(((C - LLV(L, CY5)) / IF(HHV(H, CY5) > LLV(L, CY5), HHV(H, CY5) - LLV(L, CY5), (FormulaData)1)), 3);
 			Z4.Name = @"Z4";
 			// The stochastic is applied a second time to Z0 over the same window, so A0 is
 			// rescaled to 0..1 within Z0's own recent range.

@@ -81,11 +81,11 @@ namespace VALLATRO.HK
         
         // Smoothed position of the close within the low-to-high range of the last 6 bars. The
         // following lines repeat this for 12, 24, 48 and 96 bars.
-        FormulaData Z0 = EMA(C - LLV(L, 6), 3) / (HHV(H, 6) - LLV(L, 6));Z0.Name = "Z0";
-        FormulaData Z1 = EMA(C - LLV(L, 12), 3) / (HHV(H, 12) - LLV(L, 12));Z1.Name = "Z1";
-        FormulaData Z2 = EMA(C - LLV(L, 24), 3) / (HHV(H, 24) - LLV(L, 24));Z2.Name = "Z2";
-        FormulaData Z3 = EMA(C - LLV(L, 48), 3) / (HHV(H, 48) - LLV(L, 48));Z3.Name = "Z3";
-        FormulaData Z4 = EMA(C - LLV(L, 96), 3) / (HHV(H, 96) - LLV(L, 96));Z4.Name = "Z4";
+        FormulaData Z0 = EMA(C - LLV(L, 6), 3) / IF(HHV(H, 6) > LLV(L, 6), HHV(H, 6) - LLV(L, 6), (FormulaData)1);Z0.Name = "Z0";
+        FormulaData Z1 = EMA(C - LLV(L, 12), 3) / IF(HHV(H, 12) > LLV(L, 12), HHV(H, 12) - LLV(L, 12), (FormulaData)1);Z1.Name = "Z1";
+        FormulaData Z2 = EMA(C - LLV(L, 24), 3) / IF(HHV(H, 24) > LLV(L, 24), HHV(H, 24) - LLV(L, 24), (FormulaData)1);Z2.Name = "Z2";
+        FormulaData Z3 = EMA(C - LLV(L, 48), 3) / IF(HHV(H, 48) > LLV(L, 48), HHV(H, 48) - LLV(L, 48), (FormulaData)1);Z3.Name = "Z3";
+        FormulaData Z4 = EMA(C - LLV(L, 96), 3) / IF(HHV(H, 96) > LLV(L, 96), HHV(H, 96) - LLV(L, 96), (FormulaData)1);Z4.Name = "Z4";
         // Each Z is rescaled against its own highest and lowest over the same cycle length, then
         // smoothed. This keeps each A between 0 and 1, so OST runs from 0 to 100 and 50 is the
         // midline.

@@ -37,20 +37,20 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
             // If a user sets a period to 2, a stable range still makes HHV equal LLV, and the
-            // division by zero follows as in the fixed version.
-            var P0 = EMA((C - LLV(L, N1)) / (HHV(H, N1) - LLV(L, N1)), 3);
+            // divisor is 1 there as in the fixed version.
+            var P0 = EMA((C - LLV(L, N1)) / IF(HHV(H, N1) > LLV(L, N1), HHV(H, N1) - LLV(L, N1), (FormulaData)1), 3);
             P0.Name = "P0";
 
-            var P1 = EMA((C - LLV(L, N2)) / (HHV(H, N2) - LLV(L, N2)), 3);
+            var P1 = EMA((C - LLV(L, N2)) / IF(HHV(H, N2) > LLV(L, N2), HHV(H, N2) - LLV(L, N2), (FormulaData)1), 3);
             P1.Name = "P1";
 
-            var P2 = EMA((C - LLV(L, N3)) / (HHV(H, N3) - LLV(L, N3)), 3);
+            var P2 = EMA((C - LLV(L, N3)) / IF(HHV(H, N3) > LLV(L, N3), HHV(H, N3) - LLV(L, N3), (FormulaData)1), 3);
             P2.Name = "P2";
 
-            var P3 = EMA((C - LLV(L, N4)) / (HHV(H, N4) - LLV(L, N4)), 3);
+            var P3 = EMA((C - LLV(L, N4)) / IF(HHV(H, N4) > LLV(L, N4), HHV(H, N4) - LLV(L, N4), (FormulaData)1), 3);
             P3.Name = "P3";
 
-            var P4 = EMA((C - LLV(L, N5)) / (HHV(H, N5) - LLV(L, N5)), 3);
+            var P4 = EMA((C - LLV(L, N5)) / IF(HHV(H, N5) > LLV(L, N5), HHV(H, N5) - LLV(L, N5), (FormulaData)1), 3);
             P4.Name = "P4";
 
             // Unlike the fixed version, each stage is scaled to 0–100 here, and there is no double

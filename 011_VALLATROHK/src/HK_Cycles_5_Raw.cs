@@ -35,13 +35,13 @@ namespace VALLATRO.HK
 
             
             // Raw stochastic of close within the N1-bar low/high range, 0 to 1, smoothed by a
-            // 3-bar EMA. A bar range with HHV equal to LLV divides by zero.
-            P0 = EMA((C - LLV(L, N1)) / (HHV(H, N1) - LLV(L, N1)), 3); P0.Name = "P0";
+            // 3-bar EMA. A bar range with HHV equal to LLV divides by 1 instead.
+            P0 = EMA((C - LLV(L, N1)) / IF(HHV(H, N1) > LLV(L, N1), HHV(H, N1) - LLV(L, N1), (FormulaData)1), 3); P0.Name = "P0";
             
-            P1 = EMA((C - LLV(L, N2)) / (HHV(H, N2) - LLV(L, N2)), 3); P1.Name = "P1";
-            P2 = EMA((C - LLV(L, N3)) / (HHV(H, N3) - LLV(L, N3)), 3); P2.Name = "P2";
-            P3 = EMA((C - LLV(L, N4)) / (HHV(H, N4) - LLV(L, N4)), 3); P3.Name = "P3";
-            P4 = EMA((C - LLV(L, N5)) / (HHV(H, N5) - LLV(L, N5)), 3); P4.Name = "P4";
+            P1 = EMA((C - LLV(L, N2)) / IF(HHV(H, N2) > LLV(L, N2), HHV(H, N2) - LLV(L, N2), (FormulaData)1), 3); P1.Name = "P1";
+            P2 = EMA((C - LLV(L, N3)) / IF(HHV(H, N3) > LLV(L, N3), HHV(H, N3) - LLV(L, N3), (FormulaData)1), 3); P2.Name = "P2";
+            P3 = EMA((C - LLV(L, N4)) / IF(HHV(H, N4) > LLV(L, N4), HHV(H, N4) - LLV(L, N4), (FormulaData)1), 3); P3.Name = "P3";
+            P4 = EMA((C - LLV(L, N5)) / IF(HHV(H, N5) > LLV(L, N5), HHV(H, N5) - LLV(L, N5), (FormulaData)1), 3); P4.Name = "P4";
 
 
             

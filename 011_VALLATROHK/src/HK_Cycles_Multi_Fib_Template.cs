@@ -25,16 +25,16 @@ namespace VALLATRO.HK
 			base.DataProvider = DP;
 
 			// </ Init >
-			var P0 = EMA((((C - LLV(L, 3))) / ((HHV(H, 3)) - LLV(L, 3))), 3); P0.Name="P0";
-			var P1 = EMA((((C - LLV(L, 5))) / ((HHV(H, 5)) - LLV(L, 5))), 3); P1.Name="P1";
-			var P2 = EMA((((C - LLV(L, 8))) / ((HHV(H, 8)) - LLV(L, 8))), 3); P2.Name="P2";
-			var P3 = EMA((((C - LLV(L, 13))) / ((HHV(H, 13)) - LLV(L, 13))), 3); P3.Name="P3";
-			var P4 = EMA((((C - LLV(L, 21))) / ((HHV(H, 21)) - LLV(L, 21))), 3); P4.Name="P4";
-			var P5 = EMA((((C - LLV(L, 34))) / ((HHV(H, 34)) - LLV(L, 34))), 3); P5.Name="P5";
-			var P6 = EMA((((C - LLV(L, 55))) / ((HHV(H, 55)) - LLV(L, 55))), 3); P6.Name="P6";
-			var P7 = EMA((((C - LLV(L, 89))) / ((HHV(H, 89)) - LLV(L, 89))), 3); P7.Name="P7";
-			var P8 = EMA((((C - LLV(L, 144))) / ((HHV(H, 144)) - LLV(L, 144))), 3); P8.Name="P8";
-			var P9 = EMA((((C - LLV(L, 233))) / ((HHV(H, 233)) - LLV(L, 233))), 3); P9.Name="P9";
+			var P0 = EMA((((C - LLV(L, 3))) / IF(HHV(H, 3) > LLV(L, 3), HHV(H, 3) - LLV(L, 3), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P0.Name="P0";
+			var P1 = EMA((((C - LLV(L, 5))) / IF(HHV(H, 5) > LLV(L, 5), HHV(H, 5) - LLV(L, 5), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P1.Name="P1";
+			var P2 = EMA((((C - LLV(L, 8))) / IF(HHV(H, 8) > LLV(L, 8), HHV(H, 8) - LLV(L, 8), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P2.Name="P2";
+			var P3 = EMA((((C - LLV(L, 13))) / IF(HHV(H, 13) > LLV(L, 13), HHV(H, 13) - LLV(L, 13), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P3.Name="P3";
+			var P4 = EMA((((C - LLV(L, 21))) / IF(HHV(H, 21) > LLV(L, 21), HHV(H, 21) - LLV(L, 21), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P4.Name="P4";
+			var P5 = EMA((((C - LLV(L, 34))) / IF(HHV(H, 34) > LLV(L, 34), HHV(H, 34) - LLV(L, 34), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P5.Name="P5";
+			var P6 = EMA((((C - LLV(L, 55))) / IF(HHV(H, 55) > LLV(L, 55), HHV(H, 55) - LLV(L, 55), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P6.Name="P6";
+			var P7 = EMA((((C - LLV(L, 89))) / IF(HHV(H, 89) > LLV(L, 89), HHV(H, 89) - LLV(L, 89), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P7.Name="P7";
+			var P8 = EMA((((C - LLV(L, 144))) / IF(HHV(H, 144) > LLV(L, 144), HHV(H, 144) - LLV(L, 144), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P8.Name="P8";
+			var P9 = EMA((((C - LLV(L, 233))) / IF(HHV(H, 233) > LLV(L, 233), HHV(H, 233) - LLV(L, 233), (JalveVel.Edge.Scripting.FormulaData)1)), 3); P9.Name="P9";
 			// The same stochastic step is applied a second time, now to each P series over its own
 			// window length. This rescales it to 0..1 of its recent range, so every A series also
 			// stays within 0..1.

@@ -20,26 +20,27 @@ namespace VALLATRO.HK{
             FormulaData HL = (FormulaData)HA["L"];
             HL.Name = "HL";
             // Position of the close within the high-low range of the last 3 bars, 0 at the low and
-            // 1 at the high, smoothed by EMA 3. A flat range makes the divisor zero.
-            FormulaData P0 = EMA((HA - LLV(HL, 3.0)) / (HHV(HH, 3.0) - LLV(HL, 3.0)), 3);
+            // 1 at the high, smoothed by EMA 3. A flat range makes the divisor zero, so 1 is used
+            // instead.
+            FormulaData P0 = EMA((HA - LLV(HL, 3.0)) / IF(HHV(HH, 3.0) > LLV(HL, 3.0), HHV(HH, 3.0) - LLV(HL, 3.0), (FormulaData)1), 3);
             P0.Name = "P0";
-            FormulaData P1 = EMA((HA - LLV(HL, 5.0)) / (HHV(HH, 5.0) - LLV(HL, 5.0)), 3);
+            FormulaData P1 = EMA((HA - LLV(HL, 5.0)) / IF(HHV(HH, 5.0) > LLV(HL, 5.0), HHV(HH, 5.0) - LLV(HL, 5.0), (FormulaData)1), 3);
             P1.Name = "P1";
-            FormulaData P2 = EMA((HA - LLV(HL, 8.0)) / (HHV(HH, 8.0) - LLV(HL, 8.0)), 3);
+            FormulaData P2 = EMA((HA - LLV(HL, 8.0)) / IF(HHV(HH, 8.0) > LLV(HL, 8.0), HHV(HH, 8.0) - LLV(HL, 8.0), (FormulaData)1), 3);
             P2.Name = "P2";
-            FormulaData P3 = EMA((HA - LLV(HL, 13.0)) / (HHV(HH, 13.0) - LLV(HL, 13.0)), 3);
+            FormulaData P3 = EMA((HA - LLV(HL, 13.0)) / IF(HHV(HH, 13.0) > LLV(HL, 13.0), HHV(HH, 13.0) - LLV(HL, 13.0), (FormulaData)1), 3);
             P3.Name = "P3";
-            FormulaData P4 = EMA((HA - LLV(HL, 21.0)) / (HHV(HH, 21.0) - LLV(HL, 21.0)), 3);
+            FormulaData P4 = EMA((HA - LLV(HL, 21.0)) / IF(HHV(HH, 21.0) > LLV(HL, 21.0), HHV(HH, 21.0) - LLV(HL, 21.0), (FormulaData)1), 3);
             P4.Name = "P4";
-            FormulaData P5 = EMA((HA - LLV(HL, 34.0)) / (HHV(HH, 34.0) - LLV(HL, 34.0)), 3);
+            FormulaData P5 = EMA((HA - LLV(HL, 34.0)) / IF(HHV(HH, 34.0) > LLV(HL, 34.0), HHV(HH, 34.0) - LLV(HL, 34.0), (FormulaData)1), 3);
             P5.Name = "P5";
-            FormulaData P6 = EMA((HA - LLV(HL, 55.0)) / (HHV(HH, 55.0) - LLV(HL, 55.0)), 3);
+            FormulaData P6 = EMA((HA - LLV(HL, 55.0)) / IF(HHV(HH, 55.0) > LLV(HL, 55.0), HHV(HH, 55.0) - LLV(HL, 55.0), (FormulaData)1), 3);
             P6.Name = "P6";
-            FormulaData P7 = EMA((HA - LLV(HL, 89.0)) / (HHV(HH, 89.0) - LLV(HL, 89.0)), 3);
+            FormulaData P7 = EMA((HA - LLV(HL, 89.0)) / IF(HHV(HH, 89.0) > LLV(HL, 89.0), HHV(HH, 89.0) - LLV(HL, 89.0), (FormulaData)1), 3);
             P7.Name = "P7";
-            FormulaData P8 = EMA((HA - LLV(HL, 144.0)) / (HHV(HH, 144.0) - LLV(HL, 144.0)), 3);
+            FormulaData P8 = EMA((HA - LLV(HL, 144.0)) / IF(HHV(HH, 144.0) > LLV(HL, 144.0), HHV(HH, 144.0) - LLV(HL, 144.0), (FormulaData)1), 3);
             P8.Name = "P8";
-            FormulaData P9 = EMA((HA - LLV(HL, 233.0)) / (HHV(HH, 233.0) - LLV(HL, 233.0)), 3);
+            FormulaData P9 = EMA((HA - LLV(HL, 233.0)) / IF(HHV(HH, 233.0) > LLV(HL, 233.0), HHV(HH, 233.0) - LLV(HL, 233.0), (FormulaData)1), 3);
             P9.Name = "P9";
             // Applies the same range normalisation again to P0 over its own lookback, so each A
             // value also falls in 0..1.

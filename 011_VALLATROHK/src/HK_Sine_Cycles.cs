@@ -30,12 +30,12 @@ namespace VALLATRO.HK{
         {
             base.DataProvider = DP;
             // Each P value is close's position within its N-bar high-low range, 0 at the low and 1
-            // at the high, smoothed by a 3-bar EMA; a flat range divides by zero.
-            p0 = EMA((C - LLV(L, N1)) / (HHV(H, N1) - LLV(L, N1)), 3); p0.Name = "P0";
-            p1 = EMA((C - LLV(L, N2)) / (HHV(H, N2) - LLV(L, N2)), 3); p1.Name = "P1";
-            p2 = EMA((C - LLV(L, N3)) / (HHV(H, N3) - LLV(L, N3)), 3); p2.Name = "P2";
-            p3 = EMA((C - LLV(L, N4)) / (HHV(H, N4) - LLV(L, N4)), 3); p3.Name = "P3";
-            p4 = EMA((C - LLV(L, N5)) / (HHV(H, N5) - LLV(L, N5)), 3); p4.Name = "P4";
+            // at the high, smoothed by a 3-bar EMA; a flat range divides by 1 instead.
+            p0 = EMA((C - LLV(L, N1)) / IF(HHV(H, N1) > LLV(L, N1), HHV(H, N1) - LLV(L, N1), (FormulaData)1), 3); p0.Name = "P0";
+            p1 = EMA((C - LLV(L, N2)) / IF(HHV(H, N2) > LLV(L, N2), HHV(H, N2) - LLV(L, N2), (FormulaData)1), 3); p1.Name = "P1";
+            p2 = EMA((C - LLV(L, N3)) / IF(HHV(H, N3) > LLV(L, N3), HHV(H, N3) - LLV(L, N3), (FormulaData)1), 3); p2.Name = "P2";
+            p3 = EMA((C - LLV(L, N4)) / IF(HHV(H, N4) > LLV(L, N4), HHV(H, N4) - LLV(L, N4), (FormulaData)1), 3); p3.Name = "P3";
+            p4 = EMA((C - LLV(L, N5)) / IF(HHV(H, N5) > LLV(L, N5), HHV(H, N5) - LLV(L, N5), (FormulaData)1), 3); p4.Name = "P4";
 
             // A values rescale each P within its own N-bar range, so they also stay between 0 and
             // 1 when the range is not flat.

@@ -49,15 +49,15 @@ namespace VALLATRO.HK
             // SIG = MA(OST,2);COLORRED;LINETHICK2
             // FILLRGN(OST>SIG,OST,SIG),COLORBLUE
             // FILLRGN(OST<SIG,OST,SIG),COLORRED
-            FormulaData P0_ = EMA(((C - LLV(L, N1)) / (HHV(H, N1) - LLV(L, N1))), 3);
+            FormulaData P0_ = EMA(((C - LLV(L, N1)) / IF(HHV(H, N1) > LLV(L, N1), HHV(H, N1) - LLV(L, N1), (FormulaData)1)), 3);
             P0_.Name = "P0";
-            FormulaData P1_ = EMA(((C - LLV(L, N2)) / (HHV(H, N2) - LLV(L, N2))), 3);
+            FormulaData P1_ = EMA(((C - LLV(L, N2)) / IF(HHV(H, N2) > LLV(L, N2), HHV(H, N2) - LLV(L, N2), (FormulaData)1)), 3);
             P1_.Name = "P1";
-            FormulaData P2_ = EMA(((C - LLV(L, N3)) / (HHV(H, N3) - LLV(L, N3))), 3);
+            FormulaData P2_ = EMA(((C - LLV(L, N3)) / IF(HHV(H, N3) > LLV(L, N3), HHV(H, N3) - LLV(L, N3), (FormulaData)1)), 3);
             P2_.Name = "P2";
-            FormulaData P3_ = EMA(((C - LLV(L, N4)) / (HHV(H, N4) - LLV(L, N4))), 3);
+            FormulaData P3_ = EMA(((C - LLV(L, N4)) / IF(HHV(H, N4) > LLV(L, N4), HHV(H, N4) - LLV(L, N4), (FormulaData)1)), 3);
             P3_.Name = "P3";
-            FormulaData P4_ = EMA(((C - LLV(L, N5)) / (HHV(H, N5) - LLV(L, N5))), 3);
+            FormulaData P4_ = EMA(((C - LLV(L, N5)) / IF(HHV(H, N5) > LLV(L, N5), HHV(H, N5) - LLV(L, N5), (FormulaData)1)), 3);
             P4_.Name = "P4";
             // The smoothed stochastic is itself stochasticised over the same lookback, which
             // stretches each cycle back to the full 0..1 span.

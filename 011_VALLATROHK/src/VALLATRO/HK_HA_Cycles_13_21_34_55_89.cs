@@ -27,13 +27,13 @@ namespace VALLATRO
 
 
 				// Each P is the close's position within the high-low window of one cycle length,
-				// with a value from 0 to 1, smoothed over 3 bars. A flat window has nothing
-				// guarding its division.
-				FormulaData P0 = EMA((HC-LLV(HL,13))/(HHV(HH,13)-LLV(HL,13)),3);P0.Name = "P0";
-				FormulaData P1 = EMA((HC-LLV(HL,21))/(HHV(HH,21)-LLV(HL,21)),3);P1.Name = "P1";
-				FormulaData P2 = EMA((HC - LLV(HL,34))/(HHV(HH,34)-LLV(HL,34)),3);P2.Name = "P2";
-				FormulaData P3 = EMA((HC-LLV(HL,55))/(HHV(HH,55)-LLV(HL,55)),3);P3.Name = "P3";
-				FormulaData P4 = EMA((HC-LLV(HL,89))/(HHV(HH,89)-LLV(HL,89)),3);P4.Name = "P4";
+				// with a value from 0 to 1, smoothed over 3 bars. A flat window divides by 1
+				// instead.
+				FormulaData P0 = EMA((HC-LLV(HL,13))/IF(HHV(HH,13)>LLV(HL,13),HHV(HH,13)-LLV(HL,13),(FormulaData)1),3);P0.Name = "P0";
+				FormulaData P1 = EMA((HC-LLV(HL,21))/IF(HHV(HH,21)>LLV(HL,21),HHV(HH,21)-LLV(HL,21),(FormulaData)1),3);P1.Name = "P1";
+				FormulaData P2 = EMA((HC - LLV(HL,34))/IF(HHV(HH,34)>LLV(HL,34),HHV(HH,34)-LLV(HL,34),(FormulaData)1),3);P2.Name = "P2";
+				FormulaData P3 = EMA((HC-LLV(HL,55))/IF(HHV(HH,55)>LLV(HL,55),HHV(HH,55)-LLV(HL,55),(FormulaData)1),3);P3.Name = "P3";
+				FormulaData P4 = EMA((HC-LLV(HL,89))/IF(HHV(HH,89)>LLV(HL,89),HHV(HH,89)-LLV(HL,89),(FormulaData)1),3);P4.Name = "P4";
 				
 
 				// A stochastic of P over the same length rescales each cycle to its own recent
