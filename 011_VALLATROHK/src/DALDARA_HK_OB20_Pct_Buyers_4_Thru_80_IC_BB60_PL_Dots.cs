@@ -134,7 +134,7 @@ namespace VALLATRO.HK
             GREEN2.SetAttrs("Brush#80008000");
 
             // Buyer strength per bar is ((H-O)+(C-L))/(H-L)/2*100, a 0..100 score. Example: O=10,
-            // H=12, L=9, C=11.5 gives (2+2.5)/3/2*100 = 75. A bar with H equal to L counts ash, and that value runs through the moving averages.
+            // H=12, L=9, C=11.5 gives (2+2.5)/3/2*100 = 75. A bar with H equal to L counts as 50, and that value runs through the moving averages.
             A1 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 4), 2), 2) > 50, 1, 0);
             A1.Name = "A1";
             A2 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW)) / (HIGH - LOW) / 2 * 100), 8), 2), 2) > 50, 1, 0);

@@ -27,7 +27,7 @@ namespace VALLATRO.HK
 // Each bar scores (HIGH-OPEN + CLOSE-LOW)/(HIGH-LOW)/2*100, which is 0 to 100 when OPEN and CLOSE
 // lie within the bar's range. For example, H=10, L=0, O=4, C=8 gives (6+8)/10/2*100 = 70. The
 // score is averaged over N bars, then twice more over 2 bars. The flag is 1 only when the result
-// is strictly above 50, so exactly 50 gives 0. A bar with HIGH equal to LOW counts ash. A1 through A20 repeat this with N stepping by 5, from 5 to 100.
+// is strictly above 50, so exactly 50 gives 0. A bar with HIGH equal to LOW counts as 50. A1 through A20 repeat this with N stepping by 5, from 5 to 100.
 var A1 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 5), 2), 2) > 50, 1, 0);
 A1.Name = "A1";
 var A2 = IF( MA( MA( MA( IF(HIGH-LOW==0, 50, (HIGH-OPEN+(CLOSE-LOW))/(HIGH-LOW)/2*100), 10), 2), 2) > 50, 1, 0);

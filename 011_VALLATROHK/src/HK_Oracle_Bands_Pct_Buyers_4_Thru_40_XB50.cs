@@ -17,7 +17,7 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 			// Per bar, (HIGH-OPEN)+(CLOSE-LOW) over twice the range gives 0–100. Example: O=10,
-			// H=12, L=9, C=11 gives (2+2)/3/2*100 ≈ 66.7. A bar with HIGH equal to LOW counts ash.
+			// H=12, L=9, C=11 gives (2+2)/3/2*100 ≈ 66.7. A bar with HIGH equal to LOW counts as 50.
 			FormulaData AB5 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 4.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB5.Name = "AB5";  
 			FormulaData AB10 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 8.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB10.Name = "AB10";  
 			FormulaData AB15 = IF(MA(MA(MA(IF(HIGH - LOW == 0, 50, (HIGH - OPEN + (CLOSE - LOW))/(HIGH - LOW)/2*100), 12.0), 2.0), 2.0) > 50.0, 1.0, 0.0); AB15.Name = "AB15";  
