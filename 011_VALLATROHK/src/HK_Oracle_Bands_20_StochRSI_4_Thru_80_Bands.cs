@@ -485,7 +485,7 @@ public class HK_Oracle_Bands_20_StochRSI_4_Thru_80_Bands : FormulaBase {
 	
 		// Each strip's two tracks come before its two fills, because every fill takes its edges
 		// from those tracks. The strips are listed from the top band down to the count strip.
-		return new FormulaPackage(new FormulaData[] {A11,
+		return new FormulaPackage(new FormulaData[] {
 			track1_AR20, track2_AR20, AR20, AS20,
 			track1_AR19, track2_AR19, AR19, AS19,
 			track1_AR18, track2_AR18, AR18, AS18,

@@ -498,11 +498,10 @@ SETTEXTVISIBLE(track2_AR20, false);
 SETTEXTVISIBLE(track1_AR0, false);
 SETTEXTVISIBLE(track2_AR0, false);
 					// The order of this list sets the drawing order, from the top strip down to
-					// the Total band, with each strip's tracks before its fills. A11 comes first
-					// on its own and is the only flag series returned. Any series left out of this
-					// list is computed but not drawn, which is why Total, TotalA and the
-					// stochastics do not appear.
-					return new FormulaPackage(new FormulaData[]{A11, track1_AR20, track2_AR20, AR20_green, AR20_red, track1_AR19, track2_AR19, AR19_green, AR19_red, track1_AR18, track2_AR18, AR18_green, AR18_red, track1_AR17, track2_AR17, AR17_green, AR17_red, track1_AR16, track2_AR16, AR16_green, AR16_red, track1_AR15, track2_AR15, AR15_green, AR15_red, track1_AR14, track2_AR14, AR14_green, AR14_red, track1_AR13, track2_AR13, AR13_green, AR13_red, track1_AR12, track2_AR12, AR12_green, AR12_red, track1_AR11, track2_AR11, AR11_green, AR11_red, track1_AR10, track2_AR10, AR10_green, AR10_red, track1_AR9, track2_AR9, AR9_green, AR9_red, track1_AR8, track2_AR8, AR8_green, AR8_red, track1_AR7, track2_AR7, AR7_green, AR7_red, track1_AR6, track2_AR6, AR6_green, AR6_red, track1_AR5, track2_AR5, AR5_green, AR5_red, track1_AR4, track2_AR4, AR4_green, AR4_red, track1_AR3, track2_AR3, AR3_green, AR3_red, track1_AR2, track2_AR2, AR2_green, AR2_red, track1_AR1, track2_AR1, AR1_green, AR1_red, track1_AR0, track2_AR0, AR0_green, AR0_red}, ""
+					// the Total band, with each strip's tracks before its fills. Any series left
+					// out of this list is computed but not drawn, which is why the flags, Total,
+					// TotalA and the stochastics do not appear.
+					return new FormulaPackage(new FormulaData[]{track1_AR20, track2_AR20, AR20_green, AR20_red, track1_AR19, track2_AR19, AR19_green, AR19_red, track1_AR18, track2_AR18, AR18_green, AR18_red, track1_AR17, track2_AR17, AR17_green, AR17_red, track1_AR16, track2_AR16, AR16_green, AR16_red, track1_AR15, track2_AR15, AR15_green, AR15_red, track1_AR14, track2_AR14, AR14_green, AR14_red, track1_AR13, track2_AR13, AR13_green, AR13_red, track1_AR12, track2_AR12, AR12_green, AR12_red, track1_AR11, track2_AR11, AR11_green, AR11_red, track1_AR10, track2_AR10, AR10_green, AR10_red, track1_AR9, track2_AR9, AR9_green, AR9_red, track1_AR8, track2_AR8, AR8_green, AR8_red, track1_AR7, track2_AR7, AR7_green, AR7_red, track1_AR6, track2_AR6, AR6_green, AR6_red, track1_AR5, track2_AR5, AR5_green, AR5_red, track1_AR4, track2_AR4, AR4_green, AR4_red, track1_AR3, track2_AR3, AR3_green, AR3_red, track1_AR2, track2_AR2, AR2_green, AR2_red, track1_AR1, track2_AR1, AR1_green, AR1_red, track1_AR0, track2_AR0, AR0_green, AR0_red}, ""
 );
 		}
 
