@@ -116,6 +116,193 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void RankScripts_ScoreEachOrderingOfTheAveragesOnce()
+        {
+            // The averages named get periods 10, 11, 12, ... in turn, so on rising bars they stand
+            // in the order named from the top, on falling bars from the bottom.
+            FormulaPackage Run(FormulaBase script, string names, double slope)
+            {
+                string[] n = names.Split(' ');
+                for (int i = 0; i < n.Length; i++)
+                    Assert.True(script.SetParam(n[i], (10 + i).ToString()));
+                return script.Execute(Bars(80, slope));
+            }
+
+            // Falling bars with 4 > 1 > 3 > 2, the mirror of the +2 ordering 2 > 3 > 1 > 4: the
+            // score is -2, so Short holds (the high stays under the short stop).
+            Assert.Equal(1, Run(new VALLATRO.HK.HK_4_MA_Rank_w_DevStop_3(), "N2 N3 N1 N4", -1)["Short"].LASTVALUE);
+            // 4 > 2 > 1 > 5 > 3 (Con1H) and 4 > 2 > 3 > 1 > 5 (Con1I) score 1 in the fast group
+            // and 10 in the slow one, so TotalC is 11.
+            Assert.Equal(11, Run(new VALLATRO.HK.HK_10_MA_Rank(), "N4 N2 N1 N5 N3 N9 N7 N6 N10 N8", 1)["TotalC"].LASTVALUE);
+            Assert.Equal(11, Run(new VALLATRO.HK.HK_10_MA_Rank(), "N4 N2 N3 N1 N5 N9 N7 N8 N6 N10", 1)["TotalC"].LASTVALUE);
+        }
+
+        [Fact]
+        public void BarRangeScripts_CountABarWithNoRangeLikeItsNeighbours()
+        {
+            // Bars() opens each bar at its close, midway in its range, so every bar adds 0 to the
+            // North line and sits at 50 on the bar strength scale, 0 on the volume rating and an
+            // even split on the buy/sell shares. A bar with O = H = L = C takes the same values, so
+            // every output is the same as without it, on that bar and after it.
+            var flat = Bars(150, 1);
+            double[] h = (double[])flat["HIGH"].Clone(), l = (double[])flat["LOW"].Clone();
+            h[140] = l[140] = flat["CLOSE"][140];
+            flat.SetData("HIGH", h);
+            flat.SetData("LOW", l);
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_North_Price_Action_Line(), new VALLATRO.HK.HK_North_Price_Action_Line_w_3_EMAs(),
+                new VALLATRO.HK.HK_Internal_Bar_Strength_Indicator(), new VALLATRO.HK.HK_Volume_Rating(), new VALLATRO.HK.Percent_Buy_Sell_Volume_Smoothed() })
+            {
+                FormulaPackage plain = script.Execute(Bars(150, 1)), withFlat = script.Execute(flat);
+                for (int i = 0; i < plain.Count; i++)
+                    for (int bar = 130; bar < 150; bar++)
+                        Assert.True(plain[i][bar].Equals(withFlat[i][bar]), script.GetType().Name + " output " + i + " bar " + bar);
+            }
+        }
+
+        [Fact]
+        public void FlatCloseScripts_KeepTheirLines()
+        {
+            // The close never changes: the up and down sums of the momentum oscillators are both 0,
+            // so each oscillator, its weights and its Signal are 0; the weighted close of the Matrix
+            // scripts has no deviation, so its score is 0 and every band keeps its edges.
+            var flat = Bars(250, 0);
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_Chande_Momentum_Osc_Volatility(), new VALLATRO.HK.HK_Chande_Momentum_Osc_Volatility_Super(),
+                new VALLATRO.HK.HK_Chande_Momentum_Osc_Smoothed(), new VALLATRO.HK.HK_Chande_Momentum_Osc_Filtered() })
+                Assert.Equal(0, script.Execute(flat)["Signal"].LASTVALUE);
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_Matrix_Binary(), new VALLATRO.HK.HK_Matrix_Binary_3_Thru_30() })
+                Assert.All(script.Execute(flat).Outputs.Where(o => o.Name != null && o.Name.StartsWith("track")), o => Assert.False(double.IsNaN(o.LASTVALUE), o.Name));
+        }
+
+        [Fact]
+        public void TilsonRank_SmoothsEachChainWithItsOwnPeriod()
+        {
+            // A 200-bar rise by 1 a bar, then a 100-bar fall by 1; bars as in Bars(), so the OHLC
+            // average the script smooths is the close. T(n) is the weighted 3rd..6th stage of six
+            // chained n-bar EMAs (alpha 2/(n+1), started from the first value). WT is 50 while
+            // T15 > T25 > T40 > T65 and leaves 50 on the first bar after the turn that breaks this.
+            double[] c = Enumerable.Range(0, 300).Select(i => 100.0 + (i < 200 ? i : 400 - i)).ToArray();
+            var dp = new MemoryDataProvider(Enumerable.Range(0, 300).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(),
+                c, c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            double[] T(int n)
+            {
+                var e = new List<double[]> { c };
+                for (int k = 0; k < 6; k++)
+                {
+                    double a = 2.0 / (n + 1);
+                    double[] p = e[k], r = new double[p.Length];
+                    for (int i = 0; i < p.Length; i++)
+                        r[i] = i == 0 ? p[0] : a * p[i] + (1 - a) * r[i - 1];
+                    e.Add(r);
+                }
+                return c.Select((_, i) => -0.236029032 * e[6][i] + 1.853859096 * e[5][i] - 4.853631096 * e[4][i] + 4.235801032 * e[3][i]).ToArray();
+            }
+            double[] t15 = T(15), t25 = T(25), t40 = T(40), t65 = T(65);
+            int b = Enumerable.Range(200, 100).First(i => !(t15[i] > t25[i] && t25[i] > t40[i] && t40[i] > t65[i]));
+            var wt = new VALLATRO.HK.HK_4_MA_Rank_Tilson().Execute(dp)["WT"];
+            Assert.Equal(50, wt[b - 1]);
+            Assert.True(wt[b] < 50, "WT " + wt[b] + " at bar " + b);
+        }
+
+        [Fact]
+        public void FormulaArithmetic_GivesTheIndicatorsOwnValues()
+        {
+            // Bars(40, 1): the midpoint rises 1 a bar on a range of 1 and volume 1000, so each
+            // bar's ease of movement is 1 / (1000 / 1) = 0.001, and so is its EMA.
+            Assert.Equal(0.001, new VALLATRO.HK.HK_Ease_of_Movement().Execute(Bars(40, 1))["A"].LASTVALUE, 9);
+
+            // Flat bars: the close equals the earlier range midpoint, so B = (LOG(1) + 1) * 50 = 50.
+            Assert.Equal(50, new VALLATRO.HK.HK_BRALEMEX_HiLo_Index().Execute(Bars(60, 0))["B"].LASTVALUE, 9);
+            Assert.Equal(50, new VALLATRO.HK.HK_BRALEMEX_HiLo_Index_Smoothed().Execute(Bars(60, 0))["Signal"].LASTVALUE, 9);
+
+            // Breadth ratio 0 for 100 bars, then 0.5 for 200: the oscillator (EMA 19 - EMA 39)
+            // has died away to about 0, where the summation stays near 0.5 * (20 - 10) = 5.
+            var symbols = new Symbols();
+            foreach (string s in new[] { "$ADVA", "$DECA", "$ADVQ", "$DECQ" })
+            {
+                var dp = Bars(300, 0);
+                dp.SetData("CLOSE", Enumerable.Range(0, 300).Select(i => s.StartsWith("$ADV") && i >= 100 ? 30.0 : s.StartsWith("$ADV") ? 20.0 : i >= 100 ? 10.0 : 20.0).ToArray());
+                symbols.Data[s] = dp;
+            }
+            Assert.Equal(0, new VALLATRO.HK.HK_AMEX_McClellan_Osc().Execute(Bars(300, 0, symbols))["ADL"].LASTVALUE, 3);
+            Assert.Equal(0, new VALLATRO.HK.HK_Nasdaq_McClellan_Osc().Execute(Bars(300, 0, symbols))["ADL"].LASTVALUE, 3);
+
+            // Close rising by 1 a bar: the smoothed SMA(C,4) (alpha 1/4) settles 3 below the close
+            // and C - REF(C,3) = 3, so the four-bar modified average is C - 3 + 0.3 * 3 = C - 2.1,
+            // also on the newest bar (C = 199).
+            Assert.Equal(196.9, new VALLATRO.HK.HK_Modified_Moving_Average_04_Per().Execute(Bars(100, 1))[0].LASTVALUE, 6);
+        }
+
+        [Fact]
+        public void ButterworthPctDiffZeroEvents_FireWhereTheFastLineCrossesTheSlow()
+        {
+            // B is the ratio of the fast to the slow filter, so its zero percent line is B = 1:
+            // falling then rising closes take B up through 1, rising then falling take it down.
+            MemoryDataProvider Turn(double step)
+            {
+                var dp = Bars(300, 0);
+                double[] c = Enumerable.Range(0, 300).Select(i => 250 - step * Math.Abs(150 - i)).ToArray();
+                foreach (string field in new[] { "OPEN", "CLOSE" })
+                    dp.SetData(field, c);
+                dp.SetData("HIGH", c.Select(x => x + 0.5).ToArray());
+                dp.SetData("LOW", c.Select(x => x - 0.5).ToArray());
+                return dp;
+            }
+            Assert.Contains(1.0, new VALLATRO.HK.HK_Butterworth_2_Pole_X2_Pct_Diff_XAzero().Execute(Turn(-1))["Event"].Data);
+            Assert.Contains(1.0, new VALLATRO.HK.HK_Butterworth_2_Pole_X2_Pct_Diff_XBzero().Execute(Turn(1))["Event"].Data);
+        }
+
+        [Fact]
+        public void ConvictionIndex_FallThroughABand_GivesTheBandCodeNotTheTurn()
+        {
+            // Flat bars (open = close) score 0; bar 50 closes a point over its open on doubled
+            // volume, so the raw one-bar conviction jumps there and is 0 again on bar 51. Bar 51
+            // turns down and falls back through the upper 30-bar band at once: the band cross (-3)
+            // outranks the turn (-4), as the up side's band crosses outrank +4.
+            var dp = Bars(60, 0);
+            double[] c = (double[])dp["CLOSE"].Clone(), h = (double[])dp["HIGH"].Clone(), v = (double[])dp["VOLUME"].Clone();
+            c[50] = 101;
+            h[50] = 101.5;
+            v[50] = 2000;
+            dp.SetData("CLOSE", c);
+            dp.SetData("HIGH", h);
+            dp.SetData("VOLUME", v);
+            var script = new VALLATRO.HK.HK_Conviction_Index_Template();
+            Assert.True(script.SetParam("S1", "0"));
+            Assert.True(script.SetParam("N1", "1"));
+            var signals = script.Execute(dp)["ASignals"];
+            Assert.Equal(1, signals[50]);
+            Assert.Equal(-3, signals[51]);
+        }
+
+        [Fact]
+        public void BandScripts_DrawEachStripOnItsOwnRowAndNoStrayLine()
+        {
+            // A strip's two fills share its pair of edges; two strips never share any height (the
+            // OBV A8 strip lay on A9's, the first Coffee A5 strip on A50's). Besides Coffee's Total
+            // lines these scripts return only strip edges and fills, no 0/1 flag (A11) or signal
+            // line (Signalm) across the lowest strips. The closes climb 0..6 and drop back, so
+            // every StochRSI window has a range and every flag a value.
+            var dp = Bars(150, 0);
+            double[] z = Enumerable.Range(0, 150).Select(i => 100.0 + i % 7).ToArray();
+            dp.SetData("OPEN", z);
+            dp.SetData("CLOSE", z);
+            dp.SetData("HIGH", z.Select(x => x + 0.5).ToArray());
+            dp.SetData("LOW", z.Select(x => x - 0.5).ToArray());
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_Oracle_Bands_20_OBV_3_Thru_60_Bands(), new VALLATRO.HK.HK_Oracle_Bands_Coffee_4(),
+                new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_3_Thru_60_Bands(), new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_4_Thru_80_Bands(),
+                new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_5_Thru_100_Bands(), new VALLATRO.HK.HK_Expansion_Contraction_3_Thru_60_Bands() })
+            {
+                List<FormulaData> outputs = script.Execute(dp).Outputs;
+                var strips = outputs.Where(o => !(o.FillUpper is null)).GroupBy(o => o.FillUpper).Select(g => g.First())
+                    .Select(o => (Math.Min(o.FillUpper.LASTVALUE, o.FillLower.LASTVALUE), Math.Max(o.FillUpper.LASTVALUE, o.FillLower.LASTVALUE))).ToList();
+                for (int i = 0; i < strips.Count; i++)
+                    for (int j = i + 1; j < strips.Count; j++)
+                        Assert.True(strips[i].Item2 <= strips[j].Item1 || strips[j].Item2 <= strips[i].Item1, script.GetType().Name + " " + strips[i] + " " + strips[j]);
+                Assert.All(outputs, o => Assert.True(!(o.FillUpper is null) || o.Name.StartsWith("track") || o.Name.StartsWith("Total"), script.GetType().Name + " " + o.Name));
+            }
+        }
+
+        [Fact]
         public void EveryScript_RunsOn300BarsWithoutThrowing()
         {
             Type[] scripts = typeof(VALLATRO.HK.HK_4_MA_Rank).Assembly.GetTypes()
