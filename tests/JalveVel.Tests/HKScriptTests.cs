@@ -9,14 +9,28 @@ namespace JalveVel.Tests
     /// <summary>The HK script library (011) run through the engine.</summary>
     public class HKScriptTests
     {
-        // Daily bars whose close steps by the slope each bar; high and low half a point either side.
-        private static MemoryDataProvider Bars(int count, double slope, IDataManager symbols = null)
+        // Daily bars whose close steps by the slope each bar.
+        private static MemoryDataProvider Bars(int count, double slope, IDataManager symbols = null) =>
+            Bars(Enumerable.Range(0, count).Select(i => 100 + slope * i).ToArray(), symbols);
+
+        // Daily bars opening and closing at the given closes; high and low half a point either side.
+        private static MemoryDataProvider Bars(double[] c, IDataManager symbols = null)
         {
-            var dates = Enumerable.Range(0, count).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
-            double[] c = Enumerable.Range(0, count).Select(i => 100 + slope * i).ToArray();
+            var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
             var dp = new MemoryDataProvider(dates, c, c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
             dp.DataManager = symbols;
             return dp;
+        }
+
+        // Bars(150, 1) but for bar 140, whose high and low are its close: a bar with no range.
+        private static MemoryDataProvider BarsWithAFlatBar()
+        {
+            var flat = Bars(150, 1);
+            double[] h = (double[])flat["HIGH"].Clone(), l = (double[])flat["LOW"].Clone();
+            h[140] = l[140] = flat["CLOSE"][140];
+            flat.SetData("HIGH", h);
+            flat.SetData("LOW", l);
+            return flat;
         }
 
         private class Symbols : IDataManager
@@ -88,11 +102,7 @@ namespace JalveVel.Tests
             // Bars() opens each bar at its close, midway in its range, so every bar's buying share
             // is one half. A bar with O = H = L = C counts as one half too, so the painted candles
             // (AA series) on and after it are the same as without it.
-            var flat = Bars(150, 1);
-            double[] h = (double[])flat["HIGH"].Clone(), l = (double[])flat["LOW"].Clone();
-            h[140] = l[140] = flat["CLOSE"][140];
-            flat.SetData("HIGH", h);
-            flat.SetData("LOW", l);
+            var flat = BarsWithAFlatBar();
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_OB20_PctB_Barics_3_Thru_60_IC_BB60_PL_Dots(),
                 new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_BB60_PL_Dots(), new VALLATRO.HK.DALDARA_HK_OB20_Pct_Buyers_5_Thru_100_IC_BB60_PL_Dots(),
                 new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_3_Thru_60_IC_ATR_Bands_PL_Dots(), new VALLATRO.HK.DALDARA_HK_OB20_Morris_Daily_Pressure_5_Thru_100_IC_ATR_Bands_PL_Dots() })
@@ -144,11 +154,7 @@ namespace JalveVel.Tests
             // North line and sits at 50 on the bar strength scale, 0 on the volume rating and an
             // even split on the buy/sell shares. A bar with O = H = L = C takes the same values, so
             // every output is the same as without it, on that bar and after it.
-            var flat = Bars(150, 1);
-            double[] h = (double[])flat["HIGH"].Clone(), l = (double[])flat["LOW"].Clone();
-            h[140] = l[140] = flat["CLOSE"][140];
-            flat.SetData("HIGH", h);
-            flat.SetData("LOW", l);
+            var flat = BarsWithAFlatBar();
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_North_Price_Action_Line(), new VALLATRO.HK.HK_North_Price_Action_Line_w_3_EMAs(),
                 new VALLATRO.HK.HK_Internal_Bar_Strength_Indicator(), new VALLATRO.HK.HK_Volume_Rating(), new VALLATRO.HK.Percent_Buy_Sell_Volume_Smoothed() })
             {
@@ -181,8 +187,6 @@ namespace JalveVel.Tests
             // chained n-bar EMAs (alpha 2/(n+1), started from the first value). WT is 50 while
             // T15 > T25 > T40 > T65 and leaves 50 on the first bar after the turn that breaks this.
             double[] c = Enumerable.Range(0, 300).Select(i => 100.0 + (i < 200 ? i : 400 - i)).ToArray();
-            var dp = new MemoryDataProvider(Enumerable.Range(0, 300).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(),
-                c, c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
             double[] T(int n)
             {
                 var e = new List<double[]> { c };
@@ -198,7 +202,7 @@ namespace JalveVel.Tests
             }
             double[] t15 = T(15), t25 = T(25), t40 = T(40), t65 = T(65);
             int b = Enumerable.Range(200, 100).First(i => !(t15[i] > t25[i] && t25[i] > t40[i] && t40[i] > t65[i]));
-            var wt = new VALLATRO.HK.HK_4_MA_Rank_Tilson().Execute(dp)["WT"];
+            var wt = new VALLATRO.HK.HK_4_MA_Rank_Tilson().Execute(Bars(c))["WT"];
             Assert.Equal(50, wt[b - 1]);
             Assert.True(wt[b] < 50, "WT " + wt[b] + " at bar " + b);
         }
@@ -237,16 +241,7 @@ namespace JalveVel.Tests
         {
             // B is the ratio of the fast to the slow filter, so its zero percent line is B = 1:
             // falling then rising closes take B up through 1, rising then falling take it down.
-            MemoryDataProvider Turn(double step)
-            {
-                var dp = Bars(300, 0);
-                double[] c = Enumerable.Range(0, 300).Select(i => 250 - step * Math.Abs(150 - i)).ToArray();
-                foreach (string field in new[] { "OPEN", "CLOSE" })
-                    dp.SetData(field, c);
-                dp.SetData("HIGH", c.Select(x => x + 0.5).ToArray());
-                dp.SetData("LOW", c.Select(x => x - 0.5).ToArray());
-                return dp;
-            }
+            MemoryDataProvider Turn(double step) => Bars(Enumerable.Range(0, 300).Select(i => 250 - step * Math.Abs(150 - i)).ToArray());
             Assert.Contains(1.0, new VALLATRO.HK.HK_Butterworth_2_Pole_X2_Pct_Diff_XAzero().Execute(Turn(-1))["Event"].Data);
             Assert.Contains(1.0, new VALLATRO.HK.HK_Butterworth_2_Pole_X2_Pct_Diff_XBzero().Execute(Turn(1))["Event"].Data);
         }
@@ -282,12 +277,7 @@ namespace JalveVel.Tests
             // lines these scripts return only strip edges and fills, no 0/1 flag (A11) or signal
             // line (Signalm) across the lowest strips. The closes climb 0..6 and drop back, so
             // every StochRSI window has a range and every flag a value.
-            var dp = Bars(150, 0);
-            double[] z = Enumerable.Range(0, 150).Select(i => 100.0 + i % 7).ToArray();
-            dp.SetData("OPEN", z);
-            dp.SetData("CLOSE", z);
-            dp.SetData("HIGH", z.Select(x => x + 0.5).ToArray());
-            dp.SetData("LOW", z.Select(x => x - 0.5).ToArray());
+            var dp = Bars(Enumerable.Range(0, 150).Select(i => 100.0 + i % 7).ToArray());
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_Oracle_Bands_20_OBV_3_Thru_60_Bands(), new VALLATRO.HK.HK_Oracle_Bands_Coffee_4(),
                 new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_3_Thru_60_Bands(), new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_4_Thru_80_Bands(),
                 new VALLATRO.HK.HK_Oracle_Bands_20_StochRSI_5_Thru_100_Bands(), new VALLATRO.HK.HK_Expansion_Contraction_3_Thru_60_Bands() })
