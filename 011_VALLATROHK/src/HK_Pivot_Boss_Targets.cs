@@ -22,7 +22,7 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 			
 			// PH and PL exclude the current bar and cover the LB bars before it. PC is the close
-			// exactly LB bars back.
+			// of the last bar in that window.
 			FormulaData PH = HHV(REF(H,1),LB);
 			PH.Name = "PH";
 			PH.SetAttrs("Width2,ColorBlack");
@@ -31,7 +31,7 @@ namespace VALLATRO.HK
 			PL.Name = "PL";
 			PL.SetAttrs("Width2,ColorBlack");
 			
-			FormulaData PC = REF(C,LB);
+			FormulaData PC = REF(C,1);
 			PC.Name = "PC";
 			PC.SetAttrs("Width2,ColorBlue");
 			
