@@ -58,7 +58,7 @@ namespace VALLATRO.HK
     // means the price has pulled back two average ranges.
     FormulaData PLUNGEUP = (UPHIGH-C)/ATR(50); PLUNGEUP.Name="PLUNGEUP";
     FormulaData PLUNGEDWN = (C-DWNLOW)/ATR(50); PLUNGEDWN.Name="PLUNGEDWN";
-    FormulaData PLNA = IF(1, PLUNGEUP, PLUNGEDWN); PLNA.Name="PLNA";
+    FormulaData PLNA = IF(UPTREND, PLUNGEUP, PLUNGEDWN); PLNA.Name="PLNA";
     FormulaData PLUNGER = ABS(PLNA);PLUNGER.Name = "PLUNGER";PLUNGER.SetAttrs("Width2,ColorBlue");
 
     // This is the oscillator delayed by LB bars. The two fills below shade where it is above or
