@@ -29,9 +29,8 @@ namespace VALLATRO.HK
             var Signal = MA(KST, 2); Signal.Name = "Signal"; Signal.SetAttrs("ColorBlue");
 
 
-            // KST itself is not in the package, so only the bands and the 2-bar signal line are
-            // plotted.
-            return new FormulaPackage(new FormulaData[] { UZ, LZ, Signal }, "");
+            // KST is plotted together with the bands and the 2-bar signal line.
+            return new FormulaPackage(new FormulaData[] { KST, UZ, LZ, Signal }, "");
         }
 
 
