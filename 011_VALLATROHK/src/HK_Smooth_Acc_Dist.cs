@@ -22,7 +22,7 @@ namespace VALLATRO.HK
 
             // A is an EMA over N1 bars of this expression. REF(H + L, 1) takes the previous bar's
             // high plus low.
-            FormulaData A= EMA(4 * C + (H + L) + REF(H + L, 1) * V, N1);
+            FormulaData A= EMA((4 * C + (H + L) + REF(H + L, 1)) * V, N1);
             A.Name = "A";
             A.SetAttrs("ColorBlue");
             
