@@ -23,7 +23,7 @@ namespace VALLATRO.HK
 
 			// TR takes the bar range or, if larger, the distance from the previous close to this
 			// bar's high or low.
-			FormulaData TR = MAX(H - L, MAX(REF(C, 1) - H, REF(C, 1) - L));
+			FormulaData TR = MAX(H - L, MAX(H - REF(C, 1), REF(C, 1) - L));
 			TR.Name = "TR";
 			FormulaData Sband = MA(((H + L) / 2), PER1);
 			Sband.Name = "Sband";
