@@ -72,7 +72,7 @@ public class HK_Tilson_4_MA_Rank_P_2:FormulaBase
   var ConM1B=IF(SMA4>SMA1 & SMA1>SMA2 & SMA2>SMA3,-1,0);ConM1B.Name="ConM1B";
   var M1=ConM1A+ConM1B;M1.Name="M1";M1.SetAttrs("Width2,PointDot,ColorRed");
   // The event is the only series returned. The P and M scores are styled but not output.
-  var Event=CROSS(P1,1.5);Event.Name="Event";
+  var Event=CROSS(P2,1.5);Event.Name="Event";
   return new FormulaPackage(new FormulaData[]{Event},"");
  }
  public override string LongName{get{return "Event";}}
