@@ -73,7 +73,7 @@ public class HK_Tilson_4_MA_Rank_P_3:FormulaBase
   var M1=ConM1A+ConM1B;M1.Name="M1";M1.SetAttrs("Width2,PointDot,ColorRed");
   // This file differs from the 1.5 variant only in this threshold. The event is the only series
   // returned.
-  var Event=CROSS(P1,2.5);Event.Name="Event";
+  var Event=CROSS(P3,2.5);Event.Name="Event";
   return new FormulaPackage(new FormulaData[]{Event},"");
  }
  public override string LongName{get{return "Event";}}
