@@ -151,7 +151,7 @@ namespace VALLATRO.HK
 
                 FormulaData trigger3 = IF(ClimaxUp, 1, 0)                                                                                                                   ; trigger3.Name = "trigger3";
                 // Fires when the close crosses above the 55-bar Hull average of the close.
-                FormulaData trigger4 =                           IF(B != double.NaN & Ba != double.NaN & CROSS(CLOSE, HULLMA(CLOSE, 55)),       1, 0)                             ; trigger4.Name = "trigger4";
+                FormulaData trigger4 =                           IF(B == B & Ba == Ba & CROSS(CLOSE, HULLMA(CLOSE, 55)),       1, 0)                             ; trigger4.Name = "trigger4";
                 // Holds the close of the last bar where trigger4 fired.
                 FormulaData Bb =     VALUEWHEN(CLOSE, trigger4)                                                                                                                     ; Bb.Name = "Bb"; Bb.SetAttrs("colorBLUE,width3,pointdot");
 
