@@ -349,7 +349,7 @@ string x = "Event";
 
 };
         /// <summary>
-        /// Down-cross event, 1 where SM crosses below LMDN, built on the close price.
+        /// Down-cross event, 1 where SM crosses below LMDN, built on the open/close midpoint.
         /// </summary>
         [UserCategory("HK")] 
         public class HK_2_MA_Cross_Percent_OC2_Short:FormulaBase
@@ -369,7 +369,7 @@ string x = "Event";
    	public override FormulaPackage Run(IDataProvider DP)
     {
       		        DataProvider = DP; 
-        FormulaData P = CLOSE;
+        FormulaData P = (OPEN+CLOSE)/2;
 P.Name="Price";
 FormulaData SM = SMA(P,N1);
 SM.Name="SM";
