@@ -44,9 +44,8 @@ namespace VALLATRO.HK
 			FormulaData PLH = LLV(REF(H,1),LB);
 			PLH.Name = "PLH";
 			PLH.SetAttrs("Width2,ColorBlack");
-			// A close exactly LB bars back, not a window value. With LB = 63 it is the close 63
-			// bars ago.
-			FormulaData PC = REF(C,LB);
+			// The close of the last bar in the PH/PL window, the previous close.
+			FormulaData PC = REF(C,1);
 			PC.Name = "PC";
 			PC.SetAttrs("Width2,ColorBlue");
 			// Example with PH 110, PL 90 and PC 104: PP = 304 / 3 = 101.33, BP = 100 and TP =

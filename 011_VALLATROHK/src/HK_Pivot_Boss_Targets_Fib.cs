@@ -32,9 +32,8 @@ namespace VALLATRO.HK
             FormulaData PLH = LLV(REF(H, 1), LB);
             PLH.Name = "PLH";
             PLH.SetAttrs("Width2,ColorBlack");
-            // PC is the close exactly LB bars ago, not the previous close, so it moves with the
-            // lookback setting.
-            FormulaData PC = REF(C, LB);
+            // PC is the close of the last bar in the PH/PL window, the previous close.
+            FormulaData PC = REF(C, 1);
             PC.Name = "PC";
             PC.SetAttrs("Width2,ColorBlue");
             // Pivot from the window's high, low and the LB-ago close; e.g. PH 120, PL 100, PC 110
