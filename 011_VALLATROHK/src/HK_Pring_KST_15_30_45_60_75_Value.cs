@@ -4,8 +4,7 @@ using JalveVel.Edge;
 namespace VALLATRO.HK
 {
     /// <summary>
-    /// Plots the bands and signal line; KST itself is styled here but is not in the returned
-    /// package.
+    /// Plots KST with its bands and signal line.
     /// </summary>
     [UserCategory("HK")]
     public class HK_Pring_KST_15_30_45_60_75_Value : FormulaBase
@@ -31,7 +30,7 @@ namespace VALLATRO.HK
             Signal.Name = "Signal";
             Signal.SetAttrs("ColorBlue");
 
-            return new FormulaPackage(new FormulaData[] { UZ, Lz, Signal }, "");
+            return new FormulaPackage(new FormulaData[] { KST, UZ, Lz, Signal }, "");
         }
 
         public override string LongName
