@@ -92,7 +92,7 @@ namespace VALLATRO.HK
             FormulaData Double_TwoDown=(REF(two_down,1) & two_down);
             Double_TwoDown.Name = "Double_TwoDown";
 
-            FormulaData two_up_oneInside=(two_up & REF(Inside_Bar_up,1) & REF(two_down,1));
+            FormulaData two_up_oneInside=(two_up & REF(Inside_Bar_up,1) & REF(two_down,2));
             two_up_oneInside.Name = "TwoOneTwoBull";
             FormulaData two_up_twoDown=(two_up &  REF(two_down,1));
             two_up_twoDown.Name = "TwoTwoBull";
@@ -126,7 +126,7 @@ namespace VALLATRO.HK
             // The first matching IF wins. The bar classes and the open/close splits do not
             // overlap, so only bars where none of the tests holds get NaN.
             FormulaData BarType= IF(inside_bar_up,1.1,IF(Insidebar_down,-1, IF(inside_bar_flat,1,IF(outside_bar_up,3.1,IF(outside_Bar_Flat,3,
-                IF(Outsidebar_down,-3,IF(two_up_cl_dn,2,IF(two_up_Flat,2.1,IF(two_up_CL_up,2.2,IF(two_down_cl_up,-2,IF(two_down_flat,2.1,IF(two_down_cl_dn,-2.2
+                IF(Outsidebar_down,-3,IF(two_up_cl_dn,2,IF(two_up_Flat,2.1,IF(two_up_CL_up,2.2,IF(two_down_cl_up,-2,IF(two_down_flat,-2.1,IF(two_down_cl_dn,-2.2
             ,double.NaN))))))))))));
             BarType.Name = "BarType";
             
@@ -146,8 +146,8 @@ namespace VALLATRO.HK
             FormulaData n4 = base.DRAWTEXT(BarType==-1,H, "-1");
             FormulaData n5 = base.DRAWTEXT(BarType==2,H, "2");
             FormulaData n6 = base.DRAWTEXT(BarType==-2,H, "-2");
-            FormulaData n7 = base.DRAWTEXT(BarType==2.5,H, "2.5");
-            FormulaData n8 = base.DRAWTEXT(BarType==-2.5,H, "-2.5");
+            FormulaData n7 = base.DRAWTEXT(BarType==2.2,H, "2.2");
+            FormulaData n8 = base.DRAWTEXT(BarType==-2.2,H, "-2.2");
             FormulaData n9 = base.DRAWTEXT(BarType==3,H, "3");
             FormulaData n10 = base.DRAWTEXT(BarType==-3,H, "-3");
             
