@@ -416,7 +416,7 @@ string x = "Event";
 
 };
         /// <summary>
-        /// Down-cross event built on the open/close midpoint.
+        /// Down-cross event built on the close price.
         /// </summary>
         [UserCategory("HK")] 
         public class HK_2_MA_Cross_Percent_Short:FormulaBase
@@ -436,7 +436,7 @@ string x = "Event";
    	public override FormulaPackage Run(IDataProvider DP)
     {
       		        DataProvider = DP; 
-        FormulaData P = (OPEN+CLOSE)/2;
+        FormulaData P = CLOSE;
 P.Name="Price";
 FormulaData SM = SMA(P,N1);
 SM.Name="SM";
