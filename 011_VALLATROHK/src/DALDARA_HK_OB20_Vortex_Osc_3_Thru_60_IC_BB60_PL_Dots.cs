@@ -255,10 +255,10 @@ namespace VALLATRO.HK
             // For lookback i the window is 3*i bars, so the twenty blocks cover 3, 6, 9 ... 60
             // bars. Each block differs only in that number and its suffix, and every later use
             // indexes them by suffix.
-            FormulaData vtxP1 = IF((trSum1 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 3)) / trSum1;
+            FormulaData vtxP1 = IF((trSum1 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 3) / trSum1);
             vtxP1.Name = "VtxP1";
             vtxP1.SetAttrs("ColorGreen");
-            FormulaData vtxM1 = IF((trSum1 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 3)) / trSum1;
+            FormulaData vtxM1 = IF((trSum1 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 3) / trSum1);
             vtxM1.Name = "VtxM1";
             vtxM1.SetAttrs("ColorRed");
             // OST is positive when upward movement over the window exceeds downward movement. Only
@@ -270,10 +270,10 @@ namespace VALLATRO.HK
             //-- i=2
             FormulaData trSum2 = SUM(ATR(1), 6);
             trSum2.Name = "trSum2";
-            FormulaData vtxP2 = IF((trSum2 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 6)) / trSum2;
+            FormulaData vtxP2 = IF((trSum2 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 6) / trSum2);
             vtxP2.Name = "VtxP2";
             vtxP2.SetAttrs("ColorGreen");
-            FormulaData vtxM2 = IF((trSum2 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 6)) / trSum2;
+            FormulaData vtxM2 = IF((trSum2 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 6) / trSum2);
             vtxM2.Name = "VtxM2";
             vtxM2.SetAttrs("ColorRed");
             FormulaData OST2 = vtxP2 - vtxM2;
@@ -283,10 +283,10 @@ namespace VALLATRO.HK
             //-- i=3
             FormulaData trSum3 = SUM(ATR(1), 9);
             trSum3.Name = "trSum3";
-            FormulaData vtxP3 = IF((trSum3 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 9)) / trSum3;
+            FormulaData vtxP3 = IF((trSum3 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 9) / trSum3);
             vtxP3.Name = "VtxP3";
             vtxP3.SetAttrs("ColorGreen");
-            FormulaData vtxM3 = IF((trSum3 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 9)) / trSum3;
+            FormulaData vtxM3 = IF((trSum3 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 9) / trSum3);
             vtxM3.Name = "VtxM3";
             vtxM3.SetAttrs("ColorRed");
             FormulaData OST3 = vtxP3 - vtxM3;
@@ -296,10 +296,10 @@ namespace VALLATRO.HK
             //-- i=4
             FormulaData trSum4 = SUM(ATR(1), 12);
             trSum4.Name = "trSum4";
-            FormulaData vtxP4 = IF((trSum4 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 12)) / trSum4;
+            FormulaData vtxP4 = IF((trSum4 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 12) / trSum4);
             vtxP4.Name = "VtxP4";
             vtxP4.SetAttrs("ColorGreen");
-            FormulaData vtxM4 = IF((trSum4 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 12)) / trSum4;
+            FormulaData vtxM4 = IF((trSum4 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 12) / trSum4);
             vtxM4.Name = "VtxM4";
             vtxM4.SetAttrs("ColorRed");
             FormulaData OST4 = vtxP4 - vtxM4;
@@ -309,10 +309,10 @@ namespace VALLATRO.HK
             //-- i=5
             FormulaData trSum5 = SUM(ATR(1), 15);
             trSum5.Name = "trSum5";
-            FormulaData vtxP5 = IF((trSum5 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 15)) / trSum5;
+            FormulaData vtxP5 = IF((trSum5 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 15) / trSum5);
             vtxP5.Name = "VtxP5";
             vtxP5.SetAttrs("ColorGreen");
-            FormulaData vtxM5 = IF((trSum5 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 15)) / trSum5;
+            FormulaData vtxM5 = IF((trSum5 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 15) / trSum5);
             vtxM5.Name = "VtxM5";
             vtxM5.SetAttrs("ColorRed");
             FormulaData OST5 = vtxP5 - vtxM5;
@@ -322,10 +322,10 @@ namespace VALLATRO.HK
             //-- i=6
             FormulaData trSum6 = SUM(ATR(1), 18);
             trSum6.Name = "trSum6";
-            FormulaData vtxP6 = IF((trSum6 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 18)) / trSum6;
+            FormulaData vtxP6 = IF((trSum6 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 18) / trSum6);
             vtxP6.Name = "VtxP6";
             vtxP6.SetAttrs("ColorGreen");
-            FormulaData vtxM6 = IF((trSum6 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 18)) / trSum6;
+            FormulaData vtxM6 = IF((trSum6 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 18) / trSum6);
             vtxM6.Name = "VtxM6";
             vtxM6.SetAttrs("ColorRed");
             FormulaData OST6 = vtxP6 - vtxM6;
@@ -335,10 +335,10 @@ namespace VALLATRO.HK
             //-- i=7
             FormulaData trSum7 = SUM(ATR(1), 21);
             trSum7.Name = "trSum7";
-            FormulaData vtxP7 = IF((trSum7 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 21)) / trSum7;
+            FormulaData vtxP7 = IF((trSum7 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 21) / trSum7);
             vtxP7.Name = "VtxP7";
             vtxP7.SetAttrs("ColorGreen");
-            FormulaData vtxM7 = IF((trSum7 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 21)) / trSum7;
+            FormulaData vtxM7 = IF((trSum7 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 21) / trSum7);
             vtxM7.Name = "VtxM7";
             vtxM7.SetAttrs("ColorRed");
             FormulaData OST7 = vtxP7 - vtxM7;
@@ -348,10 +348,10 @@ namespace VALLATRO.HK
             //-- i=8
             FormulaData trSum8 = SUM(ATR(1), 24);
             trSum8.Name = "trSum8";
-            FormulaData vtxP8 = IF((trSum8 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 24)) / trSum8;
+            FormulaData vtxP8 = IF((trSum8 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 24) / trSum8);
             vtxP8.Name = "VtxP8";
             vtxP8.SetAttrs("ColorGreen");
-            FormulaData vtxM8 = IF((trSum8 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 24)) / trSum8;
+            FormulaData vtxM8 = IF((trSum8 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 24) / trSum8);
             vtxM8.Name = "VtxM8";
             vtxM8.SetAttrs("ColorRed");
             FormulaData OST8 = vtxP8 - vtxM8;
@@ -361,10 +361,10 @@ namespace VALLATRO.HK
             //-- i=9
             FormulaData trSum9 = SUM(ATR(1), 27);
             trSum9.Name = "trSum9";
-            FormulaData vtxP9 = IF((trSum9 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 27)) / trSum9;
+            FormulaData vtxP9 = IF((trSum9 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 27) / trSum9);
             vtxP9.Name = "VtxP9";
             vtxP9.SetAttrs("ColorGreen");
-            FormulaData vtxM9 = IF((trSum9 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 27)) / trSum9;
+            FormulaData vtxM9 = IF((trSum9 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 27) / trSum9);
             vtxM9.Name = "VtxM9";
             vtxM9.SetAttrs("ColorRed");
             FormulaData OST9 = vtxP9 - vtxM9;
@@ -374,10 +374,10 @@ namespace VALLATRO.HK
             //-- i=10
             FormulaData trSum10 = SUM(ATR(1), 30);
             trSum10.Name = "trSum10";
-            FormulaData vtxP10 = IF((trSum10 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 30)) / trSum10;
+            FormulaData vtxP10 = IF((trSum10 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 30) / trSum10);
             vtxP10.Name = "VtxP10";
             vtxP10.SetAttrs("ColorGreen");
-            FormulaData vtxM10 = IF((trSum10 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 30)) / trSum10;
+            FormulaData vtxM10 = IF((trSum10 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 30) / trSum10);
             vtxM10.Name = "VtxM10";
             vtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = vtxP10 - vtxM10;
@@ -387,10 +387,10 @@ namespace VALLATRO.HK
             //-- i=11
             FormulaData trSum11 = SUM(ATR(1), 33);
             trSum11.Name = "trSum11";
-            FormulaData vtxP11 = IF((trSum11 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 33)) / trSum11;
+            FormulaData vtxP11 = IF((trSum11 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 33) / trSum11);
             vtxP11.Name = "VtxP11";
             vtxP11.SetAttrs("ColorGreen");
-            FormulaData vtxM11 = IF((trSum11 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 33)) / trSum11;
+            FormulaData vtxM11 = IF((trSum11 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 33) / trSum11);
             vtxM11.Name = "VtxM11";
             vtxM11.SetAttrs("ColorRed");
             FormulaData OST11 = vtxP11 - vtxM11;
@@ -400,10 +400,10 @@ namespace VALLATRO.HK
             //-- i=12
             FormulaData trSum12 = SUM(ATR(1), 36);
             trSum12.Name = "trSum12";
-            FormulaData vtxP12 = IF((trSum12 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 36)) / trSum12;
+            FormulaData vtxP12 = IF((trSum12 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 36) / trSum12);
             vtxP12.Name = "VtxP12";
             vtxP12.SetAttrs("ColorGreen");
-            FormulaData vtxM12 = IF((trSum12 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 36)) / trSum12;
+            FormulaData vtxM12 = IF((trSum12 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 36) / trSum12);
             vtxM12.Name = "VtxM12";
             vtxM12.SetAttrs("ColorRed");
             FormulaData OST12 = vtxP12 - vtxM12;
@@ -413,10 +413,10 @@ namespace VALLATRO.HK
             //-- i=13
             FormulaData trSum13 = SUM(ATR(1), 39);
             trSum13.Name = "trSum13";
-            FormulaData vtxP13 = IF((trSum13 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 39)) / trSum13;
+            FormulaData vtxP13 = IF((trSum13 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 39) / trSum13);
             vtxP13.Name = "VtxP13";
             vtxP13.SetAttrs("ColorGreen");
-            FormulaData vtxM13 = IF((trSum13 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 39)) / trSum13;
+            FormulaData vtxM13 = IF((trSum13 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 39) / trSum13);
             vtxM13.Name = "VtxM13";
             vtxM13.SetAttrs("ColorRed");
             FormulaData OST13 = vtxP13 - vtxM13;
@@ -426,10 +426,10 @@ namespace VALLATRO.HK
             //-- i=14
             FormulaData trSum14 = SUM(ATR(1), 42);
             trSum14.Name = "trSum14";
-            FormulaData vtxP14 = IF((trSum14 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 42)) / trSum14;
+            FormulaData vtxP14 = IF((trSum14 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 42) / trSum14);
             vtxP14.Name = "VtxP14";
             vtxP14.SetAttrs("ColorGreen");
-            FormulaData vtxM14 = IF((trSum14 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 42)) / trSum14;
+            FormulaData vtxM14 = IF((trSum14 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 42) / trSum14);
             vtxM14.Name = "VtxM14";
             vtxM14.SetAttrs("ColorRed");
             FormulaData OST14 = vtxP14 - vtxM14;
@@ -439,10 +439,10 @@ namespace VALLATRO.HK
             //-- i=15
             FormulaData trSum15 = SUM(ATR(1), 45);
             trSum15.Name = "trSum15";
-            FormulaData vtxP15 = IF((trSum15 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 45)) / trSum15;
+            FormulaData vtxP15 = IF((trSum15 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 45) / trSum15);
             vtxP15.Name = "VtxP15";
             vtxP15.SetAttrs("ColorGreen");
-            FormulaData vtxM15 = IF((trSum15 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 45)) / trSum15;
+            FormulaData vtxM15 = IF((trSum15 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 45) / trSum15);
             vtxM15.Name = "VtxM15";
             vtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = vtxP15 - vtxM15;
@@ -452,10 +452,10 @@ namespace VALLATRO.HK
             //-- i=16
             FormulaData trSum16 = SUM(ATR(1), 48);
             trSum16.Name = "trSum16";
-            FormulaData vtxP16 = IF((trSum16 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 48)) / trSum16;
+            FormulaData vtxP16 = IF((trSum16 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 48) / trSum16);
             vtxP16.Name = "VtxP16";
             vtxP16.SetAttrs("ColorGreen");
-            FormulaData vtxM16 = IF((trSum16 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 48)) / trSum16;
+            FormulaData vtxM16 = IF((trSum16 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 48) / trSum16);
             vtxM16.Name = "VtxM16";
             vtxM16.SetAttrs("ColorRed");
             FormulaData OST16 = vtxP16 - vtxM16;
@@ -465,10 +465,10 @@ namespace VALLATRO.HK
             //-- i=17
             FormulaData trSum17 = SUM(ATR(1), 51);
             trSum17.Name = "trSum17";
-            FormulaData vtxP17 = IF((trSum17 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 51)) / trSum17;
+            FormulaData vtxP17 = IF((trSum17 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 51) / trSum17);
             vtxP17.Name = "VtxP17";
             vtxP17.SetAttrs("ColorGreen");
-            FormulaData vtxM17 = IF((trSum17 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 51)) / trSum17;
+            FormulaData vtxM17 = IF((trSum17 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 51) / trSum17);
             vtxM17.Name = "VtxM17";
             vtxM17.SetAttrs("ColorRed");
             FormulaData OST17 = vtxP17 - vtxM17;
@@ -478,10 +478,10 @@ namespace VALLATRO.HK
             //-- i=18
             FormulaData trSum18 = SUM(ATR(1), 54);
             trSum18.Name = "trSum18";
-            FormulaData vtxP18 = IF((trSum18 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 54)) / trSum18;
+            FormulaData vtxP18 = IF((trSum18 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 54) / trSum18);
             vtxP18.Name = "VtxP18";
             vtxP18.SetAttrs("ColorGreen");
-            FormulaData vtxM18 = IF((trSum18 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 54)) / trSum18;
+            FormulaData vtxM18 = IF((trSum18 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 54) / trSum18);
             vtxM18.Name = "VtxM18";
             vtxM18.SetAttrs("ColorRed");
             FormulaData OST18 = vtxP18 - vtxM18;
@@ -491,10 +491,10 @@ namespace VALLATRO.HK
             //-- i=19
             FormulaData trSum19 = SUM(ATR(1), 57);
             trSum19.Name = "trSum19";
-            FormulaData vtxP19 = IF((trSum19 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 57)) / trSum19;
+            FormulaData vtxP19 = IF((trSum19 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 57) / trSum19);
             vtxP19.Name = "VtxP19";
             vtxP19.SetAttrs("ColorGreen");
-            FormulaData vtxM19 = IF((trSum19 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 57)) / trSum19;
+            FormulaData vtxM19 = IF((trSum19 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 57) / trSum19);
             vtxM19.Name = "VtxM19";
             vtxM19.SetAttrs("ColorRed");
             FormulaData OST19 = vtxP19 - vtxM19;
@@ -504,10 +504,10 @@ namespace VALLATRO.HK
             //-- i=20
             FormulaData trSum20 = SUM(ATR(1), 60);
             trSum20.Name = "trSum20";
-            FormulaData vtxP20 = IF((trSum20 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 60)) / trSum20;
+            FormulaData vtxP20 = IF((trSum20 == 0), 0.0, SUM(ABS(H - REF(L, 1)), 60) / trSum20);
             vtxP20.Name = "VtxP20";
             vtxP20.SetAttrs("ColorGreen");
-            FormulaData vtxM20 = IF((trSum20 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 60)) / trSum20;
+            FormulaData vtxM20 = IF((trSum20 == 0), 0.0, SUM(ABS(L - REF(H, 1)), 60) / trSum20);
             vtxM20.Name = "VtxM20";
             vtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = vtxP20 - vtxM20;

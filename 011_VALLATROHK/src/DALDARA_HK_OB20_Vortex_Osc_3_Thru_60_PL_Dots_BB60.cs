@@ -197,10 +197,10 @@ namespace VALLATRO.HK {
             // OSC 
             FormulaData trSum1 = SUM(ATR(1), 3);
             trSum1.Name = "trSum1";
-            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(H - REF(L, 1)), 3)) / trSum1; // Vortex indicator (VI+ 3-day) 
+            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(H - REF(L, 1)), 3) / trSum1); // Vortex indicator (VI+ 3-day) 
             VtxP1.Name = "VtxP1";
             VtxP1.SetAttrs("ColorGreen");
-            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(L - REF(H, 1)), 3)) / trSum1;                 // Vortex indicator (VI- 3-day) 
+            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(L - REF(H, 1)), 3) / trSum1);                 // Vortex indicator (VI- 3-day) 
             VtxM1.Name = "VtxM1";
             VtxM1.SetAttrs("ColorRed");
             FormulaData OST1 = VtxP1 - VtxM1;
@@ -210,10 +210,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum2 = SUM(ATR(1), 6);
             trSum2.Name = "trSum2";
-            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(H - REF(L, 1)), 6)) / trSum2; // Vortex indicator (VI+ 6-day) 
+            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(H - REF(L, 1)), 6) / trSum2); // Vortex indicator (VI+ 6-day) 
             VtxP2.Name = "VtxP2";
             VtxP2.SetAttrs("ColorGreen");
-            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(L - REF(H, 1)), 6)) / trSum2;                 // Vortex indicator (VI- 6-day) 
+            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(L - REF(H, 1)), 6) / trSum2);                 // Vortex indicator (VI- 6-day) 
             VtxM2.Name = "VtxM2";
             VtxM2.SetAttrs("ColorRed");
             FormulaData OST2 = VtxP2 - VtxM2;
@@ -222,10 +222,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum3 = SUM(ATR(1), 9);
             trSum3.Name = "trSum3";
-            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(H - REF(L, 1)), 9)) / trSum3; // Vortex indicator (VI+ 9-day) 
+            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(H - REF(L, 1)), 9) / trSum3); // Vortex indicator (VI+ 9-day) 
             VtxP3.Name = "VtxP3";
             VtxP3.SetAttrs("ColorGreen");
-            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(L - REF(H, 1)), 9)) / trSum3;                 // Vortex indicator (VI- 9-day) 
+            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(L - REF(H, 1)), 9) / trSum3);                 // Vortex indicator (VI- 9-day) 
             VtxM3.Name = "VtxM3";
             VtxM3.SetAttrs("ColorRed");
             FormulaData OST3 = VtxP3 - VtxM3;
@@ -235,10 +235,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum4 = SUM(ATR(1), 12);
             trSum4.Name = "trSum4";
-            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(H - REF(L, 1)), 12)) / trSum4; // Vortex indicator (VI+ 12-day) 
+            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(H - REF(L, 1)), 12) / trSum4); // Vortex indicator (VI+ 12-day) 
             VtxP4.Name = "VtxP4";
             VtxP4.SetAttrs("ColorGreen");
-            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(L - REF(H, 1)), 12)) / trSum4;                // Vortex indicator (VI- 12-day) 
+            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(L - REF(H, 1)), 12) / trSum4);                // Vortex indicator (VI- 12-day) 
             VtxM4.Name = "VtxM4";
             VtxM4.SetAttrs("ColorRed");
             FormulaData OST4 = VtxP4 - VtxM4;
@@ -248,10 +248,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum5 = SUM(ATR(1), 15);
             trSum5.Name = "trSum5";
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(H - REF(L, 1)), 15)) / trSum5; // Vortex indicator (VI+ 15-day) 
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(H - REF(L, 1)), 15) / trSum5); // Vortex indicator (VI+ 15-day) 
             VtxP5.Name = "VtxP5";
             VtxP5.SetAttrs("ColorGreen");
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(L - REF(H, 1)), 15)) / trSum5;                // Vortex indicator (VI- 15-day) 
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(L - REF(H, 1)), 15) / trSum5);                // Vortex indicator (VI- 15-day) 
             VtxM5.Name = "VtxM5";
             VtxM5.SetAttrs("ColorRed");
             FormulaData OST5 = VtxP5 - VtxM5;
@@ -260,10 +260,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum6 = SUM(ATR(1), 18);
             trSum6.Name = "trSum6";
-            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(H - REF(L, 1)), 18)) / trSum6; // Vortex indicator (VI+ 18-day) 
+            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(H - REF(L, 1)), 18) / trSum6); // Vortex indicator (VI+ 18-day) 
             VtxP6.Name = "VtxP6";
             VtxP6.SetAttrs("ColorGreen");
-            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(L - REF(H, 1)), 18)) / trSum6;                // Vortex indicator (VI- 18-day) 
+            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(L - REF(H, 1)), 18) / trSum6);                // Vortex indicator (VI- 18-day) 
             VtxM6.Name = "VtxM6";
             VtxM6.SetAttrs("ColorRed");
             FormulaData OST6 = VtxP6 - VtxM6;
@@ -273,10 +273,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum7 = SUM(ATR(1), 21);
             trSum7.Name = "trSum7";
-            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(H - REF(L, 1)), 21)) / trSum7; // Vortex indicator (VI+ 21-day) 
+            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(H - REF(L, 1)), 21) / trSum7); // Vortex indicator (VI+ 21-day) 
             VtxP7.Name = "VtxP7";
             VtxP7.SetAttrs("ColorGreen");
-            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(L - REF(H, 1)), 21)) / trSum7;                // Vortex indicator (VI- 21-day) 
+            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(L - REF(H, 1)), 21) / trSum7);                // Vortex indicator (VI- 21-day) 
             VtxM7.Name = "VtxM7";
             VtxM7.SetAttrs("ColorRed");
             FormulaData OST7 = VtxP7 - VtxM7;
@@ -286,10 +286,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum8 = SUM(ATR(1), 24);
             trSum8.Name = "trSum8";
-            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(H - REF(L, 1)), 24)) / trSum8; // Vortex indicator (VI+ 24-day) 
+            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(H - REF(L, 1)), 24) / trSum8); // Vortex indicator (VI+ 24-day) 
             VtxP8.Name = "VtxP8";
             VtxP8.SetAttrs("ColorGreen");
-            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(L - REF(H, 1)), 24)) / trSum8;                // Vortex indicator (VI- 24-day) 
+            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(L - REF(H, 1)), 24) / trSum8);                // Vortex indicator (VI- 24-day) 
             VtxM8.Name = "VtxM8";
             VtxM8.SetAttrs("ColorRed");
             FormulaData OST8 = VtxP8 - VtxM8;
@@ -299,10 +299,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum9 = SUM(ATR(1), 27);
             trSum9.Name = "trSum9";
-            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(H - REF(L, 1)), 27)) / trSum9; // Vortex indicator (VI+ 27-day) 
+            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(H - REF(L, 1)), 27) / trSum9); // Vortex indicator (VI+ 27-day) 
             VtxP9.Name = "VtxP9";
             VtxP9.SetAttrs("ColorGreen");
-            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(L - REF(H, 1)), 27)) / trSum9;                // Vortex indicator (VI- 27-day) 
+            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(L - REF(H, 1)), 27) / trSum9);                // Vortex indicator (VI- 27-day) 
             VtxM9.Name = "VtxM9";
             VtxM9.SetAttrs("ColorRed");
             FormulaData OST9 = VtxP9 - VtxM9;
@@ -312,10 +312,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum10 = SUM(ATR(1), 30);
             trSum10.Name = "trSum10";
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(H - REF(L, 1)), 30)) / trSum10; // Vortex indicator (VI+ 30-day) 
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(H - REF(L, 1)), 30) / trSum10); // Vortex indicator (VI+ 30-day) 
             VtxP10.Name = "VtxP10";
             VtxP10.SetAttrs("ColorGreen");
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(L - REF(H, 1)), 30)) / trSum10;             // Vortex indicator (VI- 30-day) 
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(L - REF(H, 1)), 30) / trSum10);             // Vortex indicator (VI- 30-day) 
             VtxM10.Name = "VtxM10";
             VtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = VtxP10 - VtxM10;
@@ -324,10 +324,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum11 = SUM(ATR(1), 33);
             trSum11.Name = "trSum11";
-            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(H - REF(L, 1)), 33)) / trSum11; // Vortex indicator (VI+ 33-day) 
+            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(H - REF(L, 1)), 33) / trSum11); // Vortex indicator (VI+ 33-day) 
             VtxP11.Name = "VtxP11";
             VtxP11.SetAttrs("ColorGreen");
-            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(L - REF(H, 1)), 33)) / trSum11; // Vortex indicator (VI- 33-day) 
+            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(L - REF(H, 1)), 33) / trSum11); // Vortex indicator (VI- 33-day) 
             VtxM11.Name = "VtxM11";
             VtxM11.SetAttrs("ColorRed");
             FormulaData OST11 = VtxP11 - VtxM11;
@@ -337,10 +337,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum12 = SUM(ATR(1), 36);
             trSum12.Name = "trSum12";
-            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(H - REF(L, 1)), 36)) / trSum12; // Vortex indicator (VI+ 36-day) 
+            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(H - REF(L, 1)), 36) / trSum12); // Vortex indicator (VI+ 36-day) 
             VtxP12.Name = "VtxP12";
             VtxP12.SetAttrs("ColorGreen");
-            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(L - REF(H, 1)), 36)) / trSum12; // Vortex indicator (VI- 36-day) 
+            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(L - REF(H, 1)), 36) / trSum12); // Vortex indicator (VI- 36-day) 
             VtxM12.Name = "VtxM12";
             VtxM12.SetAttrs("ColorRed");
             FormulaData OST12 = VtxP12 - VtxM12;
@@ -349,10 +349,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum13 = SUM(ATR(1), 39);
             trSum13.Name = "trSum13";
-            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(H - REF(L, 1)), 39)) / trSum13; // Vortex indicator (VI+ 39-day) 
+            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(H - REF(L, 1)), 39) / trSum13); // Vortex indicator (VI+ 39-day) 
             VtxP13.Name = "VtxP13";
             VtxP13.SetAttrs("ColorGreen");
-            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(L - REF(H, 1)), 39)) / trSum13; // Vortex indicator (VI- 39-day) 
+            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(L - REF(H, 1)), 39) / trSum13); // Vortex indicator (VI- 39-day) 
             VtxM13.Name = "VtxM13";
             VtxM13.SetAttrs("ColorRed");
             FormulaData OST13 = VtxP13 - VtxM13;
@@ -362,10 +362,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum14 = SUM(ATR(1), 42);
             trSum14.Name = "trSum14";
-            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(H - REF(L, 1)), 42)) / trSum14; // Vortex indicator (VI+ 42-day) 
+            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(H - REF(L, 1)), 42) / trSum14); // Vortex indicator (VI+ 42-day) 
             VtxP14.Name = "VtxP14";
             VtxP14.SetAttrs("ColorGreen");
-            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(L - REF(H, 1)), 42)) / trSum14; // Vortex indicator (VI- 42-day) 
+            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(L - REF(H, 1)), 42) / trSum14); // Vortex indicator (VI- 42-day) 
             VtxM14.Name = "VtxM14";
             VtxM14.SetAttrs("ColorRed");
             FormulaData OST14 = VtxP14 - VtxM14;
@@ -375,10 +375,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum15 = SUM(ATR(1), 45);
             trSum15.Name = "trSum15";
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(H - REF(L, 1)), 45)) / trSum15; // Vortex indicator (VI+ 45-day) 
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(H - REF(L, 1)), 45) / trSum15); // Vortex indicator (VI+ 45-day) 
             VtxP15.Name = "VtxP15";
             VtxP15.SetAttrs("ColorGreen");
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(L - REF(H, 1)), 45)) / trSum15; // Vortex indicator (VI- 45-day) 
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(L - REF(H, 1)), 45) / trSum15); // Vortex indicator (VI- 45-day) 
             VtxM15.Name = "VtxM15";
             VtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = VtxP15 - VtxM15;
@@ -388,10 +388,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum16 = SUM(ATR(1), 48);
             trSum16.Name = "trSum16";
-            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(H - REF(L, 1)), 48)) / trSum16; // Vortex indicator (VI+ 48-day) 
+            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(H - REF(L, 1)), 48) / trSum16); // Vortex indicator (VI+ 48-day) 
             VtxP16.Name = "VtxP16";
             VtxP16.SetAttrs("ColorGreen");
-            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(L - REF(H, 1)), 48)) / trSum16; // Vortex indicator (VI- 48-day) 
+            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(L - REF(H, 1)), 48) / trSum16); // Vortex indicator (VI- 48-day) 
             VtxM16.Name = "VtxM16";
             VtxM16.SetAttrs("ColorRed");
             FormulaData OST16 = VtxP16 - VtxM16;
@@ -400,10 +400,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum17 = SUM(ATR(1), 51);
             trSum17.Name = "trSum17";
-            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(H - REF(L, 1)), 51)) / trSum17; // Vortex indicator (VI+ 51-day) 
+            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(H - REF(L, 1)), 51) / trSum17); // Vortex indicator (VI+ 51-day) 
             VtxP17.Name = "VtxP17";
             VtxP17.SetAttrs("ColorGreen");
-            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(L - REF(H, 1)), 51)) / trSum17; // Vortex indicator (VI- 51-day) 
+            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(L - REF(H, 1)), 51) / trSum17); // Vortex indicator (VI- 51-day) 
             VtxM17.Name = "VtxM17";
             VtxM17.SetAttrs("ColorRed");
             FormulaData OST17 = VtxP17 - VtxM17;
@@ -413,10 +413,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum18 = SUM(ATR(1), 54);
             trSum18.Name = "trSum18";
-            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(H - REF(L, 1)), 54)) / trSum18; // Vortex indicator (VI+ 54-day) 
+            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(H - REF(L, 1)), 54) / trSum18); // Vortex indicator (VI+ 54-day) 
             VtxP18.Name = "VtxP18";
             VtxP18.SetAttrs("ColorGreen");
-            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(L - REF(H, 1)), 54)) / trSum18; // Vortex indicator (VI- 54-day) 
+            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(L - REF(H, 1)), 54) / trSum18); // Vortex indicator (VI- 54-day) 
             VtxM18.Name = "VtxM18";
             VtxM18.SetAttrs("ColorRed");
             FormulaData OST18 = VtxP18 - VtxM18;
@@ -425,10 +425,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum19 = SUM(ATR(1), 57);
             trSum19.Name = "trSum19";
-            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(H - REF(L, 1)), 57)) / trSum19; // Vortex indicator (VI+ 57-day) 
+            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(H - REF(L, 1)), 57) / trSum19); // Vortex indicator (VI+ 57-day) 
             VtxP19.Name = "VtxP19";
             VtxP19.SetAttrs("ColorGreen");
-            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(L - REF(H, 1)), 57)) / trSum19; // Vortex indicator (VI- 57-day) 
+            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(L - REF(H, 1)), 57) / trSum19); // Vortex indicator (VI- 57-day) 
             VtxM19.Name = "VtxM19";
             VtxM19.SetAttrs("ColorRed");
             FormulaData OST19 = VtxP19 - VtxM19;
@@ -438,10 +438,10 @@ namespace VALLATRO.HK {
 
             FormulaData trSum20 = SUM(ATR(1), 60);
             trSum20.Name = "trSum20";
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(H - REF(L, 1)), 60)) / trSum20; // Vortex indicator (VI+ 60-day) 
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(H - REF(L, 1)), 60) / trSum20); // Vortex indicator (VI+ 60-day) 
             VtxP20.Name = "VtxP20";
             VtxP20.SetAttrs("ColorGreen");
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(L - REF(H, 1)), 60)) / trSum20; // Vortex indicator (VI- 60-day) 
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(L - REF(H, 1)), 60) / trSum20); // Vortex indicator (VI- 60-day) 
             VtxM20.Name = "VtxM20";
             VtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = VtxP20 - VtxM20;

@@ -175,9 +175,9 @@ namespace VALLATRO.HK
             // − 0.8 = 0.4.
             var trSum1 = SUM(ATR(1), 4);
             trSum1.Name = "trSum1";
-            var VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 4)) / trSum1;
+            var VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 4) / trSum1);
             VtxP1.Name = "VtxP1"; VtxP1.SetAttrs("ColorGreen");
-            var VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 4)) / trSum1;
+            var VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 4) / trSum1);
             VtxM1.Name = "VtxM1"; VtxM1.SetAttrs("ColorRed");
             var OST1x = VtxP1 - VtxM1;
             OST1x.Name = "OST1"; OST1x.SetAttrs("Colorstick");
@@ -186,171 +186,171 @@ namespace VALLATRO.HK
             // time, so OSTn uses a period of 4·n, up to 80 bars for OST20.
             var trSum2 = SUM(ATR(1), 8);
             trSum2.Name = "trSum2";
-            var VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8)) / trSum2;
+            var VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8) / trSum2);
             VtxP2.Name = "VtxP2"; VtxP2.SetAttrs("ColorGreen");
-            var VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8)) / trSum2;
+            var VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8) / trSum2);
             VtxM2.Name = "VtxM2"; VtxM2.SetAttrs("ColorRed");
             var OST2x = VtxP2 - VtxM2;
             OST2x.Name = "OST2"; OST2x.SetAttrs("Colorstick");
 
             var trSum3 = SUM(ATR(1), 12);
             trSum3.Name = "trSum3";
-            var VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / trSum3;
+            var VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12) / trSum3);
             VtxP3.Name = "VtxP3"; VtxP3.SetAttrs("ColorGreen");
-            var VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / trSum3;
+            var VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12) / trSum3);
             VtxM3.Name = "VtxM3"; VtxM3.SetAttrs("ColorRed");
             var OST3x = VtxP3 - VtxM3;
             OST3x.Name = "OST3"; OST3x.SetAttrs("Colorstick");
 
             var trSum4 = SUM(ATR(1), 16);
             trSum4.Name = "trSum4";
-            var VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16)) / trSum4;
+            var VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16) / trSum4);
             VtxP4.Name = "VtxP4"; VtxP4.SetAttrs("ColorGreen");
-            var VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16)) / trSum4;
+            var VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16) / trSum4);
             VtxM4.Name = "VtxM4"; VtxM4.SetAttrs("ColorRed");
             var OST4x = VtxP4 - VtxM4;
             OST4x.Name = "OST4"; OST4x.SetAttrs("Colorstick");
 
             var trSum5 = SUM(ATR(1), 20);
             trSum5.Name = "trSum5";
-            var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20)) / trSum5;
+            var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20) / trSum5);
             VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
-            var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20)) / trSum5;
+            var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20) / trSum5);
             VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
             var OST5x = VtxP5 - VtxM5;
             OST5x.Name = "OST5"; OST5x.SetAttrs("Colorstick");
 
             var trSum6 = SUM(ATR(1), 24);
             trSum6.Name = "trSum6";
-            var VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum6;
+            var VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / trSum6);
             VtxP6.Name = "VtxP6"; VtxP6.SetAttrs("ColorGreen");
-            var VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum6;
+            var VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / trSum6);
             VtxM6.Name = "VtxM6"; VtxM6.SetAttrs("ColorRed");
             var OST6x = VtxP6 - VtxM6;
             OST6x.Name = "OST6"; OST6x.SetAttrs("Colorstick");
 
             var trSum7 = SUM(ATR(1), 28);
             trSum7.Name = "trSum7";
-            var VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28)) / trSum7;
+            var VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28) / trSum7);
             VtxP7.Name = "VtxP7"; VtxP7.SetAttrs("ColorGreen");
-            var VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28)) / trSum7;
+            var VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28) / trSum7);
             VtxM7.Name = "VtxM7"; VtxM7.SetAttrs("ColorRed");
             var OST7x = VtxP7 - VtxM7;
             OST7x.Name = "OST7"; OST7x.SetAttrs("Colorstick");
 
             var trSum8 = SUM(ATR(1), 32);
             trSum8.Name = "trSum8";
-            var VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32)) / trSum8;
+            var VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32) / trSum8);
             VtxP8.Name = "VtxP8"; VtxP8.SetAttrs("ColorGreen");
-            var VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32)) / trSum8;
+            var VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32) / trSum8);
             VtxM8.Name = "VtxM8"; VtxM8.SetAttrs("ColorRed");
             var OST8x = VtxP8 - VtxM8;
             OST8x.Name = "OST8"; OST8x.SetAttrs("Colorstick");
 
             var trSum9 = SUM(ATR(1), 36);
             trSum9.Name = "trSum9";
-            var VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum9;
+            var VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / trSum9);
             VtxP9.Name = "VtxP9"; VtxP9.SetAttrs("ColorGreen");
-            var VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum9;
+            var VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / trSum9);
             VtxM9.Name = "VtxM9"; VtxM9.SetAttrs("ColorRed");
             var OST9x = VtxP9 - VtxM9;
             OST9x.Name = "OST9"; OST9x.SetAttrs("Colorstick");
 
             var trSum10 = SUM(ATR(1), 40);
             trSum10.Name = "trSum10";
-            var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40)) / trSum10;
+            var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40) / trSum10);
             VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
-            var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40)) / trSum10;
+            var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40) / trSum10);
             VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
             var OST10x = VtxP10 - VtxM10;
             OST10x.Name = "OST10"; OST10x.SetAttrs("Colorstick");
 
             var trSum11 = SUM(ATR(1), 44);
             trSum11.Name = "trSum11";
-            var VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44)) / trSum11;
+            var VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44) / trSum11);
             VtxP11.Name = "VtxP11"; VtxP11.SetAttrs("ColorGreen");
-            var VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44)) / trSum11;
+            var VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44) / trSum11);
             VtxM11.Name = "VtxM11"; VtxM11.SetAttrs("ColorRed");
             var OST11x = VtxP11 - VtxM11;
             OST11x.Name = "OST11"; OST11x.SetAttrs("Colorstick");
 
             var trSum12 = SUM(ATR(1), 48);
             trSum12.Name = "trSum12";
-            var VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum12;
+            var VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / trSum12);
             VtxP12.Name = "VtxP12"; VtxP12.SetAttrs("ColorGreen");
-            var VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum12;
+            var VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / trSum12);
             VtxM12.Name = "VtxM12"; VtxM12.SetAttrs("ColorRed");
             var OST12x = VtxP12 - VtxM12;
             OST12x.Name = "OST12"; OST12x.SetAttrs("Colorstick");
 
             var trSum13 = SUM(ATR(1), 52);
             trSum13.Name = "trSum13";
-            var VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52)) / trSum13;
+            var VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52) / trSum13);
             VtxP13.Name = "VtxP13"; VtxP13.SetAttrs("ColorGreen");
-            var VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52)) / trSum13;
+            var VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52) / trSum13);
             VtxM13.Name = "VtxM13"; VtxM13.SetAttrs("ColorRed");
             var OST13x = VtxP13 - VtxM13;
             OST13x.Name = "OST13"; OST13x.SetAttrs("Colorstick");
 
             var trSum14 = SUM(ATR(1), 56);
             trSum14.Name = "trSum14";
-            var VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56)) / trSum14;
+            var VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56) / trSum14);
             VtxP14.Name = "VtxP14"; VtxP14.SetAttrs("ColorGreen");
-            var VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56)) / trSum14;
+            var VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56) / trSum14);
             VtxM14.Name = "VtxM14"; VtxM14.SetAttrs("ColorRed");
             var OST14x = VtxP14 - VtxM14;
             OST14x.Name = "OST14"; OST14x.SetAttrs("Colorstick");
 
             var trSum15 = SUM(ATR(1), 60);
             trSum15.Name = "trSum15";
-            var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum15;
+            var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum15);
             VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
-            var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum15;
+            var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum15);
             VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
             var OST15x = VtxP15 - VtxM15;
             OST15x.Name = "OST15"; OST15x.SetAttrs("Colorstick");
 
             var trSum16 = SUM(ATR(1), 64);
             trSum16.Name = "trSum16";
-            var VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64)) / trSum16;
+            var VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64) / trSum16);
             VtxP16.Name = "VtxP16"; VtxP16.SetAttrs("ColorGreen");
-            var VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64)) / trSum16;
+            var VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64) / trSum16);
             VtxM16.Name = "VtxM16"; VtxM16.SetAttrs("ColorRed");
             var OST16x = VtxP16 - VtxM16;
             OST16x.Name = "OST16"; OST16x.SetAttrs("Colorstick");
 
             var trSum17 = SUM(ATR(1), 68);
             trSum17.Name = "trSum17";
-            var VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 68)) / trSum17;
+            var VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 68) / trSum17);
             VtxP17.Name = "VtxP17"; VtxP17.SetAttrs("ColorGreen");
-            var VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 68)) / trSum17;
+            var VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 68) / trSum17);
             VtxM17.Name = "VtxM17"; VtxM17.SetAttrs("ColorRed");
             var OST17x = VtxP17 - VtxM17;
             OST17x.Name = "OST17"; OST17x.SetAttrs("Colorstick");
 
             var trSum18 = SUM(ATR(1), 72);
             trSum18.Name = "trSum18";
-            var VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72)) / trSum18;
+            var VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72) / trSum18);
             VtxP18.Name = "VtxP18"; VtxP18.SetAttrs("ColorGreen");
-            var VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72)) / trSum18;
+            var VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72) / trSum18);
             VtxM18.Name = "VtxM18"; VtxM18.SetAttrs("ColorRed");
             var OST18x = VtxP18 - VtxM18;
             OST18x.Name = "OST18"; OST18x.SetAttrs("Colorstick");
 
             var trSum19 = SUM(ATR(1), 76);
             trSum19.Name = "trSum19";
-            var VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 76)) / trSum19;
+            var VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 76) / trSum19);
             VtxP19.Name = "VtxP19"; VtxP19.SetAttrs("ColorGreen");
-            var VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 76)) / trSum19;
+            var VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 76) / trSum19);
             VtxM19.Name = "VtxM19"; VtxM19.SetAttrs("ColorRed");
             var OST19x = VtxP19 - VtxM19;
             OST19x.Name = "OST19"; OST19x.SetAttrs("Colorstick");
 
             var trSum20 = SUM(ATR(1), 80);
             trSum20.Name = "trSum20";
-            var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80)) / trSum20;
+            var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80) / trSum20);
             VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
-            var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80)) / trSum20;
+            var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80) / trSum20);
             VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
             var OST20x = VtxP20 - VtxM20;
             OST20x.Name = "OST20"; OST20x.SetAttrs("Colorstick");

@@ -1021,15 +1021,14 @@ FormulaData REDPLT =FILLRGN((DD<DD1),DD,DD1);
 
 					trSum1.Name="trSum1";
 			
-// The trSum==0 guard applies only to the numerator. The division by trSum still happens
-// afterwards, so on a bar where trSum is 0 the result is 0 divided by 0.
-FormulaData VtxP1 = IF(trSum1==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 5)) / trSum1;
+// The trSum==0 guard covers the whole ratio, so on a bar where trSum is 0 the result is 0.
+FormulaData VtxP1 = IF(trSum1==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 5) / trSum1);
 
 					VtxP1.Name="VtxP1";
 					
 					VtxP1.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM1	= IF(trSum1==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 5)) / trSum1;
+				FormulaData VtxM1	= IF(trSum1==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 5) / trSum1);
 				
 					VtxM1.Name="VtxM1";
 					
@@ -1048,14 +1047,14 @@ FormulaData VtxP1 = IF(trSum1==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 5)) / trSum1;
 
 					trSum2.Name="trSum2";
 				
-FormulaData VtxP2 = IF(trSum2==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 10)) / trSum2;
+FormulaData VtxP2 = IF(trSum2==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 10) / trSum2);
 
 					VtxP2.Name="VtxP2";
 					
 					VtxP2.SetAttrs("ColorGreen");
 					
 					
-				FormulaData VtxM2	= IF(trSum2==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 10)) / trSum2;
+				FormulaData VtxM2	= IF(trSum2==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 10) / trSum2);
 				
 					VtxM2.Name="VtxM2";
 					
@@ -1071,13 +1070,13 @@ FormulaData VtxP2 = IF(trSum2==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 10)) / trSum2;
 
 					trSum3.Name="trSum3";
 				
-FormulaData VtxP3 = IF(trSum3==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 15)) / trSum3;
+FormulaData VtxP3 = IF(trSum3==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 15) / trSum3);
 
 					VtxP3.Name="VtxP3";
 					
 					VtxP3.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM3	= IF(trSum3==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 15)) / trSum3;
+				FormulaData VtxM3	= IF(trSum3==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 15) / trSum3);
 				
 					VtxM3.Name="VtxM3";
 					
@@ -1093,13 +1092,13 @@ FormulaData VtxP3 = IF(trSum3==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 15)) / trSum3;
 
 					trSum4.Name="trSum4";
 				
-FormulaData VtxP4 = IF(trSum4==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 20)) / trSum4;
+FormulaData VtxP4 = IF(trSum4==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 20) / trSum4);
 
 					VtxP4.Name="VtxP4";
 					
 					VtxP4.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM4	= IF(trSum4==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 20)) / trSum4;
+				FormulaData VtxM4	= IF(trSum4==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 20) / trSum4);
 				
 					VtxM4.Name="VtxM4";
 					
@@ -1115,13 +1114,13 @@ FormulaData VtxP4 = IF(trSum4==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 20)) / trSum4;
 
 					trSum5.Name="trSum5";
 				
-FormulaData VtxP5 = IF(trSum5==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 25)) / trSum5;
+FormulaData VtxP5 = IF(trSum5==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 25) / trSum5);
 
 					VtxP5.Name="VtxP5";
 					
 					VtxP5.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM5	= IF(trSum5==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 25)) / trSum5;
+				FormulaData VtxM5	= IF(trSum5==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 25) / trSum5);
 				
 					VtxM5.Name="VtxM5";
 					
@@ -1137,13 +1136,13 @@ FormulaData VtxP5 = IF(trSum5==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 25)) / trSum5;
 
 					trSum6.Name="trSum6";
 				
-FormulaData VtxP6 = IF(trSum6==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 30)) / trSum6;
+FormulaData VtxP6 = IF(trSum6==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 30) / trSum6);
 
 					VtxP6.Name="VtxP6";
 					
 					VtxP6.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM6	= IF(trSum6==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 30)) / trSum6;
+				FormulaData VtxM6	= IF(trSum6==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 30) / trSum6);
 				
 					VtxM6.Name="VtxM6";
 					
@@ -1159,13 +1158,13 @@ FormulaData VtxP6 = IF(trSum6==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 30)) / trSum6;
 
 					trSum7.Name="trSum7";
 				
-FormulaData VtxP7 = IF(trSum7==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 35)) / trSum7;
+FormulaData VtxP7 = IF(trSum7==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 35) / trSum7);
 
 					VtxP7.Name="VtxP7";
 					
 					VtxP7.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM7	= IF(trSum7==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 35)) / trSum7;
+				FormulaData VtxM7	= IF(trSum7==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 35) / trSum7);
 				
 					VtxM7.Name="VtxM7";
 					
@@ -1181,13 +1180,13 @@ FormulaData VtxP7 = IF(trSum7==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 35)) / trSum7;
 
 					trSum8.Name="trSum8";
 				
-FormulaData VtxP8 = IF(trSum8==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 40)) / trSum8;
+FormulaData VtxP8 = IF(trSum8==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 40) / trSum8);
 
 					VtxP8.Name="VtxP8";
 					
 					VtxP8.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM8	= IF(trSum8==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 40)) / trSum8;
+				FormulaData VtxM8	= IF(trSum8==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 40) / trSum8);
 				
 					VtxM8.Name="VtxM8";
 					
@@ -1203,13 +1202,13 @@ FormulaData VtxP8 = IF(trSum8==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 40)) / trSum8;
 
 					trSum9.Name="trSum9";
 				
-FormulaData VtxP9 = IF(trSum9==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 45)) / trSum9;
+FormulaData VtxP9 = IF(trSum9==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 45) / trSum9);
 
 					VtxP9.Name="VtxP9";
 					
 					VtxP9.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM9	= IF(trSum9==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 45)) / trSum9;
+				FormulaData VtxM9	= IF(trSum9==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 45) / trSum9);
 				
 					VtxM9.Name="VtxM9";
 					
@@ -1225,13 +1224,13 @@ FormulaData VtxP9 = IF(trSum9==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 45)) / trSum9;
 
 					trSum10.Name="trSum10";
 				
-FormulaData VtxP10 = IF(trSum10==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 50)) / trSum10;
+FormulaData VtxP10 = IF(trSum10==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 50) / trSum10);
 
 					VtxP10.Name="VtxP10";
 					
 					VtxP10.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM10	= IF(trSum10==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 50)) / trSum10;
+				FormulaData VtxM10	= IF(trSum10==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 50) / trSum10);
 				
 					VtxM10.Name="VtxM10";
 					
@@ -1247,13 +1246,13 @@ FormulaData VtxP10 = IF(trSum10==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 50)) / trSum1
 
 					trSum11.Name="trSum11";
 				
-FormulaData VtxP11 = IF(trSum11==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 55)) / trSum11;
+FormulaData VtxP11 = IF(trSum11==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 55) / trSum11);
 
 					VtxP11.Name="VtxP11";
 					
 					VtxP11.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM11	= IF(trSum11==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 55)) / trSum11;
+				FormulaData VtxM11	= IF(trSum11==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 55) / trSum11);
 				
 					VtxM11.Name="VtxM11";
 					
@@ -1269,14 +1268,14 @@ FormulaData VtxP11 = IF(trSum11==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 55)) / trSum1
 
 					trSum12.Name="trSum12";
 				
-FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum12;
+FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60) / trSum12);
 
 					VtxP12.Name="VtxP12";
 					
 					VtxP12.SetAttrs("ColorGreen");
 					
 					
-				FormulaData VtxM12	= IF(trSum12==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 60)) / trSum12;
+				FormulaData VtxM12	= IF(trSum12==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 60) / trSum12);
 				
 					VtxM12.Name="VtxM12";
 					
@@ -1292,13 +1291,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum13.Name="trSum13";
 				
-				FormulaData VtxP13 = IF(trSum13==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 65)) / trSum13;
+				FormulaData VtxP13 = IF(trSum13==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 65) / trSum13);
 
 					VtxP13.Name="VtxP13";
 					
 					VtxP13.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM13 = IF(trSum13==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 65)) / trSum13;
+				FormulaData VtxM13 = IF(trSum13==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 65) / trSum13);
 				
 					VtxM13.Name="VtxM13";
 					
@@ -1314,13 +1313,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum14.Name="trSum14";
 				
-				FormulaData VtxP14  = IF(trSum14==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 70)) / trSum14;
+				FormulaData VtxP14  = IF(trSum14==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 70) / trSum14);
 
 					VtxP14.Name="VtxP14";
 					
 					VtxP14.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM14	= IF(trSum14==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 70)) / trSum14;
+				FormulaData VtxM14	= IF(trSum14==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 70) / trSum14);
 				
 					VtxM14.Name="VtxM14";
 					
@@ -1336,13 +1335,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum15.Name="trSum15";
 				
-				FormulaData VtxP15  = IF(trSum15==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 75)) / trSum15;
+				FormulaData VtxP15  = IF(trSum15==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 75) / trSum15);
 
 					VtxP15.Name="VtxP15";
 					
 					VtxP15.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM15	= IF(trSum15==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 75)) / trSum15;
+				FormulaData VtxM15	= IF(trSum15==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 75) / trSum15);
 				
 					VtxM15.Name="VtxM15";
 					
@@ -1358,13 +1357,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum16.Name="trSum16";
 				
-				FormulaData VtxP16  = IF(trSum16==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 80)) / trSum16;
+				FormulaData VtxP16  = IF(trSum16==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 80) / trSum16);
 
 					VtxP16.Name="VtxP16";
 					
 					VtxP16.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM16	= IF(trSum16==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 80)) / trSum16;
+				FormulaData VtxM16	= IF(trSum16==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 80) / trSum16);
 				
 					VtxM16.Name="VtxM16";
 					
@@ -1380,13 +1379,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum17.Name="trSum17";
 				
-				FormulaData VtxP17  = IF(trSum17==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 85)) / trSum17;
+				FormulaData VtxP17  = IF(trSum17==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 85) / trSum17);
 
 					VtxP17.Name="VtxP17";
 					
 					VtxP17.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM17	= IF(trSum17==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 85)) / trSum17;
+				FormulaData VtxM17	= IF(trSum17==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 85) / trSum17);
 				
 					VtxM17.Name="VtxM17";
 					
@@ -1402,13 +1401,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum18.Name="trSum18";
 				
-				FormulaData VtxP18  = IF(trSum18==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 90)) / trSum18;
+				FormulaData VtxP18  = IF(trSum18==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 90) / trSum18);
 
 					VtxP18.Name="VtxP18";
 					
 					VtxP18.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM18	= IF(trSum18==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 90)) / trSum18;
+				FormulaData VtxM18	= IF(trSum18==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 90) / trSum18);
 				
 					VtxM18.Name="VtxM18";
 					
@@ -1424,14 +1423,14 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum19.Name="trSum19";
 				
-				FormulaData VtxP19  = IF(trSum19==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 95)) / trSum19;
+				FormulaData VtxP19  = IF(trSum19==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 95) / trSum19);
 
 					VtxP19.Name="VtxP19";
 					
 					VtxP19.SetAttrs("ColorGreen");
 					
 					
-				FormulaData VtxM19	= IF(trSum19==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 95)) / trSum19;
+				FormulaData VtxM19	= IF(trSum19==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 95) / trSum19);
 				
 					VtxM19.Name="VtxM19";
 					
@@ -1447,13 +1446,13 @@ FormulaData VtxP12 = IF(trSum12==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 60)) / trSum1
 
 					trSum20.Name="trSum20";
 				
-				FormulaData VtxP20  = IF(trSum20==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 100)) / trSum20;
+				FormulaData VtxP20  = IF(trSum20==0, 0, SUM(ABS(HIGH - REF(LOW,1)), 100) / trSum20);
 
 					VtxP20.Name="VtxP20";
 					
 					VtxP20.SetAttrs("ColorGreen");
 					
-				FormulaData VtxM20	= IF(trSum20==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 100)) / trSum20;
+				FormulaData VtxM20	= IF(trSum20==0, 0, SUM(ABS(LOW - REF(HIGH,1)), 100) / trSum20);
 				
 					VtxM20.Name="VtxM20";
 					

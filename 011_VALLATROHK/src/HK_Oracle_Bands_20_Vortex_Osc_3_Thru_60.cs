@@ -24,15 +24,15 @@ namespace VALLATRO.HK
             trSum1.Name="trSum1"; 
             // The upward vortex sums the distance from each bar's high to the prior bar's low over
             // the lookback, then divides by the summed true range. When trSum is zero, the IF
-            // replaces the numerator with 0 before the division. Example: highs minus prior lows
+            // gives 0 instead of the division. Example: highs minus prior lows
             // of 2, 3 and 1 over true ranges of 4, 4 and 2 give 6/10 = 0.6.
-            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 3)) / trSum1; 
+            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 3) / trSum1); 
             VtxP1.Name="VtxP1"; 
             VtxP1.SetAttrs("ColorGreen");
             // The downward vortex uses the distance from each low to the prior high, with the same
             // lookback, the same zero rule and the same divisor as VtxP1, so the two stay
             // comparable.
-            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 3)) / trSum1; 
+            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 3) / trSum1); 
             VtxM1.Name="VtxM1"; 
             VtxM1.SetAttrs("ColorRed");
             // The oscillator is positive when upward movement outweighs downward movement over the
@@ -45,10 +45,10 @@ namespace VALLATRO.HK
             // together.
             FormulaData trSum2 = SUM(ATR(1), 6); 
             trSum2.Name="trSum2"; 
-            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6)) / trSum2; 
+            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6) / trSum2); 
             VtxP2.Name="VtxP2"; 
             VtxP2.SetAttrs("ColorGreen");
-            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6)) / trSum2; 
+            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6) / trSum2); 
             VtxM2.Name="VtxM2"; 
             VtxM2.SetAttrs("ColorRed");
             FormulaData OST2 = (VtxP2 - VtxM2); 
@@ -56,10 +56,10 @@ namespace VALLATRO.HK
             OST2.SetAttrs("Colorstick");
             FormulaData trSum3 = SUM(ATR(1), 9); 
             trSum3.Name="trSum3"; 
-            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 9)) / trSum3; 
+            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 9) / trSum3); 
             VtxP3.Name="VtxP3"; 
             VtxP3.SetAttrs("ColorGreen");
-            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 9)) / trSum3; 
+            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 9) / trSum3); 
             VtxM3.Name="VtxM3"; 
             VtxM3.SetAttrs("ColorRed");
             FormulaData OST3 = (VtxP3 - VtxM3); 
@@ -67,10 +67,10 @@ namespace VALLATRO.HK
             OST3.SetAttrs("Colorstick");
             FormulaData trSum4 = SUM(ATR(1), 12); 
             trSum4.Name="trSum4"; 
-            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / trSum4; 
+            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12) / trSum4); 
             VtxP4.Name="VtxP4"; 
             VtxP4.SetAttrs("ColorGreen");
-            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / trSum4; 
+            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12) / trSum4); 
             VtxM4.Name="VtxM4"; 
             VtxM4.SetAttrs("ColorRed");
             FormulaData OST4 = (VtxP4 - VtxM4); 
@@ -78,10 +78,10 @@ namespace VALLATRO.HK
             OST4.SetAttrs("Colorstick");
             FormulaData trSum5 = SUM(ATR(1), 15); 
             trSum5.Name="trSum5"; 
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 15)) / trSum5; 
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 15) / trSum5); 
             VtxP5.Name="VtxP5"; 
             VtxP5.SetAttrs("ColorGreen");
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 15)) / trSum5; 
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 15) / trSum5); 
             VtxM5.Name="VtxM5"; 
             VtxM5.SetAttrs("ColorRed");
             FormulaData OST5 = (VtxP5 - VtxM5); 
@@ -89,10 +89,10 @@ namespace VALLATRO.HK
             OST5.SetAttrs("Colorstick");
             FormulaData trSum6 = SUM(ATR(1), 18); 
             trSum6.Name="trSum6"; 
-            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18)) / trSum6; 
+            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18) / trSum6); 
             VtxP6.Name="VtxP6"; 
             VtxP6.SetAttrs("ColorGreen");
-            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18)) / trSum6; 
+            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18) / trSum6); 
             VtxM6.Name="VtxM6"; 
             VtxM6.SetAttrs("ColorRed");
             FormulaData OST6 = (VtxP6 - VtxM6); 
@@ -100,10 +100,10 @@ namespace VALLATRO.HK
             OST6.SetAttrs("Colorstick");
             FormulaData trSum7 = SUM(ATR(1), 21); 
             trSum7.Name="trSum7"; 
-            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 21)) / trSum7; 
+            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 21) / trSum7); 
             VtxP7.Name="VtxP7"; 
             VtxP7.SetAttrs("ColorGreen");
-            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 21)) / trSum7; 
+            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 21) / trSum7); 
             VtxM7.Name="VtxM7"; 
             VtxM7.SetAttrs("ColorRed");
             FormulaData OST7 = (VtxP7 - VtxM7); 
@@ -111,10 +111,10 @@ namespace VALLATRO.HK
             OST7.SetAttrs("Colorstick");
             FormulaData trSum8 = SUM(ATR(1), 24); 
             trSum8.Name="trSum8"; 
-            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum8; 
+            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / trSum8); 
             VtxP8.Name="VtxP8"; 
             VtxP8.SetAttrs("ColorGreen");
-            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum8; 
+            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / trSum8); 
             VtxM8.Name="VtxM8"; 
             VtxM8.SetAttrs("ColorRed");
             FormulaData OST8 = (VtxP8 - VtxM8); 
@@ -122,10 +122,10 @@ namespace VALLATRO.HK
             OST8.SetAttrs("Colorstick");
             FormulaData trSum9 = SUM(ATR(1), 27); 
             trSum9.Name="trSum9"; 
-            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 27)) / trSum9; 
+            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 27) / trSum9); 
             VtxP9.Name="VtxP9"; 
             VtxP9.SetAttrs("ColorGreen");
-            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 27)) / trSum9; 
+            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 27) / trSum9); 
             VtxM9.Name="VtxM9"; 
             VtxM9.SetAttrs("ColorRed");
             FormulaData OST9 = (VtxP9 - VtxM9); 
@@ -133,10 +133,10 @@ namespace VALLATRO.HK
             OST9.SetAttrs("Colorstick");
             FormulaData trSum10 = SUM(ATR(1), 30); 
             trSum10.Name="trSum10"; 
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum10; 
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30) / trSum10); 
             VtxP10.Name="VtxP10"; 
             VtxP10.SetAttrs("ColorGreen");
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum10; 
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30) / trSum10); 
             VtxM10.Name="VtxM10"; 
             VtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = (VtxP10 - VtxM10); 
@@ -144,10 +144,10 @@ namespace VALLATRO.HK
             OST10.SetAttrs("Colorstick");
             FormulaData trSum11 = SUM(ATR(1), 33); 
             trSum11.Name="trSum11"; 
-            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 33)) / trSum11; 
+            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 33) / trSum11); 
             VtxP11.Name="VtxP11"; 
             VtxP11.SetAttrs("ColorGreen");
-            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 33)) / trSum11; 
+            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 33) / trSum11); 
             VtxM11.Name="VtxM11"; 
             VtxM11.SetAttrs("ColorRed");
             FormulaData OST11 = (VtxP11 - VtxM11); 
@@ -155,10 +155,10 @@ namespace VALLATRO.HK
             OST11.SetAttrs("Colorstick");
             FormulaData trSum12 = SUM(ATR(1), 36); 
             trSum12.Name="trSum12"; 
-            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum12; 
+            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / trSum12); 
             VtxP12.Name="VtxP12"; 
             VtxP12.SetAttrs("ColorGreen");
-            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum12; 
+            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / trSum12); 
             VtxM12.Name="VtxM12"; 
             VtxM12.SetAttrs("ColorRed");
             FormulaData OST12 = (VtxP12 - VtxM12); 
@@ -166,10 +166,10 @@ namespace VALLATRO.HK
             OST12.SetAttrs("Colorstick");
             FormulaData trSum13 = SUM(ATR(1), 39); 
             trSum13.Name="trSum13"; 
-            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 39)) / trSum13; 
+            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 39) / trSum13); 
             VtxP13.Name="VtxP13"; 
             VtxP13.SetAttrs("ColorGreen");
-            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 39)) / trSum13; 
+            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 39) / trSum13); 
             VtxM13.Name="VtxM13"; 
             VtxM13.SetAttrs("ColorRed");
             FormulaData OST13 = (VtxP13 - VtxM13); 
@@ -177,10 +177,10 @@ namespace VALLATRO.HK
             OST13.SetAttrs("Colorstick");
             FormulaData trSum14 = SUM(ATR(1), 42); 
             trSum14.Name="trSum14"; 
-            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42)) / trSum14; 
+            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42) / trSum14); 
             VtxP14.Name="VtxP14"; 
             VtxP14.SetAttrs("ColorGreen");
-            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42)) / trSum14; 
+            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42) / trSum14); 
             VtxM14.Name="VtxM14"; 
             VtxM14.SetAttrs("ColorRed");
             FormulaData OST14 = (VtxP14 - VtxM14); 
@@ -188,10 +188,10 @@ namespace VALLATRO.HK
             OST14.SetAttrs("Colorstick");
             FormulaData trSum15 = SUM(ATR(1), 45); 
             trSum15.Name="trSum15"; 
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45)) / trSum15; 
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45) / trSum15); 
             VtxP15.Name="VtxP15"; 
             VtxP15.SetAttrs("ColorGreen");
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45)) / trSum15; 
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45) / trSum15); 
             VtxM15.Name="VtxM15"; 
             VtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = (VtxP15 - VtxM15); 
@@ -199,10 +199,10 @@ namespace VALLATRO.HK
             OST15.SetAttrs("Colorstick");
             FormulaData trSum16 = SUM(ATR(1), 48); 
             trSum16.Name="trSum16"; 
-            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum16; 
+            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / trSum16); 
             VtxP16.Name="VtxP16"; 
             VtxP16.SetAttrs("ColorGreen");
-            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum16; 
+            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / trSum16); 
             VtxM16.Name="VtxM16"; 
             VtxM16.SetAttrs("ColorRed");
             FormulaData OST16 = (VtxP16 - VtxM16); 
@@ -210,10 +210,10 @@ namespace VALLATRO.HK
             OST16.SetAttrs("Colorstick");
             FormulaData trSum17 = SUM(ATR(1), 51); 
             trSum17.Name="trSum17"; 
-            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 51)) / trSum17; 
+            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 51) / trSum17); 
             VtxP17.Name="VtxP17"; 
             VtxP17.SetAttrs("ColorGreen");
-            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 51)) / trSum17; 
+            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 51) / trSum17); 
             VtxM17.Name="VtxM17"; 
             VtxM17.SetAttrs("ColorRed");
             FormulaData OST17 = (VtxP17 - VtxM17); 
@@ -221,10 +221,10 @@ namespace VALLATRO.HK
             OST17.SetAttrs("Colorstick");
             FormulaData trSum18 = SUM(ATR(1), 54); 
             trSum18.Name="trSum18"; 
-            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54)) / trSum18; 
+            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54) / trSum18); 
             VtxP18.Name="VtxP18"; 
             VtxP18.SetAttrs("ColorGreen");
-            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54)) / trSum18; 
+            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54) / trSum18); 
             VtxM18.Name="VtxM18"; 
             VtxM18.SetAttrs("ColorRed");
             FormulaData OST18 = (VtxP18 - VtxM18); 
@@ -232,10 +232,10 @@ namespace VALLATRO.HK
             OST18.SetAttrs("Colorstick");
             FormulaData trSum19 = SUM(ATR(1), 57); 
             trSum19.Name="trSum19"; 
-            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 57)) / trSum19; 
+            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 57) / trSum19); 
             VtxP19.Name="VtxP19"; 
             VtxP19.SetAttrs("ColorGreen");
-            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 57)) / trSum19; 
+            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 57) / trSum19); 
             VtxM19.Name="VtxM19"; 
             VtxM19.SetAttrs("ColorRed");
             FormulaData OST19 = (VtxP19 - VtxM19); 
@@ -245,10 +245,10 @@ namespace VALLATRO.HK
             // exist.
             FormulaData trSum20 = SUM(ATR(1), 60); 
             trSum20.Name="trSum20"; 
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum20; 
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum20); 
             VtxP20.Name="VtxP20"; 
             VtxP20.SetAttrs("ColorGreen");
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum20; 
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum20); 
             VtxM20.Name="VtxM20"; 
             VtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = (VtxP20 - VtxM20); 

@@ -28,11 +28,11 @@ namespace VALLATRO.HK
             // sides stop being comparable.
             FormulaData trSum1 = SUM(ATR(1), 4); trSum1.Name = "trSum1";
 
-            // The IF only replaces the numerator with 0 when the ATR sum is 0. The division by the
-            // same sum sits outside the IF, so it still applies on those bars.
-            FormulaData VtxP1 = IF(SUM(ATR(1), 4) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 4)) / SUM(ATR(1), 4); VtxP1.Name = "VtxP1"; VtxP1.SetAttrs("ColorGreen");
+            // The IF gives 0 instead of the ratio when the ATR sum is 0, so the division by that
+            // sum is kept out of those bars.
+            FormulaData VtxP1 = IF(SUM(ATR(1), 4) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 4) / SUM(ATR(1), 4)); VtxP1.Name = "VtxP1"; VtxP1.SetAttrs("ColorGreen");
 
-            FormulaData VtxM1 = IF(SUM(ATR(1), 4) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 4)) / SUM(ATR(1), 4); VtxM1.Name = "VtxM1"; VtxM1.SetAttrs("ColorRed");
+            FormulaData VtxM1 = IF(SUM(ATR(1), 4) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 4) / SUM(ATR(1), 4)); VtxM1.Name = "VtxM1"; VtxM1.SetAttrs("ColorRed");
 
             // A positive value means the upward movement sum outweighed the downward one over the
             // window. This sign is all that the flags further down read.
@@ -40,153 +40,153 @@ namespace VALLATRO.HK
 
             FormulaData trSum2 = SUM(ATR(1), 8); trSum2.Name = "trSum2";
 
-            FormulaData VtxP2 = IF(SUM(ATR(1), 8) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8)) / SUM(ATR(1), 8); VtxP2.Name = "VtxP2"; VtxP2.SetAttrs("ColorGreen");
+            FormulaData VtxP2 = IF(SUM(ATR(1), 8) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8) / SUM(ATR(1), 8)); VtxP2.Name = "VtxP2"; VtxP2.SetAttrs("ColorGreen");
 
-            FormulaData VtxM2 = IF(SUM(ATR(1), 8) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8)) / SUM(ATR(1), 8); VtxM2.Name = "VtxM2"; VtxM2.SetAttrs("ColorRed");
+            FormulaData VtxM2 = IF(SUM(ATR(1), 8) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8) / SUM(ATR(1), 8)); VtxM2.Name = "VtxM2"; VtxM2.SetAttrs("ColorRed");
 
             FormulaData OST2 = VtxP2 - VtxM2; OST2.Name = "OST2"; OST2.SetAttrs("Colorstick");
 
             FormulaData trSum3 = SUM(ATR(1), 12); trSum3.Name = "trSum3";
 
-            FormulaData VtxP3 = IF(SUM(ATR(1), 12) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / SUM(ATR(1), 12); VtxP3.Name = "VtxP3"; VtxP3.SetAttrs("ColorGreen");
+            FormulaData VtxP3 = IF(SUM(ATR(1), 12) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12) / SUM(ATR(1), 12)); VtxP3.Name = "VtxP3"; VtxP3.SetAttrs("ColorGreen");
 
-            FormulaData VtxM3 = IF(SUM(ATR(1), 12) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / SUM(ATR(1), 12); VtxM3.Name = "VtxM3"; VtxM3.SetAttrs("ColorRed");
+            FormulaData VtxM3 = IF(SUM(ATR(1), 12) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12) / SUM(ATR(1), 12)); VtxM3.Name = "VtxM3"; VtxM3.SetAttrs("ColorRed");
 
             FormulaData OST3 = VtxP3 - VtxM3; OST3.Name = "OST3"; OST3.SetAttrs("Colorstick");
 
             FormulaData trSum4 = SUM(ATR(1), 16); trSum4.Name = "trSum4";
 
-            FormulaData VtxP4 = IF(SUM(ATR(1), 16) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16)) / SUM(ATR(1), 16); VtxP4.Name = "VtxP4"; VtxP4.SetAttrs("ColorGreen");
+            FormulaData VtxP4 = IF(SUM(ATR(1), 16) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16) / SUM(ATR(1), 16)); VtxP4.Name = "VtxP4"; VtxP4.SetAttrs("ColorGreen");
 
-            FormulaData VtxM4 = IF(SUM(ATR(1), 16) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16)) / SUM(ATR(1), 16); VtxM4.Name = "VtxM4"; VtxM4.SetAttrs("ColorRed");
+            FormulaData VtxM4 = IF(SUM(ATR(1), 16) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16) / SUM(ATR(1), 16)); VtxM4.Name = "VtxM4"; VtxM4.SetAttrs("ColorRed");
 
             FormulaData OST4 = VtxP4 - VtxM4; OST4.Name = "OST4"; OST4.SetAttrs("Colorstick");
 
             FormulaData trSum5 = SUM(ATR(1), 20); trSum5.Name = "trSum5";
 
-            FormulaData VtxP5 = IF(SUM(ATR(1), 20) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20)) / SUM(ATR(1), 20); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
+            FormulaData VtxP5 = IF(SUM(ATR(1), 20) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20) / SUM(ATR(1), 20)); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
 
-            FormulaData VtxM5 = IF(SUM(ATR(1), 20) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20)) / SUM(ATR(1), 20); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
+            FormulaData VtxM5 = IF(SUM(ATR(1), 20) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20) / SUM(ATR(1), 20)); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
 
             FormulaData OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
 
             FormulaData trSum6 = SUM(ATR(1), 24); trSum6.Name = "trSum6";
 
-            FormulaData VtxP6 = IF(SUM(ATR(1), 24) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / SUM(ATR(1), 24); VtxP6.Name = "VtxP6"; VtxP6.SetAttrs("ColorGreen");
+            FormulaData VtxP6 = IF(SUM(ATR(1), 24) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / SUM(ATR(1), 24)); VtxP6.Name = "VtxP6"; VtxP6.SetAttrs("ColorGreen");
 
-            FormulaData VtxM6 = IF(SUM(ATR(1), 24) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / SUM(ATR(1), 24); VtxM6.Name = "VtxM6"; VtxM6.SetAttrs("ColorRed");
+            FormulaData VtxM6 = IF(SUM(ATR(1), 24) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / SUM(ATR(1), 24)); VtxM6.Name = "VtxM6"; VtxM6.SetAttrs("ColorRed");
 
             FormulaData OST6 = VtxP6 - VtxM6; OST6.Name = "OST6"; OST6.SetAttrs("Colorstick");
 
             FormulaData trSum7 = SUM(ATR(1), 28); trSum7.Name = "trSum7";
 
-            FormulaData VtxP7 = IF(SUM(ATR(1), 28) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28)) / SUM(ATR(1), 28); VtxP7.Name = "VtxP7"; VtxP7.SetAttrs("ColorGreen");
+            FormulaData VtxP7 = IF(SUM(ATR(1), 28) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28) / SUM(ATR(1), 28)); VtxP7.Name = "VtxP7"; VtxP7.SetAttrs("ColorGreen");
 
-            FormulaData VtxM7 = IF(SUM(ATR(1), 28) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28)) / SUM(ATR(1), 28); VtxM7.Name = "VtxM7"; VtxM7.SetAttrs("ColorRed");
+            FormulaData VtxM7 = IF(SUM(ATR(1), 28) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28) / SUM(ATR(1), 28)); VtxM7.Name = "VtxM7"; VtxM7.SetAttrs("ColorRed");
 
             FormulaData OST7 = VtxP7 - VtxM7; OST7.Name = "OST7"; OST7.SetAttrs("Colorstick");
 
             FormulaData trSum8 = SUM(ATR(1), 32); trSum8.Name = "trSum8";
 
-            FormulaData VtxP8 = IF(SUM(ATR(1), 32) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32)) / SUM(ATR(1), 32); VtxP8.Name = "VtxP8"; VtxP8.SetAttrs("ColorGreen");
+            FormulaData VtxP8 = IF(SUM(ATR(1), 32) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32) / SUM(ATR(1), 32)); VtxP8.Name = "VtxP8"; VtxP8.SetAttrs("ColorGreen");
 
-            FormulaData VtxM8 = IF(SUM(ATR(1), 32) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32)) / SUM(ATR(1), 32); VtxM8.Name = "VtxM8"; VtxM8.SetAttrs("ColorRed");
+            FormulaData VtxM8 = IF(SUM(ATR(1), 32) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32) / SUM(ATR(1), 32)); VtxM8.Name = "VtxM8"; VtxM8.SetAttrs("ColorRed");
 
             FormulaData OST8 = VtxP8 - VtxM8; OST8.Name = "OST8"; OST8.SetAttrs("Colorstick");
 
             FormulaData trSum9 = SUM(ATR(1), 36); trSum9.Name = "trSum9";
 
-            FormulaData VtxP9 = IF(SUM(ATR(1), 36) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / SUM(ATR(1), 36); VtxP9.Name = "VtxP9"; VtxP9.SetAttrs("ColorGreen");
+            FormulaData VtxP9 = IF(SUM(ATR(1), 36) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / SUM(ATR(1), 36)); VtxP9.Name = "VtxP9"; VtxP9.SetAttrs("ColorGreen");
 
-            FormulaData VtxM9 = IF(SUM(ATR(1), 36) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / SUM(ATR(1), 36); VtxM9.Name = "VtxM9"; VtxM9.SetAttrs("ColorRed");
+            FormulaData VtxM9 = IF(SUM(ATR(1), 36) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / SUM(ATR(1), 36)); VtxM9.Name = "VtxM9"; VtxM9.SetAttrs("ColorRed");
 
             FormulaData OST9 = VtxP9 - VtxM9; OST9.Name = "OST9"; OST9.SetAttrs("Colorstick");
 
             FormulaData trSum10 = SUM(ATR(1), 40); trSum10.Name = "trSum10";
 
-            FormulaData VtxP10 = IF(SUM(ATR(1), 40) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40)) / SUM(ATR(1), 40); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
+            FormulaData VtxP10 = IF(SUM(ATR(1), 40) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40) / SUM(ATR(1), 40)); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
 
-            FormulaData VtxM10 = IF(SUM(ATR(1), 40) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40)) / SUM(ATR(1), 40); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
+            FormulaData VtxM10 = IF(SUM(ATR(1), 40) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40) / SUM(ATR(1), 40)); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
 
             FormulaData OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
 
             FormulaData trSum11 = SUM(ATR(1), 44); trSum11.Name = "trSum11";
 
-            FormulaData VtxP11 = IF(SUM(ATR(1), 44) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44)) / SUM(ATR(1), 44); VtxP11.Name = "VtxP11"; VtxP11.SetAttrs("ColorGreen");
+            FormulaData VtxP11 = IF(SUM(ATR(1), 44) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44) / SUM(ATR(1), 44)); VtxP11.Name = "VtxP11"; VtxP11.SetAttrs("ColorGreen");
 
-            FormulaData VtxM11 = IF(SUM(ATR(1), 44) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44)) / SUM(ATR(1), 44); VtxM11.Name = "VtxM11"; VtxM11.SetAttrs("ColorRed");
+            FormulaData VtxM11 = IF(SUM(ATR(1), 44) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44) / SUM(ATR(1), 44)); VtxM11.Name = "VtxM11"; VtxM11.SetAttrs("ColorRed");
 
             FormulaData OST11 = VtxP11 - VtxM11; OST11.Name = "OST11"; OST11.SetAttrs("Colorstick");
 
             FormulaData trSum12 = SUM(ATR(1), 48); trSum12.Name = "trSum12";
 
-            FormulaData VtxP12 = IF(SUM(ATR(1), 48) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / SUM(ATR(1), 48); VtxP12.Name = "VtxP12"; VtxP12.SetAttrs("ColorGreen");
+            FormulaData VtxP12 = IF(SUM(ATR(1), 48) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / SUM(ATR(1), 48)); VtxP12.Name = "VtxP12"; VtxP12.SetAttrs("ColorGreen");
 
-            FormulaData VtxM12 = IF(SUM(ATR(1), 48) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / SUM(ATR(1), 48); VtxM12.Name = "VtxM12"; VtxM12.SetAttrs("ColorRed");
+            FormulaData VtxM12 = IF(SUM(ATR(1), 48) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / SUM(ATR(1), 48)); VtxM12.Name = "VtxM12"; VtxM12.SetAttrs("ColorRed");
 
             FormulaData OST12 = VtxP12 - VtxM12; OST12.Name = "OST12"; OST12.SetAttrs("Colorstick");
 
             FormulaData trSum13 = SUM(ATR(1), 52); trSum13.Name = "trSum13";
 
-            FormulaData VtxP13 = IF(SUM(ATR(1), 52) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52)) / SUM(ATR(1), 52); VtxP13.Name = "VtxP13"; VtxP13.SetAttrs("ColorGreen");
+            FormulaData VtxP13 = IF(SUM(ATR(1), 52) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52) / SUM(ATR(1), 52)); VtxP13.Name = "VtxP13"; VtxP13.SetAttrs("ColorGreen");
 
-            FormulaData VtxM13 = IF(SUM(ATR(1), 52) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52)) / SUM(ATR(1), 52); VtxM13.Name = "VtxM13"; VtxM13.SetAttrs("ColorRed");
+            FormulaData VtxM13 = IF(SUM(ATR(1), 52) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52) / SUM(ATR(1), 52)); VtxM13.Name = "VtxM13"; VtxM13.SetAttrs("ColorRed");
 
             FormulaData OST13 = VtxP13 - VtxM13; OST13.Name = "OST13"; OST13.SetAttrs("Colorstick");
 
             FormulaData trSum14 = SUM(ATR(1), 56); trSum14.Name = "trSum14";
 
-            FormulaData VtxP14 = IF(SUM(ATR(1), 56) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56)) / SUM(ATR(1), 56); VtxP14.Name = "VtxP14"; VtxP14.SetAttrs("ColorGreen");
+            FormulaData VtxP14 = IF(SUM(ATR(1), 56) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56) / SUM(ATR(1), 56)); VtxP14.Name = "VtxP14"; VtxP14.SetAttrs("ColorGreen");
 
-            FormulaData VtxM14 = IF(SUM(ATR(1), 56) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56)) / SUM(ATR(1), 56); VtxM14.Name = "VtxM14"; VtxM14.SetAttrs("ColorRed");
+            FormulaData VtxM14 = IF(SUM(ATR(1), 56) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56) / SUM(ATR(1), 56)); VtxM14.Name = "VtxM14"; VtxM14.SetAttrs("ColorRed");
 
             FormulaData OST14 = VtxP14 - VtxM14; OST14.Name = "OST14"; OST14.SetAttrs("Colorstick");
 
             FormulaData trSum15 = SUM(ATR(1), 60); trSum15.Name = "trSum15";
 
-            FormulaData VtxP15 = IF(SUM(ATR(1), 60) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / SUM(ATR(1), 60); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
+            FormulaData VtxP15 = IF(SUM(ATR(1), 60) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / SUM(ATR(1), 60)); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
 
-            FormulaData VtxM15 = IF(SUM(ATR(1), 60) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / SUM(ATR(1), 60); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
+            FormulaData VtxM15 = IF(SUM(ATR(1), 60) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / SUM(ATR(1), 60)); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
 
             FormulaData OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
 
             FormulaData trSum16 = SUM(ATR(1), 64); trSum16.Name = "trSum16";
 
-            FormulaData VtxP16 = IF(SUM(ATR(1), 64) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64)) / SUM(ATR(1), 64); VtxP16.Name = "VtxP16"; VtxP16.SetAttrs("ColorGreen");
+            FormulaData VtxP16 = IF(SUM(ATR(1), 64) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64) / SUM(ATR(1), 64)); VtxP16.Name = "VtxP16"; VtxP16.SetAttrs("ColorGreen");
 
-            FormulaData VtxM16 = IF(SUM(ATR(1), 64) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64)) / SUM(ATR(1), 64); VtxM16.Name = "VtxM16"; VtxM16.SetAttrs("ColorRed");
+            FormulaData VtxM16 = IF(SUM(ATR(1), 64) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64) / SUM(ATR(1), 64)); VtxM16.Name = "VtxM16"; VtxM16.SetAttrs("ColorRed");
 
             FormulaData OST16 = VtxP16 - VtxM16; OST16.Name = "OST16"; OST16.SetAttrs("Colorstick");
 
             FormulaData trSum17 = SUM(ATR(1), 68); trSum17.Name = "trSum17";
 
-            FormulaData VtxP17 = IF(SUM(ATR(1), 68) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 68)) / SUM(ATR(1), 68); VtxP17.Name = "VtxP17"; VtxP17.SetAttrs("ColorGreen");
+            FormulaData VtxP17 = IF(SUM(ATR(1), 68) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 68) / SUM(ATR(1), 68)); VtxP17.Name = "VtxP17"; VtxP17.SetAttrs("ColorGreen");
 
-            FormulaData VtxM17 = IF(SUM(ATR(1), 68) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 68)) / SUM(ATR(1), 68); VtxM17.Name = "VtxM17"; VtxM17.SetAttrs("ColorRed");
+            FormulaData VtxM17 = IF(SUM(ATR(1), 68) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 68) / SUM(ATR(1), 68)); VtxM17.Name = "VtxM17"; VtxM17.SetAttrs("ColorRed");
 
             FormulaData OST17 = VtxP17 - VtxM17; OST17.Name = "OST17"; OST17.SetAttrs("Colorstick");
 
             FormulaData trSum18 = SUM(ATR(1), 72); trSum18.Name = "trSum18";
 
-            FormulaData VtxP18 = IF(SUM(ATR(1), 72) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72)) / SUM(ATR(1), 72); VtxP18.Name = "VtxP18"; VtxP18.SetAttrs("ColorGreen");
+            FormulaData VtxP18 = IF(SUM(ATR(1), 72) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72) / SUM(ATR(1), 72)); VtxP18.Name = "VtxP18"; VtxP18.SetAttrs("ColorGreen");
 
-            FormulaData VtxM18 = IF(SUM(ATR(1), 72) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72)) / SUM(ATR(1), 72); VtxM18.Name = "VtxM18"; VtxM18.SetAttrs("ColorRed");
+            FormulaData VtxM18 = IF(SUM(ATR(1), 72) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72) / SUM(ATR(1), 72)); VtxM18.Name = "VtxM18"; VtxM18.SetAttrs("ColorRed");
 
             FormulaData OST18 = VtxP18 - VtxM18; OST18.Name = "OST18"; OST18.SetAttrs("Colorstick");
 
             FormulaData trSum19 = SUM(ATR(1), 76); trSum19.Name = "trSum19";
 
-            FormulaData VtxP19 = IF(SUM(ATR(1), 76) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 76)) / SUM(ATR(1), 76); VtxP19.Name = "VtxP19"; VtxP19.SetAttrs("ColorGreen");
+            FormulaData VtxP19 = IF(SUM(ATR(1), 76) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 76) / SUM(ATR(1), 76)); VtxP19.Name = "VtxP19"; VtxP19.SetAttrs("ColorGreen");
 
-            FormulaData VtxM19 = IF(SUM(ATR(1), 76) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 76)) / SUM(ATR(1), 76); VtxM19.Name = "VtxM19"; VtxM19.SetAttrs("ColorRed");
+            FormulaData VtxM19 = IF(SUM(ATR(1), 76) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 76) / SUM(ATR(1), 76)); VtxM19.Name = "VtxM19"; VtxM19.SetAttrs("ColorRed");
 
             FormulaData OST19 = VtxP19 - VtxM19; OST19.Name = "OST19"; OST19.SetAttrs("Colorstick");
 
             FormulaData trSum20 = SUM(ATR(1), 80); trSum20.Name = "trSum20";
 
-            FormulaData VtxP20 = IF(SUM(ATR(1), 80) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80)) / SUM(ATR(1), 80); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
+            FormulaData VtxP20 = IF(SUM(ATR(1), 80) == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80) / SUM(ATR(1), 80)); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
 
-            FormulaData VtxM20 = IF(SUM(ATR(1), 80) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80)) / SUM(ATR(1), 80); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
+            FormulaData VtxM20 = IF(SUM(ATR(1), 80) == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80) / SUM(ATR(1), 80)); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
 
             // This is the longest window, at 80 bars. It needs at least that much history plus one
             // bar for the previous high and low before it covers a full window.

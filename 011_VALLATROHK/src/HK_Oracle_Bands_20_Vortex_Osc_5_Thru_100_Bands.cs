@@ -36,108 +36,108 @@ namespace    VALLATRO.HK
             // next line sums |LOW - previous HIGH|. Both are divided by the same summed one-bar
             // true range. REF(..., 1) reaches back one bar, so the first bar of the series has no
             // previous value to compare with.
-            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW,1)),5)) / trSum1; VtxP1.Name = "VtxP1";   VtxP1.SetAttrs("ColorGreen");
-            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 5)) / trSum1; VtxM1.Name = "VtxM1";   VtxM1.SetAttrs("ColorRed");
+            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW,1)),5) / trSum1); VtxP1.Name = "VtxP1";   VtxP1.SetAttrs("ColorGreen");
+            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 5) / trSum1); VtxM1.Name = "VtxM1";   VtxM1.SetAttrs("ColorRed");
             // OST is plus minus minus. Only its sign is used later, through the A flags. Because
             // both parts share one denominator, the sign depends only on which of the two raw sums
             // is larger.
             FormulaData OST1 = VtxP1 - VtxM1; OST1.Name = "OST1"; OST1.SetAttrs("Colorstick");
 
             FormulaData trSum2 = SUM(ATR(1), 10); trSum2.Name = "trSum2";
-            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 10)) / trSum2; VtxP2.Name = "VtxP2";   VtxP2.SetAttrs("ColorGreen");
-            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 10)) / trSum2; VtxM2.Name = "VtxM2";   VtxM2.SetAttrs("ColorRed");
+            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 10) / trSum2); VtxP2.Name = "VtxP2";   VtxP2.SetAttrs("ColorGreen");
+            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 10) / trSum2); VtxM2.Name = "VtxM2";   VtxM2.SetAttrs("ColorRed");
             FormulaData OST2 = VtxP2 - VtxM2; OST2.Name = "OST2"; OST2.SetAttrs("Colorstick");
 
             FormulaData trSum3 = SUM(ATR(1), 15); trSum3.Name = "trSum3";
-            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 15)) / trSum3; VtxP3.Name = "VtxP3";   VtxP3.SetAttrs("ColorGreen");
-            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 15)) / trSum3; VtxM3.Name = "VtxM3";   VtxM3.SetAttrs("ColorRed");
+            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 15) / trSum3); VtxP3.Name = "VtxP3";   VtxP3.SetAttrs("ColorGreen");
+            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 15) / trSum3); VtxM3.Name = "VtxM3";   VtxM3.SetAttrs("ColorRed");
             FormulaData OST3 = VtxP3 - VtxM3; OST3.Name = "OST3"; OST3.SetAttrs("Colorstick");
 
             FormulaData trSum4 = SUM(ATR(1), 20); trSum4.Name = "trSum4";
-            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20)) / trSum4; VtxP4.Name = "VtxP4";   VtxP4.SetAttrs("ColorGreen");
-            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20)) / trSum4; VtxM4.Name = "VtxM4";   VtxM4.SetAttrs("ColorRed");
+            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20) / trSum4); VtxP4.Name = "VtxP4";   VtxP4.SetAttrs("ColorGreen");
+            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20) / trSum4); VtxM4.Name = "VtxM4";   VtxM4.SetAttrs("ColorRed");
             FormulaData OST4 = VtxP4 - VtxM4; OST4.Name = "OST4"; OST4.SetAttrs("Colorstick");
 
             FormulaData trSum5 = SUM(ATR(1), 25); trSum5.Name = "trSum5";
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 25)) / trSum5; VtxP5.Name = "VtxP5";   VtxP5.SetAttrs("ColorGreen");
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 25)) / trSum5; VtxM5.Name = "VtxM5";   VtxM5.SetAttrs("ColorRed");
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 25) / trSum5); VtxP5.Name = "VtxP5";   VtxP5.SetAttrs("ColorGreen");
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 25) / trSum5); VtxM5.Name = "VtxM5";   VtxM5.SetAttrs("ColorRed");
             FormulaData OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
 
             FormulaData trSum6 = SUM(ATR(1), 30); trSum6.Name = "trSum6";
-            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum6; VtxP6.Name = "VtxP6";   VtxP6.SetAttrs("ColorGreen");
-            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum6; VtxM6.Name = "VtxM6";   VtxM6.SetAttrs("ColorRed");
+            FormulaData VtxP6 = IF(trSum6 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30) / trSum6); VtxP6.Name = "VtxP6";   VtxP6.SetAttrs("ColorGreen");
+            FormulaData VtxM6 = IF(trSum6 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30) / trSum6); VtxM6.Name = "VtxM6";   VtxM6.SetAttrs("ColorRed");
             FormulaData OST6 = VtxP6 - VtxM6; OST6.Name = "OST6"; OST6.SetAttrs("Colorstick");
 
             FormulaData trSum7 = SUM(ATR(1), 35); trSum7.Name = "trSum7";
-            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 35)) / trSum7; VtxP7.Name = "VtxP7";   VtxP7.SetAttrs("ColorGreen");
-            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 35)) / trSum7; VtxM7.Name = "VtxM7";   VtxM7.SetAttrs("ColorRed");
+            FormulaData VtxP7 = IF(trSum7 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 35) / trSum7); VtxP7.Name = "VtxP7";   VtxP7.SetAttrs("ColorGreen");
+            FormulaData VtxM7 = IF(trSum7 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 35) / trSum7); VtxM7.Name = "VtxM7";   VtxM7.SetAttrs("ColorRed");
             FormulaData OST7 = VtxP7 - VtxM7; OST7.Name = "OST7"; OST7.SetAttrs("Colorstick");
 
             FormulaData trSum8 = SUM(ATR(1), 40); trSum8.Name = "trSum8";
-            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40)) / trSum8; VtxP8.Name = "VtxP8";   VtxP8.SetAttrs("ColorGreen");
-            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40)) / trSum8; VtxM8.Name = "VtxM8";   VtxM8.SetAttrs("ColorRed");
+            FormulaData VtxP8 = IF(trSum8 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40) / trSum8); VtxP8.Name = "VtxP8";   VtxP8.SetAttrs("ColorGreen");
+            FormulaData VtxM8 = IF(trSum8 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40) / trSum8); VtxM8.Name = "VtxM8";   VtxM8.SetAttrs("ColorRed");
             FormulaData OST8 = VtxP8 - VtxM8; OST8.Name = "OST8"; OST8.SetAttrs("Colorstick");
 
             FormulaData trSum9 = SUM(ATR(1), 45); trSum9.Name = "trSum9";
-            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45)) / trSum9; VtxP9.Name = "VtxP9";   VtxP9.SetAttrs("ColorGreen");
-            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45)) / trSum9; VtxM9.Name = "VtxM9";   VtxM9.SetAttrs("ColorRed");
+            FormulaData VtxP9 = IF(trSum9 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45) / trSum9); VtxP9.Name = "VtxP9";   VtxP9.SetAttrs("ColorGreen");
+            FormulaData VtxM9 = IF(trSum9 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45) / trSum9); VtxM9.Name = "VtxM9";   VtxM9.SetAttrs("ColorRed");
             FormulaData OST9 = VtxP9 - VtxM9; OST9.Name = "OST9"; OST9.SetAttrs("Colorstick");
 
             FormulaData trSum10 = SUM(ATR(1), 50); trSum10.Name = "trSum10";
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 50)) / trSum10; VtxP10.Name = "VtxP10";   VtxP10.SetAttrs("ColorGreen");
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 50)) / trSum10; VtxM10.Name = "VtxM10";   VtxM10.SetAttrs("ColorRed");
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 50) / trSum10); VtxP10.Name = "VtxP10";   VtxP10.SetAttrs("ColorGreen");
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 50) / trSum10); VtxM10.Name = "VtxM10";   VtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
 
             FormulaData trSum11 = SUM(ATR(1), 55); trSum11.Name = "trSum11";
-            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 55)) / trSum11; VtxP11.Name = "VtxP11";   VtxP11.SetAttrs("ColorGreen");
-            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 55)) / trSum11; VtxM11.Name = "VtxM11";   VtxM11.SetAttrs("ColorRed");
+            FormulaData VtxP11 = IF(trSum11 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 55) / trSum11); VtxP11.Name = "VtxP11";   VtxP11.SetAttrs("ColorGreen");
+            FormulaData VtxM11 = IF(trSum11 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 55) / trSum11); VtxM11.Name = "VtxM11";   VtxM11.SetAttrs("ColorRed");
             FormulaData OST11 = VtxP11 - VtxM11; OST11.Name = "OST11"; OST11.SetAttrs("Colorstick");
 
             FormulaData trSum12 = SUM(ATR(1), 60); trSum12.Name = "trSum12";
-            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum12; VtxP12.Name = "VtxP12";   VtxP12.SetAttrs("ColorGreen");
-            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum12; VtxM12.Name = "VtxM12";   VtxM12.SetAttrs("ColorRed");
+            FormulaData VtxP12 = IF(trSum12 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum12); VtxP12.Name = "VtxP12";   VtxP12.SetAttrs("ColorGreen");
+            FormulaData VtxM12 = IF(trSum12 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum12); VtxM12.Name = "VtxM12";   VtxM12.SetAttrs("ColorRed");
             FormulaData OST12 = VtxP12 - VtxM12; OST12.Name = "OST12"; OST12.SetAttrs("Colorstick");
 
             FormulaData trSum13 = SUM(ATR(1), 65); trSum13.Name = "trSum13";
-            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 65)) / trSum13; VtxP13.Name = "VtxP13";   VtxP13.SetAttrs("ColorGreen");
-            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 65)) / trSum13; VtxM13.Name = "VtxM13";   VtxM13.SetAttrs("ColorRed");
+            FormulaData VtxP13 = IF(trSum13 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 65) / trSum13); VtxP13.Name = "VtxP13";   VtxP13.SetAttrs("ColorGreen");
+            FormulaData VtxM13 = IF(trSum13 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 65) / trSum13); VtxM13.Name = "VtxM13";   VtxM13.SetAttrs("ColorRed");
             FormulaData OST13 = VtxP13 - VtxM13; OST13.Name = "OST13"; OST13.SetAttrs("Colorstick");
 
             FormulaData trSum14 = SUM(ATR(1), 70); trSum14.Name = "trSum14";
-            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70)) / trSum14; VtxP14.Name = "VtxP14";   VtxP14.SetAttrs("ColorGreen");
-            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70)) / trSum14; VtxM14.Name = "VtxM14";   VtxM14.SetAttrs("ColorRed");
+            FormulaData VtxP14 = IF(trSum14 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70) / trSum14); VtxP14.Name = "VtxP14";   VtxP14.SetAttrs("ColorGreen");
+            FormulaData VtxM14 = IF(trSum14 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70) / trSum14); VtxM14.Name = "VtxM14";   VtxM14.SetAttrs("ColorRed");
             FormulaData OST14 = VtxP14 - VtxM14; OST14.Name = "OST14"; OST14.SetAttrs("Colorstick");
 
             FormulaData trSum15 = SUM(ATR(1), 75); trSum15.Name = "trSum15";
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 75)) / trSum15; VtxP15.Name = "VtxP15";   VtxP15.SetAttrs("ColorGreen");
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 75)) / trSum15; VtxM15.Name = "VtxM15";   VtxM15.SetAttrs("ColorRed");
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 75) / trSum15); VtxP15.Name = "VtxP15";   VtxP15.SetAttrs("ColorGreen");
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 75) / trSum15); VtxM15.Name = "VtxM15";   VtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
 
             FormulaData trSum16 = SUM(ATR(1), 80); trSum16.Name = "trSum16";
-            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80)) / trSum16; VtxP16.Name = "VtxP16";   VtxP16.SetAttrs("ColorGreen");
-            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80)) / trSum16; VtxM16.Name = "VtxM16";   VtxM16.SetAttrs("ColorRed");
+            FormulaData VtxP16 = IF(trSum16 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80) / trSum16); VtxP16.Name = "VtxP16";   VtxP16.SetAttrs("ColorGreen");
+            FormulaData VtxM16 = IF(trSum16 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80) / trSum16); VtxM16.Name = "VtxM16";   VtxM16.SetAttrs("ColorRed");
             FormulaData OST16 = VtxP16 - VtxM16; OST16.Name = "OST16"; OST16.SetAttrs("Colorstick");
 
             FormulaData trSum17 = SUM(ATR(1), 85); trSum17.Name = "trSum17";
-            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 85)) / trSum17; VtxP17.Name = "VtxP17";   VtxP17.SetAttrs("ColorGreen");
-            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 85)) / trSum17; VtxM17.Name = "VtxM17";   VtxM17.SetAttrs("ColorRed");
+            FormulaData VtxP17 = IF(trSum17 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 85) / trSum17); VtxP17.Name = "VtxP17";   VtxP17.SetAttrs("ColorGreen");
+            FormulaData VtxM17 = IF(trSum17 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 85) / trSum17); VtxM17.Name = "VtxM17";   VtxM17.SetAttrs("ColorRed");
             FormulaData OST17 = VtxP17 - VtxM17; OST17.Name = "OST17"; OST17.SetAttrs("Colorstick");
 
             FormulaData trSum18 = SUM(ATR(1), 90); trSum18.Name = "trSum18";
-            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90)) / trSum18; VtxP18.Name = "VtxP18";   VtxP18.SetAttrs("ColorGreen");
-            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90)) / trSum18; VtxM18.Name = "VtxM18";   VtxM18.SetAttrs("ColorRed");
+            FormulaData VtxP18 = IF(trSum18 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90) / trSum18); VtxP18.Name = "VtxP18";   VtxP18.SetAttrs("ColorGreen");
+            FormulaData VtxM18 = IF(trSum18 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90) / trSum18); VtxM18.Name = "VtxM18";   VtxM18.SetAttrs("ColorRed");
             FormulaData OST18 = VtxP18 - VtxM18; OST18.Name = "OST18"; OST18.SetAttrs("Colorstick");
 
             FormulaData trSum19 = SUM(ATR(1), 95); trSum19.Name = "trSum19";
-            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 95)) / trSum19; VtxP19.Name = "VtxP19";   VtxP19.SetAttrs("ColorGreen");
-            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 95)) / trSum19; VtxM19.Name = "VtxM19";   VtxM19.SetAttrs("ColorRed");
+            FormulaData VtxP19 = IF(trSum19 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 95) / trSum19); VtxP19.Name = "VtxP19";   VtxP19.SetAttrs("ColorGreen");
+            FormulaData VtxM19 = IF(trSum19 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 95) / trSum19); VtxM19.Name = "VtxM19";   VtxM19.SetAttrs("ColorRed");
             FormulaData OST19 = VtxP19 - VtxM19; OST19.Name = "OST19"; OST19.SetAttrs("Colorstick");
 
             FormulaData trSum20 = SUM(ATR(1), 100); trSum20.Name = "trSum20";
             // The 100-bar block needs the longest history. Its oscillator, and so the top band,
             // are the last to have a full window of data on a short chart.
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 100)) / trSum20; VtxP20.Name = "VtxP20";   VtxP20.SetAttrs("ColorGreen");
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 100)) / trSum20; VtxM20.Name = "VtxM20";   VtxM20.SetAttrs("ColorRed");
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 100) / trSum20); VtxP20.Name = "VtxP20";   VtxP20.SetAttrs("ColorGreen");
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 100) / trSum20); VtxM20.Name = "VtxM20";   VtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = VtxP20 - VtxM20; OST20.Name = "OST20"; OST20.SetAttrs("Colorstick");
 
             // Each flag is 1 when its oscillator is zero or positive and 0 otherwise. An

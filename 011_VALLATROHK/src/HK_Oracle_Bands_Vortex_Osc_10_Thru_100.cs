@@ -24,9 +24,9 @@ namespace VALLATRO.HK
  // Upward movement is today's high against yesterday's low, summed over the same window as trSum5
  // and scaled by it. Bars with no prior bar have no REF value, so the earliest bars of each window
  // follow the platform's handling of that.
- FormulaData VtxP5=(IF(trSum5==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(10.0)))/(trSum5));VtxP5.Name="VtxP5";
+ FormulaData VtxP5=(IF(trSum5==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(10.0))/(trSum5)));VtxP5.Name="VtxP5";
  VtxP5.SetAttrs("ColorGreen");
- FormulaData VtxM5=(IF(trSum5==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(10.0)))/(trSum5));VtxM5.Name="VtxM5";
+ FormulaData VtxM5=(IF(trSum5==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(10.0))/(trSum5)));VtxM5.Name="VtxM5";
  VtxM5.SetAttrs("ColorRed");
  // The oscillator's sign is all that is used downstream: OST5 >= 0 makes A5 bullish. The green,
  // red and colour-stick attributes on these intermediates do not reach the chart, because they are
@@ -36,65 +36,65 @@ namespace VALLATRO.HK
  // Same block as above with the window doubled to 20; each block below adds 10 bars. To change one
  // length, edit both SUM windows and the trSum window together, or the ratio mixes periods.
  FormulaData trSum10=(SUM(ATR(1.0),(20.0)));trSum10.Name="trSum10";
- FormulaData VtxP10=(IF(trSum10==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(20.0)))/(trSum10));VtxP10.Name="VtxP10";
+ FormulaData VtxP10=(IF(trSum10==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(20.0))/(trSum10)));VtxP10.Name="VtxP10";
  VtxP10.SetAttrs("ColorGreen");
- FormulaData VtxM10=(IF(trSum10==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(20.0)))/(trSum10));VtxM10.Name="VtxM10";
+ FormulaData VtxM10=(IF(trSum10==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(20.0))/(trSum10)));VtxM10.Name="VtxM10";
  VtxM10.SetAttrs("ColorRed");
  FormulaData OST10=(VtxP10-VtxM10);OST10.Name="OST10";
  OST10.SetAttrs("Colorstick");
  FormulaData trSum15=(SUM(ATR(1.0),(30.0)));trSum15.Name="trSum15";
- FormulaData VtxP15=(IF(trSum15==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(30.0)))/(trSum15));VtxP15.Name="VtxP15";
+ FormulaData VtxP15=(IF(trSum15==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(30.0))/(trSum15)));VtxP15.Name="VtxP15";
  VtxP15.SetAttrs("ColorGreen");
- FormulaData VtxM15=(IF(trSum15==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(30.0)))/(trSum15));VtxM15.Name="VtxM15";
+ FormulaData VtxM15=(IF(trSum15==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(30.0))/(trSum15)));VtxM15.Name="VtxM15";
  VtxM15.SetAttrs("ColorRed");
  FormulaData OST15=(VtxP15-VtxM15);OST15.Name="OST15";
  OST15.SetAttrs("Colorstick");
  FormulaData trSum20=(SUM(ATR(1.0),(40.0)));trSum20.Name="trSum20";
- FormulaData VtxP20=(IF(trSum20==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(40.0)))/(trSum20));VtxP20.Name="VtxP20";
+ FormulaData VtxP20=(IF(trSum20==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(40.0))/(trSum20)));VtxP20.Name="VtxP20";
  VtxP20.SetAttrs("ColorGreen");
- FormulaData VtxM20=(IF(trSum20==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(40.0)))/(trSum20));VtxM20.Name="VtxM20";
+ FormulaData VtxM20=(IF(trSum20==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(40.0))/(trSum20)));VtxM20.Name="VtxM20";
  VtxM20.SetAttrs("ColorRed");
  FormulaData OST20=(VtxP20-VtxM20);OST20.Name="OST20";
  OST20.SetAttrs("Colorstick");
  FormulaData trSum25=(SUM(ATR(1.0),(50.0)));trSum25.Name="trSum25";
- FormulaData VtxP25=(IF(trSum25==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(50.0)))/(trSum25));VtxP25.Name="VtxP25";
+ FormulaData VtxP25=(IF(trSum25==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(50.0))/(trSum25)));VtxP25.Name="VtxP25";
  VtxP25.SetAttrs("ColorGreen");
- FormulaData VtxM25=(IF(trSum25==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(50.0)))/(trSum25));VtxM25.Name="VtxM25";
+ FormulaData VtxM25=(IF(trSum25==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(50.0))/(trSum25)));VtxM25.Name="VtxM25";
  VtxM25.SetAttrs("ColorRed");
  FormulaData OST25=(VtxP25-VtxM25);OST25.Name="OST25";
  OST25.SetAttrs("Colorstick");
  FormulaData trSum30=(SUM(ATR(1.0),(60.0)));trSum30.Name="trSum30";
- FormulaData VtxP30=(IF(trSum30==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(60.0)))/(trSum30));VtxP30.Name="VtxP30";
+ FormulaData VtxP30=(IF(trSum30==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(60.0))/(trSum30)));VtxP30.Name="VtxP30";
  VtxP30.SetAttrs("ColorGreen");
- FormulaData VtxM30=(IF(trSum30==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(60.0)))/(trSum30));VtxM30.Name="VtxM30";
+ FormulaData VtxM30=(IF(trSum30==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(60.0))/(trSum30)));VtxM30.Name="VtxM30";
  VtxM30.SetAttrs("ColorRed");
  FormulaData OST30=(VtxP30-VtxM30);OST30.Name="OST30";
  OST30.SetAttrs("Colorstick");
  FormulaData trSum35=(SUM(ATR(1.0),(70.0)));trSum35.Name="trSum35";
- FormulaData VtxP35=(IF(trSum35==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(70.0)))/(trSum35));VtxP35.Name="VtxP35";
+ FormulaData VtxP35=(IF(trSum35==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(70.0))/(trSum35)));VtxP35.Name="VtxP35";
  VtxP35.SetAttrs("ColorGreen");
- FormulaData VtxM35=(IF(trSum35==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(70.0)))/(trSum35));VtxM35.Name="VtxM35";
+ FormulaData VtxM35=(IF(trSum35==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(70.0))/(trSum35)));VtxM35.Name="VtxM35";
  VtxM35.SetAttrs("ColorRed");
  FormulaData OST35=(VtxP35-VtxM35);OST35.Name="OST35";
  OST35.SetAttrs("Colorstick");
  FormulaData trSum40=(SUM(ATR(1.0),(80.0)));trSum40.Name="trSum40";
- FormulaData VtxP40=(IF(trSum40==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(80.0)))/(trSum40));VtxP40.Name="VtxP40";
+ FormulaData VtxP40=(IF(trSum40==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(80.0))/(trSum40)));VtxP40.Name="VtxP40";
  VtxP40.SetAttrs("ColorGreen");
- FormulaData VtxM40=(IF(trSum40==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(80.0)))/(trSum40));VtxM40.Name="VtxM40";
+ FormulaData VtxM40=(IF(trSum40==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(80.0))/(trSum40)));VtxM40.Name="VtxM40";
  VtxM40.SetAttrs("ColorRed");
  FormulaData OST40=(VtxP40-VtxM40);OST40.Name="OST40";
  OST40.SetAttrs("Colorstick");
  FormulaData trSum45=(SUM(ATR(1.0),(90.0)));trSum45.Name="trSum45";
- FormulaData VtxP45=(IF(trSum45==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(90.0)))/(trSum45));VtxP45.Name="VtxP45";
+ FormulaData VtxP45=(IF(trSum45==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(90.0))/(trSum45)));VtxP45.Name="VtxP45";
  VtxP45.SetAttrs("ColorGreen");
- FormulaData VtxM45=(IF(trSum45==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(90.0)))/(trSum45));VtxM45.Name="VtxM45";
+ FormulaData VtxM45=(IF(trSum45==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(90.0))/(trSum45)));VtxM45.Name="VtxM45";
  VtxM45.SetAttrs("ColorRed");
  FormulaData OST45=(VtxP45-VtxM45);OST45.Name="OST45";
  OST45.SetAttrs("Colorstick");
  FormulaData trSum50=(SUM(ATR(1.0),(100.0)));trSum50.Name="trSum50";
- FormulaData VtxP50=(IF(trSum50==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(100.0)))/(trSum50));VtxP50.Name="VtxP50";
+ FormulaData VtxP50=(IF(trSum50==0.0,0.0,SUM(ABS(HIGH-REF(LOW,1.0)),(100.0))/(trSum50)));VtxP50.Name="VtxP50";
  VtxP50.SetAttrs("ColorGreen");
- FormulaData VtxM50=(IF(trSum50==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(100.0)))/(trSum50));VtxM50.Name="VtxM50";
+ FormulaData VtxM50=(IF(trSum50==0.0,0.0,SUM(ABS(LOW-REF(HIGH,1.0)),(100.0))/(trSum50)));VtxM50.Name="VtxM50";
  VtxM50.SetAttrs("ColorRed");
  FormulaData OST50=(VtxP50-VtxM50);OST50.Name="OST50";
  OST50.SetAttrs("Colorstick");

@@ -21,13 +21,13 @@ namespace VALLATRO.HK
             // The plus sum uses this bar's high minus the previous bar's low, over a 10-bar
             // window. The result is scaled by the true-range sum over the same window, so windows
             // of different lengths give comparable values.
-            FormulaData VtxP5 = IF(trSum5 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 10d)) / trSum5;
+            FormulaData VtxP5 = IF(trSum5 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 10d) / trSum5);
             VtxP5.Name = "VtxP5";
             VtxP5.SetAttrs("ColorGreen");
             // This mirrors the plus line, using this bar's low minus the previous bar's high. Both
             // lines must share the same window and divisor, or their difference is no longer
             // balanced.
-            FormulaData VtxM5 = IF(trSum5 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 10d)) / trSum5;
+            FormulaData VtxM5 = IF(trSum5 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 10d) / trSum5);
             VtxM5.Name = "VtxM5";
             VtxM5.SetAttrs("ColorRed");
             // A positive value means upward movement dominated the window. Only the sign of this
@@ -40,10 +40,10 @@ namespace VALLATRO.HK
             // same length.
             FormulaData trSum10 = SUM(ATR(1d), 20d);
             trSum10.Name = "trSum10";
-            FormulaData VtxP10 = IF(trSum10 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 20d)) / trSum10;
+            FormulaData VtxP10 = IF(trSum10 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 20d) / trSum10);
             VtxP10.Name = "VtxP10";
             VtxP10.SetAttrs("ColorGreen");
-            FormulaData VtxM10 = IF(trSum10 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 20d)) / trSum10;
+            FormulaData VtxM10 = IF(trSum10 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 20d) / trSum10);
             VtxM10.Name = "VtxM10";
             VtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = VtxP10 - VtxM10;
@@ -51,10 +51,10 @@ namespace VALLATRO.HK
             OST10.SetAttrs("Colorstick");
             FormulaData trSum15 = SUM(ATR(1d), 30d);
             trSum15.Name = "trSum15";
-            FormulaData VtxP15 = IF(trSum15 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 30d)) / trSum15;
+            FormulaData VtxP15 = IF(trSum15 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 30d) / trSum15);
             VtxP15.Name = "VtxP15";
             VtxP15.SetAttrs("ColorGreen");
-            FormulaData VtxM15 = IF(trSum15 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 30d)) / trSum15;
+            FormulaData VtxM15 = IF(trSum15 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 30d) / trSum15);
             VtxM15.Name = "VtxM15";
             VtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = VtxP15 - VtxM15;
@@ -62,10 +62,10 @@ namespace VALLATRO.HK
             OST15.SetAttrs("Colorstick");
             FormulaData trSum20 = SUM(ATR(1d), 40d);
             trSum20.Name = "trSum20";
-            FormulaData VtxP20 = IF(trSum20 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 40d)) / trSum20;
+            FormulaData VtxP20 = IF(trSum20 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 40d) / trSum20);
             VtxP20.Name = "VtxP20";
             VtxP20.SetAttrs("ColorGreen");
-            FormulaData VtxM20 = IF(trSum20 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 40d)) / trSum20;
+            FormulaData VtxM20 = IF(trSum20 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 40d) / trSum20);
             VtxM20.Name = "VtxM20";
             VtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = VtxP20 - VtxM20;
@@ -73,10 +73,10 @@ namespace VALLATRO.HK
             OST20.SetAttrs("Colorstick");
             FormulaData trSum25 = SUM(ATR(1d), 50d);
             trSum25.Name = "trSum25";
-            FormulaData VtxP25 = IF(trSum25 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 50d)) / trSum25;
+            FormulaData VtxP25 = IF(trSum25 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 50d) / trSum25);
             VtxP25.Name = "VtxP25";
             VtxP25.SetAttrs("ColorGreen");
-            FormulaData VtxM25 = IF(trSum25 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 50d)) / trSum25;
+            FormulaData VtxM25 = IF(trSum25 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 50d) / trSum25);
             VtxM25.Name = "VtxM25";
             VtxM25.SetAttrs("ColorRed");
             FormulaData OST25 = VtxP25 - VtxM25;
@@ -84,10 +84,10 @@ namespace VALLATRO.HK
             OST25.SetAttrs("Colorstick");
             FormulaData trSum30 = SUM(ATR(1d), 60d);
             trSum30.Name = "trSum30";
-            FormulaData VtxP30 = IF(trSum30 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 60d)) / trSum30;
+            FormulaData VtxP30 = IF(trSum30 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 60d) / trSum30);
             VtxP30.Name = "VtxP30";
             VtxP30.SetAttrs("ColorGreen");
-            FormulaData VtxM30 = IF(trSum30 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 60d)) / trSum30;
+            FormulaData VtxM30 = IF(trSum30 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 60d) / trSum30);
             VtxM30.Name = "VtxM30";
             VtxM30.SetAttrs("ColorRed");
             FormulaData OST30 = VtxP30 - VtxM30;
@@ -95,10 +95,10 @@ namespace VALLATRO.HK
             OST30.SetAttrs("Colorstick");
             FormulaData trSum35 = SUM(ATR(1d), 70d);
             trSum35.Name = "trSum35";
-            FormulaData VtxP35 = IF(trSum35 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 70d)) / trSum35;
+            FormulaData VtxP35 = IF(trSum35 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 70d) / trSum35);
             VtxP35.Name = "VtxP35";
             VtxP35.SetAttrs("ColorGreen");
-            FormulaData VtxM35 = IF(trSum35 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 70d)) / trSum35;
+            FormulaData VtxM35 = IF(trSum35 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 70d) / trSum35);
             VtxM35.Name = "VtxM35";
             VtxM35.SetAttrs("ColorRed");
             FormulaData OST35 = VtxP35 - VtxM35;
@@ -106,10 +106,10 @@ namespace VALLATRO.HK
             OST35.SetAttrs("Colorstick");
             FormulaData trSum40 = SUM(ATR(1d), 80d);
             trSum40.Name = "trSum40";
-            FormulaData VtxP40 = IF(trSum40 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 80d)) / trSum40;
+            FormulaData VtxP40 = IF(trSum40 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 80d) / trSum40);
             VtxP40.Name = "VtxP40";
             VtxP40.SetAttrs("ColorGreen");
-            FormulaData VtxM40 = IF(trSum40 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 80d)) / trSum40;
+            FormulaData VtxM40 = IF(trSum40 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 80d) / trSum40);
             VtxM40.Name = "VtxM40";
             VtxM40.SetAttrs("ColorRed");
             FormulaData OST40 = VtxP40 - VtxM40;
@@ -117,10 +117,10 @@ namespace VALLATRO.HK
             OST40.SetAttrs("Colorstick");
             FormulaData trSum45 = SUM(ATR(1d), 90d);
             trSum45.Name = "trSum45";
-            FormulaData VtxP45 = IF(trSum45 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 90d)) / trSum45;
+            FormulaData VtxP45 = IF(trSum45 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 90d) / trSum45);
             VtxP45.Name = "VtxP45";
             VtxP45.SetAttrs("ColorGreen");
-            FormulaData VtxM45 = IF(trSum45 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 90d)) / trSum45;
+            FormulaData VtxM45 = IF(trSum45 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 90d) / trSum45);
             VtxM45.Name = "VtxM45";
             VtxM45.SetAttrs("ColorRed");
             FormulaData OST45 = VtxP45 - VtxM45;
@@ -128,10 +128,10 @@ namespace VALLATRO.HK
             OST45.SetAttrs("Colorstick");
             FormulaData trSum50 = SUM(ATR(1d), 100d);
             trSum50.Name = "trSum50";
-            FormulaData VtxP50 = IF(trSum50 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 100d)) / trSum50;
+            FormulaData VtxP50 = IF(trSum50 == 0d, 0d, SUM(ABS(HIGH - REF(LOW, 1d)), 100d) / trSum50);
             VtxP50.Name = "VtxP50";
             VtxP50.SetAttrs("ColorGreen");
-            FormulaData VtxM50 = IF(trSum50 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 100d)) / trSum50;
+            FormulaData VtxM50 = IF(trSum50 == 0d, 0d, SUM(ABS(LOW - REF(HIGH, 1d)), 100d) / trSum50);
             VtxM50.Name = "VtxM50";
             VtxM50.SetAttrs("ColorRed");
             FormulaData OST50 = VtxP50 - VtxM50;

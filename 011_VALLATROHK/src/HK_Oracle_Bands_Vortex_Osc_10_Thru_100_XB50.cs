@@ -34,10 +34,10 @@ namespace VALLATRO.HK
             // The numeric suffix does not match the window length: each block uses a window twice
             // its suffix, so the "5" set spans 10 bars and the "50" set spans 100. VtxP here is
             // the sum of |HIGH - previous LOW| over the window divided by the summed true range.
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 10)) / trSum5; VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 10) / trSum5); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
             // VtxM mirrors VtxP using |LOW - previous HIGH| over the same window and the same
             // denominator. This keeps the two directly comparable.
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 10)) / trSum5; VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 10) / trSum5); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
             // A positive OST means the upward movement sum exceeds the downward one over this
             // window.
             FormulaData OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
@@ -46,48 +46,48 @@ namespace VALLATRO.HK
             // Each OST feeds exactly one A flag below, so adding or removing a block changes
             // Total's scale.
             FormulaData trSum10 = SUM(ATR(1), 20); trSum10.Name = "trSum10";
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20)) / trSum10; VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20)) / trSum10; VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 20) / trSum10); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 20) / trSum10); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
             FormulaData OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
 
             FormulaData trSum15 = SUM(ATR(1), 30); trSum15.Name = "trSum15";
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum15; VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum15; VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30) / trSum15); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30) / trSum15); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
             FormulaData OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
 
             FormulaData trSum20 = SUM(ATR(1), 40); trSum20.Name = "trSum20";
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40)) / trSum20; VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40)) / trSum20; VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40) / trSum20); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40) / trSum20); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
             FormulaData OST20 = VtxP20 - VtxM20; OST20.Name = "OST20"; OST20.SetAttrs("Colorstick");
 
             FormulaData trSum25 = SUM(ATR(1), 50); trSum25.Name = "trSum25";
-            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 50)) / trSum25; VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
-            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 50)) / trSum25; VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
+            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 50) / trSum25); VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
+            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 50) / trSum25); VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
             FormulaData OST25 = VtxP25 - VtxM25; OST25.Name = "OST25"; OST25.SetAttrs("Colorstick");
 
             FormulaData trSum30 = SUM(ATR(1), 60); trSum30.Name = "trSum30";
-            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum30; VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
-            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum30; VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
+            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum30); VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
+            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum30); VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
             FormulaData OST30 = VtxP30 - VtxM30; OST30.Name = "OST30"; OST30.SetAttrs("Colorstick");
 
             FormulaData trSum35 = SUM(ATR(1), 70); trSum35.Name = "trSum35";
-            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70)) / trSum35; VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
-            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70)) / trSum35; VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
+            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70) / trSum35); VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
+            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70) / trSum35); VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
             FormulaData OST35 = VtxP35 - VtxM35; OST35.Name = "OST35"; OST35.SetAttrs("Colorstick");
 
             FormulaData trSum40 = SUM(ATR(1), 80); trSum40.Name = "trSum40";
-            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80)) / trSum40; VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
-            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80)) / trSum40; VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
+            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80) / trSum40); VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
+            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80) / trSum40); VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
             FormulaData OST40 = VtxP40 - VtxM40; OST40.Name = "OST40"; OST40.SetAttrs("Colorstick");
             
             FormulaData trSum45 = SUM(ATR(1), 90); trSum45.Name = "trSum45";
-            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90)) / trSum45; VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
-            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90)) / trSum45; VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
+            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90) / trSum45); VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
+            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90) / trSum45); VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
             FormulaData OST45 = VtxP45 - VtxM45; OST45.Name = "OST45"; OST45.SetAttrs("Colorstick");
 
             FormulaData trSum50 = SUM(ATR(1), 100); trSum50.Name = "trSum50";
-            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 100)) / trSum50; VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
-            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 100)) / trSum50; VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
+            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 100) / trSum50); VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
+            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 100) / trSum50); VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
             FormulaData OST50 = VtxP50 - VtxM50; OST50.Name = "OST50"; OST50.SetAttrs("Colorstick");
 
             FormulaData width = 11; width.Name = "width";

@@ -27,14 +27,14 @@ namespace VALLATRO.HK
             // The up-movement sum is divided by the true-range sum over the same 11 bars. When
             // both sums are equal the ratio is 1.0, and flat bars with zero range push trSum5 to
             // zero.
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 11)) / trSum5;
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 11) / trSum5);
             VtxP5.Name = @"VtxP5";
             VtxP5.SetAttrs("ColorGreen");
 
             // This is the mirror of VtxP5, with the previous HIGH in place of the previous LOW.
             // OST5 only compares like with like if both use identical lengths and the same
             // denominator.
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 11)) / trSum5;
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 11) / trSum5);
             VtxM5.Name = @"VtxM5";
             VtxM5.SetAttrs("ColorRed");
 
@@ -47,11 +47,11 @@ namespace VALLATRO.HK
             FormulaData trSum10 = SUM(ATR(1), 22);
             trSum10.Name = @"trSum10";
 
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 22)) / trSum10;
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 22) / trSum10);
             VtxP10.Name = @"VtxP10";
             VtxP10.SetAttrs("ColorGreen");
 
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 22)) / trSum10;
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 22) / trSum10);
             VtxM10.Name = @"VtxM10";
             VtxM10.SetAttrs("ColorRed");
 
@@ -62,11 +62,11 @@ namespace VALLATRO.HK
             FormulaData trSum15 = SUM(ATR(1), 33);
             trSum15.Name = @"trSum15";
 
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 33)) / trSum15;
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 33) / trSum15);
             VtxP15.Name = @"VtxP15";
             VtxP15.SetAttrs("ColorGreen");
 
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 33)) / trSum15;
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 33) / trSum15);
             VtxM15.Name = @"VtxM15";
             VtxM15.SetAttrs("ColorRed");
 
@@ -77,11 +77,11 @@ namespace VALLATRO.HK
             FormulaData trSum20 = SUM(ATR(1), 44);
             trSum20.Name = @"trSum20";
 
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44)) / trSum20;
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 44) / trSum20);
             VtxP20.Name = @"VtxP20";
             VtxP20.SetAttrs("ColorGreen");
 
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44)) / trSum20;
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 44) / trSum20);
             VtxM20.Name = @"VtxM20";
             VtxM20.SetAttrs("ColorRed");
 
@@ -92,11 +92,11 @@ namespace VALLATRO.HK
             FormulaData trSum25 = SUM(ATR(1), 55);
             trSum25.Name = @"trSum25";
 
-            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 55)) / trSum25;
+            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 55) / trSum25);
             VtxP25.Name = @"VtxP25";
             VtxP25.SetAttrs("ColorGreen");
 
-            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 55)) / trSum25;
+            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 55) / trSum25);
             VtxM25.Name = @"VtxM25";
             VtxM25.SetAttrs("ColorRed");
 
@@ -107,11 +107,11 @@ namespace VALLATRO.HK
             FormulaData trSum30 = SUM(ATR(1), 66);
             trSum30.Name = @"trSum30";
 
-            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 66)) / trSum30;
+            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 66) / trSum30);
             VtxP30.Name = @"VtxP30";
             VtxP30.SetAttrs("ColorGreen");
 
-            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 66)) / trSum30;
+            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 66) / trSum30);
             VtxM30.Name = @"VtxM30";
             VtxM30.SetAttrs("ColorRed");
 
@@ -122,11 +122,11 @@ namespace VALLATRO.HK
             FormulaData trSum35 = SUM(ATR(1), 77);
             trSum35.Name = @"trSum35";
 
-            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 77)) / trSum35;
+            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 77) / trSum35);
             VtxP35.Name = @"VtxP35";
             VtxP35.SetAttrs("ColorGreen");
 
-            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 77)) / trSum35;
+            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 77) / trSum35);
             VtxM35.Name = @"VtxM35";
             VtxM35.SetAttrs("ColorRed");
 
@@ -137,11 +137,11 @@ namespace VALLATRO.HK
             FormulaData trSum40 = SUM(ATR(1), 88);
             trSum40.Name = @"trSum40";
 
-            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 88)) / trSum40;
+            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 88) / trSum40);
             VtxP40.Name = @"VtxP40";
             VtxP40.SetAttrs("ColorGreen");
 
-            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 88)) / trSum40;
+            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 88) / trSum40);
             VtxM40.Name = @"VtxM40";
             VtxM40.SetAttrs("ColorRed");
 
@@ -152,11 +152,11 @@ namespace VALLATRO.HK
             FormulaData trSum45 = SUM(ATR(1), 99);
             trSum45.Name = @"trSum45";
 
-            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 99)) / trSum45;
+            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 99) / trSum45);
             VtxP45.Name = @"VtxP45";
             VtxP45.SetAttrs("ColorGreen");
 
-            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 99)) / trSum45;
+            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 99) / trSum45);
             VtxM45.Name = @"VtxM45";
             VtxM45.SetAttrs("ColorRed");
 
@@ -167,11 +167,11 @@ namespace VALLATRO.HK
             FormulaData trSum50 = SUM(ATR(1), 110);
             trSum50.Name = @"trSum50";
 
-            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 110)) / trSum50;
+            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 110) / trSum50);
             VtxP50.Name = @"VtxP50";
             VtxP50.SetAttrs("ColorGreen");
 
-            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 110)) / trSum50;
+            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 110) / trSum50);
             VtxM50.Name = @"VtxM50";
             VtxM50.SetAttrs("ColorRed");
 

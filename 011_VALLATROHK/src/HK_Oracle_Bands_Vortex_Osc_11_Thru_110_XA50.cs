@@ -25,46 +25,46 @@ namespace VALLATRO.HK
                   // Within each block, the true-range sum and both movement sums must use the same
                   // length, or the two ratios measure different windows.
                   var trSum5 = SUM(ATR(1), 11); trSum5.Name = "trSum5";
-                  var VtxP5 = IF(trSum5 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 11)) / trSum5; VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
-                  var VtxM5 = IF(trSum5 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 11)) / trSum5; VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed"); 
+                  var VtxP5 = IF(trSum5 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 11) / trSum5); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
+                  var VtxM5 = IF(trSum5 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 11) / trSum5); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed"); 
                   // OST is positive when upward movement over the window outweighs downward
                   // movement, and negative when downward movement dominates.
                   var OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
                   var trSum10 = SUM(ATR(1), 22); trSum10.Name = "trSum10";
-                  var VtxP10 = IF(trSum10 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 22)) / trSum10; VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
-                  var VtxM10 = IF(trSum10 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 22)) / trSum10; VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
+                  var VtxP10 = IF(trSum10 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 22) / trSum10); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
+                  var VtxM10 = IF(trSum10 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 22) / trSum10); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
                   var OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
                   var trSum15 = SUM(ATR(1), 33); trSum15.Name = "trSum15";
-                  var VtxP15 = IF(trSum15 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 33)) / trSum15; VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
-                  var VtxM15 = IF(trSum15 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 33)) / trSum15; VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
+                  var VtxP15 = IF(trSum15 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 33) / trSum15); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
+                  var VtxM15 = IF(trSum15 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 33) / trSum15); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
                   var OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
                   var trSum20 = SUM(ATR(1), 44); trSum20.Name = "trSum20";
-                  var VtxP20 = IF(trSum20 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 44)) / trSum20; VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
-                  var VtxM20 = IF(trSum20 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 44)) / trSum20; VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
+                  var VtxP20 = IF(trSum20 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 44) / trSum20); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
+                  var VtxM20 = IF(trSum20 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 44) / trSum20); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
                   var OST20 = VtxP20 - VtxM20; OST20.Name = "OST20"; OST20.SetAttrs("Colorstick");
                   var trSum25 = SUM(ATR(1), 55); trSum25.Name = "trSum25";
-                  var VtxP25 = IF(trSum25 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 55)) / trSum25; VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
-                  var VtxM25 = IF(trSum25 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 55)) / trSum25; VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
+                  var VtxP25 = IF(trSum25 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 55) / trSum25); VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
+                  var VtxM25 = IF(trSum25 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 55) / trSum25); VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
                   var OST25 = VtxP25 - VtxM25; OST25.Name = "OST25"; OST25.SetAttrs("Colorstick");
                   var trSum30 = SUM(ATR(1), 66); trSum30.Name = "trSum30";
-                  var VtxP30 = IF(trSum30 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 66)) / trSum30; VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
-                  var VtxM30 = IF(trSum30 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 66)) / trSum30; VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
+                  var VtxP30 = IF(trSum30 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 66) / trSum30); VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
+                  var VtxM30 = IF(trSum30 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 66) / trSum30); VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
                   var OST30 = VtxP30 - VtxM30; OST30.Name = "OST30"; OST30.SetAttrs("Colorstick");
                   var trSum35 = SUM(ATR(1), 77); trSum35.Name = "trSum35";
-                  var VtxP35 = IF(trSum35 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 77)) / trSum35; VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
-                  var VtxM35 = IF(trSum35 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 77)) / trSum35; VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
+                  var VtxP35 = IF(trSum35 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 77) / trSum35); VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
+                  var VtxM35 = IF(trSum35 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 77) / trSum35); VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
                   var OST35 = VtxP35 - VtxM35; OST35.Name = "OST35"; OST35.SetAttrs("Colorstick");
                   var trSum40 = SUM(ATR(1), 88); trSum40.Name = "trSum40";
-                  var VtxP40 = IF(trSum40 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 88)) / trSum40; VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
-                  var VtxM40 = IF(trSum40 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 88)) / trSum40; VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
+                  var VtxP40 = IF(trSum40 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 88) / trSum40); VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
+                  var VtxM40 = IF(trSum40 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 88) / trSum40); VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
                   var OST40 = VtxP40 - VtxM40; OST40.Name = "OST40"; OST40.SetAttrs("Colorstick");
                   var trSum45 = SUM(ATR(1), 99); trSum45.Name = "trSum45";
-                  var VtxP45 = IF(trSum45 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 99)) / trSum45; VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
-                  var VtxM45 = IF(trSum45 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 99)) / trSum45; VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
+                  var VtxP45 = IF(trSum45 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 99) / trSum45); VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
+                  var VtxM45 = IF(trSum45 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 99) / trSum45); VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
                   var OST45 = VtxP45 - VtxM45; OST45.Name = "OST45"; OST45.SetAttrs("Colorstick");
                   var trSum50 = SUM(ATR(1), 110); trSum50.Name = "trSum50";
-                  var VtxP50 = IF(trSum50 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 110)) / trSum50; VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
-                  var VtxM50 = IF(trSum50 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 110)) / trSum50; VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
+                  var VtxP50 = IF(trSum50 == 0.0, 0.0, SUM(ABS(HIGH - REF(LOW, 1)), 110) / trSum50); VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
+                  var VtxM50 = IF(trSum50 == 0.0, 0.0, SUM(ABS(LOW - REF(HIGH, 1)), 110) / trSum50); VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
                   var OST50 = VtxP50 - VtxM50; OST50.Name = "OST50"; OST50.SetAttrs("Colorstick");
                   // The band constants only set up the reference grid. They play no part in Total
                   // or Event.

@@ -24,14 +24,13 @@ namespace VALLATRO.HK
             
                        var trSum5 = SUM(ATR(1), 12); trSum5.Name="trSum5";
 
-		// The IF guards only the numerator. When trSum5 is zero the quotient is 0 / 0, so the
-		// result on flat stretches depends on how the engine divides. The same holds for every
-		// length below.
-		var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 12)) / trSum5;
+		// The IF guards the whole ratio. When trSum5 is zero the result is 0, so flat
+		// stretches read 0. The same holds for every length below.
+		var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 12) / trSum5);
       VtxP5.Name="VtxP5";
       VtxP5.SetAttrs("ColorGreen");
       
-		var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),12)) / trSum5;
+		var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),12) / trSum5);
       VtxM5.Name="VtxM5";
       VtxM5.SetAttrs("ColorRed");
 
@@ -46,11 +45,11 @@ namespace VALLATRO.HK
                        // repeats it with the next multiple of 12.
                        var trSum10 = SUM(ATR(1), 24); trSum10.Name="trSum10";
 
-		var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 24)) / trSum10;
+		var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 24) / trSum10);
       VtxP10.Name="VtxP10";
       VtxP10.SetAttrs("ColorGreen");
       
-		var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),24)) / trSum10;
+		var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),24) / trSum10);
       VtxM10.Name="VtxM10";
       VtxM10.SetAttrs("ColorRed");
 
@@ -64,11 +63,11 @@ namespace VALLATRO.HK
 
                        var trSum15 = SUM(ATR(1), 36); trSum15.Name="trSum15";
 
-		var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 36)) / trSum15;
+		var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 36) / trSum15);
       VtxP15.Name="VtxP15";
       VtxP15.SetAttrs("ColorGreen");
       
-		var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),36)) / trSum15;
+		var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),36) / trSum15);
       VtxM15.Name="VtxM15";
       VtxM15.SetAttrs("ColorRed");
 
@@ -81,11 +80,11 @@ namespace VALLATRO.HK
 
                        var trSum20 = SUM(ATR(1), 48); trSum20.Name="trSum20";
 
-		var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 48)) / trSum20;
+		var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 48) / trSum20);
       VtxP20.Name="VtxP20";
       VtxP20.SetAttrs("ColorGreen");
       
-		var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),48)) / trSum20;
+		var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),48) / trSum20);
       VtxM20.Name="VtxM20";
       VtxM20.SetAttrs("ColorRed");
 
@@ -97,11 +96,11 @@ namespace VALLATRO.HK
 
                        var trSum25 = SUM(ATR(1), 60); trSum25.Name="trSum25";
 
-		var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 60)) / trSum25;
+		var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 60) / trSum25);
       VtxP25.Name="VtxP25";
       VtxP25.SetAttrs("ColorGreen");
       
-		var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),60)) / trSum25;
+		var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),60) / trSum25);
       VtxM25.Name="VtxM25";
       VtxM25.SetAttrs("ColorRed");
 
@@ -114,11 +113,11 @@ namespace VALLATRO.HK
 
                        var trSum30 = SUM(ATR(1), 72); trSum30.Name="trSum30";
 
-		var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 72)) / trSum30;
+		var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 72) / trSum30);
       VtxP30.Name="VtxP30";
       VtxP30.SetAttrs("ColorGreen");
       
-		var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),72)) / trSum30;
+		var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),72) / trSum30);
       VtxM30.Name="VtxM30";
       VtxM30.SetAttrs("ColorRed");
 
@@ -130,11 +129,11 @@ namespace VALLATRO.HK
 
                        var trSum35 = SUM(ATR(1), 84); trSum35.Name="trSum35";
 
-		var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 84)) / trSum35;
+		var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 84) / trSum35);
       VtxP35.Name="VtxP35";
       VtxP35.SetAttrs("ColorGreen");
       
-		var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),84)) / trSum35;
+		var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),84) / trSum35);
       VtxM35.Name="VtxM35";
       VtxM35.SetAttrs("ColorRed");
 
@@ -147,11 +146,11 @@ namespace VALLATRO.HK
 
                        var trSum40 = SUM(ATR(1), 96); trSum40.Name="trSum40";
 
-		var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 96)) / trSum40;
+		var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 96) / trSum40);
       VtxP40.Name="VtxP40";
       VtxP40.SetAttrs("ColorGreen");
       
-		var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),96)) / trSum40;
+		var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),96) / trSum40);
       VtxM40.Name="VtxM40";
       VtxM40.SetAttrs("ColorRed");
 
@@ -162,11 +161,11 @@ namespace VALLATRO.HK
 
                        var trSum45 = SUM(ATR(1), 108); trSum45.Name="trSum45";
 
-		var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 108)) / trSum45;
+		var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 108) / trSum45);
       VtxP45.Name="VtxP45";
       VtxP45.SetAttrs("ColorGreen");
       
-		var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),108)) / trSum45;
+		var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),108) / trSum45);
       VtxM45.Name="VtxM45";
       VtxM45.SetAttrs("ColorRed");
 
@@ -178,11 +177,11 @@ namespace VALLATRO.HK
 
                        var trSum50 = SUM(ATR(1), 120); trSum50.Name="trSum50";
 
-		var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 120)) / trSum50;
+		var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH-REF(LOW,1)), 120) / trSum50);
       VtxP50.Name="VtxP50";
       VtxP50.SetAttrs("ColorGreen");
       
-		var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),120)) / trSum50;
+		var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW-REF(HIGH,1)),120) / trSum50);
       VtxM50.Name="VtxM50";
       VtxM50.SetAttrs("ColorRed");
 

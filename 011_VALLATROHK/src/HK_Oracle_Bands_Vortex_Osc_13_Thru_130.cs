@@ -28,67 +28,67 @@ namespace VALLATRO.HK
             // The positive movement sum is the distance from this bar's high to the previous bar's
             // low over 13 bars. It is divided by the 13-bar sum of one-bar ATR, which scales it
             // against the range travelled.
-            FormulaData VtxP5 = (IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 13)) / trSum5).SetName("VtxP5").SetAttrs("ColorGreen");
+            FormulaData VtxP5 = (IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 13) / trSum5)).SetName("VtxP5").SetAttrs("ColorGreen");
             // The negative movement sum is the distance from this bar's low to the previous bar's
             // high, scaled by the same true-range sum as VtxP5. This keeps the two directly
             // comparable.
-            FormulaData VtxM5 = (IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 13)) / trSum5).SetName("VtxM5").SetAttrs("ColorRed");
+            FormulaData VtxM5 = (IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 13) / trSum5)).SetName("VtxM5").SetAttrs("ColorRed");
             // OST is positive when upward movement outweighs downward movement over the length.
             // Only its sign is used further down, through the A flags.
             FormulaData OST5 = (VtxP5 - VtxM5).SetName("OST5").SetAttrs("Colorstick");
 
             //26
             FormulaData trSum10 = SUM(ATR(1), 26).SetName("trSum10");
-            FormulaData VtxP10 = (IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 26)) / trSum10).SetName("VtxP10").SetAttrs("ColorGreen");
-            FormulaData VtxM10 = (IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 26)) / trSum10).SetName("VtxM10").SetAttrs("ColorRed");
+            FormulaData VtxP10 = (IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 26) / trSum10)).SetName("VtxP10").SetAttrs("ColorGreen");
+            FormulaData VtxM10 = (IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 26) / trSum10)).SetName("VtxM10").SetAttrs("ColorRed");
             FormulaData OST10 = (VtxP10 - VtxM10).SetName("OST10").SetAttrs("Colorstick");
 
             //39
             FormulaData trSum15 = SUM(ATR(1), 39).SetName("trSum15");
-            FormulaData VtxP15 = (IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 39)) / trSum15).SetName("VtxP15").SetAttrs("ColorGreen");
-            FormulaData VtxM15 = (IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 39)) / trSum15).SetName("VtxM15").SetAttrs("ColorRed");
+            FormulaData VtxP15 = (IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 39) / trSum15)).SetName("VtxP15").SetAttrs("ColorGreen");
+            FormulaData VtxM15 = (IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 39) / trSum15)).SetName("VtxM15").SetAttrs("ColorRed");
             FormulaData OST15 = (VtxP15 - VtxM15).SetName("OST15").SetAttrs("Colorstick");
 
             //52
             FormulaData trSum20 = SUM(ATR(1), 52).SetName("trSum20");
-            FormulaData VtxP20 = (IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52)) / trSum20).SetName("VtxP20").SetAttrs("ColorGreen");
-            FormulaData VtxM20 = (IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52)) / trSum20).SetName("VtxM20").SetAttrs("ColorRed");
+            FormulaData VtxP20 = (IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 52) / trSum20)).SetName("VtxP20").SetAttrs("ColorGreen");
+            FormulaData VtxM20 = (IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 52) / trSum20)).SetName("VtxM20").SetAttrs("ColorRed");
             FormulaData OST20 = (VtxP20 - VtxM20).SetName("OST20").SetAttrs("Colorstick");
 
             //65
             FormulaData trSum25 = SUM(ATR(1), 65).SetName("trSum25");
-            FormulaData VtxP25 = (IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 65)) / trSum25).SetName("VtxP25").SetAttrs("ColorGreen");
-            FormulaData VtxM25 = (IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 65)) / trSum25).SetName("VtxM25").SetAttrs("ColorRed");
+            FormulaData VtxP25 = (IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 65) / trSum25)).SetName("VtxP25").SetAttrs("ColorGreen");
+            FormulaData VtxM25 = (IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 65) / trSum25)).SetName("VtxM25").SetAttrs("ColorRed");
             FormulaData OST25 = (VtxP25 - VtxM25).SetName("OST25").SetAttrs("Colorstick");
 
             //78
             FormulaData trSum30 = SUM(ATR(1), 78).SetName("trSum30");
-            FormulaData VtxP30 = (IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 78)) / trSum30).SetName("VtxP30").SetAttrs("ColorGreen");
-            FormulaData VtxM30 = (IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 78)) / trSum30).SetName("VtxM30").SetAttrs("ColorRed");
+            FormulaData VtxP30 = (IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 78) / trSum30)).SetName("VtxP30").SetAttrs("ColorGreen");
+            FormulaData VtxM30 = (IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 78) / trSum30)).SetName("VtxM30").SetAttrs("ColorRed");
             FormulaData OST30 = (VtxP30 - VtxM30).SetName("OST30").SetAttrs("Colorstick");
 
             //91
             FormulaData trSum35 = SUM(ATR(1), 91).SetName("trSum35");
-            FormulaData VtxP35 = (IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 91)) / trSum35).SetName("VtxP35").SetAttrs("ColorGreen");
-            FormulaData VtxM35 = (IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 91)) / trSum35).SetName("VtxM35").SetAttrs("ColorRed");
+            FormulaData VtxP35 = (IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 91) / trSum35)).SetName("VtxP35").SetAttrs("ColorGreen");
+            FormulaData VtxM35 = (IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 91) / trSum35)).SetName("VtxM35").SetAttrs("ColorRed");
             FormulaData OST35 = (VtxP35 - VtxM35).SetName("OST35").SetAttrs("Colorstick");
 
             //104
             FormulaData trSum40 = SUM(ATR(1), 104).SetName("trSum40");
-            FormulaData VtxP40 = (IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 104)) / trSum40).SetName("VtxP40").SetAttrs("ColorGreen");
-            FormulaData VtxM40 = (IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 104)) / trSum40).SetName("VtxM40").SetAttrs("ColorRed");
+            FormulaData VtxP40 = (IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 104) / trSum40)).SetName("VtxP40").SetAttrs("ColorGreen");
+            FormulaData VtxM40 = (IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 104) / trSum40)).SetName("VtxM40").SetAttrs("ColorRed");
             FormulaData OST40 = (VtxP40 - VtxM40).SetName("OST40").SetAttrs("Colorstick");
 
             //117
             FormulaData trSum45 = SUM(ATR(1), 117).SetName("trSum45");
-            FormulaData VtxP45 = (IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 117)) / trSum45).SetName("VtxP45").SetAttrs("ColorGreen");
-            FormulaData VtxM45 = (IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 117)) / trSum45).SetName("VtxM45").SetAttrs("ColorRed");
+            FormulaData VtxP45 = (IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 117) / trSum45)).SetName("VtxP45").SetAttrs("ColorGreen");
+            FormulaData VtxM45 = (IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 117) / trSum45)).SetName("VtxM45").SetAttrs("ColorRed");
             FormulaData OST45 = (VtxP45 - VtxM45).SetName("OST45").SetAttrs("Colorstick");
 
             //130
             FormulaData trSum50 = SUM(ATR(1), 130).SetName("trSum50");
-            FormulaData VtxP50 = (IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 130)) / trSum50).SetName("VtxP50").SetAttrs("ColorGreen");
-            FormulaData VtxM50 = (IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 130)) / trSum50).SetName("VtxM50").SetAttrs("ColorRed");
+            FormulaData VtxP50 = (IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 130) / trSum50)).SetName("VtxP50").SetAttrs("ColorGreen");
+            FormulaData VtxM50 = (IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 130) / trSum50)).SetName("VtxM50").SetAttrs("ColorRed");
             FormulaData OST50 = (VtxP50 - VtxM50).SetName("OST50").SetAttrs("Colorstick");
 
             //Bands Set 1

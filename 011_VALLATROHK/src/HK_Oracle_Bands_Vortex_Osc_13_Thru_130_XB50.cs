@@ -25,13 +25,12 @@ namespace VALLATRO.HK {
             // comparable across lengths.
             FormulaData trSum5 = SUM(ATR(1), 13);
             trSum5.Name = "trSum5";
-            // The zero guard applies only to the numerator; the division by trSum5 still happens
-            // when the true-range sum is zero, so a flat stretch of bars yields whatever the
-            // engine gives for 0/0 rather than a clean 0.
-            FormulaData vtxP5 = IF((trSum5 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 13)) / trSum5;
+            // The zero guard covers the whole ratio, so a flat stretch of bars, where the
+            // true-range sum is zero, yields a clean 0.
+            FormulaData vtxP5 = IF((trSum5 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 13) / trSum5);
             vtxP5.Name = "VtxP5";
             vtxP5.SetAttrs("ColorGreen");
-            FormulaData vtxM5 = IF((trSum5 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 13)) / trSum5;
+            FormulaData vtxM5 = IF((trSum5 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 13) / trSum5);
             vtxM5.Name = "VtxM5";
             vtxM5.SetAttrs("ColorRed");
             // Positive when upward movement outweighs downward movement over the window. The vote
@@ -41,10 +40,10 @@ namespace VALLATRO.HK {
             ost5.SetAttrs("Colorstick");
             FormulaData trSum10 = SUM(ATR(1), 26);
             trSum10.Name = "trSum10";
-            FormulaData vtxP10 = IF((trSum10 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 26)) / trSum10;
+            FormulaData vtxP10 = IF((trSum10 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 26) / trSum10);
             vtxP10.Name = "VtxP10";
             vtxP10.SetAttrs("ColorGreen");
-            FormulaData vtxM10 = IF((trSum10 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 26)) / trSum10;
+            FormulaData vtxM10 = IF((trSum10 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 26) / trSum10);
             vtxM10.Name = "VtxM10";
             vtxM10.SetAttrs("ColorRed");
             FormulaData ost10 = (vtxP10 - vtxM10);
@@ -52,10 +51,10 @@ namespace VALLATRO.HK {
             ost10.SetAttrs("Colorstick");
             FormulaData trSum15 = SUM(ATR(1), 39);
             trSum15.Name = "trSum15";
-            FormulaData vtxP15 = IF((trSum15 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 39)) / trSum15;
+            FormulaData vtxP15 = IF((trSum15 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 39) / trSum15);
             vtxP15.Name = "VtxP15";
             vtxP15.SetAttrs("ColorGreen");
-            FormulaData vtxM15 = IF((trSum15 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 39)) / trSum15;
+            FormulaData vtxM15 = IF((trSum15 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 39) / trSum15);
             vtxM15.Name = "VtxM15";
             vtxM15.SetAttrs("ColorRed");
             FormulaData ost15 = (vtxP15 - vtxM15);
@@ -63,10 +62,10 @@ namespace VALLATRO.HK {
             ost15.SetAttrs("Colorstick");
             FormulaData trSum20 = SUM(ATR(1), 52);
             trSum20.Name = "trSum20";
-            FormulaData vtxP20 = IF((trSum20 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 52)) / trSum20;
+            FormulaData vtxP20 = IF((trSum20 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 52) / trSum20);
             vtxP20.Name = "VtxP20";
             vtxP20.SetAttrs("ColorGreen");
-            FormulaData vtxM20 = IF((trSum20 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 52)) / trSum20;
+            FormulaData vtxM20 = IF((trSum20 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 52) / trSum20);
             vtxM20.Name = "VtxM20";
             vtxM20.SetAttrs("ColorRed");
             FormulaData ost20 = (vtxP20 - vtxM20);
@@ -74,10 +73,10 @@ namespace VALLATRO.HK {
             ost20.SetAttrs("Colorstick");
             FormulaData trSum25 = SUM(ATR(1), 65);
             trSum25.Name = "trSum25";
-            FormulaData vtxP25 = IF((trSum25 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 65)) / trSum25;
+            FormulaData vtxP25 = IF((trSum25 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 65) / trSum25);
             vtxP25.Name = "VtxP25";
             vtxP25.SetAttrs("ColorGreen");
-            FormulaData vtxM25 = IF((trSum25 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 65)) / trSum25;
+            FormulaData vtxM25 = IF((trSum25 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 65) / trSum25);
             vtxM25.Name = "VtxM25";
             vtxM25.SetAttrs("ColorRed");
             FormulaData ost25 = (vtxP25 - vtxM25);
@@ -85,10 +84,10 @@ namespace VALLATRO.HK {
             ost25.SetAttrs("Colorstick");
             FormulaData trSum30 = SUM(ATR(1), 78);
             trSum30.Name = "trSum30";
-            FormulaData vtxP30 = IF((trSum30 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 78)) / trSum30;
+            FormulaData vtxP30 = IF((trSum30 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 78) / trSum30);
             vtxP30.Name = "VtxP30";
             vtxP30.SetAttrs("ColorGreen");
-            FormulaData vtxM30 = IF((trSum30 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 78)) / trSum30;
+            FormulaData vtxM30 = IF((trSum30 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 78) / trSum30);
             vtxM30.Name = "VtxM30";
             vtxM30.SetAttrs("ColorRed");
             FormulaData ost30 = (vtxP30 - vtxM30);
@@ -96,10 +95,10 @@ namespace VALLATRO.HK {
             ost30.SetAttrs("Colorstick");
             FormulaData trSum35 = SUM(ATR(1), 91);
             trSum35.Name = "trSum35";
-            FormulaData vtxP35 = IF((trSum35 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 91)) / trSum35;
+            FormulaData vtxP35 = IF((trSum35 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 91) / trSum35);
             vtxP35.Name = "VtxP35";
             vtxP35.SetAttrs("ColorGreen");
-            FormulaData vtxM35 = IF((trSum35 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 91)) / trSum35;
+            FormulaData vtxM35 = IF((trSum35 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 91) / trSum35);
             vtxM35.Name = "VtxM35";
             vtxM35.SetAttrs("ColorRed");
             FormulaData ost35 = (vtxP35 - vtxM35);
@@ -107,10 +106,10 @@ namespace VALLATRO.HK {
             ost35.SetAttrs("Colorstick");
             FormulaData trSum40 = SUM(ATR(1), 104);
             trSum40.Name = "trSum40";
-            FormulaData vtxP40 = IF((trSum40 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 104)) / trSum40;
+            FormulaData vtxP40 = IF((trSum40 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 104) / trSum40);
             vtxP40.Name = "VtxP40";
             vtxP40.SetAttrs("ColorGreen");
-            FormulaData vtxM40 = IF((trSum40 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 104)) / trSum40;
+            FormulaData vtxM40 = IF((trSum40 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 104) / trSum40);
             vtxM40.Name = "VtxM40";
             vtxM40.SetAttrs("ColorRed");
             FormulaData ost40 = (vtxP40 - vtxM40);
@@ -118,10 +117,10 @@ namespace VALLATRO.HK {
             ost40.SetAttrs("Colorstick");
             FormulaData trSum45 = SUM(ATR(1), 117);
             trSum45.Name = "trSum45";
-            FormulaData vtxP45 = IF((trSum45 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 117)) / trSum45;
+            FormulaData vtxP45 = IF((trSum45 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 117) / trSum45);
             vtxP45.Name = "VtxP45";
             vtxP45.SetAttrs("ColorGreen");
-            FormulaData vtxM45 = IF((trSum45 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 117)) / trSum45;
+            FormulaData vtxM45 = IF((trSum45 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 117) / trSum45);
             vtxM45.Name = "VtxM45";
             vtxM45.SetAttrs("ColorRed");
             FormulaData ost45 = (vtxP45 - vtxM45);
@@ -129,10 +128,10 @@ namespace VALLATRO.HK {
             ost45.SetAttrs("Colorstick");
             FormulaData trSum50 = SUM(ATR(1), 130);
             trSum50.Name = "trSum50";
-            FormulaData vtxP50 = IF((trSum50 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 130)) / trSum50;
+            FormulaData vtxP50 = IF((trSum50 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 130) / trSum50);
             vtxP50.Name = "VtxP50";
             vtxP50.SetAttrs("ColorGreen");
-            FormulaData vtxM50 = IF((trSum50 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 130)) / trSum50;
+            FormulaData vtxM50 = IF((trSum50 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 130) / trSum50);
             vtxM50.Name = "VtxM50";
             vtxM50.SetAttrs("ColorRed");
             FormulaData ost50 = (vtxP50 - vtxM50);

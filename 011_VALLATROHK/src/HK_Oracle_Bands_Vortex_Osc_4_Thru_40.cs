@@ -26,12 +26,12 @@ namespace VALLATRO.HK
             // The upward movement is the distance from this bar's high to the previous bar's low,
             // summed over the same 4 bars and divided by the summed true range. REF(LOW,1) reaches
             // one bar back, so the first bar of the series has no prior bar to use.
-            FormulaData F15 = IF(AcTr == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),4))/AcTr;
+            FormulaData F15 = IF(AcTr == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),4)/AcTr);
             F15.Name = "VtxP5";
             F15.SetAttrs("ColorGreen");
             // The downward movement mirrors the upward one: this bar's low against the previous
             // bar's high, over the same window and divisor.
-            FormulaData G15 = IF(AcTr == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),4))/AcTr;
+            FormulaData G15 = IF(AcTr == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),4)/AcTr);
             G15.Name = "VtxM5";
             G15.SetAttrs("ColorRed");
             // A positive difference means upward movement outweighs downward movement over the
@@ -41,10 +41,10 @@ namespace VALLATRO.HK
             H15.SetAttrs("Colorstick");
             FormulaData AcTrSh = SUM(ATR(1),8);
             AcTrSh.Name = "trSum10";
-            FormulaData F19 = IF(AcTrSh == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),8))/AcTrSh;
+            FormulaData F19 = IF(AcTrSh == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),8)/AcTrSh);
             F19.Name = "VtxP10";
             F19.SetAttrs("ColorGreen");
-            FormulaData G19 = IF(AcTrSh == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),8))/AcTrSh;
+            FormulaData G19 = IF(AcTrSh == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),8)/AcTrSh);
             G19.Name = "VtxM10";
             G19.SetAttrs("ColorRed");
             FormulaData H19 = (F19)-(G19);
@@ -52,10 +52,10 @@ namespace VALLATRO.HK
             H19.SetAttrs("Colorstick");
             FormulaData AcTrSe = SUM(ATR(1),12);
             AcTrSe.Name = "trSum15";
-            FormulaData F23 = IF(AcTrSe == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),12))/AcTrSe;
+            FormulaData F23 = IF(AcTrSe == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),12)/AcTrSe);
             F23.Name = "VtxP15";
             F23.SetAttrs("ColorGreen");
-            FormulaData G23 = IF(AcTrSe == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),12))/AcTrSe;
+            FormulaData G23 = IF(AcTrSe == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),12)/AcTrSe);
             G23.Name = "VtxM15";
             G23.SetAttrs("ColorRed");
             FormulaData H23 = (F23)-(G23);
@@ -63,10 +63,10 @@ namespace VALLATRO.HK
             H23.SetAttrs("Colorstick");
             FormulaData AcTrTw = SUM(ATR(1),16);
             AcTrTw.Name = "trSum20";
-            FormulaData F27 = IF(AcTrTw == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),16))/AcTrTw;
+            FormulaData F27 = IF(AcTrTw == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),16)/AcTrTw);
             F27.Name = "VtxP20";
             F27.SetAttrs("ColorGreen");
-            FormulaData G27 = IF(AcTrTw == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),16))/AcTrTw;
+            FormulaData G27 = IF(AcTrTw == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),16)/AcTrTw);
             G27.Name = "VtxM20";
             G27.SetAttrs("ColorRed");
             FormulaData H27 = (F27)-(G27);
@@ -74,10 +74,10 @@ namespace VALLATRO.HK
             H27.SetAttrs("Colorstick");
             FormulaData AcTrTwFive = SUM(ATR(1),20);
             AcTrTwFive.Name = "trSum25";
-            FormulaData F31 = IF(AcTrTwFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),20))/AcTrTwFive;
+            FormulaData F31 = IF(AcTrTwFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),20)/AcTrTwFive);
             F31.Name = "VtxP25";
             F31.SetAttrs("ColorGreen");
-            FormulaData G31 = IF(AcTrTwFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),20))/AcTrTwFive;
+            FormulaData G31 = IF(AcTrTwFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),20)/AcTrTwFive);
             G31.Name = "VtxM25";
             G31.SetAttrs("ColorRed");
             FormulaData H31 = (F31)-(G31);
@@ -85,10 +85,10 @@ namespace VALLATRO.HK
             H31.SetAttrs("Colorstick");
             FormulaData AcTrTwTh = SUM(ATR(1),24);
             AcTrTwTh.Name = "trSum30";
-            FormulaData F35 = IF(AcTrTwTh == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),24))/AcTrTwTh;
+            FormulaData F35 = IF(AcTrTwTh == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),24)/AcTrTwTh);
             F35.Name = "VtxP30";
             F35.SetAttrs("ColorGreen");
-            FormulaData G35 = IF(AcTrTwTh == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),24))/AcTrTwTh;
+            FormulaData G35 = IF(AcTrTwTh == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),24)/AcTrTwTh);
             G35.Name = "VtxM30";
             G35.SetAttrs("ColorRed");
             FormulaData H35 = (F35)-(G35);
@@ -96,10 +96,10 @@ namespace VALLATRO.HK
             H35.SetAttrs("Colorstick");
             FormulaData AcTrThFive = SUM(ATR(1),28);
             AcTrThFive.Name = "trSum35";
-            FormulaData F39 = IF(AcTrThFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),28))/AcTrThFive;
+            FormulaData F39 = IF(AcTrThFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),28)/AcTrThFive);
             F39.Name = "VtxP35";
             F39.SetAttrs("ColorGreen");
-            FormulaData G39 = IF(AcTrThFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),28))/AcTrThFive;
+            FormulaData G39 = IF(AcTrThFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),28)/AcTrThFive);
             G39.Name = "VtxM35";
             G39.SetAttrs("ColorRed");
             FormulaData H39 = (F39)-(G39);
@@ -107,10 +107,10 @@ namespace VALLATRO.HK
             H39.SetAttrs("Colorstick");
             FormulaData AcTrFo = SUM(ATR(1),32);
             AcTrFo.Name = "trSum40";
-            FormulaData F43 = IF(AcTrFo == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),32))/AcTrFo;
+            FormulaData F43 = IF(AcTrFo == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),32)/AcTrFo);
             F43.Name = "VtxP40";
             F43.SetAttrs("ColorGreen");
-            FormulaData G43 = IF(AcTrFo == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),32))/AcTrFo;
+            FormulaData G43 = IF(AcTrFo == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),32)/AcTrFo);
             G43.Name = "VtxM40";
             G43.SetAttrs("ColorRed");
             FormulaData H43 = (F43)-(G43);
@@ -118,10 +118,10 @@ namespace VALLATRO.HK
             H43.SetAttrs("Colorstick");
             FormulaData AcTrFoFive = SUM(ATR(1),36);
             AcTrFoFive.Name = "trSum45";
-            FormulaData F47 = IF(AcTrFoFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),36))/AcTrFoFive;
+            FormulaData F47 = IF(AcTrFoFive == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),36)/AcTrFoFive);
             F47.Name = "VtxP45";
             F47.SetAttrs("ColorGreen");
-            FormulaData G47 = IF(AcTrFoFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),36))/AcTrFoFive;
+            FormulaData G47 = IF(AcTrFoFive == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),36)/AcTrFoFive);
             G47.Name = "VtxM45";
             G47.SetAttrs("ColorRed");
             FormulaData H47 = (F47)-(G47);
@@ -129,10 +129,10 @@ namespace VALLATRO.HK
             H47.SetAttrs("Colorstick");
             FormulaData AcTrFi = SUM(ATR(1),40);
             AcTrFi.Name = "trSum50";
-            FormulaData F51 = IF(AcTrFi == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),40))/AcTrFi;
+            FormulaData F51 = IF(AcTrFi == 0, 0, SUM(ABS((HIGH)-REF(LOW,1)),40)/AcTrFi);
             F51.Name = "VtxP50";
             F51.SetAttrs("ColorGreen");
-            FormulaData G51 = IF(AcTrFi == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),40))/AcTrFi;
+            FormulaData G51 = IF(AcTrFi == 0, 0, SUM(ABS((LOW)-REF(HIGH,1)),40)/AcTrFi);
             G51.Name = "VtxM50";
             G51.SetAttrs("ColorRed");
             FormulaData H51 = (F51)-(G51);

@@ -24,10 +24,10 @@ namespace VALLATRO.HK
 			// bars, "10" sums 8, and so on up to "50" summing 40. The window is always 0.8 times
 			// the suffix, matching the "4 Thru 40" in the class name. Each VtxP/VtxM pair uses the
 			// same window as its trSum, so the ratios compare like with like.
-			var VtxP5 = IF((trSum5 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 4)) / trSum5;
+			var VtxP5 = IF((trSum5 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 4) / trSum5);
 			VtxP5.Name = "VtxP5";
 			VtxP5.SetAttrs("ColorGreen");
-			var VtxM5 = IF((trSum5 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 4)) / trSum5;
+			var VtxM5 = IF((trSum5 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 4) / trSum5);
 			VtxM5.Name = "VtxM5";
 			VtxM5.SetAttrs("ColorRed");
 			// OST is only ever used through its sign in the A flags. Its size affects the plotted
@@ -37,10 +37,10 @@ namespace VALLATRO.HK
 			OST5.SetAttrs("Colorstick");
 			var trSum10 = SUM(ATR(1), 8);
 			trSum10.Name = "trSum10";
-			var VtxP10 = IF((trSum10 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 8)) / trSum10;
+			var VtxP10 = IF((trSum10 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 8) / trSum10);
 			VtxP10.Name = "VtxP10";
 			VtxP10.SetAttrs("ColorGreen");
-			var VtxM10 = IF((trSum10 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 8)) / trSum10;
+			var VtxM10 = IF((trSum10 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 8) / trSum10);
 			VtxM10.Name = "VtxM10";
 			VtxM10.SetAttrs("ColorRed");
 			var OST10 = VtxP10 - VtxM10;
@@ -48,10 +48,10 @@ namespace VALLATRO.HK
 			OST10.SetAttrs("Colorstick");
 			var trSum15 = SUM(ATR(1), 12);
 			trSum15.Name = "trSum15";
-			var VtxP15 = IF((trSum15 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 12)) / trSum15;
+			var VtxP15 = IF((trSum15 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 12) / trSum15);
 			VtxP15.Name = "VtxP15";
 			VtxP15.SetAttrs("ColorGreen");
-			var VtxM15 = IF((trSum15 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 12)) / trSum15;
+			var VtxM15 = IF((trSum15 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 12) / trSum15);
 			VtxM15.Name = "VtxM15";
 			VtxM15.SetAttrs("ColorRed");
 			var OST15 = VtxP15 - VtxM15;
@@ -59,10 +59,10 @@ namespace VALLATRO.HK
 			OST15.SetAttrs("Colorstick");
 			var trSum20 = SUM(ATR(1), 16);
 			trSum20.Name = "trSum20";
-			var VtxP20 = IF((trSum20 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 16)) / trSum20;
+			var VtxP20 = IF((trSum20 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 16) / trSum20);
 			VtxP20.Name = "VtxP20";
 			VtxP20.SetAttrs("ColorGreen");
-			var VtxM20 = IF((trSum20 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 16)) / trSum20;
+			var VtxM20 = IF((trSum20 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 16) / trSum20);
 			VtxM20.Name = "VtxM20";
 			VtxM20.SetAttrs("ColorRed");
 			var OST20 = VtxP20 - VtxM20;
@@ -70,10 +70,10 @@ namespace VALLATRO.HK
 			OST20.SetAttrs("Colorstick");
 			var trSum25 = SUM(ATR(1), 20);
 			trSum25.Name = "trSum25";
-			var VtxP25 = IF((trSum25 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 20)) / trSum25;
+			var VtxP25 = IF((trSum25 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 20) / trSum25);
 			VtxP25.Name = "VtxP25";
 			VtxP25.SetAttrs("ColorGreen");
-			var VtxM25 = IF((trSum25 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 20)) / trSum25;
+			var VtxM25 = IF((trSum25 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 20) / trSum25);
 			VtxM25.Name = "VtxM25";
 			VtxM25.SetAttrs("ColorRed");
 			var OST25 = VtxP25 - VtxM25;
@@ -81,10 +81,10 @@ namespace VALLATRO.HK
 			OST25.SetAttrs("Colorstick");
 			var trSum30 = SUM(ATR(1), 24);
 			trSum30.Name = "trSum30";
-			var VtxP30 = IF((trSum30 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 24)) / trSum30;
+			var VtxP30 = IF((trSum30 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 24) / trSum30);
 			VtxP30.Name = "VtxP30";
 			VtxP30.SetAttrs("ColorGreen");
-			var VtxM30 = IF((trSum30 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 24)) / trSum30;
+			var VtxM30 = IF((trSum30 == 0), 0, SUM(ABS((LOW - REF(HIGH, 1))), 24) / trSum30);
 			VtxM30.Name = "VtxM30";
 			VtxM30.SetAttrs("ColorRed");
 			var OST30 = VtxP30 - VtxM30;
@@ -92,10 +92,10 @@ namespace VALLATRO.HK
 			OST30.SetAttrs("Colorstick");
 			var trSum35 = SUM(ATR(1), 28);
 			trSum35.Name = "trSum35";
-			var VtxP35 = IF((trSum35 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 28)) / trSum35;
+			var VtxP35 = IF((trSum35 == 0), 0, SUM(ABS((HIGH - REF(LOW, 1))), 28) / trSum35);
 			VtxP35.Name = "VtxP35";
 			VtxP35.SetAttrs("ColorGreen");
-			var VtxM35 = IF((trSum35 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 28)) / trSum35;
+			var VtxM35 = IF((trSum35 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 28) / trSum35);
 			VtxM35.Name = "VtxM35";
 			VtxM35.SetAttrs("ColorRed");
 			var OST35 = VtxP35 - VtxM35;
@@ -103,10 +103,10 @@ namespace VALLATRO.HK
 			OST35.SetAttrs("Colorstick");
 			var trSum40 = SUM(ATR(1), 32);
 			trSum40.Name = "trSum40";
-			var VtxP40 = IF((trSum40 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 32)) / trSum40;
+			var VtxP40 = IF((trSum40 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 32) / trSum40);
 			VtxP40.Name = "VtxP40";
 			VtxP40.SetAttrs("ColorGreen");
-			var VtxM40 = IF((trSum40 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 32)) / trSum40;
+			var VtxM40 = IF((trSum40 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 32) / trSum40);
 			VtxM40.Name = "VtxM40";
 			VtxM40.SetAttrs("ColorRed");
 			var OST40 = VtxP40 - VtxM40;
@@ -114,10 +114,10 @@ namespace VALLATRO.HK
 			OST40.SetAttrs("Colorstick");
 			var trSum45 = SUM(ATR(1), 36);
 			trSum45.Name = "trSum45";
-			var VtxP45 = IF((trSum45 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 36)) / trSum45;
+			var VtxP45 = IF((trSum45 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 36) / trSum45);
 			VtxP45.Name = "VtxP45";
 			VtxP45.SetAttrs("ColorGreen");
-			var VtxM45 = IF((trSum45 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 36)) / trSum45;
+			var VtxM45 = IF((trSum45 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 36) / trSum45);
 			VtxM45.Name = "VtxM45";
 			VtxM45.SetAttrs("ColorRed");
 			var OST45 = VtxP45 - VtxM45;
@@ -125,10 +125,10 @@ namespace VALLATRO.HK
 			OST45.SetAttrs("Colorstick");
 			var trSum50 = SUM(ATR(1), 40);
 			trSum50.Name = "trSum50";
-			var VtxP50 = IF((trSum50 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 40)) / trSum50;
+			var VtxP50 = IF((trSum50 == 0), 0, SUM(ABS((HIGH -  REF(LOW, 1))), 40) / trSum50);
 			VtxP50.Name = "VtxP50";
 			VtxP50.SetAttrs("ColorGreen");
-			var VtxM50 = IF((trSum50 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 40)) / trSum50;
+			var VtxM50 = IF((trSum50 == 0), 0, SUM(ABS((LOW -  REF(HIGH, 1))), 40) / trSum50);
 			VtxM50.Name = "VtxM50";
 			VtxM50.SetAttrs("ColorRed");
 			var OST50 = VtxP50 - VtxM50;

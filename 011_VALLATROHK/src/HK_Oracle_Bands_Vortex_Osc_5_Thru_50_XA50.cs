@@ -27,12 +27,12 @@ namespace VALLATRO.HK
            trSum5.Name = "trSum5";
            // Upward movement is |high - previous bar's low| summed over 5 bars, taken relative to
            // the summed range; the IF zeroes the numerator when that range sum is 0.
-           FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 5)) / trSum5;
+           FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 5) / trSum5);
            VtxP5.Name = "VtxP5";
            VtxP5.SetAttrs("ColorGreen");
            // Downward movement mirrors line 27 using |low - previous bar's high|, with the same
            // divisor, so the two lines are directly comparable.
-           FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 5)) / trSum5;
+           FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 5) / trSum5);
            VtxM5.Name = "VtxM5";
            VtxM5.SetAttrs("ColorRed");
            // A positive value means upward movement outweighed downward movement over the window,
@@ -44,10 +44,10 @@ namespace VALLATRO.HK
            // edit to one block must be made in all ten to keep the score consistent.
            FormulaData trSum10 = SUM(this.ATR(1), 10);
            trSum10.Name = "trSum10";
-           FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 10)) / trSum10;
+           FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 10) / trSum10);
            VtxP10.Name = "VtxP10";
            VtxP10.SetAttrs("ColorGreen");
-           FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 10)) / trSum10;
+           FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 10) / trSum10);
            VtxM10.Name = "VtxM10";
            VtxM10.SetAttrs("ColorRed");
            FormulaData OST10 = VtxP10 - VtxM10;
@@ -55,10 +55,10 @@ namespace VALLATRO.HK
            OST10.SetAttrs("Colorstick");
            FormulaData trSum15 = SUM(this.ATR(1), 15);
            trSum15.Name = "trSum15";
-           FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 15)) / trSum15;
+           FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 15) / trSum15);
            VtxP15.Name = "VtxP15";
            VtxP15.SetAttrs("ColorGreen");
-           FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 15)) / trSum15;
+           FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 15) / trSum15);
            VtxM15.Name = "VtxM15";
            VtxM15.SetAttrs("ColorRed");
            FormulaData OST15 = VtxP15 - VtxM15;
@@ -66,10 +66,10 @@ namespace VALLATRO.HK
            OST15.SetAttrs("Colorstick");
            FormulaData trSum20 = SUM(this.ATR(1), 20);
            trSum20.Name = "trSum20";
-           FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 20)) / trSum20;
+           FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 20) / trSum20);
            VtxP20.Name = "VtxP20";
            VtxP20.SetAttrs("ColorGreen");
-           FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 20)) / trSum20;
+           FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 20) / trSum20);
            VtxM20.Name = "VtxM20";
            VtxM20.SetAttrs("ColorRed");
            FormulaData OST20 = VtxP20 - VtxM20;
@@ -77,10 +77,10 @@ namespace VALLATRO.HK
            OST20.SetAttrs("Colorstick");
            FormulaData trSum25 = SUM(this.ATR(1), 25);
            trSum25.Name = "trSum25";
-           FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 25)) / trSum25;
+           FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 25) / trSum25);
            VtxP25.Name = "VtxP25";
            VtxP25.SetAttrs("ColorGreen");
-           FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 25)) / trSum25;
+           FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 25) / trSum25);
            VtxM25.Name = "VtxM25";
            VtxM25.SetAttrs("ColorRed");
            FormulaData OST25 = VtxP25 - VtxM25;
@@ -88,10 +88,10 @@ namespace VALLATRO.HK
            OST25.SetAttrs("Colorstick");
            FormulaData trSum30 = SUM(this.ATR(1), 30);
            trSum30.Name = "trSum30";
-           FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 30)) / trSum30;
+           FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 30) / trSum30);
            VtxP30.Name = "VtxP30";
            VtxP30.SetAttrs("ColorGreen");
-           FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 30)) / trSum30;
+           FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 30) / trSum30);
            VtxM30.Name = "VtxM30";
            VtxM30.SetAttrs("ColorRed");
            FormulaData OST30 = VtxP30 - VtxM30;
@@ -99,10 +99,10 @@ namespace VALLATRO.HK
            OST30.SetAttrs("Colorstick");
            FormulaData trSum35 = SUM(this.ATR(1), 35);
            trSum35.Name = "trSum35";
-           FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 35)) / trSum35;
+           FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 35) / trSum35);
            VtxP35.Name = "VtxP35";
            VtxP35.SetAttrs("ColorGreen");
-           FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 35)) / trSum35;
+           FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 35) / trSum35);
            VtxM35.Name = "VtxM35";
            VtxM35.SetAttrs("ColorRed");
            FormulaData OST35 = VtxP35 - VtxM35;
@@ -110,10 +110,10 @@ namespace VALLATRO.HK
            OST35.SetAttrs("Colorstick");
            FormulaData trSum40 = SUM(this.ATR(1), 40);
            trSum40.Name = "trSum40";
-           FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 40)) / trSum40;
+           FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 40) / trSum40);
            VtxP40.Name = "VtxP40";
            VtxP40.SetAttrs("ColorGreen");
-           FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 40)) / trSum40;
+           FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 40) / trSum40);
            VtxM40.Name = "VtxM40";
            VtxM40.SetAttrs("ColorRed");
            FormulaData OST40 = VtxP40 - VtxM40;
@@ -121,10 +121,10 @@ namespace VALLATRO.HK
            OST40.SetAttrs("Colorstick");
            FormulaData trSum45 = SUM(this.ATR(1), 45);
            trSum45.Name = "trSum45";
-           FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 45)) / trSum45;
+           FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 45) / trSum45);
            VtxP45.Name = "VtxP45";
            VtxP45.SetAttrs("ColorGreen");
-           FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 45)) / trSum45;
+           FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 45) / trSum45);
            VtxM45.Name = "VtxM45";
            VtxM45.SetAttrs("ColorRed");
            FormulaData OST45 = VtxP45 - VtxM45;
@@ -132,10 +132,10 @@ namespace VALLATRO.HK
            OST45.SetAttrs("Colorstick");
            FormulaData trSum50 = SUM(this.ATR(1), 50);
            trSum50.Name = "trSum50";
-           FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 50)) / trSum50;
+           FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(this.HIGH - REF(this.LOW, 1)), 50) / trSum50);
            VtxP50.Name = "VtxP50";
            VtxP50.SetAttrs("ColorGreen");
-           FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 50)) / trSum50;
+           FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(this.LOW - REF(this.HIGH, 1)), 50) / trSum50);
            VtxM50.Name = "VtxM50";
            VtxM50.SetAttrs("ColorRed");
            FormulaData OST50 = VtxP50 - VtxM50;

@@ -31,14 +31,14 @@ trSum5.Name = "trSum5";
  
   
 // VtxP5  
-FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6)) / trSum5; 
+FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6) / trSum5); 
 // REF(LOW, 1) reads the previous bar, so the plus and minus movement sums depend on at least one
 // earlier bar existing.
 VtxP5.Name = "VtxP5"; 
 VtxP5.SetAttrs("ColorGreen"); 
   
 // VtxM5  
-FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6)) / trSum5; 
+FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6) / trSum5); 
 VtxM5.Name = "VtxM5"; 
 VtxM5.SetAttrs("ColorRed"); 
  
@@ -57,12 +57,12 @@ trSum10.Name = "trSum10";
  
   
 // VtxP10  
-FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / trSum10; 
+FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12) / trSum10); 
 VtxP10.Name = "VtxP10"; 
 VtxP10.SetAttrs("ColorGreen"); 
   
 // VtxM10  
-FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / trSum10; 
+FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12) / trSum10); 
 VtxM10.Name = "VtxM10"; 
 VtxM10.SetAttrs("ColorRed"); 
  
@@ -79,12 +79,12 @@ trSum15.Name = "trSum15";
  
   
 // VtxP15  
-FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18)) / trSum15; 
+FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18) / trSum15); 
 VtxP15.Name = "VtxP15"; 
 VtxP15.SetAttrs("ColorGreen"); 
   
 // VtxM15  
-FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18)) / trSum15; 
+FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18) / trSum15); 
 VtxM15.Name = "VtxM15"; 
 VtxM15.SetAttrs("ColorRed"); 
  
@@ -101,12 +101,12 @@ trSum20.Name = "trSum20";
  
   
 // VtxP20  
-FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum20; 
+FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / trSum20); 
 VtxP20.Name = "VtxP20"; 
 VtxP20.SetAttrs("ColorGreen"); 
   
 // VtxM20  
-FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum20; 
+FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / trSum20); 
 VtxM20.Name = "VtxM20"; 
 VtxM20.SetAttrs("ColorRed"); 
  
@@ -123,12 +123,12 @@ trSum25.Name = "trSum25";
  
   
 // VtxP25  
-FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum25; 
+FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30) / trSum25); 
 VtxP25.Name = "VtxP25"; 
 VtxP25.SetAttrs("ColorGreen"); 
   
 // VtxM25  
-FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum25; 
+FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30) / trSum25); 
 VtxM25.Name = "VtxM25"; 
 VtxM25.SetAttrs("ColorRed"); 
  
@@ -145,12 +145,12 @@ trSum30.Name = "trSum30";
  
   
 // VtxP30  
-FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum30; 
+FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / trSum30); 
 VtxP30.Name = "VtxP30"; 
 VtxP30.SetAttrs("ColorGreen"); 
   
 // VtxM30  
-FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum30; 
+FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / trSum30); 
 VtxM30.Name = "VtxM30"; 
 VtxM30.SetAttrs("ColorRed"); 
  
@@ -167,12 +167,12 @@ trSum35.Name = "trSum35";
  
   
 // VtxP35  
-FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42)) / trSum35; 
+FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42) / trSum35); 
 VtxP35.Name = "VtxP35"; 
 VtxP35.SetAttrs("ColorGreen"); 
   
 // VtxM35  
-FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42)) / trSum35; 
+FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42) / trSum35); 
 VtxM35.Name = "VtxM35"; 
 VtxM35.SetAttrs("ColorRed"); 
  
@@ -189,12 +189,12 @@ trSum40.Name = "trSum40";
  
   
 // VtxP40  
-FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum40; 
+FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / trSum40); 
 VtxP40.Name = "VtxP40"; 
 VtxP40.SetAttrs("ColorGreen"); 
   
 // VtxM40  
-FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum40; 
+FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / trSum40); 
 VtxM40.Name = "VtxM40"; 
 VtxM40.SetAttrs("ColorRed"); 
  
@@ -211,12 +211,12 @@ trSum45.Name = "trSum45";
  
   
 // VtxP45  
-FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54)) / trSum45; 
+FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54) / trSum45); 
 VtxP45.Name = "VtxP45"; 
 VtxP45.SetAttrs("ColorGreen"); 
   
 // VtxM45  
-FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54)) / trSum45; 
+FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54) / trSum45); 
 VtxM45.Name = "VtxM45"; 
 VtxM45.SetAttrs("ColorRed"); 
  
@@ -233,12 +233,12 @@ trSum50.Name = "trSum50";
  
   
 // VtxP50  
-FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum50; 
+FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum50); 
 VtxP50.Name = "VtxP50"; 
 VtxP50.SetAttrs("ColorGreen"); 
   
 // VtxM50  
-FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum50; 
+FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum50); 
 VtxM50.Name = "VtxM50"; 
 VtxM50.SetAttrs("ColorRed"); 
  

@@ -30,15 +30,14 @@ namespace VALLATRO.HK
             trSum5.Name = "trSum5";
 
             // SUM of ATR(1) over 6 bars is the true-range sum that scales both vortex legs; when
-            // it is zero the IF puts 0 in the numerator, but the division by trSum5 still runs
-            // outside the IF.
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6)) / trSum5;
+            // it is zero the IF gives 0, the division by trSum5 included.
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 6) / trSum5);
             VtxP5.Name = "VtxP5";
             VtxP5.SetAttrs("ColorGreen");
 
             // The downward leg uses today's low against yesterday's high; swapping the REF sides
             // would mirror the oscillator.
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6)) / trSum5;
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 6) / trSum5);
             VtxM5.Name = "VtxM5";
             VtxM5.SetAttrs("ColorRed");
 
@@ -54,11 +53,11 @@ namespace VALLATRO.HK
             FormulaData trSum10 = SUM(ATR(1), 12);
             trSum10.Name = "trSum10";
 
-            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12)) / trSum10;
+            FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 12) / trSum10);
             VtxP10.Name = "VtxP10";
             VtxP10.SetAttrs("ColorGreen");
 
-            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12)) / trSum10;
+            FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 12) / trSum10);
             VtxM10.Name = "VtxM10";
             VtxM10.SetAttrs("ColorRed");
 
@@ -72,11 +71,11 @@ namespace VALLATRO.HK
             FormulaData trSum15 = SUM(ATR(1), 18);
             trSum15.Name = "trSum15";
 
-            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18)) / trSum15;
+            FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18) / trSum15);
             VtxP15.Name = "VtxP15";
             VtxP15.SetAttrs("ColorGreen");
 
-            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18)) / trSum15;
+            FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18) / trSum15);
             VtxM15.Name = "VtxM15";
             VtxM15.SetAttrs("ColorRed");
 
@@ -90,11 +89,11 @@ namespace VALLATRO.HK
             FormulaData trSum20 = SUM(ATR(1), 24);
             trSum20.Name = "trSum20";
 
-            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum20;
+            FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / trSum20);
             VtxP20.Name = "VtxP20";
             VtxP20.SetAttrs("ColorGreen");
 
-            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum20;
+            FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / trSum20);
             VtxM20.Name = "VtxM20";
             VtxM20.SetAttrs("ColorRed");
 
@@ -108,11 +107,11 @@ namespace VALLATRO.HK
             FormulaData trSum25 = SUM(ATR(1), 30);
             trSum25.Name = "trSum25";
 
-            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30)) / trSum25;
+            FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 30) / trSum25);
             VtxP25.Name = "VtxP25";
             VtxP25.SetAttrs("ColorGreen");
 
-            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30)) / trSum25;
+            FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 30) / trSum25);
             VtxM25.Name = "VtxM25";
             VtxM25.SetAttrs("ColorRed");
 
@@ -126,11 +125,11 @@ namespace VALLATRO.HK
             FormulaData trSum30 = SUM(ATR(1), 36);
             trSum30.Name = "trSum30";
 
-            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum30;
+            FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / trSum30);
             VtxP30.Name = "VtxP30";
             VtxP30.SetAttrs("ColorGreen");
 
-            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum30;
+            FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / trSum30);
             VtxM30.Name = "VtxM30";
             VtxM30.SetAttrs("ColorRed");
 
@@ -144,11 +143,11 @@ namespace VALLATRO.HK
             FormulaData trSum35 = SUM(ATR(1), 42);
             trSum35.Name = "trSum35";
 
-            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42)) / trSum35;
+            FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42) / trSum35);
             VtxP35.Name = "VtxP35";
             VtxP35.SetAttrs("ColorGreen");
 
-            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42)) / trSum35;
+            FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42) / trSum35);
             VtxM35.Name = "VtxM35";
             VtxM35.SetAttrs("ColorRed");
 
@@ -162,11 +161,11 @@ namespace VALLATRO.HK
             FormulaData trSum40 = SUM(ATR(1), 48);
             trSum40.Name = "trSum40";
 
-            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum40;
+            FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / trSum40);
             VtxP40.Name = "VtxP40";
             VtxP40.SetAttrs("ColorGreen");
 
-            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum40;
+            FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / trSum40);
             VtxM40.Name = "VtxM40";
             VtxM40.SetAttrs("ColorRed");
 
@@ -180,11 +179,11 @@ namespace VALLATRO.HK
             FormulaData trSum45 = SUM(ATR(1), 54);
             trSum45.Name = "trSum45";
 
-            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54)) / trSum45;
+            FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54) / trSum45);
             VtxP45.Name = "VtxP45";
             VtxP45.SetAttrs("ColorGreen");
 
-            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54)) / trSum45;
+            FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54) / trSum45);
             VtxM45.Name = "VtxM45";
             VtxM45.SetAttrs("ColorRed");
 
@@ -198,11 +197,11 @@ namespace VALLATRO.HK
             FormulaData trSum50 = SUM(ATR(1), 60);
             trSum50.Name = "trSum50";
 
-            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60)) / trSum50;
+            FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 60) / trSum50);
             VtxP50.Name = "VtxP50";
             VtxP50.SetAttrs("ColorGreen");
 
-            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60)) / trSum50;
+            FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 60) / trSum50);
             VtxM50.Name = "VtxM50";
             VtxM50.SetAttrs("ColorRed");
 

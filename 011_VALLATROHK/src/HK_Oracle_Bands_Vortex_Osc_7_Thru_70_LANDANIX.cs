@@ -22,11 +22,11 @@ namespace VALLATRO.HK
             trSum5.Name = "trSum5";
             // Upward movement compares this bar's high with the previous bar's low. Both sides are
             // divided by the same trSum, so their difference keeps its sign.
-            var VtxP5 = IF( trSum5 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 7) ) / trSum5;
+            var VtxP5 = IF( trSum5 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 7)  / trSum5);
             VtxP5.Name = "VtxP5";
             VtxP5.SetAttrs("ColorGreen");
             // Downward movement is the mirror: this bar's low against the previous bar's high.
-            var VtxM5 = IF( trSum5 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 7) ) / trSum5;
+            var VtxM5 = IF( trSum5 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 7)  / trSum5);
             VtxM5.Name = "VtxM5";
             VtxM5.SetAttrs("ColorRed");
             // Positive means the 7-bar window leans upward. Only the sign is used below, so the
@@ -36,10 +36,10 @@ namespace VALLATRO.HK
             OST5.SetAttrs("Colorstick");
             var trSum10 = SUM(ATR(1), 14);
             trSum10.Name = "trSum10";
-            var VtxP10 = IF( trSum10 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 14) ) / trSum10;
+            var VtxP10 = IF( trSum10 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 14)  / trSum10);
             VtxP10.Name = "VtxP10";
             VtxP10.SetAttrs("ColorGreen");
-            var VtxM10 = IF( trSum10 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 14) ) / trSum10;
+            var VtxM10 = IF( trSum10 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 14)  / trSum10);
             VtxM10.Name = "VtxM10";
             VtxM10.SetAttrs("ColorRed");
             var OST10 = VtxP10 - VtxM10;
@@ -47,10 +47,10 @@ namespace VALLATRO.HK
             OST10.SetAttrs("Colorstick");
             var trSum15 = SUM(ATR(1), 21);
             trSum15.Name = "trSum15";
-            var VtxP15 = IF( trSum15 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 21) ) / trSum15;
+            var VtxP15 = IF( trSum15 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 21)  / trSum15);
             VtxP15.Name = "VtxP15";
             VtxP15.SetAttrs("ColorGreen");
-            var VtxM15 = IF( trSum15 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 21) ) / trSum15;
+            var VtxM15 = IF( trSum15 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 21)  / trSum15);
             VtxM15.Name = "VtxM15";
             VtxM15.SetAttrs("ColorRed");
             var OST15 = VtxP15 - VtxM15;
@@ -58,10 +58,10 @@ namespace VALLATRO.HK
             OST15.SetAttrs("Colorstick");
             var trSum20 = SUM(ATR(1), 28);
             trSum20.Name = "trSum20";
-            var VtxP20 = IF( trSum20 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 28) ) / trSum20;
+            var VtxP20 = IF( trSum20 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 28)  / trSum20);
             VtxP20.Name = "VtxP20";
             VtxP20.SetAttrs("ColorGreen");
-            var VtxM20 = IF( trSum20 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 28) ) / trSum20;
+            var VtxM20 = IF( trSum20 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 28)  / trSum20);
             VtxM20.Name = "VtxM20";
             VtxM20.SetAttrs("ColorRed");
             var OST20 = VtxP20 - VtxM20;
@@ -69,10 +69,10 @@ namespace VALLATRO.HK
             OST20.SetAttrs("Colorstick");
             var trSum25 = SUM(ATR(1), 35);
             trSum25.Name = "trSum25";
-            var VtxP25 = IF( trSum25 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 35) ) / trSum25;
+            var VtxP25 = IF( trSum25 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 35)  / trSum25);
             VtxP25.Name = "VtxP25";
             VtxP25.SetAttrs("ColorGreen");
-            var VtxM25 = IF( trSum25 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 35) ) / trSum25;
+            var VtxM25 = IF( trSum25 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 35)  / trSum25);
             VtxM25.Name = "VtxM25";
             VtxM25.SetAttrs("ColorRed");
             var OST25 = VtxP25 - VtxM25;
@@ -80,10 +80,10 @@ namespace VALLATRO.HK
             OST25.SetAttrs("Colorstick");
             var trSum30 = SUM(ATR(1), 42);
             trSum30.Name = "trSum30";
-            var VtxP30 = IF( trSum30 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 42) ) / trSum30;
+            var VtxP30 = IF( trSum30 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 42)  / trSum30);
             VtxP30.Name = "VtxP30";
             VtxP30.SetAttrs("ColorGreen");
-            var VtxM30 = IF( trSum30 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 42) ) / trSum30;
+            var VtxM30 = IF( trSum30 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 42)  / trSum30);
             VtxM30.Name = "VtxM30";
             VtxM30.SetAttrs("ColorRed");
             var OST30 = VtxP30 - VtxM30;
@@ -91,10 +91,10 @@ namespace VALLATRO.HK
             OST30.SetAttrs("Colorstick");
             var trSum35 = SUM(ATR(1), 49);
             trSum35.Name = "trSum35";
-            var VtxP35 = IF( trSum35 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 49) ) / trSum35;
+            var VtxP35 = IF( trSum35 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 49)  / trSum35);
             VtxP35.Name = "VtxP35";
             VtxP35.SetAttrs("ColorGreen");
-            var VtxM35 = IF( trSum35 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 49) ) / trSum35;
+            var VtxM35 = IF( trSum35 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 49)  / trSum35);
             VtxM35.Name = "VtxM35";
             VtxM35.SetAttrs("ColorRed");
             var OST35 = VtxP35 - VtxM35;
@@ -102,10 +102,10 @@ namespace VALLATRO.HK
             OST35.SetAttrs("Colorstick");
             var trSum40 = SUM(ATR(1), 56);
             trSum40.Name = "trSum40";
-            var VtxP40 = IF( trSum40 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 56) ) / trSum40;
+            var VtxP40 = IF( trSum40 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 56)  / trSum40);
             VtxP40.Name = "VtxP40";
             VtxP40.SetAttrs("ColorGreen");
-            var VtxM40 = IF( trSum40 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 56) ) / trSum40;
+            var VtxM40 = IF( trSum40 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 56)  / trSum40);
             VtxM40.Name = "VtxM40";
             VtxM40.SetAttrs("ColorRed");
             var OST40 = VtxP40 - VtxM40;
@@ -113,10 +113,10 @@ namespace VALLATRO.HK
             OST40.SetAttrs("Colorstick");
             var trSum45 = SUM(ATR(1), 63);
             trSum45.Name = "trSum45";
-            var VtxP45 = IF( trSum45 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 63) ) / trSum45;
+            var VtxP45 = IF( trSum45 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 63)  / trSum45);
             VtxP45.Name = "VtxP45";
             VtxP45.SetAttrs("ColorGreen");
-            var VtxM45 = IF( trSum45 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 63) ) / trSum45;
+            var VtxM45 = IF( trSum45 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 63)  / trSum45);
             VtxM45.Name = "VtxM45";
             VtxM45.SetAttrs("ColorRed");
             var OST45 = VtxP45 - VtxM45;
@@ -126,10 +126,10 @@ namespace VALLATRO.HK
             // rest on full windows.
             var trSum50 = SUM(ATR(1), 70);
             trSum50.Name = "trSum50";
-            var VtxP50 = IF( trSum50 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 70) ) / trSum50;
+            var VtxP50 = IF( trSum50 == 0 , 0 , SUM(ABS(HIGH - REF(LOW,  1 )), 70)  / trSum50);
             VtxP50.Name = "VtxP50";
             VtxP50.SetAttrs("ColorGreen");
-            var VtxM50 = IF( trSum50 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 70) ) / trSum50;
+            var VtxM50 = IF( trSum50 == 0 , 0 , SUM(ABS(LOW - REF(HIGH,  1 )), 70)  / trSum50);
             VtxM50.Name = "VtxM50";
             VtxM50.SetAttrs("ColorRed");
             var OST50 = VtxP50 - VtxM50;

@@ -29,11 +29,11 @@ namespace VALLATRO.HK
             trSum5.Name = "trSum5";
             // Plus movement is the distance from this bar's high to the prior bar's low, summed
             // over the same 7 bars and scaled by the true-range sum so lengths can be compared.
-            var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 7)) / trSum5;
+            var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 7) / trSum5);
             VtxP5.Name = "VtxP5";
             VtxP5.SetAttrs("ColorGreen");
             // Minus movement mirrors plus movement: this bar's low against the prior bar's high.
-            var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 7)) / trSum5;
+            var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 7) / trSum5);
             VtxM5.Name = "VtxM5";
             VtxM5.SetAttrs("ColorRed");
             // A positive value means upward movement outweighed downward movement over the window.
@@ -43,10 +43,10 @@ namespace VALLATRO.HK
 
             var trSum10 = SUM(ATR(1), 14);
             trSum10.Name = "trSum10";
-            var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 14)) / trSum10;
+            var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 14) / trSum10);
             VtxP10.Name = "VtxP10";
             VtxP10.SetAttrs("ColorGreen");
-            var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 14)) / trSum10;
+            var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 14) / trSum10);
             VtxM10.Name = "VtxM10";
             VtxM10.SetAttrs("ColorRed");
             var OST10 = VtxP10 - VtxM10;
@@ -55,10 +55,10 @@ namespace VALLATRO.HK
 
             var trSum15 = SUM(ATR(1), 21);
             trSum15.Name = "trSum15";
-            var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 21)) / trSum15;
+            var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 21) / trSum15);
             VtxP15.Name = "VtxP15";
             VtxP15.SetAttrs("ColorGreen");
-            var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 21)) / trSum15;
+            var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 21) / trSum15);
             VtxM15.Name = "VtxM15";
             VtxM15.SetAttrs("ColorRed");
             var OST15 = VtxP15 - VtxM15;
@@ -67,10 +67,10 @@ namespace VALLATRO.HK
 
             var trSum20 = SUM(ATR(1), 28);
             trSum20.Name = "trSum20";
-            var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28)) / trSum20;
+            var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 28) / trSum20);
             VtxP20.Name = "VtxP20";
             VtxP20.SetAttrs("ColorGreen");
-            var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28)) / trSum20;
+            var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 28) / trSum20);
             VtxM20.Name = "VtxM20";
             VtxM20.SetAttrs("ColorRed");
             var OST20 = VtxP20 - VtxM20;
@@ -79,10 +79,10 @@ namespace VALLATRO.HK
 
             var trSum25 = SUM(ATR(1), 35);
             trSum25.Name = "trSum25";
-            var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 35)) / trSum25;
+            var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 35) / trSum25);
             VtxP25.Name = "VtxP25";
             VtxP25.SetAttrs("ColorGreen");
-            var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 35)) / trSum25;
+            var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 35) / trSum25);
             VtxM25.Name = "VtxM25";
             VtxM25.SetAttrs("ColorRed");
             var OST25 = VtxP25 - VtxM25;
@@ -91,10 +91,10 @@ namespace VALLATRO.HK
 
             var trSum30 = SUM(ATR(1), 42);
             trSum30.Name = "trSum30";
-            var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42)) / trSum30;
+            var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 42) / trSum30);
             VtxP30.Name = "VtxP30";
             VtxP30.SetAttrs("ColorGreen");
-            var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42)) / trSum30;
+            var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 42) / trSum30);
             VtxM30.Name = "VtxM30";
             VtxM30.SetAttrs("ColorRed");
             var OST30 = VtxP30 - VtxM30;
@@ -103,10 +103,10 @@ namespace VALLATRO.HK
 
             var trSum35 = SUM(ATR(1), 49);
             trSum35.Name = "trSum35";
-            var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 49)) / trSum35;
+            var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 49) / trSum35);
             VtxP35.Name = "VtxP35";
             VtxP35.SetAttrs("ColorGreen");
-            var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 49)) / trSum35;
+            var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 49) / trSum35);
             VtxM35.Name = "VtxM35";
             VtxM35.SetAttrs("ColorRed");
             var OST35 = VtxP35 - VtxM35;
@@ -115,10 +115,10 @@ namespace VALLATRO.HK
 
             var trSum40 = SUM(ATR(1), 56);
             trSum40.Name = "trSum40";
-            var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56)) / trSum40;
+            var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56) / trSum40);
             VtxP40.Name = "VtxP40";
             VtxP40.SetAttrs("ColorGreen");
-            var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56)) / trSum40;
+            var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56) / trSum40);
             VtxM40.Name = "VtxM40";
             VtxM40.SetAttrs("ColorRed");
             var OST40 = VtxP40 - VtxM40;
@@ -127,10 +127,10 @@ namespace VALLATRO.HK
 
             var trSum45 = SUM(ATR(1), 63);
             trSum45.Name = "trSum45";
-            var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 63)) / trSum45;
+            var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 63) / trSum45);
             VtxP45.Name = "VtxP45";
             VtxP45.SetAttrs("ColorGreen");
-            var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 63)) / trSum45;
+            var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 63) / trSum45);
             VtxM45.Name = "VtxM45";
             VtxM45.SetAttrs("ColorRed");
             var OST45 = VtxP45 - VtxM45;
@@ -139,10 +139,10 @@ namespace VALLATRO.HK
 
             var trSum50 = SUM(ATR(1), 70);
             trSum50.Name = "trSum50";
-            var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70)) / trSum50;
+            var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 70) / trSum50);
             VtxP50.Name = "VtxP50";
             VtxP50.SetAttrs("ColorGreen");
-            var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70)) / trSum50;
+            var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 70) / trSum50);
             VtxM50.Name = "VtxM50";
             VtxM50.SetAttrs("ColorRed");
             var OST50 = VtxP50 - VtxM50;

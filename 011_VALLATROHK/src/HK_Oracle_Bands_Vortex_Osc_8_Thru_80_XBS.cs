@@ -38,10 +38,10 @@ namespace VALLATRO.HK
 			var trSum5 = SUM(ATR(1), 8); trSum5.Name = "trSum5";
 
 			//VtxP5:=if(trSum5==0,0,sum(abs(HIGH-Ref(LOW,-1)),8))/trSum5;
-			var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8)) / trSum5; VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
+			var VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 8) / trSum5); VtxP5.Name = "VtxP5"; VtxP5.SetAttrs("ColorGreen");
 
 			//VtxM5:=if(trSum5==0,0,sum(abs(LOW-Ref(HIGH,-1)),8))/trSum5;
-			var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8)) / trSum5; VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
+			var VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 8) / trSum5); VtxM5.Name = "VtxM5"; VtxM5.SetAttrs("ColorRed");
 
 			//OST5:=VtxP5-VtxM5;
 			var OST5 = VtxP5 - VtxM5; OST5.Name = "OST5"; OST5.SetAttrs("Colorstick");
@@ -49,10 +49,10 @@ namespace VALLATRO.HK
 			var trSum10 = SUM(ATR(1), 16); trSum10.Name = "trSum10";
 
 			//VtxP10:=if(trSum10==0,0,sum(abs(HIGH-Ref(LOW,-1)),16))/trSum10;
-			var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16)) / trSum10; VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
+			var VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 16) / trSum10); VtxP10.Name = "VtxP10"; VtxP10.SetAttrs("ColorGreen");
 
 			//VtxM10:=if(trSum10==0,0,sum(abs(LOW-Ref(HIGH,-1)),16))/trSum10;
-			var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16)) / trSum10; VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
+			var VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 16) / trSum10); VtxM10.Name = "VtxM10"; VtxM10.SetAttrs("ColorRed");
 
 			//OST10:=VtxP10-VtxM10;
 			var OST10 = VtxP10 - VtxM10; OST10.Name = "OST10"; OST10.SetAttrs("Colorstick");
@@ -61,10 +61,10 @@ namespace VALLATRO.HK
 			var trSum15 = SUM(ATR(1), 24); trSum15.Name = "trSum15";
 
 			//VtxP15:=if(trSum15==0,0,sum(abs(HIGH-Ref(LOW,-1)),24))/trSum15;
-			var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24)) / trSum15; VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
+			var VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 24) / trSum15); VtxP15.Name = "VtxP15"; VtxP15.SetAttrs("ColorGreen");
 
 			//VtxM15:=if(trSum15==0,0,sum(abs(LOW-Ref(HIGH,-1)),24))/trSum15;
-			var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24)) / trSum15; VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
+			var VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 24) / trSum15); VtxM15.Name = "VtxM15"; VtxM15.SetAttrs("ColorRed");
 
 			//OST15:=VtxP15-VtxM15;
 			var OST15 = VtxP15 - VtxM15; OST15.Name = "OST15"; OST15.SetAttrs("Colorstick");
@@ -73,10 +73,10 @@ namespace VALLATRO.HK
 			var trSum20 = SUM(ATR(1), 32); trSum20.Name = "trSum20";
 
 			//VtxP20:=if(trSum20==0,0,sum(abs(HIGH-Ref(LOW,-1)),32))/trSum20;
-			var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32)) / trSum20; VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
+			var VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 32) / trSum20); VtxP20.Name = "VtxP20"; VtxP20.SetAttrs("ColorGreen");
 
 			//VtxM20:=if(trSum20==0,0,sum(abs(LOW-Ref(HIGH,-1)),32))/trSum20;
-			var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32)) / trSum20; VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
+			var VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 32) / trSum20); VtxM20.Name = "VtxM20"; VtxM20.SetAttrs("ColorRed");
 
 			//OST20:=VtxP20-VtxM20;
 			var OST20 = VtxP20 - VtxM20; OST20.Name = "OST20"; OST20.SetAttrs("Colorstick");
@@ -85,10 +85,10 @@ namespace VALLATRO.HK
 			var trSum25 = SUM(ATR(1), 40); trSum25.Name = "trSum25";
 
 			//VtxP25:=if(trSum25==0,0,sum(abs(HIGH-Ref(LOW,-1)),40))/trSum25;
-			var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40)) / trSum25; VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
+			var VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 40) / trSum25); VtxP25.Name = "VtxP25"; VtxP25.SetAttrs("ColorGreen");
 
 			//VtxM25:=if(trSum25==0,0,sum(abs(LOW-Ref(HIGH,-1)),40))/trSum25;
-			var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40)) / trSum25; VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
+			var VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 40) / trSum25); VtxM25.Name = "VtxM25"; VtxM25.SetAttrs("ColorRed");
 
 			//OST25:=VtxP25-VtxM25;
 			var OST25 = VtxP25 - VtxM25; OST25.Name = "OST25"; OST25.SetAttrs("Colorstick");
@@ -97,10 +97,10 @@ namespace VALLATRO.HK
 			var trSum30 = SUM(ATR(1), 48); trSum30.Name = "trSum30";
 
 			//VtxP30:=if(trSum30==0,0,sum(abs(HIGH-Ref(LOW,-1)),48))/trSum30;
-			var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48)) / trSum30; VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
+			var VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 48) / trSum30); VtxP30.Name = "VtxP30"; VtxP30.SetAttrs("ColorGreen");
 
 			//VtxM30:=if(trSum30==0,0,sum(abs(LOW-Ref(HIGH,-1)),48))/trSum30;
-			var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48)) / trSum30; VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
+			var VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 48) / trSum30); VtxM30.Name = "VtxM30"; VtxM30.SetAttrs("ColorRed");
 
 			//OST30:=VtxP30-VtxM30;
 			var OST30 = VtxP30 - VtxM30; OST30.Name = "OST30"; OST30.SetAttrs("Colorstick");
@@ -109,10 +109,10 @@ namespace VALLATRO.HK
 			var trSum35 = SUM(ATR(1), 56); trSum35.Name = "trSum35";
 
 			//VtxP35:=if(trSum35==0,0,sum(abs(HIGH-Ref(LOW,-1)),56))/trSum35;
-			var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56)) / trSum35; VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
+			var VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 56) / trSum35); VtxP35.Name = "VtxP35"; VtxP35.SetAttrs("ColorGreen");
 
 			//VtxM35:=if(trSum35==0,0,sum(abs(LOW-Ref(HIGH,-1)),56))/trSum35;
-			var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56)) / trSum35; VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
+			var VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 56) / trSum35); VtxM35.Name = "VtxM35"; VtxM35.SetAttrs("ColorRed");
 
 			//OST35:=VtxP35-VtxM35;
 			var OST35 = VtxP35 - VtxM35; OST35.Name = "OST35"; OST35.SetAttrs("Colorstick");
@@ -121,10 +121,10 @@ namespace VALLATRO.HK
 			var trSum40 = SUM(ATR(1), 64); trSum40.Name = "trSum40";
 
 			//VtxP40:=if(trSum40==0,0,sum(abs(HIGH-Ref(LOW,-1)),64))/trSum40;
-			var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64)) / trSum40; VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
+			var VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 64) / trSum40); VtxP40.Name = "VtxP40"; VtxP40.SetAttrs("ColorGreen");
 
 			//VtxM40:=if(trSum40==0,0,sum(abs(LOW-Ref(HIGH,-1)),64))/trSum40;
-			var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64)) / trSum40; VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
+			var VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 64) / trSum40); VtxM40.Name = "VtxM40"; VtxM40.SetAttrs("ColorRed");
 
 			//OST40:=VtxP40-VtxM40;
 			var OST40 = VtxP40 - VtxM40; OST40.Name = "OST40"; OST40.SetAttrs("Colorstick");
@@ -133,10 +133,10 @@ namespace VALLATRO.HK
 			var trSum45 = SUM(ATR(1), 72); trSum45.Name = "trSum45";
 
 			//VtxP45:=if(trSum45==0,0,sum(abs(HIGH-Ref(LOW,-1)),72))/trSum45;
-			var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72)) / trSum45; VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
+			var VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72) / trSum45); VtxP45.Name = "VtxP45"; VtxP45.SetAttrs("ColorGreen");
 
 			//VtxM45:=if(trSum45==0,0,sum(abs(LOW-Ref(HIGH,-1)),72))/trSum45;
-			var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72)) / trSum45; VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
+			var VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72) / trSum45); VtxM45.Name = "VtxM45"; VtxM45.SetAttrs("ColorRed");
 
 			//OST45:=VtxP45-VtxM45;
 			var OST45 = VtxP45 - VtxM45; OST45.Name = "OST45"; OST45.SetAttrs("Colorstick");
@@ -144,10 +144,10 @@ namespace VALLATRO.HK
 			//trSum50:=sum(ATR(1),80);
 			var trSum50 = SUM(ATR(1), 80); trSum50.Name = "trSum50";
 			//VtxP50:=if(trSum50==0,0,sum(abs(HIGH-Ref(LOW,-1)),80))/trSum50;
-			var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80)) / trSum50; VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
+			var VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 80) / trSum50); VtxP50.Name = "VtxP50"; VtxP50.SetAttrs("ColorGreen");
 
 			//VtxM50:=if(trSum50==0,0,sum(abs(LOW-Ref(HIGH,-1)),80))/trSum50;
-			var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80)) / trSum50; VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
+			var VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 80) / trSum50); VtxM50.Name = "VtxM50"; VtxM50.SetAttrs("ColorRed");
 
 			//OST50:=VtxP50-VtxM50;
 			var OST50 = VtxP50 - VtxM50; OST50.Name = "OST50"; OST50.SetAttrs("Colorstick");

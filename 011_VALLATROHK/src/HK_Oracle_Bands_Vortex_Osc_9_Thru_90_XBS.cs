@@ -24,12 +24,11 @@ namespace VALLATRO.HK
 			// and each later block adds 9, ending at 90.
 			FormulaData trSum5 = SUM(ATR(1), 9);
 			trSum5.Name = "trSum5";
-			// The IF only zeroes the numerator; the division by trSum still happens afterwards, so
-			// a zero true-range sum is not kept out of the divisor by this guard.
-			FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 9)) / trSum5;
+			// The IF covers the division by trSum too, so a zero true-range sum gives 0.
+			FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 9) / trSum5);
 			VtxP5.Name = "VtxP5";
 			VtxP5.SetAttrs("ColorGreen");
-			FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 9)) / trSum5;
+			FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 9) / trSum5);
 			VtxM5.Name = "VtxM5";
 			VtxM5.SetAttrs("ColorRed");
 			// Positive when upward movement outweighs downward over the window, negative
@@ -40,10 +39,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum10 = SUM(ATR(1), 18);
 			trSum10.Name = "trSum10";
-			FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18)) / trSum10;
+			FormulaData VtxP10 = IF(trSum10 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 18) / trSum10);
 			VtxP10.Name = "VtxP10";
 			VtxP10.SetAttrs("ColorGreen");
-			FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18)) / trSum10;
+			FormulaData VtxM10 = IF(trSum10 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 18) / trSum10);
 			VtxM10.Name = "VtxM10";
 			VtxM10.SetAttrs("ColorRed");
 			FormulaData OST10 = VtxP10 - VtxM10;
@@ -52,10 +51,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum15 = SUM(ATR(1), 27);
 			trSum15.Name = "trSum15";
-			FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 27)) / trSum15;
+			FormulaData VtxP15 = IF(trSum15 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 27) / trSum15);
 			VtxP15.Name = "VtxP15";
 			VtxP15.SetAttrs("ColorGreen");
-			FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 27)) / trSum15;
+			FormulaData VtxM15 = IF(trSum15 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 27) / trSum15);
 			VtxM15.Name = "VtxM15";
 			VtxM15.SetAttrs("ColorRed");
 			FormulaData OST15 = VtxP15 - VtxM15;
@@ -64,10 +63,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum20 = SUM(ATR(1), 36);
 			trSum20.Name = "trSum20";
-			FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36)) / trSum20;
+			FormulaData VtxP20 = IF(trSum20 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 36) / trSum20);
 			VtxP20.Name = "VtxP20";
 			VtxP20.SetAttrs("ColorGreen");
-			FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36)) / trSum20;
+			FormulaData VtxM20 = IF(trSum20 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 36) / trSum20);
 			VtxM20.Name = "VtxM20";
 			VtxM20.SetAttrs("ColorRed");
 			FormulaData OST20 = VtxP20 - VtxM20;
@@ -76,10 +75,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum25 = SUM(ATR(1), 45);
 			trSum25.Name = "trSum25";
-			FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45)) / trSum25;
+			FormulaData VtxP25 = IF(trSum25 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 45) / trSum25);
 			VtxP25.Name = "VtxP25";
 			VtxP25.SetAttrs("ColorGreen");
-			FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45)) / trSum25;
+			FormulaData VtxM25 = IF(trSum25 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 45) / trSum25);
 			VtxM25.Name = "VtxM25";
 			VtxM25.SetAttrs("ColorRed");
 			FormulaData OST25 = VtxP25 - VtxM25;
@@ -88,10 +87,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum30 = SUM(ATR(1), 54);
 			trSum30.Name = "trSum30";
-			FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54)) / trSum30;
+			FormulaData VtxP30 = IF(trSum30 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 54) / trSum30);
 			VtxP30.Name = "VtxP30";
 			VtxP30.SetAttrs("ColorGreen");
-			FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54)) / trSum30;
+			FormulaData VtxM30 = IF(trSum30 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 54) / trSum30);
 			VtxM30.Name = "VtxM30";
 			VtxM30.SetAttrs("ColorRed");
 			FormulaData OST30 = VtxP30 - VtxM30;
@@ -100,10 +99,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum35 = SUM(ATR(1), 63);
 			trSum35.Name = "trSum35";
-			FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 63)) / trSum35;
+			FormulaData VtxP35 = IF(trSum35 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 63) / trSum35);
 			VtxP35.Name = "VtxP35";
 			VtxP35.SetAttrs("ColorGreen");
-			FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 63)) / trSum35;
+			FormulaData VtxM35 = IF(trSum35 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 63) / trSum35);
 			VtxM35.Name = "VtxM35";
 			VtxM35.SetAttrs("ColorRed");
 			FormulaData OST35 = VtxP35 - VtxM35;
@@ -112,10 +111,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum40 = SUM(ATR(1), 72);
 			trSum40.Name = "trSum40";
-			FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72)) / trSum40;
+			FormulaData VtxP40 = IF(trSum40 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 72) / trSum40);
 			VtxP40.Name = "VtxP40";
 			VtxP40.SetAttrs("ColorGreen");
-			FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72)) / trSum40;
+			FormulaData VtxM40 = IF(trSum40 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 72) / trSum40);
 			VtxM40.Name = "VtxM40";
 			VtxM40.SetAttrs("ColorRed");
 			FormulaData OST40 = VtxP40 - VtxM40;
@@ -124,10 +123,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum45 = SUM(ATR(1), 81);
 			trSum45.Name = "trSum45";
-			FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 81)) / trSum45;
+			FormulaData VtxP45 = IF(trSum45 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 81) / trSum45);
 			VtxP45.Name = "VtxP45";
 			VtxP45.SetAttrs("ColorGreen");
-			FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 81)) / trSum45;
+			FormulaData VtxM45 = IF(trSum45 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 81) / trSum45);
 			VtxM45.Name = "VtxM45";
 			VtxM45.SetAttrs("ColorRed");
 			FormulaData OST45 = VtxP45 - VtxM45;
@@ -136,10 +135,10 @@ namespace VALLATRO.HK
 
 			FormulaData trSum50 = SUM(ATR(1), 90);
 			trSum50.Name = "trSum50";
-			FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90)) / trSum50;
+			FormulaData VtxP50 = IF(trSum50 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), 90) / trSum50);
 			VtxP50.Name = "VtxP50";
 			VtxP50.SetAttrs("ColorGreen");
-			FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90)) / trSum50;
+			FormulaData VtxM50 = IF(trSum50 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), 90) / trSum50);
 			VtxM50.Name = "VtxM50";
 			VtxM50.SetAttrs("ColorRed");
 			FormulaData OST50 = VtxP50 - VtxM50;

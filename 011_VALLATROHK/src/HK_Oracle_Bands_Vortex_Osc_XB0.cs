@@ -23,12 +23,11 @@ namespace VALLATRO.HK
 			DataProvider = DP;
             FormulaData trSum = SUM(ATR(1), N);
             trSum.Name = "trSum";
-            // The zero check only affects the numerator; the division by trSum is still applied to
-            // the result.
-            FormulaData VtxP = IF(trSum == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N)) / trSum;
+            // The zero check covers the whole ratio, the division by trSum included.
+            FormulaData VtxP = IF(trSum == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N) / trSum);
             VtxP.Name = "VtxP";
             VtxP.SetAttrs("ColorGreen");
-            FormulaData VtxM = IF(trSum == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N)) / trSum;
+            FormulaData VtxM = IF(trSum == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N) / trSum);
             VtxM.Name = "VtxM";
             VtxM.SetAttrs("ColorRed");
             FormulaData OST = VtxP - VtxM;

@@ -23,10 +23,10 @@ namespace VALLATRO.HK
             // same N.
             FormulaData trSum = SUM(ATR(1), N);trSum.Name="trSum";
             // Each high is measured from the previous low, summed over N and divided by trSum.
-            FormulaData VtxP = IF(trSum == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N)) / trSum;VtxP.Name="VtxP";VtxP.SetAttrs("ColorGreen");
+            FormulaData VtxP = IF(trSum == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N) / trSum);VtxP.Name="VtxP";VtxP.SetAttrs("ColorGreen");
             // Each low is measured from the previous high. It is the mirror of VtxP over the same
             // window.
-            FormulaData VtxM = IF(trSum == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N)) / trSum;VtxM.Name="VtxM";VtxM.SetAttrs("ColorRed");
+            FormulaData VtxM = IF(trSum == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N) / trSum);VtxM.Name="VtxM";VtxM.SetAttrs("ColorRed");
             // A positive OST means upward movement dominated the last N bars.
             FormulaData OST = VtxP - VtxM;OST.Name="OST";OST.SetAttrs("Colorstick");
             FormulaData Con1 = OST >= 0;Con1.Name = "Con1";

@@ -35,26 +35,26 @@ namespace VALLATRO.HK
             FormulaData trSum1 = SUM(ATR(1), N);trSum1.Name="trSum1";
             // The positive movement is each high measured from the previous low, summed over the
             // same window as trSum. The periods must match or the ratio means nothing.
-            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N)) / trSum1;VtxP1.Name="VtxP1";
+            FormulaData VtxP1 = IF(trSum1 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N) / trSum1);VtxP1.Name="VtxP1";
             // The negative movement is each low measured from the previous high. It is the mirror
             // of VtxP1 over the same window.
-            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N)) / trSum1;VtxM1.Name="VtxM1";
+            FormulaData VtxM1 = IF(trSum1 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N) / trSum1);VtxM1.Name="VtxM1";
 
             FormulaData trSum2 = SUM(ATR(1), N2);trSum2.Name="trSum2";
-            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N2)) / trSum2;VtxP2.Name="VtxP2";
-            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N2)) / trSum2;VtxM2.Name="VtxM2";
+            FormulaData VtxP2 = IF(trSum2 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N2) / trSum2);VtxP2.Name="VtxP2";
+            FormulaData VtxM2 = IF(trSum2 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N2) / trSum2);VtxM2.Name="VtxM2";
 
             FormulaData trSum3 = SUM(ATR(1), N3);trSum3.Name="trSum3";
-            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N3)) / trSum3;VtxP3.Name="VtxP3";
-            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N3)) / trSum3;VtxM3.Name="VtxM3";
+            FormulaData VtxP3 = IF(trSum3 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N3) / trSum3);VtxP3.Name="VtxP3";
+            FormulaData VtxM3 = IF(trSum3 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N3) / trSum3);VtxM3.Name="VtxM3";
 
             FormulaData trSum4 = SUM(ATR(1), N4);trSum4.Name="trSum4";
-            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N4)) / trSum4;VtxP4.Name="VtxP4";
-            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N4)) / trSum4;VtxM4.Name="VtxM4";
+            FormulaData VtxP4 = IF(trSum4 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N4) / trSum4);VtxP4.Name="VtxP4";
+            FormulaData VtxM4 = IF(trSum4 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N4) / trSum4);VtxM4.Name="VtxM4";
 
             FormulaData trSum5 = SUM(ATR(1), N5);trSum5.Name="trSum5";
-            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N5)) / trSum5;VtxP5.Name="VtxP5";
-            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N5)) / trSum5;VtxM5.Name="VtxM5";
+            FormulaData VtxP5 = IF(trSum5 == 0, 0, SUM(ABS(HIGH - REF(LOW, 1)), N5) / trSum5);VtxP5.Name="VtxP5";
+            FormulaData VtxM5 = IF(trSum5 == 0, 0, SUM(ABS(LOW - REF(HIGH, 1)), N5) / trSum5);VtxM5.Name="VtxM5";
 
             // The weights 1+2+3+4+5 add up to 15, so OST is a weighted mean of the five
             // differences. For example, if every difference is 0.3, then 0.3*15/15 = 0.3.
