@@ -177,6 +177,13 @@ namespace JalveVel.Tests
                 Assert.Equal(0, script.Execute(flat)["Signal"].LASTVALUE);
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.HK_Matrix_Binary(), new VALLATRO.HK.HK_Matrix_Binary_3_Thru_30() })
                 Assert.All(script.Execute(flat).Outputs.Where(o => o.Name != null && o.Name.StartsWith("track")), o => Assert.False(double.IsNaN(o.LASTVALUE), o.Name));
+
+            // Bars with no range at all: the true-range sums are 0, so both vortex lines are 0, the
+            // oscillator 0 and every flag up (Total 100, no fall through 50).
+            double[] still = Enumerable.Repeat(100.0, 60).ToArray();
+            var none = new MemoryDataProvider(Enumerable.Range(0, 60).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(), still, still, still, still, still);
+            Assert.Equal(0, new VALLATRO.HK.HK_Vortex_Indicator().Execute(none)["OST"].LASTVALUE);
+            Assert.Equal(0, new VALLATRO.HK.HK_Oracle_Bands_Vortex_Osc_4_Thru_40_XB50().Execute(none)["Event"].LASTVALUE);
         }
 
         [Fact]
@@ -234,6 +241,44 @@ namespace JalveVel.Tests
             // and C - REF(C,3) = 3, so the four-bar modified average is C - 3 + 0.3 * 3 = C - 2.1,
             // also on the newest bar (C = 199).
             Assert.Equal(196.9, new VALLATRO.HK.HK_Modified_Moving_Average_04_Per().Execute(Bars(100, 1))[0].LASTVALUE, 6);
+
+            // Bars(40, 1), last close 139: the 5-bar pivot takes the high 138.5 and low 133.5 of
+            // the 5 bars before and their last close 138, so PP = 410 / 3.
+            Assert.Equal(410 / 3.0, new VALLATRO.HK.HK_Pivot_Boss_Targets().Execute(Bars(40, 1))["PP"].LASTVALUE, 9);
+            // Closes 2 apart on a range of 1: each bar's true range is its gap up to the high, 2.5.
+            var starc = new VALLATRO.HK.HK_Starc_Bands().Execute(Bars(40, 2));
+            Assert.Equal(1.33 * 2.5, starc["UB133"].LASTVALUE - starc["Sband"].LASTVALUE, 9);
+            // Flat bars, close 100 on a range of 1 and volume 1000: (4 * 100 + 200 + 200) * 1000.
+            Assert.Equal(800000, new VALLATRO.HK.HK_Smooth_Acc_Dist().Execute(Bars(60, 0))["A"].LASTVALUE, 6);
+            // The KST Value scripts plot KST: 0 while the close stands still.
+            Assert.Equal(0, new VALLATRO.HK.HK_Pring_KST_3_6_9_12_15_Value().Execute(Bars(200, 0))["KST"].LASTVALUE, 9);
+            Assert.Equal(0, new VALLATRO.HK.HK_Pring_KST_15_30_45_60_75_Value().Execute(Bars(200, 0))["KST"].LASTVALUE, 9);
+        }
+
+        [Fact]
+        public void SignalScripts_MarkTheBarsTheirRulesName()
+        {
+            // Closes that wander up and down: the Tilson lines pass through the +2 and +3 orderings,
+            // so the P_2 and P_3 events fire where those scores come up.
+            var rnd = new Random(5);
+            double[] walk = new double[600];
+            for (int i = 0; i < walk.Length; i++)
+                walk[i] = (i == 0 ? 100 : walk[i - 1]) * (1 + (rnd.NextDouble() - 0.5) * 0.04);
+            var wave = Bars(walk);
+            Assert.Contains(1.0, new VALLATRO.HK.HK_Tilson_4_MA_Rank_P_2().Execute(wave)["Event"].Data);
+            Assert.Contains(1.0, new VALLATRO.HK.HK_Tilson_4_MA_Rank_P_3().Execute(wave)["Event"].Data);
+
+            // 30 rising bars, 30 falling, then 60 rising: B and Ba hold the run closes, and the close
+            // crosses over its 55-bar Hull average, so Bb takes that close.
+            var runs = Bars(Enumerable.Range(0, 120).Select(i => 100.0 + (i < 30 ? i : i < 60 ? 60 - i : i - 60)).ToArray());
+            Assert.False(double.IsNaN(new VALLATRO.HK.Strategy_Plateau().Execute(runs)["Bb"].LASTVALUE));
+
+            // Rising bars closing over their open are two-up bars closing up, code 2.2, labelled.
+            double[] c = Enumerable.Range(0, 20).Select(i => 100.0 + i).ToArray();
+            var up = new MemoryDataProvider(Enumerable.Range(0, 20).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(),
+                c.Select(x => x - 0.25).ToArray(), c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.R_Smith_Strat_Bar_Number(), new VALLATRO.HK.HK_R_Smith_Strat_Bar_Number() })
+                Assert.Equal(c[19] + 0.5, script.Execute(up).Outputs.Single(o => o.Text == "2.2").LASTVALUE);
         }
 
         [Fact]
