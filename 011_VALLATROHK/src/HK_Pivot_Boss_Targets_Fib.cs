@@ -36,7 +36,7 @@ namespace VALLATRO.HK
             FormulaData PC = REF(C, 1);
             PC.Name = "PC";
             PC.SetAttrs("Width2,ColorBlue");
-            // Pivot from the window's high, low and the LB-ago close; e.g. PH 120, PL 100, PC 110
+            // Pivot from the window's high, low and the previous close; e.g. PH 120, PL 100, PC 110
             // give PP 110.
             FormulaData PP = (PH + PL + PC) / 3;
             PP.Name = "PP";
