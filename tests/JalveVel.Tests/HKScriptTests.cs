@@ -16,10 +16,23 @@ namespace JalveVel.Tests
         // Daily bars opening and closing at the given closes; high and low half a point either side.
         private static MemoryDataProvider Bars(double[] c, IDataManager symbols = null)
         {
-            var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
-            var dp = new MemoryDataProvider(dates, c, c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            var dp = Bars(c, c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c);
             dp.DataManager = symbols;
             return dp;
+        }
+
+        // Daily bars from 2024-01-01 of the given prices, volume 1000.
+        private static MemoryDataProvider Bars(double[] o, double[] h, double[] l, double[] c) =>
+            new MemoryDataProvider(Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(), o, h, l, c, c.Select(_ => 1000.0).ToArray());
+
+        // Closes that wander up and down by up to 2% a bar, the same for every call.
+        private static double[] Walk(int count)
+        {
+            var rnd = new Random(5);
+            double[] c = new double[count];
+            for (int i = 0; i < c.Length; i++)
+                c[i] = (i == 0 ? 100 : c[i - 1]) * (1 + (rnd.NextDouble() - 0.5) * 0.04);
+            return c;
         }
 
         // Bars(150, 1) but for bar 140, whose high and low are its close: a bar with no range.
@@ -83,9 +96,7 @@ namespace JalveVel.Tests
             // BOP averages turn up one after another, so Total rises and mode 1 paints green.
             double[] c = Enumerable.Range(0, 80).Select(i => i < 60 ? 200.0 - i : 140.0 + 2 * (i - 60)).ToArray();
             double[] o = c.Select((x, i) => i < 60 ? x + 1 : x - 1).ToArray();
-            var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray();
-            var dp = new MemoryDataProvider(dates, o, c.Select((x, i) => Math.Max(x, o[i]) + 0.5).ToArray(),
-                c.Select((x, i) => Math.Min(x, o[i]) - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            var dp = Bars(o, c.Select((x, i) => Math.Max(x, o[i]) + 0.5).ToArray(), c.Select((x, i) => Math.Min(x, o[i]) - 0.5).ToArray(), c);
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.DALDARA_HK_BoP_3_Thru_60_IC_BB60_PL_Dots(),
                 new VALLATRO.HK.DALDARA_HK_BoP_4_Thru_80_IC_BB60_PL_Dots(), new VALLATRO.HK.DALDARA_HK_BoP_5_Thru_100_IC_BB60_PL_Dots() })
             {
@@ -181,7 +192,7 @@ namespace JalveVel.Tests
             // Bars with no range at all: the true-range sums are 0, so both vortex lines are 0, the
             // oscillator 0 and every flag up (Total 100, no fall through 50).
             double[] still = Enumerable.Repeat(100.0, 60).ToArray();
-            var none = new MemoryDataProvider(Enumerable.Range(0, 60).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(), still, still, still, still, still);
+            var none = Bars(still, still, still, still);
             Assert.Equal(0, new VALLATRO.HK.HK_Vortex_Indicator().Execute(none)["OST"].LASTVALUE);
             Assert.Equal(0, new VALLATRO.HK.HK_Oracle_Bands_Vortex_Osc_4_Thru_40_XB50().Execute(none)["Event"].LASTVALUE);
         }
@@ -260,11 +271,7 @@ namespace JalveVel.Tests
         {
             // Closes that wander up and down: the Tilson lines pass through the +2 and +3 orderings,
             // so the P_2 and P_3 events fire where those scores come up.
-            var rnd = new Random(5);
-            double[] walk = new double[600];
-            for (int i = 0; i < walk.Length; i++)
-                walk[i] = (i == 0 ? 100 : walk[i - 1]) * (1 + (rnd.NextDouble() - 0.5) * 0.04);
-            var wave = Bars(walk);
+            var wave = Bars(Walk(600));
             Assert.Contains(1.0, new VALLATRO.HK.HK_Tilson_4_MA_Rank_P_2().Execute(wave)["Event"].Data);
             Assert.Contains(1.0, new VALLATRO.HK.HK_Tilson_4_MA_Rank_P_3().Execute(wave)["Event"].Data);
 
@@ -275,8 +282,7 @@ namespace JalveVel.Tests
 
             // Rising bars closing over their open are two-up bars closing up, code 2.2, labelled.
             double[] c = Enumerable.Range(0, 20).Select(i => 100.0 + i).ToArray();
-            var up = new MemoryDataProvider(Enumerable.Range(0, 20).Select(i => new DateTime(2024, 1, 1).AddDays(i)).ToArray(),
-                c.Select(x => x - 0.25).ToArray(), c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c, c.Select(_ => 1000.0).ToArray());
+            var up = Bars(c.Select(x => x - 0.25).ToArray(), c.Select(x => x + 0.5).ToArray(), c.Select(x => x - 0.5).ToArray(), c);
             foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.R_Smith_Strat_Bar_Number(), new VALLATRO.HK.HK_R_Smith_Strat_Bar_Number() })
                 Assert.Equal(c[19] + 0.5, script.Execute(up).Outputs.Single(o => o.Text == "2.2").LASTVALUE);
         }
@@ -344,10 +350,7 @@ namespace JalveVel.Tests
                 .Where(t => t.IsSubclassOf(typeof(FormulaBase)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).ToArray();
             Assert.True(scripts.Length > 6800, scripts.Length + " scripts");
             // Prices that wander up and down, so crossings and both sides of each rule occur.
-            var rnd = new Random(5);
-            double[] c = new double[300];
-            for (int i = 0; i < c.Length; i++)
-                c[i] = (i == 0 ? 100 : c[i - 1]) * (1 + (rnd.NextDouble() - 0.5) * 0.04);
+            double[] c = Walk(300);
             var dates = Enumerable.Range(0, c.Length).Select(i => new DateTime(2023, 1, 2).AddDays(i)).ToArray();
             double[] o = c.Select((x, i) => i == 0 ? x : c[i - 1]).ToArray();
             var dp = new MemoryDataProvider(dates, o, c.Select((x, i) => Math.Max(x, o[i]) * 1.01).ToArray(),
