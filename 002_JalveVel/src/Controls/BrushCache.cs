@@ -23,7 +23,7 @@ namespace JalveVel.Controls
                     // Brightness scales linearly and caps at 30, e.g. 12.7 floors to 12, giving
                     // green 102; 30 and above give 255.
                     var g = (byte)(Math.Min(30.0, flooredPrice) * 255.0 / 30.0);
-                    valueOrDefault = new SolidBrush(Color.FromArgb(255, 0, (int)g, 0));
+                    valueOrDefault = new SolidBrush(Color.FromArgb(255, 0, g, 0));
                     priceBrushDict.Add(flooredPrice, valueOrDefault);
                 }
             }
@@ -35,7 +35,7 @@ namespace JalveVel.Controls
                 if (!priceBrushDict.TryGetValue(ceilingPrice, out valueOrDefault))
                 {
                     var g = (byte)(Math.Min(30.0, ceilingPrice * -1) * 255.0 / 30.0);
-                    valueOrDefault = new SolidBrush(Color.FromArgb(255, (int)g, 0, 0));
+                    valueOrDefault = new SolidBrush(Color.FromArgb(255, g, 0, 0));
                     priceBrushDict.Add(ceilingPrice, valueOrDefault);
                 }
             }

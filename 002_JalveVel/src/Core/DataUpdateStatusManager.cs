@@ -56,7 +56,7 @@ namespace JalveVel.Core
             try
             {
                 XAttribute a = XDocument.Load(stateFilename).Root.Attribute(area);
-                return a == null ? (DateTime?)null : DateTime.Parse(a.Value, null, System.Globalization.DateTimeStyles.RoundtripKind);
+                return a == null ? null : DateTime.Parse(a.Value, null, System.Globalization.DateTimeStyles.RoundtripKind);
             }
             catch (Exception ex)
             {

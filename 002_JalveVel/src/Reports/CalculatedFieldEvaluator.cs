@@ -238,7 +238,7 @@ namespace JalveVel.Reports
                 var v = Operand.Eval(row);
                 if (v == null) return null;
                 // A non-numeric operand such as a string negates to null rather than throwing.
-                if (Op == "-") return TryToDouble(v, out var d) ? (object)(-d) : null;
+                if (Op == "-") return TryToDouble(v, out var d) ? -d : null;
                 throw new CalculatedFieldEvaluationException($"Unknown unary op '{Op}'.");
             }
         }
@@ -267,7 +267,7 @@ namespace JalveVel.Reports
                             case "*": return ld * rd;
                             // Division by zero yields null instead of infinity or NaN, e.g. 5 / 0
                             // gives null.
-                            case "/": return rd != 0 ? ld / rd : (object)null;
+                            case "/": return rd != 0 ? ld / rd : null;
                         }
                         return null;
                     case "=":
@@ -315,7 +315,7 @@ namespace JalveVel.Reports
                                 if (v == false) return false;
                                 if (v == null) anyNull = true;
                             }
-                            return anyNull ? (object)null : true;
+                            return anyNull ? null : true;
                         }
                     case "OR":
                         {
@@ -328,13 +328,13 @@ namespace JalveVel.Reports
                                 if (v == true) return true;
                                 if (v == null) anyNull = true;
                             }
-                            return anyNull ? (object)null : false;
+                            return anyNull ? null : false;
                         }
                     case "NOT":
                         {
                             if (Args.Count != 1) throw new CalculatedFieldEvaluationException("NOT requires 1 arg.");
                             var v = TruthyOrNull(Args[0].Eval(row));
-                            return v == null ? null : (object)(!v.Value);
+                            return v == null ? null : !v.Value;
                         }
                     default:
                         throw new CalculatedFieldEvaluationException($"Unknown function '{Name}'.");

@@ -99,7 +99,7 @@ namespace JalveVel.Reports
         /// strategy.
         /// </summary>
         internal HistogramStrategy(NextBarStrategy requiredStrategy)
-            : base((Strategy)requiredStrategy)
+            : base(requiredStrategy)
         {
             this.Settings = new HistogramSettings();
             InitializeOutputs();
@@ -240,7 +240,7 @@ namespace JalveVel.Reports
 
                 if ((pass % skip == 0) && total != 0)
                 {
-                    int percentComplete = (int)(100 * pass/total);
+                    int percentComplete = 100 * pass/total;
                     this.ReportProgress(percentComplete, $"Histogram {percentComplete}%");
                 }
 

@@ -56,7 +56,7 @@ namespace JalveVel.Reports
         }
 
         internal NextBarStrategy(TradeSimulationStrategy requiredStrategy)
-            : base((Strategy)requiredStrategy)
+            : base(requiredStrategy)
         {
             InitializeOutputs();
         }

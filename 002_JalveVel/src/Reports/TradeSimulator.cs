@@ -292,7 +292,7 @@ namespace JalveVel.Reports
             if (!settings.UseScriptedEntryAndExitScript)
                 return null;
             double v = ee.GetEventValue(EntryPriceName);
-            return double.IsNaN(v) || v <= 0 ? (double?)null : v;
+            return double.IsNaN(v) || v <= 0 ? null : v;
         }
 
         // The chosen component of bar i against the close of the signal bar, by ConditionPct.

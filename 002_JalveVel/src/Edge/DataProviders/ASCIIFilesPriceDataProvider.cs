@@ -227,7 +227,7 @@ namespace JalveVel.Edge.DataProviders
             if (newest == null)
                 return null;
             PriceDataCollection prices = ReadFile(newest);
-            return prices.Count > 0 ? prices[prices.Count - 1].Date : (DateTime?)null;
+            return prices.Count > 0 ? prices[prices.Count - 1].Date : null;
         }
     }
 }

@@ -66,8 +66,8 @@ namespace JalveVel.Controls.BarChart.Objects
             // are drawn only while the object is moving and neither point is PointF.Empty.
             if (this.InMove && a != PointF.Empty && b != PointF.Empty)
             {
-                g.DrawLine(p, a.X, (float)rect.Top, a.X, (float)rect.Bottom);
-                g.DrawLine(p, b.X, (float)rect.Top, b.X, (float)rect.Bottom);
+                g.DrawLine(p, a.X, rect.Top, a.X, rect.Bottom);
+                g.DrawLine(p, b.X, rect.Top, b.X, rect.Bottom);
             }
         }
 
