@@ -46,7 +46,7 @@ namespace VALLATRO.Options
 			var RANK = PCTRANK(SPREAD, PCTRANKPERIOD1);
 			RANK.Name = "RANK";
 
-			var MARANK = MA(RANK,(double)MAPERIOD);
+			var MARANK = MA(RANK,MAPERIOD);
 			MARANK.Name = "MARANK";
 
 			// With THRESHOLD first, the signal fires when MARANK falls back below it, the mirror

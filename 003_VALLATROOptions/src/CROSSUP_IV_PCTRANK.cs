@@ -39,7 +39,7 @@ namespace VALLATRO.Options
 			RANK.Name = "RANK";
 
 			// Smoothing the rank over MAPERIOD bars reduces bar-to-bar noise.
-			var MARANK = MA(RANK,(double)MAPERIOD);
+			var MARANK = MA(RANK,MAPERIOD);
 			MARANK.Name = "MARANK";
 
 			// With MARANK first, the signal fires when it crosses above THRESHOLD. The default of

@@ -35,7 +35,7 @@ namespace VALLATRO.Options
 			var RANK = PCTRANK(IV, PCTRANKPERIOD);
 			RANK.Name = "PCT_RANK";
 			// Smoothing the rank over MAPERIOD bars reduces bar-to-bar noise.
-			var MARANK = MA(RANK,(double)MAPERIOD);
+			var MARANK = MA(RANK,MAPERIOD);
 			MARANK.Name = "MA_RANK";
 
 			return new FormulaPackage(

@@ -47,7 +47,7 @@ namespace VALLATRO.Options
 			RANK.Name = "RANK";
 
 			// Smoothing the rank over MAPERIOD bars reduces bar-to-bar noise.
-			var MARANK = MA(RANK,(double)MAPERIOD);
+			var MARANK = MA(RANK,MAPERIOD);
 			MARANK.Name = "MARANK";
 
 			SETHLINE(0);
