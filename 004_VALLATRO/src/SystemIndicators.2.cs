@@ -495,7 +495,7 @@ namespace VALLATRO {
             mddiff.Name = "mdDiff";
             // The copy is renamed and returned so the output line is called DiffMD, while mdDiff
             // keeps its own name.
-            FormulaData mddiff2 = (FormulaData)mddiff.Clone();
+            FormulaData mddiff2 = mddiff.Clone();
             mddiff2.Name = "DiffMD";
             // Relative price change between the last two turns. Example: closes 110 then 100 give
             // 10 / 100 = 0.10. A zero earlier close divides by zero.
@@ -547,7 +547,7 @@ namespace VALLATRO {
             mdval2.Name = "mdVal2";
             FormulaData mddiff = mdval1 - mdval2;
             mddiff.Name = "mdDiff";
-            FormulaData mddiff2 = (FormulaData)mddiff.Clone();
+            FormulaData mddiff2 = mddiff.Clone();
             mddiff2.Name = "DiffMD";
             // Relative change between the last two troughs, measured against the earlier trough's
             // close. Example: 90 then 100 give -10 / 100 = -0.10.

@@ -28,7 +28,7 @@ namespace VALLATRO
             C.Name = "IndVal";
 
             // A separate copy, so VAL can carry its own name while IndVal keeps its name.
-            FormulaData VAL = (FormulaData)C.Clone();
+            FormulaData VAL = C.Clone();
             VAL.Name = "VAL";
 
             FormulaData CHG = C - REF(C, N);

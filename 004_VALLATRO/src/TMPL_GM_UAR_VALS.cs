@@ -59,11 +59,11 @@ namespace VALLATRO
 
       // STARTDATE is reused for each line. Each DRAWLINE must come right after its own
       // DATELASTTRUE, or a line would start at another valley's date.
-      STARTDATE = (FormulaData) DATELASTTRUE(C, V1); STARTDATE.Name = "STARTDATE";
+      STARTDATE = DATELASTTRUE(C, V1); STARTDATE.Name = "STARTDATE";
       FormulaData Line1 = DRAWLINE(LV1_1, STARTDATE, -1); Line1.SetAttrs("colorred,pointdot");
-      STARTDATE = (FormulaData) DATELASTTRUE(C, V5); STARTDATE.Name = "STARTDATE";
+      STARTDATE = DATELASTTRUE(C, V5); STARTDATE.Name = "STARTDATE";
       FormulaData Line5 = DRAWLINE(LV5_1, STARTDATE, -1); Line5.SetAttrs("colorblue,pointdot");
-      STARTDATE = (FormulaData) DATELASTTRUE(C, V10); STARTDATE.Name = "STARTDATE";
+      STARTDATE = DATELASTTRUE(C, V10); STARTDATE.Name = "STARTDATE";
       FormulaData Line10 = DRAWLINE(LV10_1, STARTDATE, -1); Line10.SetAttrs("colorblack,pointdot");
 
 

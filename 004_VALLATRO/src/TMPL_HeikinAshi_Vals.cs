@@ -19,11 +19,11 @@ namespace VALLATRO
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
 
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             // True only when the close is strictly above the open; a bar with equal open and close

@@ -35,8 +35,8 @@ namespace VALLATRO
             TIMEFRAMES(">=D");
 
             /********* Formula Data Definitions *********/
-var DATEFROM= (FormulaData)OADATE(FROMYEAR, FROMMONTH, FROMDAY); DATEFROM.Name = "DATEFROM";
-var DATETO= (FormulaData)OADATE(TOYEAR, TOMONTH, TODAY); DATETO.Name = "DATETO";
+var DATEFROM= OADATE(FROMYEAR, FROMMONTH, FROMDAY); DATEFROM.Name = "DATEFROM";
+var DATETO= OADATE(TOYEAR, TOMONTH, TODAY); DATETO.Name = "DATETO";
 var OFFSETFROM= DATEOFFSET((double)DATEFROM); OFFSETFROM.Name = "OFFSETFROM";
 var OFFSETTO= DATEOFFSET((double)DATETO); OFFSETTO.Name = "OFFSETTO";
 // The last value of each offset series is taken as a single number of bars back from the latest
@@ -53,7 +53,7 @@ var STOCKTO= REF(DATE, (double)BSTO); STOCKTO.Name = "STOCKTO";
 var CREF= REF(C, (double)BSTO); CREF.Name = "CREF";
 var CBACK= BACKSET(ISLASTBAR, CREF, (double)BARCOUNT); CBACK.Name = "CBACK";
 // First and last values of CBACK are the closes at the start and end dates.
-var CSTART= (FormulaData)CBACK.FIRSTVALUE; CSTART.Name = "CSTART";
+var CSTART= CBACK.FIRSTVALUE; CSTART.Name = "CSTART";
 var CEND= (FormulaData)CBACK.LASTVALUE; CEND.Name = "CEND";
 var Diff= CEND-CSTART; Diff.Name = "Diff";
 // Return over the range as a fraction, e.g. 50 to 55 gives 0.1.

@@ -39,7 +39,7 @@ namespace VALLATRO
             var sqend = CROSS(0.5, squeeze); sqend.Name = "sqend";
 
             // A clone is returned so INSQZ carries its own name without renaming squeeze.
-            var INSQZ = (FormulaData)squeeze.Clone(); INSQZ.Name = "INSQZ";
+            var INSQZ = squeeze.Clone(); INSQZ.Name = "INSQZ";
             var PP10 = FML("Scan.MK_PP(10)"); PP10.Name = "PP10";
             var PP5 = FML("Scan.MK_PP(5)"); PP5.Name = "PP5";
             var ANYPP = PP10 | PP5; ANYPP.Name = "ANYPP";
