@@ -49,7 +49,7 @@ namespace VALLATRO.HPETF
 			
 			// The clone gives the exit its own object. Setting its Name then leaves "Above55"
 			// unchanged.
-			FormulaData LongExit = (FormulaData)Above55.Clone();
+			FormulaData LongExit = Above55.Clone();
 			LongExit.Name = "LongExit";
 			
 			FormulaData TempLong = SEQUENCE(Long1, Long2, LongExit);
@@ -73,7 +73,7 @@ namespace VALLATRO.HPETF
 			FormulaData Short2=Below200&Above80;
 			Short2.Name = "Short2";
 			// The clone keeps "Below45" from being renamed to "ShortExit".
-			FormulaData ShortExit=(FormulaData)Below45.Clone();
+			FormulaData ShortExit=Below45.Clone();
 			ShortExit.Name = "ShortExit";
 			FormulaData HoldShort = SEQUENCE(Short1,Short2,ShortExit);
 			HoldShort.Name = "HoldShort";
@@ -750,7 +750,7 @@ namespace VALLATRO.HPETF
 			// load the data provider
 			this.DataProvider = DP;
 			
-			FormulaData Above200 = (FormulaData)C>SMA(C,200);
+			FormulaData Above200 = C>SMA(C,200);
 			Above200.Name = "Above200";
 			
 			FormulaData RSIBase = RSI(C,2);

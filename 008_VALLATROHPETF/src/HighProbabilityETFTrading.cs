@@ -694,7 +694,7 @@ namespace VALLATRO.HPETF
 			
 			// Renaming is applied to the object returned by Clone, not to Long1 directly, and the
 			// result is published as the single "Event" output.
-			FormulaData Event; Event = (FormulaData)Long1.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Long1.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -745,7 +745,7 @@ namespace VALLATRO.HPETF
 			HoldLong 	= TPSLONG(Long1,Long2,Long3,Long4,LongExit);	HoldLong.Name =	"HoldLong";
 			
 			// Same pattern as TPSLongEntry1, publishing Long2.
-			FormulaData Event; Event = (FormulaData)Long2.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Long2.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -796,7 +796,7 @@ namespace VALLATRO.HPETF
 			HoldLong 	= TPSLONG(Long1,Long2,Long3,Long4,LongExit);	HoldLong.Name =	"HoldLong";
 			
 			// Same pattern as TPSLongEntry1, publishing Long3.
-			FormulaData Event; Event = (FormulaData)Long3.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Long3.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -847,7 +847,7 @@ namespace VALLATRO.HPETF
 			HoldLong 	= TPSLONG(Long1,Long2,Long3,Long4,LongExit);	HoldLong.Name =	"HoldLong";
 			
 			// Same pattern as TPSLongEntry1, publishing Long4.
-			FormulaData Event; Event = (FormulaData)Long4.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Long4.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -898,7 +898,7 @@ namespace VALLATRO.HPETF
 			HoldLong 	= TPSLONG(Long1,Long2,Long3,Long4,LongExit);	HoldLong.Name =	"HoldLong";
 			
 			// Same pattern as TPSLongEntry1, publishing the exit series.
-			FormulaData Event; Event = (FormulaData)LongExit.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = LongExit.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -1004,7 +1004,7 @@ namespace VALLATRO.HPETF
 			
 			// The "Event" name goes on the object returned by Clone, leaving Short1's own name as
 			// set above.
-			FormulaData Event; Event = (FormulaData)Short1.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Short1.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -1055,7 +1055,7 @@ namespace VALLATRO.HPETF
 			HoldShort 	= TPSSHORT(Short1,Short2,Short3,Short4,ShortExit);	HoldShort.Name =	"HoldShort";
 			
 			// Same pattern as TPSShortEntry1, publishing Short2.
-			FormulaData Event; Event = (FormulaData)Short2.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Short2.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");
@@ -1106,7 +1106,7 @@ namespace VALLATRO.HPETF
 			HoldShort 	= TPSSHORT(Short1,Short2,Short3,Short4,ShortExit);	HoldShort.Name =	"HoldShort";
 			
 			// Same pattern as TPSShortEntry1, publishing Short3.
-			FormulaData Event; Event = (FormulaData)Short3.Clone(); Event.Name = "Event";
+			FormulaData Event; Event = Short3.Clone(); Event.Name = "Event";
 			
 			
 			return new FormulaPackage(new FormulaData[] {Event}, "");

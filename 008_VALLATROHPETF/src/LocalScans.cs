@@ -31,7 +31,7 @@ namespace VALLATRO.HPETF
 
       // Event is cloned from Short4 only after Short4 has been passed to TPSSHORT, so the call has
       // to stay ahead of this line.
-      FormulaData Event = (FormulaData)Short4.Clone();
+      FormulaData Event = Short4.Clone();
       Event.Name = "Event";
 
       return new FormulaPackage(new FormulaData[] { Event }, "");
@@ -80,7 +80,7 @@ namespace VALLATRO.HPETF
       TPS_SHORT.Name = "HoldShort";
 
       // This scan reports the ShortExit series, read after the TPSSHORT call for the same reason.
-      FormulaData Event = (FormulaData)ShortExit.Clone();
+      FormulaData Event = ShortExit.Clone();
       Event.Name = "Event";
 
       return new FormulaPackage(new FormulaData[] { Event }, "");
@@ -289,9 +289,9 @@ namespace VALLATRO.HPETF
       A.Name = "MID";
       // P scales the band width in population standard deviations of the last N closes, so P = 2
       // puts UPPER two deviations above MID.
-      FormulaData B = A + P * (FormulaData)STDP(CLOSE, N);
+      FormulaData B = A + P * STDP(CLOSE, N);
       B.Name = "UPPER";
-      FormulaData C = A - P * (FormulaData)STDP(CLOSE, N);
+      FormulaData C = A - P * STDP(CLOSE, N);
       C.Name = "LOWER";
       // The local C names the lower band and hides the inherited close series, so base.C is needed
       // to reach the close here. %B places the close within the band: with close 102, MID 100,
