@@ -29,23 +29,23 @@ namespace VALLATRO.PR
             // same keys in the result.
             FormulaData result = FormulaBase.TRENDLINES_AUTO_LENGTH(C, MINLENGTH, MAXLENGTH, OFFSET, USELOG, USEAVGERROR);
             result.Name = "TL";
-            FormulaData upperSeriesValue = (FormulaData)result["UPPER"];
+            FormulaData upperSeriesValue = result["UPPER"];
             upperSeriesValue.Name = "UPPER";
-            FormulaData lowerSeriesValue = (FormulaData)result["LOWER"];
+            FormulaData lowerSeriesValue = result["LOWER"];
             lowerSeriesValue.Name = "LOWER";
             // Every key read below must exist in the result, or the cast or the Name assignment
             // fails at run time.
-            FormulaData upperSlopeSeries = (FormulaData)result["UPPER_SLOPE"];
+            FormulaData upperSlopeSeries = result["UPPER_SLOPE"];
             upperSlopeSeries.Name = "UPPER_SLOPE";
-            FormulaData lowerSlopeSeries = (FormulaData)result["LOWER_SLOPE"];
+            FormulaData lowerSlopeSeries = result["LOWER_SLOPE"];
             lowerSlopeSeries.Name = "LOWER_SLOPE";
-            FormulaData upperLengthSeriese = (FormulaData)result["UPPER_LENGTH"];
+            FormulaData upperLengthSeriese = result["UPPER_LENGTH"];
             upperLengthSeriese.Name = "UPPER_LENGTH";
-            FormulaData lowerLengthSeries = (FormulaData)result["LOWER_LENGTH"];
+            FormulaData lowerLengthSeries = result["LOWER_LENGTH"];
             lowerLengthSeries.Name = "LOWER_LENGTH";
-            FormulaData upperErrorSeries = (FormulaData)result["UPPER_ERROR"];
+            FormulaData upperErrorSeries = result["UPPER_ERROR"];
             upperErrorSeries.Name = "UPPER_ERROR";
-            FormulaData lowerErrorSeries = (FormulaData)result["LOWER_ERROR"];
+            FormulaData lowerErrorSeries = result["LOWER_ERROR"];
             lowerErrorSeries.Name = "LOWER_ERROR";
 
             // Output order is upper then lower for value, slope, length and error. Anything that

@@ -30,10 +30,10 @@ namespace VALLATRO.PR
             result.Name = "TL";
             // The cast assumes the result holds an "UPPER" series; if it does not, the cast or the
             // later Name assignment fails.
-            FormulaData upperSeries = (FormulaData)result["UPPER"];
+            FormulaData upperSeries = result["UPPER"];
             upperSeries.Name = "UPPER";
             upperSeries.SetAttrs("colorred,width2");
-            FormulaData lowerSeries = (FormulaData)result["LOWER"];
+            FormulaData lowerSeries = result["LOWER"];
             lowerSeries.Name = "LOWER";
             lowerSeries.SetAttrs("colorblue,width2");
 

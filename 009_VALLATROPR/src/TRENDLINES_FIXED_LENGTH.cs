@@ -26,10 +26,10 @@ namespace VALLATRO.PR
             // place of a min and max range.
             FormulaData result = FormulaBase.TRENDLINES_FIXED_LENGTH(C, LENGTH, OFFSET, USELOG, USEAVGERROR);
             result.Name = "TL";
-            FormulaData upperSeries = (FormulaData)result["UPPER"];
+            FormulaData upperSeries = result["UPPER"];
             upperSeries.Name = "UPPER";
             upperSeries.SetAttrs("colorred,width2");
-            FormulaData lowerSeries = (FormulaData)result["LOWER"];
+            FormulaData lowerSeries = result["LOWER"];
             lowerSeries.Name = "LOWER";
             lowerSeries.SetAttrs("colorblue,width2");
             // The output matches TRENDLINES_AUTO_LENGTH in names, colours and order, so the two
