@@ -487,7 +487,7 @@ namespace VALLATRO.Scan
             r.Name = "RankVal";
             // The event is a clone of the nested formula's output, so renaming it to "Event"
             // leaves the PP series under its own name.
-            FormulaData evt = (FormulaData)PP.Clone();
+            FormulaData evt = PP.Clone();
             evt.Name = "Event";
             // The ranking value comes before the event in the package. Both ranking variants use
             // this order, so keep it if the consumer reads outputs by position.
@@ -512,7 +512,7 @@ namespace VALLATRO.Scan
             PP.Name = "PP";
             FormulaData r = FML("RawRS()");
             r.Name = "RankVal";
-            FormulaData evt = (FormulaData)PP.Clone();
+            FormulaData evt = PP.Clone();
             evt.Name = "Event";
             return new FormulaPackage(new FormulaData[] { r, evt }, "");
         }
@@ -581,7 +581,7 @@ namespace VALLATRO.Scan
             PP.Name = "PP";
             FormulaData r = FML("VOGPUV(10)");
             r.Name = "RankVal";
-            FormulaData evt = (FormulaData)PP.Clone();
+            FormulaData evt = PP.Clone();
             evt.Name = "Event";
             return new FormulaPackage(new FormulaData[] { r, evt }, "");
         }
@@ -604,7 +604,7 @@ namespace VALLATRO.Scan
             PP.Name = "PP";
             FormulaData r = FML("RawRS()");
             r.Name = "RankVal";
-            FormulaData evt = (FormulaData)PP.Clone();
+            FormulaData evt = PP.Clone();
             evt.Name = "Event";
             return new FormulaPackage(new FormulaData[] { r, evt }, "");
         }

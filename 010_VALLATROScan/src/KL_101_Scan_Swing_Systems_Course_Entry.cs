@@ -50,14 +50,14 @@ namespace VALLATRO.Scan
             FormulaData SMA200 = MA(C, 200);SMA200.Name = "SMA200";
             // NDX10 compares today's close with the range of the previous bars only, so it can
             // fall below 0 or rise above 100 when today breaks that range.
-            FormulaData NDX10 = (FormulaData)100.00 * (C - LLV((FormulaData)REF(L, 1), SMA10_P)) / (HHV((FormulaData)REF(H, 1), SMA10_P) - LLV((FormulaData)REF(L, 1), SMA10_P));NDX10.Name = "NDX10"; FormulaData CH = C > SMA200 & NDX10 <= CH_NDX_THRESHOLD;CH.Name = "CH";
+            FormulaData NDX10 = (FormulaData)100.00 * (C - LLV(REF(L, 1), SMA10_P)) / (HHV(REF(H, 1), SMA10_P) - LLV(REF(L, 1), SMA10_P));NDX10.Name = "NDX10"; FormulaData CH = C > SMA200 & NDX10 <= CH_NDX_THRESHOLD;CH.Name = "CH";
             FormulaData SMA10 = MA(C, SMA10_P);SMA10.Name = "SMA10"; FormulaData ORLONG = C > SMA200 & H < SMA10 & C < SMA10 - MATR;ORLONG.Name = "ORLONG";
             FormulaData ORSHORT = C < SMA200 & L > SMA10 & C > SMA10 + MATR;ORSHORT.Name = "ORSHORT";
             // Both Williams %R values use only prior bars, so WO asks that yesterday closed in the
             // bottom fifth of both the 260-bar and short ranges, and that today then closes above
             // yesterday's high.
-            FormulaData WR260 = (FormulaData)(-100.00) * (HHV((FormulaData)REF(H, 1), 260) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), 260) - LLV((FormulaData)REF(L, 1), 260));WR260.Name = "WR260";
-            FormulaData WR10 = (FormulaData)(-100.00) * (HHV((FormulaData)REF(H, 1), SMA10_P) - REF(C, 1)) / (HHV((FormulaData)REF(H, 1), SMA10_P) - LLV((FormulaData)REF(L, 1), SMA10_P));WR10.Name = "WR10";
+            FormulaData WR260 = (FormulaData)(-100.00) * (HHV(REF(H, 1), 260) - REF(C, 1)) / (HHV(REF(H, 1), 260) - LLV(REF(L, 1), 260));WR260.Name = "WR260";
+            FormulaData WR10 = (FormulaData)(-100.00) * (HHV(REF(H, 1), SMA10_P) - REF(C, 1)) / (HHV(REF(H, 1), SMA10_P) - LLV(REF(L, 1), SMA10_P));WR10.Name = "WR10";
             FormulaData WO = WR260 <= (FormulaData)(-80.00) & WR10 <= (FormulaData)(-80.00) & L > REF(L, 1) & C >= O & C > REF(H, 1);WO.Name = "WO";
             FormulaData DD5 = C < REF(C, 1) & REF(C, 1) < REF(C, 2) & REF(C, 2) < REF(C, 3) & REF(C, 3) < REF(C, 4) & REF(C, 4) < REF(C, 5);DD5.Name = "DD5";
             FormulaData ADX14 = FML(DP, "ADX(14)");ADX14.Name = "ADX14";
@@ -85,8 +85,8 @@ namespace VALLATRO.Scan
             // Both sides are scaled by ATRX, so this reduces to REWARD / RISK, e.g. 1.95 / 0.5 =
             // 3.9.
             FormulaData AUTOFRAMER = REWARDATR / RISKATR;AUTOFRAMER.Name = "AUTOFRAMER";
-            FormulaData AF = (FormulaData)AUTOFRAMER > AF_THRESHOLD;AF.Name = "AF";
-            FormulaData RANKVALUE = (FormulaData)AUTOFRAMER.Clone();RANKVALUE.Name = "RANKVALUE";
+            FormulaData AF = AUTOFRAMER > AF_THRESHOLD;AF.Name = "AF";
+            FormulaData RANKVALUE = AUTOFRAMER.Clone();RANKVALUE.Name = "RANKVALUE";
             // Adding the boolean series gives the number of setups that fire on a bar, not a
             // single true/false.
             FormulaData ALL = AF + DD5 + W551 + MP + ORLONG + CH + TS + WO;ALL.Name = "ALL";

@@ -26,7 +26,7 @@ namespace VALLATRO.Scan
             // CROSS marks only the bar where the close moves from below to above Upper, so a close
             // that stays above does not signal again.
             FormulaData Lower = Avg - Shift;Lower.Name = "Lower"; FormulaData LongExit = CROSS(CLOSE, Upper);LongExit.Name = "LongExit";
-            FormulaData Event = (FormulaData)LongExit.Clone();Event.Name ="Event";
+            FormulaData Event = LongExit.Clone();Event.Name ="Event";
             FormulaPackage fp = new FormulaPackage(new FormulaData[] { Event }, "");
 
             return fp;

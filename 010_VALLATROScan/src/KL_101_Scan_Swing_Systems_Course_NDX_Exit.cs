@@ -21,9 +21,9 @@ namespace VALLATRO.Scan
 
             // Fires while the close sits above NDX_EXIT_LEVEL percent of the prior SMA10_P-bar
             // range, so it stays true on every such bar, not just the first.
-            FormulaData NDX10 = (FormulaData)100.00 * (C - LLV((FormulaData)REF(L, 1), SMA10_P)) / (HHV((FormulaData)REF(H, 1), SMA10_P) - LLV((FormulaData)REF(L, 1), SMA10_P));NDX10.Name = "NDX10"; FormulaData Swing_Exit = NDX10 > (FormulaData)NDX_EXIT_LEVEL;Swing_Exit.Name = "Swing_Exit";
+            FormulaData NDX10 = (FormulaData)100.00 * (C - LLV(REF(L, 1), SMA10_P)) / (HHV(REF(H, 1), SMA10_P) - LLV(REF(L, 1), SMA10_P));NDX10.Name = "NDX10"; FormulaData Swing_Exit = NDX10 > (FormulaData)NDX_EXIT_LEVEL;Swing_Exit.Name = "Swing_Exit";
             // The cloned series is renamed Event so that renaming does not touch Swing_Exit.
-            FormulaData Event = (FormulaData)Swing_Exit.Clone();Event.Name ="Event";
+            FormulaData Event = Swing_Exit.Clone();Event.Name ="Event";
             FormulaPackage fp = new FormulaPackage(new FormulaData[] { Event }, "");
 
             return fp;

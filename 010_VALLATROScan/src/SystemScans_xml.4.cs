@@ -419,7 +419,7 @@ namespace VALLATRO.Scan
             FormulaData mdVal1 = VALUEWHEN(MD, Turn); mdVal1.Name = "mdVal1";
             FormulaData mdVal2 = VALUEWHEN(MD, Turn, 2); mdVal2.Name = "mdVal2";
             FormulaData mdDiff = mdVal1 - mdVal2; mdDiff.Name = "mdDiff";
-            FormulaData DiffMD = (FormulaData)mdDiff.Clone(); DiffMD.Name = "DiffMD";
+            FormulaData DiffMD = mdDiff.Clone(); DiffMD.Name = "DiffMD";
             // Relative change between the last two peak closes, e.g. closes 105 and 100 give 5 /
             // 100 = 0.05. A zero close at the older peak divides by zero.
             FormulaData DiffP = pDiff / ABS(pVal2); DiffP.Name = "DiffP";
@@ -469,7 +469,7 @@ namespace VALLATRO.Scan
             FormulaData mdVal1 = VALUEWHEN(MD, Turn); mdVal1.Name = "mdVal1";
             FormulaData mdVal2 = VALUEWHEN(MD, Turn, 2); mdVal2.Name = "mdVal2";
             FormulaData mdDiff = mdVal1 - mdVal2; mdDiff.Name = "mdDiff";
-            FormulaData DiffMD = (FormulaData)mdDiff.Clone(); DiffMD.Name = "DiffMD";
+            FormulaData DiffMD = mdDiff.Clone(); DiffMD.Name = "DiffMD";
             FormulaData DiffP = pDiff / ABS(pVal2); DiffP.Name = "DiffP";
             // Fires at a trough whose close is within PPCT percent of the prior trough while MACD
             // held equal or higher. PPCT defaults to 10 here, not 5 as in the top scan.
