@@ -71,10 +71,10 @@ namespace VALLATRO.HK
 		// SMA1 to SMA5 are the five lines whose vertical order is scored below: close, Tenkan,
 		// Kijun, SenkouA and SenkouB.
 		FormulaData SMA1=CLOSE;SMA1.Name="SMA1";
-		FormulaData SMA2=(FormulaData)TENKAN.Clone();SMA2.Name="SMA2";
-		FormulaData SMA3=(FormulaData)KIJUN.Clone();SMA3.Name="SMA3";
-		FormulaData SMA4=(FormulaData)SENKOUA.Clone();SMA4.Name="SMA4";
-		FormulaData SMA5=(FormulaData)SENKOUB.Clone();SMA5.Name="SMA5";
+		FormulaData SMA2=TENKAN.Clone();SMA2.Name="SMA2";
+		FormulaData SMA3=KIJUN.Clone();SMA3.Name="SMA3";
+		FormulaData SMA4=SENKOUA.Clone();SMA4.Name="SMA4";
+		FormulaData SMA5=SENKOUB.Clone();SMA5.Name="SMA5";
 		// Each condition tests one full strict ordering of the five lines and scores it from +10
 		// (close on top, falling to SenkouB) down to -10 (fully reversed). The comparisons are
 		// strict, so a tie between any two lines fails every condition and scores 0.

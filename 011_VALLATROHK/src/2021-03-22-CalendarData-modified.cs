@@ -150,16 +150,16 @@ namespace VALLATRO.HK
             Name = "SMA1";
             // Cloned copies keep the ranking below separate from the plotted T lines and their
             // attributes.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = Name;
             Name = "SMA2";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = Name;
             Name = "SMA3";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = Name;
             Name = "SMA4";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = Name;
 
 

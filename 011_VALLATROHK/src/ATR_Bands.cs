@@ -22,15 +22,15 @@ namespace VALLATRO.HK
 			var price = (O + H + L + C) / 4;
 			price.Name = "Price";
 
-			var baseline = MA(price, (double)60);
+			var baseline = MA(price, 60);
 			baseline.Name = "Base";
 
 			// ATR scaled by 1.3 then averaged over 60 bars, so band spacing follows volatility
 			// slowly.
-			var aatr = (FormulaData)1.3 * ATR((double)10);
+			var aatr = (FormulaData)1.3 * ATR(10);
 			aatr.Name = "A";
 
-			var trange = MA(aatr, (double)60);
+			var trange = MA(aatr, 60);
 			trange.Name = "TR";
 
 			// Multipliers 1.618, 2.618, 4.25 and 6.85; with base 100 and TR 2, UB1 is 103.236 and
@@ -53,7 +53,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(false);
 			// Cen is a copy so its name and styling do not alter baseline, which the bands were
 			// built from.
-			var cen = baseline.Clone() as FormulaData;
+			var cen = baseline.Clone();
 			cen.Name = "Cen";
 			cen.SetAttrs("Width2,ColorBlack");
 			SETTEXTVISIBLE(false);

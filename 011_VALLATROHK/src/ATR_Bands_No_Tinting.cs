@@ -20,14 +20,14 @@ namespace VALLATRO.HK
 			var price = (O + H + L + C) / 4;
 			price.Name = "Price";
 
-			var baseline = MA(price, (double)60);
+			var baseline = MA(price, 60);
 			baseline.Name = "Base";
 
 			// ATR scaled by 1.3 and averaged over 60 bars sets the spacing for every band.
-			var aatr = (FormulaData)1.3 * ATR((double)10);
+			var aatr = (FormulaData)1.3 * ATR(10);
 			aatr.Name = "A";
 
-			var trange = MA(aatr, (double)60);
+			var trange = MA(aatr, 60);
 			trange.Name = "TR";
 
 			// Band offsets are 1.618, 2.618, 4.25 and 6.85 times TR, mirrored above and below the
@@ -49,7 +49,7 @@ namespace VALLATRO.HK
 			ub1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			// Cloned so naming and styling Cen leave baseline untouched.
-			var cen = baseline.Clone() as FormulaData;
+			var cen = baseline.Clone();
 			cen.Name = "Cen";
 			cen.SetAttrs("Width2,ColorBlack");
 			SETTEXTVISIBLE(false);

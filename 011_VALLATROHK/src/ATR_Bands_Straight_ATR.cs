@@ -22,30 +22,30 @@ namespace VALLATRO.HK
 
 			price.Name = "Price";
 
-			var baseline = MA(price, (double)60);
+			var baseline = MA(price, 60);
 
 			baseline.Name = "Base";
 
 			// No 1.3 scaling here, unlike the other band scripts.
-			var aatr = ATR((double)10);
+			var aatr = ATR(10);
 
 			aatr.Name = "A";
 
-			var trange = MA(aatr, (double)60);
+			var trange = MA(aatr, 60);
 
 			trange.Name = "TR";
 
 			// Offsets are 1, 2, 4 and 6 times TR; with base 100 and TR 2, UB4 is 112 and LB4 is
 			// 88.
-			var ub4 = baseline + ((FormulaData)(double)6 * trange);
+			var ub4 = baseline + ((FormulaData)6 * trange);
 			ub4.Name = "UB4";
 			ub4.SetAttrs("crossdot,colorViolet");
 			SETTEXTVISIBLE(false);
-			var ub3 = baseline + ((FormulaData)(double)4 * trange);
+			var ub3 = baseline + ((FormulaData)4 * trange);
 			ub3.Name = "UB3";
 			ub3.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			var ub2 = baseline + ((FormulaData)(double)2 * trange);
+			var ub2 = baseline + ((FormulaData)2 * trange);
 			ub2.Name = "UB2";
 			ub2.SetAttrs("crossdot,ColorViolet");
 			SETTEXTVISIBLE(false);
@@ -54,7 +54,7 @@ namespace VALLATRO.HK
 			ub1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			// Cloned so naming and styling Cen leave baseline untouched.
-			var cen = baseline.Clone() as FormulaData;
+			var cen = baseline.Clone();
 			cen.Name = "Cen";
 			cen.SetAttrs("Width2,ColorBlack");
 			SETTEXTVISIBLE(false);
@@ -62,15 +62,15 @@ namespace VALLATRO.HK
 			lb1.Name = "LB1";
 			lb1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			var lb2 = baseline - ((FormulaData)(double)2 * trange);
+			var lb2 = baseline - ((FormulaData)2 * trange);
 			lb2.Name = "LB2";
 			lb2.SetAttrs("crossdot,ColorViolet");
 			SETTEXTVISIBLE(false);
-			var lb3 = baseline - ((FormulaData)(double)4 * trange);
+			var lb3 = baseline - ((FormulaData)4 * trange);
 			lb3.Name = "LB3";
 			lb3.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			var lb4 = baseline - ((FormulaData)(double)6 * trange);
+			var lb4 = baseline - ((FormulaData)6 * trange);
 			lb4.Name = "LB4";
 			lb4.SetAttrs("Crossdot,ColorViolet");
 			SETTEXTVISIBLE(false);

@@ -24,14 +24,14 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 
 
-			var MID = MA(CLOSE, (double)N);
+			var MID = MA(CLOSE, N);
 			MID.Name = "MID";
 			// Upper band sits P population standard deviations of the last N closes above the
 			// N-period average; with N=20, P=2 the bands span four deviations.
-			var HL = (MID + ((double)P * STDP(CLOSE, (double)N)));
+			var HL = (MID + (P * STDP(CLOSE, N)));
 			HL.Name = "HL";
 			HL.SetAttrs("Color#8080c0");
-			var LL = (MID - ((double)P * STDP(CLOSE, (double)N)));
+			var LL = (MID - (P * STDP(CLOSE, N)));
 			LL.Name = "LL";
 			LL.SetAttrs("Color#8080c0");
 

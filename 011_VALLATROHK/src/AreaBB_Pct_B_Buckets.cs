@@ -23,12 +23,12 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 
 
-			var MID = MA(CLOSE, (double)N);
+			var MID = MA(CLOSE, N);
 			MID.Name = "MID";
-			var HL = (MID + ((double)P * STDP(CLOSE, (double)N)));
+			var HL = (MID + (P * STDP(CLOSE, N)));
 			HL.Name = "HL";
 			HL.SetAttrs("ColorBlue");
-			var LL = (MID - ((double)P * STDP(CLOSE, (double)N)));
+			var LL = (MID - (P * STDP(CLOSE, N)));
 			LL.Name = "LL";
 			LL.SetAttrs("ColorBlue");
 

@@ -28,11 +28,11 @@ namespace VALLATRO.HK
 
 			// CROSS(a,b) here takes the EMA first, so the signal is on the EMA crossing the fast
 			// SMA.
-			var cond1 = CROSS((EMA(C, (double)SLOWPERIOD)), (MA(C, (double)FASTPERIOD)));
+			var cond1 = CROSS((EMA(C, SLOWPERIOD)), (MA(C, FASTPERIOD)));
 
 			cond1.Name = "Cond1";
 
-			var cond2 = CROSS((EMA(C, (double)MEDIUMPERIOD)), (MA(C, (double)FASTPERIOD)));
+			var cond2 = CROSS((EMA(C, MEDIUMPERIOD)), (MA(C, FASTPERIOD)));
 
 			cond2.Name = "Cond2";
 

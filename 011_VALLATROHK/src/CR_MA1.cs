@@ -100,13 +100,13 @@ namespace VALLATRO.HK {
             T3.SetAttrs("Width2,ColorGreen");
             // The rank compares copies so they can carry their own names while the plotted T lines
             // keep theirs. SMA1 is the fastest line (3) and SMA4 the slowest (13).
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Every test below is strict and lists one full order of the four lines. Any tie
             // therefore scores 0 in all of them. Two different orders can never both hold, so each
@@ -290,13 +290,13 @@ namespace VALLATRO.HK {
             T3.SetAttrs("Width2,ColorGreen");
             // SMA1 to SMA4 again run from fastest (T3) to slowest (T13). The rank tests depend on
             // that order.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);
             P5.Name = "P5";

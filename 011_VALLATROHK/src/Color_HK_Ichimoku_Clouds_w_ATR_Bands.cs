@@ -83,7 +83,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone so its name and line style can be set without changing Base. Base
 			// still feeds every band calculation.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

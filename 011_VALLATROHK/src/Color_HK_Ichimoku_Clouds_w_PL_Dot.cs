@@ -76,7 +76,7 @@ namespace VALLATRO.HK
    // looks back twice KijunPeriod.
    FormulaData SenkouA = (REF((tenkan+kijun)/2, this.KIJUNPERIOD)); SenkouA.Name="SenkouA"; SenkouA.SetAttrs("colorBlue");
    
-   FormulaData SenkouB = (REF((HHV(H, 2*KIJUNPERIOD) + LLV(L, 2*KIJUNPERIOD))/2, (double)KIJUNPERIOD)); SenkouB.Name="SenkouB"; SenkouB.SetAttrs("Colorred");
+   FormulaData SenkouB = (REF((HHV(H, 2*KIJUNPERIOD) + LLV(L, 2*KIJUNPERIOD))/2, KIJUNPERIOD)); SenkouB.Name="SenkouB"; SenkouB.SetAttrs("Colorred");
    FormulaData mnsab = MIN(SenkouA,SenkouB); mnsab.Name="MnSAB";
    FormulaData mxsab = MAX(SenkouA,SenkouB); mxsab.Name="MxSAB";
    FormulaData blsab = (SenkouA >= SenkouB); blsab.Name="BLSAB";

@@ -136,13 +136,13 @@ namespace VALLATRO.HK
 			// them does not rename the plotted Ichimoku lines.
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// Each condition tests one strict ordering of the five series, from highest to lowest.
 			// For example, 10 means close > Tenkan > Kijun > Senkou A > Senkou B.

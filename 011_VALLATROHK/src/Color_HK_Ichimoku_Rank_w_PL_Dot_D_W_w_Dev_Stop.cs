@@ -90,13 +90,13 @@ public class Color_HK_Ichimoku_Rank_w_PL_Dot_D_W_w_Dev_Stop : FormulaBase
 			sma1.Name="SMA1";
 			// The copies let each ranked line carry its own Name without renaming the plotted
 			// Tenkan, Kijun and Senkou series.
-			FormulaData sma2 = (FormulaData)(tenkan.Clone());
+			FormulaData sma2 = (tenkan.Clone());
 			sma2.Name="SMA2";
-			FormulaData sma3 = (FormulaData)(kijun.Clone());
+			FormulaData sma3 = (kijun.Clone());
 			sma3.Name="SMA3";
-			FormulaData sma4 = (FormulaData)(senkouA.Clone());
+			FormulaData sma4 = (senkouA.Clone());
 			sma4.Name="SMA4";
-			FormulaData sma5 = (FormulaData)(senkouB.Clone());
+			FormulaData sma5 = (senkouB.Clone());
 			sma5.Name="SMA5";
 			// Each term tests one strict ordering of the five lines and yields its score or 0.
 			// Close > Tenkan > Kijun > SenkouA > SenkouB is the best case at +10, and its exact

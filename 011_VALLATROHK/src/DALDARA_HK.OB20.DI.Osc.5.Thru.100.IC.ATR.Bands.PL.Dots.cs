@@ -77,7 +77,7 @@ namespace VALLATRO.HK
 					
 					// Cloned so the centre line can carry its own name and style without renaming
 					// or restyling BaseLine.
-					FormulaData Cen = (FormulaData)BaseLine.Clone();
+					FormulaData Cen = BaseLine.Clone();
 					Cen.Name = "Cen";
 					Cen.SetAttrs("Width3,ColorBlue");
 					SETTEXTVISIBLE(Cen, false); 

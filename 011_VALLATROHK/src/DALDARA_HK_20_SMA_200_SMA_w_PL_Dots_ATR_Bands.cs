@@ -124,7 +124,7 @@ namespace VALLATRO.HK
             UB1.Name = "UB1";
             UB1.SetAttrs("ColorOrange");
             //***************************************  ATR Bands Indicator  start  
-            FormulaData Cen = (FormulaData)Base.Clone();     // Base(price , 200 ma) = Cen 
+            FormulaData Cen = Base.Clone();     // Base(price , 200 ma) = Cen 
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlack");
             FormulaData LB1 = Base - 1.618 * TR;

@@ -27,47 +27,47 @@ namespace VALLATRO.HK
 			// ML1/ML2 and the bar colouring use CLOSE, so the shaded MAs and the trend states can
 			// disagree slightly.
 			var Price = (O + C) / 2.0;
-			Price.Name = (System.String)"Price";
+			Price.Name = "Price";
 			var Base = MA(Price, 60.0);
-			Base.Name = (System.String)"Base";
+			Base.Name = "Base";
 			// A is ATR over 10 bars scaled by 1.3. TR then smooths it over the same 60 bars as
 			// Base, so band width changes slowly. For example, ATR 2.0 gives A = 2.6. If TR is
 			// 2.6, UB1 = Base + 4.21 and UB4 = Base + 17.81.
 			var A = 1.3 * ATR(10.0);
-			A.Name = (System.String)"A";
+			A.Name = "A";
 			var TR = MA(A, 60.0);
-			TR.Name = (System.String)"TR";
+			TR.Name = "TR";
 			// The band multipliers mirror each other around Base (±1.618, ±2.618, ±4.25, ±6.85).
 			// Each FILLRGN below pairs adjacent levels, so changing one multiplier moves two
 			// shaded zones.
 			var UB4 = Base + 6.85 * TR;
-			UB4.Name = (System.String)"UB4";
+			UB4.Name = "UB4";
 			UB4.SetAttrs("Width2,ColorBlack");
 			var UB3 = Base + 4.25 * TR;
-			UB3.Name = (System.String)"UB3";
+			UB3.Name = "UB3";
 			UB3.SetAttrs("Width2,ColorBlack");
 			var UB2 = Base + 2.618 * TR;
-			UB2.Name = (System.String)"UB2";
+			UB2.Name = "UB2";
 			UB2.SetAttrs("Width2,ColorBlack");
 			var UB1 = Base + 1.618 * TR;
-			UB1.Name = (System.String)"UB1";
+			UB1.Name = "UB1";
 			UB1.SetAttrs("Width2,ColorBlack");
 			// Cen is a separate copy of Base so it can take its own colour and name without
 			// altering Base, which the band arithmetic above has already used.
-			var Cen = (FormulaData)Base.Clone();
-			Cen.Name = (System.String)"Cen";
+			var Cen = Base.Clone();
+			Cen.Name = "Cen";
 			Cen.SetAttrs("Width2,ColorBlue");
 			var LB1 = Base - 1.618 * TR;
-			LB1.Name = (System.String)"LB1";
+			LB1.Name = "LB1";
 			LB1.SetAttrs("Width2,ColorBlack");
 			var LB2 = Base - 2.618 * TR;
-			LB2.Name = (System.String)"LB2";
+			LB2.Name = "LB2";
 			LB2.SetAttrs("Width2,ColorBlack");
 			var LB3 = Base - 4.25 * TR;
-			LB3.Name = (System.String)"LB3";
+			LB3.Name = "LB3";
 			LB3.SetAttrs("Width2,ColorBlack");
 			var LB4 = Base - 6.85 * TR;
-			LB4.Name = (System.String)"LB4";
+			LB4.Name = "LB4";
 			LB4.SetAttrs("Width2,ColorBlack");
 			// The fills are stacked symmetrically. The outer and second-inner zones use alpha
 			// 0x15, and the others use 0x05. Green shades lie above Cen and red below it.
@@ -99,10 +99,10 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(LB4, false);
 			SETTEXTVISIBLE(Cen, false);
 			var MA1 = MA(Price, 20.0);
-			MA1.Name = (System.String)"MA1";
+			MA1.Name = "MA1";
 			MA1.SetAttrs("Width2,ColorCyan");
 			var MA2 = MA(Price, 50.0);
-			MA2.Name = (System.String)"MA2";
+			MA2.Name = "MA2";
 			MA2.SetAttrs("Width2,ColorMagenta");
 			// The two fills use strict comparisons, so bars where MA1 equals MA2 get no shading.
 			var GL1 = FILLRGN(MA1 > MA2, MA1, MA2);
@@ -114,83 +114,83 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(MA1, false);
 			SETTEXTVISIBLE(MA2, false);
 			var ML1 = MA(CLOSE, 20.0);
-			ML1.Name = (System.String)"ML1";
+			ML1.Name = "ML1";
 			var ML2 = MA(CLOSE, 50.0);
-			ML2.Name = (System.String)"ML2";
+			ML2.Name = "ML2";
 			// The six states use strict comparisons on ML1, ML2 and CLOSE, so at most one is
 			// nonzero per bar. If CLOSE equals either MA, or ML1 equals ML2, all six are 0 and
 			// Total is 0.
 			var RecP = IF(ML1 < ML2 & CLOSE < ML2 & CLOSE > ML1, 1.0, 0.0);
-			RecP.Name = (System.String)"RecP";
+			RecP.Name = "RecP";
 			RecP.SetAttrs("ColorLightGreen");
 			var WarnP = IF(ML1 > ML2 & CLOSE > ML2 & CLOSE < ML1, -1.0, 0.0);
-			WarnP.Name = (System.String)"WarnP";
+			WarnP.Name = "WarnP";
 			WarnP.SetAttrs("ColorOrange");
 			var AcumP = IF(ML1 < ML2 & CLOSE > ML2 & CLOSE > ML1, 2.0, 0.0);
-			AcumP.Name = (System.String)"AcumP";
+			AcumP.Name = "AcumP";
 			AcumP.SetAttrs("ColorGreen");
 			var DispP = IF(ML1 > ML2 & CLOSE < ML2 & CLOSE < ML1, -2.0, 0.0);
-			DispP.Name = (System.String)"DispP";
+			DispP.Name = "DispP";
 			DispP.SetAttrs("ColorRed");
 			var BullP = IF(ML1 > ML2 & CLOSE > ML2 & CLOSE > ML1, 3.0, 0.0);
-			BullP.Name = (System.String)"BullP";
+			BullP.Name = "BullP";
 			BullP.SetAttrs("ColorDarkGreen");
 			var BearP = IF(ML1 < ML2 & CLOSE < ML2 & CLOSE < ML1, -3.0, 0.0);
-			BearP.Name = (System.String)"BearP";
+			BearP.Name = "BearP";
 			BearP.SetAttrs("ColorDarkRed");
 			// Total ranges from -3 to 3. Mode 1 counts Total = 0 (no state matched) as the bullish
 			// side.
 			var Total = RecP + WarnP + AcumP + DispP + BullP + BearP;
-			Total.Name = (System.String)"Total";
+			Total.Name = "Total";
 			Total.SetAttrs("Width2,ColorBlack");
 			// TENKANPERIOD and KIJUNPERIOD are filled from the "Tenkanperiod" and "KijunPeriod"
 			// parameters, whose range allows 0. Only mode 4 bar colouring reads these lines.
 			var Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2.0;
-			Tenkan.Name = (System.String)"Tenkan";
+			Tenkan.Name = "Tenkan";
 			Tenkan.SetAttrs("ColorCyan");
 			var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2.0;
-			Kijun.Name = (System.String)"Kijun";
+			Kijun.Name = "Kijun";
 			Kijun.SetAttrs("ColorMagenta");
 			var MnTK = MIN(Tenkan, Kijun);
-			MnTK.Name = (System.String)"MnTK";
+			MnTK.Name = "MnTK";
 			var MxTK = MAX(Tenkan, Kijun);
-			MxTK.Name = (System.String)"MxTK";
+			MxTK.Name = "MxTK";
 			// BLTK, BRTK, SenkouA, SenkouB and their min, max and flag series are computed but
 			// never returned, so they are not drawn.
 			var BLTK = (Tenkan >= Kijun);
-			BLTK.Name = (System.String)"BLTK";
+			BLTK.Name = "BLTK";
 			var BRTK = (Tenkan < Kijun);
-			BRTK.Name = (System.String)"BRTK";
+			BRTK.Name = "BRTK";
 			var SenkouA = REF((Tenkan + Kijun) / 2.0, KIJUNPERIOD);
-			SenkouA.Name = (System.String)"SenkouA";
+			SenkouA.Name = "SenkouA";
 			SenkouA.SetAttrs("colorBlue");
 			var SenkouB = REF((HHV(H, 2.0 * KIJUNPERIOD) + LLV(L, 2.0 * KIJUNPERIOD)) / 2.0, KIJUNPERIOD);
-			SenkouB.Name = (System.String)"SenkouB";
+			SenkouB.Name = "SenkouB";
 			SenkouB.SetAttrs("Colorred");
 			var MnSAB = MIN(SenkouA, SenkouB);
-			MnSAB.Name = (System.String)"MnSAB";
+			MnSAB.Name = "MnSAB";
 			var MxSAB = MAX(SenkouA, SenkouB);
-			MxSAB.Name = (System.String)"MxSAB";
+			MxSAB.Name = "MxSAB";
 			var BLSAB = (SenkouA >= SenkouB);
-			BLSAB.Name = (System.String)"BLSAB";
+			BLSAB.Name = "BLSAB";
 			var BRSAB = (SenkouA < SenkouB);
-			BRSAB.Name = (System.String)"BRSAB";
+			BRSAB.Name = "BRSAB";
 			// DD is the 3-bar average of typical price as of the previous bar, so the current bar
 			// never affects its own pivot level. DD1 is the same value one bar further back.
 			var DD = REF(MA((H + L + C) / 3.0, 3.0), 1.0);
-			DD.Name = (System.String)"DD";
+			DD.Name = "DD";
 			DD.SetAttrs("Width2,ColorDarkGreen");
 			var DD1 = REF(DD, 1.0);
-			DD1.Name = (System.String)"DD1";
+			DD1.Name = "DD1";
 			DD1.SetAttrs("Width2,ColorDarkGreen");
 			// WD uses the same one-bar lag as DD, over 15 bars.
 			var WD = REF(MA((H + L + C) / 3.0, 15.0), 1.0);
-			WD.Name = (System.String)"WD";
+			WD.Name = "WD";
 			WD.SetAttrs("Width3,ColorDarkRed");
 			var PLmx = MAX(DD, DD1);
-			PLmx.Name = (System.String)"PLmx";
+			PLmx.Name = "PLmx";
 			var PLmn = MIN(DD, DD1);
-			PLmn.Name = (System.String)"PLmn";
+			PLmn.Name = "PLmn";
 
 			// Hide DD and WD.
 			SETTEXTVISIBLE(DD, false);
@@ -203,99 +203,99 @@ namespace VALLATRO.HK
 			// Closeup uses >=, so an unchanged close counts as up. That keeps Closeup and CloseDn
 			// complementary apart from the first bar, where REF has no prior value.
 			var Closeup = (CLOSE >= REF(CLOSE, 1.0));
-			Closeup.Name = (System.String)"Closeup";
+			Closeup.Name = "Closeup";
 			var CloseDn = (CLOSE < REF(CLOSE, 1.0));
-			CloseDn.Name = (System.String)"CloseDn";
+			CloseDn.Name = "CloseDn";
 			// Bar colouring is driven by DALDARA: 1 = sign of Total, 2 = which of the six MA states
 			// holds, 3 = close against the pivot pair DD/DD1, 4 = close against Tenkan/Kijun. 0
 			// matches no branch, so bars keep their default look. Within each mode, Closeup picks
 			// the white-bodied variant and CloseDn the filled one, so exactly one of each pair
 			// paints a given bar.
 			var AA1 = IF(DALDARA == 1.0 & Total >= 0.0 & Closeup, STOCK, double.NaN);
-			AA1.Name = (System.String)"AA1";
+			AA1.Name = "AA1";
 			AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA2 = IF(DALDARA == 1.0 & Total >= 0.0 & CloseDn, STOCK, double.NaN);
-			AA2.Name = (System.String)"AA2";
+			AA2.Name = "AA2";
 			AA2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			var AA3 = IF(DALDARA == 1.0 & Total < 0.0 & Closeup, STOCK, double.NaN);
-			AA3.Name = (System.String)"AA3";
+			AA3.Name = "AA3";
 			AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			var AA4 = IF(DALDARA == 1.0 & Total < 0.0 & CloseDn, STOCK, double.NaN);
-			AA4.Name = (System.String)"AA4";
+			AA4.Name = "AA4";
 			AA4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			var AA5 = IF(DALDARA == 2.0 & RecP == 1.0 & Closeup, STOCK, double.NaN);
-			AA5.Name = (System.String)"AA5";
+			AA5.Name = "AA5";
 			AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORLightGreen");
 			var AA6 = IF(DALDARA == 2.0 & RecP == 1.0 & CloseDn, STOCK, double.NaN);
-			AA6.Name = (System.String)"AA6";
+			AA6.Name = "AA6";
 			AA6.SetAttrs("width2,MONOSTOCK,BRUSHLightGreen,COLORLightGreen");
 			var AA7 = IF(DALDARA == 2.0 & WarnP == -1.0 & Closeup, STOCK, double.NaN);
-			AA7.Name = (System.String)"AA7";
+			AA7.Name = "AA7";
 			AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLOROrange");
 			var AA8 = IF(DALDARA == 2.0 & WarnP == -1.0 & CloseDn, STOCK, double.NaN);
-			AA8.Name = (System.String)"AA8";
+			AA8.Name = "AA8";
 			AA8.SetAttrs("width2,MONOSTOCK,BRUSHOrange,COLOROrange");
 			var AA9 = IF(DALDARA == 2.0 & AcumP == 2.0 & Closeup, STOCK, double.NaN);
-			AA9.Name = (System.String)"AA9";
+			AA9.Name = "AA9";
 			AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
 			var AA10 = IF(DALDARA == 2.0 & AcumP == 2.0 & CloseDn, STOCK, double.NaN);
-			AA10.Name = (System.String)"AA10";
+			AA10.Name = "AA10";
 			AA10.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
 			var AA11 = IF(DALDARA == 2.0 & DispP == -2.0 & Closeup, STOCK, double.NaN);
-			AA11.Name = (System.String)"AA11";
+			AA11.Name = "AA11";
 			AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 			var AA12 = IF(DALDARA == 2.0 & DispP == -2.0 & CloseDn, STOCK, double.NaN);
-			AA12.Name = (System.String)"AA12";
+			AA12.Name = "AA12";
 			AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 			var AA13 = IF(DALDARA == 2.0 & BullP == 3.0 & Closeup, STOCK, double.NaN);
-			AA13.Name = (System.String)"AA13";
+			AA13.Name = "AA13";
 			AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkGreen");
 			var AA14 = IF(DALDARA == 2.0 & BullP == 3.0 & CloseDn, STOCK, double.NaN);
-			AA14.Name = (System.String)"AA14";
+			AA14.Name = "AA14";
 			AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkGreen,COLORDarkGreen");
 			var AA15 = IF(DALDARA == 2.0 & BearP == -3.0 & Closeup, STOCK, double.NaN);
-			AA15.Name = (System.String)"AA15";
+			AA15.Name = "AA15";
 			AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			var AA16 = IF(DALDARA == 2.0 & BearP == -3.0 & CloseDn, STOCK, double.NaN);
-			AA16.Name = (System.String)"AA16";
+			AA16.Name = "AA16";
 			AA16.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			// In mode 3, a close exactly on PLmn, below PLmx, is gold. Mode 4 treats MnTK the
 			// same way.
 			var AA17 = IF(DALDARA == 3.0 & CLOSE < PLmn & Closeup, STOCK, double.NaN);
-			AA17.Name = (System.String)"AA17";
+			AA17.Name = "AA17";
 			AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			var AA18 = IF(DALDARA == 3.0 & CLOSE < PLmn & CloseDn, STOCK, double.NaN);
-			AA18.Name = (System.String)"AA18";
+			AA18.Name = "AA18";
 			AA18.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			var AA19 = IF(DALDARA == 3.0 & CLOSE >= PLmx & Closeup, STOCK, double.NaN);
-			AA19.Name = (System.String)"AA19";
+			AA19.Name = "AA19";
 			AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA20 = IF(DALDARA == 3.0 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN);
-			AA20.Name = (System.String)"AA20";
+			AA20.Name = "AA20";
 			AA20.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			var AA21 = IF(DALDARA == 3.0 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN);
-			AA21.Name = (System.String)"AA21";
+			AA21.Name = "AA21";
 			AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			var AA22 = IF(DALDARA == 3.0 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN);
-			AA22.Name = (System.String)"AA22";
+			AA22.Name = "AA22";
 			AA22.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 			var AA23 = IF(DALDARA == 4.0 & CLOSE < MnTK & Closeup, STOCK, double.NaN);
-			AA23.Name = (System.String)"AA23";
+			AA23.Name = "AA23";
 			AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			var AA24 = IF(DALDARA == 4.0 & CLOSE < MnTK & CloseDn, STOCK, double.NaN);
-			AA24.Name = (System.String)"AA24";
+			AA24.Name = "AA24";
 			AA24.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			var AA25 = IF(DALDARA == 4.0 & CLOSE >= MxTK & Closeup, STOCK, double.NaN);
-			AA25.Name = (System.String)"AA25";
+			AA25.Name = "AA25";
 			AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			var AA26 = IF(DALDARA == 4.0 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN);
-			AA26.Name = (System.String)"AA26";
+			AA26.Name = "AA26";
 			AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			var AA27 = IF(DALDARA == 4.0 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN);
-			AA27.Name = (System.String)"AA27";
+			AA27.Name = "AA27";
 			AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 			var AA28 = IF(DALDARA == 4.0 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN);
-			AA28.Name = (System.String)"AA28";
+			AA28.Name = "AA28";
 			AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Hide AA1-AA28.

@@ -67,7 +67,7 @@ namespace VALLATRO.HK
            
             // Cen is cloned so its name and style can differ from Base without changing Base,
             // which the band series are built from.
-            FormulaData Cen=(FormulaData)Base.Clone();
+            FormulaData Cen=Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

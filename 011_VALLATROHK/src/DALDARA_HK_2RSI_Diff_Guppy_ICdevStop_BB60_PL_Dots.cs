@@ -138,13 +138,13 @@ namespace VALLATRO.HK
             P1_12.Name = "SMA1";
             // Clones are renamed here so that giving them SMA names leaves the names on Tenkan,
             // Kijun and the Senkou lines unchanged.
-            FormulaData P2_13 = Tenkan_9.Clone() as FormulaData;
+            FormulaData P2_13 = Tenkan_9.Clone();
             P2_13.Name = "SMA2";
-            FormulaData P3_14 = Kijun_10.Clone() as FormulaData;
+            FormulaData P3_14 = Kijun_10.Clone();
             P3_14.Name = "SMA3";
-            FormulaData P4_15 = senkouA.Clone() as FormulaData;
+            FormulaData P4_15 = senkouA.Clone();
             P4_15.Name = "SMA4";
-            FormulaData P5_16 = senkouB.Clone() as FormulaData;
+            FormulaData P5_16 = senkouB.Clone();
             P5_16.Name = "SMA5";
 
 

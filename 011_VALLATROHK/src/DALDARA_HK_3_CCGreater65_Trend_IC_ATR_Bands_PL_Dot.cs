@@ -52,7 +52,7 @@ UB2.Name = "UB2";  UB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE((UB2),false)
 FormulaData UB1 = (Base)+1.618*(TR); 
 UB1.Name = "UB1";  UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE((UB1),false); 
 // Cen is a clone so its name and attributes do not overwrite those of Base.
-FormulaData Cen = (FormulaData)Base.Clone(); 
+FormulaData Cen = Base.Clone(); 
 Cen.Name = "Cen";  Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE((Cen),false); 
 FormulaData LB1 = (Base)-1.618*(TR); 
 LB1.Name = "LB1";  LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE((LB1),false); 

@@ -55,7 +55,7 @@ namespace VALLATRO.HK
 
             // Cen is a separate series, so it can carry its own width and colour while Base stays
             // undrawn.
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
             SETTEXTVISIBLE(Cen, false);
 
             FormulaData LB1 = Base - 1.618 * TR;

@@ -35,7 +35,7 @@ namespace VALLATRO.HK
 		    FormulaData  MID  = REF(MA((H+L+C)/3,60),1); MID.Name="MID"; MID.SetAttrs("Width3,ColorBlue");
 		    // Base is a clone so that naming or styling it does not change MID; the bands and Cen
 		    // all derive from this copy.
-		    FormulaData  Base  = (FormulaData) MID.Clone();Base.Name="Base";
+		    FormulaData  Base  = MID.Clone();Base.Name="Base";
 		    FormulaData  A  = 1*ATR(30);A.Name="A";
 		    // Band width is ATR(30) smoothed again over 60 bars. With TR = 2 and Base = 100, UB1 =
 		    // 103.236 and LB1 = 96.764.
@@ -46,7 +46,7 @@ namespace VALLATRO.HK
 		    FormulaData  UB3  = Base+4.25*TR;UB3.Name="UB3"; UB3.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB3,false);
 		    FormulaData  UB2  = Base+2.618*TR;UB2.Name="UB2"; UB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(UB2,false);
 		    FormulaData  UB1  = Base+1.618*TR;UB1.Name="UB1"; UB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB1,false);
-		    FormulaData  Cen  = (FormulaData) Base.Clone();Cen.Name="Cen"; Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
+		    FormulaData  Cen  = Base.Clone();Cen.Name="Cen"; Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
 		    FormulaData  LB1  = Base-1.618*TR;LB1.Name="LB1"; LB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1,false);
 		    FormulaData  LB2  = Base-2.618*TR;LB2.Name="LB2"; LB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(LB2,false);
 		    FormulaData  LB3  = Base-4.25*TR;LB3.Name="LB3"; LB3.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB3,false);

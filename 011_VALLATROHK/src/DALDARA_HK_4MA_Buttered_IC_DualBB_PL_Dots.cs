@@ -70,7 +70,7 @@ namespace VALLATRO.HK
 			// When CHIKOU_PLT is 0 the series is NaN throughout, which hides it. Otherwise it is
 			// the close shifted by -KIJUNPERIOD, which reads future bars. The last KIJUNPERIOD
 			// bars then have nothing to show.
-			FormulaData Chikou=FormulaBase.IF(CHIKOU_PLT==0,(double)Double.NaN,FormulaBase.REF(C,-KIJUNPERIOD)); Chikou.Name="Chikou"; Chikou.SetAttrs("ColorBlack");
+			FormulaData Chikou=FormulaBase.IF(CHIKOU_PLT==0,Double.NaN,FormulaBase.REF(C,-KIJUNPERIOD)); Chikou.Name="Chikou"; Chikou.SetAttrs("ColorBlack");
 
 			// MnTK and MxTK bound the Tenkan/Kijun band that mode 14 of the bar colouring tests
 			// the close against.
@@ -147,88 +147,88 @@ namespace VALLATRO.HK
 			// series), stepping one slot along the Butt list per letter. For example, D1 to D4 use
 			// periods 3/5/8/10 and W1 to W4 use periods 15/25/40/50. Each following letter moves
 			// every member one period longer, so group J uses 12 to 50 and 60 to 250.
-			FormulaData D1=(FormulaData)Butt1.Clone(); D1.Name="D1";
+			FormulaData D1=Butt1.Clone(); D1.Name="D1";
 			// The clones let each group name its own series. Reusing one Butt object under several
 			// names would overwrite its Name.
-			FormulaData W1=(FormulaData)Butt6.Clone(); W1.Name="W1";
-			FormulaData D2=(FormulaData)Butt2.Clone(); D2.Name="D2";
-			FormulaData W2=(FormulaData)Butt8.Clone(); W2.Name="W2";
-			FormulaData D3=(FormulaData)Butt3.Clone(); D3.Name="D3";
-			FormulaData W3=(FormulaData)Butt11.Clone(); W3.Name="W3";
-			FormulaData D4=(FormulaData)Butt4.Clone(); D4.Name="D4";
-			FormulaData W4=(FormulaData)Butt13.Clone(); W4.Name="W4";
-			FormulaData BD1=(FormulaData)Butt2.Clone(); BD1.Name="BD1";
-			FormulaData BW1=(FormulaData)Butt8.Clone(); BW1.Name="BW1";
-			FormulaData BD2=(FormulaData)Butt3.Clone(); BD2.Name="BD2";
-			FormulaData BW2=(FormulaData)Butt11.Clone(); BW2.Name="BW2";
-			FormulaData BD3=(FormulaData)Butt4.Clone(); BD3.Name="BD3";
-			FormulaData BW3=(FormulaData)Butt13.Clone(); BW3.Name="BW3";
-			FormulaData BD4=(FormulaData)Butt5.Clone(); BD4.Name="BD4";
-			FormulaData BW4=(FormulaData)Butt14.Clone(); BW4.Name="BW4";
-			FormulaData CD1=(FormulaData)Butt3.Clone(); CD1.Name="CD1";
-			FormulaData CW1=(FormulaData)Butt11.Clone(); CW1.Name="CW1";
-			FormulaData CD2=(FormulaData)Butt4.Clone(); CD2.Name="CD2";
-			FormulaData CW2=(FormulaData)Butt13.Clone(); CW2.Name="CW2";
-			FormulaData CD3=(FormulaData)Butt5.Clone(); CD3.Name="CD3";
-			FormulaData CW3=(FormulaData)Butt14.Clone(); CW3.Name="CW3";
-			FormulaData CD4=(FormulaData)Butt6.Clone(); CD4.Name="CD4";
-			FormulaData CW4=(FormulaData)Butt15.Clone(); CW4.Name="CW4";
-			FormulaData DD1=(FormulaData)Butt4.Clone(); DD1.Name="DD1";
-			FormulaData DW1=(FormulaData)Butt13.Clone(); DW1.Name="DW1";
-			FormulaData DD2=(FormulaData)Butt5.Clone(); DD2.Name="DD2";
-			FormulaData DW2=(FormulaData)Butt14.Clone(); DW2.Name="DW2";
-			FormulaData DD3=(FormulaData)Butt6.Clone(); DD3.Name="DD3";
-			FormulaData DW3=(FormulaData)Butt15.Clone(); DW3.Name="DW3";
-			FormulaData DD4=(FormulaData)Butt7.Clone(); DD4.Name="DD4";
-			FormulaData DW4=(FormulaData)Butt16.Clone(); DW4.Name="DW4";
-			FormulaData ED1=(FormulaData)Butt5.Clone(); ED1.Name="ED1";
-			FormulaData EW1=(FormulaData)Butt14.Clone(); EW1.Name="EW1";
-			FormulaData ED2=(FormulaData)Butt6.Clone(); ED2.Name="ED2";
-			FormulaData EW2=(FormulaData)Butt15.Clone(); EW2.Name="EW2";
-			FormulaData ED3=(FormulaData)Butt7.Clone(); ED3.Name="ED3";
-			FormulaData EW3=(FormulaData)Butt16.Clone(); EW3.Name="EW3";
-			FormulaData ED4=(FormulaData)Butt8.Clone(); ED4.Name="ED4";
-			FormulaData EW4=(FormulaData)Butt17.Clone(); EW4.Name="EW4";
-			FormulaData FD1=(FormulaData)Butt6.Clone(); FD1.Name="FD1";
-			FormulaData FW1=(FormulaData)Butt15.Clone(); FW1.Name="FW1";
-			FormulaData FD2=(FormulaData)Butt7.Clone(); FD2.Name="FD2";
-			FormulaData FW2=(FormulaData)Butt16.Clone(); FW2.Name="FW2";
-			FormulaData FD3=(FormulaData)Butt8.Clone(); FD3.Name="FD3";
-			FormulaData FW3=(FormulaData)Butt17.Clone(); FW3.Name="FW3";
-			FormulaData FD4=(FormulaData)Butt9.Clone(); FD4.Name="FD4";
-			FormulaData FW4=(FormulaData)Butt18.Clone(); FW4.Name="FW4";
-			FormulaData GD1=(FormulaData)Butt7.Clone(); GD1.Name="GD1";
-			FormulaData GW1=(FormulaData)Butt16.Clone(); GW1.Name="GW1";
-			FormulaData GD2=(FormulaData)Butt8.Clone(); GD2.Name="GD2";
-			FormulaData GW2=(FormulaData)Butt17.Clone(); GW2.Name="GW2";
-			FormulaData GD3=(FormulaData)Butt9.Clone(); GD3.Name="GD3";
-			FormulaData GW3=(FormulaData)Butt18.Clone(); GW3.Name="GW3";
-			FormulaData GD4=(FormulaData)Butt10.Clone(); GD4.Name="GD4";
-			FormulaData GW4=(FormulaData)Butt19.Clone(); GW4.Name="GW4";
-			FormulaData HD1=(FormulaData)Butt8.Clone(); HD1.Name="HD1";
-			FormulaData HW1=(FormulaData)Butt17.Clone(); HW1.Name="HW1";
-			FormulaData HD2=(FormulaData)Butt9.Clone(); HD2.Name="HD2";
-			FormulaData HW2=(FormulaData)Butt18.Clone(); HW2.Name="HW2";
-			FormulaData HD3=(FormulaData)Butt10.Clone(); HD3.Name="HD3";
-			FormulaData HW3=(FormulaData)Butt19.Clone(); HW3.Name="HW3";
-			FormulaData HD4=(FormulaData)Butt11.Clone(); HD4.Name="HD4";
-			FormulaData HW4=(FormulaData)Butt20.Clone(); HW4.Name="HW4";
-			FormulaData ID1=(FormulaData)Butt9.Clone(); ID1.Name="ID1";
-			FormulaData IW1=(FormulaData)Butt18.Clone(); IW1.Name="IW1";
-			FormulaData ID2=(FormulaData)Butt10.Clone(); ID2.Name="ID2";
-			FormulaData IW2=(FormulaData)Butt19.Clone(); IW2.Name="IW2";
-			FormulaData ID3=(FormulaData)Butt11.Clone(); ID3.Name="ID3";
-			FormulaData IW3=(FormulaData)Butt20.Clone(); IW3.Name="IW3";
-			FormulaData ID4=(FormulaData)Butt12.Clone(); ID4.Name="ID4";
-			FormulaData IW4=(FormulaData)Butt21.Clone(); IW4.Name="IW4";
-			FormulaData JD1=(FormulaData)Butt10.Clone(); JD1.Name="JD1";
-			FormulaData JW1=(FormulaData)Butt19.Clone(); JW1.Name="JW1";
-			FormulaData JD2=(FormulaData)Butt11.Clone(); JD2.Name="JD2";
-			FormulaData JW2=(FormulaData)Butt20.Clone(); JW2.Name="JW2";
-			FormulaData JD3=(FormulaData)Butt12.Clone(); JD3.Name="JD3";
-			FormulaData JW3=(FormulaData)Butt21.Clone(); JW3.Name="JW3";
-			FormulaData JD4=(FormulaData)Butt13.Clone(); JD4.Name="JD4";
-			FormulaData JW4=(FormulaData)Butt22.Clone(); JW4.Name="JW4";
+			FormulaData W1=Butt6.Clone(); W1.Name="W1";
+			FormulaData D2=Butt2.Clone(); D2.Name="D2";
+			FormulaData W2=Butt8.Clone(); W2.Name="W2";
+			FormulaData D3=Butt3.Clone(); D3.Name="D3";
+			FormulaData W3=Butt11.Clone(); W3.Name="W3";
+			FormulaData D4=Butt4.Clone(); D4.Name="D4";
+			FormulaData W4=Butt13.Clone(); W4.Name="W4";
+			FormulaData BD1=Butt2.Clone(); BD1.Name="BD1";
+			FormulaData BW1=Butt8.Clone(); BW1.Name="BW1";
+			FormulaData BD2=Butt3.Clone(); BD2.Name="BD2";
+			FormulaData BW2=Butt11.Clone(); BW2.Name="BW2";
+			FormulaData BD3=Butt4.Clone(); BD3.Name="BD3";
+			FormulaData BW3=Butt13.Clone(); BW3.Name="BW3";
+			FormulaData BD4=Butt5.Clone(); BD4.Name="BD4";
+			FormulaData BW4=Butt14.Clone(); BW4.Name="BW4";
+			FormulaData CD1=Butt3.Clone(); CD1.Name="CD1";
+			FormulaData CW1=Butt11.Clone(); CW1.Name="CW1";
+			FormulaData CD2=Butt4.Clone(); CD2.Name="CD2";
+			FormulaData CW2=Butt13.Clone(); CW2.Name="CW2";
+			FormulaData CD3=Butt5.Clone(); CD3.Name="CD3";
+			FormulaData CW3=Butt14.Clone(); CW3.Name="CW3";
+			FormulaData CD4=Butt6.Clone(); CD4.Name="CD4";
+			FormulaData CW4=Butt15.Clone(); CW4.Name="CW4";
+			FormulaData DD1=Butt4.Clone(); DD1.Name="DD1";
+			FormulaData DW1=Butt13.Clone(); DW1.Name="DW1";
+			FormulaData DD2=Butt5.Clone(); DD2.Name="DD2";
+			FormulaData DW2=Butt14.Clone(); DW2.Name="DW2";
+			FormulaData DD3=Butt6.Clone(); DD3.Name="DD3";
+			FormulaData DW3=Butt15.Clone(); DW3.Name="DW3";
+			FormulaData DD4=Butt7.Clone(); DD4.Name="DD4";
+			FormulaData DW4=Butt16.Clone(); DW4.Name="DW4";
+			FormulaData ED1=Butt5.Clone(); ED1.Name="ED1";
+			FormulaData EW1=Butt14.Clone(); EW1.Name="EW1";
+			FormulaData ED2=Butt6.Clone(); ED2.Name="ED2";
+			FormulaData EW2=Butt15.Clone(); EW2.Name="EW2";
+			FormulaData ED3=Butt7.Clone(); ED3.Name="ED3";
+			FormulaData EW3=Butt16.Clone(); EW3.Name="EW3";
+			FormulaData ED4=Butt8.Clone(); ED4.Name="ED4";
+			FormulaData EW4=Butt17.Clone(); EW4.Name="EW4";
+			FormulaData FD1=Butt6.Clone(); FD1.Name="FD1";
+			FormulaData FW1=Butt15.Clone(); FW1.Name="FW1";
+			FormulaData FD2=Butt7.Clone(); FD2.Name="FD2";
+			FormulaData FW2=Butt16.Clone(); FW2.Name="FW2";
+			FormulaData FD3=Butt8.Clone(); FD3.Name="FD3";
+			FormulaData FW3=Butt17.Clone(); FW3.Name="FW3";
+			FormulaData FD4=Butt9.Clone(); FD4.Name="FD4";
+			FormulaData FW4=Butt18.Clone(); FW4.Name="FW4";
+			FormulaData GD1=Butt7.Clone(); GD1.Name="GD1";
+			FormulaData GW1=Butt16.Clone(); GW1.Name="GW1";
+			FormulaData GD2=Butt8.Clone(); GD2.Name="GD2";
+			FormulaData GW2=Butt17.Clone(); GW2.Name="GW2";
+			FormulaData GD3=Butt9.Clone(); GD3.Name="GD3";
+			FormulaData GW3=Butt18.Clone(); GW3.Name="GW3";
+			FormulaData GD4=Butt10.Clone(); GD4.Name="GD4";
+			FormulaData GW4=Butt19.Clone(); GW4.Name="GW4";
+			FormulaData HD1=Butt8.Clone(); HD1.Name="HD1";
+			FormulaData HW1=Butt17.Clone(); HW1.Name="HW1";
+			FormulaData HD2=Butt9.Clone(); HD2.Name="HD2";
+			FormulaData HW2=Butt18.Clone(); HW2.Name="HW2";
+			FormulaData HD3=Butt10.Clone(); HD3.Name="HD3";
+			FormulaData HW3=Butt19.Clone(); HW3.Name="HW3";
+			FormulaData HD4=Butt11.Clone(); HD4.Name="HD4";
+			FormulaData HW4=Butt20.Clone(); HW4.Name="HW4";
+			FormulaData ID1=Butt9.Clone(); ID1.Name="ID1";
+			FormulaData IW1=Butt18.Clone(); IW1.Name="IW1";
+			FormulaData ID2=Butt10.Clone(); ID2.Name="ID2";
+			FormulaData IW2=Butt19.Clone(); IW2.Name="IW2";
+			FormulaData ID3=Butt11.Clone(); ID3.Name="ID3";
+			FormulaData IW3=Butt20.Clone(); IW3.Name="IW3";
+			FormulaData ID4=Butt12.Clone(); ID4.Name="ID4";
+			FormulaData IW4=Butt21.Clone(); IW4.Name="IW4";
+			FormulaData JD1=Butt10.Clone(); JD1.Name="JD1";
+			FormulaData JW1=Butt19.Clone(); JW1.Name="JW1";
+			FormulaData JD2=Butt11.Clone(); JD2.Name="JD2";
+			FormulaData JW2=Butt20.Clone(); JW2.Name="JW2";
+			FormulaData JD3=Butt12.Clone(); JD3.Name="JD3";
+			FormulaData JW3=Butt21.Clone(); JW3.Name="JW3";
+			FormulaData JD4=Butt13.Clone(); JD4.Name="JD4";
+			FormulaData JW4=Butt22.Clone(); JW4.Name="JW4";
 
 			// Each condition pair turns the order of four series into a score. Condition1 gives +5
 			// when the series are strictly descending (shortest smoothing on top), +4 to +1 for
@@ -505,54 +505,54 @@ namespace VALLATRO.HK
 			// For any bar only one AA series is non-NaN in the chosen mode. The others return NaN
 			// so that no bar is drawn on top of it.
 			FormulaData AA1=FormulaBase.IF(DALDARA==1 & A12==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==2 & A11==0 & Closeup,STOCK,
-				(double)Double.NaN)); AA1.Name="AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+				Double.NaN)); AA1.Name="AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA2=FormulaBase.IF(DALDARA==1 & A12==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==2 & A11==0 & CloseDn,STOCK,
-				(double)Double.NaN)); AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+				Double.NaN)); AA2.Name="AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			// Modes 1 and 2 show a bullish flag in green. Every other mode shows it in blue.
 			FormulaData AA3=FormulaBase.IF(DALDARA==1 & A12==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==2 & A11==1 & Closeup,STOCK,
-				(double)Double.NaN)); AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
+				Double.NaN)); AA3.Name="AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
 			FormulaData AA4=FormulaBase.IF(DALDARA==1 & A12==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==2 & A11==1 & CloseDn,STOCK,
-				(double)Double.NaN)); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
+				Double.NaN)); AA4.Name="AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
 
 			// DALDARA values 3 to 7 are spread across AA5 to AA8 through nested IFs. Adding a mode
 			// means extending all four of these chains in the same way.
 			FormulaData AA5=FormulaBase.IF(DALDARA==3 & A1==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==4 & A2==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==5 & A3==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==6 & A4==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==7 & A5==0 & Closeup,STOCK,
-				(double)Double.NaN))))); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+				Double.NaN))))); AA5.Name="AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA6=FormulaBase.IF(DALDARA==3 & A1==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==4 & A2==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==5 & A3==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==6 & A4==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==7 & A5==0 & CloseDn,STOCK,
-				(double)Double.NaN))))); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+				Double.NaN))))); AA6.Name="AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData AA7=FormulaBase.IF(DALDARA==3 & A1==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==4 & A2==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==5 & A3==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==6 & A4==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==7 & A5==1 & Closeup,STOCK,
-				(double)Double.NaN))))); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+				Double.NaN))))); AA7.Name="AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA8=FormulaBase.IF(DALDARA==3 & A1==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==4 & A2==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==5 & A3==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==6 & A4==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==7 & A5==1 & CloseDn,STOCK,
-				(double)Double.NaN))))); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+				Double.NaN))))); AA8.Name="AA8"; AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// DALDARA values 8 to 12 map to flags A6 to A10, following the same four-series layout as
 			// AA5 to AA8.
 			FormulaData AA9=FormulaBase.IF(DALDARA==8 & A6==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==9 & A7==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==10 & A8==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==11 & A9==0 & Closeup,STOCK,FormulaBase.IF(DALDARA==12 & A10==0 & Closeup,STOCK,
-				(double)Double.NaN))))); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+				Double.NaN))))); AA9.Name="AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 			FormulaData AA10=FormulaBase.IF(DALDARA==8 & A6==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==9 & A7==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==10 & A8==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==11 & A9==0 & CloseDn,STOCK,FormulaBase.IF(DALDARA==12 & A10==0 & CloseDn,STOCK,
-				(double)Double.NaN))))); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+				Double.NaN))))); AA10.Name="AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 			FormulaData AA11=FormulaBase.IF(DALDARA==8 & A6==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==9 & A7==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==10 & A8==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==11 & A9==1 & Closeup,STOCK,FormulaBase.IF(DALDARA==12 & A10==1 & Closeup,STOCK,
-				(double)Double.NaN))))); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+				Double.NaN))))); AA11.Name="AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 			FormulaData AA12=FormulaBase.IF(DALDARA==8 & A6==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==9 & A7==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==10 & A8==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==11 & A9==1 & CloseDn,STOCK,FormulaBase.IF(DALDARA==12 & A10==1 & CloseDn,STOCK,
-				(double)Double.NaN))))); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+				Double.NaN))))); AA12.Name="AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 			// Mode 13 colours by where the close sits against the band between DD and its
 			// one-bar-lagged value. Below PLmn is red and at or above PLmx is blue.
-			FormulaData AA13=FormulaBase.IF(DALDARA==13 & CLOSE<PLmn & Closeup,STOCK,(double)Double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-			FormulaData AA14=FormulaBase.IF(DALDARA==13 & CLOSE<PLmn & CloseDn,STOCK,(double)Double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-			FormulaData AA15=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & Closeup,STOCK,(double)Double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			FormulaData AA16=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & CloseDn,STOCK,(double)Double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA13=FormulaBase.IF(DALDARA==13 & CLOSE<PLmn & Closeup,STOCK,Double.NaN); AA13.Name="AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+			FormulaData AA14=FormulaBase.IF(DALDARA==13 & CLOSE<PLmn & CloseDn,STOCK,Double.NaN); AA14.Name="AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+			FormulaData AA15=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & Closeup,STOCK,Double.NaN); AA15.Name="AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA16=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmx & CloseDn,STOCK,Double.NaN); AA16.Name="AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 			// A close exactly on PLmn, below PLmx, is gold.
-			FormulaData AA17=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,(double)Double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA18=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,(double)Double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA17=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & Closeup,STOCK,Double.NaN); AA17.Name="AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA18=FormulaBase.IF(DALDARA==13 & CLOSE>=PLmn & CLOSE<PLmx & CloseDn,STOCK,Double.NaN); AA18.Name="AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			// Mode 14 does the same thing against the lower and higher of Tenkan and Kijun. A
 			// close exactly on MnTK, below MxTK, is gold.
-			FormulaData AA19=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & Closeup,STOCK,(double)Double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-			FormulaData AA20=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & CloseDn,STOCK,(double)Double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-			FormulaData AA21=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & Closeup,STOCK,(double)Double.NaN); AA21.Name="AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-			FormulaData AA22=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & CloseDn,STOCK,(double)Double.NaN); AA22.Name="AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-			FormulaData AA23=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,(double)Double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-			FormulaData AA24=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,(double)Double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+			FormulaData AA19=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & Closeup,STOCK,Double.NaN); AA19.Name="AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+			FormulaData AA20=FormulaBase.IF(DALDARA==14 & CLOSE<MnTK & CloseDn,STOCK,Double.NaN); AA20.Name="AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+			FormulaData AA21=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & Closeup,STOCK,Double.NaN); AA21.Name="AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+			FormulaData AA22=FormulaBase.IF(DALDARA==14 & CLOSE>=MxTK & CloseDn,STOCK,Double.NaN); AA22.Name="AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+			FormulaData AA23=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & Closeup,STOCK,Double.NaN); AA23.Name="AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+			FormulaData AA24=FormulaBase.IF(DALDARA==14 & CLOSE>=MnTK & CLOSE<MxTK & CloseDn,STOCK,Double.NaN); AA24.Name="AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 
 			SETTEXTVISIBLE(AA1,false);
 			SETTEXTVISIBLE(AA2,false);

@@ -59,7 +59,7 @@ namespace VALLATRO.HK
 
 		    // The bands centre on the current MA4 with no one-bar shift, so they move with the
 		    // live bar, unlike the three-average study.
-		    FormulaData  Base = (FormulaData) MA4.Clone();Base.Name="Base";
+		    FormulaData  Base = MA4.Clone();Base.Name="Base";
 		    FormulaData  A  = 1*ATR(25);A.Name = "A";
 		    // Width is ATR(25) averaged over 50 bars. With TR = 1.5 and Base = 50, UB2 = 53.927
 		    // and LB2 = 46.073.
@@ -71,7 +71,7 @@ namespace VALLATRO.HK
 		    FormulaData  UB1  = Base+1.618*TR;UB1.Name="UB1"; UB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB1,false);
 		    // Cen repeats MA4 as a black width-4 line, matching MA4's style, so the centre and MA4
 		    // draw as one line.
-		    FormulaData  Cen  = (FormulaData) Base.Clone();Cen.Name="Cen"; Cen.SetAttrs("Width4,ColorBlack");SETTEXTVISIBLE(Cen,false);
+		    FormulaData  Cen  = Base.Clone();Cen.Name="Cen"; Cen.SetAttrs("Width4,ColorBlack");SETTEXTVISIBLE(Cen,false);
 		    FormulaData  LB1  = Base-1.618*TR;LB1.Name="LB1"; LB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1,false);
 		    FormulaData  LB2  = Base-2.618*TR;LB2.Name="LB2"; LB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(LB2,false);
 		    FormulaData  LB3  = Base-4.25*TR;LB3.Name="LB3"; LB3.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB3,false);

@@ -90,10 +90,10 @@ namespace VALLATRO.HK
 
 			//***ATR Bands***
             //*Base Case Section*
-            FormulaData Base = (FormulaData)(EmaTgt4).Clone(); Base.Name = "Base";
+            FormulaData Base = (EmaTgt4).Clone(); Base.Name = "Base";
 
             //Bands are the base line +- multiples of the averaged ATR
-            A = 1 * (FormulaData)ATR(25); A.Name = "A";
+            A = 1 * ATR(25); A.Name = "A";
             // A now holds ATR(25), not the highest high. HH and LL have already taken their value
             // from the earlier A. TR is a 50-bar average of that ATR, which smooths the band
             // width.
@@ -110,7 +110,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
 
             // Cen repeats the Base line so it can be drawn with its own style.
-            FormulaData Cen = (FormulaData)(Base).Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
+            FormulaData Cen = (Base).Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
             SETTEXTVISIBLE(Cen, false);
 
             FormulaData LB1 = Base - (1.618 * TR); LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange");

@@ -156,7 +156,7 @@ namespace VALLATRO.HK
 			uB1_.Name = "UB1"
 			;
 			uB1_.SetAttrs("ColorOrange");
-			FormulaData cen_ = (FormulaData)base_.Clone();
+			FormulaData cen_ = base_.Clone();
 			cen_.Name = "Cen"
 			;
 			cen_.SetAttrs("Width2,ColorBlack");

@@ -144,7 +144,7 @@ namespace VALLATRO.HK
             FormulaData _fUB1 = _fBASE + 1.618 * _fTR;
             _fUB1.Name = "UB1";
             _fUB1.SetAttrs("ColorOrange");
-            FormulaData _fCEN = (FormulaData)_fBASE.Clone();
+            FormulaData _fCEN = _fBASE.Clone();
             _fCEN.Name = "Cen";
             _fCEN.SetAttrs("Width2,ColorBlack");
             FormulaData _fLB1 = _fBASE - 1.618 * _fTR;

@@ -109,13 +109,13 @@ namespace VALLATRO.HK
 			// them leaves the plotted Tenkan, Kijun and Senkou series unchanged.
 			var SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			var SMA2 = (FormulaData)tenkan.Clone();
+			var SMA2 = tenkan.Clone();
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData)kijun.Clone();
+			var SMA3 = kijun.Clone();
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData)senkouA.Clone();
+			var SMA4 = senkouA.Clone();
 			SMA4.Name = "SMA4";
-			var SMA5 = (FormulaData)senkouB.Clone();
+			var SMA5 = senkouB.Clone();
 			SMA5.Name = "SMA5";
 			// Scores one strict ordering of close and the four cloud-style lines (SMA1..SMA5); the
 			// strict ">" means any tie between two lines matches no pattern, so ties always score

@@ -82,10 +82,10 @@ namespace VALLATRO.HK
             var SMA1 = CLOSE; SMA1.Name = "SMA1";
             // Tenkan, Kijun and the Senkou lines are cloned before they are renamed, so setting
             // Name on the SMA copies leaves the plotted originals with their own names.
-            var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // P10 is the fully stacked bullish order: close above Tenkan above Kijun above SenkouA
             // above SenkouB. M10 is its exact reverse. Scores in between fall as the order moves
             // away from P10, so the sign of Tot gives the trend direction.

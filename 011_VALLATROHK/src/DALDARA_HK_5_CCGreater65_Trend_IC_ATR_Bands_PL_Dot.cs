@@ -49,13 +49,13 @@ namespace VALLATRO.HK {
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
 
-            FormulaData Base = (FormulaData)((MID).Clone());
+            FormulaData Base = ((MID).Clone());
             Base.Name = "Base";
 
             // The band width is the 60-bar average of a 30-bar ATR, which keeps the bands from
             // jumping on a single wide bar. The band stack therefore needs at least about 90 bars
             // before it is fully formed.
-            FormulaData A = (FormulaData)(((1)) * ATR(30));
+            FormulaData A = (((1)) * ATR(30));
             A.Name = "A";
             FormulaData TR = ((A).MA(60));
             TR.Name = "TR";
@@ -79,7 +79,7 @@ namespace VALLATRO.HK {
             UB1.Name = "UB1";
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
-            FormulaData Cen = (FormulaData)((Base).Clone());
+            FormulaData Cen = ((Base).Clone());
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
             Fill4B.SetAttrs("Brush#50FF8000");
 
             // Include ATR Band around M5: Cen, UB 4-1 and LB 1-4, shown as B1, B2, B3, B4
-            FormulaData Base = (FormulaData)m5.Clone();
+            FormulaData Base = m5.Clone();
             Base.Name = "Base";
             FormulaData ATR5 = 1.3 * ATR(100);
             ATR5.Name = "A";
@@ -95,7 +95,7 @@ namespace VALLATRO.HK
             B1.SetAttrs("ColorOrange");
             // Cen is a separate clone of Base so it can take its own name and attributes. It is
             // not in the returned package, so changes to it show nowhere.
-            FormulaData B5 = (FormulaData)Base.Clone();
+            FormulaData B5 = Base.Clone();
             B5.Name = "Cen";
             B5.SetAttrs("Width2,ColorBlack");
             FormulaData B6 = Base - 1.618 * TR;

@@ -96,7 +96,7 @@ namespace VALLATRO.HK
 
             // The bands are centred on a copy of the 100-bar average. Base and Cen are clones, so
             // renaming or restyling them leaves M5's own name and attributes alone.
-            FormulaData Base = (FormulaData)M5.Clone();
+            FormulaData Base = M5.Clone();
             Base.Name = "Base";
 
 
@@ -136,7 +136,7 @@ namespace VALLATRO.HK
 
 
 
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlack");
 

@@ -62,9 +62,9 @@ FILL8 = FILLRGN( M4 < M5, M4, M5); FILL8.SetAttrs("Brush#50FF8000");
 // today's bar; the deviation is not shifted.
 MID = REF(MA((H+L+C)/3,BBN),1); MID.Name= "MID" ;MID.SetAttrs("Width3,ColorBlue");
 // Example: MID 100, STDP 4, PZ1 1 gives HL 104 and LL 96; PZ2 2 gives HL2 108 and LL2 92.
-HL = MID + ((Double)PZ1)*STDP(CLOSE,BBN); HL.Name= "HL" ;HL.SetAttrs("Width2,ColorBlack");
+HL = MID + (PZ1)*STDP(CLOSE,BBN); HL.Name= "HL" ;HL.SetAttrs("Width2,ColorBlack");
 LL = MID - PZ1*STDP(CLOSE,BBN); LL.Name= "LL" ;LL.SetAttrs("Width2,ColorBlack");
-HL2 = MID + ((Double)PZ2)*STDP(CLOSE,BBN); HL2.Name= "HL2" ;HL2.SetAttrs("Width2,ColorBlack");
+HL2 = MID + (PZ2)*STDP(CLOSE,BBN); HL2.Name= "HL2" ;HL2.SetAttrs("Width2,ColorBlack");
 LL2 = MID - PZ2*STDP(CLOSE,BBN); LL2.Name= "LL2" ;LL2.SetAttrs("Width2,ColorBlack");
 SETTEXTVISIBLE( MID,false);
 SETTEXTVISIBLE( HL,false);

@@ -216,7 +216,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(em6d, false);
 
             // ========== Tradewave BVol (Base) ========== //
-            FormulaData baseEMay = (FormulaData)em6.Clone();
+            FormulaData baseEMay = em6.Clone();
             baseEMay.Name = "Base";
             // The multiplier of 1.00 leaves the 25-bar ATR unchanged; the band width comes from
             // the 50-bar average of that ATR, which smooths it.
@@ -248,7 +248,7 @@ namespace VALLATRO.HK
             up1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(up1, false);
             
-            FormulaData cen  = (FormulaData)baseEMay.Clone();
+            FormulaData cen  = baseEMay.Clone();
             cen.Name = "Cen";
             cen.SetAttrs("Width4,ColorBlack");
             SETTEXTVISIBLE(cen, false);

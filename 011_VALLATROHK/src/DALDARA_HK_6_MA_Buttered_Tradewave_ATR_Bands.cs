@@ -171,7 +171,7 @@ namespace VALLATRO.HK
 
 			// Base and Cen are copies of EM6 so that renaming them and setting attributes does not
 			// change the EM6 series itself.
-			FormulaData Base = (FormulaData)EM6.Clone();
+			FormulaData Base = EM6.Clone();
 			Base.Name = "Base";
 			// Band width unit: the 25-bar ATR smoothed again over 50 bars, which gives steadier
 			// bands than raw ATR. With EM6 = 100 and TR = 2, UB1 = 103.236, UB2 = 105.236, UB3 =
@@ -194,7 +194,7 @@ namespace VALLATRO.HK
 			UB1.Name = "UB1";
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1, false);
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width4,ColorBlack");
 			SETTEXTVISIBLE(Cen, false);

@@ -53,7 +53,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("Width2,ColorBlack");
             // Cen is a clone rather than Base itself, so that setting its name and attributes
             // leaves Base alone. Base still feeds every band.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlue");
             FormulaData LB1 = Base - 1.618 * TR;

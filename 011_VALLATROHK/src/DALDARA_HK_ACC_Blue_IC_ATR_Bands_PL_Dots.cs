@@ -51,7 +51,7 @@ public class DALDARA_HK_ACC_Blue_IC_ATR_Bands_PL_Dots: FormulaBase
       var UB1 = Base + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs( "width2,ColorOrange" ); SETTEXTVISIBLE(UB1,false); 
 	  // UB0 is a separate clone of Base, so renaming and restyling it as "Cen" leaves Base itself
 	  // unchanged.
-	  var UB0 = (FormulaData)Base.Clone(); UB0.Name = "Cen"; UB0.SetAttrs( "Width3,ColorBlue" ); SETTEXTVISIBLE(UB0,false); 
+	  var UB0 = Base.Clone(); UB0.Name = "Cen"; UB0.SetAttrs( "Width3,ColorBlue" ); SETTEXTVISIBLE(UB0,false); 
 	  
       var UB2 = Base + 2.618 * TR; UB2.Name = "UB2"; UB2.SetAttrs( "width2,ColorGray" ); SETTEXTVISIBLE(UB2,false); 
       var UB3 = Base + 4.25 * TR; UB3.Name = "UB3"; UB3.SetAttrs( "width2,ColorOrange" ); SETTEXTVISIBLE(UB3,false); 

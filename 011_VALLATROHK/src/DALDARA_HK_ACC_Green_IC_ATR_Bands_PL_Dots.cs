@@ -62,7 +62,7 @@ namespace VALLATRO.HK
             //******************************************************************End UB1, UB2, UB3, UB4******
 
             //******************************************************************Cen******************************
-            FormulaData Cen = (FormulaData)MID.Clone(); Cen.Name = "Cen";
+            FormulaData Cen = MID.Clone(); Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
 

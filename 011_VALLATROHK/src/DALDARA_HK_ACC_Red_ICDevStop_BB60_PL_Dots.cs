@@ -112,13 +112,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // Clones let these copies take their own Name without renaming Tenkan, Kijun and the
             // Senkou lines.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // +10 only when the five lines are strictly descending in SMA order: close highest,
             // SenkouB lowest. M10 is the exact reverse and scores -10.

@@ -33,7 +33,7 @@ namespace VALLATRO.HK {
 			MID.SetAttrs("Width3,ColorBlue");
 			// Base is a clone, so renaming it leaves MID's name and attributes untouched. All
 			// bands are offset from Base.
-			FormulaData Base = MID.Clone() as FormulaData;
+			FormulaData Base = MID.Clone();
 			Base.Name = "Base";
 			FormulaData A = 1 * ATR(30);
 			A.Name = "A";
@@ -59,7 +59,7 @@ namespace VALLATRO.HK {
 			UB1.Name = "UB1";
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1,false);
-			FormulaData Cen = Base.Clone() as FormulaData;
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

@@ -132,97 +132,97 @@ var butt22=BUTTERWORTHFILTER_2POLE((OPEN+CLOSE)/2,250);butt22.Name="Butt22";
 // Each group takes four "D" filters and four "W" filters. For this first group D uses periods
 // 3,5,8,10 and W uses 15,25,40,50. Each later group (B..J) shifts both slices one filter longer,
 // ending at J with 10..50 and 35..250.
-var d1=(FormulaData)butt1.Clone();d1.Name="D1";
-var w1=(FormulaData)butt6.Clone();w1.Name="W1";
-var d2=(FormulaData)butt2.Clone();d2.Name="D2";
-var w2=(FormulaData)butt8.Clone();w2.Name="W2";
-var d3=(FormulaData)butt3.Clone();d3.Name="D3";
-var w3=(FormulaData)butt11.Clone();w3.Name="W3";
-var d4=(FormulaData)butt4.Clone();d4.Name="D4";
-var w4=(FormulaData)butt13.Clone();w4.Name="W4";
+var d1=butt1.Clone();d1.Name="D1";
+var w1=butt6.Clone();w1.Name="W1";
+var d2=butt2.Clone();d2.Name="D2";
+var w2=butt8.Clone();w2.Name="W2";
+var d3=butt3.Clone();d3.Name="D3";
+var w3=butt11.Clone();w3.Name="W3";
+var d4=butt4.Clone();d4.Name="D4";
+var w4=butt13.Clone();w4.Name="W4";
 
 // Clones give each slot its own object, so the Name set here does not rename the shared buttN
 // series.
-var bd1=(FormulaData)butt2.Clone();bd1.Name="BD1";
-var bw1=(FormulaData)butt8.Clone();bw1.Name="BW1";
-var bd2=(FormulaData)butt3.Clone();bd2.Name="BD2";
-var bw2=(FormulaData)butt11.Clone();bw2.Name="BW2";
-var bd3=(FormulaData)butt4.Clone();bd3.Name="BD3";
-var bw3=(FormulaData)butt13.Clone();bw3.Name="BW3";
-var bd4=(FormulaData)butt5.Clone();bd4.Name="BD4";
-var bw4=(FormulaData)butt14.Clone();bw4.Name="BW4";
+var bd1=butt2.Clone();bd1.Name="BD1";
+var bw1=butt8.Clone();bw1.Name="BW1";
+var bd2=butt3.Clone();bd2.Name="BD2";
+var bw2=butt11.Clone();bw2.Name="BW2";
+var bd3=butt4.Clone();bd3.Name="BD3";
+var bw3=butt13.Clone();bw3.Name="BW3";
+var bd4=butt5.Clone();bd4.Name="BD4";
+var bw4=butt14.Clone();bw4.Name="BW4";
 
-var cd1=(FormulaData)butt3.Clone();cd1.Name="CD1";
-var cw1=(FormulaData)butt11.Clone();cw1.Name="CW1";
-var cd2=(FormulaData)butt4.Clone();cd2.Name="CD2";
-var cw2=(FormulaData)butt13.Clone();cw2.Name="CW2";
-var cd3=(FormulaData)butt5.Clone();cd3.Name="CD3";
-var cw3=(FormulaData)butt14.Clone();cw3.Name="CW3";
-var cd4=(FormulaData)butt6.Clone();cd4.Name="CD4";
-var cw4=(FormulaData)butt15.Clone();cw4.Name="CW4";
+var cd1=butt3.Clone();cd1.Name="CD1";
+var cw1=butt11.Clone();cw1.Name="CW1";
+var cd2=butt4.Clone();cd2.Name="CD2";
+var cw2=butt13.Clone();cw2.Name="CW2";
+var cd3=butt5.Clone();cd3.Name="CD3";
+var cw3=butt14.Clone();cw3.Name="CW3";
+var cd4=butt6.Clone();cd4.Name="CD4";
+var cw4=butt15.Clone();cw4.Name="CW4";
 
-var dd1=(FormulaData)butt4.Clone();dd1.Name="DD1";
-var dw1=(FormulaData)butt13.Clone();dw1.Name="DW1";
-var dd2=(FormulaData)butt5.Clone();dd2.Name="DD2";
-var dw2=(FormulaData)butt14.Clone();dw2.Name="DW2";
-var dd3=(FormulaData)butt6.Clone();dd3.Name="DD3";
-var dw3=(FormulaData)butt15.Clone();dw3.Name="DW3";
-var dd4=(FormulaData)butt7.Clone();dd4.Name="DD4";
-var dw4=(FormulaData)butt16.Clone();dw4.Name="DW4";
+var dd1=butt4.Clone();dd1.Name="DD1";
+var dw1=butt13.Clone();dw1.Name="DW1";
+var dd2=butt5.Clone();dd2.Name="DD2";
+var dw2=butt14.Clone();dw2.Name="DW2";
+var dd3=butt6.Clone();dd3.Name="DD3";
+var dw3=butt15.Clone();dw3.Name="DW3";
+var dd4=butt7.Clone();dd4.Name="DD4";
+var dw4=butt16.Clone();dw4.Name="DW4";
 
-var ed1=(FormulaData)butt5.Clone();ed1.Name="ED1";
-var ew1=(FormulaData)butt14.Clone();ew1.Name="EW1";
-var ed2=(FormulaData)butt6.Clone();ed2.Name="ED2";
-var ew2=(FormulaData)butt15.Clone();ew2.Name="EW2";
-var ed3=(FormulaData)butt7.Clone();ed3.Name="ED3";
-var ew3=(FormulaData)butt16.Clone();ew3.Name="EW3";
-var ed4=(FormulaData)butt8.Clone();ed4.Name="ED4";
-var ew4=(FormulaData)butt17.Clone();ew4.Name="EW4";
+var ed1=butt5.Clone();ed1.Name="ED1";
+var ew1=butt14.Clone();ew1.Name="EW1";
+var ed2=butt6.Clone();ed2.Name="ED2";
+var ew2=butt15.Clone();ew2.Name="EW2";
+var ed3=butt7.Clone();ed3.Name="ED3";
+var ew3=butt16.Clone();ew3.Name="EW3";
+var ed4=butt8.Clone();ed4.Name="ED4";
+var ew4=butt17.Clone();ew4.Name="EW4";
 
-var fd1=(FormulaData)butt6.Clone();fd1.Name="FD1";
-var fw1=(FormulaData)butt15.Clone();fw1.Name="FW1";
-var fd2=(FormulaData)butt7.Clone();fd2.Name="FD2";
-var fw2=(FormulaData)butt16.Clone();fw2.Name="FW2";
-var fd3=(FormulaData)butt8.Clone();fd3.Name="FD3";
-var fw3=(FormulaData)butt17.Clone();fw3.Name="FW3";
-var fd4=(FormulaData)butt9.Clone();fd4.Name="FD4";
-var fw4=(FormulaData)butt18.Clone();fw4.Name="FW4";
+var fd1=butt6.Clone();fd1.Name="FD1";
+var fw1=butt15.Clone();fw1.Name="FW1";
+var fd2=butt7.Clone();fd2.Name="FD2";
+var fw2=butt16.Clone();fw2.Name="FW2";
+var fd3=butt8.Clone();fd3.Name="FD3";
+var fw3=butt17.Clone();fw3.Name="FW3";
+var fd4=butt9.Clone();fd4.Name="FD4";
+var fw4=butt18.Clone();fw4.Name="FW4";
 
-var gd1=(FormulaData)butt7.Clone();gd1.Name="GD1";
-var gw1=(FormulaData)butt16.Clone();gw1.Name="GW1";
-var gd2=(FormulaData)butt8.Clone();gd2.Name="GD2";
-var gw2=(FormulaData)butt17.Clone();gw2.Name="GW2";
-var gd3=(FormulaData)butt9.Clone();gd3.Name="GD3";
-var gw3=(FormulaData)butt18.Clone();gw3.Name="GW3";
-var gd4=(FormulaData)butt10.Clone();gd4.Name="GD4";
-var gw4=(FormulaData)butt19.Clone();gw4.Name="GW4";
+var gd1=butt7.Clone();gd1.Name="GD1";
+var gw1=butt16.Clone();gw1.Name="GW1";
+var gd2=butt8.Clone();gd2.Name="GD2";
+var gw2=butt17.Clone();gw2.Name="GW2";
+var gd3=butt9.Clone();gd3.Name="GD3";
+var gw3=butt18.Clone();gw3.Name="GW3";
+var gd4=butt10.Clone();gd4.Name="GD4";
+var gw4=butt19.Clone();gw4.Name="GW4";
 
-var hd1=(FormulaData)butt8.Clone();hd1.Name="HD1";
-var hw1=(FormulaData)butt17.Clone();hw1.Name="HW1";
-var hd2=(FormulaData)butt9.Clone();hd2.Name="HD2";
-var hw2=(FormulaData)butt18.Clone();hw2.Name="HW2";
-var hd3=(FormulaData)butt10.Clone();hd3.Name="HD3";
-var hw3=(FormulaData)butt19.Clone();hw3.Name="HW3";
-var hd4=(FormulaData)butt11.Clone();hd4.Name="HD4";
-var hw4=(FormulaData)butt20.Clone();hw4.Name="HW4";
+var hd1=butt8.Clone();hd1.Name="HD1";
+var hw1=butt17.Clone();hw1.Name="HW1";
+var hd2=butt9.Clone();hd2.Name="HD2";
+var hw2=butt18.Clone();hw2.Name="HW2";
+var hd3=butt10.Clone();hd3.Name="HD3";
+var hw3=butt19.Clone();hw3.Name="HW3";
+var hd4=butt11.Clone();hd4.Name="HD4";
+var hw4=butt20.Clone();hw4.Name="HW4";
 
-var id1=(FormulaData)butt9.Clone();id1.Name="ID1";
-var iw1=(FormulaData)butt18.Clone();iw1.Name="IW1";
-var id2=(FormulaData)butt10.Clone();id2.Name="ID2";
-var iw2=(FormulaData)butt19.Clone();iw2.Name="IW2";
-var id3=(FormulaData)butt11.Clone();id3.Name="ID3";
-var iw3=(FormulaData)butt20.Clone();iw3.Name="IW3";
-var id4=(FormulaData)butt12.Clone();id4.Name="ID4";
-var iw4=(FormulaData)butt21.Clone();iw4.Name="IW4";
+var id1=butt9.Clone();id1.Name="ID1";
+var iw1=butt18.Clone();iw1.Name="IW1";
+var id2=butt10.Clone();id2.Name="ID2";
+var iw2=butt19.Clone();iw2.Name="IW2";
+var id3=butt11.Clone();id3.Name="ID3";
+var iw3=butt20.Clone();iw3.Name="IW3";
+var id4=butt12.Clone();id4.Name="ID4";
+var iw4=butt21.Clone();iw4.Name="IW4";
 
-var jd1=(FormulaData)butt10.Clone();jd1.Name="JD1";
-var jw1=(FormulaData)butt19.Clone();jw1.Name="JW1";
-var jd2=(FormulaData)butt11.Clone();jd2.Name="JD2";
-var jw2=(FormulaData)butt20.Clone();jw2.Name="JW2";
-var jd3=(FormulaData)butt12.Clone();jd3.Name="JD3";
-var jw3=(FormulaData)butt21.Clone();jw3.Name="JW3";
-var jd4=(FormulaData)butt13.Clone();jd4.Name="JD4";
-var jw4=(FormulaData)butt22.Clone();jw4.Name="JW4";
+var jd1=butt10.Clone();jd1.Name="JD1";
+var jw1=butt19.Clone();jw1.Name="JW1";
+var jd2=butt11.Clone();jd2.Name="JD2";
+var jw2=butt20.Clone();jw2.Name="JW2";
+var jd3=butt12.Clone();jd3.Name="JD3";
+var jw3=butt21.Clone();jw3.Name="JW3";
+var jd4=butt13.Clone();jd4.Name="JD4";
+var jw4=butt22.Clone();jw4.Name="JW4";
 
 // D scores use unit 1 and W scores use unit 10. TT = WT + D score then places the D score (-5..5)
 // in the ones and the W score (-50..50) in the tens, e.g. W=+4, D=-2 gives TT=38.

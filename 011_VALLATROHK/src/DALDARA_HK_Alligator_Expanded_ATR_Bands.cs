@@ -82,7 +82,7 @@ namespace VALLATRO.HK
             FormulaData UB1 = Base + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("ColorOrange");
             // Cen is a copy rather than a reference, so setting its name and attributes leaves
             // Base and BL as they are. It is not returned.
-            FormulaData Cen = Base.Clone() as FormulaData; Cen.Name = "Cen"; Cen.SetAttrs("Width2,ColorBlack");
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width2,ColorBlack");
             FormulaData LB1 = Base - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("ColorOrange");
             FormulaData LB2 = Base - 2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("crossdot,ColorViolet");
             FormulaData LB3 = Base - 4.250 * TR; LB3.Name = "LB3"; LB3.SetAttrs("ColorOrange");

@@ -37,7 +37,7 @@ namespace VALLATRO.HK
             FormulaData MID = EMA((OPEN + CLOSE) / 2, N4);
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
-            FormulaData Base = (FormulaData)MID.Clone();
+            FormulaData Base = MID.Clone();
             Base.Name = "Base";
             // The band unit TR is the 60-bar average of the 30-bar ATR. Averaging again keeps band
             // widths from jumping on a single wide bar.
@@ -64,7 +64,7 @@ namespace VALLATRO.HK
             UB1.Name = "UB1";
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -39,7 +39,7 @@ namespace VALLATRO.HK
             Mid.Name = "MID";
             Mid.SetAttrs("Width3,ColorBlue");
 
-            FormulaData Base = (FormulaData)(Mid).Clone();
+            FormulaData Base = (Mid).Clone();
             Base.Name = "Base";
 
 
@@ -76,7 +76,7 @@ namespace VALLATRO.HK
 
             // Cen is a separate clone so its width and colour can be styled on their own, apart
             // from Mid.
-            FormulaData Cen = (FormulaData)(Base).Clone();
+            FormulaData Cen = (Base).Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

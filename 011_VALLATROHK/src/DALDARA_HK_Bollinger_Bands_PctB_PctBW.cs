@@ -55,7 +55,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs(@"width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
             // Cen is cloned so it can carry its own name and attributes while Base stays unnamed.
-            FormulaData Cen = (FormulaData)Base.Clone();Cen.Name = "Cen";
+            FormulaData Cen = Base.Clone();Cen.Name = "Cen";
             Cen.SetAttrs(@"Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = Base - 1.618 * TR;LB1.Name = "LB1";

@@ -34,7 +34,7 @@ namespace VALLATRO.HK
    MID.Name = "MID";
    MID.SetAttrs("Width3,ColorBlue");
    // used for mnt horizontal bands
-   FormulaData Base = (FormulaData)MID.Clone();
+   FormulaData Base = MID.Clone();
    Base.Name = "Base";
    // ma of ATR
    FormulaData A = 1.0 * ATR(30.0);
@@ -61,7 +61,7 @@ namespace VALLATRO.HK
    UB1.SetAttrs("width2,ColorOrange");
    SETTEXTVISIBLE(UB1, false);
    // centerline
-   FormulaData Cen = (FormulaData)Base.Clone();
+   FormulaData Cen = Base.Clone();
    Cen.Name = "Cen";
    Cen.SetAttrs("Width3,ColorBlue");
    SETTEXTVISIBLE(Cen, false);

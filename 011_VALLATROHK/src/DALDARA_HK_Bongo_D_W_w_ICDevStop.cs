@@ -160,15 +160,15 @@ namespace VALLATRO.HK
             // SMA1 to SMA5 rename the five series being ranked: close, Tenkan, Kijun, SenkouA and
             // SenkouB. Clone gives the renamed copies their own Name, so setting it does not
             // rename the source series.
-            JalveVel.Edge.Scripting.FormulaData SMA1 = (JalveVel.Edge.Scripting.FormulaData)(CLOSE);
+            JalveVel.Edge.Scripting.FormulaData SMA1 = (CLOSE);
             SMA1.Name = "SMA1";
-            JalveVel.Edge.Scripting.FormulaData SMA2 = (JalveVel.Edge.Scripting.FormulaData)(Tenkan.Clone());
+            JalveVel.Edge.Scripting.FormulaData SMA2 = (Tenkan.Clone());
             SMA2.Name = "SMA2";
-            JalveVel.Edge.Scripting.FormulaData SMA3 = (JalveVel.Edge.Scripting.FormulaData)(Kijun.Clone());
+            JalveVel.Edge.Scripting.FormulaData SMA3 = (Kijun.Clone());
             SMA3.Name = "SMA3";
-            JalveVel.Edge.Scripting.FormulaData SMA4 = (JalveVel.Edge.Scripting.FormulaData)(SenkouA.Clone());
+            JalveVel.Edge.Scripting.FormulaData SMA4 = (SenkouA.Clone());
             SMA4.Name = "SMA4";
-            JalveVel.Edge.Scripting.FormulaData SMA5 = (JalveVel.Edge.Scripting.FormulaData)(SenkouB.Clone());
+            JalveVel.Edge.Scripting.FormulaData SMA5 = (SenkouB.Clone());
             SMA5.Name = "SMA5";
             // The trend score assigns a fixed weight to each listed strict ordering of the five
             // series. +10 means close > Tenkan > Kijun > SenkouA > SenkouB, and -10 means the full

@@ -42,7 +42,7 @@ namespace VALLATRO.HK
 
       // The bands are built from this copy of MID rather than from MID itself. Cen is a further
       // clone of it, so the centre line gets its own name and attributes.
-      FormulaData _base = (FormulaData)MID.Clone(); _base.Name = "Base";
+      FormulaData _base = MID.Clone(); _base.Name = "Base";
 
       // 顯示 BB Bands
       FormulaData A = 1 * ATR(30); A.Name = "A";
@@ -58,7 +58,7 @@ namespace VALLATRO.HK
       var UB2 = _base + 2.618 * TR; UB2.Name = "UB2"; UB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(UB2, false);
       var UB1 = _base + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
 
-      var Cen = (FormulaData)_base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+      var Cen = _base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
 
       var LB1 = _base - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);
       var LB2 = _base - 2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB2, false);

@@ -50,10 +50,10 @@ namespace VALLATRO.HK
             var SMA1 = CLOSE; SMA1.Name = "SMA1";
             // Cloning gives SMA2..SMA5 their own objects, so setting Name here does not overwrite
             // the names "Tenkan", "Kijun", "SenkouA" and "SenkouB" on the plotted series.
-            var SMA2 = (FormulaData)TenkanSen.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)KijunSen.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouSpanA.Clone(); SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouSpanB.Clone(); SMA5.Name = "SMA5";
+            var SMA2 = TenkanSen.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = KijunSen.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = SenkouSpanA.Clone(); SMA4.Name = "SMA4";
+            var SMA5 = SenkouSpanB.Clone(); SMA5.Name = "SMA5";
 
             //Arrangement Definitions
             //SMA1-Close,SMA2-Tenkan,SMA3-Kijun,SMA4-SenA,SMA5-SenB
@@ -277,7 +277,7 @@ namespace VALLATRO.HK
 
             //Dots On Colour Fills for Itself
             var DD = REF(MA((H + L + C) / 3, 3), 1); DD.Name = "DD"; DD.SetAttrs("Width2,ColorDarkGreen");
-            var DD1 = REF(DD, (int)1); DD1.Name = "DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");
+            var DD1 = REF(DD, 1); DD1.Name = "DD1"; DD1.SetAttrs("Width2,ColorDarkGreen");
             var WD = REF(MA((H + L + C) / 3, 15), 1); WD.Name = "WD"; WD.SetAttrs("Width3,ColorRed");
             var PLmx = MAX(DD, DD1); PLmx.Name = "PLmx";
             var PLmn = MIN(DD, DD1); PLmn.Name = "PLmn";

@@ -107,13 +107,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // The Ichimoku lines are cloned so the scoring inputs are separate series objects.
             // Naming SMA2..SMA5 then does not rename the plotted Tenkan, Kijun and Senkou lines.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // Each score term fires only when all four strict comparisons hold, so at most one

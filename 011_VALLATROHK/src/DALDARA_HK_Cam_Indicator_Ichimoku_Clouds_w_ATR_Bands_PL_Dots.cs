@@ -81,7 +81,7 @@ namespace VALLATRO.HK
 
           // Cen is a copy of Base, so the name and attributes set here style only the plotted
           // centre line and leave Base as it is.
-          var Cen = (FormulaData)Base.Clone();
+          var Cen = Base.Clone();
           Cen.Name="Cen";
           Cen.SetAttrs("Width3,ColorBlue");
           SETTEXTVISIBLE(Cen,false);

@@ -75,7 +75,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(ub1, false);
 			// Cen carries the same values as Base but has its own name and style, because Base
 			// itself is not among the returned series.
-			FormulaData cen = fd.Clone() as FormulaData;
+			FormulaData cen = fd.Clone();
 			cen.Name = "Cen";
 			cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(cen, false);

@@ -281,7 +281,7 @@ public class DALDARA_HK_Cycles_3_5_8_13_21_34_55_89_144_233_w_Dev_Stops_ATR_Band
     SETTEXTVISIBLE(UB1, false);
     // Cen is a clone, not Base itself, so giving it a name and attributes leaves Base unstyled and
     // unplotted.
-    Cen = (FormulaData)Base.Clone();
+    Cen = Base.Clone();
     Cen.Name = "Cen";
     Cen.SetAttrs("Width3,ColorBlue");
     SETTEXTVISIBLE(Cen, false);

@@ -185,132 +185,132 @@ namespace VALLATRO.HK
             // Clone is used so that renaming the copy leaves the source filter's name unchanged.
             // Several sets share the same filters; for example butt8 is used as W2, BW1, ED4, FD3,
             // GD2 and HD1.
-            FormulaData d1=(FormulaData)butt1.Clone(); d1.Name="D1";
+            FormulaData d1=butt1.Clone(); d1.Name="D1";
             // The D set uses filters 1 to 4 (lengths 3, 5, 8, 10) and the W set uses filters 6, 8,
             // 11 and 13 (lengths 15, 25, 40, 50). Each later set, B through J, moves both groups
             // one step up the filter list.
-            FormulaData w1=(FormulaData)butt6.Clone(); w1.Name="W1";
+            FormulaData w1=butt6.Clone(); w1.Name="W1";
 
-            FormulaData d2=(FormulaData)butt2.Clone(); d2.Name="D2";
-            FormulaData w2=(FormulaData)butt8.Clone(); w2.Name="W2";
+            FormulaData d2=butt2.Clone(); d2.Name="D2";
+            FormulaData w2=butt8.Clone(); w2.Name="W2";
 
-            FormulaData d3=(FormulaData)butt3.Clone(); d3.Name="D3";
-            FormulaData w3=(FormulaData)butt11.Clone(); w3.Name="W3";
+            FormulaData d3=butt3.Clone(); d3.Name="D3";
+            FormulaData w3=butt11.Clone(); w3.Name="W3";
 
-            FormulaData d4=(FormulaData)butt4.Clone(); d4.Name="D4";
-            FormulaData w4=(FormulaData)butt13.Clone(); w4.Name="W4";
+            FormulaData d4=butt4.Clone(); d4.Name="D4";
+            FormulaData w4=butt13.Clone(); w4.Name="W4";
 
             // The B set is the D/W selection shifted by one filter: D uses filters 2 to 5 and W
             // uses 8, 11, 13 and 14.
-            FormulaData bd1=(FormulaData)butt2.Clone(); bd1.Name="BD1";
-            FormulaData bw1=(FormulaData)butt8.Clone(); bw1.Name="BW1";
+            FormulaData bd1=butt2.Clone(); bd1.Name="BD1";
+            FormulaData bw1=butt8.Clone(); bw1.Name="BW1";
 
-            FormulaData bd2=(FormulaData)butt3.Clone(); bd2.Name="BD2";
-            FormulaData bw2=(FormulaData)butt11.Clone(); bw2.Name="BW2";
+            FormulaData bd2=butt3.Clone(); bd2.Name="BD2";
+            FormulaData bw2=butt11.Clone(); bw2.Name="BW2";
 
-            FormulaData bd3=(FormulaData)butt4.Clone(); bd3.Name="BD3";
-            FormulaData bw3=(FormulaData)butt13.Clone(); bw3.Name="BW3";
+            FormulaData bd3=butt4.Clone(); bd3.Name="BD3";
+            FormulaData bw3=butt13.Clone(); bw3.Name="BW3";
 
-            FormulaData bd4=(FormulaData)butt5.Clone(); bd4.Name="BD4";
-            FormulaData bw4=(FormulaData)butt14.Clone(); bw4.Name="BW4";
+            FormulaData bd4=butt5.Clone(); bd4.Name="BD4";
+            FormulaData bw4=butt14.Clone(); bw4.Name="BW4";
 
             // From here to the J set the same pattern repeats. The J set ends at filters 10 to 13
             // for D and 19 to 22 for W.
-            FormulaData cd1=(FormulaData)butt3.Clone(); cd1.Name="CD1";
-            FormulaData cw1=(FormulaData)butt11.Clone(); cw1.Name="CW1";
+            FormulaData cd1=butt3.Clone(); cd1.Name="CD1";
+            FormulaData cw1=butt11.Clone(); cw1.Name="CW1";
 
-            FormulaData cd2=(FormulaData)butt4.Clone(); cd2.Name="CD2";
-            FormulaData cw2=(FormulaData)butt13.Clone(); cw2.Name="CW2";
+            FormulaData cd2=butt4.Clone(); cd2.Name="CD2";
+            FormulaData cw2=butt13.Clone(); cw2.Name="CW2";
 
-            FormulaData cd3=(FormulaData)butt5.Clone(); cd3.Name="CD3";
-            FormulaData cw3=(FormulaData)butt14.Clone(); cw3.Name="CW3";
+            FormulaData cd3=butt5.Clone(); cd3.Name="CD3";
+            FormulaData cw3=butt14.Clone(); cw3.Name="CW3";
 
-            FormulaData cd4=(FormulaData)butt6.Clone(); cd4.Name="CD4";
-            FormulaData cw4=(FormulaData)butt15.Clone(); cw4.Name="CW4";
+            FormulaData cd4=butt6.Clone(); cd4.Name="CD4";
+            FormulaData cw4=butt15.Clone(); cw4.Name="CW4";
 
-            FormulaData dd1=(FormulaData)butt4.Clone(); dd1.Name="DD1";
-            FormulaData dw1=(FormulaData)butt13.Clone(); dw1.Name="DW1";
+            FormulaData dd1=butt4.Clone(); dd1.Name="DD1";
+            FormulaData dw1=butt13.Clone(); dw1.Name="DW1";
 
-            FormulaData dd2=(FormulaData)butt5.Clone(); dd2.Name="DD2";
-            FormulaData dw2=(FormulaData)butt14.Clone(); dw2.Name="DW2";
+            FormulaData dd2=butt5.Clone(); dd2.Name="DD2";
+            FormulaData dw2=butt14.Clone(); dw2.Name="DW2";
 
-            FormulaData dd3=(FormulaData)butt6.Clone(); dd3.Name="DD3";
-            FormulaData dw3=(FormulaData)butt15.Clone(); dw3.Name="DW3";
+            FormulaData dd3=butt6.Clone(); dd3.Name="DD3";
+            FormulaData dw3=butt15.Clone(); dw3.Name="DW3";
 
-            FormulaData dd4=(FormulaData)butt7.Clone(); dd4.Name="DD4";
-            FormulaData dw4=(FormulaData)butt16.Clone(); dw4.Name="DW4";
+            FormulaData dd4=butt7.Clone(); dd4.Name="DD4";
+            FormulaData dw4=butt16.Clone(); dw4.Name="DW4";
 
-            FormulaData ed1=(FormulaData)butt5.Clone(); ed1.Name="ED1";
-            FormulaData ew1=(FormulaData)butt14.Clone(); ew1.Name="EW1";
+            FormulaData ed1=butt5.Clone(); ed1.Name="ED1";
+            FormulaData ew1=butt14.Clone(); ew1.Name="EW1";
 
-            FormulaData ed2=(FormulaData)butt6.Clone(); ed2.Name="ED2";
-            FormulaData ew2=(FormulaData)butt15.Clone(); ew2.Name="EW2";
+            FormulaData ed2=butt6.Clone(); ed2.Name="ED2";
+            FormulaData ew2=butt15.Clone(); ew2.Name="EW2";
 
-            FormulaData ed3=(FormulaData)butt7.Clone(); ed3.Name="ED3";
-            FormulaData ew3=(FormulaData)butt16.Clone(); ew3.Name="EW3";
+            FormulaData ed3=butt7.Clone(); ed3.Name="ED3";
+            FormulaData ew3=butt16.Clone(); ew3.Name="EW3";
 
-            FormulaData ed4=(FormulaData)butt8.Clone(); ed4.Name="ED4";
-            FormulaData ew4=(FormulaData)butt17.Clone(); ew4.Name="EW4";
+            FormulaData ed4=butt8.Clone(); ed4.Name="ED4";
+            FormulaData ew4=butt17.Clone(); ew4.Name="EW4";
 
-            FormulaData fd1=(FormulaData)butt6.Clone(); fd1.Name="FD1";
-            FormulaData fw1=(FormulaData)butt15.Clone(); fw1.Name="FW1";
+            FormulaData fd1=butt6.Clone(); fd1.Name="FD1";
+            FormulaData fw1=butt15.Clone(); fw1.Name="FW1";
 
-            FormulaData fd2=(FormulaData)butt7.Clone(); fd2.Name="FD2";
-            FormulaData fw2=(FormulaData)butt16.Clone(); fw2.Name="FW2";
+            FormulaData fd2=butt7.Clone(); fd2.Name="FD2";
+            FormulaData fw2=butt16.Clone(); fw2.Name="FW2";
 
-            FormulaData fd3=(FormulaData)butt8.Clone(); fd3.Name="FD3";
-            FormulaData fw3=(FormulaData)butt17.Clone(); fw3.Name="FW3";
+            FormulaData fd3=butt8.Clone(); fd3.Name="FD3";
+            FormulaData fw3=butt17.Clone(); fw3.Name="FW3";
 
-            FormulaData fd4=(FormulaData)butt9.Clone(); fd4.Name="FD4";
-            FormulaData fw4=(FormulaData)butt18.Clone(); fw4.Name="FW4";
+            FormulaData fd4=butt9.Clone(); fd4.Name="FD4";
+            FormulaData fw4=butt18.Clone(); fw4.Name="FW4";
 
-            FormulaData gd1=(FormulaData)butt7.Clone(); gd1.Name="GD1";
-            FormulaData gw1=(FormulaData)butt16.Clone(); gw1.Name="GW1";
+            FormulaData gd1=butt7.Clone(); gd1.Name="GD1";
+            FormulaData gw1=butt16.Clone(); gw1.Name="GW1";
 
-            FormulaData gd2=(FormulaData)butt8.Clone(); gd2.Name="GD2";
-            FormulaData gw2=(FormulaData)butt17.Clone(); gw2.Name="GW2";
+            FormulaData gd2=butt8.Clone(); gd2.Name="GD2";
+            FormulaData gw2=butt17.Clone(); gw2.Name="GW2";
 
-            FormulaData gd3=(FormulaData)butt9.Clone(); gd3.Name="GD3";
-            FormulaData gw3=(FormulaData)butt18.Clone(); gw3.Name="GW3";
+            FormulaData gd3=butt9.Clone(); gd3.Name="GD3";
+            FormulaData gw3=butt18.Clone(); gw3.Name="GW3";
 
-            FormulaData gd4=(FormulaData)butt10.Clone(); gd4.Name="GD4";
-            FormulaData gw4=(FormulaData)butt19.Clone(); gw4.Name="GW4";
+            FormulaData gd4=butt10.Clone(); gd4.Name="GD4";
+            FormulaData gw4=butt19.Clone(); gw4.Name="GW4";
 
-            FormulaData hd1=(FormulaData)butt8.Clone(); hd1.Name="HD1";
-            FormulaData hw1=(FormulaData)butt17.Clone(); hw1.Name="HW1";
+            FormulaData hd1=butt8.Clone(); hd1.Name="HD1";
+            FormulaData hw1=butt17.Clone(); hw1.Name="HW1";
 
-            FormulaData hd2=(FormulaData)butt9.Clone(); hd2.Name="HD2";
-            FormulaData hw2=(FormulaData)butt18.Clone(); hw2.Name="HW2";
+            FormulaData hd2=butt9.Clone(); hd2.Name="HD2";
+            FormulaData hw2=butt18.Clone(); hw2.Name="HW2";
 
-            FormulaData hd3=(FormulaData)butt10.Clone(); hd3.Name="HD3";
-            FormulaData hw3=(FormulaData)butt19.Clone(); hw3.Name="HW3";
+            FormulaData hd3=butt10.Clone(); hd3.Name="HD3";
+            FormulaData hw3=butt19.Clone(); hw3.Name="HW3";
 
-            FormulaData hd4=(FormulaData)butt11.Clone(); hd4.Name="HD4";
-            FormulaData hw4=(FormulaData)butt20.Clone(); hw4.Name="HW4";
+            FormulaData hd4=butt11.Clone(); hd4.Name="HD4";
+            FormulaData hw4=butt20.Clone(); hw4.Name="HW4";
 
-            FormulaData id1=(FormulaData)butt9.Clone(); id1.Name="ID1";
-            FormulaData iw1=(FormulaData)butt18.Clone(); iw1.Name="IW1";
+            FormulaData id1=butt9.Clone(); id1.Name="ID1";
+            FormulaData iw1=butt18.Clone(); iw1.Name="IW1";
 
-            FormulaData id2=(FormulaData)butt10.Clone(); id2.Name="ID2";
-            FormulaData iw2=(FormulaData)butt19.Clone(); iw2.Name="IW2";
+            FormulaData id2=butt10.Clone(); id2.Name="ID2";
+            FormulaData iw2=butt19.Clone(); iw2.Name="IW2";
 
-            FormulaData id3=(FormulaData)butt11.Clone(); id3.Name="ID3";
-            FormulaData iw3=(FormulaData)butt20.Clone(); iw3.Name="IW3";
+            FormulaData id3=butt11.Clone(); id3.Name="ID3";
+            FormulaData iw3=butt20.Clone(); iw3.Name="IW3";
 
-            FormulaData id4=(FormulaData)butt12.Clone(); id4.Name="ID4";
-            FormulaData iw4=(FormulaData)butt21.Clone(); iw4.Name="IW4";
+            FormulaData id4=butt12.Clone(); id4.Name="ID4";
+            FormulaData iw4=butt21.Clone(); iw4.Name="IW4";
 
-            FormulaData jd1=(FormulaData)butt10.Clone(); jd1.Name="JD1";
-            FormulaData jw1=(FormulaData)butt19.Clone(); jw1.Name="JW1";
+            FormulaData jd1=butt10.Clone(); jd1.Name="JD1";
+            FormulaData jw1=butt19.Clone(); jw1.Name="JW1";
 
-            FormulaData jd2=(FormulaData)butt11.Clone(); jd2.Name="JD2";
-            FormulaData jw2=(FormulaData)butt20.Clone(); jw2.Name="JW2";
+            FormulaData jd2=butt11.Clone(); jd2.Name="JD2";
+            FormulaData jw2=butt20.Clone(); jw2.Name="JW2";
 
-            FormulaData jd3=(FormulaData)butt12.Clone(); jd3.Name="JD3";
-            FormulaData jw3=(FormulaData)butt21.Clone(); jw3.Name="JW3";
+            FormulaData jd3=butt12.Clone(); jd3.Name="JD3";
+            FormulaData jw3=butt21.Clone(); jw3.Name="JW3";
 
-            FormulaData jd4=(FormulaData)butt13.Clone(); jd4.Name="JD4";
-            FormulaData jw4=(FormulaData)butt22.Clone(); jw4.Name="JW4";
+            FormulaData jd4=butt13.Clone(); jd4.Name="JD4";
+            FormulaData jw4=butt22.Clone(); jw4.Name="JW4";
 
         //DAILY CONDITIONS
         FormulaData dCondition1 = FormulaBase.IF(d1>d2 & d2>d3 & d3>d4,5,

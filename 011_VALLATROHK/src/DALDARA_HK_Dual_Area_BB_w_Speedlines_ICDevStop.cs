@@ -128,10 +128,10 @@ public override FormulaPackage Run(IDataProvider DP)
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // These are cloned so that renaming the SMA copies leaves the plotted Tenkan, Kijun
             // and Senkou series with their own names.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             
             
             // Score table. It ranks the close (SMA1), Tenkan (SMA2), Kijun (SMA3), SenkouA (SMA4)

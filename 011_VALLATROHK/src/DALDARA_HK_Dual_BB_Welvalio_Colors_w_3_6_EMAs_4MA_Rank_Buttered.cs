@@ -92,98 +92,98 @@ namespace VALLATRO.HK
 			// Each later group moves every member one step along the Butt list. Group J ends at D
 			// 35, 40, 45, 50 and W 175, 200, 225, 250. Index 1 is always the shortest length in
 			// its set.
-			var D1 = (FormulaData)Butt1.Clone(); D1.Name = "D1";
-			var W1 = (FormulaData)Butt6.Clone(); W1.Name = "W1";
-			var D2 = (FormulaData)Butt2.Clone(); D2.Name = "D2";
-			var W2 = (FormulaData)Butt8.Clone(); W2.Name = "W2";
-			var D3 = (FormulaData)Butt3.Clone(); D3.Name = "D3";
-			var W3 = (FormulaData)Butt11.Clone(); W3.Name = "W3";
-			var D4 = (FormulaData)Butt4.Clone(); D4.Name = "D4";
-			var W4 = (FormulaData)Butt13.Clone(); W4.Name = "W4";
+			var D1 = Butt1.Clone(); D1.Name = "D1";
+			var W1 = Butt6.Clone(); W1.Name = "W1";
+			var D2 = Butt2.Clone(); D2.Name = "D2";
+			var W2 = Butt8.Clone(); W2.Name = "W2";
+			var D3 = Butt3.Clone(); D3.Name = "D3";
+			var W3 = Butt11.Clone(); W3.Name = "W3";
+			var D4 = Butt4.Clone(); D4.Name = "D4";
+			var W4 = Butt13.Clone(); W4.Name = "W4";
 
 			// Group B is group one moved up one Butt step: D 5, 8, 10, 12 and W 25, 40, 50, 60.
-			var BD1 = (FormulaData)Butt2.Clone(); BD1.Name = "BD1";
-			var BW1 = (FormulaData)Butt8.Clone(); BW1.Name = "BW1";
-			var BD2 = (FormulaData)Butt3.Clone(); BD2.Name = "BD2";
-			var BW2 = (FormulaData)Butt11.Clone(); BW2.Name = "BW2";
-			var BD3 = (FormulaData)Butt4.Clone(); BD3.Name = "BD3";
-			var BW3 = (FormulaData)Butt13.Clone(); BW3.Name = "BW3";
-			var BD4 = (FormulaData)Butt5.Clone(); BD4.Name = "BD4";
-			var BW4 = (FormulaData)Butt14.Clone(); BW4.Name = "BW4";
+			var BD1 = Butt2.Clone(); BD1.Name = "BD1";
+			var BW1 = Butt8.Clone(); BW1.Name = "BW1";
+			var BD2 = Butt3.Clone(); BD2.Name = "BD2";
+			var BW2 = Butt11.Clone(); BW2.Name = "BW2";
+			var BD3 = Butt4.Clone(); BD3.Name = "BD3";
+			var BW3 = Butt13.Clone(); BW3.Name = "BW3";
+			var BD4 = Butt5.Clone(); BD4.Name = "BD4";
+			var BW4 = Butt14.Clone(); BW4.Name = "BW4";
 
 			// Group C uses D 8, 10, 12, 15 and W 40, 50, 60, 75.
-			var CD1 = (FormulaData)Butt3.Clone(); CD1.Name = "CD1";
-			var CW1 = (FormulaData)Butt11.Clone(); CW1.Name = "CW1";
-			var CD2 = (FormulaData)Butt4.Clone(); CD2.Name = "CD2";
-			var CW2 = (FormulaData)Butt13.Clone(); CW2.Name = "CW2";
-			var CD3 = (FormulaData)Butt5.Clone(); CD3.Name = "CD3";
-			var CW3 = (FormulaData)Butt14.Clone(); CW3.Name = "CW3";
-			var CD4 = (FormulaData)Butt6.Clone(); CD4.Name = "CD4";
-			var CW4 = (FormulaData)Butt15.Clone(); CW4.Name = "CW4";
+			var CD1 = Butt3.Clone(); CD1.Name = "CD1";
+			var CW1 = Butt11.Clone(); CW1.Name = "CW1";
+			var CD2 = Butt4.Clone(); CD2.Name = "CD2";
+			var CW2 = Butt13.Clone(); CW2.Name = "CW2";
+			var CD3 = Butt5.Clone(); CD3.Name = "CD3";
+			var CW3 = Butt14.Clone(); CW3.Name = "CW3";
+			var CD4 = Butt6.Clone(); CD4.Name = "CD4";
+			var CW4 = Butt15.Clone(); CW4.Name = "CW4";
 
-			var DD1 = (FormulaData)Butt4.Clone(); DD1.Name = "DD1";
-			var DW1 = (FormulaData)Butt13.Clone(); DW1.Name = "DW1";
-			var DD2 = (FormulaData)Butt5.Clone(); DD2.Name = "DD2";
-			var DW2 = (FormulaData)Butt14.Clone(); DW2.Name = "DW2";
-			var DD3 = (FormulaData)Butt6.Clone(); DD3.Name = "DD3";
-			var DW3 = (FormulaData)Butt15.Clone(); DW3.Name = "DW3";
-			var DD4 = (FormulaData)Butt7.Clone(); DD4.Name = "DD4";
-			var DW4 = (FormulaData)Butt16.Clone(); DW4.Name = "DW4";
+			var DD1 = Butt4.Clone(); DD1.Name = "DD1";
+			var DW1 = Butt13.Clone(); DW1.Name = "DW1";
+			var DD2 = Butt5.Clone(); DD2.Name = "DD2";
+			var DW2 = Butt14.Clone(); DW2.Name = "DW2";
+			var DD3 = Butt6.Clone(); DD3.Name = "DD3";
+			var DW3 = Butt15.Clone(); DW3.Name = "DW3";
+			var DD4 = Butt7.Clone(); DD4.Name = "DD4";
+			var DW4 = Butt16.Clone(); DW4.Name = "DW4";
 
-			var ED1 = (FormulaData)Butt5.Clone(); ED1.Name = "ED1";
-			var EW1 = (FormulaData)Butt14.Clone(); EW1.Name = "EW1";
-			var ED2 = (FormulaData)Butt6.Clone(); ED2.Name = "ED2";
-			var EW2 = (FormulaData)Butt15.Clone(); EW2.Name = "EW2";
-			var ED3 = (FormulaData)Butt7.Clone(); ED3.Name = "ED3";
-			var EW3 = (FormulaData)Butt16.Clone(); EW3.Name = "EW3";
-			var ED4 = (FormulaData)Butt8.Clone(); ED4.Name = "ED4";
-			var EW4 = (FormulaData)Butt17.Clone(); EW4.Name = "EW4";
+			var ED1 = Butt5.Clone(); ED1.Name = "ED1";
+			var EW1 = Butt14.Clone(); EW1.Name = "EW1";
+			var ED2 = Butt6.Clone(); ED2.Name = "ED2";
+			var EW2 = Butt15.Clone(); EW2.Name = "EW2";
+			var ED3 = Butt7.Clone(); ED3.Name = "ED3";
+			var EW3 = Butt16.Clone(); EW3.Name = "EW3";
+			var ED4 = Butt8.Clone(); ED4.Name = "ED4";
+			var EW4 = Butt17.Clone(); EW4.Name = "EW4";
 
-			var FD1 = (FormulaData)Butt6.Clone(); FD1.Name = "FD1";
-			var FW1 = (FormulaData)Butt15.Clone(); FW1.Name = "FW1";
-			var FD2 = (FormulaData)Butt7.Clone(); FD2.Name = "FD2";
-			var FW2 = (FormulaData)Butt16.Clone(); FW2.Name = "FW2";
-			var FD3 = (FormulaData)Butt8.Clone(); FD3.Name = "FD3";
-			var FW3 = (FormulaData)Butt17.Clone(); FW3.Name = "FW3";
-			var FD4 = (FormulaData)Butt9.Clone(); FD4.Name = "FD4";
-			var FW4 = (FormulaData)Butt18.Clone(); FW4.Name = "FW4";
+			var FD1 = Butt6.Clone(); FD1.Name = "FD1";
+			var FW1 = Butt15.Clone(); FW1.Name = "FW1";
+			var FD2 = Butt7.Clone(); FD2.Name = "FD2";
+			var FW2 = Butt16.Clone(); FW2.Name = "FW2";
+			var FD3 = Butt8.Clone(); FD3.Name = "FD3";
+			var FW3 = Butt17.Clone(); FW3.Name = "FW3";
+			var FD4 = Butt9.Clone(); FD4.Name = "FD4";
+			var FW4 = Butt18.Clone(); FW4.Name = "FW4";
 
-			var GD1 = (FormulaData)Butt7.Clone(); GD1.Name = "GD1";
-			var GW1 = (FormulaData)Butt16.Clone(); GW1.Name = "GW1";
-			var GD2 = (FormulaData)Butt8.Clone(); GD2.Name = "GD2";
-			var GW2 = (FormulaData)Butt17.Clone(); GW2.Name = "GW2";
-			var GD3 = (FormulaData)Butt9.Clone(); GD3.Name = "GD3";
-			var GW3 = (FormulaData)Butt18.Clone(); GW3.Name = "GW3";
-			var GD4 = (FormulaData)Butt10.Clone(); GD4.Name = "GD4";
-			var GW4 = (FormulaData)Butt19.Clone(); GW4.Name = "GW4";
+			var GD1 = Butt7.Clone(); GD1.Name = "GD1";
+			var GW1 = Butt16.Clone(); GW1.Name = "GW1";
+			var GD2 = Butt8.Clone(); GD2.Name = "GD2";
+			var GW2 = Butt17.Clone(); GW2.Name = "GW2";
+			var GD3 = Butt9.Clone(); GD3.Name = "GD3";
+			var GW3 = Butt18.Clone(); GW3.Name = "GW3";
+			var GD4 = Butt10.Clone(); GD4.Name = "GD4";
+			var GW4 = Butt19.Clone(); GW4.Name = "GW4";
 
-			var HD1 = (FormulaData)Butt8.Clone(); HD1.Name = "HD1";
-			var HW1 = (FormulaData)Butt17.Clone(); HW1.Name = "HW1";
-			var HD2 = (FormulaData)Butt9.Clone(); HD2.Name = "HD2";
-			var HW2 = (FormulaData)Butt18.Clone(); HW2.Name = "HW2";
-			var HD3 = (FormulaData)Butt10.Clone(); HD3.Name = "HD3";
-			var HW3 = (FormulaData)Butt19.Clone(); HW3.Name = "HW3";
-			var HD4 = (FormulaData)Butt11.Clone(); HD4.Name = "HD4";
-			var HW4 = (FormulaData)Butt20.Clone(); HW4.Name = "HW4";
+			var HD1 = Butt8.Clone(); HD1.Name = "HD1";
+			var HW1 = Butt17.Clone(); HW1.Name = "HW1";
+			var HD2 = Butt9.Clone(); HD2.Name = "HD2";
+			var HW2 = Butt18.Clone(); HW2.Name = "HW2";
+			var HD3 = Butt10.Clone(); HD3.Name = "HD3";
+			var HW3 = Butt19.Clone(); HW3.Name = "HW3";
+			var HD4 = Butt11.Clone(); HD4.Name = "HD4";
+			var HW4 = Butt20.Clone(); HW4.Name = "HW4";
 
-			var ID1 = (FormulaData)Butt9.Clone(); ID1.Name = "ID1";
-			var IW1 = (FormulaData)Butt18.Clone(); IW1.Name = "IW1";
-			var ID2 = (FormulaData)Butt10.Clone(); ID2.Name = "ID2";
-			var IW2 = (FormulaData)Butt19.Clone(); IW2.Name = "IW2";
-			var ID3 = (FormulaData)Butt11.Clone(); ID3.Name = "ID3";
-			var IW3 = (FormulaData)Butt20.Clone(); IW3.Name = "IW3";
-			var ID4 = (FormulaData)Butt12.Clone(); ID4.Name = "ID4";
-			var IW4 = (FormulaData)Butt21.Clone(); IW4.Name = "IW4";
+			var ID1 = Butt9.Clone(); ID1.Name = "ID1";
+			var IW1 = Butt18.Clone(); IW1.Name = "IW1";
+			var ID2 = Butt10.Clone(); ID2.Name = "ID2";
+			var IW2 = Butt19.Clone(); IW2.Name = "IW2";
+			var ID3 = Butt11.Clone(); ID3.Name = "ID3";
+			var IW3 = Butt20.Clone(); IW3.Name = "IW3";
+			var ID4 = Butt12.Clone(); ID4.Name = "ID4";
+			var IW4 = Butt21.Clone(); IW4.Name = "IW4";
 
 			// Group J is the slowest: D 35, 40, 45, 50 and W 175, 200, 225, 250.
-			var JD1 = (FormulaData)Butt10.Clone(); JD1.Name = "JD1";
-			var JW1 = (FormulaData)Butt19.Clone(); JW1.Name = "JW1";
-			var JD2 = (FormulaData)Butt11.Clone(); JD2.Name = "JD2";
-			var JW2 = (FormulaData)Butt20.Clone(); JW2.Name = "JW2";
-			var JD3 = (FormulaData)Butt12.Clone(); JD3.Name = "JD3";
-			var JW3 = (FormulaData)Butt21.Clone(); JW3.Name = "JW3";
-			var JD4 = (FormulaData)Butt13.Clone(); JD4.Name = "JD4";
-			var JW4 = (FormulaData)Butt22.Clone(); JW4.Name = "JW4";
+			var JD1 = Butt10.Clone(); JD1.Name = "JD1";
+			var JW1 = Butt19.Clone(); JW1.Name = "JW1";
+			var JD2 = Butt11.Clone(); JD2.Name = "JD2";
+			var JW2 = Butt20.Clone(); JW2.Name = "JW2";
+			var JD3 = Butt12.Clone(); JD3.Name = "JD3";
+			var JW3 = Butt21.Clone(); JW3.Name = "JW3";
+			var JD4 = Butt13.Clone(); JD4.Name = "JD4";
+			var JW4 = Butt22.Clone(); JW4.Name = "JW4";
 
 			// Scores how the four D series are stacked on each bar. The full order D1>D2>D3>D4,
 			// shortest on top, scores 5. Orders further from it score 4, 3, 2 or 1. All

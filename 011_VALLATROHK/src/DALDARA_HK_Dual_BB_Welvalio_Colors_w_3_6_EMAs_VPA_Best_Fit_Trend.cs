@@ -35,31 +35,31 @@ namespace VALLATRO.HK {
 			this.DataProvider = DP;
 			// The N1-period average is the centre of the outer band pair. The band pairs are
 			// offset from it by PZ and PZ2 population standard deviations over the same N1 closes.
-			FormulaData FormulaData = MA(CLOSE, (double)this.N1);
+			FormulaData FormulaData = MA(CLOSE, this.N1);
 			FormulaData.Name = "MID";
-			FormulaData FormulaData2 = FormulaData + this.PZ * STDP(CLOSE, (double)this.N1);
+			FormulaData FormulaData2 = FormulaData + this.PZ * STDP(CLOSE, this.N1);
 			FormulaData2.Name = "HH";
 			FormulaData2.SetAttrs("width3,colorBlack");
-			FormulaData FormulaData3 = FormulaData - this.PZ * STDP(CLOSE, (double)this.N1);
+			FormulaData FormulaData3 = FormulaData - this.PZ * STDP(CLOSE, this.N1);
 			FormulaData3.Name = "LL";
 			FormulaData3.SetAttrs("width3,colorBlack");
 			// The PZ2 pair is the wider one whenever PZ2 exceeds PZ, as the defaults of 2 and 1
 			// give. The zone levels A3, A5 and A7 are measured from this pair, not from the PZ
 			// pair.
-			FormulaData FormulaData4 = FormulaData + this.PZ2 * STDP(CLOSE, (double)this.N1);
+			FormulaData FormulaData4 = FormulaData + this.PZ2 * STDP(CLOSE, this.N1);
 			FormulaData4.Name = "HH2";
 			FormulaData4.SetAttrs("width3,colorBlack");
-			FormulaData FormulaData5 = FormulaData - this.PZ2 * STDP(CLOSE, (double)this.N1);
+			FormulaData FormulaData5 = FormulaData - this.PZ2 * STDP(CLOSE, this.N1);
 			FormulaData5.Name = "LL2";
 			FormulaData5.SetAttrs("width3,colorBlack");
 			// The second band set uses the shorter N2 window and only the PZ2 multiplier, so it
 			// has no inner pair.
-			FormulaData FormulaData6 = MA(CLOSE, (double)this.N2);
+			FormulaData FormulaData6 = MA(CLOSE, this.N2);
 			FormulaData6.Name = "MIDb";
-			FormulaData FormulaData7 = FormulaData6 + this.PZ2 * STDP(CLOSE, (double)this.N2);
+			FormulaData FormulaData7 = FormulaData6 + this.PZ2 * STDP(CLOSE, this.N2);
 			FormulaData7.Name = "HH2b";
 			FormulaData7.SetAttrs("width3,colorBlue");
-			FormulaData FormulaData8 = FormulaData6 - this.PZ2 * STDP(CLOSE, (double)this.N2);
+			FormulaData FormulaData8 = FormulaData6 - this.PZ2 * STDP(CLOSE, this.N2);
 			FormulaData8.Name = "LL2b";
 			FormulaData8.SetAttrs("width3,colorBlue");
 			// Height equals 2 * PZ2 * STDP. For example, PZ2 = 2 and a deviation of 1.5 give a

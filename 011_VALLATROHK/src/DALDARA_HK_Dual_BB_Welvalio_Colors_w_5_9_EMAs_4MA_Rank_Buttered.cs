@@ -62,143 +62,143 @@ namespace VALLATRO.HK
             //End Butterworth filters
 
             //DWTTCDLBs
-            FormulaData D1 = (FormulaData)Butt1.Clone(); D1.Name = "D1";
-            FormulaData W1 = (FormulaData)Butt6.Clone(); W1.Name = "W1";
+            FormulaData D1 = Butt1.Clone(); D1.Name = "D1";
+            FormulaData W1 = Butt6.Clone(); W1.Name = "W1";
 
-            FormulaData D2 = (FormulaData)Butt2.Clone(); D2.Name = "D2";
-            FormulaData W2 = (FormulaData)Butt8.Clone(); W2.Name = "W2";
+            FormulaData D2 = Butt2.Clone(); D2.Name = "D2";
+            FormulaData W2 = Butt8.Clone(); W2.Name = "W2";
 
-            FormulaData D3 = (FormulaData)Butt3.Clone(); D3.Name = "D3";
-            FormulaData W3 = (FormulaData)Butt11.Clone(); W3.Name = "W3";
+            FormulaData D3 = Butt3.Clone(); D3.Name = "D3";
+            FormulaData W3 = Butt11.Clone(); W3.Name = "W3";
 
-            FormulaData D4 = (FormulaData)Butt4.Clone(); D4.Name = "D4";
-            FormulaData W4 = (FormulaData)Butt13.Clone(); W4.Name = "W4";
+            FormulaData D4 = Butt4.Clone(); D4.Name = "D4";
+            FormulaData W4 = Butt13.Clone(); W4.Name = "W4";
             //End DWTTCDLBs
 
             //Butterworth DWTTCDLBs
-            FormulaData BD1 = (FormulaData)Butt2.Clone(); BD1.Name = "BD1";
-            FormulaData BW1 = (FormulaData)Butt8.Clone(); BW1.Name = "BW1";
+            FormulaData BD1 = Butt2.Clone(); BD1.Name = "BD1";
+            FormulaData BW1 = Butt8.Clone(); BW1.Name = "BW1";
 
-            FormulaData BD2 = (FormulaData)Butt3.Clone(); BD2.Name = "BD2";
-            FormulaData BW2 = (FormulaData)Butt11.Clone(); BW2.Name = "BW2";
+            FormulaData BD2 = Butt3.Clone(); BD2.Name = "BD2";
+            FormulaData BW2 = Butt11.Clone(); BW2.Name = "BW2";
 
-            FormulaData BD3 = (FormulaData)Butt4.Clone(); BD3.Name = "BD3";
-            FormulaData BW3 = (FormulaData)Butt13.Clone(); BW3.Name = "BW3";
+            FormulaData BD3 = Butt4.Clone(); BD3.Name = "BD3";
+            FormulaData BW3 = Butt13.Clone(); BW3.Name = "BW3";
 
-            FormulaData BD4 = (FormulaData)Butt5.Clone(); BD4.Name = "BD4";
-            FormulaData BW4 = (FormulaData)Butt14.Clone(); BW4.Name = "BW4";
+            FormulaData BD4 = Butt5.Clone(); BD4.Name = "BD4";
+            FormulaData BW4 = Butt14.Clone(); BW4.Name = "BW4";
             //End Butterworth DWTTCDLBs
 
             //CBT DWTTCDLBs
-            FormulaData CD1 = (FormulaData)Butt3.Clone(); CD1.Name = "CD1";
-            FormulaData CW1 = (FormulaData)Butt11.Clone(); CW1.Name = "CW1";
+            FormulaData CD1 = Butt3.Clone(); CD1.Name = "CD1";
+            FormulaData CW1 = Butt11.Clone(); CW1.Name = "CW1";
 
-            FormulaData CD2 = (FormulaData)Butt4.Clone(); CD2.Name = "CD2";
-            FormulaData CW2 = (FormulaData)Butt13.Clone(); CW2.Name = "CW2";
+            FormulaData CD2 = Butt4.Clone(); CD2.Name = "CD2";
+            FormulaData CW2 = Butt13.Clone(); CW2.Name = "CW2";
 
-            FormulaData CD3 = (FormulaData)Butt5.Clone(); CD3.Name = "CD3";
-            FormulaData CW3 = (FormulaData)Butt14.Clone(); CW3.Name = "CW3";
+            FormulaData CD3 = Butt5.Clone(); CD3.Name = "CD3";
+            FormulaData CW3 = Butt14.Clone(); CW3.Name = "CW3";
 
-            FormulaData CD4 = (FormulaData)Butt6.Clone(); CD4.Name = "CD4";
-            FormulaData CW4 = (FormulaData)Butt15.Clone(); CW4.Name = "CW4";
+            FormulaData CD4 = Butt6.Clone(); CD4.Name = "CD4";
+            FormulaData CW4 = Butt15.Clone(); CW4.Name = "CW4";
             //End CBT DWTTCDLBs
 
             //DBT DWTTCDLBs
-            FormulaData DD1 = (FormulaData)Butt4.Clone(); DD1.Name = "DD1";
-            FormulaData DW1 = (FormulaData)Butt13.Clone(); DW1.Name = "DW1";
+            FormulaData DD1 = Butt4.Clone(); DD1.Name = "DD1";
+            FormulaData DW1 = Butt13.Clone(); DW1.Name = "DW1";
 
-            FormulaData DD2 = (FormulaData)Butt5.Clone(); DD2.Name = "DD2";
-            FormulaData DW2 = (FormulaData)Butt14.Clone(); DW2.Name = "DW2";
+            FormulaData DD2 = Butt5.Clone(); DD2.Name = "DD2";
+            FormulaData DW2 = Butt14.Clone(); DW2.Name = "DW2";
 
-            FormulaData DD3 = (FormulaData)Butt6.Clone(); DD3.Name = "DD3";
-            FormulaData DW3 = (FormulaData)Butt15.Clone(); DW3.Name = "DW3";
+            FormulaData DD3 = Butt6.Clone(); DD3.Name = "DD3";
+            FormulaData DW3 = Butt15.Clone(); DW3.Name = "DW3";
 
-            FormulaData DD4 = (FormulaData)Butt7.Clone(); DD4.Name = "DD4";
-            FormulaData DW4 = (FormulaData)Butt16.Clone(); DW4.Name = "DW4";
+            FormulaData DD4 = Butt7.Clone(); DD4.Name = "DD4";
+            FormulaData DW4 = Butt16.Clone(); DW4.Name = "DW4";
             //End DBT DWTTCDLBs
 
             //EBT DWTTCDLBs
-            FormulaData ED1 = (FormulaData)Butt5.Clone(); ED1.Name = "ED1";
-            FormulaData EW1 = (FormulaData)Butt14.Clone(); EW1.Name = "EW1";
+            FormulaData ED1 = Butt5.Clone(); ED1.Name = "ED1";
+            FormulaData EW1 = Butt14.Clone(); EW1.Name = "EW1";
 
-            FormulaData ED2 = (FormulaData)Butt6.Clone(); ED2.Name = "ED2";
-            FormulaData EW2 = (FormulaData)Butt15.Clone(); EW2.Name = "EW2";
+            FormulaData ED2 = Butt6.Clone(); ED2.Name = "ED2";
+            FormulaData EW2 = Butt15.Clone(); EW2.Name = "EW2";
 
-            FormulaData ED3 = (FormulaData)Butt7.Clone(); ED3.Name = "ED3";
-            FormulaData EW3 = (FormulaData)Butt16.Clone(); EW3.Name = "EW3";
+            FormulaData ED3 = Butt7.Clone(); ED3.Name = "ED3";
+            FormulaData EW3 = Butt16.Clone(); EW3.Name = "EW3";
 
-            FormulaData ED4 = (FormulaData)Butt8.Clone(); ED4.Name = "ED4";
-            FormulaData EW4 = (FormulaData)Butt17.Clone(); EW4.Name = "EW4";
+            FormulaData ED4 = Butt8.Clone(); ED4.Name = "ED4";
+            FormulaData EW4 = Butt17.Clone(); EW4.Name = "EW4";
             //End EBT DWTTCDLBs
 
             //FBT DWTTCDLBs
-            FormulaData FD1 = (FormulaData)Butt6.Clone(); FD1.Name = "FD1";
-            FormulaData FW1 = (FormulaData)Butt15.Clone(); FW1.Name = "FW1";
+            FormulaData FD1 = Butt6.Clone(); FD1.Name = "FD1";
+            FormulaData FW1 = Butt15.Clone(); FW1.Name = "FW1";
 
-            FormulaData FD2 = (FormulaData)Butt7.Clone(); FD2.Name = "FD2";
-            FormulaData FW2 = (FormulaData)Butt16.Clone(); FW2.Name = "FW2";
+            FormulaData FD2 = Butt7.Clone(); FD2.Name = "FD2";
+            FormulaData FW2 = Butt16.Clone(); FW2.Name = "FW2";
 
-            FormulaData FD3 = (FormulaData)Butt8.Clone(); FD3.Name = "FD3";
-            FormulaData FW3 = (FormulaData)Butt17.Clone(); FW3.Name = "FW3";
+            FormulaData FD3 = Butt8.Clone(); FD3.Name = "FD3";
+            FormulaData FW3 = Butt17.Clone(); FW3.Name = "FW3";
 
-            FormulaData FD4 = (FormulaData)Butt9.Clone(); FD4.Name = "FD4";
-            FormulaData FW4 = (FormulaData)Butt18.Clone(); FW4.Name = "FW4";
+            FormulaData FD4 = Butt9.Clone(); FD4.Name = "FD4";
+            FormulaData FW4 = Butt18.Clone(); FW4.Name = "FW4";
             //End FBT DWTTCDLBs
 
             //GBT DWTTCDLBs
-            FormulaData GD1 = (FormulaData)Butt7.Clone(); GD1.Name = "GD1";
-            FormulaData GW1 = (FormulaData)Butt16.Clone(); GW1.Name = "GW1";
+            FormulaData GD1 = Butt7.Clone(); GD1.Name = "GD1";
+            FormulaData GW1 = Butt16.Clone(); GW1.Name = "GW1";
 
-            FormulaData GD2 = (FormulaData)Butt8.Clone(); GD2.Name = "GD2";
-            FormulaData GW2 = (FormulaData)Butt17.Clone(); GW2.Name = "GW2";
+            FormulaData GD2 = Butt8.Clone(); GD2.Name = "GD2";
+            FormulaData GW2 = Butt17.Clone(); GW2.Name = "GW2";
 
-            FormulaData GD3 = (FormulaData)Butt9.Clone(); GD3.Name = "GD3";
-            FormulaData GW3 = (FormulaData)Butt18.Clone(); GW3.Name = "GW3";
+            FormulaData GD3 = Butt9.Clone(); GD3.Name = "GD3";
+            FormulaData GW3 = Butt18.Clone(); GW3.Name = "GW3";
 
-            FormulaData GD4 = (FormulaData)Butt10.Clone(); GD4.Name = "GD4";
-            FormulaData GW4 = (FormulaData)Butt19.Clone(); GW4.Name = "GW4";
+            FormulaData GD4 = Butt10.Clone(); GD4.Name = "GD4";
+            FormulaData GW4 = Butt19.Clone(); GW4.Name = "GW4";
             //End GBT DWTTCDLBs
 
             //HBT DWTTCDLBs
-            FormulaData HD1 = (FormulaData)Butt8.Clone(); HD1.Name = "HD1";
-            FormulaData HW1 = (FormulaData)Butt17.Clone(); HW1.Name = "HW1";
+            FormulaData HD1 = Butt8.Clone(); HD1.Name = "HD1";
+            FormulaData HW1 = Butt17.Clone(); HW1.Name = "HW1";
 
-            FormulaData HD2 = (FormulaData)Butt9.Clone(); HD2.Name = "HD2";
-            FormulaData HW2 = (FormulaData)Butt18.Clone(); HW2.Name = "HW2";
+            FormulaData HD2 = Butt9.Clone(); HD2.Name = "HD2";
+            FormulaData HW2 = Butt18.Clone(); HW2.Name = "HW2";
 
-            FormulaData HD3 = (FormulaData)Butt10.Clone(); HD3.Name = "HD3";
-            FormulaData HW3 = (FormulaData)Butt19.Clone(); HW3.Name = "HW3";
+            FormulaData HD3 = Butt10.Clone(); HD3.Name = "HD3";
+            FormulaData HW3 = Butt19.Clone(); HW3.Name = "HW3";
 
-            FormulaData HD4 = (FormulaData)Butt11.Clone(); HD4.Name = "HD4";
-            FormulaData HW4 = (FormulaData)Butt20.Clone(); HW4.Name = "HW4";
+            FormulaData HD4 = Butt11.Clone(); HD4.Name = "HD4";
+            FormulaData HW4 = Butt20.Clone(); HW4.Name = "HW4";
             //End HBT DWTTCDLBs
 
             //IBT DWTTCDLBs
-            FormulaData ID1 = (FormulaData)Butt9.Clone(); ID1.Name = "ID1";
-            FormulaData IW1 = (FormulaData)Butt18.Clone(); IW1.Name = "IW1";
+            FormulaData ID1 = Butt9.Clone(); ID1.Name = "ID1";
+            FormulaData IW1 = Butt18.Clone(); IW1.Name = "IW1";
 
-            FormulaData ID2 = (FormulaData)Butt10.Clone(); ID2.Name = "ID2";
-            FormulaData IW2 = (FormulaData)Butt19.Clone(); IW2.Name = "IW2";
+            FormulaData ID2 = Butt10.Clone(); ID2.Name = "ID2";
+            FormulaData IW2 = Butt19.Clone(); IW2.Name = "IW2";
 
-            FormulaData ID3 = (FormulaData)Butt11.Clone(); ID3.Name = "ID3";
-            FormulaData IW3 = (FormulaData)Butt20.Clone(); IW3.Name = "IW3";
+            FormulaData ID3 = Butt11.Clone(); ID3.Name = "ID3";
+            FormulaData IW3 = Butt20.Clone(); IW3.Name = "IW3";
 
-            FormulaData ID4 = (FormulaData)Butt12.Clone(); ID4.Name = "ID4";
-            FormulaData IW4 = (FormulaData)Butt21.Clone(); IW4.Name = "IW4";
+            FormulaData ID4 = Butt12.Clone(); ID4.Name = "ID4";
+            FormulaData IW4 = Butt21.Clone(); IW4.Name = "IW4";
             //End IBT DWTTCDLBs
 
             //JBT DWTTCDLBs
-            FormulaData JD1 = (FormulaData)Butt10.Clone(); JD1.Name = "JD1";
-            FormulaData JW1 = (FormulaData)Butt19.Clone(); JW1.Name = "JW1";
+            FormulaData JD1 = Butt10.Clone(); JD1.Name = "JD1";
+            FormulaData JW1 = Butt19.Clone(); JW1.Name = "JW1";
 
-            FormulaData JD2 = (FormulaData)Butt11.Clone(); JD2.Name = "JD2";
-            FormulaData JW2 = (FormulaData)Butt20.Clone(); JW2.Name = "JW2";
+            FormulaData JD2 = Butt11.Clone(); JD2.Name = "JD2";
+            FormulaData JW2 = Butt20.Clone(); JW2.Name = "JW2";
 
-            FormulaData JD3 = (FormulaData)Butt12.Clone(); JD3.Name = "JD3";
-            FormulaData JW3 = (FormulaData)Butt21.Clone(); JW3.Name = "JW3";
+            FormulaData JD3 = Butt12.Clone(); JD3.Name = "JD3";
+            FormulaData JW3 = Butt21.Clone(); JW3.Name = "JW3";
 
-            FormulaData JD4 = (FormulaData)Butt13.Clone(); JD4.Name = "JD4";
-            FormulaData JW4 = (FormulaData)Butt22.Clone(); JW4.Name = "JW4";
+            FormulaData JD4 = Butt13.Clone(); JD4.Name = "JD4";
+            FormulaData JW4 = Butt22.Clone(); JW4.Name = "JW4";
             //End JBT DWTTCDLBs
 
             //DCondition1

@@ -119,13 +119,13 @@ namespace VALLATRO.HK
 
 			// The clone lets SMA2 to SMA5 take their own names without renaming Tenkan, Kijun or
 			// the cloud spans. SMA1 is CLOSE itself, not a copy.
-			FormulaData SMA2 = (FormulaData) Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData) Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 
 			// Each Con term tests one strict top-to-bottom order of the five series: close,

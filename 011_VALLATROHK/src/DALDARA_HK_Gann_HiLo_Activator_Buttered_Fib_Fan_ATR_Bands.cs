@@ -162,7 +162,7 @@ SETTEXTVISIBLE(HiLoAct7, false);
 
 // MID is a cloned copy of the 55-period line, so it can be averaged without changing the plotted
 // HiLoAct7. MID is not included in the returned package.
-FormulaData MID = (FormulaData)HiLoAct7.Clone();
+FormulaData MID = HiLoAct7.Clone();
 MID.Name = "MID";
 MID.SetAttrs("Width3,ColorBlack");
 
@@ -204,7 +204,7 @@ UB1.SetAttrs("width2,ColorOrange");
 SETTEXTVISIBLE(UB1, false);
 
 
-FormulaData Cen = (FormulaData)Base.Clone();
+FormulaData Cen = Base.Clone();
 Cen.Name = "Cen";
 Cen.SetAttrs("Width3,ColorBlue");
 SETTEXTVISIBLE(Cen, false);

@@ -129,7 +129,7 @@ namespace VALLATRO.HK
  SETTEXTVISIBLE(HiLoAct7,false);
  // This is a clone so that it can carry its own name and attributes. Its width and colour are set
  // here, but it is not in the returned list.
- FormulaData MID=(FormulaData)HiLoAct7.Clone();
+ FormulaData MID=HiLoAct7.Clone();
  MID.Name="MID";
   MID.SetAttrs("Width3,ColorBlack");
  // The centre is a 55-bar average of the slowest activator line. It needs about 55 more bars of
@@ -160,7 +160,7 @@ namespace VALLATRO.HK
  UB1.Name="UB1";
   UB1.SetAttrs("width2,ColorOrange");
  SETTEXTVISIBLE(UB1,false);
- FormulaData Cen=(FormulaData)Base.Clone();
+ FormulaData Cen=Base.Clone();
  Cen.Name="Cen";
   Cen.SetAttrs("Width3,ColorBlue");
  SETTEXTVISIBLE(Cen,false);

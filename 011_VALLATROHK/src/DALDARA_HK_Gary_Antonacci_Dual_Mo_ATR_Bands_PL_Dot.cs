@@ -57,7 +57,7 @@ namespace VALLATRO.HK
 			UB1.Name = "UB1";	UB1.SetAttrs("width2,ColorOrange");	SETTEXTVISIBLE(UB1, false);				
 	
 			// Cloned so that Cen can carry its own name and style without changing Base.
-			FormulaData Cen = (FormulaData)Base.Clone();	
+			FormulaData Cen = Base.Clone();	
 			Cen.Name = "Cen";	Cen.SetAttrs("Width3,ColorBlue");	SETTEXTVISIBLE(Cen, false);				
 	
 			FormulaData LB1 = Base - (1.618 * TR);		

@@ -351,7 +351,7 @@ namespace VALLATRO.HK
              FR76.SetAttrs("ExtendLR,Brush#60FF0000");
             // The bands are centred on a copy of the slowest average, so Base follows any change
             // to B20's period or LB shift.
-            FormulaData Base = (FormulaData)B20.Clone();
+            FormulaData Base = B20.Clone();
             Base.Name = "Base";
             
             // A is the 30-bar ATR, and TR smooths it over 60 bars. The bands therefore widen
@@ -387,7 +387,7 @@ namespace VALLATRO.HK
             
             // Cen is a separate clone, so the blue centre line can carry its own name and
             // attributes without changing Base, which the band sums read.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

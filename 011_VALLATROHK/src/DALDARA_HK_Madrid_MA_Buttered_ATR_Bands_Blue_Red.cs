@@ -336,7 +336,7 @@ namespace VALLATRO.HK
              
            					// The base is a clone of B20, so renaming or restyling it does not
            					// change the B20 series that the trend states read.
-           					FormulaData BASE = (FormulaData)LINED20.Clone() ; BASE.Name="Base";
+           					FormulaData BASE = LINED20.Clone() ; BASE.Name="Base";
                          // A1 is the 30-bar average true range. TR smooths it again over 60 bars,
                          // so band width reacts slowly to volatility changes.
                          FormulaData A1 = 1*ATR(30);  A1.Name="A";
@@ -358,7 +358,7 @@ namespace VALLATRO.HK
 						   UB1.Name="UB1";UB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB1,false);
 			             // CEN is a second clone of the base, so the centre line can carry its own
 			             // width and colour while BASE stays unstyled.
-			             FormulaData CEN = (FormulaData)BASE.Clone() ; 
+			             FormulaData CEN = BASE.Clone() ; 
 						   CEN.Name="Cen"; CEN.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(CEN,false);
 						FormulaData LB1 = BASE-1.618*TR;
 						   LB1.Name="LB1";LB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1,false);

@@ -54,7 +54,7 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
 
             /// Indicator
-            FormulaData MID = REF(MA(((H + (FormulaData)L + (FormulaData)C) / 3), BBN), 1);
+            FormulaData MID = REF(MA(((H + L + C) / 3), BBN), 1);
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
             // The bands are built from this copy. MID itself is not in the returned list, so its
@@ -64,7 +64,7 @@ namespace VALLATRO.HK
             // Band width is a 60-bar average of the 30-bar ATR. Bands therefore start only after
             // enough bars for both windows, and they widen slowly rather than jumping on one wide
             // bar.
-            FormulaData A = ((1 * (FormulaData)ATR(30)));
+            FormulaData A = ((1 * ATR(30)));
             A.Name = "A";
             FormulaData TR = MA(A, 60);
             TR.Name = "TR";
@@ -113,12 +113,12 @@ namespace VALLATRO.HK
 
             // Tenkan is the midpoint of the highest high and lowest low over TENKANPERIOD bars.
             // For a high of 110 and a low of 90 it is 100.
-            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + (FormulaData)LLV(L, TENKANPERIOD)) / 2;
+            FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2;
             Tenkan.Name = "Tenkan";
             Tenkan.SetAttrs("ColorCyan");
             // Kijun uses the same midpoint over KIJUNPERIOD bars. With defaults 9 and 26 it reacts
             // more slowly than Tenkan.
-            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + (FormulaData)LLV(L, KIJUNPERIOD)) / 2;
+            FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2;
             Kijun.Name = "Kijun";
             Kijun.SetAttrs("ColorMagenta");
             // With CHIKOU_PLT 0 every value is NaN, so nothing is drawn. Otherwise the close is
@@ -140,12 +140,12 @@ namespace VALLATRO.HK
             BRTK.Name = "BRTK";
             // SenkouA averages Tenkan and Kijun and is shifted by KIJUNPERIOD bars. With default
             // 26 it starts 26 bars after both lines exist.
-            FormulaData SenkouA = REF((Tenkan + (FormulaData)Kijun) / 2, KIJUNPERIOD);
+            FormulaData SenkouA = REF((Tenkan + Kijun) / 2, KIJUNPERIOD);
             SenkouA.Name = "SenkouA";
             SenkouA.SetAttrs("colorBlue");
             // SenkouB takes the high/low midpoint over twice KIJUNPERIOD (52 by default) and
             // applies the same KIJUNPERIOD shift. It is the last series to become valid.
-            FormulaData SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + (FormulaData)LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
+            FormulaData SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
             SenkouB.Name = "SenkouB";
             SenkouB.SetAttrs("Colorred");
             FormulaData MnSAB = MIN(SenkouA, SenkouB);
@@ -183,14 +183,14 @@ namespace VALLATRO.HK
             // DD is a 3-bar typical-price average shifted back one bar, and DD1 is DD one bar
             // further back. Their max and min (PLmx/PLmn) form the envelope that bar-colour mode
             // 22 tests the close against.
-            FormulaData DD          = REF(MA(((H + (FormulaData)L + (FormulaData)C) / 3), 3), 1);
+            FormulaData DD          = REF(MA(((H + L + C) / 3), 3), 1);
             DD.Name                 = "DD";
             DD.SetAttrs("Width2,ColorDarkGreen");
             FormulaData DD1         = REF(DD, 1); DD1.Name                      = "DD1";
             DD1.SetAttrs("Width2,ColorDarkGreen");
             // WD uses the same construction over 15 bars. It is plotted but not used in any
             // colouring.
-            FormulaData WD          = REF(MA(((H + (FormulaData)L + (FormulaData)C) / 3), 15), 1);
+            FormulaData WD          = REF(MA(((H + L + C) / 3), 15), 1);
             WD.Name                 = "WD";
             WD.SetAttrs("Width3,ColorRed");
             FormulaData PLmx        = MAX(DD, DD1); PLmx.Name = "PLmx";

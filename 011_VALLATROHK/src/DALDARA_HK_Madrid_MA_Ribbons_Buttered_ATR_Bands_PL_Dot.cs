@@ -280,7 +280,7 @@ namespace VALLATRO.HK
             FormulaData A19 = IF((B19 >= REF(B19, 1)), 1, 0); A19.Name = "A19";
             FormulaData A20 = IF((B20 >= REF(B20, 1)), 1, 0); A20.Name = "A20";
             FormulaData Total = A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20; Total.Name = "Total"; Total.SetAttrs("Width3,ColorBlack");
-            FormulaData TotalA = MA((FormulaData)Total, 5); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width3,ColorRed");
+            FormulaData TotalA = MA(Total, 5); TotalA.Name = "TotalA"; TotalA.SetAttrs("Width3,ColorRed");
             // BSL compares the count of rising lines with the previous bar: +1 if it grew, -1 if
             // it shrank, 0 if it stayed the same. In mode 1, bars where the count is unchanged
             // match none of AA1 to AA4 and get no colour.
@@ -328,7 +328,7 @@ namespace VALLATRO.HK
             FormulaData Zone41 = FILLRGN((B19 < B20), B19, B20); Zone41.SetAttrs("Brush#20FF0000");
             // Base is taken from B20, the slowest ribbon line, so the bands follow the same
             // average as the ribbon's trend reference.
-            FormulaData Base = (FormulaData)B20.Clone(); Base.Name = "Base";
+            FormulaData Base = B20.Clone(); Base.Name = "Base";
             // The band unit is a 10-bar ATR averaged over BL + 19*INC bars, the same period as
             // B20. With BL = 3 and INC = 3, that is 60 bars.
             FormulaData A = (FormulaData)1 * ATR(10); A.Name = "A";
@@ -340,7 +340,7 @@ namespace VALLATRO.HK
             FormulaData UB3 = Base + (FormulaData)4.25 * TR; UB3.Name = "UB3"; UB3.SetAttrs("ColorOrange"); SETTEXTVISIBLE(UB3, false);
             FormulaData UB2 = Base + (FormulaData)2.618 * TR; UB2.Name = "UB2"; UB2.SetAttrs("ColorViolet"); SETTEXTVISIBLE(UB2, false);
             FormulaData UB1 = Base + (FormulaData)1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("ColorOrange"); SETTEXTVISIBLE(UB1, false);
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = Base - (FormulaData)1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("ColorOrange"); SETTEXTVISIBLE(LB1, false);
             FormulaData LB2 = Base - (FormulaData)2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("ColorViolet"); SETTEXTVISIBLE(LB2, false);
             FormulaData LB3 = Base - (FormulaData)4.25 * TR; LB3.Name = "LB3"; LB3.SetAttrs("ColorOrange"); SETTEXTVISIBLE(LB3, false);

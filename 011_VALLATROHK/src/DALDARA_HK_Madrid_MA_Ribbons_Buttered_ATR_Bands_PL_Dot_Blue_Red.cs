@@ -150,7 +150,7 @@ namespace VALLATRO.HK
 			var WDR19 = FILLRGN((DALDARA == 20) & B19 < B20, B19, B20); WDR19.SetAttrs(@"ExtendLR,Brush#60FF0000");
 			// Base is a clone of B20 rather than the same object. Renaming it and styling Cen from
 			// it would otherwise change B20's own name and attributes.
-			var Base = (FormulaData)B20.Clone(); Base.Name = @"Base";
+			var Base = B20.Clone(); Base.Name = @"Base";
 			// ATR over a fixed 30 bars. The multiplier 1 leaves the value unchanged.
 			var A = 1 * ATR((30)); A.Name = @"A";
 			// The ATR is averaged over the same period as the slowest ribbon, BL + 19*INC. That is
@@ -166,7 +166,7 @@ namespace VALLATRO.HK
 			var UB1 = Base + 1.618 * TR; UB1.Name = @"UB1"; UB1.SetAttrs(@"width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
 			// Cen is a second clone of Base so it can carry its own thick blue style. Base itself
 			// stays unstyled for use in comparisons.
-			var Cen = (FormulaData)Base.Clone(); Cen.Name = @"Cen"; Cen.SetAttrs(@"Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+			var Cen = Base.Clone(); Cen.Name = @"Cen"; Cen.SetAttrs(@"Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
 			var LB1 = Base - 1.618 * TR; LB1.Name = @"LB1"; LB1.SetAttrs(@"width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);
 			var LB2 = Base - 2.618 * TR; LB2.Name = @"LB2"; LB2.SetAttrs(@"width2,ColorGray"); SETTEXTVISIBLE(LB2, false);
 			var LB3 = Base - 4.25 * TR; LB3.Name = @"LB3"; LB3.SetAttrs(@"width2,ColorOrange"); SETTEXTVISIBLE(LB3, false);

@@ -84,7 +84,7 @@ namespace VALLATRO.HK
 			base.SETTEXTVISIBLE(UB1,false);
 			// Cen is a clone, so the width and colour set here stay separate from Mid even though
 			// both carry the same values.
-			JalveVel.Edge.Scripting.FormulaData Cen=(JalveVel.Edge.Scripting.FormulaData)Base.Clone();
+			JalveVel.Edge.Scripting.FormulaData Cen=Base.Clone();
 			Cen.Name="Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			base.SETTEXTVISIBLE(Cen,false);

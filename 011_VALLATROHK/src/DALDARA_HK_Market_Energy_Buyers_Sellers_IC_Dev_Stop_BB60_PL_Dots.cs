@@ -111,10 +111,10 @@ namespace VALLATRO.HK
             FormulaData sma1 = C; sma1.Name = "SMA1";
 		    // The copies carry their own SMA names, so the rename does not overwrite the Tenkan,
 		    // Kijun or Senkou names that were already set.
-		    FormulaData sma2 = tenkan.Clone() as FormulaData; sma2.Name = "SMA2";
-		    FormulaData sma3 = kijun.Clone() as FormulaData; sma3.Name = "SMA3";
-		    FormulaData sma4 = senkouA.Clone() as FormulaData; sma4.Name = "SMA4";
-		    FormulaData sma5 = senkouB.Clone() as FormulaData; sma5.Name = "SMA5";
+		    FormulaData sma2 = tenkan.Clone(); sma2.Name = "SMA2";
+		    FormulaData sma3 = kijun.Clone(); sma3.Name = "SMA3";
+		    FormulaData sma4 = senkouA.Clone(); sma4.Name = "SMA4";
+		    FormulaData sma5 = senkouB.Clone(); sma5.Name = "SMA5";
 
 		    // Scores how the close, Tenkan, Kijun, Senkou A and Senkou B are ordered from highest
 		    // to lowest. The scale runs from +10 here (close > Tenkan > Kijun > SenkouA > SenkouB)

@@ -832,244 +832,244 @@ namespace VALLATRO.HK {
 		// one step up the period list; for example, set B uses 5, 8, 10, 12 and 25, 40, 50, 60.
 		// Each named member is a separate object, so assigning its Name leaves the source filter's
 		// name alone.
-		Res000115 = (FormulaData)Res000051.Clone();
+		Res000115 = Res000051.Clone();
 		Res000115.Name = "D1";
 
-		Res000116 = (FormulaData)Res000066.Clone();
+		Res000116 = Res000066.Clone();
 		Res000116.Name = "W1";
 
-		Res000117 = (FormulaData)Res000054.Clone();
+		Res000117 = Res000054.Clone();
 		Res000117.Name = "D2";
 
-		Res000118 = (FormulaData)Res000072.Clone();
+		Res000118 = Res000072.Clone();
 		Res000118.Name = "W2";
 
-		Res000119 = (FormulaData)Res000057.Clone();
+		Res000119 = Res000057.Clone();
 		Res000119.Name = "D3";
 
-		Res000120 = (FormulaData)Res000081.Clone();
+		Res000120 = Res000081.Clone();
 		Res000120.Name = "W3";
 
-		Res000121 = (FormulaData)Res000060.Clone();
+		Res000121 = Res000060.Clone();
 		Res000121.Name = "D4";
 
-		Res000122 = (FormulaData)Res000087.Clone();
+		Res000122 = Res000087.Clone();
 		Res000122.Name = "W4";
 
-		Res000123 = (FormulaData)Res000054.Clone();
+		Res000123 = Res000054.Clone();
 		Res000123.Name = "BD1";
 
-		Res000124 = (FormulaData)Res000072.Clone();
+		Res000124 = Res000072.Clone();
 		Res000124.Name = "BW1";
 
-		Res000125 = (FormulaData)Res000057.Clone();
+		Res000125 = Res000057.Clone();
 		Res000125.Name = "BD2";
 
-		Res000126 = (FormulaData)Res000081.Clone();
+		Res000126 = Res000081.Clone();
 		Res000126.Name = "BW2";
 
-		Res000127 = (FormulaData)Res000060.Clone();
+		Res000127 = Res000060.Clone();
 		Res000127.Name = "BD3";
 
-		Res000128 = (FormulaData)Res000087.Clone();
+		Res000128 = Res000087.Clone();
 		Res000128.Name = "BW3";
 
-		Res000129 = (FormulaData)Res000063.Clone();
+		Res000129 = Res000063.Clone();
 		Res000129.Name = "BD4";
 
-		Res000130 = (FormulaData)Res000090.Clone();
+		Res000130 = Res000090.Clone();
 		Res000130.Name = "BW4";
 
-		Res000131 = (FormulaData)Res000057.Clone();
+		Res000131 = Res000057.Clone();
 		Res000131.Name = "CD1";
 
-		Res000132 = (FormulaData)Res000081.Clone();
+		Res000132 = Res000081.Clone();
 		Res000132.Name = "CW1";
 
-		Res000133 = (FormulaData)Res000060.Clone();
+		Res000133 = Res000060.Clone();
 		Res000133.Name = "CD2";
 
-		Res000134 = (FormulaData)Res000087.Clone();
+		Res000134 = Res000087.Clone();
 		Res000134.Name = "CW2";
 
-		Res000135 = (FormulaData)Res000063.Clone();
+		Res000135 = Res000063.Clone();
 		Res000135.Name = "CD3";
 
-		Res000136 = (FormulaData)Res000090.Clone();
+		Res000136 = Res000090.Clone();
 		Res000136.Name = "CW3";
 
-		Res000137 = (FormulaData)Res000066.Clone();
+		Res000137 = Res000066.Clone();
 		Res000137.Name = "CD4";
 
-		Res000138 = (FormulaData)Res000093.Clone();
+		Res000138 = Res000093.Clone();
 		Res000138.Name = "CW4";
 
-		Res000139 = (FormulaData)Res000060.Clone();
+		Res000139 = Res000060.Clone();
 		Res000139.Name = "DD1";
 
-		Res000140 = (FormulaData)Res000087.Clone();
+		Res000140 = Res000087.Clone();
 		Res000140.Name = "DW1";
 
-		Res000141 = (FormulaData)Res000063.Clone();
+		Res000141 = Res000063.Clone();
 		Res000141.Name = "DD2";
 
-		Res000142 = (FormulaData)Res000090.Clone();
+		Res000142 = Res000090.Clone();
 		Res000142.Name = "DW2";
 
-		Res000143 = (FormulaData)Res000066.Clone();
+		Res000143 = Res000066.Clone();
 		Res000143.Name = "DD3";
 
-		Res000144 = (FormulaData)Res000093.Clone();
+		Res000144 = Res000093.Clone();
 		Res000144.Name = "DW3";
 
-		Res000145 = (FormulaData)Res000069.Clone();
+		Res000145 = Res000069.Clone();
 		Res000145.Name = "DD4";
 
-		Res000146 = (FormulaData)Res000096.Clone();
+		Res000146 = Res000096.Clone();
 		Res000146.Name = "DW4";
 
-		Res000147 = (FormulaData)Res000063.Clone();
+		Res000147 = Res000063.Clone();
 		Res000147.Name = "ED1";
 
-		Res000148 = (FormulaData)Res000090.Clone();
+		Res000148 = Res000090.Clone();
 		Res000148.Name = "EW1";
 
-		Res000149 = (FormulaData)Res000066.Clone();
+		Res000149 = Res000066.Clone();
 		Res000149.Name = "ED2";
 
-		Res000150 = (FormulaData)Res000093.Clone();
+		Res000150 = Res000093.Clone();
 		Res000150.Name = "EW2";
 
-		Res000151 = (FormulaData)Res000069.Clone();
+		Res000151 = Res000069.Clone();
 		Res000151.Name = "ED3";
 
-		Res000152 = (FormulaData)Res000096.Clone();
+		Res000152 = Res000096.Clone();
 		Res000152.Name = "EW3";
 
-		Res000153 = (FormulaData)Res000072.Clone();
+		Res000153 = Res000072.Clone();
 		Res000153.Name = "ED4";
 
-		Res000154 = (FormulaData)Res000099.Clone();
+		Res000154 = Res000099.Clone();
 		Res000154.Name = "EW4";
 
-		Res000155 = (FormulaData)Res000066.Clone();
+		Res000155 = Res000066.Clone();
 		Res000155.Name = "FD1";
 
-		Res000156 = (FormulaData)Res000093.Clone();
+		Res000156 = Res000093.Clone();
 		Res000156.Name = "FW1";
 
-		Res000157 = (FormulaData)Res000069.Clone();
+		Res000157 = Res000069.Clone();
 		Res000157.Name = "FD2";
 
-		Res000158 = (FormulaData)Res000096.Clone();
+		Res000158 = Res000096.Clone();
 		Res000158.Name = "FW2";
 
-		Res000159 = (FormulaData)Res000072.Clone();
+		Res000159 = Res000072.Clone();
 		Res000159.Name = "FD3";
 
-		Res000160 = (FormulaData)Res000099.Clone();
+		Res000160 = Res000099.Clone();
 		Res000160.Name = "FW3";
 
-		Res000161 = (FormulaData)Res000075.Clone();
+		Res000161 = Res000075.Clone();
 		Res000161.Name = "FD4";
 
-		Res000162 = (FormulaData)Res000102.Clone();
+		Res000162 = Res000102.Clone();
 		Res000162.Name = "FW4";
 
-		Res000163 = (FormulaData)Res000069.Clone();
+		Res000163 = Res000069.Clone();
 		Res000163.Name = "GD1";
 
-		Res000164 = (FormulaData)Res000096.Clone();
+		Res000164 = Res000096.Clone();
 		Res000164.Name = "GW1";
 
-		Res000165 = (FormulaData)Res000072.Clone();
+		Res000165 = Res000072.Clone();
 		Res000165.Name = "GD2";
 
-		Res000166 = (FormulaData)Res000099.Clone();
+		Res000166 = Res000099.Clone();
 		Res000166.Name = "GW2";
 
-		Res000167 = (FormulaData)Res000075.Clone();
+		Res000167 = Res000075.Clone();
 		Res000167.Name = "GD3";
 
-		Res000168 = (FormulaData)Res000102.Clone();
+		Res000168 = Res000102.Clone();
 		Res000168.Name = "GW3";
 
-		Res000169 = (FormulaData)Res000078.Clone();
+		Res000169 = Res000078.Clone();
 		Res000169.Name = "GD4";
 
-		Res000170 = (FormulaData)Res000105.Clone();
+		Res000170 = Res000105.Clone();
 		Res000170.Name = "GW4";
 
-		Res000171 = (FormulaData)Res000072.Clone();
+		Res000171 = Res000072.Clone();
 		Res000171.Name = "HD1";
 
-		Res000172 = (FormulaData)Res000099.Clone();
+		Res000172 = Res000099.Clone();
 		Res000172.Name = "HW1";
 
-		Res000173 = (FormulaData)Res000075.Clone();
+		Res000173 = Res000075.Clone();
 		Res000173.Name = "HD2";
 
-		Res000174 = (FormulaData)Res000102.Clone();
+		Res000174 = Res000102.Clone();
 		Res000174.Name = "HW2";
 
-		Res000175 = (FormulaData)Res000078.Clone();
+		Res000175 = Res000078.Clone();
 		Res000175.Name = "HD3";
 
-		Res000176 = (FormulaData)Res000105.Clone();
+		Res000176 = Res000105.Clone();
 		Res000176.Name = "HW3";
 
-		Res000177 = (FormulaData)Res000081.Clone();
+		Res000177 = Res000081.Clone();
 		Res000177.Name = "HD4";
 
-		Res000178 = (FormulaData)Res000108.Clone();
+		Res000178 = Res000108.Clone();
 		Res000178.Name = "HW4";
 
-		Res000179 = (FormulaData)Res000075.Clone();
+		Res000179 = Res000075.Clone();
 		Res000179.Name = "ID1";
 
-		Res000180 = (FormulaData)Res000102.Clone();
+		Res000180 = Res000102.Clone();
 		Res000180.Name = "IW1";
 
-		Res000181 = (FormulaData)Res000078.Clone();
+		Res000181 = Res000078.Clone();
 		Res000181.Name = "ID2";
 
-		Res000182 = (FormulaData)Res000105.Clone();
+		Res000182 = Res000105.Clone();
 		Res000182.Name = "IW2";
 
-		Res000183 = (FormulaData)Res000081.Clone();
+		Res000183 = Res000081.Clone();
 		Res000183.Name = "ID3";
 
-		Res000184 = (FormulaData)Res000108.Clone();
+		Res000184 = Res000108.Clone();
 		Res000184.Name = "IW3";
 
-		Res000185 = (FormulaData)Res000084.Clone();
+		Res000185 = Res000084.Clone();
 		Res000185.Name = "ID4";
 
-		Res000186 = (FormulaData)Res000111.Clone();
+		Res000186 = Res000111.Clone();
 		Res000186.Name = "IW4";
 
-		Res000187 = (FormulaData)Res000078.Clone();
+		Res000187 = Res000078.Clone();
 		Res000187.Name = "JD1";
 
-		Res000188 = (FormulaData)Res000105.Clone();
+		Res000188 = Res000105.Clone();
 		Res000188.Name = "JW1";
 
-		Res000189 = (FormulaData)Res000081.Clone();
+		Res000189 = Res000081.Clone();
 		Res000189.Name = "JD2";
 
-		Res000190 = (FormulaData)Res000108.Clone();
+		Res000190 = Res000108.Clone();
 		Res000190.Name = "JW2";
 
-		Res000191 = (FormulaData)Res000084.Clone();
+		Res000191 = Res000084.Clone();
 		Res000191.Name = "JD3";
 
-		Res000192 = (FormulaData)Res000111.Clone();
+		Res000192 = Res000111.Clone();
 		Res000192.Name = "JW3";
 
-		Res000193 = (FormulaData)Res000087.Clone();
+		Res000193 = Res000087.Clone();
 		Res000193.Name = "JD4";
 
-		Res000194 = (FormulaData)Res000114.Clone();
+		Res000194 = Res000114.Clone();
 		Res000194.Name = "JW4";
 
 		// Each group is scored twice. Condition1 passes the filters fastest to slowest with a

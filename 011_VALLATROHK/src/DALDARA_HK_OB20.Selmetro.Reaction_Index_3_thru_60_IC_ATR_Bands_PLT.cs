@@ -94,7 +94,7 @@ namespace VALLATRO.HK
 
 			/////BB5
 			/////BB5 = Base;
-            FormulaData Cen = (FormulaData)Base1.Clone();
+            FormulaData Cen = Base1.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

@@ -106,13 +106,13 @@ AddParam("DALDARA", "1", "0", "22", "", FormulaParamType.Default);
 			// Tenkan, Kijun, SenkouA and SenkouB series under their own names.
 			var SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			var SMA2 = (FormulaData)TENKAN.Clone();
+			var SMA2 = TENKAN.Clone();
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData)KIJUN.Clone();
+			var SMA3 = KIJUN.Clone();
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData)SENKOUA.Clone();
+			var SMA4 = SENKOUA.Clone();
 			SMA4.Name = "SMA4";
-			var SMA5 = (FormulaData)SENKOUB.Clone();
+			var SMA5 = SENKOUB.Clone();
 			SMA5.Name = "SMA5";
 			// Each CON/P/M term tests one strict ordering of the five lines and yields its weight,
 			// from 10 for close > Tenkan > Kijun > SenkouA > SenkouB down to -10 for the reverse.

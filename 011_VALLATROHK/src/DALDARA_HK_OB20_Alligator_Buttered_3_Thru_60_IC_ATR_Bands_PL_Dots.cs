@@ -58,7 +58,7 @@ namespace VALLATRO.HK
 
             // Cen is a clone so it can carry its own name and attributes. Drawing Base directly
             // would rename Base and restyle it.
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
 
             FormulaData LB1 = Base - 1.618 * TR1; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange");

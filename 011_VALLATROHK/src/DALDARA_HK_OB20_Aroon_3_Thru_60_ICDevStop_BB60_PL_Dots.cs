@@ -92,10 +92,10 @@ namespace VALLATRO.HK
 	FormulaData SMA1=CLOSE; SMA1.Name="SMA1";
 	// The clones are renamed as SMA2 to SMA5, so Tenkan, Kijun, SenkouA and SenkouB keep their own
 	// names.
-	FormulaData SMA2=(FormulaData)Tenkan.Clone(); SMA2.Name="SMA2";
-	FormulaData SMA3=(FormulaData)Kijun.Clone(); SMA3.Name="SMA3";
-	FormulaData SMA4=(FormulaData)SenkouA.Clone(); SMA4.Name="SMA4";
-	FormulaData SMA5=(FormulaData)SenkouB.Clone(); SMA5.Name="SMA5";
+	FormulaData SMA2=Tenkan.Clone(); SMA2.Name="SMA2";
+	FormulaData SMA3=Kijun.Clone(); SMA3.Name="SMA3";
+	FormulaData SMA4=SenkouA.Clone(); SMA4.Name="SMA4";
+	FormulaData SMA5=SenkouB.Clone(); SMA5.Name="SMA5";
 	// With SMA1 above SMA2 above SMA3 above SMA4 above SMA5, the score is 10. M10 is the exact
 	// reverse and scores -10. Each rank between them lists orders by hand, so adding or removing
 	// one changes that rank's count and the possible values of Total.

@@ -86,7 +86,7 @@ namespace VALLATRO.HK
 
             // Base is cloned so it can be drawn as Cen with its own name and style, without
             // changing Base itself.
-            FormulaData CEN = (FormulaData)BASE.Clone();
+            FormulaData CEN = BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

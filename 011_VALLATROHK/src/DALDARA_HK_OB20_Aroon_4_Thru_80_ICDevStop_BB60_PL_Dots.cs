@@ -98,13 +98,13 @@ namespace VALLATRO.HK
                // Clones are taken so that renaming SMA2 to SMA5 leaves the Name of Tenkan, Kijun,
                // SenkouA and SenkouB unchanged. SMA1 is not cloned, so setting its Name also
                // renames the CLOSE series object.
-               FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+               FormulaData SMA2 = Tenkan.Clone();
                SMA2.Name = "SMA2";
-               FormulaData SMA3 = (FormulaData)Kijun.Clone();
+               FormulaData SMA3 = Kijun.Clone();
                SMA3.Name = "SMA3";
-               FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+               FormulaData SMA4 = SenkouA.Clone();
                SMA4.Name = "SMA4";
-               FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+               FormulaData SMA5 = SenkouB.Clone();
                SMA5.Name = "SMA5";
                // SMA1 to SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB, whatever the names
                // say. Each IF below tests one strict order of all five and gives a fixed score,

@@ -64,7 +64,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(ub1, false);
             // Cen is a clone so that its name and attributes can differ from Base's without
             // touching the series the bands were built from.
-            FormulaData cen = (FormulaData)Base.Clone();
+            FormulaData cen = Base.Clone();
             cen.Name = "Cen";
             cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(cen, false);

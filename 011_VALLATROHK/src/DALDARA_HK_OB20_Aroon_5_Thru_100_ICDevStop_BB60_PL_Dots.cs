@@ -110,13 +110,13 @@ namespace VALLATRO.HK {
             SMA1.Name = "SMA1";
             // These are clones, so the Name set on SMA2 to SMA5 stays on the copy and does not
             // replace the "Tenkan", "Kijun" and "SenkouA"/"SenkouB" names.
-            FormulaData SMA2 = ((FormulaData)(Tenkan.Clone()));
+            FormulaData SMA2 = ((Tenkan.Clone()));
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = ((FormulaData)(Kijun.Clone()));
+            FormulaData SMA3 = ((Kijun.Clone()));
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = ((FormulaData)(SenkouA.Clone()));
+            FormulaData SMA4 = ((SenkouA.Clone()));
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = ((FormulaData)(SenkouB.Clone()));
+            FormulaData SMA5 = ((SenkouB.Clone()));
             SMA5.Name = "SMA5";
             // This starts the rank table, which scores the current vertical order of five series.
             // They are SMA1 = close, SMA2 = Tenkan, SMA3 = Kijun, SMA4 = SenkouA and SMA5 =

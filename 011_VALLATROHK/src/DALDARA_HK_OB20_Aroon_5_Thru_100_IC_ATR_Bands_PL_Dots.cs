@@ -62,7 +62,7 @@ namespace VALLATRO.HK
                     UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
                 
                 // Clone keeps Base unchanged while Cen gets its own name and drawing attributes.
-                FormulaData Cen = (FormulaData)Base.Clone();
+                FormulaData Cen = Base.Clone();
                      Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
                 FormulaData LB1 = Base - 1.618 * TR;
                     LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);

@@ -57,10 +57,10 @@ public override FormulaPackage Run(IDataProvider DP) {
     FormulaData SMA1=CLOSE; SMA1.Name="SMA1";
     // The lines are cloned so that renaming SMA2 to SMA5 does not rename Tenkan, Kijun or the
     // spans, which keep their own names and colours.
-    FormulaData SMA2=(FormulaData)Tenkan.Clone(); SMA2.Name="SMA2";
-    FormulaData SMA3=(FormulaData)Kijun.Clone(); SMA3.Name="SMA3";
-    FormulaData SMA4=(FormulaData)SenkouA.Clone(); SMA4.Name="SMA4";
-    FormulaData SMA5=(FormulaData)SenkouB.Clone(); SMA5.Name="SMA5";
+    FormulaData SMA2=Tenkan.Clone(); SMA2.Name="SMA2";
+    FormulaData SMA3=Kijun.Clone(); SMA3.Name="SMA3";
+    FormulaData SMA4=SenkouA.Clone(); SMA4.Name="SMA4";
+    FormulaData SMA5=SenkouB.Clone(); SMA5.Name="SMA5";
     // Each Con term tests one strict ordering of the five lines and scores it from +10 down to
     // -10. When the lines are distinct, two different orderings cannot both hold, so at most one
     // term is nonzero. A tie between any compared pair fails the strict test, and the term is 0.

@@ -52,7 +52,7 @@ namespace VALLATRO.HK
             var UB1 = (Base + (1.618 * TR)); UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
             // Cen is cloned from Base so its name and attributes can be set without renaming or
             // restyling Base.
-            var Cen = Base.Clone() as FormulaData; Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+            var Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
             var LB1 = (Base - (1.618 * TR)); LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);
             var LB2 = (Base - (2.618 * TR)); LB2.Name = "LB2"; LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB2, false);
             var LB3 = (Base - (4.25 * TR)); LB3.Name = "LB3"; LB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB3, false);

@@ -92,13 +92,13 @@ SMA1 = CLOSE;
 SMA1.Name = "SMA1";
 // Cloned so that the Name set on the next line lands on the copy and not on Tenkan. The same
 // applies to SMA3 to SMA5.
-SMA2 = (FormulaData)Tenkan.Clone();
+SMA2 = Tenkan.Clone();
 SMA2.Name = "SMA2";
-SMA3 = (FormulaData)Kijun.Clone();
+SMA3 = Kijun.Clone();
 SMA3.Name = "SMA3";
-SMA4 = (FormulaData)SenkouA.Clone();
+SMA4 = SenkouA.Clone();
 SMA4.Name = "SMA4";
-SMA5 = (FormulaData)SenkouB.Clone();
+SMA5 = SenkouB.Clone();
 SMA5.Name = "SMA5";
 // The scoring block below ranks five lines: SMA1 = close, SMA2 = Tenkan, SMA3 = Kijun, SMA4 =
 // SenkouA, SMA5 = SenkouB. Each Con term is one strict ordering of the five, worth a fixed score

@@ -129,16 +129,16 @@ FormulaData SMA1=CLOSE;
 
 // The clones get their own Name, so renaming them leaves the plotted Tenkan, Kijun and Senkou
 // series as they are.
-FormulaData SMA2=(FormulaData)Tenkan.Clone();
+FormulaData SMA2=Tenkan.Clone();
   SMA2.Name="SMA2";
 
-FormulaData SMA3=(FormulaData)Kijun.Clone();
+FormulaData SMA3=Kijun.Clone();
   SMA3.Name="SMA3";
 
-FormulaData SMA4=(FormulaData)SenkouA.Clone();
+FormulaData SMA4=SenkouA.Clone();
   SMA4.Name="SMA4";
 
-FormulaData SMA5=(FormulaData)SenkouB.Clone();
+FormulaData SMA5=SenkouB.Clone();
   SMA5.Name="SMA5";
 
 // Ranking score. Each test below checks one strict top-to-bottom order of the five lines and

@@ -43,7 +43,7 @@ namespace VALLATRO.HK
             var UB1 = BASE + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
             // The centre line is a clone so it can carry its own name and style without renaming
             // BASE.
-            var CEN = BASE.Clone() as FormulaData; CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CEN, false);
+            var CEN = BASE.Clone(); CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CEN, false);
             var LB1 = BASE - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);
             var LB2 = BASE - 2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB2, false);
             var LB3 = BASE - 4.25 * TR; LB3.Name = "LB3"; LB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB3, false);

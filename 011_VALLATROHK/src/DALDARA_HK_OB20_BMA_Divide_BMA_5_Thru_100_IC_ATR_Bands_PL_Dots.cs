@@ -63,7 +63,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is drawn as a copy so it can carry its own name and style without changing Base,
 			// which the bands still read.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

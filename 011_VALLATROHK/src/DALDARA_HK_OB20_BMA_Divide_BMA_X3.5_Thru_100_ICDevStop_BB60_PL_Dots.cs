@@ -105,13 +105,13 @@ namespace VALLATRO.HK
 			// that renaming them leaves the named Tenkan, Kijun and Senkou series as they are.
 			var SMA1 = CLOSE;
 			SMA1.Name= "SMA1";
-			var SMA2 = (FormulaData)Tenkan.Clone();
+			var SMA2 = Tenkan.Clone();
 			SMA2.Name= "SMA2";
-			var SMA3 = (FormulaData)Kijun.Clone();
+			var SMA3 = Kijun.Clone();
 			SMA3.Name= "SMA3";
-			var SMA4 = (FormulaData)SenkouA.Clone();
+			var SMA4 = SenkouA.Clone();
 			SMA4.Name= "SMA4";
-			var SMA5 = (FormulaData)SenkouB.Clone();
+			var SMA5 = SenkouB.Clone();
 			SMA5.Name= "SMA5";
 			// This is the fully bullish order: close above Tenkan above Kijun above SenkouA above
 			// SenkouB, worth 10. The & is combined per bar, and all comparisons are strict.

@@ -84,13 +84,13 @@ namespace VALLATRO.HK
             MA1.Name = "SMA1";
             // The Clone calls let the score series carry their own names without renaming the
             // cloud lines they copy.
-            MA2 = (FormulaData)MNTK.Clone();
+            MA2 = MNTK.Clone();
             MA2.Name = "SMA2";
-            MA3 = (FormulaData)MXTK.Clone();
+            MA3 = MXTK.Clone();
             MA3.Name = "SMA3";
-            MA4 = (FormulaData)BRTK.Clone();
+            MA4 = BRTK.Clone();
             MA4.Name = "SMA4";
-            MA5 = (FormulaData)SenkouB.Clone();
+            MA5 = SenkouB.Clone();
             MA5.Name = "SMA5";
 
             // Each score term fires only when the five lines sit in one strict order. Strict

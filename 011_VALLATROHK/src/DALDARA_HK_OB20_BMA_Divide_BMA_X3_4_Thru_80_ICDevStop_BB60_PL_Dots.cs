@@ -107,13 +107,13 @@ namespace VALLATRO.HK
             // SMA5 leaves Tenkan, Kijun and the Senkou lines under their own names.
             FormulaData sma1 = CLOSE;
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)tenkan.Clone();
+            FormulaData sma2 = tenkan.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)kijun.Clone();
+            FormulaData sma3 = kijun.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)senkouA.Clone();
+            FormulaData sma4 = senkouA.Clone();
             sma4.Name = "SMA4";
-            FormulaData sma5 = (FormulaData)senkouB.Clone();
+            FormulaData sma5 = senkouB.Clone();
             sma5.Name = "SMA5";
             // Each term scores one strict ordering of close, Tenkan, Kijun, Senkou A and Senkou B.
             // The ordering with every line above the next slower one scores 10, and the fully

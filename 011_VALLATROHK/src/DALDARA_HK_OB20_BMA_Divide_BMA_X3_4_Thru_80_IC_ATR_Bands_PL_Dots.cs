@@ -60,7 +60,7 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X3_4_Thru_80_IC_ATR_Bands_PL_Dots : 
 		SETTEXTVISIBLE(UB1,false);
 		// BASE is cloned so CEN can take its own name and style without renaming or restyling
 		// BASE.
-		var CEN = (FormulaData)BASE.Clone();
+		var CEN = BASE.Clone();
 		CEN.Name = "Cen";
 		CEN.SetAttrs("Width3,ColorBlue");
 		SETTEXTVISIBLE(CEN,false);

@@ -74,7 +74,7 @@ namespace VALLATRO.HK
             FormulaData _UB1 = _Base + (1.618) * _TR; _UB1.Name = "UB1"; _UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(_UB1, false);
             // Cloned so that the named, styled plotted copy does not rename or restyle Base, which
             // the band arithmetic still uses.
-            FormulaData _Cen = _Base.Clone() as FormulaData; _Cen.Name = "Cen"; _Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(_Cen, false);
+            FormulaData _Cen = _Base.Clone(); _Cen.Name = "Cen"; _Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(_Cen, false);
             FormulaData _LB1 = _Base - (1.618) * _TR; _LB1.Name = "LB1"; _LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(_LB1, false);
             FormulaData _LB2 = _Base - (2.618) * _TR; _LB2.Name = "LB2"; _LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(_LB2, false);
             FormulaData _LB3 = _Base - (4.25) * _TR; _LB3.Name = "LB3"; _LB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(_LB3, false);

@@ -124,16 +124,16 @@ public class DALDARA_HK_OB20_BMA_Divide_BMA_X4_3_Thru_60_ICDevStop_BB60_PL_Dots 
 
 		// The clones let SMA2..SMA5 carry their own Name. Renaming them then leaves the Tenkan,
 		// Kijun and Senkou names unchanged.
-		FormulaData SMA2 =(FormulaData)TENKAN.Clone();
+		FormulaData SMA2 =TENKAN.Clone();
 		SMA2.Name = "SMA2";
 
-		FormulaData SMA3 =(FormulaData)KIJUN.Clone();
+		FormulaData SMA3 =KIJUN.Clone();
 		SMA3.Name = "SMA3";
 
-		FormulaData SMA4 =(FormulaData)SENKOUA.Clone();
+		FormulaData SMA4 =SENKOUA.Clone();
 		SMA4.Name = "SMA4";
 
-		FormulaData SMA5 =(FormulaData)SENKOUB.Clone();
+		FormulaData SMA5 =SENKOUB.Clone();
 		SMA5.Name = "SMA5";
 
 		// Each term scores one strict ordering of the five series, from highest to lowest. Five

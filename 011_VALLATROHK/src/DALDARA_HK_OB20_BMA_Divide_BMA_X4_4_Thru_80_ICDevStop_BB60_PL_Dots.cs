@@ -97,13 +97,13 @@ BRTK.Name = "BRTK";
 // the names of the originals.
 FormulaData SMA1 = CLOSE;
  SMA1.Name = "SMA1"; 
- FormulaData SMA2 = Tenkan.Clone() as FormulaData; 
+ FormulaData SMA2 = Tenkan.Clone(); 
  SMA2.Name = "SMA2"; 
- FormulaData SMA3 = Kijun.Clone() as FormulaData; 
+ FormulaData SMA3 = Kijun.Clone(); 
  SMA3.Name = "SMA3"; 
- FormulaData SMA4 = SenkouA.Clone() as FormulaData; 
+ FormulaData SMA4 = SenkouA.Clone(); 
  SMA4.Name = "SMA4"; 
- FormulaData SMA5 = SenkouB.Clone() as FormulaData; 
+ FormulaData SMA5 = SenkouB.Clone(); 
  SMA5.Name = "SMA5"; 
 // The score tests orderings of the five lines: close, Tenkan, Kijun, SenkouA and SenkouB. A full
 // descending order scores 10, and the exact reverse (M10) scores -10. All comparisons are strict,

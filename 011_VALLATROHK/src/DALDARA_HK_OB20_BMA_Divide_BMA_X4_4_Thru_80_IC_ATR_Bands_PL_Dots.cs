@@ -84,7 +84,7 @@ FormulaData UB1 = Base + 1.618*TR;
 	SETTEXTVISIBLE(UB1, false);
 
 // Cloned so the blue width-3 attributes apply to Cen without restyling Base itself.
-FormulaData Cen = (FormulaData)Base.Clone();
+FormulaData Cen = Base.Clone();
 	Cen.Name = "Cen";
 	Cen.SetAttrs("Width3,ColorBlue"); 
 	SETTEXTVISIBLE(Cen, false);

@@ -71,10 +71,10 @@ namespace VALLATRO.HK
 		//Divers
 		FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
 		// The clones get their own Name, so Tenkan, Kijun, SenkouA and SenkouB keep theirs.
-		FormulaData SMA2 =(FormulaData)Tenkan.Clone();SMA2.Name = "SMA2";
-		FormulaData SMA3 =(FormulaData)Kijun.Clone();SMA3.Name = "SMA3";
-		FormulaData SMA4 =(FormulaData)SenkouA.Clone();SMA4.Name = "SMA4";
-		FormulaData SMA5 =(FormulaData)SenkouB.Clone();SMA5.Name = "SMA5";
+		FormulaData SMA2 =Tenkan.Clone();SMA2.Name = "SMA2";
+		FormulaData SMA3 =Kijun.Clone();SMA3.Name = "SMA3";
+		FormulaData SMA4 =SenkouA.Clone();SMA4.Name = "SMA4";
+		FormulaData SMA5 =SenkouB.Clone();SMA5.Name = "SMA5";
 
 		// Each order test yields its weight when true and 0 otherwise. The positive weights reward
 		// Close-first orders, and the M weights mirror them for SenkouB-first orders.

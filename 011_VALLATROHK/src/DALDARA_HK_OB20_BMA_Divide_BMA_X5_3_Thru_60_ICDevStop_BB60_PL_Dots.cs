@@ -48,7 +48,7 @@ namespace VALLATRO.HK {
             // MID is the BBN-bar average of the typical price (H+L+C)/3, taken from the previous
             // bar, so the current bar does not move it. For example, H = 12, L = 9 and C = 9 give
             // a typical price of 10.
-            global::JalveVel.Edge.Scripting.FormulaData MID = @REF(@MA(((((global::JalveVel.Edge.Scripting.FormulaData)(this.H) + this.L) + this.C) / 3), BBN), 1);
+            global::JalveVel.Edge.Scripting.FormulaData MID = @REF(@MA(((((this.H) + this.L) + this.C) / 3), BBN), 1);
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
             // The bands are MID plus or minus a multiple of the population standard deviation of
@@ -119,13 +119,13 @@ namespace VALLATRO.HK {
             // close series itself, not a clone. Setting its Name therefore relabels CLOSE.
             global::JalveVel.Edge.Scripting.FormulaData SMA1 = this.CLOSE;
             SMA1.Name = "SMA1";
-            global::JalveVel.Edge.Scripting.FormulaData SMA2 = ((global::JalveVel.Edge.Scripting.FormulaData)(Tenkan.@Clone()));
+            global::JalveVel.Edge.Scripting.FormulaData SMA2 = ((Tenkan.@Clone()));
             SMA2.Name = "SMA2";
-            global::JalveVel.Edge.Scripting.FormulaData SMA3 = ((global::JalveVel.Edge.Scripting.FormulaData)(Kijun.@Clone()));
+            global::JalveVel.Edge.Scripting.FormulaData SMA3 = ((Kijun.@Clone()));
             SMA3.Name = "SMA3";
-            global::JalveVel.Edge.Scripting.FormulaData SMA4 = ((global::JalveVel.Edge.Scripting.FormulaData)(SenkouA.@Clone()));
+            global::JalveVel.Edge.Scripting.FormulaData SMA4 = ((SenkouA.@Clone()));
             SMA4.Name = "SMA4";
-            global::JalveVel.Edge.Scripting.FormulaData SMA5 = ((global::JalveVel.Edge.Scripting.FormulaData)(SenkouB.@Clone()));
+            global::JalveVel.Edge.Scripting.FormulaData SMA5 = ((SenkouB.@Clone()));
             SMA5.Name = "SMA5";
             // The trend score ranks five series on each bar: close (SMA1), Tenkan (SMA2), Kijun
             // (SMA3), SenkouA (SMA4) and SenkouB (SMA5). Each Con term fires only when its listed

@@ -59,7 +59,7 @@ public double DALDARA;
 
 			// Cen is cloned so it can carry its own name and style while BASE keeps the "Base"
 			// name.
-			FormulaData Cen= (FormulaData)BASE.Clone(); Cen.Name ="Cen"; Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
+			FormulaData Cen= BASE.Clone(); Cen.Name ="Cen"; Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
 
 			FormulaData LB1 = BASE-1.618*TR; LB1.Name="LB1"; LB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1,false);
 			FormulaData LB2 = BASE-2.618*TR; LB2.Name="LB2"; LB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(LB2,false);

@@ -103,13 +103,13 @@ namespace VALLATRO.HK {
         // or SenkouB, whose names and colours are set above. The order SMA1 to SMA5 (close,
         // Tenkan, Kijun, SenkouA, SenkouB) is what every ordering rule below relies on. Reordering
         // these assignments changes every score.
-        global::JalveVel.Edge.Scripting.FormulaData SMA2 = ((global::JalveVel.Edge.Scripting.FormulaData)(Tenkan.Clone()));
+        global::JalveVel.Edge.Scripting.FormulaData SMA2 = ((Tenkan.Clone()));
         SMA2.Name = "SMA2";
-        global::JalveVel.Edge.Scripting.FormulaData SMA3 = ((global::JalveVel.Edge.Scripting.FormulaData)(Kijun.Clone()));
+        global::JalveVel.Edge.Scripting.FormulaData SMA3 = ((Kijun.Clone()));
         SMA3.Name = "SMA3";
-        global::JalveVel.Edge.Scripting.FormulaData SMA4 = ((global::JalveVel.Edge.Scripting.FormulaData)(SenkouA.Clone()));
+        global::JalveVel.Edge.Scripting.FormulaData SMA4 = ((SenkouA.Clone()));
         SMA4.Name = "SMA4";
-        global::JalveVel.Edge.Scripting.FormulaData SMA5 = ((global::JalveVel.Edge.Scripting.FormulaData)(SenkouB.Clone()));
+        global::JalveVel.Edge.Scripting.FormulaData SMA5 = ((SenkouB.Clone()));
         SMA5.Name = "SMA5";
         // Each Con and P term matches one strict ordering of the five lines SMA1 to SMA5. Because
         // every comparison is strict, at most one ordering can hold on a bar, so the sums P10 to

@@ -112,7 +112,7 @@ namespace VALLATRO.HK
             // UB1 sits 1.618 TR above BASE and is the innermost upper band.
             SETTEXTVISIBLE(UB1, false);
             // CEN = BASE;CEN.NAME:="Cen";CEN.WIDTH3;CEN.COLORBLUE;SETTEXTVISIBLE(CEN,FALSE);
-            FormulaData CEN = BASE.Clone() as FormulaData; CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue");
+            FormulaData CEN = BASE.Clone(); CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue");
             // Cen is taken from a clone of BASE, so the name and attributes set here are applied
             // to the copy rather than to BASE itself.
             SETTEXTVISIBLE(CEN, false);

@@ -68,7 +68,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone so that its name and attributes can be set without renaming Base.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

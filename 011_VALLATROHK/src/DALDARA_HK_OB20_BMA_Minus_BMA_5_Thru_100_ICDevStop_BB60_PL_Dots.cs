@@ -88,10 +88,10 @@ namespace VALLATRO.HK
             // SenkouA and 5 SenkouB. Renaming the clones leaves the Tenkan..SenkouB names
             // unchanged.
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
 
             // Ranking block. Each ConXY tests one strict ordering of the five series, top to
             // bottom, and yields its score or 0. The groups run from +10 (close > Tenkan > Kijun >

@@ -75,7 +75,7 @@ namespace VALLATRO.HK {
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is a clone so that it can carry its own name and attributes without renaming or
 			// restyling Base.
-			FormulaData Cen=(FormulaData)Base.Clone();
+			FormulaData Cen=Base.Clone();
 			Cen.Name="Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

@@ -104,13 +104,13 @@ namespace VALLATRO.HK {
 		SMA1.Name = "SMA1";
 	// SMA2 to SMA5 are clones so that renaming them leaves the names on the original Tenkan, Kijun
 	// and Senkou series unchanged.
-	var SMA2 = (FormulaData)TenKan.Clone();
+	var SMA2 = TenKan.Clone();
 		SMA2.Name = "SMA2";
-	var SMA3 = (FormulaData)KIJUN.Clone();
+	var SMA3 = KIJUN.Clone();
 		SMA3.Name = "SMA3";
-	var SMA4 = (FormulaData)SenkouA.Clone();
+	var SMA4 = SenkouA.Clone();
 		SMA4.Name = "SMA4";
-	var SMA5 = (FormulaData)SenkouB.Clone();
+	var SMA5 = SenkouB.Clone();
 		SMA5.Name = "SMA5";
 // Each IF below tests one strict top-to-bottom ordering of the five lines. Only one ordering can
 // hold on a bar, so at most one term is non-zero.

@@ -63,7 +63,7 @@ namespace VALLATRO.HK
             FormulaData UB1 = Base + 1.618 * TR; UB1.Name = "UB1";
             UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
             // Cen is a clone of Base, so its name and attributes can be set without touching Base.
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen";
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = Base - 1.618 * TR; LB1.Name = "LB1";
             LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);

@@ -43,16 +43,16 @@ namespace VALLATRO.HK
             MID.SetAttrs("Width3,ColorBlue");
             // The bands lie P1 and P2 population standard deviations of the close from MID. With
             // P1 = 1 and a deviation of 2.5, HL is MID + 2.5.
-            FormulaData HL = MID + (double)P1 * STDP(CLOSE, BBN);
+            FormulaData HL = MID + P1 * STDP(CLOSE, BBN);
             HL.Name = "HL";
             HL.SetAttrs("Width2,ColorBlack");
-            FormulaData LL = MID - (double)P1 * STDP(CLOSE, BBN);
+            FormulaData LL = MID - P1 * STDP(CLOSE, BBN);
             LL.Name = "LL";
             LL.SetAttrs("Width2,ColorBlack");
-            FormulaData HL2 = MID + (double)P2 * STDP(CLOSE, BBN);
+            FormulaData HL2 = MID + P2 * STDP(CLOSE, BBN);
             HL2.Name = "HL2";
             HL2.SetAttrs("Width2,ColorBlack");
-            FormulaData LL2 = MID - (double)P2 * STDP(CLOSE, BBN);
+            FormulaData LL2 = MID - P2 * STDP(CLOSE, BBN);
             LL2.Name = "LL2";
             LL2.SetAttrs("Width2,ColorBlack");
             base.SETTEXTVISIBLE(MID, false);

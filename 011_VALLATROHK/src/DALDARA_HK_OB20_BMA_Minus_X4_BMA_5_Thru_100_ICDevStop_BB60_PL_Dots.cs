@@ -77,10 +77,10 @@ FormulaData MxTK = MAX(Tenkan,Kijun);  MxTK.Name="MxTK";
 // SMA1 to SMA5 are the five series whose ordering is scored: close, Tenkan, Kijun, SenkouA and
 // SenkouB. Clone keeps the SMA names off the Tenkan, Kijun and Senkou series objects.
 FormulaData SMA1 = CLOSE;  SMA1.Name="SMA1";
-FormulaData SMA2 = Tenkan.Clone() as FormulaData;  SMA2.Name="SMA2";
-FormulaData SMA3 = Kijun.Clone() as FormulaData;  SMA3.Name="SMA3";
-FormulaData SMA4 = SenkouA.Clone() as FormulaData;  SMA4.Name="SMA4";
-FormulaData SMA5 = SenkouB.Clone() as FormulaData;  SMA5.Name="SMA5";
+FormulaData SMA2 = Tenkan.Clone();  SMA2.Name="SMA2";
+FormulaData SMA3 = Kijun.Clone();  SMA3.Name="SMA3";
+FormulaData SMA4 = SenkouA.Clone();  SMA4.Name="SMA4";
+FormulaData SMA5 = SenkouB.Clone();  SMA5.Name="SMA5";
 // The scoring uses strict ">" throughout. A bar where any two of the five series are equal, or
 // where any of them is NaN, matches no ordering and scores 0.
 FormulaData P10 = IF(SMA1>SMA2&SMA2>SMA3&SMA3>SMA4&SMA4>SMA5,10,0);  P10.Name="P10";

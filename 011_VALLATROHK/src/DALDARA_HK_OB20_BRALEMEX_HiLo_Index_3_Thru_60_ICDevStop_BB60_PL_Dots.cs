@@ -72,10 +72,10 @@ namespace VALLATRO.HK
 			FormulaData SMA1=new FormulaData(); SMA1=CLOSE;SMA1.Name="SMA1";
 			// Clone gives SMA2..SMA5 their own objects, so setting Name on them leaves Tenkan and
 			// the other source series untouched.
-			FormulaData SMA2=(FormulaData)Tenkan.Clone();SMA2.Name="SMA2";
-			FormulaData SMA3=(FormulaData)Kijun.Clone();SMA3.Name="SMA3";
-			FormulaData SMA4=(FormulaData)SenkouA.Clone();SMA4.Name="SMA4";
-			FormulaData SMA5=(FormulaData)SenkouB.Clone();SMA5.Name="SMA5";
+			FormulaData SMA2=Tenkan.Clone();SMA2.Name="SMA2";
+			FormulaData SMA3=Kijun.Clone();SMA3.Name="SMA3";
+			FormulaData SMA4=SenkouA.Clone();SMA4.Name="SMA4";
+			FormulaData SMA5=SenkouB.Clone();SMA5.Name="SMA5";
 // Look for ranked Perfect Orders
 			FormulaData P10=new FormulaData(); P10=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA5,10,0); P10.Name="P10";
 			FormulaData Con9A=new FormulaData(); Con9A=IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4,9,0); Con9A.Name="Con9A";

@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is cloned rather than assigned, so that setting its name and attributes does not
 			// rename or restyle Base.
-			FormulaData Cen = (FormulaData) Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name= "Cen"; Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);
 			FormulaData LB1 = Base - (1.618 * TR);

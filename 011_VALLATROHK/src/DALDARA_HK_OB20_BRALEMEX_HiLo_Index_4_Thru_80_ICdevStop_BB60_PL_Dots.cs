@@ -92,13 +92,13 @@ namespace VALLATRO.HK {
 			// untouched.
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone ();
+			FormulaData SMA2 = Tenkan.Clone ();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)Kijun.Clone ();
+			FormulaData SMA3 = Kijun.Clone ();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)SenkouA.Clone ();
+			FormulaData SMA4 = SenkouA.Clone ();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData)SenkouB.Clone ();
+			FormulaData SMA5 = SenkouB.Clone ();
 			SMA5.Name = "SMA5";
 			// These terms rank the ordering of close, Tenkan, Kijun, SenkouA and SenkouB. The full
 			// top-to-bottom order 1>2>3>4>5 scores +10, the reverse scores -10, and the other

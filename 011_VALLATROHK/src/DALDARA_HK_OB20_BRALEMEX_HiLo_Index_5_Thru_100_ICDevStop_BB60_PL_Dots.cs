@@ -89,10 +89,10 @@ FormulaData BRTK = Tenkan < Kijun; BRTK.Name = "BRTK";
 	FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1"; 
 	// The clones let the SMA names be set without renaming Tenkan, Kijun or the Senkou lines,
 	// whose Name was assigned above.
-	FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2"; 
-	FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3"; 
-	FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4"; 
-	FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5"; 
+	FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2"; 
+	FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3"; 
+	FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4"; 
+	FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5"; 
 
 
 // +10 Condition

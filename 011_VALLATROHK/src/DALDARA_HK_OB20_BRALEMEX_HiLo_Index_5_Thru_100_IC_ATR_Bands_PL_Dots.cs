@@ -81,7 +81,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE( UB1, false );
 			// A clone is taken so that the width and colour set on Cen do not change the
 			// attributes of Base itself.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs( "Width3,ColorBlue" );
 			SETTEXTVISIBLE( Cen, false );

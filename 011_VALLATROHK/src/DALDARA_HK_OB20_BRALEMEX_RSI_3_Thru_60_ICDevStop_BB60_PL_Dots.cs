@@ -109,16 +109,16 @@ namespace VALLATRO.HK
 
 			// Clone gives SMA2 to SMA5 their own objects, so renaming them leaves the Name of the
 			// plotted Tenkan, Kijun and Senkou lines unchanged.
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
 
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
 
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
 
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 
 

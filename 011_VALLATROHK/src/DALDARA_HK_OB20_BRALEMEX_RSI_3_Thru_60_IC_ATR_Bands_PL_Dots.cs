@@ -59,7 +59,7 @@ FormulaData UB2t=Baset + 2.618*TRt;UB2t.Name="UB2";UB2t.SetAttrs("width2,ColorGr
 FormulaData UB1t=Baset + 1.618*TRt;UB1t.Name="UB1";UB1t.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB1t,false);
 // Cen is a clone of Base, so its name and attributes can be set without renaming or restyling
 // Base.
-FormulaData Cent=(FormulaData) Baset.Clone();Cent.Name="Cen";Cent.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cent,false);
+FormulaData Cent= Baset.Clone();Cent.Name="Cen";Cent.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cent,false);
 FormulaData LB1t=Baset - 1.618*TRt;LB1t.Name="LB1";LB1t.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1t,false);
 FormulaData LB2t=Baset - 2.618*TRt;LB2t.Name="LB2";LB2t.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(LB2t,false);
 FormulaData LB3t=Baset - 4.25*TRt;LB3t.Name="LB3";LB3t.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB3t,false);

@@ -124,16 +124,16 @@ namespace VALLATRO.HK
 			
 			// The clones let the SMA names be set without renaming the Tenkan, Kijun and Senkou
 			// series, which keep their own names and colours.
-			var SMA2 = (FormulaData)Tenkan.Clone();
+			var SMA2 = Tenkan.Clone();
 			SMA2.Name="SMA2";
 			
-			var SMA3 = (FormulaData)Kijun.Clone();
+			var SMA3 = Kijun.Clone();
 			SMA3.Name="SMA3";
 			
-			var SMA4 = (FormulaData)SenkouA.Clone();
+			var SMA4 = SenkouA.Clone();
 			SMA4.Name="SMA4";
 			
-			var SMA5 = (FormulaData)SenkouB.Clone();
+			var SMA5 = SenkouB.Clone();
 			SMA5.Name="SMA5";
 			
 			

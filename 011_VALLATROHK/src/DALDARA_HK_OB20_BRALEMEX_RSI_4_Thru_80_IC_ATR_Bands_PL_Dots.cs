@@ -68,7 +68,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1,false);
 			// A clone lets Cen carry its own name and style without renaming Base, which the bands
 			// are built from.
-			var Cen=(FormulaData)Base.Clone();
+			var Cen=Base.Clone();
 			Cen.Name="Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

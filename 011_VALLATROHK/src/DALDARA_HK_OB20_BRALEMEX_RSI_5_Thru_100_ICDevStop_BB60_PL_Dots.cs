@@ -74,10 +74,10 @@ namespace VALLATRO.HK
     FormulaData SMA1 = CLOSE; SMA1.Name="SMA1";
     // Cloned so that setting Name on SMA2 to SMA5 does not rename the Tenkan, Kijun and Senkou
     // series they are taken from.
-    FormulaData SMA2 = (FormulaData)TENKAN.Clone(); SMA2.Name="SMA2";
-    FormulaData SMA3 = (FormulaData)KIJUN.Clone(); SMA3.Name="SMA3";
-    FormulaData SMA4 = (FormulaData)SENKOUA.Clone(); SMA4.Name="SMA4";
-    FormulaData SMA5 = (FormulaData)SENKOUB.Clone(); SMA5.Name="SMA5";
+    FormulaData SMA2 = TENKAN.Clone(); SMA2.Name="SMA2";
+    FormulaData SMA3 = KIJUN.Clone(); SMA3.Name="SMA3";
+    FormulaData SMA4 = SENKOUA.Clone(); SMA4.Name="SMA4";
+    FormulaData SMA5 = SENKOUB.Clone(); SMA5.Name="SMA5";
  
 
     // The five series are close, Tenkan, Kijun and the two back-shifted Senkou lines. P10 is the

@@ -99,7 +99,7 @@ namespace VALLATRO.HK
             }
             // cen is a clone of Base so that it can carry its own name and attributes. Base itself
             // stays unstyled.
-            FormulaData cen = (FormulaData)Base.Clone();
+            FormulaData cen = Base.Clone();
             {
                 cen.Name = "Cen";
                 cen.SetAttrs("Width3,ColorBlue");

@@ -120,16 +120,16 @@ namespace VALLATRO.HK
 
 			// The Ichimoku lines are cloned before renaming. Setting Name on the alias would
 			// otherwise rename the plotted or reused original.
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = ("SMA2");
 
-			FormulaData SMA3 = (FormulaData)Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = ("SMA3");
 
-			FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = ("SMA4");
 
-			FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = ("SMA5");
 
 			// Each Con line scores one strict ordering of the five series. SMA1 is price, SMA2

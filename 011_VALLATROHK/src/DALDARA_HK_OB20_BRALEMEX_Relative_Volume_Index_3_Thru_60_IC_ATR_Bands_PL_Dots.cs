@@ -67,7 +67,7 @@ namespace VALLATRO.HK
 		this.SETTEXTVISIBLE(UB1,false);
 		// Cen is cloned instead of reusing Base, so setting its name and attributes leaves Base
 		// untouched, and Base feeds every band.
-		FormulaData Cen=Base.Clone() as FormulaData;
+		FormulaData Cen=Base.Clone();
 		Cen.Name="Cen";
 		Cen.SetAttrs(@"Width3,ColorBlue");
 		this.SETTEXTVISIBLE(Cen,false);

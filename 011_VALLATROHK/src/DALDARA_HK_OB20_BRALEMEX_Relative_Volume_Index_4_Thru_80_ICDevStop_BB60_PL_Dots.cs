@@ -76,10 +76,10 @@ namespace VALLATRO.HK
             (Tenkan < Kijun).Name = "BRTK";
 
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Each Con/P term tests one strict ordering of the five lines: close, Tenkan, Kijun,
             // SenkouA and SenkouB. Each term adds its weight only when that ordering holds. P10 is
             // the fully stacked order, close > Tenkan > Kijun > SenkouA > SenkouB, and it scores

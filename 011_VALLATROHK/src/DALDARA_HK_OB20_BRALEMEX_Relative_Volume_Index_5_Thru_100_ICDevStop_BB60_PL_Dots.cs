@@ -111,13 +111,13 @@ namespace VALLATRO.HK {
             // series feeds a slot changes what every ranking term means.
             FormulaData SMA1  = CLOSE; 
             SMA1.Name="SMA1";
-            FormulaData SMA2  = TENKAN.Clone() as FormulaData; 
+            FormulaData SMA2  = TENKAN.Clone(); 
             SMA2.Name="SMA2";
-            FormulaData SMA3  = KIJUN.Clone() as FormulaData; 
+            FormulaData SMA3  = KIJUN.Clone(); 
             SMA3.Name="SMA3";
-            FormulaData SMA4  = SENKOUA.Clone() as FormulaData; 
+            FormulaData SMA4  = SENKOUA.Clone(); 
             SMA4.Name="SMA4";
-            FormulaData SMA5  = SENKOUB.Clone() as FormulaData; 
+            FormulaData SMA5  = SENKOUB.Clone(); 
             SMA5.Name="SMA5";
             // Trend ranking scores the strict order of five series: close, Tenkan, Kijun, SenkouA,
             // SenkouB. A full stack close>Tenkan>Kijun>SenkouA>SenkouB scores 10, and the exact

@@ -94,7 +94,7 @@ namespace VALLATRO.HK
 
 			// CEN is a clone so it can carry its own name and attributes without changing MID50,
 			// which the band formulas read.
-			FormulaData CEN = (FormulaData)MID50.Clone();
+			FormulaData CEN = MID50.Clone();
 		    CEN.Name = "Cen";
 		    CEN.SetAttrs("Width3,ColorBlue");
 			this.SETTEXTVISIBLE(CEN,false);

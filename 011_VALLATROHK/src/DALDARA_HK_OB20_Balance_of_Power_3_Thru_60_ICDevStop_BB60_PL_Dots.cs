@@ -68,10 +68,10 @@ public class DALDARA_HK_OB20_Balance_of_Power_3_Thru_60_ICDevStop_BB60_PL_Dots :
             var SMA1 = CLOSE; SMA1.Name = "SMA1";
             // These are clones, so setting Name on SMA2..SMA5 does not rename Tenkan, Kijun,
             // SenkouA or SenkouB.
-            var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Each Con term scores one strict ordering of the five series, from +10 (descending
             // SMA1..SMA5) down to -10 (fully reversed). A tie between any two series makes the
             // strict comparisons false, and the term is 0.

@@ -71,7 +71,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // The centre line is a clone of Base so that it can carry its own name and drawing
             // attributes.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

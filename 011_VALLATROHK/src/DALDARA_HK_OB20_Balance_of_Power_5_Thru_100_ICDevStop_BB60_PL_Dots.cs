@@ -126,13 +126,13 @@ namespace VALLATRO.HK
 
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 
 			// The ranking scores the order of close, Tenkan, Kijun, SenkouA and SenkouB. It gives

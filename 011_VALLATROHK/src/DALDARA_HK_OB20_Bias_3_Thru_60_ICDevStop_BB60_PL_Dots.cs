@@ -137,19 +137,19 @@ namespace VALLATRO.HK
 			};
 			// Clones are taken so that the Name set on each SMA copy does not rename Tenkan, Kijun
 			// or the Senkou lines. SMA1 is not cloned, so its Name is set on CLOSE itself.
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			{
 				SMA2.Name = "SMA2";
 			};
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			{
 				SMA3.Name = "SMA3";
 			};
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			{
 				SMA4.Name = "SMA4";
 			};
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			{
 				SMA5.Name = "SMA5";
 			};

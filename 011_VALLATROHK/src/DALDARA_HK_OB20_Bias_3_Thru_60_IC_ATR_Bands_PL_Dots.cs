@@ -33,7 +33,7 @@ namespace VALLATRO.HK
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
 
-            FormulaData Base = (FormulaData)MID.Clone();
+            FormulaData Base = MID.Clone();
             Base.Name = "Base";
 
             // The band width is a 30-bar ATR, smoothed again over 60 bars so the bands widen and
@@ -61,7 +61,7 @@ namespace VALLATRO.HK
             UB1.Name = "UB1";
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

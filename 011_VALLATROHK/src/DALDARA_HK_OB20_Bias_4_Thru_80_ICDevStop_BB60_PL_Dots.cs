@@ -102,13 +102,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // Clone gives SMA2 to SMA5 their own objects, so setting their Name leaves the Tenkan,
             // Kijun and Senkou series named as they were.
-            FormulaData SMA2 = (FormulaData) Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData) Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";                               
             // The ordering score checks the strict order of the five lines: close, Tenkan, Kijun,
             // SenkouA and SenkouB. Every comparison is strict, so any tie between two lines fails

@@ -89,7 +89,7 @@ namespace VALLATRO.HK
 			// prior bar.
 			FormulaData MID = REF(MA(((H + L + C) / 3),BBN),1); MID.Name="MID";MID.SetAttrs("Width3,ColorBlue");
 			// This copy is only a band centre; MID itself is not in the returned package.
-			FormulaData Base = (FormulaData) MID.Clone();  Base.Name="Base";
+			FormulaData Base = MID.Clone();  Base.Name="Base";
 			FormulaData A = (1) * ATR(30); A.Name="A";
 			// The band width is a 60-bar average of 30-bar ATR, so the bands need about 90 bars of
 			// data before they are defined.
@@ -100,7 +100,7 @@ namespace VALLATRO.HK
 			FormulaData UB3 = Base + (4.25 * TR) ; UB3.Name="UB3"; UB3.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB3,false);
 			FormulaData UB2 = Base + (2.618* TR) ; UB2.Name="UB2"; UB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(UB2,false);
 			FormulaData UB1 = Base + (1.618 * TR) ; UB1.Name="UB1"; UB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(UB1,false);
-			FormulaData Cen= (FormulaData) Base.Clone(); Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
+			FormulaData Cen= Base.Clone(); Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,false);
 			FormulaData LB1 = Base - (1.618 * TR) ; LB1.Name="LB1";LB1.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB1,false);
 			FormulaData LB2 = Base - (2.618* TR) ; LB2.Name="LB2";LB2.SetAttrs("width2,ColorGray");SETTEXTVISIBLE(LB2,false);
 			FormulaData LB3 = Base - (4.25 * TR) ; LB3.Name="LB3";LB3.SetAttrs("width2,ColorOrange");SETTEXTVISIBLE(LB3,false);

@@ -121,13 +121,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // These are clones so that setting Name on the SMA copies does not rename the Tenkan,
             // Kijun and Senkou series.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each term scores one strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB.
             // The score is 10 when they are stacked close > Tenkan > Kijun > SenkouA > SenkouB,

@@ -97,13 +97,13 @@ namespace VALLATRO.HK
             // SenkouA and SenkouB, so renaming them leaves the source series untouched.
             FormulaData SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each Con term checks one strict ordering of the five lines, from highest to lowest.
             // Two different full orderings cannot hold on the same bar. A tie between any two

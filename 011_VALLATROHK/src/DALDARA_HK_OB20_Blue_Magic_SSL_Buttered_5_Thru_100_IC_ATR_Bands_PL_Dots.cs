@@ -87,7 +87,7 @@ namespace VALLATRO.HK
 			
 			// Cen is a clone, so its name and draw attributes can change without touching Base,
 			// which the bands still read.
-			var Cen = (FormulaData)Base.Clone();
+			var Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

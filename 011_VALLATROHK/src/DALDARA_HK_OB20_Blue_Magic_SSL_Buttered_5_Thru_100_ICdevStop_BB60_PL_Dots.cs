@@ -115,13 +115,13 @@ namespace VALLATRO.HK
         // condition below refers to them by these numbers.
         FormulaData SMA1 = CLOSE;
         SMA1.Name = "SMA1";
-        FormulaData SMA2 = (FormulaData)TenkanSen.Clone();
+        FormulaData SMA2 = TenkanSen.Clone();
         SMA2.Name = "SMA2";
-        FormulaData SMA3 = (FormulaData) KijunSen.Clone();
+        FormulaData SMA3 = KijunSen.Clone();
         SMA3.Name = "SMA3";
-        FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+        FormulaData SMA4 = SenkouA.Clone();
         SMA4.Name = "SMA4";
-        FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+        FormulaData SMA5 = SenkouB.Clone();
         SMA5.Name = "SMA5";
 
         // Each condition tests one strict ordering of the five series and yields its score or 0.

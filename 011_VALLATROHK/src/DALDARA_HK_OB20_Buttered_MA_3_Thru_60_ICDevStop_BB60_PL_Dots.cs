@@ -127,19 +127,19 @@ FormulaData SMA1
 SMA1.Name="SMA1";
 
 FormulaData SMA2        
-= (FormulaData)Tenkan.Clone();
+= Tenkan.Clone();
 SMA2.Name="SMA2";
 
 FormulaData SMA3        
-= (FormulaData)Kijun.Clone();
+= Kijun.Clone();
 SMA3.Name="SMA3";
 
 FormulaData SMA4         
-= (FormulaData)sekoA.Clone();
+= sekoA.Clone();
 SMA4.Name="SMA4";
 
 FormulaData SMA5         
-= (FormulaData)sekoB.Clone();
+= sekoB.Clone();
 SMA5.Name="SMA5";
 
 

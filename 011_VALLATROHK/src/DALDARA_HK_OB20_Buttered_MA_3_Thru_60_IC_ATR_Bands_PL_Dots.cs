@@ -58,7 +58,7 @@ FormulaData By_uTs1=By_MdthMA+(1.618*SsdBsMA);
 		By_uTs1.Name="UB1";By_uTs1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(By_uTs1, false);
 // This is a clone of Base so it can take its own name and style. Base itself is left unstyled and
 // is not returned.
-FormulaData By_MdBnd=(FormulaData)By_MdthMA.Clone();
+FormulaData By_MdBnd=By_MdthMA.Clone();
 	By_MdBnd.Name="Cen";By_MdBnd.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(By_MdBnd, false);
 FormulaData By_Ls1=By_MdthMA-(1.618*SsdBsMA);
 		By_Ls1.Name="LB1";By_Ls1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(By_Ls1, false); 

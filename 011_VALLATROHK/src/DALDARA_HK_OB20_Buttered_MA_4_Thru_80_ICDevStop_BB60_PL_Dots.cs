@@ -76,10 +76,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // Clone gives the copy its own Name. Without it, setting SMA2.Name would relabel the
             // Tenkan series itself, because FormulaData is a reference type.
-            FormulaData SMA2 = Tenkan.Clone() as FormulaData; SMA2.Name = "SMA2";
-            FormulaData SMA3 = Kijun.Clone() as FormulaData; SMA3.Name = "SMA3";
-            FormulaData SMA4 = SenkouA.Clone() as FormulaData; SMA4.Name = "SMA4";
-            FormulaData SMA5 = SenkouB.Clone() as FormulaData; SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Terms are built with & over boolean series, so every link in a chain is tested on
             // the same bar. The weights rank how close an ordering is to the fully stacked bullish
             // order.

@@ -88,7 +88,7 @@ namespace VALLATRO.HK
 
 			// A clone, so that setting the name and colour for the drawn centre line leaves Base,
 			// which all the bands use, unchanged.
-			FormulaData Centeri0 = (FormulaData)Basei0.Clone();
+			FormulaData Centeri0 = Basei0.Clone();
 			Centeri0.Name = "Cen";
 			Centeri0.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Centeri0, false ); 

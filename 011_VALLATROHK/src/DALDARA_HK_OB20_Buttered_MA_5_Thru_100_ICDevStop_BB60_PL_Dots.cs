@@ -128,13 +128,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // Clone keeps separate objects so that setting Name on SMA2 to SMA5 does not rename
             // Tenkan, Kijun or the Senkou lines.
-            FormulaData SMA2 = ((FormulaData)(Tenkan.Clone()));
+            FormulaData SMA2 = ((Tenkan.Clone()));
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = ((FormulaData)(Kijun.Clone()));
+            FormulaData SMA3 = ((Kijun.Clone()));
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = ((FormulaData)(SenkouA.Clone()));
+            FormulaData SMA4 = ((SenkouA.Clone()));
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = ((FormulaData)(SenkouB.Clone()));
+            FormulaData SMA5 = ((SenkouB.Clone()));
             SMA5.Name = "SMA5";
             // Each term tests one strict ordering of the five lines from highest to lowest and
             // yields its score or 0. P10 is SMA1 > SMA2 > SMA3 > SMA4 > SMA5, the fully stacked

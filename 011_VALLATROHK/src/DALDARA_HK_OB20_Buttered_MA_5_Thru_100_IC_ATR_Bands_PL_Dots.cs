@@ -67,7 +67,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // This is cloned so that CEN can carry its own name and attributes without renaming
             // BASE.
-            FormulaData CEN = (FormulaData)BASE.Clone();
+            FormulaData CEN = BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

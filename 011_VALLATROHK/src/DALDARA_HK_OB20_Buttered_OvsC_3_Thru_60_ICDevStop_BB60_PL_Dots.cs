@@ -105,13 +105,13 @@ namespace VALLATRO.HK {
             // the Senkou lines untouched when the SMA series are renamed.
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // The trend score assigns a value from -10 to 10 according to the strict order of

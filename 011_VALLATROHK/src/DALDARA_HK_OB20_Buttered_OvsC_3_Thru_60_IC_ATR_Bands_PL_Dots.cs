@@ -70,7 +70,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// The centre is a cloned copy of Base so that it can carry its own name and attributes
 			// without altering Base.
-			var Cen = (Calcs.FormulaData)Base.Clone();
+			var Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

@@ -43,7 +43,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(TC38,false);
             FormulaData TC39=TC33+1.618*TC35; TC39.Name="UB1"; TC39.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(TC39,false);
-            FormulaData TC40=(FormulaData)TC33.Clone(); TC40.Name="Cen"; TC40.SetAttrs("Width3,ColorBlue");
+            FormulaData TC40=TC33.Clone(); TC40.Name="Cen"; TC40.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(TC40,false);
             FormulaData TC41=TC33-1.618*TC35; TC41.Name="LB1"; TC41.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(TC41,false);

@@ -144,7 +144,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // CEN is cloned from BASE so that its name and display attributes can differ without
             // touching BASE.
-            CEN = (FormulaData)BASE.Clone();
+            CEN = BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

@@ -89,10 +89,10 @@ public class DALDARA_HK_OB20_CMO_3_Thru_60_ICDevStop_BB60_PL_Dots : FormulaBase
     // SMA1 to SMA5 are the close, Tenkan, Kijun, SenkouA and SenkouB, in that fixed slot order.
     // The ordering tables below refer only to these slot numbers.
     FormulaData SMA1 = this.CLOSE; SMA1.Name = "SMA1";
-    FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-    FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-    FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-    FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+    FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+    FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+    FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+    FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
     // Each Con/P/M term tests one complete strict ordering of the five series and yields its
     // weight or 0. All comparisons are strict, so any tie or missing value yields 0 for every
     // term.

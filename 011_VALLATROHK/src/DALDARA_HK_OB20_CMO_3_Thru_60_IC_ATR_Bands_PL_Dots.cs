@@ -77,7 +77,7 @@ namespace VALLATRO.HK{
       SETTEXTVISIBLE(UP1,false);
       // Cen is a clone so that it can carry its own name and style. Renaming BB_Base directly
       // would relabel the series every band is built from.
-      var Cen = (FormulaData)BB_Base.Clone();
+      var Cen = BB_Base.Clone();
       Cen.Name = "Cen";
       Cen.SetAttrs("Width3,ColorBlue");
       SETTEXTVISIBLE(Cen,false);

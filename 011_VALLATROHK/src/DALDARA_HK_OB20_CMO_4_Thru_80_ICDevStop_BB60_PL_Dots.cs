@@ -135,16 +135,16 @@ namespace VALLATRO.HK
 			
             // The series are copied before they are renamed, so setting SMA2 to SMA5 leaves the
             // names of Tenkan, Kijun and both Senkou series as they are.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();;
+            FormulaData SMA2 = Tenkan.Clone();;
             SMA2.Name = "SMA2";
 
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
 			
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
 			
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 			
             // This ordering block scores how the close, Tenkan, Kijun, SenkouA and SenkouB are

@@ -70,7 +70,7 @@ namespace VALLATRO.HK
          
             // Cen is a clone so that its name and attributes do not alter Base, which the other
             // bands were built from.
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen";
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen";
             Cen.SetAttrs( "Width3,ColorBlue" );
             SETTEXTVISIBLE( Cen, false );
          

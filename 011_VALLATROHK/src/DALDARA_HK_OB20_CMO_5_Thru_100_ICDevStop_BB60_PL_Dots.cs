@@ -377,13 +377,13 @@ namespace VALLATRO.HK
         // and SMA5 SenkouB.
         SMA1 = CLOSE;
         SMA1.Name = "SMA1";
-        SMA2 = (FormulaData)Tenkan.Clone();
+        SMA2 = Tenkan.Clone();
         SMA2.Name = "SMA2";
-        SMA3 = (FormulaData)Kijun.Clone();
+        SMA3 = Kijun.Clone();
         SMA3.Name = "SMA3";
-        SMA4 = (FormulaData)SenkouA.Clone();
+        SMA4 = SenkouA.Clone();
         SMA4.Name = "SMA4";
-        SMA5 = (FormulaData)SenkouB.Clone();
+        SMA5 = SenkouB.Clone();
         SMA5.Name = "SMA5";
         // Each ConXX test checks one full strict ordering of the five lines and yields its weight
         // or 0. Close > Tenkan > Kijun > SenkouA > SenkouB scores +10. The exact reverse (M10)

@@ -60,7 +60,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // CEN is a separate copy of _BASE so that naming and styling it as a plotted line
             // leaves _BASE unchanged for the band formulas above.
-            FormulaData CEN = (FormulaData)_BASE.Clone();
+            FormulaData CEN = _BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

@@ -126,16 +126,16 @@ namespace VALLATRO.HK {
 				FormulaData SMA2;
 				// The clones keep Name assignments on the SMA series from renaming the Tenkan,
 				// Kijun and Senkou objects they copy.
-				SMA2 = (FormulaData)Tenkan.Clone();
+				SMA2 = Tenkan.Clone();
 				SMA2.Name = "SMA2";
 				FormulaData SMA3;
-				SMA3 = (FormulaData)Kijun.Clone();
+				SMA3 = Kijun.Clone();
 				SMA3.Name = "SMA3";
 				FormulaData SMA4;
-				SMA4 = (FormulaData)SenkouA.Clone();
+				SMA4 = SenkouA.Clone();
 				SMA4.Name = "SMA4";
 				FormulaData SMA5;
-				SMA5 = (FormulaData)SenkouB.Clone();
+				SMA5 = SenkouB.Clone();
 				SMA5.Name = "SMA5";
 				FormulaData P10;
 				// Each Con term tests one strict ordering of the five series and yields its score

@@ -80,7 +80,7 @@ namespace VALLATRO.HK
 
 
             // Cen is a clone, so it can carry its own name and attributes without renaming Base.
-            FormulaData Cen =(FormulaData) Base.Clone();  
+            FormulaData Cen = Base.Clone();  
              Cen.Name="Cen";
             Cen.SetAttrs("Width3,ColorBlue");
              SETTEXTVISIBLE(Cen, false);

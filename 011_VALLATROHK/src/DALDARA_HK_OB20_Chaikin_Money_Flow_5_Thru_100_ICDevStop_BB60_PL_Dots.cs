@@ -85,13 +85,13 @@ namespace VALLATRO.HK
 	    // compares only these five.
 	    var SMA1 = CLOSE;
 	    SMA1.Name = "SMA1";
-	    var SMA2 = (FormulaData)Tenkan.Clone();
+	    var SMA2 = Tenkan.Clone();
 	    SMA2.Name = "SMA2";
-	    var SMA3 = (FormulaData)Kijun.Clone();
+	    var SMA3 = Kijun.Clone();
 	    SMA3.Name = "SMA3";
-	    var SMA4 = (FormulaData)SenkouA.Clone();
+	    var SMA4 = SenkouA.Clone();
 	    SMA4.Name = "SMA4";
-	    var SMA5 = (FormulaData)SenkouB.Clone();
+	    var SMA5 = SenkouB.Clone();
 	    SMA5.Name = "SMA5";
 	    // The score is 10 when price and the four cloud lines are stacked from SMA1 down to SMA5,
 	    // and -10 for the exact reverse. Orders in between get smaller scores.

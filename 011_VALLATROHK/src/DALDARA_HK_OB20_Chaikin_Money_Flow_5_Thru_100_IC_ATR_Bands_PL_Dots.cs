@@ -67,7 +67,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cloned so the Cen attributes and name do not change Base, which the band arithmetic
             // above already used.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

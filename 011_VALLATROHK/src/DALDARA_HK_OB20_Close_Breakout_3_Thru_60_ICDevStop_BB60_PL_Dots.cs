@@ -104,13 +104,13 @@ namespace VALLATRO.HK
 			// lines above them.
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// The score gives a value to each strict ordering of close, Tenkan, Kijun, SenkouA and
 			// SenkouB. It runs from +10 when they fall in that order from top to bottom to -10

@@ -116,13 +116,13 @@ namespace VALLATRO.HK
 		SMA1.Name = "SMA1";
 		// Clones are taken so that renaming SMA2 to SMA5 does not overwrite the names of the
 		// Tenkan, Kijun and Senkou series.
-		FormulaData SMA2 = (FormulaData)TENKAN1.Clone();
+		FormulaData SMA2 = TENKAN1.Clone();
 		SMA2.Name = "SMA2";
-		FormulaData SMA3 = (FormulaData)KIJUN1.Clone();
+		FormulaData SMA3 = KIJUN1.Clone();
 		SMA3.Name = "SMA3";
-		FormulaData SMA4 = (FormulaData)REF1.Clone();
+		FormulaData SMA4 = REF1.Clone();
 		SMA4.Name = "SMA4";
-		FormulaData SMA5 = (FormulaData)REF2.Clone();
+		FormulaData SMA5 = REF2.Clone();
 		SMA5.Name = "SMA5";
 
 		// Each IF scores one strict ordering of the five series (close, Tenkan, Kijun, SenkouA,

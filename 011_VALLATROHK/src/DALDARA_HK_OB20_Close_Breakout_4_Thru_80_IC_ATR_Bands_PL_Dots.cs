@@ -66,7 +66,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB, false);
             // Cloned so that Cen can carry its own name and style without changing Base, which the
             // band lines are built from.
-            FormulaData BBCen = (FormulaData)BBase.Clone();
+            FormulaData BBCen = BBase.Clone();
             BBCen.Name = "Cen";
             BBCen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(BBCen, false);

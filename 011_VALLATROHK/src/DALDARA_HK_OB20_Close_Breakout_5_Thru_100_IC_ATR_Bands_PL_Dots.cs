@@ -83,7 +83,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
 
             // Cen is a clone so that naming and styling it leaves BASE untouched.
-            var Cen = (FormulaData)BASE.Clone();
+            var Cen = BASE.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

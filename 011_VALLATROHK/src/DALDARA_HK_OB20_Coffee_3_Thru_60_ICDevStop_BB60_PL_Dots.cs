@@ -93,13 +93,13 @@ namespace VALLATRO.HK
 			SMA1.Name ="SMA1";
 			// These are clones, so renaming SMA2..SMA5 does not rename the Tenkan, Kijun and
 			// Senkou series.
-			FormulaData SMA2 = (FormulaData) Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name ="SMA2";
-			FormulaData SMA3 = (FormulaData) Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name ="SMA3";
-			FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name ="SMA4";
-			FormulaData SMA5 = (FormulaData) SenkouB.Clone() ; 
+			FormulaData SMA5 = SenkouB.Clone() ; 
 			SMA5.Name ="SMA5";
 
 			// Every Con term tests one full strict ordering of the five series. Orderings are

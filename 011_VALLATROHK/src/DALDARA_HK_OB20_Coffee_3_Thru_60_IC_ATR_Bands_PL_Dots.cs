@@ -78,7 +78,7 @@ namespace VALLATRO.HK
             __UB1.SetAttrs("width2,ColorOrange");
             base.SETTEXTVISIBLE(__UB1, false);
             // A separate clone carries Cen's own name and style, so Base keeps its own attributes.
-            var ___Cen = ((FormulaData)__Base.Clone());
+            var ___Cen = (__Base.Clone());
             ___Cen.Name = "Cen";
             ___Cen.SetAttrs("Width3,ColorBlue");
             base.SETTEXTVISIBLE(___Cen, false);

@@ -44,7 +44,7 @@ namespace VALLATRO.HK
             FormulaData UB1 = BaseReg + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, false);
             // A clone, so the width and colour set on Cen apply only to the plotted centre line
             // and leave BaseReg as it is.
-            FormulaData Cen = (FormulaData)BaseReg.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+            FormulaData Cen = BaseReg.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = BaseReg - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, false);
             FormulaData LB2 = BaseReg - 2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB2, false);
             FormulaData LB3 = BaseReg - 4.25 * TR; LB3.Name = "LB3"; LB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB3, false);

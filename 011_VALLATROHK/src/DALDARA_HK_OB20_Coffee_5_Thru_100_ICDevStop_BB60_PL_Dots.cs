@@ -105,13 +105,13 @@ namespace VALLATRO.HK
             // plotted originals.
             FormulaData SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = Kijun.Clone() as FormulaData;
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = SENKOUA.Clone() as FormulaData;
+            FormulaData SMA4 = SENKOUA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = SENKOUB.Clone() as FormulaData;
+            FormulaData SMA5 = SENKOUB.Clone();
             SMA5.Name = "SMA5";
             // Ranking block. Each condition tests one strict ordering of the five series from
             // highest to lowest and yields its score or 0. Strict > means any tie, or any missing

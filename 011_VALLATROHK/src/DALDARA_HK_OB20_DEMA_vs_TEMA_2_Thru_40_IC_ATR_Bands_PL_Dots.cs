@@ -87,7 +87,7 @@ namespace VALLATRO.HK
 
             // Cen is a separate series equal to Base, so its name and blue style apply only to the
             // plotted center line.
-            FormulaData Cen = (FormulaData)Base.Clone();                               //<---CENTER of Bands - Equiv of MA60 of MID(Base)
+            FormulaData Cen = Base.Clone();                               //<---CENTER of Bands - Equiv of MA60 of MID(Base)
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

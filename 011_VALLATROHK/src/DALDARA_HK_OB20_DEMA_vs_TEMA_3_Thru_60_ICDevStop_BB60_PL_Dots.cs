@@ -110,13 +110,13 @@ namespace VALLATRO.HK
 
             // Clones keep the five ranked series separate from the objects that carry the Tenkan,
             // Kijun and Senkou attributes. SMA1 is CLOSE itself with no clone.
-            FormulaData SMA2 = Tenkan.Clone() as FormulaData ; SMA2.Name = "SMA2" ; 
+            FormulaData SMA2 = Tenkan.Clone() ; SMA2.Name = "SMA2" ; 
 
-            FormulaData SMA3 = Kijun.Clone() as FormulaData ; SMA3.Name = "SMA3" ; 
+            FormulaData SMA3 = Kijun.Clone() ; SMA3.Name = "SMA3" ; 
 
-            FormulaData SMA4 = SenkouA.Clone() as FormulaData ; SMA4.Name = "SMA4" ; 
+            FormulaData SMA4 = SenkouA.Clone() ; SMA4.Name = "SMA4" ; 
 
-            FormulaData SMA5 = SenkouB.Clone() as FormulaData ; SMA5.Name = "SMA5" ; 
+            FormulaData SMA5 = SenkouB.Clone() ; SMA5.Name = "SMA5" ; 
 
             // This is the top rank: close above Tenkan, Tenkan above Kijun, Kijun above SenkouA
             // and SenkouA above SenkouB. Each weight below marks a different strict ordering of

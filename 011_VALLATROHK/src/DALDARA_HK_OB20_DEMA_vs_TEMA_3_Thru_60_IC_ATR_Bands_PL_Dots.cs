@@ -79,7 +79,7 @@ namespace VALLATRO.HK
 
             // Cen is a clone so its name and attributes can differ from xBase, which stays
             // unstyled and is not returned.
-            FormulaData Cen = (FormulaData)xBase.Clone();
+            FormulaData Cen = xBase.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

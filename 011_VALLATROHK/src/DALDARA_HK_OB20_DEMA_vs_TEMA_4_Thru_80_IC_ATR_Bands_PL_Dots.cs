@@ -86,7 +86,7 @@ namespace VALLATRO.HK
 
                 // Cen is a cloned copy so that its name and attributes apply to the copy and leave
                 // Base itself unchanged. Base is not in the returned package.
-                var Cen = (FormulaData)Base.Clone();
+                var Cen = Base.Clone();
                 Cen.Name = "Cen";
                 Cen.SetAttrs("Width3,ColorBlue");
                 SETTEXTVISIBLE(Cen, false);

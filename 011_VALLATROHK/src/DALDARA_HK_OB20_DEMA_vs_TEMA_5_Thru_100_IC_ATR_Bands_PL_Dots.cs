@@ -65,7 +65,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cloning gives Cen its own name and attributes without changing Base, which the bands
             // are built from.
-            var Cen = (FormulaData)Base.Clone();
+            var Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

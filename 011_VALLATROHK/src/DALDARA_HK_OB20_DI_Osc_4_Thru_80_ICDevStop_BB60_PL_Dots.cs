@@ -83,10 +83,10 @@ namespace VALLATRO.HK
             var SMA1 = CLOSE; SMA1.Name="SMA1" ;
             // Clones are used here so that setting Name on SMA2 to SMA5 leaves the names of
             // Tenkan, Kijun, SenkouA and SenkouB unchanged.
-            var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name="SMA2" ;
-            var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name="SMA3" ;
-            var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name="SMA4" ;
-            var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name="SMA5" ;
+            var SMA2 = Tenkan.Clone(); SMA2.Name="SMA2" ;
+            var SMA3 = Kijun.Clone(); SMA3.Name="SMA3" ;
+            var SMA4 = SenkouA.Clone(); SMA4.Name="SMA4" ;
+            var SMA5 = SenkouB.Clone(); SMA5.Name="SMA5" ;
 
             // This block scores how the close, Tenkan, Kijun, SenkouA and SenkouB are stacked on
             // each bar. Each condition tests one strict order of the five lines. The fully rising

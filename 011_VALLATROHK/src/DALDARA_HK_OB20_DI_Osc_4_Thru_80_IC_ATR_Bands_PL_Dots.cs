@@ -94,7 +94,7 @@ FormulaData BB1up = BBave + 1.618*BBcalc;
        BB1up.SetAttrs("width2,ColorOrange");
        SETTEXTVISIBLE(BB1up,false);
 // The centre line is a separate clone, so its name and attributes can be set apart from BBave.
-FormulaData BBcen = (FormulaData)BBave.Clone();  
+FormulaData BBcen = BBave.Clone();  
        BBcen.Name="Cen";
  
        BBcen.SetAttrs("Width3,ColorBlue");

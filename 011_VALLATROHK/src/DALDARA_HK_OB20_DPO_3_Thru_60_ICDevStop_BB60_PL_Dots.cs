@@ -114,16 +114,16 @@ namespace VALLATRO.HK
 
 			// SMA2 to SMA5 are clones, so renaming them leaves the names on Tenkan, Kijun, SenkouA
 			// and SenkouB unchanged.
-			var SMA2 = (FormulaData)Tenkan.Clone(); 
+			var SMA2 = Tenkan.Clone(); 
 			SMA2.Name = "SMA2"; 
 
-			var SMA3 = (FormulaData)Kijun.Clone(); 
+			var SMA3 = Kijun.Clone(); 
 			SMA3.Name = "SMA3"; 
 
-			var SMA4 = (FormulaData)SenkouA.Clone(); 
+			var SMA4 = SenkouA.Clone(); 
 			SMA4.Name = "SMA4"; 
 
-			var SMA5 = (FormulaData)SenkouB.Clone(); 
+			var SMA5 = SenkouB.Clone(); 
 			SMA5.Name = "SMA5"; 
 
 			// Each Con term tests one strict ordering of the five series, so at most one term can

@@ -98,13 +98,13 @@ FormulaData SMA1 = CLOSE;
 SMA1.Name = "SMA1";
 // Clones keep the Name assignments below from renaming the Tenkan, Kijun and Senkou series.
 // Without them, SMA2.Name would overwrite Tenkan.Name on the same object.
-FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+FormulaData SMA2 = Tenkan.Clone();
 SMA2.Name = "SMA2";
-FormulaData SMA3 = (FormulaData)Kijun.Clone();
+FormulaData SMA3 = Kijun.Clone();
 SMA3.Name = "SMA3";
-FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+FormulaData SMA4 = SenkouA.Clone();
 SMA4.Name = "SMA4";
-FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+FormulaData SMA5 = SenkouB.Clone();
 SMA5.Name = "SMA5";
 // The comparisons are strict, so equal values never score. Each Con term is 0 unless its exact
 // ordering holds. The P and M sums therefore add only the matching term.

@@ -78,7 +78,7 @@ namespace VALLATRO.HK
 
             // Cen is a clone so that it can carry its own name and style without renaming or
             // restyling Base.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
 
             // Lower Outside

@@ -96,13 +96,13 @@ namespace VALLATRO.HK
             // The five ordered lines are, in rank-test order: S1 close, S2a Tenkan, S2 Kijun, S3b
             // SenkouA and S3 SenkouB. Tenkan, Kijun and the cloud lines are cloned so that the new
             // names do not rename the plotted Tenkan, Kijun and cloud series.
-            var S2a = V1.Clone() as FormulaData;
+            var S2a = V1.Clone();
             S2a.Name = "SMA2";
-            var S2 = V2.Clone() as FormulaData;
+            var S2 = V2.Clone();
             S2.Name = "SMA3";
-            var S3b = V3b.Clone() as FormulaData;
+            var S3b = V3b.Clone();
             S3b.Name = "SMA4";
-            var S3 = V3.Clone() as FormulaData;
+            var S3 = V3.Clone();
             S3.Name = "SMA5";
             // The score is +10 when the close lies above Tenkan, Tenkan above Kijun, Kijun above
             // SenkouA and SenkouA above SenkouB. Other orderings score lower, and M10 at -10 is

@@ -94,7 +94,7 @@ SETTEXTVISIBLE(UB1, false);
 
 // CENT is a clone so it can take its own name and style without altering BASE, which the bands
 // still reference.
-FormulaData CENT = (FormulaData)BASE.Clone();
+FormulaData CENT = BASE.Clone();
 CENT.Name = "Cen";
 CENT.SetAttrs("Width3,ColorBlue");
 SETTEXTVISIBLE(CENT, false);

@@ -89,7 +89,7 @@ namespace VALLATRO.HK
 			
 			// Base is cloned so that the drawn centre line carries its own name and attributes
 			// without restyling Base.
-			FormulaData Cen = (FormulaData) Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			this.SETTEXTVISIBLE(Cen, false);

@@ -61,7 +61,7 @@ namespace VALLATRO.HK
 
 		// Cen is a clone, so its name and attributes can differ from Base. Base itself is not in
 		// the returned package.
-		var	Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen";Cen.SetAttrs("Width3,ColorBlue");
+		var	Cen = Base.Clone(); Cen.Name = "Cen";Cen.SetAttrs("Width3,ColorBlue");
 		SETTEXTVISIBLE(Cen,false);
 		
 		var	LB1 = Base-(1.618)* TR; LB1.Name = "LB1";LB1.SetAttrs("width2,ColorOrange");

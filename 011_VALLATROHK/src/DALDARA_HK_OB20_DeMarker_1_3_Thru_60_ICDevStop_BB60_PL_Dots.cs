@@ -345,13 +345,13 @@ namespace VALLATRO.HK
             // the series that MnTK, MxTK and the cloud lines read.
             SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            SMA2 = Tenkan.Clone() as FormulaData;
+            SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            SMA3 = Kijun.Clone() as FormulaData;
+            SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            SMA4 = SenkouA.Clone() as FormulaData;
+            SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            SMA5 = SenkouB.Clone() as FormulaData;
+            SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each condition below tests one strict order of the five lines and yields its score
             // or 0. Only one strict order can hold on a bar, so at most one term is non-zero. An

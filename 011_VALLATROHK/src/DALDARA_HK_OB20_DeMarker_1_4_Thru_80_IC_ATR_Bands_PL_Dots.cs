@@ -65,7 +65,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
             // Cen is cloned so that its name and attributes do not overwrite those of Base.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -72,10 +72,10 @@ namespace VALLATRO.HK
 	// The Clone calls give SMA2..SMA5 their own series objects, so naming them "SMA2" and so on
 	// does not change the Name already set on Tenkan, Kijun, SenkouA and SenkouB. SMA1 is assigned
 	// without Clone, so setting its Name also applies to CLOSE.
-	var SMA2 = (FormulaData)Tenkan.Clone();	SMA2.Name="SMA2";
-	var SMA3 = (FormulaData)Kijun.Clone();		SMA3.Name="SMA3";
-	var SMA4 = (FormulaData)SenkouA.Clone();	SMA4.Name="SMA4";
-	var SMA5 = (FormulaData)SenkouB.Clone();	SMA5.Name="SMA5";
+	var SMA2 = Tenkan.Clone();	SMA2.Name="SMA2";
+	var SMA3 = Kijun.Clone();		SMA3.Name="SMA3";
+	var SMA4 = SenkouA.Clone();	SMA4.Name="SMA4";
+	var SMA5 = SenkouB.Clone();	SMA5.Name="SMA5";
 	// Each score test requires a strict order of SMA1..SMA5 from top to bottom. Here it is close >
 	// Tenkan > Kijun > SenkouA > SenkouB, and only this order scores +10; the fully reversed order
 	// (M10) scores -10.

@@ -193,19 +193,19 @@ SMA1.Name = "SMA1";
 // The four trend lines are cloned so that renaming them to SMA2..SMA5 does not rename the Tenkan,
 // Kijun and Senkou series they come from. Close is not cloned, so SMA1 and CLOSE refer to the same
 // series.
-FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+FormulaData SMA2 = Tenkan.Clone();
 
 SMA2.Name = "SMA2";
 
-FormulaData SMA3 = (FormulaData)Kijun.Clone();
+FormulaData SMA3 = Kijun.Clone();
 
 SMA3.Name = "SMA3";
 
-FormulaData SMA4 = (FormulaData)Senkou_A.Clone();
+FormulaData SMA4 = Senkou_A.Clone();
 
 SMA4.Name = "SMA4";
 
-FormulaData SMA5 = (FormulaData)Senkou_B.Clone();
+FormulaData SMA5 = Senkou_B.Clone();
 
 SMA5.Name = "SMA5";
 

@@ -51,24 +51,24 @@ namespace VALLATRO.HK
         // The band offset is PZ1 times the population standard deviation of the close over BBN
         // bars. That deviation is not lagged, so the centre is one bar behind while the width
         // includes the current bar. Example: MID=100, STDP=2, PZ1=1 gives HL=102 and LL=98.
-        FormulaData HLU = Baseline + (FormulaData)(PZ1 * STDP(CLOSE, BBN));
+        FormulaData HLU = Baseline + (PZ1 * STDP(CLOSE, BBN));
         {
           HLU.Name = "HL";
           HLU.SetAttrs("Width2,ColorBlack");
         }
-        FormulaData LLU = Baseline - (FormulaData)(PZ1 * STDP(CLOSE, BBN));
+        FormulaData LLU = Baseline - (PZ1 * STDP(CLOSE, BBN));
         {
           LLU.Name = "LL";
           LLU.SetAttrs("Width2,ColorBlack");
         }
         // The outer band pair uses PZ2 the same way. With the defaults 1 and 2, HL2/LL2 sit twice
         // as far from MID as HL/LL. If PZ1 > PZ2, the inner and outer pairs swap sides.
-        FormulaData HLU2 = Baseline + (FormulaData)(PZ2 * STDP(CLOSE, BBN));
+        FormulaData HLU2 = Baseline + (PZ2 * STDP(CLOSE, BBN));
         {
           HLU2.Name = "HL2";
           HLU2.SetAttrs("Width2,ColorBlack");
         }
-        FormulaData LLU2 = Baseline - (FormulaData)(PZ2 * STDP(CLOSE, BBN));
+        FormulaData LLU2 = Baseline - (PZ2 * STDP(CLOSE, BBN));
         {
           LLU2.Name = "LL2";
           LLU2.SetAttrs("Width2,ColorBlack");
@@ -133,19 +133,19 @@ namespace VALLATRO.HK
         {
           SMA1.Name = "SMA1";
         }
-        FormulaData SMA2 = (FormulaData)(TK.Clone());
+        FormulaData SMA2 = (TK.Clone());
         {
           SMA2.Name = "SMA2";
         }
-        FormulaData SMA3 = (FormulaData)(KJ.Clone());
+        FormulaData SMA3 = (KJ.Clone());
         {
           SMA3.Name = "SMA3";
         }
-        FormulaData SMA4 = (FormulaData)(SSA.Clone());
+        FormulaData SMA4 = (SSA.Clone());
         {
           SMA4.Name = "SMA4";
         }
-        FormulaData SMA5 = (FormulaData)(SSB1.Clone());
+        FormulaData SMA5 = (SSB1.Clone());
         {
           SMA5.Name = "SMA5";
         }

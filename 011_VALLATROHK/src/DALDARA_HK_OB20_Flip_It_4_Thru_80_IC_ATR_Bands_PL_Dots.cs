@@ -49,7 +49,7 @@ namespace VALLATRO.HK
             // MID is the BBN-bar average of typical price (H+L+C)/3, shifted one bar back so the
             // current bar's price never moves it. With BBN 60, the value on bar t averages bars
             // t-60 to t-1.
-            FormulaData MID = FormulaBase.REF(FormulaBase.MA((((FormulaData) this.H) + this.L + this.C) / ((FormulaData) 3), BBN), 1);
+            FormulaData MID = FormulaBase.REF(FormulaBase.MA((( this.H) + this.L + this.C) / ((FormulaData) 3), BBN), 1);
             MID.Name = "MID";
             MID.SetAttrs("Width3,ColorBlue");
             // Base smooths MID over a fixed 60 bars, whatever BBN is set to. All nine band lines,
@@ -83,7 +83,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("width2,ColorOrange");
             base.SETTEXTVISIBLE(UB1, false);
             // Cen shows the same values as Base under its own name and width.
-            FormulaData Cen = ((FormulaData)(Base.Clone()));
+            FormulaData Cen = ((Base.Clone()));
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             base.SETTEXTVISIBLE(Cen, false);
@@ -174,7 +174,7 @@ namespace VALLATRO.HK
             base.SETTEXTVISIBLE(SenkouB, false);
             // DD is the 3-bar typical-price average ending one bar back. Example: typical prices
             // 10, 11 and 12 on bars t-3 to t-1 give DD 11 on bar t.
-            FormulaData DD = FormulaBase.REF(FormulaBase.MA((((FormulaData) this.H) + this.L + this.C) / ((FormulaData) 3), 3), 1);
+            FormulaData DD = FormulaBase.REF(FormulaBase.MA((( this.H) + this.L + this.C) / ((FormulaData) 3), 3), 1);
             DD.Name = "DD";
             DD.SetAttrs("Width2,ColorDarkGreen");
             // DD1 is the same average ending two bars back, so neither DD nor DD1 includes the
@@ -183,7 +183,7 @@ namespace VALLATRO.HK
             DD1.Name = "DD1";
             DD1.SetAttrs("Width2,ColorDarkGreen");
             // WD uses the same lagged form as DD over 15 bars.
-            FormulaData WD = FormulaBase.REF(FormulaBase.MA((((FormulaData) this.H) + this.L + this.C) / ((FormulaData) 3), 15), 1);
+            FormulaData WD = FormulaBase.REF(FormulaBase.MA((( this.H) + this.L + this.C) / ((FormulaData) 3), 15), 1);
             WD.Name = "WD";
             WD.SetAttrs("Width3,ColorRed");
             // PLmx and PLmn are the upper and lower edges of the DD/DD1 pair, used by the DALDARA 22

@@ -106,10 +106,10 @@ namespace VALLATRO.HK
 			var SMA1 = CLOSE; SMA1.Name = "SMA1";
 			// Clone gives SMA2 to SMA5 their own objects, so setting their Name leaves the Tenkan,
 			// Kijun and Senkou series untouched. SMA1 is CLOSE itself, not a clone.
-			var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-			var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+			var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+			var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+			var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+			var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
 
 			// A perfectly stacked uptrend, close > Tenkan > Kijun > SenkouA > SenkouB, scores 10.
 			// The exact reverse, tested in M10, scores -10.

@@ -65,7 +65,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is a clone so it can carry its own name and attributes without changing Base.
-			FormulaData Cen=(FormulaData)Base.Clone();
+			FormulaData Cen=Base.Clone();
 			Cen.Name="Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

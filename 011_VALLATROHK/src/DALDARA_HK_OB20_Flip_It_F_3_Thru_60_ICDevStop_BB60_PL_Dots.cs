@@ -115,13 +115,13 @@ namespace VALLATRO.HK
             // changing what one of them holds changes the meaning of all the scores.
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2= (FormulaData)TEN.Clone();
+            var SMA2= TEN.Clone();
             SMA2.Name = "SMA2";
-            var SMA3= (FormulaData)KIJ.Clone();
+            var SMA3= KIJ.Clone();
             SMA3.Name = "SMA3";
-            var SMA4= (FormulaData)SPA.Clone();
+            var SMA4= SPA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5= (FormulaData)SPB.Clone();
+            var SMA5= SPB.Clone();
             SMA5.Name = "SMA5";
             // All comparisons are strict. If two series are equal on a bar, none of the conditions
             // that use that pair can fire.

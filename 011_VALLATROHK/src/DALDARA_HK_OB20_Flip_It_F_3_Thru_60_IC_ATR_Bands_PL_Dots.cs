@@ -74,7 +74,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(Ub1, false);
             // Cloned so that Cen carries its own name and style while Base stays unstyled; it
             // draws the same values as Base.
-            cen = (FormulaData)Base.Clone();
+            cen = Base.Clone();
             cen.Name = "Cen";
             cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(cen, false);

@@ -88,10 +88,10 @@ namespace VALLATRO.HK
             // that order as SMA1 to SMA5. The clones give each one its own name without renaming
             // the source lines.
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Each condition tests one strict ordering of the five series. A bar can satisfy only
             // one ordering at a time, so at most one of the terms below is nonzero on any bar. P10
             // is close above Tenkan above Kijun above SenkouA above SenkouB.

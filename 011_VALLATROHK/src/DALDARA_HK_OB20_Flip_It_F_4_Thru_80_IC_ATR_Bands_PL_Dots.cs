@@ -204,7 +204,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // A clone is made so that the plotted centre line can carry its own name and
             // attributes without renaming or restyling Base, which the bands read from.
-            Cen = ((FormulaData)Base.Clone());
+            Cen = (Base.Clone());
             Cen.Name = "Cen";
             Cen.SetAttrs(@"Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -108,13 +108,13 @@ namespace VALLATRO.HK
             // SenkouB. The names SMA1..SMA5 are only labels; no averaging is done here.
             FormulaData sma1 = CLOSE;
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)tenkan.Clone();
+            FormulaData sma2 = tenkan.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)kijun.Clone();
+            FormulaData sma3 = kijun.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)senkouA.Clone();
+            FormulaData sma4 = senkouA.Clone();
             sma4.Name = "SMA4";
-            FormulaData sma5 = (FormulaData)senkouB.Clone();
+            FormulaData sma5 = senkouB.Clone();
             sma5.Name = "SMA5";
             // Trend score by strict ordering of the five series. Close > Tenkan > Kijun > SenkouA
             // > SenkouB scores +10, and the exact reverse on line 347 scores -10.

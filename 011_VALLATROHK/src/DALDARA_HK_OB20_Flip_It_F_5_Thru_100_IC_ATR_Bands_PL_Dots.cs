@@ -67,7 +67,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(Output4, false);
 			// The centre line is a clone so that its name and attributes can be set without
 			// renaming or restyling the base series.
-			FormulaData Output5=(FormulaData)Output0.Clone();
+			FormulaData Output5=Output0.Clone();
 			Output5.Name="Cen";
 			Output5.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Output5, false);

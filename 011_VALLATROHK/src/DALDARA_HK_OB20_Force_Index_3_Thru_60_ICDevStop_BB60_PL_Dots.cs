@@ -69,10 +69,10 @@ FormulaData BRTK = (Tenkan <Kijun); BRTK.Name = @"BRTK";
 FormulaData SMA1 = CLOSE; SMA1.Name = @"SMA1";
 // Copies are taken so that naming SMA2 to SMA5 leaves the names of the plotted-style source series
 // unchanged.
-FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = @"SMA2";
-FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = @"SMA3";
-FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = @"SMA4";
-FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = @"SMA5";
+FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = @"SMA2";
+FormulaData SMA3 = Kijun.Clone(); SMA3.Name = @"SMA3";
+FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = @"SMA4";
+FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = @"SMA5";
 // Close above Tenkan above Kijun above SenkouA above SenkouB scores 10. The fully reversed order
 // scores -10 in M10.
 FormulaData P10 = IF(( SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 >SMA5),10, 0); P10.Name = @"P10";

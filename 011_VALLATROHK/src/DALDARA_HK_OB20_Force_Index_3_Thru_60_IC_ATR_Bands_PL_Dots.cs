@@ -49,7 +49,7 @@ namespace VALLATRO.HK
             FormulaData ub1 = ub0 + 1.618 * ATRMA60; ub1.Name = "UB1"; ub1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub1, false);
             // Cen is a clone so it can carry its own name and style for drawing. Restyling ub0
             // itself does not affect the shifted bands.
-            FormulaData cen = (FormulaData)ub0.Clone(); cen.Name = "Cen"; cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(cen, false);
+            FormulaData cen = ub0.Clone(); cen.Name = "Cen"; cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(cen, false);
             FormulaData lb1 = ub0 - 1.618 * ATRMA60; lb1.Name = "LB1"; lb1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb1, false);
             FormulaData lb2 = ub0 - 2.618 * ATRMA60; lb2.Name = "LB2"; lb2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(lb2, false);
             FormulaData lb3 = ub0 - 4.25 * ATRMA60; lb3.Name = "LB3"; lb3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb3, false);

@@ -97,13 +97,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // Tenkan, Kijun and the Senkou lines are cloned before renaming. Setting Name on the
             // clone leaves the original series' name unchanged.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each Con/P test below is one strict ordering of the five lines, from highest to
             // lowest. Because every comparison is strict, a tie between any two lines fails every

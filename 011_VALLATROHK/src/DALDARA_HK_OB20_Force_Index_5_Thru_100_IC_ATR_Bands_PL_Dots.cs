@@ -68,7 +68,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cen is a clone so that its name and attributes can be set without changing Base,
             // which the other bands still read.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

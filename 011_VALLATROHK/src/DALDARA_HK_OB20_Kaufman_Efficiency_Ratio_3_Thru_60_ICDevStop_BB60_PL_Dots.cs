@@ -100,13 +100,13 @@ var R15 = CLOSE;
 R15.Name = "SMA1";
 // The lines are cloned before renaming so the SMA names do not overwrite the Tenkan, Kijun and
 // Senkou names on the originals.
-var R16 = (FormulaData)R5.Clone();
+var R16 = R5.Clone();
 R16.Name = "SMA2";
-var R17 = (FormulaData)R10.Clone();
+var R17 = R10.Clone();
 R17.Name = "SMA3";
-var R18 = (FormulaData)R11.Clone();
+var R18 = R11.Clone();
 R18.Name = "SMA4";
-var R19 = (FormulaData)R13.Clone();
+var R19 = R13.Clone();
 R19.Name = "SMA5";
 // The order score compares close (SMA1) with the four lines SMA2 to SMA5. Each condition is one
 // strict ordering of the five, worth a fixed score from 10 (close above all, falling in sequence)

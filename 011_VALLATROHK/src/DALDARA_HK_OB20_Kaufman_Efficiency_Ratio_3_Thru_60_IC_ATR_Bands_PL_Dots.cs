@@ -78,7 +78,7 @@ UB1.SetAttrs("width2,ColorOrange");
 SETTEXTVISIBLE(UB1 , false);
 
 // Cen is a clone, so its name and attributes can differ from Base.
-FormulaData Cen = (FormulaData)Base.Clone() ;
+FormulaData Cen = Base.Clone() ;
 	Cen.Name = "Cen";
 Cen.SetAttrs("Width3,ColorBlue");
 SETTEXTVISIBLE(Cen , false);

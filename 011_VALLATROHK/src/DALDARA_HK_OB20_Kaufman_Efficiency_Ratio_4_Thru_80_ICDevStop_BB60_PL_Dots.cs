@@ -307,22 +307,22 @@ namespace VALLATRO.HK
 			  SMA1.Name = "SMA1";
 			}
 
-			SMA2 = (FormulaData)Tenkan.Clone();
+			SMA2 = Tenkan.Clone();
 			{
 			  SMA2.Name = "SMA2";
 			}
 
-			SMA3 = (FormulaData)Kijun.Clone();
+			SMA3 = Kijun.Clone();
 			{
 			  SMA3.Name = "SMA3";
 			}
 
-			SMA4 = (FormulaData)SenkouA.Clone();
+			SMA4 = SenkouA.Clone();
 			{
 			  SMA4.Name = "SMA4";
 			}
 
-			SMA5 = (FormulaData)SenkouB.Clone();
+			SMA5 = SenkouB.Clone();
 			{
 			  SMA5.Name = "SMA5";
 			}

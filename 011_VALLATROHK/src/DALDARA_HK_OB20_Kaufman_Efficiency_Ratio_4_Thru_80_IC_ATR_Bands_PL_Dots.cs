@@ -46,7 +46,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is a clone of Base, so its name and draw attributes can be set without touching
 			// Base.
-			FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");
+			FormulaData Cen = Base.Clone(); Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);
 			FormulaData LB1 = Base - 1.618 * TR; LB1.Name="LB1";LB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(LB1,false);

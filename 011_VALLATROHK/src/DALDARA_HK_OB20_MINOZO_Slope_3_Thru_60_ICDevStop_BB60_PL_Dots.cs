@@ -68,10 +68,10 @@ namespace VALLATRO.HK {
             // Clone gives the five ordering inputs their own objects, so renaming SMA2 to SMA5
             // does not rename Tenkan, Kijun or the Senkou lines. SMA1 is CLOSE itself, so setting
             // its Name sets the name on CLOSE.
-            var SMA2 = Tenkan.Clone() as FormulaData; SMA2.Name = "SMA2";
-            var SMA3 = Kijun.Clone() as FormulaData; SMA3.Name = "SMA3";
-            var SMA4 = SenkouA.Clone() as FormulaData; SMA4.Name = "SMA4";
-            var SMA5 = SenkouB.Clone() as FormulaData; SMA5.Name = "SMA5";
+            var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             var P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0); P10.Name = "P10";
             var Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0); Con9A.Name = "Con9A";
             var Con9B = IF(SMA1 > SMA3 & SMA3 > SMA2 & SMA2 > SMA4 & SMA4 > SMA5, 9, 0); Con9B.Name = "Con9B";

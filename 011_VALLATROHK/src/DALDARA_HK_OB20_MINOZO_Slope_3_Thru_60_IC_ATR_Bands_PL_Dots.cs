@@ -50,7 +50,7 @@ namespace VALLATRO.HK
             FormulaData UBand1 = F2 + 1.618*F3; UBand1.Name = "UB1"; UBand1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UBand1, false);
             // CBand is cloned so that setting its name and attributes leaves F2, which the bands
             // are built from, unchanged.
-            FormulaData CBand = (FormulaData)F2.Clone(); CBand.Name = "Cen"; CBand.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CBand, false);
+            FormulaData CBand = F2.Clone(); CBand.Name = "Cen"; CBand.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CBand, false);
             FormulaData LBand1 = F2 - 1.618*F3; LBand1.Name = "LB1"; LBand1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LBand1, false);
             FormulaData LBand2 = F2 - 2.618*F3; LBand2.Name = "LB2"; LBand2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LBand2, false);
             FormulaData LBand3 = F2 - 4.25*F3; LBand3.Name = "LB3"; LBand3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LBand3, false);

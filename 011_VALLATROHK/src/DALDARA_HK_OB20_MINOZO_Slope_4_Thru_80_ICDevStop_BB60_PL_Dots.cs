@@ -123,13 +123,13 @@ namespace VALLATRO.HK
 			SMA1.Name = "SMA1";
 			// Cloned, so that setting Name on SMA2 to SMA5 leaves the Tenkan, Kijun and Senkou
 			// series with their own names.
-			FormulaData SMA2 = (FormulaData)  TenKanSen.Clone();
+			FormulaData SMA2 =  TenKanSen.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData) KijunSen.Clone();
+			FormulaData SMA3 = KijunSen.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			
 			// Every condition below is one strict ordering of the five lines. P10 is the fully

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1,false);
             // Cen is a clone so it can carry its own name and style. Restyling BASE directly would
             // also change the series the bands are built from.
-            FormulaData Cen= (FormulaData)BASE.Clone();
+            FormulaData Cen= BASE.Clone();
                 Cen.Name = ("Cen");
                 Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen,false);

@@ -111,16 +111,16 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_ICDevStop_BB60_PL_Dots : Fo
 
 		// Clones give the ranking its own copies named SMA2 to SMA5. Renaming a clone then leaves
 		// the plotted Tenkan, Kijun and Senkou series untouched. SMA1 is the close itself.
-		FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+		FormulaData SMA2 = Tenkan.Clone();
 		SMA2.Name = "SMA2";
 
-		FormulaData SMA3 = (FormulaData)Kijun.Clone();
+		FormulaData SMA3 = Kijun.Clone();
 		SMA3.Name = "SMA3";
 
-		FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+		FormulaData SMA4 = SenkouA.Clone();
 		SMA4.Name = "SMA4";
 
-		FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+		FormulaData SMA5 = SenkouB.Clone();
 		SMA5.Name = "SMA5";
 
 		// Each Con/P/M term tests one strict ordering of the five lines SMA1 to SMA5 and returns

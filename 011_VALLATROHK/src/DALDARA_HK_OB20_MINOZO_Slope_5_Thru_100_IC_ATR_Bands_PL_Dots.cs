@@ -81,7 +81,7 @@ public class DALDARA_HK_OB20_MINOZO_Slope_5_Thru_100_IC_ATR_Bands_PL_Dots : Form
        SETTEXTVISIBLE(calc5, false);
 
 	   // Cloned so that naming and styling this copy as Cen leaves the Base series untouched.
-	   FormulaData calc6 = (FormulaData) inc0.Clone();
+	   FormulaData calc6 = inc0.Clone();
 	   calc6.Name = "Cen";
 	   calc6.SetAttrs("Width3,ColorBlue");
        SETTEXTVISIBLE(calc6, false);

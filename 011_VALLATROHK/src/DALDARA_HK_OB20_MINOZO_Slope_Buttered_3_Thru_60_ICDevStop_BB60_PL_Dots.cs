@@ -42,21 +42,21 @@ namespace VALLATRO.HK
             // The midline is shifted by one bar, so each bar's MID is the typical-price average up
             // to the previous bar. The standard deviations added below are not shifted and include
             // the current close.
-            FormulaData BBAND3 = REF(MA((H + L + C) / 3, (double)BBN), 1);
+            FormulaData BBAND3 = REF(MA((H + L + C) / 3, BBN), 1);
             BBAND3.Name = "MID";
             BBAND3.SetAttrs("Width3,ColorBlue");
             // STDP is the population standard deviation of the close over BBN bars. With MID 100,
             // STDP 2 and Pz1 1, HL is 102 and LL is 98. With Pz2 2 the outer lines are 104 and 96.
-            FormulaData BBAND4 = BBAND3 + PZ1 * STDP(CLOSE, (double)BBN);
+            FormulaData BBAND4 = BBAND3 + PZ1 * STDP(CLOSE, BBN);
             BBAND4.Name = "HL";
             BBAND4.SetAttrs("Width2,ColorBlack");
-            FormulaData BBAND5 = BBAND3 - PZ1 * STDP(CLOSE, (double)BBN);
+            FormulaData BBAND5 = BBAND3 - PZ1 * STDP(CLOSE, BBN);
             BBAND5.Name = "LL";
             BBAND5.SetAttrs("Width2,ColorBlack");
-            FormulaData BBAND6 = BBAND3 + PZ2 * STDP(CLOSE, (double)BBN);
+            FormulaData BBAND6 = BBAND3 + PZ2 * STDP(CLOSE, BBN);
             BBAND6.Name = "HL2";
             BBAND6.SetAttrs("Width2,ColorBlack");
-            FormulaData BBAND7 = BBAND3 - PZ2 * STDP(CLOSE, (double)BBN);
+            FormulaData BBAND7 = BBAND3 - PZ2 * STDP(CLOSE, BBN);
             BBAND7.Name = "LL2";
             BBAND7.SetAttrs("Width2,ColorBlack");
             SETTEXTVISIBLE(BBAND3, false);
@@ -102,13 +102,13 @@ namespace VALLATRO.HK
             // the source series.
             FormulaData SMA_1 = CLOSE;
             SMA_1.Name = "SMA1";
-            FormulaData SMA_2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA_2 = Tenkan.Clone();
             SMA_2.Name = "SMA2";
-            FormulaData SMA_3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA_3 = Kijun.Clone();
             SMA_3.Name = "SMA3";
-            FormulaData SMA_4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA_4 = SenkouA.Clone();
             SMA_4.Name = "SMA4";
-            FormulaData SMA_5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA_5 = SenkouB.Clone();
             SMA_5.Name = "SMA5";
             // Each IF tests one complete ordering of the five lines and uses strict greater-than.
             // Any tie between two lines fails every test, so the score is 0 on that bar. The

@@ -56,7 +56,7 @@ public override FormulaPackage Run(IDataProvider DP)
             SETTEXTVISIBLE(UB1,false);
             // Cen is a clone so that its name and attributes can differ from Base, which itself is
             // not returned.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name="Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen,false);

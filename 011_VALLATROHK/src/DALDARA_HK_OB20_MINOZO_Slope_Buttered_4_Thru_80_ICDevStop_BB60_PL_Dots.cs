@@ -106,13 +106,13 @@ namespace VALLATRO.HK
             // decides the score, so changing which line maps to which name changes every score.
             FormulaData SMA1 = CLOSE;
             SMA1.Name="SMA1";
-            FormulaData SMA2 = (FormulaData)TENKAN.Clone();
+            FormulaData SMA2 = TENKAN.Clone();
             SMA2.Name="SMA2";
-            FormulaData SMA3 = (FormulaData)KIJUN.Clone();
+            FormulaData SMA3 = KIJUN.Clone();
             SMA3.Name="SMA3";
-            FormulaData SMA4 = (FormulaData)SENKOUA.Clone();
+            FormulaData SMA4 = SENKOUA.Clone();
             SMA4.Name="SMA4";
-            FormulaData SMA5 = (FormulaData)SENKOUB.Clone();
+            FormulaData SMA5 = SENKOUB.Clone();
             SMA5.Name="SMA5";
 
             // Each test below checks one strict ordering of the five lines close, Tenkan, Kijun,

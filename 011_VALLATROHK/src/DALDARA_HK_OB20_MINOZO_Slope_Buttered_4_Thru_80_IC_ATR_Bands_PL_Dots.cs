@@ -62,7 +62,7 @@ FormulaData ub1 = Base+1.618*TR;
 ub1.SetAttrs("width2"+","+"ColorOrange");
 	SETTEXTVISIBLE(ub1,false);
 // Cloned so that cen can carry its own name and attributes without renaming Base.
-FormulaData cen = (FormulaData)Base.Clone();
+FormulaData cen = Base.Clone();
 	cen.Name = "Cen";
 cen.SetAttrs("Width3"+","+"ColorBlue");
 	SETTEXTVISIBLE(cen,false);

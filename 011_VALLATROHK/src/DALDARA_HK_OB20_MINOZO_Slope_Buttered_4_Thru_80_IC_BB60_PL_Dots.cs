@@ -260,83 +260,83 @@ namespace VALLATRO.HK
 
             //A
 
-            var A1 = IF((SLOPE1 >= 0), ((double)1), ((double)0));
+            var A1 = IF((SLOPE1 >= 0), (1), (0));
 
             A1.Name = "A1";
 
-            var A2 = IF((SLOPE2 >= 0), ((double)1), ((double)0));
+            var A2 = IF((SLOPE2 >= 0), (1), (0));
 
             A2.Name = "A2";
 
-            var A3 = IF((SLOPE3 >= 0), ((double)1), ((double)0));
+            var A3 = IF((SLOPE3 >= 0), (1), (0));
 
             A3.Name = "A3";
 
-            var A4 = IF((SLOPE4 >= 0), ((double)1), ((double)0));
+            var A4 = IF((SLOPE4 >= 0), (1), (0));
 
             A4.Name = "A4";
 
-            var A5 = IF((SLOPE5 >= 0), ((double)1), ((double)0));
+            var A5 = IF((SLOPE5 >= 0), (1), (0));
 
             A5.Name = "A5";
 
-            var A6 = IF((SLOPE6 >= 0), ((double)1), ((double)0));
+            var A6 = IF((SLOPE6 >= 0), (1), (0));
 
             A6.Name = "A6";
 
-            var A7 = IF((SLOPE7 >= 0), ((double)1), ((double)0));
+            var A7 = IF((SLOPE7 >= 0), (1), (0));
 
             A7.Name = "A7";
 
-            var A8 = IF((SLOPE8 >= 0), ((double)1), ((double)0));
+            var A8 = IF((SLOPE8 >= 0), (1), (0));
 
             A8.Name = "A8";
 
-            var A9 = IF((SLOPE9 >= 0), ((double)1), ((double)0));
+            var A9 = IF((SLOPE9 >= 0), (1), (0));
 
             A9.Name = "A9";
 
-            var A10 = IF((SLOPE10 >= 0), ((double)1), ((double)0));
+            var A10 = IF((SLOPE10 >= 0), (1), (0));
 
             A10.Name = "A10";
 
-            var A11 = IF((SLOPE11 >= 0), ((double)1), ((double)0));
+            var A11 = IF((SLOPE11 >= 0), (1), (0));
 
             A11.Name = "A11";
 
-            var A12 = IF((SLOPE12 >= 0), ((double)1), ((double)0));
+            var A12 = IF((SLOPE12 >= 0), (1), (0));
 
             A12.Name = "A12";
 
-            var A13 = IF((SLOPE13 >= 0), ((double)1), ((double)0));
+            var A13 = IF((SLOPE13 >= 0), (1), (0));
 
             A13.Name = "A13";
 
-            var A14 = IF((SLOPE14 >= 0), ((double)1), ((double)0));
+            var A14 = IF((SLOPE14 >= 0), (1), (0));
 
             A14.Name = "A14";
 
-            var A15 = IF((SLOPE15 >= 0), ((double)1), ((double)0));
+            var A15 = IF((SLOPE15 >= 0), (1), (0));
 
             A15.Name = "A15";
 
-            var A16 = IF((SLOPE16 >= 0), ((double)1), ((double)0));
+            var A16 = IF((SLOPE16 >= 0), (1), (0));
 
             A16.Name = "A16";
 
-            var A17 = IF((SLOPE17 >= 0), ((double)1), ((double)0));
+            var A17 = IF((SLOPE17 >= 0), (1), (0));
 
             A17.Name = "A17";
 
-            var A18 = IF((SLOPE18 >= 0), ((double)1), ((double)0));
+            var A18 = IF((SLOPE18 >= 0), (1), (0));
 
             A18.Name = "A18";
 
-            var A19 = IF((SLOPE19 >= 0), ((double)1), ((double)0));
+            var A19 = IF((SLOPE19 >= 0), (1), (0));
 
             A19.Name = "A19";
 
-            var A20 = IF((SLOPE20 >= 0), ((double)1), ((double)0));
+            var A20 = IF((SLOPE20 >= 0), (1), (0));
 
             A20.Name = "A20";
 

@@ -97,13 +97,13 @@ namespace VALLATRO.HK
             // Senkou series as they were.
             FormulaData SMA1 = C;
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = TENKAN.Clone() as FormulaData;
+            FormulaData SMA2 = TENKAN.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = KIJUN.Clone() as FormulaData;
+            FormulaData SMA3 = KIJUN.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = V8.Clone() as FormulaData;
+            FormulaData SMA4 = V8.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = V9.Clone() as FormulaData;
+            FormulaData SMA5 = V9.Clone();
             SMA5.Name = "SMA5";
             // Each Con term tests one strict ordering of the five series and yields a fixed score
             // or 0. A fully rising stack (C > Tenkan > Kijun > SenkouA > SenkouB) scores 10, and

@@ -68,7 +68,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1, false);
 			// A separate copy, so giving it its own name and attributes leaves Base unchanged.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

@@ -86,10 +86,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // The ordering tests work on clones, so renaming the copies to SMA2 to SMA5 leaves the
             // Name set on Tenkan, Kijun and the spans unchanged.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Each Con or P term checks one strict ordering of the five series (Close, Tenkan,
             // Kijun, SenkouA, SenkouB) and scores it from +10, fully stacked upward, down to -10,
             // fully stacked downward. An ordering not listed below scores 0. So does any bar where

@@ -72,10 +72,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // Clone gives SMA2 its own object, so renaming it does not rename Tenkan. The same
             // applies to SMA3..SMA5 with Kijun and the Senkou lines.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // This is the cloud-order score. Each IF tests one full ordering of close (SMA1),
             // Tenkan, Kijun, SenkouA and SenkouB and yields a fixed weight. P10 is the fully
             // stacked bullish order, close > Tenkan > Kijun > SenkouA > SenkouB, and M10 is the

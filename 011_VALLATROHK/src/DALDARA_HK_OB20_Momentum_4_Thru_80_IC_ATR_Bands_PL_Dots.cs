@@ -69,7 +69,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // BASE is cloned so the centre line can get its own name and attributes without
             // renaming BASE.
-            FormulaData CEN = (FormulaData)BASE.Clone();
+            FormulaData CEN = BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

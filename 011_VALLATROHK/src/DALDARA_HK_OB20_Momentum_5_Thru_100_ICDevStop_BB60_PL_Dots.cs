@@ -77,10 +77,10 @@ namespace VALLATRO.HK
 			// Tenkan, Kijun, SenkouA, SenkouB. Swapping any assignment changes which ordering
 			// earns which score.
 			FormulaData SMA1 = CLOSE;		SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone();	SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)Kijun.Clone();		SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)Senkou_A.Clone();	SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData)Senkou_B.Clone();	SMA5.Name = "SMA5";
+			FormulaData SMA2 = Tenkan.Clone();	SMA2.Name = "SMA2";
+			FormulaData SMA3 = Kijun.Clone();		SMA3.Name = "SMA3";
+			FormulaData SMA4 = Senkou_A.Clone();	SMA4.Name = "SMA4";
+			FormulaData SMA5 = Senkou_B.Clone();	SMA5.Name = "SMA5";
 				
 			// Each condition is a strict chain across all five lines, so any tie between two lines
 			// makes every chain false and the bar scores 0. Bars where a line is still NaN compare

@@ -74,7 +74,7 @@ namespace VALLATRO.HK {
             SETTEXTVISIBLE(UB1, false);
 
             // Cen is a separate copy, so its name and attributes do not overwrite those of Base.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

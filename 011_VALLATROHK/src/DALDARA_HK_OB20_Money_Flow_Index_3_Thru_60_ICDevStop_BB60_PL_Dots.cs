@@ -111,13 +111,13 @@ namespace VALLATRO.HK
             AA_1.Name = "SMA1";
             // Clone gives AA_2..AA_5 their own objects, so setting their Name does not overwrite
             // the names on the Tenkan, Kijun and Senkou series.
-            FormulaData AA_2 = (FormulaData)LT_1.Clone();
+            FormulaData AA_2 = LT_1.Clone();
             AA_2.Name = "SMA2";
-            FormulaData AA_3 = (FormulaData)LT_2.Clone();
+            FormulaData AA_3 = LT_2.Clone();
             AA_3.Name = "SMA3";
-            FormulaData AA_4 = (FormulaData)LT_4.Clone();
+            FormulaData AA_4 = LT_4.Clone();
             AA_4.Name = "SMA4";
-            FormulaData AA_5 = (FormulaData)LT_5.Clone();
+            FormulaData AA_5 = LT_5.Clone();
             AA_5.Name = "SMA5";
 
             // Each AA_1..AA_5 ordering gets a fixed score, from +10 for close > Tenkan > Kijun >

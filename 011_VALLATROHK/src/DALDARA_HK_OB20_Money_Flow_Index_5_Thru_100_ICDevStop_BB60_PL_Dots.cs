@@ -78,13 +78,13 @@ namespace VALLATRO.HK
 			BRTK.Name = "BRTK";
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// SMA1 to SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each ConX term fires
 			// only for one strict ordering of the five lines, and no two terms share an ordering.

@@ -68,7 +68,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cen is a copy so that it can carry its own name and style while Base remains an
             // unstyled working series.
-            var Cen = (FormulaData)Base.Clone();
+            var Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -65,7 +65,7 @@ namespace VALLATRO.HK
 			base.SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone so that it can take its own name and style without renaming Base,
 			// which feeds every band.
-			JalveVel.Edge.Scripting.FormulaData Cen = (JalveVel.Edge.Scripting.FormulaData)Base.Clone();
+			JalveVel.Edge.Scripting.FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			base.SETTEXTVISIBLE(Cen, false);

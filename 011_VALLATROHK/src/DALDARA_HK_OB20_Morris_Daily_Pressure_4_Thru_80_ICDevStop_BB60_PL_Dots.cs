@@ -72,10 +72,10 @@ SETTEXTVISIBLE(LL2,false);
 	
 var SMA1 = CLOSE; SMA1.Name="SMA1";
 // SMA1 to SMA5 only rename the five lines for the ordering tests. SMA1 is CLOSE itself.
-var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name="SMA2";
-var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name="SMA3";
-var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name="SMA4";
-var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name="SMA5";
+var SMA2 = Tenkan.Clone(); SMA2.Name="SMA2";
+var SMA3 = Kijun.Clone(); SMA3.Name="SMA3";
+var SMA4 = SenkouA.Clone(); SMA4.Name="SMA4";
+var SMA5 = SenkouB.Clone(); SMA5.Name="SMA5";
 	// Each condition is one strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB. It holds
 	// only when all four comparisons are strictly true, so any two equal values fail it. A fully
 	// bullish stack scores 10 and the reverse scores -10.

@@ -76,7 +76,7 @@ namespace VALLATRO.HK
 
             // Cen is a clone of Base, so setting its name and attributes leaves Base's own
             // settings unchanged.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -103,10 +103,10 @@ namespace VALLATRO.HK
             // lines, so the ordering tests compare price against Tenkan, Kijun, SenkouA and
             // SenkouB in that fixed role order.
             FormulaData SMA1 =  CLOSE ; SMA1.Name = "SMA1";
-            FormulaData SMA2 = Tenkan.Clone() as FormulaData; SMA2.Name = "SMA2";
-            FormulaData SMA3 = Kijun.Clone() as FormulaData; SMA3.Name = "SMA3";
-            FormulaData SMA4 = SenkouA.Clone() as FormulaData; SMA4.Name = "SMA4";
-            FormulaData SMA5 = SenkouB.Clone() as FormulaData; SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Calculator set to 10 points
             FormulaData P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0); P10.Name = "P10";
             FormulaData Con9A = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA5 & SMA5 > SMA4, 9, 0); Con9A.Name = "Con9A";

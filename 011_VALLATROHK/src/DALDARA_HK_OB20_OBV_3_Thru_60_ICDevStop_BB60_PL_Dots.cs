@@ -94,10 +94,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = Var("SMA1", CLOSE);
             // Clone is needed because Var writes the name onto the object it is given. Without it,
             // renaming to SMA2 would also rename Tenkan.
-            FormulaData SMA2 = Var("SMA2", (FormulaData)Tenkan.Clone());
-            FormulaData SMA3 = Var("SMA3", (FormulaData)Kijun.Clone());
-            FormulaData SMA4 = Var("SMA4", (FormulaData)SenkouA.Clone());
-            FormulaData SMA5 = Var("SMA5", (FormulaData)SenkouB.Clone());
+            FormulaData SMA2 = Var("SMA2", Tenkan.Clone());
+            FormulaData SMA3 = Var("SMA3", Kijun.Clone());
+            FormulaData SMA4 = Var("SMA4", SenkouA.Clone());
+            FormulaData SMA5 = Var("SMA5", SenkouB.Clone());
 
             // Each pattern scores its value only under one strict order of the five lines. Ties
             // match nothing, so a bar with any equal pair can score 0. Fully rising order, SMA1 >

@@ -95,13 +95,13 @@ namespace VALLATRO.HK
 		// series with their own names.
 		FormulaData SMA1 = CLOSE;
 		SMA1.Name = "SMA1";
-		FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+		FormulaData SMA2 = Tenkan.Clone();
 		SMA2.Name = "SMA2";
-		FormulaData SMA3 = (FormulaData)Kijun.Clone();
+		FormulaData SMA3 = Kijun.Clone();
 		SMA3.Name = "SMA3";
-		FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+		FormulaData SMA4 = SenkouA.Clone();
 		SMA4.Name = "SMA4";
-		FormulaData SMA5 = (FormulaData)senkouB.Clone();
+		FormulaData SMA5 = senkouB.Clone();
 		SMA5.Name = "SMA5";
 		// Each Con line is one full strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB,
 		// weighted +10 for close>Tenkan>Kijun>A>B down to −10 for the reverse. Any tie fails every

@@ -43,22 +43,22 @@ namespace VALLATRO.HK
 			// The middle band is the BBN-bar average of (H+L+C)/3, shifted back one bar so the
 			// current bar's price does not move it. With MID = 100, a close deviation of 2 and
 			// defaults P1 = 1 and P2 = 2, the bands sit at 102/98 and 104/96.
-			FormulaData fLine = FormulaBase.REF(FormulaBase.MA((this.H + this.L + this.C) / 3.0, (double)this.BBN), 1.0);
+			FormulaData fLine = FormulaBase.REF(FormulaBase.MA((this.H + this.L + this.C) / 3.0, this.BBN), 1.0);
 			fLine.Name = "MID";
 			fLine.SetAttrs("Width3,ColorBlue");
 			// The width comes from the population deviation of the close, not of the typical price
 			// the middle line averages. That keeps the width unlagged while the centre is lagged
 			// by one bar.
-			FormulaData fLine2 = fLine + this.P1 * FormulaBase.STDP(this.CLOSE, (double)this.BBN);
+			FormulaData fLine2 = fLine + this.P1 * FormulaBase.STDP(this.CLOSE, this.BBN);
 			fLine2.Name = "HL";
 			fLine2.SetAttrs("Width2,ColorBlack");
-			FormulaData fLine3 = fLine - this.P1 * FormulaBase.STDP(this.CLOSE, (double)this.BBN);
+			FormulaData fLine3 = fLine - this.P1 * FormulaBase.STDP(this.CLOSE, this.BBN);
 			fLine3.Name = "LL";
 			fLine3.SetAttrs("Width2,ColorBlack");
-			FormulaData fLine4 = fLine + this.P2 * FormulaBase.STDP(this.CLOSE, (double)this.BBN);
+			FormulaData fLine4 = fLine + this.P2 * FormulaBase.STDP(this.CLOSE, this.BBN);
 			fLine4.Name = "HL2";
 			fLine4.SetAttrs("Width2,ColorBlack");
-			FormulaData fLine5 = fLine - this.P2 * FormulaBase.STDP(this.CLOSE, (double)this.BBN);
+			FormulaData fLine5 = fLine - this.P2 * FormulaBase.STDP(this.CLOSE, this.BBN);
 			fLine5.Name = "LL2";
 			fLine5.SetAttrs("Width2,ColorBlack");
 			// Hides the value labels so the five band lines do not crowd the price axis.

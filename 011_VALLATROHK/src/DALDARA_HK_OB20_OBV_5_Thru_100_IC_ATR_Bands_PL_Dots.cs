@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone of BASE so it can carry its own name and colour while BASE keeps its
 			// own settings.
-			FormulaData CEN = (FormulaData)BASE.Clone();
+			FormulaData CEN = BASE.Clone();
 			CEN.Name = "Cen";
 			CEN.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(CEN, false);

@@ -123,13 +123,13 @@ namespace VALLATRO.HK
             // average of its own.
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each Con/P/M term is one strict top-to-bottom ordering of the five series, scored by
             // how bullish that ordering is. P10 is close > Tenkan > Kijun > SenkouA > SenkouB.

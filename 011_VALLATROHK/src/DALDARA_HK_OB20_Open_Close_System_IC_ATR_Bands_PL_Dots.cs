@@ -72,7 +72,7 @@ namespace VALLATRO.HK
 		UB1.SetAttrs( "width2,ColorOrange");
 		// Cen is a copy so that it can carry its own name and attributes without renaming or
 		// restyling Base.
-		var Cen = (FormulaData) Base.Clone();
+		var Cen = Base.Clone();
 		Cen.Name = "Cen";
 		Cen.SetAttrs( "Width3,ColorBlue");
 		var LB1 = Base - ((FormulaData) 1.618) * TR;

@@ -115,16 +115,16 @@ SMA1.Name = "SMA1";
 
     // The clones let SMA2 to SMA5 carry their own names. Without Clone, setting Name would rename
     // Tenkan, Kijun, SenkouA or SenkouB themselves.
-    JalveVel.Edge.Scripting.FormulaData  SMA2 = (JalveVel.Edge.Scripting.FormulaData)Tenkan.Clone();
+    JalveVel.Edge.Scripting.FormulaData  SMA2 = Tenkan.Clone();
 SMA2.Name = "SMA2";
 
-    JalveVel.Edge.Scripting.FormulaData  SMA3 = (JalveVel.Edge.Scripting.FormulaData)Kijun.Clone();
+    JalveVel.Edge.Scripting.FormulaData  SMA3 = Kijun.Clone();
 SMA3.Name = "SMA3";
 
-    JalveVel.Edge.Scripting.FormulaData  SMA4 = (JalveVel.Edge.Scripting.FormulaData)SenkouA.Clone();
+    JalveVel.Edge.Scripting.FormulaData  SMA4 = SenkouA.Clone();
 SMA4.Name = "SMA4";
 
-    JalveVel.Edge.Scripting.FormulaData  SMA5 = (JalveVel.Edge.Scripting.FormulaData)SenkouB.Clone();
+    JalveVel.Edge.Scripting.FormulaData  SMA5 = SenkouB.Clone();
 SMA5.Name = "SMA5";
 
     // The score tables rank five lines: close (SMA1), Tenkan, Kijun, SenkouA and SenkouB. Each IF

@@ -109,13 +109,13 @@ namespace VALLATRO.HK
 			SMA1.Name = "SMA1";
 			// Cloning gives each rank input its own object. Setting Name on the copy therefore
 			// leaves the Tenkan series' name unchanged.
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// Each condition tests one strict ordering of the five lines, written in the trailing
 			// comment from top to bottom. It yields its score when the ordering holds and 0

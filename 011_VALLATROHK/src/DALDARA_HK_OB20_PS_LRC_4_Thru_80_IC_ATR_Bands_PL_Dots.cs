@@ -52,7 +52,7 @@ namespace VALLATRO.HK
             FormulaData UB1 = BASE + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1, FALSE);
             // CEN is taken from BASE with Clone so it can carry its own name and style as the
             // drawn centre line.
-            FormulaData CEN = (FormulaData)BASE.Clone(); CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CEN, FALSE);
+            FormulaData CEN = BASE.Clone(); CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CEN, FALSE);
             FormulaData LB1 = BASE - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1, FALSE);
             FormulaData LB2 = BASE - 2.618 * TR; LB2.Name = "LB2"; LB2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB2, FALSE);
             FormulaData LB3 = BASE - 4.25 * TR; LB3.Name = "LB3"; LB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB3, FALSE);

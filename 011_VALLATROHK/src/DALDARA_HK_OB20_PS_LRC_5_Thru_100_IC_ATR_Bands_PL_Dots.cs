@@ -69,7 +69,7 @@ namespace VALLATRO.HK
 			base.SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone of Base, so setting its name and attributes does not change Base,
 			// which the bands were built from.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			base.SETTEXTVISIBLE(Cen, false);

@@ -59,7 +59,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1,false);
 			// Cen is a clone, so naming and styling it does not change Base, which the band
 			// formulas above and below still use.
-			FormulaData Cen      = (FormulaData)Base.Clone();                               Cen.Name     = "Cen";
+			FormulaData Cen      = Base.Clone();                               Cen.Name     = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);
 			FormulaData LB1      = Base - 1.618*TR;                                 LB1.Name     = "LB1";

@@ -68,7 +68,7 @@ namespace VALLATRO.HK
               SETTEXTVISIBLE(LL2,false);
               // Midpoint of the highest high and lowest low over TenkanPeriod bars. Example: high
               // 110 and low 100 give 105. Kijun is the same calculation over KijunPeriod.
-              var Tenkan  = (HHV(H, (double)TENKANPERIOD) + LLV(L, (double)TENKANPERIOD)) / 2; 
+              var Tenkan  = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; 
               Tenkan.Name = "Tenkan";
               Tenkan.SetAttrs("ColorCyan");
               var Kijun   = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; 
@@ -100,7 +100,7 @@ namespace VALLATRO.HK
               // SMA1..SMA5 fix which line each comparison slot refers to: 1 is the close, 2
               // Tenkan, 3 Kijun, 4 SenkouA, 5 SenkouB. Every Con line below depends on this
               // mapping, so reordering these assignments rescales the whole score.
-              var SMA1    = CLOSE; SMA1.Name = "SMA1"; var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2"; var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3"; var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4"; var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+              var SMA1    = CLOSE; SMA1.Name = "SMA1"; var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2"; var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3"; var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4"; var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
               // Top weight: close, Tenkan, Kijun, SenkouA and SenkouB stacked strictly in that
               // order from high to low. The mirror ordering at M10 scores -10. The named groups
               // P9..P1 and M1..M9 step the weight down as the stack departs further from this

@@ -104,13 +104,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // Clones keep the "SMA" names off the Tenkan, Kijun and span series that are also
             // named above. SMA1 is CLOSE itself, not a clone.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Alignment score from the relative order of five lines: close, Tenkan, Kijun, SenkouA
             // and SenkouB. Every test uses strict '>', so each test names one full ordering and at

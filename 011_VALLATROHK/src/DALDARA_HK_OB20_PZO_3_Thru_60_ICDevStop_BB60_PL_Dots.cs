@@ -95,13 +95,13 @@ namespace VALLATRO.HK
 			// leave the source series' names as they are.
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)tenkan.Clone();
+			FormulaData SMA2 = tenkan.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)kijun.Clone();
+			FormulaData SMA3 = kijun.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)senkouA.Clone();
+			FormulaData SMA4 = senkouA.Clone();
 			SMA4.Name = "SMA4";
-			FormulaData SMA5 = (FormulaData)senkouB.Clone();
+			FormulaData SMA5 = senkouB.Clone();
 			SMA5.Name = "SMA5";
 			// Each Con term tests one strict ordering of the five series from highest to lowest
 			// and yields its weight or 0. P10 is the fully ascending stack, close over tenkan over

@@ -122,13 +122,13 @@ namespace VALLATRO.HK
 
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2 = C5.Clone() as FormulaData;
+            var SMA2 = C5.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = C6.Clone() as FormulaData;
+            var SMA3 = C6.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = C8.Clone() as FormulaData;
+            var SMA4 = C8.Clone();
             SMA4.Name = "SMA4";
-            var SMA5= C9.Clone() as FormulaData;
+            var SMA5= C9.Clone();
             SMA5.Name = "SMA5";
 
             // SMA1..SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each Con term below is a

@@ -97,13 +97,13 @@ FormulaData BRTK=(Tenkan<Kijun);
 FormulaData SMA1=CLOSE;
     SMA1.Name="SMA1";
 // Cloned so that setting the SMA name does not rename Tenkan, Kijun or the cloud lines.
-FormulaData SMA2=(FormulaData)Tenkan.Clone();
+FormulaData SMA2=Tenkan.Clone();
     SMA2.Name="SMA2";
-FormulaData SMA3=(FormulaData)Kijun.Clone();
+FormulaData SMA3=Kijun.Clone();
     SMA3.Name="SMA3";
-FormulaData SMA4=(FormulaData)SenkouA.Clone();
+FormulaData SMA4=SenkouA.Clone();
     SMA4.Name="SMA4";
-FormulaData SMA5=(FormulaData)SenkouB.Clone();
+FormulaData SMA5=SenkouB.Clone();
     SMA5.Name="SMA5";
 // Ranks close (SMA1), Tenkan (SMA2), Kijun (SMA3), SenkouA (SMA4) and SenkouB (SMA5) with strict
 // ">" in full orderings. The full bullish stack scores 10 and the exact reverse scores -10 (M10).

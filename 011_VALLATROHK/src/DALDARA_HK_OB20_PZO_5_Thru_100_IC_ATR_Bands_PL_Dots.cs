@@ -55,7 +55,7 @@ public class DALDARA_HK_OB20_PZO_5_Thru_100_IC_ATR_Bands_PL_Dots : FormulaBase
 		SETTEXTVISIBLE(STR1, false);
 		// A clone is taken so that setting Cen's name and attributes leaves B's own settings
 		// alone.
-		var CEN = (FormulaData)B.Clone();
+		var CEN = B.Clone();
 		CEN.Name = "Cen"; CEN.SetAttrs("Width3,ColorBlue");
 		SETTEXTVISIBLE(CEN, false);
 		var SBB1 = B-1.618*TR;

@@ -103,13 +103,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // The clones give the ranking lines their own names without renaming Tenkan and Kijun.
             // SMA1 is CLOSE itself, so setting its Name relabels CLOSE.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // This starts the ranking of five lines: SMA1=close, SMA2=Tenkan, SMA3=Kijun,

@@ -124,16 +124,16 @@ namespace VALLATRO.HK
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name = "SMA1";
 			
-			FormulaData SMA2 = (FormulaData) Tenkan.Clone();
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
 			
-			FormulaData SMA3 = (FormulaData) Kijun.Clone();
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
 			
-			FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
 			
-			FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// The ordering score starts here. Each Con term tests one strict order of the five
 			// lines and yields its weight, or 0. Fully stacked from close down to SenkouB gives

@@ -98,13 +98,13 @@ namespace VALLATRO.HK
             // Tenkan, Kijun and the Senkou lines are cloned before renaming, so the name change
             // does not alter the originals. SMA1 is CLOSE itself, not a copy, so setting its Name
             // also renames CLOSE.
-            FormulaData SMA2 = (FormulaData) Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData) Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData) SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData) SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each Con term tests one strict ordering of close, Tenkan, Kijun, SenkouA and
             // SenkouB. The orderings nearer to close > Tenkan > Kijun > SenkouA > SenkouB carry

@@ -77,7 +77,7 @@ namespace VALLATRO.HK
             }
             // Cen is a clone of Base so it can take its own name and style while Base keeps its
             // name for use in the band arithmetic.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             {
                 Cen.Name = "Cen";
                 Cen.SetAttrs("Width3,ColorBlue");

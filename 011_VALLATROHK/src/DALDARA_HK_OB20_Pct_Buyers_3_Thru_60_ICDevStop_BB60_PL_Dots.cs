@@ -75,10 +75,10 @@ namespace VALLATRO.HK
 			FormulaData Sma1=CLOSE; Sma1.Name="SMA1";
 			// The Clone calls give Sma2..Sma5 their own objects, so the Name set on each copy
 			// leaves Tenkan, Kijun, SenkouA and SenkouB named as before.
-			FormulaData Sma2=(FormulaData)Tenkan.Clone(); Sma2.Name="SMA2";
-			FormulaData Sma3=(FormulaData)Kijun.Clone(); Sma3.Name="SMA3";
-			FormulaData Sma4=(FormulaData)SenkouA.Clone(); Sma4.Name="SMA4";
-			FormulaData Sma5=(FormulaData)SenkouB.Clone(); Sma5.Name="SMA5";
+			FormulaData Sma2=Tenkan.Clone(); Sma2.Name="SMA2";
+			FormulaData Sma3=Kijun.Clone(); Sma3.Name="SMA3";
+			FormulaData Sma4=SenkouA.Clone(); Sma4.Name="SMA4";
+			FormulaData Sma5=SenkouB.Clone(); Sma5.Name="SMA5";
 			
 			// Sma1..Sma5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each Con term tests one
 			// strict top-to-bottom ordering of the five and yields its score or 0. A fully

@@ -69,7 +69,7 @@ namespace VALLATRO.HK
 			
 			// A separate copy is made so that naming and styling the centre line leaves bcl
 			// untouched.
-			FormulaData cen = (FormulaData)(bcl.Clone());
+			FormulaData cen = (bcl.Clone());
 			cen.Name = "Cen";
 			cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(cen, false);

@@ -46,7 +46,7 @@ public class DALDARA_HK_OB20_Pct_Buyers_4_Thru_80_IC_ATR_Bands_PL_Dots : Formula
 		FormulaData UB1 = Base + (FormulaData)1.618 * TR; UB1.Name="UB1";UB1.SetAttrs("width2,ColorOrange");                                     SETTEXTVISIBLE(UB1,false);
 		// Cen is a clone and not Base itself. Setting its name and attributes therefore leaves
 		// Base unchanged for the band sums above.
-		FormulaData Cen = (FormulaData)Base.Clone();                                       Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");     SETTEXTVISIBLE(Cen,false);
+		FormulaData Cen = Base.Clone();                                       Cen.Name="Cen";Cen.SetAttrs("Width3,ColorBlue");     SETTEXTVISIBLE(Cen,false);
 		FormulaData LB1 = Base - (FormulaData)1.618 * TR; LB1.Name="LB1";LB1.SetAttrs("width2,ColorOrange");                                     SETTEXTVISIBLE(LB1,false);
 		FormulaData LB2 = Base - (FormulaData)2.618 * TR; LB2.Name="LB2";LB2.SetAttrs("width2,ColorGray");                                       SETTEXTVISIBLE(LB2,false);
 		FormulaData LB3 = Base - (FormulaData)4.25 * TR; LB3.Name="LB3";LB3.SetAttrs("width2,ColorOrange");                                     SETTEXTVISIBLE(LB3,false);

@@ -123,13 +123,13 @@ namespace VALLATRO.HK
 			SMA1.Name = "SMA1";
 			// These are cloned so that renaming SMA2 to SMA5 does not rename the Tenkan, Kijun or
 			// Senkou series they copy.
-			var SMA2 = Tenkan.Clone() as FormulaData;
+			var SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			var SMA3 = Kijun.Clone() as FormulaData;
+			var SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			var SMA4 = SenkouA.Clone() as FormulaData;
+			var SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			var SMA5 = SenkouB.Clone() as FormulaData;
+			var SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			
 			// Each term below scores one strict ordering of the five lines, from +10 for close >

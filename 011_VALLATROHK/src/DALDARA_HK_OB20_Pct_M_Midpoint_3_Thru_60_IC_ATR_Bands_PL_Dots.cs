@@ -60,7 +60,7 @@ namespace VALLATRO.HK
 				UB3 = Base + 4.25*TR,
 				UB2 = Base + 2.618*TR,
 				UB1 = Base + 1.618*TR,
-				Cen = (FormulaData)Base.Clone(),           //Midpoint moving average
+				Cen = Base.Clone(),           //Midpoint moving average
 				LB1 = Base - 1.618*TR,
 				LB2 = Base - 2.618*TR,
 				LB3 = Base -4.25*TR,

@@ -105,16 +105,16 @@ namespace VALLATRO.HK {
 						// Clone gives a separate object, so setting Name here leaves the Tenkan
 						// series' name unchanged. The same applies to SMA3 to SMA5. SMA1 is CLOSE
 						// itself, not a copy.
-						var	SMA2=	(FormulaData)Tenkan.Clone();
+						var	SMA2=	Tenkan.Clone();
 			SMA2.Name="SMA2";
 
-						var	SMA3=	(FormulaData)Kijun.Clone();
+						var	SMA3=	Kijun.Clone();
 			SMA3.Name="SMA3";
 
-						var	SMA4=	(FormulaData)SenkouA.Clone();
+						var	SMA4=	SenkouA.Clone();
 			SMA4.Name="SMA4";
 
-						var	SMA5=	(FormulaData)SenkouB.Clone();
+						var	SMA5=	SenkouB.Clone();
 			SMA5.Name="SMA5";
 
 						// Each condition tests one strict ordering of close, Tenkan, Kijun,

@@ -135,13 +135,13 @@ namespace VALLATRO.HK
             sma1.Name = "SMA1";
             // Clone is cast back to FormulaData because the comparisons and IF below work on
             // FormulaData.
-            FormulaData sma2 = (FormulaData)Tenkan.Clone();
+            FormulaData sma2 = Tenkan.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)Kijun.Clone();
+            FormulaData sma3 = Kijun.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)SenkouA.Clone();
+            FormulaData sma4 = SenkouA.Clone();
             sma4.Name = "SMA4";
-            FormulaData sma5 = (FormulaData)SenkouB.Clone();
+            FormulaData sma5 = SenkouB.Clone();
             sma5.Name = "SMA5";
             // Each ConNx term is its weight only when its strict chain of five comparisons holds,
             // and 0 otherwise. A tie between any two lines fails every strict chain, so a bar with

@@ -67,7 +67,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(P99, false);
 			// The clone lets Cen carry its own name and attributes, so renaming it does not alter
 			// Base, which the bands still reference.
-			FormulaData P100 = (FormulaData)P93.Clone();
+			FormulaData P100 = P93.Clone();
 			P100.Name = "Cen";
 			P100.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(P100, false);

@@ -84,10 +84,10 @@ namespace VALLATRO.HK
             // lines are cloned, so renaming the copies leaves the originals' names and attributes
             // untouched.
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)TENKAN.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)KIJUN.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SENKOUA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SENKOUB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = TENKAN.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = KIJUN.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SENKOUA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SENKOUB.Clone(); SMA5.Name = "SMA5";
 
             // Each term scores one strict ordering of the five series, SMA1 (close) through SMA5
             // (SenkouB). P10 is the fully bullish stack: close above Tenkan, Tenkan above Kijun,

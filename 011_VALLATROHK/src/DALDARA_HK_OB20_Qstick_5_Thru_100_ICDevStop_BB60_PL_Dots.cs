@@ -133,13 +133,13 @@ SMA1.Name="SMA1";
 
 // Clones are used so the ranking reads its own copies. Setting Name on SMA2 to SMA5 then leaves
 // the Name of Tenkan, Kijun, SenkouA and SenkouB unchanged.
-FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+FormulaData SMA2 = Tenkan.Clone();
 SMA2.Name="SMA2";
-FormulaData SMA3 = (FormulaData)Kijun.Clone();
+FormulaData SMA3 = Kijun.Clone();
 SMA3.Name="SMA3";
-FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+FormulaData SMA4 = SenkouA.Clone();
 SMA4.Name="SMA4";
-FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+FormulaData SMA5 = SenkouB.Clone();
 SMA5.Name="SMA5";
 
 // The ranking compares five series: SMA1 is the close, SMA2 Tenkan, SMA3 Kijun, SMA4 SenkouA and

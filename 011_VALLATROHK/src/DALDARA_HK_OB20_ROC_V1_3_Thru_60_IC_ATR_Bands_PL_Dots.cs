@@ -70,7 +70,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1, false);
 			// This is a copy, so setting its attributes does not restyle Base.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

@@ -85,13 +85,13 @@ namespace VALLATRO.HK
             // The clones give the ranking its own copies, so renaming them does not rename the
             // plotted Tenkan, Kijun and Senkou lines. SMA1 is not cloned, so setting its name sets
             // the name on CLOSE itself.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // The score ranks five series: the close, the two midpoint lines (Tenkan, Kijun) and
             // the two shifted cloud lines (SenkouA, SenkouB). Each Con term tests one strict

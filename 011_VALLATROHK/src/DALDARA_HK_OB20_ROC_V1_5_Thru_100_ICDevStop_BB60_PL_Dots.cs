@@ -125,13 +125,13 @@ namespace VALLATRO.HK
 
             // Clones, so that naming SMA2 to SMA5 leaves the Name of Tenkan, Kijun, SenkouA and
             // SenkouB as set above.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // The score is the single full-order pattern of Close, Tenkan, Kijun, SenkouA and

@@ -87,10 +87,10 @@ namespace VALLATRO.HK
 			JalveVel.Edge.Scripting.FormulaData SMA1 = CLOSE;SMA1.Name = "SMA1";
 			// Cloning keeps the SMA names from renaming Tenkan, Kijun, SenkouA and SenkouB, which
 			// are the same objects the clones copy.
-			JalveVel.Edge.Scripting.FormulaData SMA2 = Tenkan.Clone() as FormulaData;SMA2.Name = "SMA2";
-			JalveVel.Edge.Scripting.FormulaData SMA3 = Kijun.Clone() as FormulaData;SMA3.Name = "SMA3";
-			JalveVel.Edge.Scripting.FormulaData SMA4 = SenkouA.Clone() as FormulaData;SMA4.Name = "SMA4";
-			JalveVel.Edge.Scripting.FormulaData SMA5 = SenkouB.Clone() as FormulaData;SMA5.Name = "SMA5";
+			JalveVel.Edge.Scripting.FormulaData SMA2 = Tenkan.Clone();SMA2.Name = "SMA2";
+			JalveVel.Edge.Scripting.FormulaData SMA3 = Kijun.Clone();SMA3.Name = "SMA3";
+			JalveVel.Edge.Scripting.FormulaData SMA4 = SenkouA.Clone();SMA4.Name = "SMA4";
+			JalveVel.Edge.Scripting.FormulaData SMA5 = SenkouB.Clone();SMA5.Name = "SMA5";
 			
 			#endregion
 			#region Dbl Inequality (original design)

@@ -66,7 +66,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // A clone is used so that naming and styling CEN does not rename or restyle Base,
             // which the bands above are built on.
-            FormulaData CEN = (FormulaData)Base.Clone();
+            FormulaData CEN = Base.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

@@ -110,13 +110,13 @@ namespace VALLATRO.HK
 				// Clones give the ranking its own series, so renaming them to SMA2 to SMA5 leaves
 				// the names of Tenkan, Kijun and the Senkou lines unchanged. SMA1 is CLOSE itself
 				// and is not cloned.
-				FormulaData SMA2=Tenkan.Clone() as FormulaData;
+				FormulaData SMA2=Tenkan.Clone();
 					SMA2.Name="SMA2";
-				FormulaData SMA3=Kijun.Clone() as FormulaData;
+				FormulaData SMA3=Kijun.Clone();
 					SMA3.Name="SMA3";
-				FormulaData SMA4=SenkouA.Clone() as FormulaData;
+				FormulaData SMA4=SenkouA.Clone();
 					SMA4.Name="SMA4";
-				FormulaData SMA5=SenkouB.Clone() as FormulaData;
+				FormulaData SMA5=SenkouB.Clone();
 					SMA5.Name="SMA5";
 					// The five lines are ranked, and each strict ordering of them that is scored
 					// adds its weight. Because every test uses strict >, at most one ordering can
@@ -662,45 +662,45 @@ namespace VALLATRO.HK
 					RWIL20.SetAttrs("colorred");
 				// Each flag is 1 when the high side is at least the low side. A tie counts as 1,
 				// which puts that bar in the blue group for the matching DALDARA.
-				FormulaData A11=IF(RWIH1>=RWIL1,(double)1,(double)0);
+				FormulaData A11=IF(RWIH1>=RWIL1,1,0);
 					A11.Name="A1";
-				FormulaData A22=IF(RWIH2>=RWIL2,(double)1,(double)0);
+				FormulaData A22=IF(RWIH2>=RWIL2,1,0);
 					A22.Name="A2";
-				FormulaData A33=IF(RWIH3>=RWIL3,(double)1,(double)0);
+				FormulaData A33=IF(RWIH3>=RWIL3,1,0);
 					A33.Name="A3";
-				FormulaData A44=IF(RWIH4>=RWIL4,(double)1,(double)0);
+				FormulaData A44=IF(RWIH4>=RWIL4,1,0);
 					A44.Name="A4";
-				FormulaData A55=IF(RWIH5>=RWIL5,(double)1,(double)0);
+				FormulaData A55=IF(RWIH5>=RWIL5,1,0);
 					A55.Name="A5";
-				FormulaData A66=IF(RWIH6>=RWIL6,(double)1,(double)0);
+				FormulaData A66=IF(RWIH6>=RWIL6,1,0);
 					A66.Name="A6";
-				FormulaData A77=IF(RWIH7>=RWIL7,(double)1,(double)0);
+				FormulaData A77=IF(RWIH7>=RWIL7,1,0);
 					A77.Name="A7";
-				FormulaData A88=IF(RWIH8>=RWIL8,(double)1,(double)0);
+				FormulaData A88=IF(RWIH8>=RWIL8,1,0);
 					A88.Name="A8";
-				FormulaData A99=IF(RWIH9>=RWIL9,(double)1,(double)0);
+				FormulaData A99=IF(RWIH9>=RWIL9,1,0);
 					A99.Name="A9";
-				FormulaData A1010=IF(RWIH10>=RWIL10,(double)1,(double)0);
+				FormulaData A1010=IF(RWIH10>=RWIL10,1,0);
 					A1010.Name="A10";
-				FormulaData A1111=IF(RWIH11>=RWIL11,(double)1,(double)0);
+				FormulaData A1111=IF(RWIH11>=RWIL11,1,0);
 					A1111.Name="A11";
-				FormulaData A1212=IF(RWIH12>=RWIL12,(double)1,(double)0);
+				FormulaData A1212=IF(RWIH12>=RWIL12,1,0);
 					A1212.Name="A12";
-				FormulaData A1313=IF(RWIH13>=RWIL13,(double)1,(double)0);
+				FormulaData A1313=IF(RWIH13>=RWIL13,1,0);
 					A1313.Name="A13";
-				FormulaData A1414=IF(RWIH14>=RWIL14,(double)1,(double)0);
+				FormulaData A1414=IF(RWIH14>=RWIL14,1,0);
 					A1414.Name="A14";
-				FormulaData A1515=IF(RWIH15>=RWIL15,(double)1,(double)0);
+				FormulaData A1515=IF(RWIH15>=RWIL15,1,0);
 					A1515.Name="A15";
-				FormulaData A1616=IF(RWIH16>=RWIL16,(double)1,(double)0);
+				FormulaData A1616=IF(RWIH16>=RWIL16,1,0);
 					A1616.Name="A16";
-				FormulaData A1717=IF(RWIH17>=RWIL17,(double)1,(double)0);
+				FormulaData A1717=IF(RWIH17>=RWIL17,1,0);
 					A1717.Name="A17";
-				FormulaData A1818=IF(RWIH18>=RWIL18,(double)1,(double)0);
+				FormulaData A1818=IF(RWIH18>=RWIL18,1,0);
 					A1818.Name="A18";
-				FormulaData A1919=IF(RWIH19>=RWIL19,(double)1,(double)0);
+				FormulaData A1919=IF(RWIH19>=RWIL19,1,0);
 					A1919.Name="A19";
-				FormulaData A2020=IF(RWIH20>=RWIL20,(double)1,(double)0);
+				FormulaData A2020=IF(RWIH20>=RWIL20,1,0);
 					A2020.Name="A20";
 
 				// Total is reused as the number of ranges, 0 to 20, whose flag is 1. With 13

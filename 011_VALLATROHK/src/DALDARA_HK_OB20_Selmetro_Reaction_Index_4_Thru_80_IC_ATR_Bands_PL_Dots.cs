@@ -54,7 +54,7 @@ public class DALDARA_HK_OB20_Selmetro_Reaction_Index_4_Thru_80_IC_ATR_Bands_PL_D
         {UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange");   };
         SETTEXTVISIBLE(UB1, false);
         // Cen is a clone of Base, so its styling here leaves Base untouched.
-        FormulaData Cen = (FormulaData)Base.Clone();
+        FormulaData Cen = Base.Clone();
         {Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");   };
         SETTEXTVISIBLE(Cen, false);
         FormulaData LB1 = (Base - (1.618 * TR));

@@ -102,13 +102,13 @@ namespace VALLATRO.HK
             // inputs as separate objects from the plotted lines.
             FormulaData sma1 = CLOSE;
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)tenkan.Clone();
+            FormulaData sma2 = tenkan.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)kijun.Clone();
+            FormulaData sma3 = kijun.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)senkouA.Clone();
+            FormulaData sma4 = senkouA.Clone();
             sma4.Name = "SMA4";
-            FormulaData sma5 = (FormulaData)senkouB.Clone();
+            FormulaData sma5 = senkouB.Clone();
             sma5.Name = "SMA5";
             // The score table maps a strict ordering of the five series to a value from +10 to
             // -10. +10 is SMA1 > SMA2 > SMA3 > SMA4 > SMA5, and -10 is the exact reverse. Every

@@ -87,7 +87,7 @@ namespace VALLATRO.HK
         FormulaData Cen;
         // Cen is a separate copy of Base, so its name and drawing attributes can be set without
         // changing Base.
-        Cen = (FormulaData)Base.Clone();
+        Cen = Base.Clone();
         Cen.Name = "Cen";
         Cen.SetAttrs("Width3,ColorBlue");
         SETTEXTVISIBLE(Cen,false);

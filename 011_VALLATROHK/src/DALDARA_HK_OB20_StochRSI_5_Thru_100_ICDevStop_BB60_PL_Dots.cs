@@ -97,13 +97,13 @@ namespace VALLATRO.HK
 			SMA1.Name = "SMA1";
 			// The clone gives the ordering inputs their own objects, so setting Name here leaves
 			// the plotted Tenkan and the other source lines named as they were.
-			var SMA2 = (FormulaData) Tenkan.Clone();
+			var SMA2 = Tenkan.Clone();
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData) Kijun.Clone();
+			var SMA3 = Kijun.Clone();
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData) SenkouA.Clone();
+			var SMA4 = SenkouA.Clone();
 			SMA4.Name = "SMA4";
-			var SMA5 = (FormulaData) SenkouB.Clone();
+			var SMA5 = SenkouB.Clone();
 			SMA5.Name = "SMA5";
 			// Each ConX term tests one strict ordering of the five lines and scores it from +10 to
 			// -10. P10 is close above Tenkan above Kijun above SenkouA above SenkouB, and M10 is

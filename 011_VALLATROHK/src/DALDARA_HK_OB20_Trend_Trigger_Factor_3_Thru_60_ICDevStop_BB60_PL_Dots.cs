@@ -76,10 +76,10 @@ namespace VALLATRO.HK
 		FormulaData SMA1 = CLOSE;  SMA1.Name ="SMA1";
 		// Clones let each copy take its own Name without renaming the Tenkan, Kijun and Senkou
 		// series they come from.
-		FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name ="SMA2";
-	  	FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name ="SMA3";
-		FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name ="SMA4";
-	  	FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name ="SMA5";
+		FormulaData SMA2 = Tenkan.Clone(); SMA2.Name ="SMA2";
+	  	FormulaData SMA3 = Kijun.Clone(); SMA3.Name ="SMA3";
+		FormulaData SMA4 = SenkouA.Clone(); SMA4.Name ="SMA4";
+	  	FormulaData SMA5 = SenkouB.Clone(); SMA5.Name ="SMA5";
 		// Each IF needs one strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB, so any
 		// tie makes every term zero. Orderings with no entry in these tables also score zero, so
 		// Total ranges from -10 to 10 and 0 is not only a tie.

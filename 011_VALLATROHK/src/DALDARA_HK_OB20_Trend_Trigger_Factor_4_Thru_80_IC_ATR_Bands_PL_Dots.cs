@@ -70,7 +70,7 @@ public override FormulaPackage Run(IDataProvider DP)
 	SETTEXTVISIBLE(t08, false);
 	// Cen is cloned rather than reused because the clone gets its own name and style without
 	// renaming Base.
-	var t09=((FormulaData)t02.Clone());
+	var t09=(t02.Clone());
 	t09.Name="Cen";
 	t09.SetAttrs("Width3,ColorBlue");
 	SETTEXTVISIBLE(t09, false);

@@ -75,7 +75,7 @@ namespace VALLATRO.HK
 			
 			// Base is cloned so that the name and colour set on Cen do not overwrite those of
 			// Base, which the bands still use.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name="Cen";	Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);
 				

@@ -81,10 +81,10 @@ var mxTK = MAX(ITenkan, IKijun);mxTK.Name="MxTK";
  var SMA1= CLOSE;
  // These series are clones so that setting the SMA names below does not rename the Tenkan, Kijun
  // and Senkou series they copy.
- var SMA2= (FormulaData)ITenkan.Clone();
- var SMA3= (FormulaData)IKijun.Clone();
- var SMA4= (FormulaData)ISenLine.Clone();
- var SMA5= (FormulaData)ISenPct.Clone();
+ var SMA2= ITenkan.Clone();
+ var SMA3= IKijun.Clone();
+ var SMA4= ISenLine.Clone();
+ var SMA5= ISenPct.Clone();
  SMA1.Name="SMA1";
  SMA2.Name="SMA2";
  SMA3.Name="SMA3";

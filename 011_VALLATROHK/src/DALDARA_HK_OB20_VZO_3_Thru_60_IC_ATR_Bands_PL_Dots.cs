@@ -64,7 +64,7 @@ namespace VALLATRO.HK
             this.SETTEXTVISIBLE(UB1, false);
             // Cen is a copy of Base, so that setting its name, attrs and text visibility leaves
             // Base and every band derived from it untouched.
-            FormulaData Cen=(FormulaData)Base.Clone();
+            FormulaData Cen=Base.Clone();
             Cen.Name="Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             this.SETTEXTVISIBLE(Cen, false);

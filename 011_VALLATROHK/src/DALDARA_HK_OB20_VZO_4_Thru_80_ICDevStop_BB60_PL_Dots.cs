@@ -89,13 +89,13 @@ namespace VALLATRO.HK
             // naming them leaves the Tenkan, Kijun and Senkou series with their own names.
             FormulaData sma1 = CLOSE;
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)tenkan.Clone();
+            FormulaData sma2 = tenkan.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)kijun.Clone();
+            FormulaData sma3 = kijun.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)senkouA.Clone();
+            FormulaData sma4 = senkouA.Clone();
             sma4.Name = "SMA4";
-            FormulaData sma5 = (FormulaData)senkouB.Clone();
+            FormulaData sma5 = senkouB.Clone();
             sma5.Name = "SMA5";
             // The ordering score starts here. Each pattern below awards a fixed score when the
             // five lines stand in one particular strict top-to-bottom order. The score is +10 for

@@ -89,7 +89,7 @@ namespace VALLATRO.HK
 
             // A clone, so the styling set for Cen below does not alter Base, which every band is
             // built from.
-            FormulaData B5 =  (FormulaData)Base.Clone();
+            FormulaData B5 =  Base.Clone();
             B5.Name = "Cen";
             B5.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(B5,false);

@@ -111,10 +111,10 @@ namespace VALLATRO.HK
 			BRTK.Name="BRTK";
 			FormulaData SMA1=CLOSE; SMA1.Name="SMA1";
 			// Clone keeps Name="SMA2" from overwriting the "Tenkan" name on the original series.
-			FormulaData SMA2= (FormulaData)Tenkan.Clone(); SMA2.Name="SMA2"; 
-			FormulaData SMA3= (FormulaData)Kijun.Clone(); SMA3.Name="SMA3"; 
-			FormulaData SMA4= (FormulaData)SenkouA.Clone(); SMA4.Name="SMA4"; 
-			FormulaData SMA5= (FormulaData)SenkouB.Clone(); SMA5.Name="SMA5"; 
+			FormulaData SMA2= Tenkan.Clone(); SMA2.Name="SMA2"; 
+			FormulaData SMA3= Kijun.Clone(); SMA3.Name="SMA3"; 
+			FormulaData SMA4= SenkouA.Clone(); SMA4.Name="SMA4"; 
+			FormulaData SMA5= SenkouB.Clone(); SMA5.Name="SMA5"; 
 			// SMA1..SMA5 are aliases for Close, Tenkan, Kijun, SenkouA and SenkouB, so the
 			// ordering tests below read uniformly. SMA2..SMA5 are clones, so renaming them does
 			// not rename the series they copy.

@@ -65,7 +65,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cloned so that naming and styling Cen leaves Base itself unchanged as the input to
             // the bands.
-            FormulaData Cen = ((FormulaData)Base.Clone());
+            FormulaData Cen = (Base.Clone());
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
@@ -265,9 +265,9 @@ namespace VALLATRO.HK
             TotalA.SetAttrs("Width3,ColorRed");
             // Closeup and CloseDn split every bar that has a prior close into two disjoint sets.
             // Every colouring series ANDs with one of them.
-            FormulaData Closeup = ((FormulaData)this.CLOSE >= REF(((FormulaData)CLOSE), 1.0));
+            FormulaData Closeup = (this.CLOSE >= REF((CLOSE), 1.0));
             Closeup.Name = "Closeup";
-            FormulaData CloseDn = ((FormulaData)this.CLOSE < REF(((FormulaData)CLOSE), 1.0));
+            FormulaData CloseDn = (this.CLOSE < REF((CLOSE), 1.0));
             CloseDn.Name = "CloseDn";
             // Bar-colouring selector for closes at or above the prior close, with a white body and
             // a dark red outline. DALDARA 1 tests whether Total fell against the previous bar. DALDARA 2

@@ -97,7 +97,7 @@ namespace VALLATRO.HK
 			
 			// Cen is a clone so that the Name and attributes set on it do not rename or restyle
 			// Base, which the bands still read.
-			FormulaData  Cen = (FormulaData)Base.Clone();
+			FormulaData  Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);

@@ -67,7 +67,7 @@ namespace VALLATRO.HK
 
             // Cen is a separate copy of Base, so its name and attributes can be set without
             // renaming or restyling Base.
-            var CENx = (FormulaData)BaseX.Clone();
+            var CENx = BaseX.Clone();
             CENx.Name = "Cen"; CENx.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(CENx, false);
 
             // The lower bands mirror the upper ones with the same multiples, so each pair is

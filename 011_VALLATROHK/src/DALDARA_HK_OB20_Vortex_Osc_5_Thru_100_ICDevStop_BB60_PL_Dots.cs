@@ -234,19 +234,19 @@ namespace VALLATRO.HK
 				
 				// Clone gives the ranking its own copies, so renaming SMA2 to SMA5 does not rename
 				// the plotted Tenkan, Kijun and Senkou lines.
-				FormulaData SMA2=(FormulaData)Tenkan.Clone();
+				FormulaData SMA2=Tenkan.Clone();
 				
 					SMA2.Name="SMA2";
 				
-				FormulaData SMA3=(FormulaData)Kijun.Clone();
+				FormulaData SMA3=Kijun.Clone();
 				
 					SMA3.Name="SMA3";
 				
-				FormulaData SMA4=(FormulaData)SenkouA.Clone();
+				FormulaData SMA4=SenkouA.Clone();
 				
 					SMA4.Name="SMA4";
 				
-				FormulaData SMA5=(FormulaData)SenkouB.Clone();
+				FormulaData SMA5=SenkouB.Clone();
 				
 					SMA5.Name="SMA5";
 				

@@ -71,10 +71,10 @@ namespace VALLATRO.HK
 
             var SMA1 = CLOSE; SMA1.Name = "SMA1";
             // The ordering terms compare these copies. SMA1 is the close itself, not an average.
-            var SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            var SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            var SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
 
             // Each term scores one strict ordering of close, Tenkan, Kijun, SenkouA and SenkouB.
             // 10 means close > Tenkan > Kijun > SenkouA > SenkouB, and M10 is the exact reverse at

@@ -70,7 +70,7 @@ namespace VALLATRO.HK
                 SETTEXTVISIBLE(UB1, false);
 
                 // A separate copy so Cen can carry its own name and style.
-                FormulaData Cen = (FormulaData)BBValue3.Clone();
+                FormulaData Cen = BBValue3.Clone();
                 Cen.Name = "Cen";
                 Cen.SetAttrs("Width3,ColorBlue");
                 SETTEXTVISIBLE(Cen, false);

@@ -59,10 +59,10 @@ FormulaData BLTK = (Tenkan>=Kijun); BLTK.Name =("BLTK");
 FormulaData BRTK = (Tenkan<Kijun); BRTK.Name =("BRTK");
 FormulaData SMA1 = CLOSE; SMA1.Name =("SMA1");
 // Copies are taken so that the names set on SMA2 to SMA5 apply to the copies.
-FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name =("SMA2");
-FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name =("SMA3");
-FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name =("SMA4");
-FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name =("SMA5");
+FormulaData SMA2 = Tenkan.Clone(); SMA2.Name =("SMA2");
+FormulaData SMA3 = Kijun.Clone(); SMA3.Name =("SMA3");
+FormulaData SMA4 = SenkouA.Clone(); SMA4.Name =("SMA4");
+FormulaData SMA5 = SenkouB.Clone(); SMA5.Name =("SMA5");
 // SMA1 to SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each Con term tests one strict
 // top-to-bottom order of the five and adds its weight when it holds. Because the orders are
 // strict, at most one term is non-zero on a bar. Total is therefore the weight of the matching

@@ -69,7 +69,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(ub1, false);
 			// Cen is a clone so it can take its own name and style without changing baseLine,
 			// which the bands still use.
-			FormulaData cen = (FormulaData)baseLine.Clone();
+			FormulaData cen = baseLine.Clone();
 			cen.Name = "Cen";
 			cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(cen, false);

@@ -96,13 +96,13 @@ namespace VALLATRO.HK {
             SMA1.Name = "SMA1";
             // Clone gives a separate object, so the Name set on the next line does not replace the
             // Tenkan name given above. The same holds for SMA3 to SMA5.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();
+            FormulaData SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();
+            FormulaData SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each condition is a strict ordering of all five lines, from highest to lowest. Two
             // different full orderings cannot hold on the same bar, so at most one score value is

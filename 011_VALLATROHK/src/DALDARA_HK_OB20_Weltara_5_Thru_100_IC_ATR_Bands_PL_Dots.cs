@@ -78,7 +78,7 @@ namespace VALLATRO.HK
 
 			// Cen is a clone so that its name and style can differ from Base, which is not
 			// returned.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

@@ -66,7 +66,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1,false);
 
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen,false);

@@ -77,10 +77,10 @@ namespace VALLATRO.HK
             // SenkouB) so the permutation tests stay short. Swapping an assignment reorders every
             // test below.
             FormulaData SMA1=CLOSE; SMA1.Name = @"SMA1";
-            FormulaData SMA2=Tenkan.Clone() as FormulaData; SMA2.Name = @"SMA2";
-            FormulaData SMA3=Kijun.Clone() as FormulaData; SMA3.Name = @"SMA3";
-            FormulaData SMA4=SenkouA.Clone() as FormulaData; SMA4.Name = @"SMA4";
-            FormulaData SMA5=SenkouB.Clone() as FormulaData; SMA5.Name = @"SMA5";
+            FormulaData SMA2=Tenkan.Clone(); SMA2.Name = @"SMA2";
+            FormulaData SMA3=Kijun.Clone(); SMA3.Name = @"SMA3";
+            FormulaData SMA4=SenkouA.Clone(); SMA4.Name = @"SMA4";
+            FormulaData SMA5=SenkouB.Clone(); SMA5.Name = @"SMA5";
             // Full bull stack scores 10: close above Tenkan, above Kijun, above SenkouA, above
             // SenkouB. Each swap of neighbours in that order lowers the score. The M-groups below
             // mirror this down to -10.

@@ -65,7 +65,7 @@ namespace VALLATRO.HK
 			UB1.Name="UB1"; UB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB1,FALSE);
 			// Cen is a copy of Base, so its name and attributes can be set apart from Base, which
 			// is not plotted.
-			FormulaData Cen = Base.Clone() as FormulaData;
+			FormulaData Cen = Base.Clone();
 			Cen.Name="Cen"; Cen.SetAttrs("Width3,ColorBlue");SETTEXTVISIBLE(Cen,FALSE);
 			FormulaData LB1 = Base-1.618*TR;
 			LB1.Name="LB1"; LB1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(LB1,FALSE);

@@ -121,10 +121,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // These are clones so that setting Name on SMA2 through SMA5 does not rename the
             // Tenkan, Kijun and Senkou objects they come from.
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
 
             // Score +10 means the strict order close > Tenkan > Kijun > SenkouA > SenkouB holds on
             // that bar.

@@ -99,7 +99,7 @@ namespace VALLATRO.HK
 
             FormulaData Cen;
             // A copy of Base, so Cen can carry its own name and style.
-            Cen = (FormulaData)Base.Clone();
+            Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -545,13 +545,13 @@ namespace VALLATRO.HK
             // source series' names as they were. SMA1 is CLOSE itself, not a clone.
             SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            SMA3 = (FormulaData)Kijun.Clone();
+            SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each pattern below is one strict ordering of the five lines, tested with '>' so that
             // any tie fails it. Two different strict orderings cannot both hold on the same bar.

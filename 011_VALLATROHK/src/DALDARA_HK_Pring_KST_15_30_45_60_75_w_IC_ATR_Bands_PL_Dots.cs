@@ -72,7 +72,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2" + ',' + "ColorOrange" + "");
 			SETTEXTVISIBLE(UB1 , false);
 			// Cen is a copy so that its own name and style do not overwrite those of Base.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3" + ',' + "ColorBlue");
 			SETTEXTVISIBLE(Cen , false);

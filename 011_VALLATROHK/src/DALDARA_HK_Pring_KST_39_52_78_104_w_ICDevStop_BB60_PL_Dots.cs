@@ -88,10 +88,10 @@ var MID= REF(MA((H+L+C)/3,BBN),1); MID.Name="MID"; MID.SetAttrs("Width3,ColorBlu
 		///////////////////////////////////PRING Dot///////////////////////////////////////////////
 		
 		var SMA1=CLOSE; SMA1.Name="SMA1"; 
-		var SMA2 = (FormulaData) Tenkan.Clone();			SMA2.Name="SMA2"; 
-		var SMA3 = (FormulaData) Kijun.Clone(); 			SMA3.Name="SMA3"; 
-		var SMA4 = (FormulaData) SenkouA.Clone(); 			SMA4.Name="SMA4"; 
-		var SMA5 = (FormulaData) SenkouB.Clone(); 			SMA5.Name="SMA5"; 
+		var SMA2 = Tenkan.Clone();			SMA2.Name="SMA2"; 
+		var SMA3 = Kijun.Clone(); 			SMA3.Name="SMA3"; 
+		var SMA4 = SenkouA.Clone(); 			SMA4.Name="SMA4"; 
+		var SMA5 = SenkouB.Clone(); 			SMA5.Name="SMA5"; 
 
 // This starts the ranking score. Close and the four Ichimoku lines are compared, and each Con term
 // fires for exactly one strict order of the five. P10 is the order Close > Tenkan > Kijun >

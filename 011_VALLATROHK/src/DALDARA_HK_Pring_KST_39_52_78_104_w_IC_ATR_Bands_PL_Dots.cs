@@ -75,7 +75,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// The center line is drawn from a clone so that it can carry its own name and
 			// attributes while Base stays unchanged.
-			FormulaData CenLine = (FormulaData)Base.Clone();
+			FormulaData CenLine = Base.Clone();
 			CenLine.Name = "Cen";
 			CenLine.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(CenLine, false);

@@ -75,7 +75,7 @@ namespace VALLATRO.HK
 			this.SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone so that its own name and attributes can be set while Base keeps its
 			// own.
-			var Cen = (FormulaData)Base.Clone();
+			var Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			this.SETTEXTVISIBLE(Cen, false);

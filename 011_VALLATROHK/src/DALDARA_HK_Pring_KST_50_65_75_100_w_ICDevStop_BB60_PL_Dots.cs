@@ -121,13 +121,13 @@ namespace VALLATRO.HK
 			SMA1.Name = "SMA1";
 			// Clones give the five ranking lines their own objects, so setting Name on them does
 			// not rename Tenkan, Kijun or the Senkou lines.
-			var SMA2 = (FormulaData) Tenkan.Clone(); //   SMA2 := Tenkan;
+			var SMA2 = Tenkan.Clone(); //   SMA2 := Tenkan;
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData) Kijun.Clone(); // SMA3 := Kijun;
+			var SMA3 = Kijun.Clone(); // SMA3 := Kijun;
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData) SenkouA.Clone(); // SMA4 := SenkouA;
+			var SMA4 = SenkouA.Clone(); // SMA4 := SenkouA;
 			SMA4.Name = "SMA4";
-			var SMA5 = (FormulaData) SenkouB.Clone(); // SMA5 := SenkouB;
+			var SMA5 = SenkouB.Clone(); // SMA5 := SenkouB;
 			SMA5.Name = "SMA5";
 			
 			// Scoring rule. Each Con term tests one strict ordering of the five lines (Close,

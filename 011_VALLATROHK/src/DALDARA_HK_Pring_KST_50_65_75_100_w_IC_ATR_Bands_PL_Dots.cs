@@ -92,7 +92,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cen is a clone, so the name and attributes set on it do not overwrite those of Base,
             // which still feeds every band.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

@@ -110,16 +110,16 @@ namespace VALLATRO.HK
             FormulaData _SMA2;
             // The clone gives each ranking alias its own Name, so renaming it leaves Tenkan, Kijun
             // and the Senkou lines labelled as before.
-            _SMA2 = (FormulaData)_Tenkan.Clone();
+            _SMA2 = _Tenkan.Clone();
             _SMA2.Name = "SMA2";
             FormulaData _SMA3;
-            _SMA3 = (FormulaData)_Kijun.Clone();
+            _SMA3 = _Kijun.Clone();
             _SMA3.Name = "SMA3";
             FormulaData _SMA4;
-            _SMA4 = (FormulaData)_SenkouA.Clone();
+            _SMA4 = _SenkouA.Clone();
             _SMA4.Name = "SMA4";
             FormulaData _SMA5;
-            _SMA5 = (FormulaData)_SenkouB.Clone();
+            _SMA5 = _SenkouB.Clone();
             _SMA5.Name = "SMA5";
             FormulaData _P10;
             // Trend score: the close and the four cloud lines are ranked, and each strict ordering

@@ -78,7 +78,7 @@ _25/175/25
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
             // Cloned so that naming and styling Cen leaves Base unchanged.
-            FormulaData Cen = (FormulaData)Base.Clone();  Cen.Name = "Cen";
+            FormulaData Cen = Base.Clone();  Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = Base - 1.618 * TR; LB1.Name = "LB1";

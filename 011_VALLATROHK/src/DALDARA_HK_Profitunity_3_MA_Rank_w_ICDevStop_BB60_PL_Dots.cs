@@ -98,13 +98,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // The copies carry their own Name. Renaming them as SMA2..SMA5 therefore leaves the
             // Tenkan, Kijun and Senkou series under their own names.
-            var SMA2 = (JalveVel.Edge.Scripting.FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (JalveVel.Edge.Scripting.FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (JalveVel.Edge.Scripting.FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (JalveVel.Edge.Scripting.FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // The rank compares the close (SMA1) against four lines. Each Con term tests one
             // strict ordering of SMA1..SMA5 and yields its fixed score or 0. Every comparison uses

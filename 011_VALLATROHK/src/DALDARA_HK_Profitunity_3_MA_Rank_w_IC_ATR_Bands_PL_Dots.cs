@@ -82,7 +82,7 @@ namespace VALLATRO.HK
 
             // CEN is a separate clone so that its name and attributes can differ from BASE.
             // Styling BASE directly would restyle the series every band is built from.
-            FormulaData CEN = (FormulaData)BASE.Clone();
+            FormulaData CEN = BASE.Clone();
             CEN.Name = "Cen";
             CEN.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(CEN, false);

@@ -127,13 +127,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // The clones let these series be renamed without renaming the Tenkan, Kijun and Senkou
             // series themselves.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // Each ConXX test matches one strict ordering of the five lines and yields its score
@@ -585,55 +585,55 @@ namespace VALLATRO.HK
             // Each AA series is either the full price bar or NaN, so only bars meeting its
             // condition are redrawn. Within one mode the conditions do not overlap, so each bar
             // gets at most one colour.
-            var AA1 = IF(DALDARA == 1 & Bull < Bear & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA1 = IF(DALDARA == 1 & Bull < Bear & Closeup, STOCK, (FormulaData)Double.NaN);
             AA1.Name = "AA1";
             AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-            var AA2 = IF(DALDARA == 1 & Bull < Bear & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA2 = IF(DALDARA == 1 & Bull < Bear & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA2.Name = "AA2";
             AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            var AA3 = IF(DALDARA == 1 & Bull >= Bear & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA3 = IF(DALDARA == 1 & Bull >= Bear & Closeup, STOCK, (FormulaData)Double.NaN);
             AA3.Name = "AA3";
             AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            var AA4 = IF(DALDARA == 1 & Bull >= Bear & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA4 = IF(DALDARA == 1 & Bull >= Bear & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA4.Name = "AA4";
             AA4.SetAttrs("width2,MONOSTOCK,BRUSHBLUE,COLORBlue");
             // In mode 2, a close exactly on PLmn, below PLmx, is gold.
-            var AA5 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA5 = IF(DALDARA == 2 & CLOSE < PLmn & Closeup, STOCK, (FormulaData)Double.NaN);
             AA5.Name = "AA5";
             AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-            var AA6 = IF(DALDARA == 2 & CLOSE < PLmn & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA6 = IF(DALDARA == 2 & CLOSE < PLmn & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA6.Name = "AA6";
             AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            var AA7 = IF(DALDARA == 2 & CLOSE >= PLmx & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA7 = IF(DALDARA == 2 & CLOSE >= PLmx & Closeup, STOCK, (FormulaData)Double.NaN);
             AA7.Name = "AA7";
             AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            var AA8 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA8 = IF(DALDARA == 2 & CLOSE >= PLmx & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA8.Name = "AA8";
             AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA9 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, (FormulaData)Double.NaN);
             AA9.Name = "AA9";
             AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA10 = IF(DALDARA == 2 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA10.Name = "AA10";
             AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
             // In mode 3, a close exactly on MnTK, below MxTK, is gold. When Tenkan equals Kijun
             // the neutral zone is empty.
-            var AA11 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA11 = IF(DALDARA == 3 & CLOSE < MnTK & Closeup, STOCK, (FormulaData)Double.NaN);
             AA11.Name = "AA11";
             AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-            var AA12 = IF(DALDARA == 3 & CLOSE < MnTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA12 = IF(DALDARA == 3 & CLOSE < MnTK & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA12.Name = "AA12";
             AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-            var AA13 = IF(DALDARA == 3 & CLOSE >= MxTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA13 = IF(DALDARA == 3 & CLOSE >= MxTK & Closeup, STOCK, (FormulaData)Double.NaN);
             AA13.Name = "AA13";
             AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-            var AA14 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA14 = IF(DALDARA == 3 & CLOSE >= MxTK & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA14.Name = "AA14";
             AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-            var AA15 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA15 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, (FormulaData)Double.NaN);
             AA15.Name = "AA15";
             AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-            var AA16 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, (FormulaData)STOCK, (FormulaData)Double.NaN);
+            var AA16 = IF(DALDARA == 3 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, (FormulaData)Double.NaN);
             AA16.Name = "AA16";
             AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

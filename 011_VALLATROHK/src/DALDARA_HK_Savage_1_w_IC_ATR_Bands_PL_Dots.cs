@@ -81,7 +81,7 @@ namespace VALLATRO.HK
 
       // The cloned series is named and styled separately, so Cen can carry its own name and colour
       // without renaming Base.
-      FormulaData Cen = (FormulaData)Base.Clone();
+      FormulaData Cen = Base.Clone();
       Cen.Name = "Cen";
       Cen.SetAttrs("Width3,ColorBlue");
       SETTEXTVISIBLE(Cen,false);

@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// Cen is a clone so it can take its own name and drawing attributes without altering
 			// Base.
-			FormulaData Cen=(FormulaData)Base.Clone();
+			FormulaData Cen=Base.Clone();
 			Cen.Name="Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen, false);

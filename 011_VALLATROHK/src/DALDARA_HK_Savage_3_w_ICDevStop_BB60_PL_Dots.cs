@@ -117,13 +117,13 @@ namespace VALLATRO.HK
             // scoring block its own names without renaming the plotted lines.
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2 = Tenkan.Clone() as FormulaData;
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = Kijun.Clone() as FormulaData;
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = SenkouA.Clone() as FormulaData;
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = SenkouB.Clone() as FormulaData;
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // Each Con term tests one strict top-to-bottom order of the five series and yields its

@@ -78,7 +78,7 @@ namespace VALLATRO.HK
 
             // Cloned so this series can have its own name and attributes without renaming or
             // restyling BBW.
-            FormulaData BBD5 = (FormulaData)BBW.Clone();
+            FormulaData BBD5 = BBW.Clone();
             BBD5.Name = "Cen";
             BBD5.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(BBD5, false);

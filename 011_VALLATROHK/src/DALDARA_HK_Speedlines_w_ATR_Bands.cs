@@ -159,7 +159,7 @@ SETTEXTVISIBLE(wsl6, false);
 // Base Line
 // *******************
       
-FormulaData BLx1 = (FormulaData)wsl6.Clone();
+FormulaData BLx1 = wsl6.Clone();
 // Base is a clone of SL6, so the bands follow the slowest line and inherit its displacement.
 BLx1.Name = "Base"; 
 
@@ -202,7 +202,7 @@ ATRUB1.SetAttrs("width2,ColorOrange");
 SETTEXTVISIBLE(ATRUB1, false);
 
 
-FormulaData BLx2 = (FormulaData)BLx1.Clone();
+FormulaData BLx2 = BLx1.Clone();
 // A second clone of the base line so Cen can carry its own name and style without altering Base,
 // from which the bands are computed.
 BLx2.Name = "Cen";

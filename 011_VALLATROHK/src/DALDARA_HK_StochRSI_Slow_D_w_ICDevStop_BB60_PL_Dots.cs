@@ -80,10 +80,10 @@ namespace VALLATRO.HK
 			// clones keep later renames of SMA2 to SMA5 off the plotted Ichimoku series.
 			FormulaData SMA1=CLOSE; SMA1.Name="SMA1";
 			// Clone is needed because setting Name on a shared series would rename TENKAN as well.
-			FormulaData SMA2=(FormulaData)TENKAN.Clone(); SMA2.Name="SMA2";
-			FormulaData SMA3=(FormulaData)KIJUN.Clone(); SMA3.Name="SMA3";
-			FormulaData SMA4=(FormulaData)SENKOUA.Clone(); SMA4.Name="SMA4";
-			FormulaData SMA5=(FormulaData)SENKOUB.Clone(); SMA5.Name="SMA5";
+			FormulaData SMA2=TENKAN.Clone(); SMA2.Name="SMA2";
+			FormulaData SMA3=KIJUN.Clone(); SMA3.Name="SMA3";
+			FormulaData SMA4=SENKOUA.Clone(); SMA4.Name="SMA4";
+			FormulaData SMA5=SENKOUB.Clone(); SMA5.Name="SMA5";
 			
 			// Scores an ordering of close, Tenkan, Kijun, SenkouA and SenkouB; 10 is the fully
 			// rising order and M10 below is its exact reverse, with the score falling as the order

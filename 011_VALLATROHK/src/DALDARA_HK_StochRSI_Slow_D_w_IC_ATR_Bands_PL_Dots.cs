@@ -65,7 +65,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
 
             // Cen is a clone so that it can carry its own name and style without restyling Base.
-            FormulaData Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
 
             FormulaData LB1 = Base - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange");

@@ -100,13 +100,13 @@ namespace VALLATRO.HK
             // colour attributes untouched. CLOSE is used directly.
             FormulaData SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();
+            FormulaData SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();
+            FormulaData SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)Senkou_A.Clone();
+            FormulaData SMA4 = Senkou_A.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)Senkou_B.Clone() ;
+            FormulaData SMA5 = Senkou_B.Clone() ;
             SMA5.Name = "SMA5";
             // Scoring block. Each condition tests one strict ordering of the five lines and adds
             // its weight when that ordering holds. Because every comparison is strict, any tie

@@ -56,7 +56,7 @@ namespace VALLATRO.HK
             FormulaData Mn2=FormulaBase.MIN(MA2,MA3);
             Mn2.Name="Mn2";
 
-            FormulaData MID=(FormulaData)MA3.Clone();
+            FormulaData MID=MA3.Clone();
             MID.Name="MID";
             // The band is MA3 plus or minus two population standard deviations of Price over P3
             // bars, e.g. MA3=100 and STDP=1.5 give HH=103 and LL=97.

@@ -98,13 +98,13 @@ namespace VALLATRO.HK {
 			// are labels only; none of these is a simple moving average.
 			FormulaData SMA1 = CLOSE;
 			SMA1.Name="SMA1";
-			FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+			FormulaData SMA2 = Tenkan.Clone();
 			SMA2.Name="SMA2";
-			FormulaData SMA3 = Kijun.Clone() as FormulaData;
+			FormulaData SMA3 = Kijun.Clone();
 			SMA3.Name="SMA3";
-			FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+			FormulaData SMA4 = SenkouA.Clone();
 			SMA4.Name="SMA4";
-			FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+			FormulaData SMA5 = SenkouB.Clone();
 			SMA5.Name="SMA5";
 			// Each IF below returns its weight only when the five lines sit in one exact strict
 			// order. A strict chain can hold for only one ordering at a time, so at most one term

@@ -104,13 +104,13 @@ namespace VALLATRO.HK
 			sMA.Name = "SMA1";
 			// Clones are compared in place of the originals under the SMA names used by the
 			// ordering tests.
-			FormulaData sMA2 = (FormulaData)tenkan.Clone();
+			FormulaData sMA2 = tenkan.Clone();
 			sMA2.Name = "SMA2";
-			FormulaData sMA3 = (FormulaData)kijun.Clone();
+			FormulaData sMA3 = kijun.Clone();
 			sMA3.Name = "SMA3";
-			FormulaData sMA4 = (FormulaData)senkouA.Clone();
+			FormulaData sMA4 = senkouA.Clone();
 			sMA4.Name = "SMA4";
-			FormulaData sMA5 = (FormulaData)senkouB.Clone();
+			FormulaData sMA5 = senkouB.Clone();
 			sMA5.Name = "SMA5";
 			// Only one strict ordering of five distinct values can hold on a bar, so at most one
 			// term in each group is non-zero. The group sum is therefore the group's score or 0.

@@ -69,7 +69,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cen is a clone so it can carry its own name and style; giving Base those attributes
             // directly would change the series the bands were built from.
-            var Cen = (FormulaData)Base.Clone();
+            var Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
@@ -157,13 +157,13 @@ namespace VALLATRO.HK
             // so setting its name also renames the CLOSE series.
             var SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // The scoring compares the five lines in order close, Tenkan, Kijun, SenkouA, SenkouB;
             // each IF adds its weight only when all four strict inequalities hold, so at most one

@@ -116,13 +116,13 @@ namespace VALLATRO.HK
             SMA1.Name = "SMA1";
             // SMA2 to SMA5 stand in for the Ichimoku lines in the ordering tests below. Their
             // names are set on these objects rather than on Tenkan, Kijun, SenkouA and SenkouB.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
 
             // Each Con term is nonzero only for one strict ordering of the five lines, highest

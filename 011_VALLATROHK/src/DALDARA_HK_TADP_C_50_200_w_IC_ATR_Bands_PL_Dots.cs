@@ -795,7 +795,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cen is a clone, so its own name and attributes do not rename or restyle Base, which
             // the bands still read.
-            Cen = (FormulaData)Base.Clone();
+            Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
@@ -881,13 +881,13 @@ namespace VALLATRO.HK
             // depends on this exact mapping.
             SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            SMA2 = (FormulaData)Tenkan.Clone();
+            SMA2 = Tenkan.Clone();
             SMA2.Name = "SMA2";
-            SMA3 = (FormulaData)Kijun.Clone();
+            SMA3 = Kijun.Clone();
             SMA3.Name = "SMA3";
-            SMA4 = (FormulaData)SenkouA.Clone();
+            SMA4 = SenkouA.Clone();
             SMA4.Name = "SMA4";
-            SMA5 = (FormulaData)SenkouB.Clone();
+            SMA5 = SenkouB.Clone();
             SMA5.Name = "SMA5";
             // Each term checks one strict top-to-bottom ranking of the five lines and yields its
             // score or 0. The sign runs from +10 for Close>Tenkan>Kijun>SenkouA>SenkouB down to

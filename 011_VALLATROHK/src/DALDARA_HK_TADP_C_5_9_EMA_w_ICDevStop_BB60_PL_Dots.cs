@@ -88,13 +88,13 @@ namespace VALLATRO.HK
             // read off their ordering from highest to lowest.
             JalveVel.Edge.Scripting.FormulaData SMA1 = CLOSE;
             SMA1.Name = "SMA1";
-            JalveVel.Edge.Scripting.FormulaData SMA2 = (JalveVel.Edge.Scripting.FormulaData)TENKAN.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA2 = TENKAN.Clone();
             SMA2.Name = "SMA2";
-            JalveVel.Edge.Scripting.FormulaData SMA3 = (JalveVel.Edge.Scripting.FormulaData)KIJUN.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA3 = KIJUN.Clone();
             SMA3.Name = "SMA3";
-            JalveVel.Edge.Scripting.FormulaData SMA4 = (JalveVel.Edge.Scripting.FormulaData)PRCSENKOUA.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA4 = PRCSENKOUA.Clone();
             SMA4.Name = "SMA4";
-            JalveVel.Edge.Scripting.FormulaData SMA5 = (JalveVel.Edge.Scripting.FormulaData)PRCSENKOUB.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA5 = PRCSENKOUB.Clone();
             SMA5.Name = "SMA5";
             // Each CON series tests one strict ordering of the five lines and yields its score or
             // 0. Close > Tenkan > Kijun > SenkouA > SenkouB scores 10, and the fully reversed

@@ -47,7 +47,7 @@ namespace VALLATRO.HK
             FormulaData axat = MA(ax, 60); axat.Name = "TR";
             // Cloned so that Cen gets its own name and drawing attributes while Base stays
             // unchanged.
-            FormulaData Cen = Base.Clone() as FormulaData; Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
+            FormulaData Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
             FormulaData UB4 = (Base + 6.85 * axat); UB4.Name = "UB4"; UB4.SetAttrs("width2,colorGray"); SETTEXTVISIBLE(UB4, false);
             FormulaData LB4 = (Base - 6.85 * axat); LB4.Name = "LB4"; LB4.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(LB4, false);
             FormulaData UB3 = Base + 4.25 * axat; UB3.Name = "UB3"; UB3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(UB3, false);
@@ -98,10 +98,10 @@ namespace VALLATRO.HK
             FormulaData SMA1 = CLOSE; SMA1.Name = "SMA1";
             // Clones give the ordering score its own copies under their own names, so renaming
             // them does not rename the plotted Tenkan, Kijun and Senkou lines.
-            FormulaData SMA2 = Tenkan.Clone() as FormulaData; SMA2.Name = "SMA2";
-            FormulaData SMA3 = Kijun.Clone() as FormulaData; SMA3.Name = "SMA3";
-            FormulaData SMA4 = SenkouA.Clone() as FormulaData; SMA4.Name = "SMA4";
-            FormulaData SMA5 = SenkouB.Clone() as FormulaData; SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = Kijun.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = SenkouA.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA5 = SenkouB.Clone(); SMA5.Name = "SMA5";
             // Score ranks the order of five series (close, Tenkan, Kijun, SenkouA, SenkouB): +10
             // when they stand strictly in that order from highest down, -10 when fully reversed,
             // and in-between values for partial orderings. Each Con term is 0 unless its ordering

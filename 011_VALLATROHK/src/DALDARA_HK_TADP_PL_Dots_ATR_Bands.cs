@@ -102,7 +102,7 @@ public class DALDARA_HK_TADP_PL_Dots_ATR_Bands : FormulaBase
 
 
         // The band centre is the slow average M4, so the bands shift one bar back along with it.
-        var Base = (FormulaData)M4.Clone(); Base.Name = "Base";
+        var Base = M4.Clone(); Base.Name = "Base";
         // TR smooths the 30-bar ATR over a further 60 bars. This keeps the band width steady from
         // bar to bar.
         var A = (FormulaData)1 * ATR(30); A.Name = "A";
@@ -118,7 +118,7 @@ public class DALDARA_HK_TADP_PL_Dots_ATR_Bands : FormulaBase
         SETTEXTVISIBLE(UB2, false);
         var UB1 = Base + (FormulaData)1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("width2,ColorOrange");
         SETTEXTVISIBLE(UB1, false);
-        var Cen = (FormulaData)Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
+        var Cen = Base.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width4,ColorBlack");
         SETTEXTVISIBLE(Cen, false);
         var LB1 = Base - (FormulaData)1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange");
         SETTEXTVISIBLE(LB1, false);

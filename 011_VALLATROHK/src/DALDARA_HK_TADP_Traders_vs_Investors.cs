@@ -156,7 +156,7 @@ namespace VALLATRO.HK
 
             // The cloned copy lets the band centre carry its own name and attributes without
             // changing m3, which is drawn separately.
-            var Base= (FormulaData)m3.Clone();
+            var Base= m3.Clone();
             Base.Name="Base";
             var A=(1 * ATR(25));
             A.Name="A";
@@ -183,7 +183,7 @@ namespace VALLATRO.HK
             UB1.Name = "UB1";
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1,false);
-            var Cen = (FormulaData)Base.Clone();
+            var Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width4,ColorBlack");
             SETTEXTVISIBLE(Cen,false);

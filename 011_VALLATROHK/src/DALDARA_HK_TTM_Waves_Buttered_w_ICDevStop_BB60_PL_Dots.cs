@@ -102,13 +102,13 @@ namespace VALLATRO.HK
             SMA1.Name="SMA1";
             // The series are cloned so that renaming them SMA2 to SMA5 does not relabel the
             // Tenkan, Kijun and Senkou series already named above.
-            var SMA2 = (FormulaData)Tenkan.Clone();
+            var SMA2 = Tenkan.Clone();
             SMA2.Name="SMA2";
-            var SMA3 = (FormulaData)Kijun.Clone();
+            var SMA3 = Kijun.Clone();
             SMA3.Name="SMA3";
-            var SMA4 = (FormulaData)SenkouA.Clone();
+            var SMA4 = SenkouA.Clone();
             SMA4.Name="SMA4";
-            var SMA5 = (FormulaData)SenkouB.Clone();
+            var SMA5 = SenkouB.Clone();
             SMA5.Name="SMA5";
             
             // Each Con term tests one strict top-to-bottom ordering of the close (SMA1) and the

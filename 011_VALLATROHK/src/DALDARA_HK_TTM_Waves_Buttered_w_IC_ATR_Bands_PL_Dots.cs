@@ -69,7 +69,7 @@ namespace VALLATRO.HK
 	        SETTEXTVISIBLE(UB1, false);
 	        // A copy, so that the name and style set for Cen do not change Base, which the bands
 	        // above are built from.
-	        FormulaData Cen = Base.Clone() as FormulaData;
+	        FormulaData Cen = Base.Clone();
 	        Cen.Name = "Cen";
 	        Cen.SetAttrs("Width3,ColorBlue");
 	        SETTEXTVISIBLE(Cen, false);

@@ -29,7 +29,7 @@ namespace VALLATRO.HK
 	FormulaData Base = REF(MA((H + L + C) / 3, 60), 1);
 	Base.Name = "MID";
 	Base.SetAttrs("Width3,ColorBlue");
-	FormulaData Cen = (FormulaData)Base.Clone();
+	FormulaData Cen = Base.Clone();
 	Cen.Name = "Base";
 	FormulaData A = 1.0000 * ATR(30);
 	A.Name = "A";
@@ -55,7 +55,7 @@ namespace VALLATRO.HK
 	SETTEXTVISIBLE(UB1, false);
 	// This is a separate clone, so its name and attributes do not change Cen, which the band
 	// formulas use.
-	FormulaData Cen2 = (FormulaData)Cen.Clone();
+	FormulaData Cen2 = Cen.Clone();
 	Cen2.Name = "Cen";
 	Cen2.SetAttrs("Width3,ColorBlue");
 	SETTEXTVISIBLE(Cen2, false);

@@ -68,7 +68,7 @@ namespace VALLATRO.HK
 			UB1.SetAttrs("width2,ColorOrange");
 			SETTEXTVISIBLE(UB1,false);
 
-			var Cen=(FormulaData)Base.Clone(); Cen.Name= "Cen";
+			var Cen=Base.Clone(); Cen.Name= "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Cen,false);
 

@@ -55,9 +55,9 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(LL,false);
 			SETTEXTVISIBLE(HL2,false);
 			SETTEXTVISIBLE(LL2,false);
-			FormulaData Tenkan = (FormulaData)(HHV(H,this.TENKANPERIOD)+LLV(L,this.TENKANPERIOD))/2.0; Tenkan.Name=@"Tenkan";
+			FormulaData Tenkan = (HHV(H,this.TENKANPERIOD)+LLV(L,this.TENKANPERIOD))/2.0; Tenkan.Name=@"Tenkan";
 			Tenkan.SetAttrs("ColorCyan");
-			FormulaData Kijun = (FormulaData)(HHV(H,this.KIJUNPERIOD)+LLV(L,this.KIJUNPERIOD))/2.0; Kijun.Name=@"Kijun";
+			FormulaData Kijun = (HHV(H,this.KIJUNPERIOD)+LLV(L,this.KIJUNPERIOD))/2.0; Kijun.Name=@"Kijun";
 			Kijun.SetAttrs("ColorMagenta");
 			// A negative REF offset reads Close from KIJUNPERIOD bars later; when CHIKOU_PLT is 0
 			// the whole series is NaN.
@@ -65,10 +65,10 @@ namespace VALLATRO.HK
 			Chikou.SetAttrs("ColorBlack");
 			// SenkouA and SenkouB are shifted by KIJUNPERIOD, so on each bar they hold the values
 			// computed that many bars earlier.
-			FormulaData SenkouA = REF((FormulaData)(Tenkan+Kijun)/2.0,this.KIJUNPERIOD); SenkouA.Name=@"SenkouA";
+			FormulaData SenkouA = REF((Tenkan+Kijun)/2.0,this.KIJUNPERIOD); SenkouA.Name=@"SenkouA";
 			SenkouA.SetAttrs("colorBlue");
 			// SenkouB's high-low midpoint spans twice KIJUNPERIOD bars.
-			FormulaData SenkouB = REF((FormulaData)(HHV(H,2.0*this.KIJUNPERIOD)+LLV(L,2.0*this.KIJUNPERIOD))/2.0,this.KIJUNPERIOD); SenkouB.Name=@"SenkouB";
+			FormulaData SenkouB = REF((HHV(H,2.0*this.KIJUNPERIOD)+LLV(L,2.0*this.KIJUNPERIOD))/2.0,this.KIJUNPERIOD); SenkouB.Name=@"SenkouB";
 			SenkouB.SetAttrs("Colorred");
 			FormulaData MnTK = MIN(Tenkan,Kijun); MnTK.Name=@"MnTK";
 			FormulaData MxTK = MAX(Tenkan,Kijun); MxTK.Name=@"MxTK";
@@ -79,10 +79,10 @@ namespace VALLATRO.HK
 			FormulaData SMA1 = CLOSE; SMA1.Name=@"SMA1";
 			// Cloning keeps the Name assigned here from renaming Tenkan, which is drawn under its
 			// own name.
-			FormulaData SMA2 = (FormulaData)Tenkan.Clone(); SMA2.Name=@"SMA2";
-			FormulaData SMA3 = (FormulaData)Kijun.Clone(); SMA3.Name=@"SMA3";
-			FormulaData SMA4 = (FormulaData)SenkouA.Clone(); SMA4.Name=@"SMA4";
-			FormulaData SMA5 = (FormulaData)SenkouB.Clone(); SMA5.Name=@"SMA5";
+			FormulaData SMA2 = Tenkan.Clone(); SMA2.Name=@"SMA2";
+			FormulaData SMA3 = Kijun.Clone(); SMA3.Name=@"SMA3";
+			FormulaData SMA4 = SenkouA.Clone(); SMA4.Name=@"SMA4";
+			FormulaData SMA5 = SenkouB.Clone(); SMA5.Name=@"SMA5";
 			FormulaData P10 = IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4 & SMA4>SMA5,10.0,0.0); P10.Name=@"P10";
 			FormulaData Con9A = IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA5 & SMA5>SMA4,9.0,0.0); Con9A.Name=@"Con9A";
 			FormulaData Con9B = IF(SMA1>SMA3 & SMA3>SMA2 & SMA2>SMA4 & SMA4>SMA5,9.0,0.0); Con9B.Name=@"Con9B";

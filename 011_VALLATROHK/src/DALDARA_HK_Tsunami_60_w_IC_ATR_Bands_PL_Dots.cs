@@ -70,7 +70,7 @@ AddParam("DALDARA", "1", "0", "3", "", FormulaParamType.General);
 			           
 			// Cen is cloned so that its name and attributes can be set without renaming or
 			// restyling Base.
-			var Cen  	= (FormulaData)Base.Clone();   Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
+			var Cen  	= Base.Clone();   Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue");
 			           SETTEXTVISIBLE(Cen, false);
 			           
 			var LB1     = Base - 1.618 * TR;   LB1.Name = "LB1"; LB1.SetAttrs("width2,ColorOrange");

@@ -72,7 +72,7 @@ namespace VALLATRO.HK
     
             // Cen is a clone of Base rather than Base itself, so setting its name and attributes
             // leaves Base untouched.
-            FormulaData Cen = (FormulaData)(Base.Clone());
+            FormulaData Cen = (Base.Clone());
             Cen.Name = "Cen"; Cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(Cen, false);
     
             FormulaData LB1 = Base - 1.618 * TR;

@@ -105,13 +105,13 @@ namespace VALLATRO.HK
 			C13.Name = "SMA1";
 			// Clones keep the SMA2..SMA5 names apart from the Tenkan, Kijun and Senkou series, so
 			// renaming them does not rename the plotted originals.
-			FormulaData C14 = (FormulaData)C4.Clone();
+			FormulaData C14 = C4.Clone();
 			C14.Name = "SMA2";
-			FormulaData C15 = (FormulaData)C5.Clone();
+			FormulaData C15 = C5.Clone();
 			C15.Name = "SMA3";
-			FormulaData C16 = (FormulaData)C7.Clone();
+			FormulaData C16 = C7.Clone();
 			C16.Name = "SMA4";
-			FormulaData C17 = (FormulaData)C8.Clone();
+			FormulaData C17 = C8.Clone();
 			C17.Name = "SMA5";
 			// Each Con test checks one strict top-to-bottom ordering of close, Tenkan, Kijun,
 			// SenkouA and SenkouB and yields its score or 0. All comparisons are strict, so any

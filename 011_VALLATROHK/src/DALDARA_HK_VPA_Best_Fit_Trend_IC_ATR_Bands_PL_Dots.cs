@@ -83,7 +83,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UpperBand1, false);
 			// The centre line is a clone, so its name and attributes can differ from BaseLine
 			// without touching the series that the bands are built from.
-			FormulaData Center = (FormulaData)BaseLine.Clone();
+			FormulaData Center = BaseLine.Clone();
 			Center.Name = "Cen";
 			Center.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(Center, false);

@@ -73,7 +73,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(UB1, false);
 			// CEN is cloned from BASE so its name and attributes can be set without changing BASE,
 			// which the bands were computed from.
-			FormulaData CEN = (FormulaData)BASE.Clone();
+			FormulaData CEN = BASE.Clone();
 			CEN.Name = "Cen";
 			CEN.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(CEN, false);

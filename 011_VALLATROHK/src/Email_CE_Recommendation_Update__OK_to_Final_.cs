@@ -49,7 +49,7 @@ namespace VALLATRO.HK
             FormulaData Mn2 = MIN(MA2, MA3);
             Mn2.Name = "Mn2";
 
-            FormulaData MID = (FormulaData) MA3.Clone();
+            FormulaData MID = MA3.Clone();
             MID.Name= "MID";
             // HH and LL sit two population standard deviations of the open-close midpoint around
             // MA3, over the same P3 bars. For example, SMA 50 with STDP 1.5 gives 53 and 47.

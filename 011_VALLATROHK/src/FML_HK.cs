@@ -31,11 +31,11 @@ namespace VALLATRO.HK
             // it by key.
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             // Price is the midpoint of the Heikin-Ashi open and close. With HO = 10 and HC = 12 it
@@ -126,11 +126,11 @@ namespace VALLATRO.HK
 
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             FormulaData Price = (HO + HC) / 2;
@@ -227,11 +227,11 @@ namespace VALLATRO.HK
 
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             FormulaData Price = (HO + HC) / 2;
@@ -311,11 +311,11 @@ namespace VALLATRO.HK
 
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             FormulaData Price = (HO + HC) / 2;
@@ -413,11 +413,11 @@ namespace VALLATRO.HK
 
             FormulaData HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            FormulaData HO = (FormulaData)HC["O"];
+            FormulaData HO = HC["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HC["H"];
+            FormulaData HH = HC["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HC["L"];
+            FormulaData HL = HC["L"];
             HL.Name = "HL";
 
             // This average uses HC rather than Price, so it follows the Heikin-Ashi close alone.

@@ -41,17 +41,17 @@ namespace VALLATRO.HK
             // Shades between the fast and slow averages only while fast is above slow; the lower
             // edge is the smaller of fast and its lagged copy, so this fill stops where the
             // momentum fills below begin.
-            FormulaData data4 = FILLRGN((FormulaData) (data > data3), MIN(new FormulaData[] { data, data2 }), data3);
+            FormulaData data4 = FILLRGN( (data > data3), MIN(new FormulaData[] { data, data2 }), data3);
             data4.SetAttrs("Brush#5000FFFF");
             // Mirror of the fill above for fast below slow, using the larger of the two so it
             // meets the momentum fill.
-            FormulaData data5 = FILLRGN((FormulaData) (data < data3), MAX(new FormulaData[] { data2, data }), data3);
+            FormulaData data5 = FILLRGN( (data < data3), MAX(new FormulaData[] { data2, data }), data3);
             data5.SetAttrs("Brush#504169E1");
             // Momentum fills: blue where the fast average rose over its value LB bars back, red
             // where it fell; equal values get neither.
-            FormulaData data6 = FILLRGN((FormulaData) (data > data2), data, data2);
+            FormulaData data6 = FILLRGN( (data > data2), data, data2);
             data6.SetAttrs("Brush#FF0000FF");
-            FormulaData data7 = FILLRGN((FormulaData) (data < data2), data, data2);
+            FormulaData data7 = FILLRGN( (data < data2), data, data2);
             data7.SetAttrs("Brush#FFFF0000");
             // Bands come from the BB formula by name with this formula's BBL and BBD fields, so
             // those names must stay in step with the parameters.
@@ -63,24 +63,24 @@ namespace VALLATRO.HK
             data9.SetAttrs("Width2,ColorBlue");
             // Tenth levels between the lower and upper band: lower + (upper - lower) * k. With
             // upper 110 and lower 100, BB9 is 109 and BB1 is 101.
-            FormulaData data10 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.9) + data9;
+            FormulaData data10 = (( (data8 - data9)) * (FormulaData) 0.9) + data9;
             data10.Name = "BB9";
-            FormulaData data11 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.8) + data9;
+            FormulaData data11 = (( (data8 - data9)) * (FormulaData) 0.8) + data9;
             data11.Name = "BB8";
-            FormulaData data12 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.7) + data9;
+            FormulaData data12 = (( (data8 - data9)) * (FormulaData) 0.7) + data9;
             data12.Name = "BB7";
-            FormulaData data13 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.6) + data9;
+            FormulaData data13 = (( (data8 - data9)) * (FormulaData) 0.6) + data9;
             data13.Name = "BB6";
-            FormulaData data14 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.5) + data9;
+            FormulaData data14 = (( (data8 - data9)) * (FormulaData) 0.5) + data9;
             data14.Name = "BB5";
             data14.SetAttrs("CrossDot,ColorBlue");
-            FormulaData data15 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.4) + data9;
+            FormulaData data15 = (( (data8 - data9)) * (FormulaData) 0.4) + data9;
             data15.Name = "BB4";
-            FormulaData data16 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.3) + data9;
+            FormulaData data16 = (( (data8 - data9)) * (FormulaData) 0.3) + data9;
             data16.Name = "BB3";
-            FormulaData data17 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.2) + data9;
+            FormulaData data17 = (( (data8 - data9)) * (FormulaData) 0.2) + data9;
             data17.Name = "BB2";
-            FormulaData data18 = (((FormulaData) (data8 - data9)) * (FormulaData) 0.1) + data9;
+            FormulaData data18 = (( (data8 - data9)) * (FormulaData) 0.1) + data9;
             data18.Name = "BB1";
             // Ten fills stack from the upper band down to the lower band, each between
             // neighbouring tenth levels; each fill's two edges must stay adjacent levels or bands

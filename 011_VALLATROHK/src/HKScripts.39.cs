@@ -64,10 +64,10 @@ namespace VALLATRO.HK
 			FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3;T3.Name="T3";T3.SetAttrs("Width2,ColorGreen");
 
 			//SMA patterns
-			FormulaData SMA1 = (FormulaData)T3.Clone();SMA1.Name="SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();SMA2.Name="SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();SMA3.Name="SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();SMA4.Name="SMA4";
+			FormulaData SMA1 = T3.Clone();SMA1.Name="SMA1";
+			FormulaData SMA2 = T5.Clone();SMA2.Name="SMA2";
+			FormulaData SMA3 = T8.Clone();SMA3.Name="SMA3";
+			FormulaData SMA4 = T13.Clone();SMA4.Name="SMA4";
 
 			// The conditions use strict >, so any tie between two lines scores 0.
 			FormulaData P5 = IF((SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4),5,0);P5.Name="P5";P5.SetAttrs("Width2,PointDot,ColorGreen");

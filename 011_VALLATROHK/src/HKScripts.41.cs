@@ -132,10 +132,10 @@ namespace VALLATRO.HK
 			
 			// The clones give the ranking below its own series, so it does not share the plotted T
 			// lines that carry colour attributes.
-			FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+			FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+			FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+			FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 			
 			
 			// Each condition is one strict ordering of the four lines. No two of the 24 orderings

@@ -72,10 +72,10 @@ namespace VALLATRO.HK
             FormulaData S1 = CLOSE; S1.Name = "SMA1";
             // The ranking works on clones, so naming S2 through S5 does not rename Tenkan, Kijun,
             // SenkouA or SenkouB.
-            FormulaData S2 = (FormulaData)Tenkan.Clone(); S2.Name = "SMA2";
-            FormulaData S3 = (FormulaData)Kijun.Clone(); S3.Name = "SMA3";
-            FormulaData S4 = (FormulaData)SenkouA.Clone(); S4.Name = "SMA4";
-            FormulaData S5 = (FormulaData)SenkouB.Clone(); S5.Name = "SMA5";
+            FormulaData S2 = Tenkan.Clone(); S2.Name = "SMA2";
+            FormulaData S3 = Kijun.Clone(); S3.Name = "SMA3";
+            FormulaData S4 = SenkouA.Clone(); S4.Name = "SMA4";
+            FormulaData S5 = SenkouB.Clone(); S5.Name = "SMA5";
             // The five series are compared by strict chains, so at most one ordering can hold on a
             // bar and Total takes that ordering's score. Any tie, or an ordering not listed below,
             // leaves every term at 0 and Total at 0. Scores run from 10, with close above Tenkan

@@ -109,13 +109,13 @@ namespace VALLATRO.HK
             // on the series CLOSE returns.
             FormulaData _SMA1 = CLOSE;
             _SMA1.Name = "SMA1";
-            FormulaData _SMA2 = (FormulaData)_Tenkan_0.Clone();
+            FormulaData _SMA2 = _Tenkan_0.Clone();
             _SMA2.Name = "SMA2";
-            FormulaData _SMA3 = (FormulaData)_Kijun_1.Clone();
+            FormulaData _SMA3 = _Kijun_1.Clone();
             _SMA3.Name = "SMA3";
-            FormulaData _SMA4 = (FormulaData)_SenkouA_3.Clone();
+            FormulaData _SMA4 = _SenkouA_3.Clone();
             _SMA4.Name = "SMA4";
-            FormulaData _SMA5 = (FormulaData)_SenkouB_4.Clone();
+            FormulaData _SMA5 = _SenkouB_4.Clone();
             _SMA5.Name = "SMA5";
             // SMA1 to SMA5 are the close, Tenkan, Kijun, SenkouA and SenkouB. Each condition below
             // tests one strict ordering of these five values and scores it from 10 down to -10. A

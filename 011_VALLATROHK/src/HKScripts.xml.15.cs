@@ -94,13 +94,13 @@ namespace VALLATRO.HK
       SMA1.Name = "SMA1";
       // Clone keeps the Name set on SMA2 off the Tenkan series. Without it, renaming SMA2 would
       // rename Tenkan, because both would be the same object.
-      FormulaData SMA2 = Tenkan.Clone() as FormulaData;
+      FormulaData SMA2 = Tenkan.Clone();
       SMA2.Name = "SMA2";
-      FormulaData SMA3 = Kijun.Clone() as FormulaData;
+      FormulaData SMA3 = Kijun.Clone();
       SMA3.Name = "SMA3";
-      FormulaData SMA4 = SenkouA.Clone() as FormulaData;
+      FormulaData SMA4 = SenkouA.Clone();
       SMA4.Name = "SMA4";
-      FormulaData SMA5 = SenkouB.Clone() as FormulaData;
+      FormulaData SMA5 = SenkouB.Clone();
       SMA5.Name = "SMA5";
       // Each Con term checks one strict top-to-bottom ordering of the five series. It scores its
       // weight when that ordering holds and 0 otherwise. This first one is the fully stacked order

@@ -418,247 +418,247 @@ namespace VALLATRO.HK
 			// taken from the Butt series. Each later group shifts one step to longer periods. For
 			// example, D1..D4 use periods 3, 5, 8 and 10, and W1..W4 use 15, 25, 40 and 50. The
 			// clones let one filter series appear under several names in different groups.
-			FormulaData B1 = (FormulaData)Butt1.Clone();
+			FormulaData B1 = Butt1.Clone();
 			B1.Name = "D1";
 
-			FormulaData B2 = (FormulaData)Butt6.Clone();
+			FormulaData B2 = Butt6.Clone();
 			B2.Name = "W1";
 
-			FormulaData B3 = (FormulaData)Butt2.Clone();
+			FormulaData B3 = Butt2.Clone();
 			B3.Name = "D2";
 
-			FormulaData B4 = (FormulaData)Butt8.Clone();
+			FormulaData B4 = Butt8.Clone();
 			B4.Name = "W2";
 
-			FormulaData B5 = (FormulaData)Butt3.Clone();
+			FormulaData B5 = Butt3.Clone();
 			B5.Name = "D3";
 
-			FormulaData B6 = (FormulaData)Butt11.Clone();
+			FormulaData B6 = Butt11.Clone();
 			B6.Name = "W3";
 
-			FormulaData B7 = (FormulaData)Butt4.Clone();
+			FormulaData B7 = Butt4.Clone();
 			B7.Name = "D4";
 
-			FormulaData B8 = (FormulaData)Butt13.Clone();
+			FormulaData B8 = Butt13.Clone();
 			B8.Name = "W4";
 
-			FormulaData B9 = (FormulaData)Butt2.Clone();
+			FormulaData B9 = Butt2.Clone();
 			B9.Name = "BD1";
 
-			FormulaData B10 = (FormulaData)Butt8.Clone();
+			FormulaData B10 = Butt8.Clone();
 			B10.Name = "BW1";
 
-			FormulaData B11 = (FormulaData)Butt3.Clone();
+			FormulaData B11 = Butt3.Clone();
 			B11.Name = "BD2";
 
-			FormulaData B12 = (FormulaData)Butt11.Clone();
+			FormulaData B12 = Butt11.Clone();
 			B12.Name = "BW2";
 
-			FormulaData B13 = (FormulaData)Butt4.Clone();
+			FormulaData B13 = Butt4.Clone();
 			B13.Name = "BD3";
 
-			FormulaData B14 = (FormulaData)Butt13.Clone();
+			FormulaData B14 = Butt13.Clone();
 			B14.Name = "BW3";
 
-			FormulaData B15 = (FormulaData)Butt5.Clone();
+			FormulaData B15 = Butt5.Clone();
 			B15.Name = "BD4";
 
-			FormulaData B16 = (FormulaData)Butt14.Clone();
+			FormulaData B16 = Butt14.Clone();
 			B16.Name = "BW4";
 
-			FormulaData B17 = (FormulaData)Butt3.Clone();
+			FormulaData B17 = Butt3.Clone();
 			B17.Name = "CD1";
 
-			FormulaData B18 = (FormulaData)Butt11.Clone();
+			FormulaData B18 = Butt11.Clone();
 			B18.Name = "CW1";
 
-			FormulaData B19 = (FormulaData)Butt4.Clone();
+			FormulaData B19 = Butt4.Clone();
 			B19.Name = "CD2";
 
-			FormulaData B20 = (FormulaData)Butt13.Clone();
+			FormulaData B20 = Butt13.Clone();
 			B20.Name = "CW2";
 
-			FormulaData B21 = (FormulaData)Butt5.Clone();
+			FormulaData B21 = Butt5.Clone();
 			B21.Name = "CD3";
 
-			FormulaData B22 = (FormulaData)Butt14.Clone();
+			FormulaData B22 = Butt14.Clone();
 			B22.Name = "CW3";
 
-			FormulaData B23 = (FormulaData)Butt6.Clone();
+			FormulaData B23 = Butt6.Clone();
 			B23.Name = "CD4";
 
-			FormulaData B24 = (FormulaData)Butt15.Clone();
+			FormulaData B24 = Butt15.Clone();
 			B24.Name = "CW4";
 
 			// B25 holds the period-10 filter used by the DD group ranking. The DD1 variable still
 			// holds DD one bar back, so PLmx, PLmn, the DD2/DD3 fills and the DD1 entry in the
 			// returned package all use that line.
-			FormulaData B25 = (FormulaData)Butt4.Clone();
+			FormulaData B25 = Butt4.Clone();
 			B25.Name = "DD1";
 
-			FormulaData B26 = (FormulaData)Butt13.Clone();
+			FormulaData B26 = Butt13.Clone();
 			B26.Name = "DW1";
 
-			FormulaData B27 = (FormulaData)Butt5.Clone();
+			FormulaData B27 = Butt5.Clone();
 			B27.Name = "DD2";
 
-			FormulaData B28 = (FormulaData)Butt14.Clone();
+			FormulaData B28 = Butt14.Clone();
 			B28.Name = "DW2";
 
-			FormulaData B29 = (FormulaData)Butt6.Clone();
+			FormulaData B29 = Butt6.Clone();
 			B29.Name = "DD3";
 
-			FormulaData B30 = (FormulaData)Butt15.Clone();
+			FormulaData B30 = Butt15.Clone();
 			B30.Name = "DW3";
 
-			FormulaData B31 = (FormulaData)Butt7.Clone();
+			FormulaData B31 = Butt7.Clone();
 			B31.Name = "DD4";
 
-			FormulaData B32 = (FormulaData)Butt16.Clone();
+			FormulaData B32 = Butt16.Clone();
 			B32.Name = "DW4";
 
-			FormulaData B33 = (FormulaData)Butt5.Clone();
+			FormulaData B33 = Butt5.Clone();
 			B33.Name = "ED1";
 
-			FormulaData B34 = (FormulaData)Butt14.Clone();
+			FormulaData B34 = Butt14.Clone();
 			B34.Name = "EW1";
 
-			FormulaData B35 = (FormulaData)Butt6.Clone();
+			FormulaData B35 = Butt6.Clone();
 			B35.Name = "ED2";
 
-			FormulaData B36 = (FormulaData)Butt15.Clone();
+			FormulaData B36 = Butt15.Clone();
 			B36.Name = "EW2";
 
-			FormulaData B37 = (FormulaData)Butt7.Clone();
+			FormulaData B37 = Butt7.Clone();
 			B37.Name = "ED3";
 
-			FormulaData B38 = (FormulaData)Butt16.Clone();
+			FormulaData B38 = Butt16.Clone();
 			B38.Name = "EW3";
 
-			FormulaData B39 = (FormulaData)Butt8.Clone();
+			FormulaData B39 = Butt8.Clone();
 			B39.Name = "ED4";
 
-			FormulaData B40 = (FormulaData)Butt17.Clone();
+			FormulaData B40 = Butt17.Clone();
 			B40.Name = "EW4";
 
-			FormulaData B41 = (FormulaData)Butt6.Clone();
+			FormulaData B41 = Butt6.Clone();
 			B41.Name = "FD1";
 
-			FormulaData B42 = (FormulaData)Butt15.Clone();
+			FormulaData B42 = Butt15.Clone();
 			B42.Name = "FW1";
 
-			FormulaData B43 = (FormulaData)Butt7.Clone();
+			FormulaData B43 = Butt7.Clone();
 			B43.Name = "FD2";
 
-			FormulaData B44 = (FormulaData)Butt16.Clone();
+			FormulaData B44 = Butt16.Clone();
 			B44.Name = "FW2";
 
-			FormulaData B45 = (FormulaData)Butt8.Clone();
+			FormulaData B45 = Butt8.Clone();
 			B45.Name = "FD3";
 
-			FormulaData B46 = (FormulaData)Butt17.Clone();
+			FormulaData B46 = Butt17.Clone();
 			B46.Name = "FW3";
 
-			FormulaData B47 = (FormulaData)Butt9.Clone();
+			FormulaData B47 = Butt9.Clone();
 			B47.Name = "FD4";
 
-			FormulaData B48 = (FormulaData)Butt18.Clone();
+			FormulaData B48 = Butt18.Clone();
 			B48.Name = "FW4";
 
-			FormulaData B49 = (FormulaData)Butt7.Clone();
+			FormulaData B49 = Butt7.Clone();
 			B49.Name = "GD1";
 
-			FormulaData B50 = (FormulaData)Butt16.Clone();
+			FormulaData B50 = Butt16.Clone();
 			B50.Name = "GW1";
 
-			FormulaData B51 = (FormulaData)Butt8.Clone();
+			FormulaData B51 = Butt8.Clone();
 			B51.Name = "GD2";
 
-			FormulaData B52 = (FormulaData)Butt17.Clone();
+			FormulaData B52 = Butt17.Clone();
 			B52.Name = "GW2";
 
-			FormulaData B53 = (FormulaData)Butt9.Clone();
+			FormulaData B53 = Butt9.Clone();
 			B53.Name = "GD3";
 
-			FormulaData B54 = (FormulaData)Butt18.Clone();
+			FormulaData B54 = Butt18.Clone();
 			B54.Name = "GW3";
 
-			FormulaData B55 = (FormulaData)Butt10.Clone();
+			FormulaData B55 = Butt10.Clone();
 			B55.Name = "GD4";
 
-			FormulaData B56 = (FormulaData)Butt19.Clone();
+			FormulaData B56 = Butt19.Clone();
 			B56.Name = "GW4";
 
-			FormulaData B57 = (FormulaData)Butt8.Clone();
+			FormulaData B57 = Butt8.Clone();
 			B57.Name = "HD1";
 
-			FormulaData B58 = (FormulaData)Butt17.Clone();
+			FormulaData B58 = Butt17.Clone();
 			B58.Name = "HW1";
 
-			FormulaData B59 = (FormulaData)Butt9.Clone();
+			FormulaData B59 = Butt9.Clone();
 			B59.Name = "HD2";
 
-			FormulaData B60 = (FormulaData)Butt18.Clone();
+			FormulaData B60 = Butt18.Clone();
 			B60.Name = "HW2";
 
-			FormulaData B61 = (FormulaData)Butt10.Clone();
+			FormulaData B61 = Butt10.Clone();
 			B61.Name = "HD3";
 
-			FormulaData B62 = (FormulaData)Butt19.Clone();
+			FormulaData B62 = Butt19.Clone();
 			B62.Name = "HW3";
 
-			FormulaData B63 = (FormulaData)Butt11.Clone();
+			FormulaData B63 = Butt11.Clone();
 			B63.Name = "HD4";
 
-			FormulaData B64 = (FormulaData)Butt20.Clone();
+			FormulaData B64 = Butt20.Clone();
 			B64.Name = "HW4";
 
-			FormulaData B65 = (FormulaData)Butt9.Clone();
+			FormulaData B65 = Butt9.Clone();
 			B65.Name = "ID1";
 
-			FormulaData B66 = (FormulaData)Butt18.Clone();
+			FormulaData B66 = Butt18.Clone();
 			B66.Name = "IW1";
 
-			FormulaData B67 = (FormulaData)Butt10.Clone();
+			FormulaData B67 = Butt10.Clone();
 			B67.Name = "ID2";
 
-			FormulaData B68 = (FormulaData)Butt19.Clone();
+			FormulaData B68 = Butt19.Clone();
 			B68.Name = "IW2";
 
-			FormulaData B69 = (FormulaData)Butt11.Clone();
+			FormulaData B69 = Butt11.Clone();
 			B69.Name = "ID3";
 
-			FormulaData B70 = (FormulaData)Butt20.Clone();
+			FormulaData B70 = Butt20.Clone();
 			B70.Name = "IW3";
 
-			FormulaData B71 = (FormulaData)Butt12.Clone();
+			FormulaData B71 = Butt12.Clone();
 			B71.Name = "ID4";
 
-			FormulaData B72 = (FormulaData)Butt21.Clone();
+			FormulaData B72 = Butt21.Clone();
 			B72.Name = "IW4";
 
-			FormulaData B73 = (FormulaData)Butt10.Clone();
+			FormulaData B73 = Butt10.Clone();
 			B73.Name = "JD1";
 
-			FormulaData B74 = (FormulaData)Butt19.Clone();
+			FormulaData B74 = Butt19.Clone();
 			B74.Name = "JW1";
 
-			FormulaData B75 = (FormulaData)Butt11.Clone();
+			FormulaData B75 = Butt11.Clone();
 			B75.Name = "JD2";
 
-			FormulaData B76 = (FormulaData)Butt20.Clone();
+			FormulaData B76 = Butt20.Clone();
 			B76.Name = "JW2";
 
-			FormulaData B77 = (FormulaData)Butt12.Clone();
+			FormulaData B77 = Butt12.Clone();
 			B77.Name = "JD3";
 
-			FormulaData B78 = (FormulaData)Butt21.Clone();
+			FormulaData B78 = Butt21.Clone();
 			B78.Name = "JW3";
 
-			FormulaData B79 = (FormulaData)Butt13.Clone();
+			FormulaData B79 = Butt13.Clone();
 			B79.Name = "JD4";
 
-			FormulaData B80 = (FormulaData)Butt22.Clone();
+			FormulaData B80 = Butt22.Clone();
 			B80.Name = "JW4";
 
 			// Scores the ordering of four short filters, B1 > B3 > B5 > B7, from fastest to

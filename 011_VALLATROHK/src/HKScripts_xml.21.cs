@@ -28,9 +28,9 @@ namespace VALLATRO.HK
             // Each band compares an EMA of the close with its own value one bar earlier. A5 is 1
             // on a bar where that EMA rose, and B5 is 1 where it fell. A bar where the EMA is
             // unchanged sets neither, so the band keeps its last direction.
-            FormulaData A5 = EMA((FormulaData)this.C,4) >REF(EMA((FormulaData)this.C, 4), 1);
+            FormulaData A5 = EMA(this.C,4) >REF(EMA(this.C, 4), 1);
             A5.Name = "A5";
-            FormulaData B5 = EMA((FormulaData)this.C, 4) < REF(EMA((FormulaData)this.C, 4), 1);
+            FormulaData B5 = EMA(this.C, 4) < REF(EMA(this.C, 4), 1);
             B5.Name = "B5";
             // A band counts as long when its latest rise is more recent than its latest fall. For
             // example, if it rose 2 bars ago and fell 5 bars ago, then 2 < 5 and the band is long.
@@ -44,9 +44,9 @@ namespace VALLATRO.HK
             // The EMA periods step by 4, from 4 up to 40. The numeric suffix in each series name
             // is a separate label and does not equal the period. Keep each name and period paired
             // as they are, because the output series are identified by Name.
-            FormulaData A10 = EMA((FormulaData)this.C, 8) > REF(EMA((FormulaData)this.C, 8), 1);
+            FormulaData A10 = EMA(this.C, 8) > REF(EMA(this.C, 8), 1);
             A10.Name = "A10";
-            FormulaData B10 = EMA((FormulaData)this.C, 8) < REF(EMA((FormulaData)this.C, 8), 1);
+            FormulaData B10 = EMA(this.C, 8) < REF(EMA(this.C, 8), 1);
             B10.Name = "B10";
             FormulaData Long10 = BARSSINCE(A10) < BARSSINCE(B10);
             Long10.Name = "Long10";
@@ -54,9 +54,9 @@ namespace VALLATRO.HK
             FormulaData Short10 = BARSSINCE(A10) > BARSSINCE(B10);
             Short10.Name = "Short10";
             Short10.SetAttrs("ColorRed");
-            FormulaData A15 = EMA((FormulaData)this.C, 12) > REF(EMA((FormulaData)this.C, 12), 1);
+            FormulaData A15 = EMA(this.C, 12) > REF(EMA(this.C, 12), 1);
             A15.Name = "A15";
-            FormulaData B15 = EMA((FormulaData)this.C, 12) < REF(EMA((FormulaData)this.C, 12), 1);
+            FormulaData B15 = EMA(this.C, 12) < REF(EMA(this.C, 12), 1);
             B15.Name = "B15";
             FormulaData Long15 = BARSSINCE(A15) < BARSSINCE(B15);
             Long15.Name = "Long15";
@@ -64,9 +64,9 @@ namespace VALLATRO.HK
             FormulaData Short15 = BARSSINCE(A15) > BARSSINCE(B15);
             Short15.Name = "Short15";
             Short15.SetAttrs("ColorRed");
-            FormulaData A20 = EMA((FormulaData)this.C, 16) > REF(EMA((FormulaData)this.C, 16), 1);
+            FormulaData A20 = EMA(this.C, 16) > REF(EMA(this.C, 16), 1);
             A20.Name = "A20";
-            FormulaData B20 = EMA((FormulaData)this.C, 16) < REF(EMA((FormulaData)this.C, 16), 1);
+            FormulaData B20 = EMA(this.C, 16) < REF(EMA(this.C, 16), 1);
             B20.Name = "B20";
             FormulaData Long20 = BARSSINCE(A20) < BARSSINCE(B20);
             Long20.Name = "Long20";
@@ -74,9 +74,9 @@ namespace VALLATRO.HK
             FormulaData Short20 = BARSSINCE(A20) > BARSSINCE(B20);
             Short20.Name = "Short20";
             Short20.SetAttrs("ColorRed");
-            FormulaData A25 = EMA((FormulaData)this.C, 20) > REF(EMA((FormulaData)this.C, 20), 1);
+            FormulaData A25 = EMA(this.C, 20) > REF(EMA(this.C, 20), 1);
             A25.Name = "A25";
-            FormulaData B25 = EMA((FormulaData)this.C, 20) < REF(EMA((FormulaData)this.C, 20), 1);
+            FormulaData B25 = EMA(this.C, 20) < REF(EMA(this.C, 20), 1);
             B25.Name = "B25";
             FormulaData Long25 = BARSSINCE(A25) < BARSSINCE(B25);
             Long25.Name = "Long25";
@@ -84,9 +84,9 @@ namespace VALLATRO.HK
             FormulaData Short25 = BARSSINCE(A25) > BARSSINCE(B25);
             Short25.Name = "Short25";
             Short25.SetAttrs("ColorRed");
-            FormulaData A30 = EMA((FormulaData)this.C, 24) > REF(EMA((FormulaData)this.C, 24), 1);
+            FormulaData A30 = EMA(this.C, 24) > REF(EMA(this.C, 24), 1);
             A30.Name = "A30";
-            FormulaData B30 = EMA((FormulaData)this.C, 24) < REF(EMA((FormulaData)this.C, 24), 1);
+            FormulaData B30 = EMA(this.C, 24) < REF(EMA(this.C, 24), 1);
             B30.Name = "B30";
             FormulaData Long30 = BARSSINCE(A30) < BARSSINCE(B30);
             Long30.Name = "Long30";
@@ -94,9 +94,9 @@ namespace VALLATRO.HK
             FormulaData Short30 = BARSSINCE(A30) > BARSSINCE(B30);
             Short30.Name = "Short30";
             Short30.SetAttrs("ColorRed");
-            FormulaData A35 = EMA((FormulaData)this.C, 28) > REF(EMA((FormulaData)this.C, 28), 1);
+            FormulaData A35 = EMA(this.C, 28) > REF(EMA(this.C, 28), 1);
             A35.Name = "A35";
-            FormulaData B35 = EMA((FormulaData)this.C, 28) < REF(EMA((FormulaData)this.C, 28), 1);
+            FormulaData B35 = EMA(this.C, 28) < REF(EMA(this.C, 28), 1);
             B35.Name = "B35";
             FormulaData Long35 = BARSSINCE(A35) < BARSSINCE(B35);
             Long35.Name = "Long35";
@@ -104,9 +104,9 @@ namespace VALLATRO.HK
             FormulaData Short35 = BARSSINCE(A35) > BARSSINCE(B35);
             Short35.Name = "Short35";
             Short35.SetAttrs("ColorRed");
-            FormulaData A40 = EMA((FormulaData)this.C, 32) > REF(EMA((FormulaData)this.C, 32), 1);
+            FormulaData A40 = EMA(this.C, 32) > REF(EMA(this.C, 32), 1);
             A40.Name = "A40";
-            FormulaData B40 = EMA((FormulaData)this.C, 32) < REF(EMA((FormulaData)this.C, 32), 1);
+            FormulaData B40 = EMA(this.C, 32) < REF(EMA(this.C, 32), 1);
             B40.Name = "B40";
             FormulaData Long40 = BARSSINCE(A40) < BARSSINCE(B40);
             Long40.Name = "Long40";
@@ -114,9 +114,9 @@ namespace VALLATRO.HK
             FormulaData Short40 = BARSSINCE(A40) > BARSSINCE(B40);
             Short40.Name = "Short40";
             Short40.SetAttrs("ColorRed");
-            FormulaData A45 = EMA((FormulaData)this.C, 36) > REF(EMA((FormulaData)this.C, 36), 1);
+            FormulaData A45 = EMA(this.C, 36) > REF(EMA(this.C, 36), 1);
             A45.Name = "A45";
-            FormulaData B45 = EMA((FormulaData)this.C, 36) < REF(EMA((FormulaData)this.C, 36), 1);
+            FormulaData B45 = EMA(this.C, 36) < REF(EMA(this.C, 36), 1);
             B45.Name = "B45";
             FormulaData Long45 = BARSSINCE(A45) < BARSSINCE(B45);
             Long45.Name = "Long45";
@@ -124,9 +124,9 @@ namespace VALLATRO.HK
             FormulaData Short45 = BARSSINCE(A45) > BARSSINCE(B45);
             Short45.Name = "Short45";
             Short45.SetAttrs("ColorRed");
-            FormulaData A50 = EMA((FormulaData)this.C, 40) > REF(EMA((FormulaData)this.C, 40), 1);
+            FormulaData A50 = EMA(this.C, 40) > REF(EMA(this.C, 40), 1);
             A50.Name = "A50";
-            FormulaData B50 = EMA((FormulaData)this.C, 40) < REF(EMA((FormulaData)this.C, 40), 1);
+            FormulaData B50 = EMA(this.C, 40) < REF(EMA(this.C, 40), 1);
             B50.Name = "B50";
             FormulaData Long50 = BARSSINCE(A50) < BARSSINCE(B50);
             Long50.Name = "Long50";
@@ -193,9 +193,9 @@ namespace VALLATRO.HK
             // This is the same ten-band set-up as the crossing-below-50 indicator above. Only the
             // final event rule differs, so a change to the periods or the Long rule here should be
             // made in both classes.
-            FormulaData A5 = EMA((FormulaData)this.C, 4) > REF(EMA((FormulaData)this.C, 4), 1);
+            FormulaData A5 = EMA(this.C, 4) > REF(EMA(this.C, 4), 1);
             A5.Name = "A5";
-            FormulaData B5 = EMA((FormulaData)this.C, 4) < REF(EMA((FormulaData)this.C, 4), 1);
+            FormulaData B5 = EMA(this.C, 4) < REF(EMA(this.C, 4), 1);
             B5.Name = "B5";
             // A band is long when its most recent rise came after its most recent fall. Bars where
             // the EMA is flat do not reset the band's direction.
@@ -205,9 +205,9 @@ namespace VALLATRO.HK
             FormulaData Short5 = BARSSINCE(A5) > BARSSINCE(B5);
             Short5.Name = "Short5";
             Short5.SetAttrs("ColorRed");
-            FormulaData A10 = EMA((FormulaData)this.C, 8) > REF(EMA((FormulaData)this.C, 8), 1);
+            FormulaData A10 = EMA(this.C, 8) > REF(EMA(this.C, 8), 1);
             A10.Name = "A10";
-            FormulaData B10 = EMA((FormulaData)this.C, 8) < REF(EMA((FormulaData)this.C, 8), 1);
+            FormulaData B10 = EMA(this.C, 8) < REF(EMA(this.C, 8), 1);
             B10.Name = "B10";
             FormulaData Long10 = BARSSINCE(A10) < BARSSINCE(B10);
             Long10.Name = "Long10";
@@ -215,9 +215,9 @@ namespace VALLATRO.HK
             FormulaData Short10 = BARSSINCE(A10) > BARSSINCE(B10);
             Short10.Name = "Short10";
             Short10.SetAttrs("ColorRed");
-            FormulaData A15 = EMA((FormulaData)this.C, 12) > REF(EMA((FormulaData)this.C, 12), 1);
+            FormulaData A15 = EMA(this.C, 12) > REF(EMA(this.C, 12), 1);
             A15.Name = "A15";
-            FormulaData B15 = EMA((FormulaData)this.C, 12) < REF(EMA((FormulaData)this.C, 12), 1);
+            FormulaData B15 = EMA(this.C, 12) < REF(EMA(this.C, 12), 1);
             B15.Name = "B15";
             FormulaData Long15 = BARSSINCE(A15) < BARSSINCE(B15);
             Long15.Name = "Long15";
@@ -225,9 +225,9 @@ namespace VALLATRO.HK
             FormulaData Short15 = BARSSINCE(A15) > BARSSINCE(B15);
             Short15.Name = "Short15";
             Short15.SetAttrs("ColorRed");
-            FormulaData A20 = EMA((FormulaData)this.C, 16) > REF(EMA((FormulaData)this.C, 16), 1);
+            FormulaData A20 = EMA(this.C, 16) > REF(EMA(this.C, 16), 1);
             A20.Name = "A20";
-            FormulaData B20 = EMA((FormulaData)this.C, 16) < REF(EMA((FormulaData)this.C, 16), 1);
+            FormulaData B20 = EMA(this.C, 16) < REF(EMA(this.C, 16), 1);
             B20.Name = "B20";
             FormulaData Long20 = BARSSINCE(A20) < BARSSINCE(B20);
             Long20.Name = "Long20";
@@ -235,9 +235,9 @@ namespace VALLATRO.HK
             FormulaData Short20 = BARSSINCE(A20) > BARSSINCE(B20);
             Short20.Name = "Short20";
             Short20.SetAttrs("ColorRed");
-            FormulaData A25 = EMA((FormulaData)this.C, 20) > REF(EMA((FormulaData)this.C, 20), 1);
+            FormulaData A25 = EMA(this.C, 20) > REF(EMA(this.C, 20), 1);
             A25.Name = "A25";
-            FormulaData B25 = EMA((FormulaData)this.C, 20) < REF(EMA((FormulaData)this.C, 20), 1);
+            FormulaData B25 = EMA(this.C, 20) < REF(EMA(this.C, 20), 1);
             B25.Name = "B25";
             FormulaData Long25 = BARSSINCE(A25) < BARSSINCE(B25);
             Long25.Name = "Long25";
@@ -245,9 +245,9 @@ namespace VALLATRO.HK
             FormulaData Short25 = BARSSINCE(A25) > BARSSINCE(B25);
             Short25.Name = "Short25";
             Short25.SetAttrs("ColorRed");
-            FormulaData A30 = EMA((FormulaData)this.C, 24) > REF(EMA((FormulaData)this.C, 24), 1);
+            FormulaData A30 = EMA(this.C, 24) > REF(EMA(this.C, 24), 1);
             A30.Name = "A30";
-            FormulaData B30 = EMA((FormulaData)this.C, 24) < REF(EMA((FormulaData)this.C, 24), 1);
+            FormulaData B30 = EMA(this.C, 24) < REF(EMA(this.C, 24), 1);
             B30.Name = "B30";
             FormulaData Long30 = BARSSINCE(A30) < BARSSINCE(B30);
             Long30.Name = "Long30";
@@ -255,9 +255,9 @@ namespace VALLATRO.HK
             FormulaData Short30 = BARSSINCE(A30) > BARSSINCE(B30);
             Short30.Name = "Short30";
             Short30.SetAttrs("ColorRed");
-            FormulaData A35 = EMA((FormulaData)this.C, 28) > REF(EMA((FormulaData)this.C, 28), 1);
+            FormulaData A35 = EMA(this.C, 28) > REF(EMA(this.C, 28), 1);
             A35.Name = "A35";
-            FormulaData B35 = EMA((FormulaData)this.C, 28) < REF(EMA((FormulaData)this.C, 28), 1);
+            FormulaData B35 = EMA(this.C, 28) < REF(EMA(this.C, 28), 1);
             B35.Name = "B35";
             FormulaData Long35 = BARSSINCE(A35) < BARSSINCE(B35);
             Long35.Name = "Long35";
@@ -265,9 +265,9 @@ namespace VALLATRO.HK
             FormulaData Short35 = BARSSINCE(A35) > BARSSINCE(B35);
             Short35.Name = "Short35";
             Short35.SetAttrs("ColorRed");
-            FormulaData A40 = EMA((FormulaData)this.C, 32) > REF(EMA((FormulaData)this.C, 32), 1);
+            FormulaData A40 = EMA(this.C, 32) > REF(EMA(this.C, 32), 1);
             A40.Name = "A40";
-            FormulaData B40 = EMA((FormulaData)this.C, 32) < REF(EMA((FormulaData)this.C, 32), 1);
+            FormulaData B40 = EMA(this.C, 32) < REF(EMA(this.C, 32), 1);
             B40.Name = "B40";
             FormulaData Long40 = BARSSINCE(A40) < BARSSINCE(B40);
             Long40.Name = "Long40";
@@ -275,9 +275,9 @@ namespace VALLATRO.HK
             FormulaData Short40 = BARSSINCE(A40) > BARSSINCE(B40);
             Short40.Name = "Short40";
             Short40.SetAttrs("ColorRed");
-            FormulaData A45 = EMA((FormulaData)this.C, 36) > REF(EMA((FormulaData)this.C, 36), 1);
+            FormulaData A45 = EMA(this.C, 36) > REF(EMA(this.C, 36), 1);
             A45.Name = "A45";
-            FormulaData B45 = EMA((FormulaData)this.C, 36) < REF(EMA((FormulaData)this.C, 36), 1);
+            FormulaData B45 = EMA(this.C, 36) < REF(EMA(this.C, 36), 1);
             B45.Name = "B45";
             FormulaData Long45 = BARSSINCE(A45) < BARSSINCE(B45);
             Long45.Name = "Long45";
@@ -285,9 +285,9 @@ namespace VALLATRO.HK
             FormulaData Short45 = BARSSINCE(A45) > BARSSINCE(B45);
             Short45.Name = "Short45";
             Short45.SetAttrs("ColorRed");
-            FormulaData A50 = EMA((FormulaData)this.C, 40) > REF(EMA((FormulaData)this.C, 40), 1);
+            FormulaData A50 = EMA(this.C, 40) > REF(EMA(this.C, 40), 1);
             A50.Name = "A50";
-            FormulaData B50 = EMA((FormulaData)this.C, 40) < REF(EMA((FormulaData)this.C, 40), 1);
+            FormulaData B50 = EMA(this.C, 40) < REF(EMA(this.C, 40), 1);
             B50.Name = "B50";
             FormulaData Long50 = BARSSINCE(A50) < BARSSINCE(B50);
             Long50.Name = "Long50";

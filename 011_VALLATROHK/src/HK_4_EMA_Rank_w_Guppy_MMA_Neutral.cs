@@ -86,7 +86,7 @@ namespace VALLATRO.HK
             var OS6 = EMA(CLOSE, 15) - EMA(CLOSE, 60); OS6.Name = "OS6";
             // This is a weighted mean with weights 1..6 over 21, so slower pairs count more. If
             // every OS equals 1, the mean is 21/21 = 1. Two 2-bar averages then smooth it.
-            var OST = MA(MA((OS1+OS2*2+OS3*3+OS4*4+OS5*5+OS6*6)/(double)(1+2+3+4+5+6), 2), 2); OST.Name = "OST";
+            var OST = MA(MA((OS1+OS2*2+OS3*3+OS4*4+OS5*5+OS6*6)/(1+2+3+4+5+6), 2), 2); OST.Name = "OST";
 
             var Con1 = OST >= 0.0; Con1.Name = "Con1";
             var Con2 = OST < 0.0; Con2.Name = "Con2";

@@ -38,9 +38,9 @@ namespace VALLATRO.HK
             var SMA1 = CLOSE; SMA1.Name = "SMA1";
             // The rank series are built from copies, so renaming them leaves the plotted names of
             // the source lines unchanged.
-            var SMA2 = (FormulaData)dpld.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)wpld.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)mpld.Clone(); SMA4.Name = "SMA4";
+            var SMA2 = dpld.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = wpld.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = mpld.Clone(); SMA4.Name = "SMA4";
 
 
 

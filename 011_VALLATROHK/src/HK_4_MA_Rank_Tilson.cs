@@ -246,37 +246,37 @@ namespace VALLATRO.HK //Name spaces can be declared
             // D1..D4 are clones of T3, T5, T8 and T13, ordered from the shortest period to the
             // longest. The scores read them under these names, so changing the pairing changes
             // which order counts as bullish.
-            FormulaData D1 = (FormulaData)T3.Clone();
+            FormulaData D1 = T3.Clone();
 
             D1.Name = "D1";
 
             // W1..W4 are clones of T15, T25, T40 and T65 in the same short-to-long order. They
             // feed the slow scores.
-            FormulaData W1 = (FormulaData)T15.Clone();
+            FormulaData W1 = T15.Clone();
 
             W1.Name = "W1";
 
-            FormulaData D2 = (FormulaData)T5.Clone();
+            FormulaData D2 = T5.Clone();
 
             D2.Name = "D2";
 
-            FormulaData W2 = (FormulaData)T25.Clone();
+            FormulaData W2 = T25.Clone();
 
             W2.Name = "W2";
 
-            FormulaData D3 = (FormulaData)T8.Clone();
+            FormulaData D3 = T8.Clone();
 
             D3.Name = "D3";
 
-            FormulaData W3 = (FormulaData)T40.Clone();
+            FormulaData W3 = T40.Clone();
 
             W3.Name = "W3";
 
-            FormulaData D4 = (FormulaData)T13.Clone();
+            FormulaData D4 = T13.Clone();
 
             D4.Name = "D4";
 
-            FormulaData W4 = (FormulaData)T65.Clone();
+            FormulaData W4 = T65.Clone();
 
             W4.Name = "W4";
 

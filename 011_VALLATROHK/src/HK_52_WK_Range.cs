@@ -34,7 +34,7 @@ namespace VALLATRO.HK
             R9.SetAttrs("ColorBlack");
             // R8 and R0 are cloned so renaming and styling them does not touch YH and YL, which
             // later lines still use.
-            FormulaData R8 = YH.Clone() as FormulaData;
+            FormulaData R8 = YH.Clone();
             R8.Name = "R8";
             R8.SetAttrs("ColorBlue");
             FormulaData R7 = YH - X;
@@ -58,7 +58,7 @@ namespace VALLATRO.HK
             FormulaData R1 = YH - 7 * X;
             R1.Name = "R1";
             R1.SetAttrs("ColorYellow");
-            FormulaData R0 = YL.Clone() as FormulaData;
+            FormulaData R0 = YL.Clone();
             R0.Name = "R0";
             R0.SetAttrs("ColorBlue");
             // Nine eighths below the high lands one eighth under the yearly low, mirroring R9

@@ -74,7 +74,7 @@ VC1.SetAttrs("ColorOrange");
 SETTEXTVISIBLE(false);
 // Cen is a clone so it can carry its own name and style while Dat2 remains the source for the
 // bands.
-var Cen=(FormulaData)Dat2.Clone();
+var Cen=Dat2.Clone();
 Cen.Name="Cen";
 Cen.SetAttrs("Width2,ColorBlack");
 SETTEXTVISIBLE(false);

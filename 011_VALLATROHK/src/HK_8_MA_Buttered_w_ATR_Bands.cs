@@ -163,54 +163,54 @@ namespace VALLATRO.HK
 			f6c.SetAttrs("Brush#50FF0000");
 			//##############################################
 			//ATR BANDS
-			FormulaData Base = (FormulaData)Butt8.Clone();
+			FormulaData Base = Butt8.Clone();
 			Base.Name = "Base";
 			
 			// ATR period is fixed at 10; only its smoothing follows N8.
-			FormulaData A = (FormulaData)(1 * ATR(10));
+			FormulaData A = (1 * ATR(10));
 			A.Name = "A";
 			FormulaData TR = MA(A, N8);
 			TR.Name = "TR";
 			
 			// Bands sit at fixed multiples of the smoothed ATR; with TR at 2.0 the upper bands are
 			// 3.236, 5.236, 8.5 and 13.7 above the base.
-			FormulaData UB4 = Base + (FormulaData)(6.85 * TR);
+			FormulaData UB4 = Base + (6.85 * TR);
 			UB4.Name = "UB4";
 			UB4.SetAttrs("colorViolet");
 			SETTEXTVISIBLE(false);
-			FormulaData UB3 = Base + (FormulaData)(4.25 * TR);
+			FormulaData UB3 = Base + (4.25 * TR);
 			UB3.Name = "UB3";
 			UB3.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			FormulaData UB2 = Base + (FormulaData)(2.618 * TR);
+			FormulaData UB2 = Base + (2.618 * TR);
 			UB2.Name = "UB2";
 			UB2.SetAttrs("ColorViolet");
 			SETTEXTVISIBLE(false);
-			FormulaData UB1 = Base + (FormulaData)(1.618 * TR);
+			FormulaData UB1 = Base + (1.618 * TR);
 			UB1.Name = "UB1";
 			UB1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			
 			// Cen is a second copy of the base so it can carry its own width and colour as the
 			// centre line.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			Cen.Name = "Cen";
 			Cen.SetAttrs("Width3,ColorBlue");
 			SETTEXTVISIBLE(false);
 			
-			FormulaData LB1 = Base - (FormulaData)(1.618 * TR);
+			FormulaData LB1 = Base - (1.618 * TR);
 			LB1.Name = "LB1";
 			LB1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			FormulaData LB2 = Base - (FormulaData)(2.618 * TR);
+			FormulaData LB2 = Base - (2.618 * TR);
 			LB2.Name = "LB2";
 			LB2.SetAttrs("ColorViolet");
 			SETTEXTVISIBLE(false);
-			FormulaData LB3 = Base - (FormulaData)(4.25 * TR);
+			FormulaData LB3 = Base - (4.25 * TR);
 			LB3.Name = "LB3";
 			LB3.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
-			FormulaData LB4 = Base - (FormulaData)(6.85 * TR);
+			FormulaData LB4 = Base - (6.85 * TR);
 			LB4.Name = "LB4";
 			LB4.SetAttrs("ColorViolet");
 			SETTEXTVISIBLE(false);

@@ -93,7 +93,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(B8Dn, false);
             // Cloned so that naming it MID does not rename Butt8, which the fills and segment
             // series still use.
-            FormulaData MID = (FormulaData)Butt8.Clone();MID.Name="MID";
+            FormulaData MID = Butt8.Clone();MID.Name="MID";
             // The deviation is population-style (STDP) over the N8 bars of CLOSE, not of the
             // midpoint. The band centre, however, is the filtered midpoint. For example, MID 100,
             // deviation 1.5 and P 2 give HH 103 and LL 97.

@@ -48,7 +48,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("ColorOrange");
             SETTEXTVISIBLE(false);
             // Cen is a copy of Base, so setting its name and attributes leaves Base unchanged.
-            var Cen = (JalveVel.Edge.Scripting.FormulaData)Base.Clone();
+            var Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlack");
             SETTEXTVISIBLE(false);

@@ -49,7 +49,7 @@ namespace VALLATRO.HK
             UB1.Name = "UB1";
             UB1.SetAttrs("ColorOrange");
             this.SETTEXTVISIBLE(false);
-            FormulaData Cen = (FormulaData)_Base.Clone();
+            FormulaData Cen = _Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlack");
             this.SETTEXTVISIBLE(false);

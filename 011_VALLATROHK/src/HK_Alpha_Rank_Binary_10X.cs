@@ -103,96 +103,96 @@ namespace VALLATRO.HK
             // the W picks are spread out (6,8,11,13). Each following letter group (B to J) shifts
             // every index up by one, so J uses Alpha10-13 and Alpha19-22. Alpha22 is the last one
             // built, so there can be no group after J without adding more alphas.
-            FormulaData D1 = (FormulaData)Alpha1.Clone(); D1.Name = "D1";
-            FormulaData W1 = (FormulaData)Alpha6.Clone(); W1.Name = "W1";
-            FormulaData D2 = (FormulaData)Alpha2.Clone(); D2.Name = "D2";
-            FormulaData W2 = (FormulaData)Alpha8.Clone(); W2.Name = "W2";
-            FormulaData D3 = (FormulaData)Alpha3.Clone(); D3.Name = "D3";
-            FormulaData W3 = (FormulaData)Alpha11.Clone(); W3.Name = "W3";
-            FormulaData D4 = (FormulaData)Alpha4.Clone(); D4.Name = "D4";
-            FormulaData W4 = (FormulaData)Alpha13.Clone(); W4.Name = "W4";
+            FormulaData D1 = Alpha1.Clone(); D1.Name = "D1";
+            FormulaData W1 = Alpha6.Clone(); W1.Name = "W1";
+            FormulaData D2 = Alpha2.Clone(); D2.Name = "D2";
+            FormulaData W2 = Alpha8.Clone(); W2.Name = "W2";
+            FormulaData D3 = Alpha3.Clone(); D3.Name = "D3";
+            FormulaData W3 = Alpha11.Clone(); W3.Name = "W3";
+            FormulaData D4 = Alpha4.Clone(); D4.Name = "D4";
+            FormulaData W4 = Alpha13.Clone(); W4.Name = "W4";
 
             // Same as the D/W group above, with every alpha index moved up by one.
-            FormulaData BD1 = (FormulaData)Alpha2.Clone(); BD1.Name = "BD1";
-            FormulaData BW1 = (FormulaData)Alpha8.Clone(); BW1.Name = "BW1";
-            FormulaData BD2 = (FormulaData)Alpha3.Clone(); BD2.Name = "BD2";
-            FormulaData BW2 = (FormulaData)Alpha11.Clone(); BW2.Name = "BW2";
-            FormulaData BD3 = (FormulaData)Alpha4.Clone(); BD3.Name = "BD3";
-            FormulaData BW3 = (FormulaData)Alpha13.Clone(); BW3.Name = "BW3";
-            FormulaData BD4 = (FormulaData)Alpha5.Clone(); BD4.Name = "BD4";
-            FormulaData BW4 = (FormulaData)Alpha14.Clone(); BW4.Name = "BW4";
+            FormulaData BD1 = Alpha2.Clone(); BD1.Name = "BD1";
+            FormulaData BW1 = Alpha8.Clone(); BW1.Name = "BW1";
+            FormulaData BD2 = Alpha3.Clone(); BD2.Name = "BD2";
+            FormulaData BW2 = Alpha11.Clone(); BW2.Name = "BW2";
+            FormulaData BD3 = Alpha4.Clone(); BD3.Name = "BD3";
+            FormulaData BW3 = Alpha13.Clone(); BW3.Name = "BW3";
+            FormulaData BD4 = Alpha5.Clone(); BD4.Name = "BD4";
+            FormulaData BW4 = Alpha14.Clone(); BW4.Name = "BW4";
 
-            FormulaData CD1 = (FormulaData)Alpha3.Clone(); CD1.Name = "CD1";
-            FormulaData CW1 = (FormulaData)Alpha11.Clone(); CW1.Name = "CW1";
-            FormulaData CD2 = (FormulaData)Alpha4.Clone(); CD2.Name = "CD2";
-            FormulaData CW2 = (FormulaData)Alpha13.Clone(); CW2.Name = "CW2";
-            FormulaData CD3 = (FormulaData)Alpha5.Clone(); CD3.Name = "CD3";
-            FormulaData CW3 = (FormulaData)Alpha14.Clone(); CW3.Name = "CW3";
-            FormulaData CD4 = (FormulaData)Alpha6.Clone(); CD4.Name = "CD4";
-            FormulaData CW4 = (FormulaData)Alpha15.Clone(); CW4.Name = "CW4";
+            FormulaData CD1 = Alpha3.Clone(); CD1.Name = "CD1";
+            FormulaData CW1 = Alpha11.Clone(); CW1.Name = "CW1";
+            FormulaData CD2 = Alpha4.Clone(); CD2.Name = "CD2";
+            FormulaData CW2 = Alpha13.Clone(); CW2.Name = "CW2";
+            FormulaData CD3 = Alpha5.Clone(); CD3.Name = "CD3";
+            FormulaData CW3 = Alpha14.Clone(); CW3.Name = "CW3";
+            FormulaData CD4 = Alpha6.Clone(); CD4.Name = "CD4";
+            FormulaData CW4 = Alpha15.Clone(); CW4.Name = "CW4";
 
-            FormulaData DD1 = (FormulaData)Alpha4.Clone(); DD1.Name = "DD1";
-            FormulaData DW1 = (FormulaData)Alpha13.Clone(); DW1.Name = "DW1";
-            FormulaData DD2 = (FormulaData)Alpha5.Clone(); DD2.Name = "DD2";
-            FormulaData DW2 = (FormulaData)Alpha14.Clone(); DW2.Name = "DW2";
-            FormulaData DD3 = (FormulaData)Alpha6.Clone(); DD3.Name = "DD3";
-            FormulaData DW3 = (FormulaData)Alpha15.Clone(); DW3.Name = "DW3";
-            FormulaData DD4 = (FormulaData)Alpha7.Clone(); DD4.Name = "DD4";
-            FormulaData DW4 = (FormulaData)Alpha16.Clone(); DW4.Name = "DW4";
+            FormulaData DD1 = Alpha4.Clone(); DD1.Name = "DD1";
+            FormulaData DW1 = Alpha13.Clone(); DW1.Name = "DW1";
+            FormulaData DD2 = Alpha5.Clone(); DD2.Name = "DD2";
+            FormulaData DW2 = Alpha14.Clone(); DW2.Name = "DW2";
+            FormulaData DD3 = Alpha6.Clone(); DD3.Name = "DD3";
+            FormulaData DW3 = Alpha15.Clone(); DW3.Name = "DW3";
+            FormulaData DD4 = Alpha7.Clone(); DD4.Name = "DD4";
+            FormulaData DW4 = Alpha16.Clone(); DW4.Name = "DW4";
 
-            FormulaData ED1 = (FormulaData)Alpha5.Clone(); ED1.Name = "ED1";
-            FormulaData EW1 = (FormulaData)Alpha14.Clone(); EW1.Name = "EW1";
-            FormulaData ED2 = (FormulaData)Alpha6.Clone(); ED2.Name = "ED2";
-            FormulaData EW2 = (FormulaData)Alpha15.Clone(); EW2.Name = "EW2";
-            FormulaData ED3 = (FormulaData)Alpha7.Clone(); ED3.Name = "ED3";
-            FormulaData EW3 = (FormulaData)Alpha16.Clone(); EW3.Name = "EW3";
-            FormulaData ED4 = (FormulaData)Alpha8.Clone(); ED4.Name = "ED4";
-            FormulaData EW4 = (FormulaData)Alpha17.Clone(); EW4.Name = "EW4";
+            FormulaData ED1 = Alpha5.Clone(); ED1.Name = "ED1";
+            FormulaData EW1 = Alpha14.Clone(); EW1.Name = "EW1";
+            FormulaData ED2 = Alpha6.Clone(); ED2.Name = "ED2";
+            FormulaData EW2 = Alpha15.Clone(); EW2.Name = "EW2";
+            FormulaData ED3 = Alpha7.Clone(); ED3.Name = "ED3";
+            FormulaData EW3 = Alpha16.Clone(); EW3.Name = "EW3";
+            FormulaData ED4 = Alpha8.Clone(); ED4.Name = "ED4";
+            FormulaData EW4 = Alpha17.Clone(); EW4.Name = "EW4";
 
-            FormulaData FD1 = (FormulaData)Alpha6.Clone(); FD1.Name = "FD1";
-            FormulaData FW1 = (FormulaData)Alpha15.Clone(); FW1.Name = "FW1";
-            FormulaData FD2 = (FormulaData)Alpha7.Clone(); FD2.Name = "FD2";
-            FormulaData FW2 = (FormulaData)Alpha16.Clone(); FW2.Name = "FW2";
-            FormulaData FD3 = (FormulaData)Alpha8.Clone(); FD3.Name = "FD3";
-            FormulaData FW3 = (FormulaData)Alpha17.Clone(); FW3.Name = "FW3";
-            FormulaData FD4 = (FormulaData)Alpha9.Clone(); FD4.Name = "FD4";
-            FormulaData FW4 = (FormulaData)Alpha18.Clone(); FW4.Name = "FW4";
+            FormulaData FD1 = Alpha6.Clone(); FD1.Name = "FD1";
+            FormulaData FW1 = Alpha15.Clone(); FW1.Name = "FW1";
+            FormulaData FD2 = Alpha7.Clone(); FD2.Name = "FD2";
+            FormulaData FW2 = Alpha16.Clone(); FW2.Name = "FW2";
+            FormulaData FD3 = Alpha8.Clone(); FD3.Name = "FD3";
+            FormulaData FW3 = Alpha17.Clone(); FW3.Name = "FW3";
+            FormulaData FD4 = Alpha9.Clone(); FD4.Name = "FD4";
+            FormulaData FW4 = Alpha18.Clone(); FW4.Name = "FW4";
 
-            FormulaData GD1 = (FormulaData)Alpha7.Clone(); GD1.Name = "GD1";
-            FormulaData GW1 = (FormulaData)Alpha16.Clone(); GW1.Name = "GW1";
-            FormulaData GD2 = (FormulaData)Alpha8.Clone(); GD2.Name = "GD2";
-            FormulaData GW2 = (FormulaData)Alpha17.Clone(); GW2.Name = "GW2";
-            FormulaData GD3 = (FormulaData)Alpha9.Clone(); GD3.Name = "GD3";
-            FormulaData GW3 = (FormulaData)Alpha18.Clone(); GW3.Name = "GW3";
-            FormulaData GD4 = (FormulaData)Alpha10.Clone(); GD4.Name = "GD4";
-            FormulaData GW4 = (FormulaData)Alpha19.Clone(); GW4.Name = "GW4";
+            FormulaData GD1 = Alpha7.Clone(); GD1.Name = "GD1";
+            FormulaData GW1 = Alpha16.Clone(); GW1.Name = "GW1";
+            FormulaData GD2 = Alpha8.Clone(); GD2.Name = "GD2";
+            FormulaData GW2 = Alpha17.Clone(); GW2.Name = "GW2";
+            FormulaData GD3 = Alpha9.Clone(); GD3.Name = "GD3";
+            FormulaData GW3 = Alpha18.Clone(); GW3.Name = "GW3";
+            FormulaData GD4 = Alpha10.Clone(); GD4.Name = "GD4";
+            FormulaData GW4 = Alpha19.Clone(); GW4.Name = "GW4";
 
-            FormulaData HD1 = (FormulaData)Alpha8.Clone(); HD1.Name = "HD1";
-            FormulaData HW1 = (FormulaData)Alpha17.Clone(); HW1.Name = "HW1";
-            FormulaData HD2 = (FormulaData)Alpha9.Clone(); HD2.Name = "HD2";
-            FormulaData HW2 = (FormulaData)Alpha18.Clone(); HW2.Name = "HW2";
-            FormulaData HD3 = (FormulaData)Alpha10.Clone(); HD3.Name = "HD3";
-            FormulaData HW3 = (FormulaData)Alpha19.Clone(); HW3.Name = "HW3";
-            FormulaData HD4 = (FormulaData)Alpha11.Clone(); HD4.Name = "HD4";
-            FormulaData HW4 = (FormulaData)Alpha20.Clone(); HW4.Name = "HW4";
+            FormulaData HD1 = Alpha8.Clone(); HD1.Name = "HD1";
+            FormulaData HW1 = Alpha17.Clone(); HW1.Name = "HW1";
+            FormulaData HD2 = Alpha9.Clone(); HD2.Name = "HD2";
+            FormulaData HW2 = Alpha18.Clone(); HW2.Name = "HW2";
+            FormulaData HD3 = Alpha10.Clone(); HD3.Name = "HD3";
+            FormulaData HW3 = Alpha19.Clone(); HW3.Name = "HW3";
+            FormulaData HD4 = Alpha11.Clone(); HD4.Name = "HD4";
+            FormulaData HW4 = Alpha20.Clone(); HW4.Name = "HW4";
 
-            FormulaData ID1 = (FormulaData)Alpha9.Clone(); ID1.Name = "ID1";
-            FormulaData IW1 = (FormulaData)Alpha18.Clone(); IW1.Name = "IW1";
-            FormulaData ID2 = (FormulaData)Alpha10.Clone(); ID2.Name = "ID2";
-            FormulaData IW2 = (FormulaData)Alpha19.Clone(); IW2.Name = "IW2";
-            FormulaData ID3 = (FormulaData)Alpha11.Clone(); ID3.Name = "ID3";
-            FormulaData IW3 = (FormulaData)Alpha20.Clone(); IW3.Name = "IW3";
-            FormulaData ID4 = (FormulaData)Alpha12.Clone(); ID4.Name = "ID4";
-            FormulaData IW4 = (FormulaData)Alpha21.Clone(); IW4.Name = "IW4";
+            FormulaData ID1 = Alpha9.Clone(); ID1.Name = "ID1";
+            FormulaData IW1 = Alpha18.Clone(); IW1.Name = "IW1";
+            FormulaData ID2 = Alpha10.Clone(); ID2.Name = "ID2";
+            FormulaData IW2 = Alpha19.Clone(); IW2.Name = "IW2";
+            FormulaData ID3 = Alpha11.Clone(); ID3.Name = "ID3";
+            FormulaData IW3 = Alpha20.Clone(); IW3.Name = "IW3";
+            FormulaData ID4 = Alpha12.Clone(); ID4.Name = "ID4";
+            FormulaData IW4 = Alpha21.Clone(); IW4.Name = "IW4";
 
-            FormulaData JD1 = (FormulaData)Alpha10.Clone(); JD1.Name = "JD1";
-            FormulaData JW1 = (FormulaData)Alpha19.Clone(); JW1.Name = "JW1";
-            FormulaData JD2 = (FormulaData)Alpha11.Clone(); JD2.Name = "JD2";
-            FormulaData JW2 = (FormulaData)Alpha20.Clone(); JW2.Name = "JW2";
-            FormulaData JD3 = (FormulaData)Alpha12.Clone(); JD3.Name = "JD3";
-            FormulaData JW3 = (FormulaData)Alpha21.Clone(); JW3.Name = "JW3";
-            FormulaData JD4 = (FormulaData)Alpha13.Clone(); JD4.Name = "JD4";
-            FormulaData JW4 = (FormulaData)Alpha22.Clone(); JW4.Name = "JW4";
+            FormulaData JD1 = Alpha10.Clone(); JD1.Name = "JD1";
+            FormulaData JW1 = Alpha19.Clone(); JW1.Name = "JW1";
+            FormulaData JD2 = Alpha11.Clone(); JD2.Name = "JD2";
+            FormulaData JW2 = Alpha20.Clone(); JW2.Name = "JW2";
+            FormulaData JD3 = Alpha12.Clone(); JD3.Name = "JD3";
+            FormulaData JW3 = Alpha21.Clone(); JW3.Name = "JW3";
+            FormulaData JD4 = Alpha13.Clone(); JD4.Name = "JD4";
+            FormulaData JW4 = Alpha22.Clone(); JW4.Name = "JW4";
 
             // Scores the order of the four short-window alphas D1 to D4. Each test uses strict
             // ">", so any bar with two equal values matches no branch and scores 0. Each branch

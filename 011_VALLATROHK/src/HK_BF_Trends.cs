@@ -39,7 +39,7 @@ namespace VALLATRO.HK
             Mid.Name = "MID";
             Mid.SetAttrs("Width3,ColorBlue");
 
-            FormulaData Base = (FormulaData)(Mid).Clone();
+            FormulaData Base = (Mid).Clone();
             Base.Name = "Base";
 
             // Band unit: a 30-bar ATR smoothed over 60 bars.
@@ -72,7 +72,7 @@ namespace VALLATRO.HK
             UB1.SetAttrs("width2,ColorOrange");
             SETTEXTVISIBLE(UB1, false);
 
-            FormulaData Cen = (FormulaData)(Base).Clone();
+            FormulaData Cen = (Base).Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

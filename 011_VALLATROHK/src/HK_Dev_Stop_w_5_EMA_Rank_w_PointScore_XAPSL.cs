@@ -213,8 +213,8 @@ namespace VALLATRO.HK
             // The two-bar range is the highest high minus the lowest low over the current and
             // previous bar. AVTR is its 20-bar average and SD its 20-bar standard deviation, and
             // both feed all six levels.
-            var AVTR = MA((HHV(H, (double)2) - LLV(L, (double)2)), (double)20); AVTR.Name = "AVTR";
-            var SD = STD((HHV(H, (double)2) - LLV(L, (double)2)), (double)20); SD.Name = "SD";
+            var AVTR = MA((HHV(H, 2) - LLV(L, 2)), 20); AVTR.Name = "AVTR";
+            var SD = STD((HHV(H, 2) - LLV(L, 2)), 20); SD.Name = "SD";
             // When Total is positive, each level trails below price as the 20-bar highest of H -
             // AVTR - k*SD. Otherwise it sits above price as the 20-bar lowest of L + AVTR + k*SD.
             // A Total of exactly 0 also takes the upper branch.

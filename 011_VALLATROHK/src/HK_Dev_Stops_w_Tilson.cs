@@ -186,13 +186,13 @@ namespace VALLATRO.HK
 			t3.SetAttrs("Width2,ColorGreen");
     		// The SMA names are copies of the T lines, so the ranking conditions below compare T3,
     		// T5, T8 and T13 even though the names suggest simple moving averages.
-    		var sma1 = (FormulaData)t3.Clone();
+    		var sma1 = t3.Clone();
 			sma1.Name = "SMA1";
-    		var sma2 = (FormulaData)t5.Clone();
+    		var sma2 = t5.Clone();
 			sma2.Name = "SMA2";
-    		var sma3 = (FormulaData)t8.Clone();
+    		var sma3 = t8.Clone();
 			sma3.Name = "SMA3";
-    		var sma4 = (FormulaData)t13.Clone();
+    		var sma4 = t13.Clone();
 			sma4.Name = "SMA4";
     		// & combines the comparisons bar by bar with no short-circuit, so every comparison is
     		// evaluated on every bar; strict > means any tie between two lines fails the condition

@@ -39,10 +39,10 @@ namespace VALLATRO.HK
 			pivotlevel.SetAttrs("Width2,ColorBlack");
 			// Clone gives separately styled copies, so the plotted prior high and low keep their
 			// own width and color apart from ph and pl.
-			FormulaData priorhigh = (FormulaData)ph.Clone();
+			FormulaData priorhigh = ph.Clone();
 			priorhigh.Name = "priorhigh";
 			priorhigh.SetAttrs("Width2,ColorGreen");
-			FormulaData priorlow = (FormulaData)pl.Clone();
+			FormulaData priorlow = pl.Clone();
 			priorlow.Name = "priorlow";
 			priorlow.SetAttrs("Width2,ColorRed");
 			FormulaData ph2 = REF(HIGH,2); 

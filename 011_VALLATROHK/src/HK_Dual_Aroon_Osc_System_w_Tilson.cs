@@ -132,16 +132,16 @@ namespace VALLATRO.HK
 
 			// The T lines are cloned so that renaming the copies leaves the plotted T3..T13 names
 			// intact.
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
 
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
 
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
 
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 
 

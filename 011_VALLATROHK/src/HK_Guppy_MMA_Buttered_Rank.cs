@@ -58,25 +58,25 @@ namespace VALLATRO.HK
             // The SMA names are the ones the ordering tests below use. Each is a clone of the
             // matching filter output, with 1 the shortest period and 5 the longest in each set.
             // The tests depend on that numbering.
-            FormulaData SMA1 = (FormulaData)(Gd1.Clone());
+            FormulaData SMA1 = (Gd1.Clone());
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)Gd2.Clone();
+            FormulaData SMA2 = Gd2.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)Gd3.Clone();
+            FormulaData SMA3 = Gd3.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)Gd4.Clone();
+            FormulaData SMA4 = Gd4.Clone();
             SMA4.Name = "SMA4";
-            FormulaData SMA5 = (FormulaData)Gd5.Clone();
+            FormulaData SMA5 = Gd5.Clone();
             SMA5.Name = "SMA5";
-            FormulaData SMA1b = (FormulaData)Gd6.Clone();
+            FormulaData SMA1b = Gd6.Clone();
             SMA1b.Name = "SMA1b";
-            FormulaData SMA2b = (FormulaData)Gd7.Clone();
+            FormulaData SMA2b = Gd7.Clone();
             SMA2b.Name = "SMA2b";
-            FormulaData SMA3b = (FormulaData)Gd8.Clone();
+            FormulaData SMA3b = Gd8.Clone();
             SMA3b.Name = "SMA3b";
-            FormulaData SMA4b = (FormulaData)Gd9.Clone();
+            FormulaData SMA4b = Gd9.Clone();
             SMA4b.Name = "SMA4b";
-            FormulaData SMA5b = (FormulaData)Gd10.Clone();
+            FormulaData SMA5b = Gd10.Clone();
             SMA5b.Name = "SMA5b";
             //logic
             FormulaData P10 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4 & SMA4 > SMA5, 10, 0);

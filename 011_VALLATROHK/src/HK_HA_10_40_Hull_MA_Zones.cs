@@ -21,11 +21,11 @@ namespace VALLATRO.HK
 			#region Formula (Do not change)
 			FormulaData CL = STOCKHEIKINASHI;
 			CL.Name = "HC";
-			FormulaData O = (FormulaData)CL["O"];
+			FormulaData O = CL["O"];
 			O.Name = "HO";
-			FormulaData H = (FormulaData)CL["H"];
+			FormulaData H = CL["H"];
 			H.Name = "HH";
-			FormulaData L = (FormulaData)CL["L"];
+			FormulaData L = CL["L"];
 			L.Name = "HL";
  
 			// Midpoint of Heikin-Ashi open and close, e.g. open 100 and close 102 give 101.

@@ -31,11 +31,11 @@ namespace VALLATRO.HK
 			A.Name = "A";			
 			FormulaData CL = STOCKHEIKINASHI;
 			CL.Name = "HC";
-			FormulaData O = (FormulaData)CL["O"];
+			FormulaData O = CL["O"];
 			O.Name = "HO";
-			FormulaData H = (FormulaData)CL["H"];
+			FormulaData H = CL["H"];
 			H.Name = "HH";
-			FormulaData L = (FormulaData)CL["L"];
+			FormulaData L = CL["L"];
 			L.Name = "HL";
 
 			FormulaData Price =(O + CL) / 2; 

@@ -70,13 +70,13 @@ namespace VALLATRO.HK
             FormulaData HC = this.STOCKHEIKINASHI;
             HC.Name = "HC";
 
-            var HO = (FormulaData)HC["O"];
+            var HO = HC["O"];
             HO.Name = "HO";
             // HH and HL are extracted and named but take no part in any later calculation or
             // output.
-            var HH = (FormulaData)HC["H"];
+            var HH = HC["H"];
             HH.Name = "HH";
-            var HL = (FormulaData)HC["L"];
+            var HL = HC["L"];
             HL.Name = "HL";
             // Price is the midpoint of the smoothed open and HC. For example, an open of 100 and a
             // value of 104 give 102. Every average below is computed from this one series, so

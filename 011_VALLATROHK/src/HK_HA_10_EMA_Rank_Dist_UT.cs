@@ -45,11 +45,11 @@ namespace VALLATRO.HK
          //*** Price Section Assignments ***//
          FormulaData HC = STOCKHEIKINASHI;
          HC.Name = "HC";
-         FormulaData HO = (FormulaData)HC["O"];
+         FormulaData HO = HC["O"];
          HO.Name = "HO";
-         FormulaData HH = (FormulaData)HC["H"];
+         FormulaData HH = HC["H"];
          HH.Name = "HH";
-         FormulaData HL = (FormulaData)HC["L"];
+         FormulaData HL = HC["L"];
          HL.Name = "HL";
          //*** End of Price Section ***//
          // Moving HA  

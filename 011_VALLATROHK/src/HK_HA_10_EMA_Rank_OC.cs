@@ -60,11 +60,11 @@ namespace VALLATRO.HK
 			// H and L components are pulled out below. HH and HL are named but never feed a score.
 			FormulaData HC=STOCKHEIKINASHI; 
 			HC.Name="HC";
-			FormulaData HO=((FormulaData)HC["O"]); 
+			FormulaData HO=(HC["O"]); 
 			HO.Name="HO";
-			FormulaData HH=((FormulaData)HC["H"]); 
+			FormulaData HH=(HC["H"]); 
 			HH.Name="HH";
-			FormulaData HL=((FormulaData)HC["L"]); 
+			FormulaData HL=(HC["L"]); 
 			HL.Name="HL";
 			// The midpoint of the Heikin-Ashi open and close drives every average. For example, HO
 			// 100 and HC 104 give Price 102.

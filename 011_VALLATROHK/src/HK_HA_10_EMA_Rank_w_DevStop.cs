@@ -55,9 +55,9 @@ base.DataProvider = DP;
 // and "L" members give the other prices.
 FormulaData HC = STOCKHEIKINASHI;
 HC.Name = "HC";
-FormulaData HO = (FormulaData)HC["O"];HO.Name = "HO";
-FormulaData HH = (FormulaData)HC["H"];HH.Name = "HH";
-FormulaData HL = (FormulaData)HC["L"];HL.Name = "HL";
+FormulaData HO = HC["O"];HO.Name = "HO";
+FormulaData HH = HC["H"];HH.Name = "HH";
+FormulaData HL = HC["L"];HL.Name = "HL";
 // The midpoint of the Heikin-Ashi open and close. With HO = 10 and HC = 12, Price = 11.
 FormulaData Price = (HO + HC)/(FormulaData) 2;Price.Name = "Price";
 // The SMA names are kept as they stand, but all ten series are exponential averages of Price.

@@ -36,10 +36,10 @@ namespace VALLATRO.HK
             DataProvider = DP;
             var HC = STOCKHEIKINASHI;
             HC.Name = "HC";   //设定名字
-            var HO = (FormulaData)HC["O"];
+            var HO = HC["O"];
             HO.Name = "HO";  //设定名字
-            ((FormulaData)HC["H"]).Name = "HH";   //设定名字
-            ((FormulaData)HC["L"]).Name = "HL";    //设定名字
+            (HC["H"]).Name = "HH";   //设定名字
+            (HC["L"]).Name = "HL";    //设定名字
             // Each bar's value is the midpoint of the Heikin-Ashi open and close. The high and low
             // are named but not used.
             var D = (HO + HC) / 2;

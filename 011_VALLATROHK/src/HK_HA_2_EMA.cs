@@ -37,10 +37,10 @@ namespace VALLATRO.HK
             DataProvider = DP;
             var HC = STOCKHEIKINASHI;
             HC.Name = "HC";   //设定名字
-            var HO = (FormulaData)HC["O"];
+            var HO = HC["O"];
             HO.Name = "HO";  //设定名字
-            ((FormulaData)HC["H"]).Name = "HH";   //设定名字
-            ((FormulaData)HC["L"]).Name = "HL";    //设定名字
+            (HC["H"]).Name = "HH";   //设定名字
+            (HC["L"]).Name = "HL";    //设定名字
             // Both averages are taken on the midpoint of the Heikin-Ashi open and close, not on
             // the close alone.
             var C = (HO + HC) / 2;

@@ -41,10 +41,10 @@ namespace VALLATRO.HK
             DataProvider = DP;
             var HC = STOCKHEIKINASHI;
             HC.Name = "HC";   //设定名字
-            var HO = (FormulaData)HC["O"];
+            var HO = HC["O"];
             HO.Name = "HO";  //设定名字
-            ((FormulaData)HC["H"]).Name = "HH";   //设定名字
-            ((FormulaData)HC["L"]).Name = "HL";    //设定名字
+            (HC["H"]).Name = "HH";   //设定名字
+            (HC["L"]).Name = "HL";    //设定名字
             // All four averages use the Heikin-Ashi open/close midpoint.
             var C = (HO + HC) / 2;
             C.Name = "Price";

@@ -37,9 +37,9 @@ namespace VALLATRO.HK
 
             var HC = STOCKHEIKINASHI;
             HC.Name = "HC";
-            var HO = HC["O"] as FormulaData; HO.Name = "HO";
-            var HH = HC["H"] as FormulaData; HH.Name = "HH";
-            var HL = HC["L"] as FormulaData; HL.Name = "HL";
+            var HO = HC["O"]; HO.Name = "HO";
+            var HH = HC["H"]; HH.Name = "HH";
+            var HL = HC["L"]; HL.Name = "HL";
 
             // Daily EMAs
             var Price = (HO + HC) / 2.0;

@@ -45,13 +45,13 @@ namespace VALLATRO.HK
 			FormulaData HC = STOCKHEIKINASHI; 
 			HC.Name = "HC";
 			
-			FormulaData HO = (FormulaData)HC["O"];
+			FormulaData HO = HC["O"];
 			HO.Name = "HO";
 			
-			FormulaData HH = (FormulaData)HC["H"];
+			FormulaData HH = HC["H"];
 			HH.Name = "HH";
 			
-			FormulaData HL = (FormulaData)HC["L"];
+			FormulaData HL = HC["L"];
 			HL.Name = "HL";
 
 			// Partial Input data

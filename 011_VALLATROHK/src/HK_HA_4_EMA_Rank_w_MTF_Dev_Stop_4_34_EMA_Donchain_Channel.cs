@@ -51,11 +51,11 @@ namespace VALLATRO.HK {
       base.DataProvider = DP;
       FormulaData haClose = base.STOCKHEIKINASHI;
       haClose.Name = "HC";
-      FormulaData haOpen = (FormulaData)haClose["O"];
+      FormulaData haOpen = haClose["O"];
       haOpen.Name = "HO";
-      FormulaData haHigh = (FormulaData)haClose["H"];
+      FormulaData haHigh = haClose["H"];
       haHigh.Name = "HH";
-      FormulaData haLow = (FormulaData)haClose["L"];
+      FormulaData haLow = haClose["L"];
       haLow.Name = "HL";
       // The ranked price is the midpoint of the Heikin-Ashi open and close, not the raw close.
       FormulaData price = (haOpen + haClose) / 2.0;

@@ -72,10 +72,10 @@ namespace VALLATRO.HK
             bearRise.SetAttrs("ColorDarkRed");
             // Band is the 34-bar mean of the oscillator ± 1.3185 standard deviations, e.g. mean
             // 0.2 and std 0.5 give 0.859 and -0.459.
-            FormulaData upperZone = MA(MA(price, length1) - MA(price, length2), 34) + ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            FormulaData upperZone = MA(MA(price, length1) - MA(price, length2), 34) + ((FormulaData)1.3185 * STD(MA(price, length1) - MA(price, length2), 34));
             upperZone.Name = "UZ";
             upperZone.SetAttrs("Width2,colorViolet");
-            FormulaData lowerZone = MA(MA(price, length1) - MA(price, length2), 34) - ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            FormulaData lowerZone = MA(MA(price, length1) - MA(price, length2), 34) - ((FormulaData)1.3185 * STD(MA(price, length1) - MA(price, length2), 34));
             lowerZone.Name = "LZ";
             lowerZone.SetAttrs("Width2,ColorViolet");
             // The flag is 0 or 1, so crossing 0.5 marks only the 0→1 change. A run of BullFall

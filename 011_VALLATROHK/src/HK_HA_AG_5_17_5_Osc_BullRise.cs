@@ -71,10 +71,10 @@ namespace VALLATRO.HK
             bearRise.SetAttrs("ColorDarkRed");
             // Mean ± 1.3185 standard deviations over 34 bars, e.g. mean 0.2 and std 0.5 give 0.859
             // and -0.459.
-            FormulaData upperZone = MA(MA(price, length1) - MA(price, length2), 34) + ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            FormulaData upperZone = MA(MA(price, length1) - MA(price, length2), 34) + ((FormulaData)1.3185 * STD(MA(price, length1) - MA(price, length2), 34));
             upperZone.Name = "UZ";
             upperZone.SetAttrs("Width2,colorViolet");
-            FormulaData lowerZone = MA(MA(price, length1) - MA(price, length2), 34) - ((FormulaData)1.3185 * (FormulaData)STD(MA(price, length1) - MA(price, length2), 34));
+            FormulaData lowerZone = MA(MA(price, length1) - MA(price, length2), 34) - ((FormulaData)1.3185 * STD(MA(price, length1) - MA(price, length2), 34));
             lowerZone.Name = "LZ";
             lowerZone.SetAttrs("Width2,ColorViolet");
             // Crossing 0.5 picks out only the 0→1 step of the flag, so consecutive BullRise bars

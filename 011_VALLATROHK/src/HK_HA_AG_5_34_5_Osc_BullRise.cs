@@ -27,7 +27,7 @@ namespace VALLATRO.HK
 
             // The midpoint of the Heikin-Ashi open and close is the price every average below is
             // built on.
-            FormulaData DPrice = (FormulaData)(DHO + DHC) / 2; DPrice.Name = "Price";
+            FormulaData DPrice = (DHO + DHC) / 2; DPrice.Name = "Price";
 
             // Fast 5-bar average minus slow 34-bar average; for example averages of 10.4 and 10.1
             // give 0.3.

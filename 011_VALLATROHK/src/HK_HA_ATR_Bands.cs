@@ -69,7 +69,7 @@ namespace VALLATRO.HK
 			_UB1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			// Cen is a clone so that naming and styling it leaves Base untouched.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			var _Cen = Cen;
 			_Cen.Name = "Cen";
 			_Cen.SetAttrs("Width2,ColorBlack");

@@ -66,7 +66,7 @@ namespace VALLATRO.HK
 			_UB1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			// Cen is cloned so that its name and width do not also apply to Base.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			var _Cen = Cen;
 			_Cen.Name = "Cen";
 			_Cen.SetAttrs("Width2,ColorBlack");

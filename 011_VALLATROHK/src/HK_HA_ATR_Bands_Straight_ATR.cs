@@ -67,7 +67,7 @@ namespace VALLATRO.HK
 			_UB1.SetAttrs("ColorOrange");
 			SETTEXTVISIBLE(false);
 			// The clone keeps the styling on Cen separate from Base.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 			var _Cen = Cen;
 			_Cen.Name = "Cen";
 			_Cen.SetAttrs("Width2,ColorBlack");

@@ -35,7 +35,7 @@ namespace VALLATRO.HK
             FormulaData data = STOCKHEIKINASHI;
             data.Name = "HC";
             data.SetAttrs("Width2,ColorGreen");
-            FormulaData O = (FormulaData)(data["O"]);
+            FormulaData O = (data["O"]);
             O.Name = "HO";
             O.SetAttrs("Width2,ColorRed");
 

@@ -13,11 +13,11 @@ namespace VALLATRO.HK{
             // from it below.
             FormulaData HA = STOCKHEIKINASHI;
             HA.Name = "HC";
-            FormulaData HO = (FormulaData)HA["O"];
+            FormulaData HO = HA["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HA["H"];
+            FormulaData HH = HA["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HA["L"];
+            FormulaData HL = HA["L"];
             HL.Name = "HL";
             // Position of the close within the high-low range of the last 3 bars, 0 at the low and
             // 1 at the high, smoothed by EMA 3. A flat range makes the divisor zero, so 1 is used

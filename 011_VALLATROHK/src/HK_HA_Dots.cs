@@ -27,11 +27,11 @@ namespace VALLATRO.HK{
             DataProvider = DP;
             FormulaData HA = STOCKHEIKINASHI;
             HA.Name = "HC";
-            FormulaData HO = (FormulaData)HA["O"];
+            FormulaData HO = HA["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HA["H"];
+            FormulaData HH = HA["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HA["L"];
+            FormulaData HL = HA["L"];
             HL.Name = "HL";
             // Midpoint of the Heikin-Ashi open and close; with open 10 and close 12, Price is 11.
             FormulaData Price = (HO + HA) / 2;

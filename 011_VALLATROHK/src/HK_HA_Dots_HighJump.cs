@@ -24,11 +24,11 @@ namespace VALLATRO.HK{
             DataProvider = DP;
             FormulaData HA = STOCKHEIKINASHI;
             HA.Name = "HC";
-            FormulaData HO = (FormulaData)HA["O"];
+            FormulaData HO = HA["O"];
             HO.Name = "HO";
-            FormulaData HH = (FormulaData)HA["H"];
+            FormulaData HH = HA["H"];
             HH.Name = "HH";
-            FormulaData HL = (FormulaData)HA["L"];
+            FormulaData HL = HA["L"];
             HL.Name = "HL";
             FormulaData Price = (HO + HA) / 2;
             Price.Name = "Price";

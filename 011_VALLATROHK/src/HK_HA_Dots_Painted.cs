@@ -31,10 +31,10 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            FormulaData haOpen = (FormulaData) haClose["O"];
+            FormulaData haOpen = haClose["O"];
             haOpen.Name = "HO";
-            ((FormulaData) haClose["H"]).Name = "HH";
-            ((FormulaData) haClose["L"]).Name = "HL";
+            ( haClose["H"]).Name = "HH";
+            ( haClose["L"]).Name = "HL";
             // This is the midpoint of the Heikin-Ashi body, not the candle's range. With open 10
             // and close 12 it is 11.
             FormulaData price = (haOpen + haClose) / (FormulaData) 2.0;

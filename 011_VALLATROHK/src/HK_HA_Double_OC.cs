@@ -24,10 +24,10 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            FormulaData haOpen = (FormulaData) haClose["O"];
+            FormulaData haOpen = haClose["O"];
             haOpen.Name = "HO";
-            ((FormulaData) haClose["H"]).Name = "HH";
-            ((FormulaData) haClose["L"]).Name = "HL";
+            ( haClose["H"]).Name = "HH";
+            ( haClose["L"]).Name = "HL";
             // Both averages in a pair must use the same period so that the fill compares like with
             // like.
             FormulaData openAverage1 = FormulaBase.MA(haOpen, this.N1);

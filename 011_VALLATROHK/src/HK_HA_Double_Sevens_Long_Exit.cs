@@ -16,11 +16,11 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            FormulaData haOpen = (FormulaData) haClose["O"];
+            FormulaData haOpen = haClose["O"];
             haOpen.Name = "HO";
-            FormulaData haHigh = (FormulaData) haClose["H"];
+            FormulaData haHigh = haClose["H"];
             haHigh.Name = "HH";
-            FormulaData haLow = (FormulaData) haClose["L"];
+            FormulaData haLow = haClose["L"];
             haLow.Name = "HL";
             FormulaData price = (haOpen + haClose) / (FormulaData) 2.0;
             price.Name = "Price";

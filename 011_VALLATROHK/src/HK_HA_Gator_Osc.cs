@@ -16,10 +16,10 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            FormulaData haOpen = (FormulaData) haClose["O"];
+            FormulaData haOpen = haClose["O"];
             haOpen.Name = "HO";
-            ((FormulaData) haClose["H"]).Name = "HH";
-            ((FormulaData) haClose["L"]).Name = "HL";
+            ( haClose["H"]).Name = "HH";
+            ( haClose["L"]).Name = "HL";
             FormulaData price = (haOpen + haClose) / (FormulaData) 2.0;
             price.Name = "Price";
             FormulaData fastAverage = FormulaBase.WMA(price, 5.0);

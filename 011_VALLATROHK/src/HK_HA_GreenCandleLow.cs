@@ -16,10 +16,10 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            FormulaData haOpen = (FormulaData) haClose["O"];
+            FormulaData haOpen = haClose["O"];
             haOpen.Name = "HO";
-            ((FormulaData) haClose["H"]).Name = "HH";
-            FormulaData haLow = (FormulaData) haClose["L"];
+            ( haClose["H"]).Name = "HH";
+            FormulaData haLow = haClose["L"];
             haLow.Name = "HL";
             // The 20-bar window includes the current bar, so this is true whenever the current low
             // is the minimum. A tie with an earlier low also counts.

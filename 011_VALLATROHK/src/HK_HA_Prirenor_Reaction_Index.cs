@@ -23,10 +23,10 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             FormulaData haClose = this.STOCKHEIKINASHI;
             haClose.Name = "HC";
-            ((FormulaData) haClose["O"]).Name = "HO";
-            FormulaData haHigh = (FormulaData) haClose["H"];
+            ( haClose["O"]).Name = "HO";
+            FormulaData haHigh = haClose["H"];
             haHigh.Name = "HH";
-            FormulaData haLow = (FormulaData) haClose["L"];
+            FormulaData haLow = haClose["L"];
             haLow.Name = "HL";
             // This is the close minus the close N bars back.
             FormulaData momentum = haClose - FormulaBase.REF(haClose, this.N);

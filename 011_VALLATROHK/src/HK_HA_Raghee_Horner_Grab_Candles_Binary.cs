@@ -22,10 +22,10 @@ namespace VALLATRO.HK
             // Naming the series "HC" marks INPUT as the Heikin-Ashi close. The comparisons below
             // use INPUT as the close series.
             INPUT.Name = "HC";
-            (INPUT["O"] as FormulaData).Name = "HO";
-            FormulaData HH = INPUT["H"] as FormulaData;
+            (INPUT["O"]).Name = "HO";
+            FormulaData HH = INPUT["H"];
             HH.Name = "HH";
-            FormulaData HL = INPUT["L"] as FormulaData;
+            FormulaData HL = INPUT["L"];
             HL.Name = "HL";
 
 

@@ -18,10 +18,10 @@ namespace VALLATRO.HK
             // Heikin-Ashi
             var INPUT = STOCKHEIKINASHI;
             INPUT.Name = "HC";
-            (INPUT["O"] as FormulaData).Name = "HO";
-            FormulaData HH = INPUT["H"] as FormulaData;
+            (INPUT["O"]).Name = "HO";
+            FormulaData HH = INPUT["H"];
             HH.Name = "HH";
-            FormulaData HL = INPUT["L"] as FormulaData;
+            FormulaData HL = INPUT["L"];
             HL.Name = "HL";
 
 

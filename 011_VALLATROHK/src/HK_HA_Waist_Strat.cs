@@ -25,7 +25,7 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
             var HeC = STOCKHEIKINASHI; HeC.Name = "HC"; HeC.SetAttrs("Width2,ColorGreen");
-            var HeO = HeC["O"] as FormulaData; HeO.Name = "HO"; HeO.SetAttrs("Width2,ColorRed");
+            var HeO = HeC["O"]; HeO.Name = "HO"; HeO.SetAttrs("Width2,ColorRed");
             // Averaged bar by bar, so HW always lies between HC and HO.
             var HeW = (HeC + HeO) / 2; HeW.Name = "HW"; HeW.SetAttrs("Width2,ColorBlue");
 

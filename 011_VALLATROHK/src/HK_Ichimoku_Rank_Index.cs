@@ -40,7 +40,7 @@ public class HK_Ichimoku_Rank_Index:FormulaBase{
         // The open series is read but no later step uses it.
         FormulaData SO=FML(SYM1,"O");SO.Name="SO";
 // Cloning lets this copy carry the name SMA1 while SC keeps its own name.
-FormulaData SMA1=((FormulaData)SC.Clone());SMA1.Name="SMA1";
+FormulaData SMA1=(SC.Clone());SMA1.Name="SMA1";
 // Midpoint of the highest high and lowest low over the last LENGTH1 bars. For example, a high of
 // 110 and a low of 90 give 100. The same midpoint rule builds SMA3 and SMA5 over longer windows.
 FormulaData SMA2=(FormulaBase.HHV(SH,LENGTH1)+FormulaBase.LLV(SL,LENGTH1))/2;SMA2.Name="SMA2";

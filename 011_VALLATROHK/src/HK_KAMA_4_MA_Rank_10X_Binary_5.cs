@@ -118,104 +118,104 @@ namespace VALLATRO.HK
             // series except K5x and K55x feeds two groups: K10A, for example, is both W1 here and
             // BD1 below. Each role gets a clone so that setting its Name does not rename the K
             // series it shares.
-            JalveVel.Edge.Scripting.FormulaData D1 = (JalveVel.Edge.Scripting.FormulaData)K5A.Clone(); D1.Name = "D1";
-            JalveVel.Edge.Scripting.FormulaData W1 = (JalveVel.Edge.Scripting.FormulaData)K10A.Clone(); W1.Name = "W1";
-            JalveVel.Edge.Scripting.FormulaData D2 = (JalveVel.Edge.Scripting.FormulaData)K5B.Clone(); D2.Name = "D2";
-            JalveVel.Edge.Scripting.FormulaData W2 = (JalveVel.Edge.Scripting.FormulaData)K10B.Clone(); W2.Name = "W2";
-            JalveVel.Edge.Scripting.FormulaData D3 = (JalveVel.Edge.Scripting.FormulaData)K5C.Clone(); D3.Name = "D3";
-            JalveVel.Edge.Scripting.FormulaData W3 = (JalveVel.Edge.Scripting.FormulaData)K10C.Clone(); W3.Name = "W3";
-            JalveVel.Edge.Scripting.FormulaData D4 = (JalveVel.Edge.Scripting.FormulaData)K5D.Clone(); D4.Name = "D4";
-            JalveVel.Edge.Scripting.FormulaData W4 = (JalveVel.Edge.Scripting.FormulaData)K10D.Clone(); W4.Name = "W4";
+            JalveVel.Edge.Scripting.FormulaData D1 = K5A.Clone(); D1.Name = "D1";
+            JalveVel.Edge.Scripting.FormulaData W1 = K10A.Clone(); W1.Name = "W1";
+            JalveVel.Edge.Scripting.FormulaData D2 = K5B.Clone(); D2.Name = "D2";
+            JalveVel.Edge.Scripting.FormulaData W2 = K10B.Clone(); W2.Name = "W2";
+            JalveVel.Edge.Scripting.FormulaData D3 = K5C.Clone(); D3.Name = "D3";
+            JalveVel.Edge.Scripting.FormulaData W3 = K10C.Clone(); W3.Name = "W3";
+            JalveVel.Edge.Scripting.FormulaData D4 = K5D.Clone(); D4.Name = "D4";
+            JalveVel.Edge.Scripting.FormulaData W4 = K10D.Clone(); W4.Name = "W4";
 
             // Group B pairs period 10 (D side) with period 15 (W side).
-            JalveVel.Edge.Scripting.FormulaData BD1 = (JalveVel.Edge.Scripting.FormulaData)K10A.Clone(); BD1.Name = "BD1";
-            JalveVel.Edge.Scripting.FormulaData BW1 = (JalveVel.Edge.Scripting.FormulaData)K15A.Clone(); BW1.Name = "BW1";
-            JalveVel.Edge.Scripting.FormulaData BD2 = (JalveVel.Edge.Scripting.FormulaData)K10B.Clone(); BD2.Name = "BD2";
-            JalveVel.Edge.Scripting.FormulaData BW2 = (JalveVel.Edge.Scripting.FormulaData)K15B.Clone(); BW2.Name = "BW2";
-            JalveVel.Edge.Scripting.FormulaData BD3 = (JalveVel.Edge.Scripting.FormulaData)K10C.Clone(); BD3.Name = "BD3";
-            JalveVel.Edge.Scripting.FormulaData BW3 = (JalveVel.Edge.Scripting.FormulaData)K15C.Clone(); BW3.Name = "BW3";
-            JalveVel.Edge.Scripting.FormulaData BD4 = (JalveVel.Edge.Scripting.FormulaData)K10D.Clone(); BD4.Name = "BD4";
-            JalveVel.Edge.Scripting.FormulaData BW4 = (JalveVel.Edge.Scripting.FormulaData)K15D.Clone(); BW4.Name = "BW4";
+            JalveVel.Edge.Scripting.FormulaData BD1 = K10A.Clone(); BD1.Name = "BD1";
+            JalveVel.Edge.Scripting.FormulaData BW1 = K15A.Clone(); BW1.Name = "BW1";
+            JalveVel.Edge.Scripting.FormulaData BD2 = K10B.Clone(); BD2.Name = "BD2";
+            JalveVel.Edge.Scripting.FormulaData BW2 = K15B.Clone(); BW2.Name = "BW2";
+            JalveVel.Edge.Scripting.FormulaData BD3 = K10C.Clone(); BD3.Name = "BD3";
+            JalveVel.Edge.Scripting.FormulaData BW3 = K15C.Clone(); BW3.Name = "BW3";
+            JalveVel.Edge.Scripting.FormulaData BD4 = K10D.Clone(); BD4.Name = "BD4";
+            JalveVel.Edge.Scripting.FormulaData BW4 = K15D.Clone(); BW4.Name = "BW4";
 
             // Group C pairs period 15 with period 20.
-            JalveVel.Edge.Scripting.FormulaData CD1 = (JalveVel.Edge.Scripting.FormulaData)K15A.Clone(); CD1.Name = "CD1";
-            JalveVel.Edge.Scripting.FormulaData CW1 = (JalveVel.Edge.Scripting.FormulaData)K20A.Clone(); CW1.Name = "CW1";
-            JalveVel.Edge.Scripting.FormulaData CD2 = (JalveVel.Edge.Scripting.FormulaData)K15B.Clone(); CD2.Name = "CD2";
-            JalveVel.Edge.Scripting.FormulaData CW2 = (JalveVel.Edge.Scripting.FormulaData)K20B.Clone(); CW2.Name = "CW2";
-            JalveVel.Edge.Scripting.FormulaData CD3 = (JalveVel.Edge.Scripting.FormulaData)K15C.Clone(); CD3.Name = "CD3";
-            JalveVel.Edge.Scripting.FormulaData CW3 = (JalveVel.Edge.Scripting.FormulaData)K20C.Clone(); CW3.Name = "CW3";
-            JalveVel.Edge.Scripting.FormulaData CD4 = (JalveVel.Edge.Scripting.FormulaData)K15D.Clone(); CD4.Name = "CD4";
-            JalveVel.Edge.Scripting.FormulaData CW4 = (JalveVel.Edge.Scripting.FormulaData)K20D.Clone(); CW4.Name = "CW4";
+            JalveVel.Edge.Scripting.FormulaData CD1 = K15A.Clone(); CD1.Name = "CD1";
+            JalveVel.Edge.Scripting.FormulaData CW1 = K20A.Clone(); CW1.Name = "CW1";
+            JalveVel.Edge.Scripting.FormulaData CD2 = K15B.Clone(); CD2.Name = "CD2";
+            JalveVel.Edge.Scripting.FormulaData CW2 = K20B.Clone(); CW2.Name = "CW2";
+            JalveVel.Edge.Scripting.FormulaData CD3 = K15C.Clone(); CD3.Name = "CD3";
+            JalveVel.Edge.Scripting.FormulaData CW3 = K20C.Clone(); CW3.Name = "CW3";
+            JalveVel.Edge.Scripting.FormulaData CD4 = K15D.Clone(); CD4.Name = "CD4";
+            JalveVel.Edge.Scripting.FormulaData CW4 = K20D.Clone(); CW4.Name = "CW4";
 
             // Group D pairs period 20 with period 25. The leading D here is the group letter and
             // is separate from the D/W set naming.
-            JalveVel.Edge.Scripting.FormulaData DD1 = (JalveVel.Edge.Scripting.FormulaData)K20A.Clone(); DD1.Name = "DD1";
-            JalveVel.Edge.Scripting.FormulaData DW1 = (JalveVel.Edge.Scripting.FormulaData)K25A.Clone(); DW1.Name = "DW1";
-            JalveVel.Edge.Scripting.FormulaData DD2 = (JalveVel.Edge.Scripting.FormulaData)K20B.Clone(); DD2.Name = "DD2";
-            JalveVel.Edge.Scripting.FormulaData DW2 = (JalveVel.Edge.Scripting.FormulaData)K25B.Clone(); DW2.Name = "DW2";
-            JalveVel.Edge.Scripting.FormulaData DD3 = (JalveVel.Edge.Scripting.FormulaData)K20C.Clone(); DD3.Name = "DD3";
-            JalveVel.Edge.Scripting.FormulaData DW3 = (JalveVel.Edge.Scripting.FormulaData)K25C.Clone(); DW3.Name = "DW3";
-            JalveVel.Edge.Scripting.FormulaData DD4 = (JalveVel.Edge.Scripting.FormulaData)K20D.Clone(); DD4.Name = "DD4";
-            JalveVel.Edge.Scripting.FormulaData DW4 = (JalveVel.Edge.Scripting.FormulaData)K25D.Clone(); DW4.Name = "DW4";
+            JalveVel.Edge.Scripting.FormulaData DD1 = K20A.Clone(); DD1.Name = "DD1";
+            JalveVel.Edge.Scripting.FormulaData DW1 = K25A.Clone(); DW1.Name = "DW1";
+            JalveVel.Edge.Scripting.FormulaData DD2 = K20B.Clone(); DD2.Name = "DD2";
+            JalveVel.Edge.Scripting.FormulaData DW2 = K25B.Clone(); DW2.Name = "DW2";
+            JalveVel.Edge.Scripting.FormulaData DD3 = K20C.Clone(); DD3.Name = "DD3";
+            JalveVel.Edge.Scripting.FormulaData DW3 = K25C.Clone(); DW3.Name = "DW3";
+            JalveVel.Edge.Scripting.FormulaData DD4 = K20D.Clone(); DD4.Name = "DD4";
+            JalveVel.Edge.Scripting.FormulaData DW4 = K25D.Clone(); DW4.Name = "DW4";
 
             // Group E pairs period 25 with period 30.
-            JalveVel.Edge.Scripting.FormulaData ED1 = (JalveVel.Edge.Scripting.FormulaData)K25A.Clone(); ED1.Name = "ED1";
-            JalveVel.Edge.Scripting.FormulaData EW1 = (JalveVel.Edge.Scripting.FormulaData)K30A.Clone(); EW1.Name = "EW1";
-            JalveVel.Edge.Scripting.FormulaData ED2 = (JalveVel.Edge.Scripting.FormulaData)K25B.Clone(); ED2.Name = "ED2";
-            JalveVel.Edge.Scripting.FormulaData EW2 = (JalveVel.Edge.Scripting.FormulaData)K30B.Clone(); EW2.Name = "EW2";
-            JalveVel.Edge.Scripting.FormulaData ED3 = (JalveVel.Edge.Scripting.FormulaData)K25C.Clone(); ED3.Name = "ED3";
-            JalveVel.Edge.Scripting.FormulaData EW3 = (JalveVel.Edge.Scripting.FormulaData)K30C.Clone(); EW3.Name = "EW3";
-            JalveVel.Edge.Scripting.FormulaData ED4 = (JalveVel.Edge.Scripting.FormulaData)K25D.Clone(); ED4.Name = "ED4";
-            JalveVel.Edge.Scripting.FormulaData EW4 = (JalveVel.Edge.Scripting.FormulaData)K30D.Clone(); EW4.Name = "EW4";
+            JalveVel.Edge.Scripting.FormulaData ED1 = K25A.Clone(); ED1.Name = "ED1";
+            JalveVel.Edge.Scripting.FormulaData EW1 = K30A.Clone(); EW1.Name = "EW1";
+            JalveVel.Edge.Scripting.FormulaData ED2 = K25B.Clone(); ED2.Name = "ED2";
+            JalveVel.Edge.Scripting.FormulaData EW2 = K30B.Clone(); EW2.Name = "EW2";
+            JalveVel.Edge.Scripting.FormulaData ED3 = K25C.Clone(); ED3.Name = "ED3";
+            JalveVel.Edge.Scripting.FormulaData EW3 = K30C.Clone(); EW3.Name = "EW3";
+            JalveVel.Edge.Scripting.FormulaData ED4 = K25D.Clone(); ED4.Name = "ED4";
+            JalveVel.Edge.Scripting.FormulaData EW4 = K30D.Clone(); EW4.Name = "EW4";
 
             // Group F pairs period 30 with period 35.
-            JalveVel.Edge.Scripting.FormulaData FD1 = (JalveVel.Edge.Scripting.FormulaData)K30A.Clone(); FD1.Name = "FD1";
-            JalveVel.Edge.Scripting.FormulaData FW1 = (JalveVel.Edge.Scripting.FormulaData)K35A.Clone(); FW1.Name = "FW1";
-            JalveVel.Edge.Scripting.FormulaData FD2 = (JalveVel.Edge.Scripting.FormulaData)K30B.Clone(); FD2.Name = "FD2";
-            JalveVel.Edge.Scripting.FormulaData FW2 = (JalveVel.Edge.Scripting.FormulaData)K35B.Clone(); FW2.Name = "FW2";
-            JalveVel.Edge.Scripting.FormulaData FD3 = (JalveVel.Edge.Scripting.FormulaData)K30C.Clone(); FD3.Name = "FD3";
-            JalveVel.Edge.Scripting.FormulaData FW3 = (JalveVel.Edge.Scripting.FormulaData)K35C.Clone(); FW3.Name = "FW3";
-            JalveVel.Edge.Scripting.FormulaData FD4 = (JalveVel.Edge.Scripting.FormulaData)K30D.Clone(); FD4.Name = "FD4";
-            JalveVel.Edge.Scripting.FormulaData FW4 = (JalveVel.Edge.Scripting.FormulaData)K35D.Clone(); FW4.Name = "FW4";
+            JalveVel.Edge.Scripting.FormulaData FD1 = K30A.Clone(); FD1.Name = "FD1";
+            JalveVel.Edge.Scripting.FormulaData FW1 = K35A.Clone(); FW1.Name = "FW1";
+            JalveVel.Edge.Scripting.FormulaData FD2 = K30B.Clone(); FD2.Name = "FD2";
+            JalveVel.Edge.Scripting.FormulaData FW2 = K35B.Clone(); FW2.Name = "FW2";
+            JalveVel.Edge.Scripting.FormulaData FD3 = K30C.Clone(); FD3.Name = "FD3";
+            JalveVel.Edge.Scripting.FormulaData FW3 = K35C.Clone(); FW3.Name = "FW3";
+            JalveVel.Edge.Scripting.FormulaData FD4 = K30D.Clone(); FD4.Name = "FD4";
+            JalveVel.Edge.Scripting.FormulaData FW4 = K35D.Clone(); FW4.Name = "FW4";
 
             // Group G pairs period 35 with period 40.
-            JalveVel.Edge.Scripting.FormulaData GD1 = (JalveVel.Edge.Scripting.FormulaData)K35A.Clone(); GD1.Name = "GD1";
-            JalveVel.Edge.Scripting.FormulaData GW1 = (JalveVel.Edge.Scripting.FormulaData)K40A.Clone(); GW1.Name = "GW1";
-            JalveVel.Edge.Scripting.FormulaData GD2 = (JalveVel.Edge.Scripting.FormulaData)K35B.Clone(); GD2.Name = "GD2";
-            JalveVel.Edge.Scripting.FormulaData GW2 = (JalveVel.Edge.Scripting.FormulaData)K40B.Clone(); GW2.Name = "GW2";
-            JalveVel.Edge.Scripting.FormulaData GD3 = (JalveVel.Edge.Scripting.FormulaData)K35C.Clone(); GD3.Name = "GD3";
-            JalveVel.Edge.Scripting.FormulaData GW3 = (JalveVel.Edge.Scripting.FormulaData)K40C.Clone(); GW3.Name = "GW3";
-            JalveVel.Edge.Scripting.FormulaData GD4 = (JalveVel.Edge.Scripting.FormulaData)K35D.Clone(); GD4.Name = "GD4";
-            JalveVel.Edge.Scripting.FormulaData GW4 = (JalveVel.Edge.Scripting.FormulaData)K40D.Clone(); GW4.Name = "GW4";
+            JalveVel.Edge.Scripting.FormulaData GD1 = K35A.Clone(); GD1.Name = "GD1";
+            JalveVel.Edge.Scripting.FormulaData GW1 = K40A.Clone(); GW1.Name = "GW1";
+            JalveVel.Edge.Scripting.FormulaData GD2 = K35B.Clone(); GD2.Name = "GD2";
+            JalveVel.Edge.Scripting.FormulaData GW2 = K40B.Clone(); GW2.Name = "GW2";
+            JalveVel.Edge.Scripting.FormulaData GD3 = K35C.Clone(); GD3.Name = "GD3";
+            JalveVel.Edge.Scripting.FormulaData GW3 = K40C.Clone(); GW3.Name = "GW3";
+            JalveVel.Edge.Scripting.FormulaData GD4 = K35D.Clone(); GD4.Name = "GD4";
+            JalveVel.Edge.Scripting.FormulaData GW4 = K40D.Clone(); GW4.Name = "GW4";
 
             // Group H pairs period 40 with period 45.
-            JalveVel.Edge.Scripting.FormulaData HD1 = (JalveVel.Edge.Scripting.FormulaData)K40A.Clone(); HD1.Name = "HD1";
-            JalveVel.Edge.Scripting.FormulaData HW1 = (JalveVel.Edge.Scripting.FormulaData)K45A.Clone(); HW1.Name = "HW1";
-            JalveVel.Edge.Scripting.FormulaData HD2 = (JalveVel.Edge.Scripting.FormulaData)K40B.Clone(); HD2.Name = "HD2";
-            JalveVel.Edge.Scripting.FormulaData HW2 = (JalveVel.Edge.Scripting.FormulaData)K45B.Clone(); HW2.Name = "HW2";
-            JalveVel.Edge.Scripting.FormulaData HD3 = (JalveVel.Edge.Scripting.FormulaData)K40C.Clone(); HD3.Name = "HD3";
-            JalveVel.Edge.Scripting.FormulaData HW3 = (JalveVel.Edge.Scripting.FormulaData)K45C.Clone(); HW3.Name = "HW3";
-            JalveVel.Edge.Scripting.FormulaData HD4 = (JalveVel.Edge.Scripting.FormulaData)K40D.Clone(); HD4.Name = "HD4";
-            JalveVel.Edge.Scripting.FormulaData HW4 = (JalveVel.Edge.Scripting.FormulaData)K45D.Clone(); HW4.Name = "HW4";
+            JalveVel.Edge.Scripting.FormulaData HD1 = K40A.Clone(); HD1.Name = "HD1";
+            JalveVel.Edge.Scripting.FormulaData HW1 = K45A.Clone(); HW1.Name = "HW1";
+            JalveVel.Edge.Scripting.FormulaData HD2 = K40B.Clone(); HD2.Name = "HD2";
+            JalveVel.Edge.Scripting.FormulaData HW2 = K45B.Clone(); HW2.Name = "HW2";
+            JalveVel.Edge.Scripting.FormulaData HD3 = K40C.Clone(); HD3.Name = "HD3";
+            JalveVel.Edge.Scripting.FormulaData HW3 = K45C.Clone(); HW3.Name = "HW3";
+            JalveVel.Edge.Scripting.FormulaData HD4 = K40D.Clone(); HD4.Name = "HD4";
+            JalveVel.Edge.Scripting.FormulaData HW4 = K45D.Clone(); HW4.Name = "HW4";
 
-            JalveVel.Edge.Scripting.FormulaData ID1 = (JalveVel.Edge.Scripting.FormulaData)K45A.Clone(); ID1.Name = "ID1";
-            JalveVel.Edge.Scripting.FormulaData IW1 = (JalveVel.Edge.Scripting.FormulaData)K50A.Clone(); IW1.Name = "IW1";
-            JalveVel.Edge.Scripting.FormulaData ID2 = (JalveVel.Edge.Scripting.FormulaData)K45B.Clone(); ID2.Name = "ID2";
-            JalveVel.Edge.Scripting.FormulaData IW2 = (JalveVel.Edge.Scripting.FormulaData)K50B.Clone(); IW2.Name = "IW2";
-            JalveVel.Edge.Scripting.FormulaData ID3 = (JalveVel.Edge.Scripting.FormulaData)K45C.Clone(); ID3.Name = "ID3";
-            JalveVel.Edge.Scripting.FormulaData IW3 = (JalveVel.Edge.Scripting.FormulaData)K50C.Clone(); IW3.Name = "IW3";
-            JalveVel.Edge.Scripting.FormulaData ID4 = (JalveVel.Edge.Scripting.FormulaData)K45D.Clone(); ID4.Name = "ID4";
-            JalveVel.Edge.Scripting.FormulaData IW4 = (JalveVel.Edge.Scripting.FormulaData)K50D.Clone(); IW4.Name = "IW4";
+            JalveVel.Edge.Scripting.FormulaData ID1 = K45A.Clone(); ID1.Name = "ID1";
+            JalveVel.Edge.Scripting.FormulaData IW1 = K50A.Clone(); IW1.Name = "IW1";
+            JalveVel.Edge.Scripting.FormulaData ID2 = K45B.Clone(); ID2.Name = "ID2";
+            JalveVel.Edge.Scripting.FormulaData IW2 = K50B.Clone(); IW2.Name = "IW2";
+            JalveVel.Edge.Scripting.FormulaData ID3 = K45C.Clone(); ID3.Name = "ID3";
+            JalveVel.Edge.Scripting.FormulaData IW3 = K50C.Clone(); IW3.Name = "IW3";
+            JalveVel.Edge.Scripting.FormulaData ID4 = K45D.Clone(); ID4.Name = "ID4";
+            JalveVel.Edge.Scripting.FormulaData IW4 = K50D.Clone(); IW4.Name = "IW4";
 
             // Group J pairs period 50 with period 55. Its strip is drawn at the top.
-            JalveVel.Edge.Scripting.FormulaData JD1 = (JalveVel.Edge.Scripting.FormulaData)K50A.Clone(); JD1.Name = "JD1";
-            JalveVel.Edge.Scripting.FormulaData JW1 = (JalveVel.Edge.Scripting.FormulaData)K55A.Clone(); JW1.Name = "JW1";
-            JalveVel.Edge.Scripting.FormulaData JD2 = (JalveVel.Edge.Scripting.FormulaData)K50B.Clone(); JD2.Name = "JD2";
-            JalveVel.Edge.Scripting.FormulaData JW2 = (JalveVel.Edge.Scripting.FormulaData)K55B.Clone(); JW2.Name = "JW2";
-            JalveVel.Edge.Scripting.FormulaData JD3 = (JalveVel.Edge.Scripting.FormulaData)K50C.Clone(); JD3.Name = "JD3";
-            JalveVel.Edge.Scripting.FormulaData JW3 = (JalveVel.Edge.Scripting.FormulaData)K55C.Clone(); JW3.Name = "JW3";
-            JalveVel.Edge.Scripting.FormulaData JD4 = (JalveVel.Edge.Scripting.FormulaData)K50D.Clone(); JD4.Name = "JD4";
-            JalveVel.Edge.Scripting.FormulaData JW4 = (JalveVel.Edge.Scripting.FormulaData)K55D.Clone(); JW4.Name = "JW4";
+            JalveVel.Edge.Scripting.FormulaData JD1 = K50A.Clone(); JD1.Name = "JD1";
+            JalveVel.Edge.Scripting.FormulaData JW1 = K55A.Clone(); JW1.Name = "JW1";
+            JalveVel.Edge.Scripting.FormulaData JD2 = K50B.Clone(); JD2.Name = "JD2";
+            JalveVel.Edge.Scripting.FormulaData JW2 = K55B.Clone(); JW2.Name = "JW2";
+            JalveVel.Edge.Scripting.FormulaData JD3 = K50C.Clone(); JD3.Name = "JD3";
+            JalveVel.Edge.Scripting.FormulaData JW3 = K55C.Clone(); JW3.Name = "JW3";
+            JalveVel.Edge.Scripting.FormulaData JD4 = K50D.Clone(); JD4.Name = "JD4";
+            JalveVel.Edge.Scripting.FormulaData JW4 = K55D.Clone(); JW4.Name = "JW4";
 
 
 

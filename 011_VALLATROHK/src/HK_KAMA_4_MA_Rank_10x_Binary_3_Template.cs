@@ -168,7 +168,7 @@ namespace VALLATRO.HK
 			D334.Name = "K33D";
 
 			//Process KAMA into Rank
-			FormulaData D1 = (FormulaData)D31.Clone();
+			FormulaData D1 = D31.Clone();
 			// Each pair takes its D series from one set and its W series from the next set up. For
 			// example, B is 6 against 9 and J is 30 against 33. Index 1 to 4 follows the (2,4) ...
 			// (8,16) members, and the condition formulas depend on that order. The new Name is set
@@ -176,240 +176,240 @@ namespace VALLATRO.HK
 			// returns a separate object.
 			D1.Name = "D1";
 
-			FormulaData W1 = (FormulaData)D61.Clone();
+			FormulaData W1 = D61.Clone();
 			W1.Name = "W1";
 
-			FormulaData D2 = (FormulaData)D32.Clone();
+			FormulaData D2 = D32.Clone();
 			D2.Name = "D2";
 
-			FormulaData W2 = (FormulaData)D62.Clone();
+			FormulaData W2 = D62.Clone();
 			W2.Name = "W2";
 
-			FormulaData D3 = (FormulaData)D33.Clone();
+			FormulaData D3 = D33.Clone();
 			D3.Name = "D3";
 
-			FormulaData W3 = (FormulaData)D63.Clone();
+			FormulaData W3 = D63.Clone();
 			W3.Name = "W3";
 
-			FormulaData D4 = (FormulaData)D34.Clone();
+			FormulaData D4 = D34.Clone();
 			D4.Name = "D4";
 
-			FormulaData W4 = (FormulaData)D64.Clone();
+			FormulaData W4 = D64.Clone();
 			W4.Name = "W4";
 
 			// Same series as W1 to W4, cloned again so that pair B gets its own named objects. A
 			// change to a K series here reaches two pairs.
-			FormulaData BD1 = (FormulaData)D61.Clone();
+			FormulaData BD1 = D61.Clone();
 			BD1.Name = "BD1";
 
-			FormulaData BW1 = (FormulaData)D91.Clone();
+			FormulaData BW1 = D91.Clone();
 			BW1.Name = "BW1";
 
-			FormulaData BD2 = (FormulaData)D62.Clone();
+			FormulaData BD2 = D62.Clone();
 			BD2.Name = "BD2";
 
-			FormulaData BW2 = (FormulaData)D92.Clone();
+			FormulaData BW2 = D92.Clone();
 			BW2.Name = "BW2";
 
-			FormulaData BD3 = (FormulaData)D63.Clone();
+			FormulaData BD3 = D63.Clone();
 			BD3.Name = "BD3";
 
-			FormulaData BW3 = (FormulaData)D93.Clone();
+			FormulaData BW3 = D93.Clone();
 			BW3.Name = "BW3";
 
-			FormulaData BD4 = (FormulaData)D64.Clone();
+			FormulaData BD4 = D64.Clone();
 			BD4.Name = "BD4";
 
-			FormulaData BW4 = (FormulaData)D94.Clone();
+			FormulaData BW4 = D94.Clone();
 			BW4.Name = "BW4";
 
-			FormulaData CD1 = (FormulaData)D91.Clone();
+			FormulaData CD1 = D91.Clone();
 			CD1.Name = "CD1";
 
-			FormulaData CW1 = (FormulaData)D121.Clone();
+			FormulaData CW1 = D121.Clone();
 			CW1.Name = "CW1";
 
-			FormulaData CD2 = (FormulaData)D92.Clone();
+			FormulaData CD2 = D92.Clone();
 			CD2.Name = "CD2";
 
-			FormulaData CW2 = (FormulaData)D122.Clone();
+			FormulaData CW2 = D122.Clone();
 			CW2.Name = "CW2";
 
-			FormulaData CD3 = (FormulaData)D93.Clone();
+			FormulaData CD3 = D93.Clone();
 			CD3.Name = "CD3";
 
-			FormulaData CW3 = (FormulaData)D123.Clone();
+			FormulaData CW3 = D123.Clone();
 			CW3.Name = "CW3";
 
-			FormulaData CD4 = (FormulaData)D94.Clone();
+			FormulaData CD4 = D94.Clone();
 			CD4.Name = "CD4";
 
-			FormulaData CW4 = (FormulaData)D124.Clone();
+			FormulaData CW4 = D124.Clone();
 			CW4.Name = "CW4";
 
-			FormulaData DD1 = (FormulaData)D121.Clone();
+			FormulaData DD1 = D121.Clone();
 			DD1.Name = "DD1";
 
-			FormulaData DW1 = (FormulaData)D151.Clone();
+			FormulaData DW1 = D151.Clone();
 			DW1.Name = "DW1";
 
-			FormulaData DD2 = (FormulaData)D122.Clone();
+			FormulaData DD2 = D122.Clone();
 			DD2.Name = "DD2";
 
-			FormulaData DW2 = (FormulaData)D152.Clone();
+			FormulaData DW2 = D152.Clone();
 			DW2.Name = "DW2";
 
-			FormulaData DD3 = (FormulaData)D123.Clone();
+			FormulaData DD3 = D123.Clone();
 			DD3.Name = "DD3";
 
-			FormulaData DW3 = (FormulaData)D153.Clone();
+			FormulaData DW3 = D153.Clone();
 			DW3.Name = "DW3";
 
-			FormulaData DD4 = (FormulaData)D124.Clone();
+			FormulaData DD4 = D124.Clone();
 			DD4.Name = "DD4";
 
-			FormulaData DW4 = (FormulaData)D154.Clone();
+			FormulaData DW4 = D154.Clone();
 			DW4.Name = "DW4";
 
-			FormulaData ED1 = (FormulaData)D151.Clone();
+			FormulaData ED1 = D151.Clone();
 			ED1.Name = "ED1";
 
-			FormulaData EW1 = (FormulaData)D181.Clone();
+			FormulaData EW1 = D181.Clone();
 			EW1.Name = "EW1";
 
-			FormulaData ED2 = (FormulaData)D152.Clone();
+			FormulaData ED2 = D152.Clone();
 			ED2.Name = "ED2";
 
-			FormulaData EW2 = (FormulaData)D182.Clone();
+			FormulaData EW2 = D182.Clone();
 			EW2.Name = "EW2";
 
-			FormulaData ED3 = (FormulaData)D153.Clone();
+			FormulaData ED3 = D153.Clone();
 			ED3.Name = "ED3";
 
-			FormulaData EW3 = (FormulaData)D183.Clone();
+			FormulaData EW3 = D183.Clone();
 			EW3.Name = "EW3";
 
-			FormulaData ED4 = (FormulaData)D154.Clone();
+			FormulaData ED4 = D154.Clone();
 			ED4.Name = "ED4";
 
-			FormulaData EW4 = (FormulaData)D184.Clone();
+			FormulaData EW4 = D184.Clone();
 			EW4.Name = "EW4";
 
-			FormulaData FD1 = (FormulaData)D181.Clone();
+			FormulaData FD1 = D181.Clone();
 			FD1.Name = "FD1";
 
-			FormulaData FW1 = (FormulaData)D211.Clone();
+			FormulaData FW1 = D211.Clone();
 			FW1.Name = "FW1";
 
-			FormulaData FD2 = (FormulaData)D182.Clone();
+			FormulaData FD2 = D182.Clone();
 			FD2.Name = "FD2";
 
-			FormulaData FW2 = (FormulaData)D212.Clone();
+			FormulaData FW2 = D212.Clone();
 			FW2.Name = "FW2";
 
-			FormulaData FD3 = (FormulaData)D183.Clone();
+			FormulaData FD3 = D183.Clone();
 			FD3.Name = "FD3";
 
-			FormulaData FW3 = (FormulaData)D213.Clone();
+			FormulaData FW3 = D213.Clone();
 			FW3.Name = "FW3";
 
-			FormulaData FD4 = (FormulaData)D184.Clone();
+			FormulaData FD4 = D184.Clone();
 			FD4.Name = "FD4";
 
-			FormulaData FW4 = (FormulaData)D214.Clone();
+			FormulaData FW4 = D214.Clone();
 			FW4.Name = "FW4";
 
-			FormulaData GD1 = (FormulaData)D211.Clone();
+			FormulaData GD1 = D211.Clone();
 			GD1.Name = "GD1";
 
-			FormulaData GW1 = (FormulaData)D241.Clone();
+			FormulaData GW1 = D241.Clone();
 			GW1.Name = "GW1";
 
-			FormulaData GD2 = (FormulaData)D212.Clone();
+			FormulaData GD2 = D212.Clone();
 			GD2.Name = "GD2";
 
-			FormulaData GW2 = (FormulaData)D242.Clone();
+			FormulaData GW2 = D242.Clone();
 			GW2.Name = "GW2";
 
-			FormulaData GD3 = (FormulaData)D213.Clone();
+			FormulaData GD3 = D213.Clone();
 			GD3.Name = "GD3";
 
-			FormulaData GW3 = (FormulaData)D243.Clone();
+			FormulaData GW3 = D243.Clone();
 			GW3.Name = "GW3";
 
-			FormulaData GD4 = (FormulaData)D214.Clone();
+			FormulaData GD4 = D214.Clone();
 			GD4.Name = "GD4";
 
-			FormulaData GW4 = (FormulaData)D244.Clone();
+			FormulaData GW4 = D244.Clone();
 			GW4.Name = "GW4";
 
-			FormulaData HD1 = (FormulaData)D241.Clone();
+			FormulaData HD1 = D241.Clone();
 			HD1.Name = "HD1";
 
-			FormulaData HW1 = (FormulaData)D271.Clone();
+			FormulaData HW1 = D271.Clone();
 			HW1.Name = "HW1";
 
-			FormulaData HD2 = (FormulaData)D242.Clone();
+			FormulaData HD2 = D242.Clone();
 			HD2.Name = "HD2";
 
-			FormulaData HW2 = (FormulaData)D272.Clone();
+			FormulaData HW2 = D272.Clone();
 			HW2.Name = "HW2";
 
-			FormulaData HD3 = (FormulaData)D243.Clone();
+			FormulaData HD3 = D243.Clone();
 			HD3.Name = "HD3";
 
-			FormulaData HW3 = (FormulaData)D273.Clone();
+			FormulaData HW3 = D273.Clone();
 			HW3.Name = "HW3";
 
-			FormulaData HD4 = (FormulaData)D244.Clone();
+			FormulaData HD4 = D244.Clone();
 			HD4.Name = "HD4";
 
-			FormulaData HW4 = (FormulaData)D274.Clone();
+			FormulaData HW4 = D274.Clone();
 			HW4.Name = "HW4";
 
-			FormulaData ID1 = (FormulaData)D271.Clone();
+			FormulaData ID1 = D271.Clone();
 			ID1.Name = "ID1";
 
-			FormulaData IW1 = (FormulaData)D301.Clone();
+			FormulaData IW1 = D301.Clone();
 			IW1.Name = "IW1";
 
-			FormulaData ID2 = (FormulaData)D272.Clone();
+			FormulaData ID2 = D272.Clone();
 			ID2.Name = "ID2";
 
-			FormulaData IW2 = (FormulaData)D302.Clone();
+			FormulaData IW2 = D302.Clone();
 			IW2.Name = "IW2";
 
-			FormulaData ID3 = (FormulaData)D273.Clone();
+			FormulaData ID3 = D273.Clone();
 			ID3.Name = "ID3";
 
-			FormulaData IW3 = (FormulaData)D303.Clone();
+			FormulaData IW3 = D303.Clone();
 			IW3.Name = "IW3";
 
-			FormulaData ID4 = (FormulaData)D274.Clone();
+			FormulaData ID4 = D274.Clone();
 			ID4.Name = "ID4";
 
-			FormulaData IW4 = (FormulaData)D304.Clone();
+			FormulaData IW4 = D304.Clone();
 			IW4.Name = "IW4";
 
-			FormulaData JD1 = (FormulaData)D301.Clone();
+			FormulaData JD1 = D301.Clone();
 			JD1.Name = "JD1";
 
-			FormulaData JW1 = (FormulaData)D331.Clone();
+			FormulaData JW1 = D331.Clone();
 			JW1.Name = "JW1";
 
-			FormulaData JD2 = (FormulaData)D302.Clone();
+			FormulaData JD2 = D302.Clone();
 			JD2.Name = "JD2";
-			FormulaData JW2 = (FormulaData)D332.Clone();
+			FormulaData JW2 = D332.Clone();
 			JW2.Name = "JW2";
 
-			FormulaData JD3 = (FormulaData)D303.Clone();
+			FormulaData JD3 = D303.Clone();
 			JD3.Name = "JD3";
-			FormulaData JW3 = (FormulaData)D333.Clone();
+			FormulaData JW3 = D333.Clone();
 			JW3.Name = "JW3";
 
-			FormulaData JD4 = (FormulaData)D304.Clone();
+			FormulaData JD4 = D304.Clone();
 			JD4.Name = "JD4";
-			FormulaData JW4 = (FormulaData)D334.Clone();
+			FormulaData JW4 = D334.Clone();
 			JW4.Name = "JW4";
 
 			// Scores the strict ordering of D1 to D4 from 5 down to 1 when the faster members tend

@@ -117,99 +117,99 @@ namespace VALLATRO.HK
 			// in the second argument. Here D uses K4 and W uses K8. The same KAMA appears as W in
 			// one group and as D in the next: K8A is W1 here and BD1 in group B. Changing one K
 			// series therefore moves two groups.
-			FormulaData D1 = ((FormulaData)K4A.Clone()); D1.Name = "D1";
+			FormulaData D1 = (K4A.Clone()); D1.Name = "D1";
 			// The clones exist so each group member can carry its own Name. The scoring below
 			// reads only the D and W series, never the K series directly.
-			FormulaData W1 = ((FormulaData)K8A.Clone()); W1.Name = "W1";
-			FormulaData D2 = ((FormulaData)K4B.Clone()); D2.Name = "D2";
-			FormulaData W2 = ((FormulaData)K8B.Clone()); W2.Name = "W2";
-			FormulaData D3 = ((FormulaData)K4C.Clone()); D3.Name = "D3";
-			FormulaData W3 = ((FormulaData)K8C.Clone()); W3.Name = "W3";
-			FormulaData D4 = ((FormulaData)K4D.Clone()); D4.Name = "D4";
-			FormulaData W4 = ((FormulaData)K8D.Clone()); W4.Name = "W4";
+			FormulaData W1 = (K8A.Clone()); W1.Name = "W1";
+			FormulaData D2 = (K4B.Clone()); D2.Name = "D2";
+			FormulaData W2 = (K8B.Clone()); W2.Name = "W2";
+			FormulaData D3 = (K4C.Clone()); D3.Name = "D3";
+			FormulaData W3 = (K8C.Clone()); W3.Name = "W3";
+			FormulaData D4 = (K4D.Clone()); D4.Name = "D4";
+			FormulaData W4 = (K8D.Clone()); W4.Name = "W4";
 
 			// Group B: D from K8, W from K12. Groups C to J continue the same shift by 4, ending
 			// with J using K40 against K44.
-			FormulaData BD1 = ((FormulaData)K8A.Clone()); BD1.Name = "BD1";
-			FormulaData BW1 = ((FormulaData)K12A.Clone()); BW1.Name = "BW1";
-			FormulaData BD2 = ((FormulaData)K8B.Clone()); BD2.Name = "BD2";
-			FormulaData BW2 = ((FormulaData)K12B.Clone()); BW2.Name = "BW2";
-			FormulaData BD3 = ((FormulaData)K8C.Clone()); BD3.Name = "BD3";
-			FormulaData BW3 = ((FormulaData)K12C.Clone()); BW3.Name = "BW3";
-			FormulaData BD4 = ((FormulaData)K8D.Clone()); BD4.Name = "BD4";
-			FormulaData BW4 = ((FormulaData)K12D.Clone()); BW4.Name = "BW4";
+			FormulaData BD1 = (K8A.Clone()); BD1.Name = "BD1";
+			FormulaData BW1 = (K12A.Clone()); BW1.Name = "BW1";
+			FormulaData BD2 = (K8B.Clone()); BD2.Name = "BD2";
+			FormulaData BW2 = (K12B.Clone()); BW2.Name = "BW2";
+			FormulaData BD3 = (K8C.Clone()); BD3.Name = "BD3";
+			FormulaData BW3 = (K12C.Clone()); BW3.Name = "BW3";
+			FormulaData BD4 = (K8D.Clone()); BD4.Name = "BD4";
+			FormulaData BW4 = (K12D.Clone()); BW4.Name = "BW4";
 
-			FormulaData CD1 = ((FormulaData)K12A.Clone()); CD1.Name = "CD1";
-			FormulaData CW1 = ((FormulaData)K16A.Clone()); CW1.Name = "CW1";
-			FormulaData CD2 = ((FormulaData)K12B.Clone()); CD2.Name = "CD2";
-			FormulaData CW2 = ((FormulaData)K16B.Clone()); CW2.Name = "CW2";
-			FormulaData CD3 = ((FormulaData)K12C.Clone()); CD3.Name = "CD3";
-			FormulaData CW3 = ((FormulaData)K16C.Clone()); CW3.Name = "CW3";
-			FormulaData CD4 = ((FormulaData)K12D.Clone()); CD4.Name = "CD4";
-			FormulaData CW4 = ((FormulaData)K16D.Clone()); CW4.Name = "CW4";
+			FormulaData CD1 = (K12A.Clone()); CD1.Name = "CD1";
+			FormulaData CW1 = (K16A.Clone()); CW1.Name = "CW1";
+			FormulaData CD2 = (K12B.Clone()); CD2.Name = "CD2";
+			FormulaData CW2 = (K16B.Clone()); CW2.Name = "CW2";
+			FormulaData CD3 = (K12C.Clone()); CD3.Name = "CD3";
+			FormulaData CW3 = (K16C.Clone()); CW3.Name = "CW3";
+			FormulaData CD4 = (K12D.Clone()); CD4.Name = "CD4";
+			FormulaData CW4 = (K16D.Clone()); CW4.Name = "CW4";
 
-			FormulaData DD1 = ((FormulaData)K16A.Clone()); DD1.Name = "DD1";
-			FormulaData DW1 = ((FormulaData)K20A.Clone()); DW1.Name = "DW1";
-			FormulaData DD2 = ((FormulaData)K16B.Clone()); DD2.Name = "DD2";
-			FormulaData DW2 = ((FormulaData)K20B.Clone()); DW2.Name = "DW2";
-			FormulaData DD3 = ((FormulaData)K16C.Clone()); DD3.Name = "DD3";
-			FormulaData DW3 = ((FormulaData)K20C.Clone()); DW3.Name = "DW3";
-			FormulaData DD4 = ((FormulaData)K16D.Clone()); DD4.Name = "DD4";
-			FormulaData DW4 = ((FormulaData)K20D.Clone()); DW4.Name = "DW4";
+			FormulaData DD1 = (K16A.Clone()); DD1.Name = "DD1";
+			FormulaData DW1 = (K20A.Clone()); DW1.Name = "DW1";
+			FormulaData DD2 = (K16B.Clone()); DD2.Name = "DD2";
+			FormulaData DW2 = (K20B.Clone()); DW2.Name = "DW2";
+			FormulaData DD3 = (K16C.Clone()); DD3.Name = "DD3";
+			FormulaData DW3 = (K20C.Clone()); DW3.Name = "DW3";
+			FormulaData DD4 = (K16D.Clone()); DD4.Name = "DD4";
+			FormulaData DW4 = (K20D.Clone()); DW4.Name = "DW4";
 
-			FormulaData ED1 = ((FormulaData)K20A.Clone()); ED1.Name = "ED1";
-			FormulaData EW1 = ((FormulaData)K24A.Clone()); EW1.Name = "EW1";
-			FormulaData ED2 = ((FormulaData)K20B.Clone()); ED2.Name = "ED2";
-			FormulaData EW2 = ((FormulaData)K24B.Clone()); EW2.Name = "EW2";
-			FormulaData ED3 = ((FormulaData)K20C.Clone()); ED3.Name = "ED3";
-			FormulaData EW3 = ((FormulaData)K24C.Clone()); EW3.Name = "EW3";
-			FormulaData ED4 = ((FormulaData)K20D.Clone()); ED4.Name = "ED4";
-			FormulaData EW4 = ((FormulaData)K24D.Clone()); EW4.Name = "EW4";
+			FormulaData ED1 = (K20A.Clone()); ED1.Name = "ED1";
+			FormulaData EW1 = (K24A.Clone()); EW1.Name = "EW1";
+			FormulaData ED2 = (K20B.Clone()); ED2.Name = "ED2";
+			FormulaData EW2 = (K24B.Clone()); EW2.Name = "EW2";
+			FormulaData ED3 = (K20C.Clone()); ED3.Name = "ED3";
+			FormulaData EW3 = (K24C.Clone()); EW3.Name = "EW3";
+			FormulaData ED4 = (K20D.Clone()); ED4.Name = "ED4";
+			FormulaData EW4 = (K24D.Clone()); EW4.Name = "EW4";
 
-			FormulaData FD1 = ((FormulaData)K24A.Clone()); FD1.Name = "FD1";
-			FormulaData FW1 = ((FormulaData)K28A.Clone()); FW1.Name = "FW1";
-			FormulaData FD2 = ((FormulaData)K24B.Clone()); FD2.Name = "FD2";
-			FormulaData FW2 = ((FormulaData)K28B.Clone()); FW2.Name = "FW2";
-			FormulaData FD3 = ((FormulaData)K24C.Clone()); FD3.Name = "FD3";
-			FormulaData FW3 = ((FormulaData)K28C.Clone()); FW3.Name = "FW3";
-			FormulaData FD4 = ((FormulaData)K24D.Clone()); FD4.Name = "FD4";
-			FormulaData FW4 = ((FormulaData)K28D.Clone()); FW4.Name = "FW4";
+			FormulaData FD1 = (K24A.Clone()); FD1.Name = "FD1";
+			FormulaData FW1 = (K28A.Clone()); FW1.Name = "FW1";
+			FormulaData FD2 = (K24B.Clone()); FD2.Name = "FD2";
+			FormulaData FW2 = (K28B.Clone()); FW2.Name = "FW2";
+			FormulaData FD3 = (K24C.Clone()); FD3.Name = "FD3";
+			FormulaData FW3 = (K28C.Clone()); FW3.Name = "FW3";
+			FormulaData FD4 = (K24D.Clone()); FD4.Name = "FD4";
+			FormulaData FW4 = (K28D.Clone()); FW4.Name = "FW4";
 
-			FormulaData GD1 = ((FormulaData)K28A.Clone()); GD1.Name = "GD1";
-			FormulaData GW1 = ((FormulaData)K32A.Clone()); GW1.Name = "GW1";
-			FormulaData GD2 = ((FormulaData)K28B.Clone()); GD2.Name = "GD2";
-			FormulaData GW2 = ((FormulaData)K32B.Clone()); GW2.Name = "GW2";
-			FormulaData GD3 = ((FormulaData)K28C.Clone()); GD3.Name = "GD3";
-			FormulaData GW3 = ((FormulaData)K32C.Clone()); GW3.Name = "GW3";
-			FormulaData GD4 = ((FormulaData)K28D.Clone()); GD4.Name = "GD4";
-			FormulaData GW4 = ((FormulaData)K32D.Clone()); GW4.Name = "GW4";
+			FormulaData GD1 = (K28A.Clone()); GD1.Name = "GD1";
+			FormulaData GW1 = (K32A.Clone()); GW1.Name = "GW1";
+			FormulaData GD2 = (K28B.Clone()); GD2.Name = "GD2";
+			FormulaData GW2 = (K32B.Clone()); GW2.Name = "GW2";
+			FormulaData GD3 = (K28C.Clone()); GD3.Name = "GD3";
+			FormulaData GW3 = (K32C.Clone()); GW3.Name = "GW3";
+			FormulaData GD4 = (K28D.Clone()); GD4.Name = "GD4";
+			FormulaData GW4 = (K32D.Clone()); GW4.Name = "GW4";
 
-			FormulaData HD1 = ((FormulaData)K32A.Clone()); HD1.Name = "HD1";
-			FormulaData HW1 = ((FormulaData)K36A.Clone()); HW1.Name = "HW1";
-			FormulaData HD2 = ((FormulaData)K32B.Clone()); HD2.Name = "HD2";
-			FormulaData HW2 = ((FormulaData)K36B.Clone()); HW2.Name = "HW2";
-			FormulaData HD3 = ((FormulaData)K32C.Clone()); HD3.Name = "HD3";
-			FormulaData HW3 = ((FormulaData)K36C.Clone()); HW3.Name = "HW3";
-			FormulaData HD4 = ((FormulaData)K32D.Clone()); HD4.Name = "HD4";
-			FormulaData HW4 = ((FormulaData)K36D.Clone()); HW4.Name = "HW4";
+			FormulaData HD1 = (K32A.Clone()); HD1.Name = "HD1";
+			FormulaData HW1 = (K36A.Clone()); HW1.Name = "HW1";
+			FormulaData HD2 = (K32B.Clone()); HD2.Name = "HD2";
+			FormulaData HW2 = (K36B.Clone()); HW2.Name = "HW2";
+			FormulaData HD3 = (K32C.Clone()); HD3.Name = "HD3";
+			FormulaData HW3 = (K36C.Clone()); HW3.Name = "HW3";
+			FormulaData HD4 = (K32D.Clone()); HD4.Name = "HD4";
+			FormulaData HW4 = (K36D.Clone()); HW4.Name = "HW4";
 
-			FormulaData ID1 = ((FormulaData)K36A.Clone()); ID1.Name = "ID1";
-			FormulaData IW1 = ((FormulaData)K40A.Clone()); IW1.Name = "IW1";
-			FormulaData ID2 = ((FormulaData)K36B.Clone()); ID2.Name = "ID2";
-			FormulaData IW2 = ((FormulaData)K40B.Clone()); IW2.Name = "IW2";
-			FormulaData ID3 = ((FormulaData)K36C.Clone()); ID3.Name = "ID3";
-			FormulaData IW3 = ((FormulaData)K40C.Clone()); IW3.Name = "IW3";
-			FormulaData ID4 = ((FormulaData)K36D.Clone()); ID4.Name = "ID4";
-			FormulaData IW4 = ((FormulaData)K40D.Clone()); IW4.Name = "IW4";
+			FormulaData ID1 = (K36A.Clone()); ID1.Name = "ID1";
+			FormulaData IW1 = (K40A.Clone()); IW1.Name = "IW1";
+			FormulaData ID2 = (K36B.Clone()); ID2.Name = "ID2";
+			FormulaData IW2 = (K40B.Clone()); IW2.Name = "IW2";
+			FormulaData ID3 = (K36C.Clone()); ID3.Name = "ID3";
+			FormulaData IW3 = (K40C.Clone()); IW3.Name = "IW3";
+			FormulaData ID4 = (K36D.Clone()); ID4.Name = "ID4";
+			FormulaData IW4 = (K40D.Clone()); IW4.Name = "IW4";
 
-			FormulaData JD1 = ((FormulaData)K40A.Clone()); JD1.Name = "JD1";
-			FormulaData JW1 = ((FormulaData)K44A.Clone()); JW1.Name = "JW1";
-			FormulaData JD2 = ((FormulaData)K40B.Clone()); JD2.Name = "JD2";
-			FormulaData JW2 = ((FormulaData)K44B.Clone()); JW2.Name = "JW2";
-			FormulaData JD3 = ((FormulaData)K40C.Clone()); JD3.Name = "JD3";
-			FormulaData JW3 = ((FormulaData)K44C.Clone()); JW3.Name = "JW3";
-			FormulaData JD4 = ((FormulaData)K40D.Clone()); JD4.Name = "JD4";
-			FormulaData JW4 = ((FormulaData)K44D.Clone()); JW4.Name = "JW4";
+			FormulaData JD1 = (K40A.Clone()); JD1.Name = "JD1";
+			FormulaData JW1 = (K44A.Clone()); JW1.Name = "JW1";
+			FormulaData JD2 = (K40B.Clone()); JD2.Name = "JD2";
+			FormulaData JW2 = (K44B.Clone()); JW2.Name = "JW2";
+			FormulaData JD3 = (K40C.Clone()); JD3.Name = "JD3";
+			FormulaData JW3 = (K44C.Clone()); JW3.Name = "JW3";
+			FormulaData JD4 = (K40D.Clone()); JD4.Name = "JD4";
+			FormulaData JW4 = (K44D.Clone()); JW4.Name = "JW4";
 
 			// Scores the rank order of D1 to D4 when the order leans towards D1 on top. Example:
 			// D1 > D2 > D3 > D4 scores 5, and D2 > D1 > D4 > D3 scores 3. In C#, > binds tighter

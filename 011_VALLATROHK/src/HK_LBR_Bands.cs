@@ -37,7 +37,7 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//36#: Na:=MA(ATR(1),N_ATRN),AATR:=N_FACTOR*MA(Na,N_ATRN);
-			FormulaData f36 = ((N_FACTOR) * (MA(MA(ATR(((double)(1))) , N_ATRN) , N_ATRN)));
+			FormulaData f36 = ((N_FACTOR) * (MA(MA(ATR(((1))) , N_ATRN) , N_ATRN)));
 			// AATR is the one-bar true range averaged twice over ATRN bars, then scaled by FACTOR;
 			// with defaults, 2.5 times a double 9-bar average.
 			f36.Name = "AATR";
@@ -64,7 +64,7 @@ namespace VALLATRO.HK
 			f40.Name = "MnB";
 
 			//41: FILLRGN(1,MxB,MnB),Brush#3000FFFF;
-			FormulaData f41 = FILLRGN(((double)(1)) , f39 , f40);
+			FormulaData f41 = FILLRGN(((1)) , f39 , f40);
 			f41.SetAttrs("Brush#3000FFFF");
 
 			return new FormulaPackage(new FormulaData[]{f37,f38,f41});

@@ -87,37 +87,37 @@ namespace VALLATRO.HK
 			f156.SetAttrs("ColorYellow");
 
 			//157: FILLRGN(1,CH,C87),ExtendLR,Brush#35FFFF00;
-			FormulaData f157 = FILLRGN(((double)(1)) , f140 , f150);
+			FormulaData f157 = FILLRGN(((1)) , f140 , f150);
 			// The eight fills run from CH down to CL with no gaps, each between neighbouring
 			// levels, so the colours repeat symmetrically about C5.
 			f157.SetAttrs("ExtendLR,Brush#35FFFF00");
 
 			//158: FILLRGN(1,C87,C75),ExtendLR,Brush#15FF0000;
-			FormulaData f158 = FILLRGN(((double)(1)) , f150 , f151);
+			FormulaData f158 = FILLRGN(((1)) , f150 , f151);
 			f158.SetAttrs("ExtendLR,Brush#15FF0000");
 
 			//159: FILLRGN(1,C75,C62),ExtendLR,Brush#6598FB98;
-			FormulaData f159 = FILLRGN(((double)(1)) , f151 , f152);
+			FormulaData f159 = FILLRGN(((1)) , f151 , f152);
 			f159.SetAttrs("ExtendLR,Brush#6598FB98");
 
 			//160: FILLRGN(1,C62,C5),ExtendLR,Brush#3000FFFF;
-			FormulaData f160 = FILLRGN(((double)(1)) , f152 , f153);
+			FormulaData f160 = FILLRGN(((1)) , f152 , f153);
 			f160.SetAttrs("ExtendLR,Brush#3000FFFF");
 
 			//161: FILLRGN(1,C5,C37),ExtendLR,Brush#3000FFFF;
-			FormulaData f161 = FILLRGN(((double)(1)) , f153 , f154);
+			FormulaData f161 = FILLRGN(((1)) , f153 , f154);
 			f161.SetAttrs("ExtendLR,Brush#3000FFFF");
 
 			//162: FILLRGN(1,C37,C25),ExtendLR,Brush#6598FB98;
-			FormulaData f162 = FILLRGN(((double)(1)) , f154 , f155);
+			FormulaData f162 = FILLRGN(((1)) , f154 , f155);
 			f162.SetAttrs("ExtendLR,Brush#6598FB98");
 
 			//163: FILLRGN(1,C25,C12),ExtendLR,Brush#15FF0000;
-			FormulaData f163 = FILLRGN(((double)(1)) , f155 , f156);
+			FormulaData f163 = FILLRGN(((1)) , f155 , f156);
 			f163.SetAttrs("ExtendLR,Brush#15FF0000");
 
 			//164: FILLRGN(1,C12,CL),ExtendLR,Brush#35FFFF00;
-			FormulaData f164 = FILLRGN(((double)(1)) , f156 , f142);
+			FormulaData f164 = FILLRGN(((1)) , f156 , f142);
 			f164.SetAttrs("ExtendLR,Brush#35FFFF00");
 
 			// Only CH, CL, the midpoint and the fills are returned; the other level lines appear

@@ -26,23 +26,23 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//96#: Con1:C > MA(C,50);
-			FormulaData f96 = (C > MA(C , ((double)(50))));
+			FormulaData f96 = (C > MA(C , ((50))));
 			f96.Name = "Con1";
 
 			//97#: Con2:C > MA(C,200);
-			FormulaData f97 = (C > MA(C , ((double)(200))));
+			FormulaData f97 = (C > MA(C , ((200))));
 			f97.Name = "Con2";
 
 			//98#: Con3:RSI(C,20) > 50;
-			FormulaData f98 = (RSI(C , ((double)(20))) > ((double)(50)));
+			FormulaData f98 = (RSI(C , ((20))) > ((50)));
 			f98.Name = "Con3";
 
 			//99#: Long:Con1 = 1 AND Con2 = 1 AND Con3 = 1;
-			FormulaData f99 = ((f96 == ((double)(1))) & (f97 == ((double)(1))) & (f98 == ((double)(1))));
+			FormulaData f99 = ((f96 == ((1))) & (f97 == ((1))) & (f98 == ((1))));
 			f99.Name = "Long";
 
 			//100#: Short:Con1 = 0 AND Con2 = 0 AND Con3 = 0;
-			FormulaData f100 = ((f96 == ((double)(0))) & (f97 == ((double)(0))) & (f98 == ((double)(0))));
+			FormulaData f100 = ((f96 == ((0))) & (f97 == ((0))) & (f98 == ((0))));
 			f100.Name = "Short";
 
 			//123#: Signal:Long - Short,ColorStick;

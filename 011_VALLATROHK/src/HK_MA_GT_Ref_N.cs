@@ -34,7 +34,7 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//38#: MA1:EMA((O+C)/2,N);
-			FormulaData f38 = EMA((((O + C) / ((double)(2)))) , N_N);
+			FormulaData f38 = EMA((((O + C) / ((2)))) , N_N);
 			f38.Name = "MA1";
 
 			//40#: MA1R:REF(MA1,RN);
@@ -42,23 +42,23 @@ namespace VALLATRO.HK
 			f40.Name = "MA1R";
 
 			//42#: Binary:IF(MA1>=MA1R,1,-1),Width2,ColorBlue;
-			FormulaData f42 = IF((f38 >= f40) , ((double)(1)) , ((double)(-1)));
+			FormulaData f42 = IF((f38 >= f40) , ((1)) , ((-1)));
 			f42.Name = "Binary";
 			f42.SetAttrs("Width2,ColorBlue");
 
 			//43#: ZLine:0,Width2,ColorBlack;
-			FormulaData f43 = ((double)(0));
+			FormulaData f43 = ((0));
 			// ZLine is a constant series at zero drawn as a reference line.
 			f43.Name = "ZLine";
 			f43.SetAttrs("Width2,ColorBlack");
 
 			//46: FILLRGN(Binary>0,1,0),ExtendLR,Brush#5000FFFF;
-			FormulaData f46 = FILLRGN((f42 > ((double)(0))) , ((double)(1)) , ((double)(0)));
+			FormulaData f46 = FILLRGN((f42 > ((0))) , ((1)) , ((0)));
 			// The fills paint a 0 to 1 strip on +1 bars and a -1 to 0 strip on -1 bars.
 			f46.SetAttrs("ExtendLR,Brush#5000FFFF");
 
 			//47: FILLRGN(Binary<0,-1,0),ExtendLR,Brush#504169E1;
-			FormulaData f47 = FILLRGN((f42 < ((double)(0))) , ((double)(-1)) , ((double)(0)));
+			FormulaData f47 = FILLRGN((f42 < ((0))) , ((-1)) , ((0)));
 			f47.SetAttrs("ExtendLR,Brush#504169E1");
 
 			return new FormulaPackage(new FormulaData[]{f42,f43,f46,f47});

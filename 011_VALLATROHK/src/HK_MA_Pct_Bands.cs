@@ -37,7 +37,7 @@ namespace VALLATRO.HK
 			f37.Name = "M1";
 
 			//38#: PCT:N2/100;
-			FormulaData f38 = (N_N2 / ((double)(100)));
+			FormulaData f38 = (N_N2 / ((100)));
 			// N2 is taken in percent, so the default 1 gives 0.01; with M1 at 200 the bands sit at
 			// 202 and 198.
 			f38.Name = "PCT";
@@ -53,7 +53,7 @@ namespace VALLATRO.HK
 			f40.SetAttrs("Width2,ColorRed");
 
 			//45: FILLRGN(1,UB,LB),ExtendLR,Brush#80FFA500;
-			FormulaData f45 = FILLRGN(((double)(1)) , f39 , f40);
+			FormulaData f45 = FILLRGN(((1)) , f39 , f40);
 			// The band gap is shaded on every bar, since the fill condition is the constant 1.
 			f45.SetAttrs("ExtendLR,Brush#80FFA500");
 

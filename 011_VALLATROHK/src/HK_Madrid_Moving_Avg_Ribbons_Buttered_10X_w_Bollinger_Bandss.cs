@@ -329,7 +329,7 @@ namespace VALLATRO.HK
 			F9R.SetAttrs( "ExtendLR,Brush#20FF0000" );
 			// The bands are centred on a copy of the slowest ribbon, so naming the copy MID leaves
 			// B10's own name unchanged.
-			FormulaData MID = (FormulaData)B10.Clone();
+			FormulaData MID = B10.Clone();
 			MID.Name = "MID";
 			// The deviation uses the same period as B10 but is taken over CLOSE and not the
 			// midpoint, and it is applied without LB, so a non-zero LB shifts the centre line

@@ -195,7 +195,7 @@ namespace VALLATRO.HK
             var FillRgnDn8 = FILLRGN(B9 < B10, B9, B10).SetAttrs("ExtendLR,Brush#20FF0000");
             // Base is a clone of B10 under its own series name, so the band lines can be derived
             // from it.
-            var Base = ((FormulaData)B10.Clone()).Set("Base");
+            var Base = (B10.Clone()).Set("Base");
             // A multiplier of 1 leaves the ATR unchanged.
             var A = (1d * ATR(10)).Set("A");
             // TR averages the 10-bar ATR over the same length as B10, which is BL + 9*INC. With
@@ -214,7 +214,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(false);
             var UB1 = (Base + 1.618d * TR).Set("UB1").SetAttrs("ColorOrange");
             SETTEXTVISIBLE(false);
-            var Cen = ((FormulaData)Base.Clone()).Set("Cen").SetAttrs("Width3,ColorBlue");
+            var Cen = (Base.Clone()).Set("Cen").SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(false);
             var LB1 = (Base - 1.618d * TR).Set("LB1").SetAttrs("ColorOrange");
             SETTEXTVISIBLE(false);

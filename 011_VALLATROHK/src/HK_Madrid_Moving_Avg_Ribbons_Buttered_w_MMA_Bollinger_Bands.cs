@@ -1158,7 +1158,7 @@ namespace VALLATRO.HK
             l_FillDown19.SetAttrs("Brush#20FF0000");
             
             // MId
-            l_MId = (FormulaData)l_B20.Clone();
+            l_MId = l_B20.Clone();
             // The name MID is the label under which the centre copy appears. It is not added to
             // the returned package.
             l_MId.Name = "MID";

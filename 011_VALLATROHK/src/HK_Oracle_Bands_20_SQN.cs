@@ -180,7 +180,7 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 		//初始化数据接口
 		this.DataProvider = DP;
 		//计算与绘图
-		FormulaData CD = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(CLOSE)) / ((FormulaData)(REF((FormulaData)(CLOSE),1))))) - ((FormulaData)(1))));
+		FormulaData CD = ((((((CLOSE)) / ((REF((CLOSE),1))))) - ((FormulaData)(1))));
 		CD.Name = "CD";
 		// Each length gets its own two-pole Butterworth smoothing of the return series. The same N
 		// also sets the deviation window and the square-root factor for that scale.
@@ -268,89 +268,89 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 		SDV20.Name = "SDV20";
 		// Depends only on the parameter, not on the bar data, so each SQn is the same on every
 		// bar. For example, N4 = 20 gives about 4.47.
-		FormulaData SQ1 = (FormulaData)SQRT(N1);
+		FormulaData SQ1 = SQRT(N1);
 		SQ1.Name = "SQ1";
-		FormulaData SQ2 = (FormulaData)SQRT(N2);
+		FormulaData SQ2 = SQRT(N2);
 		SQ2.Name = "SQ2";
-		FormulaData SQ3 = (FormulaData)SQRT(N3);
+		FormulaData SQ3 = SQRT(N3);
 		SQ3.Name = "SQ3";
-		FormulaData SQ4 = (FormulaData)SQRT(N4);
+		FormulaData SQ4 = SQRT(N4);
 		SQ4.Name = "SQ4";
-		FormulaData SQ5 = (FormulaData)SQRT(N5);
+		FormulaData SQ5 = SQRT(N5);
 		SQ5.Name = "SQ5";
-		FormulaData SQ6 = (FormulaData)SQRT(N6);
+		FormulaData SQ6 = SQRT(N6);
 		SQ6.Name = "SQ6";
-		FormulaData SQ7 = (FormulaData)SQRT(N7);
+		FormulaData SQ7 = SQRT(N7);
 		SQ7.Name = "SQ7";
-		FormulaData SQ8 = (FormulaData)SQRT(N8);
+		FormulaData SQ8 = SQRT(N8);
 		SQ8.Name = "SQ8";
-		FormulaData SQ9 = (FormulaData)SQRT(N9);
+		FormulaData SQ9 = SQRT(N9);
 		SQ9.Name = "SQ9";
-		FormulaData SQ10 = (FormulaData)SQRT(N10);
+		FormulaData SQ10 = SQRT(N10);
 		SQ10.Name = "SQ10";
-		FormulaData SQ11 = (FormulaData)SQRT(N11);
+		FormulaData SQ11 = SQRT(N11);
 		SQ11.Name = "SQ11";
-		FormulaData SQ12 = (FormulaData)SQRT(N12);
+		FormulaData SQ12 = SQRT(N12);
 		SQ12.Name = "SQ12";
-		FormulaData SQ13 = (FormulaData)SQRT(N13);
+		FormulaData SQ13 = SQRT(N13);
 		SQ13.Name = "SQ13";
-		FormulaData SQ14 = (FormulaData)SQRT(N14);
+		FormulaData SQ14 = SQRT(N14);
 		SQ14.Name = "SQ14";
-		FormulaData SQ15 = (FormulaData)SQRT(N15);
+		FormulaData SQ15 = SQRT(N15);
 		SQ15.Name = "SQ15";
-		FormulaData SQ16 = (FormulaData)SQRT(N16);
+		FormulaData SQ16 = SQRT(N16);
 		SQ16.Name = "SQ16";
-		FormulaData SQ17 = (FormulaData)SQRT(N17);
+		FormulaData SQ17 = SQRT(N17);
 		SQ17.Name = "SQ17";
-		FormulaData SQ18 = (FormulaData)SQRT(N18);
+		FormulaData SQ18 = SQRT(N18);
 		SQ18.Name = "SQ18";
-		FormulaData SQ19 = (FormulaData)SQRT(N19);
+		FormulaData SQ19 = SQRT(N19);
 		SQ19.Name = "SQ19";
-		FormulaData SQ20 = (FormulaData)SQRT(N20);
+		FormulaData SQ20 = SQRT(N20);
 		SQ20.Name = "SQ20";
 		// The score is the smoothed return times the square root of the lookback length, divided
 		// by the return volatility over that same length. For example, Butt5 = 0.002, N5 = 25 (so
 		// SQ5 = 5) and SDV5 = 0.01 give 0.002 * 5 / 0.01 = 1.0, which falls into level 1. Each
 		// SQNn must use the Butt, SQ and SDV of the same index, or the scales get mixed.
-		FormulaData SQN1 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt1)) * ((FormulaData)(SQ1))))) / ((FormulaData)(SDV1)));
+		FormulaData SQN1 = ((((((Butt1)) * ((SQ1))))) / ((SDV1)));
 		SQN1.Name = "SQN1";
-		FormulaData SQN2 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt2)) * ((FormulaData)(SQ2))))) / ((FormulaData)(SDV2)));
+		FormulaData SQN2 = ((((((Butt2)) * ((SQ2))))) / ((SDV2)));
 		SQN2.Name = "SQN2";
-		FormulaData SQN3 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt3)) * ((FormulaData)(SQ3))))) / ((FormulaData)(SDV3)));
+		FormulaData SQN3 = ((((((Butt3)) * ((SQ3))))) / ((SDV3)));
 		SQN3.Name = "SQN3";
-		FormulaData SQN4 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt4)) * ((FormulaData)(SQ4))))) / ((FormulaData)(SDV4)));
+		FormulaData SQN4 = ((((((Butt4)) * ((SQ4))))) / ((SDV4)));
 		SQN4.Name = "SQN4";
-		FormulaData SQN5 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt5)) * ((FormulaData)(SQ5))))) / ((FormulaData)(SDV5)));
+		FormulaData SQN5 = ((((((Butt5)) * ((SQ5))))) / ((SDV5)));
 		SQN5.Name = "SQN5";
-		FormulaData SQN6 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt6)) * ((FormulaData)(SQ6))))) / ((FormulaData)(SDV6)));
+		FormulaData SQN6 = ((((((Butt6)) * ((SQ6))))) / ((SDV6)));
 		SQN6.Name = "SQN6";
-		FormulaData SQN7 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt7)) * ((FormulaData)(SQ7))))) / ((FormulaData)(SDV7)));
+		FormulaData SQN7 = ((((((Butt7)) * ((SQ7))))) / ((SDV7)));
 		SQN7.Name = "SQN7";
-		FormulaData SQN8 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt8)) * ((FormulaData)(SQ8))))) / ((FormulaData)(SDV8)));
+		FormulaData SQN8 = ((((((Butt8)) * ((SQ8))))) / ((SDV8)));
 		SQN8.Name = "SQN8";
-		FormulaData SQN9 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt9)) * ((FormulaData)(SQ9))))) / ((FormulaData)(SDV9)));
+		FormulaData SQN9 = ((((((Butt9)) * ((SQ9))))) / ((SDV9)));
 		SQN9.Name = "SQN9";
-		FormulaData SQN10 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt10)) * ((FormulaData)(SQ10))))) / ((FormulaData)(SDV10)));
+		FormulaData SQN10 = ((((((Butt10)) * ((SQ10))))) / ((SDV10)));
 		SQN10.Name = "SQN10";
-		FormulaData SQN11 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt11)) * ((FormulaData)(SQ11))))) / ((FormulaData)(SDV11)));
+		FormulaData SQN11 = ((((((Butt11)) * ((SQ11))))) / ((SDV11)));
 		SQN11.Name = "SQN11";
-		FormulaData SQN12 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt12)) * ((FormulaData)(SQ12))))) / ((FormulaData)(SDV12)));
+		FormulaData SQN12 = ((((((Butt12)) * ((SQ12))))) / ((SDV12)));
 		SQN12.Name = "SQN12";
-		FormulaData SQN13 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt13)) * ((FormulaData)(SQ13))))) / ((FormulaData)(SDV13)));
+		FormulaData SQN13 = ((((((Butt13)) * ((SQ13))))) / ((SDV13)));
 		SQN13.Name = "SQN13";
-		FormulaData SQN14 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt14)) * ((FormulaData)(SQ14))))) / ((FormulaData)(SDV14)));
+		FormulaData SQN14 = ((((((Butt14)) * ((SQ14))))) / ((SDV14)));
 		SQN14.Name = "SQN14";
-		FormulaData SQN15 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt15)) * ((FormulaData)(SQ15))))) / ((FormulaData)(SDV15)));
+		FormulaData SQN15 = ((((((Butt15)) * ((SQ15))))) / ((SDV15)));
 		SQN15.Name = "SQN15";
-		FormulaData SQN16 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt16)) * ((FormulaData)(SQ16))))) / ((FormulaData)(SDV16)));
+		FormulaData SQN16 = ((((((Butt16)) * ((SQ16))))) / ((SDV16)));
 		SQN16.Name = "SQN16";
-		FormulaData SQN17 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt17)) * ((FormulaData)(SQ17))))) / ((FormulaData)(SDV17)));
+		FormulaData SQN17 = ((((((Butt17)) * ((SQ17))))) / ((SDV17)));
 		SQN17.Name = "SQN17";
-		FormulaData SQN18 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt18)) * ((FormulaData)(SQ18))))) / ((FormulaData)(SDV18)));
+		FormulaData SQN18 = ((((((Butt18)) * ((SQ18))))) / ((SDV18)));
 		SQN18.Name = "SQN18";
-		FormulaData SQN19 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt19)) * ((FormulaData)(SQ19))))) / ((FormulaData)(SDV19)));
+		FormulaData SQN19 = ((((((Butt19)) * ((SQ19))))) / ((SDV19)));
 		SQN19.Name = "SQN19";
-		FormulaData SQN20 = (FormulaData)((FormulaData)(((FormulaData)(((FormulaData)(Butt20)) * ((FormulaData)(SQ20))))) / ((FormulaData)(SDV20)));
+		FormulaData SQN20 = ((((((Butt20)) * ((SQ20))))) / ((SDV20)));
 		SQN20.Name = "SQN20";
 		// Sorts SQN1 into five strength levels. Below -1.7 gives -2; from -1.7 up to but not
 		// including -0.6 gives -1; from -0.6 to 0.6 inclusive gives 0; above 0.6 up to 1.7
@@ -358,14 +358,14 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 		// scores 0 while 1.7 scores 1. Every later Cn block and Ac copy these cut points and
 		// edges, so change them in all places together. A value that fails every test gets 3,
 		// which matches none of the five flags below.
-		FormulaData C1 = (FormulaData)(IF((FormulaData)(((FormulaData)(SQN1)) < ((FormulaData)(-1.7))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN1) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN1) < (FormulaData)(-0.6)))
+		FormulaData C1 = (IF((((SQN1)) < ((FormulaData)(-1.7))),(-2)
+			,(IF((((SQN1) >= (FormulaData)(-1.7)) & ((SQN1) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN1) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN1) <= (FormulaData)(0.6)))
+				,(IF((((SQN1) >= (FormulaData)(-0.6)) & ((SQN1) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN1) > (FormulaData)(0.6)) & ((FormulaData)(SQN1) <= (FormulaData)(1.7)))
+					,(IF((((SQN1) > (FormulaData)(0.6)) & ((SQN1) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN1)) > ((FormulaData)(1.7)))
+						,(IF((((SQN1)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -377,24 +377,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 		C1.Name = "C1";
 		// One 0/1 flag per level, from -2 (a) up to 2 (e). Each flag drives one coloured fill, so
 		// on any bar at most one fill of a scale is active.
-		FormulaData C1a = (FormulaData)(IF((FormulaData)(C1 == (FormulaData)(-2)),1,0));
+		FormulaData C1a = (IF((C1 == (FormulaData)(-2)),1,0));
 		C1a.Name = "C1a";
-		FormulaData C1b = (FormulaData)(IF((FormulaData)(C1 == (FormulaData)(-1)),1,0));
+		FormulaData C1b = (IF((C1 == (FormulaData)(-1)),1,0));
 		C1b.Name = "C1b";
-		FormulaData C1c = (FormulaData)(IF((FormulaData)(C1 == (FormulaData)(0)),1,0));
+		FormulaData C1c = (IF((C1 == (FormulaData)(0)),1,0));
 		C1c.Name = "C1c";
-		FormulaData C1d = (FormulaData)(IF((FormulaData)(C1 == (FormulaData)(1)),1,0));
+		FormulaData C1d = (IF((C1 == (FormulaData)(1)),1,0));
 		C1d.Name = "C1d";
-		FormulaData C1e = (FormulaData)(IF((FormulaData)(C1 == (FormulaData)(2)),1,0));
+		FormulaData C1e = (IF((C1 == (FormulaData)(2)),1,0));
 		C1e.Name = "C1e";
-		FormulaData C2 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN2)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN2) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN2) < (FormulaData)(-0.6)))
+		FormulaData C2 = (IF((((((SQN2)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN2) >= (FormulaData)(-1.7)) & ((SQN2) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN2) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN2) <= (FormulaData)(0.6)))
+				,(IF((((SQN2) >= (FormulaData)(-0.6)) & ((SQN2) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN2) > (FormulaData)(0.6)) & ((FormulaData)(SQN2) <= (FormulaData)(1.7)))
+					,(IF((((SQN2) > (FormulaData)(0.6)) & ((SQN2) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN2)) > ((FormulaData)(1.7)))
+						,(IF((((SQN2)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -404,24 +404,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C2.Name = "C2";
-		FormulaData C2a = (FormulaData)(IF((FormulaData)(C2 == (FormulaData)(-2)),1,0));
+		FormulaData C2a = (IF((C2 == (FormulaData)(-2)),1,0));
 		C2a.Name = "C2a";
-		FormulaData C2b = (FormulaData)(IF((FormulaData)(C2 == (FormulaData)(-1)),1,0));
+		FormulaData C2b = (IF((C2 == (FormulaData)(-1)),1,0));
 		C2b.Name = "C2b";
-		FormulaData C2c = (FormulaData)(IF((FormulaData)(C2 == (FormulaData)(0)),1,0));
+		FormulaData C2c = (IF((C2 == (FormulaData)(0)),1,0));
 		C2c.Name = "C2c";
-		FormulaData C2d = (FormulaData)(IF((FormulaData)(C2 == (FormulaData)(1)),1,0));
+		FormulaData C2d = (IF((C2 == (FormulaData)(1)),1,0));
 		C2d.Name = "C2d";
-		FormulaData C2e = (FormulaData)(IF((FormulaData)(C2 == (FormulaData)(2)),1,0));
+		FormulaData C2e = (IF((C2 == (FormulaData)(2)),1,0));
 		C2e.Name = "C2e";
-		FormulaData C3 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN3)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN3) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN3) < (FormulaData)(-0.6)))
+		FormulaData C3 = (IF((((((SQN3)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN3) >= (FormulaData)(-1.7)) & ((SQN3) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN3) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN3) <= (FormulaData)(0.6)))
+				,(IF((((SQN3) >= (FormulaData)(-0.6)) & ((SQN3) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN3) > (FormulaData)(0.6)) & ((FormulaData)(SQN3) <= (FormulaData)(1.7)))
+					,(IF((((SQN3) > (FormulaData)(0.6)) & ((SQN3) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN3)) > ((FormulaData)(1.7)))
+						,(IF((((SQN3)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -431,24 +431,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C3.Name = "C3";
-		FormulaData C3a = (FormulaData)(IF((FormulaData)(C3 == (FormulaData)(-2)),1,0));
+		FormulaData C3a = (IF((C3 == (FormulaData)(-2)),1,0));
 		C3a.Name = "C3a";
-		FormulaData C3b = (FormulaData)(IF((FormulaData)(C3 == (FormulaData)(-1)),1,0));
+		FormulaData C3b = (IF((C3 == (FormulaData)(-1)),1,0));
 		C3b.Name = "C3b";
-		FormulaData C3c = (FormulaData)(IF((FormulaData)(C3 == (FormulaData)(0)),1,0));
+		FormulaData C3c = (IF((C3 == (FormulaData)(0)),1,0));
 		C3c.Name = "C3c";
-		FormulaData C3d = (FormulaData)(IF((FormulaData)(C3 == (FormulaData)(1)),1,0));
+		FormulaData C3d = (IF((C3 == (FormulaData)(1)),1,0));
 		C3d.Name = "C3d";
-		FormulaData C3e = (FormulaData)(IF((FormulaData)(C3 == (FormulaData)(2)),1,0));
+		FormulaData C3e = (IF((C3 == (FormulaData)(2)),1,0));
 		C3e.Name = "C3e";
-		FormulaData C4 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN4)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN4) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN4) < (FormulaData)(-0.6)))
+		FormulaData C4 = (IF((((((SQN4)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN4) >= (FormulaData)(-1.7)) & ((SQN4) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN4) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN4) <= (FormulaData)(0.6)))
+				,(IF((((SQN4) >= (FormulaData)(-0.6)) & ((SQN4) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN4) > (FormulaData)(0.6)) & ((FormulaData)(SQN4) <= (FormulaData)(1.7)))
+					,(IF((((SQN4) > (FormulaData)(0.6)) & ((SQN4) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN4)) > ((FormulaData)(1.7)))
+						,(IF((((SQN4)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -458,24 +458,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C4.Name = "C4";
-		FormulaData C4a = (FormulaData)(IF((FormulaData)(C4 == (FormulaData)(-2)),1,0));
+		FormulaData C4a = (IF((C4 == (FormulaData)(-2)),1,0));
 		C4a.Name = "C4a";
-		FormulaData C4b = (FormulaData)(IF((FormulaData)(C4 == (FormulaData)(-1)),1,0));
+		FormulaData C4b = (IF((C4 == (FormulaData)(-1)),1,0));
 		C4b.Name = "C4b";
-		FormulaData C4c = (FormulaData)(IF((FormulaData)(C4 == (FormulaData)(0)),1,0));
+		FormulaData C4c = (IF((C4 == (FormulaData)(0)),1,0));
 		C4c.Name = "C4c";
-		FormulaData C4d = (FormulaData)(IF((FormulaData)(C4 == (FormulaData)(1)),1,0));
+		FormulaData C4d = (IF((C4 == (FormulaData)(1)),1,0));
 		C4d.Name = "C4d";
-		FormulaData C4e = (FormulaData)(IF((FormulaData)(C4 == (FormulaData)(2)),1,0));
+		FormulaData C4e = (IF((C4 == (FormulaData)(2)),1,0));
 		C4e.Name = "C4e";
-		FormulaData C5 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN5)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN5) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN5) < (FormulaData)(-0.6)))
+		FormulaData C5 = (IF((((((SQN5)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN5) >= (FormulaData)(-1.7)) & ((SQN5) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN5) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN5) <= (FormulaData)(0.6)))
+				,(IF((((SQN5) >= (FormulaData)(-0.6)) & ((SQN5) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN5) > (FormulaData)(0.6)) & ((FormulaData)(SQN5) <= (FormulaData)(1.7)))
+					,(IF((((SQN5) > (FormulaData)(0.6)) & ((SQN5) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN5)) > ((FormulaData)(1.7)))
+						,(IF((((SQN5)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -485,24 +485,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C5.Name = "C5";
-		FormulaData C5a = (FormulaData)(IF((FormulaData)(C5 == (FormulaData)(-2)),1,0));
+		FormulaData C5a = (IF((C5 == (FormulaData)(-2)),1,0));
 		C5a.Name = "C5a";
-		FormulaData C5b = (FormulaData)(IF((FormulaData)(C5 == (FormulaData)(-1)),1,0));
+		FormulaData C5b = (IF((C5 == (FormulaData)(-1)),1,0));
 		C5b.Name = "C5b";
-		FormulaData C5c = (FormulaData)(IF((FormulaData)(C5 == (FormulaData)(0)),1,0));
+		FormulaData C5c = (IF((C5 == (FormulaData)(0)),1,0));
 		C5c.Name = "C5c";
-		FormulaData C5d = (FormulaData)(IF((FormulaData)(C5 == (FormulaData)(1)),1,0));
+		FormulaData C5d = (IF((C5 == (FormulaData)(1)),1,0));
 		C5d.Name = "C5d";
-		FormulaData C5e = (FormulaData)(IF((FormulaData)(C5 == (FormulaData)(2)),1,0));
+		FormulaData C5e = (IF((C5 == (FormulaData)(2)),1,0));
 		C5e.Name = "C5e";
-		FormulaData C6 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN6)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN6) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN6) < (FormulaData)(-0.6)))
+		FormulaData C6 = (IF((((((SQN6)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN6) >= (FormulaData)(-1.7)) & ((SQN6) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN6) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN6) <= (FormulaData)(0.6)))
+				,(IF((((SQN6) >= (FormulaData)(-0.6)) & ((SQN6) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN6) > (FormulaData)(0.6)) & ((FormulaData)(SQN6) <= (FormulaData)(1.7)))
+					,(IF((((SQN6) > (FormulaData)(0.6)) & ((SQN6) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN6)) > ((FormulaData)(1.7)))
+						,(IF((((SQN6)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -512,24 +512,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C6.Name = "C6";
-		FormulaData C6a = (FormulaData)(IF((FormulaData)(C6 == (FormulaData)(-2)),1,0));
+		FormulaData C6a = (IF((C6 == (FormulaData)(-2)),1,0));
 		C6a.Name = "C6a";
-		FormulaData C6b = (FormulaData)(IF((FormulaData)(C6 == (FormulaData)(-1)),1,0));
+		FormulaData C6b = (IF((C6 == (FormulaData)(-1)),1,0));
 		C6b.Name = "C6b";
-		FormulaData C6c = (FormulaData)(IF((FormulaData)(C6 == (FormulaData)(0)),1,0));
+		FormulaData C6c = (IF((C6 == (FormulaData)(0)),1,0));
 		C6c.Name = "C6c";
-		FormulaData C6d = (FormulaData)(IF((FormulaData)(C6 == (FormulaData)(1)),1,0));
+		FormulaData C6d = (IF((C6 == (FormulaData)(1)),1,0));
 		C6d.Name = "C6d";
-		FormulaData C6e = (FormulaData)(IF((FormulaData)(C6 == (FormulaData)(2)),1,0));
+		FormulaData C6e = (IF((C6 == (FormulaData)(2)),1,0));
 		C6e.Name = "C6e";
-		FormulaData C7 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN7)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN7) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN7) < (FormulaData)(-0.6)))
+		FormulaData C7 = (IF((((((SQN7)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN7) >= (FormulaData)(-1.7)) & ((SQN7) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN7) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN7) <= (FormulaData)(0.6)))
+				,(IF((((SQN7) >= (FormulaData)(-0.6)) & ((SQN7) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN7) > (FormulaData)(0.6)) & ((FormulaData)(SQN7) <= (FormulaData)(1.7)))
+					,(IF((((SQN7) > (FormulaData)(0.6)) & ((SQN7) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN7)) > ((FormulaData)(1.7)))
+						,(IF((((SQN7)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -539,24 +539,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C7.Name = "C7";
-		FormulaData C7a = (FormulaData)(IF((FormulaData)(C7 == (FormulaData)(-2)),1,0));
+		FormulaData C7a = (IF((C7 == (FormulaData)(-2)),1,0));
 		C7a.Name = "C7a";
-		FormulaData C7b = (FormulaData)(IF((FormulaData)(C7 == (FormulaData)(-1)),1,0));
+		FormulaData C7b = (IF((C7 == (FormulaData)(-1)),1,0));
 		C7b.Name = "C7b";
-		FormulaData C7c = (FormulaData)(IF((FormulaData)(C7 == (FormulaData)(0)),1,0));
+		FormulaData C7c = (IF((C7 == (FormulaData)(0)),1,0));
 		C7c.Name = "C7c";
-		FormulaData C7d = (FormulaData)(IF((FormulaData)(C7 == (FormulaData)(1)),1,0));
+		FormulaData C7d = (IF((C7 == (FormulaData)(1)),1,0));
 		C7d.Name = "C7d";
-		FormulaData C7e = (FormulaData)(IF((FormulaData)(C7 == (FormulaData)(2)),1,0));
+		FormulaData C7e = (IF((C7 == (FormulaData)(2)),1,0));
 		C7e.Name = "C7e";
-		FormulaData C8 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN8)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN8) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN8) < (FormulaData)(-0.6)))
+		FormulaData C8 = (IF((((((SQN8)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN8) >= (FormulaData)(-1.7)) & ((SQN8) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN8) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN8) <= (FormulaData)(0.6)))
+				,(IF((((SQN8) >= (FormulaData)(-0.6)) & ((SQN8) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN8) > (FormulaData)(0.6)) & ((FormulaData)(SQN8) <= (FormulaData)(1.7)))
+					,(IF((((SQN8) > (FormulaData)(0.6)) & ((SQN8) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN8)) > ((FormulaData)(1.7)))
+						,(IF((((SQN8)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -566,24 +566,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C8.Name = "C8";
-		FormulaData C8a = (FormulaData)(IF((FormulaData)(C8 == (FormulaData)(-2)),1,0));
+		FormulaData C8a = (IF((C8 == (FormulaData)(-2)),1,0));
 		C8a.Name = "C8a";
-		FormulaData C8b = (FormulaData)(IF((FormulaData)(C8 == (FormulaData)(-1)),1,0));
+		FormulaData C8b = (IF((C8 == (FormulaData)(-1)),1,0));
 		C8b.Name = "C8b";
-		FormulaData C8c = (FormulaData)(IF((FormulaData)(C8 == (FormulaData)(0)),1,0));
+		FormulaData C8c = (IF((C8 == (FormulaData)(0)),1,0));
 		C8c.Name = "C8c";
-		FormulaData C8d = (FormulaData)(IF((FormulaData)(C8 == (FormulaData)(1)),1,0));
+		FormulaData C8d = (IF((C8 == (FormulaData)(1)),1,0));
 		C8d.Name = "C8d";
-		FormulaData C8e = (FormulaData)(IF((FormulaData)(C8 == (FormulaData)(2)),1,0));
+		FormulaData C8e = (IF((C8 == (FormulaData)(2)),1,0));
 		C8e.Name = "C8e";
-		FormulaData C9 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN9)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN9) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN9) < (FormulaData)(-0.6)))
+		FormulaData C9 = (IF((((((SQN9)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN9) >= (FormulaData)(-1.7)) & ((SQN9) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN9) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN9) <= (FormulaData)(0.6)))
+				,(IF((((SQN9) >= (FormulaData)(-0.6)) & ((SQN9) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN9) > (FormulaData)(0.6)) & ((FormulaData)(SQN9) <= (FormulaData)(1.7)))
+					,(IF((((SQN9) > (FormulaData)(0.6)) & ((SQN9) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN9)) > ((FormulaData)(1.7)))
+						,(IF((((SQN9)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -593,24 +593,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C9.Name = "C9";
-		FormulaData C9a = (FormulaData)(IF((FormulaData)(C9 == (FormulaData)(-2)),1,0));
+		FormulaData C9a = (IF((C9 == (FormulaData)(-2)),1,0));
 		C9a.Name = "C9a";
-		FormulaData C9b = (FormulaData)(IF((FormulaData)(C9 == (FormulaData)(-1)),1,0));
+		FormulaData C9b = (IF((C9 == (FormulaData)(-1)),1,0));
 		C9b.Name = "C9b";
-		FormulaData C9c = (FormulaData)(IF((FormulaData)(C9 == (FormulaData)(0)),1,0));
+		FormulaData C9c = (IF((C9 == (FormulaData)(0)),1,0));
 		C9c.Name = "C9c";
-		FormulaData C9d = (FormulaData)(IF((FormulaData)(C9 == (FormulaData)(1)),1,0));
+		FormulaData C9d = (IF((C9 == (FormulaData)(1)),1,0));
 		C9d.Name = "C9d";
-		FormulaData C9e = (FormulaData)(IF((FormulaData)(C9 == (FormulaData)(2)),1,0));
+		FormulaData C9e = (IF((C9 == (FormulaData)(2)),1,0));
 		C9e.Name = "C9e";
-		FormulaData C10 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN10)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN10) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN10) < (FormulaData)(-0.6)))
+		FormulaData C10 = (IF((((((SQN10)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN10) >= (FormulaData)(-1.7)) & ((SQN10) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN10) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN10) <= (FormulaData)(0.6)))
+				,(IF((((SQN10) >= (FormulaData)(-0.6)) & ((SQN10) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN10) > (FormulaData)(0.6)) & ((FormulaData)(SQN10) <= (FormulaData)(1.7)))
+					,(IF((((SQN10) > (FormulaData)(0.6)) & ((SQN10) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN10)) > ((FormulaData)(1.7)))
+						,(IF((((SQN10)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -620,24 +620,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C10.Name = "C10";
-		FormulaData C10a = (FormulaData)(IF((FormulaData)(C10 == (FormulaData)(-2)),1,0));
+		FormulaData C10a = (IF((C10 == (FormulaData)(-2)),1,0));
 		C10a.Name = "C10a";
-		FormulaData C10b = (FormulaData)(IF((FormulaData)(C10 == (FormulaData)(-1)),1,0));
+		FormulaData C10b = (IF((C10 == (FormulaData)(-1)),1,0));
 		C10b.Name = "C10b";
-		FormulaData C10c = (FormulaData)(IF((FormulaData)(C10 == (FormulaData)(0)),1,0));
+		FormulaData C10c = (IF((C10 == (FormulaData)(0)),1,0));
 		C10c.Name = "C10c";
-		FormulaData C10d = (FormulaData)(IF((FormulaData)(C10 == (FormulaData)(1)),1,0));
+		FormulaData C10d = (IF((C10 == (FormulaData)(1)),1,0));
 		C10d.Name = "C10d";
-		FormulaData C10e = (FormulaData)(IF((FormulaData)(C10 == (FormulaData)(2)),1,0));
+		FormulaData C10e = (IF((C10 == (FormulaData)(2)),1,0));
 		C10e.Name = "C10e";
-		FormulaData C11 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN11)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN11) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN11) < (FormulaData)(-0.6)))
+		FormulaData C11 = (IF((((((SQN11)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN11) >= (FormulaData)(-1.7)) & ((SQN11) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN11) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN11) <= (FormulaData)(0.6)))
+				,(IF((((SQN11) >= (FormulaData)(-0.6)) & ((SQN11) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN11) > (FormulaData)(0.6)) & ((FormulaData)(SQN11) <= (FormulaData)(1.7)))
+					,(IF((((SQN11) > (FormulaData)(0.6)) & ((SQN11) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN11)) > ((FormulaData)(1.7)))
+						,(IF((((SQN11)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -647,24 +647,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C11.Name = "C11";
-		FormulaData C11a = (FormulaData)(IF((FormulaData)(C11 == (FormulaData)(-2)),1,0));
+		FormulaData C11a = (IF((C11 == (FormulaData)(-2)),1,0));
 		C11a.Name = "C11a";
-		FormulaData C11b = (FormulaData)(IF((FormulaData)(C11 == (FormulaData)(-1)),1,0));
+		FormulaData C11b = (IF((C11 == (FormulaData)(-1)),1,0));
 		C11b.Name = "C11b";
-		FormulaData C11c = (FormulaData)(IF((FormulaData)(C11 == (FormulaData)(0)),1,0));
+		FormulaData C11c = (IF((C11 == (FormulaData)(0)),1,0));
 		C11c.Name = "C11c";
-		FormulaData C11d = (FormulaData)(IF((FormulaData)(C11 == (FormulaData)(1)),1,0));
+		FormulaData C11d = (IF((C11 == (FormulaData)(1)),1,0));
 		C11d.Name = "C11d";
-		FormulaData C11e = (FormulaData)(IF((FormulaData)(C11 == (FormulaData)(2)),1,0));
+		FormulaData C11e = (IF((C11 == (FormulaData)(2)),1,0));
 		C11e.Name = "C11e";
-		FormulaData C12 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN12)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN12) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN12) < (FormulaData)(-0.6)))
+		FormulaData C12 = (IF((((((SQN12)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN12) >= (FormulaData)(-1.7)) & ((SQN12) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN12) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN12) <= (FormulaData)(0.6)))
+				,(IF((((SQN12) >= (FormulaData)(-0.6)) & ((SQN12) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN12) > (FormulaData)(0.6)) & ((FormulaData)(SQN12) <= (FormulaData)(1.7)))
+					,(IF((((SQN12) > (FormulaData)(0.6)) & ((SQN12) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN12)) > ((FormulaData)(1.7)))
+						,(IF((((SQN12)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -674,24 +674,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C12.Name = "C12";
-		FormulaData C12a = (FormulaData)(IF((FormulaData)(C12 == (FormulaData)(-2)),1,0));
+		FormulaData C12a = (IF((C12 == (FormulaData)(-2)),1,0));
 		C12a.Name = "C12a";
-		FormulaData C12b = (FormulaData)(IF((FormulaData)(C12 == (FormulaData)(-1)),1,0));
+		FormulaData C12b = (IF((C12 == (FormulaData)(-1)),1,0));
 		C12b.Name = "C12b";
-		FormulaData C12c = (FormulaData)(IF((FormulaData)(C12 == (FormulaData)(0)),1,0));
+		FormulaData C12c = (IF((C12 == (FormulaData)(0)),1,0));
 		C12c.Name = "C12c";
-		FormulaData C12d = (FormulaData)(IF((FormulaData)(C12 == (FormulaData)(1)),1,0));
+		FormulaData C12d = (IF((C12 == (FormulaData)(1)),1,0));
 		C12d.Name = "C12d";
-		FormulaData C12e = (FormulaData)(IF((FormulaData)(C12 == (FormulaData)(2)),1,0));
+		FormulaData C12e = (IF((C12 == (FormulaData)(2)),1,0));
 		C12e.Name = "C12e";
-		FormulaData C13 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN13)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN13) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN13) < (FormulaData)(-0.6)))
+		FormulaData C13 = (IF((((((SQN13)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN13) >= (FormulaData)(-1.7)) & ((SQN13) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN13) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN13) <= (FormulaData)(0.6)))
+				,(IF((((SQN13) >= (FormulaData)(-0.6)) & ((SQN13) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN13) > (FormulaData)(0.6)) & ((FormulaData)(SQN13) <= (FormulaData)(1.7)))
+					,(IF((((SQN13) > (FormulaData)(0.6)) & ((SQN13) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN13)) > ((FormulaData)(1.7)))
+						,(IF((((SQN13)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -701,24 +701,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C13.Name = "C13";
-		FormulaData C13a = (FormulaData)(IF((FormulaData)(C13 == (FormulaData)(-2)),1,0));
+		FormulaData C13a = (IF((C13 == (FormulaData)(-2)),1,0));
 		C13a.Name = "C13a";
-		FormulaData C13b = (FormulaData)(IF((FormulaData)(C13 == (FormulaData)(-1)),1,0));
+		FormulaData C13b = (IF((C13 == (FormulaData)(-1)),1,0));
 		C13b.Name = "C13b";
-		FormulaData C13c = (FormulaData)(IF((FormulaData)(C13 == (FormulaData)(0)),1,0));
+		FormulaData C13c = (IF((C13 == (FormulaData)(0)),1,0));
 		C13c.Name = "C13c";
-		FormulaData C13d = (FormulaData)(IF((FormulaData)(C13 == (FormulaData)(1)),1,0));
+		FormulaData C13d = (IF((C13 == (FormulaData)(1)),1,0));
 		C13d.Name = "C13d";
-		FormulaData C13e = (FormulaData)(IF((FormulaData)(C13 == (FormulaData)(2)),1,0));
+		FormulaData C13e = (IF((C13 == (FormulaData)(2)),1,0));
 		C13e.Name = "C13e";
-		FormulaData C14 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN14)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN14) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN14) < (FormulaData)(-0.6)))
+		FormulaData C14 = (IF((((((SQN14)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN14) >= (FormulaData)(-1.7)) & ((SQN14) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN14) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN14) <= (FormulaData)(0.6)))
+				,(IF((((SQN14) >= (FormulaData)(-0.6)) & ((SQN14) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN14) > (FormulaData)(0.6)) & ((FormulaData)(SQN14) <= (FormulaData)(1.7)))
+					,(IF((((SQN14) > (FormulaData)(0.6)) & ((SQN14) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN14)) > ((FormulaData)(1.7)))
+						,(IF((((SQN14)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -728,24 +728,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C14.Name = "C14";
-		FormulaData C14a = (FormulaData)(IF((FormulaData)(C14 == (FormulaData)(-2)),1,0));
+		FormulaData C14a = (IF((C14 == (FormulaData)(-2)),1,0));
 		C14a.Name = "C14a";
-		FormulaData C14b = (FormulaData)(IF((FormulaData)(C14 == (FormulaData)(-1)),1,0));
+		FormulaData C14b = (IF((C14 == (FormulaData)(-1)),1,0));
 		C14b.Name = "C14b";
-		FormulaData C14c = (FormulaData)(IF((FormulaData)(C14 == (FormulaData)(0)),1,0));
+		FormulaData C14c = (IF((C14 == (FormulaData)(0)),1,0));
 		C14c.Name = "C14c";
-		FormulaData C14d = (FormulaData)(IF((FormulaData)(C14 == (FormulaData)(1)),1,0));
+		FormulaData C14d = (IF((C14 == (FormulaData)(1)),1,0));
 		C14d.Name = "C14d";
-		FormulaData C14e = (FormulaData)(IF((FormulaData)(C14 == (FormulaData)(2)),1,0));
+		FormulaData C14e = (IF((C14 == (FormulaData)(2)),1,0));
 		C14e.Name = "C14e";
-		FormulaData C15 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN15)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN15) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN15) < (FormulaData)(-0.6)))
+		FormulaData C15 = (IF((((((SQN15)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN15) >= (FormulaData)(-1.7)) & ((SQN15) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN15) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN15) <= (FormulaData)(0.6)))
+				,(IF((((SQN15) >= (FormulaData)(-0.6)) & ((SQN15) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN15) > (FormulaData)(0.6)) & ((FormulaData)(SQN15) <= (FormulaData)(1.7)))
+					,(IF((((SQN15) > (FormulaData)(0.6)) & ((SQN15) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN15)) > ((FormulaData)(1.7)))
+						,(IF((((SQN15)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -755,24 +755,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C15.Name = "C15";
-		FormulaData C15a = (FormulaData)(IF((FormulaData)(C15 == (FormulaData)(-2)),1,0));
+		FormulaData C15a = (IF((C15 == (FormulaData)(-2)),1,0));
 		C15a.Name = "C15a";
-		FormulaData C15b = (FormulaData)(IF((FormulaData)(C15 == (FormulaData)(-1)),1,0));
+		FormulaData C15b = (IF((C15 == (FormulaData)(-1)),1,0));
 		C15b.Name = "C15b";
-		FormulaData C15c = (FormulaData)(IF((FormulaData)(C15 == (FormulaData)(0)),1,0));
+		FormulaData C15c = (IF((C15 == (FormulaData)(0)),1,0));
 		C15c.Name = "C15c";
-		FormulaData C15d = (FormulaData)(IF((FormulaData)(C15 == (FormulaData)(1)),1,0));
+		FormulaData C15d = (IF((C15 == (FormulaData)(1)),1,0));
 		C15d.Name = "C15d";
-		FormulaData C15e = (FormulaData)(IF((FormulaData)(C15 == (FormulaData)(2)),1,0));
+		FormulaData C15e = (IF((C15 == (FormulaData)(2)),1,0));
 		C15e.Name = "C15e";
-		FormulaData C16 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN16)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN16) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN16) < (FormulaData)(-0.6)))
+		FormulaData C16 = (IF((((((SQN16)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN16) >= (FormulaData)(-1.7)) & ((SQN16) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN16) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN16) <= (FormulaData)(0.6)))
+				,(IF((((SQN16) >= (FormulaData)(-0.6)) & ((SQN16) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN16) > (FormulaData)(0.6)) & ((FormulaData)(SQN16) <= (FormulaData)(1.7)))
+					,(IF((((SQN16) > (FormulaData)(0.6)) & ((SQN16) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN16)) > ((FormulaData)(1.7)))
+						,(IF((((SQN16)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -782,24 +782,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C16.Name = "C16";
-		FormulaData C16a = (FormulaData)(IF((FormulaData)(C16 == (FormulaData)(-2)),1,0));
+		FormulaData C16a = (IF((C16 == (FormulaData)(-2)),1,0));
 		C16a.Name = "C16a";
-		FormulaData C16b = (FormulaData)(IF((FormulaData)(C16 == (FormulaData)(-1)),1,0));
+		FormulaData C16b = (IF((C16 == (FormulaData)(-1)),1,0));
 		C16b.Name = "C16b";
-		FormulaData C16c = (FormulaData)(IF((FormulaData)(C16 == (FormulaData)(0)),1,0));
+		FormulaData C16c = (IF((C16 == (FormulaData)(0)),1,0));
 		C16c.Name = "C16c";
-		FormulaData C16d = (FormulaData)(IF((FormulaData)(C16 == (FormulaData)(1)),1,0));
+		FormulaData C16d = (IF((C16 == (FormulaData)(1)),1,0));
 		C16d.Name = "C16d";
-		FormulaData C16e = (FormulaData)(IF((FormulaData)(C16 == (FormulaData)(2)),1,0));
+		FormulaData C16e = (IF((C16 == (FormulaData)(2)),1,0));
 		C16e.Name = "C16e";
-		FormulaData C17 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN17)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN17) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN17) < (FormulaData)(-0.6)))
+		FormulaData C17 = (IF((((((SQN17)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN17) >= (FormulaData)(-1.7)) & ((SQN17) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN17) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN17) <= (FormulaData)(0.6)))
+				,(IF((((SQN17) >= (FormulaData)(-0.6)) & ((SQN17) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN17) > (FormulaData)(0.6)) & ((FormulaData)(SQN17) <= (FormulaData)(1.7)))
+					,(IF((((SQN17) > (FormulaData)(0.6)) & ((SQN17) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN17)) > ((FormulaData)(1.7)))
+						,(IF((((SQN17)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -809,24 +809,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C17.Name = "C17";
-		FormulaData C17a = (FormulaData)(IF((FormulaData)(C17 == (FormulaData)(-2)),1,0));
+		FormulaData C17a = (IF((C17 == (FormulaData)(-2)),1,0));
 		C17a.Name = "C17a";
-		FormulaData C17b = (FormulaData)(IF((FormulaData)(C17 == (FormulaData)(-1)),1,0));
+		FormulaData C17b = (IF((C17 == (FormulaData)(-1)),1,0));
 		C17b.Name = "C17b";
-		FormulaData C17c = (FormulaData)(IF((FormulaData)(C17 == (FormulaData)(0)),1,0));
+		FormulaData C17c = (IF((C17 == (FormulaData)(0)),1,0));
 		C17c.Name = "C17c";
-		FormulaData C17d = (FormulaData)(IF((FormulaData)(C17 == (FormulaData)(1)),1,0));
+		FormulaData C17d = (IF((C17 == (FormulaData)(1)),1,0));
 		C17d.Name = "C17d";
-		FormulaData C17e = (FormulaData)(IF((FormulaData)(C17 == (FormulaData)(2)),1,0));
+		FormulaData C17e = (IF((C17 == (FormulaData)(2)),1,0));
 		C17e.Name = "C17e";
-		FormulaData C18 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN18)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN18) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN18) < (FormulaData)(-0.6)))
+		FormulaData C18 = (IF((((((SQN18)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN18) >= (FormulaData)(-1.7)) & ((SQN18) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN18) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN18) <= (FormulaData)(0.6)))
+				,(IF((((SQN18) >= (FormulaData)(-0.6)) & ((SQN18) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN18) > (FormulaData)(0.6)) & ((FormulaData)(SQN18) <= (FormulaData)(1.7)))
+					,(IF((((SQN18) > (FormulaData)(0.6)) & ((SQN18) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN18)) > ((FormulaData)(1.7)))
+						,(IF((((SQN18)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -836,24 +836,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C18.Name = "C18";
-		FormulaData C18a = (FormulaData)(IF((FormulaData)(C18 == (FormulaData)(-2)),1,0));
+		FormulaData C18a = (IF((C18 == (FormulaData)(-2)),1,0));
 		C18a.Name = "C18a";
-		FormulaData C18b = (FormulaData)(IF((FormulaData)(C18 == (FormulaData)(-1)),1,0));
+		FormulaData C18b = (IF((C18 == (FormulaData)(-1)),1,0));
 		C18b.Name = "C18b";
-		FormulaData C18c = (FormulaData)(IF((FormulaData)(C18 == (FormulaData)(0)),1,0));
+		FormulaData C18c = (IF((C18 == (FormulaData)(0)),1,0));
 		C18c.Name = "C18c";
-		FormulaData C18d = (FormulaData)(IF((FormulaData)(C18 == (FormulaData)(1)),1,0));
+		FormulaData C18d = (IF((C18 == (FormulaData)(1)),1,0));
 		C18d.Name = "C18d";
-		FormulaData C18e = (FormulaData)(IF((FormulaData)(C18 == (FormulaData)(2)),1,0));
+		FormulaData C18e = (IF((C18 == (FormulaData)(2)),1,0));
 		C18e.Name = "C18e";
-		FormulaData C19 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN19)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN19) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN19) < (FormulaData)(-0.6)))
+		FormulaData C19 = (IF((((((SQN19)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN19) >= (FormulaData)(-1.7)) & ((SQN19) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN19) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN19) <= (FormulaData)(0.6)))
+				,(IF((((SQN19) >= (FormulaData)(-0.6)) & ((SQN19) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN19) > (FormulaData)(0.6)) & ((FormulaData)(SQN19) <= (FormulaData)(1.7)))
+					,(IF((((SQN19) > (FormulaData)(0.6)) & ((SQN19) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN19)) > ((FormulaData)(1.7)))
+						,(IF((((SQN19)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -863,24 +863,24 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C19.Name = "C19";
-		FormulaData C19a = (FormulaData)(IF((FormulaData)(C19 == (FormulaData)(-2)),1,0));
+		FormulaData C19a = (IF((C19 == (FormulaData)(-2)),1,0));
 		C19a.Name = "C19a";
-		FormulaData C19b = (FormulaData)(IF((FormulaData)(C19 == (FormulaData)(-1)),1,0));
+		FormulaData C19b = (IF((C19 == (FormulaData)(-1)),1,0));
 		C19b.Name = "C19b";
-		FormulaData C19c = (FormulaData)(IF((FormulaData)(C19 == (FormulaData)(0)),1,0));
+		FormulaData C19c = (IF((C19 == (FormulaData)(0)),1,0));
 		C19c.Name = "C19c";
-		FormulaData C19d = (FormulaData)(IF((FormulaData)(C19 == (FormulaData)(1)),1,0));
+		FormulaData C19d = (IF((C19 == (FormulaData)(1)),1,0));
 		C19d.Name = "C19d";
-		FormulaData C19e = (FormulaData)(IF((FormulaData)(C19 == (FormulaData)(2)),1,0));
+		FormulaData C19e = (IF((C19 == (FormulaData)(2)),1,0));
 		C19e.Name = "C19e";
-		FormulaData C20 = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(SQN20)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(SQN20) >= (FormulaData)(-1.7)) & ((FormulaData)(SQN20) < (FormulaData)(-0.6)))
+		FormulaData C20 = (IF((((((SQN20)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((SQN20) >= (FormulaData)(-1.7)) & ((SQN20) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(SQN20) >= (FormulaData)(-0.6)) & ((FormulaData)(SQN20) <= (FormulaData)(0.6)))
+				,(IF((((SQN20) >= (FormulaData)(-0.6)) & ((SQN20) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(SQN20) > (FormulaData)(0.6)) & ((FormulaData)(SQN20) <= (FormulaData)(1.7)))
+					,(IF((((SQN20) > (FormulaData)(0.6)) & ((SQN20) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(SQN20)) > ((FormulaData)(1.7)))
+						,(IF((((SQN20)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -890,28 +890,28 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 			)
 		);
 		C20.Name = "C20";
-		FormulaData C20a = (FormulaData)(IF((FormulaData)(C20 == (FormulaData)(-2)),1,0));
+		FormulaData C20a = (IF((C20 == (FormulaData)(-2)),1,0));
 		C20a.Name = "C20a";
-		FormulaData C20b = (FormulaData)(IF((FormulaData)(C20 == (FormulaData)(-1)),1,0));
+		FormulaData C20b = (IF((C20 == (FormulaData)(-1)),1,0));
 		C20b.Name = "C20b";
-		FormulaData C20c = (FormulaData)(IF((FormulaData)(C20 == (FormulaData)(0)),1,0));
+		FormulaData C20c = (IF((C20 == (FormulaData)(0)),1,0));
 		C20c.Name = "C20c";
-		FormulaData C20d = (FormulaData)(IF((FormulaData)(C20 == (FormulaData)(1)),1,0));
+		FormulaData C20d = (IF((C20 == (FormulaData)(1)),1,0));
 		C20d.Name = "C20d";
-		FormulaData C20e = (FormulaData)(IF((FormulaData)(C20 == (FormulaData)(2)),1,0));
+		FormulaData C20e = (IF((C20 == (FormulaData)(2)),1,0));
 		C20e.Name = "C20e";
 		// Plain mean of all twenty scores. The divisor 20 must match the number of terms added.
-		FormulaData ASQN = (FormulaData)((FormulaData)(((FormulaData)(SQN1) + (FormulaData)(SQN2) + (FormulaData)(SQN3) + (FormulaData)(SQN4) + (FormulaData)(SQN5) + (FormulaData)(SQN6) + (FormulaData)(SQN7) + (FormulaData)(SQN8) + (FormulaData)(SQN9) + (FormulaData)(SQN10) + (FormulaData)(SQN11) + (FormulaData)(SQN12) + (FormulaData)(SQN13) + (FormulaData)(SQN14) + (FormulaData)(SQN15) + (FormulaData)(SQN16) + (FormulaData)(SQN17) + (FormulaData)(SQN18) + (FormulaData)(SQN19) + (FormulaData)(SQN20))) / ((FormulaData)(20)));
+		FormulaData ASQN = ((((SQN1) + (SQN2) + (SQN3) + (SQN4) + (SQN5) + (SQN6) + (SQN7) + (SQN8) + (SQN9) + (SQN10) + (SQN11) + (SQN12) + (SQN13) + (SQN14) + (SQN15) + (SQN16) + (SQN17) + (SQN18) + (SQN19) + (SQN20))) / ((FormulaData)(20)));
 		ASQN.Name = "ASQN";
 		// Same five-level mapping as the Cn blocks, applied to the averaged score.
-		FormulaData Ac = (FormulaData)(IF((FormulaData)(((FormulaData)(((FormulaData)(ASQN)) < ((FormulaData)(-1.7))))),(-2)
-			,(IF((FormulaData)(((FormulaData)(ASQN) >= (FormulaData)(-1.7)) & ((FormulaData)(ASQN) < (FormulaData)(-0.6)))
+		FormulaData Ac = (IF((((((ASQN)) < ((FormulaData)(-1.7))))),(-2)
+			,(IF((((ASQN) >= (FormulaData)(-1.7)) & ((ASQN) < (FormulaData)(-0.6)))
 				,(-1)
-				,(IF((FormulaData)(((FormulaData)(ASQN) >= (FormulaData)(-0.6)) & ((FormulaData)(ASQN) <= (FormulaData)(0.6)))
+				,(IF((((ASQN) >= (FormulaData)(-0.6)) & ((ASQN) <= (FormulaData)(0.6)))
 					,0
-					,(IF((FormulaData)(((FormulaData)(ASQN) > (FormulaData)(0.6)) & ((FormulaData)(ASQN) <= (FormulaData)(1.7)))
+					,(IF((((ASQN) > (FormulaData)(0.6)) & ((ASQN) <= (FormulaData)(1.7)))
 						,1
-						,(IF((FormulaData)(((FormulaData)(ASQN)) > ((FormulaData)(1.7)))
+						,(IF((((ASQN)) > ((FormulaData)(1.7)))
 							,2
 							,3
 							))
@@ -932,172 +932,172 @@ public class HK_Oracle_Bands_20_SQN : FormulaBase
 		// each. Each bandN is BandWidth below the one before it, so band1 = 40, band2 = 38, and so
 		// on down to band21 = 0 and band22 = -2. Changing highest, lowest or width moves every
 		// track.
-		FormulaData BandWidth = (FormulaData)((FormulaData)(((FormulaData)(highest) - ((FormulaData)(lowest)))) / ((FormulaData)(width)));
+		FormulaData BandWidth = ((((highest) - ((lowest)))) / ((width)));
 		BandWidth.Name = "BandWidth";
-		FormulaData band1 = (FormulaData)((FormulaData)(highest) - ((FormulaData)(BandWidth)));
+		FormulaData band1 = ((highest) - ((BandWidth)));
 		band1.Name = "band1";
-		FormulaData band2 = (FormulaData)(((FormulaData)(band1) - ((FormulaData)(BandWidth))));
+		FormulaData band2 = (((band1) - ((BandWidth))));
 		band2.Name = "band2";
-		FormulaData band3 = (FormulaData)(((FormulaData)(band2) - ((FormulaData)(BandWidth))));
+		FormulaData band3 = (((band2) - ((BandWidth))));
 		band3.Name = "band3";
-		FormulaData band4 = (FormulaData)(((FormulaData)(band3) - ((FormulaData)(BandWidth))));
+		FormulaData band4 = (((band3) - ((BandWidth))));
 		band4.Name = "band4";
-		FormulaData band5 = (FormulaData)(((FormulaData)(band4) - ((FormulaData)(BandWidth))));
+		FormulaData band5 = (((band4) - ((BandWidth))));
 		band5.Name = "band5";
-		FormulaData band6 = (FormulaData)(((FormulaData)(band5) - ((FormulaData)(BandWidth))));
+		FormulaData band6 = (((band5) - ((BandWidth))));
 		band6.Name = "band6";
-		FormulaData band7 = (FormulaData)(((FormulaData)(band6) - ((FormulaData)(BandWidth))));
+		FormulaData band7 = (((band6) - ((BandWidth))));
 		band7.Name = "band7";
-		FormulaData band8 = (FormulaData)(((FormulaData)(band7) - ((FormulaData)(BandWidth))));
+		FormulaData band8 = (((band7) - ((BandWidth))));
 		band8.Name = "band8";
-		FormulaData band9 = (FormulaData)(((FormulaData)(band8) - ((FormulaData)(BandWidth))));
+		FormulaData band9 = (((band8) - ((BandWidth))));
 		band9.Name = "band9";
-		FormulaData band10 = (FormulaData)(((FormulaData)(band9) - ((FormulaData)(BandWidth))));
+		FormulaData band10 = (((band9) - ((BandWidth))));
 		band10.Name = "band10";
-		FormulaData band11 = (FormulaData)(((FormulaData)(band10) - ((FormulaData)(BandWidth))));
+		FormulaData band11 = (((band10) - ((BandWidth))));
 		band11.Name = "band11";
-		FormulaData band12 = (FormulaData)(((FormulaData)(band11) - ((FormulaData)(BandWidth))));
+		FormulaData band12 = (((band11) - ((BandWidth))));
 		band12.Name = "band12";
-		FormulaData band13 = (FormulaData)(((FormulaData)(band12) - ((FormulaData)(BandWidth))));
+		FormulaData band13 = (((band12) - ((BandWidth))));
 		band13.Name = "band13";
-		FormulaData band14 = (FormulaData)(((FormulaData)(band13) - ((FormulaData)(BandWidth))));
+		FormulaData band14 = (((band13) - ((BandWidth))));
 		band14.Name = "band14";
-		FormulaData band15 = (FormulaData)(((FormulaData)(band14) - ((FormulaData)(BandWidth))));
+		FormulaData band15 = (((band14) - ((BandWidth))));
 		band15.Name = "band15";
-		FormulaData band16 = (FormulaData)(((FormulaData)(band15) - ((FormulaData)(BandWidth))));
+		FormulaData band16 = (((band15) - ((BandWidth))));
 		band16.Name = "band16";
-		FormulaData band17 = (FormulaData)(((FormulaData)(band16) - ((FormulaData)(BandWidth))));
+		FormulaData band17 = (((band16) - ((BandWidth))));
 		band17.Name = "band17";
-		FormulaData band18 = (FormulaData)(((FormulaData)(band17) - ((FormulaData)(BandWidth))));
+		FormulaData band18 = (((band17) - ((BandWidth))));
 		band18.Name = "band18";
-		FormulaData band19 = (FormulaData)(((FormulaData)(band18) - ((FormulaData)(BandWidth))));
+		FormulaData band19 = (((band18) - ((BandWidth))));
 		band19.Name = "band19";
-		FormulaData band20 = (FormulaData)(((FormulaData)(band19) - ((FormulaData)(BandWidth))));
+		FormulaData band20 = (((band19) - ((BandWidth))));
 		band20.Name = "band20";
-		FormulaData band21 = (FormulaData)(((FormulaData)(band20) - ((FormulaData)(BandWidth))));
+		FormulaData band21 = (((band20) - ((BandWidth))));
 		band21.Name = "band21";
-		FormulaData band22 = (FormulaData)(((FormulaData)(band21) - ((FormulaData)(BandWidth))));
+		FormulaData band22 = (((band21) - ((BandWidth))));
 		band22.Name = "band22";
 		// Scale 20 sits between band1 and band2 (40 and 38). When C20 is below 3, track1 is the
 		// upper edge; otherwise the two edges swap. The two tracks are drawn as black outlines
 		// around the fill.
-		FormulaData track1_AR20 = (FormulaData)(IF((FormulaData)(C20 < (FormulaData)(3)),band1,band2));
+		FormulaData track1_AR20 = (IF((C20 < (FormulaData)(3)),band1,band2));
 		track1_AR20.Name = "track1_AR20";
 		track1_AR20.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR20 = (FormulaData)(IF((FormulaData)(C20 < (FormulaData)(3)),band2,band1));
+		FormulaData track2_AR20 = (IF((C20 < (FormulaData)(3)),band2,band1));
 		track2_AR20.Name = "track2_AR20";
 		track2_AR20.SetAttrs("width2,ColorBlack");
 		// Fills between the two tracks only on bars where the flag is set. The brushes are ARGB
 		// hex: red for -2, firebrick for -1, yellow for 0, green for 1 and lime for 2. The other
 		// scales below reuse the same colour order, so keep them in step.
-		FormulaData C20aF = (FormulaData)(FILLRGN((FormulaData)(C20a == (FormulaData)(1)),track1_AR20,track2_AR20));
+		FormulaData C20aF = (FILLRGN((C20a == (FormulaData)(1)),track1_AR20,track2_AR20));
 		C20aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C20bF = (FormulaData)(FILLRGN((FormulaData)(C20b == (FormulaData)(1)),track1_AR20,track2_AR20));
+		FormulaData C20bF = (FILLRGN((C20b == (FormulaData)(1)),track1_AR20,track2_AR20));
 		C20bF.SetAttrs("Brush#FFB22222");
-		FormulaData C20cF = (FormulaData)(FILLRGN((FormulaData)(C20c == (FormulaData)(1)),track1_AR20,track2_AR20));
+		FormulaData C20cF = (FILLRGN((C20c == (FormulaData)(1)),track1_AR20,track2_AR20));
 		C20cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C20dF = (FormulaData)(FILLRGN((FormulaData)(C20d == (FormulaData)(1)),track1_AR20,track2_AR20));
+		FormulaData C20dF = (FILLRGN((C20d == (FormulaData)(1)),track1_AR20,track2_AR20));
 		C20dF.SetAttrs("Brush#FF008000");
-		FormulaData C20eF = (FormulaData)(FILLRGN((FormulaData)(C20e == (FormulaData)(1)),track1_AR20,track2_AR20));
+		FormulaData C20eF = (FILLRGN((C20e == (FormulaData)(1)),track1_AR20,track2_AR20));
 		C20eF.SetAttrs("Brush#FF00FF00");
 		// Each following scale moves one band lower: scale 19 uses band2 and band3, scale 18 uses
 		// band3 and band4, and so on down to scale 14 with band7 and band8 (28 and 26). Each
 		// scale's index and its band pair must move together, or strips will overlap.
-		FormulaData track1_AR19 = (FormulaData)(IF((FormulaData)(C19 < (FormulaData)(3)),band2,band3));
+		FormulaData track1_AR19 = (IF((C19 < (FormulaData)(3)),band2,band3));
 		track1_AR19.Name = "track1_AR19";
 		track1_AR19.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR19 = (FormulaData)(IF((FormulaData)(C19 < (FormulaData)(3)),band3,band2));
+		FormulaData track2_AR19 = (IF((C19 < (FormulaData)(3)),band3,band2));
 		track2_AR19.Name = "track2_AR19";
 		track2_AR19.SetAttrs("width2,ColorBlack");
-		FormulaData C19aF = (FormulaData)(FILLRGN((FormulaData)(C19a == (FormulaData)(1)),track1_AR19,track2_AR19));
+		FormulaData C19aF = (FILLRGN((C19a == (FormulaData)(1)),track1_AR19,track2_AR19));
 		C19aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C19bF = (FormulaData)(FILLRGN((FormulaData)(C19b == (FormulaData)(1)),track1_AR19,track2_AR19));
+		FormulaData C19bF = (FILLRGN((C19b == (FormulaData)(1)),track1_AR19,track2_AR19));
 		C19bF.SetAttrs("Brush#FFB22222");
-		FormulaData C19cF = (FormulaData)(FILLRGN((FormulaData)(C19c == (FormulaData)(1)),track1_AR19,track2_AR19));
+		FormulaData C19cF = (FILLRGN((C19c == (FormulaData)(1)),track1_AR19,track2_AR19));
 		C19cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C19dF = (FormulaData)(FILLRGN((FormulaData)(C19d == (FormulaData)(1)),track1_AR19,track2_AR19));
+		FormulaData C19dF = (FILLRGN((C19d == (FormulaData)(1)),track1_AR19,track2_AR19));
 		C19dF.SetAttrs("Brush#FF008000");
-		FormulaData C19eF = (FormulaData)(FILLRGN((FormulaData)(C19e == (FormulaData)(1)),track1_AR19,track2_AR19));
+		FormulaData C19eF = (FILLRGN((C19e == (FormulaData)(1)),track1_AR19,track2_AR19));
 		C19eF.SetAttrs("Brush#FF00FF00");
-		FormulaData track1_AR18 = (FormulaData)(IF((FormulaData)(C18 < (FormulaData)(3)),band3,band4));
+		FormulaData track1_AR18 = (IF((C18 < (FormulaData)(3)),band3,band4));
 		track1_AR18.Name = "track1_AR18";
 		track1_AR18.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR18 = (FormulaData)(IF((FormulaData)(C18 < (FormulaData)(3)),band4,band3));
+		FormulaData track2_AR18 = (IF((C18 < (FormulaData)(3)),band4,band3));
 		track2_AR18.Name = "track2_AR18";
 		track2_AR18.SetAttrs("width2,ColorBlack");
-		FormulaData C18aF = (FormulaData)(FILLRGN((FormulaData)(C18a == (FormulaData)(1)),track1_AR18,track2_AR18));
+		FormulaData C18aF = (FILLRGN((C18a == (FormulaData)(1)),track1_AR18,track2_AR18));
 		C18aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C18bF = (FormulaData)(FILLRGN((FormulaData)(C18b == (FormulaData)(1)),track1_AR18,track2_AR18));
+		FormulaData C18bF = (FILLRGN((C18b == (FormulaData)(1)),track1_AR18,track2_AR18));
 		C18bF.SetAttrs("Brush#FFB22222");
-		FormulaData C18cF = (FormulaData)(FILLRGN((FormulaData)(C18c == (FormulaData)(1)),track1_AR18,track2_AR18));
+		FormulaData C18cF = (FILLRGN((C18c == (FormulaData)(1)),track1_AR18,track2_AR18));
 		C18cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C18dF = (FormulaData)(FILLRGN((FormulaData)(C18d == (FormulaData)(1)),track1_AR18,track2_AR18));
+		FormulaData C18dF = (FILLRGN((C18d == (FormulaData)(1)),track1_AR18,track2_AR18));
 		C18dF.SetAttrs("Brush#FF008000");
-		FormulaData C18eF = (FormulaData)(FILLRGN((FormulaData)(C18e == (FormulaData)(1)),track1_AR18,track2_AR18));
+		FormulaData C18eF = (FILLRGN((C18e == (FormulaData)(1)),track1_AR18,track2_AR18));
 		C18eF.SetAttrs("Brush#FF00FF00");
-		FormulaData track1_AR17 = (FormulaData)(IF((FormulaData)(C17 < (FormulaData)(3)),band4,band5));
+		FormulaData track1_AR17 = (IF((C17 < (FormulaData)(3)),band4,band5));
 		track1_AR17.Name = "track1_AR17";
 		track1_AR17.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR17 = (FormulaData)(IF((FormulaData)(C17 < (FormulaData)(3)),band5,band4));
+		FormulaData track2_AR17 = (IF((C17 < (FormulaData)(3)),band5,band4));
 		track2_AR17.Name = "track2_AR17";
 		track2_AR17.SetAttrs("width2,ColorBlack");
-		FormulaData C17aF = (FormulaData)(FILLRGN((FormulaData)(C17a == (FormulaData)(1)),track1_AR17,track2_AR17));
+		FormulaData C17aF = (FILLRGN((C17a == (FormulaData)(1)),track1_AR17,track2_AR17));
 		C17aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C17bF = (FormulaData)(FILLRGN((FormulaData)(C17b == (FormulaData)(1)),track1_AR17,track2_AR17));
+		FormulaData C17bF = (FILLRGN((C17b == (FormulaData)(1)),track1_AR17,track2_AR17));
 		C17bF.SetAttrs("Brush#FFB22222");
-		FormulaData C17cF = (FormulaData)(FILLRGN((FormulaData)(C17c == (FormulaData)(1)),track1_AR17,track2_AR17));
+		FormulaData C17cF = (FILLRGN((C17c == (FormulaData)(1)),track1_AR17,track2_AR17));
 		C17cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C17dF = (FormulaData)(FILLRGN((FormulaData)(C17d == (FormulaData)(1)),track1_AR17,track2_AR17));
+		FormulaData C17dF = (FILLRGN((C17d == (FormulaData)(1)),track1_AR17,track2_AR17));
 		C17dF.SetAttrs("Brush#FF008000");
-		FormulaData C17eF = (FormulaData)(FILLRGN((FormulaData)(C17e == (FormulaData)(1)),track1_AR17,track2_AR17));
+		FormulaData C17eF = (FILLRGN((C17e == (FormulaData)(1)),track1_AR17,track2_AR17));
 		C17eF.SetAttrs("Brush#FF00FF00");
-		FormulaData track1_AR16 = (FormulaData)(IF((FormulaData)(C16 < (FormulaData)(3)),band5,band6));
+		FormulaData track1_AR16 = (IF((C16 < (FormulaData)(3)),band5,band6));
 		track1_AR16.Name = "track1_AR16";
 		track1_AR16.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR16 = (FormulaData)(IF((FormulaData)(C16 < (FormulaData)(3)),band6,band5));
+		FormulaData track2_AR16 = (IF((C16 < (FormulaData)(3)),band6,band5));
 		track2_AR16.Name = "track2_AR16";
 		track2_AR16.SetAttrs("width2,ColorBlack");
-		FormulaData C16aF = (FormulaData)(FILLRGN((FormulaData)(C16a == (FormulaData)(1)),track1_AR16,track2_AR16));
+		FormulaData C16aF = (FILLRGN((C16a == (FormulaData)(1)),track1_AR16,track2_AR16));
 		C16aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C16bF = (FormulaData)(FILLRGN((FormulaData)(C16b == (FormulaData)(1)),track1_AR16,track2_AR16));
+		FormulaData C16bF = (FILLRGN((C16b == (FormulaData)(1)),track1_AR16,track2_AR16));
 		C16bF.SetAttrs("Brush#FFB22222");
-		FormulaData C16cF = (FormulaData)(FILLRGN((FormulaData)(C16c == (FormulaData)(1)),track1_AR16,track2_AR16));
+		FormulaData C16cF = (FILLRGN((C16c == (FormulaData)(1)),track1_AR16,track2_AR16));
 		C16cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C16dF = (FormulaData)(FILLRGN((FormulaData)(C16d == (FormulaData)(1)),track1_AR16,track2_AR16));
+		FormulaData C16dF = (FILLRGN((C16d == (FormulaData)(1)),track1_AR16,track2_AR16));
 		C16dF.SetAttrs("Brush#FF008000");
-		FormulaData C16eF = (FormulaData)(FILLRGN((FormulaData)(C16e == (FormulaData)(1)),track1_AR16,track2_AR16));
+		FormulaData C16eF = (FILLRGN((C16e == (FormulaData)(1)),track1_AR16,track2_AR16));
 		C16eF.SetAttrs("Brush#FF00FF00");
-		FormulaData track1_AR15 = (FormulaData)(IF((FormulaData)(C15 < (FormulaData)(3)),band6,band7));
+		FormulaData track1_AR15 = (IF((C15 < (FormulaData)(3)),band6,band7));
 		track1_AR15.Name = "track1_AR15";
 		track1_AR15.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR15 = (FormulaData)(IF((FormulaData)(C15 < (FormulaData)(3)),band7,band6));
+		FormulaData track2_AR15 = (IF((C15 < (FormulaData)(3)),band7,band6));
 		track2_AR15.Name = "track2_AR15";
 		track2_AR15.SetAttrs("width2,ColorBlack");
-		FormulaData C15aF = (FormulaData)(FILLRGN((FormulaData)(C15a == (FormulaData)(1)),track1_AR15,track2_AR15));
+		FormulaData C15aF = (FILLRGN((C15a == (FormulaData)(1)),track1_AR15,track2_AR15));
 		C15aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C15bF = (FormulaData)(FILLRGN((FormulaData)(C15b == (FormulaData)(1)),track1_AR15,track2_AR15));
+		FormulaData C15bF = (FILLRGN((C15b == (FormulaData)(1)),track1_AR15,track2_AR15));
 		C15bF.SetAttrs("Brush#FFB22222");
-		FormulaData C15cF = (FormulaData)(FILLRGN((FormulaData)(C15c == (FormulaData)(1)),track1_AR15,track2_AR15));
+		FormulaData C15cF = (FILLRGN((C15c == (FormulaData)(1)),track1_AR15,track2_AR15));
 		C15cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C15dF = (FormulaData)(FILLRGN((FormulaData)(C15d == (FormulaData)(1)),track1_AR15,track2_AR15));
+		FormulaData C15dF = (FILLRGN((C15d == (FormulaData)(1)),track1_AR15,track2_AR15));
 		C15dF.SetAttrs("Brush#FF008000");
-		FormulaData C15eF = (FormulaData)(FILLRGN((FormulaData)(C15e == (FormulaData)(1)),track1_AR15,track2_AR15));
+		FormulaData C15eF = (FILLRGN((C15e == (FormulaData)(1)),track1_AR15,track2_AR15));
 		C15eF.SetAttrs("Brush#FF00FF00");
-		FormulaData track1_AR14 = (FormulaData)(IF((FormulaData)(C14 < (FormulaData)(3)),band7,band8));
+		FormulaData track1_AR14 = (IF((C14 < (FormulaData)(3)),band7,band8));
 		track1_AR14.Name = "track1_AR14";
 		track1_AR14.SetAttrs("width2,ColorBlack");
-		FormulaData track2_AR14 = (FormulaData)(IF((FormulaData)(C14 < (FormulaData)(3)),band8,band7));
+		FormulaData track2_AR14 = (IF((C14 < (FormulaData)(3)),band8,band7));
 		track2_AR14.Name = "track2_AR14";
 		track2_AR14.SetAttrs("width2,ColorBlack");
-		FormulaData C14aF = (FormulaData)(FILLRGN((FormulaData)(C14a == (FormulaData)(1)),track1_AR14,track2_AR14));
+		FormulaData C14aF = (FILLRGN((C14a == (FormulaData)(1)),track1_AR14,track2_AR14));
 		C14aF.SetAttrs("Brush#FFFF0000");
-		FormulaData C14bF = (FormulaData)(FILLRGN((FormulaData)(C14b == (FormulaData)(1)),track1_AR14,track2_AR14));
+		FormulaData C14bF = (FILLRGN((C14b == (FormulaData)(1)),track1_AR14,track2_AR14));
 		C14bF.SetAttrs("Brush#FFB22222");
-		FormulaData C14cF = (FormulaData)(FILLRGN((FormulaData)(C14c == (FormulaData)(1)),track1_AR14,track2_AR14));
+		FormulaData C14cF = (FILLRGN((C14c == (FormulaData)(1)),track1_AR14,track2_AR14));
 		C14cF.SetAttrs("Brush#FFFFFF00");
-		FormulaData C14dF = (FormulaData)(FILLRGN((FormulaData)(C14d == (FormulaData)(1)),track1_AR14,track2_AR14));
+		FormulaData C14dF = (FILLRGN((C14d == (FormulaData)(1)),track1_AR14,track2_AR14));
 		C14dF.SetAttrs("Brush#FF008000");
-		FormulaData C14eF = (FormulaData)(FILLRGN((FormulaData)(C14e == (FormulaData)(1)),track1_AR14,track2_AR14));
+		FormulaData C14eF = (FILLRGN((C14e == (FormulaData)(1)),track1_AR14,track2_AR14));
 		C14eF.SetAttrs("Brush#FF00FF00");
 		
 

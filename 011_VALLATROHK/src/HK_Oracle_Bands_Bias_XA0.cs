@@ -18,7 +18,7 @@ namespace VALLATRO.HK
 
            // Fires when the percent bias crosses from below zero to above it, meaning the close
            // moves over its N-bar average.
-           var Event = CROSS(Osc,(double)0);
+           var Event = CROSS(Osc,0);
            Event.Name = ("Event");
 
      return new FormulaPackage(new FormulaData[]{Event},"");

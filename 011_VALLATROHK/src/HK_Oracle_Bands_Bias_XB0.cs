@@ -15,7 +15,7 @@ namespace VALLATRO.HK
 
            // The arguments are reversed from the XA0 version, so this fires when the bias falls
            // through zero.
-           var Event = CROSS((double)0,Osc);
+           var Event = CROSS(0,Osc);
            Event.Name = ("Event");
 
      return new FormulaPackage(new FormulaData[]{Event},"");

@@ -15,11 +15,11 @@ namespace VALLATRO.HK
          public  override FormulaPackage Run(IDataProvider DP){ this.DataProvider = DP;
            // Same band grid as the bias scripts: BandWidth = 110 / 11 = 10, giving lines from 100
            // down to 0. The bands are not used by the event.
-           var width = ((FormulaData)(double)11);
+           var width = ((FormulaData)11);
            width.Name = ("width");
-           var lowest = ((FormulaData)(double)0);
+           var lowest = ((FormulaData)0);
            lowest.Name = ("lowest");
-           var highest = ((FormulaData)(double)110);
+           var highest = ((FormulaData)110);
            highest.Name = ("highest");
            var BandWidth = ((highest - lowest) / width);
            BandWidth.Name = ("BandWidth");
@@ -58,57 +58,57 @@ namespace VALLATRO.HK
          band11.SetAttrs("Width2,ColorBlack");
          // The typical price is the mean of high, low and close. Every lookback below measures
          // from this value, not from the close.
-         var TYP = (((HIGH + LOW) + CLOSE) / ((double)3));
+         var TYP = (((HIGH + LOW) + CLOSE) / (3));
            TYP.Name = ("TYP");
 
            // Only the sign is tested. Since 0.015 times a positive mean deviation is positive, the
            // flag matches TYP at or above its 10-bar average. When the mean deviation is zero the
            // ratio is not a finite number, and the flag then depends on how the engine compares
            // that value.
-           var A5 = IF((((TYP - MA(TYP,(double)10))) / (((double)0.015 * AVEDEV(TYP,(double)10)))>=(double)0),(double)1,(double)0);
+           var A5 = IF((((TYP - MA(TYP,10))) / (((double)0.015 * AVEDEV(TYP,10)))>=0),1,0);
            A5.Name = ("A5");
 
-           var A10 = IF((((TYP - MA(TYP,(double)20))) / (((double)0.015 * AVEDEV(TYP,(double)20)))>=(double)0),(double)1,(double)0);
+           var A10 = IF((((TYP - MA(TYP,20))) / (((double)0.015 * AVEDEV(TYP,20)))>=0),1,0);
            A10.Name = ("A10");
 
-           var A15 = IF((((TYP - MA(TYP,(double)30))) / (((double)0.015 * AVEDEV(TYP,(double)30)))>=(double)0),(double)1,(double)0);
+           var A15 = IF((((TYP - MA(TYP,30))) / (((double)0.015 * AVEDEV(TYP,30)))>=0),1,0);
            A15.Name = ("A15");
 
-           var A20 = IF((((TYP - MA(TYP,(double)40))) / (((double)0.015 * AVEDEV(TYP,(double)40)))>=(double)0),(double)1,(double)0);
+           var A20 = IF((((TYP - MA(TYP,40))) / (((double)0.015 * AVEDEV(TYP,40)))>=0),1,0);
            A20.Name = ("A20");
 
-           var A25 = IF((((TYP - MA(TYP,(double)50))) / (((double)0.015 * AVEDEV(TYP,(double)50)))>=(double)0),(double)1,(double)0);
+           var A25 = IF((((TYP - MA(TYP,50))) / (((double)0.015 * AVEDEV(TYP,50)))>=0),1,0);
            A25.Name = ("A25");
 
-           var A30 = IF((((TYP - MA(TYP,(double)60))) / (((double)0.015 * AVEDEV(TYP,(double)60)))>=(double)0),(double)1,(double)0);
+           var A30 = IF((((TYP - MA(TYP,60))) / (((double)0.015 * AVEDEV(TYP,60)))>=0),1,0);
            A30.Name = ("A30");
 
-           var A35 = IF((((TYP - MA(TYP,(double)70))) / (((double)0.015 * AVEDEV(TYP,(double)70)))>=(double)0),(double)1,(double)0);
+           var A35 = IF((((TYP - MA(TYP,70))) / (((double)0.015 * AVEDEV(TYP,70)))>=0),1,0);
            A35.Name = ("A35");
 
-           var A40 = IF((((TYP - MA(TYP,(double)80))) / (((double)0.015 * AVEDEV(TYP,(double)80)))>=(double)0),(double)1,(double)0);
+           var A40 = IF((((TYP - MA(TYP,80))) / (((double)0.015 * AVEDEV(TYP,80)))>=0),1,0);
            A40.Name = ("A40");
 
-           var A45 = IF((((TYP - MA(TYP,(double)90))) / (((double)0.015 * AVEDEV(TYP,(double)90)))>=(double)0),(double)1,(double)0);
+           var A45 = IF((((TYP - MA(TYP,90))) / (((double)0.015 * AVEDEV(TYP,90)))>=0),1,0);
            A45.Name = ("A45");
 
-           var A50 = IF((((TYP - MA(TYP,(double)100))) / (((double)0.015 * AVEDEV(TYP,(double)100)))>=(double)0),(double)1,(double)0);
+           var A50 = IF((((TYP - MA(TYP,100))) / (((double)0.015 * AVEDEV(TYP,100)))>=0),1,0);
            A50.Name = ("A50");
 
          // Total runs from 0 to 100 in steps of 10, so crossing above 50 needs at least six of the
          // ten lookbacks at or above their averages.
-         var Total = (((((((((A5 + A10) + A15) + A20) + A25) + A30) + A35) + A40) + A45) + A50) * (double)10;
+         var Total = (((((((((A5 + A10) + A15) + A20) + A25) + A30) + A35) + A40) + A45) + A50) * 10;
            Total.Name = ("Total");
          Total.SetAttrs("Width2,ColorBlack");
          // TotalA is drawn but not used by the event, unlike the bias script, which crosses Total
          // against it.
-         var TotalA = MA(Total,(double)3);
+         var TotalA = MA(Total,3);
            TotalA.Name = ("TotalA");
          TotalA.SetAttrs("Width2,ColorRed");
 
            // This needs Total to move from 50 or below to above 50. A bar that stays at 60 does
            // not repeat the event.
-           var Event = CROSSABOVE(Total,(double)50);
+           var Event = CROSSABOVE(Total,50);
            Event.Name = ("Event");
          Event.SetAttrs("width2,colorGreen");
 

@@ -33,98 +33,98 @@ namespace VALLATRO.HK
 
             // Percent change of the smoothed range over 5 bars, e.g. 2.2 now against 2.0 five bars
             // back gives 10. A zero range n bars back makes the divisor zero.
-            FormulaData CV5 = (EC5 - REF(EC5, 5)) / REF(EC5, 5) * (double)100;
+            FormulaData CV5 = (EC5 - REF(EC5, 5)) / REF(EC5, 5) * 100;
             CV5.Name = "CV5";
 
             FormulaData EC10 = EMA(HIGH - LOW, 10);
             EC10.Name = "EC10";
 
-            FormulaData CV10 = (EC10 - REF(EC10, 10)) / REF(EC10, 10) * (double)100;
+            FormulaData CV10 = (EC10 - REF(EC10, 10)) / REF(EC10, 10) * 100;
             CV10.Name = "CV10";
 
             FormulaData EC15 = EMA(HIGH - LOW, 15);
             EC15.Name = "EC15";
 
-            FormulaData CV15 = (EC15 - REF(EC15, 15)) / REF(EC15, 15) * (double)100;
+            FormulaData CV15 = (EC15 - REF(EC15, 15)) / REF(EC15, 15) * 100;
             CV15.Name = "CV15";
 
             FormulaData EC20 = EMA(HIGH - LOW, 20);
             EC20.Name = "EC20";
 
-            FormulaData CV20 = (EC20 - REF(EC20, 20)) / REF(EC20, 20) * (double)100;
+            FormulaData CV20 = (EC20 - REF(EC20, 20)) / REF(EC20, 20) * 100;
             CV20.Name = "CV20";
 
             FormulaData EC25 = EMA(HIGH - LOW, 25);
             EC25.Name = "EC25";
 
-            FormulaData CV25 = (EC25 - REF(EC25, 25)) / REF(EC25, 25) * (double)100;
+            FormulaData CV25 = (EC25 - REF(EC25, 25)) / REF(EC25, 25) * 100;
             CV25.Name = "CV25";
 
             FormulaData EC30 = EMA(HIGH - LOW, 30);
             EC30.Name = "EC30";
 
-            FormulaData CV30 = (EC30 - REF(EC30, 30)) / REF(EC30, 30) * (double)100;
+            FormulaData CV30 = (EC30 - REF(EC30, 30)) / REF(EC30, 30) * 100;
             CV30.Name = "CV30";
 
             FormulaData EC35 = EMA(HIGH - LOW, 35);
             EC35.Name = "EC35";
 
-            FormulaData CV35 = (EC35 - REF(EC35, 35)) / REF(EC35, 35) * (double)100;
+            FormulaData CV35 = (EC35 - REF(EC35, 35)) / REF(EC35, 35) * 100;
             CV35.Name = "CV35";
 
             FormulaData EC40 = EMA(HIGH - LOW, 40);
             EC40.Name = "EC40";
 
-            FormulaData CV40 = (EC40 - REF(EC40, 40)) / REF(EC40, 40) * (double)100;
+            FormulaData CV40 = (EC40 - REF(EC40, 40)) / REF(EC40, 40) * 100;
             CV40.Name = "CV40";
 
             FormulaData EC45 = EMA(HIGH - LOW, 45);
             EC45.Name = "EC45";
 
-            FormulaData CV45 = (EC45 - REF(EC45, 45)) / REF(EC45, 45) * (double)100;
+            FormulaData CV45 = (EC45 - REF(EC45, 45)) / REF(EC45, 45) * 100;
             CV45.Name = "CV45";
 
             FormulaData EC50 = EMA(HIGH - LOW, 50);
             EC50.Name = "EC50";
 
-            FormulaData CV50 = (EC50 - REF(EC50, 50)) / REF(EC50, 50) * (double)100;
+            FormulaData CV50 = (EC50 - REF(EC50, 50)) / REF(EC50, 50) * 100;
             CV50.Name = "CV50";
 
             // Each lookback votes 1 when volatility is flat or rising, so an exact zero change
             // counts as rising.
-            FormulaData A5 = IF(CV5 >= 0, (double)1, (double)0);
+            FormulaData A5 = IF(CV5 >= 0, 1, 0);
             A5.Name = "A5";
 
-            FormulaData A10 = IF(CV10 >= 0, (double)1, (double)0);
+            FormulaData A10 = IF(CV10 >= 0, 1, 0);
             A10.Name = "A10";
 
-            FormulaData A15 = IF(CV15 >= 0, (double)1, (double)0);
+            FormulaData A15 = IF(CV15 >= 0, 1, 0);
             A15.Name = "A15";
 
-            FormulaData A20 = IF(CV20 >= 0, (double)1, (double)0);
+            FormulaData A20 = IF(CV20 >= 0, 1, 0);
             A20.Name = "A20";
 
-            FormulaData A25 = IF(CV25 >= 0, (double)1, (double)0);
+            FormulaData A25 = IF(CV25 >= 0, 1, 0);
             A25.Name = "A25";
 
-            FormulaData A30 = IF(CV30 >= 0, (double)1, (double)0);
+            FormulaData A30 = IF(CV30 >= 0, 1, 0);
             A30.Name = "A30";
 
-            FormulaData A35 = IF(CV35 >= 0, (double)1, (double)0);
+            FormulaData A35 = IF(CV35 >= 0, 1, 0);
             A35.Name = "A35";
 
-            FormulaData A40 = IF(CV40 >= 0, (double)1, (double)0);
+            FormulaData A40 = IF(CV40 >= 0, 1, 0);
             A40.Name = "A40";
 
-            FormulaData A45 = IF(CV45 >= 0, (double)1, (double)0);
+            FormulaData A45 = IF(CV45 >= 0, 1, 0);
             A45.Name = "A45";
 
-            FormulaData A50 = IF(CV50 >= 0, (double)1, (double)0);
+            FormulaData A50 = IF(CV50 >= 0, 1, 0);
             A50.Name = "A50";
 
             // Ten votes of 10 each keep Total in 0..100 in steps of 10, e.g. 3 rising lookbacks
             // give 30.
-            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * (double)10;
+            FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * 10;
             Total.Name = "Total";
             Total.SetAttrs("Width2,ColorBlack");
 

@@ -14,16 +14,16 @@ public class HK_Oracle_Bands_DI_Osc_11_Thru_110_XB50 : FormulaBase
 		this.DataProvider = DP;
 		// The ten periods 11 to 110 match the sibling files so the up and down signals describe
 		// the same score.
-		FormulaData DIOsc5 = PDI(HIGH,LOW,CLOSE,(double) 11) - MDI(HIGH,LOW,CLOSE,(double) 11);  DIOsc5.Name = "DIOsc5";
-		FormulaData DIOsc10 = PDI(HIGH,LOW,CLOSE,(double) 22) - MDI(HIGH,LOW,CLOSE,(double) 22);  DIOsc10.Name = "DIOsc10";
-		FormulaData DIOsc15 = PDI(HIGH,LOW,CLOSE,(double) 33) - MDI(HIGH,LOW,CLOSE,(double) 33);  DIOsc15.Name = "DIOsc15";
-		FormulaData DIOsc20 = PDI(HIGH,LOW,CLOSE,(double) 44) - MDI(HIGH,LOW,CLOSE,(double) 44);  DIOsc20.Name = "DIOsc20";
-		FormulaData DIOsc25 = PDI(HIGH,LOW,CLOSE,(double) 55) - MDI(HIGH,LOW,CLOSE,(double) 55);  DIOsc25.Name = "DIOsc25";
-		FormulaData DIOsc30 = PDI(HIGH,LOW,CLOSE,(double) 66) - MDI(HIGH,LOW,CLOSE,(double) 66);  DIOsc30.Name = "DIOsc30";
-		FormulaData DIOsc35 = PDI(HIGH,LOW,CLOSE,(double) 77) - MDI(HIGH,LOW,CLOSE,(double) 77);  DIOsc35.Name = "DIOsc35";
-		FormulaData DIOsc40 = PDI(HIGH,LOW,CLOSE,(double) 88) - MDI(HIGH,LOW,CLOSE,(double) 88);  DIOsc40.Name = "DIOsc40";
-		FormulaData DIOsc45 = PDI(HIGH,LOW,CLOSE,(double) 99) - MDI(HIGH,LOW,CLOSE,(double) 99);  DIOsc45.Name = "DIOsc45";
-		FormulaData DIOsc50 = PDI(HIGH,LOW,CLOSE,(double) 110) - MDI(HIGH,LOW,CLOSE,(double) 110);  DIOsc50.Name = "DIOsc50";
+		FormulaData DIOsc5 = PDI(HIGH,LOW,CLOSE, 11) - MDI(HIGH,LOW,CLOSE, 11);  DIOsc5.Name = "DIOsc5";
+		FormulaData DIOsc10 = PDI(HIGH,LOW,CLOSE, 22) - MDI(HIGH,LOW,CLOSE, 22);  DIOsc10.Name = "DIOsc10";
+		FormulaData DIOsc15 = PDI(HIGH,LOW,CLOSE, 33) - MDI(HIGH,LOW,CLOSE, 33);  DIOsc15.Name = "DIOsc15";
+		FormulaData DIOsc20 = PDI(HIGH,LOW,CLOSE, 44) - MDI(HIGH,LOW,CLOSE, 44);  DIOsc20.Name = "DIOsc20";
+		FormulaData DIOsc25 = PDI(HIGH,LOW,CLOSE, 55) - MDI(HIGH,LOW,CLOSE, 55);  DIOsc25.Name = "DIOsc25";
+		FormulaData DIOsc30 = PDI(HIGH,LOW,CLOSE, 66) - MDI(HIGH,LOW,CLOSE, 66);  DIOsc30.Name = "DIOsc30";
+		FormulaData DIOsc35 = PDI(HIGH,LOW,CLOSE, 77) - MDI(HIGH,LOW,CLOSE, 77);  DIOsc35.Name = "DIOsc35";
+		FormulaData DIOsc40 = PDI(HIGH,LOW,CLOSE, 88) - MDI(HIGH,LOW,CLOSE, 88);  DIOsc40.Name = "DIOsc40";
+		FormulaData DIOsc45 = PDI(HIGH,LOW,CLOSE, 99) - MDI(HIGH,LOW,CLOSE, 99);  DIOsc45.Name = "DIOsc45";
+		FormulaData DIOsc50 = PDI(HIGH,LOW,CLOSE, 110) - MDI(HIGH,LOW,CLOSE, 110);  DIOsc50.Name = "DIOsc50";
 
 		// A non-negative oscillator adds 1, so the score measures breadth of agreement rather than
 		// strength.

@@ -31,27 +31,27 @@ namespace VALLATRO.HK
             // through band11 run 100, 90, ..., 10, 0, giving ten stacked strips between 100 and 0.
             FormulaData bandwidth = (highest - lowest) / width;
             bandwidth.Name = "BandWidth";
-            FormulaData band1 = (FormulaData)highest - bandwidth;
+            FormulaData band1 = highest - bandwidth;
             band1.Name = "band1"; band1.SetAttrs("Width2,ColorBlack");
-            FormulaData band2 = (FormulaData)band1 - bandwidth;
+            FormulaData band2 = band1 - bandwidth;
             band2.Name = "band2"; band2.SetAttrs("Width2,ColorBlack");
-            FormulaData band3 = (FormulaData)band2 - bandwidth;
+            FormulaData band3 = band2 - bandwidth;
             band3.Name = "band3"; band3.SetAttrs("Width2,ColorBlack");
-            FormulaData band4 = (FormulaData)band3 - bandwidth;
+            FormulaData band4 = band3 - bandwidth;
             band4.Name = "band4"; band4.SetAttrs("Width2,ColorBlack");
-            FormulaData band5 = (FormulaData)band4 - bandwidth;
+            FormulaData band5 = band4 - bandwidth;
             band5.Name = "band5"; band5.SetAttrs("Width2,ColorBlack");
-            FormulaData band6 = (FormulaData)band5 - bandwidth;
+            FormulaData band6 = band5 - bandwidth;
             band6.Name = "band6"; band6.SetAttrs("Width2,ColorBlack");
-            FormulaData band7 = (FormulaData)band6 - bandwidth;
+            FormulaData band7 = band6 - bandwidth;
             band7.Name = "band7"; band7.SetAttrs("Width2,ColorBlack");
-            FormulaData band8 = (FormulaData)band7 - bandwidth;
+            FormulaData band8 = band7 - bandwidth;
             band8.Name = "band8"; band8.SetAttrs("Width2,ColorBlack");
-            FormulaData band9 = (FormulaData)band8 - bandwidth;
+            FormulaData band9 = band8 - bandwidth;
             band9.Name = "band9"; band9.SetAttrs("Width2,ColorBlack");
-            FormulaData band10 = (FormulaData)band9 - bandwidth;
+            FormulaData band10 = band9 - bandwidth;
             band10.Name = "band10"; band10.SetAttrs("Width2,ColorBlack");
-            FormulaData band11 = (FormulaData)band10 - bandwidth;
+            FormulaData band11 = band10 - bandwidth;
             band11.Name = "band11"; band11.SetAttrs("Width2,ColorBlack");
             // The blend is the gap to the length's own WMA plus twice the gap to the next length
             // plus three times the gap to the one after, divided by 6. Dividing by 6 never changes

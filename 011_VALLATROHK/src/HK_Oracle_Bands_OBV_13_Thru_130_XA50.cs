@@ -19,68 +19,68 @@ Oracle - Bands, OBV 13 Thru 130 XA50
 				DataProvider = DP;
 			// Signed volume per bar: plus VOL on a higher close, minus VOL on a lower close, zero
 			// on an unchanged close. These are summed with period 0 to form OBV.
-			FormulaData OBV = SUM(IF(CLOSE>REF(CLOSE,(double)1),VOL,IF(CLOSE<REF(CLOSE,(double)1),0-VOL,(double)0)),(double)0);
+			FormulaData OBV = SUM(IF(CLOSE>REF(CLOSE,1),VOL,IF(CLOSE<REF(CLOSE,1),0-VOL,0)),0);
 			OBV.Name = "OBV";
 			OBV.SetAttrs("Width2");
 
 			// The averages run 13 to 130 bars in steps of 13. The names M5..M50 keep the other
 			// variants' labels rather than these lengths.
-			FormulaData M5 = MA(OBV,(double)13);
+			FormulaData M5 = MA(OBV,13);
 			M5.Name = "M5";
-			FormulaData M10 = MA(OBV,(double)26);
+			FormulaData M10 = MA(OBV,26);
 			M10.Name = "M10";
-			FormulaData M15 = MA(OBV,(double)39);
+			FormulaData M15 = MA(OBV,39);
 			M15.Name = "M15";
-			FormulaData M20 = MA(OBV,(double)52);
+			FormulaData M20 = MA(OBV,52);
 			M20.Name = "M20";
-			FormulaData M25 = MA(OBV,(double)65);
+			FormulaData M25 = MA(OBV,65);
 			M25.Name = "M25";
-			FormulaData M30 = MA(OBV,(double)78);
+			FormulaData M30 = MA(OBV,78);
 			M30.Name = "M30";
-			FormulaData M35 = MA(OBV,(double)91);
+			FormulaData M35 = MA(OBV,91);
 			M35.Name = "M35";
-			FormulaData M40 = MA(OBV,(double)104);
+			FormulaData M40 = MA(OBV,104);
 			M40.Name = "M40";
-			FormulaData M45 = MA(OBV,(double)117);
+			FormulaData M45 = MA(OBV,117);
 			M45.Name = "M45";
-			FormulaData M50 = MA(OBV,(double)130);
+			FormulaData M50 = MA(OBV,130);
 			M50.Name = "M50";
 
 			// The >= means an OBV equal to its average counts as above.
-			FormulaData A5 = IF(OBV>=M5, (double)1, (double)0);
+			FormulaData A5 = IF(OBV>=M5, 1, 0);
 			A5.Name="A5";
-			FormulaData A10 = IF(OBV>=M10, (double)1, (double)0);
+			FormulaData A10 = IF(OBV>=M10, 1, 0);
 			A10.Name="A10";
-			FormulaData A15 = IF(OBV>=M15, (double)1, (double)0);
+			FormulaData A15 = IF(OBV>=M15, 1, 0);
 			A15.Name="A15";
-			FormulaData A20 = IF(OBV>=M20, (double)1, (double)0);
+			FormulaData A20 = IF(OBV>=M20, 1, 0);
 			A20.Name="A20";
-			FormulaData A25 = IF(OBV>=M25, (double)1, (double)0);
+			FormulaData A25 = IF(OBV>=M25, 1, 0);
 			A25.Name="A25";
-			FormulaData A30 = IF(OBV>=M30, (double)1, (double)0);
+			FormulaData A30 = IF(OBV>=M30, 1, 0);
 			A30.Name="A30";
-			FormulaData A35 = IF(OBV>=M35, (double)1, (double)0);
+			FormulaData A35 = IF(OBV>=M35, 1, 0);
 			A35.Name="A35";
-			FormulaData A40 = IF(OBV>=M40, (double)1, (double)0);
+			FormulaData A40 = IF(OBV>=M40, 1, 0);
 			A40.Name="A40";
-			FormulaData A45 = IF(OBV>=M45, (double)1, (double)0);
+			FormulaData A45 = IF(OBV>=M45, 1, 0);
 			A45.Name="A45";
-			FormulaData A50 = IF(OBV>=M50, (double)1, (double)0);
+			FormulaData A50 = IF(OBV>=M50, 1, 0);
 			A50.Name="A50";
 
 			// The score goes from 0 to 100 in steps of 10. For example, 5 flags set gives 50 and 6
 			// flags set gives 60.
-			FormulaData Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * (double)10;
+			FormulaData Total = (A5+A10+A15+A20+A25+A30+A35+A40+A45+A50) * 10;
 			Total.Name = "Total";
 			Total.SetAttrs("Width2,ColorBlack");
 			// TotalA is computed but not used by this variant's Event.
-			FormulaData TotalA = MA(Total,(double)3);
+			FormulaData TotalA = MA(Total,3);
 			TotalA.Name = "TotalA";
 			TotalA.SetAttrs("Width2,ColorRed");
 
 			// Flags a bar where Total rises above 50, which means a move to at least 6 of the 10
 			// averages.
-			FormulaData Event = CROSSABOVE(Total,(double)50);
+			FormulaData Event = CROSSABOVE(Total,50);
 			Event.Name = "Event";
 			Event.SetAttrs("width2,colorGreen");
 

@@ -22,37 +22,37 @@ namespace VALLATRO.HK
             this.DataProvider = DP;
             // PPO3 is the gap between the 3- and 5-period EMA of CLOSE as a percent of the
             // 5-period EMA. Example: EMA3 = 102, EMA5 = 100 gives (102 - 100) / 100 * 100 = 2.
-            FormulaData PPO3 = (((EMA(CLOSE, (double)(3))) - (EMA(CLOSE, (double)(5)))) / (EMA(CLOSE, (double)(5)))) * (100);
+            FormulaData PPO3 = (((EMA(CLOSE, (3))) - (EMA(CLOSE, (5)))) / (EMA(CLOSE, (5)))) * (100);
             PPO3.Name = "PPO3";
             // Each reading's signal line is an EMA of that reading over the same length as its
             // short EMA, so M3 uses 3, M5 uses 5, and so on up to M55 using 55.
-            FormulaData M3 = EMA(PPO3, (double)(3));
+            FormulaData M3 = EMA(PPO3, (3));
             M3.Name = "M3";
             // Each pair of periods steps one place along the Fibonacci series 3, 5, 8, 13, 21, 34,
             // 55, 89, and each slower reading starts where the previous one's long EMA ended.
-            FormulaData PPO5 = (((EMA(CLOSE, (double)(5))) - (EMA(CLOSE, (double)(8)))) / (EMA(CLOSE, (double)(8)))) * (100);
+            FormulaData PPO5 = (((EMA(CLOSE, (5))) - (EMA(CLOSE, (8)))) / (EMA(CLOSE, (8)))) * (100);
             PPO5.Name = "PPO5";
-            FormulaData M5 = EMA(PPO5, (double)(5));
+            FormulaData M5 = EMA(PPO5, (5));
             M5.Name = "M5";
-            FormulaData PPO8 = (((EMA(CLOSE, (double)(8))) - (EMA(CLOSE, (double)(13)))) / (EMA(CLOSE, (double)(13)))) * (100);
+            FormulaData PPO8 = (((EMA(CLOSE, (8))) - (EMA(CLOSE, (13)))) / (EMA(CLOSE, (13)))) * (100);
             PPO8.Name = "PPO8";
-            FormulaData M8 = EMA(PPO8, (double)(8));
+            FormulaData M8 = EMA(PPO8, (8));
             M8.Name = "M8";
-            FormulaData PPO13 = (((EMA(CLOSE, (double)(13))) - (EMA(CLOSE, (double)(21)))) / (EMA(CLOSE, (double)(21)))) * (100);
+            FormulaData PPO13 = (((EMA(CLOSE, (13))) - (EMA(CLOSE, (21)))) / (EMA(CLOSE, (21)))) * (100);
             PPO13.Name = "PPO13";
-            FormulaData M13 = EMA(PPO13, (double)(13));
+            FormulaData M13 = EMA(PPO13, (13));
             M13.Name = "M13";
-            FormulaData PPO21 = (((EMA(CLOSE, (double)(21))) - (EMA(CLOSE, (double)(34)))) / (EMA(CLOSE, (double)(34)))) * (100);
+            FormulaData PPO21 = (((EMA(CLOSE, (21))) - (EMA(CLOSE, (34)))) / (EMA(CLOSE, (34)))) * (100);
             PPO21.Name = "PPO21";
-            FormulaData M21 = EMA(PPO21, (double)(21));
+            FormulaData M21 = EMA(PPO21, (21));
             M21.Name = "M21";
-            FormulaData PPO34 = (((EMA(CLOSE, (double)(34))) - (EMA(CLOSE, (double)(55)))) / (EMA(CLOSE, (double)(55)))) * (100);
+            FormulaData PPO34 = (((EMA(CLOSE, (34))) - (EMA(CLOSE, (55)))) / (EMA(CLOSE, (55)))) * (100);
             PPO34.Name = "PPO34";
-            FormulaData M34 = EMA(PPO34, (double)(34));
+            FormulaData M34 = EMA(PPO34, (34));
             M34.Name = "M34";
-            FormulaData PPO55 = (((EMA(CLOSE, (double)(55))) - (EMA(CLOSE, (double)(89)))) / (EMA(CLOSE, (double)(89)))) * (100);
+            FormulaData PPO55 = (((EMA(CLOSE, (55))) - (EMA(CLOSE, (89)))) / (EMA(CLOSE, (89)))) * (100);
             PPO55.Name = "PPO55";
-            FormulaData M55 = EMA(PPO55, (double)(55));
+            FormulaData M55 = EMA(PPO55, (55));
             M55.Name = "M55";
             FormulaData width = (8);
             width.Name = "width";
@@ -112,7 +112,7 @@ namespace VALLATRO.HK
             Total.SetAttrs("Width2,ColorBlack");
             // TotalA is a simple 3-bar average of Total, not an EMA. Example: Totals of 50, 62.5
             // and 75 give 62.5.
-            FormulaData TotalA = MA(Total, (double)(3));
+            FormulaData TotalA = MA(Total, (3));
             TotalA.Name = "TotalA";
             TotalA.SetAttrs("Width2,ColorRed");
             // The strip for the 3-period reading lies between band1 and band2. The two tracks swap

@@ -21,47 +21,47 @@ namespace VALLATRO.HK
       DataProvider = DP;
       
       // Calculations
-    var PPO5 = ((EMA(CLOSE, (double)3) - EMA(CLOSE, (double)6)) / EMA(CLOSE, (double)6)) * 100;
+    var PPO5 = ((EMA(CLOSE, 3) - EMA(CLOSE, 6)) / EMA(CLOSE, 6)) * 100;
     PPO5.Name= @"PPO5";
       // Each signal line uses the same period as its PPO's slow EMA. Changing one pair means
       // changing both numbers.
-      var M5 = EMA(PPO5, (double)6    );
+      var M5 = EMA(PPO5, 6    );
           M5.Name= @"M5";
-      var PPO10 = ((EMA(CLOSE, (double)6) - EMA(CLOSE, (double)12)) / EMA(CLOSE, (double)12)) * 100;
+      var PPO10 = ((EMA(CLOSE, 6) - EMA(CLOSE, 12)) / EMA(CLOSE, 12)) * 100;
     PPO10.Name= @"PPO10";
-      var M10 = EMA(PPO10, (double)12    );
+      var M10 = EMA(PPO10, 12    );
           M10.Name= @"M10";
-      var PPO15 = ((EMA(CLOSE, (double)12) - EMA(CLOSE, (double)18)) / EMA(CLOSE, (double)18)) * 100;
+      var PPO15 = ((EMA(CLOSE, 12) - EMA(CLOSE, 18)) / EMA(CLOSE, 18)) * 100;
     PPO15.Name= @"PPO15";
-      var M15 = EMA(PPO15, (double)18    );
+      var M15 = EMA(PPO15, 18    );
           M15.Name= @"M15";
-      var PPO20 = ((EMA(CLOSE, (double)18) - EMA(CLOSE, (double)24)) / EMA(CLOSE, (double)24)) * 100;
+      var PPO20 = ((EMA(CLOSE, 18) - EMA(CLOSE, 24)) / EMA(CLOSE, 24)) * 100;
     PPO20.Name= @"PPO20";
-      var M20 = EMA(PPO20, (double)24    );
+      var M20 = EMA(PPO20, 24    );
           M20.Name= @"M20";
-      var PPO25 = ((EMA(CLOSE, (double)24) - EMA(CLOSE, (double)30)) / EMA(CLOSE, (double)30)) * 100;
+      var PPO25 = ((EMA(CLOSE, 24) - EMA(CLOSE, 30)) / EMA(CLOSE, 30)) * 100;
     PPO25.Name= @"PPO25";
-      var M25 = EMA(PPO25, (double)30    );
+      var M25 = EMA(PPO25, 30    );
           M25.Name= @"M25";
-      var PPO30 = ((EMA(CLOSE, (double)30) - EMA(CLOSE, (double)36)) / EMA(CLOSE, (double)36)) * 100;
+      var PPO30 = ((EMA(CLOSE, 30) - EMA(CLOSE, 36)) / EMA(CLOSE, 36)) * 100;
     PPO30.Name= @"PPO30";
-      var M30 = EMA(PPO30, (double)36    );
+      var M30 = EMA(PPO30, 36    );
           M30.Name= @"M30";
-      var PPO35 = ((EMA(CLOSE, (double)36) - EMA(CLOSE, (double)42)) / EMA(CLOSE, (double)42)) * 100;
+      var PPO35 = ((EMA(CLOSE, 36) - EMA(CLOSE, 42)) / EMA(CLOSE, 42)) * 100;
     PPO35.Name= @"PPO35";
-      var M35 = EMA(PPO35, (double)42    );
+      var M35 = EMA(PPO35, 42    );
           M35.Name= @"M35";
-      var PPO40 = ((EMA(CLOSE, (double)42) - EMA(CLOSE, (double)48)) / EMA(CLOSE, (double)48)) * 100;
+      var PPO40 = ((EMA(CLOSE, 42) - EMA(CLOSE, 48)) / EMA(CLOSE, 48)) * 100;
     PPO40.Name= @"PPO40";
-      var M40 = EMA(PPO40, (double)48    );
+      var M40 = EMA(PPO40, 48    );
           M40.Name= @"M40";
-      var PPO45 = ((EMA(CLOSE, (double)48) - EMA(CLOSE, (double)54)) / EMA(CLOSE, (double)54)) * 100;
+      var PPO45 = ((EMA(CLOSE, 48) - EMA(CLOSE, 54)) / EMA(CLOSE, 54)) * 100;
     PPO45.Name= @"PPO45";
-      var M45 = EMA(PPO45, (double)54    );
+      var M45 = EMA(PPO45, 54    );
           M45.Name= @"M45";
-      var PPO50 = ((EMA(CLOSE, (double)54) - EMA(CLOSE, (double)60)) / EMA(CLOSE, (double)60)) * 100;
+      var PPO50 = ((EMA(CLOSE, 54) - EMA(CLOSE, 60)) / EMA(CLOSE, 60)) * 100;
     PPO50.Name= @"PPO50";
-      var M50 = EMA(PPO50, (double)60    );
+      var M50 = EMA(PPO50, 60    );
           M50.Name= @"M50";
       // ">=" counts ties as bullish. On a flat close every PPO and its average are 0, so all ten
       // flags are 1 and Total is 100.
@@ -98,7 +98,7 @@ namespace VALLATRO.HK
                     +A45
                     +A50) * 10; Total.Name = "Total"; Total . SetAttrs ( "Width2,ColorBlack" );
       // This is the plain 3-bar mean. Example: Total of 70, 60, 50 gives TotalA = 60.
-      FormulaData TotalA = MA(Total, (double)3); TotalA.Name = "TotalA"; TotalA . SetAttrs ( "Width2,ColorRed" );
+      FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA . SetAttrs ( "Width2,ColorRed" );
       // Only Event is returned. Total and TotalA are intermediates, so their names and colours
       // matter only if they are added to the package.
       FormulaData Event = CROSSBELOW(Total,TotalA); Event.Name = "Event"; Event . SetAttrs ( "ColorRed" );

@@ -21,45 +21,45 @@ namespace VALLATRO.HK
       DataProvider = DP;
       
       // Calculations
-    var PPO5 = ((EMA(CLOSE, (double)3) - EMA(CLOSE, (double)7)) / EMA(CLOSE, (double)7)) * 100;
+    var PPO5 = ((EMA(CLOSE, 3) - EMA(CLOSE, 7)) / EMA(CLOSE, 7)) * 100;
     PPO5.Name= @"PPO5";
-      var M5 = EMA(PPO5, (double)7    );
+      var M5 = EMA(PPO5, 7    );
           M5.Name= @"M5";
-      var PPO10 = ((EMA(CLOSE, (double)7) - EMA(CLOSE, (double)14)) / EMA(CLOSE, (double)14)) * 100;
+      var PPO10 = ((EMA(CLOSE, 7) - EMA(CLOSE, 14)) / EMA(CLOSE, 14)) * 100;
     PPO10.Name= @"PPO10";
-      var M10 = EMA(PPO10, (double)14    );
+      var M10 = EMA(PPO10, 14    );
           M10.Name= @"M10";
-      var PPO15 = ((EMA(CLOSE, (double)14) - EMA(CLOSE, (double)21)) / EMA(CLOSE, (double)21)) * 100;
+      var PPO15 = ((EMA(CLOSE, 14) - EMA(CLOSE, 21)) / EMA(CLOSE, 21)) * 100;
     PPO15.Name= @"PPO15";
-      var M15 = EMA(PPO15, (double)21    );
+      var M15 = EMA(PPO15, 21    );
           M15.Name= @"M15";
-      var PPO20 = ((EMA(CLOSE, (double)21) - EMA(CLOSE, (double)28)) / EMA(CLOSE, (double)28)) * 100;
+      var PPO20 = ((EMA(CLOSE, 21) - EMA(CLOSE, 28)) / EMA(CLOSE, 28)) * 100;
     PPO20.Name= @"PPO20";
-      var M20 = EMA(PPO20, (double)28    );
+      var M20 = EMA(PPO20, 28    );
           M20.Name= @"M20";
-      var PPO25 = ((EMA(CLOSE, (double)28) - EMA(CLOSE, (double)35)) / EMA(CLOSE, (double)35)) * 100;
+      var PPO25 = ((EMA(CLOSE, 28) - EMA(CLOSE, 35)) / EMA(CLOSE, 35)) * 100;
     PPO25.Name= @"PPO25";
-      var M25 = EMA(PPO25, (double)35    );
+      var M25 = EMA(PPO25, 35    );
           M25.Name= @"M25";
-      var PPO30 = ((EMA(CLOSE, (double)35) - EMA(CLOSE, (double)42)) / EMA(CLOSE, (double)42)) * 100;
+      var PPO30 = ((EMA(CLOSE, 35) - EMA(CLOSE, 42)) / EMA(CLOSE, 42)) * 100;
     PPO30.Name= @"PPO30";
-      var M30 = EMA(PPO30, (double)42    );
+      var M30 = EMA(PPO30, 42    );
           M30.Name= @"M30";
-      var PPO35 = ((EMA(CLOSE, (double)42) - EMA(CLOSE, (double)49)) / EMA(CLOSE, (double)49)) * 100;
+      var PPO35 = ((EMA(CLOSE, 42) - EMA(CLOSE, 49)) / EMA(CLOSE, 49)) * 100;
     PPO35.Name= @"PPO35";
-      var M35 = EMA(PPO35, (double)49    );
+      var M35 = EMA(PPO35, 49    );
           M35.Name= @"M35";
-      var PPO40 = ((EMA(CLOSE, (double)49) - EMA(CLOSE, (double)56)) / EMA(CLOSE, (double)56)) * 100;
+      var PPO40 = ((EMA(CLOSE, 49) - EMA(CLOSE, 56)) / EMA(CLOSE, 56)) * 100;
     PPO40.Name= @"PPO40";
-      var M40 = EMA(PPO40, (double)56    );
+      var M40 = EMA(PPO40, 56    );
           M40.Name= @"M40";
-      var PPO45 = ((EMA(CLOSE, (double)56) - EMA(CLOSE, (double)63)) / EMA(CLOSE, (double)63)) * 100;
+      var PPO45 = ((EMA(CLOSE, 56) - EMA(CLOSE, 63)) / EMA(CLOSE, 63)) * 100;
     PPO45.Name= @"PPO45";
-      var M45 = EMA(PPO45, (double)63    );
+      var M45 = EMA(PPO45, 63    );
           M45.Name= @"M45";
-      var PPO50 = ((EMA(CLOSE, (double)63) - EMA(CLOSE, (double)70)) / EMA(CLOSE, (double)70)) * 100;
+      var PPO50 = ((EMA(CLOSE, 63) - EMA(CLOSE, 70)) / EMA(CLOSE, 70)) * 100;
     PPO50.Name= @"PPO50";
-      var M50 = EMA(PPO50, (double)70    );
+      var M50 = EMA(PPO50, 70    );
           M50.Name= @"M50";
       // ">=" makes a tie count as 1, so a flat close drives every flag to 1.
       var A5 = IF((PPO5 >= M5), 1, 0);
@@ -95,7 +95,7 @@ namespace VALLATRO.HK
                     +A45
                     +A50) * 10; Total.Name = "Total"; Total . SetAttrs ( "Width2,ColorBlack" );
       // TotalA is computed but does not feed Event or the returned package.
-      FormulaData TotalA = MA(Total, (double)3); TotalA.Name = "TotalA"; TotalA . SetAttrs ( "Width2,ColorRed" );
+      FormulaData TotalA = MA(Total, 3); TotalA.Name = "TotalA"; TotalA . SetAttrs ( "Width2,ColorRed" );
       // Total only takes multiples of 10, so a cross above the 50 midline lands on 60 or higher.
       FormulaData Event = CROSSABOVE(Total,50); Event.Name = "Event"; Event . SetAttrs ( "ColorGreen" );
 

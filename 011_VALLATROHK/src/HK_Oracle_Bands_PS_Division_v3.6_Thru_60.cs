@@ -23,15 +23,15 @@ namespace VALLATRO.HK
             // The regression slope over 6 bars is divided by the close, which makes it a fraction
             // of price. This lets the same 15-bar average rule work on cheap and expensive
             // symbols. A slope of 0.5 on a close of 50 gives 0.01.
-            FormulaData Var5 = SLOPELR(C, checked((double)6)) / C;
+            FormulaData Var5 = SLOPELR(C, checked(6)) / C;
             Var5.Name = "Var5";
             FormulaData A5;
             // A5 and B5 are both false on a bar where Var5 equals its average. On such a bar
             // neither BARSSINCE restarts.
-            A5 = checked(Var5 > MA(Var5, (double)15));
+            A5 = checked(Var5 > MA(Var5, 15));
             A5.Name = "A5";
             FormulaData B5;
-            B5 = checked(Var5 < MA(Var5, (double)15));
+            B5 = checked(Var5 < MA(Var5, 15));
             B5.Name = "B5";
             // Long5 is 1 when the slope crossed above its average more recently than it crossed
             // below. When both BARSSINCE values are equal, for example before either condition has
@@ -48,13 +48,13 @@ namespace VALLATRO.HK
             // 60. Each lookback is six times the suffix divided by five, and the 15-bar average
             // stays the same for all of them. A change to one block has to be copied to all ten to
             // keep Total balanced.
-            FormulaData Var10 = SLOPELR(C, checked((double)12)) / C;
+            FormulaData Var10 = SLOPELR(C, checked(12)) / C;
             Var10.Name = "Var10";
             FormulaData A10;
-            A10 = checked(Var10 > MA(Var10, (double)15));
+            A10 = checked(Var10 > MA(Var10, 15));
             A10.Name = "A10";
             FormulaData B10;
-            B10 = checked(Var10 < MA(Var10, (double)15));
+            B10 = checked(Var10 < MA(Var10, 15));
             B10.Name = "B10";
             FormulaData Long10 = checked(BARSSINCE(A10) < BARSSINCE(B10));
             Long10.Name = "Long10";
@@ -62,13 +62,13 @@ namespace VALLATRO.HK
             FormulaData Short10 = checked(BARSSINCE(A10) > BARSSINCE(B10));
             Short10.Name = "Short10";
             Short10.SetAttrs("ColorRed");
-            FormulaData Var15 = SLOPELR(C, checked((double)18)) / C;
+            FormulaData Var15 = SLOPELR(C, checked(18)) / C;
             Var15.Name = "Var15";
             FormulaData A15;
-            A15 = checked(Var15 > MA(Var15, (double)15));
+            A15 = checked(Var15 > MA(Var15, 15));
             A15.Name = "A15";
             FormulaData B15;
-            B15 = checked(Var15 < MA(Var15, (double)15));
+            B15 = checked(Var15 < MA(Var15, 15));
             B15.Name = "B15";
             FormulaData Long15 = checked(BARSSINCE(A15) < BARSSINCE(B15));
             Long15.Name = "Long15";
@@ -76,13 +76,13 @@ namespace VALLATRO.HK
             FormulaData Short15 = checked(BARSSINCE(A15) > BARSSINCE(B15));
             Short15.Name = "Short15";
             Short15.SetAttrs("ColorRed");
-            FormulaData Var20 = SLOPELR(C, checked((double)24)) / C;
+            FormulaData Var20 = SLOPELR(C, checked(24)) / C;
             Var20.Name = "Var20";
             FormulaData A20;
-            A20 = checked(Var20 > MA(Var20, (double)15));
+            A20 = checked(Var20 > MA(Var20, 15));
             A20.Name = "A20";
             FormulaData B20;
-            B20 = checked(Var20 < MA(Var20, (double)15));
+            B20 = checked(Var20 < MA(Var20, 15));
             B20.Name = "B20";
             FormulaData Long20 = checked(BARSSINCE(A20) < BARSSINCE(B20));
             Long20.Name = "Long20";
@@ -90,13 +90,13 @@ namespace VALLATRO.HK
             FormulaData Short20 = checked(BARSSINCE(A20) > BARSSINCE(B20));
             Short20.Name = "Short20";
             Short20.SetAttrs("ColorRed");
-            FormulaData Var25 = SLOPELR(C, checked((double)30)) / C;
+            FormulaData Var25 = SLOPELR(C, checked(30)) / C;
             Var25.Name = "Var25";
             FormulaData A25;
-            A25 = checked(Var25 > MA(Var25, (double)15));
+            A25 = checked(Var25 > MA(Var25, 15));
             A25.Name = "A25";
             FormulaData B25;
-            B25 = checked(Var25 < MA(Var25, (double)15));
+            B25 = checked(Var25 < MA(Var25, 15));
             B25.Name = "B25";
             FormulaData Long25 = checked(BARSSINCE(A25) < BARSSINCE(B25));
             Long25.Name = "Long25";
@@ -104,13 +104,13 @@ namespace VALLATRO.HK
             FormulaData Short25 = checked(BARSSINCE(A25) > BARSSINCE(B25));
             Short25.Name = "Short25";
             Short25.SetAttrs("ColorRed");
-            FormulaData Var30 = SLOPELR(C, checked((double)36)) / C;
+            FormulaData Var30 = SLOPELR(C, checked(36)) / C;
             Var30.Name = "Var30";
             FormulaData A30;
-            A30 = checked(Var30 > MA(Var30, (double)15));
+            A30 = checked(Var30 > MA(Var30, 15));
             A30.Name = "A30";
             FormulaData B30;
-            B30 = checked(Var30 < MA(Var30, (double)15));
+            B30 = checked(Var30 < MA(Var30, 15));
             B30.Name = "B30";
             FormulaData Long30 = checked(BARSSINCE(A30) < BARSSINCE(B30));
             Long30.Name = "Long30";
@@ -118,13 +118,13 @@ namespace VALLATRO.HK
             FormulaData Short30 = checked(BARSSINCE(A30) > BARSSINCE(B30));
             Short30.Name = "Short30";
             Short30.SetAttrs("ColorRed");
-            FormulaData Var35 = SLOPELR(C, checked((double)42)) / C;
+            FormulaData Var35 = SLOPELR(C, checked(42)) / C;
             Var35.Name = "Var35";
             FormulaData A35;
-            A35 = checked(Var35 > MA(Var35, (double)15));
+            A35 = checked(Var35 > MA(Var35, 15));
             A35.Name = "A35";
             FormulaData B35;
-            B35 = checked(Var35 < MA(Var35, (double)15));
+            B35 = checked(Var35 < MA(Var35, 15));
             B35.Name = "B35";
             FormulaData Long35 = checked(BARSSINCE(A35) < BARSSINCE(B35));
             Long35.Name = "Long35";
@@ -132,13 +132,13 @@ namespace VALLATRO.HK
             FormulaData Short35 = checked(BARSSINCE(A35) > BARSSINCE(B35));
             Short35.Name = "Short35";
             Short35.SetAttrs("ColorRed");
-            FormulaData Var40 = SLOPELR(C, checked((double)48)) / C;
+            FormulaData Var40 = SLOPELR(C, checked(48)) / C;
             Var40.Name = "Var40";
             FormulaData A40;
-            A40 = checked(Var40 > MA(Var40, (double)15));
+            A40 = checked(Var40 > MA(Var40, 15));
             A40.Name = "A40";
             FormulaData B40;
-            B40 = checked(Var40 < MA(Var40, (double)15));
+            B40 = checked(Var40 < MA(Var40, 15));
             B40.Name = "B40";
             FormulaData Long40 = checked(BARSSINCE(A40) < BARSSINCE(B40));
             Long40.Name = "Long40";
@@ -146,13 +146,13 @@ namespace VALLATRO.HK
             FormulaData Short40 = checked(BARSSINCE(A40) > BARSSINCE(B40));
             Short40.Name = "Short40";
             Short40.SetAttrs("ColorRed");
-            FormulaData Var45 = SLOPELR(C, checked((double)54)) / C;
+            FormulaData Var45 = SLOPELR(C, checked(54)) / C;
             Var45.Name = "Var45";
             FormulaData A45;
-            A45 = checked(Var45 > MA(Var45, (double)15));
+            A45 = checked(Var45 > MA(Var45, 15));
             A45.Name = "A45";
             FormulaData B45;
-            B45 = checked(Var45 < MA(Var45, (double)15));
+            B45 = checked(Var45 < MA(Var45, 15));
             B45.Name = "B45";
             FormulaData Long45 = checked(BARSSINCE(A45) < BARSSINCE(B45));
             Long45.Name = "Long45";
@@ -160,13 +160,13 @@ namespace VALLATRO.HK
             FormulaData Short45 = checked(BARSSINCE(A45) > BARSSINCE(B45));
             Short45.Name = "Short45";
             Short45.SetAttrs("ColorRed");
-            FormulaData Var50 = SLOPELR(C, checked((double)60)) / C;
+            FormulaData Var50 = SLOPELR(C, checked(60)) / C;
             Var50.Name = "Var50";
             FormulaData A50;
-            A50 = checked(Var50 > MA(Var50, (double)15));
+            A50 = checked(Var50 > MA(Var50, 15));
             A50.Name = "A50";
             FormulaData B50;
-            B50 = checked(Var50 < MA(Var50, (double)15));
+            B50 = checked(Var50 < MA(Var50, 15));
             B50.Name = "B50";
             FormulaData Long50 = checked(BARSSINCE(A50) < BARSSINCE(B50));
             Long50.Name = "Long50";
@@ -182,7 +182,7 @@ namespace VALLATRO.HK
             Total.SetAttrs("Width2,ColorBlack");
             // This is a 3-bar average of Total, which lags the raw score by about one bar. Over
             // the first two bars there is too little history for a full 3-bar window.
-            FormulaData TotalA = MA(Total, (double)3);
+            FormulaData TotalA = MA(Total, 3);
             TotalA.Name = "TotalA";
             TotalA.SetAttrs("Width2,ColorRed");
             FormulaData width = (FormulaData)11.0;

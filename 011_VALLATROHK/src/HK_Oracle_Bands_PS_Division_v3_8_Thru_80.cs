@@ -17,7 +17,7 @@ namespace VALLATRO.HK
             // Each length divides the linear-regression slope by the close, so slopes are compared
             // as a fraction of price rather than in price units. The lookbacks run 8, 16, 24 … 80
             // bars, in steps of 8; the number in each variable name is not the lookback.
-            FormulaData Var5 = SLOPELR(base.C, 8.0) / ((FormulaData) base.C);
+            FormulaData Var5 = SLOPELR(base.C, 8.0) / ( base.C);
             Var5.Name = "Var5";
             // A5 and B5 compare the scaled slope with its own 15-bar average. On a bar where the
             // two are equal, neither is true.
@@ -38,7 +38,7 @@ namespace VALLATRO.HK
             Short5.SetAttrs("ColorRed");
             // The same slope-versus-average test as the 8-bar length, repeated with a 16-bar
             // lookback. Every later block keeps the 15-bar average and changes only the lookback.
-            FormulaData Var10 = SLOPELR(base.C, 16.0) / ((FormulaData) base.C);
+            FormulaData Var10 = SLOPELR(base.C, 16.0) / ( base.C);
             Var10.Name = "Var10";
             FormulaData A10 = Var10 > MA(Var10, 15.0);
             A10.Name = "A10";
@@ -50,7 +50,7 @@ namespace VALLATRO.HK
             FormulaData Short10 = BARSSINCE(A10) > BARSSINCE(B10);
             Short10.Name = "Short10";
             Short10.SetAttrs("ColorRed");
-            FormulaData Var15 = SLOPELR(base.C, 24.0) / ((FormulaData) base.C);
+            FormulaData Var15 = SLOPELR(base.C, 24.0) / ( base.C);
             Var15.Name = "Var15";
             FormulaData A15 = Var15 > MA(Var15, 15.0);
             A15.Name = "A15";
@@ -62,7 +62,7 @@ namespace VALLATRO.HK
             FormulaData Short15 = BARSSINCE(A15) > BARSSINCE(B15);
             Short15.Name = "Short15";
             Short15.SetAttrs("ColorRed");
-            FormulaData Var20 = SLOPELR(base.C, 32.0) / ((FormulaData) base.C);
+            FormulaData Var20 = SLOPELR(base.C, 32.0) / ( base.C);
             Var20.Name = "Var20";
             FormulaData A20 = Var20 > MA(Var20, 15.0);
             A20.Name = "A20";
@@ -74,7 +74,7 @@ namespace VALLATRO.HK
             FormulaData Short20 = BARSSINCE(A20) > BARSSINCE(B20);
             Short20.Name = "Short20";
             Short20.SetAttrs("ColorRed");
-            FormulaData Var25 = SLOPELR(base.C, 40.0) / ((FormulaData) base.C);
+            FormulaData Var25 = SLOPELR(base.C, 40.0) / ( base.C);
             Var25.Name = "Var25";
             FormulaData A25 = Var25 > MA(Var25, 15.0);
             A25.Name = "A25";
@@ -86,7 +86,7 @@ namespace VALLATRO.HK
             FormulaData Short25 = BARSSINCE(A25) > BARSSINCE(B25);
             Short25.Name = "Short25";
             Short25.SetAttrs("ColorRed");
-            FormulaData Var30 = SLOPELR(base.C, 48.0) / ((FormulaData) base.C);
+            FormulaData Var30 = SLOPELR(base.C, 48.0) / ( base.C);
             Var30.Name = "Var30";
             FormulaData A30 = Var30 > MA(Var30, 15.0);
             A30.Name = "A30";
@@ -98,7 +98,7 @@ namespace VALLATRO.HK
             FormulaData Short30 = BARSSINCE(A30) > BARSSINCE(B30);
             Short30.Name = "Short30";
             Short30.SetAttrs("ColorRed");
-            FormulaData Var35 = SLOPELR(base.C, 56.0) / ((FormulaData) base.C);
+            FormulaData Var35 = SLOPELR(base.C, 56.0) / ( base.C);
             Var35.Name = "Var35";
             FormulaData A35 = Var35 > MA(Var35, 15.0);
             A35.Name = "A35";
@@ -110,7 +110,7 @@ namespace VALLATRO.HK
             FormulaData Short35 = BARSSINCE(A35) > BARSSINCE(B35);
             Short35.Name = "Short35";
             Short35.SetAttrs("ColorRed");
-            FormulaData Var40 = SLOPELR(base.C, 64.0) / ((FormulaData) base.C);
+            FormulaData Var40 = SLOPELR(base.C, 64.0) / ( base.C);
             Var40.Name = "Var40";
             FormulaData A40 = Var40 > MA(Var40, 15.0);
             A40.Name = "A40";
@@ -122,7 +122,7 @@ namespace VALLATRO.HK
             FormulaData Short40 = BARSSINCE(A40) > BARSSINCE(B40);
             Short40.Name = "Short40";
             Short40.SetAttrs("ColorRed");
-            FormulaData Var45 = SLOPELR(base.C, 72.0) / ((FormulaData) base.C);
+            FormulaData Var45 = SLOPELR(base.C, 72.0) / ( base.C);
             Var45.Name = "Var45";
             FormulaData A45 = Var45 > MA(Var45, 15.0);
             A45.Name = "A45";
@@ -134,7 +134,7 @@ namespace VALLATRO.HK
             FormulaData Short45 = BARSSINCE(A45) > BARSSINCE(B45);
             Short45.Name = "Short45";
             Short45.SetAttrs("ColorRed");
-            FormulaData Var50 = SLOPELR(base.C, 80.0) / ((FormulaData) base.C);
+            FormulaData Var50 = SLOPELR(base.C, 80.0) / ( base.C);
             Var50.Name = "Var50";
             FormulaData A50 = Var50 > MA(Var50, 15.0);
             A50.Name = "A50";

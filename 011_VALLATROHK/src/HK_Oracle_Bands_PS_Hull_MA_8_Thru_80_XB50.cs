@@ -125,7 +125,7 @@ namespace VALLATRO.HK
             Short50.SetAttrs("ColorRed");
             // Each Long is 1 or 0, so the sum is 0 to 10 and times 10 gives 0 to 100. Example: 6
             // of 10 averages rising gives 60.
-            FormulaData Total = ((((((((((Long5 + (FormulaData)Long10) + Long15) + Long20) + Long25) + Long30) + Long35) + Long40) + Long45) + Long50) * 10d);
+            FormulaData Total = ((((((((((Long5 + Long10) + Long15) + Long20) + Long25) + Long30) + Long35) + Long40) + Long45) + Long50) * 10d);
             Total.Name = "Total";
             Total.SetAttrs("Width2,ColorBlack");
             // TotalA is computed and styled but not used by the event here.

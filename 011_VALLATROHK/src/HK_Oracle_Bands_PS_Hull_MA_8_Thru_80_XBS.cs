@@ -120,7 +120,7 @@ namespace VALLATRO.HK
             Short50.SetAttrs("ColorRed");
             // Sum of ten 0-or-1 flags times 10, range 0 to 100. Example: 7 rising averages gives
             // 70.
-            FormulaData Total = ((((((((((Long5 + (FormulaData)Long10) + Long15) + Long20) + Long25) + Long30) + Long35) + Long40) + Long45) + Long50) * 10d);
+            FormulaData Total = ((((((((((Long5 + Long10) + Long15) + Long20) + Long25) + Long30) + Long35) + Long40) + Long45) + Long50) * 10d);
             Total.Name = "Total";
             Total.SetAttrs("Width2,ColorBlack");
             // Three-bar simple average of Total; example 70, 70, 40 gives 60, so Total at 40 sits

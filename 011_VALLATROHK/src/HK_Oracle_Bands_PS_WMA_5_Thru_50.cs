@@ -23,11 +23,11 @@ namespace VALLATRO.HK {
             base.DataProvider = DP;
             // A5 marks bars where the 5-period WMA rose against the previous bar. The test is
             // strict, so a flat bar sets neither A5 nor B5.
-            FormulaData A5 = ((FormulaData)(FormulaBase.WMA(C, 5)) > FormulaBase.REF(FormulaBase.WMA(C, 5), 1));
+            FormulaData A5 = ((FormulaBase.WMA(C, 5)) > FormulaBase.REF(FormulaBase.WMA(C, 5), 1));
             A5.Name = "A5";
             // B5 is the strict mirror of A5. Both cannot be true on the same bar, which is what
             // lets the BARSSINCE comparison below pick a side.
-            FormulaData B5 = ((FormulaData)(FormulaBase.WMA(C, 5)) < FormulaBase.REF(FormulaBase.WMA(C, 5), 1));
+            FormulaData B5 = ((FormulaBase.WMA(C, 5)) < FormulaBase.REF(FormulaBase.WMA(C, 5), 1));
             B5.Name = "B5";
             // Long5 is true while the latest rise is more recent than the latest fall. It stays
             // true across flat bars until a falling bar arrives. For example, a rise 2 bars ago
@@ -42,9 +42,9 @@ namespace VALLATRO.HK {
             Short5.SetAttrs("ColorRed");
             // The blocks for 10 through 50 repeat the 5-period logic with only the period changed.
             // Keep the ten blocks identical in shape so Total and the bands stay consistent.
-            FormulaData A10 = ((FormulaData)(FormulaBase.WMA(C, 10)) > FormulaBase.REF(FormulaBase.WMA(C, 10), 1));
+            FormulaData A10 = ((FormulaBase.WMA(C, 10)) > FormulaBase.REF(FormulaBase.WMA(C, 10), 1));
             A10.Name = "A10";
-            FormulaData B10 = ((FormulaData)(FormulaBase.WMA(C, 10)) < FormulaBase.REF(FormulaBase.WMA(C, 10), 1));
+            FormulaData B10 = ((FormulaBase.WMA(C, 10)) < FormulaBase.REF(FormulaBase.WMA(C, 10), 1));
             B10.Name = "B10";
             FormulaData Long10 = (FormulaBase.BARSSINCE(A10) < FormulaBase.BARSSINCE(B10));
             Long10.Name = "Long10";
@@ -52,9 +52,9 @@ namespace VALLATRO.HK {
             FormulaData Short10 = (FormulaBase.BARSSINCE(A10) > FormulaBase.BARSSINCE(B10));
             Short10.Name = "Short10";
             Short10.SetAttrs("ColorRed");
-            FormulaData A15 = ((FormulaData)(FormulaBase.WMA(C, 15)) > FormulaBase.REF(FormulaBase.WMA(C, 15), 1));
+            FormulaData A15 = ((FormulaBase.WMA(C, 15)) > FormulaBase.REF(FormulaBase.WMA(C, 15), 1));
             A15.Name = "A15";
-            FormulaData B15 = ((FormulaData)(FormulaBase.WMA(C, 15)) < FormulaBase.REF(FormulaBase.WMA(C, 15), 1));
+            FormulaData B15 = ((FormulaBase.WMA(C, 15)) < FormulaBase.REF(FormulaBase.WMA(C, 15), 1));
             B15.Name = "B15";
             FormulaData Long15 = (FormulaBase.BARSSINCE(A15) < FormulaBase.BARSSINCE(B15));
             Long15.Name = "Long15";
@@ -62,9 +62,9 @@ namespace VALLATRO.HK {
             FormulaData Short15 = (FormulaBase.BARSSINCE(A15) > FormulaBase.BARSSINCE(B15));
             Short15.Name = "Short15";
             Short15.SetAttrs("ColorRed");
-            FormulaData A20 = ((FormulaData)(FormulaBase.WMA(C, 20)) > FormulaBase.REF(FormulaBase.WMA(C, 20), 1));
+            FormulaData A20 = ((FormulaBase.WMA(C, 20)) > FormulaBase.REF(FormulaBase.WMA(C, 20), 1));
             A20.Name = "A20";
-            FormulaData B20 = ((FormulaData)(FormulaBase.WMA(C, 20)) < FormulaBase.REF(FormulaBase.WMA(C, 20), 1));
+            FormulaData B20 = ((FormulaBase.WMA(C, 20)) < FormulaBase.REF(FormulaBase.WMA(C, 20), 1));
             B20.Name = "B20";
             FormulaData Long20 = (FormulaBase.BARSSINCE(A20) < FormulaBase.BARSSINCE(B20));
             Long20.Name = "Long20";
@@ -72,9 +72,9 @@ namespace VALLATRO.HK {
             FormulaData Short20 = (FormulaBase.BARSSINCE(A20) > FormulaBase.BARSSINCE(B20));
             Short20.Name = "Short20";
             Short20.SetAttrs("ColorRed");
-            FormulaData A25 = ((FormulaData)(FormulaBase.WMA(C, 25)) > FormulaBase.REF(FormulaBase.WMA(C, 25), 1));
+            FormulaData A25 = ((FormulaBase.WMA(C, 25)) > FormulaBase.REF(FormulaBase.WMA(C, 25), 1));
             A25.Name = "A25";
-            FormulaData B25 = ((FormulaData)(FormulaBase.WMA(C, 25)) < FormulaBase.REF(FormulaBase.WMA(C, 25), 1));
+            FormulaData B25 = ((FormulaBase.WMA(C, 25)) < FormulaBase.REF(FormulaBase.WMA(C, 25), 1));
             B25.Name = "B25";
             FormulaData Long25 = (FormulaBase.BARSSINCE(A25) < FormulaBase.BARSSINCE(B25));
             Long25.Name = "Long25";
@@ -82,9 +82,9 @@ namespace VALLATRO.HK {
             FormulaData Short25 = (FormulaBase.BARSSINCE(A25) > FormulaBase.BARSSINCE(B25));
             Short25.Name = "Short25";
             Short25.SetAttrs("ColorRed");
-            FormulaData A30 = ((FormulaData)(FormulaBase.WMA(C, 30)) > FormulaBase.REF(FormulaBase.WMA(C, 30), 1));
+            FormulaData A30 = ((FormulaBase.WMA(C, 30)) > FormulaBase.REF(FormulaBase.WMA(C, 30), 1));
             A30.Name = "A30";
-            FormulaData B30 = ((FormulaData)(FormulaBase.WMA(C, 30)) < FormulaBase.REF(FormulaBase.WMA(C, 30), 1));
+            FormulaData B30 = ((FormulaBase.WMA(C, 30)) < FormulaBase.REF(FormulaBase.WMA(C, 30), 1));
             B30.Name = "B30";
             FormulaData Long30 = (FormulaBase.BARSSINCE(A30) < FormulaBase.BARSSINCE(B30));
             Long30.Name = "Long30";
@@ -92,9 +92,9 @@ namespace VALLATRO.HK {
             FormulaData Short30 = (FormulaBase.BARSSINCE(A30) > FormulaBase.BARSSINCE(B30));
             Short30.Name = "Short30";
             Short30.SetAttrs("ColorRed");
-            FormulaData A35 = ((FormulaData)(FormulaBase.WMA(C, 35)) > FormulaBase.REF(FormulaBase.WMA(C, 35), 1));
+            FormulaData A35 = ((FormulaBase.WMA(C, 35)) > FormulaBase.REF(FormulaBase.WMA(C, 35), 1));
             A35.Name = "A35";
-            FormulaData B35 = ((FormulaData)(FormulaBase.WMA(C, 35)) < FormulaBase.REF(FormulaBase.WMA(C, 35), 1));
+            FormulaData B35 = ((FormulaBase.WMA(C, 35)) < FormulaBase.REF(FormulaBase.WMA(C, 35), 1));
             B35.Name = "B35";
             FormulaData Long35 = (FormulaBase.BARSSINCE(A35) < FormulaBase.BARSSINCE(B35));
             Long35.Name = "Long35";
@@ -102,9 +102,9 @@ namespace VALLATRO.HK {
             FormulaData Short35 = (FormulaBase.BARSSINCE(A35) > FormulaBase.BARSSINCE(B35));
             Short35.Name = "Short35";
             Short35.SetAttrs("ColorRed");
-            FormulaData A40 = ((FormulaData)(FormulaBase.WMA(C, 40)) > FormulaBase.REF(FormulaBase.WMA(C, 40), 1));
+            FormulaData A40 = ((FormulaBase.WMA(C, 40)) > FormulaBase.REF(FormulaBase.WMA(C, 40), 1));
             A40.Name = "A40";
-            FormulaData B40 = ((FormulaData)(FormulaBase.WMA(C, 40)) < FormulaBase.REF(FormulaBase.WMA(C, 40), 1));
+            FormulaData B40 = ((FormulaBase.WMA(C, 40)) < FormulaBase.REF(FormulaBase.WMA(C, 40), 1));
             B40.Name = "B40";
             FormulaData Long40 = (FormulaBase.BARSSINCE(A40) < FormulaBase.BARSSINCE(B40));
             Long40.Name = "Long40";
@@ -112,9 +112,9 @@ namespace VALLATRO.HK {
             FormulaData Short40 = (FormulaBase.BARSSINCE(A40) > FormulaBase.BARSSINCE(B40));
             Short40.Name = "Short40";
             Short40.SetAttrs("ColorRed");
-            FormulaData A45 = ((FormulaData)(FormulaBase.WMA(C, 45)) > FormulaBase.REF(FormulaBase.WMA(C, 45), 1));
+            FormulaData A45 = ((FormulaBase.WMA(C, 45)) > FormulaBase.REF(FormulaBase.WMA(C, 45), 1));
             A45.Name = "A45";
-            FormulaData B45 = ((FormulaData)(FormulaBase.WMA(C, 45)) < FormulaBase.REF(FormulaBase.WMA(C, 45), 1));
+            FormulaData B45 = ((FormulaBase.WMA(C, 45)) < FormulaBase.REF(FormulaBase.WMA(C, 45), 1));
             B45.Name = "B45";
             FormulaData Long45 = (FormulaBase.BARSSINCE(A45) < FormulaBase.BARSSINCE(B45));
             Long45.Name = "Long45";
@@ -122,9 +122,9 @@ namespace VALLATRO.HK {
             FormulaData Short45 = (FormulaBase.BARSSINCE(A45) > FormulaBase.BARSSINCE(B45));
             Short45.Name = "Short45";
             Short45.SetAttrs("ColorRed");
-            FormulaData A50 = ((FormulaData)(FormulaBase.WMA(C, 50)) > FormulaBase.REF(FormulaBase.WMA(C, 50), 1));
+            FormulaData A50 = ((FormulaBase.WMA(C, 50)) > FormulaBase.REF(FormulaBase.WMA(C, 50), 1));
             A50.Name = "A50";
-            FormulaData B50 = ((FormulaData)(FormulaBase.WMA(C, 50)) < FormulaBase.REF(FormulaBase.WMA(C, 50), 1));
+            FormulaData B50 = ((FormulaBase.WMA(C, 50)) < FormulaBase.REF(FormulaBase.WMA(C, 50), 1));
             B50.Name = "B50";
             FormulaData Long50 = (FormulaBase.BARSSINCE(A50) < FormulaBase.BARSSINCE(B50));
             Long50.Name = "Long50";

@@ -118,60 +118,60 @@ namespace VALLATRO.HK
             FormulaData rgn_Long5 = FILLRGN(Long5 == 1, track1_Long5, track2_Long5); rgn_Long5.SetAttrs("Brush#70008000");
             // Long5 == 0 covers every bar where the row is not rising, including bars where the
             // direction is not yet known.
-            FormulaData rgn_Short5 = FILLRGN(Long5 == 0, track1_Long5, track2_Long5); ((FormulaData)rgn_Short5).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short5 = FILLRGN(Long5 == 0, track1_Long5, track2_Long5); (rgn_Short5).SetAttrs("Brush#70800000");
             // rgn #2
             FormulaData track1_Long10 = IF(Long10 == 1, band2, band3); track1_Long10.Name = "track1_Long10"; track1_Long10.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long10 = IF(Long10 == 1, band3, band2); track2_Long10.Name = "track2_Long10"; track2_Long10.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long10 = FILLRGN(Long10 == 1, track1_Long10, track2_Long10); rgn_Long10.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short10 = FILLRGN(Long10 == 0, track1_Long10, track2_Long10); ((FormulaData)rgn_Short10).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short10 = FILLRGN(Long10 == 0, track1_Long10, track2_Long10); (rgn_Short10).SetAttrs("Brush#70800000");
 
             // rgn #3
             FormulaData track1_Long15 = IF(Long15 == 1, band3, band4); track1_Long15.Name = "track1_Long15"; track1_Long15.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long15 = IF(Long15 == 1, band4, band3); track2_Long15.Name = "track2_Long15"; track2_Long15.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long15 = FILLRGN(Long15 == 1, track1_Long15, track2_Long15); rgn_Long15.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short15 = FILLRGN(Long15 == 0, track1_Long15, track2_Long15); ((FormulaData)rgn_Short15).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short15 = FILLRGN(Long15 == 0, track1_Long15, track2_Long15); (rgn_Short15).SetAttrs("Brush#70800000");
 
             //rgn #4
             FormulaData track1_Long20 = IF(Long20 == 1, band4, band5); track1_Long20.Name = "track1_Long20"; track1_Long20.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long20 = IF(Long20 == 1, band5, band4); track2_Long20.Name = "track2_Long20"; track2_Long20.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long20 = FILLRGN(Long20 == 1, track1_Long20, track2_Long20); rgn_Long20.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short20 = FILLRGN(Long20 == 0, track1_Long20, track2_Long20); ((FormulaData)rgn_Short20).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short20 = FILLRGN(Long20 == 0, track1_Long20, track2_Long20); (rgn_Short20).SetAttrs("Brush#70800000");
 
             //rgn #5
             FormulaData track1_Long25 = IF(Long25 == 1, band5, band6); track1_Long25.Name = "track1_Long25"; track1_Long25.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long25 = IF(Long25 == 1, band6, band5); track2_Long25.Name = "track2_Long25"; track2_Long25.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long25 = FILLRGN(Long25 == 1, track1_Long25, track2_Long25); rgn_Long25.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short25 = FILLRGN(Long25 == 0, track1_Long25, track2_Long25); ((FormulaData)rgn_Short25).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short25 = FILLRGN(Long25 == 0, track1_Long25, track2_Long25); (rgn_Short25).SetAttrs("Brush#70800000");
 
             //rgn #6
             FormulaData track1_Long30 = IF(Long30 == 1, band6, band7); track1_Long30.Name = "track1_Long30"; track1_Long30.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long30 = IF(Long30 == 1, band7, band6); track2_Long30.Name = "track2_Long30"; track2_Long30.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long30 = FILLRGN(Long30 == 1, track1_Long30, track2_Long30); rgn_Long30.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short30 = FILLRGN(Long30 == 0, track1_Long30, track2_Long30); ((FormulaData)rgn_Short30).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short30 = FILLRGN(Long30 == 0, track1_Long30, track2_Long30); (rgn_Short30).SetAttrs("Brush#70800000");
 
             //rgn #7
             FormulaData track1_Long35 = IF(Long35 == 1, band7, band8); track1_Long35.Name = "track1_Long35"; track1_Long35.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long35 = IF(Long35 == 1, band8, band7); track2_Long35.Name = "track2_Long35"; track2_Long35.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long35 = FILLRGN(Long35 == 1, track1_Long35, track2_Long35); rgn_Long35.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short35 = FILLRGN(Long35 == 0, track1_Long35, track2_Long35); ((FormulaData)rgn_Short35).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short35 = FILLRGN(Long35 == 0, track1_Long35, track2_Long35); (rgn_Short35).SetAttrs("Brush#70800000");
 
             //rgn #8
             FormulaData track1_Long40 = IF(Long40 == 1, band8, band9); track1_Long40.Name = "track1_Long40"; track1_Long40.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long40 = IF(Long40 == 1, band9, band8); track2_Long40.Name = "track2_Long40"; track2_Long40.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long40 = FILLRGN(Long40 == 1, track1_Long40, track2_Long40); rgn_Long40.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short40 = FILLRGN(Long40 == 0, track1_Long40, track2_Long40); ((FormulaData)rgn_Short40).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short40 = FILLRGN(Long40 == 0, track1_Long40, track2_Long40); (rgn_Short40).SetAttrs("Brush#70800000");
 
             //rgn #9
             FormulaData track1_Long45 = IF(Long45 == 1, band9, band10); track1_Long45.Name = "track1_Long45"; track1_Long45.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long45 = IF(Long45 == 1, band10, band9); track2_Long45.Name = "track2_Long45"; track2_Long45.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long45 = FILLRGN(Long45 == 1, track1_Long45, track2_Long45); rgn_Long45.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short45 = FILLRGN(Long45 == 0, track1_Long45, track2_Long45); ((FormulaData)rgn_Short45).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short45 = FILLRGN(Long45 == 0, track1_Long45, track2_Long45); (rgn_Short45).SetAttrs("Brush#70800000");
 
             //rgn #10
             FormulaData track1_Long50 = IF(Long50 == 1, band10, band11); track1_Long50.Name = "track1_Long50"; track1_Long50.SetAttrs(" width2,ColorBlack");
             FormulaData track2_Long50 = IF(Long50 == 1, band11, band10); track2_Long50.Name = "track2_Long50"; track2_Long50.SetAttrs(" width2,ColorBlack");
             FormulaData rgn_Long50 = FILLRGN(Long50 == 1, track1_Long50, track2_Long50); rgn_Long50.SetAttrs("Brush#70008000");
-            FormulaData rgn_Short50 = FILLRGN(Long50 == 0, track1_Long50, track2_Long50); ((FormulaData)rgn_Short50).SetAttrs("Brush#70800000");
+            FormulaData rgn_Short50 = FILLRGN(Long50 == 0, track1_Long50, track2_Long50); (rgn_Short50).SetAttrs("Brush#70800000");
 
             // This hides the value labels of the track lines, so the legend is not crowded with
             // twenty boundary values that only outline the strips.

@@ -78,7 +78,7 @@ namespace VALLATRO.HK
 
             // Each true Long adds 10, so Total runs from 0 to 100 in steps of 10. For example, 4
             // rising averages give a Total of 40.
-            var Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50)*(int)10;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
+            var Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50)*10;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
             // This is the simple mean of the last three Total values. For example, Totals of 30,
             // 40 and 80 give a TotalA of about 53.3.
             var TotalA = MA(Total, 3);TotalA.Name = "TotalA";TotalA.SetAttrs("Width2,ColorRed");

@@ -80,13 +80,13 @@ namespace VALLATRO.HK
             // Each Long adds 1 when true, so the sum runs from 0 to 10, and multiplying by 10
             // gives a score from 0 to 100. For example, if 6 of the 10 averages are in a rising
             // state, Total is 60.
-            var Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50)*(int)10;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
+            var Total = (Long5+Long10+Long15+Long20+Long25+Long30+Long35+Long40+Long45+Long50)*10;Total.Name = "Total";Total.SetAttrs("Width2,ColorBlack");
             var TotalA = MA(Total, 3);TotalA.Name = "TotalA";TotalA.SetAttrs("Width2,ColorRed");
 
             // This fires on the bar where Total moves from 50 or below to above 50. Because Total
             // moves in steps of 10, the first value above 50 is at least 60. For example, Total
             // going from 50 to 60 fires, and going from 60 to 70 does not.
-            var Event = CROSSABOVE(Total, (int)50);Event.Name = "Event";Event.SetAttrs("ColorGreen");
+            var Event = CROSSABOVE(Total, 50);Event.Name = "Event";Event.SetAttrs("ColorGreen");
 
             // Only Event is packaged, so the other named series serve as intermediate steps for
             // it.

@@ -120,7 +120,7 @@ FormulaData D50 = REF( MA((H + L + C) / 3, 50), LB );
             UB1.SetAttrs("ColorOrange");
             SETTEXTVISIBLE(false);
             // A clone, so renaming and restyling Cen leaves D50 untouched.
-            FormulaData Cen = (FormulaData)D50.Clone();
+            FormulaData Cen = D50.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlue");
             SETTEXTVISIBLE(false);

@@ -13,14 +13,14 @@ public
 DataProvider = DP;
 // Base is the 60-bar average of typical price (H+L+C)/3, shifted back one bar, so each bar's bands
 // come only from earlier bars.
-FormulaData Base = REF(MA(((H+L+C)/3),60),(double)1);
+FormulaData Base = REF(MA(((H+L+C)/3),60),1);
 	Base.Name = "Base";
-double multi = (double)1;
-FormulaData A = multi * ATR((double)10);
+double multi = 1;
+FormulaData A = multi * ATR(10);
 	A.Name = "A";
 // TR smooths the 10-bar ATR over 60 more bars, so the band spacing changes slowly; with multi at
 // 1, TR is just that average.
-FormulaData TR_=MA(A,(double)60);
+FormulaData TR_=MA(A,60);
 	TR_.Name = "TR";
 // Bands sit at fixed multiples of TR from Base, e.g. with Base 100 and TR 2, UB1 is 103.236 and
 // UB4 is 113.7.
@@ -41,7 +41,7 @@ FormulaData UB1 = Base + (double)1.618*TR_;
 	UB1.SetAttrs("ColorOrange");
 SETTEXTVISIBLE(false);
 // Cen is a clone of Base, so its name and attributes can be set without changing Base.
-FormulaData Cen = (FormulaData)Base.Clone();
+FormulaData Cen = Base.Clone();
 	Cen.Name = "Cen";
 	Cen.SetAttrs("Width2,ColorBlue");
 SETTEXTVISIBLE(false);

@@ -122,7 +122,7 @@ FormulaData D50 = REF( MA((O + C) / 2, 50), LB );
             UB1.SetAttrs("ColorOrange");
             SETTEXTVISIBLE(false);
             // Cen is a clone of D50, so it can get its own name and style without changing D50.
-            FormulaData Cen = (FormulaData)D50.Clone();
+            FormulaData Cen = D50.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width2,ColorBlue");
             SETTEXTVISIBLE(false);

@@ -112,7 +112,7 @@ namespace VALLATRO.HK
             FormulaData UB1 = D64 + 1.618 * TR; UB1.Name = "UB1"; UB1.SetAttrs("ColorOrange");
             SETTEXTVISIBLE(UB1, false);
             // Cen is a separate clone so it can have its own name and style without altering D64.
-            FormulaData Cen = (FormulaData)D64.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width2,ColorBlue");
+            FormulaData Cen = D64.Clone(); Cen.Name = "Cen"; Cen.SetAttrs("Width2,ColorBlue");
             SETTEXTVISIBLE(Cen, false);
             FormulaData LB1 = D64 - 1.618 * TR; LB1.Name = "LB1"; LB1.SetAttrs("ColorOrange");
             SETTEXTVISIBLE(LB1, false);

@@ -87,13 +87,13 @@ namespace VALLATRO.HK
 			T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");
 			FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3;
 			T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 			// P5 scores +5 when the four lines stack fastest over slowest (T3 > T5 > T8 > T13),
 			// and M5 scores -5 for the full reverse. Every term in this table uses strict ">" and

@@ -55,10 +55,10 @@ namespace VALLATRO.HK {
             T3.SetAttrs("Width2,ColorGreen");
             // The clones keep the T lines' plot attributes and names off the series used for
             // ranking, so renaming them does not touch the plotted lines.
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Every IF below tests one strict ordering of the four lines. No two can be true on
             // the same bar, so at most one term of TD is nonzero. Ties match none and give 0.

@@ -92,13 +92,13 @@ namespace VALLATRO.HK
 			var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3;
 			T3.Name = "T3";
 			T3.SetAttrs("Width2,ColorGreen");
-			var SMA1 = (FormulaData)T3.Clone();
+			var SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			var SMA2 = (FormulaData)T5.Clone();
+			var SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData)T8.Clone();
+			var SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData)T13.Clone();
+			var SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 			// Each IF tests one strict ordering of the four lines, and two strict orderings cannot
 			// hold together, so at most one term in TD is non-zero on a bar. Equal lines fail

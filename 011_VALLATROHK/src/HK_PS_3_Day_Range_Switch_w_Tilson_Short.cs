@@ -124,16 +124,16 @@ namespace VALLATRO.HK
 
 			// Clones are compared below so the plotted T lines keep their own names and
 			// attributes.
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
 
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
 
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
 
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 
 			// Scores how closely the order of the four lines matches fast-over-slow: +5 for
@@ -243,10 +243,10 @@ namespace VALLATRO.HK
 			// D1 is the low of the last three bars once the close beats the previous bar's
 			// three-bar high, and otherwise the current three-bar high; D2 mirrors this with the
 			// lows.
-			FormulaData D1 = IF(C > REF(MAX(H, MAX(REF(H, (double)1), REF(H, (double)2))), (double)1), MIN(L, MIN(REF(L, (double)1), REF(L, (double)2))), MAX(H, MAX(REF(H, (double)1), REF(H, (double)2))));
+			FormulaData D1 = IF(C > REF(MAX(H, MAX(REF(H, 1), REF(H, 2))), 1), MIN(L, MIN(REF(L, 1), REF(L, 2))), MAX(H, MAX(REF(H, 1), REF(H, 2))));
 			D1.Name = "D1";
 
-			FormulaData D2 = IF(C < REF(MIN(L, MIN(REF(L, (double)1), REF(L, (double)2))), (double)1), MAX(H, MAX(REF(H, (double)1), REF(H, (double)2))), MIN(L, MIN(REF(L, (double)1), REF(L, (double)2))));
+			FormulaData D2 = IF(C < REF(MIN(L, MIN(REF(L, 1), REF(L, 2))), 1), MAX(H, MAX(REF(H, 1), REF(H, 2))), MIN(L, MIN(REF(L, 1), REF(L, 2))));
 			D2.Name = "D2";
 
 			FormulaData a = CROSS(C, D1);

@@ -17,10 +17,10 @@ namespace VALLATRO.HK
 			// Same switch as the three-bar version, over four bars (current plus three back). The
 			// high side checks the previous bar's four-bar high before switching to the four-bar
 			// low.
-			FormulaData D1 = IF(C > REF(MAX(H, MAX(REF(H, (double)3), MAX(REF(H, (double)1), REF(H, (double)2)))), (double)1), MIN(L, MIN(REF(L, (double)1), MIN(REF(L, (double)2), REF(L, (double)3)))), MAX(H, MAX(REF(H, (double)1), MAX(REF(H, (double)2), REF(H, (double)3)))));
+			FormulaData D1 = IF(C > REF(MAX(H, MAX(REF(H, 3), MAX(REF(H, 1), REF(H, 2)))), 1), MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), REF(L, 3)))), MAX(H, MAX(REF(H, 1), MAX(REF(H, 2), REF(H, 3)))));
 			D1.Name = "D1";
 
-			FormulaData D2 = IF(C < REF(MIN(L, MIN(REF(L, (double)1), MIN(REF(L, (double)2), REF(L, (double)3)))), (double)1), MAX(H, MAX(REF(H, (double)1), MAX(REF(H, (double)2), REF(H, (double)3)))), MIN(L, MIN(REF(L, (double)1), MIN(REF(L, (double)2), REF(L, (double)3)))));
+			FormulaData D2 = IF(C < REF(MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), REF(L, 3)))), 1), MAX(H, MAX(REF(H, 1), MAX(REF(H, 2), REF(H, 3)))), MIN(L, MIN(REF(L, 1), MIN(REF(L, 2), REF(L, 3)))));
 			D2.Name = "D2";
 
 			FormulaData a = CROSS(C, D1);

@@ -67,10 +67,10 @@ namespace VALLATRO.HK
 
             // Clones keep the ranking inputs separate from the plotted T lines; SMA1 is the
             // fastest and SMA4 the slowest.
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Each term tests one strict ordering of the four lines, so with no ties at most one
             // term is nonzero and TD is that term's value. Fully fast-over-slow scores 5 and the

@@ -70,10 +70,10 @@ namespace VALLATRO.HK
             FormulaData T5 = c1*e6a+c2*e5a+c3*e4a+c4*e3a; T5.Name="T5"; T5.SetAttrs("Width2,ColorRed");
             FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3; T3.Name="T3"; T3.SetAttrs("Width2,ColorGreen");
 
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name="SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name="SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name="SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name="SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name="SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name="SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name="SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name="SMA4";
             // Each condition is one strict ordering of the four lines, so at most one condition in
             // the whole table is true on a bar. Ties match none and score 0.
             FormulaData P5 = IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4, 5 , 0 ); P5.Name="P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");

@@ -196,22 +196,22 @@ namespace VALLATRO.HK
             FormulaData SMA1;
 
             // Copies are taken so the names set below do not rename the plotted T lines.
-            SMA1 = (FormulaData)T3count.Clone();
+            SMA1 = T3count.Clone();
             SMA1.Name = "SMA1";
 
             FormulaData SMA2;
 
-            SMA2 = (FormulaData)T5count.Clone();
+            SMA2 = T5count.Clone();
             SMA2.Name = "SMA2";
 
             FormulaData SMA3;
 
-            SMA3 = (FormulaData)T8count.Clone();
+            SMA3 = T8count.Clone();
             SMA3.Name = "SMA3";
 
             FormulaData SMA4;
 
-            SMA4 = (FormulaData)T13count.Clone();
+            SMA4 = T13count.Clone();
             SMA4.Name = "SMA4";
 
             FormulaData P5;

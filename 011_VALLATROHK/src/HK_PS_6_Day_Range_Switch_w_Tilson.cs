@@ -96,13 +96,13 @@ namespace VALLATRO.HK
 
             // The SMA names hold the T lines, not simple averages. SMA1 is the fastest (length 3)
             // and SMA4 the slowest (length 13).
-            var SMA1 = (FormulaData)T3.Clone();    // Clone so the original data does not get damaged. 
+            var SMA1 = T3.Clone();    // Clone so the original data does not get damaged. 
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone();    // Clone so the original data does not get damaged. 
+            var SMA2 = T5.Clone();    // Clone so the original data does not get damaged. 
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone();    // Clone so the original data does not get damaged. 
+            var SMA3 = T8.Clone();    // Clone so the original data does not get damaged. 
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone();    // Clone so the original data does not get damaged. 
+            var SMA4 = T13.Clone();    // Clone so the original data does not get damaged. 
             SMA4.Name = "SMA4";
 
 

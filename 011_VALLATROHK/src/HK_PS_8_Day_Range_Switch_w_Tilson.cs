@@ -60,10 +60,10 @@ namespace VALLATRO.HK
             var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
 
             // Copy with new names, keeping the "data"
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // The score conditions use strict orderings, so at most one term is nonzero on any
             // bar. A tie between any two lines makes every term 0.

@@ -64,10 +64,10 @@ public class HK_PS_9_Day_Range_Switch_w_Tilson : FormulaBase
 
         // The averages are cloned so the ranking below compares copies under their own names; SMA1
         // is the fastest (3) and SMA4 the slowest (13).
-        var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-        var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-        var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-        var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+        var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+        var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+        var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+        var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
         // Point signs
         var P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0); P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");

@@ -102,13 +102,13 @@ namespace VALLATRO.HK
 
             // Copies are named separately so renaming them leaves the plotted T lines' names
             // intact. SMA1 to SMA4 run from the fastest (3) to the slowest (13).
-            var SMA1 = (FormulaData)T3.Clone();
+            var SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone();
+            var SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone();
+            var SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone();
+            var SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
 
             // Each condition tests one strict ordering of the four lines, so at most one can be

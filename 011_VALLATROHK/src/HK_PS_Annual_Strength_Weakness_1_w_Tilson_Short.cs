@@ -122,8 +122,8 @@ namespace VALLATRO.HK
 			FormulaData annualReturn = (RORPCT(C,63) +RORPCT(REF(C,63),63) +RORPCT(REF(C,126),63) +RORPCT(REF(C,189),63));annualReturn.Name="var1";
 			// A return of exactly 0 makes neither isStrong nor isWeak true, so BARSSINCE keeps
 			// counting from the earlier signal.
-			FormulaData isStrong = (FormulaData)(annualReturn>0);isStrong.Name="a";
-			FormulaData isWeak = (FormulaData)(annualReturn<0);isWeak.Name="b";
+			FormulaData isStrong = (annualReturn>0);isStrong.Name="a";
+			FormulaData isWeak = (annualReturn<0);isWeak.Name="b";
 			// Long needs the latest annual signal to be strong and the fast lines to rank above
 			// the slow ones; Short mirrors both parts.
 			FormulaData Long = ((BARSSINCE(isStrong) < BARSSINCE(isWeak)) &(TD>0));Long.Name="Long";

@@ -26,8 +26,8 @@ namespace VALLATRO.HK
             // makes the divisor 0.
             FormulaData returnPosition = (SUM((annualReturn - LLV(annualReturn, 252)),5) / SUM((HHV(annualReturn, 252) - LLV(annualReturn, 252)),5));returnPosition.Name="var2";
 			// Exactly 0.5 is neither strong nor weak, so the earlier state carries on.
-			FormulaData isStrong = (FormulaData)(returnPosition>0.5);isStrong.Name="a";
-			FormulaData isWeak = (FormulaData)(returnPosition<0.5);isWeak.Name="b";
+			FormulaData isStrong = (returnPosition>0.5);isStrong.Name="a";
+			FormulaData isWeak = (returnPosition<0.5);isWeak.Name="b";
 			FormulaData Long = (BARSSINCE(isStrong) < BARSSINCE(isWeak));Long.Name="Long";
 			Long.SetAttrs("ColorGreen");
 			FormulaData Short = (BARSSINCE(isStrong) > BARSSINCE(isWeak));Short.Name="Short";

@@ -25,8 +25,8 @@ namespace VALLATRO.HK
 // 3/12 gives 0.25. A flat range divides by zero.
 FormulaData returnPosition = (SUM((annualReturn - LLV(annualReturn, 252)), 5) / SUM((HHV(annualReturn, 252) - LLV(annualReturn, 252)), 5));returnPosition.Name="var2";
 			// A value of exactly 0.5 sets neither flag, so BARSSINCE keeps the earlier state.
-			FormulaData isStrong = (FormulaData)(returnPosition>0.5);isStrong.Name="a";
-			FormulaData isWeak = (FormulaData)(returnPosition<0.5);isWeak.Name="b";
+			FormulaData isStrong = (returnPosition>0.5);isStrong.Name="a";
+			FormulaData isWeak = (returnPosition<0.5);isWeak.Name="b";
 			FormulaData Long = (BARSSINCE(isStrong) < BARSSINCE(isWeak));Long.Name="Long";Long.SetAttrs("ColorGreen");
 			FormulaData Short = (BARSSINCE(isStrong) > BARSSINCE(isWeak));Short.Name="Short";Short.SetAttrs("ColorRed");
 			FormulaData g1 = FILLRGN((Long>0),0,Long);

@@ -100,13 +100,13 @@ namespace VALLATRO.HK {
 
             // The copies keep the SMA names separate from the plotted T lines so that the scoring
             // below reads by rank. Each copy's Name is then changed without touching the T series.
-            var SMA1 = (FormulaData)T3.Clone();
+            var SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone();
+            var SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone();
+            var SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone();
+            var SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
 
             // Each condition checks one strict ordering of the four lines, so at most one can hold

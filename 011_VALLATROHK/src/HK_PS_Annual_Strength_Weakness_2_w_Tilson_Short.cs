@@ -97,12 +97,12 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
 
             // SMA
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
             // Clones keep the ranking inputs separate from the plotted T lines, whose attributes
             // were set above.
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Point Count
             FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);

@@ -94,13 +94,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // Clones give the scoring its own copies, so changing names or attributes on
             // SMA1..SMA4 does not alter the plotted T lines.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
              
             // Each condition is one strict ordering of the four averages, so at most one of the P

@@ -98,13 +98,13 @@ namespace VALLATRO.HK
 //T3:=C1*E6+C2*E5+C3*E4+C4*E3,COLORGREEN,LINETHICK2;
           FormulaData T3 = C1*E6+C2*E5+C3*E4+C4*E3;  T3.Name="T3";  T3.SetAttrs("Width2,ColorGreen");
 //SMA1:=T3;
-          FormulaData SMA1 = (FormulaData)T3.Clone();  SMA1.Name="SMA1";
+          FormulaData SMA1 = T3.Clone();  SMA1.Name="SMA1";
 //SMA2:=T5;
-          FormulaData SMA2 = (FormulaData)T5.Clone();  SMA2.Name="SMA2";
+          FormulaData SMA2 = T5.Clone();  SMA2.Name="SMA2";
 //SMA3:=T8;
-          FormulaData SMA3 = (FormulaData)T8.Clone();  SMA3.Name="SMA3";
+          FormulaData SMA3 = T8.Clone();  SMA3.Name="SMA3";
 //SMA4:=T13;
-          FormulaData SMA4 = (FormulaData)T13.Clone();  SMA4.Name="SMA4";
+          FormulaData SMA4 = T13.Clone();  SMA4.Name="SMA4";
 //P5:=IF(SMA1>SMA2 AND SMA2>SMA3 AND SMA3>SMA4,5,0),POINTDOT, COLORGREEN,LINETHICK2;
           FormulaData P5 = IF(SMA1>SMA2 & SMA2>SMA3 & SMA3>SMA4,5,0);  P5.Name="P5";  P5.SetAttrs("Width2,PointDot,ColorGreen");
 //Con4:=IF(SMA1>SMA2 AND SMA2>SMA4 AND SMA4>SMA3,4,0)+ IF(SMA1>SMA3 AND SMA3>SMA2 AND SMA2>SMA4,4,0)+ IF(SMA2>SMA1 AND SMA1>SMA3 AND SMA3>SMA4,4,0),POINTDOT, COLORGREEN,LINETHICK2;

@@ -97,13 +97,13 @@ T3.Name="T3";
 T3.SetAttrs("Width2,ColorGreen");
 // SMA1..SMA4 are ordered from fastest (period 3) to slowest (period 13); the scoring below depends
 // on that order.
-FormulaData SMA1=T3.Clone() as FormulaData;
+FormulaData SMA1=T3.Clone();
 SMA1.Name="SMA1";
-FormulaData SMA2=T5.Clone() as FormulaData;
+FormulaData SMA2=T5.Clone();
 SMA2.Name="SMA2";
-FormulaData SMA3=T8.Clone() as FormulaData;
+FormulaData SMA3=T8.Clone();
 SMA3.Name="SMA3";
-FormulaData SMA4=T13.Clone() as FormulaData;
+FormulaData SMA4=T13.Clone();
 SMA4.Name="SMA4";
 // Each ordering of the four lines is a strict chain, so at most one of these conditions holds per
 // bar, and any tie makes all of them 0. Shorter lines above longer ones score positive, the

@@ -96,13 +96,13 @@ namespace VALLATRO.HK
 			T3.SetAttrs("Width2,ColorGreen");
 			// These are clones rather than aliases. Setting a name on T3 itself would rename it,
 			// so the copies let the same values be ranked under the SMA names.
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 			// Each of P5 to M1 matches one strict ordering of the four lines. A bar fits at most
 			// one ordering, so TD always falls between -5 and 5. Equal values fail every strict

@@ -66,10 +66,10 @@ namespace VALLATRO.HK
             // The clones keep T3, T5, T8 and T13 intact while the comparisons below work on SMA1
             // to SMA4; SMA1 is the fastest line, so ordering SMA1 > SMA2 > SMA3 > SMA4 is the full
             // bullish stack.
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Each IF tests one strict ordering of the four lines, so at most one ordering holds
             // per bar and TD takes a single value from -5 to 5. Any tie between two lines fails

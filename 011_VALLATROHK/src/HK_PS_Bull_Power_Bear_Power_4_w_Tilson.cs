@@ -23,58 +23,58 @@ namespace VALLATRO.HK
 
 			/// Tilson T3 program
 
-			FormulaData e1 = (FormulaData)(O + H + L + C) / (FormulaData)4;
+			FormulaData e1 = (O + H + L + C) / (FormulaData)4;
 			e1.Name = "A1";
-			FormulaData e2 = (FormulaData)EMA(e1, 3);
+			FormulaData e2 = EMA(e1, 3);
 			e2.Name = "e1";
-			FormulaData e3 = (FormulaData)EMA(e2, 3);
+			FormulaData e3 = EMA(e2, 3);
 			e3.Name = "e2";
-			FormulaData e4 = (FormulaData)EMA(e3, 3);
+			FormulaData e4 = EMA(e3, 3);
 			e4.Name = "e3";
-			FormulaData e5 = (FormulaData)EMA(e4, 3);
+			FormulaData e5 = EMA(e4, 3);
 			e5.Name = "e4";
-			FormulaData e6 = (FormulaData)EMA(e5, 3);
+			FormulaData e6 = EMA(e5, 3);
 			e6.Name = "e5";
-			FormulaData e7 = (FormulaData)EMA(e6, 3);
+			FormulaData e7 = EMA(e6, 3);
 			e7.Name = "e6";
 
-			FormulaData e1a = (FormulaData)EMA(e1, 5);
+			FormulaData e1a = EMA(e1, 5);
 			e1a.Name = "e1a";
-			FormulaData e2a = (FormulaData)EMA(e1a, 5);
+			FormulaData e2a = EMA(e1a, 5);
 			e2a.Name = "e2a";
-			FormulaData e3a = (FormulaData)EMA(e2a, 5);
+			FormulaData e3a = EMA(e2a, 5);
 			e3a.Name = "e3a";
-			FormulaData e4a = (FormulaData)EMA(e3a, 5);
+			FormulaData e4a = EMA(e3a, 5);
 			e4a.Name = "e4a";
-			FormulaData e5a = (FormulaData)EMA(e4a, 5);
+			FormulaData e5a = EMA(e4a, 5);
 			e5a.Name = "e5a";
-			FormulaData e6a = (FormulaData)EMA(e5a, 5);
+			FormulaData e6a = EMA(e5a, 5);
 			e6a.Name = "e6a";
 
-			FormulaData e1b = (FormulaData)EMA(e1, 8);
+			FormulaData e1b = EMA(e1, 8);
 			e1b.Name = "e1b";
-			FormulaData e2b = (FormulaData)EMA(e1b, 8);
+			FormulaData e2b = EMA(e1b, 8);
 			e2b.Name = "e2b";
-			FormulaData e3b = (FormulaData)EMA(e2b, 8);
+			FormulaData e3b = EMA(e2b, 8);
 			e3b.Name = "e3b";
-			FormulaData e4b = (FormulaData)EMA(e3b, 8);
+			FormulaData e4b = EMA(e3b, 8);
 			e4b.Name = "e4b";
-			FormulaData e5b = (FormulaData)EMA(e4b, 8);
+			FormulaData e5b = EMA(e4b, 8);
 			e5b.Name = "e5b";
-			FormulaData e6b = (FormulaData)EMA(e5b, 8);
+			FormulaData e6b = EMA(e5b, 8);
 			e6b.Name = "e6b";
 
-			FormulaData e1c = (FormulaData)EMA(e1, 13);
+			FormulaData e1c = EMA(e1, 13);
 			e1c.Name = "e1c";
-			FormulaData e2c = (FormulaData)EMA(e1c, 13);
+			FormulaData e2c = EMA(e1c, 13);
 			e2c.Name = "e2c";
-			FormulaData e3c = (FormulaData)EMA(e2c, 13);
+			FormulaData e3c = EMA(e2c, 13);
 			e3c.Name = "e3c";
-			FormulaData e4c = (FormulaData)EMA(e3c, 13);
+			FormulaData e4c = EMA(e3c, 13);
 			e4c.Name = "e4c";
-			FormulaData e5c = (FormulaData)EMA(e4c, 13);
+			FormulaData e5c = EMA(e4c, 13);
 			e5c.Name = "e5c";
-			FormulaData e6c = (FormulaData)EMA(e5c, 13);
+			FormulaData e6c = EMA(e5c, 13);
 			e6c.Name = "e6c";
 
 			FormulaData c1 = (FormulaData)(-0.236029032);
@@ -89,31 +89,31 @@ namespace VALLATRO.HK
 			// The four weights sum to exactly 1.0 (-0.236029032 + 1.853859096 - 4.853631096 +
 			// 4.235801032), so a flat price series returns its own level and each Tilson line
 			// stays on the price scale.
-			FormulaData Tilson13 = (FormulaData)(c1 * e6c + c2 * e5c + c3 * e4c + c4 * e3c);
+			FormulaData Tilson13 = (c1 * e6c + c2 * e5c + c3 * e4c + c4 * e3c);
 			Tilson13.Name = "T13";
 			Tilson13.SetAttrs("Width2,ColorBlue");
 
-			FormulaData Tilson8 = (FormulaData)(c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b);
+			FormulaData Tilson8 = (c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b);
 			Tilson8.Name = "T8";
 			Tilson8.SetAttrs("Width2,ColorCyan");
 
-			FormulaData Tilson5 = (FormulaData)(c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a);
+			FormulaData Tilson5 = (c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a);
 			Tilson5.Name = "T5";
 			Tilson5.SetAttrs("Width2,ColorRed");
 
 			// This line combines the 3rd to 6th EMAs of the average price, like the other three
 			// lines, because e1 is the raw average and not an EMA.
-			FormulaData Tilson3 = (FormulaData)(c1 * e7 + c2 * e6 + c3 * e5 + c4 * e4);
+			FormulaData Tilson3 = (c1 * e7 + c2 * e6 + c3 * e5 + c4 * e4);
 			Tilson3.Name = "T3";
 			Tilson3.SetAttrs("Width2,ColorGreen");
 
-			FormulaData SMA1 = (FormulaData)Tilson3.Clone();
+			FormulaData SMA1 = Tilson3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)Tilson5.Clone();
+			FormulaData SMA2 = Tilson5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)Tilson8.Clone();
+			FormulaData SMA3 = Tilson8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)Tilson13.Clone();
+			FormulaData SMA4 = Tilson13.Clone();
 			SMA4.Name = "SMA4";
 
 			// Condition 5 for input
@@ -212,7 +212,7 @@ namespace VALLATRO.HK
 			Nag1.SetAttrs("Width2,PointDot,ColorRed");
 
 			// The basic PS-Bull Power - PS-Bear Power - Index we will chart to produce the lines 
-			FormulaData Line = (FormulaData)(Con5s + Con4s + Con3s + Con2 + Con1 + Nag5 + Nag4 + Nag3 + Nag2 + Nag1);
+			FormulaData Line = (Con5s + Con4s + Con3s + Con2 + Con1 + Nag5 + Nag4 + Nag3 + Nag2 + Nag1);
 			Line.Name = "TD";
 			Line.SetAttrs("ColorBlack");
 

@@ -55,10 +55,10 @@ namespace VALLATRO.HK
             var T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a; T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");//red
             var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");//green
 
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // SMA1 (period 3) is fastest and SMA4 (period 13) slowest. Fully fast-over-slow scores
             // 5, and the mirrored order scores -5.

@@ -55,10 +55,10 @@ namespace VALLATRO.HK
             JalveVel.Edge.Scripting.FormulaData T3 = ((((((c1 * e6) + (c2 * e5)) + (c3 * e4)) + (c4 * e3)))); T3.Name = ("T3"); T3.SetAttrs("Width2,ColorGreen");
             // The SMA lines are copies of the T lines, in order from fastest to slowest: SMA1 is
             // T3 (period 3) and SMA4 is T13 (period 13).
-            JalveVel.Edge.Scripting.FormulaData SMA1 = T3.Clone() as JalveVel.Edge.Scripting.FormulaData; SMA1.Name = ("SMA1");
-            JalveVel.Edge.Scripting.FormulaData SMA2 = T5.Clone() as JalveVel.Edge.Scripting.FormulaData; SMA2.Name = ("SMA2");
-            JalveVel.Edge.Scripting.FormulaData SMA3 = T8.Clone() as JalveVel.Edge.Scripting.FormulaData; SMA3.Name = ("SMA3");
-            JalveVel.Edge.Scripting.FormulaData SMA4 = T13.Clone() as JalveVel.Edge.Scripting.FormulaData; SMA4.Name = ("SMA4");
+            JalveVel.Edge.Scripting.FormulaData SMA1 = T3.Clone(); SMA1.Name = ("SMA1");
+            JalveVel.Edge.Scripting.FormulaData SMA2 = T5.Clone(); SMA2.Name = ("SMA2");
+            JalveVel.Edge.Scripting.FormulaData SMA3 = T8.Clone(); SMA3.Name = ("SMA3");
+            JalveVel.Edge.Scripting.FormulaData SMA4 = T13.Clone(); SMA4.Name = ("SMA4");
             // Of the 24 orderings of SMA1..SMA4, exactly 20 are scored, from +5 when the lines are
             // strictly descending from SMA1 to SMA4 down to -5 when they are strictly ascending.
             // The comparisons are strict, so any tie, or any of the four unscored orderings, gives

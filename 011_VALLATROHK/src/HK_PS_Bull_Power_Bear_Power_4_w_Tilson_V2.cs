@@ -127,13 +127,13 @@ namespace VALLATRO.HK {
 
 			// These are copies of T1..T4 under another name, not averages. The ordering tests
 			// below compare the smoothed lines directly.
-			FormulaData SMA1 = (FormulaData) T1.Clone();
+			FormulaData SMA1 = T1.Clone();
 			SMA1.Name="SMA1";
-			FormulaData SMA2 = (FormulaData) T2.Clone();
+			FormulaData SMA2 = T2.Clone();
 			SMA2.Name="SMA2";
-			FormulaData SMA3 = (FormulaData) T3.Clone();
+			FormulaData SMA3 = T3.Clone();
 			SMA3.Name="SMA3";
-			FormulaData SMA4 = (FormulaData) T4.Clone();
+			FormulaData SMA4 = T4.Clone();
 			SMA4.Name="SMA4";
 
             // Each ordering test uses strict '>', so any tie among the four lines makes every term

@@ -141,13 +141,13 @@ namespace VALLATRO.HK
             T1.SetAttrs("Width2,ColorGreen");
 
             // These are clones, so renaming SMAn does not rename or alter the plotted T lines.
-            FormulaData SMA1 = (FormulaData)T1.Clone();
+            FormulaData SMA1 = T1.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T2.Clone();
+            FormulaData SMA2 = T2.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T3.Clone();
+            FormulaData SMA3 = T3.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T4.Clone();
+            FormulaData SMA4 = T4.Clone();
             SMA4.Name = "SMA4";
 
             // Every comparison is strict. On any tie no ordering matches, and TD is 0 for that

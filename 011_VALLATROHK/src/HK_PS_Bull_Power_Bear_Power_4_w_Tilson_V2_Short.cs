@@ -107,10 +107,10 @@ namespace VALLATRO.HK
 
             // The SMA copies are clones of T1..T4, not averages of them, so the rank tests below
             // compare the four smoothed lines directly.
-            FormulaData SMA1 = (FormulaData)T1.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T2.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T3.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T4.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T1.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T2.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T3.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T4.Clone(); SMA4.Name = "SMA4";
     
             // The P and M terms each test one strict ordering of the four lines, and orderings
             // never overlap, so at most one term is non-zero on a bar. TD therefore lies in -5..5.

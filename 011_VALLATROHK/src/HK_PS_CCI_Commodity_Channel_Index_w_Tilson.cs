@@ -93,13 +93,13 @@ namespace VALLATRO.HK
             T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
             // Each clone gets its own name, so renaming it leaves the plotted T line's name and
             // attributes untouched.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Every comparison is strict and the four averages can stand in 24 orders, so at most
             // one condition below is true on a bar. TD is therefore that order's single score,

@@ -55,10 +55,10 @@ namespace VALLATRO.HK{
 				FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3;T3.Name ="T3";T3.SetAttrs("Width2,ColorGreen");
 				// Clones keep the plotted T3 lines' colour and width settings apart from the
 				// copies used in the comparisons.
-				FormulaData SMA1 = (FormulaData)T3.Clone();SMA1.Name ="SMA1";
-				FormulaData SMA2 = (FormulaData)T5.Clone();SMA2.Name ="SMA2";
-				FormulaData SMA3 = (FormulaData)T8.Clone();SMA3.Name ="SMA3";
-				FormulaData SMA4 = (FormulaData)T13.Clone();SMA4.Name ="SMA4";
+				FormulaData SMA1 = T3.Clone();SMA1.Name ="SMA1";
+				FormulaData SMA2 = T5.Clone();SMA2.Name ="SMA2";
+				FormulaData SMA3 = T8.Clone();SMA3.Name ="SMA3";
+				FormulaData SMA4 = T13.Clone();SMA4.Name ="SMA4";
 				// Each of the 24 strict orderings of the four lines maps to one score from −5 to
 				// +5; the fully bullish order (fastest on top) scores 5, its mirror −5. Ties match
 				// no ordering and leave the score at 0.

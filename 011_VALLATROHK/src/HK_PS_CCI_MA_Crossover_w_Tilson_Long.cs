@@ -93,13 +93,13 @@ namespace VALLATRO.HK
 			T3.SetAttrs("Width2,ColorGreen");
 			// The clones keep SMA1..SMA4 as separate series from the plotted T lines, so the
 			// ordering tests below work on their own copies.
-			var SMA1 = (FormulaData) (T3.Clone());
+			var SMA1 = (T3.Clone());
 			SMA1.Name = "SMA1";
-			var SMA2 = (FormulaData) (T5.Clone());
+			var SMA2 = (T5.Clone());
 			SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData) (T8.Clone());
+			var SMA3 = (T8.Clone());
 			SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData) (T13.Clone());
+			var SMA4 = (T13.Clone());
 			SMA4.Name = "SMA4";
 			// Each of the 24 possible strict orderings of SMA1..SMA4 appears in at most one IF
 			// below, so at most one term is nonzero and TD ranges from -5 to 5.

@@ -102,13 +102,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // The clones give the ranking logic its own names, SMA1 to SMA4 for fastest to
             // slowest. All ordering tests below use them.
-            var SMA1 = (FormulaData)T3.Clone();
+            var SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone();
+            var SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone();
+            var SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone();
+            var SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Each IF tests one strict ordering of the four lines. On a tie no ordering holds, so
             // the score for that bar is 0.

@@ -101,13 +101,13 @@ namespace VALLATRO.HK
             T3.Name = "T3";
             T3.SetAttrs("Width2,ColorGreen");;
             // Clones let the SMA names be set without renaming the plotted T series they copy.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Each IF matches one strict ordering of the four lines, and no two can hold at once.
             // So the sums below pick at most one score per bar, and TD stays within -5 to 5.

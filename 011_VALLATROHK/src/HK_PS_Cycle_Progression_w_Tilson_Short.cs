@@ -98,13 +98,13 @@ namespace VALLATRO.HK
                 Out32.SetAttrs("Width2,ColorGreen");
                 // Clone gives SMA1..SMA4 their own names and leaves the T lines' names and
                 // attributes as they are. The values are the same series.
-                FormulaData Out33 = (FormulaData)Out32.Clone(); // AutoGen8
+                FormulaData Out33 = Out32.Clone(); // AutoGen8
                 Out33.Name = "SMA1";
-                FormulaData Out34 = (FormulaData)Out31.Clone(); // AutoGen8
+                FormulaData Out34 = Out31.Clone(); // AutoGen8
                 Out34.Name = "SMA2";
-                FormulaData Out35 = (FormulaData)Out30.Clone(); // AutoGen8
+                FormulaData Out35 = Out30.Clone(); // AutoGen8
                 Out35.Name = "SMA3";
-                FormulaData Out36 = (FormulaData)Out29.Clone(); // AutoGen8
+                FormulaData Out36 = Out29.Clone(); // AutoGen8
                 Out36.Name = "SMA4";
                 // SMA1..SMA4 run from the fastest line (T3) to the slowest (T13). +5 means fastest
                 // above slowest in full order, and M5 is the exact reverse. The scores in between

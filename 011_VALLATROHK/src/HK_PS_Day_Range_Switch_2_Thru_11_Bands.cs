@@ -241,9 +241,9 @@ namespace VALLATRO.HK
             track2_AR10.SetAttrs("width2,ColorBlack");
             // The two fills use complementary conditions on the same pair of tracks, so exactly
             // one colour is painted on each bar.
-            FormulaData R10_Green = base.FILLRGN((FormulaData)(A11 == 1), track1_AR10, track2_AR10);
+            FormulaData R10_Green = base.FILLRGN((A11 == 1), track1_AR10, track2_AR10);
             R10_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R10_Red = base.FILLRGN((FormulaData)(A11 == 0), track1_AR10, track2_AR10);
+            FormulaData R10_Red = base.FILLRGN((A11 == 0), track1_AR10, track2_AR10);
             R10_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR9 = IF(A10 == 1, band2, band3);
             track1_AR9.Name = "track1_AR9";
@@ -251,9 +251,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR9 = IF(A10 == 1, band3, band2);
             track2_AR9.Name = "track2_AR9";
             track2_AR9.SetAttrs("width2,ColorBlack");
-            FormulaData R9_Green = base.FILLRGN((FormulaData)(A10 == 1), track1_AR9, track2_AR9);
+            FormulaData R9_Green = base.FILLRGN((A10 == 1), track1_AR9, track2_AR9);
             R9_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R9_Red = base.FILLRGN((FormulaData)(A10 == 0), track1_AR9, track2_AR9);
+            FormulaData R9_Red = base.FILLRGN((A10 == 0), track1_AR9, track2_AR9);
             R9_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR8 = IF(A9 == 1, band3, band4);
             track1_AR8.Name = "track1_AR8";
@@ -261,9 +261,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR8 = IF(A9 == 1, band4, band3);
             track2_AR8.Name = "track2_AR8";
             track2_AR8.SetAttrs("width2,ColorBlack");
-            FormulaData R8_Green = base.FILLRGN((FormulaData)(A9 == 1), track1_AR8, track2_AR8);
+            FormulaData R8_Green = base.FILLRGN((A9 == 1), track1_AR8, track2_AR8);
             R8_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R8_Red = base.FILLRGN((FormulaData)(A9 == 0), track1_AR8, track2_AR8);
+            FormulaData R8_Red = base.FILLRGN((A9 == 0), track1_AR8, track2_AR8);
             R8_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR7 = IF(A8 == 1, band4, band5);
             track1_AR7.Name = "track1_AR7";
@@ -271,9 +271,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR7 = IF(A8 == 1, band5, band4);
             track2_AR7.Name = "track2_AR7";
             track2_AR7.SetAttrs("width2,ColorBlack");
-            FormulaData R7_Green = base.FILLRGN((FormulaData)(A8 == 1), track1_AR7, track2_AR7);
+            FormulaData R7_Green = base.FILLRGN((A8 == 1), track1_AR7, track2_AR7);
             R7_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R7_Red = base.FILLRGN((FormulaData)(A8 == 0), track1_AR7, track2_AR7);
+            FormulaData R7_Red = base.FILLRGN((A8 == 0), track1_AR7, track2_AR7);
             R7_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR6 = IF(A7 == 1, band5, band6);
             track1_AR6.Name = "track1_AR6";
@@ -281,9 +281,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR6 = IF(A7 == 1, band6, band5);
             track2_AR6.Name = "track2_AR6";
             track2_AR6.SetAttrs("width2,ColorBlack");
-            FormulaData R6_Green = base.FILLRGN((FormulaData)(A7 == 1), track1_AR6, track2_AR6);
+            FormulaData R6_Green = base.FILLRGN((A7 == 1), track1_AR6, track2_AR6);
             R6_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R6_Red = base.FILLRGN((FormulaData)(A7 == 0), track1_AR6, track2_AR6);
+            FormulaData R6_Red = base.FILLRGN((A7 == 0), track1_AR6, track2_AR6);
             R6_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR5 = IF(A6 == 1, band6, band7);
             track1_AR5.Name = "track1_AR5";
@@ -291,9 +291,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR5 = IF(A6 == 1, band7, band6);
             track2_AR5.Name = "track2_AR5";
             track2_AR5.SetAttrs("width2,ColorBlack");
-            FormulaData R5_Green = base.FILLRGN((FormulaData)(A6 == 1), track1_AR5, track2_AR5);
+            FormulaData R5_Green = base.FILLRGN((A6 == 1), track1_AR5, track2_AR5);
             R5_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R5_Red = base.FILLRGN((FormulaData)(A6 == 0), track1_AR5, track2_AR5);
+            FormulaData R5_Red = base.FILLRGN((A6 == 0), track1_AR5, track2_AR5);
             R5_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR4 = IF(A5 == 1, band7, band8);
             track1_AR4.Name = "track1_AR4";
@@ -301,9 +301,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR4 = IF(A5 == 1, band8, band7);
             track2_AR4.Name = "track2_AR4";
             track2_AR4.SetAttrs("width2,ColorBlack");
-            FormulaData R4_Green = base.FILLRGN((FormulaData)(A5 == 1), track1_AR4, track2_AR4);
+            FormulaData R4_Green = base.FILLRGN((A5 == 1), track1_AR4, track2_AR4);
             R4_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R4_Red = base.FILLRGN((FormulaData)(A5 == 0), track1_AR4, track2_AR4);
+            FormulaData R4_Red = base.FILLRGN((A5 == 0), track1_AR4, track2_AR4);
             R4_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR3 = IF(A4 == 1, band8, band9);
             track1_AR3.Name = "track1_AR3";
@@ -311,9 +311,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR3 = IF(A4 == 1, band9, band8);
             track2_AR3.Name = "track2_AR3";
             track2_AR3.SetAttrs("width2,ColorBlack");
-            FormulaData R3_Green = base.FILLRGN((FormulaData)(A4 == 1), track1_AR3, track2_AR3);
+            FormulaData R3_Green = base.FILLRGN((A4 == 1), track1_AR3, track2_AR3);
             R3_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R3_Red = base.FILLRGN((FormulaData)(A4 == 0), track1_AR3, track2_AR3);
+            FormulaData R3_Red = base.FILLRGN((A4 == 0), track1_AR3, track2_AR3);
             R3_Red.SetAttrs("Brush#FFFF00FF");
             FormulaData track1_AR2 = IF(A3 == 1, band9, band10);
             track1_AR2.Name = "track1_AR2";
@@ -321,9 +321,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR2 = IF(A3 == 1, band10, band9);
             track2_AR2.Name = "track2_AR2";
             track2_AR2.SetAttrs("width2,ColorBlack");
-            FormulaData R2_Green = base.FILLRGN((FormulaData)(A3 == 1), track1_AR2, track2_AR2);
+            FormulaData R2_Green = base.FILLRGN((A3 == 1), track1_AR2, track2_AR2);
             R2_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R2_Red = base.FILLRGN((FormulaData)(A3 == 0), track1_AR2, track2_AR2);
+            FormulaData R2_Red = base.FILLRGN((A3 == 0), track1_AR2, track2_AR2);
             R2_Red.SetAttrs("Brush#FFFF00FF");
             // The 2-bar row sits directly above the Total row, between levels 4 and 2.
             FormulaData track1_AR1 = IF(A2 == 1, band10, band11);
@@ -332,9 +332,9 @@ namespace VALLATRO.HK
             FormulaData track2_AR1 = IF(A2 == 1, band11, band10);
             track2_AR1.Name = "track2_AR1";
             track2_AR1.SetAttrs("width2,ColorBlack");
-            FormulaData R1_Green = base.FILLRGN((FormulaData)(A2 == 1), track1_AR1, track2_AR1);
+            FormulaData R1_Green = base.FILLRGN((A2 == 1), track1_AR1, track2_AR1);
             R1_Green.SetAttrs("Brush#FF00FFFF");
-            FormulaData R1_Red = base.FILLRGN((FormulaData)(A2 == 0), track1_AR1, track2_AR1);
+            FormulaData R1_Red = base.FILLRGN((A2 == 0), track1_AR1, track2_AR1);
             R1_Red.SetAttrs("Brush#FFFF00FF");
             // The Total row sits between band11 and band12, levels 2 and 0. An unchanged count
             // counts as rising here, because >= is used, so only a strict drop selects the other
@@ -347,11 +347,11 @@ namespace VALLATRO.HK
             track2_AR0.SetAttrs("width2,ColorBlack");
             // This uses the same condition as the tracks above, so the fill and the track ordering
             // switch on the same bar.
-            FormulaData Total_NotRed = base.FILLRGN((FormulaData)(Total >= REF(Total, 1)), track1_AR0, track2_AR0);
+            FormulaData Total_NotRed = base.FILLRGN((Total >= REF(Total, 1)), track1_AR0, track2_AR0);
             Total_NotRed.SetAttrs("Brush#FF00FF00");
             // This is the strict complement of the >= test, so each bar gets exactly one of the
             // two Total fills.
-            FormulaData Total_Red = base.FILLRGN((FormulaData)(Total < REF(Total, 1)), track1_AR0, track2_AR0);
+            FormulaData Total_Red = base.FILLRGN((Total < REF(Total, 1)), track1_AR0, track2_AR0);
             Total_Red.SetAttrs("Brush#FF800000");
             // Hides the value labels of the band-edge tracks so that only the coloured rows remain
             // readable.

@@ -107,13 +107,13 @@ namespace VALLATRO.HK
 			t3.SetAttrs("Width2,ColorGreen");
 			// The lines are cloned so that setting the SMA names does not rename the plotted T
 			// series.
-			FormulaData sma1 = (FormulaData)t3.Clone();
+			FormulaData sma1 = t3.Clone();
 			sma1.Name = "SMA1";
-			FormulaData sma2 = (FormulaData)t5.Clone();
+			FormulaData sma2 = t5.Clone();
 			sma2.Name = "SMA2";
-			FormulaData sma3 = (FormulaData)t8.Clone();
+			FormulaData sma3 = t8.Clone();
 			sma3.Name = "SMA3";
-			FormulaData sma4 = (FormulaData)t13.Clone();
+			FormulaData sma4 = t13.Clone();
 			sma4.Name = "SMA4";
 			// Each condition is a strict ordering of the four lines, so at most one can hold on a
 			// bar. If any two lines are equal, none holds and TD is 0 for that bar.

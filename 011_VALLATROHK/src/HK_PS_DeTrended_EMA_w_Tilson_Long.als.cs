@@ -104,10 +104,10 @@ namespace VALLATRO.HK
             T3.Name = "T3";
             T3.SetAttrs("Width2,ColorGreen");
 
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Every condition below tests one strict ordering of the four lines, so at most one
             // condition is true on a bar. The P series score orderings with SMA1 near the top (+1

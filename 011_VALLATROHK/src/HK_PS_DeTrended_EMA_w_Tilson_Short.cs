@@ -186,13 +186,13 @@ namespace VALLATRO.HK
 
             // Clones keep the ordering tests below working on copies, so naming or styling the SMA
             // series leaves the plotted T curves unchanged.
-            SMA1 = (FormulaData)T3.Clone();
+            SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            SMA2 = (FormulaData)T5.Clone();
+            SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            SMA3 = (FormulaData)T8.Clone();
+            SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            SMA4 = (FormulaData)T13.Clone();
+            SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
 
             // Each of the 24 strict orderings of the four curves maps to one score from -5 to +5.

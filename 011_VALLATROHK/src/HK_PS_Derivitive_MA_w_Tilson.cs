@@ -60,10 +60,10 @@ namespace VALLATRO.HK
             FormulaData T8 = C1 * e6b + C2 * e5b + C3 * e4b + C4 * e3b; T8.Name = "T8"; T8.SetAttrs("Width2,ColorCyan");
             FormulaData T5 = C1 * e6a + C2 * e5a + C3 * e4a + C4 * e3a; T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");
             FormulaData T3 = C1 * e6 + C2 * e5 + C3 * e4 + C4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
             // The orderings tested below are strict and mutually exclusive, so at most one
             // condition holds per bar. Any tie between two lines, or an untested ordering, leaves
             // every term at 0.

@@ -60,10 +60,10 @@ namespace VALLATRO.HK
             FD T3; T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
             // The clones keep SMA1 to SMA4 separate from the T lines, which carry their own names
             // and drawing attributes.
-            FD SMA1; SMA1 = (FD)T3.Clone(); SMA1.Name = "SMA1";
-            FD SMA2; SMA2 = (FD)T5.Clone(); SMA2.Name = "SMA2";
-            FD SMA3; SMA3 = (FD)T8.Clone(); SMA3.Name = "SMA3";
-            FD SMA4; SMA4 = (FD)T13.Clone(); SMA4.Name = "SMA4";
+            FD SMA1; SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FD SMA2; SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FD SMA3; SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FD SMA4; SMA4 = T13.Clone(); SMA4.Name = "SMA4";
             // Each ranking scores one ordering of the four lines. When they are stacked fastest
             // over slowest the score is 5, and the full reverse scores -5.
             FD P5; P5 = IF( SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0); P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");

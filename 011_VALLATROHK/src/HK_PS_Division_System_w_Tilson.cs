@@ -96,13 +96,13 @@ namespace VALLATRO.HK
 			 T3.Name="T3";
 			// SMA1 to SMA4 run from the fastest line (T3) to the slowest (T13). Every ranking test
 			// below depends on that order.
-			FormulaData SMA1 = (FormulaData)T3.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
+			FormulaData SMA1 = T3.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
 			 SMA1.Name="SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
+			FormulaData SMA2 = T5.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
 			 SMA2.Name="SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
+			FormulaData SMA3 = T8.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
 			 SMA3.Name="SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
+			FormulaData SMA4 = T13.Clone(); //使用Clone复制之前的图形，这个操作是非常有必要的。
 			 SMA4.Name="SMA4";
 			//Conditions representing different phases / 不同的指标条件
 			FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0);

@@ -104,13 +104,13 @@ namespace VALLATRO.HK
 
             // The ranking below compares the SMA copies. Their order SMA1 to SMA4 runs from the
             // fastest period to the slowest.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
 
             // Each condition is a strict ordering of the four lines. Only one ordering can hold on

@@ -62,10 +62,10 @@ namespace VALLATRO.HK
             var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
             // Clones of T3, T5, T8 and T13 in rising period order. SMA1 is the fastest, and a
             // higher score means shorter periods sit higher.
-            var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
             // Only one of the 24 strict orderings can hold on a bar, so at most one term across
             // P1..P5 and M1..M5 is non-zero. TD then runs from -5 to 5, and ties between averages
             // score 0.

@@ -67,10 +67,10 @@ namespace VALLATRO.HK
 
             // The clones give the averages the names used in the ranking rules. SMA1 is the
             // fastest line (T3) and SMA4 the slowest (T13).
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Each rule tests one strict ordering of the four lines. When no two lines are equal,
             // at most one rule can hold on a bar. P5 is the fully rising order (fastest above

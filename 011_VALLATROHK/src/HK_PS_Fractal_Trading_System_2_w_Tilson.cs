@@ -134,10 +134,10 @@ namespace VALLATRO.HK
 
             // The copies are renamed, so the T lines keep their own names and plot attributes.
             // SMA1 is the fastest line (period 3) and SMA4 the slowest (period 13).
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Each condition below is one strict ordering of the four lines. The orderings are
             // disjoint, so at most one term is non-zero on any bar. Ties match none of them and

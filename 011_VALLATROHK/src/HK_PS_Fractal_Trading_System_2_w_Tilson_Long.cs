@@ -65,10 +65,10 @@ namespace VALLATRO.HK
             FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
             // SMA1 to SMA4 run from the fastest line to the slowest. The order tests below depend
             // on this numbering.
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1"; 
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2"; 
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1"; 
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2"; 
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 	
             // Scores the order of the four lines from +5 (fastest on top) to -5 (fully reversed).
             // The comparisons are strict, so any tie scores 0 on that bar.

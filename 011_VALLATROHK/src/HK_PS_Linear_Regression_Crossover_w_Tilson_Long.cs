@@ -100,13 +100,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // The SMA names are copies of the T3 lines used in the ordering tests below. They are
             // not simple moving averages.
-            var SMA1 = (FormulaData)T3.Clone();
+            var SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)T5.Clone();
+            var SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)T8.Clone();
+            var SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)T13.Clone();
+            var SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // The comparisons are strict, so any tie between two lines matches no pattern and
             // scores 0. Each pattern is a distinct full ordering, so at most one IF fires on a

@@ -88,13 +88,13 @@ namespace VALLATRO.HK
             T3.Name = "T3";
             T3.SetAttrs("Width2,ColorGreen");
             // The SMA series are clones, so naming them does not rename the plotted T lines.
-            JalveVel.Edge.Scripting.FormulaData SMA1 = (JalveVel.Edge.Scripting.FormulaData)T3.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            JalveVel.Edge.Scripting.FormulaData SMA2 = (JalveVel.Edge.Scripting.FormulaData)T5.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            JalveVel.Edge.Scripting.FormulaData SMA3 = (JalveVel.Edge.Scripting.FormulaData)T8.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            JalveVel.Edge.Scripting.FormulaData SMA4 = (JalveVel.Edge.Scripting.FormulaData)T13.Clone();
+            JalveVel.Edge.Scripting.FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Each condition is a strict ordering of the four lines. At most one can hold on a
             // bar, so adding them all in TD gives a single score from -5 to 5. Any tie, or an

@@ -101,13 +101,13 @@ namespace VALLATRO.HK
 			T3.SetAttrs("Width2,ColorGreen");
 			// The clones let the ordering rules below refer to the four lines by rank (SMA1
 			// fastest, SMA4 slowest) without altering the plotted series.
-			FormulaData SMA1 = T3.Clone() as FormulaData;
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = T5.Clone() as FormulaData;
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = T8.Clone() as FormulaData;
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = T13.Clone() as FormulaData;
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 			// Each strict ordering of the four lines matches at most one condition, so on any bar
 			// at most one of P1 to P5 and M1 to M5 is non-zero. Ties, and orderings not listed,
@@ -193,12 +193,12 @@ namespace VALLATRO.HK
 			// Long holds while the last bullish pattern is more recent than the last bearish one
 			// and the stack is bullish. On the bar of a, BARSSINCE(a) is 0, so the comparison
 			// switches at once.
-			FormulaData Long = ((BARSSINCE((FormulaData)(a)) < BARSSINCE((FormulaData)(b))) & (TD > 0)) as FormulaData;
+			FormulaData Long = ((BARSSINCE((a)) < BARSSINCE((b))) & (TD > 0));
 			Long.Name = "Long";
 			Long.SetAttrs("ColorGreen");
 			// When neither pattern has appeared yet, or both counts are equal, neither Long nor
 			// Short is true.
-			FormulaData Short = ((BARSSINCE((FormulaData)(a)) > BARSSINCE((FormulaData)(b))) & (TD < 0)) as FormulaData;
+			FormulaData Short = ((BARSSINCE((a)) > BARSSINCE((b))) & (TD < 0));
 			Short.Name = "Short";
 			Short.SetAttrs("ColorRed");
 			FormulaData FILLRGN1 = FILLRGN((Long > 0), 0, Long);
@@ -206,7 +206,7 @@ namespace VALLATRO.HK
 			FormulaData FILLRGN2 = FILLRGN((Short > 0), 0, Short);
 			FILLRGN2.SetAttrs("Brush#50800000");
 			// Short is 0 or 1, so crossing 0.5 fires only on the first bar of each short period.
-			FormulaData Event = CROSS((FormulaData)Short, (FormulaData)0.5);
+			FormulaData Event = CROSS(Short, (FormulaData)0.5);
 			Event.Name = "Event";
 			Package = new FormulaPackage(new FormulaData[]{FILLRGN1, FILLRGN2, Event});
 			//

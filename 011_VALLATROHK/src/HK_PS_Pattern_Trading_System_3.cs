@@ -37,10 +37,10 @@ namespace VALLATRO.HK
 			FormulaData b;
 			b = (((C < O) & (O < REF(C, 1))) & (C <= ((H + L) / 2)));
 			b.Name = "b";
-			FormulaData Long = ((BARSSINCE((FormulaData)(a)) < BARSSINCE((FormulaData)(b)))) as FormulaData;
+			FormulaData Long = ((BARSSINCE((a)) < BARSSINCE((b))));
 			Long.Name = "Long";
 			Long.SetAttrs("ColorGreen");
-			FormulaData Short = ((BARSSINCE((FormulaData)(a)) > BARSSINCE((FormulaData)(b)))) as FormulaData;
+			FormulaData Short = ((BARSSINCE((a)) > BARSSINCE((b))));
 			Short.Name = "Short";
 			Short.SetAttrs("ColorRed");
 			FormulaData FILLRGN1 = FILLRGN((Long > 0), 0, Long);

@@ -35,10 +35,10 @@ namespace VALLATRO.HK
 			FormulaData b;
 			b = (((C < O) & (O < REF(C, 1))) & (C <= ((H + L) / 2)));
 			b.Name = "b";
-			FormulaData Long = ((BARSSINCE((FormulaData)(a)) < BARSSINCE((FormulaData)(b)))) as FormulaData;
+			FormulaData Long = ((BARSSINCE((a)) < BARSSINCE((b))));
 			Long.Name = "Long";
 			Long.SetAttrs("ColorGreen");
-			FormulaData Short = ((BARSSINCE((FormulaData)(a)) > BARSSINCE((FormulaData)(b)))) as FormulaData;
+			FormulaData Short = ((BARSSINCE((a)) > BARSSINCE((b))));
 			Short.Name = "Short";
 			Short.SetAttrs("ColorRed");
 			FormulaData FILLRGN1 = FILLRGN((Long > 0), 0, Long);
@@ -47,7 +47,7 @@ namespace VALLATRO.HK
 			FILLRGN2.SetAttrs("Brush#50800000");
 			// Long is 0 or 1, so the cross over 0.5 fires once, on the bar where the latest
 			// pattern turns from bearish to bullish.
-			FormulaData Event = CROSS((FormulaData)Long, (FormulaData)0.5);
+			FormulaData Event = CROSS(Long, (FormulaData)0.5);
 			Event.Name = "Event";
 			Package = new FormulaPackage(new FormulaData[]{FILLRGN1, FILLRGN2, Event});
 			//

@@ -39,10 +39,10 @@ namespace VALLATRO.HK
 			b = (((C < O) & (O < REF(C, 1))) & (C <= ((H + L) / 2)));
 			b.Name = "b";
 			// With TD at 0, neither Long nor Short is set, even if a pattern has occurred.
-			FormulaData Long = (((BARSSINCE((FormulaData)(a)) < BARSSINCE((FormulaData)(b))) & (TD > 0))) as FormulaData;
+			FormulaData Long = (((BARSSINCE((a)) < BARSSINCE((b))) & (TD > 0)));
 			Long.Name = "Long";
 			Long.SetAttrs("ColorGreen");
-			FormulaData Short = (((BARSSINCE((FormulaData)(a)) > BARSSINCE((FormulaData)(b))) & (TD < 0))) as FormulaData;
+			FormulaData Short = (((BARSSINCE((a)) > BARSSINCE((b))) & (TD < 0)));
 			Short.Name = "Short";
 			Short.SetAttrs("ColorRed");
 			FormulaData FILLRGN1 = FILLRGN((Long > 0), 0, Long);

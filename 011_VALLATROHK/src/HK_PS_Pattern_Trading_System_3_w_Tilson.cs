@@ -63,10 +63,10 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // The ordering tests below compare these four lines, with SMA1 the shortest length and
             // SMA4 the longest.
-            FormulaData SMA1 = T3.Clone() as FormulaData; SMA1.Name = "SMA1";
-            FormulaData SMA2 = T5.Clone() as FormulaData; SMA2.Name = "SMA2";
-            FormulaData SMA3 = T8.Clone() as FormulaData; SMA3.Name = "SMA3";
-            FormulaData SMA4 = T13.Clone() as FormulaData; SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
             // The > tests are strict and ordered, so at most one of the ordering checks below can
             // hold on a bar. Ties, and orderings that no check lists, score 0.
             FormulaData P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5, 0); P5.Name = "P5";

@@ -99,13 +99,13 @@ namespace VALLATRO.HK
             T31.SetAttrs("Width2,ColorGreen");
             // The clones are renamed to SMA1 to SMA4, which leaves the names of the plotted T
             // curves untouched.
-            FormulaData SMA11 = (FormulaData)T31.Clone();
+            FormulaData SMA11 = T31.Clone();
             SMA11.Name = "SMA1";
-            FormulaData SMA21 = (FormulaData)T51.Clone();
+            FormulaData SMA21 = T51.Clone();
             SMA21.Name = "SMA2";
-            FormulaData SMA31 = (FormulaData)T81.Clone();
+            FormulaData SMA31 = T81.Clone();
             SMA31.Name = "SMA3";
-            FormulaData SMA41 = (FormulaData)T131.Clone();
+            FormulaData SMA41 = T131.Clone();
             SMA41.Name = "SMA4";
             // The comparisons are strict, so at most one ordering rule below can fire on a bar.
             // Any tie between curves scores 0.

@@ -89,13 +89,13 @@ namespace VALLATRO.HK
             t3.SetAttrs ("Width2,ColorGreen");
             // These are clones, so renaming them does not change the names or the drawing
             // attributes of the plotted T lines.
-            FormulaData sma1 = (FormulaData)t3.Clone ();
+            FormulaData sma1 = t3.Clone ();
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)t5.Clone ();
+            FormulaData sma2 = t5.Clone ();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)t8.Clone ();
+            FormulaData sma3 = t8.Clone ();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)t13.Clone ();
+            FormulaData sma4 = t13.Clone ();
             sma4.Name = "SMA4";
             // Each IF tests one strict top-to-bottom ordering of the four lines, for example SMA1
             // > SMA2 > SMA3 > SMA4 scores 5. Because the comparisons are strict, at most one

@@ -102,13 +102,13 @@ namespace VALLATRO.HK
 
 			// The lines are cloned so that setting Name on SMA1..SMA4 leaves the plotted T3 lines'
 			// names untouched. SMA1 is the fastest line (period 3) and SMA4 the slowest (13).
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 
 			// All comparisons are strict and describe a full ordering, so at most one term below

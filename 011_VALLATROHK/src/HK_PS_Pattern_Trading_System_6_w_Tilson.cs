@@ -66,10 +66,10 @@ namespace VALLATRO.HK
 
             // The SMA names are copies of the T lines with new names. The ordering tests read
             // these copies, so renaming them does not rename the plotted T lines.
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
             // Each IF below tests one strict ordering of the four lines. No two orderings can hold
             // at once, so at most one term is nonzero per bar and TD is exactly one score. A tie

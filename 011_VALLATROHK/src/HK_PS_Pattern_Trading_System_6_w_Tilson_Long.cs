@@ -92,13 +92,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // Clones keep the "T" names on the plotted averages; renaming T3 itself would
             // overwrite its name.
-            Def SMA1 = (Def)T3.Clone();
+            Def SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            Def SMA2 = (Def)T5.Clone();
+            Def SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            Def SMA3 = (Def)T8.Clone();
+            Def SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            Def SMA4 = (Def)T13.Clone();
+            Def SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Only strict ">" comparisons are used, so any tie between two averages matches no
             // pattern and scores 0 for that bar.

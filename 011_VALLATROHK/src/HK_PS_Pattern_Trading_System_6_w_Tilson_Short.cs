@@ -97,13 +97,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // Clones keep the plotted T lines' names and attributes from being changed by the
             // renames below.
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
             // Every comparison is strict, so any tie between two averages scores 0 on that bar. At
             // most one ordering can hold per bar, which keeps the sum of the Con terms within one

@@ -108,13 +108,13 @@ namespace VALLATRO.HK
 			T3.SetAttrs( "Width2,ColorGreen" );
 			
 			// The ranking below reads only these SMA copies, never T3 to T13 directly.
-			FormulaData SMA1 = (FormulaData)T3.Clone();
+			FormulaData SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();
+			FormulaData SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();
+			FormulaData SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();
+			FormulaData SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 			
 			// Scores the order of the four lines: fastest above slowest in full order scores 5,

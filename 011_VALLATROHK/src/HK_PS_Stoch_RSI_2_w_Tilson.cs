@@ -132,16 +132,16 @@ namespace VALLATRO.HK
 		// The SMA names are copies of the T lines in order of period, so SMA1 is the fastest and
 		// SMA4 the slowest. Changing the order would swap the meaning of every score below.
 		var SMA1 =
-			 (FormulaData)T3.Clone() ;
+			 T3.Clone() ;
 		SMA1.Name =  "SMA1" ;
 		var SMA2 =
-			 (FormulaData)T5.Clone() ;
+			 T5.Clone() ;
 		SMA2.Name =  "SMA2" ;
 		var SMA3 =
-			 (FormulaData)T8.Clone() ;
+			 T8.Clone() ;
 		SMA3.Name =  "SMA3" ;
 		var SMA4 =
-			 (FormulaData)T13.Clone() ;
+			 T13.Clone() ;
 		SMA4.Name =  "SMA4" ;
 		// A score of 5 needs the averages in full fast-to-slow order, and -5 needs the exact
 		// reverse. Each other term picks out a single permutation with strict comparisons, so at

@@ -56,10 +56,10 @@ namespace VALLATRO.HK
             FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
             // The SMA1 to SMA4 names are copies of the T3, T5, T8 and T13 lines, not simple
             // averages. SMA1 is the fastest (period 3) and SMA4 the slowest (period 13).
-            FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-            FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-            FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-            FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+            FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+            FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+            FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+            FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
             // Each IF below tests one strict ordering of the four lines, so at most one can be
             // true on a bar. That keeps TD within -5 to 5. Any tie, or an ordering not listed,
             // adds 0.

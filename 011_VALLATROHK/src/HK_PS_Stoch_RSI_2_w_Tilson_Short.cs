@@ -79,10 +79,10 @@ namespace VALLATRO.HK
 				FormulaData T3 = c1*e6+c2*e5+c3*e4+c4*e3;T3.Name = "T3";	T3.SetAttrs("Width2,ColorGreen");
 				// SMA1..SMA4 are copies of T3, T5, T8, T13, so the trend scoring below never
 				// changes the plotted Tilson series.
-				FormulaData SMA1 = (FormulaData)T3.Clone();SMA1.Name = "SMA1";
-				FormulaData SMA2 = (FormulaData)T5.Clone();SMA2.Name = "SMA2";
-    			FormulaData SMA3 = (FormulaData)T8.Clone();SMA3.Name = "SMA3";				
-    			FormulaData SMA4 = (FormulaData)T13.Clone();SMA4.Name = "SMA4";				
+				FormulaData SMA1 = T3.Clone();SMA1.Name = "SMA1";
+				FormulaData SMA2 = T5.Clone();SMA2.Name = "SMA2";
+    			FormulaData SMA3 = T8.Clone();SMA3.Name = "SMA3";				
+    			FormulaData SMA4 = T13.Clone();SMA4.Name = "SMA4";				
     			// Exactly one of the 24 orderings of SMA1..SMA4 is true on a bar, and each
     			// ordering is scored once in P5..M1, so TD always lies in -5..5. Ties make every
     			// comparison false and give TD = 0.

@@ -93,7 +93,7 @@ namespace VALLATRO.HK
             this.SETTEXTVISIBLE(UB1L, false);
             // A clone, so that renaming and restyling the centre line leaves CB's own name and
             // style untouched.
-            FormulaData Cen =  (CB.Clone() as FormulaData);
+            FormulaData Cen =  (CB.Clone());
             Cen.Name = ("Cen");
             Cen.SetAttrs("Width4,ColorBlue");
             this.SETTEXTVISIBLE(Cen, false);

@@ -79,10 +79,10 @@ namespace VALLATRO.HK
  
             // sma1 is the fastest line (3 bars) and sma4 the slowest (13 bars). The SMA names
             // label these copies only; no simple average is taken.
-            FormulaData sma1 = (FormulaData)t3.Clone(); sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)t5.Clone(); sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)t8.Clone(); sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)t13.Clone(); sma4.Name = "SMA4";
+            FormulaData sma1 = t3.Clone(); sma1.Name = "SMA1";
+            FormulaData sma2 = t5.Clone(); sma2.Name = "SMA2";
+            FormulaData sma3 = t8.Clone(); sma3.Name = "SMA3";
+            FormulaData sma4 = t13.Clone(); sma4.Name = "SMA4";
 
 
 

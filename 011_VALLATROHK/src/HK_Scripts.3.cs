@@ -148,7 +148,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Base is cloned so that Cen can carry its own name and attributes without changing
             // Base. The bands above and below still read from Base.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlue");
             SETTEXTVISIBLE(Cen, false);

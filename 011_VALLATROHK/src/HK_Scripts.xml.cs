@@ -137,13 +137,13 @@ namespace VALLATRO.HK
                 // The line series are cloned before they are renamed to SMA2..SMA5. Setting Name
                 // on the clone leaves Tenkan, Kijun, SenkouA and SenkouB with their own names and
                 // colours.
-                var SMA2 = (JalveVel.Edge.Scripting.FormulaData)Tenkan.Clone();
+                var SMA2 = Tenkan.Clone();
                 SMA2.Name = "SMA2";
-                var SMA3 = (JalveVel.Edge.Scripting.FormulaData)Kijun.Clone();
+                var SMA3 = Kijun.Clone();
                 SMA3.Name = "SMA3";
-                var SMA4 = (JalveVel.Edge.Scripting.FormulaData)SenkouA.Clone();
+                var SMA4 = SenkouA.Clone();
                 SMA4.Name = "SMA4";
-                var SMA5 = (JalveVel.Edge.Scripting.FormulaData)SenkouB.Clone();
+                var SMA5 = SenkouB.Clone();
                 SMA5.Name = "SMA5";
                 // Each term in the scoring block tests one full ordering of the five series:
                 // close, Tenkan, Kijun, SenkouA and SenkouB. A term adds its weight only when all

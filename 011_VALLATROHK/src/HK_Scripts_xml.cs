@@ -252,7 +252,7 @@ DataProvider = DP;
  // A is the midpoint of the 50-bar channel. For example, a highest high of 120 and a lowest low of
  // 100 give A = 110. The 50-bar lookback is fixed and is repeated in the LE and SE classes, so a
  // change here must be made in all three.
- FormulaData A = ((((HHV((H),((int)50))) + (LLV((L),((int)50))))) / (((FormulaData)2))); A.Name = "A";  
+ FormulaData A = ((((HHV((H),(50))) + (LLV((L),(50))))) / (((FormulaData)2))); A.Name = "A";  
   // B is 1 only when the whole bar sits above A (its low is above it), and -1 only when the whole
   // bar sits below A (its high is below it). A bar that touches or straddles A gives 0. With A =
   // 110, a bar with L = 111 gives 1, a bar with H = 109 gives -1, and a bar with L = 108 and H =
@@ -289,7 +289,7 @@ public HK_Tether_Line_System_LE()
 public override FormulaPackage Run(IDataProvider DP) 
 { 
 DataProvider = DP;
- FormulaData A = ((((HHV((H),((int)50))) + (LLV((L),((int)50))))) / (((FormulaData)2))); A.Name = "A";  
+ FormulaData A = ((((HHV((H),(50))) + (LLV((L),(50))))) / (((FormulaData)2))); A.Name = "A";  
   FormulaData B = (IF(((L) > (A)),((FormulaData)1),IF(((H) < (A)),((FormulaData)(0-1)),((FormulaData)0)))); B.Name = "B";  
   FormulaData Long = (((B) > (((FormulaData)0)))); Long.Name = "Long";  
   FormulaData Sell = (((B) < (((FormulaData)0)))); Sell.Name = "Sell";  
@@ -324,7 +324,7 @@ public HK_Tether_Line_System_SE()
 public override FormulaPackage Run(IDataProvider DP) 
 { 
 DataProvider = DP;
- FormulaData A = ((((HHV((H),((int)50))) + (LLV((L),((int)50))))) / (((FormulaData)2))); A.Name = "A";  
+ FormulaData A = ((((HHV((H),(50))) + (LLV((L),(50))))) / (((FormulaData)2))); A.Name = "A";  
   FormulaData B = (IF(((L) > (A)),((FormulaData)1),IF(((H) < (A)),((FormulaData)(0-1)),((FormulaData)0)))); B.Name = "B";  
   FormulaData Long = (((B) > (((FormulaData)0)))); Long.Name = "Long";  
   FormulaData Sell = (((B) < (((FormulaData)0)))); Sell.Name = "Sell";  

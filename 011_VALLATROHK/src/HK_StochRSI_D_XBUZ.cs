@@ -56,10 +56,10 @@ namespace VALLATRO.HK
             twentyLine.SetAttrs("ColorGreen");
             // Band of D's 34-bar mean plus 1.3185 standard deviations; e.g. mean 50, deviation 10
             // gives 63.185.
-            FormulaData UpperZone = MA(d, (double)34)+ (double)1.3185 * STD(d, (double)34);
+            FormulaData UpperZone = MA(d, 34)+ (double)1.3185 * STD(d, 34);
             UpperZone.Name="UpperZone";
             UpperZone.SetAttrs("Width2,ColorViolet");
-            FormulaData LowerZone = MA(d, (double)34)- (double)1.3185 * STD(d, (double)34);
+            FormulaData LowerZone = MA(d, 34)- (double)1.3185 * STD(d, 34);
             LowerZone.Name="LowerZone";
             LowerZone.SetAttrs("Width2,ColorViolet");
             FormulaData Event = CROSSBELOW(d, UpperZone);

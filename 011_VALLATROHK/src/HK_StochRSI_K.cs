@@ -48,10 +48,10 @@ namespace VALLATRO.HK
             twentyLine.SetAttrs("ColorGreen");
             // Bands sit 1.3185 deviations of K's last 34 bars around its 34-bar mean; the window
             // is fixed, not a parameter.
-            FormulaData UpperZone = MA(K, (double)34)+ (double)1.3185 * STD(K, (double)34);
+            FormulaData UpperZone = MA(K, 34)+ (double)1.3185 * STD(K, 34);
             UpperZone.Name="UpperZone";
             UpperZone.SetAttrs("Width2,ColorViolet");
-            FormulaData LowerZone = MA(K, (double)34)- (double)1.3185 * STD(K, (double)34);
+            FormulaData LowerZone = MA(K, 34)- (double)1.3185 * STD(K, 34);
             LowerZone.Name="LowerZone";
             LowerZone.SetAttrs("Width2,ColorViolet");
             // Fills between 50 and the nearer of K and Signal while K is at or above 50, so the

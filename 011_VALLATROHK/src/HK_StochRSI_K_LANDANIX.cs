@@ -45,10 +45,10 @@ namespace VALLATRO.HK
             FormulaData twentyLine = 20;
             twentyLine.Name="twentyLine";
             twentyLine.SetAttrs("ColorGreen");
-            FormulaData UpperZone = MA(K, (double)34)+ (double)1.3185 * STD(K, (double)34);
+            FormulaData UpperZone = MA(K, 34)+ (double)1.3185 * STD(K, 34);
             UpperZone.Name="UpperZone";
             UpperZone.SetAttrs("Width2,ColorViolet");
-            FormulaData LowerZone = MA(K, (double)34)- (double)1.3185 * STD(K, (double)34);
+            FormulaData LowerZone = MA(K, 34)- (double)1.3185 * STD(K, 34);
             LowerZone.Name="LowerZone";
             LowerZone.SetAttrs("Width2,ColorViolet");
             // Fires on the bar K moves from at or below Signal to above it; changing SIG shifts

@@ -44,12 +44,12 @@ namespace VALLATRO.HK
             FormulaData twentyLine = 20;
             twentyLine.Name="twentyLine";
             twentyLine.SetAttrs("ColorGreen");
-            FormulaData UpperZone = MA(K, (double)34)+ (double)1.3185 * STD(K, (double)34);
+            FormulaData UpperZone = MA(K, 34)+ (double)1.3185 * STD(K, 34);
             UpperZone.Name="UpperZone";
             UpperZone.SetAttrs("Width2,ColorViolet");
             // Lower band: 34-bar mean of K minus 1.3185 deviations; e.g. mean 50, deviation 10
             // gives 36.815. Event depends on it.
-            FormulaData LowerZone = MA(K, (double)34)- (double)1.3185 * STD(K, (double)34);
+            FormulaData LowerZone = MA(K, 34)- (double)1.3185 * STD(K, 34);
             LowerZone.Name="LowerZone";
             LowerZone.SetAttrs("Width2,ColorViolet");
             // Band moves each bar, so the cross compares K with the band value on the same bar,

@@ -45,10 +45,10 @@ namespace VALLATRO.HK
             twentyLine.SetAttrs("ColorGreen");
             // Upper band of K: 34-bar mean plus 1.3185 deviations, e.g. mean 50, deviation 10
             // gives 63.185; unused by Event.
-            FormulaData UpperZone = MA(K, (double)34)+ (double)1.3185 * STD(K, (double)34);
+            FormulaData UpperZone = MA(K, 34)+ (double)1.3185 * STD(K, 34);
             UpperZone.Name="UpperZone";
             UpperZone.SetAttrs("Width2,ColorViolet");
-            FormulaData LowerZone = MA(K, (double)34)- (double)1.3185 * STD(K, (double)34);
+            FormulaData LowerZone = MA(K, 34)- (double)1.3185 * STD(K, 34);
             LowerZone.Name="LowerZone";
             LowerZone.SetAttrs("Width2,ColorViolet");
             // True only on the bar K falls from at or above 80 to below it.

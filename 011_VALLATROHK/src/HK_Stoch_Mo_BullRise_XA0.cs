@@ -79,7 +79,7 @@ namespace VALLATRO.HK
             FormulaData formulaDatum8 = FormulaBase.IF(formulaDatum2 & formulaDatum3, 1, 0);
             formulaDatum8.Name = "BearRise";
             formulaDatum8.SetAttrs("ColorDarkRed");
-            FormulaData formulaDatum9 = FormulaBase.MA(formulaDatum, (double)this.N);
+            FormulaData formulaDatum9 = FormulaBase.MA(formulaDatum, this.N);
             formulaDatum9.Name = "OSTAvg";
             formulaDatum9.SetAttrs("width2,ColorBlue");
             // From here down the series are built but never returned; only Event reaches the

@@ -75,7 +75,7 @@ namespace VALLATRO.HK
             formulaDatum8.SetAttrs("ColorDarkRed");
             // N is passed on as a double; a larger N makes the average lag OST more, so crossings
             // come later and less often.
-            FormulaData formulaDatum9 = FormulaBase.MA(formulaDatum, (double)this.N);
+            FormulaData formulaDatum9 = FormulaBase.MA(formulaDatum, this.N);
             formulaDatum9.Name = "OSTAvg";
             formulaDatum9.SetAttrs("width2,ColorBlue");
             FormulaData formulaDatum10 = 0;

@@ -53,7 +53,7 @@ namespace VALLATRO.HK
             FormulaData formulaDatum = FormulaBase.EMA(FormulaBase.EMA((base.H + base.L) / 2 - 0.5 * (FormulaBase.HHV(base.H, this.STL) + FormulaBase.LLV(base.L, this.STL)), this.ML), this.SL) / (0.5 * FormulaBase.EMA(FormulaBase.EMA(FormulaBase.HHV(base.H, this.STL) - FormulaBase.LLV(base.L, this.STL), this.ML), this.SL)) * 100;
             formulaDatum.Name = "OST";
             formulaDatum.SetAttrs("width2,ColorGreen");
-            FormulaData formulaDatum1 = FormulaBase.MA(formulaDatum, (double)this.N);
+            FormulaData formulaDatum1 = FormulaBase.MA(formulaDatum, this.N);
             formulaDatum1.Name = "OSTAvg";
             formulaDatum1.SetAttrs("width2,ColorRed");
             FormulaData formulaDatum2 = 0;

@@ -101,16 +101,16 @@ namespace VALLATRO.HK
 			FormulaData  T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3;
 			T3.Name = "T3";
 			T3.SetAttrs("Width2,ColorGreen");
-			FormulaData  SMA1 = (FormulaData)T3.Clone();
+			FormulaData  SMA1 = T3.Clone();
 			SMA1.Name = "SMA1";
 	
-			FormulaData  SMA2 = (FormulaData)T5.Clone();
+			FormulaData  SMA2 = T5.Clone();
 			SMA2.Name = "SMA2";
 	
-			FormulaData  SMA3 = (FormulaData)T8.Clone();
+			FormulaData  SMA3 = T8.Clone();
 			SMA3.Name = "SMA3";
 	
-			FormulaData  SMA4 = (FormulaData)T13.Clone();
+			FormulaData  SMA4 = T13.Clone();
 			SMA4.Name = "SMA4";
 	
 			// Each condition below needs one strict ordering of the four lines. No two orderings

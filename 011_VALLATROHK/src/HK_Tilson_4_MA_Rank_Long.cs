@@ -101,13 +101,13 @@ namespace VALLATRO.HK
 
         	// Ranking refers to the lines as SMA1 (shortest) to SMA4 (longest); SMA1 > SMA2 > SMA3
         	// > SMA4 is the fully rising order.
-        	FormulaData SMA1 = (FormulaData)T3.Clone();
+        	FormulaData SMA1 = T3.Clone();
         	SMA1.Name = "SMA1";
-        	FormulaData SMA2 = (FormulaData)T5.Clone();
+        	FormulaData SMA2 = T5.Clone();
         	SMA2.Name = "SMA2";
-        	FormulaData SMA3 = (FormulaData)T8.Clone();
+        	FormulaData SMA3 = T8.Clone();
         	SMA3.Name = "SMA3";
-        	FormulaData SMA4 = (FormulaData)T13.Clone();
+        	FormulaData SMA4 = T13.Clone();
         	SMA4.Name = "SMA4";
         	// Comparisons are strict, so any tie between two lines fails every condition and
         	// scores 0 for that bar.

@@ -72,10 +72,10 @@ namespace VALLATRO.HK
 
 			// Copies are renamed so that setting SMA1..SMA4 names leaves the names and styles of
 			// T3..T13 as they are.
-			FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+			FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+			FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+			FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
 			// Comparisons are strict, so on any bar where two lines are equal, every rank
 			// condition is false and every score is 0.

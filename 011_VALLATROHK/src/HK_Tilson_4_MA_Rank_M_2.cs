@@ -70,10 +70,10 @@ namespace VALLATRO.HK
 
 			// Copies carry the comparison names, so the T3..T13 display names and attributes stay
 			// unchanged.
-			FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+			FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+			FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+			FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
 			// Strict greater-than: ties between lines make every rank score 0 on that bar.
 			FormulaData P5 = IF (SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, 5,0); P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");

@@ -101,13 +101,13 @@ namespace VALLATRO.HK
 	
 			// SMA1 to SMA4 run from fastest (T3) to slowest (T13); every ordering test below
 			// relies on that numbering.
-			FormulaData SMA1 = (FormulaData)T3.Clone();		
+			FormulaData SMA1 = T3.Clone();		
 			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();		
+			FormulaData SMA2 = T5.Clone();		
 			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();		
+			FormulaData SMA3 = T8.Clone();		
 			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();		
+			FormulaData SMA4 = T13.Clone();		
 			SMA4.Name = "SMA4";
 			// All comparisons are strict, so a bar where any two lines are equal matches no
 			// pattern and every score there is 0.

@@ -102,10 +102,10 @@ namespace VALLATRO.HK
 
             // SMA1 to SMA4 run from the fastest line to the slowest, and each score is defined by
             // how these four are ordered. Reassigning them changes every score.
-            FormulaData VSMA1 = (FormulaData)VT3.Clone(); VSMA1.Name = "SMA1";
-            FormulaData VSMA2 = (FormulaData)VT5.Clone(); VSMA2.Name = "SMA2";
-            FormulaData VSMA3 = (FormulaData)VT8.Clone(); VSMA3.Name = "SMA3";
-            FormulaData VSMA4 = (FormulaData)VT13.Clone(); VSMA4.Name = "SMA4";
+            FormulaData VSMA1 = VT3.Clone(); VSMA1.Name = "SMA1";
+            FormulaData VSMA2 = VT5.Clone(); VSMA2.Name = "SMA2";
+            FormulaData VSMA3 = VT8.Clone(); VSMA3.Name = "SMA3";
+            FormulaData VSMA4 = VT13.Clone(); VSMA4.Name = "SMA4";
 
             // All comparisons are strict, so a bar where any two lines are equal matches no
             // ordering and scores 0.
@@ -176,7 +176,7 @@ namespace VALLATRO.HK
 
             // Only the Event series is returned. The names and display attributes set on the other
             // series do not reach the output.
-            return new FormulaPackage(new FormulaData[] { (FormulaData)VAns }, "");
+            return new FormulaPackage(new FormulaData[] { VAns }, "");
         }
 
         public override string LongName { get { return "Event"; } }

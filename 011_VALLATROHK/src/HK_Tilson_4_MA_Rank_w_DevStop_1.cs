@@ -92,13 +92,13 @@ namespace VALLATRO.HK
             T3.SetAttrs("Width2,ColorGreen");
             // The rank tests read these copies. SMA1 is the shortest length (3) and SMA4 the
             // longest (13), so SMA1 > SMA2 > SMA3 > SMA4 is the fully rising order that scores 5.
-            var SMA1 = (FormulaData)(T3.Clone());
+            var SMA1 = (T3.Clone());
             SMA1.Name = "SMA1";
-            var SMA2 = (FormulaData)(T5.Clone());
+            var SMA2 = (T5.Clone());
             SMA2.Name = "SMA2";
-            var SMA3 = (FormulaData)(T8.Clone());
+            var SMA3 = (T8.Clone());
             SMA3.Name = "SMA3";
-            var SMA4 = (FormulaData)(T13.Clone());
+            var SMA4 = (T13.Clone());
             SMA4.Name = "SMA4";
             // Each rank line tests one strict ordering of the four averages. Because the orderings
             // exclude each other, at most one of P5…M1 is nonzero on a bar, so Total stays within

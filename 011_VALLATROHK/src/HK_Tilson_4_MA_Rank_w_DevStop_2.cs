@@ -101,13 +101,13 @@ namespace VALLATRO.HK
 
             // Clones give the rank logic its own copies, so the names set below do not rename the
             // plotted T lines.
-            FormulaData sma1 = (FormulaData)T3L.Clone();
+            FormulaData sma1 = T3L.Clone();
             sma1.Name = "SMA1";
-            FormulaData sma2 = (FormulaData)T5L.Clone();
+            FormulaData sma2 = T5L.Clone();
             sma2.Name = "SMA2";
-            FormulaData sma3 = (FormulaData)T8L.Clone();
+            FormulaData sma3 = T8L.Clone();
             sma3.Name = "SMA3";
-            FormulaData sma4 = (FormulaData)T13L.Clone();
+            FormulaData sma4 = T13L.Clone();
             sma4.Name = "SMA4";
 
             // Each rank test covers one strict ordering of the four averages; the 24 orderings are

@@ -53,10 +53,10 @@ FormulaData T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a; T5.Name = "T5"; T5.S
 FormulaData T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs(@"Width2,ColorGreen");
 // The SMA names are copies of the T lines; the ranking below compares them from fastest (SMA1) to
 // slowest (SMA4).
-FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 // Each Con/P/M line matches one strict ordering of the four lines, so at most one is nonzero per
 // bar and Total takes a single value from -5 to 5. Twenty-two of the 24 orderings are listed; the
 // other two, and any bar where two lines are equal, give a Total of 0.
@@ -93,8 +93,8 @@ FormulaData M1 = ConM1A + ConM1B; M1.Name = "M1"; M1.SetAttrs(@"Width2,PointDot,
 FormulaData Total = P5 + P4 + P3 + P2 + P1 + M5 + M4 + M3 + M2 + M1; Total.Name = "Total"; Total.SetAttrs(@"ColorBlack");
 // Two-bar range (highest high minus lowest low over two bars), averaged over 20 bars; SD is the
 // standard deviation of that same range.
-FormulaData AVTR = MA(HHV(H, (FormulaData)2) - (FormulaData)LLV(L, (FormulaData)2), (FormulaData)20); AVTR.Name = "AVTR";
-FormulaData SD = STD(HHV(H, (FormulaData)2) - (FormulaData)LLV(L, (FormulaData)2), (FormulaData)20); SD.Name = "SD";
+FormulaData AVTR = MA(HHV(H, (FormulaData)2) - LLV(L, (FormulaData)2), (FormulaData)20); AVTR.Name = "AVTR";
+FormulaData SD = STD(HHV(H, (FormulaData)2) - LLV(L, (FormulaData)2), (FormulaData)20); SD.Name = "SD";
 // When Total > 0 the stop trails below price: the highest value of H - AVTR - k*SD over 20 bars.
 // Otherwise, including Total == 0, it sits above price as the lowest value of L + AVTR + k*SD. For
 // example, with H = 100, AVTR = 2, SD = 0.5 and k = 4, that bar's long value is 96.
@@ -106,10 +106,10 @@ FormulaData Val2 = IF(Total > (FormulaData)0, HHV(H - AVTR, (FormulaData)20), LL
 FormulaData Val1 = IF(Total > (FormulaData)0, HHV(H - AVTR + SD, (FormulaData)20), LLV(L + AVTR - SD, (FormulaData)20)); Val1.Name = "Val1"; Val1.SetAttrs(@"pointdot");
 // Long needs a positive Total and a low above Val6 on both of the last two bars, because SUM over
 // 2 must equal 2. A single bar above the stop is not enough.
-FormulaData Long = IF(Total > (FormulaData)0 & (FormulaData)SUM(L > Val6, (FormulaData)2) == (FormulaData)2, (FormulaData)1, (FormulaData)0); Long.Name = "Long";
+FormulaData Long = IF(Total > (FormulaData)0 & SUM(L > Val6, (FormulaData)2) == (FormulaData)2, (FormulaData)1, (FormulaData)0); Long.Name = "Long";
 // Short needs a negative Total and a high below Val6 on both of the last two bars. Long and Short
 // can never both be 1, since Total cannot be both above and below 0.
-FormulaData Short = IF(Total < (FormulaData)0 & (FormulaData)SUM(H < Val6, (FormulaData)2) == (FormulaData)2, (FormulaData)1, (FormulaData)0); Short.Name = "Short";
+FormulaData Short = IF(Total < (FormulaData)0 & SUM(H < Val6, (FormulaData)2) == (FormulaData)2, (FormulaData)1, (FormulaData)0); Short.Name = "Short";
 FormulaData LongArea = FILLRGN(Long > (FormulaData)0, (FormulaData)0, Long); LongArea.SetAttrs(@"Brush#50008000");
 FormulaData ShortArea = FILLRGN(Short > (FormulaData)0, (FormulaData)0, Short); ShortArea.SetAttrs(@"Brush#50800000");
 // Hold fills every bar where neither signal fires, so the three shaded regions together cover each

@@ -157,19 +157,19 @@ namespace VALLATRO.HK
             T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
 
             // EdgeScript: SMA1:=T3;
-            FormulaData SMA1 = (FormulaData)T3.Clone();
+            FormulaData SMA1 = T3.Clone();
             SMA1.Name = "SMA1";
 
             // EdgeScript: SMA2:=T5;
-            FormulaData SMA2 = (FormulaData)T5.Clone();
+            FormulaData SMA2 = T5.Clone();
             SMA2.Name = "SMA2";
 
             // EdgeScript: SMA3:=T8;
-            FormulaData SMA3 = (FormulaData)T8.Clone();
+            FormulaData SMA3 = T8.Clone();
             SMA3.Name = "SMA3";
 
             // EdgeScript: SMA4:=T13;
-            FormulaData SMA4 = (FormulaData)T13.Clone();
+            FormulaData SMA4 = T13.Clone();
             SMA4.Name = "SMA4";
 
             // EdgeScript: P5:=IF(SMA1>SMA2 AND SMA2>SMA3 AND SMA3>SMA4,5,0),POINTDOT,COLORGREEN,WIDTH(2);

@@ -76,10 +76,10 @@ namespace VALLATRO.HK
 			var T8 = c1 * e6b + c2 * e5b + c3 * e4b + c4 * e3b; T8.Name = "T8"; T8.SetAttrs("Width2,ColorCyan");
 			var T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a; T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");
 			var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
-			var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-			var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-			var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-			var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+			var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+			var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+			var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 			// The four series are only ranked by their order here, so the weighted sums above may
 			// be rescaled without changing the score as long as all four get the same change.
 			var P5 = IF(SMA1 > SMA2 & SMA2 > SMA3 & SMA3 > SMA4, +5, 0);

@@ -60,10 +60,10 @@ namespace VALLATRO.HK
         var T5 = c1 * e6a + c2 * e5a + c3 * e4a + c4 * e3a; T5.Name = "T5"; T5.SetAttrs("Width2,ColorRed");
         var T3 = c1 * e6 + c2 * e5 + c3 * e4 + c4 * e3; T3.Name = "T3"; T3.SetAttrs("Width2,ColorGreen");
 
-        var SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-        var SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-        var SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-        var SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+        var SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+        var SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+        var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+        var SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
         // Each rule is a strict ordering of the four lines, so at most one rule is true on any bar
         // and Total stays within -5..5. Any tie between lines makes every rule false and scores 0.

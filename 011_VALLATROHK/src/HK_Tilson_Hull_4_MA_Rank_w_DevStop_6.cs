@@ -78,10 +78,10 @@ namespace VALLATRO.HK
 
 			// Clones give the ranking its own series, so setting their names does not rename the
 			// plotted T lines.
-			var SMA1 = T21.Clone() as FormulaData; SMA1.Name = "SMA1";
-			var SMA2 = T13.Clone() as FormulaData; SMA2.Name = "SMA2";
-			var SMA3 = T8.Clone() as FormulaData; SMA3.Name = "SMA3";
-			var SMA4 = T5.Clone() as FormulaData; SMA4.Name = "SMA4";
+			var SMA1 = T21.Clone(); SMA1.Name = "SMA1";
+			var SMA2 = T13.Clone(); SMA2.Name = "SMA2";
+			var SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			var SMA4 = T5.Clone(); SMA4.Name = "SMA4";
 
 			// lines
 

@@ -89,7 +89,7 @@ namespace VALLATRO.HK
       DataProvider = DP;
       // Formula body
       
-    FormulaData Price=(OPEN+CLOSE)/((double)2);
+    FormulaData Price=(OPEN+CLOSE)/(2);
     Price.Name="Price";
     
     // RSI of the midpoint price over N1 bars. The twenty-four series below differ only in length.
@@ -477,13 +477,13 @@ namespace VALLATRO.HK
     
     // A fixed vertical scale from 0 to 42 split into 42 rows. With these values BandWidth is
     // (42-0)/42 = 1, so band1 = 41, band2 = 40, and so on down to band43 = -1.
-    FormulaData width=(double)42;
+    FormulaData width=42;
     width.Name = "width";
   
-    FormulaData lowest=(double)0;
+    FormulaData lowest=0;
     lowest.Name = "lowest";
   
-    FormulaData highest=(double)42;
+    FormulaData highest=42;
     highest.Name = "highest";
   
     // If width, lowest or highest change, every band level moves with them. The strips stay one

@@ -34,7 +34,7 @@ namespace VALLATRO.HK
             // tci = ema(ci, a)
             FormulaData tci = FormulaBase.EMA(ci, ALEN); tci.Name = "TCI";
             // wt1 = tci
-            FormulaData wt1 = (FormulaData)tci.Clone(); wt1.Name = "wt1";
+            FormulaData wt1 = tci.Clone(); wt1.Name = "wt1";
             wt1.SetAttrs("Width3,ColorBlue");
             // wt2 = sma(tci, 4)
             FormulaData wt2 = FormulaBase.SMA(wt1, 4); wt2.Name = "wt2";

@@ -1234,7 +1234,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(false);
 			// Cen is a clone of Base, so setting Cen's name and attributes leaves Base unchanged.
 			// The bands above and below are already derived from Base.
-			var unnamed168 = (FormulaData)Base.Clone();
+			var unnamed168 = Base.Clone();
 			unnamed168.Name = "Cen";
 			unnamed168.SetAttrs("Width3,ColorBlue");
 			var Cen = unnamed168;

@@ -71,7 +71,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(UB1, false);
             // Cloning gives the center line its own name and style without renaming or restyling
             // Base, which the bands were built from.
-            FormulaData Cen = (FormulaData)Base.Clone();
+            FormulaData Cen = Base.Clone();
             Cen.Name = "Cen";
             Cen.SetAttrs("Width3,ColorBlack");
             SETTEXTVISIBLE(Cen, false);

@@ -84,7 +84,7 @@ namespace VALLATRO.HK
             // D, so adding terms to them does not change D.
             FormulaData D = (H + L) / 2;
             D.Name = "D";
-            FormulaData Num = (FormulaData)D.Clone();
+            FormulaData Num = D.Clone();
             Num.Name = "Num";
             Num = Num + 2 * REF(D, 1);
             Num.Name = "Num";
@@ -104,7 +104,7 @@ namespace VALLATRO.HK
             Num.Name = "Num";
             Num = Num + 10 * REF(D, 9);
             Num.Name = "Num";
-            FormulaData Denom = (FormulaData)D.Clone();
+            FormulaData Denom = D.Clone();
             Denom.Name = "Denom";
             Denom = Denom + REF(D, 1);
             Denom.Name = "Denom";
@@ -177,7 +177,7 @@ namespace VALLATRO.HK
             CM4.Name = "CM4";
             FormulaData CM5 = REF(EMA(Price, 13), 13);
             CM5.Name = "CM5";
-            FormulaData CM6 = (FormulaData)REF(EMA(Price, 12), 12);
+            FormulaData CM6 = REF(EMA(Price, 12), 12);
             CM6.Name = "CM6";
             FormulaData CM7 = REF(EMA(Price, 11), 11);
             CM7.Name = "CM7";

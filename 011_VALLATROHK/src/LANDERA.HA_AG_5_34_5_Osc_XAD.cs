@@ -24,9 +24,9 @@ namespace VALLATRO.HK
             // HC is the Heikin-Ashi series used as the close, and its O, H and L fields are read
             // from it by key.
             var HC       = STOCKHEIKINASHI;                               HC.Name  = "HC";
-            var HO       = (FormulaData)HC["O"];              HO.Name  = "HO";
-            var HH       = (FormulaData)HC["H"];              HH.Name  = "HH";
-            var HL       = (FormulaData)HC["L"];              HL.Name  = "HL";
+            var HO       = HC["O"];              HO.Name  = "HO";
+            var HH       = HC["H"];              HH.Name  = "HH";
+            var HL       = HC["L"];              HL.Name  = "HL";
 
             
             // Midpoint of the Heikin-Ashi open and close. For example, HO 10.2 and HC 10.6 give a

@@ -22,9 +22,9 @@ namespace VALLATRO.HK
             var length2 = (FormulaData)34; length2.Name = "length2";
             var length3 = (FormulaData)5; length3.Name = "length3";
             var HC = STOCKHEIKINASHI; HC.Name = "HC";
-            var HO = (FormulaData)HC["O"]; HO.Name = "HO";
-            var HH = (FormulaData)HC["H"]; HH.Name = "HH";
-            var HL = (FormulaData)HC["L"]; HL.Name = "HL";
+            var HO = HC["O"]; HO.Name = "HO";
+            var HH = HC["H"]; HH.Name = "HH";
+            var HL = HC["L"]; HL.Name = "HL";
 
 
             // Same Heikin-Ashi midpoint as the other variants. These steps must stay identical for

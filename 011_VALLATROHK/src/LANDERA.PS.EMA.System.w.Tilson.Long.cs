@@ -70,10 +70,10 @@ namespace VALLATRO.HK
 			
 			// The comparisons below work on copies, so the display attributes set on the T lines
 			// stay apart from them.
-			FormulaData SMA1 = (FormulaData)T3.Clone();			SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone();			SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone();			SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone();			SMA4.Name = "SMA4";
+			FormulaData SMA1 = T3.Clone();			SMA1.Name = "SMA1";
+			FormulaData SMA2 = T5.Clone();			SMA2.Name = "SMA2";
+			FormulaData SMA3 = T8.Clone();			SMA3.Name = "SMA3";
+			FormulaData SMA4 = T13.Clone();			SMA4.Name = "SMA4";
 			
 			// Each IF tests one strict ordering of the four lines, so any single bar matches at
 			// most one of them. Summing all of them therefore yields a single score from -5 to 5.

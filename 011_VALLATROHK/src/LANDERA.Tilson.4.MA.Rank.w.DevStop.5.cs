@@ -64,10 +64,10 @@ T3.Name="T3";
 T3.SetAttrs("Width2,ColorGreen");
 // Clones keep the ranking below on separate series, so renaming or restyling them does not touch
 // the plotted T3 lines.
-FormulaData SMA1=(FormulaData)(T3).Clone();
-SMA1.Name="SMA1";FormulaData SMA2=(FormulaData)(T5).Clone();
-SMA2.Name="SMA2";FormulaData SMA3=(FormulaData)(T8).Clone();
-SMA3.Name="SMA3";FormulaData SMA4=(FormulaData)(T13).Clone();
+FormulaData SMA1=(T3).Clone();
+SMA1.Name="SMA1";FormulaData SMA2=(T5).Clone();
+SMA2.Name="SMA2";FormulaData SMA3=(T8).Clone();
+SMA3.Name="SMA3";FormulaData SMA4=(T13).Clone();
 // Each ordering of the four lines gets one score from -5 to +5; fully fast-over-slow is +5 and its
 // mirror is -5. The orderings are disjoint, so on any bar at most one term is nonzero.
 SMA4.Name="SMA4";FormulaData P5=IF((((SMA1>SMA2)&(SMA2>SMA3))&(SMA3>SMA4)),5,0);

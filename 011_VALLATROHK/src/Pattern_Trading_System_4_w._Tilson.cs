@@ -78,10 +78,10 @@ namespace VALLATRO.HK
 
 
 			// Clones give the score inputs their own names, separate from the plotted T lines.
-			FormulaData SMA1 = (FormulaData)T3.Clone(); SMA1.Name = "SMA1";
-			FormulaData SMA2 = (FormulaData)T5.Clone(); SMA2.Name = "SMA2";
-			FormulaData SMA3 = (FormulaData)T8.Clone(); SMA3.Name = "SMA3";
-			FormulaData SMA4 = (FormulaData)T13.Clone(); SMA4.Name = "SMA4";
+			FormulaData SMA1 = T3.Clone(); SMA1.Name = "SMA1";
+			FormulaData SMA2 = T5.Clone(); SMA2.Name = "SMA2";
+			FormulaData SMA3 = T8.Clone(); SMA3.Name = "SMA3";
+			FormulaData SMA4 = T13.Clone(); SMA4.Name = "SMA4";
 
 			// Each Con/P/M term tests one strict ordering of the four lines. At most one matches
 			// per bar, so the sums act as a lookup, never as a vote. 22 of the 24 orderings are

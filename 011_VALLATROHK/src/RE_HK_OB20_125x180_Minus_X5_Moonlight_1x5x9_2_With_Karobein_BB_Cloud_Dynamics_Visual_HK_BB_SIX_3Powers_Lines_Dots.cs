@@ -39,7 +39,7 @@ FormulaData MnTK=MIN(new FormulaData[]{Tenkan,Kijun});MnTK.Name="MnTK";FormulaDa
 FormulaData BLTK=(Tenkan>=Kijun);BLTK.Name="BLTK";FormulaData BRTK=(Tenkan<Kijun);BRTK.Name="BRTK";
 // Tenkan, Kijun, SenkouA and SenkouB are cloned before renaming, so renaming SMA2 to SMA5 leaves
 // the source series' names untouched.
-FormulaData SMA1=@CLOSE;SMA1.Name="SMA1";FormulaData SMA2=(FormulaData)Tenkan.Clone();SMA2.Name="SMA2";FormulaData SMA3=(FormulaData)Kijun.Clone();SMA3.Name="SMA3";FormulaData SMA4=(FormulaData)SenkouA.Clone();SMA4.Name="SMA4";FormulaData SMA5=(FormulaData)SenkouB.Clone();SMA5.Name="SMA5";
+FormulaData SMA1=@CLOSE;SMA1.Name="SMA1";FormulaData SMA2=Tenkan.Clone();SMA2.Name="SMA2";FormulaData SMA3=Kijun.Clone();SMA3.Name="SMA3";FormulaData SMA4=SenkouA.Clone();SMA4.Name="SMA4";FormulaData SMA5=SenkouB.Clone();SMA5.Name="SMA5";
 // Each Con line tests one strict descending order of the five lines SMA1..SMA5, and the line's
 // score reflects how closely that order matches SMA1 > SMA2 > SMA3 > SMA4 > SMA5. Because every
 // comparison is strict, a tie between any two lines fails all patterns and scores 0.

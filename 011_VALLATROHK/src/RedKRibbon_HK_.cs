@@ -67,13 +67,13 @@ namespace VALLATRO.HK
             // ZLMA is split into two series so each direction can be drawn in its own colour; NaN
             // leaves a gap where the other series is active, which with "Partline" draws only the
             // rising or falling stretches.
-            var ZLMAUp = IF(ZLMA >= REF(ZLMA, 1), ZLMA, (double)Double.NaN);
+            var ZLMAUp = IF(ZLMA >= REF(ZLMA, 1), ZLMA, Double.NaN);
             ZLMAUp.Name = "ZLMAUp";
             ZLMAUp.SetAttrs("Partline,Width2,ColorCyan");
 
             // Strictly less than, so a flat bar (equal to the previous value) always belongs to
             // ZLMAUp and never to both series.
-            var ZLMADn = IF(ZLMA < REF(ZLMA, 1), ZLMA, (double)Double.NaN);
+            var ZLMADn = IF(ZLMA < REF(ZLMA, 1), ZLMA, Double.NaN);
             ZLMADn.Name = "ZLMADn";
             ZLMADn.SetAttrs("Partline,Width2,ColorMagenta");
 

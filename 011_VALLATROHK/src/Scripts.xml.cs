@@ -28,15 +28,15 @@ namespace VALLATRO.HK
 			this.DataProvider = DP;
 			// The 60-bar average of the typical price (H+L+C)/3 is shifted by one bar, so the
 			// current bar does not feed its own line.
-			FormulaData MD = REF(MA(((this.H + this.L) + this.C) / 3d, ((double)(60))), 1d);
+			FormulaData MD = REF(MA(((this.H + this.L) + this.C) / 3d, ((60))), 1d);
 			MD.Name = "MD";
 			MD.SetAttrs("width2,ColorBlue");
 			// WD and DD are NaN unless HIDE_PLOT is nonzero. DD1, PU and PD are built from DD, so
 			// they vanish with it.
-			FormulaData WD = IF(HIDE_PLOT == 0d, Double.NaN, REF(MA(((this.H + this.L) + this.C) / 3d, ((double)(15))), 1d));
+			FormulaData WD = IF(HIDE_PLOT == 0d, Double.NaN, REF(MA(((this.H + this.L) + this.C) / 3d, ((15))), 1d));
 			WD.Name = "WD";
 			WD.SetAttrs("Width2,ColorRed");
-			FormulaData DD = IF(HIDE_PLOT == 0d, Double.NaN, REF(MA(((this.H + this.L) + this.C) / 3d, ((double)(3))), 1d));
+			FormulaData DD = IF(HIDE_PLOT == 0d, Double.NaN, REF(MA(((this.H + this.L) + this.C) / 3d, ((3))), 1d));
 			DD.Name = "DD";
 			DD.SetAttrs("Width2,ColorLime");
 			FormulaData DD1 = REF(DD, 1d);

@@ -100,10 +100,10 @@ namespace VALLATRO.HK
 
             //OHLC equal-----------------
             FormulaData SMA1 = CLOSE;       SMA1.Name = "SMA1";              
-            FormulaData SMA2 = (FormulaData)Tenkan.Clone();       SMA2.Name = "SMA2";      
-            FormulaData SMA3 = (FormulaData)Kijun.Clone();       SMA3.Name = "SMA3";        
-            FormulaData SMA4 = (FormulaData)SenkouA.Clone();       SMA4.Name = "SMA4";        
-            FormulaData SMA5 = (FormulaData)SenkouB.Clone();     SMA5.Name = "SMA5";
+            FormulaData SMA2 = Tenkan.Clone();       SMA2.Name = "SMA2";      
+            FormulaData SMA3 = Kijun.Clone();       SMA3.Name = "SMA3";        
+            FormulaData SMA4 = SenkouA.Clone();       SMA4.Name = "SMA4";        
+            FormulaData SMA5 = SenkouB.Clone();     SMA5.Name = "SMA5";
 
             //Priority1   1-1-1-1-1-1
             FormulaData P10=IF((SMA1>SMA2)& (SMA2>SMA3)& (SMA3>SMA4)&(SMA4>SMA5),10,0);P10.Name="P10";

@@ -50,31 +50,31 @@ namespace VALLATRO.HK
 
         	DataProvider=DP;
 
-            FormulaData M1 = EMA(CLOSE,(double)3);
+            FormulaData M1 = EMA(CLOSE,3);
 
             M1.Name = "M1";
 
             M1.SetAttrs("Width2,ColorGreen");
 
-            FormulaData M2 = EMA(CLOSE,(double)6);
+            FormulaData M2 = EMA(CLOSE,6);
 
             M2.Name = "M2";
 
             M2.SetAttrs("Width2,ColorRed");
 
-            FormulaData M3 = EMA(CLOSE,(double)18);
+            FormulaData M3 = EMA(CLOSE,18);
 
             M3.Name = "M3";
 
             M3.SetAttrs("Width2,ColorBlue");
 
-            FormulaData M4 = MA(CLOSE,(double)50);
+            FormulaData M4 = MA(CLOSE,50);
 
             M4.Name = "M4";
 
             M4.SetAttrs("Width2,ColorOrange");
 
-            FormulaData M5 = MA(CLOSE,(double)200);
+            FormulaData M5 = MA(CLOSE,200);
 
             M5.Name = "M5";
 
@@ -155,7 +155,7 @@ namespace VALLATRO.HK
 
 
 
-			FormulaData Base = (FormulaData)M5.Clone();
+			FormulaData Base = M5.Clone();
 
 			Base.Name="Base";
 
@@ -204,7 +204,7 @@ namespace VALLATRO.HK
 			// Cen is not in the returned package, so its attributes do not affect the chart; the
 			// same holds for UB1 to UB4 and LB1 to LB4, which reach the chart only through B1 to
 			// B4.
-			FormulaData Cen = (FormulaData)Base.Clone();
+			FormulaData Cen = Base.Clone();
 
 			Cen.Name="Cen";
 

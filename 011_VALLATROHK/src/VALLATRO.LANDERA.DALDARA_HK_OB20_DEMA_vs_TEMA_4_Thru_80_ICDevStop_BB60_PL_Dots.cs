@@ -375,10 +375,10 @@ namespace VALLATRO.HK {
             SMA1              = CLOSE                                                     ; SMA1.Name     = "SMA1";
             // Clone gives SMA2 its own object, so setting its Name does not relabel Tenkan. SMA3
             // to SMA5 follow the same pattern.
-            SMA2              = (FormulaData)Tenkan.Clone()                               ; SMA2.Name     = "SMA2";
-            SMA3              = (FormulaData)Kijun.Clone()                                ; SMA3.Name     = "SMA3";
-            SMA4              = (FormulaData)SenkouA.Clone()                              ; SMA4.Name     = "SMA4";
-            SMA5              = (FormulaData)SenkouB.Clone()                              ; SMA5.Name     = "SMA5";
+            SMA2              = Tenkan.Clone()                               ; SMA2.Name     = "SMA2";
+            SMA3              = Kijun.Clone()                                ; SMA3.Name     = "SMA3";
+            SMA4              = SenkouA.Clone()                              ; SMA4.Name     = "SMA4";
+            SMA5              = SenkouB.Clone()                              ; SMA5.Name     = "SMA5";
             // Highest weight, 10, when the five series fall strictly in order SMA1 > SMA2 > SMA3 >
             // SMA4 > SMA5.
             P10               = IF((SMA1 > SMA2) & (SMA2 > SMA3) & (SMA3 > SMA4) & (SMA4 > SMA5), 10, 0); P10.Name = "P10";

@@ -92,13 +92,13 @@ namespace VALLATRO.HK {
 				SMA1.Name = "SMA1";
 			// Tenkan, Kijun and the two Senkou lines are cloned here so that setting the SMA names
 			// does not rename the plotted series.
-			var SMA2 = TenKan.Clone() as FormulaData; 
+			var SMA2 = TenKan.Clone(); 
 				SMA2.Name = "SMA2";
-			var SMA3 =  KiJun.Clone() as FormulaData;
+			var SMA3 =  KiJun.Clone();
 				SMA3.Name = "SMA3";
-			var SMA4 = SenkouA.Clone() as FormulaData;
+			var SMA4 = SenkouA.Clone();
 				SMA4.Name = "SMA4";
-			var SMA5 = SenkouB.Clone() as FormulaData;
+			var SMA5 = SenkouB.Clone();
 				SMA5.Name = "SMA5";
 			// Each score line tests one strict ordering of five series: close, Tenkan, Kijun,
 			// SenkouA and SenkouB. Because every comparison is strict, any tie leaves all

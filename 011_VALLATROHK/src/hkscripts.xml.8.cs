@@ -503,19 +503,19 @@ namespace VALLATRO.HK
 		
 		public override FormulaPackage Run(IDataProvider DP) {
 			base.DataProvider = DP;
-			FormulaData _1 = (FormulaData) (FML("PercentBChg(20,2)") >= 0.4);
+			FormulaData _1 = (FML("PercentBChg(20,2)") >= 0.4);
 			_1.Name = "Cond1";
-			FormulaData _2 = (FormulaData) (FML("PercentB(20,2)") >= 0.4);
+			FormulaData _2 = (FML("PercentB(20,2)") >= 0.4);
 			_2.Name = "Cond2";
 			// Long holds if either the %B change or %B itself reaches 0.4.
 			FormulaData _3 = (_1 | _2);
 			_3.Name = "Long";
 			_3.SetAttrs("Width2,ColorBlack");
-			FormulaData _4 = (FormulaData) (FML("PercentBChg(20,2)") <= -0.4);
+			FormulaData _4 = (FML("PercentBChg(20,2)") <= -0.4);
 			_4.Name = "Cond3";
-			FormulaData _5 = (FormulaData) (FML("PercentB(20,2)") >= 0.4);
+			FormulaData _5 = (FML("PercentB(20,2)") >= 0.4);
 			_5.Name = "Cond4";
-			FormulaData _6 = (FormulaData) (FML("PercentB(20,2)") <= 0.4);
+			FormulaData _6 = (FML("PercentB(20,2)") <= 0.4);
 			_6.Name = "Cond5";
 			// Cond4 and Cond5 both include %B exactly 0.4, so such a bar can be Long and Short at
 			// once.
@@ -552,18 +552,18 @@ namespace VALLATRO.HK
 		
 		public override FormulaPackage Run(IDataProvider DP) {
 			base.DataProvider = DP;
-			FormulaData _1 = (FormulaData) (FML("PercentBChg(20,2)") >= 0.4);
+			FormulaData _1 = (FML("PercentBChg(20,2)") >= 0.4);
 			_1.Name = "Cond1";
-			FormulaData _2 = (FormulaData) (FML("PercentB(20,2)") >= 0.4);
+			FormulaData _2 = (FML("PercentB(20,2)") >= 0.4);
 			_2.Name = "Cond2";
 			FormulaData _3 = (_1 | _2);
 			_3.Name = "Long";
 			_3.SetAttrs("Width2,ColorBlack");
-			FormulaData _4 = (FormulaData) (FML("PercentBChg(20,2)") <= -0.4);
+			FormulaData _4 = (FML("PercentBChg(20,2)") <= -0.4);
 			_4.Name = "Cond3";
-			FormulaData _5 = (FormulaData) (FML("PercentB(20,2)") >= 0.4);
+			FormulaData _5 = (FML("PercentB(20,2)") >= 0.4);
 			_5.Name = "Cond4";
-			FormulaData _6 = (FormulaData) (FML("PercentB(20,2)") <= 0.4);
+			FormulaData _6 = (FML("PercentB(20,2)") <= 0.4);
 			_6.Name = "Cond5";
 			FormulaData _7 = ((_4 & _5) | _6);
 			_7.Name = "Short";
@@ -610,11 +610,11 @@ namespace VALLATRO.HK
 		
 		public override FormulaPackage Run(IDataProvider DP) {
 			base.DataProvider = DP;
-			FormulaData _1 = (FormulaData) (FML("PercentBChg(20,2)") <= -0.4);
+			FormulaData _1 = (FML("PercentBChg(20,2)") <= -0.4);
 			_1.Name = "Cond1";
-			FormulaData _2 = (FormulaData) (FML("PercentB(20,2)") >= 0.4);
+			FormulaData _2 = (FML("PercentB(20,2)") >= 0.4);
 			_2.Name = "Cond2";
-			FormulaData _3 = (FormulaData) (FML("PercentB(20,2)") <= 0.4);
+			FormulaData _3 = (FML("PercentB(20,2)") <= 0.4);
 			_3.Name = "Cond3";
 			// This is the same rule as Short in the Tsunami systems; keep the three in step when
 			// the thresholds change.

@@ -76,7 +76,7 @@ namespace VALLATRO
                 SETTEXTVISIBLE(F8, false);
                 // Cen is cloned rather than assigned so that its name and attributes can be set
                 // without renaming or restyling F2.
-                FormulaData F9 = (FormulaData)F2.Clone();
+                FormulaData F9 = F2.Clone();
                 F9.Name = "Cen";
                 F9.SetAttrs("Width3,ColorBlue");
                 SETTEXTVISIBLE(F9, false);

@@ -126,13 +126,13 @@ namespace VALLATRO
 
                 // These clones give the ordering lines their own names for the score terms,
                 // leaving the named Tenkan, Kijun and Senkou series as they are.
-                var SMA2 = (FormulaData)Tenkan.Clone();
+                var SMA2 = Tenkan.Clone();
                 SMA2.Name = "SMA2";
-                var SMA3 = (FormulaData)Kijun.Clone();
+                var SMA3 = Kijun.Clone();
                 SMA3.Name = "SMA3";
-                var SMA4 = (FormulaData)SenkouA.Clone();
+                var SMA4 = SenkouA.Clone();
                 SMA4.Name = "SMA4";
-                var SMA5 = (FormulaData)SenkouB.Clone();
+                var SMA5 = SenkouB.Clone();
                 SMA5.Name = "SMA5";
 
                 // SMA1 to SMA5 are close, Tenkan, Kijun, SenkouA and SenkouB. Each Con term checks

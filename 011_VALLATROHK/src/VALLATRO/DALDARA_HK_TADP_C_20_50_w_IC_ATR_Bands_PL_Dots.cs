@@ -67,7 +67,7 @@ FormulaData UB1=BASE+1.618*TR;
  UB1.SetAttrs("width2,ColorOrange");
  SETTEXTVISIBLE(UB1,false);
 // Cloning gives the plotted centre line its own name and attributes, separate from BASE.
-FormulaData CEN=(FormulaData)BASE.Clone();
+FormulaData CEN=BASE.Clone();
  CEN.Name="Cen";
  CEN.SetAttrs("Width3,ColorBlue");
  SETTEXTVISIBLE(CEN,false);
@@ -148,13 +148,13 @@ SETTEXTVISIBLE(SenkouB,false);
 // chain of strict > comparisons between these five.
 FormulaData SMA1=CLOSE;
  SMA1.Name="SMA1";
-FormulaData SMA2=(FormulaData)Tenkan.Clone();
+FormulaData SMA2=Tenkan.Clone();
  SMA2.Name="SMA2";
-FormulaData SMA3=(FormulaData)Kijun.Clone();
+FormulaData SMA3=Kijun.Clone();
  SMA3.Name="SMA3";
-FormulaData SMA4=(FormulaData)SenkouA.Clone();
+FormulaData SMA4=SenkouA.Clone();
  SMA4.Name="SMA4";
-FormulaData SMA5=(FormulaData)SenkouB.Clone();
+FormulaData SMA5=SenkouB.Clone();
  SMA5.Name="SMA5";
 // The all-descending order, close on top and SenkouB at the bottom, scores 10. Each later chain
 // scores less as the order moves away from it, down to -10 for the fully reversed order.

@@ -354,7 +354,7 @@ namespace VALLATRO
 
 
                 // Base is cloned so that the name and width given to Cen leave Base unchanged.
-                Cen = (FormulaData)Base.Clone();
+                Cen = Base.Clone();
                 Cen.Name = "Cen";
                 Cen.SetAttrs("Width3,ColorBlue");
                 SETTEXTVISIBLE(Cen, false);
@@ -475,16 +475,16 @@ namespace VALLATRO
                 FormulaData SMA1 = CLOSE;
                 SMA1.Name = "SMA1";
                 
-                FormulaData SMA2 = (FormulaData)TENKAN.Clone();
+                FormulaData SMA2 = TENKAN.Clone();
                 SMA2.Name = "SMA2";
                 
-                FormulaData SMA3 = (FormulaData)KIJUN.Clone();
+                FormulaData SMA3 = KIJUN.Clone();
                 SMA3.Name = "SMA3";
                 
-                FormulaData SMA4 = (FormulaData)SENKOUA.Clone();
+                FormulaData SMA4 = SENKOUA.Clone();
                 SMA4.Name = "SMA4";
                 
-                FormulaData SMA5 = (FormulaData)SENKOUB.Clone();
+                FormulaData SMA5 = SENKOUB.Clone();
                 SMA5.Name = "SMA5";
 
                 // Scoring rule: each Con term is one strict top-to-bottom order of the five lines

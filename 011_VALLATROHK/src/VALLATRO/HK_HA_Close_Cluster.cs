@@ -19,9 +19,9 @@ namespace VALLATRO
 			
 		
 		FormulaData HC  = STOCKHEIKINASHI;HC.Name = "HC";
-		((FormulaData)HC["O"]).Name = "HO";
-		FormulaData HH = (FormulaData)HC["H"];HH.Name = "HH";
-		FormulaData HL = (FormulaData)HC["L"];HL.Name = "HL";
+		(HC["O"]).Name = "HO";
+		FormulaData HH = HC["H"];HH.Name = "HH";
+		FormulaData HL = HC["L"];HL.Name = "HL";
 
 		// Counts whether the Heikin-Ashi close one bar back lies strictly inside the current bar's
 		// high-low range; a close equal to either edge does not count.

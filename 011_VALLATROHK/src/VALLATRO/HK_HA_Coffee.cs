@@ -26,9 +26,9 @@ namespace VALLATRO
 			    this.DataProvider = DP;
 			     
 				FormulaData HC  = STOCKHEIKINASHI;HC.Name = "HC";
-				((FormulaData)HC["O"]).Name = "HO";
-				FormulaData HH = (FormulaData)HC["H"];HH.Name = "HH";
-				FormulaData HL = (FormulaData)HC["L"];HL.Name = "HL";
+				(HC["O"]).Name = "HO";
+				FormulaData HH = HC["H"];HH.Name = "HH";
+				FormulaData HL = HC["L"];HL.Name = "HL";
 				
 				// N is the lookback for the reference close, so with N=1 the range spans the
 				// previous close and the current high and low.

@@ -21,9 +21,9 @@ namespace VALLATRO
 			    this.DataProvider = DP;
 			
 				FormulaData HC  = STOCKHEIKINASHI;HC.Name = "HC";
-				((FormulaData)HC["O"]).Name = "HO";
-				FormulaData HH = (FormulaData)HC["H"];HH.Name = "HH";
-				FormulaData HL = (FormulaData)HC["L"];HL.Name = "HL";
+				(HC["O"]).Name = "HO";
+				FormulaData HH = HC["H"];HH.Name = "HH";
+				FormulaData HL = HC["L"];HL.Name = "HL";
 
 
 				// Each P is the close's position within the high-low window of one cycle length,

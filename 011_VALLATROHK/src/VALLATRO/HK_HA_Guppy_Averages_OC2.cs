@@ -21,11 +21,11 @@ public class HK_HA_Guppy_Averages_OC2 : FormulaBase
 		// its O, H and L entries are the matching smoothed open, high and low.
 		FormulaData HC = STOCKHEIKINASHI;
 		HC.Name = "HC";
-		FormulaData HO = (FormulaData) HC ["O"];
+		FormulaData HO = HC ["O"];
 		HO.Name = "HO";
-		FormulaData HH = (FormulaData) HC ["H"];
+		FormulaData HH = HC ["H"];
 		HH.Name = "HH";
-		FormulaData HL = (FormulaData) HC ["L"];
+		FormulaData HL = HC ["L"];
 		HL.Name = "HL";
 		// Midpoint of the smoothed body, used in place of the close; a candle with open 10 and
 		// close 12 gives 11.

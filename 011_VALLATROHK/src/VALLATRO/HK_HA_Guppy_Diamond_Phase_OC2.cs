@@ -19,11 +19,11 @@ public class HK_HA_Guppy_Diamond_Phase_OC2 : FormulaBase
 		DataProvider = DP;
 		FormulaData HC = STOCKHEIKINASHI;
 		HC.Name = "HC";
-		FormulaData HO = (FormulaData) HC ["O"];
+		FormulaData HO = HC ["O"];
 		HO.Name = "HO";
-		FormulaData HH = (FormulaData) HC ["H"];
+		FormulaData HH = HC ["H"];
 		HH.Name = "HH";
-		FormulaData HL = (FormulaData) HC ["L"];
+		FormulaData HL = HC ["L"];
 		HL.Name = "HL";
 		// This works like the Phase script, except that the spreads use the smoothed body midpoint
 		// (open plus close, halved) instead of the smoothed close.

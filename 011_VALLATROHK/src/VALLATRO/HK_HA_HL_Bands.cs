@@ -29,11 +29,11 @@ public class HK_HA_HL_Bands : FormulaBase
 		DataProvider = DP;
 		FormulaData HC = STOCKHEIKINASHI;
 		HC.Name = "HC";
-		FormulaData HO = (FormulaData) HC ["O"];
+		FormulaData HO = HC ["O"];
 		HO.Name = "HO";
-		FormulaData HH = (FormulaData) HC ["H"];
+		FormulaData HH = HC ["H"];
 		HH.Name = "HH";
-		FormulaData HL = (FormulaData) HC ["L"];
+		FormulaData HL = HC ["L"];
 		HL.Name = "HL";
 		// The upper band averages the smoothed highs, and the lower band below averages the
 		// smoothed lows, each over its own length.

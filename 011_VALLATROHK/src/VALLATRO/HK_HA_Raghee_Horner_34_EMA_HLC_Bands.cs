@@ -19,11 +19,11 @@ public class HK_HA_Raghee_Horner_34_EMA_HLC_Bands : FormulaBase
 		DataProvider = DP;
 		FormulaData HC = STOCKHEIKINASHI;
 		HC.Name = "HC";
-		FormulaData HO = (FormulaData) HC ["O"];
+		FormulaData HO = HC ["O"];
 		HO.Name = "HO";
-		FormulaData HH = (FormulaData) HC ["H"];
+		FormulaData HH = HC ["H"];
 		HH.Name = "HH";
-		FormulaData HL = (FormulaData) HC ["L"];
+		FormulaData HL = HC ["L"];
 		HL.Name = "HL";
 		// All three bands use 34-bar exponential averages, taken on the smoothed high, the
 		// smoothed close and the smoothed low.

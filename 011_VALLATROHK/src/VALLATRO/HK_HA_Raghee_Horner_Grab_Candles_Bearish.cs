@@ -19,11 +19,11 @@ public class HK_HA_Raghee_Horner_Grab_Candles_Bearish : FormulaBase
 		DataProvider = DP;
 		FormulaData HC = STOCKHEIKINASHI;
 		HC.Name = "HC";
-		FormulaData HO = (FormulaData) HC ["O"];
+		FormulaData HO = HC ["O"];
 		HO.Name = "HO";
-		FormulaData HH = (FormulaData) HC ["H"];
+		FormulaData HH = HC ["H"];
 		HH.Name = "HH";
-		FormulaData HL = (FormulaData) HC ["L"];
+		FormulaData HL = HC ["L"];
 		HL.Name = "HL";
 		FormulaData HB = EMA (HH, 34);
 		HB.Name = "HB";
