@@ -38,7 +38,7 @@ namespace SpreadsheetGear
             if (ws == null) return null;
             if (!wrappers.TryGetValue(ws, out var s))
             {
-                s = ws is ExcelChartsheet cs ? (ISheet)new ChartSheet(this, cs) : new Worksheet(this, ws);
+                s = ws is ExcelChartsheet cs ? new ChartSheet(this, cs) : new Worksheet(this, ws);
                 wrappers[ws] = s;
             }
             return s;

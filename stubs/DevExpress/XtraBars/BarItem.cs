@@ -82,7 +82,7 @@ namespace DevExpress.XtraBars
         /// <summary>Makes the tool strip item; derived items make their own kind.</summary>
         protected virtual ToolStripItem CreateToolStripItem(bool inMenu)
         {
-            ToolStripItem view = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+            ToolStripItem view = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             view.Click += (s, e) => OnClick(view.Tag as BarItemLink);
             return view;
         }

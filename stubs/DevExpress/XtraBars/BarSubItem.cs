@@ -14,7 +14,7 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateToolStripItem(bool inMenu)
         {
-            ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             LinksInfo.Fill(view.DropDownItems, LinksPersistInfo, true);
             // The items are made anew each time the menu opens, so later changes to the links show.
             view.DropDownOpening += (s, e) => LinksInfo.Fill(view.DropDownItems, LinksPersistInfo, true);

@@ -319,7 +319,7 @@ namespace SpreadsheetGear.Windows.Forms
         {
             if (shape.Type == FormControlType.ScrollBar)
             {
-                ScrollBar sb = shape.Height >= shape.Width ? (ScrollBar)new VScrollBar() : new HScrollBar();
+                ScrollBar sb = shape.Height >= shape.Width ? new VScrollBar() : new HScrollBar();
                 sb.ValueChanged += (s, e) =>
                 {
                     if (shape.Value == sb.Value) return;
@@ -634,7 +634,7 @@ namespace SpreadsheetGear.Windows.Forms
             var sel = shownSheet.Selection;
             if (sel != null)
             {
-                var a = ((CellRange)sel).A;
+                var a = (sel).A;
                 int x1 = ColumnX(a.C1), y1 = RowY(a.R1), x2 = ColumnX(a.C2) + ColWidthPx(a.C2), y2 = RowY(a.R2) + RowHeightPx(a.R2);
                 using (var b = new SolidBrush(Color.FromArgb(40, 33, 115, 70))) g.FillRectangle(b, x1, y1, x2 - x1, y2 - y1);
                 using (var p = new Pen(Color.FromArgb(33, 115, 70), 2)) g.DrawRectangle(p, x1, y1, x2 - x1, y2 - y1);
