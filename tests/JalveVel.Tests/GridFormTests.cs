@@ -62,7 +62,7 @@ namespace JalveVel.Tests
                 dialog.Show();
                 Application.DoEvents();
                 var grid = descendants(dialog).OfType<GridControl>().Single();
-                var view = (GridView)grid.MainView;
+                var view = grid.MainView;
                 // Each row's Name column shows its provider's name.
                 Assert.Equal(new[] { "First", "Second" }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellDisplayText(i, "DisplayName")));
 
@@ -187,7 +187,7 @@ namespace JalveVel.Tests
                 form.Controls.Add(picker);
                 form.Show();
                 Application.DoEvents();
-                var view = (GridView)descendants(picker).OfType<GridControl>().Single().MainView;
+                var view = descendants(picker).OfType<GridControl>().Single().MainView;
                 IEnumerable<(string, string)> rows() => Enumerable.Range(0, view.RowCount).Select(i => (view.GetRowCellValue(i, "Filename").ToString(), view.GetRowCellValue(i, "DisplayName").ToString())).ToList();
 
                 // Grouped by file, the rows of a file come together, ordered by name.

@@ -162,7 +162,7 @@ namespace JalveVel.Tests
 
                 string chosen = null;
                 panel.SymbolChanged += (s, e) => chosen = e.Symbol;
-                ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 1;
+                (grid.MainView).FocusedRowHandle = 1;
                 Assert.Equal("MSFT", chosen);
             }
         }

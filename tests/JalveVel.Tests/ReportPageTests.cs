@@ -130,7 +130,7 @@ namespace JalveVel.Tests
             void add(IWorkbook report, string sheet, string cell)
             {
                 var shown = (WorkbookViewerUserControl)viewer.GetActiveWorkbookViewer();
-                ((ISheet)report.Worksheets[sheet]).Select();
+                (report.Worksheets[sheet]).Select();
                 report.Worksheets[sheet].Cells[cell].Select();
                 Application.DoEvents();
                 field<BarButtonItem>(shown, "btnAddToFavoritesWatchList").PerformClick();

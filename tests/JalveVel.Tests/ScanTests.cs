@@ -197,7 +197,7 @@ namespace JalveVel.Tests
 
                 page.EventDesignerEntry.ClearSignals(); // another test's results may still show
                 Application.RaiseIdle(EventArgs.Empty);
-                ((DevExpress.XtraBars.BarBaseButtonItem)descendants(page).OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().First().Items.Cast<object>().OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "Run")).PerformClick();
+                (descendants(page).OfType<DevExpress.XtraBars.Ribbon.RibbonControl>().First().Items.Cast<object>().OfType<DevExpress.XtraBars.BarButtonItem>().Single(b => b.Caption == "Run")).PerformClick();
                 for (var until = DateTime.Now.AddSeconds(30); !page.EventDesignerEntry.ResultsVisible && DateTime.Now < until;)
                     Application.DoEvents();
 

@@ -39,7 +39,7 @@ namespace JalveVel.Tests
                 if (open is EULAForm)
                 {
                     var accept = (IButtonControl)open.Controls.Find("btnAccept", true)[0];
-                    open.BeginInvoke((Action)accept.PerformClick);
+                    open.BeginInvoke(accept.PerformClick);
                 }
                 else if (open is StartupForm)
                 {

@@ -318,7 +318,7 @@ namespace JalveVel.Tests
                 Assert.Equal("AAA 01-03 12 01-05 12", string.Join(";", trades.Select(t => $"{t.Symbol} {t.EntryDate:MM-dd} {t.EntryPrice} {t.ExitDate:MM-dd} {t.ExitPrice}")));
                 var summary = new TSSummaryWrapper(show<SpreadsheetGear.Windows.Forms.WorkbookView>("navBarItemTradeSummary").ActiveWorkbook.Worksheets["Trade Summary"]);
                 Assert.Equal(1.0, summary.TradeCountAll.Value);
-                var equity = (System.Data.DataTable)show<DevExpress.XtraCharts.ChartControl>("navBarItemDailyEquity").DataSource;
+                var equity = show<DevExpress.XtraCharts.ChartControl>("navBarItemDailyEquity").DataSource;
                 Assert.Equal(4, equity.Rows.Count);
                 Assert.Empty(messages);
             }
@@ -357,7 +357,7 @@ namespace JalveVel.Tests
             var ee = JalveVel.UI.EntriesAndExitsUserControl.Instance;
             var page = JalveVel.UI.TradeSimulationUserControl.Instance;
             // The user picks VSX while the simulation's worker is under way.
-            EventHandler<StrategyCompletedEventArgs> pick = (s, e) => form.Invoke((Action)(() => ee.SetSelectedSymbolList(vsx.CompositeKey)));
+            EventHandler<StrategyCompletedEventArgs> pick = (s, e) => form.Invoke((() => ee.SetSelectedSymbolList(vsx.CompositeKey)));
             page.TradeSimulationModule.TradeSimulationStrategy.completed += pick;
             try
             {
