@@ -188,21 +188,21 @@ namespace JalveVel.Controls
 
 
         /// <summary>
-        /// num2 is the total fraction trimmed, split over both ends. Example: 10 values with 0.2
+        /// trimFraction is the total fraction trimmed, split over both ends. Example: 10 values with 0.2
         /// give n = 1 from each end, so the middle 8 are averaged; fewer than 5 values trim
         /// nothing. The array is sorted in place, and empty input returns NaN.
         /// </summary>
-        private static double getTrimMean(double[] doubleArray, double num2)
+        private static double getTrimMean(double[] doubleArray, double trimFraction)
         {
             int oldLength = doubleArray.GetLength(0);
-            int n = (int)(num2 * oldLength);
+            int n = (int)(trimFraction * oldLength);
             n = n / 2;
             Array.Sort(doubleArray);
-            double num = 0.0;
+            double sum = 0.0;
             oldLength -= n;
             for (int i = n; i < oldLength; i++)
-                num += doubleArray[i];
-            return num / (oldLength - n);
+                sum += doubleArray[i];
+            return sum / (oldLength - n);
         }
 
         private static double getMedian(double[] doubleArray)
@@ -210,7 +210,7 @@ namespace JalveVel.Controls
             // Sorts in place. Even counts average the two middle values, e.g. {1,2,3,4} gives 2.5.
             // An empty array throws.
             Array.Sort(doubleArray);
-            int Loc = (int)doubleArray.GetLength(0) / 2;
+            int Loc = doubleArray.GetLength(0) / 2;
             if (doubleArray.GetLength(0) % 2 == 1) return doubleArray[Loc];
             return (doubleArray[Loc] + doubleArray[Loc - 1]) / 2.0;
         }
