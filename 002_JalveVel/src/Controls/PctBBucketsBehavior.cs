@@ -60,56 +60,56 @@ namespace JalveVel.Controls
 				IWorksheetWindowInfo windowInfo = worksheet.WindowInfo;
 				// Buttons are added only when no shape named "Prev" exists, so a workbook that
 				// already holds them gets no duplicates. Only "Prev" is checked.
-				bool flag = false;
+				bool hasButtons = false;
 				foreach (IShape item in worksheet.Shapes)
 				{
 					if (item.Name == "Prev")
 					{
-						flag = true;
+						hasButtons = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!hasButtons)
 				{
-					IRange refersToRange = worksheet.Workbook.Names["PREV_DATE"].RefersToRange;
-					IRange refersToRange2 = worksheet.Workbook.Names["NEXT_DATE"].RefersToRange;
+					IRange prevDateRange = worksheet.Workbook.Names["PREV_DATE"].RefersToRange;
+					IRange nextDateRange = worksheet.Workbook.Names["NEXT_DATE"].RefersToRange;
 					// SET_DATE is optional; the Set button exists only when the name is defined.
 					// PREV_DATE and NEXT_DATE are read without a check.
 					IName name = worksheet.Workbook.Names["SET_DATE"];
-					IRange refersToRange3 = null;
+					IRange setDateRange = null;
 					if (name != null)
 					{
-						refersToRange3 = name.RefersToRange;
+						setDateRange = name.RefersToRange;
 					}
 					// The button covers the named cell plus a tenth of the neighbouring column and
 					// row on each side. With equal widths it is 1.2 columns wide and 1.2 rows
 					// tall.
-					double left = windowInfo.ColumnToPoints((double)refersToRange.Column - 0.1);
-					double top = windowInfo.RowToPoints((double)refersToRange.Row - 0.1);
-					double num = windowInfo.ColumnToPoints((double)refersToRange.Column + 1.1);
-					double num2 = windowInfo.RowToPoints((double)refersToRange.Row + 1.1);
-					double width = num - left;
-					double height = num2 - top;
+					double left = windowInfo.ColumnToPoints(prevDateRange.Column - 0.1);
+					double top = windowInfo.RowToPoints(prevDateRange.Row - 0.1);
+					double right = windowInfo.ColumnToPoints(prevDateRange.Column + 1.1);
+					double bottom = windowInfo.RowToPoints(prevDateRange.Row + 1.1);
+					double width = right - left;
+					double height = bottom - top;
 					IShape shape = worksheet.Shapes.AddFormControl(FormControlType.Button, left, top, width, height);
 					shape.Name = "Prev";
 					shape.TextFrame.Characters.Text = "Prev";
-					left = windowInfo.ColumnToPoints((double)refersToRange2.Column - 0.1);
-					top = windowInfo.RowToPoints((double)refersToRange2.Row - 0.1);
-					num = windowInfo.ColumnToPoints((double)refersToRange2.Column + 1.1);
-					double num3 = windowInfo.RowToPoints((double)refersToRange2.Row + 1.1);
-					width = num - left;
-					height = num3 - top;
+					left = windowInfo.ColumnToPoints(nextDateRange.Column - 0.1);
+					top = windowInfo.RowToPoints(nextDateRange.Row - 0.1);
+					right = windowInfo.ColumnToPoints(nextDateRange.Column + 1.1);
+					double nextBottom = windowInfo.RowToPoints(nextDateRange.Row + 1.1);
+					width = right - left;
+					height = nextBottom - top;
 					IShape shape2 = worksheet.Shapes.AddFormControl(FormControlType.Button, left, top, width, height);
 					shape2.Name = "Next";
 					shape2.TextFrame.Characters.Text = "Next";
-					if (refersToRange3 != null)
+					if (setDateRange != null)
 					{
-						left = windowInfo.ColumnToPoints((double)refersToRange3.Column - 0.1);
-						top = windowInfo.RowToPoints((double)refersToRange3.Row - 0.1);
-						num = windowInfo.ColumnToPoints((double)refersToRange3.Column + 1.1);
-						double num4 = windowInfo.RowToPoints((double)refersToRange3.Row + 1.1);
-						width = num - left;
-						height = num4 - top;
+						left = windowInfo.ColumnToPoints(setDateRange.Column - 0.1);
+						top = windowInfo.RowToPoints(setDateRange.Row - 0.1);
+						right = windowInfo.ColumnToPoints(setDateRange.Column + 1.1);
+						double setBottom = windowInfo.RowToPoints(setDateRange.Row + 1.1);
+						width = right - left;
+						height = setBottom - top;
 						IShape shape3 = worksheet.Shapes.AddFormControl(FormControlType.Button, left, top, width, height);
 						shape3.Name = "Set";
 						shape3.TextFrame.Characters.Text = "Set";
@@ -126,28 +126,28 @@ namespace JalveVel.Controls
 		{
 			// ROW_CURSOR is stored one-based, so subtract 1 first. For example, a stored 10
 			// becomes 9, then 8 after the step back, clamped to the first BUCKETS_DATA row.
-			int num = Convert.ToInt32(this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value) - 1;
-			num--;
-			IRange refersToRange = this.workbookView.ActiveWorkbook.Names["BUCKETS_DATA"].RefersToRange;
-			if (num < refersToRange.Row)
+			int row = Convert.ToInt32(this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value) - 1;
+			row--;
+			IRange bucketsData = this.workbookView.ActiveWorkbook.Names["BUCKETS_DATA"].RefersToRange;
+			if (row < bucketsData.Row)
 			{
-				num = refersToRange.Row;
+				row = bucketsData.Row;
 			}
-			this.setRowCursor(num);
+			this.setRowCursor(row);
 			NotifyDateChanged();
 		}
 
 		private void handleMoveNext()
 		{
-			int num = Convert.ToInt32(this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value) - 1;
-			num++;
-			IRange refersToRange = this.workbookView.ActiveWorkbook.Names["BUCKETS_DATA"].RefersToRange;
+			int row = Convert.ToInt32(this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value) - 1;
+			row++;
+			IRange bucketsData = this.workbookView.ActiveWorkbook.Names["BUCKETS_DATA"].RefersToRange;
 			// Last row is Row + RowCount - 1. For example, Row 1 with RowCount 250 clamps at 250.
-			if (num > refersToRange.Row + refersToRange.RowCount - 1)
+			if (row > bucketsData.Row + bucketsData.RowCount - 1)
 			{
-				num = refersToRange.Row + refersToRange.RowCount - 1;
+				row = bucketsData.Row + bucketsData.RowCount - 1;
 			}
-			this.setRowCursor(num);
+			this.setRowCursor(row);
 			NotifyDateChanged();
 		}
 
@@ -191,7 +191,7 @@ namespace JalveVel.Controls
 				return;
 			}
 			IWorksheet worksheet = this.workbookView.ActiveWorkbook.Worksheets["Charts"];
-            this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value = (object)(row + 1);
+            this.workbookView.ActiveWorksheet.Range["ROW_CURSOR"].Value = row + 1;
             IWorksheet worksheet2 = this.workbookView.ActiveWorkbook.Worksheets["%B Buckets"];
 			IRange range = worksheet2.Range[row, 0, row, 0];
 			this.workbookView.ActiveWorkbook.Names["VIEWING_DATE"].RefersToRange.Value = range.Value;
