@@ -877,22 +877,22 @@ namespace JalveVel.Controls
             iCol = ExcelReportsHelper.GetColNumReferredToByName(worksheet, "TL_HDR_ENTRYDATE");
             if (iCol >= 0)
             {
-                double num = 0;
+                double serialDate = 0;
                 try
                 {
                     IRange dateCell = worksheet.Cells[range.Row, iCol];
                     if (dateCell.Value != null)
                     {
-                        num = (double)(dateCell.Value);
+                        serialDate = (double)(dateCell.Value);
                     }
                 }
                 catch (Exception)
                 { }
-                if (num != 0)
+                if (serialDate != 0)
                 {
                     try
                     {
-                        entryDate = worksheet.Workbook.NumberToDateTime(num);
+                        entryDate = worksheet.Workbook.NumberToDateTime(serialDate);
                         hasEntryDate = true;
                     }
                     catch (Exception)
@@ -925,22 +925,22 @@ namespace JalveVel.Controls
             iCol = ExcelReportsHelper.GetColNumReferredToByName(worksheet, "TL_HDR_EXITDATE");
             if (iCol >= 0)
             {
-                double num = 0;
+                double serialDate = 0;
                 try
                 {
                     IRange dateCell = worksheet.Cells[range.Row, iCol];
                     if (dateCell.Value != null)
                     {
-                        num = (double)(dateCell.Value);
+                        serialDate = (double)(dateCell.Value);
                     }
                 }
                 catch (Exception)
                 { }
-                if (num != 0)
+                if (serialDate != 0)
                 {
                     try
                     {
-                        exitDate = worksheet.Workbook.NumberToDateTime(num);
+                        exitDate = worksheet.Workbook.NumberToDateTime(serialDate);
                         hasExitDate = true;
                     }
                     catch (Exception)
