@@ -26,17 +26,17 @@ namespace VALLATRO.Scan
             // MACD line is the fast EMA of close minus the slow EMA. With the defaults of 12 and
             // 26 it is positive when the 12-bar EMA is above the 26-bar EMA.
             JalveVel.Edge.Scripting.FormulaData varmACDLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
-            varmACDLine.Name = Convert.ToString("MACD");
+            varmACDLine.Name = "MACD";
 
             // Signal line is an M-bar EMA of the MACD line itself, not of price.
             JalveVel.Edge.Scripting.FormulaData signalline = EMA(varmACDLine, M);
-            signalline.Name = Convert.ToString("SIG");
+            signalline.Name = "SIG";
 
             // MACD is the first argument, so this is the upward cross of MACD over the signal
             // line. The 3 is the bar count that the Description gives as the minimum time spent
             // below.
             JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(varmACDLine, signalline, 3);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -73,15 +73,15 @@ namespace VALLATRO.Scan
             this.DataProvider = DP;
 
             JalveVel.Edge.Scripting.FormulaData varmACDLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
-            varmACDLine.Name = Convert.ToString("MACD");
+            varmACDLine.Name = "MACD";
 
             JalveVel.Edge.Scripting.FormulaData signalline = EMA(varmACDLine, M);
-            signalline.Name = Convert.ToString("SIG");
+            signalline.Name = "SIG";
 
             // The arguments are swapped compared with MACDU3, so this catches the signal line
             // crossing over MACD, which means MACD is moving down through it.
             JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(signalline, varmACDLine, 3);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -120,7 +120,7 @@ namespace VALLATRO.Scan
             // RSI is the first argument, so this is an upward cross through LEVEL. It uses CROSS
             // with no bar count, unlike the 3-bar variants.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS(RSI(C, N), LEVEL);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -156,7 +156,7 @@ namespace VALLATRO.Scan
             // Same upward cross as RSIU1, with a count of 3 for the bars the Description says RSI
             // must spend below the level.
             JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(RSI(C, N), LEVEL, 3);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -192,7 +192,7 @@ namespace VALLATRO.Scan
 
             // LEVEL is the first argument, so this fires when RSI falls through the level.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS(LEVEL, RSI(C, N));
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -228,7 +228,7 @@ namespace VALLATRO.Scan
             // Downward cross with a count of 3, matching the Description's minimum of three bars
             // above the level.
             JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(LEVEL, RSI(C, N), 3);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -265,7 +265,7 @@ namespace VALLATRO.Scan
             // current one included, so a tie with an earlier high also fires. With N of 1 the
             // window holds only the current bar, so every bar fires.
             JalveVel.Edge.Scripting.FormulaData Event = HHV(C, N) == C;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -300,7 +300,7 @@ namespace VALLATRO.Scan
             // Fires when the current close equals the lowest close of the last N bars, the current
             // one included, so ties fire too. With N of 1 every bar fires.
             JalveVel.Edge.Scripting.FormulaData Event = LLV(C, N) == C;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -340,7 +340,7 @@ namespace VALLATRO.Scan
             // volume of 100000 with M of 3 needs volume above 300000 and a close above the
             // previous close. A flat close never fires.
             JalveVel.Edge.Scripting.FormulaData Event = V > MA(V, N) * M & C > REF(C, 1);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -377,7 +377,7 @@ namespace VALLATRO.Scan
             // Same volume threshold as the gainer rule, but the close must be strictly below the
             // previous close.
             JalveVel.Edge.Scripting.FormulaData Event = V > MA(V, N) * M & C < REF(C, 1);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
 
@@ -408,31 +408,31 @@ namespace VALLATRO.Scan
             // PercentBChg(20,2) must be at least 0.24. This is the only condition that differs in
             // direction from KahunaForceDn, apart from the two force-index signs.
             JalveVel.Edge.Scripting.FormulaData Cond1 = FML("PercentBChg(20,2)")>=0.24;
-            Cond1.Name = Convert.ToString("Cond1");
+            Cond1.Name = "Cond1";
 
             JalveVel.Edge.Scripting.FormulaData Cond2 = FML("ForceIndex(2)[FI]") > (JalveVel.Edge.Scripting.FormulaData)0;
-            Cond2.Name = Convert.ToString("Cond2");
+            Cond2.Name = "Cond2";
 
             JalveVel.Edge.Scripting.FormulaData Cond3 = FML("ForceIndex(13)[FI]") > (JalveVel.Edge.Scripting.FormulaData)0;
-            Cond3.Name = Convert.ToString("Cond3");
+            Cond3.Name = "Cond3";
 
             // Volume on the bar must be at least its own 20-bar average.
             JalveVel.Edge.Scripting.FormulaData Cond4 = V >= MA(V, 20);
-            Cond4.Name = Convert.ToString("Cond4");
+            Cond4.Name = "Cond4";
 
             // Liquidity filter on the 50-bar average volume, which must be at least 250000. It is
             // unchanged in the down rule.
             JalveVel.Edge.Scripting.FormulaData Cond5 = MA(V, 50)  >= (JalveVel.Edge.Scripting.FormulaData)250000;
-            Cond5.Name = Convert.ToString("Cond5");
+            Cond5.Name = "Cond5";
 
             // Price filter: the close must be at least 10. The down rule also uses >= 10, so both
             // directions screen out the same low-priced bars.
             JalveVel.Edge.Scripting.FormulaData Cond6 = C >= (JalveVel.Edge.Scripting.FormulaData)10;
-            Cond6.Name = Convert.ToString("Cond6");
+            Cond6.Name = "Cond6";
 
             // Every one of the six conditions must hold on the same bar for the event to fire.
             JalveVel.Edge.Scripting.FormulaData Event = Cond1 & Cond2 & Cond3 & Cond4 & Cond5 & Cond6;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -462,27 +462,27 @@ namespace VALLATRO.Scan
 
             // Mirror of the up rule: PercentBChg(20,2) must be at or below -0.24.
             JalveVel.Edge.Scripting.FormulaData Cond1 = FML("PercentBChg(20,2)") <= (JalveVel.Edge.Scripting.FormulaData)(-0.24);
-            Cond1.Name = Convert.ToString("Cond1");
+            Cond1.Name = "Cond1";
 
             JalveVel.Edge.Scripting.FormulaData Cond2 = FML("ForceIndex(2)[FI]") < (JalveVel.Edge.Scripting.FormulaData)(0);
-            Cond2.Name = Convert.ToString("Cond2");
+            Cond2.Name = "Cond2";
 
             JalveVel.Edge.Scripting.FormulaData Cond3 = FML("ForceIndex(13)[FI]") < (JalveVel.Edge.Scripting.FormulaData)(0);
-            Cond3.Name = Convert.ToString("Cond3");
+            Cond3.Name = "Cond3";
 
             JalveVel.Edge.Scripting.FormulaData Cond4 = V >= MA(V, 20);
-            Cond4.Name = Convert.ToString("Cond4");
+            Cond4.Name = "Cond4";
 
             JalveVel.Edge.Scripting.FormulaData Cond5 = MA(V, 50) >= (JalveVel.Edge.Scripting.FormulaData)250000;
-            Cond5.Name = Convert.ToString("Cond5");
+            Cond5.Name = "Cond5";
 
             JalveVel.Edge.Scripting.FormulaData Cond6 = C >= (JalveVel.Edge.Scripting.FormulaData)10;
-            Cond6.Name = Convert.ToString("Cond6");
+            Cond6.Name = "Cond6";
 
             // Every one of the six conditions must hold on the same bar, as in KahunaForceUp, but
             // with the band and force tests reversed.
             JalveVel.Edge.Scripting.FormulaData Event = Cond1 & Cond2 & Cond3 & Cond4 & Cond5 & Cond6;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -511,15 +511,15 @@ namespace VALLATRO.Scan
             this.DataProvider = DP;
 
             JalveVel.Edge.Scripting.FormulaData Cond1 = FML("PercentBChg(20,2)") >= (JalveVel.Edge.Scripting.FormulaData)0.4;
-            Cond1.Name = Convert.ToString("Cond1");
+            Cond1.Name = "Cond1";
 
             JalveVel.Edge.Scripting.FormulaData Cond2 = FML("PercentB(20,2)") >= (JalveVel.Edge.Scripting.FormulaData)0.4;
-            Cond2.Name = Convert.ToString("Cond2");
+            Cond2.Name = "Cond2";
 
             // Either condition alone is enough: a PercentBChg of at least 0.4, or a PercentB of at
             // least 0.4.
             JalveVel.Edge.Scripting.FormulaData Event = Cond1 | Cond2;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -548,19 +548,19 @@ namespace VALLATRO.Scan
             this.DataProvider = DP;
 
             JalveVel.Edge.Scripting.FormulaData Cond1 = FML("PercentBChg(20,2)") <= (JalveVel.Edge.Scripting.FormulaData)(-0.4);
-            Cond1.Name = Convert.ToString("Cond1");
+            Cond1.Name = "Cond1";
 
             JalveVel.Edge.Scripting.FormulaData Cond2 = FML("PercentB(20,2)") >= (JalveVel.Edge.Scripting.FormulaData)0.4;
-            Cond2.Name = Convert.ToString("Cond2");
+            Cond2.Name = "Cond2";
 
             JalveVel.Edge.Scripting.FormulaData Cond3 = FML("PercentB(20,2)") <= (JalveVel.Edge.Scripting.FormulaData)0.4;
-            Cond3.Name = Convert.ToString("Cond3");
+            Cond3.Name = "Cond3";
 
             // The event is true when Cond3 alone holds, or when Cond1 and Cond2 both hold. Cond2
             // and Cond3 both test the same PercentB series against 0.4, one with >= and one with
             // <=.
             JalveVel.Edge.Scripting.FormulaData Event = (Cond1 & Cond2) | Cond3;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -596,13 +596,13 @@ namespace VALLATRO.Scan
             // Previous bar's close. The first bar has no earlier close, so the gap test has
             // nothing to compare there.
             JalveVel.Edge.Scripting.FormulaData LC = REF(C, 1);
-            LC.Name = Convert.ToString("LC");
+            LC.Name = "LC";
 
             // Percent gap of the open over the previous close, which must strictly exceed P.
             // Example: previous close 50 and open 53 give 100 * 1.06 - 100 = 6, which fires at the
             // default P of 5. An open of 52.5 gives exactly 5 and does not fire.
             JalveVel.Edge.Scripting.FormulaData Event = (JalveVel.Edge.Scripting.FormulaData)100 * (O / LC) - (JalveVel.Edge.Scripting.FormulaData)100 > (JalveVel.Edge.Scripting.FormulaData)P;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -634,13 +634,13 @@ namespace VALLATRO.Scan
 
 
             JalveVel.Edge.Scripting.FormulaData LC = REF(C, 1);
-            LC.Name = Convert.ToString("LC");
+            LC.Name = "LC";
             
             // The same percent gap, compared against -P, so P stays positive in the parameter
             // while the test looks for a drop. Example: previous close 50 and open 47 give -6,
             // which is below -5 and fires. An open of 47.5 gives exactly -5 and does not.
             JalveVel.Edge.Scripting.FormulaData Event = (JalveVel.Edge.Scripting.FormulaData)100 * (O / LC) - (JalveVel.Edge.Scripting.FormulaData)100 < (JalveVel.Edge.Scripting.FormulaData)(-P);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -676,7 +676,7 @@ namespace VALLATRO.Scan
             // flag, so both must hold on consecutive bars, in this order. The P inside the formula
             // text is what sets the gap size of both nested scans.
             JalveVel.Edge.Scripting.FormulaData Event = REF(FML(DP, "Scan.GAPU(P)"), 1) & FML(DP, "Scan.GAPD(P)");
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -710,7 +710,7 @@ namespace VALLATRO.Scan
             // combined with today's GAPU flag, so the down gap must come first and the up gap on
             // the next bar.
             JalveVel.Edge.Scripting.FormulaData Event = REF(FML(DP, "Scan.GAPD(P)"), 1) & FML(DP, "Scan.GAPU(P)");
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -743,7 +743,7 @@ namespace VALLATRO.Scan
             // Fires on the bar where CMF over N bars crosses up through the fixed 0.1 level. Only
             // N is adjustable, not the level.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS(FML(DP, "CMF(N)"), (JalveVel.Edge.Scripting.FormulaData)0.1);
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -776,7 +776,7 @@ namespace VALLATRO.Scan
             // The constant is the first argument, so this fires when CMF falls below -0.1. That
             // threshold is not symmetric with 0.1 in sign-only terms; it is the negative of it.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS((JalveVel.Edge.Scripting.FormulaData)(-0.1), FML(DP, "CMF(N)"));
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -808,7 +808,7 @@ namespace VALLATRO.Scan
 
             // Upward cross of CCI through -100, meaning CCI is returning from below -100.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS(FML(DP, "CCI(N)"), (JalveVel.Edge.Scripting.FormulaData)(-100));
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -840,7 +840,7 @@ namespace VALLATRO.Scan
 
             // The constant comes first, so this fires when CCI drops back under 100.
             JalveVel.Edge.Scripting.FormulaData Event = CROSS((JalveVel.Edge.Scripting.FormulaData)100, FML(DP, "CCI(N)"));
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
@@ -879,7 +879,7 @@ namespace VALLATRO.Scan
             // Only a SARTURN value of exactly 1 counts as an event, matching the Description's
             // flip from above price to below.
             JalveVel.Edge.Scripting.FormulaData Event = SARTURN(N, STEP, MAXP) == (JalveVel.Edge.Scripting.FormulaData)1;
-            Event.Name = Convert.ToString("Event");
+            Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
         }
