@@ -19,12 +19,12 @@ namespace VALLATRO.ND
 
             // Inside Run, this unqualified call goes to an inherited formula function, not the
             // constructor. It returns the per-date series of 1s and 0s.
-            var temp = IS_MAJOR_EXCHANGE_LISTED();
+            var isListed = IS_MAJOR_EXCHANGE_LISTED();
             // Naming the output "event" tags the 1/0 series as event markers in the returned
             // package.
-            temp.Name = "event";
+            isListed.Name = "event";
 
-            return new FormulaPackage(new FormulaData[] { temp }, "");
+            return new FormulaPackage(new FormulaData[] { isListed }, "");
         }
 
         public override string LongName => "";
@@ -49,10 +49,10 @@ namespace VALLATRO.ND
             this.DataProvider = DP;
             TIMEFRAMES(">=D");
 
-            var temp = IS_INDEX_CONSTITUENT(INDEX_NAME);
-            temp.Name = "event";
+            var isConstituent = IS_INDEX_CONSTITUENT(INDEX_NAME);
+            isConstituent.Name = "event";
             
-            return new FormulaPackage(new FormulaData[] { temp }, "");
+            return new FormulaPackage(new FormulaData[] { isConstituent }, "");
         }
 
         public override string LongName => "";
