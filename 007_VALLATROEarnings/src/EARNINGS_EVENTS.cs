@@ -40,11 +40,9 @@ namespace VALLATRO.Earnings
             var event_ = base.EARNINGS_EVENTS();
             event_.Name = "event";
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 event_,
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

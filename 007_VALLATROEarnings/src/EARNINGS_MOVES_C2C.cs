@@ -68,12 +68,10 @@ namespace VALLATRO.Earnings
             SETNAME("Earnings Moves, Close to Close %");
             SETTEXTVISIBLE(ZeroLine, false);
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 PCT,
                 ZeroLine
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

@@ -46,11 +46,9 @@ namespace VALLATRO.Earnings
             SETTEXTVISIBLE(event_, false);
             SETNAME("First Bar After Earnings");
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 event_
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

@@ -47,11 +47,9 @@ namespace VALLATRO.Earnings
             // Only the value is shown in the label, which suits a flat level.
             SETVALUETEXTMODE("ValueOnly");
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 val
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

@@ -49,12 +49,10 @@ namespace VALLATRO.Earnings
             // Value text is turned off, since the series is NaN on most bars.
             SETVALUETEXTMODE("None");
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 val,
                 circle
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

@@ -47,11 +47,9 @@ namespace VALLATRO.Earnings
             // Hides the value text so only the vertical line and badge show.
             SETTEXTVISIBLE(event_, false);
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 event_
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

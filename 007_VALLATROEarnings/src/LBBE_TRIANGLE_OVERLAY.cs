@@ -44,12 +44,10 @@ namespace VALLATRO.Earnings
             var ltri = DRAWSHAPE(event_, L, 1, false, 10, "TRIANGLEUP", 3, "BLUE", "BLUE");
             var htri = DRAWSHAPE(event_, H, 1, true, 10, "TRIANGLEDN", 3, "BLUE", "BLUE");
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 ltri,
                 htri
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName

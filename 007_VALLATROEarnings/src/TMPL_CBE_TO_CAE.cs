@@ -172,7 +172,7 @@ namespace VALLATRO.Earnings
             E20.Name = "E20";
             E20.SetAttrs("norender");
 
-            var formulaPackage = new FormulaPackage(new[] {
+            return new FormulaPackage(new[] {
                 EE,
                 BAE,
                 BBE,
@@ -207,8 +207,6 @@ namespace VALLATRO.Earnings
                 E19,
                 E20
             }, string.Empty);
-
-            return formulaPackage;
         }
 
         public override string LongName
