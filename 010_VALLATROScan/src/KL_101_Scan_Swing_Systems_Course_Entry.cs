@@ -93,9 +93,7 @@ namespace VALLATRO.Scan
             // Any MODEL value not in 1 to 9, including 0, falls through to ALL.
             FormulaData Event = IF(MODEL == 1, CH, IF(MODEL == 2, ORLONG, IF(MODEL == 3, ORSHORT, IF(MODEL == 4, WO, IF(MODEL == 5, DD5, IF(MODEL == 6, TS, IF(MODEL == 7, W551, IF(MODEL == 8, MP, IF(MODEL == 9, AF, ALL)))))))));Event.Name ="Event";
             // RANKVALUE is output first so scan hits can be ordered by reward-to-risk.
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] { RANKVALUE, Event }, "");
-
-            return fp;
+            return new FormulaPackage(new FormulaData[] { RANKVALUE, Event }, "");
         }
         public override string LongName
         {

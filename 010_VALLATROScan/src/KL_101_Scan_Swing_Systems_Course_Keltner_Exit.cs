@@ -27,9 +27,7 @@ namespace VALLATRO.Scan
             // that stays above does not signal again.
             FormulaData Lower = Avg - Shift;Lower.Name = "Lower"; FormulaData LongExit = CROSS(CLOSE, Upper);LongExit.Name = "LongExit";
             FormulaData Event = LongExit.Clone();Event.Name ="Event";
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] { Event }, "");
-
-            return fp;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
         public override string LongName
         {

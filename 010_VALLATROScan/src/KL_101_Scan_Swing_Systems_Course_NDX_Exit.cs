@@ -24,9 +24,7 @@ namespace VALLATRO.Scan
             FormulaData NDX10 = (FormulaData)100.00 * (C - LLV(REF(L, 1), SMA10_P)) / (HHV(REF(H, 1), SMA10_P) - LLV(REF(L, 1), SMA10_P));NDX10.Name = "NDX10"; FormulaData Swing_Exit = NDX10 > (FormulaData)NDX_EXIT_LEVEL;Swing_Exit.Name = "Swing_Exit";
             // The cloned series is renamed Event so that renaming does not touch Swing_Exit.
             FormulaData Event = Swing_Exit.Clone();Event.Name ="Event";
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] { Event }, "");
-
-            return fp;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
         public override string LongName
         {

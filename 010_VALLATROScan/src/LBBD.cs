@@ -26,9 +26,7 @@ namespace VALLATRO.Scan
             DataProvider = DP;
             FormulaData event_ = LAST_BAR_BEFORE_DATE(M, D);event_.Name = "event";
 
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] { event_ }, "");
-
-            return fp;
+            return new FormulaPackage(new FormulaData[] { event_ }, "");
         }
  
 
