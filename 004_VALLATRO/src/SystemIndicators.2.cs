@@ -68,12 +68,12 @@ namespace VALLATRO {
             kcl.Name = "KCL"; kcl.SetAttrs(" Color#80000055");
 
             // Shades between the upper bands only where the Bollinger band is inside the Keltner
-            // band; line 74 does the same for the lower side. Together they mark squeeze bars.
-            FormulaData bbOutsideKeu = FILLRGN(bbu < kcu, bbu, kcu);
-            bbOutsideKeu.SetAttrs("Brush#20ff0000");
+            // band; bbInsideKcl does the same for the lower side. Together they mark squeeze bars.
+            FormulaData bbInsideKcu = FILLRGN(bbu < kcu, bbu, kcu);
+            bbInsideKcu.SetAttrs("Brush#20ff0000");
 
-            FormulaData bbOutsideKel = FILLRGN(bbl > kcl, bbl, kcl);
-            bbOutsideKel.SetAttrs("Brush#20ff0000");
+            FormulaData bbInsideKcl = FILLRGN(bbl > kcl, bbl, kcl);
+            bbInsideKcl.SetAttrs("Brush#20ff0000");
 
             FormulaData mombomid = MA(C, 10);
             mombomid.Name = "MOBOMID";
@@ -87,8 +87,8 @@ namespace VALLATRO {
             FormulaData mobofill = FILLRGN(1, mobol, mobou);
             mobofill.SetAttrs("Brush#100000C0");
 
-            return new FormulaPackage(new FormulaData[] { bbu, bbl, kcu, kcl, bbOutsideKeu,
-                bbOutsideKel, mobou, mobol, mobofill }, "");
+            return new FormulaPackage(new FormulaData[] { bbu, bbl, kcu, kcl, bbInsideKcu,
+                bbInsideKcl, mobou, mobol, mobofill }, "");
         }
 
         public override string LongName => "";
