@@ -180,13 +180,13 @@ namespace VALLATRO {
             diff.Name = "diff";
             // Short CCI at least 150 below the long CCI counts as an up snapback; at least 150
             // above counts as a down snapback.
-            FormulaData cup = diff <= -150;
-            cup.Name = "CHERRY_UP";
+            FormulaData cherry_up = diff <= -150;
+            cherry_up.Name = "CHERRY_UP";
             FormulaData cherry_dn = diff >= 150;
             cherry_dn.Name = "CHERRY_DN";
             // NaN leaves the bar undrawn, so the dots appear only where a snapback condition
             // holds.
-            FormulaData cu = IF(cup, diff, double.NaN);
+            FormulaData cu = IF(cherry_up, diff, double.NaN);
             cu.Name = "CU";
             cu.SetAttrs(" pointdot,colorred");
             SETTEXTVISIBLE(cu, false);
