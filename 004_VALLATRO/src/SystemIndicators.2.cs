@@ -197,7 +197,7 @@ namespace VALLATRO {
 
             SETHLINE(100, -100);
 
-            // Shades from the long CCI to the 100 line while it is above 100; line 190 mirrors
+            // Shades from the long CCI to the 100 line while it is above 100; z2 mirrors
             // this below -100.
             FormulaData z1 = FILLRGN(cci_long > 100, cci_long, 100);
             z1.SetAttrs("Brush#40008000");
