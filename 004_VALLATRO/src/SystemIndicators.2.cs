@@ -462,12 +462,12 @@ namespace VALLATRO {
             FormulaData zz = ZIG(C, ZPCT);
             zz.Name = "ZZ";
             // Peak and Trough logic
-            FormulaData turn = REF(zz, 2) < REF(zz, 1) & REF(zz, 1) > zz;
-            turn.Name = "turn1";
+            FormulaData turn1 = REF(zz, 2) < REF(zz, 1) & REF(zz, 1) > zz;
+            turn1.Name = "turn1";
             // REF with -1 looks one bar ahead, shifting the flag back onto the peak bar itself, so
             // the values sampled below are taken at the peak close. The last bar has no following
             // bar to shift from.
-            FormulaData Turn = REF(turn, -1);
+            FormulaData Turn = REF(turn1, -1);
             Turn.Name = "Turn";
 
             // Price Values
@@ -523,11 +523,11 @@ namespace VALLATRO {
             FormulaData zz = ZIG(C, ZPCT);
             zz.Name = "ZZ";
             // Peak and Trough logic
-            FormulaData turn = REF(zz, 2) > REF(zz, 1) & REF(zz, 1) < zz;
-            turn.Name = "turn1";
+            FormulaData turn1 = REF(zz, 2) > REF(zz, 1) & REF(zz, 1) < zz;
+            turn1.Name = "turn1";
             // Shifted forward by one bar so the flag lands on the trough bar itself, as in the
             // peak version.
-            FormulaData Turn = REF(turn, -1);
+            FormulaData Turn = REF(turn1, -1);
             Turn.Name = "Turn";
 
             // Price Values
