@@ -424,13 +424,13 @@ namespace VALLATRO
         {
             DataProvider = DP;
             // The line the labels refer to, with reference levels at 70 and 30.
-            FormulaData L = RSI(C, 14);
-            L.Name = "Line";
-            L.SetAttrs("ColorBlack");
+            FormulaData Line = RSI(C, 14);
+            Line.Name = "Line";
+            Line.SetAttrs("ColorBlack");
             SETHLINE(new double[] { 70, 30 });
             // Caption on the Y axis, anchored to the value of the line it labels,
             // so the caption rides the line.
-            FormulaData PaneLabel = DRAWTEXTAXISY(L, "RSI(14) PANE CAPTION", 90);
+            FormulaData PaneLabel = DRAWTEXTAXISY(Line, "RSI(14) PANE CAPTION", 90);
             PaneLabel.Name = "PaneLabel";
             PaneLabel.SetAttrs("ColorBlue,Font(Verdana, 10pt)");
             // Second form: hold the value - the level comes from a series built
@@ -444,19 +444,19 @@ namespace VALLATRO
             PanelTitle.SetAttrs("ColorBlue,Font(Segoe UI, 12pt, style=Bold)");
             // On-chart text at bar positions: a cross of the 30 level, the
             // latest bar, and 20 bars back.
-            FormulaData CrossUp = CROSS(L, 30);
+            FormulaData CrossUp = CROSS(Line, 30);
             CrossUp.Name = "CrossUp";
-            FormulaData UpLabel = DRAWTEXT(CrossUp, L, "oversold exit");
+            FormulaData UpLabel = DRAWTEXT(CrossUp, Line, "oversold exit");
             UpLabel.Name = "UpLabel";
             UpLabel.SetAttrs("ColorGreen,Font(Verdana, 18pt)");
-            // ISLASTVALUE(L) limits this label to the final bar, so it moves each time a new bar
-            // arrives.
-            FormulaData LastLabel = DRAWTEXT(ISLASTVALUE(L), L, "RSI");
+            // ISLASTVALUE(Line) limits this label to the final bar, so it moves each time a new
+            // bar arrives.
+            FormulaData LastLabel = DRAWTEXT(ISLASTVALUE(Line), Line, "RSI");
             LastLabel.Name = "LastLabel";
             LastLabel.SetAttrs("ColorRed,Font(Default, 9pt, style=Italic)");
             // A numeric first argument places the label 20 bars back instead of using a condition
             // series.
-            FormulaData BackLabel = DRAWTEXT(20, L, "20 bars ago");
+            FormulaData BackLabel = DRAWTEXT(20, Line, "20 bars ago");
             BackLabel.Name = "BackLabel";
             // Color#808080 shows the hex form of the colour attribute, as an alternative to named
             // colours such as ColorRed.
@@ -464,7 +464,7 @@ namespace VALLATRO
             // Only the series listed here are drawn. CrossUp is left out because it only drives
             // UpLabel, and an omitted label series would not appear.
             return new FormulaPackage(new FormulaData[] {
-                L, PaneLabel, FixedLabel, PanelTitle, UpLabel, LastLabel, BackLabel }, "");
+                Line, PaneLabel, FixedLabel, PanelTitle, UpLabel, LastLabel, BackLabel }, "");
         }
 
         public override string LongName => "Draw Text Examples";
