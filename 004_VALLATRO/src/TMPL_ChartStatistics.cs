@@ -24,14 +24,14 @@ namespace VALLATRO
         {
             DataProvider = DP;
 
-            FormulaData C = FML(IND);
-            C.Name = "IndVal";
+            FormulaData IndVal = FML(IND);
+            IndVal.Name = "IndVal";
 
             // A separate copy, so VAL can carry its own name while IndVal keeps its name.
-            FormulaData VAL = C.Clone();
+            FormulaData VAL = IndVal.Clone();
             VAL.Name = "VAL";
 
-            FormulaData CHG = C - REF(C, N);
+            FormulaData CHG = IndVal - REF(IndVal, N);
             CHG.Name = "CHG";
             CHG.SetAttrs("norender");
 
@@ -41,7 +41,7 @@ namespace VALLATRO
 
             // This is a fraction, not a percent. A move from 100 to 110 gives 0.10, and PCTCHG100
             // then gives 10.
-            FormulaData PCTCHG = (C - REF(C, N))/REF(C, N);
+            FormulaData PCTCHG = (IndVal - REF(IndVal, N))/REF(IndVal, N);
             PCTCHG.Name = "PCTCHG";
             PCTCHG.SetAttrs("norender");
 
