@@ -285,20 +285,19 @@ namespace VALLATRO.HPETF
     {
       DataProvider = DP;
 
-      FormulaData A = MA(CLOSE, N);
-      A.Name = "MID";
+      FormulaData MID = MA(CLOSE, N);
+      MID.Name = "MID";
       // P scales the band width in population standard deviations of the last N closes, so P = 2
       // puts UPPER two deviations above MID.
-      FormulaData B = A + P * STDP(CLOSE, N);
-      B.Name = "UPPER";
-      FormulaData C = A - P * STDP(CLOSE, N);
-      C.Name = "LOWER";
-      // The local C names the lower band and hides the inherited close series, so base.C is needed
-      // to reach the close here. %B places the close within the band: with close 102, MID 100,
-      // STDP 2 and P 1, UPPER is 102, LOWER is 98 and B is (102 - 98) / (102 - 98) = 1.0. When
-      // every close in the window is equal, STDP is 0 and B - C is 0.
-      FormulaData D = (base.C - C) / (B - C);
-      D.Name = "B";
+      FormulaData UPPER = MID + P * STDP(CLOSE, N);
+      UPPER.Name = "UPPER";
+      FormulaData LOWER = MID - P * STDP(CLOSE, N);
+      LOWER.Name = "LOWER";
+      // %B places the close within the band: with close 102, MID 100, STDP 2 and P 1, UPPER is
+      // 102, LOWER is 98 and B is (102 - 98) / (102 - 98) = 1.0. When every close in the window
+      // is equal, STDP is 0 and UPPER - LOWER is 0.
+      FormulaData B = (C - LOWER) / (UPPER - LOWER);
+      B.Name = "B";
 
       FormulaData Over = (FormulaData)0.2;
       Over.SetAttrs(" Color#808080,NoValueLabel");
@@ -308,12 +307,12 @@ namespace VALLATRO.HPETF
 
       // Shading fills between %B and the 0.8 line only on bars where %B is above 0.8, and between
       // %B and 0.2 only where it is below 0.2.
-      FormulaData Short = FILLRGN(D > (FormulaData)0.8, D, (FormulaData)0.8);
+      FormulaData Short = FILLRGN(B > (FormulaData)0.8, B, (FormulaData)0.8);
       Short.SetAttrs("Brush#20808000");
-      FormulaData Long1 = FILLRGN(D < (FormulaData)0.2, D, (FormulaData)0.2);
+      FormulaData Long1 = FILLRGN(B < (FormulaData)0.2, B, (FormulaData)0.2);
       Long1.SetAttrs("Brush#20800000");
 
-      return new FormulaPackage(new FormulaData[] { D, Over, Under, Short, Long1 }, "");
+      return new FormulaPackage(new FormulaData[] { B, Over, Under, Short, Long1 }, "");
 
     }
 
