@@ -52,10 +52,8 @@ namespace VALLATRO.HPETF
 			FormulaData LongExit = Above55.Clone();
 			LongExit.Name = "LongExit";
 			
-			FormulaData TempLong = SEQUENCE(Long1, Long2, LongExit);
-			// This is exposed under the name "HoldLong" even though the variable is TempLong.
-			// Lookups use the name.
-			TempLong.Name = "HoldLong";
+			FormulaData HoldLong = SEQUENCE(Long1, Long2, LongExit);
+			HoldLong.Name = "HoldLong";
 			
 			/* the short side */
 			FormulaData Below200 = C<SMA(C,200);
@@ -79,7 +77,7 @@ namespace VALLATRO.HPETF
 			HoldShort.Name = "HoldShort";
 			
 			/* define the outputs of the system */
-			FormulaData[] com = {Long1, Long2, LongExit, TempLong, Short1, Short2, ShortExit, HoldShort};
+			FormulaData[] com = {Long1, Long2, LongExit, HoldLong, Short1, Short2, ShortExit, HoldShort};
 			
 			return new FormulaPackage(com,"");
 		}
