@@ -59,8 +59,8 @@ public class EM_CONE_DATE_FIXEDVOL : FormulaBase
             FormulaData lower = REF(C, 1);
             lower.Name = "EM_LOWER";
             lower.SetAttrs("colorblack,width2");
-            FormulaData outFormulaData = EM_CONE_DATE_FIXEDVOL(ctxtDate, FIXEDVOL, lower, upper);
-            outFormulaData.Name = "EM";
+            FormulaData EM = EM_CONE_DATE_FIXEDVOL(ctxtDate, FIXEDVOL, lower, upper);
+            EM.Name = "EM";
             // Thirty future bars are reserved, matching the attribute, for the cone's forward
             // projection.
             REQUIRESFUTUREBARS(30);

@@ -59,8 +59,8 @@ public class EM_CONE_DATE_HV : FormulaBase
             lower.Name = "EM_LOWER";
             lower.SetAttrs("colorgreen,width2");
 
-            FormulaData outFormulaData = EM_CONE_DATE_HV(ctxtDate, lower, upper);
-            outFormulaData.Name = "EM";
+            FormulaData EM = EM_CONE_DATE_HV(ctxtDate, lower, upper);
+            EM.Name = "EM";
             // This matches the RequiresFutureBars attribute so the cone has 30 bars of room past
             // the last bar.
             REQUIRESFUTUREBARS(30);

@@ -63,8 +63,8 @@ public class EM_CONE_OFFSET_FIXEDVOL : FormulaBase
             lower.SetAttrs("colorblack,width2");
             // FIXEDVOL is passed unscaled; any conversion such as dividing by 100 happens inside
             // the helper.
-            FormulaData outFormulaData = EM_CONE_OFFSET_FIXEDVOL(BARS_OFFSET, FIXEDVOL, lower, upper);
-            outFormulaData.Name = "EM";
+            FormulaData EM = EM_CONE_OFFSET_FIXEDVOL(BARS_OFFSET, FIXEDVOL, lower, upper);
+            EM.Name = "EM";
             // This keeps 30 future bars to match the attribute, so the cone can project forward.
             REQUIRESFUTUREBARS(30);
             return new FormulaPackage(upper, lower);

@@ -53,8 +53,8 @@ public class EM_CONE_OFFSET_HV : FormulaBase
             lower.Name = "EM_LOWER";
             lower.SetAttrs("colorgreen,width2");
             // The returned "EM" series is named but not returned; only the two bands are plotted.
-            FormulaData outFormulaData = EM_CONE_OFFSET_HV(BARS_OFFSET, lower, upper);
-            outFormulaData.Name = "EM";
+            FormulaData EM = EM_CONE_OFFSET_HV(BARS_OFFSET, lower, upper);
+            EM.Name = "EM";
             // Thirty future bars are reserved to match the class attribute, so the forward cone
             // has space to draw.
             REQUIRESFUTUREBARS(30);
