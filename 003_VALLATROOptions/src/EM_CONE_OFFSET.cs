@@ -38,18 +38,18 @@ namespace VALLATRO.Options
             TIMEFRAMES(">=D");
 
             // Set up the chart outputs
-            FormulaData mapped_Upper = C;
-            mapped_Upper.Name = "EM_UPPER";
-            mapped_Upper.SetAttrs("colorpurple,width2");
-            FormulaData mapped_Lower = C;
-            mapped_Lower.Name = "EM_LOWER";
-            mapped_Lower.SetAttrs("colorpurple,width2");
-            FormulaData mapped_FormulaData = EM_CONE_OFFSET(BARS_OFFSET, mapped_Lower, mapped_Upper);
-            mapped_FormulaData.Name = "EM";
+            FormulaData EM_UPPER = C;
+            EM_UPPER.Name = "EM_UPPER";
+            EM_UPPER.SetAttrs("colorpurple,width2");
+            FormulaData EM_LOWER = C;
+            EM_LOWER.Name = "EM_LOWER";
+            EM_LOWER.SetAttrs("colorpurple,width2");
+            FormulaData EM = EM_CONE_OFFSET(BARS_OFFSET, EM_LOWER, EM_UPPER);
+            EM.Name = "EM";
             // This matches the attribute's default of 30 future bars so the cone can extend past
             // the last bar.
             REQUIRESFUTUREBARS(30);
-            return new FormulaPackage(mapped_Upper, mapped_Lower);
+            return new FormulaPackage(EM_UPPER, EM_LOWER);
         }
 
         public override string LongName
