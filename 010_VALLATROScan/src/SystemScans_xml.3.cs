@@ -25,17 +25,17 @@ namespace VALLATRO.Scan
 
             // MACD line is the fast EMA of close minus the slow EMA. With the defaults of 12 and
             // 26 it is positive when the 12-bar EMA is above the 26-bar EMA.
-            JalveVel.Edge.Scripting.FormulaData varmACDLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
-            varmACDLine.Name = "MACD";
+            JalveVel.Edge.Scripting.FormulaData macdLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
+            macdLine.Name = "MACD";
 
             // Signal line is an M-bar EMA of the MACD line itself, not of price.
-            JalveVel.Edge.Scripting.FormulaData signalline = EMA(varmACDLine, M);
-            signalline.Name = "SIG";
+            JalveVel.Edge.Scripting.FormulaData signalLine = EMA(macdLine, M);
+            signalLine.Name = "SIG";
 
             // MACD is the first argument, so this is the upward cross of MACD over the signal
             // line. The 3 is the bar count that the Description gives as the minimum time spent
             // below.
-            JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(varmACDLine, signalline, 3);
+            JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(macdLine, signalLine, 3);
             Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
@@ -72,15 +72,15 @@ namespace VALLATRO.Scan
         {
             this.DataProvider = DP;
 
-            JalveVel.Edge.Scripting.FormulaData varmACDLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
-            varmACDLine.Name = "MACD";
+            JalveVel.Edge.Scripting.FormulaData macdLine = EMA(CLOSE, FASTPERIOD) - EMA(CLOSE, SLOWPERIOD);
+            macdLine.Name = "MACD";
 
-            JalveVel.Edge.Scripting.FormulaData signalline = EMA(varmACDLine, M);
-            signalline.Name = "SIG";
+            JalveVel.Edge.Scripting.FormulaData signalLine = EMA(macdLine, M);
+            signalLine.Name = "SIG";
 
             // The arguments are swapped compared with MACDU3, so this catches the signal line
             // crossing over MACD, which means MACD is moving down through it.
-            JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(signalline, varmACDLine, 3);
+            JalveVel.Edge.Scripting.FormulaData Event = LONGCROSS(signalLine, macdLine, 3);
             Event.Name = "Event";
 
             return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] {Event}, "");
