@@ -301,12 +301,12 @@ namespace JalveVel.Controls
             if (o == null)
                 return;
 
-            var name2 = o.GetValue("Name");
+            var oldNameValue = o.GetValue("Name");
 
-            if (name2 == null)
+            if (oldNameValue == null)
                 return;
 
-            var name3 = name2.ToString();
+            var oldName = oldNameValue.ToString();
         }
 
         private void TreeList_AfterDropNode(object sender, AfterDropNodeEventArgs e)
