@@ -185,11 +185,11 @@ namespace JalveVel.Controls
             // VIEWING_DATE holds a spreadsheet date serial, which the workbook converts into the
             // DateTime that seeds the picker.
             double date = (double)ws.Names["VIEWING_DATE"].RefersToRange.Value;
-            DateTime d1 = ws.Workbook.NumberToDateTime(date);
+            DateTime viewingDate = ws.Workbook.NumberToDateTime(date);
             PctBDatePicker dtp = new PctBDatePicker();
-            dtp.dateEdit1.DateTime = d1;
-            DialogResult r1 = dtp.ShowDialog();
-            if (r1 == DialogResult.OK)
+            dtp.dateEdit1.DateTime = viewingDate;
+            DialogResult dialogResult = dtp.ShowDialog();
+            if (dialogResult == DialogResult.OK)
             {
                 // The offset for the picked date comes from the wrapper. If it returns -1,
                 // setRowCursor leaves the chart unchanged, but listeners are still notified.
