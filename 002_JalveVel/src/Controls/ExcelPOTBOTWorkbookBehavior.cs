@@ -166,8 +166,8 @@ namespace JalveVel.Controls
                 int column = activeRange.Column;
 
                 IRange headerRowRange = ExcelReportsHelper.GetWorksheetHeaderRowRange(linksWorksheet);
-                IRange symbolCol2 = ExcelReportsHelper.GetWorksheetSymbolColRange(linksWorksheet);
-                IRange fillRange2 = ExcelReportsHelper.GetDataFillRange(linksWorksheet);
+                IRange linksSymbolCol = ExcelReportsHelper.GetWorksheetSymbolColRange(linksWorksheet);
+                IRange linksFillRange = ExcelReportsHelper.GetDataFillRange(linksWorksheet);
 
                 // The "Links" sheet is read by header text: one row per entry, with a "Column"
                 // header giving the report column number and a "Link" header giving a path
@@ -175,7 +175,7 @@ namespace JalveVel.Controls
                 IRange linksColumnHeader = headerRowRange.Find("Column", null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false).EntireColumn;
                 IRange linksLinkHeader = headerRowRange.Find("Link", null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false).EntireColumn;
 
-                foreach (IRange cell in ExcelReportsHelper.GetDataFillRange(linksWorksheet).Intersect(symbolCol2))
+                foreach (IRange cell in ExcelReportsHelper.GetDataFillRange(linksWorksheet).Intersect(linksSymbolCol))
                 {
                     // The Column cell is compared with the active cell's column index as an
                     // integer, so the first row whose number matches wins and later duplicates are
