@@ -125,12 +125,12 @@ namespace JalveVel.Controls
                     return linkInfo;
                 }
                 IRange headerRowRange = ExcelReportsHelper.GetWorksheetHeaderRowRange(linksWorksheet);
-                IRange fillRange2 = ExcelReportsHelper.GetDataFillRange(linksWorksheet);
+                IRange linksFillRange = ExcelReportsHelper.GetDataFillRange(linksWorksheet);
                 // The link is taken from the "Link" column intersected with the rows of the Links
                 // fill range; it does not depend on which cell is active, as long as the active
                 // cell is inside the report.
                 IRange linksLinkHeader = headerRowRange.Find("Link", null, FindLookIn.Values, LookAt.Whole, SearchOrder.ByRows, SearchDirection.Next, false).EntireColumn;
-                string link = fillRange2.EntireRow.Intersect(linksLinkHeader).Text;
+                string link = linksFillRange.EntireRow.Intersect(linksLinkHeader).Text;
                 string workbookDirectory = Path.GetDirectoryName(workbookView.ActiveWorkbook.FullName);
                 // The link text is resolved relative to the directory, with or without a leading
                 // separator.
