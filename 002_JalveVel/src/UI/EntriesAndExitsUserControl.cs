@@ -529,40 +529,40 @@ namespace JalveVel.UI
                 dataManager.IsDataProviderCachingEnabled = true;
                 ss.DataManager = dataManager;
 
-                EventDateCollection edc, edc2;
-                if (loadEvents(xtraOpenFileDialog1.FileName, out edc, out edc2) == true)
+                EventDateCollection firstEdc, secondEdc;
+                if (loadEvents(xtraOpenFileDialog1.FileName, out firstEdc, out secondEdc) == true)
                 {
-                    if (edc != null && edc.Count > 0)
+                    if (firstEdc != null && firstEdc.Count > 0)
                     {
-                        ss.SimulationDates = new SimulationDateCollection(edc.Earliest.Date, edc.Latest.Date);
-                        ss.SymbolLoadDates = new SimulationDateCollection(edc.Earliest.Date, edc.Latest.Date,
+                        ss.SimulationDates = new SimulationDateCollection(firstEdc.Earliest.Date, firstEdc.Latest.Date);
+                        ss.SymbolLoadDates = new SimulationDateCollection(firstEdc.Earliest.Date, firstEdc.Latest.Date,
                                                                           252);
                         dataManager.StartTime = Enumerable.First(ss.SymbolLoadDates);
                         dataManager.EndTime = Enumerable.Last(ss.SymbolLoadDates);
                     }
 
-                    if (edc != null && edc2 != null)
+                    if (firstEdc != null && secondEdc != null)
                     {
-                        ScanResultContext src = EntriesExitsWorkbookView.DetermineContext(edc);
-                        ScanResultContext src2 = EntriesExitsWorkbookView.DetermineContext(edc2);
+                        ScanResultContext entryContext = EntriesExitsWorkbookView.DetermineContext(firstEdc);
+                        ScanResultContext exitContext = EntriesExitsWorkbookView.DetermineContext(secondEdc);
 
-                        ScanTaskCompletedEventArgs stcea1 = new ScanTaskCompletedEventArgs(0, false, edc, ss);
-                        ScanTaskCompletedEventArgs stcea2 = new ScanTaskCompletedEventArgs(0, false, edc2, ss);
+                        ScanTaskCompletedEventArgs entryArgs = new ScanTaskCompletedEventArgs(0, false, firstEdc, ss);
+                        ScanTaskCompletedEventArgs exitArgs = new ScanTaskCompletedEventArgs(0, false, secondEdc, ss);
 
-                        EventDesignerEntry.ScanResultContext = src;
-                        EventDesignerExit.ScanResultContext = src2;
+                        EventDesignerEntry.ScanResultContext = entryContext;
+                        EventDesignerExit.ScanResultContext = exitContext;
 
-                        EventDesignerEntry.ShowResults(stcea1);
-                        EventDesignerExit.ShowResults(stcea2);
+                        EventDesignerEntry.ShowResults(entryArgs);
+                        EventDesignerExit.ShowResults(exitArgs);
                     }
-                    else if (edc != null)
+                    else if (firstEdc != null)
                     {
-                        ScanResultContext src = EntriesExitsWorkbookView.DetermineContext(edc);
+                        ScanResultContext context = EntriesExitsWorkbookView.DetermineContext(firstEdc);
 
-                        ScanTaskCompletedEventArgs stcea1 = new ScanTaskCompletedEventArgs(0, false, edc, ss);
+                        ScanTaskCompletedEventArgs args = new ScanTaskCompletedEventArgs(0, false, firstEdc, ss);
 
-                        SelectedEventDesigner.ScanResultContext = src;
-                        SelectedEventDesigner.ShowResults(stcea1);
+                        SelectedEventDesigner.ScanResultContext = context;
+                        SelectedEventDesigner.ShowResults(args);
                     }
                 }
             }
