@@ -380,17 +380,17 @@ namespace JalveVel.Controls
             get { return btnSaveAs.Visibility == DevExpress.XtraBars.BarItemVisibility.Always; }
             set
             {
-                DevExpress.XtraBars.BarItemVisibility value2 = DevExpress.XtraBars.BarItemVisibility.Always;
+                DevExpress.XtraBars.BarItemVisibility visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                 if (!value)
                 {
-                    value2 = DevExpress.XtraBars.BarItemVisibility.Never;
+                    visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                 }
 
-                btnUp.Visibility = value2;
-                btnDown.Visibility = value2;
-                btnAdd.Visibility = value2;
-                btnRemove.Visibility = value2;
-                btnSaveAs.Visibility = value2;
+                btnUp.Visibility = visibility;
+                btnDown.Visibility = visibility;
+                btnAdd.Visibility = visibility;
+                btnRemove.Visibility = visibility;
+                btnSaveAs.Visibility = visibility;
             }
         }
 
@@ -1100,7 +1100,7 @@ namespace JalveVel.Controls
                 {
                     objLabel = obj as LabelObject;
                     minDate = Math.Max(minDate, objLabel.ControlPoints[0].X);
-                    DateTime date1 = DateTime.FromOADate(obj.ControlPoints[0].X);
+                    DateTime labelDate = DateTime.FromOADate(obj.ControlPoints[0].X);
                 }
             }
             double price = 0;
