@@ -46,7 +46,7 @@ namespace JalveVel.Controls
                     if (foundChooseFile == false)
                     {
                         // create button
-                        IShape sh1;
+                        IShape chooseFileButton;
                         // Templates without the ER_BUTTON_CHOOSEFILE name get no button; the
                         // button covers only that name's top-left cell.
                         IRange range = ExcelReportsHelper.TryGetNamedRange(sheet, "ER_BUTTON_CHOOSEFILE");
@@ -60,9 +60,9 @@ namespace JalveVel.Controls
                             double bottom = info.RowToPoints(range.Row + 1);
                             double width = right - left;
                             double height = bottom - top;
-                            sh1 = sheet.Shapes.AddFormControl(FormControlType.Button, left, top, width, height);
-                            sh1.Name = "Choose File";
-                            sh1.TextFrame.Characters.Text = "Choose File";
+                            chooseFileButton = sheet.Shapes.AddFormControl(FormControlType.Button, left, top, width, height);
+                            chooseFileButton.Name = "Choose File";
+                            chooseFileButton.TextFrame.Characters.Text = "Choose File";
                         }
                     }
                 }
