@@ -497,9 +497,9 @@ namespace JalveVel.Controls
                 GridView view = sender as GridView;
                 // Category groups are ordered by the number given when each category was first
                 // seen, not by their text.
-                int int1 = Convert.ToInt32(view.GetListSourceRowCellValue(e.ListSourceRowIndex1, this.dataColumnDisplayCategorySortOrder.ColumnName));
-                int int2 = Convert.ToInt32(view.GetListSourceRowCellValue(e.ListSourceRowIndex2, this.dataColumnDisplayCategorySortOrder.ColumnName));
-                e.Result = int1.CompareTo(int2);
+                int sortOrder1 = Convert.ToInt32(view.GetListSourceRowCellValue(e.ListSourceRowIndex1, this.dataColumnDisplayCategorySortOrder.ColumnName));
+                int sortOrder2 = Convert.ToInt32(view.GetListSourceRowCellValue(e.ListSourceRowIndex2, this.dataColumnDisplayCategorySortOrder.ColumnName));
+                e.Result = sortOrder1.CompareTo(sortOrder2);
                 e.Handled = true;
             }
         }
