@@ -70,17 +70,17 @@ namespace JalveVel.Controls
             set
             {
                 filename = value;
-                var fiv = string.Empty;
+                var caption = string.Empty;
                 if (!string.IsNullOrEmpty(filename))
                 {
-                    fiv = "Filename: " + Path.GetFileName(filename);
+                    caption = "Filename: " + Path.GetFileName(filename);
                 }
                 else
                 {
-                    fiv = "Filename: <New File>";
+                    caption = "Filename: <New File>";
                 }
                 var treeListColumn = treeList1.Columns["Name"];
-                treeListColumn.Caption = fiv;
+                treeListColumn.Caption = caption;
                 treeListColumn.AppearanceHeader.FontStyleDelta = System.Drawing.FontStyle.Bold;
             }
         }
