@@ -1130,8 +1130,8 @@ namespace JalveVel.UI
                         return false;
 
                     IWorksheet ws = workbookView1.ActiveWorksheet;
-                    var sttr = new TSBatchConfigWorksheetWrapper(ws);
-                    if (sttr.IsColPerConfigFormat())
+                    var batchWrapper = new TSBatchConfigWorksheetWrapper(ws);
+                    if (batchWrapper.IsColPerConfigFormat())
                     {
                         // Column/Short format - check if cursor is within a configuration column
 
