@@ -99,29 +99,29 @@ internal class ReportsViewerUserControl : XtraUserControl, IReportsViewer
     /// </summary>
     public void HookButtonHandlers(IReportsViewer viewer)
     {
-        CommandManager cec = CommandManager.CreateForLocalUse();
+        CommandManager cmdManager = CommandManager.CreateForLocalUse();
 
-        cec.Commands.Add(new Command("OpenReport",      (c) => ExecuteOpenReport(c), null));
-        cec.Commands.Add(new Command("ViewChart",       (c) => ExecuteViewChart(c),        (c) => UpdateViewChart(c)));
+        cmdManager.Commands.Add(new Command("OpenReport",      (c) => ExecuteOpenReport(c), null));
+        cmdManager.Commands.Add(new Command("ViewChart",       (c) => ExecuteViewChart(c),        (c) => UpdateViewChart(c)));
 
-        cec.Commands.Add(new Command("ShowMultiMenu",   (c) => ExecuteShowMultiMenu(c),   (c) => UpdateShowMultiMenu(c)));
-        cec.Commands.Add(new Command("ShowConfigPanels",(c) => ExecuteShowConfigPanels(c),(c) => UpdateShowConfigPanels(c)));
-        cec.Commands.Add(new Command("OpenFavorites",   (c) => ExecuteOpenFavorites(c), (c)=>UpdateOpenFavorites(c)));
-        cec.Commands.Add(new Command("ResetFavorites", (c) => ExecuteResetFavorites(c), (c) => UpdateResetFavorites(c)));
-        cec.Commands.Add(new Command("OpenReportsFolder", (c) => ExecuteOpenReportsFolder(c), (c) => UpdateOpenReportsFolder(c)));
-        cec.Commands.Add(new Command("SaveChartLayout", (c) => ExecuteSaveChartLayout(c), (c) => UpdateSaveChartLayout(c)));
+        cmdManager.Commands.Add(new Command("ShowMultiMenu",   (c) => ExecuteShowMultiMenu(c),   (c) => UpdateShowMultiMenu(c)));
+        cmdManager.Commands.Add(new Command("ShowConfigPanels",(c) => ExecuteShowConfigPanels(c),(c) => UpdateShowConfigPanels(c)));
+        cmdManager.Commands.Add(new Command("OpenFavorites",   (c) => ExecuteOpenFavorites(c), (c)=>UpdateOpenFavorites(c)));
+        cmdManager.Commands.Add(new Command("ResetFavorites", (c) => ExecuteResetFavorites(c), (c) => UpdateResetFavorites(c)));
+        cmdManager.Commands.Add(new Command("OpenReportsFolder", (c) => ExecuteOpenReportsFolder(c), (c) => UpdateOpenReportsFolder(c)));
+        cmdManager.Commands.Add(new Command("SaveChartLayout", (c) => ExecuteSaveChartLayout(c), (c) => UpdateSaveChartLayout(c)));
 
         CommandManager.Instance.Commands["ShowProVersionDetails"].CommandInstances.Add(barBtnVersion);
 
-        cec.Commands["OpenReport"].CommandInstances.Add(btnOpenReport);
+        cmdManager.Commands["OpenReport"].CommandInstances.Add(btnOpenReport);
 
-        cec.Commands["ViewChart"].CommandInstances.Add(btnViewChart);
-        cec.Commands["ShowConfigPanels"].CommandInstances.Add(btnChartShowConfigPanels);
-        cec.Commands["ShowMultiMenu"].CommandInstances.Add(btnChartShowMultiSettings);
-        cec.Commands["OpenFavorites"].CommandInstances.Add(btnOpenFavorites);
-        cec.Commands["ResetFavorites"].CommandInstances.Add(btnResetFavorites);
-        cec.Commands["OpenReportsFolder"].CommandInstances.Add(btnOpenReportsFolder);
-        cec.Commands["SaveChartLayout"].CommandInstances.Add(btnSaveChartLayout);
+        cmdManager.Commands["ViewChart"].CommandInstances.Add(btnViewChart);
+        cmdManager.Commands["ShowConfigPanels"].CommandInstances.Add(btnChartShowConfigPanels);
+        cmdManager.Commands["ShowMultiMenu"].CommandInstances.Add(btnChartShowMultiSettings);
+        cmdManager.Commands["OpenFavorites"].CommandInstances.Add(btnOpenFavorites);
+        cmdManager.Commands["ResetFavorites"].CommandInstances.Add(btnResetFavorites);
+        cmdManager.Commands["OpenReportsFolder"].CommandInstances.Add(btnOpenReportsFolder);
+        cmdManager.Commands["SaveChartLayout"].CommandInstances.Add(btnSaveChartLayout);
     }
 
     // ------ ribbon actions --------
