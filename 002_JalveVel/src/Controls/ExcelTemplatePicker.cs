@@ -77,11 +77,11 @@ namespace JalveVel.Controls {
                                 SetSelectedTemplate(null, selectedTemplateFilename);
                             }
                             this.gridViewTemplates.FocusedRowChanged += gridViewTemplates_FocusedRowChanged;
-                            var trow = this.gridViewTemplates.GetFocusedDataRow();
-                            if(trow != null) {
-                                var ltemp = trow["LibraryItem"] as ExcelTemplateLibraryItem;
-                                if(ltemp != null) {
-                                    onLibraryItemSelected(ltemp);
+                            var focusedRow = this.gridViewTemplates.GetFocusedDataRow();
+                            if(focusedRow != null) {
+                                var focusedItem = focusedRow["LibraryItem"] as ExcelTemplateLibraryItem;
+                                if(focusedItem != null) {
+                                    onLibraryItemSelected(focusedItem);
                                 }
                             }
                         } else {
