@@ -270,12 +270,12 @@ namespace JalveVel.Controls
 					AttachedDetailsWorkbookViewer.WorkbookView.GetLock();
 					try
 					{
-						MonteCarloSummaryWrapper mce = new MonteCarloSummaryWrapper(SpreadsheetGear.Factory.GetWorkbook(getMFReportFilename()));
-						IRange detailedrange = mce.QueryRowRange(idcolname, namecolname, symbolcolname, last10colname, filetag, spreadName, symbol, last10rowname);
+						MonteCarloSummaryWrapper monteCarloSummary = new MonteCarloSummaryWrapper(SpreadsheetGear.Factory.GetWorkbook(getMFReportFilename()));
+						IRange detailedrange = monteCarloSummary.QueryRowRange(idcolname, namecolname, symbolcolname, last10colname, filetag, spreadName, symbol, last10rowname);
 						if (null == detailedrange)
 							return;
 
-						IRange headerrowqr = mce.GetHeaderRange();
+						IRange headerrowqr = monteCarloSummary.GetHeaderRange();
 
 						IWorksheet sheet = AttachedDetailsWorkbookViewer.Workbook.Worksheets[0];
 						// The details sheet is cleared first, so rows from an earlier click do not
