@@ -127,7 +127,7 @@ namespace JalveVel.Controls
             // multiply by scaling factor
             double area = h3 * (sum1 + termtwo + termfour);
 
-            double area2 = area;
+            double previousArea = area;
             double TOLERANCE = 0.0000001;
             // Each pass doubles the subintervals, at most 10 times (32 up to 32768). It stops once
             // the relative change falls below 1e-7.
@@ -155,11 +155,11 @@ namespace JalveVel.Controls
                 termfour *= 4;
                 h3 = h / 3.0;
                 area = h3 * (sum1 + termtwo + termfour);
-                if (Math.Abs((area - area2) / area2) < TOLERANCE)
+                if (Math.Abs((area - previousArea) / previousArea) < TOLERANCE)
                 {
                     break;
                 }
-                area2 = area;
+                previousArea = area;
             }
 
             if (x > u)
