@@ -990,7 +990,7 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
         // matches no case gets an empty hint.
         switch (groupText)
         {
-            case "Favorites":
+            case favoritesCategory:
                 returnGroupText = "Your favorite scripts from across all categories";
                 break;
 
@@ -1072,8 +1072,8 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
         }
         switch (groupText)
         {
-            case "Favorites":
-                returnGroupText = "Favorites";
+            case favoritesCategory:
+                returnGroupText = favoritesCategory;
                 break;
 
             case catMyScripts: // "My Scripts":
