@@ -151,8 +151,7 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
 
     public void ExecuteEditCommand(Command cmd)
     {
-        var li = SelectedLibraryItem;
-        editLibraryItem(li);
+        editLibraryItem(SelectedLibraryItem);
     }
     private void OnChanged(object sender, FileSystemEventArgs e)
     {
@@ -858,8 +857,7 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
     {
         try
         {
-            var path = PathResolver.AppScriptLibraryGridLayoutXmlFilename;
-            gridView1.SaveLayoutToXml(path);
+            gridView1.SaveLayoutToXml(PathResolver.AppScriptLibraryGridLayoutXmlFilename);
         }
         catch { }
     }
@@ -1371,8 +1369,7 @@ internal sealed partial class ChartScriptPicker : XtraUserControl
 
     private void gridView1_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
     {
-        var item = SelectedLibraryItem;
-        onLibraryItemSelectionChanged(item);
+        onLibraryItemSelectionChanged(SelectedLibraryItem);
     }
 
     public void SetFormulaBase(FormulaBase fb)
