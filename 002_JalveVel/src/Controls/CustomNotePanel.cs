@@ -68,7 +68,7 @@ namespace JalveVel.Controls
 							Alignment = StringAlignment.Center, 
 							LineAlignment = StringAlignment.Center 
 						};
-						g.DrawString("!", boldFont, whiteBrush, new RectangleF(0, -1, 24, 24), sf);
+						g.DrawString("!", boldFont, whiteBrush, new RectangleF(0, -1, IconSize, IconSize), sf);
 					}
 				}
 				icon = bmp;
