@@ -645,7 +645,7 @@ namespace JalveVel.UI
                         {
                             Name = formula.Name,
                             DisplayName = formula.CombineName,
-                            DisplayCategory = "My Scripts",
+                            DisplayCategory = ChartScriptLibrary.MyScriptsCategory,
                             Description = formula.Description,
                             CreateType = formula.GetType(),
                             Category = DesignerCodeCategory.UserScript,
