@@ -1334,7 +1334,7 @@ namespace JalveVel.UI
                     return reference;
                 }
 
-                if (!string.Equals(owner, "Template", StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(owner, EmbeddedScriptCompiler.EmbeddedNamespace, StringComparison.OrdinalIgnoreCase))
                 {
                     return reference; // only Template-owned references are deduplicated
                 }
