@@ -605,7 +605,7 @@ namespace JalveVel.UI
             // A "Provider:Symbol" form selects that provider. A parsed provider name of "Default"
             // falls through to the global default provider.
             if (SymbolParser.TryParseSymbol(symbol, out string? baseSymbol, out string? dataProviderGlobalName)
-                && !string.Equals("Default", dataProviderGlobalName))
+                && !string.Equals(Providers.DefaultProviderName, dataProviderGlobalName))
             {
                 // Explicit "DataProvider:Symbol" prefix — use that specific provider,
                 // not the global default.
