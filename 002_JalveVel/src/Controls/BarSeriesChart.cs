@@ -54,8 +54,7 @@ namespace JalveVel.Controls
                 {
                     // The pan/zoom link is told about the change using the replay value from
                     // before the new one is stored.
-                    bool currentValue = UseReplayMode;
-                    ChartLinkPanAndZoom.PreChangeChart(currentValue);
+                    ChartLinkPanAndZoom.PreChangeChart(UseReplayMode);
                     this.BarChartControl.HistoryDataManager.UseReplayMode = value;
                     // The replay date written here is the one last passed to SetReplayModeDate. It
                     // stays the default DateTime until that method is called.
