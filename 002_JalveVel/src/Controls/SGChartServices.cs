@@ -571,8 +571,7 @@ namespace JalveVel.Controls
 				// The single-symbol click event fires only when exactly one symbol is selected.
 				if (symbolClickedArgsList.Count == 1)
 				{
-					var symbolClickedArgs = symbolClickedArgsList[0];
-					raiseSymbolClicked(symbolClickedArgs);
+					raiseSymbolClicked(symbolClickedArgsList[0]);
 				}
 			}
 			finally
