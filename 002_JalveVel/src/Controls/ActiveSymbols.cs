@@ -474,8 +474,7 @@ namespace JalveVel.Controls
                 { 
                     // Set the symbol list using the composite key, not the ListIdentifier
                     // ListIdentifier is just the file path for file systems, but tree lookup needs the composite key
-                    var compositeKey = dialog.SymbolList.NormalizedCompositeKey;
-                    SetSymbolListByCompositeKey(compositeKey);
+                    SetSymbolListByCompositeKey(dialog.SymbolList.NormalizedCompositeKey);
                     // Setting the symbol list causes refreshing of everything
                 }
                 else
