@@ -361,8 +361,7 @@ namespace JalveVel.Controls {
 
             moveRowBetween(sourceRow, upperRow, lowerRow);
 
-            var curCat = this.layoutViewCategories.GetFocusedDataRow();
-            saveCategoryTemplates(curCat);
+            saveCategoryTemplates(this.layoutViewCategories.GetFocusedDataRow());
         }
 
         public string GetSelectedCategory() {
