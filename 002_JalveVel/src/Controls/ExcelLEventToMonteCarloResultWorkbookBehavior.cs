@@ -131,12 +131,11 @@ namespace JalveVel.Controls
 					}
 				}
 			}
-			catch (System.Exception ex1)
+			catch (System.Exception ex)
 			{
 				// Errors from fetching or sorting are shown to the user. A failed click may leave
 				// the sheet partly filled.
-				string message = ex1.Message;
-				MessageBox.Show(message);
+				MessageBox.Show(ex.Message);
 			}
 			finally
 			{
