@@ -858,7 +858,7 @@ namespace JalveVel.Controls
             node.StateImageIndex = 1;
             foreach (JalveVel.Edge.Scripting.FormulaParam param in formulaProgram.Params)
             {
-                DevExpress.XtraTreeList.Nodes.TreeListNode node2 = LoadToTree(node, param);
+                LoadToTree(node, param);
             }
             return node;
         }
