@@ -47,19 +47,17 @@ namespace JalveVel.Controls
             var frm = new Controls.WarehouseSettingsForm();
 
             // Grab current settings
-            var settings = ExcelReportsHelper.TryGetNamedRange(workbookView.ActiveWorksheet, "ER_SETTING_FROMDATE");
-            // Despite its name, frDate holds the ER_SETTING_TODATE range and settings holds the
-            // from-date range.
-            var frDate = ExcelReportsHelper.TryGetNamedRange(workbookView.ActiveWorksheet, "ER_SETTING_TODATE");
+            var fromCell = ExcelReportsHelper.TryGetNamedRange(workbookView.ActiveWorksheet, "ER_SETTING_FROMDATE");
+            var toCell = ExcelReportsHelper.TryGetNamedRange(workbookView.ActiveWorksheet, "ER_SETTING_TODATE");
             var filename = ExcelReportsHelper.TryGetNamedRange(workbookView.ActiveWorksheet, "ER_SETTING_WAREHOUSEFILENAME");
 
             // Default to the first day of 2012
             DateTime fromDate = new DateTime(2012, 1, 1);
             DateTime toDate = DateTime.Now.Date; // today
-            if (ExcelReportsHelper.GetCellDate(settings) != null)
-                fromDate = ExcelReportsHelper.GetCellDate(settings).Value;
-            if (ExcelReportsHelper.GetCellDate(frDate) != null)
-                toDate = ExcelReportsHelper.GetCellDate(frDate).Value;
+            if (ExcelReportsHelper.GetCellDate(fromCell) != null)
+                fromDate = ExcelReportsHelper.GetCellDate(fromCell).Value;
+            if (ExcelReportsHelper.GetCellDate(toCell) != null)
+                toDate = ExcelReportsHelper.GetCellDate(toCell).Value;
 
             // Set form values
             frm.dateRangePicker1.From = fromDate;
