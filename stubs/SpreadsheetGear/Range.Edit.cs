@@ -470,7 +470,7 @@ namespace SpreadsheetGear
             if (found.Count == 0) return null;
             System.Comparison<(int r, int c)> order = searchOrder == SearchOrder.ByColumns
                 ? (x, y) => x.c != y.c ? x.c.CompareTo(y.c) : x.r.CompareTo(y.r)
-                : (System.Comparison<(int r, int c)>)((x, y) => x.r != y.r ? x.r.CompareTo(y.r) : x.c.CompareTo(y.c));
+                : (x, y) => x.r != y.r ? x.r.CompareTo(y.r) : x.c.CompareTo(y.c);
             found.Sort(order);
             if (searchDirection == SearchDirection.Previous) found.Reverse();
             var start = after != null ? (after.Row, after.Column) : (A.R1, A.C1);
