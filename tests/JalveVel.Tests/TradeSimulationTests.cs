@@ -90,7 +90,7 @@ namespace JalveVel.Tests
             Assert.Equal(-154, (double)net.Value, 6);
             Assert.Equal(-232, (double)dd.Value, 6);
             Assert.Equal(9846, (double)summary.DailyEquityStrategy.Results.Rows[5]["Equity Close"], 6);
-            // The trade list sheet reads back through the first commit's trade list wrapper and
+            // The trade list sheet reads back through the program's trade list wrapper and
             // gives the Monte Carlo its returns.
             var tl = new TSTradeListWrapper(summary.Workbook.Worksheets["Trade List"]).GetTradeListDefinition();
             Assert.Equal(new[] { "AAA 11 12.5", "BBB 20 17" }, tl.TradeListItemDefinitions.Select(d => $"{d.TradeListItem.Symbol} {d.TradeListItem.EntryPrice} {d.TradeListItem.ExitPrice}"));
