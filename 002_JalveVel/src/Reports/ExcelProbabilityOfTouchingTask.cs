@@ -64,10 +64,10 @@ namespace JalveVel.Reports
             DateTime? startDate = new DateTime(2006, 1, 1);
             DateTime? endDate = new DateTime(2016, 4, 10);
 
-            IWorksheet worksheet = templateWorkbook.Worksheets["POT"];
-            IWorksheet worksheet2 = templateWorkbook.Worksheets["POE"];
+            IWorksheet potWorksheet = templateWorkbook.Worksheets["POT"];
+            IWorksheet poeWorksheet = templateWorkbook.Worksheets["POE"];
 
-            IRange dataFillRange = ExcelReportsHelper.GetDataFillRange(worksheet);
+            IRange dataFillRange = ExcelReportsHelper.GetDataFillRange(potWorksheet);
 
             HashSet<string> singleSymbolSet = new HashSet<string>();
             singleSymbolSet.Add("XLE");
@@ -92,19 +92,19 @@ namespace JalveVel.Reports
             foreach (ThresholdBucket bucket in bucketizerLE.Buckets)
             {
                 double label = bucket.Threshold;
-                worksheet.Range[index, columnNumber].NumberFormat = "0.00%";
-                worksheet.Range[index, columnNumber].Value = label;
-                worksheet2.Range[index, columnNumber].NumberFormat = "0.00%";
-                worksheet2.Range[index, columnNumber].Value = label;
+                potWorksheet.Range[index, columnNumber].NumberFormat = "0.00%";
+                potWorksheet.Range[index, columnNumber].Value = label;
+                poeWorksheet.Range[index, columnNumber].NumberFormat = "0.00%";
+                poeWorksheet.Range[index, columnNumber].Value = label;
                 columnNumber++;
             }
             foreach (ThresholdBucket bucket in bucketizerGE.Buckets)
             {
                 double label = bucket.Threshold;
-                worksheet.Range[index, columnNumber].NumberFormat = "0.00%";
-                worksheet.Range[index, columnNumber].Value = label;
-                worksheet2.Range[index, columnNumber].NumberFormat = "0.00%";
-                worksheet2.Range[index, columnNumber].Value = label;
+                potWorksheet.Range[index, columnNumber].NumberFormat = "0.00%";
+                potWorksheet.Range[index, columnNumber].Value = label;
+                poeWorksheet.Range[index, columnNumber].NumberFormat = "0.00%";
+                poeWorksheet.Range[index, columnNumber].Value = label;
 
                 columnNumber++;
             }
@@ -169,8 +169,8 @@ namespace JalveVel.Reports
                 int totalCount = (int)(((double)bucketNegative.CountVal + (double)bucketPositive.CountVal)/2.0);
                 int totalCountPLP = (int)(((double)bucketPLPNegative.CountVal + (double)bucketPLPPositive.CountVal) / 2.0);
 
-                outputBucketRow(worksheet, index, totalCount, tss.EntryScript,bucketNegative, bucketPositive);
-                outputBucketRow(worksheet2, index, totalCountPLP, tss.EntryScript, bucketPLPNegative, bucketPLPPositive);
+                outputBucketRow(potWorksheet, index, totalCount, tss.EntryScript,bucketNegative, bucketPositive);
+                outputBucketRow(poeWorksheet, index, totalCountPLP, tss.EntryScript, bucketPLPNegative, bucketPLPPositive);
 
                 index++;
             }
