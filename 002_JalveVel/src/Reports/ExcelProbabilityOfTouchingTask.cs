@@ -211,10 +211,10 @@ namespace JalveVel.Reports
         {
 
             List<List<string>> listOfLists = new List<List<string>>();
-            List<string> list1 = new List<string> { "8", "9", "10", "15", "20", "25", "30", "35", "40", "45" };
-            List<string> list2 = new List<string> { "20", "25", "30", "35", "40", "45", "50" };
-            listOfLists.Add(list1);
-            listOfLists.Add(list2);
+            List<string> shortPeriods = new List<string> { "8", "9", "10", "15", "20", "25", "30", "35", "40", "45" };
+            List<string> longPeriods = new List<string> { "20", "25", "30", "35", "40", "45", "50" };
+            listOfLists.Add(shortPeriods);
+            listOfLists.Add(longPeriods);
 
             // Every short/long combination is tried. Only pairs with short < long are kept, so for
             // example (20, 20) and (45, 40) are skipped.
