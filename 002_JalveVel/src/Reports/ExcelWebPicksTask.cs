@@ -37,47 +37,47 @@ namespace JalveVel.Reports
                 // Swaps each legend icon cell for its label text. Both templates must match the
                 // page's markup exactly, including the two spaces before the slash in this one, or
                 // nothing is replaced.
-                string legend1 = @"<td align=""center""><img src=""/09/img/icons/{0}.gif"" width=""14"" height=""16"" alt=""{0}""  /> </td>";
-                string replace1 = @"<td align=""center"">{0}</td>";
-                string legend = string.Format(legend1, "L");
-                string replace = string.Format(replace1, "Lightning Round");
+                string legendFormat = @"<td align=""center""><img src=""/09/img/icons/{0}.gif"" width=""14"" height=""16"" alt=""{0}""  /> </td>";
+                string replaceFormat = @"<td align=""center"">{0}</td>";
+                string legend = string.Format(legendFormat, "L");
+                string replace = string.Format(replaceFormat, "Lightning Round");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "F");
-                replace = string.Format(replace1, "Featured Stock");
+                legend = string.Format(legendFormat, "F");
+                replace = string.Format(replaceFormat, "Featured Stock");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "D");
-                replace = string.Format(replace1, "Discussed Stock");
+                legend = string.Format(legendFormat, "D");
+                replace = string.Format(replaceFormat, "Discussed Stock");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "C");
-                replace = string.Format(replace1, "Caller's Stock");
+                legend = string.Format(legendFormat, "C");
+                replace = string.Format(replaceFormat, "Caller's Stock");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "I");
-                replace = string.Format(replace1, "Guest Interview");
+                legend = string.Format(legendFormat, "I");
+                replace = string.Format(replaceFormat, "Guest Interview");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "G");
-                replace = string.Format(replace1, "Game Plan");
+                legend = string.Format(legendFormat, "G");
+                replace = string.Format(replaceFormat, "Game Plan");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "M");
-                replace = string.Format(replace1, "Mail Bag");
+                legend = string.Format(legendFormat, "M");
+                replace = string.Format(replaceFormat, "Mail Bag");
                 html = html.Replace(legend, replace);
 
 
-                legend1 = @"<td align=""center""><img src=""/09/img/icons/{0}.gif"" width=""14"" height=""16"" alt=""{0}"" /> </td>";
-                replace1 = @"<td align=""center"">{0}</td>";
-                legend = string.Format(legend1, "5");
-                replace = string.Format(replace1, "Buy");
+                legendFormat = @"<td align=""center""><img src=""/09/img/icons/{0}.gif"" width=""14"" height=""16"" alt=""{0}"" /> </td>";
+                replaceFormat = @"<td align=""center"">{0}</td>";
+                legend = string.Format(legendFormat, "5");
+                replace = string.Format(replaceFormat, "Buy");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "4");
-                replace = string.Format(replace1, "Positive Mention");
+                legend = string.Format(legendFormat, "4");
+                replace = string.Format(replaceFormat, "Positive Mention");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "3");
-                replace = string.Format(replace1, "Hold");
+                legend = string.Format(legendFormat, "3");
+                replace = string.Format(replaceFormat, "Hold");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "2");
-                replace = string.Format(replace1, "Negative Mention");
+                legend = string.Format(legendFormat, "2");
+                replace = string.Format(replaceFormat, "Negative Mention");
                 html = html.Replace(legend, replace);
-                legend = string.Format(legend1, "1");
-                replace = string.Format(replace1, "Sell");
+                legend = string.Format(legendFormat, "1");
+                replace = string.Format(replaceFormat, "Sell");
                 html = html.Replace(legend, replace);
 
                 HtmlDocument myHtml = new HtmlDocument();
