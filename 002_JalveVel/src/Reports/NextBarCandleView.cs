@@ -160,26 +160,26 @@ namespace JalveVel.Reports
                 // CursorPos is treated as an index into TradeItems, which matches candle order
                 // because both are filled in the same loop.
                 TradeListItem item = this.HistogramStrategy.NextBarStrategy.TradeItems[hitInfo.CursorPos];
-                SymbolClickedEventArgs e1 = new SymbolClickedEventArgs();
-                e1.Symbol = item.Symbol;
+                SymbolClickedEventArgs clickedArgs = new SymbolClickedEventArgs();
+                clickedArgs.Symbol = item.Symbol;
                 // Date is left as the default DateTime; the entry and exit dates carry the trade
                 // timing.
-                e1.Date = new DateTime?(new DateTime());
-                e1.EntryDate = new DateTime?(item.EntryDate);
-                e1.ExitDate = new DateTime?(item.ExitDate);
-                e1.EntryPrice = new double?(item.EntryPrice);
-                e1.ExitPrice = new double?(item.ExitPrice);
-                e1.ExitReasonText = item.ExitReasonText;
-                e1.ExitReason = item.ExitReason;
-                SymbolSelectionChangedEventArgs e2 = new SymbolSelectionChangedEventArgs();
-                e2.Source = (object)this;
-                e2.SymbolSelection = new List<SymbolClickedEventArgs>()
+                clickedArgs.Date = new DateTime?(new DateTime());
+                clickedArgs.EntryDate = new DateTime?(item.EntryDate);
+                clickedArgs.ExitDate = new DateTime?(item.ExitDate);
+                clickedArgs.EntryPrice = new double?(item.EntryPrice);
+                clickedArgs.ExitPrice = new double?(item.ExitPrice);
+                clickedArgs.ExitReasonText = item.ExitReasonText;
+                clickedArgs.ExitReason = item.ExitReason;
+                SymbolSelectionChangedEventArgs selectionArgs = new SymbolSelectionChangedEventArgs();
+                selectionArgs.Source = (object)this;
+                selectionArgs.SymbolSelection = new List<SymbolClickedEventArgs>()
                 {
-                    e1
+                    clickedArgs
                 };
                 // A null source means every observer is notified, this view included.
-                SymbolChangedObservable.Instance.SetNewSymbol((System.IObserver<SymbolChangedObservable>) null, e2);
-                this.RaiseSymbolDoubleClicked((object)this, e1);
+                SymbolChangedObservable.Instance.SetNewSymbol((System.IObserver<SymbolChangedObservable>) null, selectionArgs);
+                this.RaiseSymbolDoubleClicked((object)this, clickedArgs);
             }
         }
 
@@ -192,8 +192,8 @@ namespace JalveVel.Reports
 
             if (hitInfo.HitType == FormulaHitType.Cursor)
             {
-                TradeListItemClickedEventArgs e2 = new TradeListItemClickedEventArgs(this.HistogramStrategy.NextBarStrategy.TradeItems[hitInfo.CursorPos]);
-                this.RaiseTradeListItemClicked(sender, e2);
+                TradeListItemClickedEventArgs clickedArgs = new TradeListItemClickedEventArgs(this.HistogramStrategy.NextBarStrategy.TradeItems[hitInfo.CursorPos]);
+                this.RaiseTradeListItemClicked(sender, clickedArgs);
             }
         }
         internal override int ViewId
