@@ -172,14 +172,14 @@ namespace JalveVel.Reports
                 clickedArgs.ExitReasonText = item.ExitReasonText;
                 clickedArgs.ExitReason = item.ExitReason;
                 SymbolSelectionChangedEventArgs selectionArgs = new SymbolSelectionChangedEventArgs();
-                selectionArgs.Source = (object)this;
+                selectionArgs.Source = this;
                 selectionArgs.SymbolSelection = new List<SymbolClickedEventArgs>()
                 {
                     clickedArgs
                 };
                 // A null source means every observer is notified, this view included.
-                SymbolChangedObservable.Instance.SetNewSymbol((System.IObserver<SymbolChangedObservable>) null, selectionArgs);
-                this.RaiseSymbolDoubleClicked((object)this, clickedArgs);
+                SymbolChangedObservable.Instance.SetNewSymbol(null, selectionArgs);
+                this.RaiseSymbolDoubleClicked(this, clickedArgs);
             }
         }
 
