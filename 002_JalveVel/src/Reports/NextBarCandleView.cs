@@ -164,11 +164,11 @@ namespace JalveVel.Reports
                 clickedArgs.Symbol = item.Symbol;
                 // Date is left as the default DateTime; the entry and exit dates carry the trade
                 // timing.
-                clickedArgs.Date = new DateTime?(new DateTime());
-                clickedArgs.EntryDate = new DateTime?(item.EntryDate);
-                clickedArgs.ExitDate = new DateTime?(item.ExitDate);
-                clickedArgs.EntryPrice = new double?(item.EntryPrice);
-                clickedArgs.ExitPrice = new double?(item.ExitPrice);
+                clickedArgs.Date = new DateTime();
+                clickedArgs.EntryDate = item.EntryDate;
+                clickedArgs.ExitDate = item.ExitDate;
+                clickedArgs.EntryPrice = item.EntryPrice;
+                clickedArgs.ExitPrice = item.ExitPrice;
                 clickedArgs.ExitReasonText = item.ExitReasonText;
                 clickedArgs.ExitReason = item.ExitReason;
                 SymbolSelectionChangedEventArgs selectionArgs = new SymbolSelectionChangedEventArgs();
