@@ -136,8 +136,8 @@ namespace JalveVel.Reports
                 startTime = this.dataManager.Date[0];
                 // Opens on the first 150 candles at most; with 40 trades the window ends at index
                 // 39.
-                int index = Math.Min(this.dataManager.Date.Count, 150);
-                endTime = this.dataManager.Date[index - 1];
+                int count = Math.Min(this.dataManager.Date.Count, 150);
+                endTime = this.dataManager.Date[count - 1];
             }
 
             this.BarChartControl1.StartTime = startTime;
