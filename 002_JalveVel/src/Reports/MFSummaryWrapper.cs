@@ -322,7 +322,7 @@ namespace JalveVel.Reports
 
         public List<string> GetTaggedFilename(string tagName, string tagValue)
         {
-            List<string> filenames1 = new List<string>();
+            List<string> filenames = new List<string>();
             List<SummaryReportRecord> records = GetSummaryReportRecords();
             foreach (var record in records)
             {
@@ -336,31 +336,31 @@ namespace JalveVel.Reports
                         // moves on to the next row.
                         if (record.FileLink.Hyperlinks.Count <= 0) break;
                         string filename = record.FileLink.Hyperlinks[0].Address;
-                        filenames1.Add(filename);
+                        filenames.Add(filename);
                         break;
                     }
                 }
 
                 // Returns at most one filename, from the first matching row that has a link.
-                if (filenames1.Count > 0) break;
+                if (filenames.Count > 0) break;
             }
 
-            return filenames1;
+            return filenames;
         }
 
         public List<string> GetTaggedFilenames()
         {
-            List<string> filenames1 = new List<string>();
+            List<string> filenames = new List<string>();
             List<SummaryReportRecord> records = GetSummaryReportRecords();
             foreach (var record in records)
             {
                 if (record.FileLink.Hyperlinks.Count > 0)
                 {
                     string filename = record.FileLink.Hyperlinks[0].Address;
-                    filenames1.Add(filename);
+                    filenames.Add(filename);
                 }
             }
-            return filenames1;
+            return filenames;
         }
 
         /// <summary>
