@@ -338,20 +338,20 @@ namespace JalveVel.Reports
             IRange mcDistributionSummary = monteCarloSheet.Names["ER_DISTRIBUTION_SUMMARY_DATA"].RefersToRange;
             // Targets the last row of the current summary range, which is always the blank row
             // reserved by the previous call.
-            IRange row1 = mcDistributionSummary[mcDistributionSummary.RowCount - 1, 0, mcDistributionSummary.RowCount - 1, mcDistributionSummary.ColumnCount - 1];
+            IRange lastRow = mcDistributionSummary[mcDistributionSummary.RowCount - 1, 0, mcDistributionSummary.RowCount - 1, mcDistributionSummary.ColumnCount - 1];
             if (mcDistributionSummary.RowCount > 1)
             {
                 // Copies the row above down into this row first so it takes that row's formatting
                 // and formulas, then clears contents for the new values.
-                row1.FillDown();
-                row1.ClearContents();
+                lastRow.FillDown();
+                lastRow.ClearContents();
             }
-            cumulativeSummary.Copy(row1, PasteType.Values, PasteOperation.None, false, false);
+            cumulativeSummary.Copy(lastRow, PasteType.Values, PasteOperation.None, false, false);
             // Grows the range by one row, reserving an empty row for the next fraction.
             mcDistributionSummary = mcDistributionSummary[0, 0, mcDistributionSummary.RowCount, mcDistributionSummary.ColumnCount - 1];
             monteCarloSheet.Names.Add("ER_DISTRIBUTION_SUMMARY_DATA", "=" + mcDistributionSummary.GetAddress(true, true, ReferenceStyle.A1, false, null));
             // This reassignment is not used afterwards.
-            row1 = mcDistributionSummary[mcDistributionSummary.RowCount - 1, 0, mcDistributionSummary.RowCount - 1, mcDistributionSummary.ColumnCount - 1];
+            lastRow = mcDistributionSummary[mcDistributionSummary.RowCount - 1, 0, mcDistributionSummary.RowCount - 1, mcDistributionSummary.ColumnCount - 1];
         }
 
         #region distribution computation
