@@ -156,12 +156,12 @@ namespace JalveVel.Reports
                 reportDataRange = reportDataRange[0, 0, reportDataRange.RowCount, reportDataRange.ColumnCount - 1];
                 worksheet.Names.Add("ER_DATA", "=" + reportDataRange?.ToString());
 
-                var insertionRange0 = reportDataRange[0, 0, 0, reportDataRange.ColumnCount - 1];
+                var templateRow = reportDataRange[0, 0, 0, reportDataRange.ColumnCount - 1];
                 var insertionRange = reportDataRange[reportDataRange.RowCount - 1, 0, reportDataRange.RowCount - 1, reportDataRange.ColumnCount - 1];
                 // Row 0 is the template format row; its formulas and formats are copied into the
                 // new last row.
-                insertionRange0.Copy(insertionRange, PasteType.PasteFormulas, PasteOperation.None, false, false);
-                insertionRange0.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.PasteFormulas, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
 
                 int rowOffset = reportDataRange.RowCount - 1;
                 reportDataRange.Intersect(mfComboNameRange.EntireColumn)[rowOffset, 0].Value = inputRecord.Item1.TLComboName.Value;
@@ -169,9 +169,9 @@ namespace JalveVel.Reports
 
                 // Formats are copied again after the tags because adding tag columns can shift and
                 // widen the table.
-                insertionRange0 = reportDataRange[0, 0, 0, reportDataRange.ColumnCount - 1];
+                templateRow = reportDataRange[0, 0, 0, reportDataRange.ColumnCount - 1];
                 insertionRange = reportDataRange[reportDataRange.RowCount - 1, 0, reportDataRange.RowCount - 1, reportDataRange.ColumnCount - 1];
-                insertionRange0.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
 
                 //Update batch summary fields
                 reportDataRange.Intersect(fileTagRange.EntireColumn)[rowOffset, 0].Value = tsSimSettingsWrapper.Tag;
