@@ -61,14 +61,14 @@ namespace JalveVel.Reports
 
             if(infoWrapper.TradeSimulationReportFilenames.Count > 0)
             {
-                string dir1 = Path.GetDirectoryName(infoWrapper.TradeSimulationReportFilenames[0]);
+                string reportFolder = Path.GetDirectoryName(infoWrapper.TradeSimulationReportFilenames[0]);
                 // All outputs go into a new, uniquely named "multi-factor" folder next to the
                 // first report, so earlier runs are not overwritten.
-                savedMFFolderName = Path.Combine(dir1, FileHelpers.GetUniqueFolderName(dir1, "multi-factor"));
-                // Path.Combine discards dir1 here because savedMFFolderName is already rooted, so
-                // both subfolders sit inside the multi-factor folder.
-                savedMCFolderName = Path.Combine(dir1, savedMFFolderName, @"monte-carlo");
-                savedTLFolderName = Path.Combine(dir1, savedMFFolderName,  @"tagged-lists");
+                savedMFFolderName = Path.Combine(reportFolder, FileHelpers.GetUniqueFolderName(reportFolder, "multi-factor"));
+                // Path.Combine discards reportFolder here because savedMFFolderName is already
+                // rooted, so both subfolders sit inside the multi-factor folder.
+                savedMCFolderName = Path.Combine(reportFolder, savedMFFolderName, @"monte-carlo");
+                savedTLFolderName = Path.Combine(reportFolder, savedMFFolderName,  @"tagged-lists");
             }
 
             DataManagerBase dataManager = SymbolList.GetDataManager();
