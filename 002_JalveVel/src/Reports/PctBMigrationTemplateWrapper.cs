@@ -458,13 +458,13 @@ class PctBMigrationTemplateWrapper
         foreach (IShape shape in dashboardSheet.Shapes)
         {
             string shapeName = shape.Name;
-            IChart bucketsChart1 = shape.Chart;
+            IChart shapeChart = shape.Chart;
             // Shapes named like "3 Outflow" are taken to chart the sheet with the same name, and
             // that sheet must exist.
-            if (bucketsChart1 is not null && Regex.IsMatch(shapeName, @"[0-9]{1,2}\s(In|Out)flow"))
+            if (shapeChart is not null && Regex.IsMatch(shapeName, @"[0-9]{1,2}\s(In|Out)flow"))
             {
                 IWorksheet dataSheet = dashboardSheet.Workbook.Worksheets[shapeName];
-                setChartData(bucketsChart1, dataSheet, rowCursor, showPct);
+                setChartData(shapeChart, dataSheet, rowCursor, showPct);
             }
         }
         // Only the outflow summary is rebuilt. It also re-copies the widget in the format the new
@@ -514,11 +514,11 @@ class PctBMigrationTemplateWrapper
         foreach (IShape shape in dashboardSheet.Shapes)
         {
             string shapeName = shape.Name;
-            IChart bucketsChart1 = shape.Chart;
-            if (bucketsChart1 is not null && Regex.IsMatch(shapeName, @"[0-9]{1,2}\s(In|Out)flow"))
+            IChart shapeChart = shape.Chart;
+            if (shapeChart is not null && Regex.IsMatch(shapeName, @"[0-9]{1,2}\s(In|Out)flow"))
             {
                 IWorksheet dataSheet = dashboardSheet.Workbook.Worksheets[shapeName];
-                setChartData(bucketsChart1, dataSheet, rowOffset, showPct);
+                setChartData(shapeChart, dataSheet, rowOffset, showPct);
             }
         }
         CreateDashboardInflowOutflowSummary(rowOffset, dashboardSheet);
