@@ -1357,15 +1357,15 @@ namespace JalveVel.Reports
 
                 // Re-resolve header and data ranges on the new sheet
                 IRange headerRowRange = screenSheet.Names["ER_HEADER_ROW"]?.RefersToRange;
-                IRange dataRowRange2 = screenSheet.Names["ER_DATA"]?.RefersToRange;
+                IRange screenDataRange = screenSheet.Names["ER_DATA"]?.RefersToRange;
 
-                if (headerRowRange != null && dataRowRange2 != null)
+                if (headerRowRange != null && screenDataRange != null)
                 {
-                    int dataRow = dataRowRange2.Row;
-                    int dataCol = dataRowRange2.Column;
+                    int dataRow = screenDataRange.Row;
+                    int dataCol = screenDataRange.Column;
 
                     // Clear existing data
-                    dataRowRange2.ClearContents();
+                    screenDataRange.ClearContents();
                     if (screenSheet.AutoFilter != null)
                         screenSheet.Cells[headerRowRange.Row, dataCol].AutoFilter();
 
@@ -1373,7 +1373,7 @@ namespace JalveVel.Reports
                     if (extraColsInsertIdx >= 0)
                     {
                         int placeholderCol = dataCol + extraColsInsertIdx;
-                        int lastRowAboveData = dataRowRange2.Row - 1;
+                        int lastRowAboveData = screenDataRange.Row - 1;
 
                         // Placeholder handling depends on the extra column count. With none, the
                         // "Extra Cols" column is deleted. With one, the placeholder column itself
@@ -1416,11 +1416,11 @@ namespace JalveVel.Reports
 
                         // Re-resolve ranges after column deletion or insertion
                         headerRowRange = screenSheet.Names["ER_HEADER_ROW"]?.RefersToRange;
-                        dataRowRange2 = screenSheet.Names["ER_DATA"]?.RefersToRange;
-                        if (headerRowRange == null || dataRowRange2 == null)
+                        screenDataRange = screenSheet.Names["ER_DATA"]?.RefersToRange;
+                        if (headerRowRange == null || screenDataRange == null)
                             continue;
-                        dataRow = dataRowRange2.Row;
-                        dataCol = dataRowRange2.Column;
+                        dataRow = screenDataRange.Row;
+                        dataCol = screenDataRange.Column;
 
                         // Restore the description cell's merged format from the template
                         IRange descTemplateRange;
@@ -1492,10 +1492,10 @@ namespace JalveVel.Reports
                     if (matchedRows.Count == 0)
                         lastDataRow = dataRow;
                     // If fewer matches than template rows, clear extra template rows
-                    else if (matchedRows.Count < dataRowRange2.RowCount)
+                    else if (matchedRows.Count < screenDataRange.RowCount)
                     {
                         int clearFrom = dataRow + matchedRows.Count;
-                        int clearTo = dataRow + dataRowRange2.RowCount - 1;
+                        int clearTo = dataRow + screenDataRange.RowCount - 1;
                         // Template rows beyond the matched count are fully cleared, formats
                         // included, so the data appears to end at the last match.
                         screenSheet.Cells[clearFrom, dataCol, clearTo, dataCol + totalCols - 1].Clear();
@@ -1521,7 +1521,7 @@ namespace JalveVel.Reports
 
                     // ── Append to Chart Layouts delivery ──
                     AppendChartLayoutEntry(workbook, sheetName, "ER_DATA");
-                } // end if (headerRowRange != null && dataRowRange2 != null)
+                } // end if (headerRowRange != null && screenDataRange != null)
             }
 
             // Restore template sheet visibility
