@@ -1864,20 +1864,20 @@ namespace JalveVel.Reports
                 if (string.IsNullOrEmpty(marketStatsDataRange[i, 0].Text?.Trim()))
                     continue;
 
-                var sb2 = new System.Collections.Generic.List<string>();
+                var rowTexts = new System.Collections.Generic.List<string>();
                 for (int col = 0; col < marketStatsHeader.ColumnCount; col++)
                 {
                     if (marketStatsDataRange[i, col].ValueType == SpreadsheetGear.ValueType.Number)
                     {
                         double val = Convert.ToDouble(marketStatsDataRange[i, col].Value);
-                        sb2.Add(marketStatsDataRange[i, col].Text?.Trim() ?? val.ToString("G6"));
+                        rowTexts.Add(marketStatsDataRange[i, col].Text?.Trim() ?? val.ToString("G6"));
                     }
                     else
                     {
-                        sb2.Add(marketStatsDataRange[i, col].Text?.Trim() ?? "");
+                        rowTexts.Add(marketStatsDataRange[i, col].Text?.Trim() ?? "");
                     }
                 }
-                sb.AppendLine(string.Join(" | ", sb2));
+                sb.AppendLine(string.Join(" | ", rowTexts));
             }
 
             return sb.ToString();
