@@ -2926,10 +2926,10 @@ namespace JalveVel.Reports
                 {
                     int cOffset = existingCols[refName];
                     int absCol = dataDataStartCol + cOffset;
-                    object[] colVals2 = new object[dataRowCount];
+                    object[] fieldValues = new object[dataRowCount];
                     for (int r = 0; r < dataRowCount; r++)
-                        colVals2[r] = dataSheet.Cells[dataDataFirstRow + r, absCol].Value;
-                    colVals[refName] = colVals2;
+                        fieldValues[r] = dataSheet.Cells[dataDataFirstRow + r, absCol].Value;
+                    colVals[refName] = fieldValues;
                 }
 
                 // Append the new column after the last existing column
