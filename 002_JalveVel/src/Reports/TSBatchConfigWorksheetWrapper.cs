@@ -100,8 +100,8 @@ namespace JalveVel.Reports
                     return headerRange.RowCount > headerRange.ColumnCount;
                 }
                 // Fallback: check for "Setting Name" in cell B2
-                string a1 = this.worksheet.Cells[1, 1].Text?.Trim();
-                return string.Equals(a1, "Setting Name", StringComparison.OrdinalIgnoreCase);
+                string b2Text = this.worksheet.Cells[1, 1].Text?.Trim();
+                return string.Equals(b2Text, "Setting Name", StringComparison.OrdinalIgnoreCase);
             }
             catch
             {
