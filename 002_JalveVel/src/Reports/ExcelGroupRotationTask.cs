@@ -179,8 +179,8 @@ namespace JalveVel.Reports
             }
             // This sorts on the first date column in descending order, so the largest percent
             // change comes first.
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = dataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
+            _ = dataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
         void updatePercentRankSheet(IWorksheet sourceSheet, IWorksheet destSheet)
         {
@@ -216,8 +216,8 @@ namespace JalveVel.Reports
             // Pasting the range onto itself as values replaces the formulas with their results.
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
         Dictionary<string, int> createSymbolRowLookup(IWorksheet worksheet)
         {
@@ -308,8 +308,8 @@ namespace JalveVel.Reports
                     destValues.SetNumber(row, col, percentileCounter);
                 }
             }
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Ascending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Ascending, SortDataOption.Normal);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
 
         void updateAverageRankSheet(IWorksheet sourceSheet, IWorksheet destSheet, int rankAvgPeriod)
@@ -339,8 +339,8 @@ namespace JalveVel.Reports
             destSheet.WorkbookSet.Calculate();
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
 
         void updateRankChangeSheet(IWorksheet sourceSheet, IWorksheet destSheet)
@@ -370,8 +370,8 @@ namespace JalveVel.Reports
             destSheet.WorkbookSet.Calculate();
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
 
         void updateRankAccelerationSheet(IWorksheet sourceSheet, IWorksheet destSheet)
@@ -399,8 +399,8 @@ namespace JalveVel.Reports
             destSheet.WorkbookSet.Calculate();
             destDataFillRange.Copy(destDataFillRange, PasteType.Values, PasteOperation.None);
 
-            var sortKey2 = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
-            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey2);
+            var sortKey = new SortKey(dateStartCol, SortOrder.Descending, SortDataOption.Normal);
+            _ = destDataFillRange.Sort(SortOrientation.Rows, true, sortKey);
         }
 
         void copySymbolsAndDatesAndPrepareFormats(IWorksheet sourceSheet, IWorksheet destSheet)
