@@ -127,11 +127,11 @@ namespace JalveVel.Reports
             // FillRight copies the first date column's formatting and contents across every new
             // date column.
             temp.FillRight();
-            var temp2 = temp.EntireColumn.Intersect(dateRow);
-            temp2.ClearContents();
-            temp2.FillRight();
+            var dateRowCells = temp.EntireColumn.Intersect(dateRow);
+            dateRowCells.ClearContents();
+            dateRowCells.FillRight();
             // Every date column takes the width of the first one.
-            temp2.ColumnWidth = temp2[0, 0].ColumnWidth;
+            dateRowCells.ColumnWidth = dateRowCells[0, 0].ColumnWidth;
 
             // The row count must cover both every listed symbol and the largest number of events
             // on any date, so that no lookup row falls outside ER_DATA.
@@ -418,10 +418,10 @@ namespace JalveVel.Reports
 
             // Make value rows the correct number:
             var temp = destDataFillRange[0, dateStartCol, destDataFillRange.RowCount - 1, destDataFillRange.ColumnCount - 1];
-            var temp2 = temp.EntireColumn.Intersect(destSheetDateRow);
-            temp2.ClearContents();
-            temp2.FillRight();
-            temp2.ColumnWidth = temp2[0, 0].ColumnWidth;
+            var dateRowCells = temp.EntireColumn.Intersect(destSheetDateRow);
+            dateRowCells.ClearContents();
+            dateRowCells.FillRight();
+            dateRowCells.ColumnWidth = dateRowCells[0, 0].ColumnWidth;
             temp = destDataFillRange[0, dateStartCol, destDataFillRange.RowCount - 1, destDataFillRange.ColumnCount - 1];
             ExcelReportsHelper.ClearValues(temp);
             temp.FillRight();
