@@ -141,7 +141,7 @@ namespace JalveVel.Reports
 
             // Older workbooks keep the entry and exit settings on "Trade Parameters", so that
             // sheet is the fallback.
-            var tradeParameterSheet = workbook.Worksheets["Simulation Settings"];
+            var tradeParameterSheet = workbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName];
             if (tradeParameterSheet == null)
                 tradeParameterSheet = workbook.Worksheets["Trade Parameters"];
             bool EnterAtClose = ExcelReportsHelper.TryGetNamedRange(tradeParameterSheet, "PARAM_ENTRYBAR").Text.Contains("Close");

@@ -128,7 +128,7 @@ namespace JalveVel.Reports
         public void AddSummaryData((MFSummaryWrapper.SummaryReportRecord,string) inputRecord, MCResultWrapper mcResultWrapper, (string, string) header)
         {
             var tradeListWrapper = new TSTradeListWrapper(mcResultWrapper.Worksheet.Workbook.Worksheets["Trade List"]);
-            var tsSimSettingsWrapper = new TSSimulationSettingsWrapper(mcResultWrapper.Worksheet.Workbook.Worksheets["Simulation Settings"]);
+            var tsSimSettingsWrapper = new TSSimulationSettingsWrapper(mcResultWrapper.Worksheet.Workbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName]);
 
             //Calculate trade list stats
             var tlp = tradeListWrapper.GetTradeListReturns(null, header);

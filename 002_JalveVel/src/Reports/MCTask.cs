@@ -191,10 +191,10 @@ namespace JalveVel.Reports
 
         private IWorksheet copySimSettingsSheet(IWorkbook inputWorkbook, IWorkbook templateWorkbook)
         {
-            IWorksheet simSettingsSheet = (IWorksheet)inputWorkbook.Worksheets["Simulation Settings"]?.CopyAfter(templateWorkbook.Worksheets[templateWorkbook.Worksheets.Count - 1]);
+            IWorksheet simSettingsSheet = (IWorksheet)inputWorkbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName]?.CopyAfter(templateWorkbook.Worksheets[templateWorkbook.Worksheets.Count - 1]);
             if (simSettingsSheet != null)
             {
-                simSettingsSheet.Name = "Simulation Settings";
+                simSettingsSheet.Name = TSSimulationSettingsWrapper.WorksheetName;
             }
             return simSettingsSheet;
         }

@@ -99,7 +99,7 @@ namespace JalveVel.Reports
                 tradeListWrapper.AutoFilter();
                 string savedTLFilePath = saveTaggedTradeList(tradeListWrapper, savedTLFolderName);
 
-                IWorksheet settingsWorksheet = tradeListWrapper.workbook.Worksheets["Simulation Settings"];
+                IWorksheet settingsWorksheet = tradeListWrapper.workbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName];
                 TSSimulationSettingsWrapper settingsWrapper = new TSSimulationSettingsWrapper(settingsWorksheet);
 
                 if (infoWrapper.ShouldRunMonteCarlo)

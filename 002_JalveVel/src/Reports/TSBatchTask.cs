@@ -61,7 +61,7 @@ namespace JalveVel.Reports
             }
 
             IWorkbook configWB = SpreadsheetGear.Factory.GetWorkbook(infoWrapper.ConfigFileName);
-            var simSettingsTSW = configWB.Worksheets["Simulation Settings"];
+            var simSettingsTSW = configWB.Worksheets[TSSimulationSettingsWrapper.WorksheetName];
             if (simSettingsTSW == null)
             {
                 throw new ApplicationException("Configuration workbook does not contain a worksheet named Simulation Settings");
@@ -156,7 +156,7 @@ namespace JalveVel.Reports
 
                 task.TaskStart();
                 var tradeListWrapper = new TSTradeListWrapper(task.ReportWorkbook.Worksheets["Trade List"]);
-                var simSettingsTSWrapper = new TSSimulationSettingsWrapper(tradeListWrapper.workbook.Worksheets["Simulation Settings"]);
+                var simSettingsTSWrapper = new TSSimulationSettingsWrapper(tradeListWrapper.workbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName]);
                 simSettingsTSWrapper.ReportSettings(simSettings);
                 // Records the list actually used, which may be null when no list was set.
                 string actualSymbolList = task.SymbolList?.CompositeKey;

@@ -38,7 +38,7 @@ namespace JalveVel.Reports
         {
             ReportProgress(0, @"Creating Spreadsheet", 0);
 
-            IWorksheet tsWorksheet = templateWorkbook.Worksheets["Simulation Settings"];
+            IWorksheet tsWorksheet = templateWorkbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName];
 
 
             EmbeddedScriptCompiler.CompileAndRegisterFromWorkbook(templateWorkbook, true);

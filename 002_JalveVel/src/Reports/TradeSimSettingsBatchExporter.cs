@@ -40,7 +40,7 @@ namespace JalveVel.Reports
             workbook.FullName = string.Empty;
 
             // Get the worksheet
-            var worksheet = workbook.Worksheets["Simulation Settings"];
+            var worksheet = workbook.Worksheets[TSSimulationSettingsWrapper.WorksheetName];
 
             // The template must carry this sheet; without it there is nowhere to put the settings.
             if (worksheet == null)
