@@ -252,8 +252,7 @@ namespace JalveVel.Reports
             {
             // The formula name has the form base(x,y,z), so the values must match the library's
             // naming exactly.
-            JalveVel.Edge.Scripting.FormulaBase fb=  ChartScriptLibrary.GetFormulaByName(String.Format("{0}({1},{2},{3})", scriptBaseName, x.Trim(), y.Trim(), z.Trim()));
-            return fb;
+            return ChartScriptLibrary.GetFormulaByName(String.Format("{0}({1},{2},{3})", scriptBaseName, x.Trim(), y.Trim(), z.Trim()));
             }
 
         private SeriesSelector getBaseFilterPrototype(FormulaBase fb)
