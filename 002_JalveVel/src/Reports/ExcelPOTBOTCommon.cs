@@ -350,8 +350,7 @@ namespace JalveVel.Reports
         private static double getClosePctChg(int idxTo, double startVal, FormulaData fdC, 
             bool enterAtClose, bool exitAtClose)
         {
-            double ret = (fdC[idxTo] - startVal) / startVal;
-            return ret;
+            return (fdC[idxTo] - startVal) / startVal;
         }
         public static int getNumTrades(SpreadsheetGear.IWorkbook workbook)
         {
