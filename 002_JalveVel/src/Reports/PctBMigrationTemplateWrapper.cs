@@ -372,8 +372,7 @@ class PctBMigrationTemplateWrapper
     /// </summary>
     public int GetLastBucketRowOffset(IWorksheet sourceSheet)
     {
-        int rowOffset = sourceSheet.Names["ER_DATA"].RefersToRange.RowCount - 1;
-        return rowOffset;
+        return sourceSheet.Names["ER_DATA"].RefersToRange.RowCount - 1;
     }
 
     public void InitializeChartData(IWorksheet sourceSheet)
