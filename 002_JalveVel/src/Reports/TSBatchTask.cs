@@ -216,8 +216,7 @@ namespace JalveVel.Reports
             mcTask.SaveToFile = false;
             mcTask.TaskStart();
 
-            var mcResultWrapper = new MCResultWrapper(mcTask.ReportWorkbook.Worksheets["Monte Carlo"]);
-            return mcResultWrapper;
+            return new MCResultWrapper(mcTask.ReportWorkbook.Worksheets["Monte Carlo"]);
         }
 
         private string saveMonteCarloDocument(MCResultWrapper mcWrapper, TSSimulationSettingsWrapper settingsWrapper, string mcFolderName, string filename)
