@@ -9,8 +9,7 @@ namespace JalveVel.Reports {
         public override string GetChangeFormula(IRange dateCell) {
             // R1C1 formula comparing this row's Close with the date column; Column is 0-based, so
             // +1 gives the R1C1 number, e.g. column index 3 yields RC4.
-            string formula = string.Format("=(Close!RC-Close!RC{0})/Close!RC{0}", dateCell.Column + 1);
-            return formula;
+            return string.Format("=(Close!RC-Close!RC{0})/Close!RC{0}", dateCell.Column + 1);
 
         }
 
