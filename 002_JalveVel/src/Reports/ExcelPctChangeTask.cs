@@ -16,8 +16,8 @@ namespace JalveVel.Reports {
         public override string GetChangeTitle(IRange dateCell) {
             // The cast requires the date cell to hold a numeric serial date; an empty or text cell
             // throws.
-            double dbl = (double)dateCell.Value;
-            DateTime asOfDate = dateCell.Worksheet.Workbook.NumberToDateTime(dbl);
+            double serialDate = (double)dateCell.Value;
+            DateTime asOfDate = dateCell.Worksheet.Workbook.NumberToDateTime(serialDate);
             return string.Format("% Change from {0}", asOfDate.ToShortDateString());
         }
 
