@@ -225,10 +225,10 @@ namespace JalveVel.Reports
             int longPeriod = 20;
             int shortPeriod = 8;
 
-            foreach (List<string> lst in results)
+            foreach (List<string> periodPair in results)
             {
-                shortPeriod = Convert.ToInt32(lst[0]);
-                longPeriod = Convert.ToInt32(lst[1]);
+                shortPeriod = Convert.ToInt32(periodPair[0]);
+                longPeriod = Convert.ToInt32(periodPair[1]);
                 if (shortPeriod < longPeriod)
                 {
                     TradeSimulationSettings tss = new TradeSimulationSettings();
