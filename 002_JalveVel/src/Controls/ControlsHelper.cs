@@ -138,7 +138,7 @@ namespace JalveVel.Controls
                 // factor 4, so halving it gives the coefficient 2.
                 termtwo = termtwo + termfour / 2.0;
                 termfour = 0.0;
-                h = h = (b - a) / limit;
+                h = (b - a) / limit;
                 // Only the new odd points need the density evaluated.
                 for (int i = 0; i < limit; i++)
                 {
