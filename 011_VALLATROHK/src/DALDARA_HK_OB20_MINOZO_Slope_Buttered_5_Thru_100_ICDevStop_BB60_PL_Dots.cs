@@ -212,7 +212,7 @@ namespace VALLATRO.HK
             Con3I.Name = "Con3I";
             FormulaData Con3J = IF(SMA4 > SMA2 & SMA2 > SMA1 & SMA1 > SMA3 & SMA3 > SMA5, 3, 0);
             Con3J.Name = "Con3J";
-            FormulaData Pnt3 = Pnt3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
+            FormulaData Pnt3 = Con3A + Con3B + Con3C + Con3D + Con3E + Con3F + Con3G + Con3H + Con3I + Con3J;
             Pnt3.Name = "P3";
 
             FormulaData Con2A = IF(SMA2 > SMA5 & SMA5 > SMA1 & SMA1 > SMA3 & SMA3 > SMA4,2,0);
