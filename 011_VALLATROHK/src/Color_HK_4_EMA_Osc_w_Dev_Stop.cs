@@ -163,8 +163,7 @@ namespace VALLATRO.HK
 			base.SETTEXTVISIBLE(val1, false);
 			// The bands are listed before the fills, and the bar overlays come last, in this
 			// order.
-			JalveVel.Edge.Scripting.FormulaPackage result = new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { val7, val6, val5, val4, val3, val2, val1, fill12, fill23, fill34, fill45, fill56, fill67, aa1, aa2, aa3, aa4 }, "");
-			return result;
+			return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { val7, val6, val5, val4, val3, val2, val1, fill12, fill23, fill34, fill45, fill56, fill67, aa1, aa2, aa3, aa4 }, "");
 		}
 
 		public override System.String LongName

@@ -539,8 +539,7 @@ public class Color_HK_Ichimoku_Rank_w_PL_Dot_D_W_w_Dev_Stop : FormulaBase
 			base.SETTEXTVISIBLE(aa8,false);
 			// The order in the package sets the drawing order. Bands and stops come first, then
 			// fills, then the averages, and finally the coloured price bars on top.
-			FormulaPackage package = new JalveVel.Edge.Scripting.FormulaPackage(new FormulaData[]{mid,hl,ll,hl2,ll2,val7,val6,val5,val4,val3,val2,val1,fill1,fill2,fill3,fill4,fill5,fill6,dd,dd1,wd,ddUp,ddDown,aa1,aa2,aa3,aa4,aa5,aa6,aa7,aa8},"");
-			return package;
+			return new JalveVel.Edge.Scripting.FormulaPackage(new FormulaData[]{mid,hl,ll,hl2,ll2,val7,val6,val5,val4,val3,val2,val1,fill1,fill2,fill3,fill4,fill5,fill6,dd,dd1,wd,ddUp,ddDown,aa1,aa2,aa3,aa4,aa5,aa6,aa7,aa8},"");
 		}
 		public override string LongName
 		{

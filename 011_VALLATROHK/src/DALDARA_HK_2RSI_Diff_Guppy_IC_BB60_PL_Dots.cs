@@ -252,7 +252,7 @@ namespace VALLATRO.HK
             
 			// Every series returned here is drawn. Any series left out of this list is computed
 			// but never shown.
-			FormulaPackage fPackage = new FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] 
+			return new FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] 
 															 {MID, HL, LL, HL2, LL2, 
                                                               Tenkan, Kijun, Chikou, SenkouA, SenkouB, SAB01, SAB02, TK01, TK02,
                                                               DD, DD1, WD, PL01, PL02,
@@ -262,7 +262,6 @@ namespace VALLATRO.HK
                                                               AA7, AA8,
                                                               AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20,
 															 },"");
-			return fPackage;
 		}
 		   
         #region ObjectMembers

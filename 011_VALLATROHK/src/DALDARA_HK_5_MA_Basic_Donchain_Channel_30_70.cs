@@ -257,14 +257,13 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(D4, false);
             //--------------------------------------------------
 
-            FormulaPackage result = new FormulaPackage(
+            return new FormulaPackage(
                 new FormulaData[] {m1,m2,m3,m4,m5,
                 RegionM1x,RegionM1n,RegionM2x,RegionM2n,RegionM3x,RegionM3n,RegionM4x,RegionM4n,
 
                 hh,hl,lh,ll,DCA2,DCA1x,DCA2x,DCA3x,DCA4x,DCA5x,
                 A1,A2,A3,A4,B1,B2,B3,B4,C1,C2,C3,C4,C5,C6,D1,D2,D3,D4
                 }, "");
-            return result;
         }
 
         public override string LongName => "Bands";

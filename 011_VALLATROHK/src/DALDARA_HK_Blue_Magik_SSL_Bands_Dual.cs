@@ -129,12 +129,11 @@ namespace VALLATRO.HK
             base.SETTEXTVISIBLE(FILL36, false);
             base.SETTEXTVISIBLE(FILL37, false);
             //(3) return
-            var a = new FormulaPackage(new FormulaData[]{
+            return new FormulaPackage(new FormulaData[]{
                 sslDownA, sslUpA, sslDownB, sslUpB, FILL1, FILL2, FILL3, FILL4,
                 FILL14, FILL15, FILL16, FILL17, FILL18, FILL19, FILL22, FILL23, FILL24, FILL25, FILL26, FILL27, FILL30, FILL31, FILL32, FILL33, FILL34, FILL35, FILL36, FILL37
 
             }, "");
-            return a;
         }
 
         // Carries the last nonzero state forward over the bars where the state is 0.

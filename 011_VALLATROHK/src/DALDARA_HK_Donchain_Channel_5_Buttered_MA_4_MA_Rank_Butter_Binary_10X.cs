@@ -490,10 +490,9 @@ namespace VALLATRO.HK
             // Only the series listed here are output. The butt ladder, its clones, the scores and
             // Price are computed but not returned, so a new visible series must be added to this
             // array.
-            var package = new FormulaPackage(new FormulaData[]{hh, hl, lh, ll, mid, reg1, reg2,
+            return new FormulaPackage(new FormulaData[]{hh, hl, lh, ll, mid, reg1, reg2,
              ma1, ma2, ma3, ma4, ma5, reg3, reg4,
              aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16, aa17, aa18}, "");
-            return package;
         }
     }
 }

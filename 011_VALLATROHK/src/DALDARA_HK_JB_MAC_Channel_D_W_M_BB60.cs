@@ -341,8 +341,7 @@ namespace VALLATRO.HK
 
             // Only series placed in this package are output. The MX/MN edges, Long/Short counts
             // and Sys states stay internal and serve only to build the AA series.
-            FormulaPackage A = new FormulaPackage(new[] { MID, HL, LL, HL2, LL2, Channe1post1, Channe1post2, MAH, MAL, Channe2post1, MAHW, MALW, Channe2post2, MAHM, MALM, Channe2post3, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18 }, "");
-            return A;
+            return new FormulaPackage(new[] { MID, HL, LL, HL2, LL2, Channe1post1, Channe1post2, MAH, MAL, Channe2post1, MAHW, MALW, Channe2post2, MAHM, MALM, Channe2post3, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18 }, "");
         }
 
         public override string LongName => "Channels";

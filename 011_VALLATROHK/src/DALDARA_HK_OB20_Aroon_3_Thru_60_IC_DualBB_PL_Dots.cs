@@ -295,7 +295,7 @@ namespace VALLATRO.HK
 
 			// Order here is the draw order, so fills and lines listed later paint over earlier
 			// ones and the coloured bars land on top.
-			FormulaPackage fp = new FormulaPackage(new FormulaData[]{
+			return new FormulaPackage(new FormulaData[]{
 				mid1,
 				up1,
 				down1,
@@ -338,7 +338,6 @@ namespace VALLATRO.HK
 				AA14,
 				AA15,
 				AA16}, "");
-			return fp;
 		}
 		public override string LongName
 		{

@@ -358,8 +358,7 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(AA15,false);
 			// The order here is the drawing order; fills listed before the AA series are drawn
 			// underneath the coloured bars.
-			FormulaPackage p = new FormulaPackage(new FormulaData[]{UB4,UB3,UB2,UB1,Cen,LB1,LB2,LB3,LB4,Tenkan,Kijun,Chikou,SenkouA,SenkouB,UpCloud,TrendCloud,SenkouUp,SenkouDn,DnCloud,UpCloud1,DD,DD1,WD,PLODU,PLODD,AA,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15},"");
-            return p;
+			return new FormulaPackage(new FormulaData[]{UB4,UB3,UB2,UB1,Cen,LB1,LB2,LB3,LB4,Tenkan,Kijun,Chikou,SenkouA,SenkouB,UpCloud,TrendCloud,SenkouUp,SenkouDn,DnCloud,UpCloud1,DD,DD1,WD,PLODU,PLODD,AA,AA1,AA2,AA3,AA4,AA5,AA6,AA7,AA8,AA9,AA10,AA11,AA12,AA13,AA14,AA15},"");
         }
 
         public override string LongName => "Clouds";

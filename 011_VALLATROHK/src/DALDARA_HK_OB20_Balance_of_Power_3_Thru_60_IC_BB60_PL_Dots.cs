@@ -362,9 +362,8 @@ namespace VALLATRO.HK
 
 
             // Only the series listed here are returned for display.
-            FormulaPackage FP = new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, R1, R2, R3, R4, R5, R6, DD, DD1, WD, R7, R8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, R1, R2, R3, R4, R5, R6, DD, DD1, WD, R7, R8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16
             }, "");
-            return FP;
         }
 
         public override string LongName

@@ -466,7 +466,7 @@ namespace VALLATRO.HK
             // Only the series listed here are drawn. Every DALDARA-driven bar series is included
             // whatever DALDARA is set to, because the DALDARA tests inside each formula decide which of
             // them hold values.
-            FormulaPackage fp = new FormulaPackage(new[]
+            return new FormulaPackage(new[]
             {
                 UB4, UB3, UB2, UB1, CEN, LB1, LB2, LB3, LB4,
                 Tenkan, Kijun, Chikou, SenkouA, SenkouB, LB1borA, UB1borB, AboveCloud, BelowCloud,
@@ -475,7 +475,6 @@ namespace VALLATRO.HK
                 AA1, AA2, AA3, AA4, AA5, AA6,
             AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16
             }, "");
-            return fp;
         }
         public override string LongName { get { return "Clouds"; } }
         public override string Description { get { return ""; } }

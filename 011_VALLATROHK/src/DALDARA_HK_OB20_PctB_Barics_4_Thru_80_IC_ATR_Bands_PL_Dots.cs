@@ -199,10 +199,9 @@ AA16.Name = "AA16";AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold"); SETTEX
 
             // List order is the drawing order, so bands and clouds come before the AA bar paints
             // laid over them.
-            FormulaPackage R = new FormulaPackage(new FormulaData[]  { 
+            return new FormulaPackage(new FormulaData[]  { 
 UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, Tenkan, Kijun, Chikou, SenkouA, SenkouB, FILLR1, FILLR2, FILLR3, FILLR4, FILLR5, FILLR6, DD, DD1, WD, FILLR7, FILLR8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16
              },"");
-            return R;
             //************************************************
             //
             //  FORMULA SCRIPT END 

@@ -281,8 +281,7 @@ namespace VALLATRO.HK
       SETTEXTVISIBLE(AA20, false);
       // The order here decides draw order and output indices. N1, N2, N3, TYPE1 and WD's settings
       // do not affect any series in this package.
-      var Package = new FormulaPackage(new[] {MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, APlot1, APlot2, APlot3, APlot4, APlot5, APlot6, DD, DD1, WD, APlot7, APlot8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20}, "");
-      return Package;
+      return new FormulaPackage(new[] {MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, APlot1, APlot2, APlot3, APlot4, APlot5, APlot6, DD, DD1, WD, APlot7, APlot8, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20}, "");
     }
     
     public override string LongName

@@ -69,8 +69,7 @@ namespace VALLATRO.HK
 
             // Only Event goes into the package. Total, TotalA and the bands are built, but they
             // are not returned.
-            FormulaPackage FP = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return FP;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
         public override string LongName             // This is the long name that will show up on the ribbon
         {
@@ -148,8 +147,7 @@ namespace VALLATRO.HK
             // average. TotalA is still computed here but does not feed the event.
             FormulaData Event = CROSSBELOW(Total, 50); Event.Name = "Event"; Event.SetAttrs("width2,colorRed");;
 
-            FormulaPackage FP = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return FP;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
         public override string LongName             // This is the long name that will show up on the ribbon
         {
@@ -225,8 +223,7 @@ namespace VALLATRO.HK
             // cross-above script.
             FormulaData Event = CROSSBELOW(Total, TotalA); Event.Name = "Event"; Event.SetAttrs("width2,colorRed");;
 
-            FormulaPackage FP = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return FP;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
         public override string LongName             // This is the long name that will show up on the ribbon
         {

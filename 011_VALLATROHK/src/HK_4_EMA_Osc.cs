@@ -116,8 +116,7 @@ namespace VALLATRO.HK
 			downFill.SetAttrs("Brush#FFFF0000");
 			// Price, OST, MXD, MND and the Con series are named but not listed here, so they are
 			// computed and never plotted.
-			JalveVel.Edge.Scripting.FormulaPackage result = new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { osta, bullRise, bullFall, bearFall, bearRise, zeroLine, upperZone, lowerZone, bullRiseFill, bullFallFill, bearFallFill, bearRiseFill, upFill, downFill }, "");
-			return result;
+			return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { osta, bullRise, bullFall, bearFall, bearRise, zeroLine, upperZone, lowerZone, bullRiseFill, bullFallFill, bearFallFill, bearRiseFill, upFill, downFill }, "");
 		}
 
 		public override System.String LongName

@@ -363,8 +363,7 @@ namespace VALLATRO.HK
             FormulaData Event = CROSSABOVE(Short, 0.5); Event.Name = "Event"; Event.SetAttrs("ColorRed");
             // Only Event is returned. The names and display attributes set on the other series
             // have no effect on the output.
-            var package = new FormulaPackage(new FormulaData[] { Event }, "");
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
 
         /// <summary>

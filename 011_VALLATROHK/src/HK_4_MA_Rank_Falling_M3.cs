@@ -132,8 +132,7 @@ namespace VALLATRO.HK
             FormulaData[] FL = {Event};
 			// Only Event is returned. The named intermediate series are built but are not part of
 			// the package.
-			FormulaPackage P = new FormulaPackage(FL,"");
-			return P;
+			return new FormulaPackage(FL,"");
 		}
 
 		public override string LongName

@@ -126,8 +126,7 @@ namespace VALLATRO.HK
 
             FormulaData[] FL = {Event};
 			// Only Event is returned. The intermediate series are not part of the package.
-			FormulaPackage P = new FormulaPackage(FL,"");
-			return P;
+			return new FormulaPackage(FL,"");
 		}
 
 		public override string LongName

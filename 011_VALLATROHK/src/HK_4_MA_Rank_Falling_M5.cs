@@ -147,8 +147,7 @@ public class HK_4_MA_Rank_Falling_M5: FormulaBase
         Event.Name = "Event";
 
         // Only Event is returned; the intermediate series exist for naming and styling.
-        FormulaPackage FP = new FormulaPackage(new FormulaData[] { Event }, "");
-        return FP;
+        return new FormulaPackage(new FormulaData[] { Event }, "");
     }
 
     public override string LongName

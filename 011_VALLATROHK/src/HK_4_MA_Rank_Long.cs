@@ -149,8 +149,7 @@ public class HK_4_MA_Rank_Long: FormulaBase
         Event.SetAttrs("colorGreen");
 
         // Only Event is returned; the other series serve naming and styling.
-        FormulaPackage FP = new FormulaPackage(new FormulaData[] { Event }, "");
-        return FP;
+        return new FormulaPackage(new FormulaData[] { Event }, "");
     }
 
     public override string LongName

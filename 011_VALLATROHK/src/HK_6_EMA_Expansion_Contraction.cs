@@ -113,8 +113,7 @@ namespace VALLATRO.HK
 			zeroLine.SetAttrs("ColorBlack");
 			// XP itself is not in the package, so its ColorStick attribute is not plotted. Only
 			// the signal line, the bands, the phase lines and the fills are drawn.
-			JalveVel.Edge.Scripting.FormulaPackage result = new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { signal, uz, lz, bullRise, bullFall, bearFall, bearRise, bullRiseFill, bullFallFill, bearRiseFill, bearFallFill, upFill, downFill, zeroLine }, "");
-			return result;
+			return new JalveVel.Edge.Scripting.FormulaPackage(new JalveVel.Edge.Scripting.FormulaData[] { signal, uz, lz, bullRise, bullFall, bearFall, bearRise, bullRiseFill, bullFallFill, bearRiseFill, bearFallFill, upFill, downFill, zeroLine }, "");
 		}
 
 		public override System.String LongName

@@ -144,8 +144,7 @@ public  class HK_Cycles_3_5_8_13_21_34_55_89_144_233_LANDANIX : FormulaBase
 		Event.Name="Event";
 		
 		// Only Event goes into the package.
-		FormulaPackage package =new FormulaPackage(new FormulaData[]{Event},"");		
-        return package;
+		return new FormulaPackage(new FormulaData[]{Event},"");
 	}	
  
   

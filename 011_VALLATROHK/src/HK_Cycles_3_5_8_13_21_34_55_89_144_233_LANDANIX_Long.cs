@@ -95,8 +95,7 @@ public  class HK_Cycles_3_5_8_13_21_34_55_89_144_233_LANDANIX_Long : FormulaBase
 		Event.SetAttrs("width2,ColorGreen");
 		
 		// Event is the only series returned.
-		FormulaPackage package =new FormulaPackage(new FormulaData[]{Event},"");		
-        return package;
+		return new FormulaPackage(new FormulaData[]{Event},"");
 	}	
  
   

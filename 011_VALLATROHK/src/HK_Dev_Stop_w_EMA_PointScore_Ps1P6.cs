@@ -215,8 +215,7 @@ namespace VALLATRO.HK
 			//--- formula end.
 
 			FormulaData[] exitFD = { Event };
-			FormulaPackage fp = new FormulaPackage(exitFD, "");
-			return fp;
+			return new FormulaPackage(exitFD, "");
 		}
 		public override string LongName
 		{

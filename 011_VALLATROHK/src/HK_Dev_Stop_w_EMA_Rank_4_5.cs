@@ -164,8 +164,7 @@ namespace VALLATRO.HK
 
 			// Only the two fills are returned; the score and stop lines are computed but not
 			// output.
-			FormulaPackage Fpak = new FormulaPackage(new FormulaData[] { S1, S2 }, "");
-			return Fpak;
+			return new FormulaPackage(new FormulaData[] { S1, S2 }, "");
 		}
 
 		public override string LongName

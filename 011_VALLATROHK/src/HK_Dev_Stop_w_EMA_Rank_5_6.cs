@@ -154,8 +154,7 @@ namespace VALLATRO.HK
 			S2.SetAttrs("ExtendLR,Brush#45FF0000");
 
 			// Only the two fills are returned to the chart.
-			FormulaPackage Fpak = new FormulaPackage(new FormulaData[] { S1, S2 }, "");
-			return Fpak;
+			return new FormulaPackage(new FormulaData[] { S1, S2 }, "");
 		}
 
 		public override string LongName

@@ -113,8 +113,7 @@ namespace VALLATRO.HK
 			// The package holds only Event, so none of the other named series are part of the
 			// result.
 			FormulaData[] returnVal_DP = new FormulaData[1] { Event }; 
-			FormulaPackage retVal_DP = new FormulaPackage(returnVal_DP, "");
-			return retVal_DP;
+			return new FormulaPackage(returnVal_DP, "");
 		}
 		
 

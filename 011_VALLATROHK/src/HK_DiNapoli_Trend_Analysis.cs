@@ -35,8 +35,7 @@ namespace VALLATRO.HK
             // The colorstick attribute draws D as coloured sticks, so the sign of D drives the bar
             // colour described in Description.
             _D.SetAttrs("colorstick");
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { _D });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { _D });
         }
 
         public override string LongName
@@ -111,8 +110,7 @@ namespace VALLATRO.HK
             _E = CROSSABOVE(_D, 0.5);
             _E.Name = "Event";
             _E.SetAttrs("ColorGreen");
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { _E });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { _E });
         }
 
         public override string LongName
@@ -186,8 +184,7 @@ namespace VALLATRO.HK
             _E = CROSSBELOW(_D, -.5);
             _E.Name = "Event";
             _E.SetAttrs("ColorRed");
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { _E });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { _E });
         }
 
         public override string LongName

@@ -64,8 +64,7 @@ namespace VALLATRO.HK
 
             // Only the series listed here are plotted. The named intermediates (C1I, C2I and so
             // on) exist only as inputs.
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { FormulaData3, FormulaData6, FormulaData13, FormulaData14, FormulaData15 });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { FormulaData3, FormulaData6, FormulaData13, FormulaData14, FormulaData15 });
         }
 
         public override string LongName

@@ -49,8 +49,7 @@ namespace VALLATRO.HK
             FormulaData F3 = FILLRGN(ND1 == 1 & ND2 == -1, ND1, ND2);
             F3.SetAttrs("Brush#500000FF");
 
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { DD, DU, ND1, ND2, F1, F2, F3 });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { DD, DU, ND1, ND2, F1, F2, F3 });
         }
 
         public override string LongName

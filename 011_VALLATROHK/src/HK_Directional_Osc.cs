@@ -46,8 +46,7 @@ namespace VALLATRO.HK
             Fill_Red = FILLRGN(A2 > A1, A1, A2);
             Fill_Red.SetAttrs("Brush#30FF0000");
 
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { A1, A2, UZ, LZ, Fill_Blue, Fill_Red });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { A1, A2, UZ, LZ, Fill_Blue, Fill_Red });
         }
 
         public override string LongName
@@ -89,8 +88,7 @@ namespace VALLATRO.HK
             Event = CROSSABOVE(A1, A2);
             Event.Name = "Event";
             Event.SetAttrs("ColorGreen");
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { A1, A2, Event });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { A1, A2, Event });
         }
 
         public override string LongName
@@ -150,8 +148,7 @@ namespace VALLATRO.HK
             Fill_Red = FILLRGN(0 > R, 0, R);
             Fill_Red.SetAttrs("Brush#50800000");
 
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { R, UZ, LZ, Fill_Green, Fill_Red });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { R, UZ, LZ, Fill_Green, Fill_Red });
         }
 
         public override string LongName
@@ -195,8 +192,7 @@ namespace VALLATRO.HK
             Event.Name = "Event";
             // The event colour is green here, the same as in the long class.
             Event.SetAttrs("ColorGreen");
-            FormulaPackage FPackage = new FormulaPackage(new FormulaData[] { A1, A2, Event });
-            return FPackage;
+            return new FormulaPackage(new FormulaData[] { A1, A2, Event });
         }
 
         public override string LongName

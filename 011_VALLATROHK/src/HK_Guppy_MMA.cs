@@ -63,8 +63,7 @@ namespace VALLATRO.HK
 			FormulaData FR5=FILLRGN( OST > OSTAvg ,OST ,OSTAvg );FR5.SetAttrs( "Brush#FF0000FF");FormulaData FR6 =FILLRGN(OST <OSTAvg ,OST, OSTAvg);FR6.SetAttrs(  "Brush#FFFF0000");
 		
 		//输出数据
-			FormulaPackage R = new FormulaPackage(new FormulaData[] {BullRise,BullFall,BearFall,BearRise,OSTAvg,ZeroLine,UpperZone,LowerZone,FR1,FR2,FR3,FR4,FR5,FR6} , "");
-			return R;
+			return new FormulaPackage(new FormulaData[] {BullRise,BullFall,BearFall,BearRise,OSTAvg,ZeroLine,UpperZone,LowerZone,FR1,FR2,FR3,FR4,FR5,FR6} , "");
 		}
 
 		//以下写的东西不需要改

@@ -56,8 +56,7 @@ namespace VALLATRO.HK
 			FormulaData Target =CROSS(BearFall,0.5) & ( REF(BullFall,1) >0 | REF(BullRise,1) >0 ) ;Target.Name = "Event";
 
 			//输出数据
-			FormulaPackage R = new FormulaPackage(new FormulaData[] {Target} , "");
-			return R;
+			return new FormulaPackage(new FormulaData[] {Target} , "");
 		}
 
 		//以下写的东西不需要改

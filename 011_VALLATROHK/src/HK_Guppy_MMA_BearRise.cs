@@ -56,8 +56,7 @@ namespace VALLATRO.HK
 FormulaData Target = CROSS(BearRise,0.5);Target.Name = "Event";
 
 			//输出数据
-			FormulaPackage R = new FormulaPackage(new FormulaData[] {Target} , "");
-			return R;
+			return new FormulaPackage(new FormulaData[] {Target} , "");
 		}
 
 		//以下写的东西不需要改

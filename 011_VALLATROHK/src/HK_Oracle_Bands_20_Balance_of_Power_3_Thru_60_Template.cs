@@ -158,8 +158,7 @@ namespace VALLATRO.HK
             // The outputs are packaged in array order: the twenty flags first, then Total and
             // TotalA, the twenty signals, and the lagged pairs. Inserting or moving an entry
             // shifts every output after it.
-            FormulaPackage returnPackage = new FormulaPackage(returnData, "");
-            return returnPackage;
+            return new FormulaPackage(returnData, "");
         }
     
         public override string LongName => "Template";

@@ -253,8 +253,7 @@ namespace VALLATRO.HK
             // Total and TotalA come first in the package, then each slot's two tracks and two
             // fills from the top band down; the fills reference their tracks, so keep each group
             // of four together if reordering.
-            FormulaPackage outPack = new FormulaPackage(new FormulaData[]{Total, TotalA, track1_AR50, track2_AR50, FRGN1_AR50, FRGN2_AR50, track1_AR45, track2_AR45, FRGN1_AR45, FRGN2_AR45, track1_AR40, track2_AR40, FRGN1_AR40, FRGN2_AR40, track1_AR35, track2_AR35, FRGN1_AR35, FRGN2_AR35, track1_AR30, track2_AR30, FRGN1_AR30, FRGN2_AR30, track1_AR25, track2_AR25, FRGN1_AR25, FRGN2_AR25, track1_AR20, track2_AR20, FRGN1_AR20, FRGN2_AR20, track1_AR15, track2_AR15, FRGN1_AR15, FRGN2_AR15, track1_AR10, track2_AR10, FRGN1_AR10, FRGN2_AR10, track1_AR5, track2_AR5, FRGN1_AR5, FRGN2_AR5}, "");
-			return outPack;
+            return new FormulaPackage(new FormulaData[]{Total, TotalA, track1_AR50, track2_AR50, FRGN1_AR50, FRGN2_AR50, track1_AR45, track2_AR45, FRGN1_AR45, FRGN2_AR45, track1_AR40, track2_AR40, FRGN1_AR40, FRGN2_AR40, track1_AR35, track2_AR35, FRGN1_AR35, FRGN2_AR35, track1_AR30, track2_AR30, FRGN1_AR30, FRGN2_AR30, track1_AR25, track2_AR25, FRGN1_AR25, FRGN2_AR25, track1_AR20, track2_AR20, FRGN1_AR20, FRGN2_AR20, track1_AR15, track2_AR15, FRGN1_AR15, FRGN2_AR15, track1_AR10, track2_AR10, FRGN1_AR10, FRGN2_AR10, track1_AR5, track2_AR5, FRGN1_AR5, FRGN2_AR5}, "");
         }
 
         public override string LongName

@@ -30,8 +30,7 @@ namespace VALLATRO.HK
 		       FormulaData Osc = (TYP-MA( TYP, N ))/(0.015*AVEDEV(TYP, N) );    Osc.Name = "Osc";
 		       // Osc is the first argument, so this marks the upward crossing of zero.
 		       FormulaData Event = CROSS( Osc, 0 );     Event.Name = "Event";
-		       FormulaPackage Package = new FormulaPackage(new FormulaData[]  {Event},"");
-	           return Package;
+		       return new FormulaPackage(new FormulaData[]  {Event},"");
 	        }
 
 		public override string LongName {

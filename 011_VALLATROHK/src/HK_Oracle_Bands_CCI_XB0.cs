@@ -28,8 +28,7 @@ namespace VALLATRO.HK
 		       // The arguments are swapped from the upward formula, so this marks Osc falling
 		       // through zero.
 		       FormulaData Event = CROSS( 0,Osc );     Event.Name = "Event";
-		       FormulaPackage Package = new FormulaPackage(new FormulaData[]  {Event},"");
-	           return Package;
+		       return new FormulaPackage(new FormulaData[]  {Event},"");
 	        }
 
 		public override string LongName {

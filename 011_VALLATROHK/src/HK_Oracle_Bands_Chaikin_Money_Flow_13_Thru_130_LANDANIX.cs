@@ -63,8 +63,7 @@ namespace VALLATRO.HK
             Event.SetAttrs("width2,ColorGreen");
             // Only the event series is returned, so the score and average lines are built but not
             // output.
-            FormulaPackage fm = new FormulaPackage(new FormulaData[] {Event }, "");
-            return fm;
+            return new FormulaPackage(new FormulaData[] {Event }, "");
         }
 
         public override string LongName

@@ -62,8 +62,7 @@ namespace VALLATRO.HK
             FormulaData Event = CROSSBELOW(tmp, 50); Event.Name = "Event";
             Event.SetAttrs("width2,ColorRED");
             // Only the event is packaged, so nothing else is plotted.
-            FormulaPackage fm = new FormulaPackage(new FormulaData[] { Event }, "");
-            return fm;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
 
         public override string LongName

@@ -62,8 +62,7 @@ namespace VALLATRO.HK
             FormulaData Event = CROSSBELOW(tmp, TotalA); Event.Name = "Event";
             Event.SetAttrs("width2,ColorRED");
             // The package holds only the event series.
-            FormulaPackage fm = new FormulaPackage(new FormulaData[] { Event }, "");
-            return fm;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
 
         public override string LongName

@@ -59,8 +59,7 @@ namespace VALLATRO.HK
             // Total only takes multiples of 10, so crossing below 50 means going from 50 or more
             // to 40 or less.
             FormulaData Event = CROSSBELOW(Total, 50); Event.Name = "Event"; Event.SetAttrs("Width2,ColorRed");
-            FormulaPackage pkg = new FormulaPackage(new FormulaData[] { Event }, "");
-            return pkg;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
 
         public override string LongName

@@ -178,7 +178,7 @@ namespace VALLATRO.HK
             // The output order is Total and TotalA first, then the rows from the slowest average
             // to the fastest. Each row gives its two edges followed by the rising fill and then
             // the falling fill.
-            FormulaPackage FP = new FormulaPackage(new FormulaData[] {
+            return new FormulaPackage(new FormulaData[] {
                 Total, TotalA,
                 track1_AR50, track2_AR50, track_AR50_1, track_AR50_0,
                 track1_AR45, track2_AR45, track_AR45_1, track_AR45_0,
@@ -191,7 +191,6 @@ namespace VALLATRO.HK
                 track1_AR10, track2_AR10, track_AR10_1, track_AR10_0,
                 track1_AR5,  track2_AR5,  track_AR5_1,  track_AR5_0
             }, "");
-            return FP;
         }
 
         /// <summary>

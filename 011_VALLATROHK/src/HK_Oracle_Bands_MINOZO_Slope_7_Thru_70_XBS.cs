@@ -119,8 +119,7 @@ namespace VALLATRO.HK
                                         };
 
             string name = "";
-            FormulaPackage package = new FormulaPackage(result, name);
-            return package;
+            return new FormulaPackage(result, name);
         }
 
         /// <summary>

@@ -115,8 +115,7 @@ namespace VALLATRO.HK
                                         };
 
             string name = "";
-            FormulaPackage package = new FormulaPackage(result, name);
-            return package;
+            return new FormulaPackage(result, name);
         }
 
         public override string LongName

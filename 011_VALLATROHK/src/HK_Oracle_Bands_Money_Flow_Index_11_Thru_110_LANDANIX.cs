@@ -150,10 +150,9 @@ namespace VALLATRO.HK
         Event.SetAttrs("width2,colorGreen");
 
         // Only the event series is packaged; Total and TotalA are styled but not returned.
-        var f1 = new JalveVel.Edge.Scripting.FormulaPackage(
+        return new JalveVel.Edge.Scripting.FormulaPackage(
             new FormulaData[] { Event }
             ,"");
-        return f1;
       }
       public override string LongName { get { return "Event"; }}
       public override string Description { get { return ""; }}

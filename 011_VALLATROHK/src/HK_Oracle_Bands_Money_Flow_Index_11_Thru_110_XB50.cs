@@ -146,10 +146,9 @@ namespace VALLATRO.HK
         Event.Name = "Event";
         Event.SetAttrs("width2,colorRed");
 
-        var f1 = new JalveVel.Edge.Scripting.FormulaPackage(
+        return new JalveVel.Edge.Scripting.FormulaPackage(
             new FormulaData[] { Event }
             ,"");
-        return f1;
       }
       public override string LongName { get { return "Event"; }}
       public override string Description { get { return ""; }}

@@ -83,8 +83,7 @@ Oracle - Bands, OBV 12 Thru 120 XBS
 			Event.Name = "Event";
 			Event.SetAttrs("width2,ColorRed");
 
-			FormulaPackage pkg = new FormulaPackage(  new FormulaData[] { Event }, "");
-			return pkg;
+			return new FormulaPackage(  new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName { get { return "Event"; } }

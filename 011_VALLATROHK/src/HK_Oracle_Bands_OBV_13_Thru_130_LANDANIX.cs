@@ -83,8 +83,7 @@ Oracle - Bands, OBV 13 Thru 130 LANDANIX
 			Event.Name = "Event";
 			Event.SetAttrs("width2,colorGreen");
 
-			FormulaPackage pkg = new FormulaPackage(  new FormulaData[] { Event }, "");
-			return pkg;
+			return new FormulaPackage(  new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName { get { return "Event"; } }

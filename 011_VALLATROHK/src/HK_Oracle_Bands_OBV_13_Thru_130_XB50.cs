@@ -83,8 +83,7 @@ Oracle - Bands, OBV 13 Thru 130 XB50
 			Event.Name = "Event";
 			Event.SetAttrs("width2,colorRed");
 
-			FormulaPackage pkg = new FormulaPackage(  new FormulaData[] { Event }, "");
-			return pkg;
+			return new FormulaPackage(  new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName { get { return "Event"; } }

@@ -153,8 +153,7 @@ namespace VALLATRO.HK
 
 			// Event is the only series placed in the package. Changing this array changes what the
 			// screener gets back.
-			FormulaPackage pkg = new FormulaPackage(new FormulaData[] {Event}, "");
-			return pkg;
+			return new FormulaPackage(new FormulaData[] {Event}, "");
 		}
 
 		public override string LongName

@@ -127,8 +127,7 @@ namespace VALLATRO.HK
 			val13.SetAttrs("width2,ColorRed");
 			// Only Event is returned, so the bands, Total and TotalA are not output by this
 			// formula.
-			FormulaPackage fp = new FormulaPackage(new FormulaData[] { val13 }, "");
-			return fp;
+			return new FormulaPackage(new FormulaData[] { val13 }, "");
 		}
 
 		#region LongName

@@ -121,8 +121,7 @@ namespace VALLATRO.HK
 			val13.Name = "Event";
 			val13.SetAttrs("width2,ColorRed");
 			// Only Event is returned; TotalA feeds the crossing test and is not output itself.
-			FormulaPackage fp = new FormulaPackage(new FormulaData[] { val13 }, "");
-			return fp;
+			return new FormulaPackage(new FormulaData[] { val13 }, "");
 		}
 
 		#region LongName

@@ -85,8 +85,7 @@ namespace VALLATRO.HK
             LandaNix.SetAttrs("ColorGreen");
 
             // Only the event series is returned. Total and TotalA serve only as its inputs.
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { LandaNix }, "");
-            return package;
+            return new FormulaPackage(new FormulaData[] { LandaNix }, "");
 
         }
 

@@ -84,8 +84,7 @@ namespace VALLATRO.HK
             XBS.SetAttrs("ColorRed");
 
             // The package returns only the event series. Its name and attributes are set above.
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { XBS }, "");
-            return package;
+            return new FormulaPackage(new FormulaData[] { XBS }, "");
 
         }
 

@@ -81,8 +81,7 @@ namespace VALLATRO.HK
             XBS.Name = "Event";
             XBS.SetAttrs("ColorRed");
 
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { XBS }, "");
-            return package;
+            return new FormulaPackage(new FormulaData[] { XBS }, "");
 
         }
 

@@ -326,7 +326,7 @@ namespace VALLATRO.HK
             // each strip from AR50 down to AR5 as two edges followed by the green and red fills.
             // Any band left out of this array is never drawn even though it was computed and
             // named.
-            var RetVal = new FormulaPackage(new FormulaData[] {
+            return new FormulaPackage(new FormulaData[] {
             Total, TotalA,
             track1_AR50, track2_AR50, FRGN_Green_AR50, FRGN_Red_AR50,
             track1_AR45, track2_AR45, FRGN_Green_AR45, FRGN_Red_AR45,
@@ -339,7 +339,6 @@ namespace VALLATRO.HK
             track1_AR10, track2_AR10, FRGN_Green_AR10, FRGN_Red_AR10,
             track1_AR5, track2_AR5, FRGN_Green_AR5, FRGN_Red_AR5
             }, "");
-            return RetVal;
 
         }
 

@@ -57,8 +57,7 @@ var TotalA=MA(Total,3); TotalA.Name = "TotalA";  TotalA.SetAttrs("Width2,ColorRe
 // Flags the bar where Total moves from at or below its 3-bar mean to above it.
 var Event=CROSSABOVE(Total,TotalA); Event.Name = "Event";  Event.SetAttrs("Width2,ColorGreen"); 
             
-            var r = new FormulaPackage(new FormulaData[] { Event }, "");            
-            return r;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
        
         public override string LongName { get { return "Event"; } }

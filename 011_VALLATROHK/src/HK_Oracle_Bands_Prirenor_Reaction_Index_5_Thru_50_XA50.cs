@@ -56,8 +56,7 @@ var TotalA=MA(Total,3); TotalA.Name = "TotalA";  TotalA.SetAttrs("Width2,ColorRe
 // Flags only the bar where Total moves from 50 or below to above 50.
 var Event=CROSSABOVE(Total,50); Event.Name = "Event";  Event.SetAttrs("Width2,ColorGreen"); 
             
-            var r = new FormulaPackage(new FormulaData[] { Event }, "");            
-            return r;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
        
         public override string LongName { get { return "Event"; } }

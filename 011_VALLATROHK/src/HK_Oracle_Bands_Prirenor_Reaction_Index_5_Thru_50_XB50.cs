@@ -56,8 +56,7 @@ var TotalA=MA(Total,3); TotalA.Name = "TotalA";  TotalA.SetAttrs("Width2,ColorRe
 // 10, the first value below 50 is at most 40.
 var Event=CROSSBELOW(Total,50); Event.Name = "Event";  Event.SetAttrs("Width2,ColorRed"); 
             
-            var r = new FormulaPackage(new FormulaData[] { Event }, "");            
-            return r;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
        
         public override string LongName { get { return "Event"; } }

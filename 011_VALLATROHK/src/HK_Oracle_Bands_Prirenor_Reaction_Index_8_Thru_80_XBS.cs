@@ -105,8 +105,7 @@ namespace VALLATRO.HK
 			FormulaData Event = CROSSBELOW(Total, TotalA);
 			Event.Name = "Event";
 			Event.SetAttrs("Width2,ColorRed");
-			FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, "");
-			return package;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName

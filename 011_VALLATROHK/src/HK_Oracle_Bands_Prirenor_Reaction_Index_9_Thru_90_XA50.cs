@@ -102,8 +102,7 @@ namespace VALLATRO.HK
 			FormulaData Event = CROSSABOVE(Total, 50);
 			Event.Name = "Event";
 			Event.SetAttrs("width2,colorGreen");
-			FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, "");
-			return package;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName

@@ -191,8 +191,7 @@ namespace VALLATRO.HK
                 track1_AR10, track2_AR10, AR10_positive, AR10_negative,
                 track1_AR5, track2_AR5, AR5_positive, AR5_negative };
             // An empty string is passed as the second argument.
-            FormulaPackage results = new FormulaPackage(ret, "");
-            return results;
+            return new FormulaPackage(ret, "");
         }
 
         public override string LongName

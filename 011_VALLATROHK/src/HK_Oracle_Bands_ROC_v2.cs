@@ -203,12 +203,11 @@ namespace VALLATRO.HK
 
             // Total and TotalA are output first, followed by edge pairs and fills. Anything not
             // listed here, such as band1 to band8 or A to G, is computed but not drawn.
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] {
+            return new FormulaPackage(new FormulaData[] {
                 Total, TotalA, track1_AR3, track2_AR3, FuBg_1, FuBr_1, track1_AR5, track2_AR5, FuG_5, FuR_5,
                 track1_AR8, track2_AR8, FuG_8, FuR_8, track1_AR13, track2_AR13, FuG_13, FuR_13, track1_AR21,
                 track2_AR21, FuG_21, FuR_21, track1_AR34, track2_AR34, FuG_34, FuR_34, track1_AR55, track2_AR55,
                 FuG_55, FuR_55 }, "");
-            return fp;
         }
         #endregion
 

@@ -60,8 +60,7 @@ namespace VALLATRO.HK
 			// as crossing the 50 level.
 			FormulaData Event = CROSSBELOW(Total, 50d); Event.Name = "Event";
 			Event.SetAttrs("ColorRed");
-			var retval = new FormulaPackage(new FormulaData[] { Event }, "");
-			return retval;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName =>

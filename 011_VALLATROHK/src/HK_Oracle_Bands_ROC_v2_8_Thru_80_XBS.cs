@@ -59,8 +59,7 @@ namespace VALLATRO.HK
 			// value, even above 50.
 			FormulaData Event = CROSSBELOW(Total, TotalA); Event.Name = "Event";
 			Event.SetAttrs("ColorRed");
-			var retval = new FormulaPackage(new FormulaData[] { Event }, "");
-			return retval;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName =>

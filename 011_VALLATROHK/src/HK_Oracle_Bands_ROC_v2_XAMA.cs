@@ -27,8 +27,7 @@ namespace VALLATRO.HK
 			FormulaData ROCMA = MA(ROC, N2); ROCMA.Name = "ROCMA";
 			// ROC comes first, so this is the upward cross.
 			FormulaData Event = CROSS(ROC, ROCMA); Event.Name = "Event";
-			var retval = new FormulaPackage(new FormulaData[] { Event }, "");
-			return retval;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName =>

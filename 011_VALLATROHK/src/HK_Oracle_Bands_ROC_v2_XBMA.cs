@@ -27,8 +27,7 @@ namespace VALLATRO.HK
 			// The arguments are swapped against XAMA, so this flags the average crossing above
 			// ROC.
 			FormulaData Event = CROSS(ROCMA, ROC); Event.Name = "Event";
-			var retval = new FormulaPackage(new FormulaData[] { Event }, "");
-			return retval;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName =>

@@ -76,8 +76,7 @@ namespace VALLATRO.HK
 			// output.
 			FormulaData Event = CROSSABOVE(Total, 50d); Event.Name = "Event";
 			Event.SetAttrs("width2,ColorGreen");
-			var retval = new FormulaPackage(new FormulaData[] { Event }, "");
-			return retval;
+			return new FormulaPackage(new FormulaData[] { Event }, "");
 		}
 
 		public override string LongName =>

@@ -63,8 +63,7 @@ namespace VALLATRO.HK
             // Only this series is packaged, so the bands, RSIs and Total are computed but never
             // returned.
             var Event = CROSSBELOW(Total, TotalA); Event.Name = "Event"; Event.SetAttrs("width2,colorRed");
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
 
         public override string LongName

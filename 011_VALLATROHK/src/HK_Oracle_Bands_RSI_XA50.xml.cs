@@ -22,8 +22,7 @@ namespace VALLATRO.HK
             var PlotRSI = RSI(CLOSE, N); PlotRSI.Name = "PlotRSI";
             // The RSI argument comes first, so this fires when RSI rises through 50.
             var Event = CROSS(PlotRSI, 50.0); Event.Name = "Event";
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
 
         public override string LongName

@@ -23,8 +23,7 @@ namespace VALLATRO.HK
             // The arguments are swapped from the cross-above variant, so this fires when 50 rises
             // above RSI, that is, when RSI falls through 50.
             var Event = CROSS(50.0, PlotRSI); Event.Name = "Event";
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
 
         public override string LongName

@@ -52,8 +52,7 @@ namespace VALLATRO.HK
             // The signal fires when Total crosses above its own 3-bar average rather than a fixed
             // level, so it can fire at any Total value.
             var Event = CROSSABOVE(Total, TotalA); Event.Name = "Event"; Event.SetAttrs("ColorGreen");
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
 
         public override string LongName

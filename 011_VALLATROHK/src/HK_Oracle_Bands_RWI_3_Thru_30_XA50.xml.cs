@@ -54,8 +54,7 @@ namespace VALLATRO.HK
             // This fires when Total moves above 50, which needs at least six of the ten pairs
             // leading, since Total only changes in steps of 10.
             var Event = CROSSABOVE(Total, 50.0); Event.Name = "Event"; Event.SetAttrs("ColorGreen");
-            FormulaPackage package = new FormulaPackage(new FormulaData[] { Event }, string.Empty);
-            return package;
+            return new FormulaPackage(new FormulaData[] { Event }, string.Empty);
         }
 
         public override string LongName

@@ -374,7 +374,7 @@ public class HK_Oracle_Bands_StochRSI_13_Thru_130 : Scripting.FormulaBase
 		// Only the series listed here are drawn. The band lines, flags and raw readings are
 		// intermediates and are not plotted themselves. Total and TotalA come first, and each
 		// strip is listed with its two tracks followed by its two fills.
-		FormulaPackage FP = new FormulaPackage(
+		return new FormulaPackage(
 		[
 			Total,
 			TotalA,
@@ -422,7 +422,6 @@ public class HK_Oracle_Bands_StochRSI_13_Thru_130 : Scripting.FormulaBase
 		],
 			""
 		);
-		return FP;
 	}
 
 	public override string LongName => "Bands";

@@ -210,8 +210,7 @@ namespace VALLATRO.HK
             FormulaData Event = CROSSBELOW(Total, 50);
             Event.Name = "Event";
             Event.SetAttrs(@"width2,ColorRed");
-            FormulaPackage PK = new FormulaPackage(new FormulaData[] { Event }, "");
-            return PK;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
 
         public override string LongName

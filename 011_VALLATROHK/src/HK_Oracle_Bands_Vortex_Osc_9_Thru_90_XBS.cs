@@ -236,8 +236,7 @@ namespace VALLATRO.HK
 			Event.SetAttrs("width2,ColorRed");
 
 			// Only Event is output; every other series here exists only to build it.
-			FormulaPackage result = new FormulaPackage(new FormulaData[] { Event });
-			return result;
+			return new FormulaPackage(new FormulaData[] { Event });
 		}
 
 		public override string LongName

@@ -39,8 +39,7 @@ namespace VALLATRO.HK
             // formula swaps them for downward.
             FormulaData Event = CROSS(OST, 0);
             Event.Name = "Event";
-            FormulaPackage result = new FormulaPackage(new FormulaData[] { Event });
-            return result;
+            return new FormulaPackage(new FormulaData[] { Event });
         }
 
         public override string LongName

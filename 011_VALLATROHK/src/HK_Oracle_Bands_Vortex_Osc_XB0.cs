@@ -38,8 +38,7 @@ namespace VALLATRO.HK
             // mirroring the upward formula.
             FormulaData Event = CROSS(0, OST);
             Event.Name = "Event";
-            FormulaPackage result = new FormulaPackage(new FormulaData[] { Event });
-            return result;
+            return new FormulaPackage(new FormulaData[] { Event });
 		}
 
         public override string LongName

@@ -153,8 +153,7 @@ public class HK_PLDots_Rank_Rising_5 : FormulaBase
 		Event.Name = "Event";
 
 		// Only Event is returned. The other series are named and styled but not output.
-		FormulaPackage result = new FormulaPackage(new FormulaData[] {Event}, "");
-		return result;
+		return new FormulaPackage(new FormulaData[] {Event}, "");
 	}
 	
 	public override string LongName {

@@ -136,9 +136,8 @@ namespace VALLATRO.HK
             FormulaData BD7 = this.FILLRGN(LB2, LB2, LB3); BD7.SetAttrs("ExtendLR,Brush#20EEE8AA");
             FormulaData BD8 = this.FILLRGN(LB3, LB3, LB4); BD8.SetAttrs("ExtendLR,Brush#2087CEFA");
 
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] {
+            return new FormulaPackage(new FormulaData[] {
                 D64up, D64dn, D16up, D16dn, D4Rup, D4Rdn, D4up, D4dn, FrRg1, FrRg2, FrRg3, FrRg4, FrRg5, FrRg6, UB4, UB3, UB2, UB1, Cen, LB1, LB2, LB3, LB4, BD1, BD2, BD3, BD4, BD5, BD6, BD7, BD8 }, "");
-            return fp;
         }
         #endregion
 

@@ -47,8 +47,7 @@ namespace VALLATRO.HK
 			// Long is 0 or 1, so crossing 0.5 marks only the first bar of each long run.
 			FormulaData Event = CROSS(Long,0.5);
 			Event.Name = "Event";
-			FormulaPackage fPackage = new FormulaPackage(new[]{    FILLRegion,    FILLRegion_2,    Event},"");
-			return fPackage;
+			return new FormulaPackage(new[]{    FILLRegion,    FILLRegion_2,    Event},"");
 		}
 		public override string LongName {get{return "Event";}}
 		public override string Description {get{return "";}}

@@ -70,8 +70,7 @@ namespace VALLATRO.HK
 			FormulaData FILLRegion_2 = (FILLRGN((Short > 0),0,Short));
 			FILLRegion_2.SetAttrs("Brush#50800000");
 			// This package outputs the Long and Short series themselves, not a crossing event.
-			FormulaPackage fPackage = new FormulaPackage(new[]{    Long,    Short,    FILLRegion,    FILLRegion_2},"");
-			return fPackage;
+			return new FormulaPackage(new[]{    Long,    Short,    FILLRegion,    FILLRegion_2},"");
 		}
 		public override string LongName {get{return "System";}}
 		public override string Description {get{return "";}}

@@ -38,8 +38,7 @@ namespace VALLATRO.HK
             FormulaData Fill_Area1 = FILLRGN(Short > 0, 0, Short); Fill_Area1.SetAttrs("Brush#50800000");
 
             // Long and Short come first so they can be read as series, ahead of the two fills.
-            var fpResult= new FormulaPackage(new FormulaData[] { Long, Short, Fill_Area, Fill_Area1 }, "");
-            return fpResult;
+            return new FormulaPackage(new FormulaData[] { Long, Short, Fill_Area, Fill_Area1 }, "");
         }
         public override string LongName
         {

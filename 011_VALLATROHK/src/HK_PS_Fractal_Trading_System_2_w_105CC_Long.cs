@@ -40,8 +40,7 @@ namespace VALLATRO.HK
             // turning positive during an older breakout.
             FormulaData Event = CROSS(Long, 0.5); Event.Name = "Event";
 
-            var fpResult= new FormulaPackage(new FormulaData[] { Fill_Area, Fill_Area1,Event }, "");
-            return fpResult;
+            return new FormulaPackage(new FormulaData[] { Fill_Area, Fill_Area1,Event }, "");
         }
         public override string LongName
         {

@@ -38,8 +38,7 @@ namespace VALLATRO.HK
             // the breakout bar itself, so it can lag the breakout.
             FormulaData Event = CROSS(Short, 0.5); Event.Name = "Event";
 
-            var fpResult= new FormulaPackage(new FormulaData[] { Fill_Area, Fill_Area1, Event }, "");
-            return fpResult;
+            return new FormulaPackage(new FormulaData[] { Fill_Area, Fill_Area1, Event }, "");
         }
         public override string LongName
         {

@@ -22,10 +22,9 @@ namespace VALLATRO.HK
             base.SETTEXTVISIBLE(LB, false);
 
             //(3) return
-            var a = new FormulaPackage(new FormulaData[]{
+            return new FormulaPackage(new FormulaData[]{
                 HB, CB, LB
             }, "");
-            return a;
         }
 
         public override string LongName

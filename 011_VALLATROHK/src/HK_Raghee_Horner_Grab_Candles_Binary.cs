@@ -32,10 +32,9 @@ namespace VALLATRO.HK
 
 
             //(3) return
-            var a = new FormulaPackage(new FormulaData[]{
+            return new FormulaPackage(new FormulaData[]{
                 T1, T2, T3, FILL1, FILL2, FILL3
             }, "");
-            return a;
         }
 
         public override string LongName

@@ -24,10 +24,9 @@ namespace VALLATRO.HK
             FormulaData Event2 = CROSSABOVE(T1, 0.5); Event2.Name = "Event";
 
             //(3) return
-            var a = new FormulaPackage(new FormulaData[]{
+            return new FormulaPackage(new FormulaData[]{
                 Event2
             }, "");
-            return a;
         }
 
         public override string LongName

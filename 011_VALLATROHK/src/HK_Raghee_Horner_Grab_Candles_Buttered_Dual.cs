@@ -41,10 +41,9 @@ namespace VALLATRO.HK
 
 
             //(3) return
-            var a = new FormulaPackage(new FormulaData[]{
+            return new FormulaPackage(new FormulaData[]{
                 HB1, CB1, LB1, HB2, CB2, LB2, BULLISH1, BEARISH1
             }, "");
-            return a;
         }
 
         public override string LongName

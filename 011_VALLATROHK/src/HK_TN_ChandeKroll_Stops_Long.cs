@@ -238,8 +238,7 @@ namespace VALLATRO.HK
 
             // Only Event is returned. TRank, the stop lines and their style attributes are
             // computed but not placed in the package.
-            FormulaPackage fp = new FormulaPackage(new FormulaData[] { Event }, "");
-            return fp;
+            return new FormulaPackage(new FormulaData[] { Event }, "");
         }
         public override string LongName
         {

@@ -371,8 +371,7 @@ namespace VALLATRO.HK
 
 				#region output block
 // Only Event is packaged, so the intermediate series named above are not part of the output.
-FormulaPackage retPacket = new FormulaPackage(new FormulaData[]{Event},""); 
-				return retPacket; 
+return new FormulaPackage(new FormulaData[]{Event},""); 
 				#endregion
 
 		}

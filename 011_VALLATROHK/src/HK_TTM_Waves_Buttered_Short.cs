@@ -92,8 +92,7 @@ namespace VALLATRO.HK
 				    #endregion;
 
 				#region output block
-FormulaPackage retPacket = new FormulaPackage(new FormulaData[]{Event},""); 
-				return retPacket; 
+return new FormulaPackage(new FormulaData[]{Event},""); 
 				#endregion
 
 		}

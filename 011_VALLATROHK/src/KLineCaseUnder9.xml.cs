@@ -65,8 +65,7 @@ namespace VALLATRO.HK
             FormulaData k0 = (CROSS(CAvg, 0)); k0.Name = "Event";
             // Only the event series is packaged, so MaxHigh through LZ serve as inputs here and
             // are not returned as outputs.
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -117,8 +116,7 @@ namespace VALLATRO.HK
             // CAvg comes first, so this is an upward cross through LZ, which often follows a dip
             // below the band.
             FormulaData k0 = (CROSS(CAvg, LZ)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -166,8 +164,7 @@ namespace VALLATRO.HK
             FormulaData LZ = (MA(CAvg, 30) - (1.318500 * STD(CAvg, 30))); LZ.Name = "LZ"; LZ.SetAttrs("Width2,ColorViolet");
             // An upward cross of CAvg over its own N3-bar average.
             FormulaData k0 = (CROSS(CAvg, BPerAvg)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -216,8 +213,7 @@ namespace VALLATRO.HK
             // An upward cross through UZ. Since UZ is built from CAvg's own 30-bar statistics, the
             // band moves with the oscillator.
             FormulaData k0 = (CROSS(CAvg, UZ)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -266,8 +262,7 @@ namespace VALLATRO.HK
             // The arguments are swapped relative to HK_Coffee_XA0. Zero "rising above" CAvg means
             // CAvg fell below zero.
             FormulaData k0 = (CROSS(0, CAvg)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -315,8 +310,7 @@ namespace VALLATRO.HK
             FormulaData LZ = (MA(CAvg, 30) - (1.318500 * STD(CAvg, 30))); LZ.Name = "LZ"; LZ.SetAttrs("Width2,ColorViolet");
             // LZ comes first, so this fires when CAvg drops under the lower band.
             FormulaData k0 = (CROSS(LZ, CAvg)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -364,8 +358,7 @@ namespace VALLATRO.HK
             FormulaData LZ = (MA(CAvg, 30) - (1.318500 * STD(CAvg, 30))); LZ.Name = "LZ"; LZ.SetAttrs("Width2,ColorViolet");
             // BPerAvg comes first, so this fires when CAvg falls under its N3-bar average.
             FormulaData k0 = (CROSS(BPerAvg, CAvg)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
@@ -413,8 +406,7 @@ namespace VALLATRO.HK
             FormulaData LZ = (MA(CAvg, 30) - (1.318500 * STD(CAvg, 30))); LZ.Name = "LZ"; LZ.SetAttrs("Width2,ColorViolet");
             // UZ comes first, so this fires when CAvg drops back beneath the upper band.
             FormulaData k0 = (CROSS(UZ, CAvg)); k0.Name = "Event";
-            FormulaPackage fOut = new FormulaPackage(new FormulaData[] { k0 }, "");
-            return fOut;
+            return new FormulaPackage(new FormulaData[] { k0 }, "");
         }
 
         public override string LongName
