@@ -76,32 +76,32 @@ namespace VALLATRO.HK
 			SETTEXTVISIBLE(false);
 
 			// Fills join adjacent bands, coloured in matching pairs above and below Cen.
-			var a = FILLRGN(cen, cen, ub1);
-			a.Name = "PlotUp1";
-			a.SetAttrs("ExtendLR,Brush#3098FB98");
-			var b = FILLRGN(ub1, ub1, ub2);
-			b.Name = "PlotUp2";
-			b.SetAttrs("ExtendLR,Brush#30FA8072");
-			var c = FILLRGN(ub2, ub2, ub3);
-			c.Name = "PlotUp3";
-			c.SetAttrs("ExtendLR,Brush#30EEE8AA");
-			var d = FILLRGN(ub3, ub3, ub4);
-			d.Name = "PlotUp4";
-			d.SetAttrs("ExtendLR,Brush#3087CEFA");
-			var e = FILLRGN(cen, cen, lb1);
-			e.Name = "PlotDn1";
-			e.SetAttrs("ExtendLR,Brush#3098FB98");
-			var f = FILLRGN(lb1, lb1, lb2);
-			f.Name = "PlotDn2";
-			f.SetAttrs("ExtendLR,Brush#30FA8072");
-			var g = FILLRGN(lb2, lb2, lb3);
-			g.Name = "PlotDn3";
-			g.SetAttrs("ExtendLR,Brush#30EEE8AA");
-			var h = FILLRGN(lb3, lb3, lb4);
-			h.Name = "PlotDn4";
-			h.SetAttrs("ExtendLR,Brush#3087CEFA");
+			var PlotUp1 = FILLRGN(cen, cen, ub1);
+			PlotUp1.Name = "PlotUp1";
+			PlotUp1.SetAttrs("ExtendLR,Brush#3098FB98");
+			var PlotUp2 = FILLRGN(ub1, ub1, ub2);
+			PlotUp2.Name = "PlotUp2";
+			PlotUp2.SetAttrs("ExtendLR,Brush#30FA8072");
+			var PlotUp3 = FILLRGN(ub2, ub2, ub3);
+			PlotUp3.Name = "PlotUp3";
+			PlotUp3.SetAttrs("ExtendLR,Brush#30EEE8AA");
+			var PlotUp4 = FILLRGN(ub3, ub3, ub4);
+			PlotUp4.Name = "PlotUp4";
+			PlotUp4.SetAttrs("ExtendLR,Brush#3087CEFA");
+			var PlotDn1 = FILLRGN(cen, cen, lb1);
+			PlotDn1.Name = "PlotDn1";
+			PlotDn1.SetAttrs("ExtendLR,Brush#3098FB98");
+			var PlotDn2 = FILLRGN(lb1, lb1, lb2);
+			PlotDn2.Name = "PlotDn2";
+			PlotDn2.SetAttrs("ExtendLR,Brush#30FA8072");
+			var PlotDn3 = FILLRGN(lb2, lb2, lb3);
+			PlotDn3.Name = "PlotDn3";
+			PlotDn3.SetAttrs("ExtendLR,Brush#30EEE8AA");
+			var PlotDn4 = FILLRGN(lb3, lb3, lb4);
+			PlotDn4.Name = "PlotDn4";
+			PlotDn4.SetAttrs("ExtendLR,Brush#3087CEFA");
 
-			return new FormulaPackage(new FormulaData[]{ub4, ub3, ub2, ub1, cen, lb1, lb2, lb3, lb4, a, b, c, d, e, f, g, h});
+			return new FormulaPackage(new FormulaData[]{ub4, ub3, ub2, ub1, cen, lb1, lb2, lb3, lb4, PlotUp1, PlotUp2, PlotUp3, PlotUp4, PlotDn1, PlotDn2, PlotDn3, PlotDn4});
 		}
         public override string LongName
         {
