@@ -343,16 +343,16 @@ namespace VALLATRO.HK
 		    FormulaData DD1 = REF(DD,1); 
 		    DD1.Name = "DD1";
 		    DD1.SetAttrs("Width2,ColorDarkGreen");
-		    FormulaData dd15 = REF(MA((H+L+C)/3,15),1); 
-		    dd15.Name = "WD";
-		    dd15.SetAttrs("Width3,ColorRed");
+		    FormulaData WD = REF(MA((H+L+C)/3,15),1); 
+		    WD.Name = "WD";
+		    WD.SetAttrs("Width3,ColorRed");
 		    FormulaData plmx = MAX(DD, DD1); 
 		    plmx.Name = "PLmx";
 		    FormulaData plmn = MIN(DD, DD1);
 		    plmn.Name = "PLmn";
 		    SETTEXTVISIBLE(DD,false);
 		    SETTEXTVISIBLE(DD1,false);
-		    SETTEXTVISIBLE(dd15,false);
+		    SETTEXTVISIBLE(WD,false);
 
 		    // A light green fill marks a rising DD and a dark green fill a falling one. When DD
 		    // equals DD1, neither condition holds and there is no fill.
@@ -561,7 +561,7 @@ namespace VALLATRO.HK
 
             // Only the series listed here are returned, so this list decides what is drawn. Series
             // built above but not listed are used only as inputs.
-            return new FormulaPackage(new FormulaData[] { mid, hl, ll, hl2, ll2, val7, val6, val5, val4, val3, val2, val1, ff, fg, fh, fi, fj, fk, DD, DD1, dd15, FormD4, FormD5, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
+            return new FormulaPackage(new FormulaData[] { mid, hl, ll, hl2, ll2, val7, val6, val5, val4, val3, val2, val1, ff, fg, fh, fi, fj, fk, DD, DD1, WD, FormD4, FormD5, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
 
         }
         public override string LongName
