@@ -95,21 +95,21 @@ namespace VALLATRO.HK
 
             // Both Senkou lines are shifted forward by KIJUNPERIOD bars. SenkouB looks back twice
             // that span, which is 52 bars with the default of 26.
-            var sa = REF((tenkan + kijun) / 2, KIJUNPERIOD);
-            sa.Name = "SenkouA";
-            sa.SetAttrs("colorBlue");
+            var SenkouA = REF((tenkan + kijun) / 2, KIJUNPERIOD);
+            SenkouA.Name = "SenkouA";
+            SenkouA.SetAttrs("colorBlue");
 
-            var sb = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
-            sb.Name = "SenkouB";
-            sb.SetAttrs("Colorred");
+            var SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD);
+            SenkouB.Name = "SenkouB";
+            SenkouB.SetAttrs("Colorred");
 
-            var mnSAB = MIN(sa, sb);
+            var mnSAB = MIN(SenkouA, SenkouB);
             mnSAB.Name = "MnSAB";
-            var mxSAB = MAX(sa, sb);
+            var mxSAB = MAX(SenkouA, SenkouB);
             mxSAB.Name = "MxSAB";
-            var blSAB = sa >= sb;
+            var blSAB = SenkouA >= SenkouB;
             blSAB.Name = "BLSAB";
-            var brSAB = sa < sb;
+            var brSAB = SenkouA < SenkouB;
             brSAB.Name = "BRSAB";
 
             // This fills only where the whole Tenkan/Kijun pair sits above the cloud. Line 117
@@ -118,11 +118,11 @@ namespace VALLATRO.HK
             y.SetAttrs("Brush#307FFF00");
             var z = FILLRGN(mxTK < mnSAB, mxTK, mnSAB);
             z.SetAttrs("Brush#30F4A460");
-            var aa = FILLRGN(sa > sb, sa, sb);
+            var aa = FILLRGN(SenkouA > SenkouB, SenkouA, SenkouB);
             aa.SetAttrs("Brush#300000FF");
             // The arguments stay in the order sa, sb, matching line 119. Only the condition flips
             // which side is shaded.
-            var ab = FILLRGN(sb > sa, sa, sb);
+            var ab = FILLRGN(SenkouB > SenkouA, SenkouA, SenkouB);
             ab.SetAttrs("Brush#30FF0000");
             var ac = FILLRGN(tenkan > kijun, tenkan, kijun);
             ac.SetAttrs("Brush#3500FFFF");
@@ -132,8 +132,8 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(tenkan, false);
             SETTEXTVISIBLE(kijun, false);
             SETTEXTVISIBLE(chikou, false);
-            SETTEXTVISIBLE(sa, false);
-            SETTEXTVISIBLE(sb, false);
+            SETTEXTVISIBLE(SenkouA, false);
+            SETTEXTVISIBLE(SenkouB, false);
             #endregion
 
 
@@ -360,7 +360,7 @@ namespace VALLATRO.HK
         // The order of this array is the order the package holds its series in. TotalA, the A1 to
         // A20 readings and the helper min/max series are left out, so they compute but are not
         // drawn.
-        return new FormulaPackage(new FormulaData[] { mid, hl, ll, hl2, ll2, tenkan, kijun, chikou, sa, sb, y, z, aa, ab, ac, ad, dd, dd1, wd, aj, ak, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
+        return new FormulaPackage(new FormulaData[] { mid, hl, ll, hl2, ll2, tenkan, kijun, chikou, SenkouA, SenkouB, y, z, aa, ab, ac, ad, dd, dd1, wd, aj, ak, aa1, aa2, aa3, aa4, aa5, aa6, aa7, aa8, aa9, aa10, aa11, aa12, aa13, aa14, aa15, aa16 }, "");
  }
 
         public override string LongName
