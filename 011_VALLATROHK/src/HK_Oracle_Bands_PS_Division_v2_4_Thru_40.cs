@@ -221,178 +221,178 @@ namespace VALLATRO.HK
             // The two tracks swap upper and lower edge with the Long state, so the same band is
             // filled in either case and only the brush changes. Long5 uses the top strip between
             // band1 and band2; each later lookback moves one strip lower.
-            var be = IF(Long5 == 1, band1, band2);
-            be.Name = "track1_Long5";
-            be.SetAttrs(" width2,ColorBlack");
+            var track1_Long5 = IF(Long5 == 1, band1, band2);
+            track1_Long5.Name = "track1_Long5";
+            track1_Long5.SetAttrs(" width2,ColorBlack");
 
-            var bf = IF(Long5 == 1, band2, band1);
-            bf.Name = "track2_Long5";
-            bf.SetAttrs(" width2,ColorBlack");
+            var track2_Long5 = IF(Long5 == 1, band2, band1);
+            track2_Long5.Name = "track2_Long5";
+            track2_Long5.SetAttrs(" width2,ColorBlack");
 
             // The green brush applies only on bars where this lookback is long; the paired call
             // below covers the remaining bars with the red brush.
-            var bg = FILLRGN(Long5 == 1, be, bf);
+            var bg = FILLRGN(Long5 == 1, track1_Long5, track2_Long5);
             bg.SetAttrs("Brush#70008000");
 
             // This tests Long5 == 0 rather than Short5, so bars where Long and Short are both 0
             // are still shaded red and every bar gets a fill.
-            var bh = FILLRGN(Long5 == 0, be, bf);
+            var bh = FILLRGN(Long5 == 0, track1_Long5, track2_Long5);
             bh.SetAttrs("Brush#70800000");
 
-            var bi = IF(Long10 == 1, band2, band3);
-            bi.Name = "track1_Long10";
-            bi.SetAttrs(" width2,ColorBlack");
+            var track1_Long10 = IF(Long10 == 1, band2, band3);
+            track1_Long10.Name = "track1_Long10";
+            track1_Long10.SetAttrs(" width2,ColorBlack");
 
-            var bj = IF(Long10 == 1, band3, band2);
-            bj.Name = "track2_Long10";
-            bj.SetAttrs(" width2,ColorBlack");
+            var track2_Long10 = IF(Long10 == 1, band3, band2);
+            track2_Long10.Name = "track2_Long10";
+            track2_Long10.SetAttrs(" width2,ColorBlack");
 
-            var bk = FILLRGN(Long10 == 1, bi, bj);
+            var bk = FILLRGN(Long10 == 1, track1_Long10, track2_Long10);
             bk.SetAttrs("Brush#70008000");
 
-            var bl = FILLRGN(Long10 == 0, bi, bj);
+            var bl = FILLRGN(Long10 == 0, track1_Long10, track2_Long10);
             bl.SetAttrs("Brush#70800000");
 
-            var bm = IF(Long15 == 1, band3, band4);
-            bm.Name = "track1_Long15";
-            bm.SetAttrs(" width2,ColorBlack");
+            var track1_Long15 = IF(Long15 == 1, band3, band4);
+            track1_Long15.Name = "track1_Long15";
+            track1_Long15.SetAttrs(" width2,ColorBlack");
 
-            var bn = IF(Long15 == 1, band4, band3);
-            bn.Name = "track2_Long15";
-            bn.SetAttrs(" width2,ColorBlack");
+            var track2_Long15 = IF(Long15 == 1, band4, band3);
+            track2_Long15.Name = "track2_Long15";
+            track2_Long15.SetAttrs(" width2,ColorBlack");
 
-            var bo = FILLRGN(Long15 == 1, bm, bn);
+            var bo = FILLRGN(Long15 == 1, track1_Long15, track2_Long15);
             bo.SetAttrs("Brush#70008000");
 
-            var bp = FILLRGN(Long15 == 0, bm, bn);
+            var bp = FILLRGN(Long15 == 0, track1_Long15, track2_Long15);
             bp.SetAttrs("Brush#70800000");
 
-            var bq = IF(Long20 == 1, band4, band5);
-            bq.Name = "track1_Long20";
-            bq.SetAttrs(" width2,ColorBlack");
+            var track1_Long20 = IF(Long20 == 1, band4, band5);
+            track1_Long20.Name = "track1_Long20";
+            track1_Long20.SetAttrs(" width2,ColorBlack");
 
-            var br = IF(Long20 == 1, band5, band4);
-            br.Name = "track2_Long20";
-            br.SetAttrs(" width2,ColorBlack");
+            var track2_Long20 = IF(Long20 == 1, band5, band4);
+            track2_Long20.Name = "track2_Long20";
+            track2_Long20.SetAttrs(" width2,ColorBlack");
 
-            var bs = FILLRGN(Long20 == 1, bq, br);
+            var bs = FILLRGN(Long20 == 1, track1_Long20, track2_Long20);
             bs.SetAttrs("Brush#70008000");
 
-            var bt = FILLRGN(Long20 == 0, bq, br);
+            var bt = FILLRGN(Long20 == 0, track1_Long20, track2_Long20);
             bt.SetAttrs("Brush#70800000");
 
-            var bu = IF(Long25 == 1, band5, band6);
-            bu.Name = "track1_Long25";
-            bu.SetAttrs(" width2,ColorBlack");
+            var track1_Long25 = IF(Long25 == 1, band5, band6);
+            track1_Long25.Name = "track1_Long25";
+            track1_Long25.SetAttrs(" width2,ColorBlack");
 
-            var bv = IF(Long25 == 1, band6, band5);
-            bv.Name = "track2_Long25";
-            bv.SetAttrs(" width2,ColorBlack");
+            var track2_Long25 = IF(Long25 == 1, band6, band5);
+            track2_Long25.Name = "track2_Long25";
+            track2_Long25.SetAttrs(" width2,ColorBlack");
 
-            var bw = FILLRGN(Long25 == 1, bu, bv);
+            var bw = FILLRGN(Long25 == 1, track1_Long25, track2_Long25);
             bw.SetAttrs("Brush#70008000");
 
-            var bx = FILLRGN(Long25 == 0, bu, bv);
+            var bx = FILLRGN(Long25 == 0, track1_Long25, track2_Long25);
             bx.SetAttrs("Brush#70800000");
 
-            var by = IF(Long30 == 1, band6, band7);
-            by.Name = "track1_Long30";
-            by.SetAttrs(" width2,ColorBlack");
+            var track1_Long30 = IF(Long30 == 1, band6, band7);
+            track1_Long30.Name = "track1_Long30";
+            track1_Long30.SetAttrs(" width2,ColorBlack");
 
-            var bz = IF(Long30 == 1, band7, band6);
-            bz.Name = "track2_Long30";
-            bz.SetAttrs(" width2,ColorBlack");
+            var track2_Long30 = IF(Long30 == 1, band7, band6);
+            track2_Long30.Name = "track2_Long30";
+            track2_Long30.SetAttrs(" width2,ColorBlack");
 
-            var ca = FILLRGN(Long30 == 1, by, bz);
+            var ca = FILLRGN(Long30 == 1, track1_Long30, track2_Long30);
             ca.SetAttrs("Brush#70008000");
 
-            var cb = FILLRGN(Long30 == 0, by, bz);
+            var cb = FILLRGN(Long30 == 0, track1_Long30, track2_Long30);
             cb.SetAttrs("Brush#70800000");
 
-            var cc = IF(Long35 == 1, band7, band8);
-            cc.Name = "track1_Long35";
-            cc.SetAttrs(" width2,ColorBlack");
+            var track1_Long35 = IF(Long35 == 1, band7, band8);
+            track1_Long35.Name = "track1_Long35";
+            track1_Long35.SetAttrs(" width2,ColorBlack");
 
-            var cd = IF(Long35 == 1, band8, band7);
-            cd.Name = "track2_Long35";
-            cd.SetAttrs(" width2,ColorBlack");
+            var track2_Long35 = IF(Long35 == 1, band8, band7);
+            track2_Long35.Name = "track2_Long35";
+            track2_Long35.SetAttrs(" width2,ColorBlack");
 
-            var ce = FILLRGN(Long35 == 1, cc, cd);
+            var ce = FILLRGN(Long35 == 1, track1_Long35, track2_Long35);
             ce.SetAttrs("Brush#70008000");
 
-            var cf = FILLRGN(Long35 == 0, cc, cd);
+            var cf = FILLRGN(Long35 == 0, track1_Long35, track2_Long35);
             cf.SetAttrs("Brush#70800000");
 
-            var cg = IF(Long40 == 1, band8, band9);
-            cg.Name = "track1_Long40";
-            cg.SetAttrs(" width2,ColorBlack");
+            var track1_Long40 = IF(Long40 == 1, band8, band9);
+            track1_Long40.Name = "track1_Long40";
+            track1_Long40.SetAttrs(" width2,ColorBlack");
 
-            var ch = IF(Long40 == 1, band9, band8);
-            ch.Name = "track2_Long40";
-            ch.SetAttrs(" width2,ColorBlack");
+            var track2_Long40 = IF(Long40 == 1, band9, band8);
+            track2_Long40.Name = "track2_Long40";
+            track2_Long40.SetAttrs(" width2,ColorBlack");
 
-            var ci = FILLRGN(Long40 == 1, cg, ch);
+            var ci = FILLRGN(Long40 == 1, track1_Long40, track2_Long40);
             ci.SetAttrs("Brush#70008000");
 
-            var cj = FILLRGN(Long40 == 0, cg, ch);
+            var cj = FILLRGN(Long40 == 0, track1_Long40, track2_Long40);
             cj.SetAttrs("Brush#70800000");
 
-            var ck = IF(Long45 == 1, band9, band10);
-            ck.Name = "track1_Long45";
-            ck.SetAttrs(" width2,ColorBlack");
+            var track1_Long45 = IF(Long45 == 1, band9, band10);
+            track1_Long45.Name = "track1_Long45";
+            track1_Long45.SetAttrs(" width2,ColorBlack");
 
-            var cl = IF(Long45 == 1, band10, band9);
-            cl.Name = "track2_Long45";
-            cl.SetAttrs(" width2,ColorBlack");
+            var track2_Long45 = IF(Long45 == 1, band10, band9);
+            track2_Long45.Name = "track2_Long45";
+            track2_Long45.SetAttrs(" width2,ColorBlack");
 
-            var cm = FILLRGN(Long45 == 1, ck, cl);
+            var cm = FILLRGN(Long45 == 1, track1_Long45, track2_Long45);
             cm.SetAttrs("Brush#70008000");
 
-            var cn = FILLRGN(Long45 == 0, ck, cl);
+            var cn = FILLRGN(Long45 == 0, track1_Long45, track2_Long45);
             cn.SetAttrs("Brush#70800000");
 
-            var co = IF(Long50 == 1, band10, band11);
-            co.Name = "track1_Long50";
-            co.SetAttrs(" width2,ColorBlack");
+            var track1_Long50 = IF(Long50 == 1, band10, band11);
+            track1_Long50.Name = "track1_Long50";
+            track1_Long50.SetAttrs(" width2,ColorBlack");
 
-            var cp = IF(Long50 == 1, band11, band10);
-            cp.Name = "track2_Long50";
-            cp.SetAttrs(" width2,ColorBlack");
+            var track2_Long50 = IF(Long50 == 1, band11, band10);
+            track2_Long50.Name = "track2_Long50";
+            track2_Long50.SetAttrs(" width2,ColorBlack");
 
-            var cq = FILLRGN(Long50 == 1, co, cp);
+            var cq = FILLRGN(Long50 == 1, track1_Long50, track2_Long50);
             cq.SetAttrs("Brush#70008000");
 
-            var cr = FILLRGN(Long50 == 0, co, cp);
+            var cr = FILLRGN(Long50 == 0, track1_Long50, track2_Long50);
             cr.SetAttrs("Brush#70800000");
 
             // Hides the text labels of the twenty edge tracks so the legend shows only Total and
             // TotalA.
-            SETTEXTVISIBLE(be, false);
-            SETTEXTVISIBLE(bf, false);
-            SETTEXTVISIBLE(bi, false);
-            SETTEXTVISIBLE(bj, false);
-            SETTEXTVISIBLE(bm, false);
-            SETTEXTVISIBLE(bn, false);
-            SETTEXTVISIBLE(bq, false);
-            SETTEXTVISIBLE(br, false);
-            SETTEXTVISIBLE(bu, false);
-            SETTEXTVISIBLE(bv, false);
-            SETTEXTVISIBLE(by, false);
-            SETTEXTVISIBLE(bz, false);
-            SETTEXTVISIBLE(cc, false);
-            SETTEXTVISIBLE(cd, false);
-            SETTEXTVISIBLE(cg, false);
-            SETTEXTVISIBLE(ch, false);
-            SETTEXTVISIBLE(ck, false);
-            SETTEXTVISIBLE(cl, false);
-            SETTEXTVISIBLE(co, false);
-            SETTEXTVISIBLE(cp, false);
+            SETTEXTVISIBLE(track1_Long5, false);
+            SETTEXTVISIBLE(track2_Long5, false);
+            SETTEXTVISIBLE(track1_Long10, false);
+            SETTEXTVISIBLE(track2_Long10, false);
+            SETTEXTVISIBLE(track1_Long15, false);
+            SETTEXTVISIBLE(track2_Long15, false);
+            SETTEXTVISIBLE(track1_Long20, false);
+            SETTEXTVISIBLE(track2_Long20, false);
+            SETTEXTVISIBLE(track1_Long25, false);
+            SETTEXTVISIBLE(track2_Long25, false);
+            SETTEXTVISIBLE(track1_Long30, false);
+            SETTEXTVISIBLE(track2_Long30, false);
+            SETTEXTVISIBLE(track1_Long35, false);
+            SETTEXTVISIBLE(track2_Long35, false);
+            SETTEXTVISIBLE(track1_Long40, false);
+            SETTEXTVISIBLE(track2_Long40, false);
+            SETTEXTVISIBLE(track1_Long45, false);
+            SETTEXTVISIBLE(track2_Long45, false);
+            SETTEXTVISIBLE(track1_Long50, false);
+            SETTEXTVISIBLE(track2_Long50, false);
 
             // Total and TotalA come first, then each lookback's two tracks and two fills in order
             // from Long5 to Long50. The band1 to band11 series are used only for positions and are
             // not returned.
-            return new FormulaPackage(new[] { Total, TotalA, be, bf, bg, bh, bi, bj, bk, bl, bm, bn, bo, bp, bq, br, bs, bt, bu, bv, bw, bx, by, bz,
-                                                ca, cb, cc, cd, ce, cf, cg, ch, ci, cj, ck, cl, cm, cn, co, cp, cq, cr }, "");
+            return new FormulaPackage(new[] { Total, TotalA, track1_Long5, track2_Long5, bg, bh, track1_Long10, track2_Long10, bk, bl, track1_Long15, track2_Long15, bo, bp, track1_Long20, track2_Long20, bs, bt, track1_Long25, track2_Long25, bw, bx, track1_Long30, track2_Long30,
+                                                ca, cb, track1_Long35, track2_Long35, ce, cf, track1_Long40, track2_Long40, ci, cj, track1_Long45, track2_Long45, cm, cn, track1_Long50, track2_Long50, cq, cr }, "");
 
         }
     }
