@@ -121,24 +121,24 @@ namespace VALLATRO.HK
 
    // CLOSE equal to DD counts as above, so the four series never overlap; names reuse AA1..AA4
    // from the sibling indicator.
-   FormulaData aa5 = IF( (CLOSE<DD)&closeup , STOCK,Double.NaN);   aa5.Name="AA1";  aa5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+   FormulaData AA1 = IF( (CLOSE<DD)&closeup , STOCK,Double.NaN);   AA1.Name="AA1";  AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
 
-   FormulaData aa6 = IF( (CLOSE<DD)&closedn , STOCK,Double.NaN);   aa6.Name="AA2";  aa6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+   FormulaData AA2 = IF( (CLOSE<DD)&closedn , STOCK,Double.NaN);   AA2.Name="AA2";  AA2.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
 
-   FormulaData aa7 = IF( (CLOSE>=DD)&closeup , STOCK,Double.NaN);   aa7.Name="AA3";  aa7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+   FormulaData AA3 = IF( (CLOSE>=DD)&closeup , STOCK,Double.NaN);   AA3.Name="AA3";  AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 
-   FormulaData aa8 = IF( (CLOSE>=DD)&closedn , STOCK,Double.NaN);   aa8.Name="AA4";  aa8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+   FormulaData AA4 = IF( (CLOSE>=DD)&closedn , STOCK,Double.NaN);   AA4.Name="AA4";  AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
 
-   SETTEXTVISIBLE(aa5,false);
-   SETTEXTVISIBLE(aa6,false);
-   SETTEXTVISIBLE(aa7,false);
-   SETTEXTVISIBLE(aa8,false);
+   SETTEXTVISIBLE(AA1,false);
+   SETTEXTVISIBLE(AA2,false);
+   SETTEXTVISIBLE(AA3,false);
+   SETTEXTVISIBLE(AA4,false);
 
 
 
   // Bar series are last in the array so they draw over the fills.
-  return new FormulaPackage(new FormulaData[]{amid,hl, ll, hl2, ll2, tenkan, kijun, Chikou,SenkouA, SenkouB, fill_mt, fill_xt, fill_gr, fill_rd, fill_bltk, fill_brtk, DD, DD1, WD, fill_md, fill_dt, aa5, aa6, aa7 , aa8}, "");
+  return new FormulaPackage(new FormulaData[]{amid,hl, ll, hl2, ll2, tenkan, kijun, Chikou,SenkouA, SenkouB, fill_mt, fill_xt, fill_gr, fill_rd, fill_bltk, fill_brtk, DD, DD1, WD, fill_md, fill_dt, AA1, AA2, AA3 , AA4}, "");
   }
  }
 }

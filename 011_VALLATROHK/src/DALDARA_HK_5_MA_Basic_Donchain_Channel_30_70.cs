@@ -42,11 +42,11 @@ namespace VALLATRO.HK
             m5.SetAttrs("Width2,ColorBlack");
             
             // Mx and Mn are used only for the mode 3 colouring, not drawn.
-            FormulaData m6 = MAX(m1, m2);
-            m6.Name = "Mx";
+            FormulaData Mx = MAX(m1, m2);
+            Mx.Name = "Mx";
 
-            FormulaData m7 = MIN(m1, m2);
-            m7.Name = "Mn";
+            FormulaData Mn = MIN(m1, m2);
+            Mn.Name = "Mn";
 
             // Hides the values of the averages from the text display; the lines themselves are
             // still drawn.
@@ -190,27 +190,27 @@ namespace VALLATRO.HK
 
             // Mode 3 compares the close with the upper (Mx) and lower (Mn) of M1 and M2. A close
             // at or above Mx is blue, below Mn is dark red, and between the two is gold (C5, C6).
-            FormulaData C1 = IF( DALDARA == 3 & CLOSE >= m6 & Closeup, STOCK, double.NaN);
+            FormulaData C1 = IF( DALDARA == 3 & CLOSE >= Mx & Closeup, STOCK, double.NaN);
             C1.Name = "AA9";
             C1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
 
-            FormulaData C2 = IF(DALDARA == 3 & CLOSE >= m6 & CloseDn, STOCK, double.NaN);
+            FormulaData C2 = IF(DALDARA == 3 & CLOSE >= Mx & CloseDn, STOCK, double.NaN);
             C2.Name = "AA10";
             C2.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 
-            FormulaData C3 = IF(DALDARA == 3 & CLOSE < m7 & Closeup, STOCK, double.NaN);
+            FormulaData C3 = IF(DALDARA == 3 & CLOSE < Mn & Closeup, STOCK, double.NaN);
             C3.Name = "AA11";
             C3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 
-            FormulaData C4 = IF(DALDARA == 3 & CLOSE < m7 & CloseDn, STOCK, double.NaN);
+            FormulaData C4 = IF(DALDARA == 3 & CLOSE < Mn & CloseDn, STOCK, double.NaN);
             C4.Name = "AA12";
             C4.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 
-            FormulaData C5 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE >= m7 & Closeup, STOCK, double.NaN);
+            FormulaData C5 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & Closeup, STOCK, double.NaN);
             C5.Name = "AA13";
             C5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
 
-            FormulaData C6 = IF(DALDARA == 3 & CLOSE < m6 & CLOSE >= m7 & CloseDn, STOCK, double.NaN);
+            FormulaData C6 = IF(DALDARA == 3 & CLOSE < Mx & CLOSE >= Mn & CloseDn, STOCK, double.NaN);
             C6.Name = "AA14";
             C6.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 

@@ -99,198 +99,198 @@ namespace VALLATRO.HK
             // members of a group (the "D" set) are four adjacent fast rungs. The even-numbered
             // members (the "W" set) are four wider-spaced slower rungs.
             var x1 = butt1.Clone(); x1.Name = "D1";
-            var x2 = butt6.Clone(); x2.Name = "W1";
-            var x3 = butt2.Clone(); x3.Name = "D2";
-            var x4 = butt8.Clone(); x4.Name = "W2";
-            var x5 = butt3.Clone(); x5.Name = "D3";
-            var x6 = butt11.Clone(); x6.Name = "W3";
-            var x7 = butt4.Clone(); x7.Name = "D4";
-            var x8 = butt13.Clone(); x8.Name = "W4";
+            var W1 = butt6.Clone(); W1.Name = "W1";
+            var D2 = butt2.Clone(); D2.Name = "D2";
+            var W2 = butt8.Clone(); W2.Name = "W2";
+            var D3 = butt3.Clone(); D3.Name = "D3";
+            var W3 = butt11.Clone(); W3.Name = "W3";
+            var D4 = butt4.Clone(); D4.Name = "D4";
+            var W4 = butt13.Clone(); W4.Name = "W4";
             // Each later group (y, z, a ... g) slides the same pattern one rung slower. Here the D
             // set is Butt2, 3, 4, 5 and the W set is Butt8, 11, 13, 14. The tenth group ends at
             // Butt13 and Butt22.
             var y1 = butt2.Clone(); y1.Name = "BD1";
-            var y2 = butt8.Clone(); y2.Name = "BW1";
-            var y3 = butt3.Clone(); y3.Name = "BD2";
-            var y4 = butt11.Clone(); y4.Name = "BW2";
-            var y5 = butt4.Clone(); y5.Name = "BD3";
-            var y6 = butt13.Clone(); y6.Name = "BW3";
-            var y7 = butt5.Clone(); y7.Name = "BD4";
-            var y8 = butt14.Clone(); y8.Name = "BW4";
+            var BW1 = butt8.Clone(); BW1.Name = "BW1";
+            var BD2 = butt3.Clone(); BD2.Name = "BD2";
+            var BW2 = butt11.Clone(); BW2.Name = "BW2";
+            var BD3 = butt4.Clone(); BD3.Name = "BD3";
+            var BW3 = butt13.Clone(); BW3.Name = "BW3";
+            var BD4 = butt5.Clone(); BD4.Name = "BD4";
+            var BW4 = butt14.Clone(); BW4.Name = "BW4";
             var z1 = butt3.Clone(); z1.Name = "CD1";
-            var z2 = butt11.Clone(); z2.Name = "CW1";
-            var z3 = butt4.Clone(); z3.Name = "CD2";
-            var z4 = butt13.Clone(); z4.Name = "CW2";
-            var z5 = butt5.Clone(); z5.Name = "CD3";
-            var z6 = butt14.Clone(); z6.Name = "CW3";
-            var z7 = butt6.Clone(); z7.Name = "CD4";
-            var z8 = butt15.Clone(); z8.Name = "CW4";
+            var CW1 = butt11.Clone(); CW1.Name = "CW1";
+            var CD2 = butt4.Clone(); CD2.Name = "CD2";
+            var CW2 = butt13.Clone(); CW2.Name = "CW2";
+            var CD3 = butt5.Clone(); CD3.Name = "CD3";
+            var CW3 = butt14.Clone(); CW3.Name = "CW3";
+            var CD4 = butt6.Clone(); CD4.Name = "CD4";
+            var CW4 = butt15.Clone(); CW4.Name = "CW4";
             var a1 = butt4.Clone(); a1.Name = "DD1";
-            var a2 = butt13.Clone(); a2.Name = "DW1";
-            var a3 = butt5.Clone(); a3.Name = "DD2";
-            var a4 = butt14.Clone(); a4.Name = "DW2";
-            var a5 = butt6.Clone(); a5.Name = "DD3";
-            var a6 = butt15.Clone(); a6.Name = "DW3";
-            var a7 = butt7.Clone(); a7.Name = "DD4";
-            var a8 = butt16.Clone(); a8.Name = "DW4";
+            var DW1 = butt13.Clone(); DW1.Name = "DW1";
+            var DD2 = butt5.Clone(); DD2.Name = "DD2";
+            var DW2 = butt14.Clone(); DW2.Name = "DW2";
+            var DD3 = butt6.Clone(); DD3.Name = "DD3";
+            var DW3 = butt15.Clone(); DW3.Name = "DW3";
+            var DD4 = butt7.Clone(); DD4.Name = "DD4";
+            var DW4 = butt16.Clone(); DW4.Name = "DW4";
             var b1 = butt5.Clone(); b1.Name = "ED1";
-            var b2 = butt14.Clone(); b2.Name = "EW1";
-            var b3 = butt6.Clone(); b3.Name = "ED2";
-            var b4 = butt15.Clone(); b4.Name = "EW2";
-            var b5 = butt7.Clone(); b5.Name = "ED3";
-            var b6 = butt16.Clone(); b6.Name = "EW3";
-            var b7 = butt8.Clone(); b7.Name = "ED4";
-            var b8 = butt17.Clone(); b8.Name = "EW4";
+            var EW1 = butt14.Clone(); EW1.Name = "EW1";
+            var ED2 = butt6.Clone(); ED2.Name = "ED2";
+            var EW2 = butt15.Clone(); EW2.Name = "EW2";
+            var ED3 = butt7.Clone(); ED3.Name = "ED3";
+            var EW3 = butt16.Clone(); EW3.Name = "EW3";
+            var ED4 = butt8.Clone(); ED4.Name = "ED4";
+            var EW4 = butt17.Clone(); EW4.Name = "EW4";
             var c1 = butt6.Clone(); c1.Name = "FD1";
-            var c2 = butt15.Clone(); c2.Name = "FW1";
-            var c3 = butt7.Clone(); c3.Name = "FD2";
-            var c4 = butt16.Clone(); c4.Name = "FW2";
-            var c5 = butt8.Clone(); c5.Name = "FD3";
-            var c6 = butt17.Clone(); c6.Name = "FW3";
-            var c7 = butt9.Clone(); c7.Name = "FD4";
-            var c8 = butt18.Clone(); c8.Name = "FW4";
+            var FW1 = butt15.Clone(); FW1.Name = "FW1";
+            var FD2 = butt7.Clone(); FD2.Name = "FD2";
+            var FW2 = butt16.Clone(); FW2.Name = "FW2";
+            var FD3 = butt8.Clone(); FD3.Name = "FD3";
+            var FW3 = butt17.Clone(); FW3.Name = "FW3";
+            var FD4 = butt9.Clone(); FD4.Name = "FD4";
+            var FW4 = butt18.Clone(); FW4.Name = "FW4";
             var d1 = butt7.Clone(); d1.Name = "GD1";
-            var d2 = butt16.Clone(); d2.Name = "GW1";
-            var d3 = butt8.Clone(); d3.Name = "GD2";
-            var d4 = butt17.Clone(); d4.Name = "GW2";
-            var d5 = butt9.Clone(); d5.Name = "GD3";
-            var d6 = butt18.Clone(); d6.Name = "GW3";
-            var d7 = butt10.Clone(); d7.Name = "GD4";
-            var d8 = butt19.Clone(); d8.Name = "GW4";
+            var GW1 = butt16.Clone(); GW1.Name = "GW1";
+            var GD2 = butt8.Clone(); GD2.Name = "GD2";
+            var GW2 = butt17.Clone(); GW2.Name = "GW2";
+            var GD3 = butt9.Clone(); GD3.Name = "GD3";
+            var GW3 = butt18.Clone(); GW3.Name = "GW3";
+            var GD4 = butt10.Clone(); GD4.Name = "GD4";
+            var GW4 = butt19.Clone(); GW4.Name = "GW4";
             var e1 = butt8.Clone(); e1.Name = "HD1";
-            var e2 = butt17.Clone(); e2.Name = "HW1";
-            var e3 = butt9.Clone(); e3.Name = "HD2";
-            var e4 = butt18.Clone(); e4.Name = "HW2";
-            var e5 = butt10.Clone(); e5.Name = "HD3";
-            var e6 = butt19.Clone(); e6.Name = "HW3";
-            var e7 = butt11.Clone(); e7.Name = "HD4";
-            var e8 = butt20.Clone(); e8.Name = "HW4";
+            var HW1 = butt17.Clone(); HW1.Name = "HW1";
+            var HD2 = butt9.Clone(); HD2.Name = "HD2";
+            var HW2 = butt18.Clone(); HW2.Name = "HW2";
+            var HD3 = butt10.Clone(); HD3.Name = "HD3";
+            var HW3 = butt19.Clone(); HW3.Name = "HW3";
+            var HD4 = butt11.Clone(); HD4.Name = "HD4";
+            var HW4 = butt20.Clone(); HW4.Name = "HW4";
             var f1 = butt9.Clone(); f1.Name = "ID1";
-            var f2 = butt18.Clone(); f2.Name = "IW1";
-            var f3 = butt10.Clone(); f3.Name = "ID2";
-            var f4 = butt19.Clone(); f4.Name = "IW2";
-            var f5 = butt11.Clone(); f5.Name = "ID3";
-            var f6 = butt20.Clone(); f6.Name = "IW3";
-            var f7 = butt12.Clone(); f7.Name = "ID4";
-            var f8 = butt21.Clone(); f8.Name = "IW4";
+            var IW1 = butt18.Clone(); IW1.Name = "IW1";
+            var ID2 = butt10.Clone(); ID2.Name = "ID2";
+            var IW2 = butt19.Clone(); IW2.Name = "IW2";
+            var ID3 = butt11.Clone(); ID3.Name = "ID3";
+            var IW3 = butt20.Clone(); IW3.Name = "IW3";
+            var ID4 = butt12.Clone(); ID4.Name = "ID4";
+            var IW4 = butt21.Clone(); IW4.Name = "IW4";
             var g1 = butt10.Clone(); g1.Name = "JD1";
-            var g2 = butt19.Clone(); g2.Name = "JW1";
-            var g3 = butt11.Clone(); g3.Name = "JD2";
-            var g4 = butt20.Clone(); g4.Name = "JW2";
-            var g5 = butt12.Clone(); g5.Name = "JD3";
-            var g6 = butt21.Clone(); g6.Name = "JW3";
-            var g7 = butt13.Clone(); g7.Name = "JD4";
-            var g8 = butt22.Clone(); g8.Name = "JW4";
+            var JW1 = butt19.Clone(); JW1.Name = "JW1";
+            var JD2 = butt11.Clone(); JD2.Name = "JD2";
+            var JW2 = butt20.Clone(); JW2.Name = "JW2";
+            var JD3 = butt12.Clone(); JD3.Name = "JD3";
+            var JW3 = butt21.Clone(); JW3.Name = "JW3";
+            var JD4 = butt13.Clone(); JD4.Name = "JD4";
+            var JW4 = butt22.Clone(); JW4.Name = "JW4";
 
 
             // This scores the ordering of the four D series, x1, x3, x5, x7, from fastest to
             // slowest. It gives 5 when they are strictly stacked fastest-on-top, and lower values
             // as the ordering moves away from that. All comparisons are strict, so any tie between
             // two of the four makes every branch fail and the result is 0.
-            var d1Condition1 = IF(x1 > x3 & x3 > x5 & x5 > x7, 5, IF(x1 > x3 & x3 > x7 & x7 > x5 | x1 > x5 & x5 > x3 & x3 > x7 | x3 > x1 & x1 > x5 & x5 > x7, 4, IF(x3 > x1 & x1 > x7 & x7 > x5, 3, IF(x1 > x5 & x5 > x7 & x7 > x3 | x1 > x7 & x7 > x3 & x3 > x5 | x3 > x5 & x5 > x1 & x1 > x7 | x5 > x1 & x1 > x3 & x3 > x7, 2, IF(x1 > x7 & x7 > x5 & x5 > x3 | x5 > x3 & x3 > x1 & x1 > x7, 1, 0)))));
+            var d1Condition1 = IF(x1 > D2 & D2 > D3 & D3 > D4, 5, IF(x1 > D2 & D2 > D4 & D4 > D3 | x1 > D3 & D3 > D2 & D2 > D4 | D2 > x1 & x1 > D3 & D3 > D4, 4, IF(D2 > x1 & x1 > D4 & D4 > D3, 3, IF(x1 > D3 & D3 > D4 & D4 > D2 | x1 > D4 & D4 > D2 & D2 > D3 | D2 > D3 & D3 > x1 & x1 > D4 | D3 > x1 & x1 > D2 & D2 > D4, 2, IF(x1 > D4 & D4 > D3 & D3 > D2 | D3 > D2 & D2 > x1 & x1 > D4, 1, 0)))));
             d1Condition1.Name = "DCondition1";
             // This is the mirror of DCondition1 and scores fastest-at-bottom orderings from -5 to
             // -1. It also gives 0 on any tie. The two conditions are always added together, never
             // used alone.
-            var d1Condition2 = IF(x7 > x5 & x5 > x3 & x3 > x1, -5, IF(x5 > x7 & x7 > x3 & x3 > x1 | x7 > x3 & x3 > x5 & x5 > x1 | x7 > x5 & x5 > x1 & x1 > x3, -4, IF(x5 > x7 & x7 > x1 & x1 > x3, -3, IF(x3 > x7 & x7 > x5 & x5 > x1 | x5 > x3 & x3 > x7 & x7 > x1 | x7 > x1 & x1 > x5 & x5 > x3 | x7 > x3 & x3 > x1 & x1 > x5, -2, IF(x3 > x5 & x5 > x7 & x7 > x1 | x7 > x1 & x1 > x3 & x3 > x5, -1, 0)))));
+            var d1Condition2 = IF(D4 > D3 & D3 > D2 & D2 > x1, -5, IF(D3 > D4 & D4 > D2 & D2 > x1 | D4 > D2 & D2 > D3 & D3 > x1 | D4 > D3 & D3 > x1 & x1 > D2, -4, IF(D3 > D4 & D4 > x1 & x1 > D2, -3, IF(D2 > D4 & D4 > D3 & D3 > x1 | D3 > D2 & D2 > D4 & D4 > x1 | D4 > x1 & x1 > D3 & D3 > D2 | D4 > D2 & D2 > x1 & x1 > D3, -2, IF(D2 > D3 & D3 > D4 & D4 > x1 | D4 > x1 & x1 > D2 & D2 > D3, -1, 0)))));
             d1Condition2.Name = "DCondition2";
 
             // This is the same ordering table as DCondition1, applied to the W series x2, x4, x6,
             // x8. Its scores are ten times larger, so the step is 10 and the range is ±50.
-            var wCondition1 = IF(x2 > x4 & x4 > x6 & x6 > x8, 50, IF(x2 > x4 & x4 > x8 & x8 > x6 | x2 > x6 & x6 > x4 & x4 > x8 | x4 > x2 & x2 > x6 & x6 > x8, 40, IF(x4 > x2 & x2 > x8 & x8 > x6, 30, IF(x2 > x6 & x6 > x8 & x8 > x4 | x2 > x8 & x8 > x4 & x4 > x6 | x4 > x6 & x6 > x2 & x2 > x8 | x6 > x2 & x2 > x4 & x4 > x8, 20, IF(x2 > x8 & x8 > x6 & x6 > x4 | x6 > x4 & x4 > x2 & x2 > x8, 10, 0)))));
+            var wCondition1 = IF(W1 > W2 & W2 > W3 & W3 > W4, 50, IF(W1 > W2 & W2 > W4 & W4 > W3 | W1 > W3 & W3 > W2 & W2 > W4 | W2 > W1 & W1 > W3 & W3 > W4, 40, IF(W2 > W1 & W1 > W4 & W4 > W3, 30, IF(W1 > W3 & W3 > W4 & W4 > W2 | W1 > W4 & W4 > W2 & W2 > W3 | W2 > W3 & W3 > W1 & W1 > W4 | W3 > W1 & W1 > W2 & W2 > W4, 20, IF(W1 > W4 & W4 > W3 & W3 > W2 | W3 > W2 & W2 > W1 & W1 > W4, 10, 0)))));
             wCondition1.Name = "WCondition1";
             // This is the negative mirror for the W series, ranging from -10 to -50.
-            var wCondition2 = IF(x8 > x6 & x6 > x4 & x4 > x2, -50, IF(x6 > x8 & x8 > x4 & x4 > x2 | x8 > x4 & x4 > x6 & x6 > x2 | x8 > x6 & x6 > x2 & x2 > x4, -40, IF(x6 > x8 & x8 > x2 & x2 > x4, -30, IF(x4 > x8 & x8 > x6 & x6 > x2 | x6 > x4 & x4 > x8 & x8 > x2 | x8 > x2 & x2 > x6 & x6 > x4 | x8 > x4 & x4 > x2 & x2 > x6, -20, IF(x4 > x6 & x6 > x8 & x8 > x2 | x8 > x2 & x2 > x4 & x4 > x6, -10, 0)))));
+            var wCondition2 = IF(W4 > W3 & W3 > W2 & W2 > W1, -50, IF(W3 > W4 & W4 > W2 & W2 > W1 | W4 > W2 & W2 > W3 & W3 > W1 | W4 > W3 & W3 > W1 & W1 > W2, -40, IF(W3 > W4 & W4 > W1 & W1 > W2, -30, IF(W2 > W4 & W4 > W3 & W3 > W1 | W3 > W2 & W2 > W4 & W4 > W1 | W4 > W1 & W1 > W3 & W3 > W2 | W4 > W2 & W2 > W1 & W1 > W3, -20, IF(W2 > W3 & W3 > W4 & W4 > W1 | W4 > W1 & W1 > W2 & W2 > W3, -10, 0)))));
             wCondition2.Name = "WCondition2";
 
-            var bdCondition1 = IF(y1 > y3 & y3 > y5 & y5 > y7, 5, IF(y1 > y3 & y3 > y7 & y7 > y5 | y1 > y5 & y5 > y3 & y3 > y7 | y3 > y1 & y1 > y5 & y5 > y7, 4, IF(y3 > y1 & y1 > y7 & y7 > y5, 3, IF(y1 > y5 & y5 > y7 & y7 > y3 | y1 > y7 & y7 > y3 & y3 > y5 | y3 > y5 & y5 > y1 & y1 > y7 | y5 > y1 & y1 > y3 & y3 > y7, 2, IF(y1 > y7 & y7 > y5 & y5 > y3 | y5 > y3 & y3 > y1 & y1 > y7, 1, 0)))));
+            var bdCondition1 = IF(y1 > BD2 & BD2 > BD3 & BD3 > BD4, 5, IF(y1 > BD2 & BD2 > BD4 & BD4 > BD3 | y1 > BD3 & BD3 > BD2 & BD2 > BD4 | BD2 > y1 & y1 > BD3 & BD3 > BD4, 4, IF(BD2 > y1 & y1 > BD4 & BD4 > BD3, 3, IF(y1 > BD3 & BD3 > BD4 & BD4 > BD2 | y1 > BD4 & BD4 > BD2 & BD2 > BD3 | BD2 > BD3 & BD3 > y1 & y1 > BD4 | BD3 > y1 & y1 > BD2 & BD2 > BD4, 2, IF(y1 > BD4 & BD4 > BD3 & BD3 > BD2 | BD3 > BD2 & BD2 > y1 & y1 > BD4, 1, 0)))));
             bdCondition1.Name = "BDCondition1";
-            var bdCondition2 = IF(y7 > y5 & y5 > y3 & y3 > y1, -5, IF(y5 > y7 & y7 > y3 & y3 > y1 | y7 > y3 & y3 > y5 & y5 > y1 | y7 > y5 & y5 > y1 & y1 > y3, -4, IF(y5 > y7 & y7 > y1 & y1 > y3, -3, IF(y3 > y7 & y7 > y5 & y5 > y1 | y5 > y3 & y3 > y7 & y7 > y1 | y7 > y1 & y1 > y5 & y5 > y3 | y7 > y3 & y3 > y1 & y1 > y5, -2, IF(y3 > y5 & y5 > y7 & y7 > y1 | y7 > y1 & y1 > y3 & y3 > y5, -1, 0)))));
+            var bdCondition2 = IF(BD4 > BD3 & BD3 > BD2 & BD2 > y1, -5, IF(BD3 > BD4 & BD4 > BD2 & BD2 > y1 | BD4 > BD2 & BD2 > BD3 & BD3 > y1 | BD4 > BD3 & BD3 > y1 & y1 > BD2, -4, IF(BD3 > BD4 & BD4 > y1 & y1 > BD2, -3, IF(BD2 > BD4 & BD4 > BD3 & BD3 > y1 | BD3 > BD2 & BD2 > BD4 & BD4 > y1 | BD4 > y1 & y1 > BD3 & BD3 > BD2 | BD4 > BD2 & BD2 > y1 & y1 > BD3, -2, IF(BD2 > BD3 & BD3 > BD4 & BD4 > y1 | BD4 > y1 & y1 > BD2 & BD2 > BD3, -1, 0)))));
             bdCondition2.Name = "BDCondition2";
 
-            var bwCondition1 = IF(y2 > y4 & y4 > y6 & y6 > y8, 50, IF(y2 > y4 & y4 > y8 & y8 > y6 | y2 > y6 & y6 > y4 & y4 > y8 | y4 > y2 & y2 > y6 & y6 > y8, 40, IF(y4 > y2 & y2 > y8 & y8 > y6, 30, IF(y2 > y6 & y6 > y8 & y8 > y4 | y2 > y8 & y8 > y4 & y4 > y6 | y4 > y6 & y6 > y2 & y2 > y8 | y6 > y2 & y2 > y4 & y4 > y8, 20, IF(y2 > y8 & y8 > y6 & y6 > y4 | y6 > y4 & y4 > y2 & y2 > y8, 10, 0)))));
+            var bwCondition1 = IF(BW1 > BW2 & BW2 > BW3 & BW3 > BW4, 50, IF(BW1 > BW2 & BW2 > BW4 & BW4 > BW3 | BW1 > BW3 & BW3 > BW2 & BW2 > BW4 | BW2 > BW1 & BW1 > BW3 & BW3 > BW4, 40, IF(BW2 > BW1 & BW1 > BW4 & BW4 > BW3, 30, IF(BW1 > BW3 & BW3 > BW4 & BW4 > BW2 | BW1 > BW4 & BW4 > BW2 & BW2 > BW3 | BW2 > BW3 & BW3 > BW1 & BW1 > BW4 | BW3 > BW1 & BW1 > BW2 & BW2 > BW4, 20, IF(BW1 > BW4 & BW4 > BW3 & BW3 > BW2 | BW3 > BW2 & BW2 > BW1 & BW1 > BW4, 10, 0)))));
             bwCondition1.Name = "BWCondition1";
-            var bwCondition2 = IF(y8 > y6 & y6 > y4 & y4 > y2, -50, IF(y6 > y8 & y8 > y4 & y4 > y2 | y8 > y4 & y4 > y6 & y6 > y2 | y8 > y6 & y6 > y2 & y2 > y4, -40, IF(y6 > y8 & y8 > y2 & y2 > y4, -30, IF(y4 > y8 & y8 > y6 & y6 > y2 | y6 > y4 & y4 > y8 & y8 > y2 | y8 > y2 & y2 > y6 & y6 > y4 | y8 > y4 & y4 > y2 & y2 > y6, -20, IF(y4 > y6 & y6 > y8 & y8 > y2 | y8 > y2 & y2 > y4 & y4 > y6, -10, 0)))));
+            var bwCondition2 = IF(BW4 > BW3 & BW3 > BW2 & BW2 > BW1, -50, IF(BW3 > BW4 & BW4 > BW2 & BW2 > BW1 | BW4 > BW2 & BW2 > BW3 & BW3 > BW1 | BW4 > BW3 & BW3 > BW1 & BW1 > BW2, -40, IF(BW3 > BW4 & BW4 > BW1 & BW1 > BW2, -30, IF(BW2 > BW4 & BW4 > BW3 & BW3 > BW1 | BW3 > BW2 & BW2 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW3 & BW3 > BW2 | BW4 > BW2 & BW2 > BW1 & BW1 > BW3, -20, IF(BW2 > BW3 & BW3 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW2 & BW2 > BW3, -10, 0)))));
             bwCondition2.Name = "BWCondition2";
 
-            var cdCondition1 = IF(z1 > z3 & z3 > z5 & z5 > z7, 5, IF(z1 > z3 & z3 > z7 & z7 > z5 | z1 > z5 & z5 > z3 & z3 > z7 | z3 > z1 & z1 > z5 & z5 > z7, 4, IF(z3 > z1 & z1 > z7 & z7 > z5, 3, IF(z1 > z5 & z5 > z7 & z7 > z3 | z1 > z7 & z7 > z3 & z3 > z5 | z3 > z5 & z5 > z1 & z1 > z7 | z5 > z1 & z1 > z3 & z3 > z7, 2, IF(z1 > z7 & z7 > z5 & z5 > z3 | z5 > z3 & z3 > z1 & z1 > z7, 1, 0)))));
+            var cdCondition1 = IF(z1 > CD2 & CD2 > CD3 & CD3 > CD4, 5, IF(z1 > CD2 & CD2 > CD4 & CD4 > CD3 | z1 > CD3 & CD3 > CD2 & CD2 > CD4 | CD2 > z1 & z1 > CD3 & CD3 > CD4, 4, IF(CD2 > z1 & z1 > CD4 & CD4 > CD3, 3, IF(z1 > CD3 & CD3 > CD4 & CD4 > CD2 | z1 > CD4 & CD4 > CD2 & CD2 > CD3 | CD2 > CD3 & CD3 > z1 & z1 > CD4 | CD3 > z1 & z1 > CD2 & CD2 > CD4, 2, IF(z1 > CD4 & CD4 > CD3 & CD3 > CD2 | CD3 > CD2 & CD2 > z1 & z1 > CD4, 1, 0)))));
             cdCondition1.Name = "CDCondition1";
-            var cdCondition2 = IF(z7 > z5 & z5 > z3 & z3 > z1, -5, IF(z5 > z7 & z7 > z3 & z3 > z1 | z7 > z3 & z3 > z5 & z5 > z1 | z7 > z5 & z5 > z1 & z1 > z3, -4, IF(z5 > z7 & z7 > z1 & z1 > z3, -3, IF(z3 > z7 & z7 > z5 & z5 > z1 | z5 > z3 & z3 > z7 & z7 > z1 | z7 > z1 & z1 > z5 & z5 > z3 | z7 > z3 & z3 > z1 & z1 > z5, -2, IF(z3 > z5 & z5 > z7 & z7 > z1 | z7 > z1 & z1 > z3 & z3 > z5, -1, 0)))));
+            var cdCondition2 = IF(CD4 > CD3 & CD3 > CD2 & CD2 > z1, -5, IF(CD3 > CD4 & CD4 > CD2 & CD2 > z1 | CD4 > CD2 & CD2 > CD3 & CD3 > z1 | CD4 > CD3 & CD3 > z1 & z1 > CD2, -4, IF(CD3 > CD4 & CD4 > z1 & z1 > CD2, -3, IF(CD2 > CD4 & CD4 > CD3 & CD3 > z1 | CD3 > CD2 & CD2 > CD4 & CD4 > z1 | CD4 > z1 & z1 > CD3 & CD3 > CD2 | CD4 > CD2 & CD2 > z1 & z1 > CD3, -2, IF(CD2 > CD3 & CD3 > CD4 & CD4 > z1 | CD4 > z1 & z1 > CD2 & CD2 > CD3, -1, 0)))));
             cdCondition2.Name = "CDCondition2";
 
-            var cwCondition1 = IF(z2 > z4 & z4 > z6 & z6 > z8, 50, IF(z2 > z4 & z4 > z8 & z8 > z6 | z2 > z6 & z6 > z4 & z4 > z8 | z4 > z2 & z2 > z6 & z6 > z8, 40, IF(z4 > z2 & z2 > z8 & z8 > z6, 30, IF(z2 > z6 & z6 > z8 & z8 > z4 | z2 > z8 & z8 > z4 & z4 > z6 | z4 > z6 & z6 > z2 & z2 > z8 | z6 > z2 & z2 > z4 & z4 > z8, 20, IF(z2 > z8 & z8 > z6 & z6 > z4 | z6 > z4 & z4 > z2 & z2 > z8, 10, 0)))));
+            var cwCondition1 = IF(CW1 > CW2 & CW2 > CW3 & CW3 > CW4, 50, IF(CW1 > CW2 & CW2 > CW4 & CW4 > CW3 | CW1 > CW3 & CW3 > CW2 & CW2 > CW4 | CW2 > CW1 & CW1 > CW3 & CW3 > CW4, 40, IF(CW2 > CW1 & CW1 > CW4 & CW4 > CW3, 30, IF(CW1 > CW3 & CW3 > CW4 & CW4 > CW2 | CW1 > CW4 & CW4 > CW2 & CW2 > CW3 | CW2 > CW3 & CW3 > CW1 & CW1 > CW4 | CW3 > CW1 & CW1 > CW2 & CW2 > CW4, 20, IF(CW1 > CW4 & CW4 > CW3 & CW3 > CW2 | CW3 > CW2 & CW2 > CW1 & CW1 > CW4, 10, 0)))));
             cwCondition1.Name = "CWCondition1";
-            var cwCondition2 = IF(z8 > z6 & z6 > z4 & z4 > z2, -50, IF(z6 > z8 & z8 > z4 & z4 > z2 | z8 > z4 & z4 > z6 & z6 > z2 | z8 > z6 & z6 > z2 & z2 > z4, -40, IF(z6 > z8 & z8 > z2 & z2 > z4, -30, IF(z4 > z8 & z8 > z6 & z6 > z2 | z6 > z4 & z4 > z8 & z8 > z2 | z8 > z2 & z2 > z6 & z6 > z4 | z8 > z4 & z4 > z2 & z2 > z6, -20, IF(z4 > z6 & z6 > z8 & z8 > z2 | z8 > z2 & z2 > z4 & z4 > z6, -10, 0)))));
+            var cwCondition2 = IF(CW4 > CW3 & CW3 > CW2 & CW2 > CW1, -50, IF(CW3 > CW4 & CW4 > CW2 & CW2 > CW1 | CW4 > CW2 & CW2 > CW3 & CW3 > CW1 | CW4 > CW3 & CW3 > CW1 & CW1 > CW2, -40, IF(CW3 > CW4 & CW4 > CW1 & CW1 > CW2, -30, IF(CW2 > CW4 & CW4 > CW3 & CW3 > CW1 | CW3 > CW2 & CW2 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW3 & CW3 > CW2 | CW4 > CW2 & CW2 > CW1 & CW1 > CW3, -20, IF(CW2 > CW3 & CW3 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW2 & CW2 > CW3, -10, 0)))));
             cwCondition2.Name = "CWCondition2";
 
-            var ddCondition1 = IF(a1 > a3 & a3 > a5 & a5 > a7, 5, IF(a1 > a3 & a3 > a7 & a7 > a5 | a1 > a5 & a5 > a3 & a3 > a7 | a3 > a1 & a1 > a5 & a5 > a7, 4, IF(a3 > a1 & a1 > a7 & a7 > a5, 3, IF(a1 > a5 & a5 > a7 & a7 > a3 | a1 > a7 & a7 > a3 & a3 > a5 | a3 > a5 & a5 > a1 & a1 > a7 | a5 > a1 & a1 > a3 & a3 > a7, 2, IF(a1 > a7 & a7 > a5 & a5 > a3 | a5 > a3 & a3 > a1 & a1 > a7, 1, 0)))));
+            var ddCondition1 = IF(a1 > DD2 & DD2 > DD3 & DD3 > DD4, 5, IF(a1 > DD2 & DD2 > DD4 & DD4 > DD3 | a1 > DD3 & DD3 > DD2 & DD2 > DD4 | DD2 > a1 & a1 > DD3 & DD3 > DD4, 4, IF(DD2 > a1 & a1 > DD4 & DD4 > DD3, 3, IF(a1 > DD3 & DD3 > DD4 & DD4 > DD2 | a1 > DD4 & DD4 > DD2 & DD2 > DD3 | DD2 > DD3 & DD3 > a1 & a1 > DD4 | DD3 > a1 & a1 > DD2 & DD2 > DD4, 2, IF(a1 > DD4 & DD4 > DD3 & DD3 > DD2 | DD3 > DD2 & DD2 > a1 & a1 > DD4, 1, 0)))));
             ddCondition1.Name = "DDCondition1";
-            var ddCondition2 = IF(a7 > a5 & a5 > a3 & a3 > a1, -5, IF(a5 > a7 & a7 > a3 & a3 > a1 | a7 > a3 & a3 > a5 & a5 > a1 | a7 > a5 & a5 > a1 & a1 > a3, -4, IF(a5 > a7 & a7 > a1 & a1 > a3, -3, IF(a3 > a7 & a7 > a5 & a5 > a1 | a5 > a3 & a3 > a7 & a7 > a1 | a7 > a1 & a1 > a5 & a5 > a3 | a7 > a3 & a3 > a1 & a1 > a5, -2, IF(a3 > a5 & a5 > a7 & a7 > a1 | a7 > a1 & a1 > a3 & a3 > a5, -1, 0)))));
+            var ddCondition2 = IF(DD4 > DD3 & DD3 > DD2 & DD2 > a1, -5, IF(DD3 > DD4 & DD4 > DD2 & DD2 > a1 | DD4 > DD2 & DD2 > DD3 & DD3 > a1 | DD4 > DD3 & DD3 > a1 & a1 > DD2, -4, IF(DD3 > DD4 & DD4 > a1 & a1 > DD2, -3, IF(DD2 > DD4 & DD4 > DD3 & DD3 > a1 | DD3 > DD2 & DD2 > DD4 & DD4 > a1 | DD4 > a1 & a1 > DD3 & DD3 > DD2 | DD4 > DD2 & DD2 > a1 & a1 > DD3, -2, IF(DD2 > DD3 & DD3 > DD4 & DD4 > a1 | DD4 > a1 & a1 > DD2 & DD2 > DD3, -1, 0)))));
             ddCondition2.Name = "DDCondition2";
 
-            var dwCondition1 = IF(a2 > a4 & a4 > a6 & a6 > a8, 50, IF(a2 > a4 & a4 > a8 & a8 > a6 | a2 > a6 & a6 > a4 & a4 > a8 | a4 > a2 & a2 > a6 & a6 > a8, 40, IF(a4 > a2 & a2 > a8 & a8 > a6, 30, IF(a2 > a6 & a6 > a8 & a8 > a4 | a2 > a8 & a8 > a4 & a4 > a6 | a4 > a6 & a6 > a2 & a2 > a8 | a6 > a2 & a2 > a4 & a4 > a8, 20, IF(a2 > a8 & a8 > a6 & a6 > a4 | a6 > a4 & a4 > a2 & a2 > a8, 10, 0)))));
+            var dwCondition1 = IF(DW1 > DW2 & DW2 > DW3 & DW3 > DW4, 50, IF(DW1 > DW2 & DW2 > DW4 & DW4 > DW3 | DW1 > DW3 & DW3 > DW2 & DW2 > DW4 | DW2 > DW1 & DW1 > DW3 & DW3 > DW4, 40, IF(DW2 > DW1 & DW1 > DW4 & DW4 > DW3, 30, IF(DW1 > DW3 & DW3 > DW4 & DW4 > DW2 | DW1 > DW4 & DW4 > DW2 & DW2 > DW3 | DW2 > DW3 & DW3 > DW1 & DW1 > DW4 | DW3 > DW1 & DW1 > DW2 & DW2 > DW4, 20, IF(DW1 > DW4 & DW4 > DW3 & DW3 > DW2 | DW3 > DW2 & DW2 > DW1 & DW1 > DW4, 10, 0)))));
             dwCondition1.Name = "DWCondition1";
-            var dwCondition2 = IF(a8 > a6 & a6 > a4 & a4 > a2, -50, IF(a6 > a8 & a8 > a4 & a4 > a2 | a8 > a4 & a4 > a6 & a6 > a2 | a8 > a6 & a6 > a2 & a2 > a4, -40, IF(a6 > a8 & a8 > a2 & a2 > a4, -30, IF(a4 > a8 & a8 > a6 & a6 > a2 | a6 > a4 & a4 > a8 & a8 > a2 | a8 > a2 & a2 > a6 & a6 > a4 | a8 > a4 & a4 > a2 & a2 > a6, -20, IF(a4 > a6 & a6 > a8 & a8 > a2 | a8 > a2 & a2 > a4 & a4 > a6, -10, 0)))));
+            var dwCondition2 = IF(DW4 > DW3 & DW3 > DW2 & DW2 > DW1, -50, IF(DW3 > DW4 & DW4 > DW2 & DW2 > DW1 | DW4 > DW2 & DW2 > DW3 & DW3 > DW1 | DW4 > DW3 & DW3 > DW1 & DW1 > DW2, -40, IF(DW3 > DW4 & DW4 > DW1 & DW1 > DW2, -30, IF(DW2 > DW4 & DW4 > DW3 & DW3 > DW1 | DW3 > DW2 & DW2 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW3 & DW3 > DW2 | DW4 > DW2 & DW2 > DW1 & DW1 > DW3, -20, IF(DW2 > DW3 & DW3 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW2 & DW2 > DW3, -10, 0)))));
             dwCondition2.Name = "DWCondition2";
 
-            var edCondition1 = IF(b1 > b3 & b3 > b5 & b5 > b7, 5, IF(b1 > b3 & b3 > b7 & b7 > b5 | b1 > b5 & b5 > b3 & b3 > b7 | b3 > b1 & b1 > b5 & b5 > b7, 4, IF(b3 > b1 & b1 > b7 & b7 > b5, 3, IF(b1 > b5 & b5 > b7 & b7 > b3 | b1 > b7 & b7 > b3 & b3 > b5 | b3 > b5 & b5 > b1 & b1 > b7 | b5 > b1 & b1 > b3 & b3 > b7, 2, IF(b1 > b7 & b7 > b5 & b5 > b3 | b5 > b3 & b3 > b1 & b1 > b7, 1, 0)))));
+            var edCondition1 = IF(b1 > ED2 & ED2 > ED3 & ED3 > ED4, 5, IF(b1 > ED2 & ED2 > ED4 & ED4 > ED3 | b1 > ED3 & ED3 > ED2 & ED2 > ED4 | ED2 > b1 & b1 > ED3 & ED3 > ED4, 4, IF(ED2 > b1 & b1 > ED4 & ED4 > ED3, 3, IF(b1 > ED3 & ED3 > ED4 & ED4 > ED2 | b1 > ED4 & ED4 > ED2 & ED2 > ED3 | ED2 > ED3 & ED3 > b1 & b1 > ED4 | ED3 > b1 & b1 > ED2 & ED2 > ED4, 2, IF(b1 > ED4 & ED4 > ED3 & ED3 > ED2 | ED3 > ED2 & ED2 > b1 & b1 > ED4, 1, 0)))));
             edCondition1.Name = "EDCondition1";
-            var edCondition2 = IF(b7 > b5 & b5 > b3 & b3 > b1, -5, IF(b5 > b7 & b7 > b3 & b3 > b1 | b7 > b3 & b3 > b5 & b5 > b1 | b7 > b5 & b5 > b1 & b1 > b3, -4, IF(b5 > b7 & b7 > b1 & b1 > b3, -3, IF(b3 > b7 & b7 > b5 & b5 > b1 | b5 > b3 & b3 > b7 & b7 > b1 | b7 > b1 & b1 > b5 & b5 > b3 | b7 > b3 & b3 > b1 & b1 > b5, -2, IF(b3 > b5 & b5 > b7 & b7 > b1 | b7 > b1 & b1 > b3 & b3 > b5, -1, 0)))));
+            var edCondition2 = IF(ED4 > ED3 & ED3 > ED2 & ED2 > b1, -5, IF(ED3 > ED4 & ED4 > ED2 & ED2 > b1 | ED4 > ED2 & ED2 > ED3 & ED3 > b1 | ED4 > ED3 & ED3 > b1 & b1 > ED2, -4, IF(ED3 > ED4 & ED4 > b1 & b1 > ED2, -3, IF(ED2 > ED4 & ED4 > ED3 & ED3 > b1 | ED3 > ED2 & ED2 > ED4 & ED4 > b1 | ED4 > b1 & b1 > ED3 & ED3 > ED2 | ED4 > ED2 & ED2 > b1 & b1 > ED3, -2, IF(ED2 > ED3 & ED3 > ED4 & ED4 > b1 | ED4 > b1 & b1 > ED2 & ED2 > ED3, -1, 0)))));
             edCondition2.Name = "EDCondition2";
 
-            var ewCondition1 = IF(b2 > b4 & b4 > b6 & b6 > b8, 50, IF(b2 > b4 & b4 > b8 & b8 > b6 | b2 > b6 & b6 > b4 & b4 > b8 | b4 > b2 & b2 > b6 & b6 > b8, 40, IF(b4 > b2 & b2 > b8 & b8 > b6, 30, IF(b2 > b6 & b6 > b8 & b8 > b4 | b2 > b8 & b8 > b4 & b4 > b6 | b4 > b6 & b6 > b2 & b2 > b8 | b6 > b2 & b2 > b4 & b4 > b8, 20, IF(b2 > b8 & b8 > b6 & b6 > b4 | b6 > b4 & b4 > b2 & b2 > b8, 10, 0)))));
+            var ewCondition1 = IF(EW1 > EW2 & EW2 > EW3 & EW3 > EW4, 50, IF(EW1 > EW2 & EW2 > EW4 & EW4 > EW3 | EW1 > EW3 & EW3 > EW2 & EW2 > EW4 | EW2 > EW1 & EW1 > EW3 & EW3 > EW4, 40, IF(EW2 > EW1 & EW1 > EW4 & EW4 > EW3, 30, IF(EW1 > EW3 & EW3 > EW4 & EW4 > EW2 | EW1 > EW4 & EW4 > EW2 & EW2 > EW3 | EW2 > EW3 & EW3 > EW1 & EW1 > EW4 | EW3 > EW1 & EW1 > EW2 & EW2 > EW4, 20, IF(EW1 > EW4 & EW4 > EW3 & EW3 > EW2 | EW3 > EW2 & EW2 > EW1 & EW1 > EW4, 10, 0)))));
             ewCondition1.Name = "EWCondition1";
-            var ewCondition2 = IF(b8 > b6 & b6 > b4 & b4 > b2, -50, IF(b6 > b8 & b8 > b4 & b4 > b2 | b8 > b4 & b4 > b6 & b6 > b2 | b8 > b6 & b6 > b2 & b2 > b4, -40, IF(b6 > b8 & b8 > b2 & b2 > b4, -30, IF(b4 > b8 & b8 > b6 & b6 > b2 | b6 > b4 & b4 > b8 & b8 > b2 | b8 > b2 & b2 > b6 & b6 > b4 | b8 > b4 & b4 > b2 & b2 > b6, -20, IF(b4 > b6 & b6 > b8 & b8 > b2 | b8 > b2 & b2 > b4 & b4 > b6, -10, 0)))));
+            var ewCondition2 = IF(EW4 > EW3 & EW3 > EW2 & EW2 > EW1, -50, IF(EW3 > EW4 & EW4 > EW2 & EW2 > EW1 | EW4 > EW2 & EW2 > EW3 & EW3 > EW1 | EW4 > EW3 & EW3 > EW1 & EW1 > EW2, -40, IF(EW3 > EW4 & EW4 > EW1 & EW1 > EW2, -30, IF(EW2 > EW4 & EW4 > EW3 & EW3 > EW1 | EW3 > EW2 & EW2 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW3 & EW3 > EW2 | EW4 > EW2 & EW2 > EW1 & EW1 > EW3, -20, IF(EW2 > EW3 & EW3 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW2 & EW2 > EW3, -10, 0)))));
             ewCondition2.Name = "EWCondition2";
 
-            var fdCondition1 = IF(c1 > c3 & c3 > c5 & c5 > c7, 5, IF(c1 > c3 & c3 > c7 & c7 > c5 | c1 > c5 & c5 > c3 & c3 > c7 | c3 > c1 & c1 > c5 & c5 > c7, 4, IF(c3 > c1 & c1 > c7 & c7 > c5, 3, IF(c1 > c5 & c5 > c7 & c7 > c3 | c1 > c7 & c7 > c3 & c3 > c5 | c3 > c5 & c5 > c1 & c1 > c7 | c5 > c1 & c1 > c3 & c3 > c7, 2, IF(c1 > c7 & c7 > c5 & c5 > c3 | c5 > c3 & c3 > c1 & c1 > c7, 1, 0)))));
+            var fdCondition1 = IF(c1 > FD2 & FD2 > FD3 & FD3 > FD4, 5, IF(c1 > FD2 & FD2 > FD4 & FD4 > FD3 | c1 > FD3 & FD3 > FD2 & FD2 > FD4 | FD2 > c1 & c1 > FD3 & FD3 > FD4, 4, IF(FD2 > c1 & c1 > FD4 & FD4 > FD3, 3, IF(c1 > FD3 & FD3 > FD4 & FD4 > FD2 | c1 > FD4 & FD4 > FD2 & FD2 > FD3 | FD2 > FD3 & FD3 > c1 & c1 > FD4 | FD3 > c1 & c1 > FD2 & FD2 > FD4, 2, IF(c1 > FD4 & FD4 > FD3 & FD3 > FD2 | FD3 > FD2 & FD2 > c1 & c1 > FD4, 1, 0)))));
             fdCondition1.Name = "FDCondition1";
-            var fdCondition2 = IF(c7 > c5 & c5 > c3 & c3 > c1, -5, IF(c5 > c7 & c7 > c3 & c3 > c1 | c7 > c3 & c3 > c5 & c5 > c1 | c7 > c5 & c5 > c1 & c1 > c3, -4, IF(c5 > c7 & c7 > c1 & c1 > c3, -3, IF(c3 > c7 & c7 > c5 & c5 > c1 | c5 > c3 & c3 > c7 & c7 > c1 | c7 > c1 & c1 > c5 & c5 > c3 | c7 > c3 & c3 > c1 & c1 > c5, -2, IF(c3 > c5 & c5 > c7 & c7 > c1 | c7 > c1 & c1 > c3 & c3 > c5, -1, 0)))));
+            var fdCondition2 = IF(FD4 > FD3 & FD3 > FD2 & FD2 > c1, -5, IF(FD3 > FD4 & FD4 > FD2 & FD2 > c1 | FD4 > FD2 & FD2 > FD3 & FD3 > c1 | FD4 > FD3 & FD3 > c1 & c1 > FD2, -4, IF(FD3 > FD4 & FD4 > c1 & c1 > FD2, -3, IF(FD2 > FD4 & FD4 > FD3 & FD3 > c1 | FD3 > FD2 & FD2 > FD4 & FD4 > c1 | FD4 > c1 & c1 > FD3 & FD3 > FD2 | FD4 > FD2 & FD2 > c1 & c1 > FD3, -2, IF(FD2 > FD3 & FD3 > FD4 & FD4 > c1 | FD4 > c1 & c1 > FD2 & FD2 > FD3, -1, 0)))));
             fdCondition2.Name = "FDCondition2";
 
-            var fwCondition1 = IF(c2 > c4 & c4 > c6 & c6 > c8, 50, IF(c2 > c4 & c4 > c8 & c8 > c6 | c2 > c6 & c6 > c4 & c4 > c8 | c4 > c2 & c2 > c6 & c6 > c8, 40, IF(c4 > c2 & c2 > c8 & c8 > c6, 30, IF(c2 > c6 & c6 > c8 & c8 > c4 | c2 > c8 & c8 > c4 & c4 > c6 | c4 > c6 & c6 > c2 & c2 > c8 | c6 > c2 & c2 > c4 & c4 > c8, 20, IF(c2 > c8 & c8 > c6 & c6 > c4 | c6 > c4 & c4 > c2 & c2 > c8, 10, 0)))));
+            var fwCondition1 = IF(FW1 > FW2 & FW2 > FW3 & FW3 > FW4, 50, IF(FW1 > FW2 & FW2 > FW4 & FW4 > FW3 | FW1 > FW3 & FW3 > FW2 & FW2 > FW4 | FW2 > FW1 & FW1 > FW3 & FW3 > FW4, 40, IF(FW2 > FW1 & FW1 > FW4 & FW4 > FW3, 30, IF(FW1 > FW3 & FW3 > FW4 & FW4 > FW2 | FW1 > FW4 & FW4 > FW2 & FW2 > FW3 | FW2 > FW3 & FW3 > FW1 & FW1 > FW4 | FW3 > FW1 & FW1 > FW2 & FW2 > FW4, 20, IF(FW1 > FW4 & FW4 > FW3 & FW3 > FW2 | FW3 > FW2 & FW2 > FW1 & FW1 > FW4, 10, 0)))));
             fwCondition1.Name = "FWCondition1";
-            var fwCondition2 = IF(c8 > c6 & c6 > c4 & c4 > c2, -50, IF(c6 > c8 & c8 > c4 & c4 > c2 | c8 > c4 & c4 > c6 & c6 > c2 | c8 > c6 & c6 > c2 & c2 > c4, -40, IF(c6 > c8 & c8 > c2 & c2 > c4, -30, IF(c4 > c8 & c8 > c6 & c6 > c2 | c6 > c4 & c4 > c8 & c8 > c2 | c8 > c2 & c2 > c6 & c6 > c4 | c8 > c4 & c4 > c2 & c2 > c6, -20, IF(c4 > c6 & c6 > c8 & c8 > c2 | c8 > c2 & c2 > c4 & c4 > c6, -10, 0)))));
+            var fwCondition2 = IF(FW4 > FW3 & FW3 > FW2 & FW2 > FW1, -50, IF(FW3 > FW4 & FW4 > FW2 & FW2 > FW1 | FW4 > FW2 & FW2 > FW3 & FW3 > FW1 | FW4 > FW3 & FW3 > FW1 & FW1 > FW2, -40, IF(FW3 > FW4 & FW4 > FW1 & FW1 > FW2, -30, IF(FW2 > FW4 & FW4 > FW3 & FW3 > FW1 | FW3 > FW2 & FW2 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW3 & FW3 > FW2 | FW4 > FW2 & FW2 > FW1 & FW1 > FW3, -20, IF(FW2 > FW3 & FW3 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW2 & FW2 > FW3, -10, 0)))));
             fwCondition2.Name = "FWCondition2";
 
-            var gdCondition1 = IF(d1 > d3 & d3 > d5 & d5 > d7, 5, IF(d1 > d3 & d3 > d7 & d7 > d5 | d1 > d5 & d5 > d3 & d3 > d7 | d3 > d1 & d1 > d5 & d5 > d7, 4, IF(d3 > d1 & d1 > d7 & d7 > d5, 3, IF(d1 > d5 & d5 > d7 & d7 > d3 | d1 > d7 & d7 > d3 & d3 > d5 | d3 > d5 & d5 > d1 & d1 > d7 | d5 > d1 & d1 > d3 & d3 > d7, 2, IF(d1 > d7 & d7 > d5 & d5 > d3 | d5 > d3 & d3 > d1 & d1 > d7, 1, 0)))));
+            var gdCondition1 = IF(d1 > GD2 & GD2 > GD3 & GD3 > GD4, 5, IF(d1 > GD2 & GD2 > GD4 & GD4 > GD3 | d1 > GD3 & GD3 > GD2 & GD2 > GD4 | GD2 > d1 & d1 > GD3 & GD3 > GD4, 4, IF(GD2 > d1 & d1 > GD4 & GD4 > GD3, 3, IF(d1 > GD3 & GD3 > GD4 & GD4 > GD2 | d1 > GD4 & GD4 > GD2 & GD2 > GD3 | GD2 > GD3 & GD3 > d1 & d1 > GD4 | GD3 > d1 & d1 > GD2 & GD2 > GD4, 2, IF(d1 > GD4 & GD4 > GD3 & GD3 > GD2 | GD3 > GD2 & GD2 > d1 & d1 > GD4, 1, 0)))));
             gdCondition1.Name = "GDCondition1";
-            var gdCondition2 = IF(d7 > d5 & d5 > d3 & d3 > d1, -5, IF(d5 > d7 & d7 > d3 & d3 > d1 | d7 > d3 & d3 > d5 & d5 > d1 | d7 > d5 & d5 > d1 & d1 > d3, -4, IF(d5 > d7 & d7 > d1 & d1 > d3, -3, IF(d3 > d7 & d7 > d5 & d5 > d1 | d5 > d3 & d3 > d7 & d7 > d1 | d7 > d1 & d1 > d5 & d5 > d3 | d7 > d3 & d3 > d1 & d1 > d5, -2, IF(d3 > d5 & d5 > d7 & d7 > d1 | d7 > d1 & d1 > d3 & d3 > d5, -1, 0)))));
+            var gdCondition2 = IF(GD4 > GD3 & GD3 > GD2 & GD2 > d1, -5, IF(GD3 > GD4 & GD4 > GD2 & GD2 > d1 | GD4 > GD2 & GD2 > GD3 & GD3 > d1 | GD4 > GD3 & GD3 > d1 & d1 > GD2, -4, IF(GD3 > GD4 & GD4 > d1 & d1 > GD2, -3, IF(GD2 > GD4 & GD4 > GD3 & GD3 > d1 | GD3 > GD2 & GD2 > GD4 & GD4 > d1 | GD4 > d1 & d1 > GD3 & GD3 > GD2 | GD4 > GD2 & GD2 > d1 & d1 > GD3, -2, IF(GD2 > GD3 & GD3 > GD4 & GD4 > d1 | GD4 > d1 & d1 > GD2 & GD2 > GD3, -1, 0)))));
             gdCondition2.Name = "GDCondition2";
 
-            var gwCondition1 = IF(d2 > d4 & d4 > d6 & d6 > d8, 50, IF(d2 > d4 & d4 > d8 & d8 > d6 | d2 > d6 & d6 > d4 & d4 > d8 | d4 > d2 & d2 > d6 & d6 > d8, 40, IF(d4 > d2 & d2 > d8 & d8 > d6, 30, IF(d2 > d6 & d6 > d8 & d8 > d4 | d2 > d8 & d8 > d4 & d4 > d6 | d4 > d6 & d6 > d2 & d2 > d8 | d6 > d2 & d2 > d4 & d4 > d8, 20, IF(d2 > d8 & d8 > d6 & d6 > d4 | d6 > d4 & d4 > d2 & d2 > d8, 10, 0)))));
+            var gwCondition1 = IF(GW1 > GW2 & GW2 > GW3 & GW3 > GW4, 50, IF(GW1 > GW2 & GW2 > GW4 & GW4 > GW3 | GW1 > GW3 & GW3 > GW2 & GW2 > GW4 | GW2 > GW1 & GW1 > GW3 & GW3 > GW4, 40, IF(GW2 > GW1 & GW1 > GW4 & GW4 > GW3, 30, IF(GW1 > GW3 & GW3 > GW4 & GW4 > GW2 | GW1 > GW4 & GW4 > GW2 & GW2 > GW3 | GW2 > GW3 & GW3 > GW1 & GW1 > GW4 | GW3 > GW1 & GW1 > GW2 & GW2 > GW4, 20, IF(GW1 > GW4 & GW4 > GW3 & GW3 > GW2 | GW3 > GW2 & GW2 > GW1 & GW1 > GW4, 10, 0)))));
             gwCondition1.Name = "GWCondition1";
-            var gwCondition2 = IF(d8 > d6 & d6 > d4 & d4 > d2, -50, IF(d6 > d8 & d8 > d4 & d4 > d2 | d8 > d4 & d4 > d6 & d6 > d2 | d8 > d6 & d6 > d2 & d2 > d4, -40, IF(d6 > d8 & d8 > d2 & d2 > d4, -30, IF(d4 > d8 & d8 > d6 & d6 > d2 | d6 > d4 & d4 > d8 & d8 > d2 | d8 > d2 & d2 > d6 & d6 > d4 | d8 > d4 & d4 > d2 & d2 > d6, -20, IF(d4 > d6 & d6 > d8 & d8 > d2 | d8 > d2 & d2 > d4 & d4 > d6, -10, 0)))));
+            var gwCondition2 = IF(GW4 > GW3 & GW3 > GW2 & GW2 > GW1, -50, IF(GW3 > GW4 & GW4 > GW2 & GW2 > GW1 | GW4 > GW2 & GW2 > GW3 & GW3 > GW1 | GW4 > GW3 & GW3 > GW1 & GW1 > GW2, -40, IF(GW3 > GW4 & GW4 > GW1 & GW1 > GW2, -30, IF(GW2 > GW4 & GW4 > GW3 & GW3 > GW1 | GW3 > GW2 & GW2 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW3 & GW3 > GW2 | GW4 > GW2 & GW2 > GW1 & GW1 > GW3, -20, IF(GW2 > GW3 & GW3 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW2 & GW2 > GW3, -10, 0)))));
             gwCondition2.Name = "GWCondition2";
 
-            var hdCondition1 = IF(e1 > e3 & e3 > e5 & e5 > e7, 5, IF(e1 > e3 & e3 > e7 & e7 > e5 | e1 > e5 & e5 > e3 & e3 > e7 | e3 > e1 & e1 > e5 & e5 > e7, 4, IF(e3 > e1 & e1 > e7 & e7 > e5, 3, IF(e1 > e5 & e5 > e7 & e7 > e3 | e1 > e7 & e7 > e3 & e3 > e5 | e3 > e5 & e5 > e1 & e1 > e7 | e5 > e1 & e1 > e3 & e3 > e7, 2, IF(e1 > e7 & e7 > e5 & e5 > e3 | e5 > e3 & e3 > e1 & e1 > e7, 1, 0)))));
+            var hdCondition1 = IF(e1 > HD2 & HD2 > HD3 & HD3 > HD4, 5, IF(e1 > HD2 & HD2 > HD4 & HD4 > HD3 | e1 > HD3 & HD3 > HD2 & HD2 > HD4 | HD2 > e1 & e1 > HD3 & HD3 > HD4, 4, IF(HD2 > e1 & e1 > HD4 & HD4 > HD3, 3, IF(e1 > HD3 & HD3 > HD4 & HD4 > HD2 | e1 > HD4 & HD4 > HD2 & HD2 > HD3 | HD2 > HD3 & HD3 > e1 & e1 > HD4 | HD3 > e1 & e1 > HD2 & HD2 > HD4, 2, IF(e1 > HD4 & HD4 > HD3 & HD3 > HD2 | HD3 > HD2 & HD2 > e1 & e1 > HD4, 1, 0)))));
             hdCondition1.Name = "HDCondition1";
-            var hdCondition2 = IF(e7 > e5 & e5 > e3 & e3 > e1, -5, IF(e5 > e7 & e7 > e3 & e3 > e1 | e7 > e3 & e3 > e5 & e5 > e1 | e7 > e5 & e5 > e1 & e1 > e3, -4, IF(e5 > e7 & e7 > e1 & e1 > e3, -3, IF(e3 > e7 & e7 > e5 & e5 > e1 | e5 > e3 & e3 > e7 & e7 > e1 | e7 > e1 & e1 > e5 & e5 > e3 | e7 > e3 & e3 > e1 & e1 > e5, -2, IF(e3 > e5 & e5 > e7 & e7 > e1 | e7 > e1 & e1 > e3 & e3 > e5, -1, 0)))));
+            var hdCondition2 = IF(HD4 > HD3 & HD3 > HD2 & HD2 > e1, -5, IF(HD3 > HD4 & HD4 > HD2 & HD2 > e1 | HD4 > HD2 & HD2 > HD3 & HD3 > e1 | HD4 > HD3 & HD3 > e1 & e1 > HD2, -4, IF(HD3 > HD4 & HD4 > e1 & e1 > HD2, -3, IF(HD2 > HD4 & HD4 > HD3 & HD3 > e1 | HD3 > HD2 & HD2 > HD4 & HD4 > e1 | HD4 > e1 & e1 > HD3 & HD3 > HD2 | HD4 > HD2 & HD2 > e1 & e1 > HD3, -2, IF(HD2 > HD3 & HD3 > HD4 & HD4 > e1 | HD4 > e1 & e1 > HD2 & HD2 > HD3, -1, 0)))));
             hdCondition2.Name = "HDCondition2";
 
-            var hwCondition1 = IF(e2 > e4 & e4 > e6 & e6 > e8, 50, IF(e2 > e4 & e4 > e8 & e8 > e6 | e2 > e6 & e6 > e4 & e4 > e8 | e4 > e2 & e2 > e6 & e6 > e8, 40, IF(e4 > e2 & e2 > e8 & e8 > e6, 30, IF(e2 > e6 & e6 > e8 & e8 > e4 | e2 > e8 & e8 > e4 & e4 > e6 | e4 > e6 & e6 > e2 & e2 > e8 | e6 > e2 & e2 > e4 & e4 > e8, 20, IF(e2 > e8 & e8 > e6 & e6 > e4 | e6 > e4 & e4 > e2 & e2 > e8, 10, 0)))));
+            var hwCondition1 = IF(HW1 > HW2 & HW2 > HW3 & HW3 > HW4, 50, IF(HW1 > HW2 & HW2 > HW4 & HW4 > HW3 | HW1 > HW3 & HW3 > HW2 & HW2 > HW4 | HW2 > HW1 & HW1 > HW3 & HW3 > HW4, 40, IF(HW2 > HW1 & HW1 > HW4 & HW4 > HW3, 30, IF(HW1 > HW3 & HW3 > HW4 & HW4 > HW2 | HW1 > HW4 & HW4 > HW2 & HW2 > HW3 | HW2 > HW3 & HW3 > HW1 & HW1 > HW4 | HW3 > HW1 & HW1 > HW2 & HW2 > HW4, 20, IF(HW1 > HW4 & HW4 > HW3 & HW3 > HW2 | HW3 > HW2 & HW2 > HW1 & HW1 > HW4, 10, 0)))));
             hwCondition1.Name = "HWCondition1";
-            var hwCondition2 = IF(e8 > e6 & e6 > e4 & e4 > e2, -50, IF(e6 > e8 & e8 > e4 & e4 > e2 | e8 > e4 & e4 > e6 & e6 > e2 | e8 > e6 & e6 > e2 & e2 > e4, -40, IF(e6 > e8 & e8 > e2 & e2 > e4, -30, IF(e4 > e8 & e8 > e6 & e6 > e2 | e6 > e4 & e4 > e8 & e8 > e2 | e8 > e2 & e2 > e6 & e6 > e4 | e8 > e4 & e4 > e2 & e2 > e6, -20, IF(e4 > e6 & e6 > e8 & e8 > e2 | e8 > e2 & e2 > e4 & e4 > e6, -10, 0)))));
+            var hwCondition2 = IF(HW4 > HW3 & HW3 > HW2 & HW2 > HW1, -50, IF(HW3 > HW4 & HW4 > HW2 & HW2 > HW1 | HW4 > HW2 & HW2 > HW3 & HW3 > HW1 | HW4 > HW3 & HW3 > HW1 & HW1 > HW2, -40, IF(HW3 > HW4 & HW4 > HW1 & HW1 > HW2, -30, IF(HW2 > HW4 & HW4 > HW3 & HW3 > HW1 | HW3 > HW2 & HW2 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW3 & HW3 > HW2 | HW4 > HW2 & HW2 > HW1 & HW1 > HW3, -20, IF(HW2 > HW3 & HW3 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW2 & HW2 > HW3, -10, 0)))));
             hwCondition2.Name = "HWCondition2";
 
-            var idCondition1 = IF(f1 > f3 & f3 > f5 & f5 > f7, 5, IF(f1 > f3 & f3 > f7 & f7 > f5 | f1 > f5 & f5 > f3 & f3 > f7 | f3 > f1 & f1 > f5 & f5 > f7, 4, IF(f3 > f1 & f1 > f7 & f7 > f5, 3, IF(f1 > f5 & f5 > f7 & f7 > f3 | f1 > f7 & f7 > f3 & f3 > f5 | f3 > f5 & f5 > f1 & f1 > f7 | f5 > f1 & f1 > f3 & f3 > f7, 2, IF(f1 > f7 & f7 > f5 & f5 > f3 | f5 > f3 & f3 > f1 & f1 > f7, 1, 0)))));
+            var idCondition1 = IF(f1 > ID2 & ID2 > ID3 & ID3 > ID4, 5, IF(f1 > ID2 & ID2 > ID4 & ID4 > ID3 | f1 > ID3 & ID3 > ID2 & ID2 > ID4 | ID2 > f1 & f1 > ID3 & ID3 > ID4, 4, IF(ID2 > f1 & f1 > ID4 & ID4 > ID3, 3, IF(f1 > ID3 & ID3 > ID4 & ID4 > ID2 | f1 > ID4 & ID4 > ID2 & ID2 > ID3 | ID2 > ID3 & ID3 > f1 & f1 > ID4 | ID3 > f1 & f1 > ID2 & ID2 > ID4, 2, IF(f1 > ID4 & ID4 > ID3 & ID3 > ID2 | ID3 > ID2 & ID2 > f1 & f1 > ID4, 1, 0)))));
             idCondition1.Name = "IDCondition1";
-            var idCondition2 = IF(f7 > f5 & f5 > f3 & f3 > f1, -5, IF(f5 > f7 & f7 > f3 & f3 > f1 | f7 > f3 & f3 > f5 & f5 > f1 | f7 > f5 & f5 > f1 & f1 > f3, -4, IF(f5 > f7 & f7 > f1 & f1 > f3, -3, IF(f3 > f7 & f7 > f5 & f5 > f1 | f5 > f3 & f3 > f7 & f7 > f1 | f7 > f1 & f1 > f5 & f5 > f3 | f7 > f3 & f3 > f1 & f1 > f5, -2, IF(f3 > f5 & f5 > f7 & f7 > f1 | f7 > f1 & f1 > f3 & f3 > f5, -1, 0)))));
+            var idCondition2 = IF(ID4 > ID3 & ID3 > ID2 & ID2 > f1, -5, IF(ID3 > ID4 & ID4 > ID2 & ID2 > f1 | ID4 > ID2 & ID2 > ID3 & ID3 > f1 | ID4 > ID3 & ID3 > f1 & f1 > ID2, -4, IF(ID3 > ID4 & ID4 > f1 & f1 > ID2, -3, IF(ID2 > ID4 & ID4 > ID3 & ID3 > f1 | ID3 > ID2 & ID2 > ID4 & ID4 > f1 | ID4 > f1 & f1 > ID3 & ID3 > ID2 | ID4 > ID2 & ID2 > f1 & f1 > ID3, -2, IF(ID2 > ID3 & ID3 > ID4 & ID4 > f1 | ID4 > f1 & f1 > ID2 & ID2 > ID3, -1, 0)))));
             idCondition2.Name = "IDCondition2";
 
-            var iwCondition1 = IF(f2 > f4 & f4 > f6 & f6 > f8, 50, IF(f2 > f4 & f4 > f8 & f8 > f6 | f2 > f6 & f6 > f4 & f4 > f8 | f4 > f2 & f2 > f6 & f6 > f8, 40, IF(f4 > f2 & f2 > f8 & f8 > f6, 30, IF(f2 > f6 & f6 > f8 & f8 > f4 | f2 > f8 & f8 > f4 & f4 > f6 | f4 > f6 & f6 > f2 & f2 > f8 | f6 > f2 & f2 > f4 & f4 > f8, 20, IF(f2 > f8 & f8 > f6 & f6 > f4 | f6 > f4 & f4 > f2 & f2 > f8, 10, 0)))));
+            var iwCondition1 = IF(IW1 > IW2 & IW2 > IW3 & IW3 > IW4, 50, IF(IW1 > IW2 & IW2 > IW4 & IW4 > IW3 | IW1 > IW3 & IW3 > IW2 & IW2 > IW4 | IW2 > IW1 & IW1 > IW3 & IW3 > IW4, 40, IF(IW2 > IW1 & IW1 > IW4 & IW4 > IW3, 30, IF(IW1 > IW3 & IW3 > IW4 & IW4 > IW2 | IW1 > IW4 & IW4 > IW2 & IW2 > IW3 | IW2 > IW3 & IW3 > IW1 & IW1 > IW4 | IW3 > IW1 & IW1 > IW2 & IW2 > IW4, 20, IF(IW1 > IW4 & IW4 > IW3 & IW3 > IW2 | IW3 > IW2 & IW2 > IW1 & IW1 > IW4, 10, 0)))));
             iwCondition1.Name = "IWCondition1";
-            var iwCondition2 = IF(f8 > f6 & f6 > f4 & f4 > f2, -50, IF(f6 > f8 & f8 > f4 & f4 > f2 | f8 > f4 & f4 > f6 & f6 > f2 | f8 > f6 & f6 > f2 & f2 > f4, -40, IF(f6 > f8 & f8 > f2 & f2 > f4, -30, IF(f4 > f8 & f8 > f6 & f6 > f2 | f6 > f4 & f4 > f8 & f8 > f2 | f8 > f2 & f2 > f6 & f6 > f4 | f8 > f4 & f4 > f2 & f2 > f6, -20, IF(f4 > f6 & f6 > f8 & f8 > f2 | f8 > f2 & f2 > f4 & f4 > f6, -10, 0)))));
+            var iwCondition2 = IF(IW4 > IW3 & IW3 > IW2 & IW2 > IW1, -50, IF(IW3 > IW4 & IW4 > IW2 & IW2 > IW1 | IW4 > IW2 & IW2 > IW3 & IW3 > IW1 | IW4 > IW3 & IW3 > IW1 & IW1 > IW2, -40, IF(IW3 > IW4 & IW4 > IW1 & IW1 > IW2, -30, IF(IW2 > IW4 & IW4 > IW3 & IW3 > IW1 | IW3 > IW2 & IW2 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW3 & IW3 > IW2 | IW4 > IW2 & IW2 > IW1 & IW1 > IW3, -20, IF(IW2 > IW3 & IW3 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW2 & IW2 > IW3, -10, 0)))));
             iwCondition2.Name = "IWCondition2";
 
-            var jdCondition1 = IF(g1 > g3 & g3 > g5 & g5 > g7, 5, IF(g1 > g3 & g3 > g7 & g7 > g5 | g1 > g5 & g5 > g3 & g3 > g7 | g3 > g1 & g1 > g5 & g5 > g7, 4, IF(g3 > g1 & g1 > g7 & g7 > g5, 3, IF(g1 > g5 & g5 > g7 & g7 > g3 | g1 > g7 & g7 > g3 & g3 > g5 | g3 > g5 & g5 > g1 & g1 > g7 | g5 > g1 & g1 > g3 & g3 > g7, 2, IF(g1 > g7 & g7 > g5 & g5 > g3 | g5 > g3 & g3 > g1 & g1 > g7, 1, 0)))));
+            var jdCondition1 = IF(g1 > JD2 & JD2 > JD3 & JD3 > JD4, 5, IF(g1 > JD2 & JD2 > JD4 & JD4 > JD3 | g1 > JD3 & JD3 > JD2 & JD2 > JD4 | JD2 > g1 & g1 > JD3 & JD3 > JD4, 4, IF(JD2 > g1 & g1 > JD4 & JD4 > JD3, 3, IF(g1 > JD3 & JD3 > JD4 & JD4 > JD2 | g1 > JD4 & JD4 > JD2 & JD2 > JD3 | JD2 > JD3 & JD3 > g1 & g1 > JD4 | JD3 > g1 & g1 > JD2 & JD2 > JD4, 2, IF(g1 > JD4 & JD4 > JD3 & JD3 > JD2 | JD3 > JD2 & JD2 > g1 & g1 > JD4, 1, 0)))));
             jdCondition1.Name = "JDCondition1";
-            var jdCondition2 = IF(g7 > g5 & g5 > g3 & g3 > g1, -5, IF(g5 > g7 & g7 > g3 & g3 > g1 | g7 > g3 & g3 > g5 & g5 > g1 | g7 > g5 & g5 > g1 & g1 > g3, -4, IF(g5 > g7 & g7 > g1 & g1 > g3, -3, IF(g3 > g7 & g7 > g5 & g5 > g1 | g5 > g3 & g3 > g7 & g7 > g1 | g7 > g1 & g1 > g5 & g5 > g3 | g7 > g3 & g3 > g1 & g1 > g5, -2, IF(g3 > g5 & g5 > g7 & g7 > g1 | g7 > g1 & g1 > g3 & g3 > g5, -1, 0)))));
+            var jdCondition2 = IF(JD4 > JD3 & JD3 > JD2 & JD2 > g1, -5, IF(JD3 > JD4 & JD4 > JD2 & JD2 > g1 | JD4 > JD2 & JD2 > JD3 & JD3 > g1 | JD4 > JD3 & JD3 > g1 & g1 > JD2, -4, IF(JD3 > JD4 & JD4 > g1 & g1 > JD2, -3, IF(JD2 > JD4 & JD4 > JD3 & JD3 > g1 | JD3 > JD2 & JD2 > JD4 & JD4 > g1 | JD4 > g1 & g1 > JD3 & JD3 > JD2 | JD4 > JD2 & JD2 > g1 & g1 > JD3, -2, IF(JD2 > JD3 & JD3 > JD4 & JD4 > g1 | JD4 > g1 & g1 > JD2 & JD2 > JD3, -1, 0)))));
             jdCondition2.Name = "JDCondition2";
 
-            var jwCondition1 = IF(g2 > g4 & g4 > g6 & g6 > g8, 50, IF(g2 > g4 & g4 > g8 & g8 > g6 | g2 > g6 & g6 > g4 & g4 > g8 | g4 > g2 & g2 > g6 & g6 > g8, 40, IF(g4 > g2 & g2 > g8 & g8 > g6, 30, IF(g2 > g6 & g6 > g8 & g8 > g4 | g2 > g8 & g8 > g4 & g4 > g6 | g4 > g6 & g6 > g2 & g2 > g8 | g6 > g2 & g2 > g4 & g4 > g8, 20, IF(g2 > g8 & g8 > g6 & g6 > g4 | g6 > g4 & g4 > g2 & g2 > g8, 10, 0)))));
+            var jwCondition1 = IF(JW1 > JW2 & JW2 > JW3 & JW3 > JW4, 50, IF(JW1 > JW2 & JW2 > JW4 & JW4 > JW3 | JW1 > JW3 & JW3 > JW2 & JW2 > JW4 | JW2 > JW1 & JW1 > JW3 & JW3 > JW4, 40, IF(JW2 > JW1 & JW1 > JW4 & JW4 > JW3, 30, IF(JW1 > JW3 & JW3 > JW4 & JW4 > JW2 | JW1 > JW4 & JW4 > JW2 & JW2 > JW3 | JW2 > JW3 & JW3 > JW1 & JW1 > JW4 | JW3 > JW1 & JW1 > JW2 & JW2 > JW4, 20, IF(JW1 > JW4 & JW4 > JW3 & JW3 > JW2 | JW3 > JW2 & JW2 > JW1 & JW1 > JW4, 10, 0)))));
             jwCondition1.Name = "JWCondition1";
-            var jwCondition2 = IF(g8 > g6 & g6 > g4 & g4 > g2, -50, IF(g6 > g8 & g8 > g4 & g4 > g2 | g8 > g4 & g4 > g6 & g6 > g2 | g8 > g6 & g6 > g2 & g2 > g4, -40, IF(g6 > g8 & g8 > g2 & g2 > g4, -30, IF(g4 > g8 & g8 > g6 & g6 > g2 | g6 > g4 & g4 > g8 & g8 > g2 | g8 > g2 & g2 > g6 & g6 > g4 | g8 > g4 & g4 > g2 & g2 > g6, -20, IF(g4 > g6 & g6 > g8 & g8 > g2 | g8 > g2 & g2 > g4 & g4 > g6, -10, 0)))));
+            var jwCondition2 = IF(JW4 > JW3 & JW3 > JW2 & JW2 > JW1, -50, IF(JW3 > JW4 & JW4 > JW2 & JW2 > JW1 | JW4 > JW2 & JW2 > JW3 & JW3 > JW1 | JW4 > JW3 & JW3 > JW1 & JW1 > JW2, -40, IF(JW3 > JW4 & JW4 > JW1 & JW1 > JW2, -30, IF(JW2 > JW4 & JW4 > JW3 & JW3 > JW1 | JW3 > JW2 & JW2 > JW4 & JW4 > JW1 | JW4 > JW1 & JW1 > JW3 & JW3 > JW2 | JW4 > JW2 & JW2 > JW1 & JW1 > JW3, -20, IF(JW2 > JW3 & JW3 > JW4 & JW4 > JW1 | JW4 > JW1 & JW1 > JW2 & JW2 > JW3, -10, 0)))));
             jwCondition2.Name = "JWCondition2";
 
             // WT is the W score alone. TT is the W score plus the D score. The same WT/TT pattern

@@ -50,41 +50,41 @@ namespace VALLATRO.HK
         SETTEXTVISIBLE(HL2,false);
         SETTEXTVISIBLE(LL2,false);
 
-        var a32 = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; a32.Name = "Tenkan"; a32.SetAttrs("ColorCyan");
-        var a33 = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; a33.Name = "Kijun"; a33.SetAttrs("ColorMagenta");
+        var Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; Tenkan.Name = "Tenkan"; Tenkan.SetAttrs("ColorCyan");
+        var Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; Kijun.Name = "Kijun"; Kijun.SetAttrs("ColorMagenta");
         // A negative REF reads KIJUNPERIOD bars ahead, which draws the close that many bars back.
         // Any Chikou_Plt value other than 0 turns this line on.
-        var a34 = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD)); a34.Name = "Chikou"; a34.SetAttrs("ColorBlack");
+        var Chikou = IF(CHIKOU_PLT == 0, double.NaN, REF(C, -KIJUNPERIOD)); Chikou.Name = "Chikou"; Chikou.SetAttrs("ColorBlack");
 
-        var a35 = MIN(a32, a33); a35.Name = "MnTK";
-        var a36 = MAX(a32, a33); a36.Name = "MxTK";
-        var a37 = (a32 >= a33); a37.Name = "BLTK";
-        var a38 = (a32 < a33); a38.Name = "BRTK";
+        var MnTK = MIN(Tenkan, Kijun); MnTK.Name = "MnTK";
+        var MxTK = MAX(Tenkan, Kijun); MxTK.Name = "MxTK";
+        var BLTK = (Tenkan >= Kijun); BLTK.Name = "BLTK";
+        var BRTK = (Tenkan < Kijun); BRTK.Name = "BRTK";
 
         // A positive REF moves the midpoint of Tenkan and Kijun KIJUNPERIOD bars later, and
         // SenkouB does the same over a window of twice KIJUNPERIOD bars.
-        var a39 = REF((a32 + a33) / 2, KIJUNPERIOD); a39.Name = "SenkouA"; a39.SetAttrs("colorBlue");
-        var a40 = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD); a40.Name = "SenkouB"; a40.SetAttrs("Colorred");
-        var a41 = MIN(a39, a40); a41.Name = "MnSAB";
-        var a42 = MAX(a39, a40); a42.Name = "MxSAB";
-        var a43 = (a39 >= a40); a43.Name = "BLSAB";
-        var a44 = (a39 < a40); a44.Name = "BRSAB";
+        var SenkouA = REF((Tenkan + Kijun) / 2, KIJUNPERIOD); SenkouA.Name = "SenkouA"; SenkouA.SetAttrs("colorBlue");
+        var SenkouB = REF((HHV(H, 2 * KIJUNPERIOD) + LLV(L, 2 * KIJUNPERIOD)) / 2, KIJUNPERIOD); SenkouB.Name = "SenkouB"; SenkouB.SetAttrs("Colorred");
+        var MnSAB = MIN(SenkouA, SenkouB); MnSAB.Name = "MnSAB";
+        var MxSAB = MAX(SenkouA, SenkouB); MxSAB.Name = "MxSAB";
+        var BLSAB = (SenkouA >= SenkouB); BLSAB.Name = "BLSAB";
+        var BRSAB = (SenkouA < SenkouB); BRSAB.Name = "BRSAB";
 
         // These fills shade the bars where both Tenkan and Kijun lie fully above the cloud top,
         // and the next one shades where both lie fully below the cloud bottom.
-        var a45 = FILLRGN(a35 > a42, a35, a42); a45.SetAttrs("Brush#307FFF00");
-        var a46 = FILLRGN(a36 < a41, a36, a41); a46.SetAttrs("Brush#30F4A460");
-        var a47 = FILLRGN(a39 > a40, a39, a40); a47.SetAttrs("Brush#300000FF");
-        var a48 = FILLRGN(a40 > a39, a39, a40); a48.SetAttrs("Brush#30FF0000");
-        var a49 = FILLRGN(a32 > a33, a32, a33); a49.SetAttrs("Brush#3500FFFF");
-        var a50 = FILLRGN(a33 > a32, a32, a33); a50.SetAttrs("Brush#30FF00FF");
+        var a45 = FILLRGN(MnTK > MxSAB, MnTK, MxSAB); a45.SetAttrs("Brush#307FFF00");
+        var a46 = FILLRGN(MxTK < MnSAB, MxTK, MnSAB); a46.SetAttrs("Brush#30F4A460");
+        var a47 = FILLRGN(SenkouA > SenkouB, SenkouA, SenkouB); a47.SetAttrs("Brush#300000FF");
+        var a48 = FILLRGN(SenkouB > SenkouA, SenkouA, SenkouB); a48.SetAttrs("Brush#30FF0000");
+        var a49 = FILLRGN(Tenkan > Kijun, Tenkan, Kijun); a49.SetAttrs("Brush#3500FFFF");
+        var a50 = FILLRGN(Kijun > Tenkan, Tenkan, Kijun); a50.SetAttrs("Brush#30FF00FF");
         
         
-        SETTEXTVISIBLE(a32,false);
-        SETTEXTVISIBLE(a33,false);
-        SETTEXTVISIBLE(a34,false);
-        SETTEXTVISIBLE(a39,false);
-        SETTEXTVISIBLE(a40,false);
+        SETTEXTVISIBLE(Tenkan,false);
+        SETTEXTVISIBLE(Kijun,false);
+        SETTEXTVISIBLE(Chikou,false);
+        SETTEXTVISIBLE(SenkouA,false);
+        SETTEXTVISIBLE(SenkouB,false);
 
         // DD is the 3-bar typical-price average lagged one bar, and DD1 is DD lagged one more bar.
         // PLmx and PLmn bound the band between those two values.
@@ -115,93 +115,93 @@ var a59x = RORPCT(a56x, N); a59x.Name = "A3";
 // leaves every Sys flag at 0 and modes 1 to 3 fall back to the black bars.
 var a60x = IF(a57x > MAX(a58x, a59x), 1, 0); a60x.Name = "Sys1"; a60x.SetAttrs("Width2,ColorRED");
 var a61x = IF(a58x > MAX(a57x, a59x), 1, 0); a61x.Name = "Sys2"; a61x.SetAttrs("Width2,ColorBlue");
-var a62 = IF(a59x > MAX(a57x, a58x), 1, 0); a62.Name = "Sys3"; a62.SetAttrs("Width2,ColorGreen");          
+var Sys3 = IF(a59x > MAX(a57x, a58x), 1, 0); Sys3.Name = "Sys3"; Sys3.SetAttrs("Width2,ColorGreen");          
 
 
         // Closeup and CloseDn split each bar by its close against the previous close, so an
         // unchanged close counts as up and gets the hollow white body.
-        var a63 = (CLOSE >= REF(CLOSE, 1D)); a63.Name = "Closeup";
-        var a64 = (CLOSE < REF(CLOSE, 1D)); a64.Name = "CloseDn";
+        var Closeup = (CLOSE >= REF(CLOSE, 1D)); Closeup.Name = "Closeup";
+        var CloseDn = (CLOSE < REF(CLOSE, 1D)); CloseDn.Name = "CloseDn";
 
         // Each mode writes STOCK only where DALDARA equals its number and leaves NaN elsewhere, so
         // only one mode's bar series shows at a time. DALDARA = 0 draws no coloured bars.
-        var a65 = IF(DALDARA == 1 & a60x == 1 & a63, STOCK, double.NaN); a65.Name = "AA1"; a65.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-        var a66 = IF(DALDARA == 1 & a60x == 1 & a64, STOCK, double.NaN); a66.Name = "AA2"; a66.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-        var a67 = IF(DALDARA == 1 & a60x == 0 & a63, STOCK, double.NaN); a67.Name = "AA3"; a67.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
-        var a68 = IF(DALDARA == 1 & a60x == 0 & a64, STOCK, double.NaN); a68.Name = "AA4"; a68.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
+        var AA1 = IF(DALDARA == 1 & a60x == 1 & Closeup, STOCK, double.NaN); AA1.Name = "AA1"; AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+        var AA2 = IF(DALDARA == 1 & a60x == 1 & CloseDn, STOCK, double.NaN); AA2.Name = "AA2"; AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+        var AA3 = IF(DALDARA == 1 & a60x == 0 & Closeup, STOCK, double.NaN); AA3.Name = "AA3"; AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
+        var AA4 = IF(DALDARA == 1 & a60x == 0 & CloseDn, STOCK, double.NaN); AA4.Name = "AA4"; AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
 
-        var a69 = IF(DALDARA == 2 & a61x == 1 & a63, STOCK, double.NaN); a69.Name = "AA5"; a69.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-        var a70 = IF(DALDARA == 2 & a61x == 1 & a64, STOCK, double.NaN); a70.Name = "AA6"; a70.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var a71 = IF(DALDARA == 2 & a61x == 0 & a63, STOCK, double.NaN); a71.Name = "AA7"; a71.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
-        var a72 = IF(DALDARA == 2 & a61x == 0 & a64, STOCK, double.NaN); a72.Name = "AA8";
-        a72.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
-        var a73 = IF(DALDARA == 3 & a62 == 1 & a63, STOCK, double.NaN); a73.Name = "AA9"; a73.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
-        var a74 = IF(DALDARA == 3 & a62 == 1 & a64, STOCK, double.NaN); a74.Name = "AA10"; a74.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
-        var a75 = IF(DALDARA == 3 & a62 == 0 & a63, STOCK, double.NaN); a75.Name = "AA11"; a75.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
-        var a76 = IF(DALDARA == 3 & a62 == 0 & a64, STOCK, double.NaN); a76.Name = "AA12"; a76.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
+        var AA5 = IF(DALDARA == 2 & a61x == 1 & Closeup, STOCK, double.NaN); AA5.Name = "AA5"; AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+        var AA6 = IF(DALDARA == 2 & a61x == 1 & CloseDn, STOCK, double.NaN); AA6.Name = "AA6"; AA6.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+        var AA7 = IF(DALDARA == 2 & a61x == 0 & Closeup, STOCK, double.NaN); AA7.Name = "AA7"; AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
+        var AA8 = IF(DALDARA == 2 & a61x == 0 & CloseDn, STOCK, double.NaN); AA8.Name = "AA8";
+        AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
+        var AA9 = IF(DALDARA == 3 & Sys3 == 1 & Closeup, STOCK, double.NaN); AA9.Name = "AA9"; AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGreen");
+        var AA10 = IF(DALDARA == 3 & Sys3 == 1 & CloseDn, STOCK, double.NaN); AA10.Name = "AA10"; AA10.SetAttrs("width2,MONOSTOCK,BRUSHGreen,COLORGreen");
+        var AA11 = IF(DALDARA == 3 & Sys3 == 0 & Closeup, STOCK, double.NaN); AA11.Name = "AA11"; AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlack");
+        var AA12 = IF(DALDARA == 3 & Sys3 == 0 & CloseDn, STOCK, double.NaN); AA12.Name = "AA12"; AA12.SetAttrs("width2,MONOSTOCK,BRUSHBlack,COLORBlack");
         
         // In mode 4 a close exactly on PLmn, below PLmx, is gold.
-        var a77 = IF(DALDARA == 4 & CLOSE < PLmn & a63, STOCK, double.NaN); a77.Name = "AA13"; a77.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-        var a78 = IF(DALDARA == 4 & CLOSE < PLmn & a64, STOCK, double.NaN); a78.Name = "AA14"; a78.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-        var a79 = IF(DALDARA == 4 & CLOSE >= PLmx & a63, STOCK, double.NaN); a79.Name = "AA15"; a79.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-        var a80 = IF(DALDARA == 4 & CLOSE >= PLmx & a64, STOCK, double.NaN); a80.Name = "AA16"; a80.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var a81 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & a63, STOCK, double.NaN); a81.Name = "AA17"; a81.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var a82 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & a64, STOCK, double.NaN); a82.Name = "AA18"; a82.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var AA13 = IF(DALDARA == 4 & CLOSE < PLmn & Closeup, STOCK, double.NaN); AA13.Name = "AA13"; AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+        var AA14 = IF(DALDARA == 4 & CLOSE < PLmn & CloseDn, STOCK, double.NaN); AA14.Name = "AA14"; AA14.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+        var AA15 = IF(DALDARA == 4 & CLOSE >= PLmx & Closeup, STOCK, double.NaN); AA15.Name = "AA15"; AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+        var AA16 = IF(DALDARA == 4 & CLOSE >= PLmx & CloseDn, STOCK, double.NaN); AA16.Name = "AA16"; AA16.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+        var AA17 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA18 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
-        var a83 = IF(DALDARA == 5 & CLOSE < a53 & a63, STOCK, double.NaN); a83.Name = "AA19"; a83.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-        var a84 = IF(DALDARA == 5 & CLOSE < a53 & a64, STOCK, double.NaN); a84.Name = "AA20"; a84.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-        var a85 = IF(DALDARA == 5 & CLOSE >= a53 & a63, STOCK, double.NaN); a85.Name = "AA21"; a85.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-        var a86 = IF(DALDARA == 5 & CLOSE >= a53 & a64, STOCK, double.NaN); a86.Name = "AA22"; a86.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+        var AA19 = IF(DALDARA == 5 & CLOSE < a53 & Closeup, STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+        var AA20 = IF(DALDARA == 5 & CLOSE < a53 & CloseDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+        var AA21 = IF(DALDARA == 5 & CLOSE >= a53 & Closeup, STOCK, double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+        var AA22 = IF(DALDARA == 5 & CLOSE >= a53 & CloseDn, STOCK, double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         
         // Mode 6 compares the close with the lower and upper of Tenkan and Kijun. As in mode 4, a
         // close exactly on a35, below a36, is gold.
-        var a87 = IF(DALDARA == 6 & CLOSE < a35 & a63, STOCK, double.NaN); a87.Name = "AA23"; a87.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-        var a88 = IF(DALDARA == 6 & CLOSE < a35 & a64, STOCK, double.NaN); a88.Name = "AA24"; a88.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-        var a89 = IF(DALDARA == 6 & CLOSE >= a36 & a63, STOCK, double.NaN); a89.Name = "AA25"; a89.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-        var a90 = IF(DALDARA == 6 & CLOSE >= a36 & a64, STOCK, double.NaN); a90.Name = "AA26"; a90.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-        var a91 = IF(DALDARA == 6 & CLOSE >= a35 & CLOSE < a36 & a63, STOCK, double.NaN); a91.Name = "AA27"; a91.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-        var a92 = IF(DALDARA == 6 & CLOSE >= a35 & CLOSE < a36 & a64, STOCK, double.NaN); a92.Name = "AA28"; a92.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+        var AA23 = IF(DALDARA == 6 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+        var AA24 = IF(DALDARA == 6 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+        var AA25 = IF(DALDARA == 6 & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+        var AA26 = IF(DALDARA == 6 & CLOSE >= MxTK & CloseDn, STOCK, double.NaN); AA26.Name = "AA26"; AA26.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+        var AA27 = IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & Closeup, STOCK, double.NaN); AA27.Name = "AA27"; AA27.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+        var AA28 = IF(DALDARA == 6 & CLOSE >= MnTK & CLOSE < MxTK & CloseDn, STOCK, double.NaN); AA28.Name = "AA28"; AA28.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
-        SETTEXTVISIBLE(a65,false);
-        SETTEXTVISIBLE(a66,false);
-        SETTEXTVISIBLE(a67,false);
-        SETTEXTVISIBLE(a68,false);
+        SETTEXTVISIBLE(AA1,false);
+        SETTEXTVISIBLE(AA2,false);
+        SETTEXTVISIBLE(AA3,false);
+        SETTEXTVISIBLE(AA4,false);
         
-        SETTEXTVISIBLE(a69,false);
-        SETTEXTVISIBLE(a70,false);
-        SETTEXTVISIBLE(a71,false);
-        SETTEXTVISIBLE(a72,false);
+        SETTEXTVISIBLE(AA5,false);
+        SETTEXTVISIBLE(AA6,false);
+        SETTEXTVISIBLE(AA7,false);
+        SETTEXTVISIBLE(AA8,false);
         
-        SETTEXTVISIBLE(a73,false);
-        SETTEXTVISIBLE(a74,false);
-        SETTEXTVISIBLE(a75,false);
-        SETTEXTVISIBLE(a76,false);
+        SETTEXTVISIBLE(AA9,false);
+        SETTEXTVISIBLE(AA10,false);
+        SETTEXTVISIBLE(AA11,false);
+        SETTEXTVISIBLE(AA12,false);
         
-        SETTEXTVISIBLE(a77,false);
-        SETTEXTVISIBLE(a78,false);
-        SETTEXTVISIBLE(a79,false);
-        SETTEXTVISIBLE(a80,false);
-        SETTEXTVISIBLE(a81,false);
-        SETTEXTVISIBLE(a82,false);
+        SETTEXTVISIBLE(AA13,false);
+        SETTEXTVISIBLE(AA14,false);
+        SETTEXTVISIBLE(AA15,false);
+        SETTEXTVISIBLE(AA16,false);
+        SETTEXTVISIBLE(AA17,false);
+        SETTEXTVISIBLE(AA18,false);
         
-        SETTEXTVISIBLE(a83,false);
-        SETTEXTVISIBLE(a84,false);
-        SETTEXTVISIBLE(a85,false);
-        SETTEXTVISIBLE(a86,false);
+        SETTEXTVISIBLE(AA19,false);
+        SETTEXTVISIBLE(AA20,false);
+        SETTEXTVISIBLE(AA21,false);
+        SETTEXTVISIBLE(AA22,false);
         
-        SETTEXTVISIBLE(a87,false);
-        SETTEXTVISIBLE(a88,false);
-        SETTEXTVISIBLE(a89,false);
-        SETTEXTVISIBLE(a90,false);
-        SETTEXTVISIBLE(a91,false);
-        SETTEXTVISIBLE(a92,false);
+        SETTEXTVISIBLE(AA23,false);
+        SETTEXTVISIBLE(AA24,false);
+        SETTEXTVISIBLE(AA25,false);
+        SETTEXTVISIBLE(AA26,false);
+        SETTEXTVISIBLE(AA27,false);
+        SETTEXTVISIBLE(AA28,false);
 
 
 
 
             // This array sets which series are drawn, so a series built above but missing here,
             // such as the Sys flags or PLmx and PLmn, is not drawn.
-            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, a32, a33, a34, a39, a40, a45, a46, a47, a48, a49, a50, a35x, a36x, a53, a62x, a63x, a65, a66, a67, a68, a69, a70, a71, a72, a73, a74, a75, a76, a77, a78, a79, a80, a81, a82, a83, a84, a85, a86, a87, a88, a89, a90, a91, a92}, "");
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, a45, a46, a47, a48, a49, a50, a35x, a36x, a53, a62x, a63x, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28}, "");
         }
 
         public override string LongName { get { return "Bands"; } }

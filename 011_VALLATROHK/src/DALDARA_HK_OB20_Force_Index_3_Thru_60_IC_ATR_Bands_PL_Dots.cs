@@ -35,7 +35,7 @@ namespace VALLATRO.HK
             FormulaData SMA60 = REF(MA((H + L + C) / 3, BBN), 1); SMA60.Name = "MID"; SMA60.SetAttrs("Width3,ColorBlue");
             // The band centre is a second 60-bar average of MID, so it lags MID further. The bands
             // only start once BBN + 1 + 60 bars exist.
-            FormulaData ub0 = MA(SMA60, 60); ub0.Name = "Base";
+            FormulaData Base = MA(SMA60, 60); Base.Name = "Base";
             FormulaData ATR10 = 1 * ATR(10); ATR10.Name = "A";
 
             // Band width uses the 60-bar mean of ATR(10), not the current ATR, so one wide bar
@@ -43,17 +43,17 @@ namespace VALLATRO.HK
             // 13.7 above it.
             FormulaData ATRMA60 = MA(ATR10, 60); ATRMA60.Name = "TR";
 
-            FormulaData ub4 = ub0 + 6.85 * ATRMA60; ub4.Name = "UB4"; ub4.SetAttrs("width2,colorGray"); SETTEXTVISIBLE(ub4, false);
-            FormulaData ub3 = ub0 + 4.25 * ATRMA60; ub3.Name = "UB3"; ub3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub3, false);
-            FormulaData ub2 = ub0 + 2.618 * ATRMA60; ub2.Name = "UB2"; ub2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(ub2, false);
-            FormulaData ub1 = ub0 + 1.618 * ATRMA60; ub1.Name = "UB1"; ub1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub1, false);
+            FormulaData ub4 = Base + 6.85 * ATRMA60; ub4.Name = "UB4"; ub4.SetAttrs("width2,colorGray"); SETTEXTVISIBLE(ub4, false);
+            FormulaData ub3 = Base + 4.25 * ATRMA60; ub3.Name = "UB3"; ub3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub3, false);
+            FormulaData ub2 = Base + 2.618 * ATRMA60; ub2.Name = "UB2"; ub2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(ub2, false);
+            FormulaData ub1 = Base + 1.618 * ATRMA60; ub1.Name = "UB1"; ub1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub1, false);
             // Cen is a clone so it can carry its own name and style for drawing. Restyling ub0
             // itself does not affect the shifted bands.
-            FormulaData cen = ub0.Clone(); cen.Name = "Cen"; cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(cen, false);
-            FormulaData lb1 = ub0 - 1.618 * ATRMA60; lb1.Name = "LB1"; lb1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb1, false);
-            FormulaData lb2 = ub0 - 2.618 * ATRMA60; lb2.Name = "LB2"; lb2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(lb2, false);
-            FormulaData lb3 = ub0 - 4.25 * ATRMA60; lb3.Name = "LB3"; lb3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb3, false);
-            FormulaData lb4 = ub0 - 6.85 * ATRMA60; lb4.Name = "LB4"; lb4.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(lb4, false);
+            FormulaData cen = Base.Clone(); cen.Name = "Cen"; cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(cen, false);
+            FormulaData lb1 = Base - 1.618 * ATRMA60; lb1.Name = "LB1"; lb1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb1, false);
+            FormulaData lb2 = Base - 2.618 * ATRMA60; lb2.Name = "LB2"; lb2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(lb2, false);
+            FormulaData lb3 = Base - 4.25 * ATRMA60; lb3.Name = "LB3"; lb3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb3, false);
+            FormulaData lb4 = Base - 6.85 * ATRMA60; lb4.Name = "LB4"; lb4.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(lb4, false);
 
             FormulaData Tenkan = (HHV(H, TENKANPERIOD) + LLV(L, TENKANPERIOD)) / 2; Tenkan.Name = "Tenkan"; Tenkan.SetAttrs("ColorCyan");
             FormulaData Kijun = (HHV(H, KIJUNPERIOD) + LLV(L, KIJUNPERIOD)) / 2; Kijun.Name = "Kijun"; Kijun.SetAttrs("ColorMagenta");

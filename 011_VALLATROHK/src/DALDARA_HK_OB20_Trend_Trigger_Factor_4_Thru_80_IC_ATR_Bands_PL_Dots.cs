@@ -41,300 +41,300 @@ public override FormulaPackage Run(IDataProvider DP)
 
 	// MID is shifted back one bar so the current bar's price does not feed the centre line. It is
 	// named and styled but left out of the returned package.
-	var t01=(REF(MA((H+L+C)/3, BBN), 1));
-	t01.Name="MID";
-	t01.SetAttrs("Width3,ColorBlue");
-	var t02=(MA(t01, 60));
-	t02.Name="Base";
+	var MID=(REF(MA((H+L+C)/3, BBN), 1));
+	MID.Name="MID";
+	MID.SetAttrs("Width3,ColorBlue");
+	var Base=(MA(MID, 60));
+	Base.Name="Base";
 	var t03=((1) * ATR(10));
 	t03.Name="A";
-	var t04=(MA(t03, 60));
-	t04.Name="TR";
+	var TR=(MA(t03, 60));
+	TR.Name="TR";
 	// The bands sit at fixed multiples of the 60-bar mean of ATR(10) around Base, mirrored above
 	// and below. For example, with Base=100 and TR=2, UB1 is 103.236 and LB4 is 86.3.
-	var t05=((t02 + (6.85 * t04)));
-	t05.Name="UB4";
-	t05.SetAttrs("width2,colorGray");
-	SETTEXTVISIBLE(t05, false);
-	var t06=((t02 + (4.25 * t04)));
-	t06.Name="UB3";
-	t06.SetAttrs("width2,ColorOrange");
-	SETTEXTVISIBLE(t06, false);
-	var t07=((t02 + (2.618 * t04)));
-	t07.Name="UB2";
-	t07.SetAttrs("width2,ColorGray");
-	SETTEXTVISIBLE(t07, false);
-	var t08=((t02 + (1.618 * t04)));
-	t08.Name="UB1";
-	t08.SetAttrs("width2,ColorOrange");
-	SETTEXTVISIBLE(t08, false);
+	var UB4=((Base + (6.85 * TR)));
+	UB4.Name="UB4";
+	UB4.SetAttrs("width2,colorGray");
+	SETTEXTVISIBLE(UB4, false);
+	var UB3=((Base + (4.25 * TR)));
+	UB3.Name="UB3";
+	UB3.SetAttrs("width2,ColorOrange");
+	SETTEXTVISIBLE(UB3, false);
+	var UB2=((Base + (2.618 * TR)));
+	UB2.Name="UB2";
+	UB2.SetAttrs("width2,ColorGray");
+	SETTEXTVISIBLE(UB2, false);
+	var UB1=((Base + (1.618 * TR)));
+	UB1.Name="UB1";
+	UB1.SetAttrs("width2,ColorOrange");
+	SETTEXTVISIBLE(UB1, false);
 	// Cen is cloned rather than reused because the clone gets its own name and style without
 	// renaming Base.
-	var t09=(t02.Clone());
-	t09.Name="Cen";
-	t09.SetAttrs("Width3,ColorBlue");
-	SETTEXTVISIBLE(t09, false);
-	var t10=((t02 - (1.618 * t04)));
-	t10.Name="LB1";
-	t10.SetAttrs("width2,ColorOrange");
-	SETTEXTVISIBLE(t10, false);
-	var t11=((t02 - (2.618 * t04)));
-	t11.Name="LB2";
-	t11.SetAttrs("width2,ColorGray");
-	SETTEXTVISIBLE(t11, false);
-	var t12=((t02 - (4.25 * t04)));
-	t12.Name="LB3";
-	t12.SetAttrs("width2,ColorOrange");
-	SETTEXTVISIBLE(t12, false);
-	var t13=((t02 - (6.85 * t04)));
-	t13.Name="LB4";
-	t13.SetAttrs("width2,ColorGray");
-	SETTEXTVISIBLE(t13, false);
-	var t14=((((HHV(H, TENKANPERIOD)) + (LLV(L, TENKANPERIOD))) / 2));
-	t14.Name="Tenkan";
-	t14.SetAttrs("ColorCyan");
-	var t15=((((HHV(H, KIJUNPERIOD)) + (LLV(L, KIJUNPERIOD))) / 2));
-	t15.Name="Kijun";
-	t15.SetAttrs("ColorMagenta");
+	var Cen=(Base.Clone());
+	Cen.Name="Cen";
+	Cen.SetAttrs("Width3,ColorBlue");
+	SETTEXTVISIBLE(Cen, false);
+	var LB1=((Base - (1.618 * TR)));
+	LB1.Name="LB1";
+	LB1.SetAttrs("width2,ColorOrange");
+	SETTEXTVISIBLE(LB1, false);
+	var LB2=((Base - (2.618 * TR)));
+	LB2.Name="LB2";
+	LB2.SetAttrs("width2,ColorGray");
+	SETTEXTVISIBLE(LB2, false);
+	var LB3=((Base - (4.25 * TR)));
+	LB3.Name="LB3";
+	LB3.SetAttrs("width2,ColorOrange");
+	SETTEXTVISIBLE(LB3, false);
+	var LB4=((Base - (6.85 * TR)));
+	LB4.Name="LB4";
+	LB4.SetAttrs("width2,ColorGray");
+	SETTEXTVISIBLE(LB4, false);
+	var Tenkan=((((HHV(H, TENKANPERIOD)) + (LLV(L, TENKANPERIOD))) / 2));
+	Tenkan.Name="Tenkan";
+	Tenkan.SetAttrs("ColorCyan");
+	var Kijun=((((HHV(H, KIJUNPERIOD)) + (LLV(L, KIJUNPERIOD))) / 2));
+	Kijun.Name="Kijun";
+	Kijun.SetAttrs("ColorMagenta");
 	// Chikou is hidden unless Chikou_Plt is 1. The negative REF reads the close KijunPeriod bars
 	// ahead, so the latest bars have no value.
-	var t16=((IF((CHIKOU_PLT == 0), double.NaN, (REF(C, -KIJUNPERIOD)))));
-	t16.Name="Chikou";
-	t16.SetAttrs("ColorBlack");
-	var t17=(MIN(t14, t15));
-	t17.Name="MnTK";
-	var t18=(MAX(t14, t15));
-	t18.Name="MxTK";
-	var t19=(t14 >= t15);
-	t19.Name="BLTK";
-	var t20=(t14 < t15);
-	t20.Name="BRTK";
+	var Chikou=((IF((CHIKOU_PLT == 0), double.NaN, (REF(C, -KIJUNPERIOD)))));
+	Chikou.Name="Chikou";
+	Chikou.SetAttrs("ColorBlack");
+	var MnTK=(MIN(Tenkan, Kijun));
+	MnTK.Name="MnTK";
+	var MxTK=(MAX(Tenkan, Kijun));
+	MxTK.Name="MxTK";
+	var BLTK=(Tenkan >= Kijun);
+	BLTK.Name="BLTK";
+	var BRTK=(Tenkan < Kijun);
+	BRTK.Name="BRTK";
 	// Both Senkou lines are shifted forward by KijunPeriod bars. SenkouB uses twice KijunPeriod
 	// for its high and low range, which is 52 bars at the default of 26.
-	var t21=((REF(((t14 + t15) / 2), KIJUNPERIOD)));
-	t21.Name="SenkouA";
-	t21.SetAttrs("colorBlue");
-	var t22=((REF(((HHV(H, (2 * KIJUNPERIOD))) + (LLV(L, (2 * KIJUNPERIOD)))) / 2, KIJUNPERIOD)));
-	t22.Name="SenkouB";
-	t22.SetAttrs("Colorred");
-	var t23=(MIN(t21, t22));
-	t23.Name="MnSAB";
-	var t24=(MAX(t21, t22));
-	t24.Name="MxSAB";
-	var t25=(t21 >= t22);
-	t25.Name="BLSAB";
-	var t26=(t21 < t22);
-	t26.Name="BRSAB";
+	var SenkouA=((REF(((Tenkan + Kijun) / 2), KIJUNPERIOD)));
+	SenkouA.Name="SenkouA";
+	SenkouA.SetAttrs("colorBlue");
+	var SenkouB=((REF(((HHV(H, (2 * KIJUNPERIOD))) + (LLV(L, (2 * KIJUNPERIOD)))) / 2, KIJUNPERIOD)));
+	SenkouB.Name="SenkouB";
+	SenkouB.SetAttrs("Colorred");
+	var MnSAB=(MIN(SenkouA, SenkouB));
+	MnSAB.Name="MnSAB";
+	var MxSAB=(MAX(SenkouA, SenkouB));
+	MxSAB.Name="MxSAB";
+	var BLSAB=(SenkouA >= SenkouB);
+	BLSAB.Name="BLSAB";
+	var BRSAB=(SenkouA < SenkouB);
+	BRSAB.Name="BRSAB";
 	// The bullish fill is drawn only where the whole Tenkan/Kijun band sits above the
 	// SenkouA/SenkouB band. The fill at line 122 is its bearish mirror.
-	var t27=(FILLRGN((t17 > t24), t17, t24));
+	var t27=(FILLRGN((MnTK > MxSAB), MnTK, MxSAB));
 	t27.SetAttrs("Brush#307FFF00");
-	var t28=(FILLRGN((t18 < t23), t18, t23));
+	var t28=(FILLRGN((MxTK < MnSAB), MxTK, MnSAB));
 	t28.SetAttrs("Brush#30F4A460");
-	var t29=(FILLRGN((t21 > t22), t21, t22));
+	var t29=(FILLRGN((SenkouA > SenkouB), SenkouA, SenkouB));
 	t29.SetAttrs("Brush#300000FF");
 	// Both cloud fills pass the same top and bottom order. Only the condition picks which colour
 	// shows, so swapping the arguments would shade the wrong region.
-	var t30=(FILLRGN((t22 > t21), t21, t22));
+	var t30=(FILLRGN((SenkouB > SenkouA), SenkouA, SenkouB));
 	t30.SetAttrs("Brush#30FF0000");
-	var t31=(FILLRGN((t14 > t15), t14, t15));
+	var t31=(FILLRGN((Tenkan > Kijun), Tenkan, Kijun));
 	t31.SetAttrs("Brush#3500FFFF");
-	var t32=(FILLRGN((t15 > t14), t14, t15));
+	var t32=(FILLRGN((Kijun > Tenkan), Tenkan, Kijun));
 	t32.SetAttrs("Brush#30FF00FF");
-	SETTEXTVISIBLE(t14, false);
-	SETTEXTVISIBLE(t15, false);
-	SETTEXTVISIBLE(t16, false);
-	SETTEXTVISIBLE(t21, false);
-	SETTEXTVISIBLE(t22, false);
+	SETTEXTVISIBLE(Tenkan, false);
+	SETTEXTVISIBLE(Kijun, false);
+	SETTEXTVISIBLE(Chikou, false);
+	SETTEXTVISIBLE(SenkouA, false);
+	SETTEXTVISIBLE(SenkouB, false);
 	// DD and WD are the 3-bar and 15-bar typical-price means as of the previous bar. DD1 is DD
 	// shifted back one more bar, so DD against DD1 compares consecutive smoothed values.
-	var t33=((REF(MA(((H + L + C) / 3), 3), 1)));
-	t33.Name="DD";
-	t33.SetAttrs("Width2,ColorDarkGreen");
-	var t34=((REF(t33, 1)));
-	t34.Name="DD1";
-	t34.SetAttrs("Width2,ColorDarkGreen");
-	var t35=((REF(MA(((H + L + C) / 3), 15), 1)));
-	t35.Name="WD";
-	t35.SetAttrs("Width3,ColorRed");
+	var DD=((REF(MA(((H + L + C) / 3), 3), 1)));
+	DD.Name="DD";
+	DD.SetAttrs("Width2,ColorDarkGreen");
+	var DD1=((REF(DD, 1)));
+	DD1.Name="DD1";
+	DD1.SetAttrs("Width2,ColorDarkGreen");
+	var WD=((REF(MA(((H + L + C) / 3), 15), 1)));
+	WD.Name="WD";
+	WD.SetAttrs("Width3,ColorRed");
 	// PLmx and PLmn are the band limits used by DALDARA 22.
-	var t36=(MAX(t33, t34));
-	t36.Name="PLmx";
-	var t37=(MIN(t33, t34));
-	t37.Name="PLmn";
-	SETTEXTVISIBLE(t33, false);
-	SETTEXTVISIBLE(t34, false);
-	SETTEXTVISIBLE(t35, false);
-	var t38=(FILLRGN((t33 > t34), t33, t34));
+	var PLmx=(MAX(DD, DD1));
+	PLmx.Name="PLmx";
+	var PLmn=(MIN(DD, DD1));
+	PLmn.Name="PLmn";
+	SETTEXTVISIBLE(DD, false);
+	SETTEXTVISIBLE(DD1, false);
+	SETTEXTVISIBLE(WD, false);
+	var t38=(FILLRGN((DD > DD1), DD, DD1));
 	t38.SetAttrs("Brush#5000FF00");
-	var t39=(FILLRGN((t33 < t34), t33, t34));
+	var t39=(FILLRGN((DD < DD1), DD, DD1));
 	t39.SetAttrs("Brush#80008000");
-	var t40=((HHV(H, 4)) - (REF(LLV(L, 4), 4)));
-	t40.Name="Bp1";
-	var t41=((REF(HHV(H, 4), 4)) - (LLV(L, 4)));
-	t41.Name="Sp1";
+	var Bp1=((HHV(H, 4)) - (REF(LLV(L, 4), 4)));
+	Bp1.Name="Bp1";
+	var Sp1=((REF(HHV(H, 4), 4)) - (LLV(L, 4)));
+	Sp1.Name="Sp1";
 	// Trend trigger factor over 4 bars. Bp is the recent high minus the low of the 4 bars before
 	// that, and Sp is the earlier high minus the recent low. The difference is scaled by their
 	// mean, so for example Bp=6 and Sp=2 gives (4/4)*100=100. The result runs from -200 to 200
 	// when both are positive. When Bp+Sp is 0 the division gives NaN or infinity. The blocks that
 	// follow repeat this with lookbacks of 8 through 80 in steps of 4.
-	var t42=(((t40 - t41)) / ((0.5 * ((t40 + t41)))) * 100);
-	t42.Name="Ttf1";
-	var t43=((HHV(H, 8)) - (REF(LLV(L, 8), 8)));
-	t43.Name="Bp2";
-	var t44=((REF(HHV(H, 8), 8)) - (LLV(L, 8)));
-	t44.Name="Sp2";
-	var t45=(((t43 - t44)) / ((0.5 * ((t43 + t44)))) * 100);
-	t45.Name="Ttf2";
-	var t46=((HHV(H, 12)) - (REF(LLV(L, 12), 12)));
-	t46.Name="Bp3";
-	var t47=((REF(HHV(H, 12), 12)) - (LLV(L, 12)));
-	t47.Name="Sp3";
-	var t48=(((t46 - t47)) / ((0.5 * ((t46 + t47)))) * 100);
-	t48.Name="Ttf3";
-	var t49=((HHV(H, 16)) - (REF(LLV(L, 16), 16)));
-	t49.Name="Bp4";
-	var t50=((REF(HHV(H, 16), 16)) - (LLV(L, 16)));
-	t50.Name="Sp4";
-	var t51=(((t49 - t50)) / ((0.5 * ((t49 + t50)))) * 100);
-	t51.Name="Ttf4";
+	var Ttf1=(((Bp1 - Sp1)) / ((0.5 * ((Bp1 + Sp1)))) * 100);
+	Ttf1.Name="Ttf1";
+	var Bp2=((HHV(H, 8)) - (REF(LLV(L, 8), 8)));
+	Bp2.Name="Bp2";
+	var Sp2=((REF(HHV(H, 8), 8)) - (LLV(L, 8)));
+	Sp2.Name="Sp2";
+	var Ttf2=(((Bp2 - Sp2)) / ((0.5 * ((Bp2 + Sp2)))) * 100);
+	Ttf2.Name="Ttf2";
+	var Bp3=((HHV(H, 12)) - (REF(LLV(L, 12), 12)));
+	Bp3.Name="Bp3";
+	var Sp3=((REF(HHV(H, 12), 12)) - (LLV(L, 12)));
+	Sp3.Name="Sp3";
+	var Ttf3=(((Bp3 - Sp3)) / ((0.5 * ((Bp3 + Sp3)))) * 100);
+	Ttf3.Name="Ttf3";
+	var Bp4=((HHV(H, 16)) - (REF(LLV(L, 16), 16)));
+	Bp4.Name="Bp4";
+	var Sp4=((REF(HHV(H, 16), 16)) - (LLV(L, 16)));
+	Sp4.Name="Sp4";
+	var Ttf4=(((Bp4 - Sp4)) / ((0.5 * ((Bp4 + Sp4)))) * 100);
+	Ttf4.Name="Ttf4";
 	var t52=((HHV(H, 20)) - (REF(LLV(L, 20), 20)));
 	t52.Name="bp5";
 	var t53=((REF(HHV(H, 20), 20)) - (LLV(L, 20)));
 	t53.Name="sp5";
-	var t54=(((t52 - t53)) / ((0.5 * ((t52 + t53)))) * 100);
-	t54.Name="ttf5";
+	var ttf5=(((t52 - t53)) / ((0.5 * ((t52 + t53)))) * 100);
+	ttf5.Name="ttf5";
 	var t55=((HHV(H, 24)) - (REF(LLV(L, 24), 24)));
 	t55.Name="bp6";
 	var t56=((REF(HHV(H, 24), 24)) - (LLV(L, 24)));
 	t56.Name="sp6";
-	var t57=(((t55 - t56)) / ((0.5 * ((t55 + t56)))) * 100);
-	t57.Name="ttf6";
+	var ttf6=(((t55 - t56)) / ((0.5 * ((t55 + t56)))) * 100);
+	ttf6.Name="ttf6";
 	var t58=((HHV(H, 28)) - (REF(LLV(L, 28), 28)));
 	t58.Name="bp7";
 	var t59=((REF(HHV(H, 28), 28)) - (LLV(L, 28)));
 	t59.Name="sp7";
-	var t60=(((t58 - t59)) / ((0.5 * ((t58 + t59)))) * 100);
-	t60.Name="ttf7";
+	var ttf7=(((t58 - t59)) / ((0.5 * ((t58 + t59)))) * 100);
+	ttf7.Name="ttf7";
 	var t61=((HHV(H, 32)) - (REF(LLV(L, 32), 32)));
 	t61.Name="bp8";
 	var t62=((REF(HHV(H, 32), 32)) - (LLV(L, 32)));
 	t62.Name="sp8";
-	var t63=(((t61 - t62)) / ((0.5 * ((t61 + t62)))) * 100);
-	t63.Name="ttf8";
+	var ttf8=(((t61 - t62)) / ((0.5 * ((t61 + t62)))) * 100);
+	ttf8.Name="ttf8";
 	var t64=((HHV(H, 36)) - (REF(LLV(L, 36), 36)));
 	t64.Name="bp9";
 	var t65=((REF(HHV(H, 36), 36)) - (LLV(L, 36)));
 	t65.Name="sp9";
-	var t66=(((t64 - t65)) / ((0.5 * ((t64 + t65)))) * 100);
-	t66.Name="ttf9";
-	var t67=((HHV(H, 40)) - (REF(LLV(L, 40), 40)));
-	t67.Name="bp10";
-	var t68=((REF(HHV(H, 40), 40)) - (LLV(L, 40)));
-	t68.Name="sp10";
-	var t69=(((t67 - t68)) / ((0.5 * ((t67 + t68)))) * 100);
-	t69.Name="ttf10";
-	var t70=((HHV(H, 44)) - (REF(LLV(L, 44), 44)));
-	t70.Name="Bp11";
-	var t71=((REF(HHV(H, 44), 44)) - (LLV(L, 44)));
-	t71.Name="Sp11";
-	var t72=(((t70 - t71)) / ((0.5 * ((t70 + t71)))) * 100);
-	t72.Name="Ttf11";
-	var t73=((HHV(H, 48)) - (REF(LLV(L, 48), 48)));
-	t73.Name="Bp12";
-	var t74=((REF(HHV(H, 48), 48)) - (LLV(L, 48)));
-	t74.Name="Sp12";
-	var t75=(((t73 - t74)) / ((0.5 * ((t73 + t74)))) * 100);
-	t75.Name="Ttf12";
-	var t76=((HHV(H, 52)) - (REF(LLV(L, 52), 52)));
-	t76.Name="Bp13";
-	var t77=((REF(HHV(H, 52), 52)) - (LLV(L, 52)));
-	t77.Name="Sp13";
-	var t78=(((t76 - t77)) / ((0.5 * ((t76 + t77)))) * 100);
-	t78.Name="Ttf13";
-	var t79=((HHV(H, 56)) - (REF(LLV(L, 56), 56)));
-	t79.Name="Bp14";
-	var t80=((REF(HHV(H, 56), 56)) - (LLV(L, 56)));
-	t80.Name="Sp14";
-	var t81=(((t79 - t80)) / ((0.5 * ((t79 + t80)))) * 100);
-	t81.Name="Ttf14";
-	var t82=((HHV(H, 60)) - (REF(LLV(L, 60), 60)));
-	t82.Name="Bp15";
-	var t83=((REF(HHV(H, 60), 60)) - (LLV(L, 60)));
-	t83.Name="Sp15";
-	var t84=(((t82 - t83)) / ((0.5 * ((t82 + t83)))) * 100);
-	t84.Name="Ttf15";
-	var t85=((HHV(H, 64)) - (REF(LLV(L, 64), 64)));
-	t85.Name="Bp16";
-	var t86=((REF(HHV(H, 64), 64)) - (LLV(L, 64)));
-	t86.Name="Sp16";
-	var t87=(((t85 - t86)) / ((0.5 * ((t85 + t86)))) * 100);
-	t87.Name="Ttf16";
-	var t88=((HHV(H, 68)) - (REF(LLV(L, 68), 68)));
-	t88.Name="Bp17";
-	var t89=((REF(HHV(H, 68), 68)) - (LLV(L, 68)));
-	t89.Name="Sp17";
-	var t90=(((t88 - t89)) / ((0.5 * ((t88 + t89)))) * 100);
-	t90.Name="Ttf17";
-	var t91=((HHV(H, 72)) - (REF(LLV(L, 72), 72)));
-	t91.Name="Bp18";
-	var t92=((REF(HHV(H, 72), 72)) - (LLV(L, 72)));
-	t92.Name="Sp18";
-	var t93=(((t91 - t92)) / ((0.5 * ((t91 + t92)))) * 100);
-	t93.Name="Ttf18";
-	var t94=((HHV(H, 76)) - (REF(LLV(L, 76), 76)));
-	t94.Name="Bp19";
-	var t95=((REF(HHV(H, 76), 76)) - (LLV(L, 76)));
-	t95.Name="Sp19";
-	var t96=(((t94 - t95)) / ((0.5 * ((t94 + t95)))) * 100);
-	t96.Name="Ttf19";
-	var t97=((HHV(H, 80)) - (REF(LLV(L, 80), 80)));
-	t97.Name="Bp20";
-	var t98=((REF(HHV(H, 80), 80)) - (LLV(L, 80)));
-	t98.Name="Sp20";
-	var t99=(((t97 - t98)) / ((0.5 * ((t97 + t98)))) * 100);
-	t99.Name="Ttf20";
+	var ttf9=(((t64 - t65)) / ((0.5 * ((t64 + t65)))) * 100);
+	ttf9.Name="ttf9";
+	var bp10=((HHV(H, 40)) - (REF(LLV(L, 40), 40)));
+	bp10.Name="bp10";
+	var sp10=((REF(HHV(H, 40), 40)) - (LLV(L, 40)));
+	sp10.Name="sp10";
+	var ttf10=(((bp10 - sp10)) / ((0.5 * ((bp10 + sp10)))) * 100);
+	ttf10.Name="ttf10";
+	var Bp11=((HHV(H, 44)) - (REF(LLV(L, 44), 44)));
+	Bp11.Name="Bp11";
+	var Sp11=((REF(HHV(H, 44), 44)) - (LLV(L, 44)));
+	Sp11.Name="Sp11";
+	var Ttf11=(((Bp11 - Sp11)) / ((0.5 * ((Bp11 + Sp11)))) * 100);
+	Ttf11.Name="Ttf11";
+	var Bp12=((HHV(H, 48)) - (REF(LLV(L, 48), 48)));
+	Bp12.Name="Bp12";
+	var Sp12=((REF(HHV(H, 48), 48)) - (LLV(L, 48)));
+	Sp12.Name="Sp12";
+	var Ttf12=(((Bp12 - Sp12)) / ((0.5 * ((Bp12 + Sp12)))) * 100);
+	Ttf12.Name="Ttf12";
+	var Bp13=((HHV(H, 52)) - (REF(LLV(L, 52), 52)));
+	Bp13.Name="Bp13";
+	var Sp13=((REF(HHV(H, 52), 52)) - (LLV(L, 52)));
+	Sp13.Name="Sp13";
+	var Ttf13=(((Bp13 - Sp13)) / ((0.5 * ((Bp13 + Sp13)))) * 100);
+	Ttf13.Name="Ttf13";
+	var Bp14=((HHV(H, 56)) - (REF(LLV(L, 56), 56)));
+	Bp14.Name="Bp14";
+	var Sp14=((REF(HHV(H, 56), 56)) - (LLV(L, 56)));
+	Sp14.Name="Sp14";
+	var Ttf14=(((Bp14 - Sp14)) / ((0.5 * ((Bp14 + Sp14)))) * 100);
+	Ttf14.Name="Ttf14";
+	var Bp15=((HHV(H, 60)) - (REF(LLV(L, 60), 60)));
+	Bp15.Name="Bp15";
+	var Sp15=((REF(HHV(H, 60), 60)) - (LLV(L, 60)));
+	Sp15.Name="Sp15";
+	var Ttf15=(((Bp15 - Sp15)) / ((0.5 * ((Bp15 + Sp15)))) * 100);
+	Ttf15.Name="Ttf15";
+	var Bp16=((HHV(H, 64)) - (REF(LLV(L, 64), 64)));
+	Bp16.Name="Bp16";
+	var Sp16=((REF(HHV(H, 64), 64)) - (LLV(L, 64)));
+	Sp16.Name="Sp16";
+	var Ttf16=(((Bp16 - Sp16)) / ((0.5 * ((Bp16 + Sp16)))) * 100);
+	Ttf16.Name="Ttf16";
+	var Bp17=((HHV(H, 68)) - (REF(LLV(L, 68), 68)));
+	Bp17.Name="Bp17";
+	var Sp17=((REF(HHV(H, 68), 68)) - (LLV(L, 68)));
+	Sp17.Name="Sp17";
+	var Ttf17=(((Bp17 - Sp17)) / ((0.5 * ((Bp17 + Sp17)))) * 100);
+	Ttf17.Name="Ttf17";
+	var Bp18=((HHV(H, 72)) - (REF(LLV(L, 72), 72)));
+	Bp18.Name="Bp18";
+	var Sp18=((REF(HHV(H, 72), 72)) - (LLV(L, 72)));
+	Sp18.Name="Sp18";
+	var Ttf18=(((Bp18 - Sp18)) / ((0.5 * ((Bp18 + Sp18)))) * 100);
+	Ttf18.Name="Ttf18";
+	var Bp19=((HHV(H, 76)) - (REF(LLV(L, 76), 76)));
+	Bp19.Name="Bp19";
+	var Sp19=((REF(HHV(H, 76), 76)) - (LLV(L, 76)));
+	Sp19.Name="Sp19";
+	var Ttf19=(((Bp19 - Sp19)) / ((0.5 * ((Bp19 + Sp19)))) * 100);
+	Ttf19.Name="Ttf19";
+	var Bp20=((HHV(H, 80)) - (REF(LLV(L, 80), 80)));
+	Bp20.Name="Bp20";
+	var Sp20=((REF(HHV(H, 80), 80)) - (LLV(L, 80)));
+	Sp20.Name="Sp20";
+	var Ttf20=(((Bp20 - Sp20)) / ((0.5 * ((Bp20 + Sp20)))) * 100);
+	Ttf20.Name="Ttf20";
 	// Each flag is 1 when its factor is at or above 0 and 0 otherwise, and a NaN factor yields 0.
 	// Adding all 20 flags gives Total, a value from 0 to 20.
-	var t100=((IF((t42 >= 0), 1, 0)));
+	var t100=((IF((Ttf1 >= 0), 1, 0)));
 	t100.Name="A1";
-	var t101=((IF((t45 >= 0), 1, 0)));
+	var t101=((IF((Ttf2 >= 0), 1, 0)));
 	t101.Name="A2";
-	var t102=((IF((t48 >= 0), 1, 0)));
+	var t102=((IF((Ttf3 >= 0), 1, 0)));
 	t102.Name="A3";
-	var t103=((IF((t51 >= 0), 1, 0)));
+	var t103=((IF((Ttf4 >= 0), 1, 0)));
 	t103.Name="A4";
-	var t104=((IF((t54 >= 0), 1, 0)));
+	var t104=((IF((ttf5 >= 0), 1, 0)));
 	t104.Name="A5";
-	var t105=((IF((t57 >= 0), 1, 0)));
+	var t105=((IF((ttf6 >= 0), 1, 0)));
 	t105.Name="A6";
-	var t106=((IF((t60 >= 0), 1, 0)));
+	var t106=((IF((ttf7 >= 0), 1, 0)));
 	t106.Name="A7";
-	var t107=((IF((t63 >= 0), 1, 0)));
+	var t107=((IF((ttf8 >= 0), 1, 0)));
 	t107.Name="A8";
-	var t108=((IF((t66 >= 0), 1, 0)));
+	var t108=((IF((ttf9 >= 0), 1, 0)));
 	t108.Name="A9";
-	var t109=((IF((t69 >= 0), 1, 0)));
+	var t109=((IF((ttf10 >= 0), 1, 0)));
 	t109.Name="A10";
-	var t110=((IF((t72 >= 0), 1, 0)));
+	var t110=((IF((Ttf11 >= 0), 1, 0)));
 	t110.Name="A11";
-	var t111=((IF((t75 >= 0), 1, 0)));
+	var t111=((IF((Ttf12 >= 0), 1, 0)));
 	t111.Name="A12";
-	var t112=((IF((t78 >= 0), 1, 0)));
+	var t112=((IF((Ttf13 >= 0), 1, 0)));
 	t112.Name="A13";
-	var t113=((IF((t81 >= 0), 1, 0)));
+	var t113=((IF((Ttf14 >= 0), 1, 0)));
 	t113.Name="A14";
-	var t114=((IF((t84 >= 0), 1, 0)));
+	var t114=((IF((Ttf15 >= 0), 1, 0)));
 	t114.Name="A15";
-	var t115=((IF((t87 >= 0), 1, 0)));
+	var t115=((IF((Ttf16 >= 0), 1, 0)));
 	t115.Name="A16";
-	var t116=((IF((t90 >= 0), 1, 0)));
+	var t116=((IF((Ttf17 >= 0), 1, 0)));
 	t116.Name="A17";
-	var t117=((IF((t93 >= 0), 1, 0)));
+	var t117=((IF((Ttf18 >= 0), 1, 0)));
 	t117.Name="A18";
-	var t118=((IF((t96 >= 0), 1, 0)));
+	var t118=((IF((Ttf19 >= 0), 1, 0)));
 	t118.Name="A19";
-	var t119=((IF((t99 >= 0), 1, 0)));
+	var t119=((IF((Ttf20 >= 0), 1, 0)));
 	t119.Name="A20";
 	// Total only reaches its full range after about 160 bars, since Ttf20 needs 80 bars of history
 	// plus an 80-bar shift. Before that the longer flags come out as 0.
@@ -371,42 +371,42 @@ public override FormulaPackage Run(IDataProvider DP)
 	t127.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	// DALDARA 22 colours bars against the band between DD and DD1. Below PLmn is red, at or above PLmx
 	// is blue, and between them (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
-	var t128=((IF((DALDARA == 22) & (CLOSE < t37) & t122, STOCK, double.NaN)));
+	var t128=((IF((DALDARA == 22) & (CLOSE < PLmn) & t122, STOCK, double.NaN)));
 	t128.Name="AA5";
 	t128.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-	var t129=((IF((DALDARA == 22) & (CLOSE < t37) & t123, STOCK, double.NaN)));
+	var t129=((IF((DALDARA == 22) & (CLOSE < PLmn) & t123, STOCK, double.NaN)));
 	t129.Name="AA6";
 	t129.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-	var t130=((IF((DALDARA == 22) & (CLOSE >= t36) & t122, STOCK, double.NaN)));
+	var t130=((IF((DALDARA == 22) & (CLOSE >= PLmx) & t122, STOCK, double.NaN)));
 	t130.Name="AA7";
 	t130.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-	var t131=((IF((DALDARA == 22) & (CLOSE >= t36) & t123, STOCK, double.NaN)));
+	var t131=((IF((DALDARA == 22) & (CLOSE >= PLmx) & t123, STOCK, double.NaN)));
 	t131.Name="AA8";
 	t131.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t132=((IF((DALDARA == 22) & (CLOSE >= t37) & (CLOSE < t36) & t122, STOCK, double.NaN)));
+	var t132=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & t122, STOCK, double.NaN)));
 	t132.Name="AA9";
 	t132.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t133=((IF((DALDARA == 22) & (CLOSE >= t37) & (CLOSE < t36) & t123, STOCK, double.NaN)));
+	var t133=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & t123, STOCK, double.NaN)));
 	t133.Name="AA10";
 	t133.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	// DALDARA 23 applies the same three-way colouring against MnTK and MxTK, the band between Tenkan
 	// and Kijun, with the same rule when the close equals MnTK.
-	var t134=((IF((DALDARA == 23) & (CLOSE < t17) & t122, STOCK, double.NaN)));
+	var t134=((IF((DALDARA == 23) & (CLOSE < MnTK) & t122, STOCK, double.NaN)));
 	t134.Name="AA11";
 	t134.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-	var t135=((IF((DALDARA == 23) & (CLOSE < t17) & t123, STOCK, double.NaN)));
+	var t135=((IF((DALDARA == 23) & (CLOSE < MnTK) & t123, STOCK, double.NaN)));
 	t135.Name="AA12";
 	t135.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-	var t136=((IF((DALDARA == 23) & (CLOSE >= t18) & t122, STOCK, double.NaN)));
+	var t136=((IF((DALDARA == 23) & (CLOSE >= MxTK) & t122, STOCK, double.NaN)));
 	t136.Name="AA13";
 	t136.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-	var t137=((IF((DALDARA == 23) & (CLOSE >= t18) & t123, STOCK, double.NaN)));
+	var t137=((IF((DALDARA == 23) & (CLOSE >= MxTK) & t123, STOCK, double.NaN)));
 	t137.Name="AA14";
 	t137.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t138=((IF((DALDARA == 23) & (CLOSE >= t17) & (CLOSE < t18) & t122, STOCK, double.NaN)));
+	var t138=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & t122, STOCK, double.NaN)));
 	t138.Name="AA15";
 	t138.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t139=((IF((DALDARA == 23) & (CLOSE >= t17) & (CLOSE < t18) & t123, STOCK, double.NaN)));
+	var t139=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & t123, STOCK, double.NaN)));
 	t139.Name="AA16";
 	t139.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	SETTEXTVISIBLE(t124, false);
@@ -429,29 +429,29 @@ public override FormulaPackage Run(IDataProvider DP)
 
 	// The order of this array sets the output series list. Intermediate series such as Base, TR,
 	// the Ttf and flag lines, and Total are computed but not returned.
-	return new FormulaPackage(new FormulaData[] {			t05,
-t06,
-t07,
-t08,
-t09,
-t10,
-t11,
-t12,
-t13,
-t14,
-t15,
-t16,
-t21,
-t22,
+	return new FormulaPackage(new FormulaData[] {			UB4,
+UB3,
+UB2,
+UB1,
+Cen,
+LB1,
+LB2,
+LB3,
+LB4,
+Tenkan,
+Kijun,
+Chikou,
+SenkouA,
+SenkouB,
 t27,
 t28,
 t29,
 t30,
 t31,
 t32,
-t33,
-t34,
-t35,
+DD,
+DD1,
+WD,
 t38,
 t39,
 t124,

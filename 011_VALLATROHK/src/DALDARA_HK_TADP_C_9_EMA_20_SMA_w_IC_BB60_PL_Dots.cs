@@ -100,29 +100,29 @@ namespace VALLATRO.HK {
             this.SETTEXTVISIBLE(chikou, false);
             this.SETTEXTVISIBLE(senkouspanA, false);
             this.SETTEXTVISIBLE(senkouspanB, false);
-            var ma1=REF(MA((H+L+C)/3.0, 3), 1);
-            ma1.Name="DD";
-            ma1.SetAttrs("Width2,ColorDarkGreen");
+            var DD=REF(MA((H+L+C)/3.0, 3), 1);
+            DD.Name="DD";
+            DD.SetAttrs("Width2,ColorDarkGreen");
             // DD1 is DD one bar earlier, so it is the 3-bar typical price average lagged two bars
             // in total.
-            var ma0=REF(ma1, 1);
-            ma0.Name="DD1";
-            ma0.SetAttrs("Width2,ColorDarkGreen");
-            var ma2=REF(MA((H+L+C)/3.0, 15), 1);
-            ma2.Name="WD";
-            ma2.SetAttrs("Width3,ColorRed");
+            var DD1=REF(DD, 1);
+            DD1.Name="DD1";
+            DD1.SetAttrs("Width2,ColorDarkGreen");
+            var WD=REF(MA((H+L+C)/3.0, 15), 1);
+            WD.Name="WD";
+            WD.SetAttrs("Width3,ColorRed");
             // PLmx and PLmn are the upper and lower edges of the two-line ribbon, and the mode 3
             // colours test against them.
-            var LN=MAX(new[] {ma1, ma0});
+            var LN=MAX(new[] {DD, DD1});
             LN.Name="PLmx";
-            var LK=MIN(new[] {ma1, ma0});
+            var LK=MIN(new[] {DD, DD1});
             LK.Name="PLmn";
-          this.SETTEXTVISIBLE(ma1, false);
-          this.SETTEXTVISIBLE(ma0, false);
-          this.SETTEXTVISIBLE(ma2, false);
-            var p1=FILLRGN(ma1>ma0, ma1, ma0);
+          this.SETTEXTVISIBLE(DD, false);
+          this.SETTEXTVISIBLE(DD1, false);
+          this.SETTEXTVISIBLE(WD, false);
+            var p1=FILLRGN(DD>DD1, DD, DD1);
             p1.SetAttrs("Brush#5000FF00");
-            var p2=FILLRGN(ma1<ma0, ma1, ma0);
+            var p2=FILLRGN(DD<DD1, DD, DD1);
             p2.SetAttrs("Brush#80008000");
             var ema1=EMA(CLOSE, 9);    ema1.Name="ML1";
             var ma =MA(CLOSE, 20);    ma.Name="ML2";
@@ -281,7 +281,7 @@ namespace VALLATRO.HK {
           this.SETTEXTVISIBLE(PartCLLC, false);
           this.SETTEXTVISIBLE(PartAMLC, false);
           this.SETTEXTVISIBLE(PartCMLC, false);
-            return new FormulaPackage(new FormulaData[] {mid, HL, LL, HL2, LL2, tenkansen, kijunsen, chikou, senkouspanA, senkouspanB, tkupcl, tkdpcl, susc, sdsc, tkusc, tkdsc, ma1, ma0, ma2, p1, p2, PartAPla, PartCPla, PartBPla, PartDPla, PartAPl, PartCPl, PartBPl, PartDPl, PartAP, PartCP, PartBP, PartDP, PartAPa, PartCPa, PartBPa, PartDPa, PartACh, PartCCh, PartACl, PartCCl, PartAChl, PartCChl, PartALC, PartCLC, PartALLC, PartCLLC, PartAMLC, PartCMLC}, string.Empty); }
+            return new FormulaPackage(new FormulaData[] {mid, HL, LL, HL2, LL2, tenkansen, kijunsen, chikou, senkouspanA, senkouspanB, tkupcl, tkdpcl, susc, sdsc, tkusc, tkdsc, DD, DD1, WD, p1, p2, PartAPla, PartCPla, PartBPla, PartDPla, PartAPl, PartCPl, PartBPl, PartDPl, PartAP, PartCP, PartBP, PartDP, PartAPa, PartCPa, PartBPa, PartDPa, PartACh, PartCCh, PartACl, PartCCl, PartAChl, PartCChl, PartALC, PartCLC, PartALLC, PartCLLC, PartAMLC, PartCMLC}, string.Empty); }
 
         public override string LongName { get { return "Bands"; } }
         public override string Description { get { return "Price:=If(Type1==1,Open,If(Type1==2,High,If(Type1==3,Low,If(Type1==4,Close,If(Type1==5,(Open+Close)/2,If(Type1==6,(High+Low)/2,If(Type1==7,(High+Low+Close)/3,(Open+High+Low+Close)/4)))))));\nPossible combos:\n5/17/5_\n5/35/5\n_10/70/10_\n4/34/4_\n25/85/25\n_25/175/25"; }}

@@ -66,28 +66,28 @@ namespace VALLATRO.HK
             var w1 = FILLRGN(ma1 > ma2, ma1, ma2);
             w1.Name = "RibUp1";
             w1.SetAttrs("ExtendLR,Brush#3000FF00");
-            var w2 = FILLRGN(ma2 > ma1, ma2, ma1);
-            w2.Name = "RibDn1";
-            w2.SetAttrs("ExtendLR,Brush#50008000");
-            var w3 = FILLRGN(ma2 > ma3, ma2, ma3);
-            w3.Name = "RibUp2";
-            w3.SetAttrs("ExtendLR,Brush#30FA8072");
+            var RibDn1 = FILLRGN(ma2 > ma1, ma2, ma1);
+            RibDn1.Name = "RibDn1";
+            RibDn1.SetAttrs("ExtendLR,Brush#50008000");
+            var RibUp2 = FILLRGN(ma2 > ma3, ma2, ma3);
+            RibUp2.Name = "RibUp2";
+            RibUp2.SetAttrs("ExtendLR,Brush#30FA8072");
             // The condition here is written as ma2 < ma3 rather than ma3 > ma2, but both select
             // the same bars. The upper bound ma3 is still passed first.
-            var w4 = FILLRGN(ma2 < ma3, ma3, ma2);
-            w4.Name = "RibDn2";
-            w4.SetAttrs("ExtendLR,Brush#50FF0000");
-            var w5 = FILLRGN(ma3 > ma4, ma3, ma4);
-            w5.Name = "RibUp3";
-            w5.SetAttrs("ExtendLR,Brush#3000FFFF");
-            var w6 = FILLRGN(ma3 < ma4, ma4, ma3);
-            w6.Name = "RibDn3";
-            w6.SetAttrs("ExtendLR,Brush#504169E1");
+            var RibDn2 = FILLRGN(ma2 < ma3, ma3, ma2);
+            RibDn2.Name = "RibDn2";
+            RibDn2.SetAttrs("ExtendLR,Brush#50FF0000");
+            var RibUp3 = FILLRGN(ma3 > ma4, ma3, ma4);
+            RibUp3.Name = "RibUp3";
+            RibUp3.SetAttrs("ExtendLR,Brush#3000FFFF");
+            var RibDn3 = FILLRGN(ma3 < ma4, ma4, ma3);
+            RibDn3.Name = "RibDn3";
+            RibDn3.SetAttrs("ExtendLR,Brush#504169E1");
 
 
             // The order of this array is the order in which the series are handed to the chart.
             // The four lines come before the six fills.
-            return new FormulaPackage(new[] { ma1, ma2, ma3, ma4, w1, w2, w3, w4, w5, w6 }, "");
+            return new FormulaPackage(new[] { ma1, ma2, ma3, ma4, w1, RibDn1, RibUp2, RibDn2, RibUp3, RibDn3 }, "");
         }
     }
 

@@ -57,15 +57,15 @@ namespace VALLATRO.HK
 			a5.Name = "P5";
 			a5.SetAttrs("Width2,PointDot,ColorGreen");
 
-			FormulaData a41 = IF(Ma1 > Ma2 & Ma2 > Ma4 & Ma4 > Ma3, 4, 0);
-			a41.Name = "Con4A";
-			FormulaData a42 = IF(Ma1 > Ma3 & Ma3 > Ma2 & Ma2 > Ma4, 4, 0);
-			a42.Name = "Con4B";
-			FormulaData a43 = IF(Ma2 > Ma1 & Ma1 > Ma3 & Ma3 > Ma4, 4, 0);
-			a43.Name = "Con4C";
+			FormulaData Con4A = IF(Ma1 > Ma2 & Ma2 > Ma4 & Ma4 > Ma3, 4, 0);
+			Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(Ma1 > Ma3 & Ma3 > Ma2 & Ma2 > Ma4, 4, 0);
+			Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(Ma2 > Ma1 & Ma1 > Ma3 & Ma3 > Ma4, 4, 0);
+			Con4C.Name = "Con4C";
 			// The three Con4 patterns are mutually exclusive, so their sum is either 4 or 0 and
 			// never 8 or 12. The same holds for every grouped P and M sum.
-			FormulaData a4 = a41 + a42 + a43;
+			FormulaData a4 = Con4A + Con4B + Con4C;
 			a4.Name = "P4";
 			a4.SetAttrs("Width2,PointDot,ColorGreen");
 
@@ -73,15 +73,15 @@ namespace VALLATRO.HK
 			a3.Name = "P3";
 			a3.SetAttrs("Width2,PointDot,ColorGreen");
 
-			FormulaData a21 = IF(Ma1 > Ma3 & Ma3 > Ma4 & Ma4 > Ma2, 2, 0);
-			a21.Name = "Con2A";
-			FormulaData a22 = IF(Ma1 > Ma4 & Ma4 > Ma2 & Ma2 > Ma3, 2, 0);
-			a22.Name = "Con2B";
-			FormulaData a23 = IF(Ma2 > Ma3 & Ma3 > Ma1 & Ma1 > Ma4, 2, 0);
-			a23.Name = "Con2C";
-			FormulaData a24 = IF(Ma3 > Ma1 & Ma1 > Ma2 & Ma2 > Ma4, 2, 0);
-			a24.Name = "Con2D";
-			FormulaData a2 = a21 + a22 + a23 + a24;
+			FormulaData Con2A = IF(Ma1 > Ma3 & Ma3 > Ma4 & Ma4 > Ma2, 2, 0);
+			Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(Ma1 > Ma4 & Ma4 > Ma2 & Ma2 > Ma3, 2, 0);
+			Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(Ma2 > Ma3 & Ma3 > Ma1 & Ma1 > Ma4, 2, 0);
+			Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(Ma3 > Ma1 & Ma1 > Ma2 & Ma2 > Ma4, 2, 0);
+			Con2D.Name = "Con2D";
+			FormulaData a2 = Con2A + Con2B + Con2C + Con2D;
 			a2.Name = "P2";
 			a2.SetAttrs("Width2,PointDot,ColorGreen");
 
@@ -99,13 +99,13 @@ namespace VALLATRO.HK
 			b5.Name = "M5";
 			b5.SetAttrs("Width2,PointDot,ColorRed");
 
-			FormulaData b41 = IF(Ma3 > Ma4 & Ma4 > Ma2 & Ma2 > Ma1, -4, 0);
-			b41.Name = "ConM4A";
-			FormulaData b42 = IF(Ma4 > Ma2 & Ma2 > Ma3 & Ma3 > Ma1, -4, 0);
-			b42.Name = "ConM4B";
-			FormulaData b43 = IF(Ma4 > Ma3 & Ma3 > Ma1 & Ma1 > Ma2, -4, 0);
-			b43.Name = "ConM4C";
-			FormulaData b4 = b41 + b42 + b43;
+			FormulaData ConM4A = IF(Ma3 > Ma4 & Ma4 > Ma2 & Ma2 > Ma1, -4, 0);
+			ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(Ma4 > Ma2 & Ma2 > Ma3 & Ma3 > Ma1, -4, 0);
+			ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(Ma4 > Ma3 & Ma3 > Ma1 & Ma1 > Ma2, -4, 0);
+			ConM4C.Name = "ConM4C";
+			FormulaData b4 = ConM4A + ConM4B + ConM4C;
 			b4.Name = "M4";
 			b4.SetAttrs("Width2,PointDot,ColorRed");
 
@@ -113,15 +113,15 @@ namespace VALLATRO.HK
 			b3.Name = "M3";
 			b3.SetAttrs("Width2,PointDot,ColorRed");
 
-			FormulaData b21 = IF(Ma2 > Ma4 & Ma4 > Ma3 & Ma3 > Ma1, -2, 0);
-			b21.Name = "ConM2A";
-			FormulaData b22 = IF(Ma3 > Ma2 & Ma2 > Ma4 & Ma4 > Ma1, -2, 0);
-			b22.Name = "ConM2B";
-			FormulaData b23 = IF(Ma4 > Ma1 & Ma1 > Ma3 & Ma3 > Ma2, -2, 0);
-			b23.Name = "ConM2C";
-			FormulaData b24 = IF(Ma4 > Ma2 & Ma2 > Ma1 & Ma1 > Ma3, -2, 0);
-			b24.Name = "ConM2D";
-			FormulaData b2 = b21 + b22 + b23 + b24;
+			FormulaData ConM2A = IF(Ma2 > Ma4 & Ma4 > Ma3 & Ma3 > Ma1, -2, 0);
+			ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(Ma3 > Ma2 & Ma2 > Ma4 & Ma4 > Ma1, -2, 0);
+			ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(Ma4 > Ma1 & Ma1 > Ma3 & Ma3 > Ma2, -2, 0);
+			ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(Ma4 > Ma2 & Ma2 > Ma1 & Ma1 > Ma3, -2, 0);
+			ConM2D.Name = "ConM2D";
+			FormulaData b2 = ConM2A + ConM2B + ConM2C + ConM2D;
 			b2.Name = "M2";
 			b2.SetAttrs("Width2,PointDot,ColorRed");
 

@@ -370,30 +370,30 @@ namespace VALLATRO.HK
 
           // Each of the four states takes exactly one sign of r1 and one direction against the
           // prior bar. A bar where r1 equals its prior value fits none of them and is drawn as 0.
-          FormulaData c1  = IF(inc & inu, mn, 0);
-          c1.Name         = "BullRise";
-          c1.SetAttrs     ("Width2,ColorLime");
-          FormulaData c2  = IF(inc & ind, mn, 0);
-          c2.Name         = "BullFall";
-          c2.SetAttrs     ("Width2,ColorGreen");
-          FormulaData c3  = IF(dec & ind, mx, 0);
-          c3.Name         = "BearFall";
-          c3.SetAttrs     ("Width2,ColorRed");
-          FormulaData c4  = IF(dec & inu, mx, 0);
-          c4.Name         = "BearRise";
-          c4.SetAttrs     ("Width2,ColorDarkRed");
+          FormulaData BullRise  = IF(inc & inu, mn, 0);
+          BullRise.Name         = "BullRise";
+          BullRise.SetAttrs     ("Width2,ColorLime");
+          FormulaData BullFall  = IF(inc & ind, mn, 0);
+          BullFall.Name         = "BullFall";
+          BullFall.SetAttrs     ("Width2,ColorGreen");
+          FormulaData BearFall  = IF(dec & ind, mx, 0);
+          BearFall.Name         = "BearFall";
+          BearFall.SetAttrs     ("Width2,ColorRed");
+          FormulaData BearRise  = IF(dec & inu, mx, 0);
+          BearRise.Name         = "BearRise";
+          BearRise.SetAttrs     ("Width2,ColorDarkRed");
 
           // A condition of 1 is always true, so each state is shaded from its value down to zero
           // on every bar where that state holds.
-          FormulaData bg1 = FILLRGN(1, c1, 0);
+          FormulaData bg1 = FILLRGN(1, BullRise, 0);
           bg1.SetAttrs    ("ExtendLR,Brush#5000FF00");
-          FormulaData bg2 = FILLRGN(1, c2, 0);
+          FormulaData bg2 = FILLRGN(1, BullFall, 0);
           bg2.SetAttrs    ("ExtendLR,Brush#50006400");
           // bg3 shades c4 (BearRise) and bg4 shades c3 (BearFall), so the brushes follow the state
           // and not the order of the numbers.
-          FormulaData bg3 = FILLRGN(1, c4, 0);
+          FormulaData bg3 = FILLRGN(1, BearRise, 0);
           bg3.SetAttrs    ("ExtendLR,Brush#508B0000");
-          FormulaData bg4 = FILLRGN(1, c3, 0);
+          FormulaData bg4 = FILLRGN(1, BearFall, 0);
           bg4.SetAttrs    ("ExtendLR,Brush#50FF0000");
 
           FormulaData mr  = FILLRGN(r1 > r2, r1, r2);
@@ -401,7 +401,7 @@ namespace VALLATRO.HK
           FormulaData mr1 = FILLRGN(r1 < r2, r1, r2);
           mr1.SetAttrs    ("Brush#90FF0000");
 
-          return new FormulaPackage(new[] { r1, r2, c1, c2, c3, c4, bg1, bg2, bg3, bg4, mr, mr1 } );
+          return new FormulaPackage(new[] { r1, r2, BullRise, BullFall, BearFall, BearRise, bg1, bg2, bg3, bg4, mr, mr1 } );
       }
 
       public override string LongName

@@ -41,17 +41,17 @@ namespace VALLATRO.HK
 
             // At most one of the six series is nonzero on a bar, so Total is one of -2, -1, 0, 1
             // or 2.
-            var x1 = xP2 + xP1a + xP1b + xM2 + xM1a + xM1b; x1.Name = "Total";x1.SetAttrs("ColorBlack");
-            var x2 = MA(x1, 3); x2.Name = "TotalA";
+            var Total = xP2 + xP1a + xP1b + xM2 + xM1a + xM1b; Total.Name = "Total";Total.SetAttrs("ColorBlack");
+            var TotalA = MA(Total, 3); TotalA.Name = "TotalA";
 
             // The bands fill 0..1, 0..2, -1..0 and -2..0, so a shaded zone matches the score of
             // the ordering that produced it.
-            var x3 = FILLRGN(xP1a > 0 | xP1b > 0, 0, 1); x3.Name = "PlotUp1"; x3.SetAttrs("ExtendLR,Brush#803CB371");
-            var x4 = FILLRGN((xP2 > 0 ), 0, 2); x4.Name = "PlotUp2"; x4.SetAttrs("ExtendLR,Brush#80006400");
-            var x5 = FILLRGN(xM1a < 0 | xM1b < 0, -1, 0); x5.Name = "PlotDn1"; x5.SetAttrs("ExtendLR,Brush#80FF0000");
-            var x6 = FILLRGN((xM2 < 0), -2, 0); x6.Name = "PlotDn2";x6.SetAttrs("ExtendLR,Brush#908B008B");
+            var PlotUp1 = FILLRGN(xP1a > 0 | xP1b > 0, 0, 1); PlotUp1.Name = "PlotUp1"; PlotUp1.SetAttrs("ExtendLR,Brush#803CB371");
+            var PlotUp2 = FILLRGN((xP2 > 0 ), 0, 2); PlotUp2.Name = "PlotUp2"; PlotUp2.SetAttrs("ExtendLR,Brush#80006400");
+            var PlotDn1 = FILLRGN(xM1a < 0 | xM1b < 0, -1, 0); PlotDn1.Name = "PlotDn1"; PlotDn1.SetAttrs("ExtendLR,Brush#80FF0000");
+            var PlotDn2 = FILLRGN((xM2 < 0), -2, 0); PlotDn2.Name = "PlotDn2";PlotDn2.SetAttrs("ExtendLR,Brush#908B008B");
 
-            return new FormulaPackage(new FormulaData[] { x1, x2, x3, x4, x5, x6 }, "");
+            return new FormulaPackage(new FormulaData[] { Total, TotalA, PlotUp1, PlotUp2, PlotDn1, PlotDn2 }, "");
         }
 
         public override string LongName

@@ -62,14 +62,14 @@ namespace VALLATRO.HK
       var xx4 = FML ( DP , "Butterworth_Filter_2Pole(N4)[0]" );
       xx4.Name = "D4";
 
-      var xx5 = FML ( DP , "Butterworth_Filter_2Pole(N5)[0]" );
-      xx5.Name = "W1";
-      var xx6 = FML ( DP , "Butterworth_Filter_2Pole(N6)[0]" );
-      xx6.Name = "W2";
-      var xx7 = FML ( DP , "Butterworth_Filter_2Pole(N7)[0]" );
-      xx7.Name = "W3";
-      var xx8 = FML ( DP , "Butterworth_Filter_2Pole(N8)[0]" );
-      xx8.Name = "W4";
+      var W1 = FML ( DP , "Butterworth_Filter_2Pole(N5)[0]" );
+      W1.Name = "W1";
+      var W2 = FML ( DP , "Butterworth_Filter_2Pole(N6)[0]" );
+      W2.Name = "W2";
+      var W3 = FML ( DP , "Butterworth_Filter_2Pole(N7)[0]" );
+      W3.Name = "W3";
+      var W4 = FML ( DP , "Butterworth_Filter_2Pole(N8)[0]" );
+      W4.Name = "W4";
 
       #region Daily Score
 
@@ -179,84 +179,84 @@ namespace VALLATRO.HK
       // The weekly patterns mirror the daily ones on xx5..xx8, scaled by 10. This keeps the long
       // score dominant: the long score alone moves CombT by steps of 10, while the short score
       // only shifts it within ±5.
-      var WP5 = IF ( xx5 > xx6 & xx6 > xx7 & xx7 > xx8, ( FormulaData ) 50 , ( FormulaData ) 0 );
+      var WP5 = IF ( W1 > W2 & W2 > W3 & W3 > W4, ( FormulaData ) 50 , ( FormulaData ) 0 );
       WP5.Name = "WP5";
       WP5.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var WCon4A = IF ( xx5 > xx6 & xx6 > xx8 & xx8 > xx7 , ( FormulaData ) 40 , ( FormulaData ) 0 );
+      var WCon4A = IF ( W1 > W2 & W2 > W4 & W4 > W3 , ( FormulaData ) 40 , ( FormulaData ) 0 );
       WCon4A.Name = "WCon4A";
-      var WCon4B = IF ( xx5 > xx7 & xx7 > xx6 & xx6 > xx8 , ( FormulaData ) 40 , ( FormulaData ) 0 );
+      var WCon4B = IF ( W1 > W3 & W3 > W2 & W2 > W4 , ( FormulaData ) 40 , ( FormulaData ) 0 );
       WCon4B.Name = "WCon4B";
-      var WCon4C = IF ( xx6 > xx5 & xx5 > xx7 & xx7 > xx8 , ( FormulaData ) 40 , ( FormulaData ) 0 );
+      var WCon4C = IF ( W2 > W1 & W1 > W3 & W3 > W4 , ( FormulaData ) 40 , ( FormulaData ) 0 );
       WCon4C.Name = "WCon4C";
 
       var WP4 = WCon4A + WCon4B + WCon4C;
       WP4.Name = "WP4";
       WP4.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var WP3 = IF ( xx6 > xx5 & xx5 > xx8 & xx8 > xx7 , ( FormulaData ) 30 , ( FormulaData ) 0 );
+      var WP3 = IF ( W2 > W1 & W1 > W4 & W4 > W3 , ( FormulaData ) 30 , ( FormulaData ) 0 );
       WP3.Name = "WP3";
       WP3.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var WCon2A = IF ( xx5 > xx7 & xx7 > xx8 & xx8 > xx6 , ( FormulaData ) 20 , ( FormulaData ) 0 );
+      var WCon2A = IF ( W1 > W3 & W3 > W4 & W4 > W2 , ( FormulaData ) 20 , ( FormulaData ) 0 );
       WCon2A.Name = "WCon2A";
-      var WCon2B = IF ( xx5 > xx8 & xx8 > xx6 & xx6 > xx7 , ( FormulaData ) 20 , ( FormulaData ) 0 );
+      var WCon2B = IF ( W1 > W4 & W4 > W2 & W2 > W3 , ( FormulaData ) 20 , ( FormulaData ) 0 );
       WCon2B.Name = "WCon2B";
-      var WCon2C = IF ( xx6 > xx7 & xx7 > xx5 & xx5 > xx8 , ( FormulaData ) 20 , ( FormulaData ) 0 );
+      var WCon2C = IF ( W2 > W3 & W3 > W1 & W1 > W4 , ( FormulaData ) 20 , ( FormulaData ) 0 );
       WCon2C.Name = "WCon2C";
-      var WCon2D = IF ( xx7 > xx5 & xx5 > xx6 & xx6 > xx8 , ( FormulaData ) 20 , ( FormulaData ) 0 );
+      var WCon2D = IF ( W3 > W1 & W1 > W2 & W2 > W4 , ( FormulaData ) 20 , ( FormulaData ) 0 );
       WCon2D.Name = "WCon2D";
 
       var WP2 = WCon2A + WCon2B + WCon2C + WCon2D;
       WP2.Name = "WP2";
       WP2.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var WCon1A = IF ( xx5 > xx8 & xx8 > xx7 & xx7 > xx6 , ( FormulaData ) 10 , ( FormulaData ) 0 );
+      var WCon1A = IF ( W1 > W4 & W4 > W3 & W3 > W2 , ( FormulaData ) 10 , ( FormulaData ) 0 );
       WCon1A.Name = "WCon1A";
-      var WCon1B = IF ( xx7 > xx6 & xx6 > xx5 & xx5 > xx8 , ( FormulaData ) 10 , ( FormulaData ) 0 );
+      var WCon1B = IF ( W3 > W2 & W2 > W1 & W1 > W4 , ( FormulaData ) 10 , ( FormulaData ) 0 );
       WCon1B.Name = "WCon1B";
 
       var WP1 = WCon1A + WCon1B;
       WP1.Name = "WP1";
       WP1.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var WM5 = IF ( xx8 > xx7 & xx7 > xx6 & xx6 > xx5, ( FormulaData ) ( -50 ) , ( FormulaData ) 0 );
+      var WM5 = IF ( W4 > W3 & W3 > W2 & W2 > W1, ( FormulaData ) ( -50 ) , ( FormulaData ) 0 );
       WM5.Name = "WM5";
       WM5.SetAttrs ( "Width2,PointDot,ColorRed" );
 
       // The variable names use "_" but the series names use "M". The series names are what other
       // formulas can reference.
-      var WCon_4A = IF ( xx7 > xx8 & xx8 > xx6 & xx6 > xx5 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
+      var WCon_4A = IF ( W3 > W4 & W4 > W2 & W2 > W1 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
       WCon_4A.Name = "WConM4A";
-      var WCon_4B = IF ( xx8 > xx6 & xx6 > xx7 & xx7 > xx5 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
+      var WCon_4B = IF ( W4 > W2 & W2 > W3 & W3 > W1 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
       WCon_4B.Name = "WConM4B";
-      var WCon_4C = IF ( xx8 > xx7 & xx7 > xx5 & xx5 > xx6 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
+      var WCon_4C = IF ( W4 > W3 & W3 > W1 & W1 > W2 , ( FormulaData ) ( -40 ) , ( FormulaData ) 0 );
       WCon_4C.Name = "WConM4C";
 
       var WM4 = WCon_4A + WCon_4B + WCon_4C;
       WM4.Name = "WM4";
       WM4.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var WM3 = IF ( xx7 > xx8 & xx8 > xx5 & xx5 > xx6 , ( FormulaData ) ( -30 ) , ( FormulaData ) 0 );
+      var WM3 = IF ( W3 > W4 & W4 > W1 & W1 > W2 , ( FormulaData ) ( -30 ) , ( FormulaData ) 0 );
       WM3.Name = "WM3";
       WM3.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var WCon_2A = IF ( xx6 > xx8 & xx8 > xx7 & xx7 > xx5 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
+      var WCon_2A = IF ( W2 > W4 & W4 > W3 & W3 > W1 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
       WCon_2A.Name = "WConM2A";
-      var WCon_2B = IF ( xx7 > xx6 & xx6 > xx8 & xx8 > xx5 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
+      var WCon_2B = IF ( W3 > W2 & W2 > W4 & W4 > W1 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
       WCon_2B.Name = "WConM2B";
-      var WCon_2C = IF ( xx8 > xx5 & xx5 > xx7 & xx7 > xx6 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
+      var WCon_2C = IF ( W4 > W1 & W1 > W3 & W3 > W2 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
       WCon_2C.Name = "WConM2C";
-      var WCon_2D = IF ( xx8 > xx6 & xx6 > xx5 & xx5 > xx7 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
+      var WCon_2D = IF ( W4 > W2 & W2 > W1 & W1 > W3 , ( FormulaData ) ( -20 ) , ( FormulaData ) 0 );
       WCon_2D.Name = "WConM2D";
 
       var WM2 = WCon_2A + WCon_2B + WCon_2C + WCon_2D;
       WM2.Name = "WM2";
       WM2.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var WCon_1A = IF ( xx6 > xx7 & xx7 > xx8 & xx8 > xx5 , ( FormulaData ) ( -10 ) , ( FormulaData ) 0 );
+      var WCon_1A = IF ( W2 > W3 & W3 > W4 & W4 > W1 , ( FormulaData ) ( -10 ) , ( FormulaData ) 0 );
       WCon_1A.Name = "WConM1A";
-      var WCon_1B = IF ( xx8 > xx5 & xx5 > xx6 & xx6 > xx7 , ( FormulaData ) ( -10 ) , ( FormulaData ) 0 );
+      var WCon_1B = IF ( W4 > W1 & W1 > W2 & W2 > W3 , ( FormulaData ) ( -10 ) , ( FormulaData ) 0 );
       WCon_1B.Name = "WConM1B";
 
       var WM1 = WCon_1A + WCon_1B;

@@ -35,52 +35,52 @@ namespace VALLATRO.HK
 			FormulaData p = (O+H+L+C)/4; p.Name = "Price";
 
 			// Named SMA but computed with EMA; the names only label output series.
-			FormulaData a = EMA(p, N1); a.Name = "SMA1"; 
-			FormulaData b = EMA(p, N2); b.Name = "SMA2"; 
-			FormulaData c = EMA(p, N3); c.Name = "SMA3"; 
-			FormulaData d = EMA(p, N4); d.Name = "SMA4"; 
+			FormulaData SMA1 = EMA(p, N1); SMA1.Name = "SMA1"; 
+			FormulaData SMA2 = EMA(p, N2); SMA2.Name = "SMA2"; 
+			FormulaData SMA3 = EMA(p, N3); SMA3.Name = "SMA3"; 
+			FormulaData SMA4 = EMA(p, N4); SMA4.Name = "SMA4"; 
 			
 			// Only 24 orderings exist, and each score line names a distinct one, so at most one
 			// term is nonzero and Total stays within -5..+5.
-			FormulaData P5 = IF(a>b&b>c&c>d,5,0);									P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData P5 = IF(SMA1>SMA2&SMA2>SMA3&SMA3>SMA4,5,0);									P5.Name = "P5"; P5.SetAttrs("Width2,PointDot,ColorGreen");
 			
-			FormulaData Con4A = IF(a>b&b>d&d>c,4,0); 								Con4A.Name = "Con4A";
-			FormulaData Con4B = IF(a>c&c>b&b>d,4,0); 								Con4B.Name = "Con4B";
-			FormulaData Con4C = IF(b>a&a>c&c>d,4,0); 								Con4C.Name = "Con4C";
+			FormulaData Con4A = IF(SMA1>SMA2&SMA2>SMA4&SMA4>SMA3,4,0); 								Con4A.Name = "Con4A";
+			FormulaData Con4B = IF(SMA1>SMA3&SMA3>SMA2&SMA2>SMA4,4,0); 								Con4B.Name = "Con4B";
+			FormulaData Con4C = IF(SMA2>SMA1&SMA1>SMA3&SMA3>SMA4,4,0); 								Con4C.Name = "Con4C";
 			// Three orderings share score 4, so their terms are added; they are mutually
 			// exclusive, so the sum is 4 or 0.
 			FormulaData P4 = Con4A+Con4B+Con4C;										P4.Name = "P4"; P4.SetAttrs("Width2,PointDot,ColorGreen");
 			
-			FormulaData P3 = IF(b>a&a>d&d>c,3,0);									P3.Name = "P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData P3 = IF(SMA2>SMA1&SMA1>SMA4&SMA4>SMA3,3,0);									P3.Name = "P3"; P3.SetAttrs("Width2,PointDot,ColorGreen");
 			
-			FormulaData Con2A = IF(a>c&c>d&d>b,2,0); 								Con2A.Name = "Con2A";
-			FormulaData Con2B = IF(a>d&d>b&b>c,2,0); 								Con2B.Name = "Con2B";
-			FormulaData Con2C = IF(b>c&c>a&a>d,2,0); 								Con2C.Name = "Con2C";
-			FormulaData Con2D = IF(c>a&a>b&b>d,2,0); 								Con2D.Name = "Con2D";
+			FormulaData Con2A = IF(SMA1>SMA3&SMA3>SMA4&SMA4>SMA2,2,0); 								Con2A.Name = "Con2A";
+			FormulaData Con2B = IF(SMA1>SMA4&SMA4>SMA2&SMA2>SMA3,2,0); 								Con2B.Name = "Con2B";
+			FormulaData Con2C = IF(SMA2>SMA3&SMA3>SMA1&SMA1>SMA4,2,0); 								Con2C.Name = "Con2C";
+			FormulaData Con2D = IF(SMA3>SMA1&SMA1>SMA2&SMA2>SMA4,2,0); 								Con2D.Name = "Con2D";
 			FormulaData P2 = Con2A+Con2B+Con2C+Con2D;								P2.Name = "P2"; P2.SetAttrs("Width2,PointDot,ColorGreen");
 			
-			FormulaData Con1A = IF(a>d&d>c&c>b,1,0); 								Con1A.Name = "Con1A";
-			FormulaData Con1B = IF(c>b&b>a&a>d,1,0); 								Con1B.Name = "Con1B";
+			FormulaData Con1A = IF(SMA1>SMA4&SMA4>SMA3&SMA3>SMA2,1,0); 								Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(SMA3>SMA2&SMA2>SMA1&SMA1>SMA4,1,0); 								Con1B.Name = "Con1B";
 			FormulaData P1 = Con1A+Con1B;											P1.Name = "P1"; P1.SetAttrs("Width2,PointDot,ColorGreen");
 			
 			// Exact reverse of P5: slowest above fastest scores -5.
-			FormulaData M5 = IF(d>c&c>b&b>a,-5,0);									M5.Name = "M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M5 = IF(SMA4>SMA3&SMA3>SMA2&SMA2>SMA1,-5,0);									M5.Name = "M5"; M5.SetAttrs("Width2,PointDot,ColorRed");
 			
-			FormulaData ConM4A = IF(c>d&d>b&b>a,-4,0);								ConM4A.Name = "ConM4A";
-			FormulaData ConM4B = IF(d>b&b>c&c>a,-4,0);								ConM4B.Name = "ConM4B";
-			FormulaData ConM4C = IF(d>c&c>a&a>b,-4,0);								ConM4C.Name = "ConM4C";
+			FormulaData ConM4A = IF(SMA3>SMA4&SMA4>SMA2&SMA2>SMA1,-4,0);								ConM4A.Name = "ConM4A";
+			FormulaData ConM4B = IF(SMA4>SMA2&SMA2>SMA3&SMA3>SMA1,-4,0);								ConM4B.Name = "ConM4B";
+			FormulaData ConM4C = IF(SMA4>SMA3&SMA3>SMA1&SMA1>SMA2,-4,0);								ConM4C.Name = "ConM4C";
 			FormulaData M4 = ConM4A+ConM4B+ConM4C;									M4.Name = "M4"; M4.SetAttrs("Width2,PointDot,ColorRed");
 			
-			FormulaData M3 = IF(c>d&d>a&a>b,-3,0);									M3.Name = "M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M3 = IF(SMA3>SMA4&SMA4>SMA1&SMA1>SMA2,-3,0);									M3.Name = "M3"; M3.SetAttrs("Width2,PointDot,ColorRed");
 
-			FormulaData ConM2A = IF(b>d&d>c&c>a,-2,0);								ConM2A.Name = "ConM2A";
-			FormulaData ConM2B = IF(c>b&b>d&d>a,-2,0);								ConM2B.Name = "ConM2B";
-			FormulaData ConM2C = IF(d>a&a>c&c>b,-2,0);								ConM2C.Name = "ConM2C";
-			FormulaData ConM2D = IF(d>b&b>a&a>c,-2,0);								ConM2D.Name = "ConM2D";
+			FormulaData ConM2A = IF(SMA2>SMA4&SMA4>SMA3&SMA3>SMA1,-2,0);								ConM2A.Name = "ConM2A";
+			FormulaData ConM2B = IF(SMA3>SMA2&SMA2>SMA4&SMA4>SMA1,-2,0);								ConM2B.Name = "ConM2B";
+			FormulaData ConM2C = IF(SMA4>SMA1&SMA1>SMA3&SMA3>SMA2,-2,0);								ConM2C.Name = "ConM2C";
+			FormulaData ConM2D = IF(SMA4>SMA2&SMA2>SMA1&SMA1>SMA3,-2,0);								ConM2D.Name = "ConM2D";
 			FormulaData M2 = ConM2A+ConM2B+ConM2C+ConM2D;							M2.Name = "M2"; M2.SetAttrs("Width2,PointDot,ColorRed");
 			
-			FormulaData ConM1A = IF(b>c&c>d&d>a,-1,0);								ConM1A.Name = "ConM1A";
-			FormulaData ConM1B = IF(d>a&a>b&b>c,-1,0);								ConM1B.Name = "ConM1B";
+			FormulaData ConM1A = IF(SMA2>SMA3&SMA3>SMA4&SMA4>SMA1,-1,0);								ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(SMA4>SMA1&SMA1>SMA2&SMA2>SMA3,-1,0);								ConM1B.Name = "ConM1B";
 			FormulaData M1 = ConM1A+ConM1B;											M1.Name = "M1"; M1.SetAttrs("Width2,PointDot,ColorRed");
 			
 			// Ties fail every strict comparison, so equal EMAs, and orderings given no score line,

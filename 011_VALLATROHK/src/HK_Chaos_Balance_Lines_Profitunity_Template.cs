@@ -20,15 +20,15 @@ namespace VALLATRO.HK
             FormulaData bcl3 = REF(WMA((H + L) / 2, 13), 8); bcl3.Name = "A3"; bcl3.SetAttrs("ColorBlue");
             // Each of the six strict orderings of the three lines sets one term; ties match none,
             // so the total is 0 on any tie.
-            FormulaData a1 = IF(bcl1 > bcl2 & bcl2 > bcl3, 2, 0); a1.Name = "P2";
-            FormulaData a2 = IF(bcl1 > bcl3 & bcl3 > bcl2, 1, 0); a2.Name = "P1a";
-            FormulaData a3 = IF(bcl2 > bcl1 & bcl1 > bcl3, 1, 0); a3.Name = "P1b";
-            FormulaData a4 = IF(bcl2 > bcl3 & bcl3 > bcl1, -1, 0); a4.Name = "M1a";
-            FormulaData a5 = IF(bcl3 > bcl1 & bcl1 > bcl2, -1, 0); a5.Name = "M1b";
-            FormulaData a6 = IF(bcl3 > bcl2 & bcl2 > bcl1, -2, 0); a6.Name = "M2";
+            FormulaData P2 = IF(bcl1 > bcl2 & bcl2 > bcl3, 2, 0); P2.Name = "P2";
+            FormulaData P1a = IF(bcl1 > bcl3 & bcl3 > bcl2, 1, 0); P1a.Name = "P1a";
+            FormulaData P1b = IF(bcl2 > bcl1 & bcl1 > bcl3, 1, 0); P1b.Name = "P1b";
+            FormulaData M1a = IF(bcl2 > bcl3 & bcl3 > bcl1, -1, 0); M1a.Name = "M1a";
+            FormulaData M1b = IF(bcl3 > bcl1 & bcl1 > bcl2, -1, 0); M1b.Name = "M1b";
+            FormulaData M2 = IF(bcl3 > bcl2 & bcl2 > bcl1, -2, 0); M2.Name = "M2";
             // Total ranges from -2 to 2; for example green>red>blue gives 2 and blue>red>green
             // gives -2.
-            FormulaData sum = a1 + a2 + a3 + a6 + a4 + a5; sum.Name = "Total"; sum.SetAttrs("ColorBlack");
+            FormulaData sum = P2 + P1a + P1b + M2 + M1a + M1b; sum.Name = "Total"; sum.SetAttrs("ColorBlack");
             // Three-bar simple average of the total, so it can take values between the integer
             // scores.
             FormulaData suma = MA(sum, 3); suma.Name = "TotalA";

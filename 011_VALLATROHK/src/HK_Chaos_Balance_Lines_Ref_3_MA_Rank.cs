@@ -27,14 +27,14 @@ namespace VALLATRO.HK
             FormulaData sum = a1 + a2 + a6 + a4; sum.Name = "Total"; sum.SetAttrs("ColorBlack");
             // Each fill shades a fixed band of the score axis while its term is active, 0 to 1 for
             // P1 and 0 to 2 for P2.
-            FormulaData a8 = FILLRGN(a2 > 0, 0, 1); a8.Name = "PlotUp1"; a8.SetAttrs("ExtendLR,Brush#803CB371");
-            FormulaData a9 = FILLRGN(a1 > 0, 0, 2); a9.Name = "PlotUp2"; a9.SetAttrs("ExtendLR,Brush#80006400");
+            FormulaData PlotUp1 = FILLRGN(a2 > 0, 0, 1); PlotUp1.Name = "PlotUp1"; PlotUp1.SetAttrs("ExtendLR,Brush#803CB371");
+            FormulaData PlotUp2 = FILLRGN(a1 > 0, 0, 2); PlotUp2.Name = "PlotUp2"; PlotUp2.SetAttrs("ExtendLR,Brush#80006400");
             // Negative bands run from -1 or -2 up to 0 so the shading sits below the zero line.
-            FormulaData a10 = FILLRGN(a4 < 0, -1, 0); a10.Name = "PlotDn1"; a10.SetAttrs("ExtendLR,Brush#80FF0000");
-            FormulaData a11 = FILLRGN(a6 < 0, -2, 0); a11.Name = "PlotDn2"; a11.SetAttrs("ExtendLR,Brush#908B008B");
+            FormulaData PlotDn1 = FILLRGN(a4 < 0, -1, 0); PlotDn1.Name = "PlotDn1"; PlotDn1.SetAttrs("ExtendLR,Brush#80FF0000");
+            FormulaData PlotDn2 = FILLRGN(a6 < 0, -2, 0); PlotDn2.Name = "PlotDn2"; PlotDn2.SetAttrs("ExtendLR,Brush#908B008B");
 
             // Only the total and the four band fills are drawn; the averages are not returned.
-            return new FormulaPackage(new FormulaData[] { sum, a8, a9, a10, a11 }, "");
+            return new FormulaPackage(new FormulaData[] { sum, PlotUp1, PlotUp2, PlotDn1, PlotDn2 }, "");
 
         }
 

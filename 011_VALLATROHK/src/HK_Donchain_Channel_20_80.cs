@@ -29,14 +29,14 @@ namespace VALLATRO.HK
             FormulaData aa2 = aa1-ll; aa2.Name = "Height";
             // The levels sit at 20, 50 and 80 percent of the height above ll. For example, hh 110
             // and ll 100 give 102, 105 and 108.
-            FormulaData aa4 = ll+aa2*0.2; aa4.Name = "DCA1"; aa4.SetAttrs("Width2,ColorRed");
-            FormulaData aa5 = ll+aa2*0.5; aa5.Name = "DCA2"; aa5.SetAttrs("Width2,ColorBlue");
-            FormulaData aa6 = ll+aa2*0.8; aa6.Name = "DCA3"; aa6.SetAttrs("Width2,ColorGreen");
+            FormulaData DCA1 = ll+aa2*0.2; DCA1.Name = "DCA1"; DCA1.SetAttrs("Width2,ColorRed");
+            FormulaData DCA2 = ll+aa2*0.5; DCA2.Name = "DCA2"; DCA2.SetAttrs("Width2,ColorBlue");
+            FormulaData DCA3 = ll+aa2*0.8; DCA3.Name = "DCA3"; DCA3.SetAttrs("Width2,ColorGreen");
             // Bands run from hl to the 80% line, from the 80% line to the 20% line, and from the
             // 20% line to lh. The edge zones run from hh to hl and from lh to ll.
-            FormulaData aa7 = FILLRGN(1,hl,aa6); aa7.SetAttrs("ExtendLR,Brush#20008000");
-            FormulaData aa8 = FILLRGN(1,aa6,aa4); aa8.SetAttrs("ExtendLR,Brush#30FFFF00");
-            FormulaData aa9 = FILLRGN(1,aa4,lh); aa9.SetAttrs("ExtendLR,Brush#20FF0000");
+            FormulaData aa7 = FILLRGN(1,hl,DCA3); aa7.SetAttrs("ExtendLR,Brush#20008000");
+            FormulaData aa8 = FILLRGN(1,DCA3,DCA1); aa8.SetAttrs("ExtendLR,Brush#30FFFF00");
+            FormulaData aa9 = FILLRGN(1,DCA1,lh); aa9.SetAttrs("ExtendLR,Brush#20FF0000");
             FormulaData aa10 = FILLRGN(1,aa1,hl); aa10.SetAttrs("ExtendLR,Brush#40FF0000");
             FormulaData aa11 = FILLRGN(1,lh,ll); aa11.SetAttrs("ExtendLR,Brush#4098FB98");
 
@@ -45,13 +45,13 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(ll,false);
             SETTEXTVISIBLE(hl,false);
             SETTEXTVISIBLE(lh,false);
-            SETTEXTVISIBLE(aa4,false);
-            SETTEXTVISIBLE(aa5,false);
-            SETTEXTVISIBLE(aa6,false);
+            SETTEXTVISIBLE(DCA1,false);
+            SETTEXTVISIBLE(DCA2,false);
+            SETTEXTVISIBLE(DCA3,false);
 
             // Height and the 20% and 80% lines are not returned, so they serve only as fill
             // boundaries.
-            return new FormulaPackage(new FormulaData[] { aa1,hl,lh,ll,aa5,aa7,aa8,aa9,aa10,aa11});
+            return new FormulaPackage(new FormulaData[] { aa1,hl,lh,ll,DCA2,aa7,aa8,aa9,aa10,aa11});
         }
 
         public override string LongName { get { return "Channel"; } }

@@ -25,46 +25,46 @@ namespace VALLATRO.HK
 
             // Every line looks back PER bars ending at the previous bar, so the current bar never
             // moves the channel.
-            FormulaData aa1 = HHV(REF(HIGH,1), PER); aa1.Name = "DCHH"; aa1.SetAttrs("Width2,ColorBlack");
-            FormulaData aa2 = LLV(REF(LOW,1), PER); aa2.Name = "DCLL"; aa2.SetAttrs("Width2,ColorBlack");
+            FormulaData DCHH = HHV(REF(HIGH,1), PER); DCHH.Name = "DCHH"; DCHH.SetAttrs("Width2,ColorBlack");
+            FormulaData DCLL = LLV(REF(LOW,1), PER); DCLL.Name = "DCLL"; DCLL.SetAttrs("Width2,ColorBlack");
             // DChl is the highest low in the window and DClh is the lowest high. That keeps DChl
             // at or below DCHH and DClh at or above DCLL, and these pairs bound the two shaded
             // edge zones.
-            FormulaData aa3 = HHV(REF(LOW,1), PER); aa3.Name = "DChl"; aa3.SetAttrs("Width2,ColorBlack");
-            FormulaData aa4 = LLV(REF(HIGH,1), PER); aa4.Name = "DClh"; aa4.SetAttrs("Width2,ColorBlack");
+            FormulaData DChl = HHV(REF(LOW,1), PER); DChl.Name = "DChl"; DChl.SetAttrs("Width2,ColorBlack");
+            FormulaData DClh = LLV(REF(HIGH,1), PER); DClh.Name = "DClh"; DClh.SetAttrs("Width2,ColorBlack");
 
-            FormulaData aa5 = aa1-aa2; aa5.Name = "Height";
+            FormulaData Height = DCHH-DCLL; Height.Name = "Height";
 
             // The mid-line sits halfway up the channel. For example, DCHH 110 and DCLL 100 give
             // 105.
-            FormulaData aa6 = aa5*0.5+aa2; aa6.Name = "DC5"; aa6.SetAttrs("Width3,ColorBlue");
+            FormulaData DC5 = Height*0.5+DCLL; DC5.Name = "DC5"; DC5.SetAttrs("Width3,ColorBlue");
 
             // The bands are offset from the channel mid-line, not from an average of closes, by
             // the population standard deviation of PER closes. With P1 1, P2 2 and a deviation of
             // 3 around a 105 mid-line, HL is 108 and HL2 is 111.
-            FormulaData aa7 = aa6+P1*STDP(CLOSE,PER); aa7.Name = "HL"; aa7.SetAttrs("Width2,ColorBlue");
-            FormulaData aa8 = aa6-P1*STDP(CLOSE,PER); aa8.Name = "LL"; aa8.SetAttrs("Width2,ColorBlue");
-            FormulaData aa9 = aa6+P2*STDP(CLOSE,PER); aa9.Name = "HL2"; aa9.SetAttrs("Width2,ColorBlue");
-            FormulaData aa10 = aa6-P2*STDP(CLOSE,PER); aa10.Name = "LL2"; aa10.SetAttrs("Width2,ColorBlue");
+            FormulaData HL = DC5+P1*STDP(CLOSE,PER); HL.Name = "HL"; HL.SetAttrs("Width2,ColorBlue");
+            FormulaData LL = DC5-P1*STDP(CLOSE,PER); LL.Name = "LL"; LL.SetAttrs("Width2,ColorBlue");
+            FormulaData HL2 = DC5+P2*STDP(CLOSE,PER); HL2.Name = "HL2"; HL2.SetAttrs("Width2,ColorBlue");
+            FormulaData LL2 = DC5-P2*STDP(CLOSE,PER); LL2.Name = "LL2"; LL2.SetAttrs("Width2,ColorBlue");
             
 
             // The condition 1 makes the fill apply on every bar.
-            FormulaData aa11 = FILLRGN(1,aa1,aa3); aa11.SetAttrs("ExtendLR,Brush#40FF0000");
-            FormulaData aa12 = FILLRGN(1,aa4,aa2); aa12.SetAttrs("ExtendLR,Brush#4098FB98");
+            FormulaData aa11 = FILLRGN(1,DCHH,DChl); aa11.SetAttrs("ExtendLR,Brush#40FF0000");
+            FormulaData aa12 = FILLRGN(1,DClh,DCLL); aa12.SetAttrs("ExtendLR,Brush#4098FB98");
 
 
-            SETTEXTVISIBLE(aa6,false);
-            SETTEXTVISIBLE(aa7,false);
-            SETTEXTVISIBLE(aa8,false);
-            SETTEXTVISIBLE(aa9,false);
-            SETTEXTVISIBLE(aa10,false);
-            SETTEXTVISIBLE(aa1,false);
-            SETTEXTVISIBLE(aa2,false);
-            SETTEXTVISIBLE(aa3,false);
-            SETTEXTVISIBLE(aa4,false);
+            SETTEXTVISIBLE(DC5,false);
+            SETTEXTVISIBLE(HL,false);
+            SETTEXTVISIBLE(LL,false);
+            SETTEXTVISIBLE(HL2,false);
+            SETTEXTVISIBLE(LL2,false);
+            SETTEXTVISIBLE(DCHH,false);
+            SETTEXTVISIBLE(DCLL,false);
+            SETTEXTVISIBLE(DChl,false);
+            SETTEXTVISIBLE(DClh,false);
 
             // Height is not returned, so it is used only in the sums and never drawn.
-            return new FormulaPackage(new FormulaData[] { aa1,aa2,aa3,aa4,aa6,aa7,aa8,aa9,aa10,aa11,aa12});
+            return new FormulaPackage(new FormulaData[] { DCHH,DCLL,DChl,DClh,DC5,HL,LL,HL2,LL2,aa11,aa12});
         }
 
         public override string LongName { get { return "Channel"; } }

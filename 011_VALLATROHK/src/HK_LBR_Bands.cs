@@ -37,37 +37,37 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//36#: Na:=MA(ATR(1),N_ATRN),AATR:=N_FACTOR*MA(Na,N_ATRN);
-			FormulaData f36 = ((N_FACTOR) * (MA(MA(ATR(((1))) , N_ATRN) , N_ATRN)));
+			FormulaData AATR = ((N_FACTOR) * (MA(MA(ATR(((1))) , N_ATRN) , N_ATRN)));
 			// AATR is the one-bar true range averaged twice over ATRN bars, then scaled by FACTOR;
 			// with defaults, 2.5 times a double 9-bar average.
-			f36.Name = "AATR";
+			AATR.Name = "AATR";
 
 			//37#: Band1:LLV(LOW,N_HLN)+AATR,Width2,ColorBlue;
-			FormulaData f37 = ((LLV(LOW , N_HLN)) + (f36));
+			FormulaData Band1 = ((LLV(LOW , N_HLN)) + (AATR));
 			// Band1 sits above the HLN-bar lowest low and Band2 below the HLN-bar highest high, so
 			// either one can be on top.
-			f37.Name = "Band1";
-			f37.SetAttrs("Width2,ColorBlue");
+			Band1.Name = "Band1";
+			Band1.SetAttrs("Width2,ColorBlue");
 
 			//38#: Band2:HHV(HIGH,N_HLN)-AATR,Width2,ColorBlue;
-			FormulaData f38 = ((HHV(HIGH , N_HLN)) - (f36));
-			f38.Name = "Band2";
-			f38.SetAttrs("Width2,ColorBlue");
+			FormulaData Band2 = ((HHV(HIGH , N_HLN)) - (AATR));
+			Band2.Name = "Band2";
+			Band2.SetAttrs("Width2,ColorBlue");
 
 			//39#: MxB:MAX(Band1,Band2);
-			FormulaData f39 = MAX(f37 , f38);
+			FormulaData MxB = MAX(Band1 , Band2);
 			// Taking MAX and MIN gives the fill a fixed upper and lower edge whichever band leads.
-			f39.Name = "MxB";
+			MxB.Name = "MxB";
 
 			//40#: MnB:MIN(Band1,Band2);
-			FormulaData f40 = MIN(f37 , f38);
-			f40.Name = "MnB";
+			FormulaData MnB = MIN(Band1 , Band2);
+			MnB.Name = "MnB";
 
 			//41: FILLRGN(1,MxB,MnB),Brush#3000FFFF;
-			FormulaData f41 = FILLRGN(((1)) , f39 , f40);
+			FormulaData f41 = FILLRGN(((1)) , MxB , MnB);
 			f41.SetAttrs("Brush#3000FFFF");
 
-			return new FormulaPackage(new FormulaData[]{f37,f38,f41});
+			return new FormulaPackage(new FormulaData[]{Band1,Band2,f41});
 		}
 
 		public override string LongName { get { return "Bands"; } }

@@ -41,26 +41,26 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//41#: MA1:MA(CLOSE,P1),ColorGreen;
-			FormulaData f41 = MA(CLOSE , N_P1);
-			f41.Name = "MA1";
-			f41.SetAttrs("ColorGreen");
+			FormulaData MA1 = MA(CLOSE , N_P1);
+			MA1.Name = "MA1";
+			MA1.SetAttrs("ColorGreen");
 
 			//42#: MA2:MA(CLOSE,P2),ColorRed;
-			FormulaData f42 = MA(CLOSE , N_P2);
-			f42.Name = "MA2";
-			f42.SetAttrs("ColorRed");
+			FormulaData MA2 = MA(CLOSE , N_P2);
+			MA2.Name = "MA2";
+			MA2.SetAttrs("ColorRed");
 
 			//43#: MA3:MA(CLOSE,P3),ColorBlue;
-			FormulaData f43 = MA(CLOSE , N_P3);
-			f43.Name = "MA3";
-			f43.SetAttrs("ColorBlue");
+			FormulaData MA3 = MA(CLOSE , N_P3);
+			MA3.Name = "MA3";
+			MA3.SetAttrs("ColorBlue");
 
 			//44#: MA4:MA(CLOSE,P4),ColorBlack;
-			FormulaData f44 = MA(CLOSE , N_P4);
-			f44.Name = "MA4";
-			f44.SetAttrs("ColorBlack");
+			FormulaData MA4 = MA(CLOSE , N_P4);
+			MA4.Name = "MA4";
+			MA4.SetAttrs("ColorBlack");
 
-			return new FormulaPackage(new FormulaData[]{f41,f42,f43,f44});
+			return new FormulaPackage(new FormulaData[]{MA1,MA2,MA3,MA4});
 		}
 
 		public override string LongName { get { return "Moving Averages"; } }

@@ -26,27 +26,27 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//96#: Con1:C > MA(C,50);
-			FormulaData f96 = (C > MA(C , ((50))));
-			f96.Name = "Con1";
+			FormulaData Con1 = (C > MA(C , ((50))));
+			Con1.Name = "Con1";
 
 			//97#: Con2:C > MA(C,200);
-			FormulaData f97 = (C > MA(C , ((200))));
-			f97.Name = "Con2";
+			FormulaData Con2 = (C > MA(C , ((200))));
+			Con2.Name = "Con2";
 
 			//98#: Con3:RSI(C,20) > 50;
-			FormulaData f98 = (RSI(C , ((20))) > ((50)));
-			f98.Name = "Con3";
+			FormulaData Con3 = (RSI(C , ((20))) > ((50)));
+			Con3.Name = "Con3";
 
 			//99#: Long:Con1 = 1 AND Con2 = 1 AND Con3 = 1;
-			FormulaData f99 = ((f96 == ((1))) & (f97 == ((1))) & (f98 == ((1))));
-			f99.Name = "Long";
+			FormulaData Long = ((Con1 == ((1))) & (Con2 == ((1))) & (Con3 == ((1))));
+			Long.Name = "Long";
 
 			//100#: Short:Con1 = 0 AND Con2 = 0 AND Con3 = 0;
-			FormulaData f100 = ((f96 == ((0))) & (f97 == ((0))) & (f98 == ((0))));
+			FormulaData f100 = ((Con1 == ((0))) & (Con2 == ((0))) & (Con3 == ((0))));
 			f100.Name = "Short";
 
 			//123#: Signal:Long - Short,ColorStick;
-			FormulaData f123 = ((f99) - (f100));
+			FormulaData f123 = ((Long) - (f100));
 			f123.Name = "Signal";
 			f123.SetAttrs("colorstick");
 

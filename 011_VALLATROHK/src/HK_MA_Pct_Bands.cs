@@ -33,31 +33,31 @@ namespace VALLATRO.HK
 
 			// 变量设置
 			//37#: M1:MA(CLOSE,N1);
-			FormulaData f37 = MA(CLOSE , N_N1);
-			f37.Name = "M1";
+			FormulaData M1 = MA(CLOSE , N_N1);
+			M1.Name = "M1";
 
 			//38#: PCT:N2/100;
-			FormulaData f38 = (N_N2 / ((100)));
+			FormulaData PCT = (N_N2 / ((100)));
 			// N2 is taken in percent, so the default 1 gives 0.01; with M1 at 200 the bands sit at
 			// 202 and 198.
-			f38.Name = "PCT";
+			PCT.Name = "PCT";
 
 			//39#: UB:M1+M1*PCT,Width2,ColorGreen;
-			FormulaData f39 = ((f37) + ((f37 * (f38))));
-			f39.Name = "UB";
-			f39.SetAttrs("Width2,ColorGreen");
+			FormulaData UB = ((M1) + ((M1 * (PCT))));
+			UB.Name = "UB";
+			UB.SetAttrs("Width2,ColorGreen");
 
 			//40#: LB:M1-M1*PCT,Width2,ColorRed;
-			FormulaData f40 = ((f37) - ((f37 * (f38))));
-			f40.Name = "LB";
-			f40.SetAttrs("Width2,ColorRed");
+			FormulaData LB = ((M1) - ((M1 * (PCT))));
+			LB.Name = "LB";
+			LB.SetAttrs("Width2,ColorRed");
 
 			//45: FILLRGN(1,UB,LB),ExtendLR,Brush#80FFA500;
-			FormulaData f45 = FILLRGN(((1)) , f39 , f40);
+			FormulaData f45 = FILLRGN(((1)) , UB , LB);
 			// The band gap is shaded on every bar, since the fill condition is the constant 1.
 			f45.SetAttrs("ExtendLR,Brush#80FFA500");
 
-			return new FormulaPackage(new FormulaData[]{f39,f40,f45});
+			return new FormulaPackage(new FormulaData[]{UB,LB,f45});
 		}
 
 		public override string LongName { get { return "MA\'s"; } }

@@ -69,65 +69,65 @@ namespace VALLATRO.HK
 			// The cN series hold the rising state one bar back and the dN series two bars back.
 			// Their output names follow R1An and R2An, where the number after A is the filter's
 			// place in the ladder, not its length.
-			var c1 = REF(Band1A,1); c1.Name="R1A1";
-			var d1 = REF(Band1A,2); d1.Name="R2A1";
+			var R1A1 = REF(Band1A,1); R1A1.Name="R1A1";
+			var R2A1 = REF(Band1A,2); R2A1.Name="R2A1";
 
-			var c2 = REF(Band2A,1); c2.Name="R1A2";
-			var d2 = REF(Band2A,2); d2.Name="R2A2";
+			var R1A2 = REF(Band2A,1); R1A2.Name="R1A2";
+			var R2A2 = REF(Band2A,2); R2A2.Name="R2A2";
 
-			var c3 = REF(Band3A,1); c3.Name="R1A3";
-			var d3 = REF(Band3A,2); d3.Name="R2A3";
+			var R1A3 = REF(Band3A,1); R1A3.Name="R1A3";
+			var R2A3 = REF(Band3A,2); R2A3.Name="R2A3";
 
-			var c4 = REF(Band4A,1); c4.Name="R1A4";
-			var d4 = REF(Band4A,2); d4.Name="R2A4";
+			var R1A4 = REF(Band4A,1); R1A4.Name="R1A4";
+			var R2A4 = REF(Band4A,2); R2A4.Name="R2A4";
 
-			var c5 = REF(Band5A,1); c5.Name="R1A5";
-			var d5 = REF(Band5A,2); d5.Name="R2A5";
+			var R1A5 = REF(Band5A,1); R1A5.Name="R1A5";
+			var R2A5 = REF(Band5A,2); R2A5.Name="R2A5";
 
-			var c6 = REF(Band6A,1); c6.Name="R1A6";
-			var d6 = REF(Band6A,2); d6.Name="R2A6";
+			var R1A6 = REF(Band6A,1); R1A6.Name="R1A6";
+			var R2A6 = REF(Band6A,2); R2A6.Name="R2A6";
 
-			var c7 = REF(Band7A,1); c7.Name="R1A7";
-			var d7 = REF(Band7A,2); d7.Name="R2A7";
+			var R1A7 = REF(Band7A,1); R1A7.Name="R1A7";
+			var R2A7 = REF(Band7A,2); R2A7.Name="R2A7";
 
-			var c8 = REF(Band8A,1); c8.Name="R1A8";
-			var d8 = REF(Band8A,2); d8.Name="R2A8";
+			var R1A8 = REF(Band8A,1); R1A8.Name="R1A8";
+			var R2A8 = REF(Band8A,2); R2A8.Name="R2A8";
 
-			var c9 = REF(Band9A,1); c9.Name="R1A9";
-			var d9 = REF(Band9A,2); d9.Name="R2A9";
+			var R1A9 = REF(Band9A,1); R1A9.Name="R1A9";
+			var R2A9 = REF(Band9A,2); R2A9.Name="R2A9";
 
-			var c10 = REF(Band10A,1); c10.Name="R1A10";
-			var d10 = REF(Band10A,2); d10.Name="R2A10";
+			var R1A10 = REF(Band10A,1); R1A10.Name="R1A10";
+			var R2A10 = REF(Band10A,2); R2A10.Name="R2A10";
 
-			var c11 = REF(Band11A,1); c11.Name="R1A11";
-			var d11 = REF(Band11A,2); d11.Name="R2A11";
+			var R1A11 = REF(Band11A,1); R1A11.Name="R1A11";
+			var R2A11 = REF(Band11A,2); R2A11.Name="R2A11";
 
-			var c12 = REF(Band12A,1); c12.Name="R1A12";
-			var d12 = REF(Band12A,2); d12.Name="R2A12";
+			var R1A12 = REF(Band12A,1); R1A12.Name="R1A12";
+			var R2A12 = REF(Band12A,2); R2A12.Name="R2A12";
 
-			var c13 = REF(Band13A,1); c13.Name="R1A13";
-			var d13 = REF(Band13A,2); d13.Name="R2A13";
+			var R1A13 = REF(Band13A,1); R1A13.Name="R1A13";
+			var R2A13 = REF(Band13A,2); R2A13.Name="R2A13";
 
-			var c14 = REF(Band14A,1); c14.Name="R1A14";
-			var d14 = REF(Band14A,2); d14.Name="R2A14";
+			var R1A14 = REF(Band14A,1); R1A14.Name="R1A14";
+			var R2A14 = REF(Band14A,2); R2A14.Name="R2A14";
 
-			var c15 = REF(Band15A,1); c15.Name="R1A15";
-			var d15 = REF(Band15A,2); d15.Name="R2A15";
+			var R1A15 = REF(Band15A,1); R1A15.Name="R1A15";
+			var R2A15 = REF(Band15A,2); R2A15.Name="R2A15";
 
-			var c16 = REF(Band16A,1); c16.Name="R1A16";
-			var d16 = REF(Band16A,2); d16.Name="R2A16";
+			var R1A16 = REF(Band16A,1); R1A16.Name="R1A16";
+			var R2A16 = REF(Band16A,2); R2A16.Name="R2A16";
 
-			var c17 = REF(Band17A,1); c17.Name="R1A17";
-			var d17 = REF(Band17A,2); d17.Name="R2A17";
+			var R1A17 = REF(Band17A,1); R1A17.Name="R1A17";
+			var R2A17 = REF(Band17A,2); R2A17.Name="R2A17";
 
-			var c18 = REF(Band18A,1); c18.Name="R1A18";
-			var d18 = REF(Band18A,2); d18.Name="R2A18";
+			var R1A18 = REF(Band18A,1); R1A18.Name="R1A18";
+			var R2A18 = REF(Band18A,2); R2A18.Name="R2A18";
 
-			var c19 = REF(Band19A,1); c19.Name="R1A19";
-			var d19 = REF(Band19A,2); d19.Name="R2A19";
+			var R1A19 = REF(Band19A,1); R1A19.Name="R1A19";
+			var R2A19 = REF(Band19A,2); R2A19.Name="R2A19";
 
-			var c20 = REF(Band20A,1); c20.Name="R1A20";
-			var d20 = REF(Band20A,2); d20.Name="R2A20";
+			var R1A20 = REF(Band20A,1); R1A20.Name="R1A20";
+			var R2A20 = REF(Band20A,2); R2A20.Name="R2A20";
 
 			// The signal is +1 on the bar where the state turns to rising, -1 where it turns to
 			// falling, and 0 while it holds. Going 0,0,1,1,0 gives 0,0,1,0,-1. It compares against
@@ -170,8 +170,8 @@ namespace VALLATRO.HK
 		    return new FormulaPackage( new []
             {Band1A,Band2A,Band3A,Band4A,Band5A,Band6A,Band7A,Band8A,Band9A,Band10A,
 			Band11A, Band12A, Band13A, Band14A, Band15A, Band16A, Band17A, Band18A, Band19A, Band20A,
-			c1,d1,c2,d2,c3,d3,c4,d4,c5,d5,c6,d6,c7,d7,c8,d8,c9,d9,c10,d10,
-			c11,d11,c12,d12,c13,d13,c14,d14,c15,d15,c16,d16,c17,d17,c18,d18,c19,d19,c20,d20,
+			R1A1,R2A1,R1A2,R2A2,R1A3,R2A3,R1A4,R2A4,R1A5,R2A5,R1A6,R2A6,R1A7,R2A7,R1A8,R2A8,R1A9,R2A9,R1A10,R2A10,
+			R1A11,R2A11,R1A12,R2A12,R1A13,R2A13,R1A14,R2A14,R1A15,R2A15,R1A16,R2A16,R1A17,R2A17,R1A18,R2A18,R1A19,R2A19,R1A20,R2A20,
 			Band1Sig,Band2Sig,Band3Sig,Band4Sig,Band5Sig,Band6Sig,Band7Sig,Band8Sig,Band9Sig,Band10Sig,
 			Band11Sig,Band12Sig,Band13Sig,Band14Sig,Band15Sig,Band16Sig,Band17Sig,Band18Sig,Band19Sig,Band20Sig, 
 			Bandtotal, BandTotalA

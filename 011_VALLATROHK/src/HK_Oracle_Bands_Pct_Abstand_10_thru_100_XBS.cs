@@ -64,44 +64,44 @@ namespace VALLATRO.HK
       fd11.SetAttrs("Width2,ColorBlack");
       // Distance is (C - EMA) * 100 / C, a percentage of the close; smoothing it over 3 bars means
       // a one-bar dip under the average may not flip the flag.
-      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 10.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      FormulaData A5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 10.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
       // The names A5 to A50 do not match the EMA periods, which run from 10 to 100.
-      fs1.Name = "A5";
-      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 20.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs2.Name = "A10";
-      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 30.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs3.Name = "A15";
-      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 40.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs4.Name = "A20";
-      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 50.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs5.Name = "A25";
-      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 60.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs6.Name = "A30";
-      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 70.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs7.Name = "A35";
-      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 80.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs8.Name = "A40";
-      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 90.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs9.Name = "A45";
-      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 100.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs10.Name = "A50";
+      A5.Name = "A5";
+      FormulaData A10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 20.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A10.Name = "A10";
+      FormulaData A15 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 30.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A15.Name = "A15";
+      FormulaData A20 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 40.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A20.Name = "A20";
+      FormulaData A25 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 50.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A25.Name = "A25";
+      FormulaData A30 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 60.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A30.Name = "A30";
+      FormulaData A35 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 70.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A35.Name = "A35";
+      FormulaData A40 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 80.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A40.Name = "A40";
+      FormulaData A45 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 90.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A45.Name = "A45";
+      FormulaData A50 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 100.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A50.Name = "A50";
       // With six flags at 1 and four at 0, Total is 6 * 10 = 60.
-      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
-      fd12.Name = "Total";
-      fd12.SetAttrs("Width2,ColorBlack");
+      FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * (FormulaData) 10.0;
+      Total.Name = "Total";
+      Total.SetAttrs("Width2,ColorBlack");
       // Simple 3-bar average of Total; with Total at 60, 60, 30 it is 50.
-      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
-      fd13.Name = "TotalA";
-      fd13.SetAttrs("Width2,ColorRed");
+      FormulaData TotalA = FormulaBase.MA(Total, 3.0);
+      TotalA.Name = "TotalA";
+      TotalA.SetAttrs("Width2,ColorRed");
       // Fires when Total moves below TotalA; the 3, 3, 0 flags example falls from 60 toward 50 as
       // the new 30 enters.
-      FormulaData fd14 = FormulaBase.CROSSBELOW(fd12, fd13);
-      fd14.Name = "Event";
-      fd14.SetAttrs("Width2,ColorRed");
+      FormulaData Event = FormulaBase.CROSSBELOW(Total, TotalA);
+      Event.Name = "Event";
+      Event.SetAttrs("Width2,ColorRed");
       // Only Event is returned, so Total, TotalA and the bands are not plotted by this script.
       return new FormulaPackage(new FormulaData[1]
       {
-        fd14
+        Event
       }, "");
     }
 

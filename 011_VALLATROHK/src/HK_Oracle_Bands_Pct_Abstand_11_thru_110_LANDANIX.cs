@@ -61,45 +61,45 @@ namespace VALLATRO.HK
       fd11.Name = "band11";
       fd11.SetAttrs("Width2,ColorBlack");
       // Each flag is 1 when the smoothed percent distance from its EMA is zero or above, else 0.
-      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      FormulaData A5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
       // The names A5 to A50 differ from the periods 11 to 110; the EMA argument is what sets the
       // period.
-      fs1.Name = "A5";
-      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs2.Name = "A10";
-      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs3.Name = "A15";
-      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs4.Name = "A20";
-      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs5.Name = "A25";
-      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs6.Name = "A30";
-      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs7.Name = "A35";
-      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs8.Name = "A40";
-      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs9.Name = "A45";
-      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs10.Name = "A50";
+      A5.Name = "A5";
+      FormulaData A10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A10.Name = "A10";
+      FormulaData A15 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A15.Name = "A15";
+      FormulaData A20 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A20.Name = "A20";
+      FormulaData A25 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A25.Name = "A25";
+      FormulaData A30 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A30.Name = "A30";
+      FormulaData A35 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A35.Name = "A35";
+      FormulaData A40 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A40.Name = "A40";
+      FormulaData A45 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A45.Name = "A45";
+      FormulaData A50 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A50.Name = "A50";
       // Total is the count of positive flags times 10; four flags give 40.
-      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
-      fd12.Name = "Total";
-      fd12.SetAttrs("Width2,ColorBlack");
+      FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * (FormulaData) 10.0;
+      Total.Name = "Total";
+      Total.SetAttrs("Width2,ColorBlack");
       // With Total at 30, 30, 60 the 3-bar average is 40, so Total rises above TotalA.
-      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
-      fd13.Name = "TotalA";
-      fd13.SetAttrs("Width2,ColorRed");
+      FormulaData TotalA = FormulaBase.MA(Total, 3.0);
+      TotalA.Name = "TotalA";
+      TotalA.SetAttrs("Width2,ColorRed");
       // Fires on the bar Total moves from at or below TotalA to above it; a flat Total equals its
       // average and never fires.
-      FormulaData fd14 = FormulaBase.CROSSABOVE(fd12, fd13);
-      fd14.Name = "Event";
-      fd14.SetAttrs("Width2,ColorGreen");
+      FormulaData Event = FormulaBase.CROSSABOVE(Total, TotalA);
+      Event.Name = "Event";
+      Event.SetAttrs("Width2,ColorGreen");
       // Only Event is returned, so the other series are not output by this script.
       return new FormulaPackage(new FormulaData[1]
       {
-        fd14
+        Event
       }, "");
     }
 

@@ -61,46 +61,46 @@ namespace VALLATRO.HK
       fd11.SetAttrs("Width2,ColorBlack");
       // Flag is 1 when the 3-bar EMA of (C - EMA 11) * 100 / C is zero or above; an exact zero
       // counts as positive.
-      FormulaData fs1 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      FormulaData A5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 11.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
       // The names A5 to A50 do not follow the periods 11 to 110; only the EMA argument sets the
       // period.
-      fs1.Name = "A5";
-      FormulaData fs2 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs2.Name = "A10";
-      FormulaData fs3 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs3.Name = "A15";
-      FormulaData fs4 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs4.Name = "A20";
-      FormulaData fs5 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs5.Name = "A25";
-      FormulaData fs6 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs6.Name = "A30";
-      FormulaData fs7 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs7.Name = "A35";
-      FormulaData fs8 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs8.Name = "A40";
-      FormulaData fs9 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs9.Name = "A45";
-      FormulaData fs10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
-      fs10.Name = "A50";
+      A5.Name = "A5";
+      FormulaData A10 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 22.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A10.Name = "A10";
+      FormulaData A15 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 33.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A15.Name = "A15";
+      FormulaData A20 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 44.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A20.Name = "A20";
+      FormulaData A25 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 55.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A25.Name = "A25";
+      FormulaData A30 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 66.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A30.Name = "A30";
+      FormulaData A35 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 77.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A35.Name = "A35";
+      FormulaData A40 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 88.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A40.Name = "A40";
+      FormulaData A45 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 99.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A45.Name = "A45";
+      FormulaData A50 = FormulaBase.IF((FormulaBase.EMA(((C - FormulaBase.EMA(C, 110.0)) * (FormulaData) 100.0 / C), 3.0) >= (FormulaData) 0.0), (FormulaData) 1.0, (FormulaData) 0.0);
+      A50.Name = "A50";
       // Ten flags times 10 keep Total in steps of 10 between 0 and 100; seven positive flags give
       // 70.
-      FormulaData fd12 = (fs1 + fs2 + fs3 + fs4 + fs5 + fs6 + fs7 + fs8 + fs9 + fs10) * (FormulaData) 10.0;
-      fd12.Name = "Total";
-      fd12.SetAttrs("Width2,ColorBlack");
+      FormulaData Total = (A5 + A10 + A15 + A20 + A25 + A30 + A35 + A40 + A45 + A50) * (FormulaData) 10.0;
+      Total.Name = "Total";
+      Total.SetAttrs("Width2,ColorBlack");
       // TotalA is built but the event here does not use it.
-      FormulaData fd13 = FormulaBase.MA(fd12, 3.0);
-      fd13.Name = "TotalA";
-      fd13.SetAttrs("Width2,ColorRed");
+      FormulaData TotalA = FormulaBase.MA(Total, 3.0);
+      TotalA.Name = "TotalA";
+      TotalA.SetAttrs("Width2,ColorRed");
       // Fires only on the bar Total rises above the fixed 50, such as 50 to 60 or 40 to 70;
       // staying at 50 does not trigger it.
-      FormulaData fd14 = FormulaBase.CROSSABOVE(fd12, (FormulaData) 50.0);
-      fd14.Name = "Event";
-      fd14.SetAttrs("Width2,ColorGreen");
+      FormulaData Event = FormulaBase.CROSSABOVE(Total, (FormulaData) 50.0);
+      Event.Name = "Event";
+      Event.SetAttrs("Width2,ColorGreen");
       // Only Event is returned, so Total and the bands are not drawn by this script.
       return new FormulaPackage(new FormulaData[1]
       {
-        fd14
+        Event
       }, "");
     }
 

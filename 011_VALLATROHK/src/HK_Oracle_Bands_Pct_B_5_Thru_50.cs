@@ -36,32 +36,32 @@ namespace VALLATRO.HK
 			var B10    = FML(DP,"HK.HK_PctB(50,2)[B]");     B10.Name   = "B10";
 			
 			// A %B of exactly .5 counts as above the midpoint and sets the flag to 1.
-			var a1=IF(B1>=.5, 1, 0);
+			var A5=IF(B1>=.5, 1, 0);
 			// Series names follow the lookback length, not the flag's index, so a1 shows as A5 and
 			// a10 as A50.
-			a1.Name="A5";
-			var a2=IF(B2>=.5, 1, 0);	
-			a2.Name="A10";
-			var a3=IF(B3>=.5, 1, 0);	
-			a3.Name="A15";
-			var a4=IF(B4>=.5, 1, 0);	
-			a4.Name="A20";
-			var a5=IF(B5>=.5, 1, 0);	
-			a5.Name="A25";
-			var a6=IF(B6>=.5, 1, 0);	
-			a6.Name="A30";
-			var a7=IF(B7>=.5, 1, 0);	
-			a7.Name="A35";
-			var a8=IF(B8>=.5, 1, 0);	
-			a8.Name="A40";
-			var a9=IF(B9>=.5, 1, 0);	
-			a9.Name="A45";
-			var a10=IF(B10>=.5, 1, 0);	
-			a10.Name="A50";
+			A5.Name="A5";
+			var A10=IF(B2>=.5, 1, 0);	
+			A10.Name="A10";
+			var A15=IF(B3>=.5, 1, 0);	
+			A15.Name="A15";
+			var A20=IF(B4>=.5, 1, 0);	
+			A20.Name="A20";
+			var A25=IF(B5>=.5, 1, 0);	
+			A25.Name="A25";
+			var A30=IF(B6>=.5, 1, 0);	
+			A30.Name="A30";
+			var A35=IF(B7>=.5, 1, 0);	
+			A35.Name="A35";
+			var A40=IF(B8>=.5, 1, 0);	
+			A40.Name="A40";
+			var A45=IF(B9>=.5, 1, 0);	
+			A45.Name="A45";
+			var A50=IF(B10>=.5, 1, 0);	
+			A50.Name="A50";
 			
 			// Ten 0/1 flags times 10 gives a score from 0 to 100 in steps of 10. For example,
 			// seven lengths at or above the midpoint give 70.
-			var total=(a1+a2+a3+a4+a5+a6+a7+a8+a9+a10)*10; total.Name="Total";
+			var total=(A5+A10+A15+A20+A25+A30+A35+A40+A45+A50)*10; total.Name="Total";
 			total.SetAttrs("Width2,ColorBlack");
 			
 			// Three-bar moving average of the score. With scores of 60, 70 and 80 it gives 70.
@@ -94,67 +94,67 @@ namespace VALLATRO.HK
 				
 			// Below are definitions for latest value in each band (newest band first):
 				
-				var track1_AR50 = IF(a10==1,band1,band2); track1_AR50.Name = "track1_AR50"; track1_AR50.SetAttrs("width2,ColorBlack");
+				var track1_AR50 = IF(A50==1,band1,band2); track1_AR50.Name = "track1_AR50"; track1_AR50.SetAttrs("width2,ColorBlack");
 				// Both tracks always hold the same two levels of one strip; only their order swaps
 				// with the flag, so the strip's height never changes.
-				var track2_AR50 = IF(a10==1,band2,band1); track2_AR50.Name = "track2_AR50"; track2_AR50.SetAttrs("width2,ColorBlack");
+				var track2_AR50 = IF(A50==1,band2,band1); track2_AR50.Name = "track2_AR50"; track2_AR50.SetAttrs("width2,ColorBlack");
 				// The green fill is drawn only while a10 is 1 and the red fill only while it is 0,
 				// so on each bar exactly one of them covers the strip.
-				var fill50=FILLRGN(a10==1,track1_AR50,track2_AR50); fill50.SetAttrs("Brush#70008000");
-				var fill50a=FILLRGN(a10==0,track1_AR50,track2_AR50); fill50a.SetAttrs("Brush#70800000");
+				var fill50=FILLRGN(A50==1,track1_AR50,track2_AR50); fill50.SetAttrs("Brush#70008000");
+				var fill50a=FILLRGN(A50==0,track1_AR50,track2_AR50); fill50a.SetAttrs("Brush#70800000");
 				
 				// Each later block moves one band lower and one lookback shorter; the band pairs
 				// must stay adjacent and must not overlap another strip.
-				var track1_AR45 = IF(a9==1,band2,band3); track1_AR45.Name = "track1_AR45"; track1_AR45.SetAttrs("width2,ColorBlack");
-				var track2_AR45 = IF(a9==1,band3,band2); track2_AR45.Name = "track2_AR45"; track2_AR45.SetAttrs("width2,ColorBlack");
-				var fill45=FILLRGN(a9==1,track1_AR45,track2_AR45); fill45.SetAttrs("Brush#70008000");
-				var fill45a=FILLRGN(a9==0,track1_AR45,track2_AR45); fill45a.SetAttrs("Brush#70800000");
+				var track1_AR45 = IF(A45==1,band2,band3); track1_AR45.Name = "track1_AR45"; track1_AR45.SetAttrs("width2,ColorBlack");
+				var track2_AR45 = IF(A45==1,band3,band2); track2_AR45.Name = "track2_AR45"; track2_AR45.SetAttrs("width2,ColorBlack");
+				var fill45=FILLRGN(A45==1,track1_AR45,track2_AR45); fill45.SetAttrs("Brush#70008000");
+				var fill45a=FILLRGN(A45==0,track1_AR45,track2_AR45); fill45a.SetAttrs("Brush#70800000");
 				
-				var track1_AR40 = IF(a8==1,band3,band4); track1_AR40.Name = "track1_AR40"; track1_AR40.SetAttrs("width2,ColorBlack");
-				var track2_AR40 = IF(a8==1,band4,band3); track2_AR40.Name = "track2_AR40"; track2_AR40.SetAttrs("width2,ColorBlack");
-				var fill40=FILLRGN(a8==1,track1_AR40,track2_AR40); fill40.SetAttrs("Brush#70008000");
-				var fill40a=FILLRGN(a8==0,track1_AR40,track2_AR40); fill40a.SetAttrs("Brush#70800000");
-				
-				
-				var track1_AR35 = IF(a7==1,band4,band5); track1_AR35.Name = "track1_AR35"; track1_AR35.SetAttrs("width2,ColorBlack");
-				var track2_AR35 = IF(a7==1,band5,band4); track2_AR35.Name = "track2_AR35"; track2_AR35.SetAttrs("width2,ColorBlack");
-				var fill35=FILLRGN(a7==1,track1_AR35,track2_AR35); fill35.SetAttrs("Brush#70008000");
-				var fill35a=FILLRGN(a7==0,track1_AR35,track2_AR35); fill35a.SetAttrs("Brush#70800000");
-				
-				var track1_AR30 = IF(a6==1,band5,band6); track1_AR30.Name = "track1_AR30"; track1_AR30.SetAttrs("width2,ColorBlack");
-				var track2_AR30 = IF(a6==1,band6,band5); track2_AR30.Name = "track2_AR30"; track2_AR30.SetAttrs("width2,ColorBlack");
-				var fill30=FILLRGN(a6==1,track1_AR30,track2_AR30); fill30.SetAttrs("Brush#70008000");
-				var fill30a=FILLRGN(a6==0,track1_AR30,track2_AR30); fill30a.SetAttrs("Brush#70800000");
+				var track1_AR40 = IF(A40==1,band3,band4); track1_AR40.Name = "track1_AR40"; track1_AR40.SetAttrs("width2,ColorBlack");
+				var track2_AR40 = IF(A40==1,band4,band3); track2_AR40.Name = "track2_AR40"; track2_AR40.SetAttrs("width2,ColorBlack");
+				var fill40=FILLRGN(A40==1,track1_AR40,track2_AR40); fill40.SetAttrs("Brush#70008000");
+				var fill40a=FILLRGN(A40==0,track1_AR40,track2_AR40); fill40a.SetAttrs("Brush#70800000");
 				
 				
-				var track1_AR25 = IF(a5==1,band6,band7); track1_AR25.Name = "track1_AR25"; track1_AR25.SetAttrs("width2,ColorBlack");
-				var track2_AR25 = IF(a5==1,band7,band6); track2_AR25.Name = "track2_AR25"; track2_AR25.SetAttrs("width2,ColorBlack");
-				var fill25=FILLRGN(a5==1,track1_AR25,track2_AR25); fill25.SetAttrs("Brush#70008000");
-				var fill25a=FILLRGN(a5==0,track1_AR25,track2_AR25); fill25a.SetAttrs("Brush#70800000");
+				var track1_AR35 = IF(A35==1,band4,band5); track1_AR35.Name = "track1_AR35"; track1_AR35.SetAttrs("width2,ColorBlack");
+				var track2_AR35 = IF(A35==1,band5,band4); track2_AR35.Name = "track2_AR35"; track2_AR35.SetAttrs("width2,ColorBlack");
+				var fill35=FILLRGN(A35==1,track1_AR35,track2_AR35); fill35.SetAttrs("Brush#70008000");
+				var fill35a=FILLRGN(A35==0,track1_AR35,track2_AR35); fill35a.SetAttrs("Brush#70800000");
+				
+				var track1_AR30 = IF(A30==1,band5,band6); track1_AR30.Name = "track1_AR30"; track1_AR30.SetAttrs("width2,ColorBlack");
+				var track2_AR30 = IF(A30==1,band6,band5); track2_AR30.Name = "track2_AR30"; track2_AR30.SetAttrs("width2,ColorBlack");
+				var fill30=FILLRGN(A30==1,track1_AR30,track2_AR30); fill30.SetAttrs("Brush#70008000");
+				var fill30a=FILLRGN(A30==0,track1_AR30,track2_AR30); fill30a.SetAttrs("Brush#70800000");
 				
 				
-				var track1_AR20 = IF(a4==1,band7,band8); track1_AR20.Name = "track1_AR20"; track1_AR20.SetAttrs("width2,ColorBlack");
-				var track2_AR20 = IF(a4==1,band8,band7); track2_AR20.Name = "track2_AR20"; track2_AR20.SetAttrs("width2,ColorBlack");
-				var fill20=FILLRGN(a4==1,track1_AR20,track2_AR20); fill20.SetAttrs("Brush#70008000");
-				var fill20a=FILLRGN(a4==0,track1_AR20,track2_AR20); fill20a.SetAttrs("Brush#70800000");
+				var track1_AR25 = IF(A25==1,band6,band7); track1_AR25.Name = "track1_AR25"; track1_AR25.SetAttrs("width2,ColorBlack");
+				var track2_AR25 = IF(A25==1,band7,band6); track2_AR25.Name = "track2_AR25"; track2_AR25.SetAttrs("width2,ColorBlack");
+				var fill25=FILLRGN(A25==1,track1_AR25,track2_AR25); fill25.SetAttrs("Brush#70008000");
+				var fill25a=FILLRGN(A25==0,track1_AR25,track2_AR25); fill25a.SetAttrs("Brush#70800000");
+				
+				
+				var track1_AR20 = IF(A20==1,band7,band8); track1_AR20.Name = "track1_AR20"; track1_AR20.SetAttrs("width2,ColorBlack");
+				var track2_AR20 = IF(A20==1,band8,band7); track2_AR20.Name = "track2_AR20"; track2_AR20.SetAttrs("width2,ColorBlack");
+				var fill20=FILLRGN(A20==1,track1_AR20,track2_AR20); fill20.SetAttrs("Brush#70008000");
+				var fill20a=FILLRGN(A20==0,track1_AR20,track2_AR20); fill20a.SetAttrs("Brush#70800000");
 				
 				
 				
-				var track1_AR15 = IF(a3==1,band8,band9); track1_AR15.Name = "track1_AR15"; track1_AR15.SetAttrs("width2,ColorBlack");
-				var track2_AR15 = IF(a3==1,band9,band8); track2_AR15.Name = "track2_AR15"; track2_AR15.SetAttrs("width2,ColorBlack");
-				var fill15=FILLRGN(a3==1,track1_AR15,track2_AR15); fill15.SetAttrs("Brush#70008000");
-				var fill15a=FILLRGN(a3==0,track1_AR15,track2_AR15); fill15a.SetAttrs("Brush#70800000");
+				var track1_AR15 = IF(A15==1,band8,band9); track1_AR15.Name = "track1_AR15"; track1_AR15.SetAttrs("width2,ColorBlack");
+				var track2_AR15 = IF(A15==1,band9,band8); track2_AR15.Name = "track2_AR15"; track2_AR15.SetAttrs("width2,ColorBlack");
+				var fill15=FILLRGN(A15==1,track1_AR15,track2_AR15); fill15.SetAttrs("Brush#70008000");
+				var fill15a=FILLRGN(A15==0,track1_AR15,track2_AR15); fill15a.SetAttrs("Brush#70800000");
 				
 				
-				var track1_AR10 = IF(a2==1,band9,band10); track1_AR10.Name = "track1_AR10"; track1_AR10.SetAttrs("width2,ColorBlack");
-				var track2_AR10 = IF(a2==1,band10,band9); track2_AR10.Name = "track2_AR10"; track2_AR10.SetAttrs("width2,ColorBlack");
-				var fill10=FILLRGN(a2==1,track1_AR10,track2_AR10); fill10.SetAttrs("Brush#70008000");
-				var fill10a=FILLRGN(a2==0,track1_AR10,track2_AR10); fill10a.SetAttrs("Brush#70800000");
+				var track1_AR10 = IF(A10==1,band9,band10); track1_AR10.Name = "track1_AR10"; track1_AR10.SetAttrs("width2,ColorBlack");
+				var track2_AR10 = IF(A10==1,band10,band9); track2_AR10.Name = "track2_AR10"; track2_AR10.SetAttrs("width2,ColorBlack");
+				var fill10=FILLRGN(A10==1,track1_AR10,track2_AR10); fill10.SetAttrs("Brush#70008000");
+				var fill10a=FILLRGN(A10==0,track1_AR10,track2_AR10); fill10a.SetAttrs("Brush#70800000");
 				
-				var track1_AR5 = IF(a1==1,band10,band11); track1_AR5.Name = "track1_AR5"; track1_AR5.SetAttrs("width2,ColorBlack");
-				var track2_AR5 = IF(a1==1,band11,band10); track2_AR5.Name = "track2_AR5"; track2_AR5.SetAttrs("width2,ColorBlack");
-				var fill5=FILLRGN(a1==1,track1_AR5,track2_AR5); fill5.SetAttrs("Brush#70008000");
-				var fill5a=FILLRGN(a1==0,track1_AR5,track2_AR5); fill5a.SetAttrs("Brush#70800000");				
+				var track1_AR5 = IF(A5==1,band10,band11); track1_AR5.Name = "track1_AR5"; track1_AR5.SetAttrs("width2,ColorBlack");
+				var track2_AR5 = IF(A5==1,band11,band10); track2_AR5.Name = "track2_AR5"; track2_AR5.SetAttrs("width2,ColorBlack");
+				var fill5=FILLRGN(A5==1,track1_AR5,track2_AR5); fill5.SetAttrs("Brush#70008000");
+				var fill5a=FILLRGN(A5==0,track1_AR5,track2_AR5); fill5a.SetAttrs("Brush#70800000");				
 			
 			// Hides the value text of the tracks, which only mark out strip edges and hold no
 			// reading of their own.

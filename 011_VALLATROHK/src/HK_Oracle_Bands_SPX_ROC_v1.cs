@@ -45,24 +45,24 @@ namespace VALLATRO.HK
 			FormulaData ROC_50 = (SCl - REF(SCl, 50)) / REF(SCl, 50) * 100; ROC_50.Name = "ROC50";
 
 			FormulaData width = 11; width.Name = "width";
-			FormulaData a = 0; a.Name = "lowest";
-			FormulaData b = 110; b.Name = "highest";
+			FormulaData lowest = 0; lowest.Name = "lowest";
+			FormulaData highest = 110; highest.Name = "highest";
 			// BandWidth is (110 - 0) / 11 = 10, so band1 through band11 step down from 100 to 0 in
 			// tens. Changing width, lowest or highest moves every band line at once.
-			FormulaData c = (b - a) / width; c.Name = "BandWidth";
+			FormulaData BandWidth = (highest - lowest) / width; BandWidth.Name = "BandWidth";
 			// Each band is the one above it minus one BandWidth, so the lines must be built in
 			// this order. With the defaults, band1 = 100, band5 = 60 and band11 = 0.
-			FormulaData b1 = b - c; b1.Name = "band1"; b1.SetAttrs("Width2,ColorBlack");
-			FormulaData b2 = b1 - c; b2.Name = "band2"; b2.SetAttrs("Width2,ColorBlack");
-			FormulaData b3 = b2 - c; b3.Name = "band3"; b3.SetAttrs("Width2,ColorBlack");
-			FormulaData b4 = b3 - c; b4.Name = "band4"; b4.SetAttrs("Width2,ColorBlack");
-			FormulaData b5 = b4 - c; b5.Name = "band5"; b5.SetAttrs("Width2,ColorBlack");
-			FormulaData b6 = b5 - c; b6.Name = "band6"; b6.SetAttrs("Width2,ColorBlack");
-			FormulaData b7 = b6 - c; b7.Name = "band7"; b7.SetAttrs("Width2,ColorBlack");
-			FormulaData b8 = b7 - c; b8.Name = "band8"; b8.SetAttrs("Width2,ColorBlack");
-			FormulaData b9 = b8 - c; b9.Name = "band9"; b9.SetAttrs("Width2,ColorBlack");
-			FormulaData b10 = b9 - c; b10.Name = "band10"; b10.SetAttrs("Width2,ColorBlack");
-			FormulaData b11 = b10 - c; b11.Name = "band11"; b11.SetAttrs("Width2,ColorBlack");
+			FormulaData b1 = highest - BandWidth; b1.Name = "band1"; b1.SetAttrs("Width2,ColorBlack");
+			FormulaData b2 = b1 - BandWidth; b2.Name = "band2"; b2.SetAttrs("Width2,ColorBlack");
+			FormulaData b3 = b2 - BandWidth; b3.Name = "band3"; b3.SetAttrs("Width2,ColorBlack");
+			FormulaData b4 = b3 - BandWidth; b4.Name = "band4"; b4.SetAttrs("Width2,ColorBlack");
+			FormulaData b5 = b4 - BandWidth; b5.Name = "band5"; b5.SetAttrs("Width2,ColorBlack");
+			FormulaData b6 = b5 - BandWidth; b6.Name = "band6"; b6.SetAttrs("Width2,ColorBlack");
+			FormulaData b7 = b6 - BandWidth; b7.Name = "band7"; b7.SetAttrs("Width2,ColorBlack");
+			FormulaData b8 = b7 - BandWidth; b8.Name = "band8"; b8.SetAttrs("Width2,ColorBlack");
+			FormulaData b9 = b8 - BandWidth; b9.Name = "band9"; b9.SetAttrs("Width2,ColorBlack");
+			FormulaData b10 = b9 - BandWidth; b10.Name = "band10"; b10.SetAttrs("Width2,ColorBlack");
+			FormulaData b11 = b10 - BandWidth; b11.Name = "band11"; b11.SetAttrs("Width2,ColorBlack");
 
 			// Uses >= 0, so a period with no change counts as up and shades green.
 			FormulaData AR_5 = IF(ROC_5 >= 0, 1, 0); AR_5.Name = "A5";

@@ -30,67 +30,67 @@ namespace VALLATRO.HK
 
             // Same formula with a 10-bar window and a 10-bar lag. Each later block adds 5 bars, up
             // to 50. A block's first valid value needs about twice its window of history.
-            FormulaData fd3 = HHV(H, 10) - REF(LLV(L, 10), 10);
-            fd3.Name = "bp10";
-            FormulaData fd4 = REF(HHV(H, 10), 10) - LLV(L, 10);
-            fd4.Name = "sp10";
-            FormulaData ttf10 = (fd3 - fd4) / (0.5 * (fd3 + fd4)) * 100;
+            FormulaData bp10 = HHV(H, 10) - REF(LLV(L, 10), 10);
+            bp10.Name = "bp10";
+            FormulaData sp10 = REF(HHV(H, 10), 10) - LLV(L, 10);
+            sp10.Name = "sp10";
+            FormulaData ttf10 = (bp10 - sp10) / (0.5 * (bp10 + sp10)) * 100;
             ttf10.Name = "ttf10";
 
-            FormulaData fd5 = HHV(H, 15) - REF(LLV(L, 15), 15);
-            fd5.Name = "bp15";
-            FormulaData fd6 = REF(HHV(H, 15), 15) - LLV(L, 15);
-            fd6.Name = "sp15";
-            FormulaData ttf15 = (fd5 - fd6) / (0.5 * (fd5 + fd6)) * 100;
+            FormulaData bp15 = HHV(H, 15) - REF(LLV(L, 15), 15);
+            bp15.Name = "bp15";
+            FormulaData sp15 = REF(HHV(H, 15), 15) - LLV(L, 15);
+            sp15.Name = "sp15";
+            FormulaData ttf15 = (bp15 - sp15) / (0.5 * (bp15 + sp15)) * 100;
             ttf15.Name = "ttf15";
 
-            FormulaData fd7 = HHV(H, 20) - REF(LLV(L, 20), 20);
-            fd7.Name = "bp20";
-            FormulaData fd8 = REF(HHV(H, 20), 20) - LLV(L, 20);
-            fd8.Name = "sp20";
-            FormulaData ttf20 = (fd7 - fd8) / (0.5 * (fd7 + fd8)) * 100;
+            FormulaData bp20 = HHV(H, 20) - REF(LLV(L, 20), 20);
+            bp20.Name = "bp20";
+            FormulaData sp20 = REF(HHV(H, 20), 20) - LLV(L, 20);
+            sp20.Name = "sp20";
+            FormulaData ttf20 = (bp20 - sp20) / (0.5 * (bp20 + sp20)) * 100;
             ttf20.Name = "ttf20";
 
-            FormulaData fd9 = HHV(H, 25) - REF(LLV(L, 25), 25);
-            fd9.Name = "bp25";
-            FormulaData fd10 = REF(HHV(H, 25), 25) - LLV(L, 25);
-            fd10.Name = "sp25";
-            FormulaData ttf25 = (fd9 - fd10) / (0.5 * (fd9 + fd10)) * 100;
+            FormulaData bp25 = HHV(H, 25) - REF(LLV(L, 25), 25);
+            bp25.Name = "bp25";
+            FormulaData sp25 = REF(HHV(H, 25), 25) - LLV(L, 25);
+            sp25.Name = "sp25";
+            FormulaData ttf25 = (bp25 - sp25) / (0.5 * (bp25 + sp25)) * 100;
             ttf25.Name = "ttf25";
 
-            FormulaData fd11 = HHV(H, 30) - REF(LLV(L, 30), 30);
-            fd11.Name = "bp30";
-            FormulaData fd12 = REF(HHV(H, 30), 30) - LLV(L, 30);
-            fd12.Name = "sp30";
-            FormulaData ttf30 = (fd11 - fd12) / (0.5 * (fd11 + fd12)) * 100;
+            FormulaData bp30 = HHV(H, 30) - REF(LLV(L, 30), 30);
+            bp30.Name = "bp30";
+            FormulaData sp30 = REF(HHV(H, 30), 30) - LLV(L, 30);
+            sp30.Name = "sp30";
+            FormulaData ttf30 = (bp30 - sp30) / (0.5 * (bp30 + sp30)) * 100;
             ttf30.Name = "ttf30";
 
-            FormulaData fd13 = HHV(H, 35) - REF(LLV(L, 35), 35);
-            fd13.Name = "bp35";
-            FormulaData fd14 = REF(HHV(H, 35), 35) - LLV(L, 35);
-            fd14.Name = "sp35";
-            FormulaData ttf35 = (fd13 - fd14) / (0.5 * (fd13 + fd14)) * 100;
+            FormulaData bp35 = HHV(H, 35) - REF(LLV(L, 35), 35);
+            bp35.Name = "bp35";
+            FormulaData sp35 = REF(HHV(H, 35), 35) - LLV(L, 35);
+            sp35.Name = "sp35";
+            FormulaData ttf35 = (bp35 - sp35) / (0.5 * (bp35 + sp35)) * 100;
             ttf35.Name = "ttf35";
 
-            FormulaData fd15 = HHV(H, 40) - REF(LLV(L, 40), 40);
-            fd15.Name = "bp40";
-            FormulaData fd16 = REF(HHV(H, 40), 40) - LLV(L, 40);
-            fd16.Name = "sp40";
-            FormulaData ttf40 = (fd15 - fd16) / (0.5 * (fd15 + fd16)) * 100;
+            FormulaData bp40 = HHV(H, 40) - REF(LLV(L, 40), 40);
+            bp40.Name = "bp40";
+            FormulaData sp40 = REF(HHV(H, 40), 40) - LLV(L, 40);
+            sp40.Name = "sp40";
+            FormulaData ttf40 = (bp40 - sp40) / (0.5 * (bp40 + sp40)) * 100;
             ttf40.Name = "ttf40";
 
-            FormulaData fd17 = HHV(H, 45) - REF(LLV(L, 45), 45);
-            fd17.Name = "bp45";
-            FormulaData fd18 = REF(HHV(H, 45), 45) - LLV(L, 45);
-            fd18.Name = "sp45";
-            FormulaData ttf45 = (fd17 - fd18) / (0.5 * (fd17 + fd18)) * 100;
+            FormulaData bp45 = HHV(H, 45) - REF(LLV(L, 45), 45);
+            bp45.Name = "bp45";
+            FormulaData sp45 = REF(HHV(H, 45), 45) - LLV(L, 45);
+            sp45.Name = "sp45";
+            FormulaData ttf45 = (bp45 - sp45) / (0.5 * (bp45 + sp45)) * 100;
             ttf45.Name = "ttf45";
 
-            FormulaData fd19 = HHV(H, 50) - REF(LLV(L, 50), 50);
-            fd19.Name = "bp50";
-            FormulaData fd20 = REF(HHV(H, 50), 50) - LLV(L, 50);
-            fd20.Name = "sp50";
-            FormulaData ttf50 = (fd19 - fd20) / (0.5 * (fd19 + fd20)) * 100;
+            FormulaData bp50 = HHV(H, 50) - REF(LLV(L, 50), 50);
+            bp50.Name = "bp50";
+            FormulaData sp50 = REF(HHV(H, 50), 50) - LLV(L, 50);
+            sp50.Name = "sp50";
+            FormulaData ttf50 = (bp50 - sp50) / (0.5 * (bp50 + sp50)) * 100;
             ttf50.Name = "ttf50";
 
 

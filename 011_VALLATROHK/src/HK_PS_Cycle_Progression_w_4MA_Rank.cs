@@ -144,24 +144,24 @@ namespace VALLATRO.HK
 
             // The 105-bar filter is replaced by the ranking score: any positive score allows Long,
             // any negative score allows Short.
-            var kk3 = (BARSSINCE(kk2) < BARSSINCE(kk1)) & (TOTAL > 0);
-            kk3.Name = "Long";
-            kk3.SetAttrs("ColorGreen");
+            var Long = (BARSSINCE(kk2) < BARSSINCE(kk1)) & (TOTAL > 0);
+            Long.Name = "Long";
+            Long.SetAttrs("ColorGreen");
 
-            var kk6 = (BARSSINCE(kk2) > BARSSINCE(kk1)) & (TOTAL < 0);
-            kk6.Name = "Short";
-            kk6.SetAttrs("ColorRed");
+            var Short = (BARSSINCE(kk2) > BARSSINCE(kk1)) & (TOTAL < 0);
+            Short.Name = "Short";
+            Short.SetAttrs("ColorRed");
 
-            var kk4 = FILLRGN(kk3 > 0, 0, kk3);
+            var kk4 = FILLRGN(Long > 0, 0, Long);
             kk4.SetAttrs("Brush#50008000");
 
-            var kk5 = FILLRGN(kk6 > 0, 0, kk6);
+            var kk5 = FILLRGN(Short > 0, 0, Short);
             kk5.SetAttrs("Brush#50800000");
 
             // Only the signals and their shading are returned; the ranking components are computed
             // for TOTAL alone.
             return new FormulaPackage(new FormulaData[] {
-            kk3,kk6,kk4,kk5
+            Long,Short,kk4,kk5
             });
         }
 

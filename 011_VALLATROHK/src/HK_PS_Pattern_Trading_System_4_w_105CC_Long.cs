@@ -32,12 +32,12 @@ namespace VALLATRO.HK
 			FormulaData ba=BARSSINCE(a)<BARSSINCE(b) & TD>0;
 			ba.Name="Long";
 			ba.SetAttrs("ColorGreen");
-			FormulaData ba2=BARSSINCE(a)>BARSSINCE(b) & TD<0;
-			ba2.Name="Short";
-			ba2.SetAttrs("ColorRed");
+			FormulaData Short=BARSSINCE(a)>BARSSINCE(b) & TD<0;
+			Short.Name="Short";
+			Short.SetAttrs("ColorRed");
 			FormulaData ba3=FILLRGN(ba>0,0,ba);
 			ba3.SetAttrs("Brush#50008000");
-			FormulaData ba4=FILLRGN(ba2>0,0,ba2);
+			FormulaData ba4=FILLRGN(Short>0,0,Short);
 			ba4.SetAttrs("Brush#50800000");
 			// Fires only on the bar where Long turns from 0 to 1, so each entry is flagged once,
 			// not on every bar of the period.

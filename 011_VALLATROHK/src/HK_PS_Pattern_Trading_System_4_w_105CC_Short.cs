@@ -32,16 +32,16 @@ namespace VALLATRO.HK
 			ba.SetAttrs("ColorGreen");
 			// Short only while the latest down-breakout is more recent than the latest up-breakout
 			// and the trend filter is negative.
-			FormulaData ba2=BARSSINCE(a)>BARSSINCE(b) & TD<0;
-			ba2.Name="Short";
-			ba2.SetAttrs("ColorRed");
+			FormulaData Short=BARSSINCE(a)>BARSSINCE(b) & TD<0;
+			Short.Name="Short";
+			Short.SetAttrs("ColorRed");
 			FormulaData ba3=FILLRGN(ba>0,0,ba);
 			ba3.SetAttrs("Brush#50008000");
-			FormulaData ba4=FILLRGN(ba2>0,0,ba2);
+			FormulaData ba4=FILLRGN(Short>0,0,Short);
 			ba4.SetAttrs("Brush#50800000");
 			// Fires only on the bar where Short turns from 0 to 1, so each entry is flagged once,
 			// not on every bar of the period.
-			FormulaData Event=CROSS(ba2,0.5);
+			FormulaData Event=CROSS(Short,0.5);
 			Event.Name="Event";
 			return new FormulaPackage(new FormulaData[]{ba3,ba4,Event},"");
 		}

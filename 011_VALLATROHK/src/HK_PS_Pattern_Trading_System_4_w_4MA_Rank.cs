@@ -127,16 +127,16 @@ namespace VALLATRO.HK
 			FormulaData ba=BARSSINCE(a)<BARSSINCE(b) & Total>0;
 			ba.Name="Long";
 			ba.SetAttrs("ColorGreen");
-			FormulaData ba2=BARSSINCE(a)>BARSSINCE(b) & Total<0;
-			ba2.Name="Short";
-			ba2.SetAttrs("ColorRed");
+			FormulaData Short=BARSSINCE(a)>BARSSINCE(b) & Total<0;
+			Short.Name="Short";
+			Short.SetAttrs("ColorRed");
 			FormulaData ba3=FILLRGN(ba>0,0,ba);
 			ba3.SetAttrs("Brush#50008000");
-			FormulaData ba4=FILLRGN(ba2>0,0,ba2);
+			FormulaData ba4=FILLRGN(Short>0,0,Short);
 			ba4.SetAttrs("Brush#50800000");
 			// Unlike the other two scripts, this one has no entry flag and returns the Long and
 			// Short series along with their fills.
-			return new FormulaPackage(new FormulaData[]{ba,ba2,ba3,ba4},"");
+			return new FormulaPackage(new FormulaData[]{ba,Short,ba3,ba4},"");
 		}
 		public override string LongName{
 			get{

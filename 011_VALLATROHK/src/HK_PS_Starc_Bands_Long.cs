@@ -34,9 +34,9 @@ namespace VALLATRO.HK
             h.SetAttrs("ExtendLR,Brush#50800000");
             // Fires on the bar where Long moves from 0 to 1, so an event marks the first bar of
             // each long phase.
-            FormulaData c = CROSS(Long, 0.5);
-            c.Name = "Event";
-            return new FormulaPackage(new FormulaData[] { g, h, c }, string.Empty);
+            FormulaData Event = CROSS(Long, 0.5);
+            Event.Name = "Event";
+            return new FormulaPackage(new FormulaData[] { g, h, Event }, string.Empty);
         }
 
         public override string LongName => "Event";

@@ -76,78 +76,78 @@ namespace VALLATRO.HK {
 			wv.Name = "BandWidth";
 			// The lines are built top-down from highest, so r21 is the top line (named band1) and
 			// r1 is the bottom line (named band21). Each band n lies between r(n+1) and r(n).
-			FormulaData r21 = highest - wv;
-			r21.Name = "band1";
-			r21.SetAttrs("Width2,ColorBlack");
-			FormulaData r20 = r21 - wv;
-			r20.Name = "band2";
-			r20.SetAttrs("Width2,ColorBlack");
-			FormulaData r19 = r20 - wv;
-			r19.Name = "band3";
-			r19.SetAttrs("Width2,ColorBlack");
-			FormulaData r18 = r19 - wv;
-			r18.Name = "band4";
-			r18.SetAttrs("Width2,ColorBlack");
-			FormulaData r17 = r18 - wv;
-			r17.Name = "band5";
-			r17.SetAttrs("Width2,ColorBlack");
-			FormulaData r16 = r17 - wv;
-			r16.Name = "band6";
-			r16.SetAttrs("Width2,ColorBlack");
-			FormulaData r15 = r16 - wv;
-			r15.Name = "band7";
-			r15.SetAttrs("Width2,ColorBlack");
-			FormulaData r14 = r15 - wv;
-			r14.Name = "band8";
-			r14.SetAttrs("Width2,ColorBlack");
-			FormulaData r13 = r14 - wv;
-			r13.Name = "band9";
-			r13.SetAttrs("Width2,ColorBlack");
-			FormulaData r12 = r13 - wv;
-			r12.Name = "band10";
-			r12.SetAttrs("Width2,ColorBlack");
-			FormulaData r11 = r12 - wv;
+			FormulaData band1 = highest - wv;
+			band1.Name = "band1";
+			band1.SetAttrs("Width2,ColorBlack");
+			FormulaData band2 = band1 - wv;
+			band2.Name = "band2";
+			band2.SetAttrs("Width2,ColorBlack");
+			FormulaData band3 = band2 - wv;
+			band3.Name = "band3";
+			band3.SetAttrs("Width2,ColorBlack");
+			FormulaData band4 = band3 - wv;
+			band4.Name = "band4";
+			band4.SetAttrs("Width2,ColorBlack");
+			FormulaData band5 = band4 - wv;
+			band5.Name = "band5";
+			band5.SetAttrs("Width2,ColorBlack");
+			FormulaData band6 = band5 - wv;
+			band6.Name = "band6";
+			band6.SetAttrs("Width2,ColorBlack");
+			FormulaData band7 = band6 - wv;
+			band7.Name = "band7";
+			band7.SetAttrs("Width2,ColorBlack");
+			FormulaData band8 = band7 - wv;
+			band8.Name = "band8";
+			band8.SetAttrs("Width2,ColorBlack");
+			FormulaData band9 = band8 - wv;
+			band9.Name = "band9";
+			band9.SetAttrs("Width2,ColorBlack");
+			FormulaData band10 = band9 - wv;
+			band10.Name = "band10";
+			band10.SetAttrs("Width2,ColorBlack");
+			FormulaData r11 = band10 - wv;
 			r11.Name = "band11";
 			r11.SetAttrs("Width2,ColorBlack");
-			FormulaData r10 = r11 - wv;
-			r10.Name = "band12";
-			r10.SetAttrs("Width2,ColorBlack");
-			FormulaData r9 = r10 - wv;
-			r9.Name = "band13";
-			r9.SetAttrs("Width2,ColorBlack");
-			FormulaData r8 = r9 - wv;
-			r8.Name = "band14";
-			r8.SetAttrs("Width2,ColorBlack");
-			FormulaData r7 = r8 - wv;
-			r7.Name = "band15";
-			r7.SetAttrs("Width2,ColorBlack");
-			FormulaData r6 = r7 - wv;
-			r6.Name = "band16";
-			r6.SetAttrs("Width2,ColorBlack");
-			FormulaData r5 = r6 - wv;
-			r5.Name = "band17";
-			r5.SetAttrs("Width2,ColorBlack");
-			FormulaData r4 = r5 - wv;
-			r4.Name = "band18";
-			r4.SetAttrs("Width2,ColorBlack");
-			FormulaData r3 = r4 - wv;
-			r3.Name = "band19";
-			r3.SetAttrs("Width2,ColorBlack");
-			FormulaData r2 = r3 - wv;
-			r2.Name = "band20";
-			r2.SetAttrs("Width2,ColorBlack");
-			FormulaData r1 = r2 - wv;
-			r1.Name = "band21";
-			r1.SetAttrs("Width2,ColorBlack");
+			FormulaData band12 = r11 - wv;
+			band12.Name = "band12";
+			band12.SetAttrs("Width2,ColorBlack");
+			FormulaData band13 = band12 - wv;
+			band13.Name = "band13";
+			band13.SetAttrs("Width2,ColorBlack");
+			FormulaData band14 = band13 - wv;
+			band14.Name = "band14";
+			band14.SetAttrs("Width2,ColorBlack");
+			FormulaData band15 = band14 - wv;
+			band15.Name = "band15";
+			band15.SetAttrs("Width2,ColorBlack");
+			FormulaData band16 = band15 - wv;
+			band16.Name = "band16";
+			band16.SetAttrs("Width2,ColorBlack");
+			FormulaData band17 = band16 - wv;
+			band17.Name = "band17";
+			band17.SetAttrs("Width2,ColorBlack");
+			FormulaData band18 = band17 - wv;
+			band18.Name = "band18";
+			band18.SetAttrs("Width2,ColorBlack");
+			FormulaData band19 = band18 - wv;
+			band19.Name = "band19";
+			band19.SetAttrs("Width2,ColorBlack");
+			FormulaData band20 = band19 - wv;
+			band20.Name = "band20";
+			band20.SetAttrs("Width2,ColorBlack");
+			FormulaData band21 = band20 - wv;
+			band21.Name = "band21";
+			band21.SetAttrs("Width2,ColorBlack");
 
 			// Band pattern, repeated for all twenty ratios. Both tracks always sit on the same two
 			// adjacent lines, and only which track holds the upper line flips with the ratio. When
 			// the ratio is below 1, track1 is the upper line; otherwise track2 is. PD20, the
 			// 60-bar ratio, gets the top band, and PD1, the 3-bar ratio, the bottom one.
-			FormulaData track1_PD20 = IF(PD_20 < 1, r21, r20);
+			FormulaData track1_PD20 = IF(PD_20 < 1, band1, band2);
 			track1_PD20.Name = "track1_PD20";
 			track1_PD20.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD20 = IF(PD_20 < 1, r20, r21);
+			FormulaData track2_PD20 = IF(PD_20 < 1, band2, band1);
 			track2_PD20.Name = "track2_PD20";
 			track2_PD20.SetAttrs("width2,ColorBlack");
 			// Two complementary fills share the same pair of tracks. This brush paints the band
@@ -160,10 +160,10 @@ namespace VALLATRO.HK {
 			r1PD20binary.SetAttrs("Brush#FFFF0000");
 
 			// Same pattern for PD19, one band lower, between r19 and r20.
-			FormulaData track1_PD19 = IF(PD_19 < 1, r20, r19);
+			FormulaData track1_PD19 = IF(PD_19 < 1, band2, band3);
 			track1_PD19.Name = "track1_PD19";
 			track1_PD19.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD19 = IF(PD_19 < 1, r19, r20);
+			FormulaData track2_PD19 = IF(PD_19 < 1, band3, band2);
 			track2_PD19.Name = "track2_PD19";
 			track2_PD19.SetAttrs("width2,ColorBlack");
 			FormulaData PD19binary = FILLRGN(PD_19 > 1, track1_PD19, track2_PD19);
@@ -171,10 +171,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD19binary = FILLRGN(PD_19 < 1, track1_PD19, track2_PD19);
 			r1PD19binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD18 = IF(PD_18 < 1, r19, r18);
+			FormulaData track1_PD18 = IF(PD_18 < 1, band3, band4);
 			track1_PD18.Name = "track1_PD18";
 			track1_PD18.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD18 = IF(PD_18 < 1, r18, r19);
+			FormulaData track2_PD18 = IF(PD_18 < 1, band4, band3);
 			track2_PD18.Name = "track2_PD18";
 			track2_PD18.SetAttrs("width2,ColorBlack");
 			FormulaData PD18binary = FILLRGN(PD_18 > 1, track1_PD18, track2_PD18);
@@ -182,10 +182,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD18binary = FILLRGN(PD_18 < 1, track1_PD18, track2_PD18);
 			r1PD18binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD17 = IF(PD_17 < 1, r18, r17);
+			FormulaData track1_PD17 = IF(PD_17 < 1, band4, band5);
 			track1_PD17.Name = "track1_PD17";
 			track1_PD17.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD17 = IF(PD_17 < 1, r17, r18);
+			FormulaData track2_PD17 = IF(PD_17 < 1, band5, band4);
 			track2_PD17.Name = "track2_PD17";
 			track2_PD17.SetAttrs("width2,ColorBlack");
 			FormulaData PD17binary = FILLRGN(PD_17 > 1, track1_PD17, track2_PD17);
@@ -193,10 +193,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD17binary = FILLRGN(PD_17 < 1, track1_PD17, track2_PD17);
 			r1PD17binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD16 = IF(PD_16 < 1, r17, r16);
+			FormulaData track1_PD16 = IF(PD_16 < 1, band5, band6);
 			track1_PD16.Name = "track1_PD16";
 			track1_PD16.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD16 = IF(PD_16 < 1, r16, r17);
+			FormulaData track2_PD16 = IF(PD_16 < 1, band6, band5);
 			track2_PD16.Name = "track2_PD16";
 			track2_PD16.SetAttrs("width2,ColorBlack");
 			FormulaData PD16binary = FILLRGN(PD_16 > 1, track1_PD16, track2_PD16);
@@ -204,10 +204,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD16binary = FILLRGN(PD_16 < 1, track1_PD16, track2_PD16);
 			r1PD16binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD15 = IF(PD_15 < 1, r16, r15);
+			FormulaData track1_PD15 = IF(PD_15 < 1, band6, band7);
 			track1_PD15.Name = "track1_PD15";
 			track1_PD15.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD15 = IF(PD_15 < 1, r15, r16);
+			FormulaData track2_PD15 = IF(PD_15 < 1, band7, band6);
 			track2_PD15.Name = "track2_PD15";
 			track2_PD15.SetAttrs("width2,ColorBlack");
 			FormulaData PD15binary = FILLRGN(PD_15 > 1, track1_PD15, track2_PD15);
@@ -215,10 +215,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD15binary = FILLRGN(PD_15 < 1, track1_PD15, track2_PD15);
 			r1PD15binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD14 = IF(PD_14 < 1, r15, r14);
+			FormulaData track1_PD14 = IF(PD_14 < 1, band7, band8);
 			track1_PD14.Name = "track1_PD14";
 			track1_PD14.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD14 = IF(PD_14 < 1, r14, r15);
+			FormulaData track2_PD14 = IF(PD_14 < 1, band8, band7);
 			track2_PD14.Name = "track2_PD14";
 			track2_PD14.SetAttrs("width2,ColorBlack");
 			FormulaData PD14binary = FILLRGN(PD_14 > 1, track1_PD14, track2_PD14);
@@ -226,10 +226,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD14binary = FILLRGN(PD_14 < 1, track1_PD14, track2_PD14);
 			r1PD14binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD13 = IF(PD_13 < 1, r14, r13);
+			FormulaData track1_PD13 = IF(PD_13 < 1, band8, band9);
 			track1_PD13.Name = "track1_PD13";
 			track1_PD13.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD13 = IF(PD_13 < 1, r13, r14);
+			FormulaData track2_PD13 = IF(PD_13 < 1, band9, band8);
 			track2_PD13.Name = "track2_PD13";
 			track2_PD13.SetAttrs("width2,ColorBlack");
 			FormulaData PD13binary = FILLRGN(PD_13 > 1, track1_PD13, track2_PD13);
@@ -237,10 +237,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD13binary = FILLRGN(PD_13 < 1, track1_PD13, track2_PD13);
 			r1PD13binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD12 = IF(PD_12 < 1, r13, r12);
+			FormulaData track1_PD12 = IF(PD_12 < 1, band9, band10);
 			track1_PD12.Name = "track1_PD12";
 			track1_PD12.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD12 = IF(PD_12 < 1, r12, r13);
+			FormulaData track2_PD12 = IF(PD_12 < 1, band10, band9);
 			track2_PD12.Name = "track2_PD12";
 			track2_PD12.SetAttrs("width2,ColorBlack");
 			FormulaData PD12binary = FILLRGN(PD_12 > 1, track1_PD12, track2_PD12);
@@ -248,10 +248,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD12binary = FILLRGN(PD_12 < 1, track1_PD12, track2_PD12);
 			r1PD12binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD11 = IF(PD_11 < 1, r12, r11);
+			FormulaData track1_PD11 = IF(PD_11 < 1, band10, r11);
 			track1_PD11.Name = "track1_PD11";
 			track1_PD11.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD11 = IF(PD_11 < 1, r11, r12);
+			FormulaData track2_PD11 = IF(PD_11 < 1, r11, band10);
 			track2_PD11.Name = "track2_PD11";
 			track2_PD11.SetAttrs("width2,ColorBlack");
 			FormulaData PD11binary = FILLRGN(PD_11 > 1, track1_PD11, track2_PD11);
@@ -262,10 +262,10 @@ namespace VALLATRO.HK {
 			// From PD10 down, the fills use a second pair of brushes. This sets the ten shorter
 			// periods, 3 to 30 bars, apart from the ten longer ones, 33 to 60 bars. Each pair
 			// still keeps one brush for above and one for below.
-			FormulaData track1_PD10 = IF(PD_10 < 1, r11, r10);
+			FormulaData track1_PD10 = IF(PD_10 < 1, r11, band12);
 			track1_PD10.Name = "track1_PD10";
 			track1_PD10.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD10 = IF(PD_10 < 1, r10, r11);
+			FormulaData track2_PD10 = IF(PD_10 < 1, band12, r11);
 			track2_PD10.Name = "track2_PD10";
 			track2_PD10.SetAttrs("width2,ColorBlack");
 			FormulaData PD10binary = FILLRGN(PD_10 > 1, track1_PD10, track2_PD10);
@@ -273,10 +273,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD10binary = FILLRGN(PD_10 < 1, track1_PD10, track2_PD10);
 			r1PD10binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD9 = IF(PD_9 < 1, r10, r9);
+			FormulaData track1_PD9 = IF(PD_9 < 1, band12, band13);
 			track1_PD9.Name = "track1_PD9";
 			track1_PD9.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD9 = IF(PD_9 < 1, r9, r10);
+			FormulaData track2_PD9 = IF(PD_9 < 1, band13, band12);
 			track2_PD9.Name = "track2_PD9";
 			track2_PD9.SetAttrs("width2,ColorBlack");
 			FormulaData PD9binary = FILLRGN(PD_9 > 1, track1_PD9, track2_PD9);
@@ -284,10 +284,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD9binary = FILLRGN(PD_9 < 1, track1_PD9, track2_PD9);
 			r1PD9binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD8 = IF(PD_8 < 1, r9, r8);
+			FormulaData track1_PD8 = IF(PD_8 < 1, band13, band14);
 			track1_PD8.Name = "track1_PD8";
 			track1_PD8.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD8 = IF(PD_8 < 1, r8, r9);
+			FormulaData track2_PD8 = IF(PD_8 < 1, band14, band13);
 			track2_PD8.Name = "track2_PD8";
 			track2_PD8.SetAttrs("width2,ColorBlack");
 			FormulaData PD8binary = FILLRGN(PD_8 > 1, track1_PD8, track2_PD8);
@@ -295,10 +295,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD8binary = FILLRGN(PD_8 < 1, track1_PD8, track2_PD8);
 			r1PD8binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD7 = IF(PD_7 < 1, r8, r7);
+			FormulaData track1_PD7 = IF(PD_7 < 1, band14, band15);
 			track1_PD7.Name = "track1_PD7";
 			track1_PD7.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD7 = IF(PD_7 < 1, r7, r8);
+			FormulaData track2_PD7 = IF(PD_7 < 1, band15, band14);
 			track2_PD7.Name = "track2_PD7";
 			track2_PD7.SetAttrs("width2,ColorBlack");
 			FormulaData PD7binary = FILLRGN(PD_7 > 1, track1_PD7, track2_PD7);
@@ -306,10 +306,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD7binary = FILLRGN(PD_7 < 1, track1_PD7, track2_PD7);
 			r1PD7binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD6 = IF(PD_6 < 1, r7, r6);
+			FormulaData track1_PD6 = IF(PD_6 < 1, band15, band16);
 			track1_PD6.Name = "track1_PD6";
 			track1_PD6.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD6 = IF(PD_6 < 1, r6, r7);
+			FormulaData track2_PD6 = IF(PD_6 < 1, band16, band15);
 			track2_PD6.Name = "track2_PD6";
 			track2_PD6.SetAttrs("width2,ColorBlack");
 			FormulaData PD6binary = FILLRGN(PD_6 > 1, track1_PD6, track2_PD6);
@@ -317,10 +317,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD6binary = FILLRGN(PD_6 < 1, track1_PD6, track2_PD6);
 			r1PD6binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD5 = IF(PD_5 < 1, r6, r5);
+			FormulaData track1_PD5 = IF(PD_5 < 1, band16, band17);
 			track1_PD5.Name = "track1_PD5";
 			track1_PD5.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD5 = IF(PD_5 < 1, r5, r6);
+			FormulaData track2_PD5 = IF(PD_5 < 1, band17, band16);
 			track2_PD5.Name = "track2_PD5";
 			track2_PD5.SetAttrs("width2,ColorBlack");
 			FormulaData PD5binary = FILLRGN(PD_5 > 1, track1_PD5, track2_PD5);
@@ -328,10 +328,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD5binary = FILLRGN(PD_5 < 1, track1_PD5, track2_PD5);
 			r1PD5binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD4 = IF(PD_4 < 1, r5, r4);
+			FormulaData track1_PD4 = IF(PD_4 < 1, band17, band18);
 			track1_PD4.Name = "track1_PD4";
 			track1_PD4.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD4 = IF(PD_4 < 1, r4, r5);
+			FormulaData track2_PD4 = IF(PD_4 < 1, band18, band17);
 			track2_PD4.Name = "track2_PD4";
 			track2_PD4.SetAttrs("width2,ColorBlack");
 			FormulaData PD4binary = FILLRGN(PD_4 > 1, track1_PD4, track2_PD4);
@@ -339,10 +339,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD4binary = FILLRGN(PD_4 < 1, track1_PD4, track2_PD4);
 			r1PD4binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD3 = IF(PD_3 < 1, r4, r3);
+			FormulaData track1_PD3 = IF(PD_3 < 1, band18, band19);
 			track1_PD3.Name = "track1_PD3";
 			track1_PD3.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD3 = IF(PD_3 < 1, r3, r4);
+			FormulaData track2_PD3 = IF(PD_3 < 1, band19, band18);
 			track2_PD3.Name = "track2_PD3";
 			track2_PD3.SetAttrs("width2,ColorBlack");
 			FormulaData PD3binary = FILLRGN(PD_3 > 1, track1_PD3, track2_PD3);
@@ -350,10 +350,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD3binary = FILLRGN(PD_3 < 1, track1_PD3, track2_PD3);
 			r1PD3binary.SetAttrs("Brush#FFFF00FF");
 
-			FormulaData track1_PD2 = IF(PD_2 < 1, r3, r2);
+			FormulaData track1_PD2 = IF(PD_2 < 1, band19, band20);
 			track1_PD2.Name = "track1_PD2";
 			track1_PD2.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD2 = IF(PD_2 < 1, r2, r3);
+			FormulaData track2_PD2 = IF(PD_2 < 1, band20, band19);
 			track2_PD2.Name = "track2_PD2";
 			track2_PD2.SetAttrs("width2,ColorBlack");
 			FormulaData PD2binary = FILLRGN(PD_2 > 1, track1_PD2, track2_PD2);
@@ -363,10 +363,10 @@ namespace VALLATRO.HK {
 
 			// Bottom band for the shortest, 3-bar, average, between r1 and r2. r1 is one slice
 			// above lowest.
-			FormulaData track1_PD1 = IF(PD_1 < 1, r2, r1);
+			FormulaData track1_PD1 = IF(PD_1 < 1, band20, band21);
 			track1_PD1.Name = "track1_PD1";
 			track1_PD1.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD1 = IF(PD_1 < 1, r1, r2);
+			FormulaData track2_PD1 = IF(PD_1 < 1, band21, band20);
 			track2_PD1.Name = "track2_PD1";
 			track2_PD1.SetAttrs("width2,ColorBlack");
 			FormulaData PD1binary = FILLRGN(PD_1 > 1, track1_PD1, track2_PD1);

@@ -31,22 +31,22 @@ namespace VALLATRO.HK
             FormulaData ll = LLV(REF(LOW,1), PER); ll.Name = "ll"; ll.SetAttrs("Width2,ColorBlack"); 
 
             //PctDC
-            FormulaData aa3 = (CLOSE-ll)/(aa1-ll); aa3.Name = "PctDC"; aa3.SetAttrs("width2,ColorBlue");
+            FormulaData PctDC = (CLOSE-ll)/(aa1-ll); PctDC.Name = "PctDC"; PctDC.SetAttrs("width2,ColorBlue");
             
             // These fills mark closes that fall outside the prior channel, above 1 or below 0.
-            FormulaData aa4 = FILLRGN(aa3>1,aa3,1); aa4.SetAttrs("Brush#80008000");
-            FormulaData aa5 = FILLRGN(aa3<0,aa3,0); aa5.SetAttrs("Brush#80800000");
+            FormulaData aa4 = FILLRGN(PctDC>1,PctDC,1); aa4.SetAttrs("Brush#80008000");
+            FormulaData aa5 = FILLRGN(PctDC<0,PctDC,0); aa5.SetAttrs("Brush#80800000");
             // The two middle fills split at 0.5. The stronger 0.7 and 0.3 fills are drawn over
             // them.
-            FormulaData aa6 = FILLRGN(aa3>0.5,aa3,0.5); aa6.SetAttrs("Brush#300000FF");
-            FormulaData aa7 = FILLRGN(aa3<=0.5,aa3,0.5); aa7.SetAttrs("Brush#30FF7F50");
-            FormulaData aa8 = FILLRGN(aa3>0.7,aa3,0.7); aa8.SetAttrs("Brush#550000FF");
-            FormulaData aa9 = FILLRGN(aa3<=0.3,aa3,0.3); aa9.SetAttrs("Brush#55FF7F50");
+            FormulaData aa6 = FILLRGN(PctDC>0.5,PctDC,0.5); aa6.SetAttrs("Brush#300000FF");
+            FormulaData aa7 = FILLRGN(PctDC<=0.5,PctDC,0.5); aa7.SetAttrs("Brush#30FF7F50");
+            FormulaData aa8 = FILLRGN(PctDC>0.7,PctDC,0.7); aa8.SetAttrs("Brush#550000FF");
+            FormulaData aa9 = FILLRGN(PctDC<=0.3,PctDC,0.3); aa9.SetAttrs("Brush#55FF7F50");
 
-            SETTEXTVISIBLE(aa3,false);
+            SETTEXTVISIBLE(PctDC,false);
             // The hh and ll lines are not returned, so only the oscillator and its fills are
             // drawn.
-            return new FormulaPackage(new FormulaData[] { aa3, aa4, aa5, aa6, aa7, aa8, aa9 });
+            return new FormulaPackage(new FormulaData[] { PctDC, aa4, aa5, aa6, aa7, aa8, aa9 });
         }
 
         public override string LongName { get { return "osc"; } }

@@ -83,13 +83,13 @@ namespace VALLATRO.HK
             FormulaData p2 = FILLRGN(AcumP, 0.5, 2); p2.Name = "PlotUp2"; p2.SetAttrs("ExtendLR,Brush#8000FF00");
             FormulaData p3 = FILLRGN(BullP, 0.5, 3); p3.Name = "PlotUp3"; p3.SetAttrs("ExtendLR,Brush#80008000");
             // Down fills mirror the up ones, running from -0.5 to the negative grade (-1, -2, -3).
-            FormulaData p4 = FILLRGN(WarnP, -1, -0.5); p4.Name = "PlotDn1"; p4.SetAttrs("ExtendLR,Brush#80FFA500");
-            FormulaData p5 = FILLRGN(DispP, -2, -0.5); p5.Name = "PlotDn2"; p5.SetAttrs("ExtendLR,Brush#80FF0000");
-            FormulaData p6 = FILLRGN(BearP, -3, -0.5); p6.Name = "PlotDn3"; p6.SetAttrs("ExtendLR,Brush#808B008B");
+            FormulaData PlotDn1 = FILLRGN(WarnP, -1, -0.5); PlotDn1.Name = "PlotDn1"; PlotDn1.SetAttrs("ExtendLR,Brush#80FFA500");
+            FormulaData PlotDn2 = FILLRGN(DispP, -2, -0.5); PlotDn2.Name = "PlotDn2"; PlotDn2.SetAttrs("ExtendLR,Brush#80FF0000");
+            FormulaData PlotDn3 = FILLRGN(BearP, -3, -0.5); PlotDn3.Name = "PlotDn3"; PlotDn3.SetAttrs("ExtendLR,Brush#808B008B");
             
             // Only Total and the fills are plotted; the RSI lines, averages, B1 and the
             // Lng/Sht/Ntrl flags feed these but are not returned.
-            return new FormulaPackage(new FormulaData[] { Total, fr1, fr2, fr3, p1, p2, p3, p4, p5, p6 }, "");
+            return new FormulaPackage(new FormulaData[] { Total, fr1, fr2, fr3, p1, p2, p3, PlotDn1, PlotDn2, PlotDn3 }, "");
         }
 
 
