@@ -81,10 +81,10 @@ namespace JalveVel.Controls
             // Only a change that moves the view away from the last recorded From/To counts as a
             // user zoom. Restores set From/To to the same dates they give the control, so they are
             // not recorded as new zooms.
-            DateTime startBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate((int)e.StartBar);
-            DateTime endBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate((int)e.EndBar);
-            DateTime firstBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate((int)e.FirstBar);
-            DateTime lastBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate((int)e.LastBar);
+            DateTime startBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate(e.StartBar);
+            DateTime endBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate(e.EndBar);
+            DateTime firstBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate(e.FirstBar);
+            DateTime lastBarDate = ((JalveVel.Controls.BarChart.Win.BarChartControl)sender).Chart.IndexToDate(e.LastBar);
 
             if (this.hasUserChangedZoom)
             {
@@ -176,7 +176,7 @@ namespace JalveVel.Controls
                 {
                     // The new data is applied first, so that the date and index conversions below
                     // use the new bars.
-                    fc.SetDataProviderNoBind((JalveVel.Edge.Scripting.DataProvider.IDataProvider)bindEventArgs.cdp);
+                    fc.SetDataProviderNoBind(bindEventArgs.cdp);
 
                     // Date linking was turned off, so the last user-recorded From/To range is
                     // reapplied.

@@ -126,7 +126,7 @@ namespace JalveVel.Controls
                 {
                     foreach (var formula in area.Formulas)
                     {
-                        var candidateFormula = (FormulaBase)formula;
+                        var candidateFormula = formula;
                         if (area.IsMain())
                         {
                             var currFormProgram = this.fseUserControl1.GetFocusedFormulaProgram();

@@ -316,7 +316,7 @@ namespace JalveVel.Reports
             int progNum = 0;
             foreach (string symbol in symbols)
             {
-                this.ReportProgress((int)(100.0 * (double)progNum / (double)symbols.Count), symbol, 0.0);
+                this.ReportProgress((int)(100.0 * progNum / symbols.Count), symbol, 0.0);
                 symbolColMap.Add(symbol, startRow);
                 values.SetText(startRow, symbolCol.Column, symbol);
                 startRow++;
@@ -340,7 +340,7 @@ namespace JalveVel.Reports
             while (rowOffset < indexesRange.RowCount)
             {
                 indexesChartsDataFillRange[rowOffset2, indexesChartsSymbolCol.Column].Value = indexesRange[rowOffset, indexesSymbolCol.Column].Value;
-                indexesChartsDataFillRange[rowOffset2, includedInChartCol.Column].Value = (int)1;
+                indexesChartsDataFillRange[rowOffset2, includedInChartCol.Column].Value = 1;
                 // "ER_DATA" is defined again on every pass, so when the loop ends it covers every
                 // row written.
                 indexChartsSheet.Names.Add("ER_DATA", "=" +

@@ -102,7 +102,7 @@ namespace JalveVel.Reports
             int idx = 1;
             while (idx <= totalBuckets)
             {
-                double head = ((double)idx / (double)totalBuckets);
+                double head = ((double)idx / totalBuckets);
                 bucketCollection.CreateBucket(head);
                 idx++;
             }
@@ -141,7 +141,7 @@ namespace JalveVel.Reports
             IRange headerRange = headerRowRange[-1, numColsRange1.Column, 0, numColsRange1.Column];
 
             // This average is overwritten below; the cells are divided by countAllTrades instead.
-            int numBars = (int)(((double)bucketizerLE.CountVal + (double)bucketizerGE.CountVal) / 2);
+            int numBars = (int)(((double)bucketizerLE.CountVal + bucketizerGE.CountVal) / 2);
 
             int outputRow = dataRange.Row;
 

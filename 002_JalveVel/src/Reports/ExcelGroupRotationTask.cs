@@ -287,7 +287,7 @@ namespace JalveVel.Reports
                     }
                     if (rankAvgPeriod != 0)
                     {
-                        sum /= (double)rankAvgPeriod;
+                        sum /= rankAvgPeriod;
                     }
                     if (!double.IsNaN(sum))
                     {

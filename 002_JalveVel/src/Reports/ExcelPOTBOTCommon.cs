@@ -168,8 +168,8 @@ namespace JalveVel.Reports
                     continue;
 
                 FormulaData fdM = ChartScriptLibrary.GetFormulaByName(market).GetFormulaData(dataProvider, market);
-                FormulaData fdH = (FormulaData)fdM["H"];
-                FormulaData fdL = (FormulaData)fdM["L"];
+                FormulaData fdH = fdM["H"];
+                FormulaData fdL = fdM["L"];
                 
                 var convertDateList = dataProvider["DATE"].ToList().ConvertAll(x=>DateTime.FromOADate(x));
 
@@ -504,7 +504,7 @@ namespace JalveVel.Reports
             bucketizerGE.Sort(Edge.SortDirection.Ascending);
             foreach (ThresholdBucket bucket in bucketizerGE.Buckets)
             {
-                double pctChance = (double)bucket.values.Count / (double)numEvents;
+                double pctChance = (double)bucket.values.Count / numEvents;
 
                 var v = worksheet.Range[rangeRow, 0];
                 if (v.Value != null && (double)v.Value == bucket.Threshold)
@@ -517,7 +517,7 @@ namespace JalveVel.Reports
             bucketizerLE.Sort(Edge.SortDirection.Ascending);
             foreach (ThresholdBucket bucket in bucketizerLE.Buckets)
             {
-                double pctChance = (double)bucket.values.Count / (double)numEvents;
+                double pctChance = (double)bucket.values.Count / numEvents;
 
                 var v = worksheet.Range[rangeRow, 0];
                 if (v.Value != null && (double)v.Value == bucket.Threshold)

@@ -153,7 +153,7 @@ namespace JalveVel.Reports
                     int startDataCol = startDataCol_POT.Column + i;
                     ExcelPOTBOTCommon.outputBucketCol(potSheet, startDataCol, key, bucketizers_POT.BucketizerGE_POT, bucketizers_POT.BucketizerLE_POT, numTrades); //this is the bucket output
                     // Progress runs from 0 toward 100 and reaches only (n-1)/n at the last column.
-                    int percent = (int)(((double)i / (double)holds.Count) * 100.0);
+                    int percent = (int)(((double)i / holds.Count) * 100.0);
                     ReportProgress(percent, String.Format("Writing POT Col: {0}", i), 0.0);
                 }
                 ExcelPOTBOTCommon.RemoveZeroRows(potSheet, probTableDataRange_POT, startDataCol_POT);
@@ -170,7 +170,7 @@ namespace JalveVel.Reports
                     ExcelPOTBOTCommon.Bucketizers bucketizers_POE = buckDic[key];
                     int startDataCol = startDataCol_POE.Column + i;
                     ExcelPOTBOTCommon.outputBucketCol(poeSheet, startDataCol, key, bucketizers_POE.BucketizerGE_POE, bucketizers_POE.BucketizerLE_POE, numTrades); //this is the bucket output
-                    int percent = (int)(((double)i / (double)holds.Count) * 100.0);
+                    int percent = (int)(((double)i / holds.Count) * 100.0);
                     ReportProgress(percent, String.Format("Writing POE Col: {0}", i), 0.0);
                 }
                 ExcelPOTBOTCommon.RemoveZeroRows(poeSheet, probTableDataRange_POE, startDataCol_POE);

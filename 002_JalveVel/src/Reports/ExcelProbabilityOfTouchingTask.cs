@@ -166,8 +166,8 @@ namespace JalveVel.Reports
                 }
                 // Both bucketizers see every counted trade, so averaging their counts gives the
                 // number of trades. For example, (40 + 40) / 2 = 40.
-                int totalCount = (int)(((double)bucketNegative.CountVal + (double)bucketPositive.CountVal)/2.0);
-                int totalCountPLP = (int)(((double)bucketPLPNegative.CountVal + (double)bucketPLPPositive.CountVal) / 2.0);
+                int totalCount = (int)(((double)bucketNegative.CountVal + bucketPositive.CountVal)/2.0);
+                int totalCountPLP = (int)(((double)bucketPLPNegative.CountVal + bucketPLPPositive.CountVal) / 2.0);
 
                 outputBucketRow(potWorksheet, index, totalCount, tss.EntryScript,bucketNegative, bucketPositive);
                 outputBucketRow(poeWorksheet, index, totalCountPLP, tss.EntryScript, bucketPLPNegative, bucketPLPPositive);
@@ -192,7 +192,7 @@ namespace JalveVel.Reports
             ble.Sort(SortDirection.Ascending);
             foreach (ThresholdBucket bucket in ble.Buckets)
             {
-                double ratio = (double)bucket.values.Count / (double)totalCount;
+                double ratio = (double)bucket.values.Count / totalCount;
                 worksheet.Range[row, column].NumberFormat = "0.00%";
                 worksheet.Range[row, column].Value = ratio;
                 column++;
@@ -200,7 +200,7 @@ namespace JalveVel.Reports
             bge.Sort(SortDirection.Ascending);
             foreach (ThresholdBucket bucket in bge.Buckets)
             {
-                double ratio = (double)bucket.values.Count / (double)totalCount;
+                double ratio = (double)bucket.values.Count / totalCount;
                 worksheet.Range[row, column].NumberFormat = "0.00%";
                 worksheet.Range[row, column].Value = ratio;
 

@@ -358,7 +358,7 @@ namespace JalveVel.Reports
                 case double number:
                     return cell.Worksheet.Workbook.NumberToDateTime(number);
                 default:
-                    return DateTime.TryParse(Convert.ToString(value), out var parsed) ? parsed : (DateTime?)null;
+                    return DateTime.TryParse(Convert.ToString(value), out var parsed) ? parsed : null;
             }
         }
 

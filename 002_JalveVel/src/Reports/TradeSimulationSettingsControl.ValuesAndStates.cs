@@ -32,7 +32,7 @@ namespace JalveVel.Reports
 
             // Checked means FixedMinHold, unchecked means StopsOnly. HoldPeriod is read either
             // way.
-            settings.ExitType = (TradeExitCondition)(checkFixedHold.Checked ? TradeExitCondition.FixedMinHold : TradeExitCondition.StopsOnly);
+            settings.ExitType = checkFixedHold.Checked ? TradeExitCondition.FixedMinHold : TradeExitCondition.StopsOnly;
             // The cast from decimal to int truncates toward zero, so a spin value of 2.7 becomes
             // 2.
             settings.HoldPeriod = (int)spinEditNumBars.Value;

@@ -59,7 +59,7 @@ namespace JalveVel.Reports {
 			for (int i = 0; i < inSampleStarts.Count; ++i) {
 				// Integer division keeps progress in 0..99. For example, i=2 of 3 windows reports
 				// 66.
-				ReportProgress((int)(100 * i / inSampleStarts.Count), $"Processing batch Simulation: {i}", 0);
+				ReportProgress(100 * i / inSampleStarts.Count, $"Processing batch Simulation: {i}", 0);
 				// Add TradeSimulationSummary worksheet
 
 				foreach (bool inSample in new[] { true, false }) {

@@ -669,7 +669,7 @@ namespace JalveVel.Reports
                 // index is always below count, so it never goes out of range.
                 if (colP10    >= 0)  statsSheetValues.SetNumber(row, writeCol + colP10,     values[(int)(count * 0.10)]);
                 if (colP90    >= 0)  statsSheetValues.SetNumber(row, writeCol + colP90,     values[(int)(count * 0.90)]);
-                if (colCount  >= 0)  statsSheetValues.SetNumber(row, writeCol + colCount,   (double)count);
+                if (colCount  >= 0)  statsSheetValues.SetNumber(row, writeCol + colCount,   count);
 
                 // Collect price-change stats for narrative
                 if (fieldName.StartsWith("% Pr Ch", StringComparison.OrdinalIgnoreCase))
@@ -1804,7 +1804,7 @@ namespace JalveVel.Reports
                     case "IN":
                         // Check both string and numeric match — AI may output "8" as string when column is numeric
                         string cellText = cell.Text?.Trim() ?? "";
-                        double? cellNum = cell.ValueType == SpreadsheetGear.ValueType.Number ? (double?)Convert.ToDouble(cell.Value) : null;
+                        double? cellNum = cell.ValueType == SpreadsheetGear.ValueType.Number ? Convert.ToDouble(cell.Value) : null;
                         bool found = false;
                         if (crit.StringValues != null)
                         {

@@ -2035,8 +2035,8 @@ namespace JalveVel.Reports
             {
                 IRange fromCell = fromCol[i, 0];
                 IRange toCell = toCol[i, 0];
-                double? from = fromCell.ValueType == SpreadsheetGear.ValueType.Number ? Convert.ToDouble(fromCell.Value) : (double?)null;
-                double? to = toCell.ValueType == SpreadsheetGear.ValueType.Number ? Convert.ToDouble(toCell.Value) : (double?)null;
+                double? from = fromCell.ValueType == SpreadsheetGear.ValueType.Number ? Convert.ToDouble(fromCell.Value) : null;
+                double? to = toCell.ValueType == SpreadsheetGear.ValueType.Number ? Convert.ToDouble(toCell.Value) : null;
                 // Text is taken only when From is text, which happens on discrete sheets. On
                 // numeric sheets the text stays null, so "=label" rules never match there.
                 string text = fromCell.ValueType == SpreadsheetGear.ValueType.Text ? fromCell.Text?.Trim() : null;

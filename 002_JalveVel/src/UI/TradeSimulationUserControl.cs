@@ -503,7 +503,7 @@ namespace JalveVel.UI
                 // This always runs, even after an early failure in the simulation, so the task
                 // progress is released and the Run button enables again through
                 // UpdateRunSimulation.
-                TaskProgress.Instance.SetCompletedTask((double)watch.ElapsedMilliseconds);
+                TaskProgress.Instance.SetCompletedTask(watch.ElapsedMilliseconds);
             }
         }
 
