@@ -98,7 +98,7 @@ namespace VALLATRO.HK
             // butt series directly would rename it for every group that uses it. The odd-numbered
             // members of a group (the "D" set) are four adjacent fast rungs. The even-numbered
             // members (the "W" set) are four wider-spaced slower rungs.
-            var x1 = butt1.Clone(); x1.Name = "D1";
+            var D1 = butt1.Clone(); D1.Name = "D1";
             var W1 = butt6.Clone(); W1.Name = "W1";
             var D2 = butt2.Clone(); D2.Name = "D2";
             var W2 = butt8.Clone(); W2.Name = "W2";
@@ -109,7 +109,7 @@ namespace VALLATRO.HK
             // Each later group (y, z, a ... g) slides the same pattern one rung slower. Here the D
             // set is Butt2, 3, 4, 5 and the W set is Butt8, 11, 13, 14. The tenth group ends at
             // Butt13 and Butt22.
-            var y1 = butt2.Clone(); y1.Name = "BD1";
+            var BD1 = butt2.Clone(); BD1.Name = "BD1";
             var BW1 = butt8.Clone(); BW1.Name = "BW1";
             var BD2 = butt3.Clone(); BD2.Name = "BD2";
             var BW2 = butt11.Clone(); BW2.Name = "BW2";
@@ -117,7 +117,7 @@ namespace VALLATRO.HK
             var BW3 = butt13.Clone(); BW3.Name = "BW3";
             var BD4 = butt5.Clone(); BD4.Name = "BD4";
             var BW4 = butt14.Clone(); BW4.Name = "BW4";
-            var z1 = butt3.Clone(); z1.Name = "CD1";
+            var CD1 = butt3.Clone(); CD1.Name = "CD1";
             var CW1 = butt11.Clone(); CW1.Name = "CW1";
             var CD2 = butt4.Clone(); CD2.Name = "CD2";
             var CW2 = butt13.Clone(); CW2.Name = "CW2";
@@ -125,7 +125,7 @@ namespace VALLATRO.HK
             var CW3 = butt14.Clone(); CW3.Name = "CW3";
             var CD4 = butt6.Clone(); CD4.Name = "CD4";
             var CW4 = butt15.Clone(); CW4.Name = "CW4";
-            var a1 = butt4.Clone(); a1.Name = "DD1";
+            var DD1 = butt4.Clone(); DD1.Name = "DD1";
             var DW1 = butt13.Clone(); DW1.Name = "DW1";
             var DD2 = butt5.Clone(); DD2.Name = "DD2";
             var DW2 = butt14.Clone(); DW2.Name = "DW2";
@@ -133,7 +133,7 @@ namespace VALLATRO.HK
             var DW3 = butt15.Clone(); DW3.Name = "DW3";
             var DD4 = butt7.Clone(); DD4.Name = "DD4";
             var DW4 = butt16.Clone(); DW4.Name = "DW4";
-            var b1 = butt5.Clone(); b1.Name = "ED1";
+            var ED1 = butt5.Clone(); ED1.Name = "ED1";
             var EW1 = butt14.Clone(); EW1.Name = "EW1";
             var ED2 = butt6.Clone(); ED2.Name = "ED2";
             var EW2 = butt15.Clone(); EW2.Name = "EW2";
@@ -141,7 +141,7 @@ namespace VALLATRO.HK
             var EW3 = butt16.Clone(); EW3.Name = "EW3";
             var ED4 = butt8.Clone(); ED4.Name = "ED4";
             var EW4 = butt17.Clone(); EW4.Name = "EW4";
-            var c1 = butt6.Clone(); c1.Name = "FD1";
+            var FD1 = butt6.Clone(); FD1.Name = "FD1";
             var FW1 = butt15.Clone(); FW1.Name = "FW1";
             var FD2 = butt7.Clone(); FD2.Name = "FD2";
             var FW2 = butt16.Clone(); FW2.Name = "FW2";
@@ -149,7 +149,7 @@ namespace VALLATRO.HK
             var FW3 = butt17.Clone(); FW3.Name = "FW3";
             var FD4 = butt9.Clone(); FD4.Name = "FD4";
             var FW4 = butt18.Clone(); FW4.Name = "FW4";
-            var d1 = butt7.Clone(); d1.Name = "GD1";
+            var GD1 = butt7.Clone(); GD1.Name = "GD1";
             var GW1 = butt16.Clone(); GW1.Name = "GW1";
             var GD2 = butt8.Clone(); GD2.Name = "GD2";
             var GW2 = butt17.Clone(); GW2.Name = "GW2";
@@ -157,7 +157,7 @@ namespace VALLATRO.HK
             var GW3 = butt18.Clone(); GW3.Name = "GW3";
             var GD4 = butt10.Clone(); GD4.Name = "GD4";
             var GW4 = butt19.Clone(); GW4.Name = "GW4";
-            var e1 = butt8.Clone(); e1.Name = "HD1";
+            var HD1 = butt8.Clone(); HD1.Name = "HD1";
             var HW1 = butt17.Clone(); HW1.Name = "HW1";
             var HD2 = butt9.Clone(); HD2.Name = "HD2";
             var HW2 = butt18.Clone(); HW2.Name = "HW2";
@@ -165,7 +165,7 @@ namespace VALLATRO.HK
             var HW3 = butt19.Clone(); HW3.Name = "HW3";
             var HD4 = butt11.Clone(); HD4.Name = "HD4";
             var HW4 = butt20.Clone(); HW4.Name = "HW4";
-            var f1 = butt9.Clone(); f1.Name = "ID1";
+            var ID1 = butt9.Clone(); ID1.Name = "ID1";
             var IW1 = butt18.Clone(); IW1.Name = "IW1";
             var ID2 = butt10.Clone(); ID2.Name = "ID2";
             var IW2 = butt19.Clone(); IW2.Name = "IW2";
@@ -173,7 +173,7 @@ namespace VALLATRO.HK
             var IW3 = butt20.Clone(); IW3.Name = "IW3";
             var ID4 = butt12.Clone(); ID4.Name = "ID4";
             var IW4 = butt21.Clone(); IW4.Name = "IW4";
-            var g1 = butt10.Clone(); g1.Name = "JD1";
+            var JD1 = butt10.Clone(); JD1.Name = "JD1";
             var JW1 = butt19.Clone(); JW1.Name = "JW1";
             var JD2 = butt11.Clone(); JD2.Name = "JD2";
             var JW2 = butt20.Clone(); JW2.Name = "JW2";
@@ -183,29 +183,29 @@ namespace VALLATRO.HK
             var JW4 = butt22.Clone(); JW4.Name = "JW4";
 
 
-            // This scores the ordering of the four D series, x1, x3, x5, x7, from fastest to
+            // This scores the ordering of the four D series, D1, D2, D3, D4, from fastest to
             // slowest. It gives 5 when they are strictly stacked fastest-on-top, and lower values
             // as the ordering moves away from that. All comparisons are strict, so any tie between
             // two of the four makes every branch fail and the result is 0.
-            var d1Condition1 = IF(x1 > D2 & D2 > D3 & D3 > D4, 5, IF(x1 > D2 & D2 > D4 & D4 > D3 | x1 > D3 & D3 > D2 & D2 > D4 | D2 > x1 & x1 > D3 & D3 > D4, 4, IF(D2 > x1 & x1 > D4 & D4 > D3, 3, IF(x1 > D3 & D3 > D4 & D4 > D2 | x1 > D4 & D4 > D2 & D2 > D3 | D2 > D3 & D3 > x1 & x1 > D4 | D3 > x1 & x1 > D2 & D2 > D4, 2, IF(x1 > D4 & D4 > D3 & D3 > D2 | D3 > D2 & D2 > x1 & x1 > D4, 1, 0)))));
+            var d1Condition1 = IF(D1 > D2 & D2 > D3 & D3 > D4, 5, IF(D1 > D2 & D2 > D4 & D4 > D3 | D1 > D3 & D3 > D2 & D2 > D4 | D2 > D1 & D1 > D3 & D3 > D4, 4, IF(D2 > D1 & D1 > D4 & D4 > D3, 3, IF(D1 > D3 & D3 > D4 & D4 > D2 | D1 > D4 & D4 > D2 & D2 > D3 | D2 > D3 & D3 > D1 & D1 > D4 | D3 > D1 & D1 > D2 & D2 > D4, 2, IF(D1 > D4 & D4 > D3 & D3 > D2 | D3 > D2 & D2 > D1 & D1 > D4, 1, 0)))));
             d1Condition1.Name = "DCondition1";
             // This is the mirror of DCondition1 and scores fastest-at-bottom orderings from -5 to
             // -1. It also gives 0 on any tie. The two conditions are always added together, never
             // used alone.
-            var d1Condition2 = IF(D4 > D3 & D3 > D2 & D2 > x1, -5, IF(D3 > D4 & D4 > D2 & D2 > x1 | D4 > D2 & D2 > D3 & D3 > x1 | D4 > D3 & D3 > x1 & x1 > D2, -4, IF(D3 > D4 & D4 > x1 & x1 > D2, -3, IF(D2 > D4 & D4 > D3 & D3 > x1 | D3 > D2 & D2 > D4 & D4 > x1 | D4 > x1 & x1 > D3 & D3 > D2 | D4 > D2 & D2 > x1 & x1 > D3, -2, IF(D2 > D3 & D3 > D4 & D4 > x1 | D4 > x1 & x1 > D2 & D2 > D3, -1, 0)))));
+            var d1Condition2 = IF(D4 > D3 & D3 > D2 & D2 > D1, -5, IF(D3 > D4 & D4 > D2 & D2 > D1 | D4 > D2 & D2 > D3 & D3 > D1 | D4 > D3 & D3 > D1 & D1 > D2, -4, IF(D3 > D4 & D4 > D1 & D1 > D2, -3, IF(D2 > D4 & D4 > D3 & D3 > D1 | D3 > D2 & D2 > D4 & D4 > D1 | D4 > D1 & D1 > D3 & D3 > D2 | D4 > D2 & D2 > D1 & D1 > D3, -2, IF(D2 > D3 & D3 > D4 & D4 > D1 | D4 > D1 & D1 > D2 & D2 > D3, -1, 0)))));
             d1Condition2.Name = "DCondition2";
 
-            // This is the same ordering table as DCondition1, applied to the W series x2, x4, x6,
-            // x8. Its scores are ten times larger, so the step is 10 and the range is ±50.
+            // This is the same ordering table as DCondition1, applied to the W series W1, W2, W3,
+            // W4. Its scores are ten times larger, so the step is 10 and the range is ±50.
             var wCondition1 = IF(W1 > W2 & W2 > W3 & W3 > W4, 50, IF(W1 > W2 & W2 > W4 & W4 > W3 | W1 > W3 & W3 > W2 & W2 > W4 | W2 > W1 & W1 > W3 & W3 > W4, 40, IF(W2 > W1 & W1 > W4 & W4 > W3, 30, IF(W1 > W3 & W3 > W4 & W4 > W2 | W1 > W4 & W4 > W2 & W2 > W3 | W2 > W3 & W3 > W1 & W1 > W4 | W3 > W1 & W1 > W2 & W2 > W4, 20, IF(W1 > W4 & W4 > W3 & W3 > W2 | W3 > W2 & W2 > W1 & W1 > W4, 10, 0)))));
             wCondition1.Name = "WCondition1";
             // This is the negative mirror for the W series, ranging from -10 to -50.
             var wCondition2 = IF(W4 > W3 & W3 > W2 & W2 > W1, -50, IF(W3 > W4 & W4 > W2 & W2 > W1 | W4 > W2 & W2 > W3 & W3 > W1 | W4 > W3 & W3 > W1 & W1 > W2, -40, IF(W3 > W4 & W4 > W1 & W1 > W2, -30, IF(W2 > W4 & W4 > W3 & W3 > W1 | W3 > W2 & W2 > W4 & W4 > W1 | W4 > W1 & W1 > W3 & W3 > W2 | W4 > W2 & W2 > W1 & W1 > W3, -20, IF(W2 > W3 & W3 > W4 & W4 > W1 | W4 > W1 & W1 > W2 & W2 > W3, -10, 0)))));
             wCondition2.Name = "WCondition2";
 
-            var bdCondition1 = IF(y1 > BD2 & BD2 > BD3 & BD3 > BD4, 5, IF(y1 > BD2 & BD2 > BD4 & BD4 > BD3 | y1 > BD3 & BD3 > BD2 & BD2 > BD4 | BD2 > y1 & y1 > BD3 & BD3 > BD4, 4, IF(BD2 > y1 & y1 > BD4 & BD4 > BD3, 3, IF(y1 > BD3 & BD3 > BD4 & BD4 > BD2 | y1 > BD4 & BD4 > BD2 & BD2 > BD3 | BD2 > BD3 & BD3 > y1 & y1 > BD4 | BD3 > y1 & y1 > BD2 & BD2 > BD4, 2, IF(y1 > BD4 & BD4 > BD3 & BD3 > BD2 | BD3 > BD2 & BD2 > y1 & y1 > BD4, 1, 0)))));
+            var bdCondition1 = IF(BD1 > BD2 & BD2 > BD3 & BD3 > BD4, 5, IF(BD1 > BD2 & BD2 > BD4 & BD4 > BD3 | BD1 > BD3 & BD3 > BD2 & BD2 > BD4 | BD2 > BD1 & BD1 > BD3 & BD3 > BD4, 4, IF(BD2 > BD1 & BD1 > BD4 & BD4 > BD3, 3, IF(BD1 > BD3 & BD3 > BD4 & BD4 > BD2 | BD1 > BD4 & BD4 > BD2 & BD2 > BD3 | BD2 > BD3 & BD3 > BD1 & BD1 > BD4 | BD3 > BD1 & BD1 > BD2 & BD2 > BD4, 2, IF(BD1 > BD4 & BD4 > BD3 & BD3 > BD2 | BD3 > BD2 & BD2 > BD1 & BD1 > BD4, 1, 0)))));
             bdCondition1.Name = "BDCondition1";
-            var bdCondition2 = IF(BD4 > BD3 & BD3 > BD2 & BD2 > y1, -5, IF(BD3 > BD4 & BD4 > BD2 & BD2 > y1 | BD4 > BD2 & BD2 > BD3 & BD3 > y1 | BD4 > BD3 & BD3 > y1 & y1 > BD2, -4, IF(BD3 > BD4 & BD4 > y1 & y1 > BD2, -3, IF(BD2 > BD4 & BD4 > BD3 & BD3 > y1 | BD3 > BD2 & BD2 > BD4 & BD4 > y1 | BD4 > y1 & y1 > BD3 & BD3 > BD2 | BD4 > BD2 & BD2 > y1 & y1 > BD3, -2, IF(BD2 > BD3 & BD3 > BD4 & BD4 > y1 | BD4 > y1 & y1 > BD2 & BD2 > BD3, -1, 0)))));
+            var bdCondition2 = IF(BD4 > BD3 & BD3 > BD2 & BD2 > BD1, -5, IF(BD3 > BD4 & BD4 > BD2 & BD2 > BD1 | BD4 > BD2 & BD2 > BD3 & BD3 > BD1 | BD4 > BD3 & BD3 > BD1 & BD1 > BD2, -4, IF(BD3 > BD4 & BD4 > BD1 & BD1 > BD2, -3, IF(BD2 > BD4 & BD4 > BD3 & BD3 > BD1 | BD3 > BD2 & BD2 > BD4 & BD4 > BD1 | BD4 > BD1 & BD1 > BD3 & BD3 > BD2 | BD4 > BD2 & BD2 > BD1 & BD1 > BD3, -2, IF(BD2 > BD3 & BD3 > BD4 & BD4 > BD1 | BD4 > BD1 & BD1 > BD2 & BD2 > BD3, -1, 0)))));
             bdCondition2.Name = "BDCondition2";
 
             var bwCondition1 = IF(BW1 > BW2 & BW2 > BW3 & BW3 > BW4, 50, IF(BW1 > BW2 & BW2 > BW4 & BW4 > BW3 | BW1 > BW3 & BW3 > BW2 & BW2 > BW4 | BW2 > BW1 & BW1 > BW3 & BW3 > BW4, 40, IF(BW2 > BW1 & BW1 > BW4 & BW4 > BW3, 30, IF(BW1 > BW3 & BW3 > BW4 & BW4 > BW2 | BW1 > BW4 & BW4 > BW2 & BW2 > BW3 | BW2 > BW3 & BW3 > BW1 & BW1 > BW4 | BW3 > BW1 & BW1 > BW2 & BW2 > BW4, 20, IF(BW1 > BW4 & BW4 > BW3 & BW3 > BW2 | BW3 > BW2 & BW2 > BW1 & BW1 > BW4, 10, 0)))));
@@ -213,9 +213,9 @@ namespace VALLATRO.HK
             var bwCondition2 = IF(BW4 > BW3 & BW3 > BW2 & BW2 > BW1, -50, IF(BW3 > BW4 & BW4 > BW2 & BW2 > BW1 | BW4 > BW2 & BW2 > BW3 & BW3 > BW1 | BW4 > BW3 & BW3 > BW1 & BW1 > BW2, -40, IF(BW3 > BW4 & BW4 > BW1 & BW1 > BW2, -30, IF(BW2 > BW4 & BW4 > BW3 & BW3 > BW1 | BW3 > BW2 & BW2 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW3 & BW3 > BW2 | BW4 > BW2 & BW2 > BW1 & BW1 > BW3, -20, IF(BW2 > BW3 & BW3 > BW4 & BW4 > BW1 | BW4 > BW1 & BW1 > BW2 & BW2 > BW3, -10, 0)))));
             bwCondition2.Name = "BWCondition2";
 
-            var cdCondition1 = IF(z1 > CD2 & CD2 > CD3 & CD3 > CD4, 5, IF(z1 > CD2 & CD2 > CD4 & CD4 > CD3 | z1 > CD3 & CD3 > CD2 & CD2 > CD4 | CD2 > z1 & z1 > CD3 & CD3 > CD4, 4, IF(CD2 > z1 & z1 > CD4 & CD4 > CD3, 3, IF(z1 > CD3 & CD3 > CD4 & CD4 > CD2 | z1 > CD4 & CD4 > CD2 & CD2 > CD3 | CD2 > CD3 & CD3 > z1 & z1 > CD4 | CD3 > z1 & z1 > CD2 & CD2 > CD4, 2, IF(z1 > CD4 & CD4 > CD3 & CD3 > CD2 | CD3 > CD2 & CD2 > z1 & z1 > CD4, 1, 0)))));
+            var cdCondition1 = IF(CD1 > CD2 & CD2 > CD3 & CD3 > CD4, 5, IF(CD1 > CD2 & CD2 > CD4 & CD4 > CD3 | CD1 > CD3 & CD3 > CD2 & CD2 > CD4 | CD2 > CD1 & CD1 > CD3 & CD3 > CD4, 4, IF(CD2 > CD1 & CD1 > CD4 & CD4 > CD3, 3, IF(CD1 > CD3 & CD3 > CD4 & CD4 > CD2 | CD1 > CD4 & CD4 > CD2 & CD2 > CD3 | CD2 > CD3 & CD3 > CD1 & CD1 > CD4 | CD3 > CD1 & CD1 > CD2 & CD2 > CD4, 2, IF(CD1 > CD4 & CD4 > CD3 & CD3 > CD2 | CD3 > CD2 & CD2 > CD1 & CD1 > CD4, 1, 0)))));
             cdCondition1.Name = "CDCondition1";
-            var cdCondition2 = IF(CD4 > CD3 & CD3 > CD2 & CD2 > z1, -5, IF(CD3 > CD4 & CD4 > CD2 & CD2 > z1 | CD4 > CD2 & CD2 > CD3 & CD3 > z1 | CD4 > CD3 & CD3 > z1 & z1 > CD2, -4, IF(CD3 > CD4 & CD4 > z1 & z1 > CD2, -3, IF(CD2 > CD4 & CD4 > CD3 & CD3 > z1 | CD3 > CD2 & CD2 > CD4 & CD4 > z1 | CD4 > z1 & z1 > CD3 & CD3 > CD2 | CD4 > CD2 & CD2 > z1 & z1 > CD3, -2, IF(CD2 > CD3 & CD3 > CD4 & CD4 > z1 | CD4 > z1 & z1 > CD2 & CD2 > CD3, -1, 0)))));
+            var cdCondition2 = IF(CD4 > CD3 & CD3 > CD2 & CD2 > CD1, -5, IF(CD3 > CD4 & CD4 > CD2 & CD2 > CD1 | CD4 > CD2 & CD2 > CD3 & CD3 > CD1 | CD4 > CD3 & CD3 > CD1 & CD1 > CD2, -4, IF(CD3 > CD4 & CD4 > CD1 & CD1 > CD2, -3, IF(CD2 > CD4 & CD4 > CD3 & CD3 > CD1 | CD3 > CD2 & CD2 > CD4 & CD4 > CD1 | CD4 > CD1 & CD1 > CD3 & CD3 > CD2 | CD4 > CD2 & CD2 > CD1 & CD1 > CD3, -2, IF(CD2 > CD3 & CD3 > CD4 & CD4 > CD1 | CD4 > CD1 & CD1 > CD2 & CD2 > CD3, -1, 0)))));
             cdCondition2.Name = "CDCondition2";
 
             var cwCondition1 = IF(CW1 > CW2 & CW2 > CW3 & CW3 > CW4, 50, IF(CW1 > CW2 & CW2 > CW4 & CW4 > CW3 | CW1 > CW3 & CW3 > CW2 & CW2 > CW4 | CW2 > CW1 & CW1 > CW3 & CW3 > CW4, 40, IF(CW2 > CW1 & CW1 > CW4 & CW4 > CW3, 30, IF(CW1 > CW3 & CW3 > CW4 & CW4 > CW2 | CW1 > CW4 & CW4 > CW2 & CW2 > CW3 | CW2 > CW3 & CW3 > CW1 & CW1 > CW4 | CW3 > CW1 & CW1 > CW2 & CW2 > CW4, 20, IF(CW1 > CW4 & CW4 > CW3 & CW3 > CW2 | CW3 > CW2 & CW2 > CW1 & CW1 > CW4, 10, 0)))));
@@ -223,9 +223,9 @@ namespace VALLATRO.HK
             var cwCondition2 = IF(CW4 > CW3 & CW3 > CW2 & CW2 > CW1, -50, IF(CW3 > CW4 & CW4 > CW2 & CW2 > CW1 | CW4 > CW2 & CW2 > CW3 & CW3 > CW1 | CW4 > CW3 & CW3 > CW1 & CW1 > CW2, -40, IF(CW3 > CW4 & CW4 > CW1 & CW1 > CW2, -30, IF(CW2 > CW4 & CW4 > CW3 & CW3 > CW1 | CW3 > CW2 & CW2 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW3 & CW3 > CW2 | CW4 > CW2 & CW2 > CW1 & CW1 > CW3, -20, IF(CW2 > CW3 & CW3 > CW4 & CW4 > CW1 | CW4 > CW1 & CW1 > CW2 & CW2 > CW3, -10, 0)))));
             cwCondition2.Name = "CWCondition2";
 
-            var ddCondition1 = IF(a1 > DD2 & DD2 > DD3 & DD3 > DD4, 5, IF(a1 > DD2 & DD2 > DD4 & DD4 > DD3 | a1 > DD3 & DD3 > DD2 & DD2 > DD4 | DD2 > a1 & a1 > DD3 & DD3 > DD4, 4, IF(DD2 > a1 & a1 > DD4 & DD4 > DD3, 3, IF(a1 > DD3 & DD3 > DD4 & DD4 > DD2 | a1 > DD4 & DD4 > DD2 & DD2 > DD3 | DD2 > DD3 & DD3 > a1 & a1 > DD4 | DD3 > a1 & a1 > DD2 & DD2 > DD4, 2, IF(a1 > DD4 & DD4 > DD3 & DD3 > DD2 | DD3 > DD2 & DD2 > a1 & a1 > DD4, 1, 0)))));
+            var ddCondition1 = IF(DD1 > DD2 & DD2 > DD3 & DD3 > DD4, 5, IF(DD1 > DD2 & DD2 > DD4 & DD4 > DD3 | DD1 > DD3 & DD3 > DD2 & DD2 > DD4 | DD2 > DD1 & DD1 > DD3 & DD3 > DD4, 4, IF(DD2 > DD1 & DD1 > DD4 & DD4 > DD3, 3, IF(DD1 > DD3 & DD3 > DD4 & DD4 > DD2 | DD1 > DD4 & DD4 > DD2 & DD2 > DD3 | DD2 > DD3 & DD3 > DD1 & DD1 > DD4 | DD3 > DD1 & DD1 > DD2 & DD2 > DD4, 2, IF(DD1 > DD4 & DD4 > DD3 & DD3 > DD2 | DD3 > DD2 & DD2 > DD1 & DD1 > DD4, 1, 0)))));
             ddCondition1.Name = "DDCondition1";
-            var ddCondition2 = IF(DD4 > DD3 & DD3 > DD2 & DD2 > a1, -5, IF(DD3 > DD4 & DD4 > DD2 & DD2 > a1 | DD4 > DD2 & DD2 > DD3 & DD3 > a1 | DD4 > DD3 & DD3 > a1 & a1 > DD2, -4, IF(DD3 > DD4 & DD4 > a1 & a1 > DD2, -3, IF(DD2 > DD4 & DD4 > DD3 & DD3 > a1 | DD3 > DD2 & DD2 > DD4 & DD4 > a1 | DD4 > a1 & a1 > DD3 & DD3 > DD2 | DD4 > DD2 & DD2 > a1 & a1 > DD3, -2, IF(DD2 > DD3 & DD3 > DD4 & DD4 > a1 | DD4 > a1 & a1 > DD2 & DD2 > DD3, -1, 0)))));
+            var ddCondition2 = IF(DD4 > DD3 & DD3 > DD2 & DD2 > DD1, -5, IF(DD3 > DD4 & DD4 > DD2 & DD2 > DD1 | DD4 > DD2 & DD2 > DD3 & DD3 > DD1 | DD4 > DD3 & DD3 > DD1 & DD1 > DD2, -4, IF(DD3 > DD4 & DD4 > DD1 & DD1 > DD2, -3, IF(DD2 > DD4 & DD4 > DD3 & DD3 > DD1 | DD3 > DD2 & DD2 > DD4 & DD4 > DD1 | DD4 > DD1 & DD1 > DD3 & DD3 > DD2 | DD4 > DD2 & DD2 > DD1 & DD1 > DD3, -2, IF(DD2 > DD3 & DD3 > DD4 & DD4 > DD1 | DD4 > DD1 & DD1 > DD2 & DD2 > DD3, -1, 0)))));
             ddCondition2.Name = "DDCondition2";
 
             var dwCondition1 = IF(DW1 > DW2 & DW2 > DW3 & DW3 > DW4, 50, IF(DW1 > DW2 & DW2 > DW4 & DW4 > DW3 | DW1 > DW3 & DW3 > DW2 & DW2 > DW4 | DW2 > DW1 & DW1 > DW3 & DW3 > DW4, 40, IF(DW2 > DW1 & DW1 > DW4 & DW4 > DW3, 30, IF(DW1 > DW3 & DW3 > DW4 & DW4 > DW2 | DW1 > DW4 & DW4 > DW2 & DW2 > DW3 | DW2 > DW3 & DW3 > DW1 & DW1 > DW4 | DW3 > DW1 & DW1 > DW2 & DW2 > DW4, 20, IF(DW1 > DW4 & DW4 > DW3 & DW3 > DW2 | DW3 > DW2 & DW2 > DW1 & DW1 > DW4, 10, 0)))));
@@ -233,9 +233,9 @@ namespace VALLATRO.HK
             var dwCondition2 = IF(DW4 > DW3 & DW3 > DW2 & DW2 > DW1, -50, IF(DW3 > DW4 & DW4 > DW2 & DW2 > DW1 | DW4 > DW2 & DW2 > DW3 & DW3 > DW1 | DW4 > DW3 & DW3 > DW1 & DW1 > DW2, -40, IF(DW3 > DW4 & DW4 > DW1 & DW1 > DW2, -30, IF(DW2 > DW4 & DW4 > DW3 & DW3 > DW1 | DW3 > DW2 & DW2 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW3 & DW3 > DW2 | DW4 > DW2 & DW2 > DW1 & DW1 > DW3, -20, IF(DW2 > DW3 & DW3 > DW4 & DW4 > DW1 | DW4 > DW1 & DW1 > DW2 & DW2 > DW3, -10, 0)))));
             dwCondition2.Name = "DWCondition2";
 
-            var edCondition1 = IF(b1 > ED2 & ED2 > ED3 & ED3 > ED4, 5, IF(b1 > ED2 & ED2 > ED4 & ED4 > ED3 | b1 > ED3 & ED3 > ED2 & ED2 > ED4 | ED2 > b1 & b1 > ED3 & ED3 > ED4, 4, IF(ED2 > b1 & b1 > ED4 & ED4 > ED3, 3, IF(b1 > ED3 & ED3 > ED4 & ED4 > ED2 | b1 > ED4 & ED4 > ED2 & ED2 > ED3 | ED2 > ED3 & ED3 > b1 & b1 > ED4 | ED3 > b1 & b1 > ED2 & ED2 > ED4, 2, IF(b1 > ED4 & ED4 > ED3 & ED3 > ED2 | ED3 > ED2 & ED2 > b1 & b1 > ED4, 1, 0)))));
+            var edCondition1 = IF(ED1 > ED2 & ED2 > ED3 & ED3 > ED4, 5, IF(ED1 > ED2 & ED2 > ED4 & ED4 > ED3 | ED1 > ED3 & ED3 > ED2 & ED2 > ED4 | ED2 > ED1 & ED1 > ED3 & ED3 > ED4, 4, IF(ED2 > ED1 & ED1 > ED4 & ED4 > ED3, 3, IF(ED1 > ED3 & ED3 > ED4 & ED4 > ED2 | ED1 > ED4 & ED4 > ED2 & ED2 > ED3 | ED2 > ED3 & ED3 > ED1 & ED1 > ED4 | ED3 > ED1 & ED1 > ED2 & ED2 > ED4, 2, IF(ED1 > ED4 & ED4 > ED3 & ED3 > ED2 | ED3 > ED2 & ED2 > ED1 & ED1 > ED4, 1, 0)))));
             edCondition1.Name = "EDCondition1";
-            var edCondition2 = IF(ED4 > ED3 & ED3 > ED2 & ED2 > b1, -5, IF(ED3 > ED4 & ED4 > ED2 & ED2 > b1 | ED4 > ED2 & ED2 > ED3 & ED3 > b1 | ED4 > ED3 & ED3 > b1 & b1 > ED2, -4, IF(ED3 > ED4 & ED4 > b1 & b1 > ED2, -3, IF(ED2 > ED4 & ED4 > ED3 & ED3 > b1 | ED3 > ED2 & ED2 > ED4 & ED4 > b1 | ED4 > b1 & b1 > ED3 & ED3 > ED2 | ED4 > ED2 & ED2 > b1 & b1 > ED3, -2, IF(ED2 > ED3 & ED3 > ED4 & ED4 > b1 | ED4 > b1 & b1 > ED2 & ED2 > ED3, -1, 0)))));
+            var edCondition2 = IF(ED4 > ED3 & ED3 > ED2 & ED2 > ED1, -5, IF(ED3 > ED4 & ED4 > ED2 & ED2 > ED1 | ED4 > ED2 & ED2 > ED3 & ED3 > ED1 | ED4 > ED3 & ED3 > ED1 & ED1 > ED2, -4, IF(ED3 > ED4 & ED4 > ED1 & ED1 > ED2, -3, IF(ED2 > ED4 & ED4 > ED3 & ED3 > ED1 | ED3 > ED2 & ED2 > ED4 & ED4 > ED1 | ED4 > ED1 & ED1 > ED3 & ED3 > ED2 | ED4 > ED2 & ED2 > ED1 & ED1 > ED3, -2, IF(ED2 > ED3 & ED3 > ED4 & ED4 > ED1 | ED4 > ED1 & ED1 > ED2 & ED2 > ED3, -1, 0)))));
             edCondition2.Name = "EDCondition2";
 
             var ewCondition1 = IF(EW1 > EW2 & EW2 > EW3 & EW3 > EW4, 50, IF(EW1 > EW2 & EW2 > EW4 & EW4 > EW3 | EW1 > EW3 & EW3 > EW2 & EW2 > EW4 | EW2 > EW1 & EW1 > EW3 & EW3 > EW4, 40, IF(EW2 > EW1 & EW1 > EW4 & EW4 > EW3, 30, IF(EW1 > EW3 & EW3 > EW4 & EW4 > EW2 | EW1 > EW4 & EW4 > EW2 & EW2 > EW3 | EW2 > EW3 & EW3 > EW1 & EW1 > EW4 | EW3 > EW1 & EW1 > EW2 & EW2 > EW4, 20, IF(EW1 > EW4 & EW4 > EW3 & EW3 > EW2 | EW3 > EW2 & EW2 > EW1 & EW1 > EW4, 10, 0)))));
@@ -243,9 +243,9 @@ namespace VALLATRO.HK
             var ewCondition2 = IF(EW4 > EW3 & EW3 > EW2 & EW2 > EW1, -50, IF(EW3 > EW4 & EW4 > EW2 & EW2 > EW1 | EW4 > EW2 & EW2 > EW3 & EW3 > EW1 | EW4 > EW3 & EW3 > EW1 & EW1 > EW2, -40, IF(EW3 > EW4 & EW4 > EW1 & EW1 > EW2, -30, IF(EW2 > EW4 & EW4 > EW3 & EW3 > EW1 | EW3 > EW2 & EW2 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW3 & EW3 > EW2 | EW4 > EW2 & EW2 > EW1 & EW1 > EW3, -20, IF(EW2 > EW3 & EW3 > EW4 & EW4 > EW1 | EW4 > EW1 & EW1 > EW2 & EW2 > EW3, -10, 0)))));
             ewCondition2.Name = "EWCondition2";
 
-            var fdCondition1 = IF(c1 > FD2 & FD2 > FD3 & FD3 > FD4, 5, IF(c1 > FD2 & FD2 > FD4 & FD4 > FD3 | c1 > FD3 & FD3 > FD2 & FD2 > FD4 | FD2 > c1 & c1 > FD3 & FD3 > FD4, 4, IF(FD2 > c1 & c1 > FD4 & FD4 > FD3, 3, IF(c1 > FD3 & FD3 > FD4 & FD4 > FD2 | c1 > FD4 & FD4 > FD2 & FD2 > FD3 | FD2 > FD3 & FD3 > c1 & c1 > FD4 | FD3 > c1 & c1 > FD2 & FD2 > FD4, 2, IF(c1 > FD4 & FD4 > FD3 & FD3 > FD2 | FD3 > FD2 & FD2 > c1 & c1 > FD4, 1, 0)))));
+            var fdCondition1 = IF(FD1 > FD2 & FD2 > FD3 & FD3 > FD4, 5, IF(FD1 > FD2 & FD2 > FD4 & FD4 > FD3 | FD1 > FD3 & FD3 > FD2 & FD2 > FD4 | FD2 > FD1 & FD1 > FD3 & FD3 > FD4, 4, IF(FD2 > FD1 & FD1 > FD4 & FD4 > FD3, 3, IF(FD1 > FD3 & FD3 > FD4 & FD4 > FD2 | FD1 > FD4 & FD4 > FD2 & FD2 > FD3 | FD2 > FD3 & FD3 > FD1 & FD1 > FD4 | FD3 > FD1 & FD1 > FD2 & FD2 > FD4, 2, IF(FD1 > FD4 & FD4 > FD3 & FD3 > FD2 | FD3 > FD2 & FD2 > FD1 & FD1 > FD4, 1, 0)))));
             fdCondition1.Name = "FDCondition1";
-            var fdCondition2 = IF(FD4 > FD3 & FD3 > FD2 & FD2 > c1, -5, IF(FD3 > FD4 & FD4 > FD2 & FD2 > c1 | FD4 > FD2 & FD2 > FD3 & FD3 > c1 | FD4 > FD3 & FD3 > c1 & c1 > FD2, -4, IF(FD3 > FD4 & FD4 > c1 & c1 > FD2, -3, IF(FD2 > FD4 & FD4 > FD3 & FD3 > c1 | FD3 > FD2 & FD2 > FD4 & FD4 > c1 | FD4 > c1 & c1 > FD3 & FD3 > FD2 | FD4 > FD2 & FD2 > c1 & c1 > FD3, -2, IF(FD2 > FD3 & FD3 > FD4 & FD4 > c1 | FD4 > c1 & c1 > FD2 & FD2 > FD3, -1, 0)))));
+            var fdCondition2 = IF(FD4 > FD3 & FD3 > FD2 & FD2 > FD1, -5, IF(FD3 > FD4 & FD4 > FD2 & FD2 > FD1 | FD4 > FD2 & FD2 > FD3 & FD3 > FD1 | FD4 > FD3 & FD3 > FD1 & FD1 > FD2, -4, IF(FD3 > FD4 & FD4 > FD1 & FD1 > FD2, -3, IF(FD2 > FD4 & FD4 > FD3 & FD3 > FD1 | FD3 > FD2 & FD2 > FD4 & FD4 > FD1 | FD4 > FD1 & FD1 > FD3 & FD3 > FD2 | FD4 > FD2 & FD2 > FD1 & FD1 > FD3, -2, IF(FD2 > FD3 & FD3 > FD4 & FD4 > FD1 | FD4 > FD1 & FD1 > FD2 & FD2 > FD3, -1, 0)))));
             fdCondition2.Name = "FDCondition2";
 
             var fwCondition1 = IF(FW1 > FW2 & FW2 > FW3 & FW3 > FW4, 50, IF(FW1 > FW2 & FW2 > FW4 & FW4 > FW3 | FW1 > FW3 & FW3 > FW2 & FW2 > FW4 | FW2 > FW1 & FW1 > FW3 & FW3 > FW4, 40, IF(FW2 > FW1 & FW1 > FW4 & FW4 > FW3, 30, IF(FW1 > FW3 & FW3 > FW4 & FW4 > FW2 | FW1 > FW4 & FW4 > FW2 & FW2 > FW3 | FW2 > FW3 & FW3 > FW1 & FW1 > FW4 | FW3 > FW1 & FW1 > FW2 & FW2 > FW4, 20, IF(FW1 > FW4 & FW4 > FW3 & FW3 > FW2 | FW3 > FW2 & FW2 > FW1 & FW1 > FW4, 10, 0)))));
@@ -253,9 +253,9 @@ namespace VALLATRO.HK
             var fwCondition2 = IF(FW4 > FW3 & FW3 > FW2 & FW2 > FW1, -50, IF(FW3 > FW4 & FW4 > FW2 & FW2 > FW1 | FW4 > FW2 & FW2 > FW3 & FW3 > FW1 | FW4 > FW3 & FW3 > FW1 & FW1 > FW2, -40, IF(FW3 > FW4 & FW4 > FW1 & FW1 > FW2, -30, IF(FW2 > FW4 & FW4 > FW3 & FW3 > FW1 | FW3 > FW2 & FW2 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW3 & FW3 > FW2 | FW4 > FW2 & FW2 > FW1 & FW1 > FW3, -20, IF(FW2 > FW3 & FW3 > FW4 & FW4 > FW1 | FW4 > FW1 & FW1 > FW2 & FW2 > FW3, -10, 0)))));
             fwCondition2.Name = "FWCondition2";
 
-            var gdCondition1 = IF(d1 > GD2 & GD2 > GD3 & GD3 > GD4, 5, IF(d1 > GD2 & GD2 > GD4 & GD4 > GD3 | d1 > GD3 & GD3 > GD2 & GD2 > GD4 | GD2 > d1 & d1 > GD3 & GD3 > GD4, 4, IF(GD2 > d1 & d1 > GD4 & GD4 > GD3, 3, IF(d1 > GD3 & GD3 > GD4 & GD4 > GD2 | d1 > GD4 & GD4 > GD2 & GD2 > GD3 | GD2 > GD3 & GD3 > d1 & d1 > GD4 | GD3 > d1 & d1 > GD2 & GD2 > GD4, 2, IF(d1 > GD4 & GD4 > GD3 & GD3 > GD2 | GD3 > GD2 & GD2 > d1 & d1 > GD4, 1, 0)))));
+            var gdCondition1 = IF(GD1 > GD2 & GD2 > GD3 & GD3 > GD4, 5, IF(GD1 > GD2 & GD2 > GD4 & GD4 > GD3 | GD1 > GD3 & GD3 > GD2 & GD2 > GD4 | GD2 > GD1 & GD1 > GD3 & GD3 > GD4, 4, IF(GD2 > GD1 & GD1 > GD4 & GD4 > GD3, 3, IF(GD1 > GD3 & GD3 > GD4 & GD4 > GD2 | GD1 > GD4 & GD4 > GD2 & GD2 > GD3 | GD2 > GD3 & GD3 > GD1 & GD1 > GD4 | GD3 > GD1 & GD1 > GD2 & GD2 > GD4, 2, IF(GD1 > GD4 & GD4 > GD3 & GD3 > GD2 | GD3 > GD2 & GD2 > GD1 & GD1 > GD4, 1, 0)))));
             gdCondition1.Name = "GDCondition1";
-            var gdCondition2 = IF(GD4 > GD3 & GD3 > GD2 & GD2 > d1, -5, IF(GD3 > GD4 & GD4 > GD2 & GD2 > d1 | GD4 > GD2 & GD2 > GD3 & GD3 > d1 | GD4 > GD3 & GD3 > d1 & d1 > GD2, -4, IF(GD3 > GD4 & GD4 > d1 & d1 > GD2, -3, IF(GD2 > GD4 & GD4 > GD3 & GD3 > d1 | GD3 > GD2 & GD2 > GD4 & GD4 > d1 | GD4 > d1 & d1 > GD3 & GD3 > GD2 | GD4 > GD2 & GD2 > d1 & d1 > GD3, -2, IF(GD2 > GD3 & GD3 > GD4 & GD4 > d1 | GD4 > d1 & d1 > GD2 & GD2 > GD3, -1, 0)))));
+            var gdCondition2 = IF(GD4 > GD3 & GD3 > GD2 & GD2 > GD1, -5, IF(GD3 > GD4 & GD4 > GD2 & GD2 > GD1 | GD4 > GD2 & GD2 > GD3 & GD3 > GD1 | GD4 > GD3 & GD3 > GD1 & GD1 > GD2, -4, IF(GD3 > GD4 & GD4 > GD1 & GD1 > GD2, -3, IF(GD2 > GD4 & GD4 > GD3 & GD3 > GD1 | GD3 > GD2 & GD2 > GD4 & GD4 > GD1 | GD4 > GD1 & GD1 > GD3 & GD3 > GD2 | GD4 > GD2 & GD2 > GD1 & GD1 > GD3, -2, IF(GD2 > GD3 & GD3 > GD4 & GD4 > GD1 | GD4 > GD1 & GD1 > GD2 & GD2 > GD3, -1, 0)))));
             gdCondition2.Name = "GDCondition2";
 
             var gwCondition1 = IF(GW1 > GW2 & GW2 > GW3 & GW3 > GW4, 50, IF(GW1 > GW2 & GW2 > GW4 & GW4 > GW3 | GW1 > GW3 & GW3 > GW2 & GW2 > GW4 | GW2 > GW1 & GW1 > GW3 & GW3 > GW4, 40, IF(GW2 > GW1 & GW1 > GW4 & GW4 > GW3, 30, IF(GW1 > GW3 & GW3 > GW4 & GW4 > GW2 | GW1 > GW4 & GW4 > GW2 & GW2 > GW3 | GW2 > GW3 & GW3 > GW1 & GW1 > GW4 | GW3 > GW1 & GW1 > GW2 & GW2 > GW4, 20, IF(GW1 > GW4 & GW4 > GW3 & GW3 > GW2 | GW3 > GW2 & GW2 > GW1 & GW1 > GW4, 10, 0)))));
@@ -263,9 +263,9 @@ namespace VALLATRO.HK
             var gwCondition2 = IF(GW4 > GW3 & GW3 > GW2 & GW2 > GW1, -50, IF(GW3 > GW4 & GW4 > GW2 & GW2 > GW1 | GW4 > GW2 & GW2 > GW3 & GW3 > GW1 | GW4 > GW3 & GW3 > GW1 & GW1 > GW2, -40, IF(GW3 > GW4 & GW4 > GW1 & GW1 > GW2, -30, IF(GW2 > GW4 & GW4 > GW3 & GW3 > GW1 | GW3 > GW2 & GW2 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW3 & GW3 > GW2 | GW4 > GW2 & GW2 > GW1 & GW1 > GW3, -20, IF(GW2 > GW3 & GW3 > GW4 & GW4 > GW1 | GW4 > GW1 & GW1 > GW2 & GW2 > GW3, -10, 0)))));
             gwCondition2.Name = "GWCondition2";
 
-            var hdCondition1 = IF(e1 > HD2 & HD2 > HD3 & HD3 > HD4, 5, IF(e1 > HD2 & HD2 > HD4 & HD4 > HD3 | e1 > HD3 & HD3 > HD2 & HD2 > HD4 | HD2 > e1 & e1 > HD3 & HD3 > HD4, 4, IF(HD2 > e1 & e1 > HD4 & HD4 > HD3, 3, IF(e1 > HD3 & HD3 > HD4 & HD4 > HD2 | e1 > HD4 & HD4 > HD2 & HD2 > HD3 | HD2 > HD3 & HD3 > e1 & e1 > HD4 | HD3 > e1 & e1 > HD2 & HD2 > HD4, 2, IF(e1 > HD4 & HD4 > HD3 & HD3 > HD2 | HD3 > HD2 & HD2 > e1 & e1 > HD4, 1, 0)))));
+            var hdCondition1 = IF(HD1 > HD2 & HD2 > HD3 & HD3 > HD4, 5, IF(HD1 > HD2 & HD2 > HD4 & HD4 > HD3 | HD1 > HD3 & HD3 > HD2 & HD2 > HD4 | HD2 > HD1 & HD1 > HD3 & HD3 > HD4, 4, IF(HD2 > HD1 & HD1 > HD4 & HD4 > HD3, 3, IF(HD1 > HD3 & HD3 > HD4 & HD4 > HD2 | HD1 > HD4 & HD4 > HD2 & HD2 > HD3 | HD2 > HD3 & HD3 > HD1 & HD1 > HD4 | HD3 > HD1 & HD1 > HD2 & HD2 > HD4, 2, IF(HD1 > HD4 & HD4 > HD3 & HD3 > HD2 | HD3 > HD2 & HD2 > HD1 & HD1 > HD4, 1, 0)))));
             hdCondition1.Name = "HDCondition1";
-            var hdCondition2 = IF(HD4 > HD3 & HD3 > HD2 & HD2 > e1, -5, IF(HD3 > HD4 & HD4 > HD2 & HD2 > e1 | HD4 > HD2 & HD2 > HD3 & HD3 > e1 | HD4 > HD3 & HD3 > e1 & e1 > HD2, -4, IF(HD3 > HD4 & HD4 > e1 & e1 > HD2, -3, IF(HD2 > HD4 & HD4 > HD3 & HD3 > e1 | HD3 > HD2 & HD2 > HD4 & HD4 > e1 | HD4 > e1 & e1 > HD3 & HD3 > HD2 | HD4 > HD2 & HD2 > e1 & e1 > HD3, -2, IF(HD2 > HD3 & HD3 > HD4 & HD4 > e1 | HD4 > e1 & e1 > HD2 & HD2 > HD3, -1, 0)))));
+            var hdCondition2 = IF(HD4 > HD3 & HD3 > HD2 & HD2 > HD1, -5, IF(HD3 > HD4 & HD4 > HD2 & HD2 > HD1 | HD4 > HD2 & HD2 > HD3 & HD3 > HD1 | HD4 > HD3 & HD3 > HD1 & HD1 > HD2, -4, IF(HD3 > HD4 & HD4 > HD1 & HD1 > HD2, -3, IF(HD2 > HD4 & HD4 > HD3 & HD3 > HD1 | HD3 > HD2 & HD2 > HD4 & HD4 > HD1 | HD4 > HD1 & HD1 > HD3 & HD3 > HD2 | HD4 > HD2 & HD2 > HD1 & HD1 > HD3, -2, IF(HD2 > HD3 & HD3 > HD4 & HD4 > HD1 | HD4 > HD1 & HD1 > HD2 & HD2 > HD3, -1, 0)))));
             hdCondition2.Name = "HDCondition2";
 
             var hwCondition1 = IF(HW1 > HW2 & HW2 > HW3 & HW3 > HW4, 50, IF(HW1 > HW2 & HW2 > HW4 & HW4 > HW3 | HW1 > HW3 & HW3 > HW2 & HW2 > HW4 | HW2 > HW1 & HW1 > HW3 & HW3 > HW4, 40, IF(HW2 > HW1 & HW1 > HW4 & HW4 > HW3, 30, IF(HW1 > HW3 & HW3 > HW4 & HW4 > HW2 | HW1 > HW4 & HW4 > HW2 & HW2 > HW3 | HW2 > HW3 & HW3 > HW1 & HW1 > HW4 | HW3 > HW1 & HW1 > HW2 & HW2 > HW4, 20, IF(HW1 > HW4 & HW4 > HW3 & HW3 > HW2 | HW3 > HW2 & HW2 > HW1 & HW1 > HW4, 10, 0)))));
@@ -273,9 +273,9 @@ namespace VALLATRO.HK
             var hwCondition2 = IF(HW4 > HW3 & HW3 > HW2 & HW2 > HW1, -50, IF(HW3 > HW4 & HW4 > HW2 & HW2 > HW1 | HW4 > HW2 & HW2 > HW3 & HW3 > HW1 | HW4 > HW3 & HW3 > HW1 & HW1 > HW2, -40, IF(HW3 > HW4 & HW4 > HW1 & HW1 > HW2, -30, IF(HW2 > HW4 & HW4 > HW3 & HW3 > HW1 | HW3 > HW2 & HW2 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW3 & HW3 > HW2 | HW4 > HW2 & HW2 > HW1 & HW1 > HW3, -20, IF(HW2 > HW3 & HW3 > HW4 & HW4 > HW1 | HW4 > HW1 & HW1 > HW2 & HW2 > HW3, -10, 0)))));
             hwCondition2.Name = "HWCondition2";
 
-            var idCondition1 = IF(f1 > ID2 & ID2 > ID3 & ID3 > ID4, 5, IF(f1 > ID2 & ID2 > ID4 & ID4 > ID3 | f1 > ID3 & ID3 > ID2 & ID2 > ID4 | ID2 > f1 & f1 > ID3 & ID3 > ID4, 4, IF(ID2 > f1 & f1 > ID4 & ID4 > ID3, 3, IF(f1 > ID3 & ID3 > ID4 & ID4 > ID2 | f1 > ID4 & ID4 > ID2 & ID2 > ID3 | ID2 > ID3 & ID3 > f1 & f1 > ID4 | ID3 > f1 & f1 > ID2 & ID2 > ID4, 2, IF(f1 > ID4 & ID4 > ID3 & ID3 > ID2 | ID3 > ID2 & ID2 > f1 & f1 > ID4, 1, 0)))));
+            var idCondition1 = IF(ID1 > ID2 & ID2 > ID3 & ID3 > ID4, 5, IF(ID1 > ID2 & ID2 > ID4 & ID4 > ID3 | ID1 > ID3 & ID3 > ID2 & ID2 > ID4 | ID2 > ID1 & ID1 > ID3 & ID3 > ID4, 4, IF(ID2 > ID1 & ID1 > ID4 & ID4 > ID3, 3, IF(ID1 > ID3 & ID3 > ID4 & ID4 > ID2 | ID1 > ID4 & ID4 > ID2 & ID2 > ID3 | ID2 > ID3 & ID3 > ID1 & ID1 > ID4 | ID3 > ID1 & ID1 > ID2 & ID2 > ID4, 2, IF(ID1 > ID4 & ID4 > ID3 & ID3 > ID2 | ID3 > ID2 & ID2 > ID1 & ID1 > ID4, 1, 0)))));
             idCondition1.Name = "IDCondition1";
-            var idCondition2 = IF(ID4 > ID3 & ID3 > ID2 & ID2 > f1, -5, IF(ID3 > ID4 & ID4 > ID2 & ID2 > f1 | ID4 > ID2 & ID2 > ID3 & ID3 > f1 | ID4 > ID3 & ID3 > f1 & f1 > ID2, -4, IF(ID3 > ID4 & ID4 > f1 & f1 > ID2, -3, IF(ID2 > ID4 & ID4 > ID3 & ID3 > f1 | ID3 > ID2 & ID2 > ID4 & ID4 > f1 | ID4 > f1 & f1 > ID3 & ID3 > ID2 | ID4 > ID2 & ID2 > f1 & f1 > ID3, -2, IF(ID2 > ID3 & ID3 > ID4 & ID4 > f1 | ID4 > f1 & f1 > ID2 & ID2 > ID3, -1, 0)))));
+            var idCondition2 = IF(ID4 > ID3 & ID3 > ID2 & ID2 > ID1, -5, IF(ID3 > ID4 & ID4 > ID2 & ID2 > ID1 | ID4 > ID2 & ID2 > ID3 & ID3 > ID1 | ID4 > ID3 & ID3 > ID1 & ID1 > ID2, -4, IF(ID3 > ID4 & ID4 > ID1 & ID1 > ID2, -3, IF(ID2 > ID4 & ID4 > ID3 & ID3 > ID1 | ID3 > ID2 & ID2 > ID4 & ID4 > ID1 | ID4 > ID1 & ID1 > ID3 & ID3 > ID2 | ID4 > ID2 & ID2 > ID1 & ID1 > ID3, -2, IF(ID2 > ID3 & ID3 > ID4 & ID4 > ID1 | ID4 > ID1 & ID1 > ID2 & ID2 > ID3, -1, 0)))));
             idCondition2.Name = "IDCondition2";
 
             var iwCondition1 = IF(IW1 > IW2 & IW2 > IW3 & IW3 > IW4, 50, IF(IW1 > IW2 & IW2 > IW4 & IW4 > IW3 | IW1 > IW3 & IW3 > IW2 & IW2 > IW4 | IW2 > IW1 & IW1 > IW3 & IW3 > IW4, 40, IF(IW2 > IW1 & IW1 > IW4 & IW4 > IW3, 30, IF(IW1 > IW3 & IW3 > IW4 & IW4 > IW2 | IW1 > IW4 & IW4 > IW2 & IW2 > IW3 | IW2 > IW3 & IW3 > IW1 & IW1 > IW4 | IW3 > IW1 & IW1 > IW2 & IW2 > IW4, 20, IF(IW1 > IW4 & IW4 > IW3 & IW3 > IW2 | IW3 > IW2 & IW2 > IW1 & IW1 > IW4, 10, 0)))));
@@ -283,9 +283,9 @@ namespace VALLATRO.HK
             var iwCondition2 = IF(IW4 > IW3 & IW3 > IW2 & IW2 > IW1, -50, IF(IW3 > IW4 & IW4 > IW2 & IW2 > IW1 | IW4 > IW2 & IW2 > IW3 & IW3 > IW1 | IW4 > IW3 & IW3 > IW1 & IW1 > IW2, -40, IF(IW3 > IW4 & IW4 > IW1 & IW1 > IW2, -30, IF(IW2 > IW4 & IW4 > IW3 & IW3 > IW1 | IW3 > IW2 & IW2 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW3 & IW3 > IW2 | IW4 > IW2 & IW2 > IW1 & IW1 > IW3, -20, IF(IW2 > IW3 & IW3 > IW4 & IW4 > IW1 | IW4 > IW1 & IW1 > IW2 & IW2 > IW3, -10, 0)))));
             iwCondition2.Name = "IWCondition2";
 
-            var jdCondition1 = IF(g1 > JD2 & JD2 > JD3 & JD3 > JD4, 5, IF(g1 > JD2 & JD2 > JD4 & JD4 > JD3 | g1 > JD3 & JD3 > JD2 & JD2 > JD4 | JD2 > g1 & g1 > JD3 & JD3 > JD4, 4, IF(JD2 > g1 & g1 > JD4 & JD4 > JD3, 3, IF(g1 > JD3 & JD3 > JD4 & JD4 > JD2 | g1 > JD4 & JD4 > JD2 & JD2 > JD3 | JD2 > JD3 & JD3 > g1 & g1 > JD4 | JD3 > g1 & g1 > JD2 & JD2 > JD4, 2, IF(g1 > JD4 & JD4 > JD3 & JD3 > JD2 | JD3 > JD2 & JD2 > g1 & g1 > JD4, 1, 0)))));
+            var jdCondition1 = IF(JD1 > JD2 & JD2 > JD3 & JD3 > JD4, 5, IF(JD1 > JD2 & JD2 > JD4 & JD4 > JD3 | JD1 > JD3 & JD3 > JD2 & JD2 > JD4 | JD2 > JD1 & JD1 > JD3 & JD3 > JD4, 4, IF(JD2 > JD1 & JD1 > JD4 & JD4 > JD3, 3, IF(JD1 > JD3 & JD3 > JD4 & JD4 > JD2 | JD1 > JD4 & JD4 > JD2 & JD2 > JD3 | JD2 > JD3 & JD3 > JD1 & JD1 > JD4 | JD3 > JD1 & JD1 > JD2 & JD2 > JD4, 2, IF(JD1 > JD4 & JD4 > JD3 & JD3 > JD2 | JD3 > JD2 & JD2 > JD1 & JD1 > JD4, 1, 0)))));
             jdCondition1.Name = "JDCondition1";
-            var jdCondition2 = IF(JD4 > JD3 & JD3 > JD2 & JD2 > g1, -5, IF(JD3 > JD4 & JD4 > JD2 & JD2 > g1 | JD4 > JD2 & JD2 > JD3 & JD3 > g1 | JD4 > JD3 & JD3 > g1 & g1 > JD2, -4, IF(JD3 > JD4 & JD4 > g1 & g1 > JD2, -3, IF(JD2 > JD4 & JD4 > JD3 & JD3 > g1 | JD3 > JD2 & JD2 > JD4 & JD4 > g1 | JD4 > g1 & g1 > JD3 & JD3 > JD2 | JD4 > JD2 & JD2 > g1 & g1 > JD3, -2, IF(JD2 > JD3 & JD3 > JD4 & JD4 > g1 | JD4 > g1 & g1 > JD2 & JD2 > JD3, -1, 0)))));
+            var jdCondition2 = IF(JD4 > JD3 & JD3 > JD2 & JD2 > JD1, -5, IF(JD3 > JD4 & JD4 > JD2 & JD2 > JD1 | JD4 > JD2 & JD2 > JD3 & JD3 > JD1 | JD4 > JD3 & JD3 > JD1 & JD1 > JD2, -4, IF(JD3 > JD4 & JD4 > JD1 & JD1 > JD2, -3, IF(JD2 > JD4 & JD4 > JD3 & JD3 > JD1 | JD3 > JD2 & JD2 > JD4 & JD4 > JD1 | JD4 > JD1 & JD1 > JD3 & JD3 > JD2 | JD4 > JD2 & JD2 > JD1 & JD1 > JD3, -2, IF(JD2 > JD3 & JD3 > JD4 & JD4 > JD1 | JD4 > JD1 & JD1 > JD2 & JD2 > JD3, -1, 0)))));
             jdCondition2.Name = "JDCondition2";
 
             var jwCondition1 = IF(JW1 > JW2 & JW2 > JW3 & JW3 > JW4, 50, IF(JW1 > JW2 & JW2 > JW4 & JW4 > JW3 | JW1 > JW3 & JW3 > JW2 & JW2 > JW4 | JW2 > JW1 & JW1 > JW3 & JW3 > JW4, 40, IF(JW2 > JW1 & JW1 > JW4 & JW4 > JW3, 30, IF(JW1 > JW3 & JW3 > JW4 & JW4 > JW2 | JW1 > JW4 & JW4 > JW2 & JW2 > JW3 | JW2 > JW3 & JW3 > JW1 & JW1 > JW4 | JW3 > JW1 & JW1 > JW2 & JW2 > JW4, 20, IF(JW1 > JW4 & JW4 > JW3 & JW3 > JW2 | JW3 > JW2 & JW2 > JW1 & JW1 > JW4, 10, 0)))));

@@ -90,12 +90,12 @@ namespace VALLATRO.HK
         // PLmx and PLmn bound the band between those two values.
         var a35x = REF(MA((H + L + C) / 3, 3), 1); a35x.Name = "DD"; a35x.SetAttrs("Width2,ColorDarkGreen");
         var a36x = REF(a35x, 1); a36x.Name = "DD1"; a36x.SetAttrs("Width2,ColorDarkGreen");
-        var a53 = REF(MA(((H + L + C) / 3), 15), 1); a53.Name = "WD"; a53.SetAttrs("Width3,ColorRed");
+        var WD = REF(MA(((H + L + C) / 3), 15), 1); WD.Name = "WD"; WD.SetAttrs("Width3,ColorRed");
         var PLmx = MAX(a35x, a36x); PLmx.Name = "PLmx";
         var PLmn = MIN(a35x, a36x); PLmn.Name = "PLmn";
         SETTEXTVISIBLE(a35x,false);
         SETTEXTVISIBLE(a36x,false);
-        SETTEXTVISIBLE(a53,false);
+        SETTEXTVISIBLE(WD,false);
         var a62x = FILLRGN(a35x > a36x, a35x, a36x); a62x.SetAttrs("Brush#5000FF00");
         var a63x = FILLRGN(a35x < a36x, a35x, a36x); a63x.SetAttrs("Brush#80008000");
 
@@ -148,13 +148,13 @@ var Sys3 = IF(a59x > MAX(a57x, a58x), 1, 0); Sys3.Name = "Sys3"; Sys3.SetAttrs("
         var AA17 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & Closeup, STOCK, double.NaN); AA17.Name = "AA17"; AA17.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
         var AA18 = IF(DALDARA == 4 & CLOSE >= PLmn & CLOSE < PLmx & CloseDn, STOCK, double.NaN); AA18.Name = "AA18"; AA18.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
         
-        var AA19 = IF(DALDARA == 5 & CLOSE < a53 & Closeup, STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
-        var AA20 = IF(DALDARA == 5 & CLOSE < a53 & CloseDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
-        var AA21 = IF(DALDARA == 5 & CLOSE >= a53 & Closeup, STOCK, double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-        var AA22 = IF(DALDARA == 5 & CLOSE >= a53 & CloseDn, STOCK, double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+        var AA19 = IF(DALDARA == 5 & CLOSE < WD & Closeup, STOCK, double.NaN); AA19.Name = "AA19"; AA19.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+        var AA20 = IF(DALDARA == 5 & CLOSE < WD & CloseDn, STOCK, double.NaN); AA20.Name = "AA20"; AA20.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+        var AA21 = IF(DALDARA == 5 & CLOSE >= WD & Closeup, STOCK, double.NaN); AA21.Name = "AA21"; AA21.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+        var AA22 = IF(DALDARA == 5 & CLOSE >= WD & CloseDn, STOCK, double.NaN); AA22.Name = "AA22"; AA22.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
         
         // Mode 6 compares the close with the lower and upper of Tenkan and Kijun. As in mode 4, a
-        // close exactly on a35, below a36, is gold.
+        // close exactly on MnTK, below MxTK, is gold.
         var AA23 = IF(DALDARA == 6 & CLOSE < MnTK & Closeup, STOCK, double.NaN); AA23.Name = "AA23"; AA23.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
         var AA24 = IF(DALDARA == 6 & CLOSE < MnTK & CloseDn, STOCK, double.NaN); AA24.Name = "AA24"; AA24.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
         var AA25 = IF(DALDARA == 6 & CLOSE >= MxTK & Closeup, STOCK, double.NaN); AA25.Name = "AA25"; AA25.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
@@ -201,7 +201,7 @@ var Sys3 = IF(a59x > MAX(a57x, a58x), 1, 0); Sys3.Name = "Sys3"; Sys3.SetAttrs("
 
             // This array sets which series are drawn, so a series built above but missing here,
             // such as the Sys flags or PLmx and PLmn, is not drawn.
-            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, a45, a46, a47, a48, a49, a50, a35x, a36x, a53, a62x, a63x, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28}, "");
+            return new FormulaPackage(new FormulaData[] { MID, HL, LL, HL2, LL2, Tenkan, Kijun, Chikou, SenkouA, SenkouB, a45, a46, a47, a48, a49, a50, a35x, a36x, WD, a62x, a63x, AA1, AA2, AA3, AA4, AA5, AA6, AA7, AA8, AA9, AA10, AA11, AA12, AA13, AA14, AA15, AA16, AA17, AA18, AA19, AA20, AA21, AA22, AA23, AA24, AA25, AA26, AA27, AA28}, "");
         }
 
         public override string LongName { get { return "Bands"; } }

@@ -336,7 +336,7 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(val1, false);
 
             // DD is the 3-bar typical-price average lagged one bar, and DD1 is DD one bar earlier,
-            // so together they describe its one-bar slope. dd15 is the same average over 15 bars.
+            // so together they describe its one-bar slope. WD is the same average over 15 bars.
             FormulaData DD = REF(MA((H+L+C)/3,3),1); 
 		    DD.Name = "DD";
 		    DD.SetAttrs("Width2,ColorDarkGreen");

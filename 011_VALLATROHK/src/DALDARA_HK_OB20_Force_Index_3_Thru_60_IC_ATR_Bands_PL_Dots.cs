@@ -47,7 +47,7 @@ namespace VALLATRO.HK
             FormulaData ub3 = Base + 4.25 * ATRMA60; ub3.Name = "UB3"; ub3.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub3, false);
             FormulaData ub2 = Base + 2.618 * ATRMA60; ub2.Name = "UB2"; ub2.SetAttrs("width2,ColorGray"); SETTEXTVISIBLE(ub2, false);
             FormulaData ub1 = Base + 1.618 * ATRMA60; ub1.Name = "UB1"; ub1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(ub1, false);
-            // Cen is a clone so it can carry its own name and style for drawing. Restyling ub0
+            // Cen is a clone so it can carry its own name and style for drawing. Restyling Base
             // itself does not affect the shifted bands.
             FormulaData cen = Base.Clone(); cen.Name = "Cen"; cen.SetAttrs("Width3,ColorBlue"); SETTEXTVISIBLE(cen, false);
             FormulaData lb1 = Base - 1.618 * ATRMA60; lb1.Name = "LB1"; lb1.SetAttrs("width2,ColorOrange"); SETTEXTVISIBLE(lb1, false);

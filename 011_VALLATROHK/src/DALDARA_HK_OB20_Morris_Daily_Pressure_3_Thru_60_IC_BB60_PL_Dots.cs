@@ -120,7 +120,7 @@ namespace VALLATRO.HK
             z.SetAttrs("Brush#30F4A460");
             var aa = FILLRGN(SenkouA > SenkouB, SenkouA, SenkouB);
             aa.SetAttrs("Brush#300000FF");
-            // The arguments stay in the order sa, sb, matching line 119. Only the condition flips
+            // The arguments stay in the order SenkouA, SenkouB, as in the fill above. Only the condition flips
             // which side is shaded.
             var ab = FILLRGN(SenkouB > SenkouA, SenkouA, SenkouB);
             ab.SetAttrs("Brush#30FF0000");

@@ -296,135 +296,135 @@ public override FormulaPackage Run(IDataProvider DP)
 	Ttf20.Name="Ttf20";
 	// Each flag is 1 when its factor is at or above 0 and 0 otherwise, and a NaN factor yields 0.
 	// Adding all 20 flags gives Total, a value from 0 to 20.
-	var t100=((IF((Ttf1 >= 0), 1, 0)));
-	t100.Name="A1";
-	var t101=((IF((Ttf2 >= 0), 1, 0)));
-	t101.Name="A2";
-	var t102=((IF((Ttf3 >= 0), 1, 0)));
-	t102.Name="A3";
-	var t103=((IF((Ttf4 >= 0), 1, 0)));
-	t103.Name="A4";
-	var t104=((IF((ttf5 >= 0), 1, 0)));
-	t104.Name="A5";
-	var t105=((IF((ttf6 >= 0), 1, 0)));
-	t105.Name="A6";
-	var t106=((IF((ttf7 >= 0), 1, 0)));
-	t106.Name="A7";
-	var t107=((IF((ttf8 >= 0), 1, 0)));
-	t107.Name="A8";
-	var t108=((IF((ttf9 >= 0), 1, 0)));
-	t108.Name="A9";
-	var t109=((IF((ttf10 >= 0), 1, 0)));
-	t109.Name="A10";
-	var t110=((IF((Ttf11 >= 0), 1, 0)));
-	t110.Name="A11";
-	var t111=((IF((Ttf12 >= 0), 1, 0)));
-	t111.Name="A12";
-	var t112=((IF((Ttf13 >= 0), 1, 0)));
-	t112.Name="A13";
-	var t113=((IF((Ttf14 >= 0), 1, 0)));
-	t113.Name="A14";
-	var t114=((IF((Ttf15 >= 0), 1, 0)));
-	t114.Name="A15";
-	var t115=((IF((Ttf16 >= 0), 1, 0)));
-	t115.Name="A16";
-	var t116=((IF((Ttf17 >= 0), 1, 0)));
-	t116.Name="A17";
-	var t117=((IF((Ttf18 >= 0), 1, 0)));
-	t117.Name="A18";
-	var t118=((IF((Ttf19 >= 0), 1, 0)));
-	t118.Name="A19";
-	var t119=((IF((Ttf20 >= 0), 1, 0)));
-	t119.Name="A20";
+	var A1=((IF((Ttf1 >= 0), 1, 0)));
+	A1.Name="A1";
+	var A2=((IF((Ttf2 >= 0), 1, 0)));
+	A2.Name="A2";
+	var A3=((IF((Ttf3 >= 0), 1, 0)));
+	A3.Name="A3";
+	var A4=((IF((Ttf4 >= 0), 1, 0)));
+	A4.Name="A4";
+	var A5=((IF((ttf5 >= 0), 1, 0)));
+	A5.Name="A5";
+	var A6=((IF((ttf6 >= 0), 1, 0)));
+	A6.Name="A6";
+	var A7=((IF((ttf7 >= 0), 1, 0)));
+	A7.Name="A7";
+	var A8=((IF((ttf8 >= 0), 1, 0)));
+	A8.Name="A8";
+	var A9=((IF((ttf9 >= 0), 1, 0)));
+	A9.Name="A9";
+	var A10=((IF((ttf10 >= 0), 1, 0)));
+	A10.Name="A10";
+	var A11=((IF((Ttf11 >= 0), 1, 0)));
+	A11.Name="A11";
+	var A12=((IF((Ttf12 >= 0), 1, 0)));
+	A12.Name="A12";
+	var A13=((IF((Ttf13 >= 0), 1, 0)));
+	A13.Name="A13";
+	var A14=((IF((Ttf14 >= 0), 1, 0)));
+	A14.Name="A14";
+	var A15=((IF((Ttf15 >= 0), 1, 0)));
+	A15.Name="A15";
+	var A16=((IF((Ttf16 >= 0), 1, 0)));
+	A16.Name="A16";
+	var A17=((IF((Ttf17 >= 0), 1, 0)));
+	A17.Name="A17";
+	var A18=((IF((Ttf18 >= 0), 1, 0)));
+	A18.Name="A18";
+	var A19=((IF((Ttf19 >= 0), 1, 0)));
+	A19.Name="A19";
+	var A20=((IF((Ttf20 >= 0), 1, 0)));
+	A20.Name="A20";
 	// Total only reaches its full range after about 160 bars, since Ttf20 needs 80 bars of history
 	// plus an 80-bar shift. Before that the longer flags come out as 0.
-	var t120=((t100 + t101 + t102 + t103 + t104 + t105 + t106 + t107 + t108 + t109 + t110 + t111 + t112 + t113 + t114 + t115 + t116 + t117 + t118 + t119));
-	t120.Name="Total";
-	t120.SetAttrs("Width3,ColorBlack");
-	var t121=(MA(t120, 5));
-	t121.Name="TotalA";
-	t121.SetAttrs("Width3,ColorRed");
-	var t122=((CLOSE >= REF(CLOSE, 1)));
-	t122.Name="Closeup";
-	var t123=((CLOSE < REF(CLOSE, 1)));
-	t123.Name="CloseDn";
+	var Total=((A1 + A2 + A3 + A4 + A5 + A6 + A7 + A8 + A9 + A10 + A11 + A12 + A13 + A14 + A15 + A16 + A17 + A18 + A19 + A20));
+	Total.Name="Total";
+	Total.SetAttrs("Width3,ColorBlack");
+	var TotalA=(MA(Total, 5));
+	TotalA.Name="TotalA";
+	TotalA.SetAttrs("Width3,ColorRed");
+	var Closeup=((CLOSE >= REF(CLOSE, 1)));
+	Closeup.Name="Closeup";
+	var CloseDn=((CLOSE < REF(CLOSE, 1)));
+	CloseDn.Name="CloseDn";
 	// Bars for an up close (close at or above the prior close) when the selected signal is
 	// bearish. DALDARA 1 means Total fell from the prior bar, and DALDARA 2 to 21 mean the matching flag
 	// A1 to A20 is 0. Only one branch can match for a given DALDARA, so the nesting order does not
 	// matter. For DALDARA 0, 22 or 23 the series is NaN throughout and draws nothing.
-	var t124=((IF((DALDARA == 1) & (t120 < REF(t120, 1)) & t122, STOCK, (IF((DALDARA == 2) & (t100 == 0) & t122, STOCK, (IF((DALDARA == 3) & (t101 == 0) & t122, STOCK, (IF((DALDARA == 4) & (t102 == 0) & t122, STOCK, (IF((DALDARA == 5) & (t103 == 0) & t122, STOCK, (IF((DALDARA == 6) & (t104 == 0) & t122, STOCK, (IF((DALDARA == 7) & (t105 == 0) & t122, STOCK, (IF((DALDARA == 8) & (t106 == 0) & t122, STOCK, (IF((DALDARA == 9) & (t107 == 0) & t122, STOCK, (IF((DALDARA == 10) & (t108 == 0) & t122, STOCK, (IF((DALDARA == 11) & (t109 == 0) & t122, STOCK, (IF((DALDARA == 12) & (t110 == 0) & t122, STOCK, (IF((DALDARA == 13) & (t111 == 0) & t122, STOCK, (IF((DALDARA == 14) & (t112 == 0) & t122, STOCK, (IF((DALDARA == 15) & (t113 == 0) & t122, STOCK, (IF((DALDARA == 16) & (t114 == 0) & t122, STOCK, (IF((DALDARA == 17) & (t115 == 0) & t122, STOCK, (IF((DALDARA == 18) & (t116 == 0) & t122, STOCK, (IF((DALDARA == 19) & (t117 == 0) & t122, STOCK, (IF((DALDARA == 20) & (t118 == 0) & t122, STOCK, (IF((DALDARA == 21) & (t119 == 0) & t122, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
-	t124.Name="AA1";
-	t124.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
+	var AA1=((IF((DALDARA == 1) & (Total < REF(Total, 1)) & Closeup, STOCK, (IF((DALDARA == 2) & (A1 == 0) & Closeup, STOCK, (IF((DALDARA == 3) & (A2 == 0) & Closeup, STOCK, (IF((DALDARA == 4) & (A3 == 0) & Closeup, STOCK, (IF((DALDARA == 5) & (A4 == 0) & Closeup, STOCK, (IF((DALDARA == 6) & (A5 == 0) & Closeup, STOCK, (IF((DALDARA == 7) & (A6 == 0) & Closeup, STOCK, (IF((DALDARA == 8) & (A7 == 0) & Closeup, STOCK, (IF((DALDARA == 9) & (A8 == 0) & Closeup, STOCK, (IF((DALDARA == 10) & (A9 == 0) & Closeup, STOCK, (IF((DALDARA == 11) & (A10 == 0) & Closeup, STOCK, (IF((DALDARA == 12) & (A11 == 0) & Closeup, STOCK, (IF((DALDARA == 13) & (A12 == 0) & Closeup, STOCK, (IF((DALDARA == 14) & (A13 == 0) & Closeup, STOCK, (IF((DALDARA == 15) & (A14 == 0) & Closeup, STOCK, (IF((DALDARA == 16) & (A15 == 0) & Closeup, STOCK, (IF((DALDARA == 17) & (A16 == 0) & Closeup, STOCK, (IF((DALDARA == 18) & (A17 == 0) & Closeup, STOCK, (IF((DALDARA == 19) & (A18 == 0) & Closeup, STOCK, (IF((DALDARA == 20) & (A19 == 0) & Closeup, STOCK, (IF((DALDARA == 21) & (A20 == 0) & Closeup, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
+	AA1.Name="AA1";
+	AA1.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORDarkRed");
 	// This mirrors AA1 but for down closes. Closeup and CloseDn split every bar with a prior
 	// close, so each bar is drawn by at most one of AA1 and AA2.
-	var t125=((IF((DALDARA == 1) & (t120 < REF(t120, 1)) & t123, STOCK, (IF((DALDARA == 2) & (t100 == 0) & t123, STOCK, (IF((DALDARA == 3) & (t101 == 0) & t123, STOCK, (IF((DALDARA == 4) & (t102 == 0) & t123, STOCK, (IF((DALDARA == 5) & (t103 == 0) & t123, STOCK, (IF((DALDARA == 6) & (t104 == 0) & t123, STOCK, (IF((DALDARA == 7) & (t105 == 0) & t123, STOCK, (IF((DALDARA == 8) & (t106 == 0) & t123, STOCK, (IF((DALDARA == 9) & (t107 == 0) & t123, STOCK, (IF((DALDARA == 10) & (t108 == 0) & t123, STOCK, (IF((DALDARA == 11) & (t109 == 0) & t123, STOCK, (IF((DALDARA == 12) & (t110 == 0) & t123, STOCK, (IF((DALDARA == 13) & (t111 == 0) & t123, STOCK, (IF((DALDARA == 14) & (t112 == 0) & t123, STOCK, (IF((DALDARA == 15) & (t113 == 0) & t123, STOCK, (IF((DALDARA == 16) & (t114 == 0) & t123, STOCK, (IF((DALDARA == 17) & (t115 == 0) & t123, STOCK, (IF((DALDARA == 18) & (t116 == 0) & t123, STOCK, (IF((DALDARA == 19) & (t117 == 0) & t123, STOCK, (IF((DALDARA == 20) & (t118 == 0) & t123, STOCK, (IF((DALDARA == 21) & (t119 == 0) & t123, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
-	t125.Name="AA2";
-	t125.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
+	var AA2=((IF((DALDARA == 1) & (Total < REF(Total, 1)) & CloseDn, STOCK, (IF((DALDARA == 2) & (A1 == 0) & CloseDn, STOCK, (IF((DALDARA == 3) & (A2 == 0) & CloseDn, STOCK, (IF((DALDARA == 4) & (A3 == 0) & CloseDn, STOCK, (IF((DALDARA == 5) & (A4 == 0) & CloseDn, STOCK, (IF((DALDARA == 6) & (A5 == 0) & CloseDn, STOCK, (IF((DALDARA == 7) & (A6 == 0) & CloseDn, STOCK, (IF((DALDARA == 8) & (A7 == 0) & CloseDn, STOCK, (IF((DALDARA == 9) & (A8 == 0) & CloseDn, STOCK, (IF((DALDARA == 10) & (A9 == 0) & CloseDn, STOCK, (IF((DALDARA == 11) & (A10 == 0) & CloseDn, STOCK, (IF((DALDARA == 12) & (A11 == 0) & CloseDn, STOCK, (IF((DALDARA == 13) & (A12 == 0) & CloseDn, STOCK, (IF((DALDARA == 14) & (A13 == 0) & CloseDn, STOCK, (IF((DALDARA == 15) & (A14 == 0) & CloseDn, STOCK, (IF((DALDARA == 16) & (A15 == 0) & CloseDn, STOCK, (IF((DALDARA == 17) & (A16 == 0) & CloseDn, STOCK, (IF((DALDARA == 18) & (A17 == 0) & CloseDn, STOCK, (IF((DALDARA == 19) & (A18 == 0) & CloseDn, STOCK, (IF((DALDARA == 20) & (A19 == 0) & CloseDn, STOCK, (IF((DALDARA == 21) & (A20 == 0) & CloseDn, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
+	AA2.Name="AA2";
+	AA2.SetAttrs("width2,MONOSTOCK,BRUSHDarkRed,COLORDarkRed");
 	// This is the bullish counterpart of AA1: DALDARA 1 means Total held or rose, and DALDARA 2 to 21 mean
 	// the chosen flag is 1. AA1 through AA4 together cover every bar for DALDARA 1 to 21, one series
 	// per bar.
-	var t126=((IF((DALDARA == 1) & (t120 >= REF(t120, 1)) & t122, STOCK, (IF((DALDARA == 2) & (t100 == 1) & t122, STOCK, (IF((DALDARA == 3) & (t101 == 1) & t122, STOCK, (IF((DALDARA == 4) & (t102 == 1) & t122, STOCK, (IF((DALDARA == 5) & (t103 == 1) & t122, STOCK, (IF((DALDARA == 6) & (t104 == 1) & t122, STOCK, (IF((DALDARA == 7) & (t105 == 1) & t122, STOCK, (IF((DALDARA == 8) & (t106 == 1) & t122, STOCK, (IF((DALDARA == 9) & (t107 == 1) & t122, STOCK, (IF((DALDARA == 10) & (t108 == 1) & t122, STOCK, (IF((DALDARA == 11) & (t109 == 1) & t122, STOCK, (IF((DALDARA == 12) & (t110 == 1) & t122, STOCK, (IF((DALDARA == 13) & (t111 == 1) & t122, STOCK, (IF((DALDARA == 14) & (t112 == 1) & t122, STOCK, (IF((DALDARA == 15) & (t113 == 1) & t122, STOCK, (IF((DALDARA == 16) & (t114 == 1) & t122, STOCK, (IF((DALDARA == 17) & (t115 == 1) & t122, STOCK, (IF((DALDARA == 18) & (t116 == 1) & t122, STOCK, (IF((DALDARA == 19) & (t117 == 1) & t122, STOCK, (IF((DALDARA == 20) & (t118 == 1) & t122, STOCK, (IF((DALDARA == 21) & (t119 == 1) & t122, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
-	t126.Name="AA3";
-	t126.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-	var t127=((IF((DALDARA == 1) & (t120 >= REF(t120, 1)) & t123, STOCK, (IF((DALDARA == 2) & (t100 == 1) & t123, STOCK, (IF((DALDARA == 3) & (t101 == 1) & t123, STOCK, (IF((DALDARA == 4) & (t102 == 1) & t123, STOCK, (IF((DALDARA == 5) & (t103 == 1) & t123, STOCK, (IF((DALDARA == 6) & (t104 == 1) & t123, STOCK, (IF((DALDARA == 7) & (t105 == 1) & t123, STOCK, (IF((DALDARA == 8) & (t106 == 1) & t123, STOCK, (IF((DALDARA == 9) & (t107 == 1) & t123, STOCK, (IF((DALDARA == 10) & (t108 == 1) & t123, STOCK, (IF((DALDARA == 11) & (t109 == 1) & t123, STOCK, (IF((DALDARA == 12) & (t110 == 1) & t123, STOCK, (IF((DALDARA == 13) & (t111 == 1) & t123, STOCK, (IF((DALDARA == 14) & (t112 == 1) & t123, STOCK, (IF((DALDARA == 15) & (t113 == 1) & t123, STOCK, (IF((DALDARA == 16) & (t114 == 1) & t123, STOCK, (IF((DALDARA == 17) & (t115 == 1) & t123, STOCK, (IF((DALDARA == 18) & (t116 == 1) & t123, STOCK, (IF((DALDARA == 19) & (t117 == 1) & t123, STOCK, (IF((DALDARA == 20) & (t118 == 1) & t123, STOCK, (IF((DALDARA == 21) & (t119 == 1) & t123, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
-	t127.Name="AA4";
-	t127.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+	var AA3=((IF((DALDARA == 1) & (Total >= REF(Total, 1)) & Closeup, STOCK, (IF((DALDARA == 2) & (A1 == 1) & Closeup, STOCK, (IF((DALDARA == 3) & (A2 == 1) & Closeup, STOCK, (IF((DALDARA == 4) & (A3 == 1) & Closeup, STOCK, (IF((DALDARA == 5) & (A4 == 1) & Closeup, STOCK, (IF((DALDARA == 6) & (A5 == 1) & Closeup, STOCK, (IF((DALDARA == 7) & (A6 == 1) & Closeup, STOCK, (IF((DALDARA == 8) & (A7 == 1) & Closeup, STOCK, (IF((DALDARA == 9) & (A8 == 1) & Closeup, STOCK, (IF((DALDARA == 10) & (A9 == 1) & Closeup, STOCK, (IF((DALDARA == 11) & (A10 == 1) & Closeup, STOCK, (IF((DALDARA == 12) & (A11 == 1) & Closeup, STOCK, (IF((DALDARA == 13) & (A12 == 1) & Closeup, STOCK, (IF((DALDARA == 14) & (A13 == 1) & Closeup, STOCK, (IF((DALDARA == 15) & (A14 == 1) & Closeup, STOCK, (IF((DALDARA == 16) & (A15 == 1) & Closeup, STOCK, (IF((DALDARA == 17) & (A16 == 1) & Closeup, STOCK, (IF((DALDARA == 18) & (A17 == 1) & Closeup, STOCK, (IF((DALDARA == 19) & (A18 == 1) & Closeup, STOCK, (IF((DALDARA == 20) & (A19 == 1) & Closeup, STOCK, (IF((DALDARA == 21) & (A20 == 1) & Closeup, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
+	AA3.Name="AA3";
+	AA3.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+	var AA4=((IF((DALDARA == 1) & (Total >= REF(Total, 1)) & CloseDn, STOCK, (IF((DALDARA == 2) & (A1 == 1) & CloseDn, STOCK, (IF((DALDARA == 3) & (A2 == 1) & CloseDn, STOCK, (IF((DALDARA == 4) & (A3 == 1) & CloseDn, STOCK, (IF((DALDARA == 5) & (A4 == 1) & CloseDn, STOCK, (IF((DALDARA == 6) & (A5 == 1) & CloseDn, STOCK, (IF((DALDARA == 7) & (A6 == 1) & CloseDn, STOCK, (IF((DALDARA == 8) & (A7 == 1) & CloseDn, STOCK, (IF((DALDARA == 9) & (A8 == 1) & CloseDn, STOCK, (IF((DALDARA == 10) & (A9 == 1) & CloseDn, STOCK, (IF((DALDARA == 11) & (A10 == 1) & CloseDn, STOCK, (IF((DALDARA == 12) & (A11 == 1) & CloseDn, STOCK, (IF((DALDARA == 13) & (A12 == 1) & CloseDn, STOCK, (IF((DALDARA == 14) & (A13 == 1) & CloseDn, STOCK, (IF((DALDARA == 15) & (A14 == 1) & CloseDn, STOCK, (IF((DALDARA == 16) & (A15 == 1) & CloseDn, STOCK, (IF((DALDARA == 17) & (A16 == 1) & CloseDn, STOCK, (IF((DALDARA == 18) & (A17 == 1) & CloseDn, STOCK, (IF((DALDARA == 19) & (A18 == 1) & CloseDn, STOCK, (IF((DALDARA == 20) & (A19 == 1) & CloseDn, STOCK, (IF((DALDARA == 21) & (A20 == 1) & CloseDn, STOCK, double.NaN)))))))))))))))))))))))))))))))))))))))))));
+	AA4.Name="AA4";
+	AA4.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
 	// DALDARA 22 colours bars against the band between DD and DD1. Below PLmn is red, at or above PLmx
 	// is blue, and between them (or on PLmn) is gold. A close exactly on PLmn, below PLmx, is gold.
-	var t128=((IF((DALDARA == 22) & (CLOSE < PLmn) & t122, STOCK, double.NaN)));
-	t128.Name="AA5";
-	t128.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-	var t129=((IF((DALDARA == 22) & (CLOSE < PLmn) & t123, STOCK, double.NaN)));
-	t129.Name="AA6";
-	t129.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-	var t130=((IF((DALDARA == 22) & (CLOSE >= PLmx) & t122, STOCK, double.NaN)));
-	t130.Name="AA7";
-	t130.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-	var t131=((IF((DALDARA == 22) & (CLOSE >= PLmx) & t123, STOCK, double.NaN)));
-	t131.Name="AA8";
-	t131.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t132=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & t122, STOCK, double.NaN)));
-	t132.Name="AA9";
-	t132.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t133=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & t123, STOCK, double.NaN)));
-	t133.Name="AA10";
-	t133.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+	var AA5=((IF((DALDARA == 22) & (CLOSE < PLmn) & Closeup, STOCK, double.NaN)));
+	AA5.Name="AA5";
+	AA5.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+	var AA6=((IF((DALDARA == 22) & (CLOSE < PLmn) & CloseDn, STOCK, double.NaN)));
+	AA6.Name="AA6";
+	AA6.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+	var AA7=((IF((DALDARA == 22) & (CLOSE >= PLmx) & Closeup, STOCK, double.NaN)));
+	AA7.Name="AA7";
+	AA7.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+	var AA8=((IF((DALDARA == 22) & (CLOSE >= PLmx) & CloseDn, STOCK, double.NaN)));
+	AA8.Name="AA8";
+	AA8.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+	var AA9=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & Closeup, STOCK, double.NaN)));
+	AA9.Name="AA9";
+	AA9.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+	var AA10=((IF((DALDARA == 22) & (CLOSE >= PLmn) & (CLOSE < PLmx) & CloseDn, STOCK, double.NaN)));
+	AA10.Name="AA10";
+	AA10.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
 	// DALDARA 23 applies the same three-way colouring against MnTK and MxTK, the band between Tenkan
 	// and Kijun, with the same rule when the close equals MnTK.
-	var t134=((IF((DALDARA == 23) & (CLOSE < MnTK) & t122, STOCK, double.NaN)));
-	t134.Name="AA11";
-	t134.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
-	var t135=((IF((DALDARA == 23) & (CLOSE < MnTK) & t123, STOCK, double.NaN)));
-	t135.Name="AA12";
-	t135.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
-	var t136=((IF((DALDARA == 23) & (CLOSE >= MxTK) & t122, STOCK, double.NaN)));
-	t136.Name="AA13";
-	t136.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
-	var t137=((IF((DALDARA == 23) & (CLOSE >= MxTK) & t123, STOCK, double.NaN)));
-	t137.Name="AA14";
-	t137.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
-	var t138=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & t122, STOCK, double.NaN)));
-	t138.Name="AA15";
-	t138.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
-	var t139=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & t123, STOCK, double.NaN)));
-	t139.Name="AA16";
-	t139.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
-	SETTEXTVISIBLE(t124, false);
-	SETTEXTVISIBLE(t125, false);
-	SETTEXTVISIBLE(t126, false);
-	SETTEXTVISIBLE(t127, false);
-	SETTEXTVISIBLE(t128, false);
-	SETTEXTVISIBLE(t129, false);
-	SETTEXTVISIBLE(t130, false);
-	SETTEXTVISIBLE(t131, false);
-	SETTEXTVISIBLE(t132, false);
-	SETTEXTVISIBLE(t133, false);
-	SETTEXTVISIBLE(t134, false);
-	SETTEXTVISIBLE(t135, false);
-	SETTEXTVISIBLE(t136, false);
-	SETTEXTVISIBLE(t137, false);
-	SETTEXTVISIBLE(t138, false);
-	SETTEXTVISIBLE(t139, false);
+	var AA11=((IF((DALDARA == 23) & (CLOSE < MnTK) & Closeup, STOCK, double.NaN)));
+	AA11.Name="AA11";
+	AA11.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORRed");
+	var AA12=((IF((DALDARA == 23) & (CLOSE < MnTK) & CloseDn, STOCK, double.NaN)));
+	AA12.Name="AA12";
+	AA12.SetAttrs("width2,MONOSTOCK,BRUSHRed,COLORRed");
+	var AA13=((IF((DALDARA == 23) & (CLOSE >= MxTK) & Closeup, STOCK, double.NaN)));
+	AA13.Name="AA13";
+	AA13.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORBlue");
+	var AA14=((IF((DALDARA == 23) & (CLOSE >= MxTK) & CloseDn, STOCK, double.NaN)));
+	AA14.Name="AA14";
+	AA14.SetAttrs("width2,MONOSTOCK,BRUSHBlue,COLORBlue");
+	var AA15=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & Closeup, STOCK, double.NaN)));
+	AA15.Name="AA15";
+	AA15.SetAttrs("width2,MONOSTOCK,BRUSHWhite,COLORGold");
+	var AA16=((IF((DALDARA == 23) & (CLOSE >= MnTK) & (CLOSE < MxTK) & CloseDn, STOCK, double.NaN)));
+	AA16.Name="AA16";
+	AA16.SetAttrs("width2,MONOSTOCK,BRUSHGold,COLORGold");
+	SETTEXTVISIBLE(AA1, false);
+	SETTEXTVISIBLE(AA2, false);
+	SETTEXTVISIBLE(AA3, false);
+	SETTEXTVISIBLE(AA4, false);
+	SETTEXTVISIBLE(AA5, false);
+	SETTEXTVISIBLE(AA6, false);
+	SETTEXTVISIBLE(AA7, false);
+	SETTEXTVISIBLE(AA8, false);
+	SETTEXTVISIBLE(AA9, false);
+	SETTEXTVISIBLE(AA10, false);
+	SETTEXTVISIBLE(AA11, false);
+	SETTEXTVISIBLE(AA12, false);
+	SETTEXTVISIBLE(AA13, false);
+	SETTEXTVISIBLE(AA14, false);
+	SETTEXTVISIBLE(AA15, false);
+	SETTEXTVISIBLE(AA16, false);
 
 
 	// The order of this array sets the output series list. Intermediate series such as Base, TR,
@@ -454,22 +454,22 @@ DD1,
 WD,
 t38,
 t39,
-t124,
-t125,
-t126,
-t127,
-t128,
-t129,
-t130,
-t131,
-t132,
-t133,
-t134,
-t135,
-t136,
-t137,
-t138,
-t139 }, "");
+AA1,
+AA2,
+AA3,
+AA4,
+AA5,
+AA6,
+AA7,
+AA8,
+AA9,
+AA10,
+AA11,
+AA12,
+AA13,
+AA14,
+AA15,
+AA16 }, "");
 }
 
 		public override  string LongName

@@ -63,9 +63,9 @@ namespace VALLATRO.HK
             // Each pair of neighbouring averages gets two fills with opposite conditions, so
             // exactly one colour shows unless the two lines are equal. The larger line is passed
             // first in every call, keeping the region between the same two bounds.
-            var w1 = FILLRGN(ma1 > ma2, ma1, ma2);
-            w1.Name = "RibUp1";
-            w1.SetAttrs("ExtendLR,Brush#3000FF00");
+            var RibUp1 = FILLRGN(ma1 > ma2, ma1, ma2);
+            RibUp1.Name = "RibUp1";
+            RibUp1.SetAttrs("ExtendLR,Brush#3000FF00");
             var RibDn1 = FILLRGN(ma2 > ma1, ma2, ma1);
             RibDn1.Name = "RibDn1";
             RibDn1.SetAttrs("ExtendLR,Brush#50008000");
@@ -87,7 +87,7 @@ namespace VALLATRO.HK
 
             // The order of this array is the order in which the series are handed to the chart.
             // The four lines come before the six fills.
-            return new FormulaPackage(new[] { ma1, ma2, ma3, ma4, w1, RibDn1, RibUp2, RibDn2, RibUp3, RibDn3 }, "");
+            return new FormulaPackage(new[] { ma1, ma2, ma3, ma4, RibUp1, RibDn1, RibUp2, RibDn2, RibUp3, RibDn3 }, "");
         }
     }
 

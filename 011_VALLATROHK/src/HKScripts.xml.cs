@@ -53,9 +53,9 @@ namespace VALLATRO.HK
 
 			// In C#, > binds tighter than &, so each IF tests one full strict ordering of the four
 			// averages. Any tie between two averages fails every pattern, and that bar scores 0.
-			FormulaData a5 = IF(Ma1 > Ma2 & Ma2 > Ma3 & Ma3 > Ma4, 5, 0);
-			a5.Name = "P5";
-			a5.SetAttrs("Width2,PointDot,ColorGreen");
+			FormulaData P5 = IF(Ma1 > Ma2 & Ma2 > Ma3 & Ma3 > Ma4, 5, 0);
+			P5.Name = "P5";
+			P5.SetAttrs("Width2,PointDot,ColorGreen");
 
 			FormulaData Con4A = IF(Ma1 > Ma2 & Ma2 > Ma4 & Ma4 > Ma3, 4, 0);
 			Con4A.Name = "Con4A";
@@ -85,19 +85,19 @@ namespace VALLATRO.HK
 			a2.Name = "P2";
 			a2.SetAttrs("Width2,PointDot,ColorGreen");
 
-			FormulaData a11 = IF(Ma1 > Ma4 & Ma4 > Ma3 & Ma3 > Ma2, 1, 0);
-			a11.Name = "Con1A";
-			FormulaData a12 = IF(Ma3 > Ma2 & Ma2 > Ma1 & Ma1 > Ma4, 1, 0);
-			a12.Name = "Con1B";
-			FormulaData a1 = a11 + a12;
+			FormulaData Con1A = IF(Ma1 > Ma4 & Ma4 > Ma3 & Ma3 > Ma2, 1, 0);
+			Con1A.Name = "Con1A";
+			FormulaData Con1B = IF(Ma3 > Ma2 & Ma2 > Ma1 & Ma1 > Ma4, 1, 0);
+			Con1B.Name = "Con1B";
+			FormulaData a1 = Con1A + Con1B;
 			a1.Name = "P1";
 			a1.SetAttrs("Width2,PointDot,ColorGreen");
 
 			// Each M pattern mirrors a P pattern with the order reversed. Keep both sides paired
 			// when editing so Total stays symmetric around 0.
-			FormulaData b5 = IF(Ma4 > Ma3 & Ma3 > Ma2 & Ma2 > Ma1, -5, 0);
-			b5.Name = "M5";
-			b5.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M5 = IF(Ma4 > Ma3 & Ma3 > Ma2 & Ma2 > Ma1, -5, 0);
+			M5.Name = "M5";
+			M5.SetAttrs("Width2,PointDot,ColorRed");
 
 			FormulaData ConM4A = IF(Ma3 > Ma4 & Ma4 > Ma2 & Ma2 > Ma1, -4, 0);
 			ConM4A.Name = "ConM4A";
@@ -105,13 +105,13 @@ namespace VALLATRO.HK
 			ConM4B.Name = "ConM4B";
 			FormulaData ConM4C = IF(Ma4 > Ma3 & Ma3 > Ma1 & Ma1 > Ma2, -4, 0);
 			ConM4C.Name = "ConM4C";
-			FormulaData b4 = ConM4A + ConM4B + ConM4C;
-			b4.Name = "M4";
-			b4.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M4 = ConM4A + ConM4B + ConM4C;
+			M4.Name = "M4";
+			M4.SetAttrs("Width2,PointDot,ColorRed");
 
-			FormulaData b3 = IF(Ma3 > Ma4 & Ma4 > Ma1 & Ma1 > Ma2, -3, 0);
-			b3.Name = "M3";
-			b3.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M3 = IF(Ma3 > Ma4 & Ma4 > Ma1 & Ma1 > Ma2, -3, 0);
+			M3.Name = "M3";
+			M3.SetAttrs("Width2,PointDot,ColorRed");
 
 			FormulaData ConM2A = IF(Ma2 > Ma4 & Ma4 > Ma3 & Ma3 > Ma1, -2, 0);
 			ConM2A.Name = "ConM2A";
@@ -121,21 +121,21 @@ namespace VALLATRO.HK
 			ConM2C.Name = "ConM2C";
 			FormulaData ConM2D = IF(Ma4 > Ma2 & Ma2 > Ma1 & Ma1 > Ma3, -2, 0);
 			ConM2D.Name = "ConM2D";
-			FormulaData b2 = ConM2A + ConM2B + ConM2C + ConM2D;
-			b2.Name = "M2";
-			b2.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData M2 = ConM2A + ConM2B + ConM2C + ConM2D;
+			M2.Name = "M2";
+			M2.SetAttrs("Width2,PointDot,ColorRed");
 
-			FormulaData b11 = IF(Ma2 > Ma3 & Ma3 > Ma4 & Ma4 > Ma1, -1, 0);
-			b11.Name = "ConM1A";
-			FormulaData b12 = IF(Ma4 > Ma1 & Ma1 > Ma2 & Ma2 > Ma3, -1, 0);
-			b12.Name = "ConM1B";
-			FormulaData b1 = b11 + b12;
-			b1.Name = "M1";
-			b1.SetAttrs("Width2,PointDot,ColorRed");
+			FormulaData ConM1A = IF(Ma2 > Ma3 & Ma3 > Ma4 & Ma4 > Ma1, -1, 0);
+			ConM1A.Name = "ConM1A";
+			FormulaData ConM1B = IF(Ma4 > Ma1 & Ma1 > Ma2 & Ma2 > Ma3, -1, 0);
+			ConM1B.Name = "ConM1B";
+			FormulaData M1 = ConM1A + ConM1B;
+			M1.Name = "M1";
+			M1.SetAttrs("Width2,PointDot,ColorRed");
 
 			// The patterns are distinct orderings, so at most one term is nonzero on a bar and
 			// Total stays within -5..5. An ordering not listed, or any tie, gives 0.
-			FormulaData Signal = a5 + a4 + a3 + a2 + a1 + b5 + b4 + b3 + b2 + b1;
+			FormulaData Signal = P5 + a4 + a3 + a2 + a1 + M5 + M4 + M3 + M2 + M1;
 			Signal.Name = "Total";
 			Signal.SetAttrs("ColorBlack");
 

@@ -389,8 +389,7 @@ namespace VALLATRO.HK
           bg1.SetAttrs    ("ExtendLR,Brush#5000FF00");
           FormulaData bg2 = FILLRGN(1, BullFall, 0);
           bg2.SetAttrs    ("ExtendLR,Brush#50006400");
-          // bg3 shades c4 (BearRise) and bg4 shades c3 (BearFall), so the brushes follow the state
-          // and not the order of the numbers.
+          // bg3 shades BearRise and bg4 shades BearFall.
           FormulaData bg3 = FILLRGN(1, BearRise, 0);
           bg3.SetAttrs    ("ExtendLR,Brush#508B0000");
           FormulaData bg4 = FILLRGN(1, BearFall, 0);

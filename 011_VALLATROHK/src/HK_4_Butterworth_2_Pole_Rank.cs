@@ -52,15 +52,15 @@ namespace VALLATRO.HK
       DataProvider = DP;
 
       // Smoothed series are ordered from the shortest period to the longest. Every score below
-      // assumes xx1..xx4 and xx5..xx8 keep this order.
-      var xx1 = FML ( DP , "Butterworth_Filter_2Pole(N1)[0]" );
-      xx1.Name = "D1";
-      var xx2 = FML ( DP , "Butterworth_Filter_2Pole(N2)[0]" );
-      xx2.Name = "D2";
-      var xx3 = FML ( DP , "Butterworth_Filter_2Pole(N3)[0]" );
-      xx3.Name = "D3";
-      var xx4 = FML ( DP , "Butterworth_Filter_2Pole(N4)[0]" );
-      xx4.Name = "D4";
+      // assumes D1..D4 and W1..W4 keep this order.
+      var D1 = FML ( DP , "Butterworth_Filter_2Pole(N1)[0]" );
+      D1.Name = "D1";
+      var D2 = FML ( DP , "Butterworth_Filter_2Pole(N2)[0]" );
+      D2.Name = "D2";
+      var D3 = FML ( DP , "Butterworth_Filter_2Pole(N3)[0]" );
+      D3.Name = "D3";
+      var D4 = FML ( DP , "Butterworth_Filter_2Pole(N4)[0]" );
+      D4.Name = "D4";
 
       var W1 = FML ( DP , "Butterworth_Filter_2Pole(N5)[0]" );
       W1.Name = "W1";
@@ -75,18 +75,18 @@ namespace VALLATRO.HK
 
       // Every ordering test uses strict ">". When any two filters are equal, no pattern matches
       // and that bar adds 0.
-      var DP5 = IF ( xx1 > xx2 & xx2 > xx3 & xx3 > xx4 , ( FormulaData ) 5 , ( FormulaData ) 0 );
+      var DP5 = IF ( D1 > D2 & D2 > D3 & D3 > D4 , ( FormulaData ) 5 , ( FormulaData ) 0 );
       DP5.Name = "DP5";
       DP5.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
       // Each IF tests one full ordering of the four series. Distinct orderings cannot hold on the
       // same bar, so at most one term in the whole daily block is non-zero. Summing the terms
       // therefore gives that single score, not an accumulation.
-      var DCon4A = IF ( xx1 > xx2 & xx2 > xx4 & xx4 > xx3 , ( FormulaData ) 4 , ( FormulaData ) 0 );
+      var DCon4A = IF ( D1 > D2 & D2 > D4 & D4 > D3 , ( FormulaData ) 4 , ( FormulaData ) 0 );
       DCon4A.Name = "DCon4A";
-      var DCon4B = IF ( xx1 > xx3 & xx3 > xx2 & xx2 > xx4 , ( FormulaData ) 4 , ( FormulaData ) 0 );
+      var DCon4B = IF ( D1 > D3 & D3 > D2 & D2 > D4 , ( FormulaData ) 4 , ( FormulaData ) 0 );
       DCon4B.Name = "DCon4B";
-      var DCon4C = IF ( xx2 > xx1 & xx1 > xx3 & xx3 > xx4 , ( FormulaData ) 4 , ( FormulaData ) 0 );
+      var DCon4C = IF ( D2 > D1 & D1 > D3 & D3 > D4 , ( FormulaData ) 4 , ( FormulaData ) 0 );
       DCon4C.Name = "DCon4C";
 
       var DP4 = DCon4A + DCon4B + DCon4C;
@@ -95,26 +95,26 @@ namespace VALLATRO.HK
 
       // Of the 24 possible orderings, 22 are scored here (11 positive, 11 negative). The other two
       // orderings score 0, the same as ties.
-      var DP3 = IF ( xx2 > xx1 & xx1 > xx4 & xx4 > xx3 , ( FormulaData ) 3 , ( FormulaData ) 0 );
+      var DP3 = IF ( D2 > D1 & D1 > D4 & D4 > D3 , ( FormulaData ) 3 , ( FormulaData ) 0 );
       DP3.Name = "DP3";
       DP3.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var DCon2A = IF ( xx1 > xx3 & xx3 > xx4 & xx4 > xx2 , ( FormulaData ) 2 , ( FormulaData ) 0 );
+      var DCon2A = IF ( D1 > D3 & D3 > D4 & D4 > D2 , ( FormulaData ) 2 , ( FormulaData ) 0 );
       DCon2A.Name = "DCon2A";
-      var DCon2B = IF ( xx1 > xx4 & xx4 > xx2 & xx2 > xx3 , ( FormulaData ) 2 , ( FormulaData ) 0 );
+      var DCon2B = IF ( D1 > D4 & D4 > D2 & D2 > D3 , ( FormulaData ) 2 , ( FormulaData ) 0 );
       DCon2B.Name = "DCon2B";
-      var DCon2C = IF ( xx2 > xx3 & xx3 > xx1 & xx1 > xx4 , ( FormulaData ) 2 , ( FormulaData ) 0 );
+      var DCon2C = IF ( D2 > D3 & D3 > D1 & D1 > D4 , ( FormulaData ) 2 , ( FormulaData ) 0 );
       DCon2C.Name = "DCon2C";
-      var DCon2D = IF ( xx3 > xx1 & xx1 > xx2 & xx2 > xx4 , ( FormulaData ) 2 , ( FormulaData ) 0 );
+      var DCon2D = IF ( D3 > D1 & D1 > D2 & D2 > D4 , ( FormulaData ) 2 , ( FormulaData ) 0 );
       DCon2D.Name = "DCon2D";
 
       var DP2 = DCon2A + DCon2B + DCon2C + DCon2D;
       DP2.Name = "DP2";
       DP2.SetAttrs ( "Width2,PointDot,ColorGreen" );
 
-      var DCon1A = IF ( xx1 > xx4 & xx4 > xx3 & xx3 > xx2 , ( FormulaData ) 1 , ( FormulaData ) 0 );
+      var DCon1A = IF ( D1 > D4 & D4 > D3 & D3 > D2 , ( FormulaData ) 1 , ( FormulaData ) 0 );
       DCon1A.Name = "DCon1A";
-      var DCon1B = IF ( xx3 > xx2 & xx2 > xx1 & xx1 > xx4 , ( FormulaData ) 1 , ( FormulaData ) 0 );
+      var DCon1B = IF ( D3 > D2 & D2 > D1 & D1 > D4 , ( FormulaData ) 1 , ( FormulaData ) 0 );
       DCon1B.Name = "DCon1B";
 
       var DP1 = DCon1A + DCon1B;
@@ -124,41 +124,41 @@ namespace VALLATRO.HK
 
       // Each negative pattern is the positive pattern with the series order mirrored. Because the
       // patterns are symmetric, an exact reversal of trend flips the sign of the score.
-      var DM5 = IF ( xx4 > xx3 & xx3 > xx2 & xx2 > xx1 , ( FormulaData ) ( -5 ) , ( FormulaData ) 0 );
+      var DM5 = IF ( D4 > D3 & D3 > D2 & D2 > D1 , ( FormulaData ) ( -5 ) , ( FormulaData ) 0 );
       DM5.Name = "DM5";
       DM5.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var DConM4A = IF ( xx3 > xx4 & xx4 > xx2 & xx2 > xx1 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
+      var DConM4A = IF ( D3 > D4 & D4 > D2 & D2 > D1 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
       DConM4A.Name = "DConM4A";
-      var DConM4B = IF ( xx4 > xx2 & xx2 > xx3 & xx3 > xx1 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
+      var DConM4B = IF ( D4 > D2 & D2 > D3 & D3 > D1 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
       DConM4B.Name = "DConM4B";
-      var DConM4C = IF ( xx4 > xx3 & xx3 > xx1 & xx1 > xx2 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
+      var DConM4C = IF ( D4 > D3 & D3 > D1 & D1 > D2 , ( FormulaData ) ( -4 ) , ( FormulaData ) 0 );
       DConM4C.Name = "DConM4C";
 
       var DM4 = DConM4A + DConM4B + DConM4C;
       DM4.Name = "DM4";
       DM4.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var DM3 = IF ( xx3 > xx4 & xx4 > xx1 & xx1 > xx2 , ( FormulaData ) ( -3 ) , ( FormulaData ) 0 );
+      var DM3 = IF ( D3 > D4 & D4 > D1 & D1 > D2 , ( FormulaData ) ( -3 ) , ( FormulaData ) 0 );
       DM3.Name = "DM3";
       DM3.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var DConM2A = IF ( xx2 > xx4 & xx4 > xx3 & xx3 > xx1 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
+      var DConM2A = IF ( D2 > D4 & D4 > D3 & D3 > D1 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
       DConM2A.Name = "DConM2A";
-      var DConM2B = IF ( xx3 > xx2 & xx2 > xx4 & xx4 > xx1 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
+      var DConM2B = IF ( D3 > D2 & D2 > D4 & D4 > D1 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
       DConM2B.Name = "DConM2B";
-      var DConM2C = IF ( xx4 > xx1 & xx1 > xx3 & xx3 > xx2 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
+      var DConM2C = IF ( D4 > D1 & D1 > D3 & D3 > D2 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
       DConM2C.Name = "DConM2C";
-      var DConM2D = IF ( xx4 > xx2 & xx2 > xx1 & xx1 > xx3 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
+      var DConM2D = IF ( D4 > D2 & D2 > D1 & D1 > D3 , ( FormulaData ) ( -2 ) , ( FormulaData ) 0 );
       DConM2D.Name = "DConM2D";
 
       var DM2 = DConM2A + DConM2B + DConM2C + DConM2D;
       DM2.Name = "DM2";
       DM2.SetAttrs ( "Width2,PointDot,ColorRed" );
 
-      var DConM1A = IF ( xx2 > xx3 & xx3 > xx4 & xx4 > xx1 , ( FormulaData ) ( -1 ) , ( FormulaData ) 0 );
+      var DConM1A = IF ( D2 > D3 & D3 > D4 & D4 > D1 , ( FormulaData ) ( -1 ) , ( FormulaData ) 0 );
       DConM1A.Name = "DConM1A";
-      var DConM1B = IF ( xx4 > xx1 & xx1 > xx2 & xx2 > xx3 , ( FormulaData ) ( -1 ) , ( FormulaData ) 0 );
+      var DConM1B = IF ( D4 > D1 & D1 > D2 & D2 > D3 , ( FormulaData ) ( -1 ) , ( FormulaData ) 0 );
       DConM1B.Name = "DConM1B";
 
       var DM1 = DConM1A + DConM1B;
@@ -166,7 +166,7 @@ namespace VALLATRO.HK
       DM1.SetAttrs ( "Width2,PointDot,ColorRed" );
 
 
-      // DTotal is in -5..5. Example: xx1>xx2>xx3>xx4 gives 5, and the exact reverse order gives
+      // DTotal is in -5..5. Example: D1>D2>D3>D4 gives 5, and the exact reverse order gives
       // -5.
       var DTotal = DP5 + DP4 + DP3 + DP2 + DP1 + DM5 + DM4 + DM3 + DM2 + DM1;
       DTotal.Name = "DTotal";
@@ -176,7 +176,7 @@ namespace VALLATRO.HK
 
       #region Weekly Score
 
-      // The weekly patterns mirror the daily ones on xx5..xx8, scaled by 10. This keeps the long
+      // The weekly patterns mirror the daily ones on W1..W4, scaled by 10. This keeps the long
       // score dominant: the long score alone moves CombT by steps of 10, while the short score
       // only shifts it within ±5.
       var WP5 = IF ( W1 > W2 & W2 > W3 & W3 > W4, ( FormulaData ) 50 , ( FormulaData ) 0 );

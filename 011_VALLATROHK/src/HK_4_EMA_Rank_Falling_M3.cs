@@ -20,7 +20,7 @@ namespace VALLATRO.HK
 		public HK_4_EMA_Rank_Falling_M3() : base()
 		{
 			// Each entry gives name, default, minimum and maximum; the defaults keep N1 < N2 < N3
-			// < N4, which the score treats a as fastest and d as slowest.
+			// < N4, which the score treats SMA1 as fastest and SMA4 as slowest.
 			AddParam("N1", "5", "2",      "200", "", FormulaParamType.Integer);			
 			AddParam("N2", "20", "4",     "250", "", FormulaParamType.Integer);			
 			AddParam("N3", "60", "8",     "300", "", FormulaParamType.Integer);			

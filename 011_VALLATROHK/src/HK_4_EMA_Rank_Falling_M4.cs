@@ -19,7 +19,7 @@ namespace VALLATRO.HK
 		public HK_4_EMA_Rank_Falling_M4() : base()
 		{
 			// Name, default, minimum and maximum per period; the score assumes N1 < N2 < N3 < N4,
-			// so a is fastest and d slowest.
+			// so SMA1 is fastest and SMA4 slowest.
 			AddParam("N1", "5", "2",      "200", "", FormulaParamType.Integer);			
 			AddParam("N2", "20", "4",     "250", "", FormulaParamType.Integer);			
 			AddParam("N3", "60", "8",     "300", "", FormulaParamType.Integer);			

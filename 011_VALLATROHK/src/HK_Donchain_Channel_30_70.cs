@@ -26,12 +26,12 @@ namespace VALLATRO.HK
             FormulaData lh = LLV(REF(HIGH,1), PER); lh.Name = "lh"; lh.SetAttrs("Width2,ColorBlack");
             FormulaData ll = LLV(REF(LOW,1), PER); ll.Name = "ll"; ll.SetAttrs("Width2,ColorBlack"); 
 
-            FormulaData aa2 = aa1-ll; aa2.Name = "Height";
+            FormulaData Height = aa1-ll; Height.Name = "Height";
             // The levels sit at 30, 50 and 70 percent of the height above ll. For example, hh 110
             // and ll 100 give 103, 105 and 107.
-            FormulaData DCA1 = ll+aa2*0.3; DCA1.Name = "DCA1"; DCA1.SetAttrs("Width2,ColorRed");
-            FormulaData DCA2 = ll+aa2*0.5; DCA2.Name = "DCA2"; DCA2.SetAttrs("Width2,ColorBlue");
-            FormulaData DCA3 = ll+aa2*0.7; DCA3.Name = "DCA3"; DCA3.SetAttrs("Width2,ColorGreen");
+            FormulaData DCA1 = ll+Height*0.3; DCA1.Name = "DCA1"; DCA1.SetAttrs("Width2,ColorRed");
+            FormulaData DCA2 = ll+Height*0.5; DCA2.Name = "DCA2"; DCA2.SetAttrs("Width2,ColorBlue");
+            FormulaData DCA3 = ll+Height*0.7; DCA3.Name = "DCA3"; DCA3.SetAttrs("Width2,ColorGreen");
             // Bands run from hl to the 70% line, from the 70% line to the 30% line, and from the
             // 30% line to lh. The edge zones run from hh to hl and from lh to ll.
             FormulaData aa7 = FILLRGN(1,hl,DCA3); aa7.SetAttrs("ExtendLR,Brush#20008000");

@@ -42,15 +42,15 @@ namespace VALLATRO.HK
 			Long.Name = "Long";
 
 			//100#: Short:Con1 = 0 AND Con2 = 0 AND Con3 = 0;
-			FormulaData f100 = ((Con1 == ((0))) & (Con2 == ((0))) & (Con3 == ((0))));
-			f100.Name = "Short";
+			FormulaData Short = ((Con1 == ((0))) & (Con2 == ((0))) & (Con3 == ((0))));
+			Short.Name = "Short";
 
 			//123#: Signal:Long - Short,ColorStick;
-			FormulaData f123 = ((Long) - (f100));
-			f123.Name = "Signal";
-			f123.SetAttrs("colorstick");
+			FormulaData Signal = ((Long) - (Short));
+			Signal.Name = "Signal";
+			Signal.SetAttrs("colorstick");
 
-			return new FormulaPackage(new FormulaData[]{f123});
+			return new FormulaPackage(new FormulaData[]{Signal});
 		}
 
 		public override string LongName { get { return "System"; } }

@@ -42,21 +42,21 @@ namespace VALLATRO.HK
 			Long.Name = "Long";
 
 			//100#: Short:Con1 = 0 AND Con2 = 0 AND Con3 = 0;
-			FormulaData f100 = ((Con1 == ((0))) & (Con2 == ((0))) & (Con3 == ((0))));
-			f100.Name = "Short";
+			FormulaData Short = ((Con1 == ((0))) & (Con2 == ((0))) & (Con3 == ((0))));
+			Short.Name = "Short";
 
 			//123#: Signal:Long - Short,ColorStick;
-			FormulaData f123 = ((Long) - (f100));
-			f123.Name = "Signal";
-			f123.SetAttrs("colorstick");
+			FormulaData Signal = ((Long) - (Short));
+			Signal.Name = "Signal";
+			Signal.SetAttrs("colorstick");
 
 			//127#: Event:CROSS(Signal,0.5);
-			FormulaData f127 = CROSS(f123 , ((double)(0.5)));
-			f127.Name = "Event";
+			FormulaData Event = CROSS(Signal , ((double)(0.5)));
+			Event.Name = "Event";
 
 			// Only the event series is returned; the conditions and Signal are built just to feed
 			// it.
-			return new FormulaPackage(new FormulaData[]{f127});
+			return new FormulaPackage(new FormulaData[]{Event});
 		}
 
 		public override string LongName { get { return "Event"; } }

@@ -122,7 +122,7 @@ namespace VALLATRO.HK
             L20.Name = @"L20";
            
 
-            // g1 is the index of heirarchical volatility.            
+            // HlvA is the index of heirarchical volatility.            
             FormulaData HlvA = IF(CLOSE > H1, 1, IF(CLOSE < L1, -1, 0));
             HlvA.Name ="HlvA";
             FormulaData HlvB = IF(CLOSE > H2, 1, IF(CLOSE < L2, -1, 0));

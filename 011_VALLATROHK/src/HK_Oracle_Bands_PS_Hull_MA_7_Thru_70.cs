@@ -27,7 +27,7 @@ namespace VALLATRO.HK
 			// built from it.
 			base.DataProvider = DP;
 
-// m1 marks bars where the 7-period Hull average rose against the bar before, and m2 marks bars
+// A5 marks bars where the 7-period Hull average rose against the bar before, and B5 marks bars
 // where it fell. Long5 is true when the last rise is more recent than the last fall. A flat bar
 // matches neither, so the earlier state carries on. Short5 is the strict opposite test, so on a
 // tie both are false. Short5 is only named and coloured here and is never returned.

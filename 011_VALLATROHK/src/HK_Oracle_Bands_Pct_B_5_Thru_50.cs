@@ -37,8 +37,6 @@ namespace VALLATRO.HK
 			
 			// A %B of exactly .5 counts as above the midpoint and sets the flag to 1.
 			var A5=IF(B1>=.5, 1, 0);
-			// Series names follow the lookback length, not the flag's index, so a1 shows as A5 and
-			// a10 as A50.
 			A5.Name="A5";
 			var A10=IF(B2>=.5, 1, 0);	
 			A10.Name="A10";
@@ -98,7 +96,7 @@ namespace VALLATRO.HK
 				// Both tracks always hold the same two levels of one strip; only their order swaps
 				// with the flag, so the strip's height never changes.
 				var track2_AR50 = IF(A50==1,band2,band1); track2_AR50.Name = "track2_AR50"; track2_AR50.SetAttrs("width2,ColorBlack");
-				// The green fill is drawn only while a10 is 1 and the red fill only while it is 0,
+				// The green fill is drawn only while A50 is 1 and the red fill only while it is 0,
 				// so on each bar exactly one of them covers the strip.
 				var fill50=FILLRGN(A50==1,track1_AR50,track2_AR50); fill50.SetAttrs("Brush#70008000");
 				var fill50a=FILLRGN(A50==0,track1_AR50,track2_AR50); fill50a.SetAttrs("Brush#70800000");

@@ -74,8 +74,8 @@ namespace VALLATRO.HK {
 			highest.Name = "highest";
 			FormulaData wv = (highest - lowest) / width;
 			wv.Name = "BandWidth";
-			// The lines are built top-down from highest, so r21 is the top line (named band1) and
-			// r1 is the bottom line (named band21). Each band n lies between r(n+1) and r(n).
+			// The lines are built top-down from highest, so band1 is the top line and band21 the
+			// bottom one. The strip of PD_n lies between band(21 - n) and band(22 - n).
 			FormulaData band1 = highest - wv;
 			band1.Name = "band1";
 			band1.SetAttrs("Width2,ColorBlack");
@@ -106,10 +106,10 @@ namespace VALLATRO.HK {
 			FormulaData band10 = band9 - wv;
 			band10.Name = "band10";
 			band10.SetAttrs("Width2,ColorBlack");
-			FormulaData r11 = band10 - wv;
-			r11.Name = "band11";
-			r11.SetAttrs("Width2,ColorBlack");
-			FormulaData band12 = r11 - wv;
+			FormulaData band11 = band10 - wv;
+			band11.Name = "band11";
+			band11.SetAttrs("Width2,ColorBlack");
+			FormulaData band12 = band11 - wv;
 			band12.Name = "band12";
 			band12.SetAttrs("Width2,ColorBlack");
 			FormulaData band13 = band12 - wv;
@@ -159,7 +159,7 @@ namespace VALLATRO.HK {
 			FormulaData r1PD20binary = FILLRGN(PD_20 < 1, track1_PD20, track2_PD20);
 			r1PD20binary.SetAttrs("Brush#FFFF0000");
 
-			// Same pattern for PD19, one band lower, between r19 and r20.
+			// Same pattern for PD19, one band lower, between band2 and band3.
 			FormulaData track1_PD19 = IF(PD_19 < 1, band2, band3);
 			track1_PD19.Name = "track1_PD19";
 			track1_PD19.SetAttrs("width2,ColorBlack");
@@ -248,10 +248,10 @@ namespace VALLATRO.HK {
 			FormulaData r1PD12binary = FILLRGN(PD_12 < 1, track1_PD12, track2_PD12);
 			r1PD12binary.SetAttrs("Brush#FFFF0000");
 
-			FormulaData track1_PD11 = IF(PD_11 < 1, band10, r11);
+			FormulaData track1_PD11 = IF(PD_11 < 1, band10, band11);
 			track1_PD11.Name = "track1_PD11";
 			track1_PD11.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD11 = IF(PD_11 < 1, r11, band10);
+			FormulaData track2_PD11 = IF(PD_11 < 1, band11, band10);
 			track2_PD11.Name = "track2_PD11";
 			track2_PD11.SetAttrs("width2,ColorBlack");
 			FormulaData PD11binary = FILLRGN(PD_11 > 1, track1_PD11, track2_PD11);
@@ -262,10 +262,10 @@ namespace VALLATRO.HK {
 			// From PD10 down, the fills use a second pair of brushes. This sets the ten shorter
 			// periods, 3 to 30 bars, apart from the ten longer ones, 33 to 60 bars. Each pair
 			// still keeps one brush for above and one for below.
-			FormulaData track1_PD10 = IF(PD_10 < 1, r11, band12);
+			FormulaData track1_PD10 = IF(PD_10 < 1, band11, band12);
 			track1_PD10.Name = "track1_PD10";
 			track1_PD10.SetAttrs("width2,ColorBlack");
-			FormulaData track2_PD10 = IF(PD_10 < 1, band12, r11);
+			FormulaData track2_PD10 = IF(PD_10 < 1, band12, band11);
 			track2_PD10.Name = "track2_PD10";
 			track2_PD10.SetAttrs("width2,ColorBlack");
 			FormulaData PD10binary = FILLRGN(PD_10 > 1, track1_PD10, track2_PD10);
@@ -361,7 +361,7 @@ namespace VALLATRO.HK {
 			FormulaData r1PD2binary = FILLRGN(PD_2 < 1, track1_PD2, track2_PD2);
 			r1PD2binary.SetAttrs("Brush#FFFF00FF");
 
-			// Bottom band for the shortest, 3-bar, average, between r1 and r2. r1 is one slice
+			// Bottom band for the shortest, 3-bar, average, between band20 and band21. band21 is one slice
 			// above lowest.
 			FormulaData track1_PD1 = IF(PD_1 < 1, band20, band21);
 			track1_PD1.Name = "track1_PD1";

@@ -79,9 +79,9 @@ namespace VALLATRO.HK
             FormulaData fr3 = FILLRGN(ZONE == 1, 0.5, -0.5); fr3.SetAttrs("ExtendLR,Brush#FFA9A9A9");
             // Each zone fill spans from 0.5 up to its own grade (1, 2, 3), so higher grades draw
             // taller bands.
-            FormulaData p1 = FILLRGN(RecP, 0.5, 1); p1.Name = "PlotUp1"; p1.SetAttrs("ExtendLR,Brush#80ADFF2F");
-            FormulaData p2 = FILLRGN(AcumP, 0.5, 2); p2.Name = "PlotUp2"; p2.SetAttrs("ExtendLR,Brush#8000FF00");
-            FormulaData p3 = FILLRGN(BullP, 0.5, 3); p3.Name = "PlotUp3"; p3.SetAttrs("ExtendLR,Brush#80008000");
+            FormulaData PlotUp1 = FILLRGN(RecP, 0.5, 1); PlotUp1.Name = "PlotUp1"; PlotUp1.SetAttrs("ExtendLR,Brush#80ADFF2F");
+            FormulaData PlotUp2 = FILLRGN(AcumP, 0.5, 2); PlotUp2.Name = "PlotUp2"; PlotUp2.SetAttrs("ExtendLR,Brush#8000FF00");
+            FormulaData PlotUp3 = FILLRGN(BullP, 0.5, 3); PlotUp3.Name = "PlotUp3"; PlotUp3.SetAttrs("ExtendLR,Brush#80008000");
             // Down fills mirror the up ones, running from -0.5 to the negative grade (-1, -2, -3).
             FormulaData PlotDn1 = FILLRGN(WarnP, -1, -0.5); PlotDn1.Name = "PlotDn1"; PlotDn1.SetAttrs("ExtendLR,Brush#80FFA500");
             FormulaData PlotDn2 = FILLRGN(DispP, -2, -0.5); PlotDn2.Name = "PlotDn2"; PlotDn2.SetAttrs("ExtendLR,Brush#80FF0000");
@@ -89,7 +89,7 @@ namespace VALLATRO.HK
             
             // Only Total and the fills are plotted; the RSI lines, averages, B1 and the
             // Lng/Sht/Ntrl flags feed these but are not returned.
-            return new FormulaPackage(new FormulaData[] { Total, fr1, fr2, fr3, p1, p2, p3, PlotDn1, PlotDn2, PlotDn3 }, "");
+            return new FormulaPackage(new FormulaData[] { Total, fr1, fr2, fr3, PlotUp1, PlotUp2, PlotUp3, PlotDn1, PlotDn2, PlotDn3 }, "");
         }
 
 
