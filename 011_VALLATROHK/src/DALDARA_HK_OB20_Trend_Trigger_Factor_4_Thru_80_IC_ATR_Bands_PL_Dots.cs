@@ -46,9 +46,9 @@ public override FormulaPackage Run(IDataProvider DP)
 	MID.SetAttrs("Width3,ColorBlue");
 	var Base=(MA(MID, 60));
 	Base.Name="Base";
-	var t03=((1) * ATR(10));
-	t03.Name="A";
-	var TR=(MA(t03, 60));
+	var A=((1) * ATR(10));
+	A.Name="A";
+	var TR=(MA(A, 60));
 	TR.Name="TR";
 	// The bands sit at fixed multiples of the 60-bar mean of ATR(10) around Base, mirrored above
 	// and below. For example, with Base=100 and TR=2, UB1 is 103.236 and LB4 is 86.3.
