@@ -252,8 +252,8 @@ namespace JalveVel.Reports
                     // Each counted trade adds one value to the LE bucketizer and one to the GE
                     // one, so their mean is the number of full-length trades and serves as the
                     // denominator. For example, 40 + 40 gives 40.
-                    underAndOverCount_POT = (int)(((double)BLEPOT.CountVal + BGEPOT.CountVal) / (double)2.0);
-                    underAndOverCount_POE = (int)(((double)BLEPOE.CountVal + BGEPOE.CountVal) / (double)2.0);
+                    underAndOverCount_POT = (int)(((double)BLEPOT.CountVal + BGEPOT.CountVal) / 2.0);
+                    underAndOverCount_POE = (int)(((double)BLEPOE.CountVal + BGEPOE.CountVal) / 2.0);
                 }
 
                 if (potSheet != null)
