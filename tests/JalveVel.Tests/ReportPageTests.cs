@@ -268,6 +268,32 @@ namespace JalveVel.Tests
             Assert.True(report.Visible);
         }
 
+        // Create Symbol List on an Extract Simulation Indexes report opens the list editor on the
+        // indexes of its Values sheet.
+        [Fact]
+        public void CreateSymbolListOnExtractedIndexesListsThem()
+        {
+            IWorkbook book = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Extract Simulation Indexes.xlsx"));
+            book.Worksheets["Values"].Cells["A4:C5"].Value = new object[,] { { "IdxRise", null, 0.01 }, { "idxSPYDaily%", null, 0.1 } };
+            book.Worksheets["Values"].Cells["C3"].Value = book.DateTimeToNumber(new DateTime(2024, 1, 3));
+            book.SaveAs(Path.Combine(root, "indexes.xlsx"), FileFormat.OpenXMLWorkbook);
+            form.SetSelectedTabPageIndex(1);
+            var shown = (WorkbookViewerUserControl)viewer.AddDocument(Path.Combine(root, "indexes.xlsx"));
+            shown.Workbook.Worksheets["Values"].Cells["A4"].Select();
+            string listed = null;
+            EventHandler read = (s, e) =>
+            {
+                var editor = Application.OpenForms.OfType<SymbolListEditorForm>().FirstOrDefault();
+                if (editor == null || listed != null) return;
+                listed = string.Join(",", editor.SymbolList.GetSymbols().Select(i => i.Symbol));
+                editor.Close();
+            };
+            Application.Idle += read;
+            try { field<BarButtonItem>(shown, "btnCreateSymbolList").PerformClick(); }
+            finally { Application.Idle -= read; }
+            Assert.Equal("IdxRise,idxSPYDaily%", listed);
+        }
+
         // Export Settings to Excel opens the settings in a window of their own (a look-up of the standalone
         // viewer); the Reports Viewer page keeps its viewer.
         [Fact]

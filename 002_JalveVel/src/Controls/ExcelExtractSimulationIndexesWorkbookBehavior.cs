@@ -10,7 +10,7 @@ namespace JalveVel.Controls
 {
     /// <summary>
     /// Reads the symbols from the "Values" sheet of this workbook through an Excel lookup provider,
-    /// then opens the symbol list editor on a new user list.
+    /// then opens the symbol list editor on a new user list of them.
     /// </summary>
     class ExcelExtractSimulationIndexesWorkbookBehavior : WorkbookBehavior
     {
@@ -42,11 +42,11 @@ namespace JalveVel.Controls
                 Filename = workbookname,
             };
 
-            // The symbols read here are not passed to the editor, which starts from a newly made
-            // list.
+            // The symbols read here fill the newly made list the editor opens on.
             IEnumerable<SymbolInfo> symbols = dataprovider.GetAllSymbols();
 
             SymbolList expectedlist = SymbolListManager.MakeNewJalveVelUserSymbolList();
+            expectedlist.SetSymbols(symbols);
 
             SymbolListEditorForm dlg = new SymbolListEditorForm();
             dlg.SymbolList = expectedlist;
