@@ -67,8 +67,16 @@ namespace JalveVel.Controls
                 string workbookDir = Path.GetDirectoryName(workbookView.ActiveWorkbook.FullName);
                 // Path.Combine keeps an absolute link as it is, so only relative links are
                 // resolved against the workbook's folder. GetFullPath then normalises segments
-                // such as "..".
-                linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDir, linkPath));
+                // such as "..". A link that is no path (a web address, characters a path can't
+                // hold) is returned as it is.
+                try
+                {
+                    linkInfo.Link = Path.GetFullPath(Path.Combine(workbookDir, linkPath));
+                }
+                catch (Exception ex) when (ex is ArgumentException || ex is NotSupportedException)
+                {
+                    linkInfo.Link = linkPath;
+                }
 
                 // see if there's a symbol column we can find and pull a symbol from it
                 IRange symbolColRange = ExcelReportsHelper.GetWorksheetSymbolColRange(workbookView.ActiveWorksheet);
