@@ -205,6 +205,22 @@ namespace JalveVel.Tests
                 .Select(b => report.Worksheets[b.Item1].Cells[b.Item2].Value).Append(report.Worksheets["Dashboard"].Shapes[5].Chart.Axes[SpreadsheetGear.Charts.AxisType.Value, SpreadsheetGear.Charts.AxisGroup.Primary].MaximumScale));
         }
 
+        // A warehouse file named relative to the reports folder, where the report is saved, is
+        // read from there.
+        [Fact]
+        public void WarehouseReportReadsAWarehouseFileNamedRelativeToTheReportsFolder()
+        {
+            writePrices("WHA", new DateTime(2026, 11, 2));
+            IWorkbook template = gainsTemplate("Warehouse Master.xlsx", new[] { "Symb", "Name", "ERG" }, new[] { "WHA", "Alpha", "3" });
+            File.Move(Path.Combine(root, "warehouse.xlsx"), Path.Combine(PathResolver.UserReportsDir, "warehouse.xlsx"));
+            template.Names["ER_SETTING_WAREHOUSEFILENAME"].RefersToRange.Value = "warehouse.xlsx";
+            var task = new WarehouseReportTask(template);
+
+            task.TaskStart(null);
+
+            Assert.Equal(new[] { "Symb", "WHA", "" }, column(Factory.GetWorkbook(task.ReportFilename).Worksheets["Warehouse"], 0, 3));
+        }
+
         // The look-forward report runs from the warehouse's Last Date (its stale and unsectored
         // rows left out) to the template's end date.
         [Fact]

@@ -46,9 +46,9 @@ namespace JalveVel.Reports
             var wbNames = templateWorkbook.Names;
 
             // should already be absolute filename or relative to output folder
-            sXlsxFile = wbNames["ER_SETTING_WAREHOUSEFILENAME"].RefersToRange.Text;
+            sXlsxFile = Path.Combine(JalveVel.Core.PathResolver.UserReportsDir, wbNames["ER_SETTING_WAREHOUSEFILENAME"].RefersToRange.Text);
 
-            // A relative path here is resolved against the process's current directory.
+            // A relative path here is resolved against the user reports folder, where the report is saved.
             if (!File.Exists(sXlsxFile))
                 throw new FileNotFoundException("Warehouse xlsx file not found: " + sXlsxFile);
 
