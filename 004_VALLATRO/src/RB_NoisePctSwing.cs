@@ -24,11 +24,12 @@ namespace VALLATRO
 
       FormulaData NOISE = (H > SL & L < SL); NOISE.Name = "NOISE";
 
-      // Counts noise bars over a variable window whose length is the bars-since value on each bar.
-      // The returned value is this count, not a percentage, despite the name.
+      // Counts noise bars over a variable window whose length is the bars-since value on each bar,
+      // then gives that count as a percentage of the swing's bars.
       FormulaData NC = COUNTVN(NOISE, BS_CLU); NC.Name = "NC";
+      FormulaData NPct = NC / BS_CLU * 100; NPct.Name = "NPct";
 
-      return new FormulaPackage(new FormulaData[] { NC }, "");
+      return new FormulaPackage(new FormulaData[] { NPct }, "");
     }
 
     public override string LongName
