@@ -63,9 +63,7 @@ namespace VALLATRO.Scan
             FormulaData ADX14 = FML(DP, "ADX(14)");ADX14.Name = "ADX14";
             FormulaData PLUSDI14 = FML(DP, "DIPlus(14)");PLUSDI14.Name = "PLUSDI14";
             FormulaData MINUSDI14 = FML(DP, "DIMinus(14)");MINUSDI14.Name = "MINUSDI14";
-            // SMA20 uses the same SMA10_P length as SMA10, so with defaults both are 10-bar
-            // averages.
-            FormulaData SMA20 = MA(C, SMA10_P);SMA20.Name = "SMA20"; FormulaData TS = ADX14 > (FormulaData)25.00 & PLUSDI14 > MINUSDI14 & C < SMA20;TS.Name = "TS";
+            FormulaData SMA20 = MA(C, 20);SMA20.Name = "SMA20"; FormulaData TS = ADX14 > (FormulaData)25.00 & PLUSDI14 > MINUSDI14 & C < SMA20;TS.Name = "TS";
             FormulaData W551 = C > REF(C, 25) & C < REF(C, 5) & C > O & NDX10 < 50;W551.Name = "W551";
             ((C - REF(C, 10)) / REF(C, 10)).Name = "PCTCHG10";
             // Percent change over SMA10_P bars, divided by today's range in MATR units; a narrow

@@ -226,6 +226,20 @@ namespace JalveVel.Tests
         {
             Assert.Equal(expected, FormulaBase.FindFormulaType(name));
         }
+        [Theory]
+        // 60 closes rising by 1, then a bar reaching up to 180 (so ADX stays high and +DI over -DI)
+        // that closes low: at 152 the close is under the 10-bar average (153.8) but over the
+        // 20-bar one (149.15), at 148 under both; the TS setup asks for the close under the 20-bar average.
+        [InlineData(152, 0)]
+        [InlineData(148, 1)]
+        public void Scan_KL_101_Entry_TS_TestsTheCloseAgainstThe20BarAverage(double last, double expected)
+        {
+            double[] c = Enumerable.Range(0, 60).Select(i => 100.0 + i).Concat(new[] { last }).ToArray();
+            double[] h = c.Select((x, i) => i < 60 ? x + 0.5 : 180).ToArray();
+            var outputs = Run(new VALLATRO.Scan.KL_101_Scan_Swing_Systems_Course_Entry(), Bars(h, c.Select(x => x - 0.5).ToArray(), c), "model", "6");
+            Assert.Equal(expected, outputs["Event"].LASTVALUE);
+        }
+
         [Fact]
         public void Scan_CMFI_FiresWhenChaikinMoneyFlowCrossesAbovePointOne()
         {
