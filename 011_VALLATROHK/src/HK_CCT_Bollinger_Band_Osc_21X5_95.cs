@@ -27,10 +27,10 @@ namespace VALLATRO.HK
             // to 100. With MA 100, STD 5 and close 105, A is 75. A flat 21-bar window gives STD 0,
             // so the division has no finite result.
             FormulaData A = (C + (2 * STD(@C, 21)) - MA(@C, 21)) / 4 / (STD(@C, 21)) * 100; A.Name = "A";
-            // Fires on the bar where A drops below 95.
-            FormulaData Long = CROSS(95,A); Long.Name = "Long";
             // Fires on the bar where A rises above 5.
-            FormulaData Short = CROSS(A, 5); Short.Name = "Short";
+            FormulaData Long = CROSS(A, 5); Long.Name = "Long";
+            // Fires on the bar where A drops below 95.
+            FormulaData Short = CROSS(95,A); Short.Name = "Short";
             // True while the latest Long signal is more recent than the latest Short signal. SE is
             // the mirror case, so both are never true on the same bar.
             FormulaData LE = BARSSINCE(Long) < BARSSINCE(Short); LE.Name = "LE"; LE.SetAttrs("ColorGreen");
@@ -76,8 +76,7 @@ namespace VALLATRO.HK
             DataProvider = DP;
 
             FormulaData A = (C + (2 * STD(@C, 21)) - MA(@C, 21)) / 4 / (STD(@C, 21)) * 100; A.Name = "A";
-            // The crossing directions here are the reverse of the ones in the System formula
-            // above.
+            // The crossing directions here are the same as the ones in the System formula above.
             FormulaData LE = CROSS(A,5); LE.Name = "LE"; LE.SetAttrs("ColorGreen");
             FormulaData SE = CROSS(95, A); SE.Name = "SE"; SE.SetAttrs("ColorRed");
             FormulaData BG = FILLRGN(LE == 1, 0, LE); BG.SetAttrs("Brush#50008000");

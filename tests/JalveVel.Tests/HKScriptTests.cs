@@ -89,6 +89,20 @@ namespace JalveVel.Tests
             Assert.Equal(0, adl[4].LASTVALUE); // FILLRGN(ADL < ADLA, ...)
         }
 
+        [Theory]
+        // 30 closes alternating 100, 101, then a bar 10 away and back, and later one 10 the other
+        // way and back: the band oscillator leaves and re-enters the 5..95 range each time.
+        // Rising back above 5 starts the long phase, falling back below 95 the short one, as the
+        // entries formula signals.
+        [InlineData(-10, "LE")]
+        [InlineData(10, "SE")]
+        public void CCT_Bollinger_Band_Osc_EntersTheLongPhaseOnTheRiseAboveFive(double spike, string phase)
+        {
+            double[] c = Enumerable.Range(0, 30).Select(i => 100.0 + i % 2).Concat(new[] { 100 - spike, 100, 100, 100, 100 + spike, 100 }).ToArray();
+            var system = new VALLATRO.HK.HK_CCT_Bollinger_Band_Osc_21X5_95().Execute(Bars(c));
+            Assert.Equal(1, system[phase].LASTVALUE);
+        }
+
         [Fact]
         public void BalanceOfPower_TurnUp_ColoursTheBarsGreenNotRed()
         {
