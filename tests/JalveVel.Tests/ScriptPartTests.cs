@@ -226,6 +226,7 @@ namespace JalveVel.Tests
         {
             Assert.Equal(expected, FormulaBase.FindFormulaType(name));
         }
+
         [Theory]
         // 60 closes rising by 1, then a bar reaching up to 180 (so ADX stays high and +DI over -DI)
         // that closes low: at 152 the close is under the 10-bar average (153.8) but over the
@@ -238,6 +239,19 @@ namespace JalveVel.Tests
             double[] h = c.Select((x, i) => i < 60 ? x + 0.5 : 180).ToArray();
             var outputs = Run(new VALLATRO.Scan.KL_101_Scan_Swing_Systems_Course_Entry(), Bars(h, c.Select(x => x - 0.5).ToArray(), c), "model", "6");
             Assert.Equal(expected, outputs["Event"].LASTVALUE);
+        }
+
+        [Fact]
+        public void VALLATRO_ClearingBars_MarkTheBarsThatClearTheSwingLine()
+        {
+            // The highest low is 18 until bar 3's high of 17 clears under it; bar 4 clears under that high,
+            // and bar 5's low of 17 clears over the lowest high, 16. Bar 6 straddles the new line (17):
+            // one noise bar of the two in the up swing.
+            double[] h = { 20, 19, 18, 17, 16, 20, 19 }, l = { 18, 17, 16, 15, 14, 17, 16 };
+            var bars = Bars(h, l, h.Zip(l, (a, b) => (a + b) / 2).ToArray());
+            Assert.Equal(new double[] { 0, 0, 0, 1, 1, 0, 0 }, Run(new VALLATRO.ClearingBars(), bars)["DN"].Data);
+            Assert.Equal(new double[] { 0, 0, 0, 0, 0, 1, 0 }, Run(new VALLATRO.Scan.RB_CLU(), bars)["event"].Data);
+            Assert.Equal(50, Run(new VALLATRO.RB_NoisePctSwing(), bars)["NPct"].LASTVALUE);
         }
 
         [Fact]

@@ -713,7 +713,8 @@ namespace JalveVel.Edge.Scripting
         /// <summary>
         /// Ron Black's swing line. In an up swing it is the highest low since the swing began;
         /// a bar whose high is under it turns the swing down, and the line becomes the lowest high
-        /// since then; a bar whose low is over that turns it up again.
+        /// since then; a bar whose low is over that turns it up again. Each bar holds the line as
+        /// the bars before it left it, so a clearing bar lies wholly over or under its own value.
         /// </summary>
         public static double[] SwingLine(double[] h, double[] l)
         {
@@ -727,6 +728,7 @@ namespace JalveVel.Edge.Scripting
             for (int i = first + 1; i < h.Length; i++)
             {
                 if (double.IsNaN(h[i]) || double.IsNaN(l[i])) continue;
+                r[i] = up ? hl : lh;
                 if (up)
                 {
                     if (h[i] < hl)
@@ -747,7 +749,6 @@ namespace JalveVel.Edge.Scripting
                     else
                         lh = Math.Min(lh, h[i]);
                 }
-                r[i] = up ? hl : lh;
             }
             return r;
         }
