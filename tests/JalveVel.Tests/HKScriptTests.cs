@@ -385,5 +385,14 @@ namespace JalveVel.Tests
             });
             Assert.True(failures.IsEmpty, failures.Count + " scripts throw:\n" + string.Join("\n", failures.OrderBy(f => f)));
         }
+
+        [Theory]
+        [InlineData(typeof(VALLATRO.HK.HK_Cycles_5_Thru_100_Template))]
+        public void CycleTemplates_ReturnEachSeriesOnce(Type script)
+        {
+            // Each series stands once in the package, so a name or a position finds one series.
+            List<string> names = ((FormulaBase)Activator.CreateInstance(script)).Execute(Bars(150, 1)).OutputNames;
+            Assert.Equal(names.Count, names.Distinct().Count());
+        }
     }
 }
