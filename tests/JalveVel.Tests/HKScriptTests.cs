@@ -388,6 +388,7 @@ namespace JalveVel.Tests
 
         [Theory]
         [InlineData(typeof(VALLATRO.HK.HK_Cycles_5_Thru_100_Template))]
+        [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_Pring_KST_5_Thru_100_Template))]
         public void CycleTemplates_ReturnEachSeriesOnce(Type script)
         {
             // Each series stands once in the package, so a name or a position finds one series.
