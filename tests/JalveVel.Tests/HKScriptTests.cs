@@ -389,6 +389,8 @@ namespace JalveVel.Tests
         [Theory]
         [InlineData(typeof(VALLATRO.HK.HK_Cycles_5_Thru_100_Template))]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_Pring_KST_5_Thru_100_Template))]
+        [InlineData(typeof(VALLATRO.HK.HK_Cycles_3_Thru_60_Template))]
+        [InlineData(typeof(VALLATRO.HK.HK_Cycles_4_Thru_80_Template))]
         public void CycleTemplates_ReturnEachSeriesOnce(Type script)
         {
             // Each series stands once in the package, so a name or a position finds one series.
