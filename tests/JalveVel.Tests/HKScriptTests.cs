@@ -397,5 +397,14 @@ namespace JalveVel.Tests
             List<string> names = ((FormulaBase)Activator.CreateInstance(script)).Execute(Bars(150, 1)).OutputNames;
             Assert.Equal(names.Count, names.Distinct().Count());
         }
+
+        [Theory]
+        [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_4_Thru_80_Bands))]
+        public void VZOBandScripts_ReturnOnlyStripTracksAndFills(Type script)
+        {
+            // Each strip's two tracks and two fills, no 0/1 flag line across the lowest strips.
+            List<FormulaData> outputs = ((FormulaBase)Activator.CreateInstance(script)).Execute(Bars(150, 1)).Outputs;
+            Assert.All(outputs, o => Assert.True(!(o.FillUpper is null) || o.Name.StartsWith("track"), o.Name));
+        }
     }
 }
