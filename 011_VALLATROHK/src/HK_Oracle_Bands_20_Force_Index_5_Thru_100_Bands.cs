@@ -18,8 +18,8 @@ namespace VALLATRO.HK
 		/// <summary>
 		/// Builds every series from the given provider on each call and returns them together in
 		/// one package. Only locals are used, so no state carries over between runs. The package
-		/// holds the twenty 0/1 flags first, then, for each track from length 100 down to track 0,
-		/// its two boundary lines followed by its up fill and down fill.
+		/// holds, for each track from length 100 down to track 0, its two boundary lines followed
+		/// by its up fill and down fill.
 		/// </summary>
 		public override JalveVel.Edge.Scripting.FormulaPackage Run(IDataProvider DP)
 		{
@@ -476,34 +476,14 @@ namespace VALLATRO.HK
             SETTEXTVISIBLE(track2_AR0, false);
 
 
-			// The order here sets the order of series in the package: the flags A1 to A20 come
-			// first, then four entries per track from length 100 down to track 0. A new track
-			// needs its two lines and two fills added here as well.
+			// The order here sets the order of series in the package: four entries per track from
+			// length 100 down to track 0. A new track needs its two lines and two fills added here
+			// as well.
 			return new FormulaPackage
 					(
 						new FormulaData[] 
 						{  
 							
-							A1, 
-                            A2, 
-                            A3,
-                            A4,
-                            A5,
-                            A6,
-                            A7,
-                            A8,
-                            A9,
-                            A10,
-                            A11,
-                            A12,
-                            A13,
-                            A14,
-                            A15,
-                            A16,
-                            A17,
-                            A18,
-                            A19,
-                            A20,
                             track1_AR20,
                             track2_AR20,
                             band_AR20_blue,

@@ -283,27 +283,11 @@ namespace VALLATRO.HK
 			this.SETTEXTVISIBLE(track1_AR0,   false);
 			this.SETTEXTVISIBLE(track2_AR0,   false);
 		
-		// The order of this list sets the draw order. A1 to A5, the VZO lines and Total are not
+		// The order of this list sets the draw order. The A flags, the VZO lines and Total are not
 		// returned, so they are not output, although Total still drives the bottom row.
 		return new FormulaPackage (
 			new FormulaData[] {
-					A6
-					,A7
-					,A8
-					,A9
-					,A10
-					,A11
-					,A12
-					,A13
-					,A14
-					,A15
-					,A16
-					,A17
-					,A18
-					,A19
-					,A20
-
-					,track1_AR20
+					track1_AR20
 					,track2_AR20
 					,ARBLUE_20
 					,ARRED_20

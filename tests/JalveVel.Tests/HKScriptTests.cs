@@ -400,6 +400,9 @@ namespace JalveVel.Tests
 
         [Theory]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_4_Thru_80_Bands))]
+        [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_3_Thru_60_Bands))]
+        [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_5_Thru_100_Bands))]
+        [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_Force_Index_5_Thru_100_Bands))]
         public void VZOBandScripts_ReturnOnlyStripTracksAndFills(Type script)
         {
             // Each strip's two tracks and two fills, no 0/1 flag line across the lowest strips.
