@@ -4,7 +4,6 @@ using JalveVel.Edge.Scripting.DataProvider;
 
 namespace VALLATRO.HK
 {
-    [UserCategory("HK")]
     public partial class DALDARA_HK_4_MA_Rank_Buttered_Binary_10X_BB60 : FormulaBase
     {
         /// <summary>

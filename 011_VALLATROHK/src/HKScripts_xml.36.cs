@@ -8,7 +8,6 @@ namespace VALLATRO.HK
 /// <summary>
 /// This class only supplies names and adds no plotted series of its own.
 /// </summary>
-[UserCategory("HK")]
 	public partial class HK_5_MA_Buttered_Rank_10_X_Binary : FormulaBase
 	{
 

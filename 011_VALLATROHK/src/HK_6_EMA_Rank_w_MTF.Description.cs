@@ -8,7 +8,6 @@ namespace VALLATRO.HK
 	/// This class is in namespace VALLATRO.HK, unlike its siblings, so references must use that
 	/// path.
 	/// </summary>
-	[UserCategory("HK")]
 	public partial class HK_6_EMA_Rank_w_MTF : FormulaBase
 	{
 		public override string LongName => "Rank";

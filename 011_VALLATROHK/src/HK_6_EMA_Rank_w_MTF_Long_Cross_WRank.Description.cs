@@ -3,7 +3,6 @@ using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK
 {
-    [JalveVel.Edge.UserCategoryAttribute("HK")]
     public partial class HK_6_EMA_Rank_w_MTF_Long_Cross_WRank : FormulaBase
     {
         /// <summary>

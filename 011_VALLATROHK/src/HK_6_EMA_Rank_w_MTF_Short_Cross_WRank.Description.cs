@@ -3,7 +3,6 @@ namespace VALLATRO.HK
     using JalveVel.Edge;
     using JalveVel.Edge.Scripting;
 
-    [UserCategory("HK")]
     public partial class HK_6_EMA_Rank_w_MTF_Short_Cross_WRank : FormulaBase
     {
         /// <summary>

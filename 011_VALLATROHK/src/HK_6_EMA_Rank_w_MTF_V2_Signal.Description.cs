@@ -1,7 +1,6 @@
 using JalveVel.Edge.Scripting;
 
 namespace VALLATRO.HK {
-  [JalveVel.Edge.UserCategory("HK")]
   public partial class HK_6_EMA_Rank_w_MTF_V2_Signal : FormulaBase  {
     /// <summary>
     /// Overrides the base-class display name; the catalogue lists this formula as "Rank".

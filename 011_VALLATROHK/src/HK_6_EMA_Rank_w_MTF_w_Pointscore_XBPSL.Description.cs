@@ -11,7 +11,6 @@ namespace VALLATRO.HK
 	/// Input: Intervals
 	/// </summary>
 
-	[UserCategory("HK")]
 	public partial class HK_6_EMA_Rank_w_MTF_w_Pointscore_XBPSL : FormulaBase
 	{
 		public override string LongName => "Event";

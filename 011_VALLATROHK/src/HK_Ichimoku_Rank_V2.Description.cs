@@ -5,7 +5,6 @@ using static JalveVel.Edge.Scripting.FormulaBase;
 
 namespace VALLATRO.HK
 {
-    [UserCategory("HK")]
     public partial class HK_Ichimoku_Rank_V2 : FormulaBase
     {
         public override string LongName

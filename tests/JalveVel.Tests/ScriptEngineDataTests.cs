@@ -114,6 +114,14 @@ namespace JalveVel.Tests
             Assert.All(hk, s => Assert.Equal(("HK Scripts", "\u00A0"), (s.DisplayCategory, s.Description)));
         }
 
+        // A script whose partial parts each carried its category is listed under it once.
+        [Fact]
+        public void EachScriptIsListedUnderItsCategoryOnce()
+        {
+            var listedTwice = ChartScriptLibrary.GetAllScripts(null).Where(s => s.ScriptGroup.Split(',').Select(g => g.Trim()).Distinct().Count() != s.ScriptGroup.Split(',').Length);
+            Assert.Empty(listedTwice.Select(s => s.Name));
+        }
+
         // A script deleted from My Scripts is found by name no more.
         [Fact]
         public void ADeletedScriptIsNotFoundByName()
