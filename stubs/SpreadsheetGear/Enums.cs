@@ -19,17 +19,12 @@ namespace SpreadsheetGear
         Formulas,
         FormulasAndNumberFormats,
         Values,
-        ValuesAndNumberFormats,
-        PasteAll = All,
-        PasteFormats = Formats,
-        PasteFormulas = Formulas
+        ValuesAndNumberFormats
     }
 
     public enum PasteOperation
     {
-        None,
-        OperationNone = None,
-        PasteNone = None
+        None
     }
 
     public enum ReferenceStyle { A1, R1C1 }

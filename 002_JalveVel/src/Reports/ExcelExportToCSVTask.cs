@@ -139,7 +139,7 @@ namespace JalveVel.Reports
                 // Copies the first row's formatting down over the remaining rows of the trimmed
                 // range, keeping their values.
                 dataRange[0, 0, 0, dataRange.ColumnCount - 1].Copy(
-                    dataRange[1, 0, dataRange.RowCount - 1, dataRange.ColumnCount - 1], PasteType.PasteFormats, PasteOperation.PasteNone, false, false);
+                    dataRange[1, 0, dataRange.RowCount - 1, dataRange.ColumnCount - 1], PasteType.Formats, PasteOperation.None, false, false);
             }
 
             dataWorksheet.Select();

@@ -230,8 +230,8 @@ namespace JalveVel.Reports
 
                 IRange headerDataStartCol1Row = headerDataStartCol[0, 0, 0, numCols - 1];
 
-                headerDataStartCol1.Copy(dataStartCol1, PasteType.PasteAll, PasteOperation.PasteNone, false, false);
-                headerDataStartCol.Copy(headerDataStartCol1Row, PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+                headerDataStartCol1.Copy(dataStartCol1, PasteType.All, PasteOperation.None, false, false);
+                headerDataStartCol.Copy(headerDataStartCol1Row, PasteType.All, PasteOperation.None, false, false);
 
                 headerDataStartCol1Row.ColumnWidth = headerDataStartCol.ColumnWidth;
 
@@ -241,7 +241,7 @@ namespace JalveVel.Reports
                 // symbols, so every symbol row gets formatting.
                 IRange entireDataArea1 = entireDataArea[0, 0, Math.Max(edc.GetMaxColEvents(), indexSymbols.Count) - 1, entireDataArea.ColumnCount - 1];
 
-                entireDataArea.Copy(entireDataArea1, PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+                entireDataArea.Copy(entireDataArea1, PasteType.All, PasteOperation.None, false, false);
             }
 
             // Populate the values

@@ -145,7 +145,7 @@ namespace JalveVel.Reports
 
             int outputRow = dataRange.Row;
 
-            headerRange.Copy(worksheet.Range[outputRow - 2, col, outputRow - 1, col], PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+            headerRange.Copy(worksheet.Range[outputRow - 2, col, outputRow - 1, col], PasteType.All, PasteOperation.None, false, false);
             worksheet.Range[dataRange.Row - 1, col].Value = tradeLength;
             worksheet.Range[dataRange.Row - 2, col].Value = numBars;
 
@@ -163,7 +163,7 @@ namespace JalveVel.Reports
                 // others are left blank, so the labels must match the thresholds exactly.
                 if (dataTestCell.Value != null && (double)dataTestCell.Value == tb.Threshold)
                 {
-                    dataRange1.Copy(worksheet.Range[outputRow, col], PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+                    dataRange1.Copy(worksheet.Range[outputRow, col], PasteType.All, PasteOperation.None, false, false);
                     worksheet.Range[outputRow, col].Value = numBarsTb;
                 }
 
@@ -182,7 +182,7 @@ namespace JalveVel.Reports
                 IRange dataTestCell = worksheet.Range[outputRow, 0];
                 if (dataTestCell.Value != null && (double)dataTestCell.Value == tb.Threshold)
                 {
-                    dataRange1.Copy(worksheet.Range[outputRow, col], PasteType.PasteAll, PasteOperation.PasteNone, false, false);
+                    dataRange1.Copy(worksheet.Range[outputRow, col], PasteType.All, PasteOperation.None, false, false);
                     worksheet.Range[outputRow, col].Value = numBarsTb;
                 }
 

@@ -109,7 +109,7 @@ namespace JalveVel.Reports
             }
             // rowOffset counts from the first row of ER_DATA, which is the format row.
             var insertionRange = reportDataRange.Intersect(currentTagCell.EntireColumn)[rowOffset, 0];
-            tag.Value.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
+            tag.Value.Copy(insertionRange, PasteType.Formats, PasteOperation.None, false, false);
             insertionRange.Value = value;
         }
 
@@ -160,8 +160,8 @@ namespace JalveVel.Reports
                 var insertionRange = reportDataRange[reportDataRange.RowCount - 1, 0, reportDataRange.RowCount - 1, reportDataRange.ColumnCount - 1];
                 // Row 0 is the template format row; its formulas and formats are copied into the
                 // new last row.
-                templateRow.Copy(insertionRange, PasteType.PasteFormulas, PasteOperation.None, false, false);
-                templateRow.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.Formulas, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.Formats, PasteOperation.None, false, false);
 
                 int rowOffset = reportDataRange.RowCount - 1;
                 reportDataRange.Intersect(mfComboNameRange.EntireColumn)[rowOffset, 0].Value = inputRecord.Item1.TLComboName.Value;
@@ -171,7 +171,7 @@ namespace JalveVel.Reports
                 // widen the table.
                 templateRow = reportDataRange[0, 0, 0, reportDataRange.ColumnCount - 1];
                 insertionRange = reportDataRange[reportDataRange.RowCount - 1, 0, reportDataRange.RowCount - 1, reportDataRange.ColumnCount - 1];
-                templateRow.Copy(insertionRange, PasteType.PasteFormats, PasteOperation.None, false, false);
+                templateRow.Copy(insertionRange, PasteType.Formats, PasteOperation.None, false, false);
 
                 //Update batch summary fields
                 reportDataRange.Intersect(fileTagRange.EntireColumn)[rowOffset, 0].Value = tsSimSettingsWrapper.Tag;

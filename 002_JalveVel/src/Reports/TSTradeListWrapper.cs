@@ -171,8 +171,8 @@ namespace JalveVel.Reports
             IRange tagColHeaderCell = tagInsertionColumn.Intersect(tradeListHeaderRowRange);
             tagColHeaderCell.Value = tagName;
 
-            sourceFormatHeaderCell.Copy(tagColHeaderCell, PasteType.PasteFormats, PasteOperation.OperationNone,false, false);
-            sourceFormatDataCell.Copy(tagColHeaderCell.EntireColumn.Intersect(tradeListDataRange.EntireRow), PasteType.PasteFormats, PasteOperation.OperationNone, false, false);
+            sourceFormatHeaderCell.Copy(tagColHeaderCell, PasteType.Formats, PasteOperation.None,false, false);
+            sourceFormatDataCell.Copy(tagColHeaderCell.EntireColumn.Intersect(tradeListDataRange.EntireRow), PasteType.Formats, PasteOperation.None, false, false);
             tagColHeaderCell.Worksheet.Names.Add("ER_TAG_" + tagNum + "_COL", "=" + tagColHeaderCell.GetAddress(true, true));
             // The new tag column is merged into the data range and ER_DATA is rewritten so a
             // reopened file sees the tag column as part of the data.
@@ -444,7 +444,7 @@ namespace JalveVel.Reports
                 IRange sourceFormatDataCell = tradeListDataRange[0, 0, 0, tradeListDataRange.ColumnCount - 1];
                 IRange destFormatDataRows = tradeListDataRange[1, 0, tradeListDataRange.RowCount-1, tradeListDataRange.ColumnCount - 1];
 
-                sourceFormatDataCell.Copy(destFormatDataRows, PasteType.PasteFormats);
+                sourceFormatDataCell.Copy(destFormatDataRows, PasteType.Formats);
             }
         }
 
