@@ -272,6 +272,29 @@ namespace JalveVel.Tests
             Assert.Equal(new DateTime(2024, 1, 3), ExcelReportsHelper.GetCellDate(report.Cells["D7"]));
         }
 
+        // Under a culture with a decimal comma the prices still print with a point, one field each.
+        [Fact]
+        public void ExportToCSVWritesPricesWithAPointUnderADecimalCommaCulture()
+        {
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
+            string folder = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
+            template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;
+            var task = new ExcelExportToCSVTask(template)
+            { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10.5 } }), inclusionSymbols = new HashSet<string> { "AAA" } };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+            try
+            {
+                task.TaskStart(null);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new[] { "Date,Open,High,Low,Close,Volume", "2024-01-01,10.5,11.5,9.5,10.5,1000" }, File.ReadAllLines(Path.Combine(folder, "AAA.csv")));
+        }
+
         // Each day's percent rank of the symbols' % change, its average, change and acceleration,
         // newest day first, and the dashboard's top and bottom.
         [Fact]

@@ -174,9 +174,9 @@ namespace JalveVel.Reports
 
         private string createLineFromBar(Bar bar)
         {
-            // Prices and volume use the current culture's number format, so a culture with a
-            // decimal comma would add extra fields to the line.
-            return $"{bar.Date.ToString("yyyy-MM-dd")},{bar.Open},{bar.High},{bar.Low},{bar.Close},{bar.Volume}";
+            // The date, prices and volume use the invariant culture's format, so a culture with a
+            // decimal comma adds no extra fields to the line.
+            return FormattableString.Invariant($"{bar.Date:yyyy-MM-dd},{bar.Open},{bar.High},{bar.Low},{bar.Close},{bar.Volume}");
         }
     }
 }
