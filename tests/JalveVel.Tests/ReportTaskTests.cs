@@ -295,6 +295,21 @@ namespace JalveVel.Tests
             Assert.Equal(new[] { "Date,Open,High,Low,Close,Volume", "2024-01-01,10.5,11.5,9.5,10.5,1000" }, File.ReadAllLines(Path.Combine(folder, "AAA.csv")));
         }
 
+        // A Descending sort direction writes the newest bar first.
+        [Fact]
+        public void ExportToCSVWritesNewestBarFirstWhenDescending()
+        {
+            IWorkbook template = ExcelReportsHelper.GetReadOnlyWorkbook(Path.Combine(PathResolver.SystemExcelTemplatesDir, "Export To CSV.xlsx"));
+            string folder = Directory.CreateDirectory(Path.Combine(root, "CSV")).FullName;
+            template.Names["ER_SETTING_OUTPUTFOLDER"].RefersToRange.Value = folder;
+            template.Names["ER_SETTING_SORTDIRECTION"].RefersToRange.Value = "Descending";
+            var task = new ExcelExportToCSVTask(template)
+            { SymbolList = ownPriceFiles(new Dictionary<string, double[]> { ["AAA"] = new double[] { 10, 11 } }), inclusionSymbols = new HashSet<string> { "AAA" } };
+            task.TaskStart(null);
+
+            Assert.Equal(new[] { "Date,Open,High,Low,Close,Volume", "2024-01-02,11,12,10,11,1000", "2024-01-01,10,11,9,10,1000" }, File.ReadAllLines(Path.Combine(folder, "AAA.csv")));
+        }
+
         // Each day's percent rank of the symbols' % change, its average, change and acceleration,
         // newest day first, and the dashboard's top and bottom.
         [Fact]

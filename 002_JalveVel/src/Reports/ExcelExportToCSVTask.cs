@@ -163,7 +163,7 @@ namespace JalveVel.Reports
 
                     dataRow[0, 4].Value = barSeries.Count;
 
-                    foreach (Bar bar in barSeries)
+                    foreach (Bar bar in sortDirection == JalveVel.Edge.SortDirection.Descending ? barSeries.Reverse() : barSeries)
                     {
                         string line = createLineFromBar(bar);
                         writer.WriteLine(line);
