@@ -50,9 +50,9 @@ namespace VALLATRO
             FormulaData K = SC * SC;
             K.Name = "K";
 
-            // Seeded at 0, so the line starts far below price and needs many slow-K bars before it
-            // catches up.
-            FormulaData MyKama = RECUR(1 - K, K * C, 0);
+            // While K is missing (the first ERPeriod bars) the line takes the price, so it starts
+            // from the price, as the engine's KAMA does, and not from the seed 0.
+            FormulaData MyKama = RECUR(IF(ISNAN(K), 0, 1 - K), IF(ISNAN(K), C, K * C), 0);
             MyKama.Name = "MyKama";
             MyKama.SetAttrs(" width2");
 

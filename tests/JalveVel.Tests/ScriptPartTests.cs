@@ -254,6 +254,17 @@ namespace JalveVel.Tests
             Assert.Equal(50, Run(new VALLATRO.RB_NoisePctSwing(), bars)["NPct"].LASTVALUE);
         }
 
+        [Theory]
+        // Closes rising by 1 a bar: KAMA's K is 4/9 (ER 1), so the line trails the close by at most
+        // 1.25 once it starts from the price; started from 0 it begins near K * C.
+        [InlineData(typeof(VALLATRO.KAMA_RECUR))]
+        public void VALLATRO_RecurAverages_StartFromThePrice(Type script)
+        {
+            double[] c = Enumerable.Range(0, 40).Select(i => 100.0 + i).ToArray();
+            FormulaData line = Run((FormulaBase)Activator.CreateInstance(script), Bars(c, c, c))[0];
+            Assert.All(Enumerable.Range(0, c.Length).Where(i => !double.IsNaN(line[i])), i => Assert.InRange(line[i], c[i] - 4, c[i]));
+        }
+
         [Fact]
         public void Scan_CMFI_FiresWhenChaikinMoneyFlowCrossesAbovePointOne()
         {
