@@ -37,9 +37,9 @@ namespace VALLATRO
             FormulaData K = IF(Up + Dn != 0, ALPHA * ABS(Up - Dn) / (Up + Dn), 0);
             K.Name = "K";
 
-            // Same RECUR shape as VIDYA_RECUR, with the 0 seed making the early bars lag up from
-            // zero.
-            FormulaData MyVidya = RECUR(1 - K, K * C, 0);
+            // Same RECUR shape as VIDYA_RECUR: while K is missing the line takes the price, so it
+            // starts from the price and not from the seed 0.
+            FormulaData MyVidya = RECUR(IF(ISNAN(K), 0, 1 - K), IF(ISNAN(K), C, K * C), 0);
             MyVidya.Name = "MyVidya";
             MyVidya.SetAttrs(" width2");
 

@@ -30,8 +30,9 @@ namespace VALLATRO
             // average, scaling the base smoothing constant Alpha
             FormulaData K = ALPHA * SD / MA(SD, N);
             K.Name = "K";
-            // X = A*PrevX + B
-            FormulaData MyVidya = RECUR(1 - K, K * C, 0);
+            // X = A*PrevX + B; while K is missing the line takes the price, so it starts from the
+            // price as VIDYA_PREV does, not from the seed 0
+            FormulaData MyVidya = RECUR(IF(ISNAN(K), 0, 1 - K), IF(ISNAN(K), C, K * C), 0);
             MyVidya.Name = "MyVidya";
             MyVidya.SetAttrs(" width2");
 

@@ -255,9 +255,11 @@ namespace JalveVel.Tests
         }
 
         [Theory]
-        // Closes rising by 1 a bar: KAMA's K is 4/9 (ER 1), so the line trails the close by at most
-        // 1.25 once it starts from the price; started from 0 it begins near K * C.
+        // Closes rising by 1 a bar: KAMA's K is 4/9 (ER 1), each VIDYA's 0.2, so each line trails the
+        // close by at most 1.25 or 4 once it starts from the price; started from 0 it begins near K * C.
         [InlineData(typeof(VALLATRO.KAMA_RECUR))]
+        [InlineData(typeof(VALLATRO.VIDYA_RECUR))]
+        [InlineData(typeof(VALLATRO.VIDYA_CMO_RECUR))]
         public void VALLATRO_RecurAverages_StartFromThePrice(Type script)
         {
             double[] c = Enumerable.Range(0, 40).Select(i => 100.0 + i).ToArray();
