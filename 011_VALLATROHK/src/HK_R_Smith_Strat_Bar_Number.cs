@@ -143,6 +143,8 @@ namespace VALLATRO.HK
             
 
             FormulaData n1 = base.DRAWTEXT(BarType==1,H, "1");
+            FormulaData n2 = base.DRAWTEXT(BarType==1.1,H, "1.1");
+            FormulaData n3 = base.DRAWTEXT(BarType==3.1,H, "3.1");
             FormulaData n4 = base.DRAWTEXT(BarType==-1,H, "-1");
             FormulaData n5 = base.DRAWTEXT(BarType==2,H, "2");
             FormulaData n6 = base.DRAWTEXT(BarType==-2,H, "-2");
@@ -156,7 +158,7 @@ namespace VALLATRO.HK
             FormulaData n11 = base.DRAWSHAPE(MultiBarType==3,L,Offset:+1,BelowBar:false,Size:+10,Shape:"TRIANGLEUP", Thickness:1, BorderColor:"BLACK", FillColor:"Cyan");
             FormulaData n12 = base.DRAWSHAPE(MultiBarType==-3,L,Offset:+1,BelowBar:false,Size:+10,Shape:"TRIANGLEUP", Thickness:1, BorderColor:"BLACK", FillColor:"Magenta");
 
-            return new FormulaPackage(new FormulaData[]{n1,n4,n5,n6,n7,n8,n9,n10,n11,n12}, "");
+            return new FormulaPackage(new FormulaData[]{n1,n2,n3,n4,n5,n6,n7,n8,n9,n10,n11,n12}, "");
         }
 
      

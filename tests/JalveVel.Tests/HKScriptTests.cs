@@ -302,6 +302,20 @@ namespace JalveVel.Tests
         }
 
         [Fact]
+        public void StratBarNumber_NumbersInsideAndOutsideBarsClosingUp()
+        {
+            // Bar 1 lies inside bar 0 and bar 2 reaches outside bar 1, both closing over their
+            // open: codes 1.1 and 3.1, each numbered at its high.
+            var dp = Bars(new double[] { 100, 100.5, 100 }, new double[] { 102, 101.5, 103 }, new double[] { 99, 100, 98 }, new double[] { 101, 101, 102 });
+            foreach (FormulaBase script in new FormulaBase[] { new VALLATRO.HK.R_Smith_Strat_Bar_Number(), new VALLATRO.HK.HK_R_Smith_Strat_Bar_Number() })
+            {
+                List<FormulaData> labels = script.Execute(dp).Outputs.Where(o => o.Text != null).ToList();
+                Assert.Contains(labels, o => o[1] == 101.5);
+                Assert.Contains(labels, o => o[2] == 103);
+            }
+        }
+
+        [Fact]
         public void ButterworthPctDiffZeroEvents_FireWhereTheFastLineCrossesTheSlow()
         {
             // B is the ratio of the fast to the slow filter, so its zero percent line is B = 1:
