@@ -412,6 +412,14 @@ namespace JalveVel.Tests
             Assert.Equal(names.Count, names.Distinct().Count());
         }
 
+        [Fact]
+        public void KSTTemplate_GivesEachCycleWithZoneBandsItsZoneSignal()
+        {
+            // Cycles a to t each have their zone bands UZ/LZ, and each its zone signal.
+            List<string> names = new VALLATRO.HK.HK_Oracle_Bands_20_Pring_KST_5_Thru_100_Template().Execute(Bars(150, 1)).OutputNames;
+            Assert.All(names.Where(n => n.StartsWith("UZ")), n => Assert.Contains("Zone" + n.Substring(2), names));
+        }
+
         [Theory]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_4_Thru_80_Bands))]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_3_Thru_60_Bands))]
