@@ -14,16 +14,17 @@ namespace VALLATRO.HK
         {
             DataProvider = DP;
 
-            // The five levels are read from HK_Pivot_Points by output name on the weekly period.
-            var cR2w = FML("HK.HK_Pivot_Points[R2]#Week1");
+            // The five levels are read from HK_Pivot_Points by output position on the weekly period
+            // (its unnamed plots R2, R1, PP, S1, S2, each the level of the week before).
+            var cR2w = FML("HK.HK_Pivot_Points[0]#Week1");
             cR2w.Name = "R2w";
-            var cR1w = FML("HK.HK_Pivot_Points[R1]#Week1");
+            var cR1w = FML("HK.HK_Pivot_Points[1]#Week1");
             cR1w.Name = "R1w";
-            var cS1w = FML("HK.HK_Pivot_Points[S1]#Week1");
+            var cS1w = FML("HK.HK_Pivot_Points[3]#Week1");
             cS1w.Name = "S1w";
-            var cPPw = FML("HK.HK_Pivot_Points[PP]#Week1");
+            var cPPw = FML("HK.HK_Pivot_Points[2]#Week1");
             cPPw.Name = "PPw";
-            var cS2w = FML("HK.HK_Pivot_Points[S2]#Week1");
+            var cS2w = FML("HK.HK_Pivot_Points[4]#Week1");
             cS2w.Name = "S2w";
 
             // Each level is shifted back 5 bars, so every shifted line shows the value from five

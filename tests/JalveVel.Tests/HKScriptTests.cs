@@ -420,6 +420,15 @@ namespace JalveVel.Tests
             Assert.All(names.Where(n => n.StartsWith("UZ")), n => Assert.Contains("Zone" + n.Substring(2), names));
         }
 
+        [Fact]
+        public void PivotPointsWeekly_GivesTheLevelsOfTheWeekBefore()
+        {
+            // Bars(40, 1) from Monday 2024-01-01: bar 39 lies in week 5, whose week before (bars
+            // 28..34) has H 134.5, L 127.5, C 134, so PP 132, R1 136.5, S1 129.5, R2 139, S2 125.
+            var weekly = new VALLATRO.HK.HK_Pivot_Points_Weekly().Execute(Bars(40, 1));
+            Assert.Equal(new[] { 139, 136.5, 132, 129.5, 125 }, new[] { "R2w", "R1w", "PPw", "S1w", "S2w" }.Select(n => weekly[n].LASTVALUE));
+        }
+
         [Theory]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_4_Thru_80_Bands))]
         [InlineData(typeof(VALLATRO.HK.HK_Oracle_Bands_20_VZO_3_Thru_60_Bands))]
